@@ -1,0 +1,24 @@
+namespace SELDALOR.PipeBase
+{
+	/// <summary>
+	/// Sink for trace output, with one method for each message severity.
+	/// </summary>
+	public interface ITraceProvider
+	{
+		void WriteInfo(string info);
+		void WriteWarning(string warning);
+		void WriteError(string error);
+        void WriteMessage(MessageType type, string message);
+		void Clear();
+	}
+
+	/// <summary>
+	/// The numeric values are explicit, so they stay fixed if members are reordered.
+	/// </summary>
+	public enum MessageType
+	{
+		INFO = 0,
+		WARNING = 1,
+		ERROR = 2,
+	}
+}

@@ -1,0 +1,23 @@
+namespace ZalveLia.Workbench.Galvara.Dictionary
+{
+  /// <summary>
+  /// The unifier that is used to aggregate the <see cref="WbGridFilterOperator"/> of a user filter text.
+  /// </summary>
+  public enum WbGridFilterUnifier
+  {
+    /// <summary>
+    /// Check all the filter conditions.
+    /// </summary>
+    And,
+
+    /// <summary>
+    /// Check a one of the filter conditions.
+    /// </summary>
+    Or,
+
+    /// <summary>
+    /// None.
+    /// </summary>
+    None
+  }
+}

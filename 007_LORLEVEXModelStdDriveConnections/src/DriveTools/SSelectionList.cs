@@ -1,0 +1,36 @@
+using LORLEVEX.Model.DPI.BasicParameters;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
+{
+  public class SSelectionList
+  {
+    public DpiParameterExtendedDescriptor descriptorBitValue;
+    public List<SSelectionParamInfo> parameterList;
+    public string strRawParamList;
+    /// <summary>
+    /// The list alternates "number-name" and access level, for example "12-Speed,2" gives parameter
+    /// 12, name "Speed", level 2. An odd count throws on the missing level, and an entry without
+    /// '-' throws because IndexOutOfRange follows IndexOf returning -1.
+    /// </summary>
+    public SSelectionList(DpiParameterExtendedDescriptor descriptorVal, string paramList)
+    {
+      this.descriptorBitValue = descriptorVal;
+      this.strRawParamList = paramList;
+      string[] strArray = paramList.Split(new char[1]
+      {
+        ','
+      }, StringSplitOptions.RemoveEmptyEntries);
+      List<SSelectionParamInfo> selectionParamInfoList = new List<SSelectionParamInfo>();
+      for (int index = 0; index < strArray.Length; index += 2)
+      {
+        string str1 = strArray[index].Substring(0, strArray[index].IndexOf("-", StringComparison.OrdinalIgnoreCase));
+        // Everything after the first '-' is kept, so names may contain further hyphens.
+        string str2 = strArray[index].Substring(strArray[index].IndexOf("-", StringComparison.OrdinalIgnoreCase) + 1, strArray[index].Length - strArray[index].IndexOf("-", StringComparison.OrdinalIgnoreCase) - 1);
+        selectionParamInfoList.Add(new SSelectionParamInfo(int.Parse(str1, (IFormatProvider) CultureInfo.InvariantCulture), str2, int.Parse(strArray[index + 1], (IFormatProvider) CultureInfo.InvariantCulture)));
+      }
+      this.parameterList = selectionParamInfoList;
+    }
+  }
+}

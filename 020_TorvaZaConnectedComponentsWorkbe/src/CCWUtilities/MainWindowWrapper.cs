@@ -1,0 +1,37 @@
+using System.Windows.Forms;
+using TorvaZa.ConnectedComponentsWorkbench.Utilities;
+
+namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
+{
+    public class MainWindowWrapper : IWin32Window
+    {
+        private System.IntPtr _hwnd = new System.IntPtr();
+        static IWin32Window mainWnd;
+
+        private MainWindowWrapper()
+        {
+            _hwnd = Utility.MainWindowHandle();
+        }
+
+        #region IWin32Window Members
+
+        public System.IntPtr Handle
+        {
+            get { return _hwnd; }
+        }
+
+        #endregion
+
+        public static IWin32Window GetMainWindow()
+        {
+            if (mainWnd == null)
+            {
+                mainWnd = new MainWindowWrapper();
+            }
+
+            // The wrapper is created once and cached, but a zero handle yields null so callers
+            // fall back to no owner; the handle is never re-read after the first call.
+            return mainWnd.Handle.Equals(System.IntPtr.Zero) ? null : mainWnd;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+
+namespace LORLEVEX.ParameterComponents.View
+{
+    public partial class ParameterPropertiesMoreDetailsDefaultControl : UserControl
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Code-behind only; the layout is defined in XAML.
+        /// </summary>
+        public ParameterPropertiesMoreDetailsDefaultControl()
+        {
+            InitializeComponent();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,14 @@
+namespace ZalveLia.Acf.Control
+{
+    /// <summary>
+    /// Location prefix of a directly represented variable. Its values are explicit, not positional.
+    /// </summary>
+    public enum AcfDirectVariableLocation
+    {
+        I = 73,
+
+        Q = 81,
+
+        M = 77,
+    }
+}

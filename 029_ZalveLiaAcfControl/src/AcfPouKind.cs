@@ -1,0 +1,29 @@
+namespace ZalveLia.Acf.Control
+{
+    /// <summary>
+    /// Kind of program unit. Each member has an explicit value, so reordering keeps numbers stable.
+    /// </summary>
+    public enum AcfPouKind
+    {
+        Program = 0,
+
+        Function = 1,
+
+        FunctionBlock = 2,
+
+        BasicFunctionBlock = 3,
+
+        CompositeFunctionBlock = 4,
+
+        ServiceInterface = 5,
+
+        SubApplication = 6,
+
+        Adapter = 7,
+
+        Operator = 8,
+
+        Application = 9
+
+    }
+}

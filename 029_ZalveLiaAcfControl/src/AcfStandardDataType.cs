@@ -1,0 +1,58 @@
+namespace ZalveLia.Acf.Control
+{
+    /// <summary>
+    /// Order matters: the magnitude table is indexed by these implicit values. Add new members only
+    /// at the end and extend the table too.
+    /// </summary>
+    public enum AcfStandardDataType
+    {
+        Any,
+        AnyDerived,
+        AnyElementary,
+        AnyBit,
+        Bool,
+        BoolREdge,
+        BoolFEdge,
+        Byte,
+        Word,
+        DWord,
+        LWord,
+        AnyString,
+        String,
+        WString,
+        AnyDate,
+        Date,
+        DT,
+        /// <summary>
+        /// Alias of DT, so it shares DT's value and takes no table slot.
+        /// </summary>
+        DateTime = DT,
+        Tod,
+        /// <summary>
+        /// Alias of Tod, with no separate value.
+        /// </summary>
+        TimeOfDay = Tod,
+        AnyMagnitude,
+        Time,
+        AnyNum,
+        AnyReal,
+        Real,
+        LReal,
+        AnyInt,
+        SInt,
+        Int,
+        Dint,
+        Lint,
+        USInt,
+        UInt,
+        UDInt,
+        ULInt,
+        AnyArray,
+        AnyStructure,
+        AnyDefinedType,
+        AnyEnum,
+        AnyRange,
+        AnyPouInstance,
+        SafeBool
+  }
+}

@@ -1,0 +1,14 @@
+namespace TORLELIX.ModuleExtensionInterface
+{
+    /// <summary>
+    /// Where a module sits: embedded, expansion or plug-in.
+    /// </summary>
+    public enum ModuleType : ushort
+    {
+        Embeded,
+
+        Expansion,
+
+        Plugin,
+    }
+}

@@ -1,0 +1,11 @@
+namespace TORLELIX.ModuleExtensionInterface
+{
+    /// <summary>
+    /// Names the slots a plug-in can occupy.
+    /// </summary>
+    public enum PluginSlotIndex
+    {
+        Host,
+        Safety,
+    }
+}

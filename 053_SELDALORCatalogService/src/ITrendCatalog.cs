@@ -1,0 +1,10 @@
+namespace SELDALOR.CatalogService
+{
+  public interface ITrendCatalog
+  {
+    /// <summary>
+    /// Trend providers create trends with no arguments.
+    /// </summary>
+    void CreateTrend();
+  }
+}

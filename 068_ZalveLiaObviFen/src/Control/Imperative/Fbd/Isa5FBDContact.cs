@@ -1,0 +1,96 @@
+using System.Xml.Linq;
+using ZalveLia.Acf;
+using ZalveLia.Acf.Control.Iec61131;
+using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.ObviFen.Isa5ProgrammingLangHelp;
+using ZalveLia.Acf.Control.Imperative.Ld;
+using ZalveLia.Acf.Core.Graphical;
+using System;
+using System.ComponentModel.Design;
+
+namespace ZalveLia.ObviFen.Control.Imperative.Fbd
+{
+    /// <summary>
+    /// Contact element for function-block diagrams. It mirrors the coil: its box number is saved in
+    /// its XML and forms its expression id.
+    /// </summary>
+    public sealed class Isa5FBDContact : AcfContact, IAcfHelpLinkedPart, IIsa5BoxNumber
+    {
+        private Isa5BoxNumber _boxNumber = new Isa5BoxNumber();
+        public Isa5FBDContact(AcfContactModifier modifier)
+            : base(modifier)
+        {
+        }
+
+        public int BoxNumber
+        {
+            get { return _boxNumber.BoxNumber; }
+            set { _boxNumber.BoxNumber = value; }
+        }
+
+        /// <summary>
+        /// Clearing the box number makes ExpressionId return null after disposal.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            _boxNumber = null;
+            base.Dispose(disposing);
+        }
+
+        protected override IAcfRectangle CreateRectangleCore()
+        {
+            return new Isa5FBDRectangle();
+        }
+
+        protected override AcfPersistId CreateIdCore()
+        {
+            return Isa5ExpressionPersistId.CreateExpressionPersistId(this);
+        }
+
+        public override XElement GetXmlElement()
+        {
+            var ele = base.GetXmlElement();
+            ele.Add(_boxNumber.GetXmlElement());
+            return ele;
+        }
+
+        #region IAcfHelpLinkedPart Members
+        /// <summary>
+        /// Returns an empty string, never null, when no help provider is registered or it has no
+        /// link. The modifier selects the link for each contact variant.
+        /// </summary>
+        public string HelpLink
+        {
+            get
+            {
+                var links = this.GetService<IAcfHelpLinkProvider>();
+                if (links == null)
+                {
+                    return String.Empty;
+                }
+                string link = links.GetHelpLink(this.GetType(), this.Modifier).HelpLink;
+                return link ?? String.Empty;
+            }
+        }
+
+        public AcfHelpLinkFormat HelpLinkFormat
+        {
+            get { return AcfHelpLinkFormat.Infrastructure; }
+        }
+        #endregion IAcfHelpLinkedPart Members
+
+        /// <summary>
+        /// Null after disposal. Otherwise the id is the box number as text.
+        /// </summary>
+        public IAcfId ExpressionId
+        {
+            get
+            {
+                return _boxNumber == null
+                ? null
+                : new Isa5FBDExpressionId(_boxNumber.BoxNumber.ToString());
+            }
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using ZalveLia.Acf.Control;
+using ZalveLia.Acf.Control.Iec61131;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.DataImport.IXml;
+
+namespace ZalveLia.ObviFen.DataImport.Xml
+{
+    /// <summary>
+    /// Represents a function block that is used in a custom chart.
+    /// </summary>
+    /// <viewpoints-derivation>SourceDocumentation</viewpoints-derivation>
+    /// <solution-templates>None</solution-templates>
+    public class XFunctionBlockRef:XPouRef
+    {
+
+        /// <summary>  
+        /// Gets the name of the element.  
+        /// </summary>  
+        /// <value></value>
+        /// <viewpoints-derivation>SourceDocumentation</viewpoints-derivation>
+        /// <solution-templates>None</solution-templates>
+        /// <errors>
+        /// The following exception types will not be raised, even though they derive from TypeLoadException:
+        /// FieldAccessException
+        /// MethodAccessException
+        /// MissingFieldException
+        /// MissingMethodException
+        /// </errors>
+        public override string ElementName
+        {
+            get
+            {
+                // This element name tells function block references apart from other pou entries
+                // in the exchange file, so it must stay stable.
+                return "FunctionBlock";
+            }
+        }
+
+        /// <summary>  
+        /// Creates and adds the pou refered to by this instance to the specified resource .  
+        /// </summary>  
+        /// <param name="resource">The resource.</param>
+        /// <returns></returns>  
+        /// <viewpoints-derivation>SourceDocumentation</viewpoints-derivation>
+        /// <solution-templates>None</solution-templates>
+        public override IAcfPou CreateAndAddPou(ObviFen.Control.Iec61131.Isa5Resource resource)
+        {
+            // The pou is built from this reference as an IAcfFunctionBlock and added to the given
+            // resource by XPous.CreatePou.
+            return XPous.CreatePou<IAcfFunctionBlock>(this, resource);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using ZalveLia.Acf.Control;
+using ZalveLia.ZalveLia5.Control;
+
+namespace ZalveLia.ZalveLia5.Control.Iec61131
+{
+    /// <summary>
+    /// Sub-POU collection whose declared item type is function block.
+    /// </summary>
+    public class Isa5SubFunctionBlockCollection : Isa5SubPouCollection
+    {
+        public Isa5SubFunctionBlockCollection()
+        {
+        }
+
+        public Isa5SubFunctionBlockCollection(IEnumerable<IAcfPou> pous)
+            : base(pous)
+        {
+        }
+
+        protected override Type GetItemsTypeCore()
+        {
+            return typeof(Isa5FunctionBlock);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using ZalveLia.Acf;
+using Oblelin.Parser;
+
+namespace ZalveLia.ZalveLia5.Grammars.SfcLanguageContainerParser
+{
+    /// <summary>
+    /// Stack entry that holds no data and frees nothing on release.
+    /// </summary>
+    internal class UserStackData : StackData
+    {
+        public override void FinalRelease()
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// MUST match guids.h
+using System;
+
+namespace ZalveLia.MLConverter.Vsx
+{
+    internal static class GuidList
+    {
+        public const string GuidMlConverterPkgString = "ba1a161b-28a3-47bf-b14e-2ab8db122021";
+        public const string GuidMlConverterCmdSetString = "bc411627-8899-49cf-b724-f570e9d2c6e5";
+
+        public static readonly Guid GuidMlConverterCmdSet = new Guid(GuidMlConverterCmdSetString);
+    };
+}

@@ -1,0 +1,17 @@
+namespace PF755_PCAMWizard
+{
+	/// <summary>
+	/// Values are explicit, so reordering members keeps each name's number.
+	/// </summary>
+	public enum CamReference : int
+	{
+		Main = 0,
+		Aux = 1,
+	}
+
+	public enum CamType : int
+	{
+		Linear = 0,
+		Cubic = 1,
+	}
+}

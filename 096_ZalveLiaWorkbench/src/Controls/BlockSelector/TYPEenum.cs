@@ -1,0 +1,18 @@
+namespace ZalveLia.Workbench.Controls.BlockSelector
+{
+    public enum TYPEenum
+    {
+        /// <summary>
+        /// Block type codes that are used as they stand.
+        /// </summary>
+        IFU,
+        IFB,
+        SFU,
+        SFB,
+        OPE,
+        QBF,
+        QCF,
+        CFU,
+        CFB, QCB, DAT, AFB
+    }
+}

@@ -1,0 +1,125 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace SafeSpeedMonitorStartupWizard
+{
+	public partial class SafeSpeedMonitor_Reset_Settings_Page {
+		private System.ComponentModel.IContainer components;
+
+		internal System.Windows.Forms.GroupBox ResetTypeGroupBox;
+		internal System.Windows.Forms.RadioButton ResetTypeRadioButton_ManualMonitored;
+		internal System.Windows.Forms.RadioButton ResetTypeRadioButton_Manual;
+		internal System.Windows.Forms.RadioButton ResetTypeRadioButton_Automatic;
+		internal System.Windows.Forms.TabControl PageTabs;
+		internal System.Windows.Forms.TabPage DisabledTabControl;
+		internal System.Windows.Forms.TabPage EnabledTabControl;
+		internal System.Windows.Forms.Label Label2;
+		internal System.Windows.Forms.Label Label1;
+
+		[System.Diagnostics.DebuggerStepThrough]
+		private void InitializeComponent() {
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SafeSpeedMonitor_Reset_Settings_Page));
+			this.Label1 = new System.Windows.Forms.Label();
+			this.ResetTypeGroupBox = new System.Windows.Forms.GroupBox();
+			this.ResetTypeRadioButton_ManualMonitored = new System.Windows.Forms.RadioButton();
+			this.ResetTypeRadioButton_ManualMonitored.CheckedChanged += new System.EventHandler(this.ResetTypeRadioButton_ManualMonitored_CheckedChanged);
+			this.ResetTypeRadioButton_Manual = new System.Windows.Forms.RadioButton();
+			this.ResetTypeRadioButton_Manual.CheckedChanged += new System.EventHandler(this.ResetTypeRadioButton_Manual_CheckedChanged);
+			this.ResetTypeRadioButton_Automatic = new System.Windows.Forms.RadioButton();
+			this.ResetTypeRadioButton_Automatic.CheckedChanged += new System.EventHandler(this.ResetTypeRadioButton_Automatic_CheckedChanged);
+			this.PageTabs = new System.Windows.Forms.TabControl();
+			this.DisabledTabControl = new System.Windows.Forms.TabPage();
+			this.Label2 = new System.Windows.Forms.Label();
+			this.EnabledTabControl = new System.Windows.Forms.TabPage();
+			this.ResetTypeGroupBox.SuspendLayout();
+			this.PageTabs.SuspendLayout();
+			this.DisabledTabControl.SuspendLayout();
+			this.EnabledTabControl.SuspendLayout();
+			this.SuspendLayout();
+			this.Label1.AccessibleDescription = null;
+			this.Label1.AccessibleName = null;
+			resources.ApplyResources(this.Label1, "Label1");
+			this.Label1.Name = "Label1";
+			this.ResetTypeGroupBox.AccessibleDescription = null;
+			this.ResetTypeGroupBox.AccessibleName = null;
+			resources.ApplyResources(this.ResetTypeGroupBox, "ResetTypeGroupBox");
+			this.ResetTypeGroupBox.BackgroundImage = null;
+			this.ResetTypeGroupBox.Controls.Add(this.ResetTypeRadioButton_ManualMonitored);
+			this.ResetTypeGroupBox.Controls.Add(this.ResetTypeRadioButton_Manual);
+			this.ResetTypeGroupBox.Controls.Add(this.ResetTypeRadioButton_Automatic);
+			this.ResetTypeGroupBox.Font = null;
+			this.ResetTypeGroupBox.Name = "ResetTypeGroupBox";
+			this.ResetTypeGroupBox.TabStop = false;
+			this.ResetTypeRadioButton_ManualMonitored.AccessibleDescription = null;
+			this.ResetTypeRadioButton_ManualMonitored.AccessibleName = null;
+			resources.ApplyResources(this.ResetTypeRadioButton_ManualMonitored, "ResetTypeRadioButton_ManualMonitored");
+			this.ResetTypeRadioButton_ManualMonitored.BackgroundImage = null;
+			this.ResetTypeRadioButton_ManualMonitored.Font = null;
+			this.ResetTypeRadioButton_ManualMonitored.Name = "ResetTypeRadioButton_ManualMonitored";
+			this.ResetTypeRadioButton_ManualMonitored.UseVisualStyleBackColor = true;
+			this.ResetTypeRadioButton_Manual.AccessibleDescription = null;
+			this.ResetTypeRadioButton_Manual.AccessibleName = null;
+			resources.ApplyResources(this.ResetTypeRadioButton_Manual, "ResetTypeRadioButton_Manual");
+			this.ResetTypeRadioButton_Manual.BackgroundImage = null;
+			this.ResetTypeRadioButton_Manual.Font = null;
+			this.ResetTypeRadioButton_Manual.Name = "ResetTypeRadioButton_Manual";
+			this.ResetTypeRadioButton_Manual.UseVisualStyleBackColor = true;
+			this.ResetTypeRadioButton_Automatic.AccessibleDescription = null;
+			this.ResetTypeRadioButton_Automatic.AccessibleName = null;
+			resources.ApplyResources(this.ResetTypeRadioButton_Automatic, "ResetTypeRadioButton_Automatic");
+			this.ResetTypeRadioButton_Automatic.BackgroundImage = null;
+			this.ResetTypeRadioButton_Automatic.Checked = true;
+			this.ResetTypeRadioButton_Automatic.Font = null;
+			this.ResetTypeRadioButton_Automatic.Name = "ResetTypeRadioButton_Automatic";
+			this.ResetTypeRadioButton_Automatic.TabStop = true;
+			this.ResetTypeRadioButton_Automatic.UseVisualStyleBackColor = true;
+			this.PageTabs.AccessibleDescription = null;
+			this.PageTabs.AccessibleName = null;
+			resources.ApplyResources(this.PageTabs, "PageTabs");
+			this.PageTabs.BackgroundImage = null;
+			this.PageTabs.Controls.Add(this.DisabledTabControl);
+			this.PageTabs.Controls.Add(this.EnabledTabControl);
+			this.PageTabs.Font = null;
+			this.PageTabs.Name = "PageTabs";
+			this.PageTabs.SelectedIndex = 0;
+			this.PageTabs.SizeMode = System.Windows.Forms.TabSizeMode.Fixed;
+			this.DisabledTabControl.AccessibleDescription = null;
+			this.DisabledTabControl.AccessibleName = null;
+			resources.ApplyResources(this.DisabledTabControl, "DisabledTabControl");
+			this.DisabledTabControl.BackgroundImage = null;
+			this.DisabledTabControl.Controls.Add(this.Label2);
+			this.DisabledTabControl.Font = null;
+			this.DisabledTabControl.Name = "DisabledTabControl";
+			this.DisabledTabControl.UseVisualStyleBackColor = true;
+			this.Label2.AccessibleDescription = null;
+			this.Label2.AccessibleName = null;
+			resources.ApplyResources(this.Label2, "Label2");
+			this.Label2.Font = null;
+			this.Label2.Name = "Label2";
+			this.EnabledTabControl.AccessibleDescription = null;
+			this.EnabledTabControl.AccessibleName = null;
+			resources.ApplyResources(this.EnabledTabControl, "EnabledTabControl");
+			this.EnabledTabControl.BackgroundImage = null;
+			this.EnabledTabControl.Controls.Add(this.ResetTypeGroupBox);
+			this.EnabledTabControl.Font = null;
+			this.EnabledTabControl.Name = "EnabledTabControl";
+			this.EnabledTabControl.UseVisualStyleBackColor = true;
+			this.AccessibleDescription = null;
+			this.AccessibleName = null;
+			resources.ApplyResources(this, "$this");
+			this.BackgroundImage = null;
+			this.Controls.Add(this.PageTabs);
+			this.Controls.Add(this.Label1);
+			this.Font = null;
+			this.Name = "SafeSpeedMonitor_Reset_Settings_Page";
+			this.ResetTypeGroupBox.ResumeLayout(false);
+			this.ResetTypeGroupBox.PerformLayout();
+			this.PageTabs.ResumeLayout(false);
+			this.DisabledTabControl.ResumeLayout(false);
+			this.DisabledTabControl.PerformLayout();
+			this.EnabledTabControl.ResumeLayout(false);
+			this.ResumeLayout(false);
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace LORLEVEX.WpfViews.ComponentViews
+{
+    /// <summary>
+    /// Holds documentation for the ComponentViews namespace; it carries no members.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,17 @@
+namespace LORLEVEX.Model.DPI.Parameters
+{
+	using System.Collections.ObjectModel;
+
+	using LORLEVEX.Model.Core;
+
+	/// <summary>
+	/// Defines the value object for DPI parameters holding datalinks.
+	/// </summary>
+	public interface IDpiDatalinksFromNetValue : IChangingData<ReadOnlyCollection<ushort>>
+	{
+		/// <summary>
+		/// Gets the manager of DPI Parameters.
+		/// </summary>
+		IDpiParametersClass Manager { get; }
+	}
+}

@@ -1,0 +1,61 @@
+using System;
+using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.Message;
+
+namespace LORLEVEX.Model.DPI.StatusEvent
+{
+    /// <summary>
+    /// Reads the trip entry index (class 53, attribute 5) as one 16-bit value.
+    /// </summary>
+    public class EventTripInstanceDpiAdapter : DpiItemTranslator<ushort>
+    {
+        public EventTripInstanceDpiAdapter(IDpiEventTripIndexValue owner, IConnection connection)
+            : base(owner, connection)
+        {
+        }
+
+        public static DpiMessage GetReadMessage(
+            byte portNumber,
+            bool virtualPort,
+            ushort instanceNumber)
+        {
+            var message = new DpiMessage
+            {
+                ServiceType = DpiService.GetAttributeAll,
+                Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
+                ClassNumber = 53,
+                InstanceNumber = instanceNumber,
+                AttributeNumber = 5
+                , Priority = LORLEVEX.Utilities.Message.MessagePriority.Scheduled
+            };
+            return message;
+        }
+
+        protected override OnlineMessage InitRead(out object translatorToken)
+        {
+            IDpiEventTripIndexValue item = Owner as IDpiEventTripIndexValue;
+            translatorToken = null;
+            return GetReadMessage(item.Manager.Port.Number, item.Manager.IsVirtualDevice, item.Owner.Instance);
+        }
+
+        protected override Result TryParseData(byte[] data, object translatorToken, ref int startIndex, out ushort value)
+        {
+            return TryParseData(data, ref startIndex, out value);
+        }
+
+        /// <summary>
+        /// Exactly 2 bytes are accepted; startIndex moves only on success.
+        /// </summary>
+        public static Result TryParseData(byte[] data, ref int startIndex, out ushort value)
+        {
+            value = 0;
+            Result result = DpiParsing.VerifyMinMaxSize(data, startIndex, 2, 2);
+            if (result.IsSuccess())
+            {
+                value = BitConverter.ToUInt16(data, startIndex);
+                startIndex += 2;
+            }
+            return result;
+        }
+    }
+}

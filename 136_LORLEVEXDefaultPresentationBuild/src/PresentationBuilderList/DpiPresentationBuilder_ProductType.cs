@@ -1,0 +1,40 @@
+using System;
+using LORLEVEX.Model.DPI;
+using LORLEVEX.DrivePresentationModels.PresentationModels;
+using LORLEVEX.PresentationModels.Models;
+using LORLEVEX.PresentationModels.Repository;
+
+namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
+{
+   /// <summary>
+   /// Builds the product type model only when the node's primary module lists at least one
+   /// compatible type.
+   /// </summary>
+   public class DpiPresentationBuilder_ProductType : IRepositoryItemBuilder
+   {
+      public IRepositoryItem Create(object source)
+      {
+         // source must be a Controller.NodeWithHostConnection, or the cast throws.
+         var param = (Controller.NodeWithHostConnection)source;
+
+         if (param.Node.PrimaryModule.DeviceInfo.CompatibleTypes.Count >= 1)
+         {
+            var obj = new DpiPresentationModel_ProductType(param);
+            // The model is filled before it is returned, so callers get values they can use at
+            // once.
+            obj.RetrieveFromSourceObject();
+            return obj;
+         }
+
+         return null;
+      }
+
+      public Type GetInterfaceItemType
+      {
+         get
+         {
+            return typeof(IProductType);
+         }
+      }
+   }
+}

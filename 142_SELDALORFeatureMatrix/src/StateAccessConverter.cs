@@ -1,0 +1,57 @@
+namespace SELDALOR.FeatureMatrix
+{
+    using ZalveLia.Acf.Core.Rights;
+
+    /// <summary>
+    /// Converts between FeatureState and ACF feature access rights.
+    /// </summary>
+    public class StateAccessConverter
+    {
+        public static AcfFeaturePermissionAccess StateToAccessRight(FeatureState state)
+
+        {
+            AcfFeaturePermissionAccess ret;
+            switch (state)
+
+            {
+                case FeatureState.Enabled:
+                    ret = AcfFeaturePermissionAccess.Enabled;
+                    break;
+                case FeatureState.Disabled:
+                    ret = AcfFeaturePermissionAccess.Disabled;
+                    break;
+                case FeatureState.Hidden:
+                // Unknown and any undefined value map to Hidden, so an unresolved feature is never
+                // shown.
+                default:
+                    ret = AcfFeaturePermissionAccess.Hidden;
+                    break;
+            }
+
+            return ret;
+        }
+
+        public static FeatureState AccessRightToState(AcfFeaturePermissionAccess access)
+        {
+            FeatureState ret;
+            switch (access)
+            {
+                case AcfFeaturePermissionAccess.Disabled:
+                    ret = FeatureState.Disabled;
+                    break;
+                case AcfFeaturePermissionAccess.Enabled:
+                // Editable has no FeatureState of its own and becomes Enabled. Converting it back
+                // therefore yields Enabled, not Editable.
+                case AcfFeaturePermissionAccess.Editable:
+                    ret = FeatureState.Enabled;
+                    break;
+                case AcfFeaturePermissionAccess.Hidden:
+                default:
+                    ret = FeatureState.Hidden;
+                    break;
+            }
+
+            return ret;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using ZalveLia.ObviFen.Viewpoints.Dictionary;
+using ZalveLia.Acf;
+using ZalveLia.Acf.Control;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.Workbench.Viewpoints.Dictionary;
+
+namespace ZalveLia.Workbench
+{
+  /// <summary>
+  /// Holds a settable service provider; it starts as null until assigned.
+  /// </summary>
+  public class ServiceProviders
+  {
+    IServiceProvider _serviceProvider;
+
+    public IServiceProvider ServiceProvider
+    {
+      get{ return _serviceProvider; }
+      set{ _serviceProvider = value; }
+    }
+  }
+}

@@ -1,0 +1,10 @@
+namespace TORLELIX.CIPProtocols
+{
+    public interface IConnectionWrapper
+    {
+        /// <summary>
+        /// Runs the wrapped action and returns its integer result.
+        /// </summary>
+        int ExecuteAction();
+    }
+}

@@ -1,0 +1,22 @@
+using System.IO;
+
+namespace Trending.FileManager
+{
+	public static class R1FileCompatibilityHelper
+	{
+		private const string R1EndDirectoryName = "_LastRun";
+		/// <summary>
+		/// Keeps the text before the first underscore of the last folder name and appends
+		/// "_LastRun", e.g. "C:\t\Run_7\" becomes "C:\t\Run_LastRun".
+		/// </summary>
+		public static string ConvertDirectory(string pathToConvert)
+		{
+			string withTrailingSlashTrimmed = pathToConvert.TrimEnd(Path.DirectorySeparatorChar);
+			// Split applies to the whole path, so an underscore in a parent folder cuts the path
+			// there.
+			string preSplitDirectory = withTrailingSlashTrimmed.Split('_')[0];
+			return preSplitDirectory + R1EndDirectoryName;
+		}
+
+	}
+}

@@ -1,0 +1,3 @@
+#region Using directives
+using System.Runtime.CompilerServices;
+#endregion

@@ -1,0 +1,49 @@
+using System;
+using System.ComponentModel;
+using ZalveLia.Acf.ComponentModel;
+
+namespace ZalveLia.Acf
+{
+    /// <summary>
+    /// Describes the versionnable status of an item within an IAcfProjectApps.
+    /// This is a bitwize enumeration, as more than one flag usually
+    /// applies to an IAcfElement object.
+    /// </summary>
+    [TypeConverter(typeof(AcfLocalizedEnumConverter))]
+    [Flags]
+    public enum AcfElementStatus
+    {
+        /// <summary>
+        /// Indicates that the object CAN be read...
+        /// </summary>
+        Readable = 0x01,
+        /// <summary>
+        /// Indicates that the object CAN be modified. 
+        /// </summary>
+        Modifiable = 0x02,
+        /// <summary>
+        /// Indicates that the object CAN be deleted. 
+        /// </summary>
+        Deletable = 0x04,
+        /// <summary>
+        /// Indicates that the object was modified since last save. 
+        /// </summary>
+        Modified = 0x08,
+        /// <summary>
+        /// Indicates that the object is deleted. When such object is tagged as deletable false is returned even if the deletable state is valid.
+        /// </summary>
+        Deleted = 0x10,
+        /// <summary>
+        /// Indicates that the object is hidden. When an object is hidden its state cannot be considered valid.
+        /// </summary>
+        Hidden = 0x20,
+        /// <summary>
+        /// Indicates that the object is locked for editing. When an object is locked its state cannot be considered valid.
+        /// </summary>
+        Locked = 0x40,
+        /// <summary>
+        /// Indicates that the object is encrypted and cannot be deciphered. When an object is encrypted its state cannot be considered valid.
+        /// </summary>
+        Encrypted = 0x80
+    }
+}

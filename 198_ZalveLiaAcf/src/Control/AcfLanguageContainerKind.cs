@@ -1,0 +1,28 @@
+using System.ComponentModel;
+using ZalveLia.Acf.ComponentModel;
+
+namespace ZalveLia.Acf.Control
+{
+    /// <summary>
+    /// Represents the language supported by workbench...
+    /// </summary>
+    [TypeConverter(typeof(AcfLocalizedEnumConverter))]
+    public enum AcfLanguageContainerKind
+    {
+        /// <summary>
+        /// Later members count up from zero: ST is 1, IEC61499 is 10. Inserting a member renumbers
+        /// those after it.
+        /// </summary>
+        Custom = 0,
+        ST,
+        IL,
+        LD,
+        FBD,
+        SAMA,
+        SFC,
+        ECC,
+        FC,
+        C89,
+        IEC61499
+    }
+}

@@ -1,0 +1,17 @@
+using ZalveLia.Acf.Aam.Globalization;
+using ZalveLia.Acf.ComponentModel;
+
+namespace ZalveLia.Acf.Core.Authoring
+{
+    /// <summary>
+    /// Specifies the kind of file system binding.
+    /// </summary>
+    public enum AcfFileSystemBindingKind
+    {
+        /// <summary>
+        /// Active is 0, so an uninitialized field reads as Active.
+        /// </summary>
+        Active,
+        Proposed
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.ComponentModel;
+using ZalveLia.Acf.Aam.Globalization;
+using ZalveLia.Acf.ComponentModel;
+
+namespace ZalveLia.Acf.Core.Authoring
+{
+    /// <summary>
+    /// Specify that the variable is read only or read/write.
+    /// </summary>
+    [TypeConverter(typeof(AcfLocalizedEnumConverter))]
+    [Flags]
+    public enum AcfReadWriteAccess 
+    {
+        /// <summary>
+        /// There is no zero member, so default(AcfReadWriteAccess) has no name. ReadWrite equals 3.
+        /// </summary>
+        Read = 0x01,
+        Write = 0x02,
+        ReadWrite = Read | Write
+    }
+}

@@ -1,0 +1,13 @@
+namespace ZalveLia.Acf.Core.DistributedComponents
+{
+    /// <summary>
+    /// What an import does when an element already exists. Default leaves the choice to the import.
+    /// </summary>
+    public enum AcfImportDuplicateAction
+    {
+        Default,
+        Skip,
+        CopyOf,
+        Overwrite
+    }
+}

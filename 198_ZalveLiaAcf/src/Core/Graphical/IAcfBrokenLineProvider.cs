@@ -1,0 +1,7 @@
+namespace ZalveLia.Acf.Core.Graphical
+{
+    public interface IAcfBrokenLineProvider : IAcfPart
+    {
+        IAcfBrokenLine BrokenLine { get; }
+    }
+}

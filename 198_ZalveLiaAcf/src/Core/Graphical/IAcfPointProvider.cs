@@ -1,0 +1,7 @@
+namespace ZalveLia.Acf.Core.Graphical
+{
+    public interface IAcfPointProvider : IAcfPart
+    {
+        IAcfPoint Point { get; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace ZalveLia.Acf.Core.Rights
+{
+    using System;
+
+    /// <summary>
+    /// A flags enum, so AllAccess (0x03) equals ReadOnly combined with ReadWrite, and NoAccess (0)
+    /// cannot be tested with HasFlag.
+    /// </summary>
+    [Flags, SerializableAttribute]
+    public enum AcfFeaturePermissionAccess
+    {
+        NoAccess  = 0x00,
+        ReadOnly  = 0x01,
+        ReadWrite = 0x02,
+        AllAccess = 0x03
+    }
+}

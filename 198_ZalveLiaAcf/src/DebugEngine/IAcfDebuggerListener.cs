@@ -1,0 +1,34 @@
+namespace ZalveLia.Acf.DebugEngine
+{
+    using System;
+   
+    public enum AcfDBGMODE
+    {
+        DBGMODE_Design = 0,
+        DBGMODE_Break = 1,
+        DBGMODE_Run = 2,
+        /// <summary>
+        /// DBGMODE_Enc is a high-bit flag and DBGMODE_EncMask covers the top four bits, so a mode
+        /// value can hold this flag alongside Design, Break or Run.
+        /// </summary>
+        DBGMODE_Enc = 0x10000000,
+        /// <summary>
+        /// unchecked is needed because 0xf0000000 does not fit in a signed int.
+        /// </summary>
+        DBGMODE_EncMask = unchecked((int)0xf0000000)
+    }
+
+    public interface IAcfDebuggerListener
+    {
+        AcfDBGMODE DebugMode { get; }
+
+        event Action<AcfDBGMODE> OnDebugModeChanged;
+
+        /// <summary>
+        /// IsInitialized lets callers find out whether Init has already run.
+        /// </summary>
+        void Init(IServiceProvider provider);
+
+        Boolean IsInitialized();
+    }
+}

@@ -1,0 +1,6 @@
+namespace SdCardUtility {
+    using System.Windows;
+
+    public partial class App : Application {
+    }
+}

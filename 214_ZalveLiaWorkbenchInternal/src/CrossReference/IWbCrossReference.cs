@@ -1,0 +1,42 @@
+using Acf = ZalveLia.Acf;
+
+namespace ZalveLia.Workbench.Internal.CrossReference
+{
+	/// <summary>
+	/// Describe a cross reference
+	/// </summary>
+	public enum WbCrossReferenceKind
+	{
+		/// <summary>
+		/// Declaration is listed first, so it is the default value (zero) of an unset kind.
+		/// </summary>
+		Declaration,
+		Read,
+		Write,
+		/// <summary>
+		/// Referring is any element, but Referred must be a symbolic element.
+		/// </summary>
+		Forbidden
+	}
+
+	/// <summary>
+	/// Represent a cross reference between workbench element
+	/// </summary>
+	public interface IWbCrossReference : ZalveLia.Acf.IAcfPart
+	{
+		/// <summary>
+		/// Get the cross reference kind
+		/// </summary>
+		WbCrossReferenceKind Kind {get;}
+
+		/// <summary>
+		/// Get the referring element
+		/// </summary>
+		Acf.IAcfElement Referring {get;}
+
+		/// <summary>
+		/// Get the referred element
+		/// </summary>
+		Acf.IAcfSymbolicElement Referred {get;}
+	}
+}

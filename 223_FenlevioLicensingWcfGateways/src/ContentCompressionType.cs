@@ -1,0 +1,8 @@
+namespace Fenlevio.LicensingWcf.Gateways
+{
+    public enum ContentCompressionType
+    {
+        None,
+        GZip
+    }
+}

@@ -1,0 +1,8 @@
+namespace Fenlevio.LicensingWcf.Gateways
+{
+    public enum ContentEncodingType
+    {
+        Text,
+        Binary
+    }
+}

@@ -1,0 +1,9 @@
+namespace Fenlevio.LicensingWcf.Gateways
+{
+    public enum ContentEncryptionType
+    {
+        None,
+        Credentials,
+        All
+    }
+}

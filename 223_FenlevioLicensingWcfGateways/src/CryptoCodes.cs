@@ -1,0 +1,11 @@
+namespace Fenlevio.LicensingWcf.Gateways
+{
+    public enum CryptoCodes
+    {
+        Success,
+        KeyLengthTooLong,
+        KeyLengthTooShort,
+        InputStringNotSupplied,
+        CryptographyError
+    }
+}

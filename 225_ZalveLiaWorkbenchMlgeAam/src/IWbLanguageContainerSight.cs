@@ -1,0 +1,12 @@
+using ZalveLia.Workbench.Aam;
+
+namespace ZalveLia.Workbench.Mlge.Aam
+{
+  public interface IWbLanguageContainerSight : IWbContainerSight, IWbSubSight, ZalveLia.Acf.VsxBase.PropertyPage.IPropertyPageProvider, System.ComponentModel.INotifyPropertyChanged, System.IDisposable
+  {
+    /// <summary>
+    /// Gets the language container document.
+    /// </summary>
+    IWbLanguageContainerDocument Document { get; }
+  }
+}

@@ -1,0 +1,11 @@
+namespace NORSAREX.DeviceConfigPages.View.CommonSettings
+{
+    public partial class CommonSettingsPage : ConfigPageBase
+    {
+        public CommonSettingsPage()
+        {
+            // Builds the general settings controls declared in the XAML.
+            InitializeComponent();
+        }
+    }
+}

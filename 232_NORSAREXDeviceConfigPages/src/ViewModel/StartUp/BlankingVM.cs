@@ -1,0 +1,23 @@
+using NORSAREX.ViewModelCommon;
+using NORSAREX.Logger;
+using NORSAREX.ViewModelCommon.Utils;
+using NORSAREX.Enums;
+using NORSAREX.Device.Services;
+using NORSAREX.Device.Interfaces;
+using NORSAREX.Device.ServiceInterfaces;
+using NORSAREX.Base;
+using NORSAREX.Globalization;
+
+namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
+{
+    /// <summary>
+    /// Empty placeholder with no state or behaviour.
+    /// </summary>
+    class BlankingVM
+    {
+        public BlankingVM()
+        {
+
+        }
+    }
+}

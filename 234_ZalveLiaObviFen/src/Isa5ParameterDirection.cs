@@ -1,0 +1,17 @@
+namespace ZalveLia.ObviFen
+{
+   /// <summary>
+   /// These numbers do not give display order; that comes from the ordering list.
+   /// </summary>
+   public enum Isa5ParameterDirection
+   {
+      Input = 1,
+      Hidden = 2,
+      Output = 3,
+      Local = 4,
+      EventInput = 5,
+      EventOutput = 6,
+      Init = 7,
+      Init0 = 8
+   }
+}

@@ -1,0 +1,25 @@
+using TORLELIX.ModelInterface;
+using TORLELIX.ModelInterface.Comms;
+
+namespace TORLELIX.Communication.ScanTask
+{
+    /// <summary>
+    /// Scan task that asks the session to refresh the device state; does nothing when the state is
+    /// not an IOnlineSession.
+    /// </summary>
+    class MonitorStateTask : IScanItemTask
+    {
+        #region IScanItemTask Implementation
+        public void Execute(object obj)
+        {
+            IOnlineSession session = obj as IOnlineSession;
+            if (session != null)
+            {
+                session.MonitorDeviceState();
+            }
+        }
+
+        public string Name { get { return GetType().Name; } }
+        #endregion
+    }
+}

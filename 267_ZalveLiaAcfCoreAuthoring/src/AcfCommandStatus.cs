@@ -1,0 +1,33 @@
+using System;
+
+namespace ZalveLia.Acf.Core.Authoring
+{
+    /// <summary>
+    /// Handlers may change status and text in place through ref.
+    /// </summary>
+    public delegate void TreeNodeCommandQueryHandler(IAcfTreeNode node, ref AcfCommandStatus status, ref string text);
+
+    /// <summary>
+    /// Flags can be combined, for example SUPPORTED | ENABLED = 0x0003.
+    /// </summary>
+    [Flags]
+    public enum AcfCommandStatus
+    {
+        NONE = 0x0000,
+
+        SUPPORTED = 0x0001,
+
+        ENABLED = 0x0002,
+
+        LATCHED = 0x0004,
+
+        /// <summary>
+        /// Bit 0x0008.
+        /// </summary>
+        NINCHED = 0x0008,
+
+        INVISIBLE = 0x0010
+    }
+
+    public delegate void TreeNodeCommandInvokeHandler(IAcfTreeNode node);
+}

@@ -1,0 +1,10 @@
+namespace JALROTIX.PVcBridgePackage.Interfaces.PVcEventPublisher
+{
+    /// <summary>
+    /// Single member with value zero; new event kinds go after it.
+    /// </summary>
+    public enum PVcSecurityManagerEventType
+    {
+        RightListChanged
+    }
+}

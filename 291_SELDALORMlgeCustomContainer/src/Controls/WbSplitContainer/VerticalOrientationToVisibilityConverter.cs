@@ -1,0 +1,29 @@
+namespace SELDALOR.Mlge.CustomContainer.Controls.WbSplitContainer
+{
+    using System;
+    using System.Globalization;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Data;
+
+    public class VerticalOrientationToVisibilityConverter : IValueConverter
+    {
+        /// <summary>
+        /// Throws on non-null values that are not Orientation; null gives Hidden.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            Orientation? result = (Orientation?)value;
+            return result.HasValue && result.Value == Orientation.Vertical ? Visibility.Visible : Visibility.Hidden;
+        }
+
+        /// <summary>
+        /// Anything other than Visible maps back to Horizontal.
+        /// </summary>
+        public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            Visibility? result = value as Visibility?;
+            return result.HasValue && result.Value == Visibility.Visible ? Orientation.Vertical : Orientation.Horizontal;
+        }
+    }
+}

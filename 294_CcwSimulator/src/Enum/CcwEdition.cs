@@ -1,0 +1,9 @@
+namespace Ccw.Simulator.Enum
+{
+    public enum CcwEdition
+    {
+        Standard, 
+        Developer,
+        Unknown
+    }
+}

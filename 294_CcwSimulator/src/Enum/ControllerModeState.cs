@@ -1,0 +1,10 @@
+namespace Ccw.Simulator.Enum
+{
+    public enum ControllerModeState
+    {
+        Program,
+        Run,
+        Test,
+        Unknown
+    }
+}

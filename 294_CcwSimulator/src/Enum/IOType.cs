@@ -1,0 +1,9 @@
+namespace Ccw.Simulator.Enum
+{
+    public enum IOType
+    {
+        Input,
+        Output,
+        InputOutput
+    }
+}

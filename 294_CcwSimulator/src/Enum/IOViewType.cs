@@ -1,0 +1,8 @@
+namespace Ccw.Simulator.Enum
+{
+    public enum IOViewType
+    {
+        InputView,
+        OutputView
+    }
+}

@@ -1,0 +1,8 @@
+namespace Ccw.Simulator.Interface
+{
+	public interface IInterfaceFileManager
+	{
+		void StopRefreshThread();
+		bool IsFault { get; }
+	}
+}

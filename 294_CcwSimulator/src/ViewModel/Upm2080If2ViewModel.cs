@@ -1,0 +1,19 @@
+using Ccw.Simulator.Interface;
+
+namespace Ccw.Simulator.ViewModel
+{
+    /// <summary>
+    /// Two analog inputs and no outputs, so output updates are ignored.
+    /// </summary>
+    public class Upm2080If2ViewModel : UpmViewModel
+    {
+        #region constructor
+
+        public Upm2080If2ViewModel(ushort slot, string catalog, string toolTip, IControllerViewModel controllerViewModel)
+            : base(slot, catalog, toolTip, 2, 0, 0, 0, controllerViewModel)
+        {
+        }
+
+        #endregion constructor
+    }
+}

@@ -1,0 +1,19 @@
+using Ccw.Simulator.Interface;
+
+namespace Ccw.Simulator.ViewModel
+{
+    /// <summary>
+    /// Five analog inputs and no outputs, so output updates are ignored.
+    /// </summary>
+    public class Upm2080Tc2ViewModel : UpmViewModel
+    {
+        #region constructor
+
+        public Upm2080Tc2ViewModel(ushort slot, string catalog, string toolTip, IControllerViewModel controllerViewModel)
+            : base(slot, catalog, toolTip, 5, 0, 0, 0, controllerViewModel)
+        {
+        }
+
+        #endregion constructor
+    }
+}

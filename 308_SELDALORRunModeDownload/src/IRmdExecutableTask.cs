@@ -1,0 +1,10 @@
+namespace SELDALOR.RunModeDownload
+{
+    /// <summary>
+    /// Single-step task run through Execute.
+    /// </summary>
+    public interface IRmdExecutableTask
+    {
+        void Execute();
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalveLia.OPC.DA
+{
+    /// <summary>
+    /// Raised with the IP address to connect to.
+    /// </summary>
+    internal delegate void ConnectToIpEventHandler(string theIpAddress);
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace ZalveLia.OPC.DA
+{
+    // password changed event
+    internal delegate void PasswordChangedEventHandler(String theOldAndNewPassword);
+}

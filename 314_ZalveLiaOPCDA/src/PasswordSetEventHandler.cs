@@ -1,0 +1,7 @@
+using System;
+
+namespace ZalveLia.OPC.DA
+{
+    // password event
+    internal delegate void PasswordSetEventHandler(String thePassword);
+}

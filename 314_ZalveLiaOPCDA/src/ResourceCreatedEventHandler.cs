@@ -1,0 +1,7 @@
+using System;
+
+namespace ZalveLia.OPC.DA
+{
+    // resource created event
+    internal delegate void ResourceCreatedEventHandler(UInt16 theResourceNumber);
+}

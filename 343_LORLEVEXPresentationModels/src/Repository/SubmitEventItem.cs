@@ -1,0 +1,35 @@
+using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.EventAggregator;
+
+namespace LORLEVEX.PresentationModels.Repository
+{
+   /// <summary>
+   /// Onboard component that manages the event for when the Submit button is clicked or not
+   /// </summary>
+   public class SubmitEventItem
+   {
+      internal EventAggregator RepositoryEventAggregator { get;set;}
+
+      /// <summary>
+      /// Disables the submit button while data is committed; does nothing when no aggregator is
+      /// set.
+      /// </summary>
+      public void CommittingData()
+      {
+         if (RepositoryEventAggregator.IsNotNull())
+            RepositoryEventAggregator.SynchronousPublish(
+               new SubmitButtonEventArgs { IsButtonEnabled = false });
+      }
+
+      /// <summary>
+      /// Re-enables the submit button; unlike CommittingData there is no null check on the
+      /// aggregator.
+      /// </summary>
+      public void DataCommitted()
+      {
+               RepositoryEventAggregator.SynchronousPublish(
+                  new SubmitButtonEventArgs { IsButtonEnabled = true });
+
+      }
+   }
+}

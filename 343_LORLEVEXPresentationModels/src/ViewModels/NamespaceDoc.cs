@@ -1,0 +1,9 @@
+namespace LORLEVEX.PresentationModels.ViewModels
+{
+    /// <summary>
+    /// Marks the namespace that holds the UDC view models.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

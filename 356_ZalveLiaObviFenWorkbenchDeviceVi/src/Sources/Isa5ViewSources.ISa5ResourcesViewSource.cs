@@ -1,0 +1,34 @@
+using System;
+using System.Windows.Controls;
+using ZalveLia.Acf.Control;
+using ZalveLia.Acf.Control.Iec61131;
+using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.Workbench.DeviceView.Sources;
+using ZalveLia.ObviFen.Workbench.DeviceView.Themes;
+
+namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources
+{
+    public class ISa5ResourcesViewSource : ResourcesCompositeViewSource {
+        public override Type CamProjectType {
+            get { return typeof (Isa5Library); }
+        }
+        /// <summary>
+        /// A configuration selection gets the configuration panel and a resource selection gets the
+        /// resource panel; anything else, including a non-tree-node element, falls back to the base
+        /// control.
+        /// </summary>
+        public override Control GetUserControl(object element) {
+            var node = element as IAcfTreeNode;
+            // The configuration check runs before the resource check, so an element matching both
+            // shows the configuration panel.
+            if (node != null && node.Selection.Element is IAcfConfiguration) {
+                return new ConfigInfoUC{DataContext = node.Selection.Element};
+            }
+            if(node!=null && node.Selection.Element is IAcfResource) {
+                return new ResourceInfoUC {DataContext = node.Selection.Element};
+            }
+            return base.GetUserControl(element);
+        }
+    }
+}

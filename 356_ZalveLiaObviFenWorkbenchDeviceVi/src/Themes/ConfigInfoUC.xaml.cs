@@ -1,0 +1,13 @@
+using System.Windows;
+using System.Windows.Controls;
+using ZalveLia.Workbench.Aam.Core.Properties;
+namespace ZalveLia.ObviFen.Workbench.DeviceView.Themes {
+    public partial class ConfigInfoUC : UserControl {
+        /// <summary>
+        /// Content is declared in XAML only.
+        /// </summary>
+        public ConfigInfoUC() {
+            this.InitializeComponent();
+        }
+    }
+}

@@ -52,7 +52,7 @@ namespace ZalveLia.Setup
         {
             // This cast throws InvalidCastException if the stored value is not a string, for
             // example a DWORD or a multi-string.
-            return (string)ReadRegistryValue(__VsLocalRegistryRootHandle.RegHive_LocalMachine,
+            return (string)ReadRegistryValue(__VsLocalRegistryRootHandle.RegHandle_LocalMachine,
                 registryKeyname, registryValueName, defaultValue);
         }
 
@@ -63,7 +63,7 @@ namespace ZalveLia.Setup
         /// <returns>opened registry subkey recursively.</returns>
         public static RegistryKey OpenSubKeyRecursive(string registryKeyName)
         {
-            return OpenSubKeyRecursive(__VsLocalRegistryRootHandle.RegHive_LocalMachine, registryKeyName, false);
+            return OpenSubKeyRecursive(__VsLocalRegistryRootHandle.RegHandle_LocalMachine, registryKeyName, false);
         }
 
         /// <summary>
@@ -154,13 +154,13 @@ namespace ZalveLia.Setup
                         // LocalMachine.
                         switch (root)
                         {
-                            case __VsLocalRegistryRootHandle.RegHive_CurrentUser:
+                            case __VsLocalRegistryRootHandle.RegHandle_CurrentUser:
                                 returnedSubKey = (returnedSubKey == null) ?
                                     Registry.CurrentUser.OpenSubKey(keyFragment, writable) :
                                     returnedSubKey.OpenSubKey(keyFragment, writable);
                                 break;
 
-                            case __VsLocalRegistryRootHandle.RegHive_LocalMachine:
+                            case __VsLocalRegistryRootHandle.RegHandle_LocalMachine:
                             default:
                                 returnedSubKey = (returnedSubKey == null) ?
                                     Registry.LocalMachine.OpenSubKey(keyFragment, writable) :

@@ -2,7 +2,7 @@ namespace ZenvoTo
 {
 	using Microsoft.VisualBasic;
 	using Microsoft.VisualBasic.CompilerServices;
-	using LanviNixAPI;
+	using ZenmeTro;
 	using System;
 	using System.Collections;
 	using System.ComponentModel;
@@ -629,7 +629,7 @@ namespace ZenvoTo
 			}
 		}
 		
-		public string GetTimeStamp(LanviNixWizardControls.RA_TIME_ZONE_DATA timeZoneData)
+		public string GetTimeStamp(RADrvWizardControls.RA_TIME_ZONE_DATA timeZoneData)
 		{
 			string rv;
 			if ((!this.IsValid()))
@@ -682,7 +682,7 @@ namespace ZenvoTo
 				// UTC time
 				uint ticksLow = BitConverter.ToUInt32(this.Timer, 0);
 				uint ticksHigh = BitConverter.ToUInt32(this.Timer, 4);
-				DateTime utcTime = LanviNixWizardControls.RASystemTimeConverter.UtcToTziTime(ticksHigh, ticksLow, timeZoneData);
+				DateTime utcTime = RADrvWizardControls.RASystemTimeConverter.UtcToTziTime(ticksHigh, ticksLow, timeZoneData);
 				// Unlike the other branches, this text is culture-invariant.
 				rv = utcTime.ToString("yyyy-MM-dd HH:mm:ss.fff", DateTimeFormatInfo.InvariantInfo);
 			}

@@ -439,11 +439,11 @@ namespace SELDALOR.PipeBase
 			// The 0xffff attribute marker selects a class/instance path without an attribute.
 			if (cipObjParameters.Attribute == 0xffff)
 			{
-				cipMessage.IOI = CipMessage.CreateIoi(cipObjParameters.ClassCode, cipObjParameters.Instance);
+				cipMessage.IOI = CipMessage.CreateIoi(cipObjParameters.ClassCode, cipObjParameters.Instance, true);
 			}
 			else
 			{
-				cipMessage.IOI = CipMessage.CreateIoi(cipObjParameters.ClassCode, cipObjParameters.Instance, cipObjParameters.Attribute);
+				cipMessage.IOI = CipMessage.CreateIoi(cipObjParameters.ClassCode, cipObjParameters.Instance, cipObjParameters.Attribute, true);
 			}
 
 			cipMessage.ServiceNumber = cipObjParameters.ServiceCode;

@@ -17,8 +17,8 @@ namespace SELDALOR.PipeBase
 	/// </summary>
 	public enum MessageType
 	{
-		INFO = 0,
-		WARNING = 1,
-		ERROR = 2,
+		Info = 0,
+		Warning = 1,
+		Error = 2,
 	}
 }

@@ -47,7 +47,7 @@ namespace SELDALOR.PipeClient
                         controllerState = IXLStandard.ControllerOperatingState.Program;
                         if (switchPos == 1)
                         {
-                            controllerState = IXLStandard.ControllerOperatingState.RemProgram;
+                            controllerState = IXLStandard.ControllerOperatingState.RemoteProgram;
                         }
                         break;
                     #endregion
@@ -61,14 +61,14 @@ namespace SELDALOR.PipeClient
                         controllerState = IXLStandard.ControllerOperatingState.Run;
                         if (switchPos == 1)
                         {
-                            controllerState = IXLStandard.ControllerOperatingState.RemRun;
+                            controllerState = IXLStandard.ControllerOperatingState.RemoteRun;
                         }
                         break;
                     #endregion
 
                     #region Unknown Mode
                     case 0:
-                        controllerState = IXLStandard.ControllerOperatingState.Unknown;
+                        controllerState = IXLStandard.ControllerOperatingState.NotKnown;
                         break;
                     #endregion
 

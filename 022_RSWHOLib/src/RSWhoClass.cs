@@ -13,7 +13,7 @@ namespace RSWHOLib
     [Guid("172C823F-7624-11D0-A1BF-0060B01A661C")]
     [ComSourceInterfaces("RSWHOLib._DRSWhoEvents\0\0")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl)]
-    public class RSWhoClass : _DRSWho, RSWho, _DRSWhoEvents_Event
+    public partial class RSWhoClass : _DRSWho, RSWho, _DRSWhoEvents_Event
     {
         /// <summary>
         /// Each member must keep the same dispatch ID as its counterpart in _DRSWho, because calls

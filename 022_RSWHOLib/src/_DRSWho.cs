@@ -8,7 +8,7 @@ namespace RSWHOLib
     [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FHidden)]
     [Guid("172C823D-7624-11D0-A1BF-0060B01A661C")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface _DRSWho
+    public partial interface _DRSWho
     {
         /// <summary>
         /// Returns the path as an untyped COM object; pass it back to SetSelectionFromPath

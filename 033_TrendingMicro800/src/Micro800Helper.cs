@@ -39,7 +39,7 @@ namespace Trending.Micro800
         /// </summary>
         public static bool ParameterExists(ushort parameterId, TraceSelectionBaseItem item)
         {
-            if (item.TraceTreeItemType == TraceSelectionItemType.Tag || item.TraceTreeItemType == TraceSelectionItemType.UDT)
+            if (item.TraceTreeItemType == TraceSelectionItemType.Variable || item.TraceTreeItemType == TraceSelectionItemType.VariableParent)
             {
                 if (GenerateUShortForString((item as ParameterSelectionItem).FullName) == parameterId)
                     return true;

@@ -9,10 +9,10 @@ using System.Windows.Forms;
 
 namespace PF700HStartupWizard
 {
-	[SupportedProtocols(ZenmeTro.ProtocolFlags.ProtocolANSI | ZenmeTro.ProtocolFlags.ProtocolRTU)]
-	[SupportedClientLevels(ZenmeTro.ClientLevelFlags.ClientLevelVTL4 | ZenmeTro.ClientLevelFlags.ClientLevelCCS)]
+	[SupportedProtocols(ZenmeTro.ProtocolFlags.DPI)]
+	[SupportedClientLevels(ZenmeTro.ClientLevelFlags.All)]
 	[SupportedClientVersion("5.02,-1,-1,2.00")]
-	[WizardType(WizardTypes.GuidedProcedure)]
+	[WizardType(WizardTypes.Startup)]
 	[WizardDescTip("PF700HStartupWizard.Resources", typeof(PF700HStartupWizard))]
 	public class PF700HStartupWizard : TreeWizardForm
 	{

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using PF700HStartupWizard.My.Resources;
+using global::PF700HStartupWizard.My.Resources;
 using System.Drawing;
 
 namespace PF700HStartupWizard
@@ -196,7 +196,7 @@ namespace PF700HStartupWizard
 
             this.linkLabel.Visible = true;
 
-            this.welcomeTipRichTextBox.Rtf = PF700HStartupWizard.My.Resources.PF700H_Welcome_Page2.Welcome;
+            this.welcomeTipRichTextBox.Rtf = global::PF700HStartupWizard.My.Resources.PF700H_Welcome_Page2.Welcome;
 
             //Drive Running?
 
@@ -204,7 +204,7 @@ namespace PF700HStartupWizard
             this.DeviceAccessObj.GetLogicStatusAndFeedBack(out status, out feedback);
             if ((status & 2) != 0)
             {
-                throw new Exception(PF700HStartupWizard.My.Resources.PF700H_Welcome_Page2.DriveIsRunning) { HelpLink = PF700HStartupWizard.My.Resources.PF700H_Welcome_Page2.DriveRunning };
+                throw new Exception(global::PF700HStartupWizard.My.Resources.PF700H_Welcome_Page2.DriveIsRunning) { HelpLink = global::PF700HStartupWizard.My.Resources.PF700H_Welcome_Page2.DriveRunning };
             }
 
             Dirty = false;

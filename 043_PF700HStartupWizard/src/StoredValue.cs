@@ -1,5 +1,5 @@
 using System;
-using PF700HStartupWizard.My.Resources;
+using global::PF700HStartupWizard.My.Resources;
 using ZenmeTro;
 using RADrvWizardControls;
 

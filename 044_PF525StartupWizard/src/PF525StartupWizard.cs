@@ -10,10 +10,10 @@ using ZenmeTro;
 namespace PF525StartupWizard
 {
     [DesignerGenerated()]
-    [SupportedProtocols((ProtocolFlags.DeviceNetFlag | ProtocolFlags.EtherNetIPFlag | ProtocolFlags.RNAFlag))]
-    [SupportedClientLevels((ClientLevelFlags.OemHost | ClientLevelFlags.Casual))]
+    [SupportedProtocols(ProtocolFlags.DSI_Single_Drive | ProtocolFlags.DSI_Multi_Drive)]
+    [SupportedClientLevels(ClientLevelFlags.All)]
     [SupportedClientVersion("5.02,-1,-1,3.00")]
-    [WizardType(WizardTypes.SingleParameterWizard)]
+    [WizardType(WizardTypes.Startup)]
     [WizardDescTip("PF525StartupWizard.Resources", typeof(PF525StartupWizard))]
     public class PF525StartupWizard : RADrvWizardControls.TreeWizardForm
     {
@@ -124,7 +124,7 @@ namespace PF525StartupWizard
             this.wizNavTreeView.LineColor = System.Drawing.Color.Black;
             resources.ApplyResources(this.backButton, "backButton");
             this.WizardToolTip.SetToolTip(this.backButton, resources.GetString("backButton.ToolTip"));
-            this.wizNavTreeViewImageList.ImageStream = (System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream"));
+            this.wizNavTreeViewImageList.ImageStream = (System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")) ?? this.wizNavTreeViewImageList.ImageStream;
             this.wizNavTreeViewImageList.Images.SetKeyName(0, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(1, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(2, "");

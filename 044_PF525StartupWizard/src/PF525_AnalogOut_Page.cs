@@ -128,7 +128,7 @@ namespace PF525StartupWizard
 			resources.ApplyResources(analogout1hiTextBox, "analogout1hiTextBox");
 			this.analogout1hiTextBox.Name = "analogout1hiTextBox";
 			this.analogout1hiTextBox.OverrideParameterBounds = false;
-			this.analogout1hiTextBox.ParameterID = new ZenmeTro.ParameterID(0, 89, ZenmeTro.ParameterType.INT16);
+			this.analogout1hiTextBox.ParameterID = new ZenmeTro.ParameterID(0, 89, ZenmeTro.ParameterType.RealParameter);
 			this.analogout1hiTextBox.ParameterNumber = 89;
 			this.analogout1hiTextBox.PortNumber = 0;
 			this.analogout1hiTextBox.UserEngMaxValue = "0";
@@ -144,7 +144,7 @@ namespace PF525StartupWizard
 			this.analogout1selectComboBox.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(analogout1selectComboBox, "analogout1selectComboBox");
 			this.analogout1selectComboBox.Name = "analogout1selectComboBox";
-			this.analogout1selectComboBox.ParameterID = new ZenmeTro.ParameterID(0, 88, ZenmeTro.ParameterType.INT16);
+			this.analogout1selectComboBox.ParameterID = new ZenmeTro.ParameterID(0, 88, ZenmeTro.ParameterType.RealParameter);
 			this.analogout1selectComboBox.ParameterNumber = 88;
 			this.analogout1selectComboBox.PortNumber = 0;
 			this.analogout1selectComboBox.SelectedEnum = -1;
@@ -176,7 +176,7 @@ namespace PF525StartupWizard
 			this.analogout1setptTextBox.KeepFocusWhenInvalid = false;
 			this.analogout1setptTextBox.Name = "analogout1setptTextBox";
 			this.analogout1setptTextBox.OverrideParameterBounds = false;
-			this.analogout1setptTextBox.ParameterID = new ZenmeTro.ParameterID(0, 90, ZenmeTro.ParameterType.INT16);
+			this.analogout1setptTextBox.ParameterID = new ZenmeTro.ParameterID(0, 90, ZenmeTro.ParameterType.RealParameter);
 			this.analogout1setptTextBox.ParameterNumber = 90;
 			this.analogout1setptTextBox.PortNumber = 0;
 			this.analogout1setptTextBox.UserEngMaxValue = "0";

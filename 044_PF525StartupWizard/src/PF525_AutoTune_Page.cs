@@ -467,7 +467,7 @@ namespace PF525StartupWizard
             this.fluxcurrentrefTextBox.KeepFocusWhenInvalid = false;
             this.fluxcurrentrefTextBox.Name = "fluxcurrentrefTextBox";
             this.fluxcurrentrefTextBox.OverrideParameterBounds = false;
-            this.fluxcurrentrefTextBox.ParameterID = new ParameterID(0, 497, ParamReps.ParameterType.REAL);
+            this.fluxcurrentrefTextBox.ParameterID = new ParameterID(0, 497, ParameterType.RealParameter);
             this.fluxcurrentrefTextBox.ParameterNumber = 497;
             this.fluxcurrentrefTextBox.PortNumber = 0;
             this.fluxcurrentrefTextBox.UserEngMaxValue = "0";
@@ -485,7 +485,7 @@ namespace PF525StartupWizard
             this.irvoltagedropTextBox.KeepFocusWhenInvalid = false;
             this.irvoltagedropTextBox.Name = "irvoltagedropTextBox";
             this.irvoltagedropTextBox.OverrideParameterBounds = false;
-            this.irvoltagedropTextBox.ParameterID = new ParameterID(0, 496, ParamReps.ParameterType.REAL);
+            this.irvoltagedropTextBox.ParameterID = new ParameterID(0, 496, ParameterType.RealParameter);
             this.irvoltagedropTextBox.ParameterNumber = 496;
             this.irvoltagedropTextBox.PortNumber = 0;
             this.irvoltagedropTextBox.UserEngMaxValue = "0";
@@ -995,11 +995,11 @@ namespace PF525StartupWizard
 
             TuneType = 0;
             TuneStep = 0;
-            CautionText.Rtf = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.Caution;
+            CautionText.Rtf = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.Caution;
             ((RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(irvoltagedropLabel, "[P" + irvoltagedropTextBox.ParameterNumber.ToString() + " - " + ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, irvoltagedropTextBox.ParameterNumber).pi.strName + "]");
             ((RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(fluxcurrentrefLabel, "[P" + fluxcurrentrefTextBox.ParameterNumber.ToString() + " - " + ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, fluxcurrentrefTextBox.ParameterNumber).pi.strName + "]");
-            ((RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(StaticTuneButton, PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.InitStatic);
-            ((RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(RotateTuneButton, PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.InitRotate);
+            ((RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(StaticTuneButton, global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.InitStatic);
+            ((RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(RotateTuneButton, global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.InitRotate);
             Dirty = false;
             // Bounds must be overridden before ModifyMinMax so that the user max and min set there
             // take effect.
@@ -1085,13 +1085,13 @@ namespace PF525StartupWizard
             {
                 if (System.Convert.ToDouble(((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue) > System.Convert.ToDouble(newMax))
                 {
-                    ((RADrvAPIForm)Wizard).WizardInfoProvider.SetError(myTextBox, string.Format(PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.NewMaxChange, ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMax));
+                    ((RADrvAPIForm)Wizard).WizardInfoProvider.SetError(myTextBox, string.Format(global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.NewMaxChange, ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMax));
                     myTextBox.Text = newMax;
                     ((RADrvAPIForm)Wizard).SetCachedParameter(portNumber, myTextBox.ParameterNumber, newMax);
                 }
                 else if (System.Convert.ToDouble(((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue) < System.Convert.ToDouble(newMin))
                 {
-                    ((RADrvAPIForm)Wizard).WizardInfoProvider.SetError(myTextBox, string.Format(PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.NewMinChange, ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMin));
+                    ((RADrvAPIForm)Wizard).WizardInfoProvider.SetError(myTextBox, string.Format(global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.NewMinChange, ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMin));
                     myTextBox.Text = newMin;
                     ((RADrvAPIForm)Wizard).SetCachedParameter(portNumber, myTextBox.ParameterNumber, newMin);
                 }
@@ -1212,13 +1212,13 @@ namespace PF525StartupWizard
             {
                 testPanel.Enabled = false;
                 infoLabel.Visible = true;
-                infoLabel.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.DriveOffline;
+                infoLabel.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.DriveOffline;
             }
             else
             {
                 testPanel.Enabled = false;
                 infoLabel.Visible = true;
-                infoLabel.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.ReadOnlyMode;
+                infoLabel.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.ReadOnlyMode;
             }
         }
 
@@ -1282,7 +1282,7 @@ namespace PF525StartupWizard
         {
             // After a lost-control error, both tune buttons stay disabled until OnPageUnshow
             // re-enables them.
-            MessageBox.Show(PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.ControlErrorMessage, PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.ControlError, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            MessageBox.Show(global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.ControlErrorMessage, global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.ControlError, MessageBoxButtons.OK, MessageBoxIcon.Stop);
             StaticTuneButton.Enabled = false;
             RotateTuneButton.Enabled = false;
             DisableDriveControl();
@@ -1316,12 +1316,12 @@ namespace PF525StartupWizard
                 {
                     if (TuneType == 1)
                     {
-                        StaticTuneButton.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticTune;
+                        StaticTuneButton.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticTune;
                         RotateTuneButton.Enabled = true;
                     }
                     else if (TuneType == 2)
                     {
-                        RotateTuneButton.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateTune;
+                        RotateTuneButton.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateTune;
                         StaticTuneButton.Enabled = true;
                     }
 
@@ -1329,7 +1329,7 @@ namespace PF525StartupWizard
                     TuneType = 0;
                     Counter = 0;
                     Cursor.Current = Cursors.Default;
-                    Interaction.MsgBox(PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.UnableToStop, MsgBoxStyle.OkOnly, null);
+                    Interaction.MsgBox(global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.UnableToStop, MsgBoxStyle.OkOnly, null);
                 }
 
                 // Counter is reset before it passes 201 in this step, so the checked increment
@@ -1396,16 +1396,16 @@ namespace PF525StartupWizard
                     DeviceAccessObj.ClearDeviceFaultOrEvent(portNumber);
                     if (TuneType == 1)
                     {
-                        staticcompletedLabel.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.TestCompleteFault;
+                        staticcompletedLabel.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.TestCompleteFault;
                         // Fault and timeout results replace APPLIEDCHANGESTESTS, while a success
                         // appends to it. A failure therefore drops earlier success lines from the
                         // summary.
-                        APPLIEDCHANGESTESTS = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticFaulted + Environment.NewLine;
+                        APPLIEDCHANGESTESTS = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticFaulted + Environment.NewLine;
                     }
                     else if (TuneType == 2)
                     {
-                        rotatecompletedLabel.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.TestCompleteFault;
-                        APPLIEDCHANGESTESTS = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateFaulted + Environment.NewLine;
+                        rotatecompletedLabel.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.TestCompleteFault;
+                        APPLIEDCHANGESTESTS = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateFaulted + Environment.NewLine;
                     }
 
                     faultPanel.Visible = true;
@@ -1416,28 +1416,28 @@ namespace PF525StartupWizard
                 {
                     if (TuneType == 1)
                     {
-                        staticcompletedLabel.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.TestCompleteYes;
+                        staticcompletedLabel.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.TestCompleteYes;
                         staticcompletedPicture.Visible = true;
-                        APPLIEDCHANGESTESTS += PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticSuccess + Environment.NewLine;
+                        APPLIEDCHANGESTESTS += global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticSuccess + Environment.NewLine;
                     }
                     else if (TuneType == 2)
                     {
-                        rotatecompletedLabel.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.TestCompleteYes;
+                        rotatecompletedLabel.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.TestCompleteYes;
                         rotatecompletedPicture.Visible = true;
-                        APPLIEDCHANGESTESTS += PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateSuccess + Environment.NewLine;
+                        APPLIEDCHANGESTESTS += global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateSuccess + Environment.NewLine;
                     }
                 }
                 else
                 {
                     if (TuneType == 1)
                     {
-                        staticcompletedLabel.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.TestCompleteTimeout;
-                        APPLIEDCHANGESTESTS = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticTimeout + Environment.NewLine;
+                        staticcompletedLabel.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.TestCompleteTimeout;
+                        APPLIEDCHANGESTESTS = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticTimeout + Environment.NewLine;
                     }
                     else if (TuneType == 2)
                     {
-                        rotatecompletedLabel.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.TestCompleteTimeout;
-                        APPLIEDCHANGESTESTS = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateTimeout + Environment.NewLine;
+                        rotatecompletedLabel.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.TestCompleteTimeout;
+                        APPLIEDCHANGESTESTS = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateTimeout + Environment.NewLine;
                     }
                     faultPanel.Visible = false;
                     calculatePanel.Visible = true;
@@ -1458,12 +1458,12 @@ namespace PF525StartupWizard
                 {
                     if (TuneType == 1)
                     {
-                        StaticTuneButton.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticTune;
+                        StaticTuneButton.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticTune;
                         RotateTuneButton.Enabled = true;
                     }
                     else if (TuneType == 2)
                     {
-                        RotateTuneButton.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateTune;
+                        RotateTuneButton.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateTune;
                         StaticTuneButton.Enabled = true;
                     }
 
@@ -1471,7 +1471,7 @@ namespace PF525StartupWizard
                     TuneType = 0;
                     Counter = 0;
                     Cursor.Current = Cursors.Default;
-                    Interaction.MsgBox(PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.UnableToStop, MsgBoxStyle.OkOnly, null);
+                    Interaction.MsgBox(global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.UnableToStop, MsgBoxStyle.OkOnly, null);
                 }
 
                 Counter = checked(Counter + 1);
@@ -1491,12 +1491,12 @@ namespace PF525StartupWizard
                 fluxcurrentrefTextBox.Text = ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, Param_FluxCurrentRef).Value.ToString();
                 if (TuneType == 1)
                 {
-                    StaticTuneButton.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticTune;
+                    StaticTuneButton.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticTune;
                     RotateTuneButton.Enabled = true;
                 }
                 else if (TuneType == 2)
                 {
-                    RotateTuneButton.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateTune;
+                    RotateTuneButton.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateTune;
                     StaticTuneButton.Enabled = true;
                 }
 
@@ -1517,7 +1517,7 @@ namespace PF525StartupWizard
             if (TuneStep == 0)
             {
                 TuneType = 1;
-                StaticTuneButton.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.PleaseWait;
+                StaticTuneButton.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.PleaseWait;
                 StaticTuneButton.Refresh();
                 RotateTuneButton.Enabled = false;
                 Cursor.Current = Cursors.WaitCursor;
@@ -1533,7 +1533,7 @@ namespace PF525StartupWizard
             if (TuneStep == 0)
             {
                 TuneType = 2;
-                RotateTuneButton.Text = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.PleaseWait;
+                RotateTuneButton.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.PleaseWait;
                 RotateTuneButton.Refresh();
                 StaticTuneButton.Enabled = false;
                 Cursor.Current = Cursors.WaitCursor;
@@ -1607,12 +1607,12 @@ namespace PF525StartupWizard
                     if (APPLIEDCHANGESCHANGES == "")
                     {
                         Dirty = false;
-                        APPLIEDCHANGESCHANGES = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.NoChanges + Environment.NewLine;
+                        APPLIEDCHANGESCHANGES = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.NoChanges + Environment.NewLine;
                     }
                     else
                     {
                         Dirty = true;
-                        APPLIEDCHANGESCHANGES = PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.ChangesMade + Environment.NewLine + APPLIEDCHANGESCHANGES;
+                        APPLIEDCHANGESCHANGES = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.ChangesMade + Environment.NewLine + APPLIEDCHANGESCHANGES;
                     }
                 }
             }

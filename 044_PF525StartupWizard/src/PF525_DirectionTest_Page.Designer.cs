@@ -92,7 +92,7 @@ namespace PF525StartupWizard
 			this.speedReferenceComboBox.HideReserved = true;
 			this.speedReferenceComboBox.KeepFocusWhenInvalid = false;
 			this.speedReferenceComboBox.Name = "speedReferenceComboBox";
-			this.speedReferenceComboBox.ParameterID = new ParameterID(0, 47, ParameterType.UINT);
+			this.speedReferenceComboBox.ParameterID = new ParameterID(0, 47, ParameterType.RealParameter);
 			this.speedReferenceComboBox.ParameterNumber = 47;
 			this.speedReferenceComboBox.PortNumber = 0;
 			this.speedReferenceComboBox.SelectedEnum = -1;
@@ -226,7 +226,7 @@ namespace PF525StartupWizard
 			this.jogRefTextBox.KeepFocusWhenInvalid = false;
 			this.jogRefTextBox.Name = "jogRefTextBox";
 			this.jogRefTextBox.OverrideParameterBounds = false;
-			this.jogRefTextBox.ParameterID = new ParameterID(0, 431, ParameterType.UINT);
+			this.jogRefTextBox.ParameterID = new ParameterID(0, 431, ParameterType.RealParameter);
 			this.jogRefTextBox.ParameterNumber = 431;
 			this.jogRefTextBox.PortNumber = 0;
 			this.jogRefTextBox.UserEngMaxValue = "0";
@@ -730,11 +730,11 @@ namespace PF525StartupWizard
 				base.OnLoad(e);
 				return;
 			}
-			CautionText.Rtf = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.CautionText;
+			CautionText.Rtf = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.CautionText;
 
-			((RADrvAPIForm)this.Wizard).WizardToolTip.SetToolTip(jogBtn, PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.JogTooltip);
-			((RADrvAPIForm)this.Wizard).WizardToolTip.SetToolTip(stopBtn, PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.StopTooltip);
-			((RADrvAPIForm)this.Wizard).WizardToolTip.SetToolTip(startBtn, PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.StartTooltip);
+			((RADrvAPIForm)this.Wizard).WizardToolTip.SetToolTip(jogBtn, global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.JogTooltip);
+			((RADrvAPIForm)this.Wizard).WizardToolTip.SetToolTip(stopBtn, global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.StopTooltip);
+			((RADrvAPIForm)this.Wizard).WizardToolTip.SetToolTip(startBtn, global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.StartTooltip);
 
 			//Parameter 39 is [Direction Mode]
 			this.parametersToWrite.Add(39, null, null, null);
@@ -785,7 +785,7 @@ namespace PF525StartupWizard
 				motorcontrolLabel.Visible = true;
 			}
 			else {
-				MotorDataTextBox.Text = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.MotorDataText;
+				MotorDataTextBox.Text = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.MotorDataText;
 			}
 
 			//Hide the encoder count if parameter 378 is hidden on this drive
@@ -807,7 +807,7 @@ namespace PF525StartupWizard
 				strChangesToApply.Add(APPLIEDCHANGESCHANGES);
 			}
 			else if (APPLIEDCHANGESCHANGES.Length > 0) {
-				strChangesToApply.Add(PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.DirectionTestNotCompleted);
+				strChangesToApply.Add(global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.DirectionTestNotCompleted);
 				strChangesToApply.Add(APPLIEDCHANGESCHANGES);
 			}
 			return strChangesToApply;
@@ -868,12 +868,12 @@ namespace PF525StartupWizard
 			else if ((!IsReadOnlyMode)) {
 				DisableDriveControl();
 				TabControl1.SelectedIndex = 0;
-				offlineLabel.Text = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.DriveOffline;
+				offlineLabel.Text = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.DriveOffline;
 			}
 			else {
 				DisableDriveControl();
 				TabControl1.SelectedIndex = 0;
-				offlineLabel.Text = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.ReadOnlyMode;
+				offlineLabel.Text = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.ReadOnlyMode;
 			}
 
 			//We need to check for the reference in the combo box
@@ -1034,16 +1034,16 @@ namespace PF525StartupWizard
 		protected virtual void yesRadioButtonHandler()
 		{
 			completedPicture.Visible = true;
-			completedLabel.Text = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.TestPassed;
-			APPLIEDCHANGESTEXT = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.DirectionTestCompleted + Environment.NewLine;
+			completedLabel.Text = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.TestPassed;
+			APPLIEDCHANGESTEXT = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.DirectionTestCompleted + Environment.NewLine;
 		}
 
 		protected virtual void noRadioButtonHandler()
 		{
 			completedPicture.Visible = false;
-			completedLabel.Text = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.TestFailed;
-			MessageBox.Show(PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.WireMessage, PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.WireTitle);
-			APPLIEDCHANGESTEXT = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.DirectionTestWire + Environment.NewLine;
+			completedLabel.Text = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.TestFailed;
+			MessageBox.Show(global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.WireMessage, global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.WireTitle);
+			APPLIEDCHANGESTEXT = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.DirectionTestWire + Environment.NewLine;
 		}
 
 		protected void startBtn_MouseDown(object sender, MouseEventArgs e)
@@ -1198,13 +1198,13 @@ namespace PF525StartupWizard
 				statusTextBox.Text = LogicStatus.Trim();
 			}
 			else {
-				statusTextBox.Text = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.LostComm;
+				statusTextBox.Text = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.LostComm;
 			}
 		}
 
 		protected void driveControl_ReceivedErrorMessage(object sender, ZenmeTro.LostControlEventArgs e)
 		{
-			MessageBox.Show(PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.CommLossMessage, PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.CommLossTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			MessageBox.Show(global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.CommLossMessage, global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.CommLossTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			DisableDriveControl();
 		}
 		// form functions
@@ -1244,11 +1244,11 @@ namespace PF525StartupWizard
 				}
 				if (((string)APPLIEDCHANGESCHANGES == "")) {
 					this.Dirty = false;
-					APPLIEDCHANGESCHANGES = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.NoChangesMade + Environment.NewLine;
+					APPLIEDCHANGESCHANGES = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.NoChangesMade + Environment.NewLine;
 				}
 				else {
 					this.Dirty = true;
-					APPLIEDCHANGESCHANGES = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.ChangesMade + Environment.NewLine + APPLIEDCHANGESCHANGES;
+					APPLIEDCHANGESCHANGES = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.ChangesMade + Environment.NewLine + APPLIEDCHANGESCHANGES;
 				}
 			}
 		}
@@ -1274,11 +1274,11 @@ namespace PF525StartupWizard
 			}
 			if (((string)APPLIEDCHANGESCHANGES == "")) {
 				this.Dirty = false;
-				APPLIEDCHANGESCHANGES = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.NoChangesMade + Environment.NewLine;
+				APPLIEDCHANGESCHANGES = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.NoChangesMade + Environment.NewLine;
 			}
 			else {
 				this.Dirty = true;
-				APPLIEDCHANGESCHANGES = PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.ChangesMade + Environment.NewLine + APPLIEDCHANGESCHANGES;
+				APPLIEDCHANGESCHANGES = global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.ChangesMade + Environment.NewLine + APPLIEDCHANGESCHANGES;
 			}
 		}
 
@@ -1373,8 +1373,8 @@ namespace PF525StartupWizard
 				}
 				if (SpeedRefEnum > 0 && LOGICREFCOMMANDWORD != SpeedRefEnum) {
 					string warningString = "";
-					warningString = string.Format(PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.SpeedReferenceMessage, SpeedRefEnum);
-					if (Interaction.MsgBox(warningString, MsgBoxStyle.YesNo, PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.SpeedReferenceTitle) == MsgBoxResult.Yes) {
+					warningString = string.Format(global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.SpeedReferenceMessage, SpeedRefEnum);
+					if (Interaction.MsgBox(warningString, MsgBoxStyle.YesNo, global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.SpeedReferenceTitle) == MsgBoxResult.Yes) {
 						this.Wizard.WriteInternalValueToParameter(SpeedRefEnum, speedReferenceComboBox.ParameterNumber, portNumber, false);
 						string engValue = "";
 						this.DeviceAccessObj.GetParameterEngineerValueString(portNumber, speedReferenceComboBox.ParameterNumber, out engValue);
@@ -1406,7 +1406,7 @@ namespace PF525StartupWizard
 			if (this.Wizard != null) {
 				//If the function returns true an invalid reference parameter is inserted
 				if (driveControl.SetDriveReferenceText(referenceTextBox.Text)) {
-					((RADrvAPIForm)this.Wizard).WizardErrorProvider.SetError(referenceTextBox, PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.NonLegalRefValue);
+					((RADrvAPIForm)this.Wizard).WizardErrorProvider.SetError(referenceTextBox, global::PF525StartupWizard.My.Resources.PF525_DirectionTest_Page2.NonLegalRefValue);
 				}
 				else {
 					((RADrvAPIForm)this.Wizard).WizardErrorProvider.SetError(referenceTextBox, "");

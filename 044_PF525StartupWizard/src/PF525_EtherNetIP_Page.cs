@@ -55,9 +55,9 @@ namespace PF525StartupWizard
             txtENFltCfgRef.PortNumber = portNumber;
             // FirstParameterID is rebuilt with the designer's parameter number but the wizard's
             // port. For example, (0, 129) becomes (portNumber, 129).
-            ParameterIPControl1.FirstParameterID = new ParameterID(portNumber, ParameterIPControl1.FirstParameterID.Number, ParameterType.NR_NUM);
-            ParameterIPControl2.FirstParameterID = new ParameterID(portNumber, ParameterIPControl2.FirstParameterID.Number, ParameterType.NR_NUM);
-            ParameterIPControl3.FirstParameterID = new ParameterID(portNumber, ParameterIPControl3.FirstParameterID.Number, ParameterType.NR_NUM);
+            ParameterIPControl1.FirstParameterID = new ParameterID(portNumber, ParameterIPControl1.FirstParameterID.Number, ParameterType.RealParameter);
+            ParameterIPControl2.FirstParameterID = new ParameterID(portNumber, ParameterIPControl2.FirstParameterID.Number, ParameterType.RealParameter);
+            ParameterIPControl3.FirstParameterID = new ParameterID(portNumber, ParameterIPControl3.FirstParameterID.Number, ParameterType.RealParameter);
         }
 
         private System.ComponentModel.IContainer components;
@@ -170,7 +170,7 @@ namespace PF525StartupWizard
             _cmbBootP.KeepFocusWhenInvalid = false;
             resources.ApplyResources(_cmbBootP, "cmbBootP");
             _cmbBootP.Name = "cmbBootP";
-            _cmbBootP.ParameterID = new ZenmeTro.ParameterID(0, 128, ZenmeTro.ParameterType.NR_NUM);
+            _cmbBootP.ParameterID = new ZenmeTro.ParameterID(0, 128, ZenmeTro.ParameterType.RealParameter);
             _cmbBootP.ParameterNumber = 128;
             _cmbBootP.PortNumber = 0;
             _cmbBootP.SelectedEnum = -1;
@@ -184,7 +184,7 @@ namespace PF525StartupWizard
             _cmbENRateCfg.KeepFocusWhenInvalid = false;
             resources.ApplyResources(_cmbENRateCfg, "cmbENRateCfg");
             _cmbENRateCfg.Name = "cmbENRateCfg";
-            _cmbENRateCfg.ParameterID = new ZenmeTro.ParameterID(0, 141, ZenmeTro.ParameterType.NR_NUM);
+            _cmbENRateCfg.ParameterID = new ZenmeTro.ParameterID(0, 141, ZenmeTro.ParameterType.RealParameter);
             _cmbENRateCfg.ParameterNumber = 141;
             _cmbENRateCfg.PortNumber = 0;
             _cmbENRateCfg.SelectedEnum = -1;
@@ -198,7 +198,7 @@ namespace PF525StartupWizard
             _cmbENCommFltActn.KeepFocusWhenInvalid = false;
             resources.ApplyResources(_cmbENCommFltActn, "cmbENCommFltActn");
             _cmbENCommFltActn.Name = "cmbENCommFltActn";
-            _cmbENCommFltActn.ParameterID = new ZenmeTro.ParameterID(0, 143, ZenmeTro.ParameterType.NR_NUM);
+            _cmbENCommFltActn.ParameterID = new ZenmeTro.ParameterID(0, 143, ZenmeTro.ParameterType.RealParameter);
             _cmbENCommFltActn.ParameterNumber = 143;
             _cmbENCommFltActn.PortNumber = 0;
             _cmbENCommFltActn.SelectedEnum = -1;
@@ -212,7 +212,7 @@ namespace PF525StartupWizard
             _cmbEnIdleFltActn.KeepFocusWhenInvalid = false;
             resources.ApplyResources(_cmbEnIdleFltActn, "cmbEnIdleFltActn");
             _cmbEnIdleFltActn.Name = "cmbEnIdleFltActn";
-            _cmbEnIdleFltActn.ParameterID = new ZenmeTro.ParameterID(0, 144, ZenmeTro.ParameterType.NR_NUM);
+            _cmbEnIdleFltActn.ParameterID = new ZenmeTro.ParameterID(0, 144, ZenmeTro.ParameterType.RealParameter);
             _cmbEnIdleFltActn.ParameterNumber = 144;
             _cmbEnIdleFltActn.PortNumber = 0;
             _cmbEnIdleFltActn.SelectedEnum = -1;
@@ -250,7 +250,7 @@ namespace PF525StartupWizard
             // 
             _ParameterIPControl3.BackColor = SystemColors.Window;
             _ParameterIPControl3.BorderStyle = BorderStyle.Fixed3D;
-            _ParameterIPControl3.FirstParameterID = new ZenmeTro.ParameterID(0, 137, ZenmeTro.ParameterType.NR_NUM);
+            _ParameterIPControl3.FirstParameterID = new ZenmeTro.ParameterID(0, 137, ZenmeTro.ParameterType.RealParameter);
             _ParameterIPControl3.KeepFocusWhenInvalid = false;
             resources.ApplyResources(_ParameterIPControl3, "ParameterIPControl3");
             _ParameterIPControl3.Name = "ParameterIPControl3";
@@ -265,7 +265,7 @@ namespace PF525StartupWizard
             // 
             _ParameterIPControl2.BackColor = SystemColors.Window;
             _ParameterIPControl2.BorderStyle = BorderStyle.Fixed3D;
-            _ParameterIPControl2.FirstParameterID = new ZenmeTro.ParameterID(0, 133, ZenmeTro.ParameterType.NR_NUM);
+            _ParameterIPControl2.FirstParameterID = new ZenmeTro.ParameterID(0, 133, ZenmeTro.ParameterType.RealParameter);
             _ParameterIPControl2.KeepFocusWhenInvalid = false;
             resources.ApplyResources(_ParameterIPControl2, "ParameterIPControl2");
             _ParameterIPControl2.Name = "ParameterIPControl2";
@@ -280,7 +280,7 @@ namespace PF525StartupWizard
             // 
             _ParameterIPControl1.BackColor = SystemColors.Window;
             _ParameterIPControl1.BorderStyle = BorderStyle.Fixed3D;
-            _ParameterIPControl1.FirstParameterID = new ZenmeTro.ParameterID(0, 129, ZenmeTro.ParameterType.NR_NUM);
+            _ParameterIPControl1.FirstParameterID = new ZenmeTro.ParameterID(0, 129, ZenmeTro.ParameterType.RealParameter);
             _ParameterIPControl1.KeepFocusWhenInvalid = false;
             resources.ApplyResources(_ParameterIPControl1, "ParameterIPControl1");
             _ParameterIPControl1.Name = "ParameterIPControl1";
@@ -306,7 +306,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(_txtENFltCfgLogic, "txtENFltCfgLogic");
             _txtENFltCfgLogic.Name = "txtENFltCfgLogic";
             _txtENFltCfgLogic.OverrideParameterBounds = false;
-            _txtENFltCfgLogic.ParameterID = new ZenmeTro.ParameterID(0, 145, ZenmeTro.ParameterType.NR_NUM);
+            _txtENFltCfgLogic.ParameterID = new ZenmeTro.ParameterID(0, 145, ZenmeTro.ParameterType.RealParameter);
             _txtENFltCfgLogic.ParameterNumber = 145;
             _txtENFltCfgLogic.PortNumber = 0;
             _txtENFltCfgLogic.UserEngMaxValue = "0";
@@ -320,7 +320,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(_txtENFltCfgRef, "txtENFltCfgRef");
             _txtENFltCfgRef.Name = "txtENFltCfgRef";
             _txtENFltCfgRef.OverrideParameterBounds = false;
-            _txtENFltCfgRef.ParameterID = new ZenmeTro.ParameterID(0, 146, ZenmeTro.ParameterType.NR_NUM);
+            _txtENFltCfgRef.ParameterID = new ZenmeTro.ParameterID(0, 146, ZenmeTro.ParameterType.RealParameter);
             _txtENFltCfgRef.ParameterNumber = 146;
             _txtENFltCfgRef.PortNumber = 0;
             _txtENFltCfgRef.UserEngMaxValue = "0";

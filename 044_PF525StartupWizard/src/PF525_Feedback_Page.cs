@@ -115,7 +115,7 @@ namespace PF525StartupWizard
             this.cmbMotorFdbkType.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.cmbMotorFdbkType, "cmbMotorFdbkType");
             this.cmbMotorFdbkType.Name = "cmbMotorFdbkType";
-            this.cmbMotorFdbkType.ParameterID = new ZenmeTro.ParameterID(0, 535, ZenmeTro.ParameterType.UINT16);
+            this.cmbMotorFdbkType.ParameterID = new ZenmeTro.ParameterID(0, 535, ZenmeTro.ParameterType.RealParameter);
             this.cmbMotorFdbkType.ParameterNumber = 535;
             this.cmbMotorFdbkType.PortNumber = 0;
             this.cmbMotorFdbkType.SelectedEnum = -1;
@@ -126,7 +126,7 @@ namespace PF525StartupWizard
             this.txtEncoderPPR.KeepFocusWhenInvalid = false;
             this.txtEncoderPPR.Name = "txtEncoderPPR";
             this.txtEncoderPPR.OverrideParameterBounds = false;
-            this.txtEncoderPPR.ParameterID = new ZenmeTro.ParameterID(0, 536, ZenmeTro.ParameterType.UINT16);
+            this.txtEncoderPPR.ParameterID = new ZenmeTro.ParameterID(0, 536, ZenmeTro.ParameterType.RealParameter);
             this.txtEncoderPPR.ParameterNumber = 536;
             this.txtEncoderPPR.PortNumber = 0;
             this.txtEncoderPPR.UserEngMaxValue = "0";
@@ -140,7 +140,7 @@ namespace PF525StartupWizard
             this.txtPulseInScale.KeepFocusWhenInvalid = false;
             this.txtPulseInScale.Name = "txtPulseInScale";
             this.txtPulseInScale.OverrideParameterBounds = false;
-            this.txtPulseInScale.ParameterID = new ZenmeTro.ParameterID(0, 537, ZenmeTro.ParameterType.UINT16);
+            this.txtPulseInScale.ParameterID = new ZenmeTro.ParameterID(0, 537, ZenmeTro.ParameterType.RealParameter);
             this.txtPulseInScale.ParameterNumber = 537;
             this.txtPulseInScale.PortNumber = 0;
             this.txtPulseInScale.UserEngMaxValue = "0";
@@ -154,7 +154,7 @@ namespace PF525StartupWizard
             this.txtKiSpeedLoop.KeepFocusWhenInvalid = false;
             this.txtKiSpeedLoop.Name = "txtKiSpeedLoop";
             this.txtKiSpeedLoop.OverrideParameterBounds = false;
-            this.txtKiSpeedLoop.ParameterID = new ZenmeTro.ParameterID(0, 538, ZenmeTro.ParameterType.UINT16);
+            this.txtKiSpeedLoop.ParameterID = new ZenmeTro.ParameterID(0, 538, ZenmeTro.ParameterType.RealParameter);
             this.txtKiSpeedLoop.ParameterNumber = 538;
             this.txtKiSpeedLoop.PortNumber = 0;
             this.txtKiSpeedLoop.UserEngMaxValue = "0";
@@ -168,7 +168,7 @@ namespace PF525StartupWizard
             this.txtKpSpeedLoop.KeepFocusWhenInvalid = false;
             this.txtKpSpeedLoop.Name = "txtKpSpeedLoop";
             this.txtKpSpeedLoop.OverrideParameterBounds = false;
-            this.txtKpSpeedLoop.ParameterID = new ZenmeTro.ParameterID(0, 539, ZenmeTro.ParameterType.UINT16);
+            this.txtKpSpeedLoop.ParameterID = new ZenmeTro.ParameterID(0, 539, ZenmeTro.ParameterType.RealParameter);
             this.txtKpSpeedLoop.ParameterNumber = 539;
             this.txtKpSpeedLoop.PortNumber = 0;
             this.txtKpSpeedLoop.UserEngMaxValue = "0";

@@ -105,7 +105,7 @@ namespace PF525StartupWizard
             this.cmbLanguage.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.cmbLanguage, "cmbLanguage");
             this.cmbLanguage.Name = "cmbLanguage";
-            this.cmbLanguage.ParameterID = new ZenmeTro.ParameterID(0, 30, ZenmeTro.ParameterType.UINT16);
+            this.cmbLanguage.ParameterID = new ZenmeTro.ParameterID(0, 30, ZenmeTro.ParameterType.RealParameter);
             this.cmbLanguage.ParameterNumber = 30;
             this.cmbLanguage.PortNumber = 0;
             this.cmbLanguage.SelectedEnum = -1;

@@ -1,4 +1,5 @@
 using System;
+using ZenmeTro;
 using System.Drawing;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
@@ -86,7 +87,7 @@ namespace PF525StartupWizard
 			this.optoout2ComboBox.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.optoout2ComboBox, "optoout2ComboBox");
 			this.optoout2ComboBox.Name = "optoout2ComboBox";
-			this.optoout2ComboBox.ParameterID = new ParameterID(0, 72, ParameterType.Enum);
+			this.optoout2ComboBox.ParameterID = new ParameterID(0, 72, ParameterType.RealParameter);
 			this.optoout2ComboBox.ParameterNumber = 72;
 			this.optoout2ComboBox.PortNumber = 0;
 			this.optoout2ComboBox.SelectedEnum = -1;
@@ -102,7 +103,7 @@ namespace PF525StartupWizard
 			resources.ApplyResources(this.optoout2levelTextBox, "optoout2levelTextBox");
 			this.optoout2levelTextBox.Name = "optoout2levelTextBox";
 			this.optoout2levelTextBox.OverrideParameterBounds = false;
-			this.optoout2levelTextBox.ParameterID = new ParameterID(0, 73, ParameterType.Enum);
+			this.optoout2levelTextBox.ParameterID = new ParameterID(0, 73, ParameterType.RealParameter);
 			this.optoout2levelTextBox.ParameterNumber = 73;
 			this.optoout2levelTextBox.PortNumber = 0;
 			this.optoout2levelTextBox.UserEngMaxValue = "0";
@@ -134,7 +135,7 @@ namespace PF525StartupWizard
 			this.optooutLogicComboBox.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.optooutLogicComboBox, "optooutLogicComboBox");
 			this.optooutLogicComboBox.Name = "optooutLogicComboBox";
-			this.optooutLogicComboBox.ParameterID = new ParameterID(0, 75, ParameterType.Enum);
+			this.optooutLogicComboBox.ParameterID = new ParameterID(0, 75, ParameterType.RealParameter);
 			this.optooutLogicComboBox.ParameterNumber = 75;
 			this.optooutLogicComboBox.PortNumber = 0;
 			this.optooutLogicComboBox.SelectedEnum = -1;
@@ -174,7 +175,7 @@ namespace PF525StartupWizard
 			this.optoout1ComboBox.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.optoout1ComboBox, "optoout1ComboBox");
 			this.optoout1ComboBox.Name = "optoout1ComboBox";
-			this.optoout1ComboBox.ParameterID = new ParameterID(0, 69, ParameterType.Enum);
+			this.optoout1ComboBox.ParameterID = new ParameterID(0, 69, ParameterType.RealParameter);
 			this.optoout1ComboBox.ParameterNumber = 69;
 			this.optoout1ComboBox.PortNumber = 0;
 			this.optoout1ComboBox.SelectedEnum = -1;
@@ -185,7 +186,7 @@ namespace PF525StartupWizard
 			resources.ApplyResources(this.optoout1levelTextBox, "optoout1levelTextBox");
 			this.optoout1levelTextBox.Name = "optoout1levelTextBox";
 			this.optoout1levelTextBox.OverrideParameterBounds = false;
-			this.optoout1levelTextBox.ParameterID = new ParameterID(0, 70, ParameterType.Enum);
+			this.optoout1levelTextBox.ParameterID = new ParameterID(0, 70, ParameterType.RealParameter);
 			this.optoout1levelTextBox.ParameterNumber = 70;
 			this.optoout1levelTextBox.PortNumber = 0;
 			this.optoout1levelTextBox.UserEngMaxValue = "0";

@@ -1,4 +1,5 @@
 using System;
+using ZenmeTro;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 namespace PF525StartupWizard
@@ -127,7 +128,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.scurveTextBox, "scurveTextBox");
             this.scurveTextBox.Name = "scurveTextBox";
             this.scurveTextBox.OverrideParameterBounds = false;
-            this.scurveTextBox.ParameterID = new ParameterID(0, 439, ParameterType.Integer);
+            this.scurveTextBox.ParameterID = new ParameterID(0, 439, ParameterType.RealParameter);
             this.scurveTextBox.ParameterNumber = 439;
             this.scurveTextBox.PortNumber = 0;
             this.scurveTextBox.UserEngMaxValue = "0";
@@ -151,7 +152,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.minfreqTextBox, "minfreqTextBox");
             this.minfreqTextBox.Name = "minfreqTextBox";
             this.minfreqTextBox.OverrideParameterBounds = false;
-            this.minfreqTextBox.ParameterID = new ParameterID(0, 43, ParameterType.Integer);
+            this.minfreqTextBox.ParameterID = new ParameterID(0, 43, ParameterType.RealParameter);
             this.minfreqTextBox.ParameterNumber = 43;
             this.minfreqTextBox.PortNumber = 0;
             this.minfreqTextBox.UserEngMaxValue = "0";
@@ -165,7 +166,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.maxfreqTextBox, "maxfreqTextBox");
             this.maxfreqTextBox.Name = "maxfreqTextBox";
             this.maxfreqTextBox.OverrideParameterBounds = false;
-            this.maxfreqTextBox.ParameterID = new ParameterID(0, 44, ParameterType.Integer);
+            this.maxfreqTextBox.ParameterID = new ParameterID(0, 44, ParameterType.RealParameter);
             this.maxfreqTextBox.ParameterNumber = 44;
             this.maxfreqTextBox.PortNumber = 0;
             this.maxfreqTextBox.UserEngMaxValue = "0";
@@ -200,7 +201,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.deceltime1TextBox, "deceltime1TextBox");
             this.deceltime1TextBox.Name = "deceltime1TextBox";
             this.deceltime1TextBox.OverrideParameterBounds = false;
-            this.deceltime1TextBox.ParameterID = new ParameterID(0, 42, ParameterType.Integer);
+            this.deceltime1TextBox.ParameterID = new ParameterID(0, 42, ParameterType.RealParameter);
             this.deceltime1TextBox.ParameterNumber = 42;
             this.deceltime1TextBox.PortNumber = 0;
             this.deceltime1TextBox.UserEngMaxValue = "0";
@@ -214,7 +215,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.acceltime1TextBox, "acceltime1TextBox");
             this.acceltime1TextBox.Name = "acceltime1TextBox";
             this.acceltime1TextBox.OverrideParameterBounds = false;
-            this.acceltime1TextBox.ParameterID = new ParameterID(0, 41, ParameterType.Integer);
+            this.acceltime1TextBox.ParameterID = new ParameterID(0, 41, ParameterType.RealParameter);
             this.acceltime1TextBox.ParameterNumber = 41;
             this.acceltime1TextBox.PortNumber = 0;
             this.acceltime1TextBox.UserEngMaxValue = "0";

@@ -43,13 +43,13 @@ namespace PF525StartupWizard
             ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(maxfreqLabel, "[P44 - " + ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 44).pi.strName + "]");
             ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(minfreqLabel, "[P43 - " + ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 43).pi.strName + "]");
             ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(acceltime1Label, "[P41 - " + ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 41).pi.strName + "]");
-            ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(acceltime2Label, PF525StartupWizard.My.Resources.PF525_RampRates_Page2.ActualAccelTime);
+            ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(acceltime2Label, global::PF525StartupWizard.My.Resources.PF525_RampRates_Page2.ActualAccelTime);
             ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(deceltime1Label, "[P42 - " + ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 42).pi.strName + "]");
-            ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(deceltime2Label, PF525StartupWizard.My.Resources.PF525_RampRates_Page2.ActualDecelTime);
+            ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(deceltime2Label, global::PF525StartupWizard.My.Resources.PF525_RampRates_Page2.ActualDecelTime);
             ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(scurveLabel, "[P439 - " + ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 439).pi.strName + "]");
             ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(revoperationCheckBox, "[P" + RevEnablePar + " - " + ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, RevEnablePar).pi.strName + "]");
-            ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(acceltime2TextBox, string.Format(PF525StartupWizard.My.Resources.PF525_RampRates_Page2.LegalValues, NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
-            ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(deceltime2TextBox, string.Format(PF525StartupWizard.My.Resources.PF525_RampRates_Page2.LegalValues, NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
+            ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(acceltime2TextBox, string.Format(global::PF525StartupWizard.My.Resources.PF525_RampRates_Page2.LegalValues, NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
+            ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(deceltime2TextBox, string.Format(global::PF525StartupWizard.My.Resources.PF525_RampRates_Page2.LegalValues, NumberFormatInfo.CurrentInfo.NumberDecimalSeparator));
 
             // Dirty is reset after setup, so loading the page does not count as a user change.
             Dirty = false;
@@ -177,7 +177,7 @@ namespace PF525StartupWizard
                 if (System.Convert.ToDouble(((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue) > System.Convert.ToDouble(newMax))
                 {
 
-                    ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardInfoProvider.SetError(myTextBox, String.Format(PF525StartupWizard.My.Resources.PF525_RampRates_Page2.NewMaxChange, ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMax));
+                    ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardInfoProvider.SetError(myTextBox, String.Format(global::PF525StartupWizard.My.Resources.PF525_RampRates_Page2.NewMaxChange, ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMax));
                     // The text and the cache are both set, so the box and the written value stay
                     // in agreement.
                     myTextBox.Text = newMax;
@@ -186,7 +186,7 @@ namespace PF525StartupWizard
                 else if (System.Convert.ToDouble(((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue) < System.Convert.ToDouble(newMin))
                 {
 
-                    ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardInfoProvider.SetError(myTextBox, String.Format(PF525StartupWizard.My.Resources.PF525_RampRates_Page2.NewMinChange, ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMin));
+                    ((RADrvWizardControls.RADrvAPIForm)Wizard).WizardInfoProvider.SetError(myTextBox, String.Format(global::PF525StartupWizard.My.Resources.PF525_RampRates_Page2.NewMinChange, ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMin));
                     myTextBox.Text = newMin;
                     ((RADrvWizardControls.RADrvAPIForm)Wizard).SetCachedParameter(portNumber, myTextBox.ParameterNumber, newMin);
                 }

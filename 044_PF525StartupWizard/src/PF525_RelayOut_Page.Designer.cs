@@ -71,7 +71,7 @@ namespace PF525StartupWizard
             this.cmbFunction.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.cmbFunction, "cmbFunction");
             this.cmbFunction.Name = "cmbFunction";
-            this.cmbFunction.ParameterID = new PF525CommsSupport.ParameterID(0, 76, global::PF525CommsSupport.ParameterType.Integer);
+            this.cmbFunction.ParameterID = new ZenmeTro.ParameterID(0, 76, ZenmeTro.ParameterType.RealParameter);
             this.cmbFunction.ParameterNumber = 76;
             this.cmbFunction.PortNumber = 0;
             this.cmbFunction.SelectedEnum = -1;
@@ -87,7 +87,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.txtLevel, "txtLevel");
             this.txtLevel.Name = "txtLevel";
             this.txtLevel.OverrideParameterBounds = false;
-            this.txtLevel.ParameterID = new PF525CommsSupport.ParameterID(0, 77, global::PF525CommsSupport.ParameterType.Integer);
+            this.txtLevel.ParameterID = new ZenmeTro.ParameterID(0, 77, ZenmeTro.ParameterType.RealParameter);
             this.txtLevel.ParameterNumber = 77;
             this.txtLevel.PortNumber = 0;
             this.txtLevel.UserEngMaxValue = "0";
@@ -101,7 +101,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.txtOnTime, "txtOnTime");
             this.txtOnTime.Name = "txtOnTime";
             this.txtOnTime.OverrideParameterBounds = false;
-            this.txtOnTime.ParameterID = new PF525CommsSupport.ParameterID(0, 79, global::PF525CommsSupport.ParameterType.Integer);
+            this.txtOnTime.ParameterID = new ZenmeTro.ParameterID(0, 79, ZenmeTro.ParameterType.RealParameter);
             this.txtOnTime.ParameterNumber = 79;
             this.txtOnTime.PortNumber = 0;
             this.txtOnTime.UserEngMaxValue = "0";
@@ -115,7 +115,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.txtOffTime, "txtOffTime");
             this.txtOffTime.Name = "txtOffTime";
             this.txtOffTime.OverrideParameterBounds = false;
-            this.txtOffTime.ParameterID = new PF525CommsSupport.ParameterID(0, 80, global::PF525CommsSupport.ParameterType.Integer);
+            this.txtOffTime.ParameterID = new ZenmeTro.ParameterID(0, 80, ZenmeTro.ParameterType.RealParameter);
             this.txtOffTime.ParameterNumber = 80;
             this.txtOffTime.PortNumber = 0;
             this.txtOffTime.UserEngMaxValue = "0";
@@ -129,7 +129,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.txtOffTime2, "txtOffTime2");
             this.txtOffTime2.Name = "txtOffTime2";
             this.txtOffTime2.OverrideParameterBounds = false;
-            this.txtOffTime2.ParameterID = new PF525CommsSupport.ParameterID(0, 85, global::PF525CommsSupport.ParameterType.Integer);
+            this.txtOffTime2.ParameterID = new ZenmeTro.ParameterID(0, 85, ZenmeTro.ParameterType.RealParameter);
             this.txtOffTime2.ParameterNumber = 85;
             this.txtOffTime2.PortNumber = 0;
             this.txtOffTime2.UserEngMaxValue = "0";
@@ -143,7 +143,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.txtOnTime2, "txtOnTime2");
             this.txtOnTime2.Name = "txtOnTime2";
             this.txtOnTime2.OverrideParameterBounds = false;
-            this.txtOnTime2.ParameterID = new PF525CommsSupport.ParameterID(0, 84, global::PF525CommsSupport.ParameterType.Integer);
+            this.txtOnTime2.ParameterID = new ZenmeTro.ParameterID(0, 84, ZenmeTro.ParameterType.RealParameter);
             this.txtOnTime2.ParameterNumber = 84;
             this.txtOnTime2.PortNumber = 0;
             this.txtOnTime2.UserEngMaxValue = "0";
@@ -157,7 +157,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.txtLevel2, "txtLevel2");
             this.txtLevel2.Name = "txtLevel2";
             this.txtLevel2.OverrideParameterBounds = false;
-            this.txtLevel2.ParameterID = new PF525CommsSupport.ParameterID(0, 82, global::PF525CommsSupport.ParameterType.Integer);
+            this.txtLevel2.ParameterID = new ZenmeTro.ParameterID(0, 82, ZenmeTro.ParameterType.RealParameter);
             this.txtLevel2.ParameterNumber = 82;
             this.txtLevel2.PortNumber = 0;
             this.txtLevel2.UserEngMaxValue = "0";
@@ -174,7 +174,7 @@ namespace PF525StartupWizard
             this.cmbFunction2.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.cmbFunction2, "cmbFunction2");
             this.cmbFunction2.Name = "cmbFunction2";
-            this.cmbFunction2.ParameterID = new PF525CommsSupport.ParameterID(0, 81, global::PF525CommsSupport.ParameterType.Integer);
+            this.cmbFunction2.ParameterID = new ZenmeTro.ParameterID(0, 81, ZenmeTro.ParameterType.RealParameter);
             this.cmbFunction2.ParameterNumber = 81;
             this.cmbFunction2.PortNumber = 0;
             this.cmbFunction2.SelectedEnum = -1;

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using PF525CommsSupport;
+using ZenmeTro;
 using RADrvWizardControls;
 
 namespace PF525StartupWizard

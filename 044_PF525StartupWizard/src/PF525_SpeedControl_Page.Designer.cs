@@ -69,7 +69,7 @@ namespace PF525StartupWizard
 
 		private RADrvWizardControls.ParameterTextBox _preset0TextBox;
 
-		public Dictionary<RADrvWizardControls.ParameterComboBox, Label> CBToLabelDictionary;
+		public Dictionary<RADrvWizardControls.ParameterComboBox, Label> CBToLabelDictionary = new Dictionary<RADrvWizardControls.ParameterComboBox, Label>();
 
 
 		#region Background Threads / Timers
@@ -280,20 +280,5 @@ namespace PF525StartupWizard
 		private RADrvWizardControls.ParameterTextBox _ParameterTextBox8;
 		private System.Windows.Forms.Label _AnalogValueA;
 		private System.Windows.Forms.Label _Label32;
-		private System.Windows.Forms.Panel _Panel4;
-		private System.Windows.Forms.Label _Label33;
-		private System.Windows.Forms.PictureBox _PictureBox1;
-		private System.Windows.Forms.PictureBox _PictureBox4;
-		private System.Windows.Forms.PictureBox _PictureBox5;
-		private System.Windows.Forms.PictureBox _PictureBox6;
-		private System.Windows.Forms.Label _Label34;
-		private System.Windows.Forms.Label _Label35;
-		private System.Windows.Forms.Label _Label36;
-		private System.Windows.Forms.Label _Label37;
-		private System.Windows.Forms.Label _Label38;
-		private RADrvWizardControls.ParameterComboBox _cmbPIDInvertErr;
-		private RADrvWizardControls.ParameterTextBox _txtPIDSetpoint;
-		private RADrvWizardControls.ParameterComboBox _cmbPID2InvertErr;
-		private RADrvWizardControls.ParameterTextBox _txtPID2Setpoint;
 	}
 }

@@ -134,7 +134,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.dcbraketimeTextBox, "dcbraketimeTextBox");
             this.dcbraketimeTextBox.Name = "dcbraketimeTextBox";
             this.dcbraketimeTextBox.OverrideParameterBounds = false;
-            this.dcbraketimeTextBox.ParameterID = new ZenmeTro.ParameterID(0, 434, ZenmeTro.ParameterType.Writable);
+            this.dcbraketimeTextBox.ParameterID = new ZenmeTro.ParameterID(0, 434, ZenmeTro.ParameterType.RealParameter);
             this.dcbraketimeTextBox.ParameterNumber = 434;
             this.dcbraketimeTextBox.PortNumber = 0;
             this.dcbraketimeTextBox.UserEngMaxValue = "0";
@@ -150,7 +150,7 @@ namespace PF525StartupWizard
             this.dbresistorSelComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.dbresistorSelComboBox, "dbresistorSelComboBox");
             this.dbresistorSelComboBox.Name = "dbresistorSelComboBox";
-            this.dbresistorSelComboBox.ParameterID = new ZenmeTro.ParameterID(0, 437, ZenmeTro.ParameterType.Writable);
+            this.dbresistorSelComboBox.ParameterID = new ZenmeTro.ParameterID(0, 437, ZenmeTro.ParameterType.RealParameter);
             this.dbresistorSelComboBox.ParameterNumber = 437;
             this.dbresistorSelComboBox.PortNumber = 0;
             this.dbresistorSelComboBox.SelectedEnum = -1;
@@ -161,7 +161,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.dcbrakelevelTextBox, "dcbrakelevelTextBox");
             this.dcbrakelevelTextBox.Name = "dcbrakelevelTextBox";
             this.dcbrakelevelTextBox.OverrideParameterBounds = false;
-            this.dcbrakelevelTextBox.ParameterID = new ZenmeTro.ParameterID(0, 435, ZenmeTro.ParameterType.Writable);
+            this.dcbrakelevelTextBox.ParameterID = new ZenmeTro.ParameterID(0, 435, ZenmeTro.ParameterType.RealParameter);
             this.dcbrakelevelTextBox.ParameterNumber = 435;
             this.dcbrakelevelTextBox.PortNumber = 0;
             this.dcbrakelevelTextBox.UserEngMaxValue = "0";
@@ -177,7 +177,7 @@ namespace PF525StartupWizard
             this.stopmodeComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.stopmodeComboBox, "stopmodeComboBox");
             this.stopmodeComboBox.Name = "stopmodeComboBox";
-            this.stopmodeComboBox.ParameterID = new ZenmeTro.ParameterID(0, 45, ZenmeTro.ParameterType.Writable);
+            this.stopmodeComboBox.ParameterID = new ZenmeTro.ParameterID(0, 45, ZenmeTro.ParameterType.RealParameter);
             this.stopmodeComboBox.ParameterNumber = 45;
             this.stopmodeComboBox.PortNumber = 0;
             this.stopmodeComboBox.SelectedEnum = -1;
@@ -203,7 +203,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.EMBrakeOnDelayTextBox, "EMBrakeOnDelayTextBox");
             this.EMBrakeOnDelayTextBox.Name = "EMBrakeOnDelayTextBox";
             this.EMBrakeOnDelayTextBox.OverrideParameterBounds = false;
-            this.EMBrakeOnDelayTextBox.ParameterID = new ZenmeTro.ParameterID(0, 87, ZenmeTro.ParameterType.Writable);
+            this.EMBrakeOnDelayTextBox.ParameterID = new ZenmeTro.ParameterID(0, 87, ZenmeTro.ParameterType.RealParameter);
             this.EMBrakeOnDelayTextBox.ParameterNumber = 87;
             this.EMBrakeOnDelayTextBox.PortNumber = 0;
             this.EMBrakeOnDelayTextBox.UserEngMaxValue = "0";
@@ -227,7 +227,7 @@ namespace PF525StartupWizard
             resources.ApplyResources(this.EMBrakeOffDelayTextBox, "EMBrakeOffDelayTextBox");
             this.EMBrakeOffDelayTextBox.Name = "EMBrakeOffDelayTextBox";
             this.EMBrakeOffDelayTextBox.OverrideParameterBounds = false;
-            this.EMBrakeOffDelayTextBox.ParameterID = new ZenmeTro.ParameterID(0, 86, ZenmeTro.ParameterType.Writable);
+            this.EMBrakeOffDelayTextBox.ParameterID = new ZenmeTro.ParameterID(0, 86, ZenmeTro.ParameterType.RealParameter);
             this.EMBrakeOffDelayTextBox.ParameterNumber = 86;
             this.EMBrakeOffDelayTextBox.PortNumber = 0;
             this.EMBrakeOffDelayTextBox.UserEngMaxValue = "0";

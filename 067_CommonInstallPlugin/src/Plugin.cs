@@ -61,14 +61,15 @@ namespace CommonInstallPlugin
 
         #region Private Methods
 
-        [DllImport("msi.dll", CharSet = CharSet.Unicode)]
-        private static extern int MsiGetProductInfoEx(string productcode, string usersid, int context, string property, StringBuilder valueBuf, ref int len);
+        // The Windows Installer calls go to its stand-in (stubs/MsiStandIn).
+        private static int MsiGetProductInfoEx(string productcode, string usersid, int context, string property, StringBuilder valueBuf, ref int len)
+            => (int)MsiStandIn.Msi.MsiGetProductInfoEx(productcode, usersid, context, property, valueBuf, ref len);
 
-        [DllImport("msi.dll", CharSet = CharSet.Unicode)]
-        private static extern int MsiEnumRelatedProducts(string upgradecode, int reserved, int index, StringBuilder valuebuf);
+        private static int MsiEnumRelatedProducts(string upgradecode, int reserved, int index, StringBuilder valuebuf)
+            => (int)MsiStandIn.Msi.MsiEnumRelatedProducts(upgradecode, (uint)reserved, (uint)index, valuebuf);
 
-        [DllImport("msi.dll", CharSet = CharSet.Unicode)]
-        private static extern int MsiQueryProductState(string productcode);
+        private static int MsiQueryProductState(string productcode)
+            => MsiStandIn.Msi.MsiQueryProductState(productcode);
 
         private void WriteToLog(string message)
         {

@@ -14,6 +14,8 @@ namespace LORLEVEX.Utilities.DeviceLogix
         POLICY_READWRITE,
         POLICY_READONLY,
         POLICY_ONLINEEDIT,
+        READWRITE = POLICY_READWRITE,
+        READ_ONLY = POLICY_READONLY,
     };
 
     /// <summary>

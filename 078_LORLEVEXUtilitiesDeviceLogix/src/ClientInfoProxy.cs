@@ -359,6 +359,20 @@ namespace LORLEVEX.Utilities.DeviceLogix
                 return plugInSite.LaunchTagEditor(editorhandle);
             }
 
+            public HResult GetTagInfo(uint tagIndexInJSONFile, out string tagName, out CipDataType dataType, out byte readWriteFlag)
+            {
+                tagName = null;
+                dataType = default(CipDataType);
+                readWriteFlag = 0;
+                IDlxIdfClientSite clientSite;
+                if (!m_clientSite.TryGetTarget(out clientSite))
+                    return HResult.InvalidHandle;
+                IDlxPlugInSite4 plugInSite = clientSite as IDlxPlugInSite4;
+                if (plugInSite.IsNull())
+                    return HResult.NotImplemented;
+                return plugInSite.GetTagInfo(tagIndexInJSONFile, out tagName, out dataType, out readWriteFlag);
+            }
+
             public HResult PassFWJSONFile(int fileSize, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0)] byte[] jsonFile)
             {
                 IDlxIdfClientSite clientSite;

@@ -8,6 +8,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Threading;
 using System.Windows.Forms;
+using LORLEVEX.Utilities.ComMfc;
 
 namespace LORLEVEX.Utilities.DeviceLogix
 {

@@ -170,7 +170,7 @@ namespace LORLEVEX.Utilities.DeviceLogix
     /// <summary>
     /// Specifies the types of editors the module can launch.
     /// </summary>
-    public enum EditorType
+    public enum EditorWindowType
     {
         /// <summary>
         /// The enum has no explicit values, so PageOnly is 0, Dockable is 1 and Floating is 2.

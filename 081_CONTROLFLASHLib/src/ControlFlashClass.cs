@@ -14,7 +14,7 @@ namespace CONTROLFLASHLib {
     [ClassInterface(ClassInterfaceType.None)]
     [Guid("86EB6E5E-89B2-11D4-B175-005004B56933")]
     [ComSourceInterfaces("CONTROLFLASHLib.IControlFlashEvents\0\0")]
-    public class ControlFlashClass : IControlFlash, ControlFlash, IControlFlashEvents_Event {
+    public partial class ControlFlashClass : IControlFlash, ControlFlash, IControlFlashEvents_Event {
         
         /// <summary>
         /// Property put for Font (DispId -512); the component receives the font object, and no copy

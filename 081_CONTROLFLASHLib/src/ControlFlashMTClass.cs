@@ -15,7 +15,7 @@ namespace CONTROLFLASHLib {
     [ClassInterface(ClassInterfaceType.None)]
     [Guid("C5F6B15C-2F9E-4F7F-818F-2437BEB7A7DF")]
     [ComSourceInterfaces("CONTROLFLASHLib.IControlFlashEvents\0\0")]
-    public class ControlFlashMTClass : IControlFlashMT, ControlFlashMT, IControlFlashEvents_Event {
+    public partial class ControlFlashMTClass : IControlFlashMT, ControlFlashMT, IControlFlashEvents_Event {
         
         /// <summary>
         /// Property put for Font (DispId -512), as in ControlFlashClass.

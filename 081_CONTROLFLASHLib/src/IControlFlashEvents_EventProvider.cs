@@ -460,11 +460,11 @@ namespace CONTROLFLASHLib {
         }
 
         /// <summary>
-        /// Finalization is suppressed once Finalize has run, so cleanup does not run a second time.
+        /// Finalization is suppressed once the sinks are released, so cleanup does not run a second time.
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            this.ReleaseSinks();
             GC.SuppressFinalize(this);
         }
     }

@@ -11,7 +11,7 @@ namespace CONTROLFLASHLib {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("86EB6E5D-89B2-11D4-B175-005004B56933")]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Int16)(4160)))]
-    public interface IControlFlash {
+    public partial interface IControlFlash {
         
         /// <summary>
         /// Every re-declared member below this one keeps the same order and DispId in each derived

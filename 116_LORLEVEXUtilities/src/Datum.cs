@@ -364,7 +364,7 @@ namespace LORLEVEX.Utilities
         public override int GetHashCode()
         {
             // Matches Equals, which uses Value only; a null Value hashes to 0.
-            return Value.IsNull() ? 0 : Value.GetHashCode();
+            return Value == null ? 0 : Value.GetHashCode();
         }
 
         /// <summary>

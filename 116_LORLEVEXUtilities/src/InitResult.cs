@@ -161,7 +161,7 @@ namespace LORLEVEX.Utilities
             // A null version is logged and replaced rather than thrown on.
             if (objectVersion == null)
             {
-                UDC.Utilities.Logging.Logger.Instance.Error("Version is null - passed into InitResult");
+                LORLEVEX.Utilities.Logging.Logger.Instance.Error("Version is null - passed into InitResult");
                 objectVersion = Math2.Version0;
             }
 

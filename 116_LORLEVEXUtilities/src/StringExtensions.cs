@@ -1351,6 +1351,14 @@ namespace LORLEVEX.Utilities
         }
 
         /// <summary>
+        /// Same functionality of string#Split, splitting on the given characters.
+        /// </summary>
+        public static IEnumerable<string> Split2(this string text, char[] separators, StringSplitOptions options)
+        {
+            return Split2(text, c => Array.IndexOf(separators, c) >= 0, options);
+        }
+
+        /// <summary>
         /// Same functionality of string#Split, splitting on the characters matched by the predicate.
         /// </summary>
         /// <param name="text"></param>

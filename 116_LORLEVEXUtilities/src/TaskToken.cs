@@ -5,6 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
+using JetBrains.Annotations;
 
 namespace LORLEVEX.Utilities
 {

@@ -287,7 +287,6 @@ namespace LORLEVEX.Utilities
         /// <seealso cref="Thread"/>
         [DebuggerStepThrough]
         public static bool BeginInvoke<T>(EventHandler<T> method, Object sender, T args)
-            where T : EventArgs
         {
             if (method.IsNull())
             {
@@ -612,7 +611,6 @@ namespace LORLEVEX.Utilities
         /// <param name="sender">The sender.</param>
         /// <param name="args">The event arguments.</param>
         public void RunEventOnMainThread<T>(EventHandler<T> method, object sender, T args)
-            where T : EventArgs
         {
             // Timeout.InfiniteTimeSpan is the same -1 ms span as InfiniteTimeout.
             TryThreadInvoke(Timeout.InfiniteTimeSpan, method, sender, args);
@@ -630,7 +628,6 @@ namespace LORLEVEX.Utilities
         /// is no valid <see cref="SynchronizationContext"/> associated with the main thread; <see cref="CanInvoke"/> should be
         /// checked to test the validatity of the main thread.</exception>
         public bool TryThreadInvoke<T>(TimeSpan timeout, EventHandler<T> method, object sender, T args)
-            where T : EventArgs
         {
             // A null handler counts as success; nothing runs and nothing is posted.
             if (method.IsNull())
@@ -1395,7 +1392,7 @@ namespace LORLEVEX.Utilities
         /// <param name="sender">The sender of the event.</param>
         /// <param name="args">The <see cref="EventArgs"/> for the event.</param>
         [DebuggerStepThrough]
-        public void BeginThreadInvoke<T>(EventHandler<T> method, Object sender, T args) where T : EventArgs
+        public void BeginThreadInvoke<T>(EventHandler<T> method, Object sender, T args)
         {
             // A null handler is ignored silently. The Action overloads have no such check.
             if (method.IsNull())

@@ -78,14 +78,14 @@ namespace Trending.FileManager
 			}
 
 			long captureSizeValue = 0;
-			// Fixed captures export a duration in seconds, limited ones a size; any other type
+			// Time captures export a duration in seconds, sample-count ones a size; any other type
 			// exports 0.
 			switch (configuration.CaptureSizeType)
 			{
-				case CaptureSizeType.Fixed:
+				case CaptureSizeType.Time:
 					captureSizeValue = configuration.CaptureSize.TimeInSeconds;
 					break;
-				case CaptureSizeType.Limited:
+				case CaptureSizeType.Samples:
 					captureSizeValue = configuration.CaptureSize.Size;
 					break;
 				default:
@@ -111,8 +111,8 @@ namespace Trending.FileManager
 
 			switch (configuration.Trigger.TriggerType)
 			{
-				case TriggerType.Parameter:
-				case TriggerType.ParameterNotSatisfied:
+				case TriggerType.Analog:
+				case TriggerType.Bit:
 					WriteParameterComparisonTrigger(csvWriter, configuration);
 					break;
 				case TriggerType.Time:

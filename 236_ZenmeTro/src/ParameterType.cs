@@ -1,5 +1,7 @@
 using System;
 using System.ComponentModel;
+namespace ZenmeTro
+{
 
 /// <summary>
 /// This enum allows the client to specify which type of information they want from the device
@@ -32,3 +34,4 @@ public enum ParameterType {
   [Description("A diagnostic item on a 'virtual' port")]
   VirtualDiagnostic = 6
 };
+}

@@ -7,6 +7,9 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Diagnostics;
+using DALMELIO.DrvAPI.Protocols.LanviNix;
+namespace ZenmeTro
+{
 
 /// <summary>
 /// Attribute flags of one parameter descriptor. SetToDefault puts every flag at false, zero
@@ -14,7 +17,7 @@ using System.Diagnostics;
 /// </summary>
 public struct structParameterDescriptorAttributes
 {
-	public eLanviNixDataType nParameterDataType;
+	public eRADrvDataType nParameterDataType;
 	public bool bParameterSignedType;
 	public bool bParameterHiddenType;
 	public bool bParameterLinkSinkType;
@@ -35,7 +38,7 @@ public struct structParameterDescriptorAttributes
 
 	public void SetToDefault()
 	{
-		nParameterDataType = eLanviNixDataType._DATATYPE_UINT_16;
+		nParameterDataType = eRADrvDataType._DATATYPE_UINT_16;
 		bParameterEnhancedBitEnumType = false;
 		bParameterEnhancedEnumType = false;
 		bParameterEnumTextType = false;
@@ -143,7 +146,7 @@ public struct structFullParameterInfo
     /// SetToDefault sets both to UINT_16.
     /// </summary>
     [Description("[Deprecated] - use equivelant in descriptorAttributes")]
-    public eLanviNixDataType enumTypeParameter;
+    public eRADrvDataType enumTypeParameter;
 
     
 	public structParameterDescriptorAttributes descriptorAttributes;
@@ -159,7 +162,7 @@ public struct structFullParameterInfo
 	{
 		strName = "Reserved        ";
 		strUnit = "    ";
-		enumTypeParameter = eLanviNixDataType._DATATYPE_UINT_16;
+		enumTypeParameter = eRADrvDataType._DATATYPE_UINT_16;
 		nBase = 1;
 		nDefaultValue = 0;
 		nDivisor = 1;
@@ -804,4 +807,5 @@ public class ParameterName_ID
         m_parameterID = parameterID;
         m_Name = name;
     }
+}
 }

@@ -1,4 +1,6 @@
 using System;
+namespace ZenmeTro
+{
 
 /// <summary>
 /// Device access contract for drive plug-ins. Methods return an int result code instead of
@@ -457,4 +459,5 @@ public interface IRADeviceObject
 	int GetDeviceFamilyText (int nPortValue, out string strFamilyText);
 	int GetDeviceStatusText (int nPortValue, out string strStatusText);
 	int GetDeviceConfigurationText (int nPortValue, out string strConfigurationText);
+}
 }

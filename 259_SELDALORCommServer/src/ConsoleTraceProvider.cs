@@ -18,6 +18,13 @@ namespace SELDALOR.CommServer
             Output = output;
         }
 
+        /// <summary>
+        /// Lines already written to the console stay; there is nothing to clear.
+        /// </summary>
+        public void Clear()
+        {
+        }
+
         public void WriteInfo(string info)
         {
             WriteMessage(MessageType.Info, info);

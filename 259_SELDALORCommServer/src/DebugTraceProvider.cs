@@ -10,6 +10,13 @@ namespace SELDALOR.CommServer
         /// </summary>
         public DebugTraceProvider() { }
 
+        /// <summary>
+        /// The log file keeps its lines; there is nothing to clear.
+        /// </summary>
+        public void Clear()
+        {
+        }
+
         public void WriteInfo(string info)
         {
             WriteMessage(MessageType.Info, info);

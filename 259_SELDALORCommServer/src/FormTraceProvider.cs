@@ -18,6 +18,11 @@ namespace SELDALOR.CommServer
             listControl = uicontrol;
         }
 
+        public void Clear()
+        {
+            listControl.Items.Clear();
+        }
+
         public void WriteInfo(string info)
         {
             WriteMessage(MessageType.Info, info);

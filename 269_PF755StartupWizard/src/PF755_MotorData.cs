@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using LanviNixWizardControls;
-using LanviNixAPI;
+using ZenmeTro;
 
 namespace PF755_StartupWizard
 {
@@ -309,7 +309,7 @@ namespace PF755_StartupWizard
             this.powerUnitsCB.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.powerUnitsCB, "powerUnitsCB");
             this.powerUnitsCB.Name = "powerUnitsCB";
-            this.powerUnitsCB.ParameterID = new LanviNixAPI.ParameterID(0, 29, LanviNixAPI.ParameterType.PT_INT);
+            this.powerUnitsCB.ParameterID = new ZenmeTro.ParameterID(0, 29, ZenmeTro.ParameterType.PT_INT);
             this.powerUnitsCB.ParameterNumber = 29;
             this.powerUnitsCB.PortNumber = 0;
             this.powerUnitsCB.SelectedEnum = -1;
@@ -365,7 +365,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorNPFLATB, "motorNPFLATB");
             this.motorNPFLATB.Name = "motorNPFLATB";
             this.motorNPFLATB.OverrideParameterBounds = false;
-            this.motorNPFLATB.ParameterID = new LanviNixAPI.ParameterID(0, 26, LanviNixAPI.ParameterType.PT_INT);
+            this.motorNPFLATB.ParameterID = new ZenmeTro.ParameterID(0, 26, ZenmeTro.ParameterType.PT_INT);
             this.motorNPFLATB.ParameterNumber = 26;
             this.motorNPFLATB.PortNumber = 0;
             this.motorNPFLATB.UserEngMaxValue = "0";
@@ -379,7 +379,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorNPVoltsTB, "motorNPVoltsTB");
             this.motorNPVoltsTB.Name = "motorNPVoltsTB";
             this.motorNPVoltsTB.OverrideParameterBounds = false;
-            this.motorNPVoltsTB.ParameterID = new LanviNixAPI.ParameterID(0, 25, LanviNixAPI.ParameterType.PT_INT);
+            this.motorNPVoltsTB.ParameterID = new ZenmeTro.ParameterID(0, 25, ZenmeTro.ParameterType.PT_INT);
             this.motorNPVoltsTB.ParameterNumber = 25;
             this.motorNPVoltsTB.PortNumber = 0;
             this.motorNPVoltsTB.UserEngMaxValue = "0";
@@ -393,7 +393,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorNPHertzTB, "motorNPHertzTB");
             this.motorNPHertzTB.Name = "motorNPHertzTB";
             this.motorNPHertzTB.OverrideParameterBounds = false;
-            this.motorNPHertzTB.ParameterID = new LanviNixAPI.ParameterID(0, 27, LanviNixAPI.ParameterType.PT_INT);
+            this.motorNPHertzTB.ParameterID = new ZenmeTro.ParameterID(0, 27, ZenmeTro.ParameterType.PT_INT);
             this.motorNPHertzTB.ParameterNumber = 27;
             this.motorNPHertzTB.PortNumber = 0;
             this.motorNPHertzTB.UserEngMaxValue = "0";
@@ -407,7 +407,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorNPRPMTB, "motorNPRPMTB");
             this.motorNPRPMTB.Name = "motorNPRPMTB";
             this.motorNPRPMTB.OverrideParameterBounds = false;
-            this.motorNPRPMTB.ParameterID = new LanviNixAPI.ParameterID(0, 28, LanviNixAPI.ParameterType.PT_INT);
+            this.motorNPRPMTB.ParameterID = new ZenmeTro.ParameterID(0, 28, ZenmeTro.ParameterType.PT_INT);
             this.motorNPRPMTB.ParameterNumber = 28;
             this.motorNPRPMTB.PortNumber = 0;
             this.motorNPRPMTB.UserEngMaxValue = "0";
@@ -421,7 +421,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorOLFactorTB, "motorOLFactorTB");
             this.motorOLFactorTB.Name = "motorOLFactorTB";
             this.motorOLFactorTB.OverrideParameterBounds = false;
-            this.motorOLFactorTB.ParameterID = new LanviNixAPI.ParameterID(0, 413, LanviNixAPI.ParameterType.PT_INT);
+            this.motorOLFactorTB.ParameterID = new ZenmeTro.ParameterID(0, 413, ZenmeTro.ParameterType.PT_INT);
             this.motorOLFactorTB.ParameterNumber = 413;
             this.motorOLFactorTB.PortNumber = 0;
             this.motorOLFactorTB.UserEngMaxValue = "0";
@@ -435,7 +435,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorNPPowerTB, "motorNPPowerTB");
             this.motorNPPowerTB.Name = "motorNPPowerTB";
             this.motorNPPowerTB.OverrideParameterBounds = false;
-            this.motorNPPowerTB.ParameterID = new LanviNixAPI.ParameterID(0, 30, LanviNixAPI.ParameterType.PT_INT);
+            this.motorNPPowerTB.ParameterID = new ZenmeTro.ParameterID(0, 30, ZenmeTro.ParameterType.PT_INT);
             this.motorNPPowerTB.ParameterNumber = 30;
             this.motorNPPowerTB.PortNumber = 0;
             this.motorNPPowerTB.UserEngMaxValue = "0";
@@ -474,7 +474,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorPolesTB, "motorPolesTB");
             this.motorPolesTB.Name = "motorPolesTB";
             this.motorPolesTB.OverrideParameterBounds = false;
-            this.motorPolesTB.ParameterID = new LanviNixAPI.ParameterID(0, 31, LanviNixAPI.ParameterType.PT_INT);
+            this.motorPolesTB.ParameterID = new ZenmeTro.ParameterID(0, 31, ZenmeTro.ParameterType.PT_INT);
             this.motorPolesTB.ParameterNumber = 31;
             this.motorPolesTB.PortNumber = 0;
             this.motorPolesTB.UserEngMaxValue = "0";

@@ -249,7 +249,8 @@ namespace CommonInstallPlugin
         }
 
         //
-        // Api functions
+        // Api functions; the ones that the plug-in calls go to the Windows Installer stand-in
+        // (stubs/MsiStandIn).
         //
         [DllImport(MSI_LIB, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Auto)]
         public static extern MsiError MsiConfigureProductEx(
@@ -283,39 +284,36 @@ namespace CommonInstallPlugin
         /// The `product` buffer must hold at least 39 characters. The result is NoMoreItems once
         /// `index` passes the last related product.
         /// </summary>
-        [DllImport(MSI_LIB, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Auto)]
-        public static extern MsiError MsiEnumRelatedProducts(String upgradeCode, uint reserved, uint index, StringBuilder product);
+        public static MsiError MsiEnumRelatedProducts(String upgradeCode, uint reserved, uint index, StringBuilder product)
+            => (MsiError)MsiStandIn.Msi.MsiEnumRelatedProducts(upgradeCode, reserved, index, product);
 
         /// <summary>
         /// `valueSize` holds the buffer length in characters on the way in and the string length on
         /// the way out. MoreData means the buffer was too small.
         /// </summary>
-        [DllImport(MSI_LIB, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Auto)]
-        public static extern MsiError MsiGetProductInfo(String productcode, String property, StringBuilder value, ref uint valueSize);
+        public static MsiError MsiGetProductInfo(String productcode, String property, StringBuilder value, ref uint valueSize)
+            => (MsiError)MsiStandIn.Msi.MsiGetProductInfo(productcode, property, value, ref valueSize);
 
         [DllImport(MSI_LIB, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Auto)]
         public static extern MsiError MsiOpenProduct(String product, out IntPtr handle);
 
-        [DllImport(MSI_LIB, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Auto)]
-        public static extern MsiError MsiOpenDatabase(String path, MsiDbPersistMode persist, out IntPtr handle);
+        public static MsiError MsiOpenDatabase(String path, MsiDbPersistMode persist, out IntPtr handle)
+            => (MsiError)MsiStandIn.Msi.MsiOpenDatabase(path, (int)persist, out handle);
 
-        [DllImport(MSI_LIB, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Auto)]
-        public static extern MsiError MsiDatabaseOpenView(IntPtr database, String query, out IntPtr view);
+        public static MsiError MsiDatabaseOpenView(IntPtr database, String query, out IntPtr view)
+            => (MsiError)MsiStandIn.Msi.MsiDatabaseOpenView(database, query, out view);
 
-        [DllImport(MSI_LIB, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Auto)]
-        public static extern MsiError MsiViewExecute(IntPtr view, IntPtr record);
+        public static MsiError MsiViewExecute(IntPtr view, IntPtr record)
+            => (MsiError)MsiStandIn.Msi.MsiViewExecute(view, record);
 
-        [DllImport(MSI_LIB, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Auto)]
-        public static extern MsiError MsiViewClose(IntPtr view);
+        public static MsiError MsiViewClose(IntPtr view)
+            => (MsiError)MsiStandIn.Msi.MsiViewClose(view);
 
-        /// <summary>
-        /// No CharSet is given because the call takes no strings.
-        /// </summary>
-        [DllImport(MSI_LIB, CallingConvention = CallingConvention.StdCall)]
-        public static extern MsiError MsiCloseHandle(IntPtr handle);
+        public static MsiError MsiCloseHandle(IntPtr handle)
+            => (MsiError)MsiStandIn.Msi.MsiCloseHandle(handle);
 
-        [DllImport(MSI_LIB, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Auto)]
-        public static extern MsiError MsiDatabaseCommit(IntPtr database);
+        public static MsiError MsiDatabaseCommit(IntPtr database)
+            => (MsiError)MsiStandIn.Msi.MsiDatabaseCommit(database);
     }
 
     public class Plugin

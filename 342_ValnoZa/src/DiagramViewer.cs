@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
-using LanviNixAPI;
+using ZenmeTro;
 
 namespace ValnoZa
 {

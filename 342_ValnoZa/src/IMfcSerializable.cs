@@ -1,5 +1,5 @@
 using System.IO;
-using LanviNixAPI;
+using ZenmeTro;
 
 namespace ValnoZa
 {

@@ -1,4 +1,4 @@
-using LanviNixAPI;
+using ZenmeTro;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.IO;
-using LanviNixAPI;
+using ZenmeTro;
 
 namespace ValnoZa
 {

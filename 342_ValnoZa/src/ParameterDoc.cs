@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using LanviNixAPI;
+using ZenmeTro;
 
 namespace ValnoZa
 {

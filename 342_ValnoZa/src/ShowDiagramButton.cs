@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using LanviNixAPI;
+using ZenmeTro;
 using System.Drawing.Drawing2D;
 
 namespace ValnoZa

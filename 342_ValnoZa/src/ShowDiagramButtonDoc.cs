@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using LanviNixAPI;
+using ZenmeTro;
 
 namespace ValnoZa
 {

@@ -3,7 +3,7 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
-using LanviNixAPI;
+using ZenmeTro;
 
 namespace ValnoZa
 {

@@ -35,7 +35,7 @@ namespace LORLEVEX.Utilities.Message
             // The byte is cast without checking, so codes that DpiError does not define are kept
             // and later reported as an unknown error.
             ErrorCode = (DpiError)errorCode;
-            if (ErrorCode == DpiError.Ok)
+            if (ErrorCode == DpiError.NoError)
             { throw new ArgumentException("This constructor is for error responses only"); }
 
             // The text, causes and solutions are filled in only after the Ok check, so every
@@ -92,7 +92,7 @@ namespace LORLEVEX.Utilities.Message
 
         private List<string> GetPotentialCauses()
         {
-            if (IsSuccess() || IsCancel()) return new List<string>();
+            if (this.IsSuccess() || this.IsCancel()) return new List<string>();
             var result = new List<string>();
 
             // Only ObjectStateConflict has listed causes; every other code returns an empty list.
@@ -110,7 +110,7 @@ namespace LORLEVEX.Utilities.Message
 
         private List<string> GetPotentialSolutions()
         {
-            if (IsSuccess() || IsCancel()) return new List<string>();
+            if (this.IsSuccess() || this.IsCancel()) return new List<string>();
             var result = new List<string>();
 
             switch (ErrorCode)

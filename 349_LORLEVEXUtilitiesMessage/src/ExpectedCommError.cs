@@ -11,5 +11,17 @@ namespace LORLEVEX.Utilities.Message
         None = 0x00,
         ErrorReply = 0x01,
         Timeout = 0x02,   // also cancel, shutdown etc.
+
+        // The names that the communication drivers and drive models give a message whose
+        // failure, reply or timeout, is expected and is not tracked or reported as a comm error.
+        IgnoreCommunicationError = ErrorReply | Timeout,
+        DontTrackAsCommError = ErrorReply | Timeout,
+        DontLogAsError = ErrorReply | Timeout,
+        SuppressErrorMessage = ErrorReply | Timeout,
+        ConnectionNotOpen = ErrorReply | Timeout,
+        Internal = ErrorReply | Timeout,
+        PeripheralCommError = ErrorReply | Timeout,
+        NoSend = ErrorReply | Timeout,
+        NoReceive = ErrorReply | Timeout,
     }
 }

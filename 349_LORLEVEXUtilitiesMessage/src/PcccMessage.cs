@@ -2,7 +2,7 @@ namespace LORLEVEX.Utilities.Message
 {
     #region ========================== Using directives ==========================
 
-    using LORLEVEX.Utilities.Cip;
+    using LORLEVEX.Utilities.CIP;
     using System;
     using System.Collections.Generic;
     using System.Globalization;

@@ -163,7 +163,7 @@ namespace TorvaZa.FactoryTalk.FTActivationBoost
         {
             // Only FlexNet dongles trigger a reread, but every technology's insert or remove is
             // broadcast.
-            if (flexControl != null && e.Tech == DongleWatcher.Technology.FlexNet)
+            if (flexControl != null && e.Tech == DongleWatcher.DongleTech.FlexNet)
                 flexControl.LazyReread();
 
             broadcast.DongleChange(e.IsInsertion, e.Tech);

@@ -73,6 +73,13 @@ namespace TorvaZa.FactoryTalk.FTActivationBoost
 
         public void Start()
         {
+            // Mono has no WMI: its ManagementEventWatcher throws, even from its finalizer, which
+            // ends the process. Without it, neither dongle technology is watched.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                tracer.Trace( "Dongle watcher not started: no WMI under Mono" );
+                return;
+            }
             ManagementScope scope = new ManagementScope( "root\\CIMV2" );
             scope.Options.EnablePrivileges = true;
             try
@@ -97,9 +104,9 @@ namespace TorvaZa.FactoryTalk.FTActivationBoost
 
         public void Stop()
         {
-            // Stop assumes Start created the watcher. The CodeMeter worker loops never end and
+            // The watcher is null when Start did not create it. The CodeMeter worker loops never end and
             // keep running after Stop.
-            watcher.Stop();
+            watcher?.Stop();
             tracer.Trace( "Dongle watcher stopped" );
         }
 

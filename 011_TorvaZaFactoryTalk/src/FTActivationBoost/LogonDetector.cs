@@ -26,6 +26,13 @@ namespace TorvaZa.FactoryTalk.FTActivationBoost
 
 		public void Start()
 		{
+			// Mono has no WMI: its ManagementEventWatcher throws, even from its finalizer, which
+			// ends the process.
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				tracer.Trace("LogonDetector not started: no WMI under Mono");
+				return;
+			}
 			try
 			{
                 watcher = null;
@@ -54,7 +61,7 @@ namespace TorvaZa.FactoryTalk.FTActivationBoost
 
 		public void Stop()
 		{
-			watcher.Stop();
+			watcher?.Stop();
 			tracer.Trace("LogonDetector stopped");
 		}
 

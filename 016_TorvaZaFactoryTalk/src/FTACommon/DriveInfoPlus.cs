@@ -276,8 +276,8 @@ namespace TorvaZa.FactoryTalk.FTACommon
         }
 
         /// <summary>
-        /// Only ManagementException is caught. When the action throws, the result object and the
-        /// collection are not disposed.
+        /// Any failure of the query (no WMI, as under Mono, included) is caught. When the action
+        /// throws, the result object and the collection are not disposed.
         /// </summary>
         private static void ForEachQueryResult(string query, Action<ManagementObject> action)
         {
@@ -296,9 +296,9 @@ namespace TorvaZa.FactoryTalk.FTACommon
                 }
                 querySearchResultCollection.Dispose();
             }
-            catch (ManagementException mde)
+            catch (Exception mde)
             {
-                System.Diagnostics.Trace.WriteLine(string.Format("DriveInfoPlus::ForEachQueryResult caught ManagementException: {0}", mde.Message));
+                System.Diagnostics.Trace.WriteLine(string.Format("DriveInfoPlus::ForEachQueryResult caught {0}: {1}", mde.GetType().Name, mde.Message));
                 // fail silently
             }
         }

@@ -96,7 +96,9 @@ namespace TorvaZa.FactoryTalk.FTActivationBoostClient
 			{				
 			}
 
-			if (!isWatchingForBoostStartup)
+			// Mono has no WMI: its ManagementEventWatcher throws, even from its finalizer, which
+			// ends the process. There, a failed connect is retried only by a send failure.
+			if (!isWatchingForBoostStartup && Type.GetType("Mono.Runtime") == null)
 			{
 				isWatchingForBoostStartup = true;
 				BeginWatchingForBoostStartup();

@@ -1,7 +1,6 @@
 using System.Windows.Media.Imaging;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Imperative;
 
 namespace ZalveLia.Acf.Control.Network
 {

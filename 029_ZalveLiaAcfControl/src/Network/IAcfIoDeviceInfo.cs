@@ -1,6 +1,5 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Imperative;
 
 namespace ZalveLia.Acf.Control.Network
 {

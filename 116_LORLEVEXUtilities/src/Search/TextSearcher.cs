@@ -1,4 +1,4 @@
-using LORLEVEX.Utilities.Styles.Extensions;
+
 using System;
 using System.Collections.Generic;
 using System.Globalization;

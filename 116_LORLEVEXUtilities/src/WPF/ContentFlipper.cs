@@ -8,8 +8,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Media3D;
-using LORLEVEX.Utilities.Generic;
-using LORLEVEX.Utilities.Wpf;
+
+
 
 namespace LORLEVEX.Utilities.WPF
 {

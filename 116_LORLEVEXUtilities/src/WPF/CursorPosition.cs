@@ -7,6 +7,8 @@ namespace LORLEVEX.Utilities.WPF
         /// </summary>
         Start = 0,
         End = 1,
-        All = 2
+        All = 2,
+        Begin = Start,
+        Type = All
     }
 }

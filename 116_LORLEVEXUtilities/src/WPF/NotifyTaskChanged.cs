@@ -1,5 +1,5 @@
 using LORLEVEX.Utilities.Logging;
-using Ra;
+
 using System;
 using System.Threading;
 using System.Threading.Tasks;

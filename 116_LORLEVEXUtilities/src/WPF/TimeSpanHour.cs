@@ -1,5 +1,5 @@
 using System;
-using Ra;
+
 
 namespace LORLEVEX.Utilities.WPF {
     /// <summary>

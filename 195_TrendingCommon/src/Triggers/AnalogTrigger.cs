@@ -117,13 +117,13 @@ namespace Trending.Common.Triggers
             {
                 case ConditionOperator.Equal:
                     return value == configuration.Condition.Value;
-                case ConditionOperator.Greater:
+                case ConditionOperator.GreaterThan:
                     return value > configuration.Condition.Value;
-                case ConditionOperator.GreaterOrEqual:
+                case ConditionOperator.GreaterThanOrEqual:
                     return value >= configuration.Condition.Value;
-                case ConditionOperator.Less:
+                case ConditionOperator.LessThan:
                     return value < configuration.Condition.Value;
-                case ConditionOperator.LessOrEqual:
+                case ConditionOperator.LessThanOrEqual:
                     return value <= configuration.Condition.Value;
                 case ConditionOperator.NotEqual:
                     return value != configuration.Condition.Value;

@@ -195,6 +195,14 @@ namespace ZalveLia.Acf.Control {
     public virtual void Serialize(IAcfCorePortArguments options) {
     }
 
+    public virtual string FileDefaultName {
+      get { throw new NotImplementedException(); }
+    }
+
+    public virtual string FileDefaultExtension {
+      get { throw new NotImplementedException(); }
+    }
+
     /// <summary>
     /// Deserializes a POU.
     /// </summary>

@@ -1,4 +1,6 @@
 using System;
+namespace ZenmeTro
+{
 
 #region Structures
 /// <summary>
@@ -129,6 +131,7 @@ public struct structFullParameterOfflineInfo {
 	#endregion
 }
 #endregion
+}
 
 namespace ZenmeTro {
   #region Delegates
@@ -188,6 +191,8 @@ namespace ZenmeTro {
   #endregion
 }
 
+namespace ZenmeTro
+{
 /// <summary>
 /// This enum allows the client to distinguish between a data type of a parameter
 /// </summary>
@@ -214,4 +219,5 @@ public enum eRADrvDataType
 	_DATATYPE_UINT_32_ENUM = 15,
 	_DATATYPE_REAL_32 = 16,
 	_DATATYPE_CHAR = 17,
+}
 }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Collections.Generic;
 using System.Diagnostics;
-using PelveTia;
+using DALMELIO.DrvAPI;
 
 namespace ZenmeTro
 {

@@ -128,6 +128,8 @@ namespace ZenmeTro
 	#endregion
 }
 
+namespace ZenmeTro
+{
 #region Client Application Identification
 /// <summary>
 /// This indicates the particulars about the client application
@@ -157,9 +159,16 @@ public enum eClientApp
   /// <summary>
   /// IDF
   /// </summary>
-  IDF
+  IDF,
+  /// <summary>
+  /// Rss, RssLite and EcProxyPlugin hosts (the wizards hold back some pages for these)
+  /// </summary>
+  Rss,
+  RssLite,
+  EcProxyPlugin
 }
 #endregion
+}
 
 namespace ZenmeTro
 {
@@ -218,6 +227,8 @@ namespace ZenmeTro
 	#endregion
 }
 
+namespace ZenmeTro
+{
 #region StructReferenceOrFeedBackInfo structure
 /// <summary>
 /// Structure corresponding to Reference Feedback Information of a device
@@ -343,3 +354,4 @@ public struct StructSIReferenceOrFeedBackInfo
   public string sFeedbackUnits;
 }	
 #endregion
+}

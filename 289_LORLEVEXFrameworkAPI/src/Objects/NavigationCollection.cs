@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using LORLEVEX.Framework.BuisnessObjects;
 using LORLEVEX.Framework.Contracts.BuisnessObjects.AbstractClasses;
-using LORLEVEX.Utilities.DI;
+
 
 namespace LORLEVEX.Framework.API.Objects
 {

@@ -1,4 +1,4 @@
-namespace ZalveLia.Workbench.Galvara.Dictionary
+namespace ZalveLia.Workbench.Aam.Dictionary
 {
   /// <summary>
   /// The operator to use for a user filter evaluation.

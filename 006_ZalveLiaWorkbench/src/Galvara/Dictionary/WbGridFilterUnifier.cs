@@ -1,4 +1,4 @@
-namespace ZalveLia.Workbench.Galvara.Dictionary
+namespace ZalveLia.Workbench.Aam.Dictionary
 {
   /// <summary>
   /// The unifier that is used to aggregate the <see cref="WbGridFilterOperator"/> of a user filter text.

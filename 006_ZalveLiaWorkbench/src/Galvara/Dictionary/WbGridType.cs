@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 
-namespace ZalveLia.Workbench.Galvara.Dictionary
+namespace ZalveLia.Workbench.Aam.Dictionary
 {
   /// <summary>
   /// To separate the panel

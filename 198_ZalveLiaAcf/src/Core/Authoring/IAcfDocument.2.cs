@@ -5,7 +5,7 @@ namespace ZalveLia.Acf.Core.Authoring
     /// <summary>
     /// A loadable and savable project document identified by a moniker.
     /// </summary>
-    public interface IAcfDocument : IAcfServiceProviderElement, IAcfElement, IAcfVerifiablePart, IAcfCommentedPart, IAcfNotifyChange, System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged, IAcfViewpointProvider, System.IServiceProvider, IAcfNotifyDocumentChange
+    public partial interface IAcfDocument : IAcfServiceProviderElement, IAcfElement, IAcfVerifiablePart, IAcfCommentedPart, IAcfNotifyChange, System.ComponentModel.INotifyPropertyChanging, System.ComponentModel.INotifyPropertyChanged, IAcfViewpointProvider, System.IServiceProvider, IAcfNotifyDocumentChange
     {
         string Moniker { get; set; }
         /// <summary>

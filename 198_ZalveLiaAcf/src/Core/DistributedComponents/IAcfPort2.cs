@@ -45,7 +45,7 @@ namespace ZalveLia.Acf.Core.DistributedComponents
 		/// <param name="sourceElement">Element imported from the port team. Still no modification from the user until the replace operation.</param>
 		/// <param name="destinationElement">Element in the project if the element had to replace an existing or the parent in the owner project.</param>
 		/// <param name="replaced">Indicates if the imported element should replace the current element.</param>
-		void ImportElementAnnexedData(IAcfImportSession importSession, ZalveLia.Acf.Core.IAcfElement owner, IAcfElement sourceElement, IAcfElement destinationElement, bool replaced);
+		void ImportElementAnnexedData(IAcfImportSession importSession, IAcfElement owner, IAcfElement sourceElement, IAcfElement destinationElement, bool replaced);
 		
 	}
 }

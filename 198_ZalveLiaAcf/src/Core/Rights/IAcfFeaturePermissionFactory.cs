@@ -3,7 +3,7 @@ using System.Security.Permissions;
 
 namespace ZalveLia.Acf.Core.Rights
 {
-    public interface IAcfFeaturePermissionFactory : ZalveLia.Acf.Core.IAcfFactory, IAcfPart
+    public interface IAcfFeaturePermissionFactory : IAcfFactory, IAcfPart
     {
         /// <summary>
         /// The overloads build a permission from XML, from an ID with optional access, or from a

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace ZalveLia.Acf.Core.Rights
 {
-    public interface IAcfIdFactory : ZalveLia.Acf.Core.IAcfFactory, IAcfPart
+    public interface IAcfIdFactory : IAcfFactory, IAcfPart
     {
         /// <summary>
         /// Builds feature IDs from a module and an optional feature name.

@@ -6,7 +6,7 @@ namespace ZalveLia.Acf.Core.Rights
     /// <summary>
     /// Per-plugin permission map.
     /// </summary>
-    public interface IAcfLocalFeatureMatrix : IAcfIdFactory, IAcfFeaturePermissionFactory, ZalveLia.Acf.Core.IAcfFactory, IAcfPart, System.Collections.IEnumerable, IDictionary<IAcfId, IAcfFeaturePermission>, ICollection<KeyValuePair<IAcfId, IAcfFeaturePermission>>, IEnumerable<KeyValuePair<IAcfId, IAcfFeaturePermission>>, IAcfFeaturePermissionCollection, INotifyFeaturePermissionAccessChanged
+    public interface IAcfLocalFeatureMatrix : IAcfIdFactory, IAcfFeaturePermissionFactory, IAcfFactory, IAcfPart, System.Collections.IEnumerable, IDictionary<IAcfId, IAcfFeaturePermission>, ICollection<KeyValuePair<IAcfId, IAcfFeaturePermission>>, IEnumerable<KeyValuePair<IAcfId, IAcfFeaturePermission>>, IAcfFeaturePermissionCollection, INotifyFeaturePermissionAccessChanged
     {
         IAcfId Id { get; }
         void RevertAll();

@@ -378,6 +378,13 @@ namespace ZalveLia.Acf.Core.Authoring
             remove { }
         }
 
+        /// <summary>
+        /// Does nothing: a stencil part keeps no owner and does not hook the given handlers.
+        /// </summary>
+        public void PostInitialize(IAcfElement owner, PropertyChangingEventHandler onPropertyChanging, PropertyChangedEventHandler onPropertyChanged, ListChangedEventHandler onListChanged)
+        {
+        }
+
         #endregion //IAcfNotifyChange Members
 
         #region public properties

@@ -15,7 +15,7 @@ namespace ZalveLia.Acf.Core.Rights
         /// The flags indicating that an element is read-write.
         /// </summary>
         public const AcfElementStatus ReadWrite =
-            (AcfElementStatus.Dirty | AcfElementStatus.Writeable | AcfElementStatus.Readable);
+            (AcfElementStatus.Modified | AcfElementStatus.Modifiable | AcfElementStatus.Readable);
         #endregion Constants
 
         #region Constructor/Destructor

@@ -1,6 +1,6 @@
 using System.Timers;
 
-namespace TorvaZa.SolviTo.FTActivationBoost
+namespace TorvaZa.FactoryTalk.FTActivationBoost
 {
    /// <summary>
    /// Turns licensing events into packets keyed by lowercase field names and broadcasts each one to

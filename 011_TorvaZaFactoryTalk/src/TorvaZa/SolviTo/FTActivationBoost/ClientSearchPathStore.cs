@@ -1,9 +1,9 @@
 using System;
 using System.IO;
 
-using TorvaZa.SolviTo.FTACommon;
+using TorvaZa.FactoryTalk.FTACommon;
 
-namespace TorvaZa.SolviTo.FTActivationBoost
+namespace TorvaZa.FactoryTalk.FTActivationBoost
 {
     /// <summary>
     /// Keeps the license client search path in the FLEXSVR_LICENSE_FILE registry value and

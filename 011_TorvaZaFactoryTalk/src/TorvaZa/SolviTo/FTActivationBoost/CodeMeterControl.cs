@@ -2,7 +2,7 @@ using System;
 using System.ServiceProcess;
 using System.Threading;
 
-namespace TorvaZa.SolviTo.FTActivationBoost
+namespace TorvaZa.FactoryTalk.FTActivationBoost
 {
    /// <summary>
    /// Restarts the CodeMeter service on a background thread, with at most one restart running at a

@@ -97,6 +97,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.IXL
             Run = 0x03,
             RemoteRun = 0x04,
             NotKnown = 0x05, // Other states like NoRes etc
+            IsNull = 0xFF, // No answer from the controller
         }
 
         public enum ControllerRemoteSwitchPosition : byte

@@ -15,7 +15,7 @@ namespace LORLEVEX.Framework.Contracts.UI.Partial.Models
         /// Constructor used to tell the VM what view to be built off of (all data to be displayed in view is in the NavigationPanelViewModel)
         /// </summary>
         /// <param name="navigationPanel"></param>
-        internal NavItemViewModel(UI.ViewModels.NavigationPanelViewModel navigationPanel)
+        internal NavItemViewModel(Framework.UI.ViewModels.NavigationPanelViewModel navigationPanel)
         {
             // The parameter name reported is the property name, not "navigationPanel".
             if (navigationPanel == null)
@@ -28,7 +28,7 @@ namespace LORLEVEX.Framework.Contracts.UI.Partial.Models
         /// <summary>
         /// The NavigationPanelViewModel associated with this NavItemViewModel
         /// </summary>
-        internal UI.ViewModels.NavigationPanelViewModel NavigationPanelViewModel { get; private set; }
+        internal Framework.UI.ViewModels.NavigationPanelViewModel NavigationPanelViewModel { get; private set; }
         /// <summary>
         /// Bool bound to the view for visibility purposes, named based on local TreeViewItem convention
         /// </summary>

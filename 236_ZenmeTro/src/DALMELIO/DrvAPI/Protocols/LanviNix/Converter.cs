@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Collections.Generic;
 using System.Globalization;
+using ZenmeTro;
 
 namespace DALMELIO.DrvAPI.Protocols.LanviNix
 {

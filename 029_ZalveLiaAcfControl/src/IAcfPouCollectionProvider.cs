@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ZalveLia.Acf;
+using ZalveLia.Acf.Core.Graphical;
+using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.Acf.Control.Imperative;
+using ZalveLia.Acf.Control.Iec61131;
+using ZalveLia.Acf.Control.Network;
+
+namespace ZalveLia.Acf.Control
+{
+    /// <summary>
+    /// An element holding POUs (a library).
+    /// </summary>
+    public interface IAcfPouCollectionProvider : IAcfCollectionProvider
+    {
+        IAcfCollection<IAcfPou> Pous { get; }
+        IAcfProgram CreateProgram();
+        IAcfFunction CreateFunction();
+        IAcfFunctionBlock CreateFunctionBlock();
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ZalveLia.Acf;
+using ZalveLia.Acf.Core.Graphical;
+using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.Acf.Control.Imperative;
+using ZalveLia.Acf.Control.Iec61131;
+using ZalveLia.Acf.Control.Network;
+
+namespace ZalveLia.Acf.Control
+{
+    /// <summary>
+    /// An element that declares variables: a POU, a resource or a configuration.
+    /// </summary>
+    public interface IAcfScope : IAcfVariableCollectionProvider
+    {
+        IAcfCollection<IAcfGroup> Groups { get; }
+    }
+}

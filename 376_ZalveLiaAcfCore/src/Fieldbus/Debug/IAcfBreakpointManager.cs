@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ZalveLia.Acf;
+using ZalveLia.Acf.Core.Graphical;
+using ZalveLia.Acf.Control.Imperative.Ld;
+using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.Acf.Control;
+using ZalveLia.Acf.Control.Imperative;
+using ZalveLia.Acf.Control.Iec61131;
+using ZalveLia.Acf.Control.Network;
+using ZalveLia.Acf.DeviceManagement;
+using ZalveLia.Acf.Fieldbus;
+using ZalveLia.Acf.Fieldbus.Monitor;
+using ZalveLia.Acf.Control.Imperative.Sfc;
+
+namespace ZalveLia.Acf.Fieldbus.Debug
+{
+    /// <summary>
+    /// The breakpoints of a project, saved beside it.
+    /// </summary>
+    public interface IAcfBreakpointManager : IAcfElement, IEnumerable<IAcfBreakpoint>
+    {
+        void Save(System.IO.FileInfo breakpointsFile);
+        void Load(System.IO.FileInfo breakpointsFile);
+        event Action<IAcfBreakpoint> BreakpointAdded;
+        event Action<IAcfBreakpoint> BreakpointChanging;
+        event Action<IAcfBreakpoint> BreakpointChanged;
+        event Action<IAcfBreakpoint> BreakpointRemoved;
+        IAcfBreakpoint Add(IAcfLanguageContainer languageContainer, IAcfLocation location, string name);
+        IAcfBreakpoint Add(IAcfLanguageContainer languageContainer, IAcfLocation location, string name, IAcfServiceProviderElement context);
+        IAcfExpressionBreakpoint Add(IAcfExpression expression, string name);
+        IAcfExpressionBreakpoint Add(IAcfExpression expression, string name, IAcfServiceProviderElement context);
+        bool Contains(IAcfBreakpoint breakpoint);
+        bool Contains(IAcfExpression expression);
+        bool TryGetValue(IAcfExpression expression, out IAcfExpressionBreakpoint breakpoint);
+        bool TryGetValue(IAcfLocation location, out IAcfBreakpoint breakpoint);
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ZalveLia.Acf;
+using ZalveLia.Acf.Core.Graphical;
+using ZalveLia.Acf.Control.Imperative.Ld;
+using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.Acf.Control;
+using ZalveLia.Acf.Control.Imperative;
+using ZalveLia.Acf.Control.Iec61131;
+using ZalveLia.Acf.Control.Network;
+using ZalveLia.Acf.DeviceManagement;
+using ZalveLia.Acf.Fieldbus;
+using ZalveLia.Acf.Fieldbus.Debug;
+using ZalveLia.Acf.Control.Imperative.Sfc;
+
+namespace ZalveLia.Acf.Fieldbus.Monitor
+{
+    /// <summary>
+    /// A monitored variable: its values read from and written to the device.
+    /// </summary>
+    public interface IAcfMonitoringSubscription : IAcfMonitoringStatus, IAcfVariableAccess
+    {
+        DateTime LastReadTime { get; }
+        DateTime LastWriteTime { get; }
+        AcfMonitoringValueQuality ValueQuality { get; }
+        void Read();
+        void ReadPhysicalValue();
+        void ReadLock();
+        void Write(object value);
+        void WritePhysicalValue(object value);
+        void WriteLock(bool value);
+        IAcfVariableAccess VariableAccess { get; }
+        DateTime GetLastReadTime(AcfMonitoringValueType type);
+        DateTime GetLastWriteTime(AcfMonitoringValueType type);
+        AcfMonitoringValueQuality GetValueQuality(AcfMonitoringValueType type);
+        void Read(AcfMonitoringValueType type);
+        void Write(object value, AcfMonitoringValueType type);
+    }
+}

@@ -1,0 +1,170 @@
+using System;
+using ZenmeTro;
+
+namespace RADrvWizardControls
+{
+    /// <summary>Engineering (user) texts of a parameter's value and limits.</summary>
+    public struct ParameterEngInfo
+    {
+        public string strEngValue;
+        public string strEngMinValue;
+        public string strEngMaxValue;
+    }
+
+    public class ParameterValueEventArgs : EventArgs
+    {
+        public ParameterValueEventArgs(CachedParameter parameter)
+        {
+            Parameter = parameter;
+        }
+
+        public CachedParameter Parameter { get; private set; }
+    }
+
+    public delegate void ParameterValueEventHandler(object sender, ParameterValueEventArgs e);
+
+    /// <summary>
+    /// The wizard's copy of one drive parameter. It is read once from the drive; edits change the
+    /// copy (InternalValue) and the wizard writes it to the drive when the changes are applied.
+    /// </summary>
+    public class CachedParameter
+    {
+        private readonly DeviceAccess da;
+
+        /// <summary>Description as read from the drive, with nValue the value being edited.</summary>
+        public structFullParameterInfo pi;
+
+        /// <summary>Engineering texts of the value being edited and of the limits.</summary>
+        public ParameterEngInfo piEng;
+
+        public CachedParameter(DeviceAccess deviceAccess, int port, int number)
+        {
+            da = deviceAccess;
+            PortNumber = port;
+            ParameterNumber = number;
+            Refresh();
+        }
+
+        public int PortNumber { get; private set; }
+        public int ParameterNumber { get; private set; }
+
+        /// <summary>Value on the drive when last read or written.</summary>
+        public int DriveInternalValue { get; private set; }
+
+        /// <summary>Value first read from the drive.</summary>
+        public int OriginalInternalValue { get; private set; }
+
+        public int InternalValue
+        {
+            get { return pi.nValue; }
+        }
+
+        public string DriveEngineeringValue
+        {
+            get { return ToEng(DriveInternalValue); }
+        }
+
+        public string OriginalEngineeringValue
+        {
+            get { return ToEng(OriginalInternalValue); }
+        }
+
+        /// <summary>The engineering value being edited.</summary>
+        public string Value
+        {
+            get { return piEng.strEngValue; }
+        }
+
+        /// <summary>True while the edited value differs from the drive's.</summary>
+        public structParameterDescriptorAttributes DescriptorAttributes
+        {
+            get { return pi.descriptorAttributes; }
+        }
+
+        public bool IsChanged
+        {
+            get { return pi.nValue != DriveInternalValue; }
+        }
+
+        public event ParameterValueEventHandler ParameterValueChangeEvent;
+
+        /// <summary>Reads the parameter again from the drive, dropping any edit.</summary>
+        public void Refresh()
+        {
+            structFullParameterInfo info;
+            if (da.GetFullParameterDescription(PortNumber, ParameterNumber, out info) != 0)
+            {
+                info = new structFullParameterInfo();
+                info.SetToDefault();
+            }
+            bool first = pi.strName == null;
+            pi = info;
+            DriveInternalValue = info.nValue;
+            if (first) OriginalInternalValue = info.nValue;
+            piEng.strEngMinValue = ToEng(info.nMinValue);
+            piEng.strEngMaxValue = ToEng(info.nMaxValue);
+            UpdateValue(info.nValue);
+        }
+
+        public string ToEng(int internalValue)
+        {
+            string eng;
+            if (da.ConvertParameterInternalValueToEngineer(PortNumber, ParameterNumber, internalValue, out eng) != 0)
+                eng = internalValue.ToString();
+            return eng;
+        }
+
+        /// <summary>Converts an engineering text; false where the drive cannot read it.</summary>
+        public bool TryToInternal(string eng, out int internalValue)
+        {
+            return da.ConvertParameterEngineerValueStringToInternal(PortNumber, ParameterNumber, (eng ?? "").Trim(), out internalValue) == 0;
+        }
+
+        public bool IsLegal(int internalValue)
+        {
+            return internalValue >= pi.nMinValue && internalValue <= pi.nMaxValue;
+        }
+
+        /// <summary>Sets the edited value from an engineering text; false (and no change) when the
+        /// text is no number or lies outside the parameter's limits.</summary>
+        public bool SetValue(string engValue)
+        {
+            int value;
+            if (!TryToInternal(engValue, out value) || !IsLegal(value)) return false;
+            SetInternalValue(value);
+            return true;
+        }
+
+        public void SetInternalValue(int value)
+        {
+            if (value == pi.nValue && piEng.strEngValue != null) return;
+            UpdateValue(value);
+            ParameterValueChangeEvent?.Invoke(this, new ParameterValueEventArgs(this));
+        }
+
+        private void UpdateValue(int value)
+        {
+            pi.nValue = value;
+            piEng.strEngValue = ToEng(value);
+        }
+
+        /// <summary>Writes the edited value to the drive when it differs from the drive's.</summary>
+        public WriteResult Write(bool force)
+        {
+            WriteResult result = new WriteResult();
+            if (!force && !IsChanged) return result;
+            result.WriteCount++;
+            int rc = da.SetParameterValue(PortNumber, ParameterNumber, pi.nValue);
+            if (rc == 0)
+            {
+                DriveInternalValue = pi.nValue;
+            }
+            else
+            {
+                result.MajorErrorCount++;
+                result.Errors.Add(string.Format("P{0} - {1}: write of {2} refused (code {3})", ParameterNumber, (pi.strName ?? "").Trim(), piEng.strEngValue, rc));
+            }
+            return result;
+        }
+    }
+}

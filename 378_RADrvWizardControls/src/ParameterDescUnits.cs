@@ -1,0 +1,56 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using ZenmeTro;
+
+namespace RADrvWizardControls
+{
+    /// <summary>
+    /// Frame around a parameter control: shows the parameter's units beside it and its number and
+    /// name as a tool tip.
+    /// </summary>
+    public class ParameterDescUnits : Panel
+    {
+        private readonly Label unitsLabel = new Label { AutoSize = true, Name = "unitsLabel" };
+
+        public ParameterDescUnits()
+        {
+            Controls.Add(unitsLabel);
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public ParameterID ParameterID
+        {
+            get
+            {
+                IParameterControl pc = ParameterControlInside();
+                return pc == null ? new ParameterID() : new ParameterID(pc.PortNumber, pc.ParameterNumber, ParameterType.RealParameter);
+            }
+        }
+
+        public string UnitsText
+        {
+            get { return unitsLabel.Text; }
+        }
+
+        private IParameterControl ParameterControlInside()
+        {
+            foreach (Control c in Controls)
+                if (c is IParameterControl) return (IParameterControl)c;
+            return null;
+        }
+
+        /// <summary>Shows the units of the parameter of the control inside.</summary>
+        public void ShowUnits()
+        {
+            IParameterControl pc = ParameterControlInside();
+            CachedParameter cp = pc == null ? null : pc.CachedParameter;
+            if (cp == null) return;
+            Control c = (Control)pc;
+            unitsLabel.Text = (cp.pi.strUnit ?? "").Trim();
+            unitsLabel.Location = new Point(c.Right + 4, c.Top + 3);
+            RADrvAPIForm form = ParameterControl.FindWizard(this);
+            if (form != null) form.WizardToolTip.SetToolTip(c, string.Format("P{0} - {1}", cp.ParameterNumber, (cp.pi.strName ?? "").Trim()));
+        }
+    }
+}

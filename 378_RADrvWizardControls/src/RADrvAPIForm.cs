@@ -1,0 +1,189 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using ZenmeTro;
+
+namespace RADrvWizardControls
+{
+    /// <summary>
+    /// Form over one drive: holds the DeviceAccess that the host hands in, the port of the drive
+    /// and a cache of the drive's parameters, which the wizard's pages and controls edit.
+    /// </summary>
+    public class RADrvAPIForm : Form
+    {
+        private readonly Dictionary<long, CachedParameter> cache = new Dictionary<long, CachedParameter>();
+        private readonly Dictionary<long, string> applied = new Dictionary<long, string>();
+        protected IContainer formComponents = new Container();
+        public ToolTip WizardToolTip;
+        public ErrorProvider WizardInfoProvider;
+        public ErrorProvider WizardErrorProvider;
+
+        public RADrvAPIForm()
+        {
+            WizardToolTip = new ToolTip(formComponents);
+            WizardInfoProvider = new ErrorProvider(formComponents);
+            WizardErrorProvider = new ErrorProvider(formComponents);
+        }
+
+        public RADrvAPIForm(DeviceAccess da) : this()
+        {
+            DeviceAccessObj = da;
+            int port;
+            if (da != null && da.GetPortValue(out port) == 0) PortNumber = port;
+        }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public DeviceAccess DeviceAccessObj { get; set; }
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public int PortNumber { get; set; }
+
+        public string WizardDescription
+        {
+            get { return Text; }
+        }
+
+        public string WizardToolTips
+        {
+            get { return Text; }
+        }
+
+        private static long Key(int port, int number)
+        {
+            return ((long)port << 32) | (uint)number;
+        }
+
+        public CachedParameter GetCachedParameter(int port, int number)
+        {
+            CachedParameter cp;
+            if (!cache.TryGetValue(Key(port, number), out cp))
+            {
+                cp = new CachedParameter(DeviceAccessObj, port, number);
+                cache[Key(port, number)] = cp;
+            }
+            return cp;
+        }
+
+        public CachedParameter GetCachedParameter(ParameterID id)
+        {
+            return GetCachedParameter(id.Port, id.Number);
+        }
+
+        public CachedParameter RefreshAndGetCachedParameter(int port, int number)
+        {
+            CachedParameter cp = GetCachedParameter(port, number);
+            cp.Refresh();
+            return cp;
+        }
+
+        /// <summary>Sets the cached (not yet written) value from an engineering text.</summary>
+        public bool SetCachedParameter(int port, int number, string engValue)
+        {
+            return GetCachedParameter(port, number).SetValue(engValue);
+        }
+
+        public void SetCachedParameter(int port, int number, int internalValue)
+        {
+            GetCachedParameter(port, number).SetInternalValue(internalValue);
+        }
+
+        public bool IsParameterInternalValueLegal(int value, int number, int port)
+        {
+            return GetCachedParameter(port, number).IsLegal(value);
+        }
+
+        public bool IsParameterStringLegal(string engValue, int number, int port)
+        {
+            CachedParameter cp = GetCachedParameter(port, number);
+            int value;
+            return cp.TryToInternal(engValue, out value) && cp.IsLegal(value);
+        }
+
+        /// <summary>Writes a value to the drive now, through the cache.</summary>
+        public WriteResult WriteInternalValueToParameter(int value, int number, int port, bool showErrors)
+        {
+            CachedParameter cp = GetCachedParameter(port, number);
+            if (!cp.IsLegal(value))
+            {
+                WriteResult bad = new WriteResult();
+                bad.MajorErrorCount = 1;
+                bad.Errors.Add(string.Format("P{0} - {1}: {2} is outside {3} .. {4}", number, (cp.pi.strName ?? "").Trim(), cp.ToEng(value), cp.piEng.strEngMinValue, cp.piEng.strEngMaxValue));
+                return Report(bad, showErrors);
+            }
+            cp.SetInternalValue(value);
+            return Report(WriteCached(cp, true), showErrors);
+        }
+
+        public WriteResult WriteStringValueToParameter(string engValue, int number, int port, bool showErrors)
+        {
+            CachedParameter cp = GetCachedParameter(port, number);
+            int value;
+            if (!cp.TryToInternal(engValue, out value)) value = int.MinValue;
+            return WriteInternalValueToParameter(value, number, port, showErrors);
+        }
+
+        /// <summary>Writes a cached parameter and keeps a line for the applied-changes list.</summary>
+        public WriteResult WriteCached(CachedParameter cp, bool force)
+        {
+            string before = cp.DriveEngineeringValue;
+            WriteResult r = cp.Write(force);
+            if (r.WriteCount > 0 && !r.HasMajorErrors)
+                applied[Key(cp.PortNumber, cp.ParameterNumber)] = ChangeLine(cp, before, cp.piEng.strEngValue);
+            return r;
+        }
+
+        private WriteResult Report(WriteResult r, bool show)
+        {
+            if (show && r.HasMajorErrors)
+                MessageBox.Show(this, string.Join(Environment.NewLine, (string[])r.Errors.ToArray(typeof(string))), Text);
+            return r;
+        }
+
+        private static string ChangeLine(CachedParameter cp, string from, string to)
+        {
+            return string.Format("P{0} - {1}: {2} -> {3} {4}", cp.ParameterNumber, (cp.pi.strName ?? "").Trim(), from, to, (cp.pi.strUnit ?? "").Trim()).TrimEnd();
+        }
+
+        /// <summary>The pending-change line for a parameter shown with the given text; empty when
+        /// the cached value equals the drive's.</summary>
+        public ArrayList GetPendingChangesForParameter(int number, string text, int port)
+        {
+            ArrayList list = new ArrayList();
+            CachedParameter cp = GetCachedParameter(port, number);
+            if (cp.IsChanged) list.Add(ChangeLine(cp, cp.DriveEngineeringValue, text));
+            return list;
+        }
+
+        public ArrayList GetPendingChangesForParameter(int number, string text)
+        {
+            return GetPendingChangesForParameter(number, text, PortNumber);
+        }
+
+        public ArrayList GetPendingChangesForParameterRawValue(int number, int value)
+        {
+            CachedParameter cp = GetCachedParameter(PortNumber, number);
+            return GetPendingChangesForParameter(number, cp.ToEng(value), PortNumber);
+        }
+
+        public ArrayList GetAppliedChangesForParameter(int number, int port)
+        {
+            ArrayList list = new ArrayList();
+            string line;
+            if (applied.TryGetValue(Key(port, number), out line)) list.Add(line);
+            return list;
+        }
+
+        public ArrayList GetAppliedChangesForParameter(int number)
+        {
+            return GetAppliedChangesForParameter(number, PortNumber);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) formComponents.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,230 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using ZenmeTro;
+
+namespace RADrvWizardControls
+{
+    /// <summary>
+    /// Wizard form: a tree of the pages on the left, the current page on the right and the
+    /// Back / Next / Finish / Cancel / Apply buttons below. Pages appear in the order added.
+    /// Finish applies the changes of every page to the drive and closes; Cancel closes without
+    /// writing.
+    /// </summary>
+    public class TreeWizardForm : RADrvAPIForm
+    {
+        private readonly List<WizardPage> pages = new List<WizardPage>();
+        private int current = -1;
+
+        protected Panel treePagePanel;
+        protected Panel pagePanel;
+        protected GroupBox buttonPanelTopBorderGroupBox;
+        protected Panel buttonPanel;
+        protected Panel wizNavTreeViewPanel;
+        protected Label wizNavTreeViewLabel;
+        protected TreeView wizNavTreeView;
+        protected ImageList wizNavTreeViewImageList;
+        protected Button backButton;
+        protected Button nextButton;
+        protected Button finishButton;
+        protected Button cancelBtn;
+        protected Button applyButton;
+        protected Button hlpButton;
+
+        public TreeWizardForm() : this(null)
+        {
+        }
+
+        public TreeWizardForm(DeviceAccess da) : base(da)
+        {
+            treePagePanel = new Panel { Dock = DockStyle.Fill, Name = "treePagePanel" };
+            pagePanel = new Panel { Dock = DockStyle.Fill, Name = "pagePanel" };
+            buttonPanelTopBorderGroupBox = new GroupBox { Dock = DockStyle.Top, Height = 2, Name = "buttonPanelTopBorderGroupBox" };
+            buttonPanel.Controls.Add(buttonPanelTopBorderGroupBox);
+            buttonPanel = new Panel { Dock = DockStyle.Bottom, Height = 40, Name = "buttonPanel" };
+            wizNavTreeViewPanel = new Panel { Dock = DockStyle.Left, Width = 200, Name = "wizNavTreeViewPanel" };
+            wizNavTreeViewLabel = new Label { Dock = DockStyle.Top, Height = 20, Name = "wizNavTreeViewLabel" };
+            wizNavTreeViewImageList = new ImageList(formComponents);
+            // The tree's page-state icons; blank placeholders.
+            for (int i = 0; i < 11; i++) wizNavTreeViewImageList.Images.Add(new Bitmap(16, 16));
+            wizNavTreeView = new TreeView { Dock = DockStyle.Fill, HideSelection = false, Name = "wizNavTreeView" };
+            wizNavTreeView.BeforeSelect += (s, e) =>
+            {
+                // The tree moves between pages like Back/Next: a jump forward needs every page
+                // on the way to be legal.
+                int target = pages.IndexOf((WizardPage)e.Node.Tag);
+                if (target != current && !GoTo(target)) e.Cancel = true;
+            };
+            wizNavTreeViewPanel.Controls.Add(wizNavTreeView);
+            wizNavTreeViewPanel.Controls.Add(wizNavTreeViewLabel);
+
+            backButton = AddButton("backButton", "< Back", (s, e) => GoTo(current - 1));
+            nextButton = AddButton("nextButton", "Next >", (s, e) => GoTo(current + 1));
+            finishButton = AddButton("finishButton", "Finish", (s, e) => OnFinish());
+            cancelBtn = AddButton("cancelBtn", "Cancel", (s, e) => OnCancel());
+            applyButton = AddButton("applyButton", "Apply", (s, e) => ApplyChanges());
+            hlpButton = AddButton("hlpButton", "Help", null);
+            hlpButton.Enabled = false;
+
+            ClientSize = new Size(760, 520);
+            treePagePanel.Controls.Add(pagePanel);
+            treePagePanel.Controls.Add(wizNavTreeViewPanel);
+            Controls.Add(treePagePanel);
+            Controls.Add(buttonPanel);
+            StartPosition = FormStartPosition.CenterScreen;
+        }
+
+        private Button AddButton(string name, string text, EventHandler click)
+        {
+            Button b = new Button { Name = name, Text = text, Width = 80, Top = 8 };
+            b.Left = 8 + (buttonPanel.Controls.Count - 1) * 88;
+            if (click != null) b.Click += click;
+            buttonPanel.Controls.Add(b);
+            return b;
+        }
+
+        public IList<WizardPage> Pages
+        {
+            get { return pages.AsReadOnly(); }
+        }
+
+        public WizardPage CurrentPage
+        {
+            get { return current >= 0 && current < pages.Count ? pages[current] : null; }
+        }
+
+        public void AddPage(WizardPage page)
+        {
+            InsertPage(pages.Count, page);
+        }
+
+        public void InsertPage(int index, WizardPage page)
+        {
+            page.Wizard = this;
+            page.Visible = false;
+            page.Dock = DockStyle.Fill;
+            pages.Insert(index, page);
+            if (index <= current) current++;
+            wizNavTreeView.Nodes.Insert(index, new TreeNode(page.PageTitle) { Tag = page });
+        }
+
+        public void RemovePage(WizardPage page)
+        {
+            int index = pages.IndexOf(page);
+            if (index < 0) return;
+            if (index == current) GoTo(index > 0 ? index - 1 : 0);
+            pages.RemoveAt(index);
+            wizNavTreeView.Nodes.RemoveAt(index);
+            pagePanel.Controls.Remove(page);
+            if (index < current) current--;
+        }
+
+        public WizardPage GetPage(int index)
+        {
+            return pages[index];
+        }
+
+        public void SetCurrentPage(WizardPage page)
+        {
+            GoTo(pages.IndexOf(page));
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (pages.Count > 0 && current < 0) GoTo(0);
+        }
+
+        /// <summary>
+        /// Shows the page at index. Moving forward needs the current page (and any skipped page
+        /// already shown) to be legal; moving back is always allowed.
+        /// </summary>
+        public bool GoTo(int index)
+        {
+            if (index < 0 || index >= pages.Count) return false;
+            if (current >= 0 && index > current)
+            {
+                for (int i = current; i < index; i++)
+                    if (pages[i].WizardPageLoaded && !pages[i].IsPageLegal()) return false;
+            }
+            WizardPage old = CurrentPage;
+            if (old != null)
+            {
+                old.OnPageUnshow();
+                old.Visible = false;
+            }
+            current = index;
+            WizardPage page = pages[index];
+            if (page.Parent != pagePanel) pagePanel.Controls.Add(page);
+            page.Visible = true;
+            page.BringToFront();
+            page.OnPageShow();
+            if (wizNavTreeView.SelectedNode != wizNavTreeView.Nodes[index]) wizNavTreeView.SelectedNode = wizNavTreeView.Nodes[index];
+            backButton.Enabled = index > 0;
+            nextButton.Enabled = index < pages.Count - 1;
+            return true;
+        }
+
+        public void RefreshPages()
+        {
+            foreach (WizardPage page in pages)
+                if (page.WizardPageLoaded) page.InitializePageParameters();
+        }
+
+        /// <summary>Writes the changes of every page that has been shown.</summary>
+        public virtual WriteResult ApplyChanges()
+        {
+            WriteResult result = new WriteResult();
+            foreach (WizardPage page in pages)
+                result += page.ApplyChanges();
+            if (result.HasMajorErrors)
+                MessageBox.Show(this, string.Join(Environment.NewLine, (string[])result.Errors.ToArray(typeof(string))), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            return result;
+        }
+
+        public ArrayList GetPendingChanges()
+        {
+            ArrayList list = new ArrayList();
+            foreach (WizardPage page in pages)
+                if (page.WizardPageLoaded) list.AddRange(page.GetPendingChanges());
+            return list;
+        }
+
+        public ArrayList GetAppliedChanges()
+        {
+            ArrayList list = new ArrayList();
+            foreach (WizardPage page in pages)
+                if (page.WizardPageLoaded) list.AddRange(page.GetAppliedChanges());
+            return list;
+        }
+
+        /// <summary>Finishes: every shown page must be legal; the changes are written and the
+        /// form closes with OK, or stays open when the drive refused a write.</summary>
+        protected virtual void OnFinish()
+        {
+            foreach (WizardPage page in pages)
+            {
+                if (page.WizardPageLoaded && !page.IsPageLegal())
+                {
+                    SetCurrentPage(page);
+                    return;
+                }
+            }
+            if (ApplyChanges().HasMajorErrors) return;
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        /// <summary>Cancels: the pages undo what they wrote for their own tests; nothing else is
+        /// written.</summary>
+        protected virtual void OnCancel()
+        {
+            foreach (WizardPage page in pages)
+                if (page.WizardPageLoaded) page.OnWizardCancel();
+            DialogResult = DialogResult.Cancel;
+            Close();
+        }
+    }
+}

@@ -1,0 +1,131 @@
+// Example of the host's part (stands in for the drive tool that loads wizard plug-ins): it creates
+// the stand-in drive, finds the wizard form in a plug-in assembly by its WizardType attribute,
+// opens it with the drive and, at the end, prints the drive's parameters and the writes it saw.
+//   WizardHostExample.exe [plug-in.dll] [script]
+// A script (steps separated by ';') drives the wizard without a user:
+//   next | back | finish | cancel | set <parameter> <text> | shot <file.png>
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DriveStandIn;
+using RADrvWizardControls;
+using ZenmeTro;
+
+namespace WizardHostExample
+{
+    internal static class Program
+    {
+        [STAThread]
+        private static int Main(string[] args)
+        {
+            string dll = args.Length > 0 ? args[0] : "PF525StartupWizard.dll";
+            string script = args.Length > 1 ? args[1] : null;
+            StandInDrive drive = CreatePowerFlex525();
+
+            Assembly plugin = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll));
+            Type wizardType = plugin.GetTypes().First(t => typeof(Form).IsAssignableFrom(t) && t.IsDefined(typeof(WizardType), false));
+            Form wizard = (Form)Activator.CreateInstance(wizardType, (DeviceAccess)drive);
+            if (script != null) new ScriptRunner(wizard, script);
+            DialogResult result = wizard.ShowDialog();
+
+            Console.WriteLine("Wizard closed: " + result);
+            Console.WriteLine("Drive parameters changed from their start values:");
+            foreach (StandInParameter p in drive.Parameters.Where(p => p.Value != p.Default))
+            {
+                string from, to;
+                drive.ConvertParameterInternalValueToEngineer(0, p.Number, p.Default, out from);
+                drive.ConvertParameterInternalValueToEngineer(0, p.Number, p.Value, out to);
+                Console.WriteLine("  P{0} {1}: {2} -> {3} {4}", p.Number, p.Name, from, to, p.Unit);
+            }
+            Console.WriteLine("Writes asked of the drive:");
+            foreach (string line in drive.WriteLog) Console.WriteLine("  " + line);
+            return 0;
+        }
+
+        /// <summary>A PowerFlex 525 as far as the start-up wizard's main pages read it.</summary>
+        private static StandInDrive CreatePowerFlex525()
+        {
+            StandInDrive d = new StandInDrive();
+            d.Add(6, "Drive Status", "", 0, 0, 255);
+            d.Add(30, "Language", "", 1, 1, 3, 0, "English", "Francais", "Deutsch");
+            d.Add(31, "Motor NP Volts", "V", 230, 20, 600);
+            d.Add(32, "Motor NP Hertz", "Hz", 60, 15, 500);
+            d.Add(33, "Motor OL Current", "A", 50, 0, 100, 1);
+            d.Add(34, "Motor NP FLA", "A", 50, 1, 100, 1);
+            d.Add(35, "Motor NP Poles", "", 4, 2, 40);
+            d.Add(36, "Motor NP RPM", "RPM", 1750, 0, 24000);
+            d.Add(37, "Motor NP Power", "kW", 75, 0, 2200, 2);
+            d.Add(39, "Torque Perf Mode", "", 1, 0, 3, 0, "V/Hz", "SVC", "Economize", "Vector");
+            d.Add(41, "Accel Time 1", "Secs", 1000, 0, 60000, 2);
+            d.Add(42, "Decel Time 1", "Secs", 1000, 0, 60000, 2);
+            d.Add(43, "Minimum Freq", "Hz", 0, 0, 50000, 2);
+            d.Add(44, "Maximum Freq", "Hz", 6000, 0, 50000, 2);
+            d.Add(45, "Stop Mode", "", 0, 0, 3, 0, "Ramp, CF", "Coast, CF", "DC Brake, CF", "DC BrkAuto, CF");
+            d.Add(46, "Start Source 1", "", 1, 1, 5, 0, "Keypad", "DigIn TrmBlk", "Serial/DSI", "Network Opt", "EtherNet/IP");
+            d.Add(47, "Speed Reference1", "", 1, 1, 5, 0, "Drive Pot", "Keypad Freq", "Serial/DSI", "Network Opt", "0-10V Input");
+            d.Add(439, "S Curve %", "%", 0, 0, 100);
+            string[] inputs = { "Not Used", "Jog", "Jog Forward", "Jog Reverse", "Preset Freq", "Clear Fault" };
+            for (int n = 62; n <= 68; n++) d.Add(n, "DigIn TermBlk 0" + (n - 60), "", 0, 0, inputs.Length - 1, 0, inputs);
+            return d;
+        }
+    }
+
+    /// <summary>Runs a script of steps on the wizard, one step per timer tick, as a user would.</summary>
+    internal class ScriptRunner
+    {
+        private readonly Form wizard;
+        private readonly string[] steps;
+        private readonly Timer timer = new Timer { Interval = 400 };
+        private int next;
+
+        public ScriptRunner(Form wizard, string script)
+        {
+            this.wizard = wizard;
+            steps = script.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            timer.Tick += (s, e) => Step();
+            wizard.Shown += (s, e) => timer.Start();
+        }
+
+        private Button FindButton(string name)
+        {
+            return (Button)wizard.Controls.Find(name, true)[0];
+        }
+
+        private void Step()
+        {
+            if (next >= steps.Length)
+            {
+                timer.Stop();
+                return;
+            }
+            string[] words = steps[next++].Trim().Split(new[] { ' ' }, 3);
+            WizardPage page = ((TreeWizardForm)wizard).CurrentPage;
+            Console.WriteLine("step: " + string.Join(" ", words) + "   (page: " + (page == null ? "-" : page.PageTitle) + ")");
+            switch (words[0])
+            {
+                case "next": FindButton("nextButton").PerformClick(); break;
+                case "back": FindButton("backButton").PerformClick(); break;
+                case "finish": FindButton("finishButton").PerformClick(); break;
+                case "cancel": FindButton("cancelBtn").PerformClick(); break;
+                case "set":
+                    ParameterTextBox box = page.GetParameterControlsInControl(page).OfType<ParameterTextBox>().First(b => b.ParameterNumber == int.Parse(words[1]));
+                    box.Text = words[2];
+                    Console.WriteLine("  P" + words[1] + " <- " + words[2] + ": " + (box.IsValid() ? "accepted" : "refused, " + ((RADrvAPIForm)wizard).WizardErrorProvider.GetError(box)));
+                    break;
+                case "shot":
+                    using (Bitmap bmp = new Bitmap(wizard.Width, wizard.Height))
+                    using (Graphics g = Graphics.FromImage(bmp))
+                    {
+                        g.CopyFromScreen(wizard.Location, Point.Empty, wizard.Size);
+                        bmp.Save(words[1]);
+                    }
+                    break;
+            }
+            if (page != ((TreeWizardForm)wizard).CurrentPage)
+                Console.WriteLine("  now on page: " + ((TreeWizardForm)wizard).CurrentPage.PageTitle);
+        }
+    }
+}

@@ -11,7 +11,7 @@ namespace ZenvoTo
 {
     using My.Resources;
 
-    [SupportedClientVersion("5.02,-1,-1,1.00"), SupportedProtocols(ProtocolFlags.DPI), SupportedClientLevels(ClientLevelFlags.Wizard | ClientLevelFlags.DriveView), WizardType(WizardTypes.Troubleshoot), WizardDescTip("ZenvoTo.DPIMainForm2", typeof(DPIMainForm))]
+    [SupportedClientVersion("5.02,-1,-1,1.00"), SupportedProtocols(ProtocolFlags.DPI), SupportedClientLevels(ClientLevelFlags.All), WizardType(WizardTypes.Diagnostic), WizardDescTip("ZenvoTo.DPIMainForm2", typeof(DPIMainForm))]
     public class DPIMainForm : MainForm
     {
 

@@ -3,6 +3,7 @@ namespace ZenvoTo
 	using Microsoft.VisualBasic;
 	using Microsoft.VisualBasic.CompilerServices;
 	using ZenmeTro;
+	using DALMELIO.DrvAPI;
 	using System;
 	using System.Collections;
 	using System.ComponentModel;
@@ -758,8 +759,8 @@ namespace ZenvoTo
 	
 	[SupportedClientVersionAttribute("-1,-1,-1,2.00")]
 	[SupportedProtocolsAttribute(ProtocolFlags.SCANport)]
-	[SupportedClientLevelsAttribute(ClientLevelFlags.Basic | ClientLevelFlags.Advanced)]
-	[WizardType(WizardTypes.ClientApplication)]
+	[SupportedClientLevelsAttribute(ClientLevelFlags.All)]
+	[WizardType(WizardTypes.Application)]
 	[WizardDescTipAttribute("ZenvoTo.SPMainForm2", typeof(SPMainForm))]
 	public class SPMainForm : ZenvoTo.MainForm
 	{

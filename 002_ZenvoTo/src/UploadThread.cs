@@ -198,7 +198,7 @@ namespace ZenvoTo
                                                 {
                                                     // This section is included only when the shared
                                                     // folder under Program Files exists.
-                                                    string ccwIdfPath = My.MyProject.Computer.FileSystem.SpecialDirectories.ProgramFiles + @"\Common Files\Fenlevio\IDF\";
+                                                    string ccwIdfPath = Microsoft.VisualBasic.FileIO.SpecialDirectories.ProgramFiles + @"\Common Files\Fenlevio\IDF\";
                                                     if (System.IO.Directory.Exists(ccwIdfPath))
                                                     {
                                                         myMainForm.ThreadSafeAppendText(Environment.NewLine + "=======================================" + Environment.NewLine + My.Resources.UploadThread.CCWCommon + Environment.NewLine + "=======================================" + Environment.NewLine);
@@ -421,8 +421,8 @@ namespace ZenvoTo
                 }
                 else
                 {
-                    OpenFileDialog OFD;
-                    OFD = new OpenFileDialog();
+                    System.Windows.Forms.OpenFileDialog OFD;
+                    OFD = new System.Windows.Forms.OpenFileDialog();
                     OFD.InitialDirectory = "c:\\";
                     OFD.Filter = "executable files (*.exe)|*.exe";
                     OFD.RestoreDirectory = true;
@@ -1189,7 +1189,7 @@ namespace ZenvoTo
                 short numParams = BitConverter.ToInt16(buffer, 0);
                 if ((!myMainForm.StopThread))
                 {
-                    ParameterType thisType = ParameterType.NetworkConfigurationParameter;
+                    ParameterType thisType = ParameterType.RealParameter;
                     if (isVirtual)
                     {
                         thisType = ParameterType.VirtualParameter;
@@ -1382,7 +1382,7 @@ namespace ZenvoTo
             byte[] buffer = new byte[128 + 1];
             int bufferlength = 0;
             int tempParamCnt = 0;
-            ParameterType thisType = ParameterType.NetworkConfigurationParameter;
+            ParameterType thisType = ParameterType.RealParameter;
             if (isVirtual)
             {
                 thisType = ParameterType.VirtualParameter;
@@ -1664,7 +1664,7 @@ namespace ZenvoTo
                 numDiagnosticItems = BitConverter.ToInt16(buffer, 0);
                 if ((!myMainForm.StopThread))
                 {
-                    ParameterType thisType = ParameterType.Diagnostic;
+                    ParameterType thisType = ParameterType.RealDiagnostic;
                     if (isVirtual)
                     {
                         thisType = ParameterType.VirtualDiagnostic;

@@ -53,6 +53,16 @@ namespace ZalveLia.Acf.Control
         AnyEnum,
         AnyRange,
         AnyPouInstance,
-        SafeBool
+        SafeBool,
+        // The types below come after SafeBool so that the positions above keep their values.
+        Unknown,
+        Bit,
+        IBool,
+        BitIndicator,
+        Structure,
+        Union,
+        Dictionary,
+        List,
+        Array
   }
 }

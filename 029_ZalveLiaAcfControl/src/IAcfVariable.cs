@@ -6,7 +6,7 @@ namespace ZalveLia.Acf.Control
 	/// Variable contract adding kind, access rights, modifier and an optional channel to a typed,
 	/// initialized element.
 	/// </summary>
-	public interface IAcfVariable : IAcfTypedElement, IAcfInitializedData
+	public interface IAcfVariable : IAcfTypedElement, IAcfInitializedData, IAcfSymbolicElement
 	{
 		AcfVariableKind Kind
 		{

@@ -101,7 +101,7 @@ namespace PF700HStartupWizard
 			componentResourceManager.ApplyResources(this.buttonPanelTopBorderGroupBox, "buttonPanelTopBorderGroupBox");
 			componentResourceManager.ApplyResources(this.backButton, "backButton");
 			this.WizardToolTip.SetToolTip(this.backButton, componentResourceManager.GetString("backButton.ToolTip"));
-			this.wizNavTreeViewImageList.ImageStream = (ImageListStreamer)componentResourceManager.GetObject("wizNavTreeViewImageList.ImageStream");
+			this.wizNavTreeViewImageList.ImageStream = (ImageListStreamer)componentResourceManager.GetObject("wizNavTreeViewImageList.ImageStream") ?? this.wizNavTreeViewImageList.ImageStream;
 			this.wizNavTreeViewImageList.Images.SetKeyName(0, "");
 			this.wizNavTreeViewImageList.Images.SetKeyName(1, "");
 			this.wizNavTreeViewImageList.Images.SetKeyName(2, "");

@@ -362,7 +362,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="changing">enumerable to set of data to read</param>
 		/// <param name="token">Asynchronous task running this method</param>
 		/// <returns>Data read from change (in the order the changing instances came in)</returns>
-		public static List<Datum> ReadAllRetry( [NotNull] [ItemCanBeNull] IEnumerable<IChangingData> changing, [NotNull] TaskToken token )
+		public static List<Datum> ReadAllRetry( [NotNull] [ItemCanBeNull] this IEnumerable<IChangingData> changing, [NotNull] TaskToken token )
 		{
 			return ReadAllRetry( changing, token, token.MessageButtonOptions );
 		}
@@ -1280,7 +1280,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="changing">Data to read from</param>
 		/// <param name="options">Do we want to include defaults or not?</param>
 		/// <returns>data from the changing, or null if the data was equal to the default</returns>
-		public static TData GetDataOrNullIfDefaultClass<TData>( [NotNull] IChangingData<TData> changing, GetLiveDataOptions options ) where TData : class
+		public static TData GetDataOrNullIfDefaultClass<TData>( [NotNull] this IChangingData<TData> changing, GetLiveDataOptions options ) where TData : class
 		{
 			TData data = changing.Data.Value;
 			// Static Equals handles a null value or null default. With SaveDefaultDataAlso the
@@ -1391,7 +1391,7 @@ namespace LORLEVEX.Model.Core
 		/// <returns>true if the pending data exists, false otherwise</returns>
 		[NotNull]
 		[EditorBrowsable( EditorBrowsableState.Never )]
-		public static bool TryGetPendingCommitText( [NotNull] IChangingData changing, [CanBeNull] out string value )
+		public static bool TryGetPendingCommitText( [NotNull] this IChangingData changing, [CanBeNull] out string value )
 		{
 			object value1;
 			var result = changing.Manager.Node.AttachedNodeProperties.TryGetProperty( changing, s_PendingCommitTextKey, out value1 );
@@ -1482,7 +1482,7 @@ namespace LORLEVEX.Model.Core
 		/// <returns>true if the pending data exists, false otherwise</returns>
 		[NotNull]
 		[EditorBrowsable( EditorBrowsableState.Never )]
-		public static bool TryGetPendingCommitValue<T>( [NotNull] IChangingData<T> changing, [CanBeNull] out T value )
+		public static bool TryGetPendingCommitValue<T>( [NotNull] this IChangingData<T> changing, [CanBeNull] out T value )
 		{
 			value = default(T);
 			object value1;

@@ -448,7 +448,7 @@ namespace LORLEVEX.Model.Core
                     var m = new ImageStringMessage(validityResponse.MainChangeDescription, validityResponse.GetConfirmationMessage(),
                         MessageInputButtonData.GetOkCancel());
 
-                    if (await userInput.RequestInputTask(m).ConfigureAwait(false) && m.Response == MessageInputButtonData.CANCEL_STRING_KEY)
+                    if (await userInput.RequestInputTask(m).ConfigureAwait(false) && m.Response == MessageInputButtons.Cancel)
                     {
                         r = new Response<TData>(Result.GetCancelResult());
                     }

@@ -427,7 +427,7 @@ namespace LORLEVEX.Model.Core
     /// Changes reset this 1.5 second timer, so a burst of file events raises DatabasesUpdated once
     /// after things quiet down.
     /// </summary>
-    private static Timer m_dirEventTimer = new Timer(1500);
+    private static System.Timers.Timer m_dirEventTimer = new System.Timers.Timer(1500);
     private static FileSystemWatcher m_fileWatcher = null;
 
     internal const string DbFileExtension = ".iudx";

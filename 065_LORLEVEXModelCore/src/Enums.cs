@@ -50,6 +50,7 @@ namespace LORLEVEX.Model.Core
         /// The high bits are kept apart from the queue bits so they can be combined. 1u keeps bit
         /// 31 within the uint range.
         /// </summary>
+        RequestQueued = 1u << 29,
         ReadyToRead = 1u << 30,
         ResponsePending = 1u << 31
     }
@@ -67,6 +68,8 @@ namespace LORLEVEX.Model.Core
         /// </summary>
         AllConfig = ConfigNvsData | ConfigMetadata,
         AllLiveData = AllConfig | VolatileData,
+        // The name/description add-in keeps its data with the configuration metadata.
+        StaticData = ConfigMetadata,
         Database = 1 << 8,
         CustomDatabase = 1 << 12,
         AllData = AllLiveData | Database | CustomDatabase

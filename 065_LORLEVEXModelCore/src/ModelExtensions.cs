@@ -1,5 +1,6 @@
 using LORLEVEX.Model.Core.Iuxml;
 using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.Message;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,7 @@ using System.Globalization;
 
 using LORLEVEX.Model.Core.Properties;
 using LORLEVEX.Utilities;
-
+using LORLEVEX.Utilities.Message;
 using Tup = System.Tuple<LORLEVEX.Utilities.TaskToken, LORLEVEX.Model.Core.IInitializeModuleData, object>;
 
 namespace LORLEVEX.Model.Core

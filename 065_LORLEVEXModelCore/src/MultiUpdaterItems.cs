@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using LORLEVEX.Utilities;
-using LORLEVEX.Model.Utilities;
-using LORLEVEX.Model.Core.Read;
+
+
 
 namespace LORLEVEX.Model.Core
 {

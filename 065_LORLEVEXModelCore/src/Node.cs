@@ -3,18 +3,18 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using System.Xml.XPath;
-using LORLEVEX.Master.Core;
+
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Model.Core.OverlayIcons;
-using LORLEVEX.UserService;
+
+
 using LORLEVEX.Model.Core.Iuxml;
-using LORLEVEX.Utilities.Compression;
+
 using System.Globalization;
 using LORLEVEX.Model.Core.Properties;
 using System.Threading;
 using System.Collections;
-using LORLEVEX.Utilities.Message.Sessions;
+
 
 namespace LORLEVEX.Model.Core
 {

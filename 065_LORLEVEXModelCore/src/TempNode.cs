@@ -1,7 +1,7 @@
 using LORLEVEX.Model.Core.Iuxml;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Utilities.Message.CommandData;
+
 using System;
 using System.Drawing;
 

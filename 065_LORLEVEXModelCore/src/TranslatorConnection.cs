@@ -52,7 +52,7 @@ namespace LORLEVEX.Model.Core
            
         }
 
-        public static Boolean IsValidConnection(IConnection connection)
+        public static Boolean IsValidConnection(this IConnection connection)
         {
             return IsValid(connection).IsSuccess();
         }

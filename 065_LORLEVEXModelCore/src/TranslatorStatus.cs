@@ -1,4 +1,4 @@
-using LORLEVEX.Utilities.ExtData;
+
 
 namespace LORLEVEX.Model.Core
 {

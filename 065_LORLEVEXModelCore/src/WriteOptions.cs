@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using LORLEVEX.Utilities.ExtData;
+
 
 namespace LORLEVEX.Model.Core
 {

@@ -325,3 +325,29 @@ namespace CONTROLFLASHLib
         public virtual extern object Device { [MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 }
+
+namespace CONTROLFLASHLib
+{
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// The identity that IDevice2..4.DeviceId hands back after LoadDeviceId, with the members that
+    /// callers read (185_SELDALORControlFlash). Neither its IID nor its DispIds are in the tree: the
+    /// IID is a placeholder to be replaced by the registered one, and the DispIds number the members
+    /// from 1 in the order declared here, as the library's other interfaces do.
+    /// </summary>
+    [ComImport]
+    [Guid("5B0F8E43-2C7A-4D19-9E61-3A7C1F0B8D24")]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
+    public interface IDeviceId
+    {
+        [DispId(1)]
+        object ElectronicKey { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+
+        [DispId(2)]
+        string SerialNumber { [return: MarshalAs(UnmanagedType.BStr)] get; }
+
+        [DispId(3)]
+        string ProductName { [return: MarshalAs(UnmanagedType.BStr)] get; }
+    }
+}

@@ -179,7 +179,7 @@ namespace Trending.Controller
             currentConfiguration = configuration;
             // A previous time-based cap is cleared so it cannot cut short a capture of another
             // type.
-            if (currentConfiguration.CaptureSizeType != CaptureSizeType.CaptureLength)
+            if (currentConfiguration.CaptureSizeType != CaptureSizeType.Samples)
             {
                 captureEndDate = DateTime.MaxValue;
             }

@@ -13,5 +13,11 @@ namespace LORLEVEX.Utilities
         Failed, // Throws if you try to PreInitialize
         Succeeded, // Throws if you try to PreInitialize
         Disposed, // Cannot progress after this.
+
+        // The names that the model layer uses for the same states.
+        None = Unstarted,
+        Uninitialized = Unstarted,
+        InitializedFailed = Failed,
+        InitializedSucceeded = Succeeded,
     }
 }

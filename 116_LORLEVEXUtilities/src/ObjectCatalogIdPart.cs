@@ -11,6 +11,15 @@ namespace LORLEVEX.Utilities
 
         public ulong Number { get; private set; }
 
+        /// <summary>
+        /// The part of the catalog's top level, above every header-letter level.
+        /// </summary>
+        public static readonly ObjectCatalogIdPart Root = new ObjectCatalogIdPart();
+
+        public ObjectCatalogIdPart() : this('\0', 0)
+        {
+        }
+
         public ObjectCatalogIdPart(char headerChar, ulong number)
         {
             this.HeaderChar = headerChar;

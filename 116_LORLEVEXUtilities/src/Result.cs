@@ -197,6 +197,12 @@ namespace LORLEVEX.Utilities
             Header = headerText;
         }
 
+        public Result(string logInfo, string headerText, string messageText, IEnumerable<string> causes,
+            [CallerLineNumber]int sourceLineNumber = 0, [CallerFilePath]string sourceFilePath = "", [CallerMemberName]string memberName = "")
+            : this(logInfo, headerText, messageText, causes, null, sourceLineNumber, sourceFilePath, memberName)
+        {
+        }
+
         /// <summary>
         /// Constructor introducing all fields of error info, note this only takes string literal args, 
         /// placing SourceLineNumber, SourceFilePath, and MemberName in logInfo using the static Create function.

@@ -325,7 +325,7 @@ namespace LORLEVEX.Utilities
             return GetNextSequenceHash(DefaultInitValue, data);
         }
 
-        public static int GetNextHashCode(int initValue, params object[] data)
+        public static int GetNextHashCode(this int initValue, params object[] data)
         {
             return GetNextSequenceHash(initValue, data);
         }

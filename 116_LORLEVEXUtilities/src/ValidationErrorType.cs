@@ -36,5 +36,14 @@ namespace LORLEVEX.Utilities
         /// Literally an "All" value for use with masks.
         /// </summary>
         All = 0xFFFFFFFF,
+
+        // The masks that the model layer passes to pick the errors that concern it, from the
+        // errors that block a write up to every error while a value is still being edited.
+        NoConcern = None,
+        BlockingValidation = Write,
+        Preferred = Write,
+        ModableValidation = Write | Saved,
+        Possible = MidEdit,
+        ReModableValidationOrConversion = Write | Saved | MidEdit,
     }
 }

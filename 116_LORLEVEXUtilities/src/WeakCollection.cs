@@ -20,22 +20,27 @@ namespace LORLEVEX.Utilities
         }
 
         /// <summary>
-        /// Removes the first reference to item; true if it was held.
+        /// Removes the first reference to item; true if it was held. collectionEmpty tells whether
+        /// no live item is left, so the caller can drop the collection.
         /// </summary>
-        public bool Remove(T item)
+        public bool Remove(T item, out bool collectionEmpty)
         {
             lock (m_items)
             {
+                bool removed = false;
                 for (int i = 0; i < m_items.Count; i++)
                 {
                     T target;
                     if (m_items[i].TryGetTarget(out target) && ReferenceEquals(target, item))
                     {
                         m_items.RemoveAt(i);
-                        return true;
+                        removed = true;
+                        break;
                     }
                 }
-                return false;
+                RemoveCollected();
+                collectionEmpty = m_items.Count == 0;
+                return removed;
             }
         }
 

@@ -5,6 +5,6 @@ namespace Trending.Dto
     /// </summary>
     public enum TrendStatus
     {
-        Armed, Triggered, Failed, Overflowed, Stopped
+        Armed, Triggered, Failed, Overflowed, Stopped, NotStarted, Running
     }
 }

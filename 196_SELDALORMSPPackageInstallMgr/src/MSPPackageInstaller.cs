@@ -6,7 +6,6 @@ using SELDALOR.MSP.PackageToolBase;
 using System.Runtime.Versioning;
 using SELDALOR.Logger;
 using SELDALOR.MSP.PackageHelpMgr;
-using SELDALOR.MSP.PackageToolBase.Internal;
 using SELDALOR.MSP.Validation;
 using SELDALOR.MSP.Validation.Base;
 using SELDALOR.MSP.Validation.RuleSet;

@@ -44,6 +44,18 @@ namespace ZalveLia.Acf
         /// <summary>
         /// Indicates that the object is encrypted and cannot be deciphered. When an object is encrypted its state cannot be considered valid.
         /// </summary>
-        Encrypted = 0x80
+        Encrypted = 0x80,
+        /// <summary>
+        /// Indicates that the object (a breakpoint) is valid.
+        /// </summary>
+        Valid = 0x100,
+        /// <summary>
+        /// Indicates that the object (a breakpoint) is bound to code on the device.
+        /// </summary>
+        Bound = 0x200,
+        /// <summary>
+        /// Indicates that the object (a POU) is included from another POU.
+        /// </summary>
+        InclusionFlag = 0x400
     }
 }

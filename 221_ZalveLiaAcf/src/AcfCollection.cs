@@ -404,9 +404,9 @@ namespace ZalveLia.Acf
             if (_collectionProvider == null)
                 return false;
 
-            // Edits, adds and removals are allowed only while the provider's status has the Normal
+            // Edits, adds and removals are allowed only while the provider's status has the Modifiable
             // flag.
-            if ((_collectionProvider.Status & AcfStatus.Normal) != AcfStatus.Normal)
+            if ((_collectionProvider.Status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)
             {
                 // Collection is locked
                 return false;
@@ -426,7 +426,7 @@ namespace ZalveLia.Acf
             if (_factory == null)
                 return false;
 
-            if ((_collectionProvider.Status & AcfStatus.Normal) != AcfStatus.Normal)
+            if ((_collectionProvider.Status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)
             {
                 // Collection is locked
                 return false;
@@ -445,7 +445,7 @@ namespace ZalveLia.Acf
             if (_collectionProvider == null)
                 return false;
 
-            if ((_collectionProvider.Status & AcfStatus.Normal) != AcfStatus.Normal)
+            if ((_collectionProvider.Status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)
             {
                 // Collection is locked
                 return false;

@@ -255,7 +255,7 @@ namespace ZalveLia.Acf
             // writable status while it is in effect.
             if (AcfQueryEdit.IsSuspended)
             {
-                return AcfElementStatus.Readonly;
+                return AcfElementStatus.Readable;
             }
 
             // Status is inherited from the parent. An element with no parent, for example one
@@ -263,7 +263,7 @@ namespace ZalveLia.Acf
             IAcfElement parent = this.GetParent();
             // This recurses up the chain. The root of a tree must override GetStatusCore, or the
             // whole tree ends up Readonly.
-            return (parent != null) ? parent.Status : AcfElementStatus.Readonly;
+            return (parent != null) ? parent.Status : AcfElementStatus.Readable;
         }
 
         /// <summary> Sets the <see cref="IAcfElement"/> element status.

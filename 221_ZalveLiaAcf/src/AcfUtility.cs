@@ -120,7 +120,7 @@ namespace ZalveLia.Acf
         /// <returns>
         /// The acf element of the acfElt parent that have the desired type.
         /// </returns>
-        public static T SearchInParent<T>(IAcfElement acfElt)
+        public static T SearchInParent<T>(this IAcfElement acfElt)
         {
             if (acfElt == null)
             {

@@ -30,7 +30,7 @@ namespace SELDALOR.MSP.UserManualInstallMgr
             {
                 return false;
             }
-            if (null == newUserManual || type == ModuleType.NA)
+            if (null == newUserManual || type == ModuleType.Invalid)
             {
                 return false;
             }
@@ -145,7 +145,7 @@ namespace SELDALOR.MSP.UserManualInstallMgr
         }
 
         /// <summary>
-        /// Cultures without a caption for the given type, such as pt-BR for Experience, fall back
+        /// Cultures without a caption for the given type, such as pt-BR for Expansion, fall back
         /// to the default ";".
         /// </summary>
         private string GetCatalogCaption(string cultureName, ModuleType type)
@@ -155,7 +155,7 @@ namespace SELDALOR.MSP.UserManualInstallMgr
             {
                 return defaultCatalog;
             }
-            if (type == ModuleType.Plugin)
+            if (type == ModuleType.PlugIn)
             {
                 switch (cultureName)
                 {
@@ -184,7 +184,7 @@ namespace SELDALOR.MSP.UserManualInstallMgr
                         break;
                 }
             }
-            if (type == ModuleType.Experience)
+            if (type == ModuleType.Expansion)
             {
                 switch (cultureName)
                 {

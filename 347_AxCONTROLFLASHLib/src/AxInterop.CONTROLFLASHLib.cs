@@ -62,6 +62,14 @@ namespace AxCONTROLFLASHLib
 		}
 
 		/// <summary>
+		/// For wrappers of other ActiveX classes that expose IControlFlash (AxControlFlashMT).
+		/// </summary>
+		protected AxControlFlash(string clsid) :
+				base(clsid)
+		{
+		}
+
+		/// <summary>
 		/// DispId -512 is the OLE stock Font property. The control exchanges it as an IFontDisp, so
 		/// values are converted through AxHost both ways.
 		/// </summary>

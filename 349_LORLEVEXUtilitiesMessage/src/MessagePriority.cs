@@ -11,6 +11,9 @@ namespace LORLEVEX.Utilities.Message
         High,
         Normal,
         Low,
+
+        // The name that the model layer's background updaters use.
+        MediumLow = Normal,
     }
 
     #endregion

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -6,16 +7,23 @@ using ZenmeTro;
 namespace RADrvWizardControls
 {
     /// <summary>
-    /// Frame around a parameter control: shows the parameter's units beside it and its number and
-    /// name as a tool tip.
+    /// Frame around a parameter control: shows the parameter's description (name) to its left where
+    /// there is room, its units to its right, and its number and name as a tool tip.
     /// </summary>
     public class ParameterDescUnits : Panel
     {
         private readonly Label unitsLabel = new Label { AutoSize = true, Name = "unitsLabel" };
+        private readonly Label descLabel = new Label { AutoSize = false, Name = "descLabel" };
 
         public ParameterDescUnits()
         {
             Controls.Add(unitsLabel);
+            Controls.Add(descLabel);
+        }
+
+        public string DescriptionText
+        {
+            get { return descLabel.Text; }
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -49,6 +57,8 @@ namespace RADrvWizardControls
             Control c = (Control)pc;
             unitsLabel.Text = (cp.pi.strUnit ?? "").Trim();
             unitsLabel.Location = new Point(c.Right + 4, c.Top + 3);
+            descLabel.Text = c.Left > 40 ? (cp.pi.strName ?? "").Trim() : "";
+            descLabel.SetBounds(0, c.Top + 3, Math.Max(c.Left - 5, 0), c.Height - 2);
             RADrvAPIForm form = ParameterControl.FindWizard(this);
             if (form != null) form.WizardToolTip.SetToolTip(c, string.Format("P{0} - {1}", cp.ParameterNumber, (cp.pi.strName ?? "").Trim()));
         }

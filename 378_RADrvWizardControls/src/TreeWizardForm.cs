@@ -42,8 +42,8 @@ namespace RADrvWizardControls
             treePagePanel = new Panel { Dock = DockStyle.Fill, Name = "treePagePanel" };
             pagePanel = new Panel { Dock = DockStyle.Fill, Name = "pagePanel" };
             buttonPanelTopBorderGroupBox = new GroupBox { Dock = DockStyle.Top, Height = 2, Name = "buttonPanelTopBorderGroupBox" };
-            buttonPanel.Controls.Add(buttonPanelTopBorderGroupBox);
             buttonPanel = new Panel { Dock = DockStyle.Bottom, Height = 40, Name = "buttonPanel" };
+            buttonPanel.Controls.Add(buttonPanelTopBorderGroupBox);
             wizNavTreeViewPanel = new Panel { Dock = DockStyle.Left, Width = 200, Name = "wizNavTreeViewPanel" };
             wizNavTreeViewLabel = new Label { Dock = DockStyle.Top, Height = 20, Name = "wizNavTreeViewLabel" };
             wizNavTreeViewImageList = new ImageList(formComponents);

@@ -184,6 +184,12 @@ namespace DriveStandIn
             return NoError;
         }
 
+        public override int IsDeviceOnline(out bool bDeviceIsOnline)
+        {
+            bDeviceIsOnline = true;
+            return NoError;
+        }
+
         public override int IsMultiDriveMode(out bool bMultiDriveMode)
         {
             bMultiDriveMode = false;

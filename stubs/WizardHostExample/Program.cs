@@ -23,7 +23,7 @@ namespace WizardHostExample
         {
             string dll = args.Length > 0 ? args[0] : "PF525StartupWizard.dll";
             string script = args.Length > 1 ? args[1] : null;
-            StandInDrive drive = CreatePowerFlex525();
+            StandInDrive drive = dll.StartsWith("PF700H") ? CreatePowerFlex700H() : CreatePowerFlex525();
 
             Assembly plugin = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll));
             Type wizardType = plugin.GetTypes().First(t => typeof(Form).IsAssignableFrom(t) && t.IsDefined(typeof(WizardType), false));
@@ -43,6 +43,38 @@ namespace WizardHostExample
             Console.WriteLine("Writes asked of the drive:");
             foreach (string line in drive.WriteLog) Console.WriteLine("  " + line);
             return 0;
+        }
+
+        /// <summary>A PowerFlex 700H as far as its start-up wizard reads it.</summary>
+        private static StandInDrive CreatePowerFlex700H()
+        {
+            StandInDrive d = new StandInDrive();
+            d.Add(27, "Rated Volts", "VAC", 4800, 0, 6900, 1);
+            d.Add(28, "Rated Amps", "Amps", 1000, 0, 20000, 1);
+            d.Add(41, "Motor NP Volts", "VAC", 4600, 0, 6900, 1);
+            d.Add(42, "Motor NP FLA", "Amps", 1000, 0, 20000, 1);
+            d.Add(43, "Motor NP Hertz", "Hz", 600, 50, 4000, 1);
+            d.Add(44, "Motor NP RPM", "RPM", 1750, 60, 24000);
+            d.Add(45, "Motor NP Power", "kW", 7500, 0, 100000, 2);
+            d.Add(46, "Mtr NP Pwr Units", "", 0, 0, 1, 0, "Horsepower", "kiloWatts");
+            d.Add(49, "Motor Poles", "", 4, 2, 32);
+            d.Add(53, "Motor Cntl Sel", "", 0, 0, 3, 0, "Sensrls Vect", "SV Economize", "Custom V/Hz", "Fan/Pmp V/Hz");
+            d.Add(61, "Autotune", "", 0, 0, 3, 0, "Ready", "Static Tune", "Rotate Tune", "Calculate");
+            d.Add(81, "Minimum Speed", "Hz", 0, 0, 4000, 1);
+            d.Add(82, "Maximum Speed", "Hz", 600, 50, 4000, 1);
+            d.Add(90, "Speed Ref A Sel", "", 1, 1, 4, 0, "Analog In 1", "Analog In 2", "Preset Spd1", "DPI Port 1");
+            d.Add(100, "Jog Speed", "Hz", 100, 0, 4000, 1);
+            for (int n = 140; n <= 143; n++) d.Add(n, (n % 2 == 0 ? "Accel Time " : "Decel Time ") + (n < 142 ? "1" : "2"), "Secs", 100, 1, 36000, 1);
+            d.Add(155, "Stop/Brk Mode A", "", 1, 0, 3, 0, "Coast", "Ramp", "Ramp to Hold", "DC Brake");
+            d.Add(197, "Reset To Defalts", "", 0, 0, 2, 0, "Ready", "Factory", "Low Voltage");
+            d.Add(342, "Analog Out1 Sel", "", 0, 0, 3, 0, "Output Freq", "Commanded Spd", "Output Current", "Output Power");
+            d.Add(343, "Analog Out1 Hi", "V", 100, -100, 100, 1);
+            d.Add(344, "Analog Out1 Lo", "V", 0, -100, 100, 1);
+            string[] inputs = { "Not Used", "Enable", "Clear Faults", "Stop - CF", "Start", "Jog", "Acc2 & Dec2" };
+            for (int n = 361; n <= 366; n++) d.Add(n, "Digital In" + (n - 360) + " Sel", "", 0, 0, inputs.Length - 1, 0, inputs);
+            string[] outputs = { "Fault", "Alarm", "Ready", "Run", "At Speed" };
+            for (int n = 380; n <= 391; n++) d.Add(n, "Digital Out" + (n < 384 ? 1 : n < 388 ? 2 : 3) + " parameter", "", 0, 0, outputs.Length - 1, 0, outputs);
+            return d;
         }
 
         /// <summary>A PowerFlex 525 as far as the start-up wizard's main pages read it.</summary>

@@ -13,7 +13,7 @@ namespace ZalveLia.Acf.Control.Imperative
     /// <summary>
     /// A label that jumps go to.
     /// </summary>
-    public interface IAcfLabel : IAcfExpression, IAcfNamedPart
+    public interface IAcfLabel : IAcfExpression, IAcfSymbolicElement
     {
 
     }

@@ -1,7 +1,7 @@
 using System;
 using LORLEVEX.Utilities;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Utilities.ExtData;
+
 
 namespace LORLEVEX.Model.Core.Iuxml
 {

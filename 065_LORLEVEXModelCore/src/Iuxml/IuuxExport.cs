@@ -8,7 +8,7 @@ using LORLEVEX.Utilities;
 
 namespace LORLEVEX.Model.Core.Iuxml
 {
-    public class IuuxExport : Model.Core.Iuxml.IFileExport
+    public class IuuxExport : Model.Core.IFileExport
     {
         /// <summary>
         /// Standard file extension for Iuxml files

@@ -8,7 +8,7 @@ using LORLEVEX.Utilities;
 
 namespace LORLEVEX.Model.Core.Iuxml
 {
-    public class IuuxImport : Model.Core.Iuxml.IFileImport
+    public class IuuxImport : Model.Core.IFileImport
     {
         /// <summary>
         /// Standard file extension for Iuxml files

@@ -51,7 +51,7 @@ namespace LORLEVEX.Model.Core.Iuxml
         /// <param name="loadTypes">The load types.</param>
         /// <param name="options">The options.</param>
         /// <returns></returns>
-        public ModuleRecordInfo GetData(IModuleDataCollection target, RecordTypes loadTypes, GetLiveDataOptions options)
+        public ModuleRecordInfo GetData(IModuleDataCollection target, RecordTypes loadTypes, GetLiveDataOptions options = GetLiveDataOptions.None)
         {
             ModuleRecordInfo info = new ModuleRecordInfo();
 

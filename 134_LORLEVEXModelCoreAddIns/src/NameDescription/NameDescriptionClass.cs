@@ -3,13 +3,13 @@ using System.Xml.Serialization;
 using LORLEVEX.Model.Core.AddIns.Properties;
 
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.IO;
+
 
 using LORLEVEX.Model.Core.AddIns.NameDescription;
 using LORLEVEX.Model.Core.AddIns.NameDescription.Interfaces;
 using LORLEVEX.Model.Core.Iuxml;
 
-using LORLEVEX.Utilities.Xml;
+
 
 namespace LORLEVEX.Model.Core.AddIns.NameDescription
 {

@@ -7,7 +7,7 @@ namespace LORLEVEX.Model.Core.AddIns.NameDescription
   /// <summary>
   /// An character string.
   /// </summary>
-  abstract class StringValue : BasicChangingData<string, INameDescriptionClass>
+  abstract class StringValue : BasicChangingData<string, INameDescriptionClass>, IWritableData<string>
   {
     /// <summary>
     /// Standard constructor.

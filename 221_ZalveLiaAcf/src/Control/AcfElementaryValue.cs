@@ -101,10 +101,10 @@ namespace ZalveLia.Acf.Control
                     case AcfStandardDataType.Int:
                         intValue = (short)value;
                         break;
-                    case AcfStandardDataType.DInt:
+                    case AcfStandardDataType.Dint:
                         dintValue = (int)value;
                         break;
-                    case AcfStandardDataType.LInt:
+                    case AcfStandardDataType.Lint:
                         lintValue = (long)value;
                         break;
                     case AcfStandardDataType.USInt:
@@ -684,10 +684,10 @@ namespace ZalveLia.Acf.Control
                 case AcfStandardDataType.Int:
                     str = intValue.ToString();
                     break;
-                case AcfStandardDataType.DInt:
+                case AcfStandardDataType.Dint:
                     str = dintValue.ToString();
                     break;
-                case AcfStandardDataType.LInt:
+                case AcfStandardDataType.Lint:
                     str = lintValue.ToString();
                     break;
                 case AcfStandardDataType.USInt:

@@ -43,7 +43,7 @@ namespace ZalveLia.Acf.Control {
     /// both to store a kind.
     /// </summary>
     virtual protected AcfVariableKind GetKindCore() {
-      return AcfVariableKind.Input;
+      return AcfVariableKind.VarInput;
     }
 
     virtual protected void SetKindCore(AcfVariableKind kind) {

@@ -17,7 +17,7 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
     /// <see cref="QueryCommandInternal"/> / <see cref="ExecCommandInternal"/>, then the handlers
     /// that the node's class declares, then those that this class declares for any node.
     /// </summary>
-    public abstract class HierarchyManager : IVsUIHierarchy, IDisposable
+    public abstract class HierarchyManager : IVsUIHierarchy, IHierarchyManager, IDisposable
     {
         /// <summary>Command groups as constants, for the command attributes of derived classes.</summary>
         protected static class VsMenus
@@ -67,6 +67,17 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
         public uint ParentHierarchyItemId { get; private set; }
 
         protected abstract HierarchyNode CreateHierarchyRoot();
+
+        /// <summary>The item id of this hierarchy's root in the hierarchy that holds it.</summary>
+        public uint IdInParentHierarchy
+        {
+            get { return ParentHierarchyItemId; }
+        }
+
+        public HierarchyNode this[uint itemId]
+        {
+            get { return NodeFromItemId(itemId); }
+        }
 
         /// <summary>The node of an item id, or null.</summary>
         public HierarchyNode NodeFromItemId(uint itemId)

@@ -113,6 +113,31 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
             }
         }
 
+        /// <summary>The project that holds this node, when its hierarchy is a project.</summary>
+        public ProjectManager ProjectManager
+        {
+            get { return _manager as ProjectManager; }
+        }
+
+        public ProjectManager ProjectMgr
+        {
+            get { return ProjectManager; }
+        }
+
+        /// <summary>The folder of the node on disk, for folder-like nodes.</summary>
+        public System.IO.DirectoryInfo FolderInfo { get; set; }
+
+        /// <summary>The file of the node on disk, for file nodes.</summary>
+        public System.IO.FileInfo FileInfo { get; set; }
+
+        /// <summary>The running document table cookie of the node's open document (0: not open).</summary>
+        public uint DocCookie { get; set; }
+
+        public bool IsDocumentOpen
+        {
+            get { return DocCookie != 0; }
+        }
+
         public bool ExpandByDefault { get; set; }
 
         public bool IsExpanded { get; set; }
@@ -141,6 +166,83 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
             return VSConstants.E_NOTIMPL;
         }
 
+        /// <summary>The url of the node: its document, or its caption under its parent's url.</summary>
+        public virtual string Uri
+        {
+            get
+            {
+                string document = GetMkDocument();
+                if (!string.IsNullOrEmpty(document))
+                {
+                    return document;
+                }
+                return _parent != null ? _parent.Uri + "\\" + Caption : Caption;
+            }
+        }
+
+        /// <summary>Opens documents of this node; none by default.</summary>
+        public virtual DocumentManager GetDocumentManager()
+        {
+            return null;
+        }
+
+        /// <summary>Opens the node's document in the given logical view.</summary>
+        public virtual void OpenEditor(ref Guid rguidLogicalView, IntPtr punkDocDataExisting, out IVsWindowFrame ppWindowFrame)
+        {
+            ppWindowFrame = null;
+            DocumentManager manager = GetDocumentManager();
+            if (manager != null)
+            {
+                Guid editor = Guid.Empty;
+                ErrorHandler.ThrowOnFailure(manager.OpenWithSpecific(0, ref editor, null, ref rguidLogicalView, punkDocDataExisting, out ppWindowFrame, WindowFrameShowAction.Show));
+            }
+        }
+
+        /// <summary>A name for a new child item: the suggested root and the first free number.</summary>
+        public virtual void GenerateUniqueItemName(string ext, string suggestedRoot, out string itemName)
+        {
+            HashSet<string> taken = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            foreach (HierarchyNode child in _children)
+            {
+                taken.Add(child.Caption);
+            }
+            int index = 1;
+            do
+            {
+                itemName = suggestedRoot + index + ext;
+                index++;
+            }
+            while (taken.Contains(itemName));
+        }
+
+        /// <summary>The help keyword of the node (F1); none by default.</summary>
+        protected virtual string GetF1HelpKeyword()
+        {
+            return null;
+        }
+
+        /// <summary>The files of the node under source control.</summary>
+        public virtual void GetSccFiles(List<string> files, List<tagVsSccFilesFlags> flags)
+        {
+            string document = GetMkDocument();
+            if (!string.IsNullOrEmpty(document))
+            {
+                files.Add(document);
+                flags.Add(tagVsSccFilesFlags.SFF_NoFlags);
+            }
+        }
+
+        /// <summary>The extra files under source control that go with one file of the node; none by default.</summary>
+        public virtual void GetSccSpecialFiles(string file, List<string> files, List<tagVsSccFilesFlags> flags)
+        {
+        }
+
+        /// <summary>The automation object of the node (the DTE project item).</summary>
+        public virtual object GetOAObject()
+        {
+            return GetAutomationObject();
+        }
+
         public virtual object GetBrowseObject()
         {
             return null;
@@ -157,6 +259,12 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
         }
 
         public virtual void DoDefaultAction(bool openWith)
+        {
+            DoDefaultAction();
+        }
+
+        /// <summary>Goes to the place of a task of the error list that belongs to this node: opens its document.</summary>
+        protected virtual void NavigateTo(Microsoft.VisualStudio.Shell.TaskListItem task)
         {
             DoDefaultAction();
         }

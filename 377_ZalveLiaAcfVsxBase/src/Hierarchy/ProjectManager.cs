@@ -14,7 +14,7 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
     /// (<see cref="BuildProject"/>), tells the shell its configurations (one per
     /// "Configuration" of the file) and builds them, and keeps the node that a build is for.
     /// </summary>
-    public abstract class ProjectManager : HierarchyManager, IVsGetCfgProvider, IVsCfgProvider2
+    public abstract partial class ProjectManager : HierarchyManager, IVsGetCfgProvider, IVsCfgProvider2
     {
         private readonly Dictionary<string, ProjectConfiguration> _configurations =
             new Dictionary<string, ProjectConfiguration>(StringComparer.OrdinalIgnoreCase);
@@ -66,6 +66,12 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
                 Guid guid;
                 return value != null && Guid.TryParse(value, out guid) ? guid : Guid.Empty;
             }
+        }
+
+        /// <summary>The projects that this one depends on; none by default.</summary>
+        public virtual IEnumerable<ProjectDependency> GetProjectDependencies()
+        {
+            return new ProjectDependency[0];
         }
 
         public virtual bool IsInitialized()

@@ -10,7 +10,7 @@ namespace ZalveLia.Acf.VsxBase.Project
     /// configuration manager sees it. Its build side is a <see cref="BuildableProjectConfiguration"/>,
     /// which the controller project may supply through its factory.
     /// </summary>
-    public partial class ProjectConfiguration : IVsProjectCfg2
+    public partial class ProjectConfiguration : IVsProjectCfg2, IVsDebuggableProjectCfg
     {
         internal const string PlatformName = "Any CPU";
 
@@ -48,6 +48,19 @@ namespace ZalveLia.Acf.VsxBase.Project
         }
 
         partial void CreateBuildable(ref BuildableProjectConfiguration buildable);
+
+        /// <summary>Starts a debug session of the project (after its preparation step).</summary>
+        public int DebugLaunch(uint grfLaunch)
+        {
+            int hr = ProjectMgr.OnBeforeDebugLaunch();
+            return ErrorHandler.Succeeded(hr) ? ProjectMgr.OnDebugLauch() : hr;
+        }
+
+        public int QueryDebugLaunch(uint grfLaunch, out int pfCanLaunch)
+        {
+            pfCanLaunch = ProjectMgr.QueryDebugLaunch() ? 1 : 0;
+            return VSConstants.S_OK;
+        }
 
         public int get_DisplayName(out string pbstrDisplayName)
         {

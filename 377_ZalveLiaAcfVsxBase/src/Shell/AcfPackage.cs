@@ -13,8 +13,14 @@ namespace ZalveLia.Acf.VsxBase.Shell
     /// </summary>
     public abstract class AcfPackage : Package, IVsShellPropertyEvents
     {
-        private uint _shellPropertyCookie;
+        /// <summary>The subscription to the shell's property changes (0: none).</summary>
+        protected uint shellPropertiesChangeEventsCookie;
         private bool _postZombieDone;
+
+        protected IVsShell getVsShell()
+        {
+            return GetService(typeof(SVsShell)) as IVsShell;
+        }
 
         /// <summary>
         /// Starts watching the zombie state. When the shell is already up, PostZombieInitialize runs
@@ -22,7 +28,7 @@ namespace ZalveLia.Acf.VsxBase.Shell
         /// </summary>
         protected virtual void StartVsShellPropertyChangesMonitoring()
         {
-            IVsShell shell = GetService(typeof(SVsShell)) as IVsShell;
+            IVsShell shell = getVsShell();
             if (shell == null)
             {
                 return;
@@ -33,9 +39,9 @@ namespace ZalveLia.Acf.VsxBase.Shell
                 RunPostZombieInitialize();
                 return;
             }
-            if (_shellPropertyCookie == 0)
+            if (shellPropertiesChangeEventsCookie == 0)
             {
-                ErrorHandler.ThrowOnFailure(shell.AdviseShellPropertyChanges(this, out _shellPropertyCookie));
+                ErrorHandler.ThrowOnFailure(shell.AdviseShellPropertyChanges(this, out shellPropertiesChangeEventsCookie));
             }
         }
 
@@ -75,16 +81,16 @@ namespace ZalveLia.Acf.VsxBase.Shell
 
         private void StopVsShellPropertyChangesMonitoring()
         {
-            if (_shellPropertyCookie == 0)
+            if (shellPropertiesChangeEventsCookie == 0)
             {
                 return;
             }
-            IVsShell shell = GetService(typeof(SVsShell)) as IVsShell;
+            IVsShell shell = getVsShell();
             if (shell != null)
             {
-                shell.UnadviseShellPropertyChanges(_shellPropertyCookie);
+                shell.UnadviseShellPropertyChanges(shellPropertiesChangeEventsCookie);
             }
-            _shellPropertyCookie = 0;
+            shellPropertiesChangeEventsCookie = 0;
         }
 
         private static bool IsTrue(object value)

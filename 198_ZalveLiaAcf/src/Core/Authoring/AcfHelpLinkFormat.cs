@@ -26,6 +26,11 @@ namespace ZalveLia.Acf.Core.Authoring
         /// <summary>
         /// Indicates that the help link is a URL external viewer.
         /// </summary>
-        ExternalViewer
+        ExternalViewer,
+
+        /// <summary>
+        /// Indicates that the help link is plain text.
+        /// </summary>
+        Plain
     }
 }

@@ -361,7 +361,7 @@ namespace ZalveLia.Acf.Core.Authoring
         {
             get
             {
-                return AcfHelpLinkFormat.Url;
+                return AcfHelpLinkFormat.URL;
             }
         }
 

@@ -15,5 +15,13 @@ namespace ZalveLia.Acf.Core.Rights
             }
             throw new NotImplementedException();
         }
+
+        /// <summary>
+        /// Like the global matrix, the implementation offers no lock object of its own.
+        /// </summary>
+        public object SyncRoot
+        {
+            get { throw new NotImplementedException(); }
+        }
     }
 }

@@ -399,7 +399,7 @@ namespace ZalveLia.Acf.Core.Rights
                 }
                 else
                 {
-                    FeaturePermissionAccess = AcfFeaturePermissionAccess.None;
+                    FeaturePermissionAccess = AcfFeaturePermissionAccess.NoAccess;
                 }
             }
         }
@@ -441,7 +441,7 @@ namespace ZalveLia.Acf.Core.Rights
         /// </summary>
         public void RevertPermission()
         {
-            FeaturePermissionAccess = AcfFeaturePermissionAccess.None;
+            FeaturePermissionAccess = AcfFeaturePermissionAccess.NoAccess;
         }
 
         #endregion
@@ -523,7 +523,7 @@ namespace ZalveLia.Acf.Core.Rights
         /// </summary>
         internal void InternalRevertPermission()
         {
-            _flags = AcfFeaturePermissionAccess.None;
+            _flags = AcfFeaturePermissionAccess.NoAccess;
             _specifiedAsUnrestricted = false;
         }
 

@@ -122,9 +122,10 @@ namespace ZalveLia.Acf.Core.Rights
             AcfFeaturePermission permission =
                 new AcfFeaturePermission(finalPermission.Id, this);
             permission.InternalFeaturePermissionAccess =
-                AcfFeaturePermissionAccess.Unknown;
+                AcfFeaturePermissionAccess.AllAccess;
             // Stays false when no plugin mentions the feature; in that case the feature defaults
-            // to Allow.
+            // to ReadWrite. The AllAccess seed is the highest level, so the first intersection takes
+            // the plugin's level.
             bool isInit = false;
             foreach (DictionaryEntry entry in this.LocalFeatureMatrixCollection)
             {
@@ -147,7 +148,7 @@ namespace ZalveLia.Acf.Core.Rights
                     }
                 }
             }
-            // With zero plugin entries the Unknown seed is never written out; Allow is used
+            // With zero plugin entries the AllAccess seed is never written out; ReadWrite is used
             // instead.
             if (isInit && permission != null)
             {
@@ -157,7 +158,7 @@ namespace ZalveLia.Acf.Core.Rights
             else
             {
                 finalPermission.InternalFeaturePermissionAccess =
-                    AcfFeaturePermissionAccess.Allow;
+                    AcfFeaturePermissionAccess.ReadWrite;
             }
         }
         #endregion computing the final feature permission

@@ -23,7 +23,7 @@ namespace ZalveLia.Acf.Core.Shell
             }
             else
             {
-                this.Details = Authoring.AccessDenied;
+                this.Details = ZalveLia.Acf.Globalization.Authoring.AccessDenied;
             }
             this.InitializeComponent();
         }

@@ -17,7 +17,7 @@ namespace ZalveLia.Acf.Core.Shell
     /// 	and a cross-module dependency injection root.
     /// </summary>
     /// <remarks>This is shell singleton implementation.</remarks>
-    public class AcfShell : AcfClsidServiceCollection, IAcfShell2, ISite
+    public class AcfShell : AcfClsidServiceCollection, IAcfShell2, ISite, IComponent
     {
 	    /// <summary>
 	    /// Created once in the constructor and never replaced; GetLogManagerCore returns this

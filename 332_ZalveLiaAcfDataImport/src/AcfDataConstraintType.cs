@@ -1,0 +1,12 @@
+namespace ZalveLia.Acf.DataImport
+{
+    /// <summary>
+    /// The kind of a data constraint.
+    /// </summary>
+    public enum AcfDataConstraintType
+    {
+        PrimaryKey,
+        ForeignKey,
+        RelevantKey
+    }
+}

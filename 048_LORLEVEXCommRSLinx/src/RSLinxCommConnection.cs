@@ -753,7 +753,7 @@ namespace LORLEVEX.Comm.RSLinx
             else
             {
                 var returnResult = new CipResult(1);
-                if (Logger.Instance.IsDebugEnabled) { Logger.Instance.DebugFormat("CIP Connection Failed - {0}", connectionStatus); }
+                if (Logger.Instance.IsDebugEnabled) { Logger.Instance.DebugFormat("CIP Connection Failed - {0}", new object[] { connectionStatus }); }
                 return returnResult;
             }
         }

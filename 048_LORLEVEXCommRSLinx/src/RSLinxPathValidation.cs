@@ -82,7 +82,7 @@ namespace LORLEVEX.Comm.RSLinx
                     string statusText = string.Empty;
                     Image statusImage = null;
                     bool result =  m_itemDependencyInjectionList[dependencyKey].DeviceSelectionMessage(deviceName, assignedName, 
-                                            m_rswho.GetPathStringToSelection(), ref statusText, ref statusImage);
+                                            m_rswho.GetPathStringToSelection(), out statusText, out statusImage);
                     // Status text is cut to 300 characters; a null text is kept as null.
                     if ((statusText != null) && (statusText.Length > 300))
                         statusText = statusText.Remove(300);

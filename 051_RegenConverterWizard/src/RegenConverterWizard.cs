@@ -6,12 +6,9 @@ using RADrvWizardControls;
 namespace RegenConverterWizard
 {
    [ZenmeTro.SupportedClientVersionAttribute("6.00,5.01,2.01,2.00")]
-   [ZenmeTro.SupportedProtocolsAttribute(ZenmeTro.ProtocolFlags.I1)]
-   [ZenmeTro.WizardType(ZenmeTro.WizardTypes.Normal)]
-   [ZenmeTro.SupportedClientLevelsAttribute(
-       ZenmeTro.ClientLevelFlags.Advanced |
-       ZenmeTro.ClientLevelFlags.Expert | 
-       ZenmeTro.ClientLevelFlags.User)]
+   [ZenmeTro.SupportedProtocolsAttribute(ProtocolFlags.DPI)]
+   [ZenmeTro.WizardType(WizardTypes.Application)]
+   [ZenmeTro.SupportedClientLevelsAttribute(ClientLevelFlags.All)]
    [ZenmeTro.WizardDescTipAttribute("RegenConverterWizard.Properties.Resources", typeof(RegenConverterWizard))]
    public partial class RegenConverterWizard : TreeWizardForm
    {

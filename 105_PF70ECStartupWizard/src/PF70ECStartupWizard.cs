@@ -15,10 +15,10 @@ namespace PF70ECStartupWizard
 	  // Drives Supported Client Version
 	  // Drives Wizard Type
 	  // Drives Mode Description
-	[SupportedProtocols(ProtocolFlags.ModbusRTURTUOverIP | ProtocolFlags.EtherNetIPEncapsulation)]
-	[SupportedClientLevels(ClientLevelFlags.Professional | ClientLevelFlags.Configurator)]
+	[SupportedProtocols(ProtocolFlags.DPI)]
+	[SupportedClientLevels(ClientLevelFlags.All)]
 	[SupportedClientVersion("5.02,-1,-1,2.00")]
-	[WizardType(WizardTypes.TreeNavWizard)]
+	[WizardType(WizardTypes.Startup)]
 	[WizardDescTip("PF70ECStartupWizard.Resources",typeof (PF70ECStartupWizard))]
 	public class PF70ECStartupWizard : TreeWizardForm
     {

@@ -157,7 +157,7 @@ namespace LORLEVEX.Utilities
 
         void IDictionary.Add(object key, object value) => Add((TKey)key, (TValue)value);
         bool IDictionary.Contains(object key) => key is TKey && ContainsKey((TKey)key);
-        IDictionaryEnumerator IDictionary.GetEnumerator() => ((IDictionary)m_list.ToDictionary(p => p.Key, p => p.Value, m_comparer)).GetEnumerator();
+        IDictionaryEnumerator IDictionary.GetEnumerator() => new DictionaryEnumerator(m_list.GetEnumerator());
         bool IDictionary.IsFixedSize => false;
         bool IDictionary.IsReadOnly => false;
         ICollection IDictionary.Keys => Keys;
@@ -177,6 +177,23 @@ namespace LORLEVEX.Utilities
         object IList.this[int index] { get => this[index]; set => this[index] = (KeyValuePair<TKey, TValue>)value; }
 
         #endregion
+
+        private sealed class DictionaryEnumerator : IDictionaryEnumerator
+        {
+            private IEnumerator<KeyValuePair<TKey, TValue>> m_pairs;
+
+            internal DictionaryEnumerator(IEnumerator<KeyValuePair<TKey, TValue>> pairs)
+            {
+                m_pairs = pairs;
+            }
+
+            public DictionaryEntry Entry => new DictionaryEntry(m_pairs.Current.Key, m_pairs.Current.Value);
+            public object Key => m_pairs.Current.Key;
+            public object Value => m_pairs.Current.Value;
+            public object Current => Entry;
+            public bool MoveNext() => m_pairs.MoveNext();
+            public void Reset() => m_pairs.Reset();
+        }
 
         /// <summary>
         /// A live, read-only view of the keys in order.

@@ -71,6 +71,20 @@ namespace LORLEVEX.Utilities
         }
 
         /// <summary>
+        /// Constructor for a success data response message received now
+        /// </summary>
+        public Response(TData responseData) : this(responseData, DateTime.UtcNow)
+        {
+        }
+
+        /// <summary>
+        /// Constructs a response received now from the request's token, its result and its data
+        /// </summary>
+        public Response(object userToken, Result errorInfo, TData responseData) : this(userToken, errorInfo, responseData, DateTime.UtcNow)
+        {
+        }
+
+        /// <summary>
         /// Constructor for a success data response message
         /// </summary>
         public Response(TData responseData, DateTime receiveTimeStamp) : base(null, Result.GetSuccessResult(), receiveTimeStamp)

@@ -271,7 +271,7 @@ namespace LORLEVEX.Utilities
         /// Reads space-separated hex pairs back into bytes. Parsing is deferred, so a bad token
         /// throws only when the sequence reaches it.
         /// </summary>
-        public static IEnumerable<byte> ParseByteString(string byteString)
+        public static IEnumerable<byte> ParseByteString(this string byteString)
         {
             foreach (string s in byteString.Split2(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
             {

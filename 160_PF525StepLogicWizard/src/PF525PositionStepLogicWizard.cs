@@ -9,10 +9,10 @@ using RADrvWizardControls;
 
 namespace PF525StepLogicWizard 
 {
-	[WizardType(ZenmeTro.WizardTypes.Setup),
+	[WizardType(WizardTypes.Application),
 	 WizardDescTip("PF525_PositionStepLogicWizard.Properties.Resources", typeof(PF525StepLogicWizard)),
-	 SupportedClientLevels(ClientLevelFlags.Manager | ClientLevelFlags.Operator), 
-	 SupportedProtocols(ProtocolFlags.RS485 | ProtocolFlags.USB), 
+	 SupportedClientLevels(ClientLevelFlags.All), 
+	 SupportedProtocols(ProtocolFlags.DSI_Single_Drive | ProtocolFlags.DSI_Multi_Drive), 
 	 SupportedClientVersion("5.02,-1,-1,3.00")
 	]
 	public class PF525StepLogicWizard : RADrvWizardControls.TreeWizardForm

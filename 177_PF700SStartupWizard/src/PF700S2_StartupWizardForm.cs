@@ -13,10 +13,9 @@ namespace PF700S_StartupWizard
 	/// Summary description for PF700S2_StartupWizardForm.
 	/// </summary>
     [SupportedClientVersion("5.02,-1,-1,2.00")]
-    [SupportedProtocols( ProtocolFlags.cipsRS232DF1 )]
-	[SupportedClientLevels( ClientLevelFlags.clDevelopment |
-							ClientLevelFlags.clLevel1 )]
-	[WizardType(WizardTypes.wtFull)]
+    [SupportedProtocols(ProtocolFlags.DPI)]
+	[SupportedClientLevels(ClientLevelFlags.All)]
+	[WizardType(WizardTypes.Startup)]
 	[WizardDescTip("PF700S_StartupWizard.Properties.PF700S_StartupWizard", typeof(PF700S2_StartupWizardForm))]
 	public class PF700S2_StartupWizardForm : RADrvWizardControls.TreeWizardForm
 	{		

@@ -15,9 +15,9 @@ namespace PF40StepLogicWizard
 	// The SupportedClientVersionAttributes is optional.  If you don't need the
 	// ClientVersion do not include it.
 	[SupportedClientVersionAttribute("5.02,-1,-1,1.00")]
-	[SupportedProtocolsAttribute(ZenmeTro.ProtocolFlags.CANopen | ZenmeTro.ProtocolFlags.Ethernet)]
-	[SupportedClientLevelsAttribute(ZenmeTro.ClientLevelFlags.Drive|ZenmeTro.ClientLevelFlags.Station)]
-	[WizardType(ZenmeTro.WizardTypes.Configuration)]
+	[SupportedProtocolsAttribute(ProtocolFlags.DSI_Single_Drive | ProtocolFlags.DSI_Multi_Drive)]
+	[SupportedClientLevelsAttribute(ClientLevelFlags.All)]
+	[WizardType(WizardTypes.Application)]
 	[WizardDescTipAttribute("PF40VelocityStepLogicWizard.Properties.Resources", typeof(PF40StepLogicWizard))]
 
 

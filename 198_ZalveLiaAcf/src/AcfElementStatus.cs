@@ -56,6 +56,10 @@ namespace ZalveLia.Acf
         /// <summary>
         /// Indicates that the object (a POU) is included from another POU.
         /// </summary>
-        InclusionFlag = 0x400
+        InclusionFlag = 0x400,
+        /// <summary>
+        /// Indicates that the object is not used by the project any more.
+        /// </summary>
+        NotUsed = 0x800
     }
 }

@@ -12,11 +12,11 @@ using PF755_StartupWizard;
 namespace PF753_StartupWizard
 {
     [
-        WizardType(WizardTypes.NetworkWizard),
+        WizardType(WizardTypes.Startup),
         WizardDescTip("PF753_StartupWizard.Properties.Resources", typeof(PF753_StartupWizard)),
     SupportedClientVersion("6.00,5.01,2.01,2.00"),
-    SupportedProtocols(ProtocolFlags.CANopen),
-    SupportedClientLevels(ClientLevelFlags.Installer | ClientLevelFlags.Advanced)
+    SupportedProtocols(ProtocolFlags.DPI),
+    SupportedClientLevels(ClientLevelFlags.All)
     ]
 
     public class PF753_StartupWizard : TreeWizardForm, iPF750_encoderAddRemovable

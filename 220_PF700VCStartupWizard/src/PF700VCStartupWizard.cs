@@ -5,10 +5,10 @@ using ZenmeTro;
 
 namespace PF700VCStartupWizard
 {
-    [SupportedProtocols(ProtocolFlags.EthernetIP | ProtocolFlags.DeviceNet)]
-    [SupportedClientLevels(ClientLevelFlags.Novice | ClientLevelFlags.Expert)]
+    [SupportedProtocols(ProtocolFlags.DPI)]
+    [SupportedClientLevels(ClientLevelFlags.All)]
     [SupportedClientVersion("5.02,-1,-1,2.00")]
-    [WizardType(WizardTypes.DriveContinuedTree)]
+    [WizardType(WizardTypes.Startup)]
     [WizardDescTip("PF700VCStartupWizard.Resources", typeof(PF700VCStartupWizard))]
 
     public class PF700VCStartupWizard : TreeWizardForm

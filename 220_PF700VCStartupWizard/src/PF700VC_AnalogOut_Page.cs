@@ -10,7 +10,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using PF700VCStartupWizard.My.Resources;
+using global::PF700VCStartupWizard.My.Resources;
 
 namespace PF700VCStartupWizard
 {

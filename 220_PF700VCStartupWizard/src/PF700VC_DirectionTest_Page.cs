@@ -5,7 +5,7 @@ using System.Collections;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using PF700VCStartupWizard.My.Resources;
+using global::PF700VCStartupWizard.My.Resources;
 
 namespace PF700VCStartupWizard
 {

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using RADrvAPICOMLib;
+using ZenmeTro;
 using RADrvWizardControls;
 using System.Runtime;
 using System.Runtime.CompilerServices;
@@ -12,7 +12,7 @@ using System.Diagnostics;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Collections.Generic;
-using PF700VCStartupWizard.My.Resources;
+using global::PF700VCStartupWizard.My.Resources;
 
 namespace PF700VCStartupWizard
 {
@@ -1006,13 +1006,13 @@ namespace PF700VCStartupWizard
 				// controls.
 				if (num == 56 | num == 57 | num == 58)
 				{
-					this.slipcompLabel.Text = PF700VCStartupWizard.My.Resources.PF700VC_MotorControl_Page2.SpeedMode;
+					this.slipcompLabel.Text = global::PF700VCStartupWizard.My.Resources.PF700VC_MotorControl_Page2.SpeedMode;
 				}
 				else if (num == 104 | num == 105 | num == 106 | num == 103 | num == 111)
 				{
-					this.slipcompLabel.Text = PF700VCStartupWizard.My.Resources.PF700VC_MotorControl_Page2.FeedbackSelect;
+					this.slipcompLabel.Text = global::PF700VCStartupWizard.My.Resources.PF700VC_MotorControl_Page2.FeedbackSelect;
 					((RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.speedunitsLabel, "[P79 - " + ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, 79).pi.strName + "]");
-					((RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.speedunitsComboBox, string.Format(PF700VCStartupWizard.My.Resources.PF700VC_MotorControl_Page2.Param79Choices, Environment.NewLine));
+					((RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.speedunitsComboBox, string.Format(global::PF700VCStartupWizard.My.Resources.PF700VC_MotorControl_Page2.Param79Choices, Environment.NewLine));
 				}
 				((RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.motorcontrolLabel, "[P53 - " + ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, 53).pi.strName + "]");
 				((RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.slipcompLabel, "[P80 - " + ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, 80).pi.strName + "]");
@@ -1168,7 +1168,7 @@ namespace PF700VCStartupWizard
 			{
 				if (System.Convert.ToDouble(((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, myTextBox.ParameterNumber).piEng.strEngValue) > System.Convert.ToDouble(newMax))
 				{
-					((RADrvAPIForm)base.Wizard).WizardInfoProvider.SetError(myTextBox, string.Format(PF700VCStartupWizard.My.Resources.PF700VC_MotorControl_Page2.NewMaxChange, ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMax));
+					((RADrvAPIForm)base.Wizard).WizardInfoProvider.SetError(myTextBox, string.Format(global::PF700VCStartupWizard.My.Resources.PF700VC_MotorControl_Page2.NewMaxChange, ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMax));
 					// The text and the cache are both set to the bound so that the page and any
 					// later write agree. Setting the text raises TextChanged, and on the boost,
 					// break and max-voltage boxes that handler clears the error only just set.
@@ -1177,7 +1177,7 @@ namespace PF700VCStartupWizard
 				}
 				else if (System.Convert.ToDouble(((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, myTextBox.ParameterNumber).piEng.strEngValue) < System.Convert.ToDouble(newMin))
 				{
-					((RADrvAPIForm)base.Wizard).WizardInfoProvider.SetError(myTextBox, string.Format(PF700VCStartupWizard.My.Resources.PF700VC_MotorControl_Page2.NewMinChange, ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMin));
+					((RADrvAPIForm)base.Wizard).WizardInfoProvider.SetError(myTextBox, string.Format(global::PF700VCStartupWizard.My.Resources.PF700VC_MotorControl_Page2.NewMinChange, ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMin));
 					myTextBox.Text = newMin;
 					((RADrvAPIForm)base.Wizard).SetCachedParameter(this.portNumber, myTextBox.ParameterNumber, newMin);
 				}

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using RADrvWizardControls;
-using PF700VCStartupWizard.My.Resources;
+using global::PF700VCStartupWizard.My.Resources;
 
 namespace PF700VCStartupWizard
 {

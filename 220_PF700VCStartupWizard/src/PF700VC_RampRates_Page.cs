@@ -6,7 +6,7 @@ using System.Drawing;
 
 using RADrvWizardControls;
 using ZenmeTro;
-using Resources = PF700VCStartupWizard.My.Resources;
+using Resources = global::PF700VCStartupWizard.My.Resources;
 
 namespace PF700VCStartupWizard
 {

@@ -7,8 +7,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using PF700VCStartupWizard.My.Resources;
-using RADrvAPILib;
+using global::PF700VCStartupWizard.My.Resources;
+using ZenmeTro;
 using RADrvWizardControls;
 
 namespace PF700VCStartupWizard

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using RADrvAPI.Workspace;
+using ZenmeTro;
 using RADrvWizardControls;
 
 namespace PF700VCStartupWizard

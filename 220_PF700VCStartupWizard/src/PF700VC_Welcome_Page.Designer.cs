@@ -198,17 +198,17 @@ namespace PF700VCStartupWizard
             if (familyCode == 104 | familyCode == 105 | familyCode == 106)
             {
                 linkLabel.Visible = true;
-                welcomeTipRichTextBox.Rtf = PF700VCStartupWizard.My.Resources.PF700VC_Welcome_Page2.PowerFlex700VC;
+                welcomeTipRichTextBox.Rtf = global::PF700VCStartupWizard.My.Resources.PF700VC_Welcome_Page2.PowerFlex700VC;
             }
             else if (familyCode == 103 | familyCode == 111)
             {
                 linkLabel.Visible = true;
-                welcomeTipRichTextBox.Rtf = PF700VCStartupWizard.My.Resources.PF700VC_Welcome_Page2.PowerFlex700PC;
+                welcomeTipRichTextBox.Rtf = global::PF700VCStartupWizard.My.Resources.PF700VC_Welcome_Page2.PowerFlex700PC;
             }
             else
             {
                 linkLabel.Visible = false;
-                welcomeTipRichTextBox.Rtf = PF700VCStartupWizard.My.Resources.PF700VC_Welcome_Page2.PowerFlex700;
+                welcomeTipRichTextBox.Rtf = global::PF700VCStartupWizard.My.Resources.PF700VC_Welcome_Page2.PowerFlex700;
             }
 
             bool onLineStatus;
@@ -221,8 +221,8 @@ namespace PF700VCStartupWizard
                 if ((drvStatus & 0x02) != 0)
                 {
                     Exception runWizard;
-                    runWizard = new Exception(PF700VCStartupWizard.My.Resources.PF700VC_Welcome_Page2.DriveIsRunning);
-                    runWizard.HelpLink = PF700VCStartupWizard.My.Resources.PF700VC_Welcome_Page2.DriveRunning;
+                    runWizard = new Exception(global::PF700VCStartupWizard.My.Resources.PF700VC_Welcome_Page2.DriveIsRunning);
+                    runWizard.HelpLink = global::PF700VCStartupWizard.My.Resources.PF700VC_Welcome_Page2.DriveRunning;
                     throw runWizard;
                 }
             }

@@ -53,11 +53,11 @@ namespace PF700VCStartupWizard
             {
                 if (savedParameterUnit.Length > 0)
                 {
-                    updateString = string.Format(PF700VCStartupWizard.My.Resources.StoredValue.SavedParameterUnit, savedParameter, savedParameterName, savedValue, newValue, savedParameterUnit) + Environment.NewLine;
+                    updateString = string.Format(global::PF700VCStartupWizard.My.Resources.StoredValue.SavedParameterUnit, savedParameter, savedParameterName, savedValue, newValue, savedParameterUnit) + Environment.NewLine;
                 }
                 else
                 {
-                    updateString = string.Format(PF700VCStartupWizard.My.Resources.StoredValue.SavedParameter, savedParameter, savedParameterName, savedValue, newValue) + Environment.NewLine;
+                    updateString = string.Format(global::PF700VCStartupWizard.My.Resources.StoredValue.SavedParameter, savedParameter, savedParameterName, savedValue, newValue) + Environment.NewLine;
                 }
             }
             // Empty when unchanged. Otherwise it is one line ending in a newline.

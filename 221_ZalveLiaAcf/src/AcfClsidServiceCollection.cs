@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZalveLia.Acf.Core.Registry;
 using ZalveLia.Acf.Core.Shell;
 using System.Diagnostics.CodeAnalysis;
 

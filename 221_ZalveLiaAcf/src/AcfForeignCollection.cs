@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZalveLia.Acf.Helpers;
-using ZalveLia.Acf.Visitor;
 using ZalveLia.Acf;
 
 namespace ZalveLia.Acf

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Threading;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.DotNet.Util;
 
 namespace ZalveLia.Acf
 {
@@ -202,9 +201,7 @@ namespace ZalveLia.Acf
 					// types are unwrapped and rethrown with their stack trace kept.
 					if (e.InnerException is AcfElementAccessDeniedException || e.InnerException is AcfOperationCanceledByUserException)
 					{
-						Exception ex = e.InnerException;
-						ex.PreserveStackTrace();
-						throw ex;
+						System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 					}
 					HandleExceptionWhileInvokingEvent(target, e);
 				}

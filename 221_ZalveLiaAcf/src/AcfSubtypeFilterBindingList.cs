@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.ComponentModel;
-using ZalveLia.Acf.Diagnostics;
 
 namespace ZalveLia.Acf
 {

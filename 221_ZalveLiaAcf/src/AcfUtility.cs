@@ -19,7 +19,6 @@ using ZalveLia.Acf.Core.Authoring.Vsc;
 using ZalveLia.Acf.Core.Graphical;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.Fieldbus.Debug;
-using ZalveLia.Globalization;
 using Bitmap = System.Drawing.Bitmap;
 using Graphics = System.Drawing.Graphics;
 using Metafile = System.Drawing.Imaging.Metafile;

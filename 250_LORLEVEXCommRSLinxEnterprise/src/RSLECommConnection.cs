@@ -500,7 +500,7 @@ namespace LORLEVEX.Comm.RSLinxEnterprise
             {
                 message = new CipMessage
                 {
-                    ServiceNumber = (Byte)CipServiceCode.GetAttributeSingle,
+                    ServiceNumber = (Byte)CipCommonServices.GetAttributeSingle,
                     IOI = CipMessage.CreateIoi(1, 1, 1, true)
                 };
             }
@@ -548,7 +548,7 @@ namespace LORLEVEX.Comm.RSLinxEnterprise
             else if (connection.PrimaryConnectionType == typeof(CipMessage).GUID)
             {
                 CipMessage statusRequestMessage = new CipMessage();
-                statusRequestMessage.ServiceNumber = (Byte)CipServiceCode.GetAttributeSingle;
+                statusRequestMessage.ServiceNumber = (Byte)CipCommonServices.GetAttributeSingle;
                 statusRequestMessage.IOI = CipMessage.CreateIoi(1, 1, 1, true);
                 connection.SendMessage(statusRequestMessage, 0, connection.CommStatusResponse);
             }
@@ -701,7 +701,7 @@ namespace LORLEVEX.Comm.RSLinxEnterprise
                 Result resultInfo = new CipResult(0x01);
                 if (Logger.Instance.IsDebugEnabled)
                 {
-                    Logger.Instance.DebugFormat("CIP Connection Failed - {0}", reportConnectionStatus);
+                    Logger.Instance.DebugFormat("CIP Connection Failed - {0}", new object[] { reportConnectionStatus });
                 }
                 return resultInfo;
             }

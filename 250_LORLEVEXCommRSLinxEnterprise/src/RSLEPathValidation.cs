@@ -93,7 +93,7 @@ namespace LORLEVEX.Comm.RSLinxEnterprise
           Image localItemStatusImage = null;
           bool retVal = m_itemDependencyInjectionList[dependencyKey].DeviceSelectionMessage(
             deviceName, assignedName, m_rswho.SelectedNodePath,
-            ref localItemStatusText, ref localItemStatusImage);
+            out localItemStatusText, out localItemStatusImage);
 
           if (Logger.Instance.IsDebugEnabled) Logger.Instance.Debug("Dependency Injection setting OK button to " + retVal.ToString());
 

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Globalization;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
+using JetBrains.Annotations;
 
 namespace LORLEVEX.Model.StdDrive
 {

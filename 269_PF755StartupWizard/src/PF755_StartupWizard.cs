@@ -9,8 +9,8 @@ namespace PF755_StartupWizard
 {
 
     [SupportedClientVersionAttribute("6.00,5.01,2.01,2.00")]
-    [SupportedProtocolsAttribute(ProtocolFlags.FlashRom)]// Возможна работа с источниками, поддерживающими протокол Flash Rom.
-    [SupportedClientLevelsAttribute(ClientLevelFlags.Basic | ClientLevelFlags.Plus)]
+    [SupportedProtocolsAttribute(ProtocolFlags.DPI)]// Возможна работа с источниками, поддерживающими протокол Flash Rom.
+    [SupportedClientLevelsAttribute(ClientLevelFlags.All)]
     [WizardType(WizardTypes.Startup)]
   	[ZenmeTro.WizardDescTipAttribute("PF755_StartupWizard.Properties.Resources", typeof(PF755_StartupWizard))]
     public class PF755_StartupWizard : TreeWizardForm, iPF750_encoderAddRemovable

@@ -9,10 +9,10 @@ using PF525StartupWizard;
 
 namespace PF523StartupWizard
 {
-    [SupportedProtocols(ProtocolFlags.ProtocolDPI | ProtocolFlags.ProtocolDPO)]
-    [SupportedClientLevels(ClientLevelFlags.Basic | ClientLevelFlags.Intermediate)]
+    [SupportedProtocols(ProtocolFlags.DSI_Single_Drive | ProtocolFlags.DSI_Multi_Drive)]
+    [SupportedClientLevels(ClientLevelFlags.All)]
     [SupportedClientVersion("5.02,-1,-1,3.00")]
-    [WizardType( WizardTypes.GeneralWizard )]
+    [WizardType(WizardTypes.Startup)]
     [WizardDescTip("PF523StartupWizard.Resources", typeof(PF523Startup))]
     public class PF523Startup : TreeWizardForm
     {

@@ -8,11 +8,11 @@ using RADrvWizardControls;
 
 namespace PF755HPC_StartupWizard
 {
-    [SupportedClientLevelsAttribute(ClientLevelFlags.FullDynamicConfig | ClientLevelFlags.ResticDynamicConfig)]
-    [SupportedProtocolsAttribute(ProtocolFlags.Foreign)]
+    [SupportedClientLevelsAttribute(ClientLevelFlags.All)]
+    [SupportedProtocolsAttribute(ProtocolFlags.DPI)]
     [SupportedClientVersionAttribute("6.00,5.01,2.01,2.00")]
     [WizardDescTipAttribute("PF755HPC_StartupWizard.Properties.Resources", typeof(PF755HPC_StartupWizardClass))]
-    [WizardTypeAttribute(WizardTypes.IP66)]
+    [WizardTypeAttribute(WizardTypes.Startup)]
     public class PF755HPC_StartupWizardClass : TreeWizardFormHPC
     {
         private WizardPageHPC m_filteredSpeedFeedback;

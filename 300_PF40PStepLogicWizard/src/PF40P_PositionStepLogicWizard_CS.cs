@@ -11,8 +11,8 @@ using RADrvWizardControls;
 namespace PF40PStepLogicWizard
 {
     [SupportedClientVersion("5.02,-1,-1,1.00")]
-    [WizardType(WizardTypes.ConfigWizard)]
-    [SupportedProtocols(ProtocolFlags.DEVICENET | ProtocolFlags.CIP)]
+    [WizardType(WizardTypes.Application)]
+    [SupportedProtocols(ProtocolFlags.DSI_Single_Drive | ProtocolFlags.DSI_Multi_Drive)]
     [SupportedClientLevels(ClientLevelFlags.All)]
     [WizardDescTip("PF40P_PositionStepLogicWizard.Properties.Resources", typeof(PF40PStepLogicWizard))]
     public class PF40PStepLogicWizard : TreeWizardForm

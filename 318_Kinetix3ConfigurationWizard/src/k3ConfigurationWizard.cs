@@ -12,10 +12,10 @@ using ZenmeTro;
 namespace Kinetix3_Configuration_Wizard
 {
     [SupportedClientVersionAttribute("5.02,-1,-1,1.00")]
-    [SupportedProtocolsAttribute(ProtocolFlags.Serial)]
-    [SupportedClientLevelsAttribute(ClientLevelFlags.Novice | ClientLevelFlags.Expert)]
+    [SupportedProtocolsAttribute(ProtocolFlags.All)]
+    [SupportedClientLevelsAttribute(ClientLevelFlags.All)]
     [WizardDescTipAttribute("Kinetix3_Configuration_Wizard.Properties.Resources", typeof(K3ConfigurationWizard))]
-    [WizardType(WizardTypes.Multi_Axis)]
+    [WizardType(WizardTypes.Application)]
 
     public partial class K3ConfigurationWizard : TreeWizardForm
     {

@@ -9,10 +9,10 @@ namespace PF400StartupWizard
     /// These attributes state which protocols, client levels, client version and wizard type the
     /// wizard supports, and where its description and tooltip text come from.
     /// </summary>
-    [ZenmeTro.SupportedProtocols(ZenmeTro.ProtocolFlags.AllICMP)]
-    [ZenmeTro.SupportedClientLevels(ZenmeTro.ClientLevelFlags.COMM | ZenmeTro.ClientLevelFlags.REAL)]
+    [ZenmeTro.SupportedProtocols(ProtocolFlags.DSI_Single_Drive | ProtocolFlags.DSI_Multi_Drive)]
+    [ZenmeTro.SupportedClientLevels(ClientLevelFlags.All)]
     [ZenmeTro.SupportedClientVersion("5.02,-1,-1,1.00")]
-    [ZenmeTro.WizardType(ZenmeTro.WizardTypes.Tree)]
+    [ZenmeTro.WizardType(WizardTypes.Startup)]
     [ZenmeTro.WizardDescTip("PF400StartupWizard.Resources", typeof(PF400StartupWizard))]
     public class PF400StartupWizard : TreeWizardForm
     {
@@ -29,14 +29,14 @@ namespace PF400StartupWizard
             bool onoff = false;
             da.IsMultiDriveMode(out onoff);
             // The direction test page is left out only in multi-drive mode when the client app is
-            // MOTIONWORKS, UAPP or GFP.
+            // Rss, RssLite or EcProxyPlugin.
             if (!onoff)
             {
                 AddPage(new PF400_DirectionTest_Page(this));
             }
             else
             {
-                if ((this.DeviceAccessObj.ClientAppType != eClientApp.MOTIONWORKS) && (this.DeviceAccessObj.ClientAppType != eClientApp.UAPP) && (this.DeviceAccessObj.ClientAppType != eClientApp.GFP))
+                if ((this.DeviceAccessObj.ClientAppType != eClientApp.Rss) && (this.DeviceAccessObj.ClientAppType != eClientApp.RssLite) && (this.DeviceAccessObj.ClientAppType != eClientApp.EcProxyPlugin))
                 {
                     AddPage(new PF400_DirectionTest_Page(this));
                 }
@@ -139,7 +139,7 @@ namespace PF400StartupWizard
             //
             //wizNavTreeViewImageList
             //
-            this.wizNavTreeViewImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")));
+            this.wizNavTreeViewImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream"))) ?? this.wizNavTreeViewImageList.ImageStream;
             this.wizNavTreeViewImageList.Images.SetKeyName(0, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(1, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(2, "");

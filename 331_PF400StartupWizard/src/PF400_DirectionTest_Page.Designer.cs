@@ -423,7 +423,7 @@ namespace PF400StartupWizard
             this.jogRefTextBox.KeepFocusWhenInvalid = false;
             this.jogRefTextBox.Name = "jogRefTextBox";
             this.jogRefTextBox.OverrideParameterBounds = false;
-            this.jogRefTextBox.ParameterID = new ZenmeTro.ParameterID(0, 78, ZenmeTro.ParameterType.LongInt);
+            this.jogRefTextBox.ParameterID = new ZenmeTro.ParameterID(0, 78, ZenmeTro.ParameterType.RealParameter);
             this.jogRefTextBox.ParameterNumber = ((short)(78));
             this.jogRefTextBox.PortNumber = ((short)(0));
             this.jogRefTextBox.UserEngMaxValue = "0";
@@ -534,7 +534,7 @@ namespace PF400StartupWizard
             this.speedReferenceComboBox.HideReserved = true;
             this.speedReferenceComboBox.KeepFocusWhenInvalid = false;
             this.speedReferenceComboBox.Name = "speedReferenceComboBox";
-            this.speedReferenceComboBox.ParameterID = new ZenmeTro.ParameterID(0, 38, ZenmeTro.ParameterType.LongInt);
+            this.speedReferenceComboBox.ParameterID = new ZenmeTro.ParameterID(0, 38, ZenmeTro.ParameterType.RealParameter);
             this.speedReferenceComboBox.ParameterNumber = ((short)(38));
             this.speedReferenceComboBox.PortNumber = ((short)(0));
             this.speedReferenceComboBox.SelectedEnum = -1;

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using RADrvWizardControls;
-using PF400StartupWizard.My.Resources;
+using global::PF400StartupWizard.My.Resources;
 
 namespace PF400StartupWizard
 {

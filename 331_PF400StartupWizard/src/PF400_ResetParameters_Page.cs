@@ -8,7 +8,7 @@ using System.Drawing;
 using System.Diagnostics;
 using System.Windows.Forms;
 using RADrvWizardControls;
-using PF400StartupWizard.My.Resources;
+using global::PF400StartupWizard.My.Resources;
 namespace PF400StartupWizard
 {
 	public class PF400_ResetParameters_Page : WizardPage

@@ -2,7 +2,7 @@ namespace PF400StartupWizard
 {
     using Microsoft.VisualBasic;
     using Microsoft.VisualBasic.CompilerServices;
-    using PF400StartupWizard.My.Resources;
+    using global::PF400StartupWizard.My.Resources;
     using ZenmeTro;
     using RADrvWizardControls;
     using System;

@@ -22,6 +22,12 @@ namespace LORLEVEX.Utilities.Message
         /// Timeout applies only while a connection is being established.
         /// </summary>
         Timeout = 4,     // only valid during connection establish
+
+        // The names that the communication drivers use for the same states.
+        Connected = Established,
+        Disconnected = Closed,
+        ConnectionError = Error,
+        TimedOut = Timeout,
     }
     #endregion
 }

@@ -152,7 +152,7 @@ namespace RADrvWizardControls
         public WriteResult Write(bool force)
         {
             WriteResult result = new WriteResult();
-            if (!force && !IsChanged) return result;
+            if ((!force && !IsChanged) || !pi.Exists_Valid) return result;
             result.WriteCount++;
             int rc = da.SetParameterValue(PortNumber, ParameterNumber, pi.nValue);
             if (rc == 0)

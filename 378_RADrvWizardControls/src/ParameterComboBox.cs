@@ -6,20 +6,20 @@ using ZenmeTro;
 namespace RADrvWizardControls
 {
     /// <summary>One choice of an enumerated parameter: its value and the drive's text.</summary>
-    public class ParameterEnumItem
+    public class EnumeratedParameterItem
     {
-        public ParameterEnumItem(int value, string text)
+        public EnumeratedParameterItem(int value, string text)
         {
-            Value = value;
-            Text = text;
+            EnumValue = value;
+            EnumText = text;
         }
 
-        public int Value { get; private set; }
-        public string Text { get; private set; }
+        public int EnumValue { get; private set; }
+        public string EnumText { get; private set; }
 
         public override string ToString()
         {
-            return Text;
+            return EnumText;
         }
     }
 
@@ -92,14 +92,14 @@ namespace RADrvWizardControls
         {
             get
             {
-                ParameterEnumItem item = SelectedItem as ParameterEnumItem;
-                return item == null ? -1 : item.Value;
+                EnumeratedParameterItem item = SelectedItem as EnumeratedParameterItem;
+                return item == null ? -1 : item.EnumValue;
             }
             set
             {
                 for (int i = 0; i < Items.Count; i++)
                 {
-                    if (((ParameterEnumItem)Items[i]).Value == value)
+                    if (((EnumeratedParameterItem)Items[i]).EnumValue == value)
                     {
                         SelectedIndex = i;
                         return;
@@ -130,7 +130,7 @@ namespace RADrvWizardControls
                     string text;
                     if (da.GetEnumText(port, number, v, out text) != 0 || text == null) text = v.ToString();
                     if (HideReserved && IsReserved(text)) continue;
-                    Items.Add(new ParameterEnumItem(v, text.Trim()));
+                    Items.Add(new EnumeratedParameterItem(v, text.Trim()));
                 }
                 EndUpdate();
                 SelectedEnum = cp.InternalValue;
@@ -149,9 +149,9 @@ namespace RADrvWizardControls
         public bool IsValid()
         {
             CachedParameter cp = CachedParameter;
-            if (cp == null) return true;
-            ParameterEnumItem item = SelectedItem as ParameterEnumItem;
-            bool ok = item != null && cp.IsLegal(item.Value) && (AllowReserved || !IsReserved(item.Text));
+            if (cp == null || !cp.pi.Exists_Valid) return true;
+            EnumeratedParameterItem item = SelectedItem as EnumeratedParameterItem;
+            bool ok = item != null && cp.IsLegal(item.EnumValue) && (AllowReserved || !IsReserved(item.EnumText));
             ParameterControl.ShowError(this, ok ? "" : "Choose a value from the list");
             return ok;
         }

@@ -26,14 +26,19 @@ namespace RADrvWizardControls
             get { return descLabel.Text; }
         }
 
+        private ParameterID parameterID;
+
+        /// <summary>The parameter described: the one set here, else that of the control inside.</summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public ParameterID ParameterID
         {
             get
             {
+                if (parameterID != null) return parameterID;
                 IParameterControl pc = ParameterControlInside();
                 return pc == null ? new ParameterID() : new ParameterID(pc.PortNumber, pc.ParameterNumber, ParameterType.RealParameter);
             }
+            set { parameterID = value; }
         }
 
         public string UnitsText

@@ -101,6 +101,11 @@ namespace RADrvWizardControls
             }
         }
 
+        public void Initialize()
+        {
+            LoadFromCache();
+        }
+
         public void LoadFromCache()
         {
             CachedParameter cp = CachedParameter;
@@ -126,7 +131,8 @@ namespace RADrvWizardControls
         public bool IsValid()
         {
             CachedParameter cp = CachedParameter;
-            if (cp == null) return true;
+            // A parameter that this drive does not have has nothing to check or write.
+            if (cp == null || !cp.pi.Exists_Valid) return true;
             int value, min, max;
             GetLimits(cp, out min, out max);
             if (!cp.TryToInternal(Text, out value) || value < min || value > max)

@@ -101,22 +101,18 @@ namespace RADrvWizardControls
             return cp.TryToInternal(engValue, out value) && cp.IsLegal(value);
         }
 
-        /// <summary>Writes a value to the drive now, through the cache.</summary>
-        public WriteResult WriteInternalValueToParameter(int value, int number, int port, bool showErrors)
+        /// <summary>Writes a value to the drive now, through the cache. The drive checks it; when
+        /// the drive refuses it, the cache reads the drive's value back.</summary>
+        public WriteResult WriteInternalValueToParameter(int value, int number, int port, bool showErrors = false)
         {
             CachedParameter cp = GetCachedParameter(port, number);
-            if (!cp.IsLegal(value))
-            {
-                WriteResult bad = new WriteResult();
-                bad.MajorErrorCount = 1;
-                bad.Errors.Add(string.Format("P{0} - {1}: {2} is outside {3} .. {4}", number, (cp.pi.strName ?? "").Trim(), cp.ToEng(value), cp.piEng.strEngMinValue, cp.piEng.strEngMaxValue));
-                return Report(bad, showErrors);
-            }
             cp.SetInternalValue(value);
-            return Report(WriteCached(cp, true), showErrors);
+            WriteResult result = WriteCached(cp, true);
+            if (result.HasMajorErrors) cp.Refresh();
+            return Report(result, showErrors);
         }
 
-        public WriteResult WriteStringValueToParameter(string engValue, int number, int port, bool showErrors)
+        public WriteResult WriteStringValueToParameter(string engValue, int number, int port, bool showErrors = false)
         {
             CachedParameter cp = GetCachedParameter(port, number);
             int value;

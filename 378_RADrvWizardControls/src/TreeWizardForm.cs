@@ -20,6 +20,7 @@ namespace RADrvWizardControls
 
         protected Panel treePagePanel;
         protected Panel pagePanel;
+        protected SplitContainer WizardsplitContainer;
         protected GroupBox buttonPanelTopBorderGroupBox;
         protected Panel buttonPanel;
         protected Panel wizNavTreeViewPanel;
@@ -44,7 +45,8 @@ namespace RADrvWizardControls
             buttonPanelTopBorderGroupBox = new GroupBox { Dock = DockStyle.Top, Height = 2, Name = "buttonPanelTopBorderGroupBox" };
             buttonPanel = new Panel { Dock = DockStyle.Bottom, Height = 40, Name = "buttonPanel" };
             buttonPanel.Controls.Add(buttonPanelTopBorderGroupBox);
-            wizNavTreeViewPanel = new Panel { Dock = DockStyle.Left, Width = 200, Name = "wizNavTreeViewPanel" };
+            wizNavTreeViewPanel = new Panel { Dock = DockStyle.Fill, Name = "wizNavTreeViewPanel" };
+            WizardsplitContainer = new SplitContainer { Dock = DockStyle.Fill, Name = "WizardsplitContainer" };
             wizNavTreeViewLabel = new Label { Dock = DockStyle.Top, Height = 20, Name = "wizNavTreeViewLabel" };
             wizNavTreeViewImageList = new ImageList(formComponents);
             // The tree's page-state icons; blank placeholders.
@@ -69,11 +71,29 @@ namespace RADrvWizardControls
             hlpButton.Enabled = false;
 
             ClientSize = new Size(760, 520);
-            treePagePanel.Controls.Add(pagePanel);
-            treePagePanel.Controls.Add(wizNavTreeViewPanel);
+            WizardsplitContainer.Panel1.Controls.Add(wizNavTreeViewPanel);
+            WizardsplitContainer.Panel2.Controls.Add(pagePanel);
+            treePagePanel.Controls.Add(WizardsplitContainer);
             Controls.Add(treePagePanel);
             Controls.Add(buttonPanel);
             StartPosition = FormStartPosition.CenterScreen;
+            WizardsplitContainer.SplitterDistance = 200;
+        }
+
+        // The names the wizards built on the earlier form use for the same parts.
+        protected ToolTip wizardToolTip
+        {
+            get { return WizardToolTip; }
+        }
+
+        protected ErrorProvider wizardInfoProvider
+        {
+            get { return WizardInfoProvider; }
+        }
+
+        protected ErrorProvider wizardErrorProvider
+        {
+            get { return WizardErrorProvider; }
         }
 
         private Button AddButton(string name, string text, EventHandler click)

@@ -20,15 +20,7 @@ namespace SELDALOR.MSP.Validation
                 var issues = (rules[i].Validate() ?? Enumerable.Empty<ValidationIssue>()).ToList();
                 if (issues.Count != 0)
                 {
-                    List<ValidationIssue> known;
-                    if (result.ContainsKey(rules[i].RuleId) && (known = result[rules[i].RuleId] as List<ValidationIssue>) != null)
-                    {
-                        known.AddRange(issues);
-                    }
-                    else
-                    {
-                        result[rules[i].RuleId] = issues;
-                    }
+                    result[rules[i].RuleId] = issues;
                 }
 
                 if (progress != null)

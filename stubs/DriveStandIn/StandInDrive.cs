@@ -34,6 +34,9 @@ namespace DriveStandIn
         /// <summary>One line per write asked of the drive, accepted or refused.</summary>
         public readonly List<string> WriteLog = new List<string>();
 
+        /// <summary>The drive's rating text, such as "480V 4.8A".</summary>
+        public string ConfigurationText = "";
+
         public int LogicCommand { get; private set; }
         public int Reference { get; private set; }
 
@@ -181,6 +184,12 @@ namespace DriveStandIn
         public override int GetConnectedPortValue(out int nConnectedPortValue)
         {
             nConnectedPortValue = 0;
+            return NoError;
+        }
+
+        public override int GetDeviceConfigurationText(int nPortValue, out string strConfigurationText)
+        {
+            strConfigurationText = ConfigurationText;
             return NoError;
         }
 

@@ -3,7 +3,8 @@
 // opens it with the drive and, at the end, prints the drive's parameters and the writes it saw.
 //   WizardHostExample.exe [plug-in.dll] [script]
 // A script (steps separated by ';') drives the wizard without a user:
-//   next | back | finish | cancel | set <parameter> <text> | shot <file.png>
+//   next | back | finish | cancel | set <parameter> <text> | write <parameter> <text> | shot <file.png>
+// "set" types into the page's box for the parameter; "write" writes to the drive at once.
 using System;
 using System.Drawing;
 using System.IO;
@@ -48,7 +49,7 @@ namespace WizardHostExample
         /// <summary>A PowerFlex 700H as far as its start-up wizard reads it.</summary>
         private static StandInDrive CreatePowerFlex700H()
         {
-            StandInDrive d = new StandInDrive();
+            StandInDrive d = new StandInDrive { ConfigurationText = "480V 100A" };
             d.Add(27, "Rated Volts", "VAC", 4800, 0, 6900, 1);
             d.Add(28, "Rated Amps", "Amps", 1000, 0, 20000, 1);
             d.Add(41, "Motor NP Volts", "VAC", 4600, 0, 6900, 1);
@@ -80,7 +81,7 @@ namespace WizardHostExample
         /// <summary>A PowerFlex 525 as far as the start-up wizard's main pages read it.</summary>
         private static StandInDrive CreatePowerFlex525()
         {
-            StandInDrive d = new StandInDrive();
+            StandInDrive d = new StandInDrive { ConfigurationText = "480V 4.8A" };
             d.Add(6, "Drive Status", "", 0, 0, 255);
             d.Add(30, "Language", "", 1, 1, 3, 0, "English", "Francais", "Deutsch");
             d.Add(31, "Motor NP Volts", "V", 230, 20, 600);
@@ -101,6 +102,9 @@ namespace WizardHostExample
             d.Add(439, "S Curve %", "%", 0, 0, 100);
             string[] inputs = { "Not Used", "Jog", "Jog Forward", "Jog Reverse", "Preset Freq", "Clear Fault" };
             for (int n = 62; n <= 68; n++) d.Add(n, "DigIn TermBlk 0" + (n - 60), "", 0, 0, inputs.Length - 1, 0, inputs);
+            d.Add(496, "IR Voltage Drop", "V", 100, 0, 2300, 1);
+            d.Add(497, "Flux Current Ref", "A", 20, 0, 1000, 2);
+            d.Add(535, "Motor Fdbk Type", "", 0, 0, 2, 0, "None", "Pulse Train", "Encoder");
             return d;
         }
     }
@@ -146,6 +150,10 @@ namespace WizardHostExample
                     ParameterTextBox box = page.GetParameterControlsInControl(page).OfType<ParameterTextBox>().First(b => b.ParameterNumber == int.Parse(words[1]));
                     box.Text = words[2];
                     Console.WriteLine("  P" + words[1] + " <- " + words[2] + ": " + (box.IsValid() ? "accepted" : "refused, " + ((RADrvAPIForm)wizard).WizardErrorProvider.GetError(box)));
+                    break;
+                case "write":
+                    WriteResult written = ((RADrvAPIForm)wizard).WriteStringValueToParameter(words[2], int.Parse(words[1]), 0);
+                    Console.WriteLine("  P" + words[1] + " <- " + words[2] + ": " + (written.HasMajorErrors ? string.Join("; ", written.Errors.ToArray()) : "written"));
                     break;
                 case "shot":
                     using (Bitmap bmp = new Bitmap(wizard.Width, wizard.Height))

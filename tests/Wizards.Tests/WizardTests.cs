@@ -48,6 +48,45 @@ namespace Wizards.Tests
             {
                 Assert.True(wizard.WriteInternalValueToParameter(900, 31, 0, false).HasMajorErrors);
                 Assert.Equal(230, drive[31].Value);
+                Assert.Equal(230, wizard.GetCachedParameter(0, 31).InternalValue);
+            }
+        }
+
+        private class TestWizard : TreeWizardForm
+        {
+            public TestWizard(StandInDrive drive) : base(drive)
+            {
+            }
+
+            public void Finish()
+            {
+                OnFinish();
+            }
+
+            public void Cancel()
+            {
+                OnCancel();
+            }
+        }
+
+        [Theory]
+        [InlineData(true, 460)]
+        [InlineData(false, 230)]
+        public void FinishWritesTheEditsAndCancelWritesNothing(bool finish, int expected)
+        {
+            StandInDrive drive = Drive();
+            using (TestWizard wizard = new TestWizard(drive))
+            {
+                WizardPage page = new WizardPage();
+                ParameterTextBox box = new ParameterTextBox { ParameterNumber = 31 };
+                page.Controls.Add(box);
+                wizard.AddPage(page);
+                wizard.Show();
+                Assert.True(page.WizardPageLoaded);
+                box.Text = "460";
+                Assert.True(box.IsValid());
+                if (finish) wizard.Finish(); else wizard.Cancel();
+                Assert.Equal(expected, drive[31].Value);
             }
         }
 

@@ -53,4 +53,19 @@ namespace TelnoRa  {
 
     }
 
+
+    /// <summary>
+    /// Base of ITopologyDevice; none of its own members is read here.
+    /// </summary>
+    [ComImport, Guid("BB55A38E-8502-11D0-AD54-00C04FD915B9"), TypeIdentifier]
+    public interface ITopologyObject  {
+    }
+
+    /// <summary>
+    /// Base of IRSTopologyBus; none of its own members is read here.
+    /// </summary>
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown), Guid("DCEAD8E0-2E7A-11CF-B4B5-C46F03C10000"), TypeIdentifier]
+    public interface IRSTopologyObject  {
+    }
+
 }

@@ -17,9 +17,9 @@ namespace Kinetix3_Setup_Wizard
 {
 	[
 	SupportedClientVersion("5.02,-1,-1,1.00"),
-	SupportedProtocols(ProtocolFlags.USB),
-	SupportedClientLevels(ClientLevelFlags.NORMAL|ClientLevelFlags.ADMIN),
-	WizardType( WizardTypes.WIZARDTYPE_K ),
+	SupportedProtocols(ProtocolFlags.All),
+	SupportedClientLevels(ClientLevelFlags.All),
+	WizardType(WizardTypes.Startup),
 	WizardDescTip("Kinetix3_Setup_Wizard.Properties.Resources", typeof(K3StartupWizard))
 	]
 	public class K3StartupWizard : TreeWizardForm

@@ -6,9 +6,9 @@ namespace PF755_PCAMWizard
 {
 
 [SupportedClientVersion("5.02,-1,-1,2.00")]
-[SupportedProtocols(ProtocolFlags.Protocol_FullASCII)]
-[SupportedClientLevels(ClientLevelFlags.Read_Client | ClientLevelFlags.Read_TestUI)]
-[WizardType(WizardTypes.ProfileTreeWizard)]
+[SupportedProtocols(ProtocolFlags.DPI)]
+[SupportedClientLevels(ClientLevelFlags.All)]
+[WizardType(WizardTypes.Application)]
 [WizardDescTip("PF755_PCAMWizard.Properties.Resources", typeof(PF755_PCAMWizard))]
 public class PF755_PCAMWizard : TreeWizardForm {
     private AllCamInfo m_AllCamInfo;

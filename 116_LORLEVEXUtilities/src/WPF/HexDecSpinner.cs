@@ -255,9 +255,10 @@ namespace LORLEVEX.Utilities.WPF
         {
             e.Handled = true;
             if (IsReadOnly || string.IsNullOrEmpty(e.Text)) return;
+            // Letters are taken in either case: "e" counts as "E", "a" as hexadecimal "A".
             char[] valid = GetValidChars(IsHexadecimal);
-            string text = IsHexadecimal ? e.Text.ToUpperInvariant() : e.Text;
-            if (text.Any(c => !valid.Contains(c) && c != System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator.FirstOrDefault() && c != 'E' && c != 'e'))
+            string text = e.Text.ToUpperInvariant();
+            if (text.Any(c => !valid.Contains(c)))
             {
                 OnKeyInputTossed(new Tuple<char?, Key>(text[0], Key.None));
                 return;

@@ -12,8 +12,8 @@ namespace PFDCStartupWizard
 {
 	[SupportedClientVersionAttribute("5.02,-1,-1,2.00")]
 	[SupportedProtocols(ProtocolFlags.DPI)]
-	[SupportedClientLevels(ClientLevelFlags.ExpertClient | ClientLevelFlags.DeviceNetClient)]
-	[WizardType(WizardTypes.FirstTimeWizard)]
+	[SupportedClientLevels(ClientLevelFlags.All)]
+	[WizardType(WizardTypes.Startup)]
 	[WizardDescTip("PFDCStartupWizard.Properties.Resources", typeof(PFDCStartupWizard))]
 	public partial class PFDCStartupWizard : TreeWizardForm
 	{

@@ -16,9 +16,9 @@ namespace DataLoggingWizard
     /// These attributes tell the host which protocols, client levels and client versions this
     /// wizard supports, and that it only reads from the device.
     /// </summary>
-    [ZenmeTro.SupportedProtocols(ProtocolFlags.RTU | ProtocolFlags.ASCII | ProtocolFlags.TCPIP | ProtocolFlags.UDP)]
-    [SupportedClientLevels(ClientLevelFlags.Basic | ClientLevelFlags.Pro)]
-    [WizardType(WizardTypes.ReadOnly)]
+    [ZenmeTro.SupportedProtocols(ProtocolFlags.DPI)]
+    [SupportedClientLevels(ClientLevelFlags.All)]
+    [WizardType(WizardTypes.Diagnostic)]
     [SupportedClientVersion("5.02,-1,-1,1.00")]
     [WizardDescTip("DataLoggingWizard.DataLoggingWizard2_Resources.DataLoggingWizard2", typeof(DataLogging_Wizard))]
     public class DataLogging_Wizard : TreeWizardForm

@@ -1,4 +1,3 @@
-using ZalveLia.Acf.Diagnostics;
 using System.Globalization;
 using System.Threading;
 

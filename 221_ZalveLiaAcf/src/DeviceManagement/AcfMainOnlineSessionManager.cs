@@ -1,11 +1,8 @@
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.Control.Iec61131.Aam;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.Acf.Control.Imperative.Aam;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Shell;
-using ZalveLia.Acf.DeviceManagement.Aam;
 using ZalveLia.Acf.Fieldbus.Debug;
 
 namespace ZalveLia.Acf.DeviceManagement

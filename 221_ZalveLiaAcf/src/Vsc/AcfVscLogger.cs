@@ -1,14 +1,9 @@
-using ZalveLia.Acf.Core.Authoring.Project;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.Vsc;
 using log4net;
 using log4net.Repository;
-using ZalveLia.Acf.Aam.Vsiec;
-using ZalveLia.DotNet.Util.Primitive;
-using ZalveLia.DotNet.Util.TimeRelated;
 using System;
 using ZalveLia.Setup;
-using ZalveLia.DotNet.Util.IO;
 
 namespace ZalveLia.Acf.Vsc
 {

@@ -6,7 +6,6 @@ using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.Core.Iuxml;
 
-using Ui = LORLEVEX.Model.Core.UiIdentity;
 
 
 namespace LORLEVEX.Model.StdDrive.DisplayLanguage

@@ -1,9 +1,7 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
-using LORLEVEX.Model.Core.Iuxml.Adapters;
 using LORLEVEX.Utilities;
 
-using Ui = LORLEVEX.Model.Core.Iuxml.UiDefinition;
 
 namespace LORLEVEX.Model.StdDrive.Node
 {

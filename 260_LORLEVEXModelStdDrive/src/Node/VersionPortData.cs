@@ -1,10 +1,8 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
-using LORLEVEX.Model.Core.Iuxml.Adapters;
 using System;
 using LORLEVEX.Utilities;
 
-using Ui = LORLEVEX.Model.Core.Iuxml.UiDefinition;
 
 namespace LORLEVEX.Model.StdDrive.Node
 {

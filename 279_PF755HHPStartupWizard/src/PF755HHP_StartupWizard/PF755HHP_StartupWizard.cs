@@ -13,9 +13,9 @@ namespace PF755HHP_StartupWizard
 {
 	//Class Attributes: drive series, variant, & style versions supported by this startup wizard
 	[	SupportedClientVersionAttribute("6.00,5.01,2.01"),
-	SupportedProtocolsAttribute(ProtocolFlags.ProtocolRTUMask),
-	SupportedClientLevelsAttribute(ClientLevelFlags.FenlevioMask | ClientLevelFlags.StandardMask),
-	WizardType(WizardTypes.Concurrent),
+	SupportedProtocolsAttribute(ProtocolFlags.DPI),
+	SupportedClientLevelsAttribute(ClientLevelFlags.All),
+	WizardType(WizardTypes.Startup),
 	//Startup wizard's decription and tooltips
 	WizardDescTipAttribute("PF755HHP_StartupWizard.Properties.Resources", typeof(PF755HHP_StartupWizard))]
 	//Ckass implementation: Wizard Shell + Startup pages to add + Additonal Linked Pages interface

@@ -13,10 +13,10 @@ namespace PF755ProfileWizard
     /// These attributes gate the wizard to advanced, expert and OEM clients over RS232 only.
     /// </summary>
     [WizardDescTip(@"PF755ProfileWizard.HomingWizard", typeof(PF755_HomingWizard))]
-    [WizardType(WizardTypes.DeviceSetup)]
+    [WizardType(WizardTypes.Application)]
     [SupportedClientVersion("5.02,-1,-1,2.00")]
-    [SupportedClientLevels(ClientLevelFlags.Advanced | ClientLevelFlags.Expert | ClientLevelFlags.OEM)]
-    [SupportedProtocols(ProtocolFlags.RS232)]
+    [SupportedClientLevels(ClientLevelFlags.All)]
+    [SupportedProtocols(ProtocolFlags.DPI)]
     public class PF755_HomingWizard : TreeWizardForm
     {
         bool m_bInitFailed;

@@ -22,10 +22,10 @@ namespace DiagramWizard
     /// diagram recycling could not occur.
     /// </summary>
     [
-    ZenmeTro.WizardType(ZenmeTro.WizardTypes.Diagram),
+    ZenmeTro.WizardType(WizardTypes.Diagnostic),
     ZenmeTro.SupportedProtocols(ZenmeTro.ProtocolFlags.All),
     ZenmeTro.SupportedClientVersion("-2,-2,-2,-2"),
-    ZenmeTro.SupportedClientLevels(ZenmeTro.ClientLevelFlags.AdvancedUser | ZenmeTro.ClientLevelFlags.ExpertUser),
+    ZenmeTro.SupportedClientLevels(ClientLevelFlags.All),
     ZenmeTro.WizardDescTip("DiagramWizard.Properties.Resources", typeof(DiagramForm)),
     ZenmeTro.SupportedPlatforms(ZenmeTro.PlatformFlags.OS9xx | ZenmeTro.PlatformFlags.WindowsNTVariants),
     ComVisible(false)

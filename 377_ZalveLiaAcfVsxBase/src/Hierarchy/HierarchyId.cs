@@ -16,6 +16,16 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
             _value = value;
         }
 
+        /// <summary>An item id as the shell hands it in a VARIANT (int or uint).</summary>
+        public static uint FromVariant(object value)
+        {
+            if (value is uint)
+            {
+                return (uint)value;
+            }
+            return value == null ? VSConstants.VSITEMID_NIL : unchecked((uint)Convert.ToInt64(value));
+        }
+
         public bool IsRoot
         {
             get { return _value == VSConstants.VSITEMID_ROOT; }

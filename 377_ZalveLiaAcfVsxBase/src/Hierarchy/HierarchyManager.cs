@@ -256,7 +256,7 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
             }
             if (itemid == VSConstants.VSITEMID_ROOT && propid == (int)__VSHPROPID.VSHPROPID_ParentHierarchyItemid)
             {
-                ParentHierarchyItemId = unchecked((uint)Convert.ToInt32(var));
+                ParentHierarchyItemId = HierarchyId.FromVariant(var);
                 return VSConstants.S_OK;
             }
             HierarchyNode node = NodeFromItemId(itemid);
@@ -280,17 +280,11 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
         public virtual int ParseCanonicalName(string pszName, out uint pitemid)
         {
             pitemid = VSConstants.VSITEMID_NIL;
-            HierarchyNode root = HierarchyRoot;
-            if (root != null && string.Equals(root.CanonicalName, pszName, StringComparison.OrdinalIgnoreCase))
+            foreach (HierarchyNode node in Visitor.HierarchyWalker.Descendants(HierarchyRoot))
             {
-                pitemid = VSConstants.VSITEMID_ROOT;
-                return VSConstants.S_OK;
-            }
-            foreach (KeyValuePair<uint, HierarchyNode> entry in _nodes)
-            {
-                if (string.Equals(entry.Value.CanonicalName, pszName, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(node.CanonicalName, pszName, StringComparison.OrdinalIgnoreCase))
                 {
-                    pitemid = entry.Key;
+                    pitemid = (uint)node.HierarchyId;
                     return VSConstants.S_OK;
                 }
             }
@@ -369,7 +363,7 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
                         POINTS points = new POINTS();
                         if (pvaIn != IntPtr.Zero)
                         {
-                            uint position = unchecked((uint)(int)Marshal.GetObjectForNativeVariant(pvaIn));
+                            uint position = HierarchyId.FromVariant(Marshal.GetObjectForNativeVariant(pvaIn));
                             points.x = (short)(position & 0xffff);
                             points.y = (short)(position >> 16);
                         }

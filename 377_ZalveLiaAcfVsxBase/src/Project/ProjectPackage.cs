@@ -49,7 +49,7 @@ namespace ZalveLia.Acf.VsxBase.Project
             }
             catch (Exception e)
             {
-                AppendProjectLog("Selection listener: " + e.Message);
+                AppendProjectLog(Properties.Resources.SelectionListenerFailed + e.Message);
             }
         }
 

@@ -95,7 +95,7 @@ namespace ZalveLia.Acf.VsxBase.Shell
             frame.GetProperty((int)__VSFPROPID.VSFPROPID_Hierarchy, out hierarchy);
             frame.GetProperty((int)__VSFPROPID.VSFPROPID_ItemID, out itemId);
             frame.GetProperty((int)__VSFPROPID.VSFPROPID_DocView, out view);
-            uint item = itemId != null ? unchecked((uint)Convert.ToInt32(itemId)) : VSConstants.VSITEMID_NIL;
+            uint item = HierarchyId.FromVariant(itemId);
             return new AcfMultiSelection(new List<object>(CurrentSelection.GetObjects(view as ISelectionContainer)),
                                          ReadHierarchy(hierarchy as IVsHierarchy, item, null));
         }

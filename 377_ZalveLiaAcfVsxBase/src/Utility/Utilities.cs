@@ -27,7 +27,7 @@ namespace ZalveLia.Acf.VsxBase.Utility
         public static void ReportLocalError(Type sourceType, string assemblyName, string context, Exception exception, string helpKeyword)
         {
             string source = sourceType != null ? sourceType.FullName : assemblyName;
-            string message = string.Format("{0} ({1}): {2}: {3}", source, assemblyName, context,
+            string message = string.Format(Properties.Resources.LocalErrorFormat, source, assemblyName, context,
                 exception != null ? exception.Message : string.Empty);
             VsOutput.PrintToOutputWindow(message);
             Trace.WriteLine(exception != null ? message + Environment.NewLine + exception : message);
@@ -35,14 +35,7 @@ namespace ZalveLia.Acf.VsxBase.Utility
 
         public static object GetGlobalService(Type serviceType)
         {
-            try
-            {
-                return Package.GetGlobalService(serviceType);
-            }
-            catch (Exception)
-            {
-                return null;
-            }
+            return Context.GlobalServices.Get(serviceType);
         }
 
         /// <summary>The frame of the active document window, or null when none is active.</summary>

@@ -28,15 +28,7 @@ namespace ZalveLia.Acf.VsxBase.Utility
 
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
-            IVsUIShell shell = null;
-            try
-            {
-                shell = Package.GetGlobalService(typeof(SVsUIShell)) as IVsUIShell;
-            }
-            catch (Exception)
-            {
-                shell = null;
-            }
+            IVsUIShell shell = Context.GlobalServices.Get(typeof(SVsUIShell)) as IVsUIShell;
             if (shell == null)
             {
                 return MessageBox.Show(text, caption, buttons, icon);

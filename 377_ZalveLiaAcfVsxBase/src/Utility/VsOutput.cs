@@ -135,7 +135,7 @@ namespace ZalveLia.Acf.VsxBase.Utility
             IVsOutputWindowPane pane;
             if (ErrorHandler.Failed(output.GetPane(ref paneGuid, out pane)) || pane == null)
             {
-                string title = string.IsNullOrEmpty(wndName) ? "General" : wndName;
+                string title = string.IsNullOrEmpty(wndName) ? Properties.Resources.GeneralPaneTitle : wndName;
                 if (ErrorHandler.Failed(output.CreatePane(ref paneGuid, title, 1, 1)) ||
                     ErrorHandler.Failed(output.GetPane(ref paneGuid, out pane)))
                 {
@@ -169,15 +169,8 @@ namespace ZalveLia.Acf.VsxBase.Utility
 
         private static object GetService(Type serviceType)
         {
-            try
-            {
-                return Package.GetGlobalService(serviceType);
-            }
-            catch (Exception)
-            {
-                // No shell around this process (a tool or a test): the caller falls back to trace.
-                return null;
-            }
+            // Without a shell (a tool or a test) this is null and the caller falls back to trace.
+            return Context.GlobalServices.Get(serviceType);
         }
     }
 }

@@ -77,6 +77,7 @@ namespace SELDALOR.MSP.Validation.Logic
             }
 
             Version version;
+            // Read the way the package tool's SDKInfoEditor writes SDK_INFO.xml.
             var fileVersion = FileVersionInfo.GetVersionInfo(typeof(SDKVersionCCWCompatibilityRule).Assembly.Location).FileVersion;
             return Version.TryParse(fileVersion, out version) ? version : null;
         }

@@ -12,6 +12,7 @@ namespace ZalveLia.Acf.Core.Authoring
         /// Active is 0, so an uninitialized field reads as Active.
         /// </summary>
         Active,
-        Proposed
+        Proposed,
+        AcfElement
     }
 }

@@ -8,6 +8,11 @@ namespace ZalveLia.Acf.Core.DistributedComponents
         Default,
         Skip,
         CopyOf,
-        Overwrite
+        Overwrite,
+        Merge,
+        Create,
+        Synchronize,
+        Delete,
+        Ask
     }
 }

@@ -9,7 +9,7 @@ namespace ZalveLia.Acf.Core.DistributedComponents
 	/// Defines a port that can send information to one or more domains of run.
 	/// </summary>
 	[System.Runtime.InteropServices.ComVisible(true)]
-	[System.Obsolete("Use IAcfPort instead", true)]
+	[System.Obsolete("Use IAcfPort instead")]
 	public interface IAcfPort2
 	{
 		/// <summary>

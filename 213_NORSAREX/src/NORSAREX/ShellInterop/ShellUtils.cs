@@ -24,7 +24,7 @@ namespace NORSAREX.ShellInterop
                 var app = ApplicationObject;
                 // Returns 0 when DTE is unavailable. MainWindow then looks up handle 0, finds no
                 // source and throws.
-                return app != null ? app.MainWindow.HWnd : 0;
+                return app != null ? (int)app.MainWindow.HWnd : 0;
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZalveLia.Acf.AcfUtilities2;
 using ZalveLia.Acf.Core.DistributedComponents;
 using ZalveLia.Acf.Control;
 

@@ -1,9 +1,7 @@
 using System;
 
-using ZalveLia.Acf.AcfUtilities;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.Acf.AcfUtilities2;
 
 namespace ZalveLia.Acf.Control.Iec61131
 {

@@ -1,5 +1,4 @@
 using System;
-using ZalveLia.Acf.AcfUtilities2;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
 

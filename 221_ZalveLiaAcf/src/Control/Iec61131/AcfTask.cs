@@ -1,5 +1,3 @@
-using ZalveLia.Acf.AcfUtilities;
-using ZalveLia.Acf.AcfUtilities2;
 
 namespace ZalveLia.Acf.Control.Iec61131
 {

@@ -1,5 +1,4 @@
 using System;
-using ZalveLia.Acf.Control.Generic;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Core.Rights;
 

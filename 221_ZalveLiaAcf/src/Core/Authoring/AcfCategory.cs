@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using ZalveLia.Acf.Core.Descriptor;
 
 namespace ZalveLia.Acf.Core.Authoring
 {

@@ -1,5 +1,4 @@
 using System;
-using ZalveLia.DotNet.Util;
 
 namespace ZalveLia.Acf.Core.Graphical
 {

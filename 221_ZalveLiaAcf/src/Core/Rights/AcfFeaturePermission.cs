@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Security;
 using System.Security.Permissions;
 using ZalveLia.Acf;
-using ZalveLia.Acf.Core.Rights.Misc;
 
 namespace ZalveLia.Acf.Core.Rights
 {

@@ -16,7 +16,7 @@ namespace SELDALOR.PipeClient
         public ConnectionStatusTransaction()
         {
             // Offline stays the answer if the server never runs Execute.
-            ConnectionStatus = ConnectionStatus.Offline;
+            ConnectionStatus = ConnectionStatus.Closed;
         }
 
         public override void Execute(IPipeServer server)

@@ -112,7 +112,7 @@ namespace RegenConverterWizard
          this.m_nomLinFreqDescUnits.Controls.Add(this.m_nomLineFreqComboBox);
          resources.ApplyResources(this.m_nomLinFreqDescUnits, "m_nomLinFreqDescUnits");
          this.m_nomLinFreqDescUnits.Name = "m_nomLinFreqDescUnits";
-         this.m_nomLinFreqDescUnits.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 30, RADrvWizardControls.ParameterType.Programming);
+         this.m_nomLinFreqDescUnits.ParameterID = new ZenmeTro.ParameterID(13, 30, ZenmeTro.ParameterType.RealParameter);
          // 
          // m_nomLineFreqComboBox
          // 
@@ -123,9 +123,9 @@ namespace RegenConverterWizard
          this.m_nomLineFreqComboBox.KeepFocusWhenInvalid = false;
          resources.ApplyResources(this.m_nomLineFreqComboBox, "m_nomLineFreqComboBox");
          this.m_nomLineFreqComboBox.Name = "m_nomLineFreqComboBox";
-         this.m_nomLineFreqComboBox.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 30, RADrvWizardControls.ParameterType.Programming);
+         this.m_nomLineFreqComboBox.ParameterID = new ZenmeTro.ParameterID(13, 30, ZenmeTro.ParameterType.RealParameter);
          this.m_nomLineFreqComboBox.ParameterNumber = 30;
-         this.m_nomLineFreqComboBox.PortNumber = RADrvWizardControls.Port.I1;
+         this.m_nomLineFreqComboBox.PortNumber = 13;
          this.m_nomLineFreqComboBox.SelectedEnum = -1;
          // 
          // m_curLimDescUnits
@@ -133,7 +133,7 @@ namespace RegenConverterWizard
          this.m_curLimDescUnits.Controls.Add(this.m_curLimTextBox);
          resources.ApplyResources(this.m_curLimDescUnits, "m_curLimDescUnits");
          this.m_curLimDescUnits.Name = "m_curLimDescUnits";
-         this.m_curLimDescUnits.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 100, RADrvWizardControls.ParameterType.Programming);
+         this.m_curLimDescUnits.ParameterID = new ZenmeTro.ParameterID(13, 100, ZenmeTro.ParameterType.RealParameter);
          // 
          // m_curLimTextBox
          // 
@@ -141,9 +141,9 @@ namespace RegenConverterWizard
          resources.ApplyResources(this.m_curLimTextBox, "m_curLimTextBox");
          this.m_curLimTextBox.Name = "m_curLimTextBox";
          this.m_curLimTextBox.OverrideParameterBounds = false;
-         this.m_curLimTextBox.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 100, RADrvWizardControls.ParameterType.Programming);
+         this.m_curLimTextBox.ParameterID = new ZenmeTro.ParameterID(13, 100, ZenmeTro.ParameterType.RealParameter);
          this.m_curLimTextBox.ParameterNumber = 100;
-         this.m_curLimTextBox.PortNumber = RADrvWizardControls.Port.I1;
+         this.m_curLimTextBox.PortNumber = 13;
          this.m_curLimTextBox.UserEngMaxValue = "0";
          this.m_curLimTextBox.UserEngMinValue = "0";
          this.m_curLimTextBox.UserInternalMaxValue = 0;
@@ -154,7 +154,7 @@ namespace RegenConverterWizard
          this.m_regPwrLimDescUnits.Controls.Add(this.m_regPwrLimTextBox);
          resources.ApplyResources(this.m_regPwrLimDescUnits, "m_regPwrLimDescUnits");
          this.m_regPwrLimDescUnits.Name = "m_regPwrLimDescUnits";
-         this.m_regPwrLimDescUnits.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 104, RADrvWizardControls.ParameterType.Programming);
+         this.m_regPwrLimDescUnits.ParameterID = new ZenmeTro.ParameterID(13, 104, ZenmeTro.ParameterType.RealParameter);
          // 
          // m_regPwrLimTextBox
          // 
@@ -162,9 +162,9 @@ namespace RegenConverterWizard
          resources.ApplyResources(this.m_regPwrLimTextBox, "m_regPwrLimTextBox");
          this.m_regPwrLimTextBox.Name = "m_regPwrLimTextBox";
          this.m_regPwrLimTextBox.OverrideParameterBounds = false;
-         this.m_regPwrLimTextBox.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 104, RADrvWizardControls.ParameterType.Programming);
+         this.m_regPwrLimTextBox.ParameterID = new ZenmeTro.ParameterID(13, 104, ZenmeTro.ParameterType.RealParameter);
          this.m_regPwrLimTextBox.ParameterNumber = 104;
-         this.m_regPwrLimTextBox.PortNumber = RADrvWizardControls.Port.I1;
+         this.m_regPwrLimTextBox.PortNumber = 13;
          this.m_regPwrLimTextBox.UserEngMaxValue = "0";
          this.m_regPwrLimTextBox.UserEngMinValue = "0";
          this.m_regPwrLimTextBox.UserInternalMaxValue = 0;
@@ -175,7 +175,7 @@ namespace RegenConverterWizard
          this.m_directCurrentBusVltRefSrcDescUnits.Controls.Add(this.m_DCBusReferenceComboBox);
          resources.ApplyResources(this.m_directCurrentBusVltRefSrcDescUnits, "m_directCurrentBusVltRefSrcDescUnits");
          this.m_directCurrentBusVltRefSrcDescUnits.Name = "m_directCurrentBusVltRefSrcDescUnits";
-         this.m_directCurrentBusVltRefSrcDescUnits.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 45, RADrvWizardControls.ParameterType.Programming);
+         this.m_directCurrentBusVltRefSrcDescUnits.ParameterID = new ZenmeTro.ParameterID(13, 45, ZenmeTro.ParameterType.RealParameter);
          // 
          // m_DCBusReferenceComboBox
          // 
@@ -186,9 +186,9 @@ namespace RegenConverterWizard
          this.m_DCBusReferenceComboBox.KeepFocusWhenInvalid = false;
          resources.ApplyResources(this.m_DCBusReferenceComboBox, "m_DCBusReferenceComboBox");
          this.m_DCBusReferenceComboBox.Name = "m_DCBusReferenceComboBox";
-         this.m_DCBusReferenceComboBox.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 45, RADrvWizardControls.ParameterType.Programming);
+         this.m_DCBusReferenceComboBox.ParameterID = new ZenmeTro.ParameterID(13, 45, ZenmeTro.ParameterType.RealParameter);
          this.m_DCBusReferenceComboBox.ParameterNumber = 45;
-         this.m_DCBusReferenceComboBox.PortNumber = RADrvWizardControls.Port.I1;
+         this.m_DCBusReferenceComboBox.PortNumber = 13;
          this.m_DCBusReferenceComboBox.SelectedEnum = -1;
          this.m_DCBusReferenceComboBox.SelectedIndexChanged += new System.EventHandler(this.m_dcBusReferenceComboBox_SelectedIndexChanged);
          // 
@@ -197,7 +197,7 @@ namespace RegenConverterWizard
          this.m_startModeDescUnits.Controls.Add(this.m_startModeComboBox);
          resources.ApplyResources(this.m_startModeDescUnits, "m_startModeDescUnits");
          this.m_startModeDescUnits.Name = "m_startModeDescUnits";
-         this.m_startModeDescUnits.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I0, 63, RADrvWizardControls.ParameterType.Normal);
+         this.m_startModeDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 63, ZenmeTro.ParameterType.RealParameter);
          // 
          // m_startModeComboBox
          // 
@@ -208,9 +208,9 @@ namespace RegenConverterWizard
          this.m_startModeComboBox.KeepFocusWhenInvalid = false;
          resources.ApplyResources(this.m_startModeComboBox, "m_startModeComboBox");
          this.m_startModeComboBox.Name = "m_startModeComboBox";
-         this.m_startModeComboBox.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I0, 63, RADrvWizardControls.ParameterType.Normal);
+         this.m_startModeComboBox.ParameterID = new ZenmeTro.ParameterID(0, 63, ZenmeTro.ParameterType.RealParameter);
          this.m_startModeComboBox.ParameterNumber = 63;
-         this.m_startModeComboBox.PortNumber = RADrvWizardControls.Port.I0;
+         this.m_startModeComboBox.PortNumber = 0;
          this.m_startModeComboBox.SelectedEnum = -1;
          // 
          // m_mtrPwrLimDescUnits
@@ -218,7 +218,7 @@ namespace RegenConverterWizard
          this.m_mtrPwrLimDescUnits.Controls.Add(this.m_mtrPwrLimTextBox);
          resources.ApplyResources(this.m_mtrPwrLimDescUnits, "m_mtrPwrLimDescUnits");
          this.m_mtrPwrLimDescUnits.Name = "m_mtrPwrLimDescUnits";
-         this.m_mtrPwrLimDescUnits.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 105, RADrvWizardControls.ParameterType.Programming);
+         this.m_mtrPwrLimDescUnits.ParameterID = new ZenmeTro.ParameterID(13, 105, ZenmeTro.ParameterType.RealParameter);
          // 
          // m_mtrPwrLimTextBox
          // 
@@ -226,9 +226,9 @@ namespace RegenConverterWizard
          resources.ApplyResources(this.m_mtrPwrLimTextBox, "m_mtrPwrLimTextBox");
          this.m_mtrPwrLimTextBox.Name = "m_mtrPwrLimTextBox";
          this.m_mtrPwrLimTextBox.OverrideParameterBounds = false;
-         this.m_mtrPwrLimTextBox.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 105, RADrvWizardControls.ParameterType.Programming);
+         this.m_mtrPwrLimTextBox.ParameterID = new ZenmeTro.ParameterID(13, 105, ZenmeTro.ParameterType.RealParameter);
          this.m_mtrPwrLimTextBox.ParameterNumber = 105;
-         this.m_mtrPwrLimTextBox.PortNumber = RADrvWizardControls.Port.I1;
+         this.m_mtrPwrLimTextBox.PortNumber = 13;
          this.m_mtrPwrLimTextBox.UserEngMaxValue = "0";
          this.m_mtrPwrLimTextBox.UserEngMinValue = "0";
          this.m_mtrPwrLimTextBox.UserInternalMaxValue = 0;
@@ -239,7 +239,7 @@ namespace RegenConverterWizard
          this.m_conDCBusCapDescUnits.Controls.Add(this.m_conDCBusCapTextBox);
          resources.ApplyResources(this.m_conDCBusCapDescUnits, "m_conDCBusCapDescUnits");
          this.m_conDCBusCapDescUnits.Name = "m_conDCBusCapDescUnits";
-         this.m_conDCBusCapDescUnits.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 52, RADrvWizardControls.ParameterType.Programming);
+         this.m_conDCBusCapDescUnits.ParameterID = new ZenmeTro.ParameterID(13, 52, ZenmeTro.ParameterType.RealParameter);
          // 
          // m_conDCBusCapTextBox
          // 
@@ -247,9 +247,9 @@ namespace RegenConverterWizard
          resources.ApplyResources(this.m_conDCBusCapTextBox, "m_conDCBusCapTextBox");
          this.m_conDCBusCapTextBox.Name = "m_conDCBusCapTextBox";
          this.m_conDCBusCapTextBox.OverrideParameterBounds = false;
-         this.m_conDCBusCapTextBox.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 52, RADrvWizardControls.ParameterType.Programming);
+         this.m_conDCBusCapTextBox.ParameterID = new ZenmeTro.ParameterID(13, 52, ZenmeTro.ParameterType.RealParameter);
          this.m_conDCBusCapTextBox.ParameterNumber = 52;
-         this.m_conDCBusCapTextBox.PortNumber = RADrvWizardControls.Port.I1;
+         this.m_conDCBusCapTextBox.PortNumber = 13;
          this.m_conDCBusCapTextBox.UserEngMaxValue = "0";
          this.m_conDCBusCapTextBox.UserEngMinValue = "0";
          this.m_conDCBusCapTextBox.UserInternalMaxValue = 0;
@@ -260,7 +260,7 @@ namespace RegenConverterWizard
          this.m_distTransImpDescUnits.Controls.Add(this.m_distTransImpTextBox);
          resources.ApplyResources(this.m_distTransImpDescUnits, "m_distTransImpDescUnits");
          this.m_distTransImpDescUnits.Name = "m_distTransImpDescUnits";
-         this.m_distTransImpDescUnits.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 34, RADrvWizardControls.ParameterType.Programming);
+         this.m_distTransImpDescUnits.ParameterID = new ZenmeTro.ParameterID(13, 34, ZenmeTro.ParameterType.RealParameter);
          // 
          // m_distTransImpTextBox
          // 
@@ -268,9 +268,9 @@ namespace RegenConverterWizard
          resources.ApplyResources(this.m_distTransImpTextBox, "m_distTransImpTextBox");
          this.m_distTransImpTextBox.Name = "m_distTransImpTextBox";
          this.m_distTransImpTextBox.OverrideParameterBounds = false;
-         this.m_distTransImpTextBox.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 34, RADrvWizardControls.ParameterType.Programming);
+         this.m_distTransImpTextBox.ParameterID = new ZenmeTro.ParameterID(13, 34, ZenmeTro.ParameterType.RealParameter);
          this.m_distTransImpTextBox.ParameterNumber = 34;
-         this.m_distTransImpTextBox.PortNumber = RADrvWizardControls.Port.I1;
+         this.m_distTransImpTextBox.PortNumber = 13;
          this.m_distTransImpTextBox.UserEngMaxValue = "0";
          this.m_distTransImpTextBox.UserEngMinValue = "0";
          this.m_distTransImpTextBox.UserInternalMaxValue = 0;
@@ -281,7 +281,7 @@ namespace RegenConverterWizard
          this.m_apparentPowerDescUnits.Controls.Add(this.m_apparentPowerTextBox);
          resources.ApplyResources(this.m_apparentPowerDescUnits, "m_apparentPowerDescUnits");
          this.m_apparentPowerDescUnits.Name = "m_apparentPowerDescUnits";
-         this.m_apparentPowerDescUnits.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 32, RADrvWizardControls.ParameterType.Programming);
+         this.m_apparentPowerDescUnits.ParameterID = new ZenmeTro.ParameterID(13, 32, ZenmeTro.ParameterType.RealParameter);
          // 
          // m_apparentPowerTextBox
          // 
@@ -289,9 +289,9 @@ namespace RegenConverterWizard
          resources.ApplyResources(this.m_apparentPowerTextBox, "m_apparentPowerTextBox");
          this.m_apparentPowerTextBox.Name = "m_apparentPowerTextBox";
          this.m_apparentPowerTextBox.OverrideParameterBounds = false;
-         this.m_apparentPowerTextBox.ParameterID = new RADrvWizardControls.ParameterID(RADrvWizardControls.Port.I1, 32, RADrvWizardControls.ParameterType.Programming);
+         this.m_apparentPowerTextBox.ParameterID = new ZenmeTro.ParameterID(13, 32, ZenmeTro.ParameterType.RealParameter);
          this.m_apparentPowerTextBox.ParameterNumber = 32;
-         this.m_apparentPowerTextBox.PortNumber = RADrvWizardControls.Port.I1;
+         this.m_apparentPowerTextBox.PortNumber = 13;
          this.m_apparentPowerTextBox.UserEngMaxValue = "0";
          this.m_apparentPowerTextBox.UserEngMinValue = "0";
          this.m_apparentPowerTextBox.UserInternalMaxValue = 0;

@@ -32,7 +32,7 @@ namespace TORLELIX.Utility
            {
                // HWnd is the main window handle as an int. Callers get 0 when DTE is unavailable,
                // so 0 means "no owner window".
-               return dte.MainWindow.HWnd;
+               return (int)dte.MainWindow.HWnd;
            }
 
            return 0;

@@ -56,7 +56,7 @@ namespace LORLEVEX.Model.Core
 			return string.Format( CultureInfo.CurrentCulture, Properties.Resources.WriteValueToElement, source.Description, data.String );
 		}
 
-		public static Datum<TData> OpeningRead<TData>( [NotNull] IChangingData<TData> changing, [NotNull] TaskToken token ) 
+		public static Datum<TData> OpeningRead<TData>( [NotNull] this IChangingData<TData> changing, [NotNull] TaskToken token ) 
 		{
 			Datum<TData> data = changing.Data;
 			var readable = changing.ReadSource;

@@ -8,7 +8,7 @@ using LORLEVEX.Utilities;
 
 namespace LORLEVEX.Model.Core
 {
-    internal static class DataExtensions2
+    public static class DataExtensions2
     {
         private const string PENDING_COMMIT_TEXT_STRING = "PendingCommitText";
         private const string PENDING_COMMIT_VALUE_STRING = "PendingCommitValue";
@@ -77,7 +77,7 @@ namespace LORLEVEX.Model.Core
             }
         }
 
-        public static async Task WriteAsync<TData>(IWritableData<TData> writable, string valueString, WriteOptions options)
+        public static async Task WriteAsync<TData>(this IWritableData<TData> writable, string valueString, WriteOptions options)
         {
             Guard.ArgumentNotNull(writable, "writable");
 
@@ -103,7 +103,7 @@ namespace LORLEVEX.Model.Core
             await WriteAsync(writable, valueTry.Data, options).ConfigureAwait(false);
         }
 
-        public static async Task WriteAsync<TData>(IWritableData<TData> writable, TData value, WriteOptions options)
+        public static async Task WriteAsync<TData>(this IWritableData<TData> writable, TData value, WriteOptions options)
         {
             Guard.ArgumentNotNull(writable, "writable");
 
@@ -786,12 +786,12 @@ namespace LORLEVEX.Model.Core
             }
         }
 
-        public static Task WriteAsync<TData>(IWritableData<TData> writable, string valueString)
+        public static Task WriteAsync<TData>(this IWritableData<TData> writable, string valueString)
         {
             return WriteAsync(writable, valueString, WriteOptions.WriteGui);
         }
 
-        public static Task WriteAsync<TData>(IWritableData<TData> writable, TData value)
+        public static Task WriteAsync<TData>(this IWritableData<TData> writable, TData value)
         {
             return WriteAsync(writable, value, WriteOptions.WriteGui);
         }
@@ -866,7 +866,7 @@ namespace LORLEVEX.Model.Core
             changing.SetData(changing.Default.ChangeTime(utcTimeStamp), updater);
         }
 
-        public static String GetDataOrPendingText<T>(IChangingData<T> changing)
+        public static String GetDataOrPendingText<T>(this IChangingData<T> changing)
         {
             var pendingCommitText = GetPendingCommitText(changing);
             // Pending text wins; otherwise a pending value is formatted as it would display, else

@@ -27,6 +27,7 @@ namespace LORLEVEX.Model.Core
         Undefined = 0,
         CIP = 1,
         RaStandardDrive = 3,
+        DraroVio = RaStandardDrive,
         RAXml = 4
     }
 
@@ -70,6 +71,8 @@ namespace LORLEVEX.Model.Core
         AllLiveData = AllConfig | VolatileData,
         // The name/description add-in keeps its data with the configuration metadata.
         StaticData = ConfigMetadata,
+        // The language store of the standard drives keeps its records with the database records.
+        DeviceLanguage = Database,
         Database = 1 << 8,
         CustomDatabase = 1 << 12,
         AllData = AllLiveData | Database | CustomDatabase

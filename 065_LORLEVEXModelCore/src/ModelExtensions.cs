@@ -70,7 +70,7 @@ namespace LORLEVEX.Model.Core
         /// This uploads both any config and actual values currently in the cache on the device and compares those
         /// values to the NVS config and Extended Data values cached in the local module config and actual datas.
         /// </summary>
-        public static bool IsConfigDifferentThanActual(TaskToken token, IModule module)
+        public static bool IsConfigDifferentThanActual(this TaskToken token, IModule module)
         {
             return IsConfigDifferentThanActual(token, module, module);
         }

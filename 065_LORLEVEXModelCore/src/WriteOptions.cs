@@ -8,7 +8,7 @@ namespace LORLEVEX.Model.Core
     /// Specifies how WriteData should operate. Also used in NativeSetData.
     /// </summary>
     [Flags]
-    internal enum WriteOptions : uint
+    public enum WriteOptions : uint
     {
         /// <summary>
         /// Only for StopOffline: No options apply.

@@ -69,7 +69,13 @@ namespace LORLEVEX.Utilities.CIP
 		/// <summary>Engineering Unit</summary>
 		ENGUNIT = 0xDD,
 		/// <summary>2 byte length indicator followed by 1 byte per character with the character set at the end of the string</summary>
-		STRINGI = 0xDE
+		STRINGI = 0xDE,
+
+		// The bit-string types under the names that the drive models use.
+		Bits8 = BYTE,
+		Bits16 = WORD,
+		Bits32 = DWORD,
+		Bits64 = LWORD
 	}
 
 	/// <summary>

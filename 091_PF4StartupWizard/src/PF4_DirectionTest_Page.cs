@@ -10,7 +10,7 @@ using ZenmeTro;
 using RADrvWizardControls;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using PF4StartupWizard.My.Resources;
+using global::PF4StartupWizard.My.Resources;
 
 namespace PF4StartupWizard{
     public class PF4_DirectionTest_Page : WizardPage {
@@ -579,7 +579,7 @@ namespace PF4StartupWizard{
             this.speedReferenceComboBox.HideReserved = true;
             this.speedReferenceComboBox.KeepFocusWhenInvalid = false;
             this.speedReferenceComboBox.Name = "speedReferenceComboBox";
-            this.speedReferenceComboBox.ParameterID = new ParameterID(0, 38, ParameterType.eComboBox);
+            this.speedReferenceComboBox.ParameterID = new ParameterID(0, 38, ParameterType.RealParameter);
             this.speedReferenceComboBox.ParameterNumber = 38;
             this.speedReferenceComboBox.PortNumber = 0;
             this.speedReferenceComboBox.SelectedEnum = -1;
@@ -640,7 +640,7 @@ namespace PF4StartupWizard{
             resources.ApplyResources(this.jogRefTextBox, "jogRefTextBox");
             this.jogRefTextBox.Name = "jogRefTextBox";
             this.jogRefTextBox.OverrideParameterBounds = false;
-            this.jogRefTextBox.ParameterID = new ParameterID(0, 78, ParameterType.eComboBox);
+            this.jogRefTextBox.ParameterID = new ParameterID(0, 78, ParameterType.RealParameter);
             this.jogRefTextBox.ParameterNumber = 78;
             this.jogRefTextBox.PortNumber = 0;
             this.jogRefTextBox.UserEngMaxValue = "0";
@@ -688,7 +688,7 @@ namespace PF4StartupWizard{
             // driveControl
             // 
             this.driveControl.BackColor = System.Drawing.SystemColors.ControlText;
-            this.driveControl.DriveLogicCommand = DeviceControlCommands.eIdle;
+            this.driveControl.DriveLogicCommand = Command_PF4.None;
             resources.ApplyResources(this.driveControl, "driveControl");
             this.driveControl.Name = "driveControl";
             // 
@@ -962,7 +962,7 @@ namespace PF4StartupWizard{
 			Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 			// A stop with zero reference is issued before the control thread is stopped, so the
 			// last command sent is a stop.
-			driveControl.DriveLogicCommand = DeviceControlCommands.eStop;
+			driveControl.DriveLogicCommand = Command_PF4.Stop;
 			driveControl.DriveReference = 0;
 			driveControl.StopDriveControl();
 			// After a cancel, the controls are left untouched because the page is being torn down.
@@ -1054,7 +1054,7 @@ namespace PF4StartupWizard{
 			}
 
 			driveControl.SetDriveReferenceText(referenceTextBox.Text);  //make sure we catch any changes
-			driveControl.DriveLogicCommand = DeviceControlCommands.eRun;
+			driveControl.DriveLogicCommand = Command_PF4.Start;
 			noRadioButton.Enabled = true;
 			yesRadioButton.Enabled = true;
 			motorDirectionQuestionLabel.Enabled = true;
@@ -1064,16 +1064,16 @@ namespace PF4StartupWizard{
 		protected void startBtn_MouseUp(System.Object sender, System.Windows.Forms.MouseEventArgs e) {
 			// Releasing start returns the logic command to idle. The drive is stopped only by the
 			// stop button or by leaving the page.
-			driveControl.DriveLogicCommand = DeviceControlCommands.eIdle;
+			driveControl.DriveLogicCommand = Command_PF4.None;
 		}//startBtn_MouseUp
 
 		protected void stopBtn_MouseDown(System.Object sender, System.Windows.Forms.MouseEventArgs e) {
 			// Stop also clears faults, so a tripped drive can be restarted from this page.
-			driveControl.DriveLogicCommand = DeviceControlCommands.eStop | DeviceControlCommands.eClearFaults;
+			driveControl.DriveLogicCommand = Command_PF4.Stop | Command_PF4.ClearFault;
 		}//stopBtn_MouseDown
 
 		protected void stopBtn_MouseUp(System.Object sender, System.Windows.Forms.MouseEventArgs e) {
-			driveControl.DriveLogicCommand = DeviceControlCommands.eIdle;
+			driveControl.DriveLogicCommand = Command_PF4.None;
 			currentlyStopping = true;
 		}//stopBtn_MouseUp
 
@@ -1090,14 +1090,14 @@ namespace PF4StartupWizard{
 
 				needToWriteParameters = false;
 			}
-			driveControl.DriveLogicCommand = DeviceControlCommands.eJog;
+			driveControl.DriveLogicCommand = Command_PF4.Jog;
 			noRadioButton.Enabled = true;
 			yesRadioButton.Enabled = true;
 			motorDirectionQuestionLabel.Enabled = true;
 		}//jogBtn_MouseDown
 
 		protected void jogBtn_MouseUp(System.Object sender, System.Windows.Forms.MouseEventArgs e) {
-			driveControl.DriveLogicCommand = DeviceControlCommands.eIdle;
+			driveControl.DriveLogicCommand = Command_PF4.None;
 			currentlyStopping = true;
 		}//jogBtn_MouseUp
 

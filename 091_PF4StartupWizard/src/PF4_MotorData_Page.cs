@@ -381,7 +381,7 @@ namespace PF4StartupWizard
                 // value of parameter is greater than new maximum
                 if ((Convert.ToDouble((this.Wizard.GetCachedParameter(this.portNumber, myTextBox.ParameterNumber)).piEng.strEngValue) > Convert.ToDouble(newMax)))
                 {
-                    this.Wizard.WizardInfoProvider.SetError(myTextBox, string.Format(PF4StartupWizard.My.Resources.PF4_MotorData_Page2.NewMaxChange, (this.Wizard.GetCachedParameter(this.portNumber, myTextBox.ParameterNumber)).piEng.strEngValue, newMax));
+                    this.Wizard.WizardInfoProvider.SetError(myTextBox, string.Format(global::PF4StartupWizard.My.Resources.PF4_MotorData_Page2.NewMaxChange, (this.Wizard.GetCachedParameter(this.portNumber, myTextBox.ParameterNumber)).piEng.strEngValue, newMax));
                     // The text box, the cached parameter and the error message are all updated
                     // together so the displayed, stored and reported values agree after clamping.
                     myTextBox.Text = newMax;
@@ -390,7 +390,7 @@ namespace PF4StartupWizard
                 // value of parameter is less than new minimum
                 else if (Convert.ToDouble((this.Wizard.GetCachedParameter(this.portNumber, myTextBox.ParameterNumber)).piEng.strEngValue) < Convert.ToDouble(newMin))
                 {
-                    this.Wizard.WizardInfoProvider.SetError(myTextBox, string.Format(PF4StartupWizard.My.Resources.PF4_MotorData_Page2.NewMinChange, (this.Wizard.GetCachedParameter(this.portNumber, myTextBox.ParameterNumber)).piEng.strEngValue, newMin));
+                    this.Wizard.WizardInfoProvider.SetError(myTextBox, string.Format(global::PF4StartupWizard.My.Resources.PF4_MotorData_Page2.NewMinChange, (this.Wizard.GetCachedParameter(this.portNumber, myTextBox.ParameterNumber)).piEng.strEngValue, newMin));
                     myTextBox.Text = newMin;
                     this.Wizard.SetCachedParameter(this.portNumber, myTextBox.ParameterNumber, newMin);
                 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using RADrvWizardControls;
-using RADrv;
+using ZenmeTro;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System.Globalization;
@@ -185,14 +185,14 @@ namespace PF4StartupWizard
 
 		public virtual void scurveTextBox_TextChanged(object sender, EventArgs e)
 		{
-			if (Strings.Compare(scurveTextBox.Text, string.Empty, CompareMethod.Binary) != 0 & scurveTextBox.IsValid()) {
+			if (Strings.StrComp(scurveTextBox.Text, string.Empty, CompareMethod.Binary) != 0 & scurveTextBox.IsValid()) {
 
 				bool modeLinear = true;
 
 				for (int i = 0; i <= scurveTextBox.Text.Length - 1; i++) {
 					// The S-curve counts as linear only when every character is "0" or the decimal
 					// separator, so "0", "0.0" and "00" all show the straight ramp picture.
-					if (!(Strings.Compare(Conversions.ToString(scurveTextBox.Text[i]), "0", CompareMethod.Binary) == 0 | Strings.Compare(Conversions.ToString(scurveTextBox.Text[i]), NumberFormatInfo.CurrentInfo.NumberDecimalSeparator, CompareMethod.Binary) == 0)) {
+					if (!(Strings.StrComp(Conversions.ToString(scurveTextBox.Text[i]), "0", CompareMethod.Binary) == 0 | Strings.StrComp(Conversions.ToString(scurveTextBox.Text[i]), NumberFormatInfo.CurrentInfo.NumberDecimalSeparator, CompareMethod.Binary) == 0)) {
 						modeLinear = false;
 					}
 				}

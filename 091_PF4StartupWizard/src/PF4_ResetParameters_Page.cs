@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using System.Collections;
-using PF4StartupWizard.My.Resources;
+using global::PF4StartupWizard.My.Resources;
 
 namespace PF4StartupWizard
 {

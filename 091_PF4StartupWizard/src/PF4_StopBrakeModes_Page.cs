@@ -1,6 +1,6 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using RADrvErrors;
+using ZenmeTro;
 using RADrvWizardControls;
 using System;
 using System.ComponentModel;
@@ -8,8 +8,8 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using PF4StartupWizard.My;
-using PF4StartupWizard.My.Resources;
-using RBMLib;
+using global::PF4StartupWizard.My.Resources;
+using ZenmeTro;
 namespace PF4StartupWizard
 {
     [DesignerGenerated()]
@@ -64,7 +64,7 @@ namespace PF4StartupWizard
             resources.ApplyResources(dcbraketimeTextBox, "dcbraketimeTextBox");
             dcbraketimeTextBox.Name = "dcbraketimeTextBox";
             dcbraketimeTextBox.OverrideParameterBounds = false;
-            dcbraketimeTextBox.ParameterID = new RBMLib.ParameterID(0, 80, RBMLib.ParameterType.intType);
+            dcbraketimeTextBox.ParameterID = new ZenmeTro.ParameterID(0, 80, ZenmeTro.ParameterType.RealParameter);
             dcbraketimeTextBox.ParameterNumber = 80;
             dcbraketimeTextBox.PortNumber = 0;
             dcbraketimeTextBox.UserEngMaxValue = "0";
@@ -77,7 +77,7 @@ namespace PF4StartupWizard
             dbresistorSelComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(dbresistorSelComboBox, "dbresistorSelComboBox");
             dbresistorSelComboBox.Name = "dbresistorSelComboBox";
-            dbresistorSelComboBox.ParameterID = new RBMLib.ParameterID(0, 82, RBMLib.ParameterType.intType);
+            dbresistorSelComboBox.ParameterID = new ZenmeTro.ParameterID(0, 82, ZenmeTro.ParameterType.RealParameter);
             dbresistorSelComboBox.ParameterNumber = 82;
             dbresistorSelComboBox.PortNumber = 0;
             dbresistorSelComboBox.SelectedEnum = -1;
@@ -85,7 +85,7 @@ namespace PF4StartupWizard
             resources.ApplyResources(dcbrakelevelTextBox, "dcbrakelevelTextBox");
             dcbrakelevelTextBox.Name = "dcbrakelevelTextBox";
             dcbrakelevelTextBox.OverrideParameterBounds = false;
-            dcbrakelevelTextBox.ParameterID = new RBMLib.ParameterID(0, 81, RBMLib.ParameterType.intType);
+            dcbrakelevelTextBox.ParameterID = new ZenmeTro.ParameterID(0, 81, ZenmeTro.ParameterType.RealParameter);
             dcbrakelevelTextBox.ParameterNumber = 81;
             dcbrakelevelTextBox.PortNumber = 0;
             dcbrakelevelTextBox.UserEngMaxValue = "0";
@@ -98,7 +98,7 @@ namespace PF4StartupWizard
             stopmodeComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(stopmodeComboBox, "stopmodeComboBox");
             stopmodeComboBox.Name = "stopmodeComboBox";
-            stopmodeComboBox.ParameterID = new RBMLib.ParameterID(0, 37, RBMLib.ParameterType.intType);
+            stopmodeComboBox.ParameterID = new ZenmeTro.ParameterID(0, 37, ZenmeTro.ParameterType.RealParameter);
             stopmodeComboBox.ParameterNumber = 37;
             stopmodeComboBox.PortNumber = 0;
             stopmodeComboBox.SelectedEnum = -1;
@@ -534,5 +534,16 @@ namespace PF4StartupWizard
         {
             StopModeChoice();
         }
+    }
+}
+
+namespace PF4StartupWizard
+{
+    /// <summary>The DC-brake choices of P37 [Stop Mode] that use the DC brake level and time.</summary>
+    public enum StopModes
+    {
+        DCBrakeWithTime = 2,
+        DCBrakeWithLimitedTime = 3,
+        DCBrakeContinuous = 6
     }
 }

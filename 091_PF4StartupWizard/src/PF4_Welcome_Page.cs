@@ -1,6 +1,6 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using RADrvErrors;
+using ZenmeTro;
 using RADrvWizardControls;
 using System;
 using System.ComponentModel;
@@ -9,8 +9,8 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using PF4StartupWizard.My;
-using PF4StartupWizard.My.Resources;
-using RBMLib;
+using global::PF4StartupWizard.My.Resources;
+using ZenmeTro;
 namespace PF4StartupWizard
 {
     [DesignerGenerated()]

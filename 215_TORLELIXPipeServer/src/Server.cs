@@ -123,7 +123,7 @@ namespace TORLELIX.PipeServer
     public bool SetPathAndConnect(string cipPath)
     {
       bool bFlag = true;
-      ConnStatus = ConnectionStatus.ClosedManually;
+      ConnStatus = ConnectionStatus.Closed;
       if (cipPath != null && cipPath.Length > 0)
       {
         if (CommDriver != null)
@@ -327,19 +327,19 @@ namespace TORLELIX.PipeServer
           Logger.Info("ConnectionStatus.Established");
           this.KeepAlive.Start();
           break;
-        case ConnectionStatus.ClosedManually:
+        case ConnectionStatus.Closed:
           bRaiseConnectionClosed = true;
           Logger.Info("ConnectionStatus.ClosedManually");
           break;
-        case ConnectionStatus.ClosedWithError:
+        case ConnectionStatus.Error:
           bRaiseConnectionClosed = true;
           Logger.Error("ConnectionStatus.ClosedWithError");
           break;
-        case ConnectionStatus.CreationFailed:
+        case ConnectionStatus.Failed:
           bRaiseConnectionClosed = true;
           Logger.Error("ConnectionStatus.CreationFailed");
           break;
-        case ConnectionStatus.ClosedByTimeout:
+        case ConnectionStatus.Timeout:
           bRaiseConnectionClosed = true;
           Logger.Info("ConnectionStatus.ClosedByTimeout");
           break;

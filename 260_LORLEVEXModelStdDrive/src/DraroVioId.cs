@@ -169,7 +169,7 @@ namespace LORLEVEX.Model.StdDrive
             string str;
             switch (brandCode)
             {
-                case DraroVioBrandCode.AB: str = Properties.Resources.VendorName_AllenBradley; break;
+                case DraroVioBrandCode.AB: str = Properties.Resources.VendorName_MileDex; break;
                 case DraroVioBrandCode.Reliance: str = Properties.Resources.VendorName_Reliance; break;
                 case DraroVioBrandCode.VTAC: str = Properties.Resources.VendorName_VTAC; break;
                 case DraroVioBrandCode.OEMAX: str = Properties.Resources.VendorName_OEMAX; break;

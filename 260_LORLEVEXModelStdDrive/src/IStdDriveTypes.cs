@@ -22,7 +22,9 @@ namespace LORLEVEX.Model.StdDrive
 
         OEMAX = 4,
 
-        SprecherAndSchuh = 5
+        SprecherAndSchuh = 5,
+
+        Quavedex_Alvotra = AB
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using SELDALOR.MSP.XamlConfig.Base;
 using SELDALOR.MSP.XamlConfig.ViewModel;
-using SELDALOR.UIHelper;
+using ModuleProfileToolBase;
 
 namespace SELDALOR.MSP.XamlConfig
 {
@@ -121,7 +121,7 @@ namespace SELDALOR.MSP.XamlConfig
                 return;
             }
 
-            // Types with no mask, such as String or Boolean, get MaskType.None.
+            // Types with no mask, such as String or Boolean, get MaskType.Any.
             var maskType = GetMaskType(dataSource.DataTypeCode);
             textBox.SetValue(CCWMaskTextBox.MaskProperty, maskType);
         }
@@ -157,7 +157,7 @@ namespace SELDALOR.MSP.XamlConfig
 
         private static MaskType GetMaskType(TypeCode typeCode)
         {
-            var result = MaskType.None;
+            var result = MaskType.Any;
             switch (typeCode)
             {
                 case TypeCode.SByte:
@@ -167,16 +167,16 @@ namespace SELDALOR.MSP.XamlConfig
                     result = MaskType.Byte;
                     break;
                 case TypeCode.Int16:
-                    result = MaskType.Int16;
+                    result = MaskType.Short;
                     break;
                 case TypeCode.UInt16:
-                    result = MaskType.UInt16;
+                    result = MaskType.UShort;
                     break;
                 case TypeCode.Int32:
-                    result = MaskType.Int32;
+                    result = MaskType.Integer;
                     break;
                 case TypeCode.UInt32:
-                    result = MaskType.UInt32;
+                    result = MaskType.UInt;
                     break;
                 case TypeCode.Int64:
                     result = MaskType.Int64;

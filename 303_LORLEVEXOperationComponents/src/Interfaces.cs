@@ -1,8 +1,8 @@
-using LORLEVEX.Data;
+
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model;
 using LORLEVEX.Model.Core.UseComm;
-using LORLEVEX.Model.Standard;
+
 using LORLEVEX.Utilities;
 using System;
 using System.Collections.Generic;
@@ -13,7 +13,7 @@ using System.Windows.Forms;
 using LORLEVEX.OperationComponents.GenericWorkflowClasses;
 using System.Windows.Input;
 using LORLEVEX.OperationComponents.Classes;
-using LORLEVEX.OperationComponents.Presenter;
+
 using System.Xml;
 using LORLEVEX.Framework.API.Objects;
 

@@ -12,7 +12,7 @@ namespace LORLEVEX.OperationComponents
         /// full block and the presentation to none.
         /// </summary>
         public OnlineGenericWorkflow(OperationAttributes name, bool canRun, IWorkflowSubroutine subroutine, IWorkflowConfiguration workflowManager,
-            Model.Core.BlockingType blockingRegion = Model.Core.BlockingType.FullBlock, GenericPresentationBuilder presentation = null)
+            BlockingType blockingRegion = BlockingType.FullBlock, GenericPresentationBuilder presentation = null)
             : base(name, canRun, subroutine, workflowManager, blockingRegion, presentation)
         {
         }

@@ -1,7 +1,7 @@
-using LORLEVEX.Application;
+
 using LORLEVEX.Comm;
-using LORLEVEX.Framework.Model;
-using LORLEVEX.Framework.Navigation;
+
+
 using LORLEVEX.Utilities;
 using System;
 using System.ComponentModel;

@@ -2,21 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
-using LORLEVEX.Data;
-using LORLEVEX.Model.Standard;
+
+
 using LORLEVEX.Utilities;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.UseComm;
-using LORLEVEX.Model.ChangeTracking;
+
 using LORLEVEX.OperationComponents.GenericWorkflowClasses;
 using LORLEVEX.Model;
-using LORLEVEX.OperationComponents.Compare;
-using LORLEVEX.OperationComponents.Presenter;
+
+
 using LORLEVEX.OperationComponents.Classes;
-using LORLEVEX.Netlinx.Core.Exceptions;
-using LORLEVEX.Utilities.Log;
-using LORLEVEX.Netlinx.Common.Utilities;
-using static LORLEVEX.Model.Core.IComIdentity;
+
+
+
+
 using System.Collections;
 
 namespace LORLEVEX.OperationComponents

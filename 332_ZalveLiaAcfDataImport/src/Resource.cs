@@ -3,8 +3,8 @@ namespace ZalveLia.Acf.DataImport
     using System.Text;
 
     /// <summary>
-    /// The data-import port's default log configuration, written to DataImportLogConfig.xml
-    /// the first time the port starts.
+    /// The data-import port's default log configuration, written beside the other log
+    /// configurations the first time the main port starts.
     /// </summary>
     internal static class Resource
     {

@@ -103,10 +103,10 @@ namespace RADrvWizardControls
 
         /// <summary>Writes a value to the drive now, through the cache. The drive checks it; when
         /// the drive refuses it, the cache reads the drive's value back.</summary>
-        public WriteResult WriteInternalValueToParameter(int value, int number, int port, bool showErrors = false)
+        public WriteResult WriteInternalValueToParameter(long value, int number, int port, bool showErrors = false)
         {
             CachedParameter cp = GetCachedParameter(port, number);
-            cp.SetInternalValue(value);
+            cp.SetInternalValue(unchecked((int)value));
             WriteResult result = WriteCached(cp, true);
             if (result.HasMajorErrors) cp.Refresh();
             return Report(result, showErrors);

@@ -105,6 +105,38 @@ namespace RADrvWizardControls
             return b;
         }
 
+        /// <summary>Shows or hides the tree of pages.</summary>
+        public bool ShowNavigationTree
+        {
+            get { return !WizardsplitContainer.Panel1Collapsed; }
+            set { WizardsplitContainer.Panel1Collapsed = !value; }
+        }
+
+        private string titleWithoutPage;
+
+        /// <summary>Adds "(Page n of m)" to the form's title.</summary>
+        public bool ShowPageOfInTitle
+        {
+            get { return titleWithoutPage != null; }
+            set
+            {
+                if (value == ShowPageOfInTitle) return;
+                if (value) titleWithoutPage = Text;
+                else
+                {
+                    Text = titleWithoutPage;
+                    titleWithoutPage = null;
+                }
+                UpdateTitle();
+            }
+        }
+
+        private void UpdateTitle()
+        {
+            if (titleWithoutPage != null && current >= 0)
+                Text = string.Format("{0} (Page {1} of {2})", titleWithoutPage, current + 1, pages.Count);
+        }
+
         public IList<WizardPage> Pages
         {
             get { return pages.AsReadOnly(); }
@@ -182,9 +214,16 @@ namespace RADrvWizardControls
             page.BringToFront();
             page.OnPageShow();
             if (wizNavTreeView.SelectedNode != wizNavTreeView.Nodes[index]) wizNavTreeView.SelectedNode = wizNavTreeView.Nodes[index];
-            backButton.Enabled = index > 0;
-            nextButton.Enabled = index < pages.Count - 1;
+            SetActiveButtons();
+            UpdateTitle();
             return true;
+        }
+
+        /// <summary>Back is enabled after the first page, Next before the last.</summary>
+        public virtual void SetActiveButtons()
+        {
+            backButton.Enabled = current > 0;
+            nextButton.Enabled = current < pages.Count - 1;
         }
 
         public void RefreshPages()

@@ -29,6 +29,13 @@ namespace RADrvWizardControls
             }
         }
 
+        /// <summary>The name the pages built on the earlier form use for Wizard.</summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        protected TreeWizardForm wizardForm
+        {
+            get { return wizard; }
+        }
+
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public DeviceAccess DeviceAccessObj
         {
@@ -95,6 +102,14 @@ namespace RADrvWizardControls
                 pc.LoadFromCache();
             foreach (Control c in AllControls(this))
                 if (c is ParameterDescUnits) ((ParameterDescUnits)c).ShowUnits();
+        }
+
+        /// <summary>Reads the page's parameters from the drive again and refills its controls;
+        /// edits not yet written are dropped.</summary>
+        public void RefreshPageParameters()
+        {
+            foreach (CachedParameter cp in PageParameters()) cp.Refresh();
+            InitializePageParameters();
         }
 
         private static IEnumerable<Control> AllControls(Control parent)

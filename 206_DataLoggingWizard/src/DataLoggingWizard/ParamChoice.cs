@@ -13,6 +13,8 @@ using System.Xml;
 using System.ComponentModel.Design;
 using System.Runtime.Versioning;
 using System.IO;
+using ZenmeTro;
+using RADrvWizardControls;
 
 namespace DataLoggingWizard
 {
@@ -83,7 +85,7 @@ namespace DataLoggingWizard
       if (0 != this.DeviceAccessObj.GetPortValue(out primaryPortNumber))
         primaryPortNumber = 0;
 
-      parameterSelector1.SelectedParameter = new ParameterID(primaryPortNumber, 1, ParameterType.parameter);
+      parameterSelector1.SelectedParameter = new ParameterID(primaryPortNumber, 1, ParameterType.RealParameter);
 
       PositionCopyButtons();
       base.OnLoad(e);
@@ -839,7 +841,7 @@ namespace DataLoggingWizard
     {
       base.OnPageShow();
       if (parameterSelector1.SelectedParameter == null)
-        parameterSelector1.SelectedParameter = new ParameterID(portNumber, 1, ParameterType.parameter);
+        parameterSelector1.SelectedParameter = new ParameterID(portNumber, 1, ParameterType.RealParameter);
       else
         parameterSelector1.SelectedParameter = parameterSelector1.SelectedParameter; //This forces a recheck for drag coloring.
     }

@@ -32,7 +32,7 @@ namespace LORLEVEX.Model.StdDrive.Node
             {
                 // Only service 99 is gated by CanWrite; every other DPI service goes straight to
                 // the connection.
-                Result canWriteResult = Node.CanWrite();
+                Result canWriteResult = Node.CanWrite(null);
                 if (!canWriteResult.IsSuccess())
                 {
                     // A refused write never reaches the drive: the caller gets a response carrying

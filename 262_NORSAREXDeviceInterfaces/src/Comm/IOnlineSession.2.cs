@@ -1,12 +1,7 @@
 using System;
 using NORSAREX.Device.Interfaces.CIPDef;
 using LORLEVEX.Comm;
-using LORLEVEX.Comm.RSLinx;
 using LORLEVEX.Utilities.Message;
-using IdentityObject = NORSAREX.Device.Interfaces.CIPDef.IdentityObject;
-using LightCurtainClassObject = NORSAREX.Device.Interfaces.CIPDef.LightCurtainClassObject;
-using LightCurtainObject = NORSAREX.Device.Interfaces.CIPDef.LightCurtainObject;
-using SystemInfoObject = NORSAREX.Device.Interfaces.CIPDef.SystemInfoObject;
 
 namespace NORSAREX.Device.Interfaces.Comm
 {

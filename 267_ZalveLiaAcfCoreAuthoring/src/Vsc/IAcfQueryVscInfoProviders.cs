@@ -5,7 +5,7 @@ namespace ZalveLia.Acf.Core.Authoring.Vsc
     /// <summary>
     /// Finds the parts that tell which files under source control hold a part.
     /// </summary>
-    public interface IAcfQueryVscInfoProviders
+    public interface IAcfQueryVscInfoProviders : IAcfPart
     {
         IEnumerable<IAcfVscInfoProvider> QueryVscInfoProviders(IAcfPart part, bool isQueryingDescendants);
     }

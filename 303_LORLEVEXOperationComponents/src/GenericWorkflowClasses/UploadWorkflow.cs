@@ -1,4 +1,4 @@
-using LORLEVEX.OperationComponents.Compare;
+
 using LORLEVEX.Utilities;
 
 namespace LORLEVEX.OperationComponents.GenericWorkflowClasses

@@ -6,5 +6,9 @@ namespace ZalveLia.Acf.DataImport.FilePersistence
     /// </summary>
     public abstract class AcfFilePersistencePort : AcfFileSystemPort
     {
+        protected AcfFilePersistencePort(System.IServiceProvider provider)
+            : base(provider)
+        {
+        }
     }
 }

@@ -11,10 +11,10 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
 
     /// <summary>
     /// The items of a project as the shell handles them: documents (open, reopen, add), deletes,
-    /// drops onto nodes and the start of a debug session. Each step asks a virtual hook that the
-    /// concrete project overrides; by default items are neither added, deleted nor dropped.
+    /// drags from and drops onto nodes and the start of a debug session. Each step asks a virtual hook that the
+    /// concrete project overrides; by default items are neither added, deleted, dragged nor dropped.
     /// </summary>
-    public abstract partial class ProjectManager : IVsProject3, IVsHierarchyDeleteHandler, IVsHierarchyDropDataTarget
+    public abstract partial class ProjectManager : IVsProject3, IVsHierarchyDeleteHandler, IVsHierarchyDropDataTarget, IVsHierarchyDropDataSource2
     {
         private IOleDataObject _dragData;
 
@@ -220,6 +220,46 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
 
         #endregion
 
+        #region IVsHierarchyDropDataSource2
+
+        /// <summary>Starts a drag of the selected nodes when the project fills data for them.</summary>
+        public int GetDropInfo(out uint pdwOKEffects, out IOleDataObject ppDataObject, out IDropSource ppDropSource)
+        {
+            pdwOKEffects = 0;
+            ppDataObject = null;
+            ppDropSource = null;
+            IList<HierarchyNode> nodes = GetSelectedNodes();
+            DataObject data = new DataObject();
+            if (nodes.Count == 0 || !GetDropDataObjectInfo(data, nodes))
+            {
+                return VSConstants.E_NOTIMPL;
+            }
+            const uint copyOrMove = 1 | 2;
+            pdwOKEffects = copyOrMove;
+            ppDataObject = new OleDataObject(data);
+            return VSConstants.S_OK;
+        }
+
+        public int OnDropNotify(int fDropped, uint dwEffects)
+        {
+            return VSConstants.S_OK;
+        }
+
+        public int OnBeforeDropNotify(IOleDataObject o, uint dwEffect, out int pfCancelDrop)
+        {
+            pfCancelDrop = 0;
+            return VSConstants.S_OK;
+        }
+
+        #endregion
+
+        /// <summary>The data of a drag: the project's own data object when the drag started in this process.</summary>
+        private static DataObject ToDataObject(IOleDataObject data)
+        {
+            OleDataObject own = data as OleDataObject;
+            return own != null ? own.Data : new DataObject(data);
+        }
+
         #region IVsHierarchyDropDataTarget
 
         public int DragEnter(IOleDataObject pDataObject, uint grfKeyState, uint itemid, ref uint pdwEffect)
@@ -236,7 +276,7 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
                 pdwEffect = 0;
                 return VSConstants.S_OK;
             }
-            OnDragOver(new DataObject(_dragData), node, grfKeyState, ref pdwEffect);
+            OnDragOver(ToDataObject(_dragData), node, grfKeyState, ref pdwEffect);
             return VSConstants.S_OK;
         }
 
@@ -255,7 +295,7 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
                 pdwEffect = 0;
                 return VSConstants.S_OK;
             }
-            OnDragDrop(new DataObject(pDataObject), node, grfKeyState, ref pdwEffect);
+            OnDragDrop(ToDataObject(pDataObject), node, grfKeyState, ref pdwEffect);
             return VSConstants.S_OK;
         }
 

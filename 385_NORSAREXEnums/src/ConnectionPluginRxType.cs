@@ -1,0 +1,26 @@
+namespace NORSAREX.Enums
+{
+    /// <summary>Connection plug-in fitted on the receiver.</summary>
+    public enum ConnectionPluginRxType
+    {
+        OnOff = 1,
+        Blanking,
+        Muting,
+        PDA,
+        Rdx,
+        RxSsi,
+        RX84,
+        RX85,
+        RX94,
+        RX95,
+        CP_RX15_RX55,
+        DSR4_V2Rx,
+        EDMNotProtective,
+        UniversalNotProtective,
+        LA_9Z_EX_Set_Start_Dynamic_Rx,
+        LA_9Z_EX_Start_EDM_Blanking_Rx,
+        LA_9Z_EX_Start_EDM_Blanking_T3_Rx,
+        LA_9Z_EX_Start_EDM_Bypass_GPIO_Rx,
+        LA_9Z_EX_Start_EDM_Bypass_Muting_Blanking_GPIO_Rx
+    }
+}

@@ -1,0 +1,10 @@
+namespace NORSAREX.Enums
+{
+    /// <summary>Operation mode slot of a device configuration.</summary>
+    public enum OperationModesNumber
+    {
+        NotUsed,
+        First,
+        One
+    }
+}

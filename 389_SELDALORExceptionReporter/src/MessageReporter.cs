@@ -60,7 +60,16 @@ namespace SELDALOR.ExceptionReporter
 
         private static IVsOutputWindowPane GetPane(string title)
         {
-            var outputWindow = Package.GetGlobalService(typeof(SVsOutputWindow)) as IVsOutputWindow;
+            IVsOutputWindow outputWindow;
+            try
+            {
+                outputWindow = Package.GetGlobalService(typeof(SVsOutputWindow)) as IVsOutputWindow;
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+                // Outside the development environment the shell's WPF assemblies may be absent.
+                outputWindow = null;
+            }
             if (outputWindow == null)
             {
                 return null;

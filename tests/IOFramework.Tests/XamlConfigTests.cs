@@ -22,7 +22,7 @@ namespace IOFramework.Tests
 
         private const string Resources =
             "<MspPkgResource xmlns=\"XamlConfigResourceDef\" Version=\"1.0\"><Strings LCID=\"1033\">" +
-            "<String ID=\"InputFilter\">Input filter</String><String ID=\"Channel0\">Channel 0</String>" +
+            "<String ID=\"InputFilter\"><Text>Input filter</Text></String><String ID=\"Channel0\"><Text>Channel 0</Text></String>" +
             "</Strings></MspPkgResource>";
 
         // The first step of a configuration page: the package's localized texts, read through the

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Win32;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
-using NORSAREX.Globalization.Properties;
 
 namespace NORSAREX.Utilities
 {

@@ -1,7 +1,6 @@
 using ZalveLia.Acf.Aam;
 using ZalveLia.Acf.Core.Authoring;
 using NORSAREX.Base;
-using NORSAREX.Globalization.Properties;
 using NORSAREX.Logger;
 using LORLEVEX.Utilities;
 using System;

@@ -51,13 +51,13 @@ namespace NORSAREX.Dialogs
             }
             switch (_option.HeaderFooterOption)
             {
-                case HeaderFooterOption.NoHeaderFooter:
+                case HeaderFooterOption.None:
                     BtnNoHeaderFooter.IsChecked = true;
                     break;
-                case HeaderFooterOption.HeaderOnly:
+                case HeaderFooterOption.Header:
                     BtnHeader.IsChecked = true;
                     break;
-                case HeaderFooterOption.FooterOnly:
+                case HeaderFooterOption.Footer:
                     BtnFooter.IsChecked = true;
                     break;
             }
@@ -152,17 +152,17 @@ namespace NORSAREX.Dialogs
 
         private void btnNoHeaderFooter_Checked(object sender, RoutedEventArgs e)
         {
-            _option.HeaderFooterOption = HeaderFooterOption.NoHeaderFooter;
+            _option.HeaderFooterOption = HeaderFooterOption.None;
         }
 
         private void btnHeader_Checked(object sender, RoutedEventArgs e)
         {
-            _option.HeaderFooterOption = HeaderFooterOption.HeaderOnly;
+            _option.HeaderFooterOption = HeaderFooterOption.Header;
         }
 
         private void btnFooter_Checked(object sender, RoutedEventArgs e)
         {
-            _option.HeaderFooterOption = HeaderFooterOption.FooterOnly;
+            _option.HeaderFooterOption = HeaderFooterOption.Footer;
         }
 
         private void btnOK_Click(object sender, RoutedEventArgs e)

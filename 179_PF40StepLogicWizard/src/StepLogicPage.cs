@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PF40StepLogicWizard
 {
@@ -251,7 +252,7 @@ namespace PF40StepLogicWizard
 			resources.ApplyResources(this.TimeParamEdit, "TimeParamEdit");
 			this.TimeParamEdit.Name = "TimeParamEdit";
 			this.TimeParamEdit.OverrideParameterBounds = false;
-			this.TimeParamEdit.ParameterID = new ParameterID(0, 0, ParameterType.Cached);
+			this.TimeParamEdit.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.TimeParamEdit.PortNumber = 0;
 			this.TimeParamEdit.UserEngMaxValue = "0";
 			this.TimeParamEdit.UserEngMinValue = "0";
@@ -265,7 +266,7 @@ namespace PF40StepLogicWizard
 			resources.ApplyResources(this.SpeedParamEdit, "SpeedParamEdit");
 			this.SpeedParamEdit.Name = "SpeedParamEdit";
 			this.SpeedParamEdit.OverrideParameterBounds = false;
-			this.SpeedParamEdit.ParameterID = new ParameterID(0, 0, ParameterType.Cached);
+			this.SpeedParamEdit.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.SpeedParamEdit.PortNumber = 0;
 			this.SpeedParamEdit.UserEngMaxValue = "0";
 			this.SpeedParamEdit.UserEngMinValue = "0";
@@ -499,7 +500,7 @@ namespace PF40StepLogicWizard
 			resources.ApplyResources(this.StepLogicParamEdit, "StepLogicParamEdit");
 			this.StepLogicParamEdit.Name = "StepLogicParamEdit";
 			this.StepLogicParamEdit.OverrideParameterBounds = false;
-			this.StepLogicParamEdit.ParameterID = new ParameterID(0, 0, ParameterType.Cached);
+			this.StepLogicParamEdit.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.StepLogicParamEdit.PortNumber = 0;
 			this.StepLogicParamEdit.UserEngMaxValue = "0";
 			this.StepLogicParamEdit.UserEngMinValue = "0";

@@ -6,6 +6,7 @@ namespace NORSAREX.Plugin
     using NORSAREX.Base;
     using NORSAREX.Device.Interfaces;
     using NORSAREX.Device.Interfaces.CIPDef;
+    using CIPFullName = NORSAREX.Device.Interfaces.CIPFullName;
     using NORSAREX.Enums;
     using NORSAREX.Utilities;
 
@@ -664,7 +665,7 @@ namespace NORSAREX.Plugin
             var count = blankingZoneInfos.Count(b => b.BlankingType != BlankingEnum.None);
             if (count > 0)
             {
-                result = Utilities.BlankingReducedResolutionUtilities.CalculationResultingResolution(
+                result = BlankingReducedResolutionUtilities.CalculationResultingResolution(
                     resolution,
                     hasTeachBlanking,
                     hasRrmo21,
@@ -674,7 +675,7 @@ namespace NORSAREX.Plugin
             }
             else
             {
-                result = Utilities.BlankingReducedResolutionUtilities.CalculationResultingResolution(
+                result = BlankingReducedResolutionUtilities.CalculationResultingResolution(
                     resolution,
                     hasTeachBlanking,
                     hasRrmo21,

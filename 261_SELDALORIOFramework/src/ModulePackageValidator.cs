@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Xml.Linq;
 using SELDALOR.Logger;
 using SELDALOR.IOFramework.Properties;
-using TorvaZa.ConnectedComponentsWorkbench.MSP.Validation;
 
 namespace SELDALOR.IOFramework
 {

@@ -37,6 +37,9 @@ namespace SELDALOR.IOFramework
     public enum Categories
     {
         none = 0,
+        // A query keeps the modules that hold every flag asked for, so asking for no flag
+        // keeps all modules.
+        AllCategories = 0,
         output = 0x0001,
         input = 0x0002,
         digital = 0x0004,

@@ -178,10 +178,23 @@ namespace RADrvWizardControls
             return pages[index];
         }
 
+        public int PageCount
+        {
+            get { return pages.Count; }
+        }
+
         public void SetCurrentPage(WizardPage page)
         {
             GoTo(pages.IndexOf(page));
         }
+
+        public void SetCurrentPage(int index)
+        {
+            GoTo(index);
+        }
+
+        /// <summary>When set, Finish asks before finishing while some pages have not been shown.</summary>
+        public bool WarnIfStepsNotCompleted { get; set; }
 
         protected override void OnLoad(EventArgs e)
         {
@@ -271,6 +284,9 @@ namespace RADrvWizardControls
                     return;
                 }
             }
+            if (WarnIfStepsNotCompleted && pages.Exists(p => !p.WizardPageLoaded)
+                && MessageBox.Show(this, "Some pages have not been shown. Finish anyway?", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                return;
             if (ApplyChanges().HasMajorErrors) return;
             DialogResult = DialogResult.OK;
             Close();

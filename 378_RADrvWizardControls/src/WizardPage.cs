@@ -72,6 +72,19 @@ namespace RADrvWizardControls
             set { pageTitle = value; }
         }
 
+        /// <summary>The page's text in the wizard's tree (PageTitle).</summary>
+        public string TreeItemText
+        {
+            get { return PageTitle; }
+            set { PageTitle = value; }
+        }
+
+        /// <summary>The wizard's information provider, for hints beside the page's boxes.</summary>
+        protected ErrorProvider WizardInfoProvider
+        {
+            get { return wizard == null ? null : wizard.WizardInfoProvider; }
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             if (!DesignMode && wizard != null && !WizardPageLoaded)

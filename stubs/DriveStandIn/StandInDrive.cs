@@ -21,6 +21,8 @@ namespace DriveStandIn
         public int Decimals;
         /// <summary>Texts of an enumerated parameter, for the values Min, Min+1, ...</summary>
         public string[] Choices;
+        /// <summary>Above 0: a bit field, shown as this many binary digits.</summary>
+        public int BinaryDigits;
     }
 
     public class StandInDrive : DeviceAccess
@@ -98,6 +100,8 @@ namespace DriveStandIn
             int index = nParameterValue - p.Min;
             if (p.Choices != null && index >= 0 && index < p.Choices.Length)
                 strParameterEngineerValue = p.Choices[index];
+            else if (p.BinaryDigits > 0)
+                strParameterEngineerValue = Convert.ToString(nParameterValue, 2).PadLeft(p.BinaryDigits, '0');
             else
                 strParameterEngineerValue = (nParameterValue / Math.Pow(10, p.Decimals)).ToString("F" + p.Decimals, CultureInfo.CurrentCulture);
             return NoError;
@@ -116,6 +120,12 @@ namespace DriveStandIn
                     nParameterValue = p.Min + i;
                     return NoError;
                 }
+            }
+            if (p.BinaryDigits > 0)
+            {
+                try { nParameterValue = Convert.ToInt32(strParameterEngineerValue.Trim(), 2); }
+                catch (FormatException) { return GeneralError; }
+                return NoError;
             }
             double eng;
             if (!double.TryParse(strParameterEngineerValue, NumberStyles.Float, CultureInfo.CurrentCulture, out eng)) return GeneralError;

@@ -176,7 +176,7 @@ namespace RSLinx
                 }
 
                 byte[] reply;
-                byte status = CipIdentity.Answer(device, svc_code, request, 1, out reply);
+                byte status = CipIdentity.Answer(device, svc_code, request, 0, out reply);
                 WriteReply(dst_buf, dst_size, reply);
                 WriteReply(ext_buf, ext_size, new byte[0]);
                 Callback(callbackPointer, callback_param, status == 0 ? Success : 0x400u + status);

@@ -24,7 +24,7 @@ namespace WizardHostExample
         {
             string dll = args.Length > 0 ? args[0] : "PF525StartupWizard.dll";
             string script = args.Length > 1 ? args[1] : null;
-            StandInDrive drive = dll.StartsWith("PF700H") ? CreatePowerFlex700H() : CreatePowerFlex525();
+            StandInDrive drive = dll.StartsWith("PF700H") ? CreatePowerFlex700H() : dll.StartsWith("PF40StepLogic") ? CreatePowerFlex40() : CreatePowerFlex525();
 
             Assembly plugin = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll));
             Type wizardType = plugin.GetTypes().First(t => typeof(Form).IsAssignableFrom(t) && t.IsDefined(typeof(WizardType), false));
@@ -75,6 +75,24 @@ namespace WizardHostExample
             for (int n = 361; n <= 366; n++) d.Add(n, "Digital In" + (n - 360) + " Sel", "", 0, 0, inputs.Length - 1, 0, inputs);
             string[] outputs = { "Fault", "Alarm", "Ready", "Run", "At Speed" };
             for (int n = 380; n <= 391; n++) d.Add(n, "Digital Out" + (n < 384 ? 1 : n < 388 ? 2 : 3) + " parameter", "", 0, 0, outputs.Length - 1, 0, outputs);
+            return d;
+        }
+
+        /// <summary>A PowerFlex 40 as far as its step logic wizard reads it.</summary>
+        private static StandInDrive CreatePowerFlex40()
+        {
+            StandInDrive d = new StandInDrive { ConfigurationText = "480V 4.0A" };
+            d.Add(35, "Maximum Freq", "Hz", 60, 0, 400);
+            d.Add(39, "Accel Time 1", "Secs", 100, 0, 6000, 1);
+            d.Add(40, "Decel Time 1", "Secs", 100, 0, 6000, 1);
+            d.Add(167, "Accel Time 2", "Secs", 200, 0, 6000, 1);
+            d.Add(168, "Decel Time 2", "Secs", 200, 0, 6000, 1);
+            for (int n = 0; n < 8; n++)
+            {
+                d.Add(70 + n, "Preset Freq " + n, "Hz", n * 50, 0, 4000, 1);
+                d.Add(140 + n, "Stp Logic " + n, "", 0x00F1, 0, 0xFFFF).BinaryDigits = 16;
+                d.Add(150 + n, "Stp Logic Time " + n, "Secs", 300, 0, 9999, 1);
+            }
             return d;
         }
 

@@ -39,7 +39,7 @@ namespace ZalveLia.Acf.Control {
     }
 
     /// <summary>
-    /// Default reports Input and the default setter discards the value, so subclasses must override
+    /// Default reports VarInput and the default setter discards the value, so subclasses must override
     /// both to store a kind.
     /// </summary>
     virtual protected AcfVariableKind GetKindCore() {

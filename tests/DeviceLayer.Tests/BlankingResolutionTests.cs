@@ -1,0 +1,27 @@
+using NORSAREX.Device.Interfaces;
+using NORSAREX.Enums;
+using NORSAREX.Utilities;
+using Xunit;
+
+namespace DeviceLayer.Tests
+{
+    public class BlankingResolutionTests
+    {
+        [Fact]
+        public void FixedZoneBesidePureZonesCountsAsFixedNextToFixed()
+        {
+            // The pure zones around lenses 10-14 add nothing to the fixed zone's type:
+            // (2 + 1 beam tolerance) pitches of 9.422 mm plus one 3.91 mm lens.
+            var zone = new BlankingZoneInfo(0, BlankingEnum.Fixed, 10, 14, 1, 0, null);
+            Assert.Equal(32.176m, BlankingReducedResolutionUtilities.CalculationResultingResolution(
+                HwResolution.Finger, true, false, false, 1, 40, zone));
+        }
+
+        [Fact]
+        public void WithoutBlankingTheResolutionIsNotReduced()
+        {
+            Assert.Equal(0m, BlankingReducedResolutionUtilities.CalculationResultingResolution(HwResolution.Finger, false, false, false));
+            Assert.Equal(41.598m, BlankingReducedResolutionUtilities.CalculationResultingResolution(HwResolution.Finger, true, false, false));
+        }
+    }
+}

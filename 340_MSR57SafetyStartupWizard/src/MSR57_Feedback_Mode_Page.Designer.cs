@@ -108,7 +108,7 @@ namespace MSR57SafetyStartupWizard
 			this.FeedbackVoltageMonParameterDescUnits.Controls.Add(this.FeedbackVoltageMonComboBox);
 			this.FeedbackVoltageMonParameterDescUnits.Font = null;
 			this.FeedbackVoltageMonParameterDescUnits.Name = "FeedbackVoltageMonParameterDescUnits";
-			this.FeedbackVoltageMonParameterDescUnits.ParameterID = new global::RADrvWizardControls.ParameterID(0, Param_1_FeedbackVoltageMonitoring, global::RADrvWizardControls.ParameterType.Configurable);
+			this.FeedbackVoltageMonParameterDescUnits.ParameterID = new global::ZenmeTro.ParameterID(0, Param_1_FeedbackVoltageMonitoring, global::ZenmeTro.ParameterType.RealParameter);
 			// 
 			// FeedbackVoltageMonComboBox
 			// 
@@ -151,7 +151,7 @@ namespace MSR57SafetyStartupWizard
 			this.FeedbackPolarityParameterComboBox.HideReserved = true;
 			this.FeedbackPolarityParameterComboBox.KeepFocusWhenInvalid = false;
 			this.FeedbackPolarityParameterComboBox.Name = "FeedbackPolarityParameterComboBox";
-			this.FeedbackPolarityParameterComboBox.ParameterID = new global::RADrvWizardControls.ParameterID(0, Param_1_FeedbackPolarity, global::RADrvWizardControls.ParameterType.Configurable);
+			this.FeedbackPolarityParameterComboBox.ParameterID = new global::ZenmeTro.ParameterID(0, Param_1_FeedbackPolarity, global::ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackPolarityParameterComboBox.ParameterNumber = Param_1_FeedbackPolarity;
 			this.FeedbackPolarityParameterComboBox.PortNumber = 0;
 			this.FeedbackPolarityParameterComboBox.SelectedEnum = -1;
@@ -177,7 +177,7 @@ namespace MSR57SafetyStartupWizard
 			this.FeedbackResolutionParameterTextBox.KeepFocusWhenInvalid = false;
 			this.FeedbackResolutionParameterTextBox.Name = "FeedbackResolutionParameterTextBox";
 			this.FeedbackResolutionParameterTextBox.OverrideParameterBounds = false;
-			this.FeedbackResolutionParameterTextBox.ParameterID = new global::RADrvWizardControls.ParameterID(0, Param_1_FeedbackResolution, global::RADrvWizardControls.ParameterType.Configurable);
+			this.FeedbackResolutionParameterTextBox.ParameterID = new global::ZenmeTro.ParameterID(0, Param_1_FeedbackResolution, global::ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackResolutionParameterTextBox.ParameterNumber = Param_1_FeedbackResolution;
 			this.FeedbackResolutionParameterTextBox.PortNumber = 0;
 			this.FeedbackResolutionParameterTextBox.UserEngMaxValue = "0";
@@ -209,7 +209,7 @@ namespace MSR57SafetyStartupWizard
 			this.FeedbackUnitsParameterComboBox.HideReserved = true;
 			this.FeedbackUnitsParameterComboBox.KeepFocusWhenInvalid = false;
 			this.FeedbackUnitsParameterComboBox.Name = "FeedbackUnitsParameterComboBox";
-			this.FeedbackUnitsParameterComboBox.ParameterID = new global::RADrvWizardControls.ParameterID(0, Param_1_FeedbackUnits, global::RADrvWizardControls.ParameterType.Configurable);
+			this.FeedbackUnitsParameterComboBox.ParameterID = new global::ZenmeTro.ParameterID(0, Param_1_FeedbackUnits, global::ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackUnitsParameterComboBox.ParameterNumber = Param_1_FeedbackUnits;
 			this.FeedbackUnitsParameterComboBox.PortNumber = 0;
 			this.FeedbackUnitsParameterComboBox.SelectedEnum = -1;
@@ -238,7 +238,7 @@ namespace MSR57SafetyStartupWizard
 			this.FeedbackTypeParameterComboBox.HideReserved = true;
 			this.FeedbackTypeParameterComboBox.KeepFocusWhenInvalid = false;
 			this.FeedbackTypeParameterComboBox.Name = "FeedbackTypeParameterComboBox";
-			this.FeedbackTypeParameterComboBox.ParameterID = new global::RADrvWizardControls.ParameterID(0, Param_1_FeedbackType, global::RADrvWizardControls.ParameterType.Configurable);
+			this.FeedbackTypeParameterComboBox.ParameterID = new global::ZenmeTro.ParameterID(0, Param_1_FeedbackType, global::ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackTypeParameterComboBox.ParameterNumber = Param_1_FeedbackType;
 			this.FeedbackTypeParameterComboBox.PortNumber = 0;
 			this.FeedbackTypeParameterComboBox.SelectedEnum = -1;
@@ -267,7 +267,7 @@ namespace MSR57SafetyStartupWizard
 			this.OverSpeed1ParameterComboBox.HideReserved = true;
 			this.OverSpeed1ParameterComboBox.KeepFocusWhenInvalid = false;
 			this.OverSpeed1ParameterComboBox.Name = "OverSpeed1ParameterComboBox";
-			this.OverSpeed1ParameterComboBox.ParameterID = new global::RADrvWizardControls.ParameterID(0, Param_1_OverSpeedResponse, global::RADrvWizardControls.ParameterType.Configurable);
+			this.OverSpeed1ParameterComboBox.ParameterID = new global::ZenmeTro.ParameterID(0, Param_1_OverSpeedResponse, global::ZenmeTro.ParameterType.RealParameter);
 			this.OverSpeed1ParameterComboBox.ParameterNumber = Param_1_OverSpeedResponse;
 			this.OverSpeed1ParameterComboBox.PortNumber = 0;
 			this.OverSpeed1ParameterComboBox.SelectedEnum = -1;
@@ -345,7 +345,7 @@ namespace MSR57SafetyStartupWizard
 			this.ParameterComboBox1.HideReserved = true;
 			this.ParameterComboBox1.KeepFocusWhenInvalid = false;
 			this.ParameterComboBox1.Name = "ParameterComboBox1";
-			this.ParameterComboBox1.ParameterID = new global::RADrvWizardControls.ParameterID(0, Param_1_FeedbackVoltageMonitoring, global::RADrvWizardControls.ParameterType.Configurable);
+			this.ParameterComboBox1.ParameterID = new global::ZenmeTro.ParameterID(0, Param_1_FeedbackVoltageMonitoring, global::ZenmeTro.ParameterType.RealParameter);
 			this.ParameterComboBox1.ParameterNumber = Param_1_FeedbackVoltageMonitoring;
 			this.ParameterComboBox1.PortNumber = 0;
 			this.ParameterComboBox1.SelectedEnum = -1;
@@ -363,7 +363,7 @@ namespace MSR57SafetyStartupWizard
 			this.ParameterComboBox2.HideReserved = true;
 			this.ParameterComboBox2.KeepFocusWhenInvalid = false;
 			this.ParameterComboBox2.Name = "ParameterComboBox2";
-			this.ParameterComboBox2.ParameterID = new global::RADrvWizardControls.ParameterID(0, Param_1_FeedbackPolarity, global::RADrvWizardControls.ParameterType.Configurable);
+			this.ParameterComboBox2.ParameterID = new global::ZenmeTro.ParameterID(0, Param_1_FeedbackPolarity, global::ZenmeTro.ParameterType.RealParameter);
 			this.ParameterComboBox2.ParameterNumber = Param_1_FeedbackPolarity;
 			this.ParameterComboBox2.PortNumber = 0;
 			this.ParameterComboBox2.SelectedEnum = -1;
@@ -378,7 +378,7 @@ namespace MSR57SafetyStartupWizard
 			this.ParameterTextBox1.KeepFocusWhenInvalid = false;
 			this.ParameterTextBox1.Name = "ParameterTextBox1";
 			this.ParameterTextBox1.OverrideParameterBounds = false;
-			this.ParameterTextBox1.ParameterID = new global::RADrvWizardControls.ParameterID(0, Param_1_FeedbackResolution, global::RADrvWizardControls.ParameterType.Configurable);
+			this.ParameterTextBox1.ParameterID = new global::ZenmeTro.ParameterID(0, Param_1_FeedbackResolution, global::ZenmeTro.ParameterType.RealParameter);
 			this.ParameterTextBox1.ParameterNumber = Param_1_FeedbackResolution;
 			this.ParameterTextBox1.PortNumber = 0;
 			this.ParameterTextBox1.UserEngMaxValue = "0";
@@ -399,7 +399,7 @@ namespace MSR57SafetyStartupWizard
 			this.ParameterComboBox3.HideReserved = true;
 			this.ParameterComboBox3.KeepFocusWhenInvalid = false;
 			this.ParameterComboBox3.Name = "ParameterComboBox3";
-			this.ParameterComboBox3.ParameterID = new global::RADrvWizardControls.ParameterID(0, Param_1_FeedbackUnits, global::RADrvWizardControls.ParameterType.Configurable);
+			this.ParameterComboBox3.ParameterID = new global::ZenmeTro.ParameterID(0, Param_1_FeedbackUnits, global::ZenmeTro.ParameterType.RealParameter);
 			this.ParameterComboBox3.ParameterNumber = Param_1_FeedbackUnits;
 			this.ParameterComboBox3.PortNumber = 0;
 			this.ParameterComboBox3.SelectedEnum = -1;
@@ -414,7 +414,7 @@ namespace MSR57SafetyStartupWizard
 			this.FeedbackResolution2ParameterTextBox.KeepFocusWhenInvalid = false;
 			this.FeedbackResolution2ParameterTextBox.Name = "FeedbackResolution2ParameterTextBox";
 			this.FeedbackResolution2ParameterTextBox.OverrideParameterBounds = false;
-			this.FeedbackResolution2ParameterTextBox.ParameterID = new global::RADrvWizardControls.ParameterID(0, 36, global::RADrvWizardControls.ParameterType.Configurable);
+			this.FeedbackResolution2ParameterTextBox.ParameterID = new global::ZenmeTro.ParameterID(0, 36, global::ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackResolution2ParameterTextBox.ParameterNumber = 36;
 			this.FeedbackResolution2ParameterTextBox.PortNumber = 0;
 			this.FeedbackResolution2ParameterTextBox.UserEngMaxValue = "0";
@@ -435,7 +435,7 @@ namespace MSR57SafetyStartupWizard
 			this.FeedbackUnits2ParameterComboBox.HideReserved = true;
 			this.FeedbackUnits2ParameterComboBox.KeepFocusWhenInvalid = false;
 			this.FeedbackUnits2ParameterComboBox.Name = "FeedbackUnits2ParameterComboBox";
-			this.FeedbackUnits2ParameterComboBox.ParameterID = new global::RADrvWizardControls.ParameterID(0, 34, global::RADrvWizardControls.ParameterType.Configurable);
+			this.FeedbackUnits2ParameterComboBox.ParameterID = new global::ZenmeTro.ParameterID(0, 34, global::ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackUnits2ParameterComboBox.ParameterNumber = 34;
 			this.FeedbackUnits2ParameterComboBox.PortNumber = 0;
 			this.FeedbackUnits2ParameterComboBox.SelectedEnum = -1;
@@ -453,7 +453,7 @@ namespace MSR57SafetyStartupWizard
 			this.FeedbackPolarity2ParameterComboBox.HideReserved = true;
 			this.FeedbackPolarity2ParameterComboBox.KeepFocusWhenInvalid = false;
 			this.FeedbackPolarity2ParameterComboBox.Name = "FeedbackPolarity2ParameterComboBox";
-			this.FeedbackPolarity2ParameterComboBox.ParameterID = new global::RADrvWizardControls.ParameterID(0, 35, global::RADrvWizardControls.ParameterType.Configurable);
+			this.FeedbackPolarity2ParameterComboBox.ParameterID = new global::ZenmeTro.ParameterID(0, 35, global::ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackPolarity2ParameterComboBox.ParameterNumber = 35;
 			this.FeedbackPolarity2ParameterComboBox.PortNumber = 0;
 			this.FeedbackPolarity2ParameterComboBox.SelectedEnum = -1;
@@ -500,7 +500,7 @@ namespace MSR57SafetyStartupWizard
 			this.FeedbackVoltageMon2ParameterDescUnits.Controls.Add(this.FeedbackVoltageMon2ComboBox);
 			this.FeedbackVoltageMon2ParameterDescUnits.Font = null;
 			this.FeedbackVoltageMon2ParameterDescUnits.Name = "FeedbackVoltageMon2ParameterDescUnits";
-			this.FeedbackVoltageMon2ParameterDescUnits.ParameterID = new global::RADrvWizardControls.ParameterID(0, Param_2_FeedbackVoltageMonitoring, global::RADrvWizardControls.ParameterType.Configurable);
+			this.FeedbackVoltageMon2ParameterDescUnits.ParameterID = new global::ZenmeTro.ParameterID(0, Param_2_FeedbackVoltageMonitoring, global::ZenmeTro.ParameterType.RealParameter);
 			// 
 			// FeedbackVoltageMon2ComboBox
 			// 

@@ -345,8 +345,8 @@ namespace MSR57SafetyStartupWizard
             // from any earlier instance left over from a previous show.
             this.m_AcqUpdate = (AcquisitionUpdate)base.DeviceAccessObj.GetNewAcquisitionUpdate(new CommLostEventHandler(this.commLostEventHandler));
             List<ParameterID> Parameters = new List<ParameterID>();
-            ParameterID LockParameterID = new ParameterID((ushort)portNumber, Param_LockState, ParameterType.REG_16_BIT);
-            ParameterID Fault70ParameterID = new ParameterID((ushort)portNumber, Param_FaultConfig, ParameterType.REG_16_BIT);
+            ParameterID LockParameterID = new ParameterID((ushort)portNumber, Param_LockState, ParameterType.RealParameter);
+            ParameterID Fault70ParameterID = new ParameterID((ushort)portNumber, Param_FaultConfig, ParameterType.RealParameter);
             Parameters.Add(LockParameterID);
             Parameters.Add(Fault70ParameterID);
             this.m_AcqUpdate.Parameters.AddUpdate(Parameters);
@@ -355,7 +355,7 @@ namespace MSR57SafetyStartupWizard
             this.m_AcqUpdate.ParametersUpdate += new Parameters_ValIDEventHandler(this.m_AcqUpdate_ParametersUpdate);
             // Polls the lock and fault parameters every 250 ms until OnPageUnshow disposes the
             // acquisition object.
-            this.m_AcqUpdate.Parameters.StartUpdates(250, UpdatePriority.MEDIUM);
+            this.m_AcqUpdate.Parameters.StartUpdates(250, UpdatePriority.UpdateAllAtRate);
         }
 
         public void m_AcqUpdate_ParametersUpdate(object sender, Parameters_ValIDEventArgs e)

@@ -704,7 +704,7 @@ namespace MSR57SafetyStartupWizard
             this.SafeStopTypeParameterComboBox.HideReserved = true;
             this.SafeStopTypeParameterComboBox.KeepFocusWhenInvalid = false;
             this.SafeStopTypeParameterComboBox.Name = "SafeStopTypeParameterComboBox";
-            this.SafeStopTypeParameterComboBox.ParameterID = new ZenmeTro.ParameterID(0, 45, ZenmeTro.ParameterType.eeAlpha);
+            this.SafeStopTypeParameterComboBox.ParameterID = new ZenmeTro.ParameterID(0, 45, ZenmeTro.ParameterType.RealParameter);
             this.SafeStopTypeParameterComboBox.ParameterNumber = 45;
             this.SafeStopTypeParameterComboBox.PortNumber = 0;
             this.SafeStopTypeParameterComboBox.SelectedEnum = -1;
@@ -733,7 +733,7 @@ namespace MSR57SafetyStartupWizard
             this.SafeStopInputParameterComboBox.HideReserved = true;
             this.SafeStopInputParameterComboBox.KeepFocusWhenInvalid = false;
             this.SafeStopInputParameterComboBox.Name = "SafeStopInputParameterComboBox";
-            this.SafeStopInputParameterComboBox.ParameterID = new ZenmeTro.ParameterID(0, 44, ZenmeTro.ParameterType.eeAlpha);
+            this.SafeStopInputParameterComboBox.ParameterID = new ZenmeTro.ParameterID(0, 44, ZenmeTro.ParameterType.RealParameter);
             this.SafeStopInputParameterComboBox.ParameterNumber = 44;
             this.SafeStopInputParameterComboBox.PortNumber = 0;
             this.SafeStopInputParameterComboBox.SelectedEnum = -1;
@@ -759,7 +759,7 @@ namespace MSR57SafetyStartupWizard
             this.StandstillPositionParameterTextBox.KeepFocusWhenInvalid = false;
             this.StandstillPositionParameterTextBox.Name = "StandstillPositionParameterTextBox";
             this.StandstillPositionParameterTextBox.OverrideParameterBounds = false;
-            this.StandstillPositionParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 49, ZenmeTro.ParameterType.eeAlpha);
+            this.StandstillPositionParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 49, ZenmeTro.ParameterType.RealParameter);
             this.StandstillPositionParameterTextBox.ParameterNumber = 49;
             this.StandstillPositionParameterTextBox.PortNumber = 0;
             this.StandstillPositionParameterTextBox.UserEngMaxValue = "0";
@@ -788,7 +788,7 @@ namespace MSR57SafetyStartupWizard
             this.StandstillSpeedParameterTextBox.KeepFocusWhenInvalid = false;
             this.StandstillSpeedParameterTextBox.Name = "StandstillSpeedParameterTextBox";
             this.StandstillSpeedParameterTextBox.OverrideParameterBounds = false;
-            this.StandstillSpeedParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 48, ZenmeTro.ParameterType.eeAlpha);
+            this.StandstillSpeedParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 48, ZenmeTro.ParameterType.RealParameter);
             this.StandstillSpeedParameterTextBox.ParameterNumber = 48;
             this.StandstillSpeedParameterTextBox.PortNumber = 0;
             this.StandstillSpeedParameterTextBox.UserEngMaxValue = "0";
@@ -817,7 +817,7 @@ namespace MSR57SafetyStartupWizard
             this.StopDecelToleranceParameterTextBox.KeepFocusWhenInvalid = false;
             this.StopDecelToleranceParameterTextBox.Name = "StopDecelToleranceParameterTextBox";
             this.StopDecelToleranceParameterTextBox.OverrideParameterBounds = false;
-            this.StopDecelToleranceParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 51, ZenmeTro.ParameterType.eeAlpha);
+            this.StopDecelToleranceParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 51, ZenmeTro.ParameterType.RealParameter);
             this.StopDecelToleranceParameterTextBox.ParameterNumber = 51;
             this.StopDecelToleranceParameterTextBox.PortNumber = 0;
             this.StopDecelToleranceParameterTextBox.UserEngMaxValue = "0";
@@ -846,7 +846,7 @@ namespace MSR57SafetyStartupWizard
             this.DecelReferenceSpeedParameterTextBox.KeepFocusWhenInvalid = false;
             this.DecelReferenceSpeedParameterTextBox.Name = "DecelReferenceSpeedParameterTextBox";
             this.DecelReferenceSpeedParameterTextBox.OverrideParameterBounds = false;
-            this.DecelReferenceSpeedParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 50, ZenmeTro.ParameterType.eeAlpha);
+            this.DecelReferenceSpeedParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 50, ZenmeTro.ParameterType.RealParameter);
             this.DecelReferenceSpeedParameterTextBox.ParameterNumber = 50;
             this.DecelReferenceSpeedParameterTextBox.PortNumber = 0;
             this.DecelReferenceSpeedParameterTextBox.UserEngMaxValue = "0";
@@ -875,7 +875,7 @@ namespace MSR57SafetyStartupWizard
             this.MaxStopTimeParameterTextBox.KeepFocusWhenInvalid = false;
             this.MaxStopTimeParameterTextBox.Name = "MaxStopTimeParameterTextBox";
             this.MaxStopTimeParameterTextBox.OverrideParameterBounds = false;
-            this.MaxStopTimeParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 47, ZenmeTro.ParameterType.eeAlpha);
+            this.MaxStopTimeParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 47, ZenmeTro.ParameterType.RealParameter);
             this.MaxStopTimeParameterTextBox.ParameterNumber = 47;
             this.MaxStopTimeParameterTextBox.PortNumber = 0;
             this.MaxStopTimeParameterTextBox.UserEngMaxValue = "0";
@@ -904,7 +904,7 @@ namespace MSR57SafetyStartupWizard
             this.StopMonitoringDelayParameterTextBox.KeepFocusWhenInvalid = false;
             this.StopMonitoringDelayParameterTextBox.Name = "StopMonitoringDelayParameterTextBox";
             this.StopMonitoringDelayParameterTextBox.OverrideParameterBounds = false;
-            this.StopMonitoringDelayParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 46, ZenmeTro.ParameterType.eeAlpha);
+            this.StopMonitoringDelayParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 46, ZenmeTro.ParameterType.RealParameter);
             this.StopMonitoringDelayParameterTextBox.ParameterNumber = 46;
             this.StopMonitoringDelayParameterTextBox.PortNumber = 0;
             this.StopMonitoringDelayParameterTextBox.UserEngMaxValue = "0";

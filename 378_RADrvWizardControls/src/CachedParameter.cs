@@ -19,6 +19,12 @@ namespace RADrvWizardControls
         }
 
         public CachedParameter Parameter { get; private set; }
+
+        /// <summary>The parameter's new value.</summary>
+        public int InternalValue
+        {
+            get { return Parameter.InternalValue; }
+        }
     }
 
     public delegate void ParameterValueEventHandler(object sender, ParameterValueEventArgs e);

@@ -52,6 +52,25 @@ namespace RADrvWizardControls
             }
         }
 
+        private class RandomLine : Item
+        {
+            public double X0, Y0, X1, Y1, Randomtivity; public int Seed; public Pen Pen;
+            public override void Draw(CustomGraph g, Graphics gr)
+            {
+                Random random = new Random(Seed);
+                const int n = 16;
+                double stray = Randomtivity * (g.YMax - g.YMin) * 0.05;
+                PointF[] points = new PointF[n + 1];
+                for (int i = 0; i <= n; i++)
+                {
+                    double t = (double)i / n;
+                    double wobble = i == 0 || i == n ? 0 : (random.NextDouble() * 2 - 1) * stray;
+                    points[i] = g.Screen(new PointF((float)(X0 + (X1 - X0) * t), (float)(Y0 + (Y1 - Y0) * t + wobble)));
+                }
+                gr.DrawLines(Pen ?? Pens.Black, points);
+            }
+        }
+
         private class Shade : Item
         {
             public RectangleF Area; public Brush Brush;
@@ -170,18 +189,27 @@ namespace RADrvWizardControls
         /// strays, as a share of the Y range.</summary>
         public void AddRandomLine(string name, double x0, double y0, double x1, double y1, double randomtivity, Pen pen)
         {
-            Random random = new Random(name.GetHashCode());
-            const int n = 16;
-            double stray = randomtivity * (YMax - YMin) * 0.05;
-            PointF[] points = new PointF[n + 1];
-            for (int i = 0; i <= n; i++)
-            {
-                double t = (double)i / n;
-                double wobble = i == 0 || i == n ? 0 : (random.NextDouble() * 2 - 1) * stray;
-                points[i] = new PointF((float)(x0 + (x1 - x0) * t), (float)(y0 + (y1 - y0) * t + wobble));
-            }
-            Put(name, new Curve { Points = points, Tension = 0, Pen = pen });
+            Put(name, new RandomLine { X0 = x0, Y0 = y0, X1 = x1, Y1 = y1, Randomtivity = randomtivity, Seed = name.GetHashCode(), Pen = pen });
         }
+
+        private T Get<T>(string name) where T : Item
+        {
+            Item item;
+            items.TryGetValue(name, out item);
+            Invalidate();
+            return item as T ?? (T)Activator.CreateInstance(typeof(T));
+        }
+
+        public void ChangeHorizontalLineLocation(string name, double y) { Get<HLine>(name).Y = y; }
+        public void ChangeVerticalLineLocation(string name, double x) { Get<VLine>(name).X = x; }
+        public void ChangePointsCurve(string name, PointF[] points) { Get<Curve>(name).Points = points; }
+        public void ChangeArrowLabelLocation(string name, float x, float y) { Get<ArrowLabel>(name).At = new PointF(x, y); }
+        public void ChangeArrowLabelShowLabel(string name, bool showLabel) { Get<ArrowLabel>(name).Show = showLabel; }
+        public void ChangeShadedRegionLocation(string name, float left, float top, float right, float bottom) { Get<Shade>(name).Area = RectangleF.FromLTRB(left, top, right, bottom); }
+        public void ChangeRandomLineLocationX(string name, double x0, double x1) { RandomLine r = Get<RandomLine>(name); r.X0 = x0; r.X1 = x1; }
+        /// <summary>Draws the irregular line with a new random shape.</summary>
+        public void RegenerateRandomLine(string name) { Get<RandomLine>(name).Seed = Environment.TickCount; }
+        public void ChangeRandomLineLocationY(string name, double y0, double y1) { RandomLine r = Get<RandomLine>(name); r.Y0 = y0; r.Y1 = y1; }
 
         public void AddShadedRegion(string name, float left, float top, float right, float bottom, Brush brush)
         {

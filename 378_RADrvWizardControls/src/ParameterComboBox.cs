@@ -146,6 +146,19 @@ namespace RADrvWizardControls
             Initialize();
         }
 
+        /// <summary>Fills the list again with all of the parameter's choices.</summary>
+        public void LoadParameterComboBox()
+        {
+            Initialize();
+        }
+
+        /// <summary>Takes a choice out of the list.</summary>
+        public void RemoveEnum(int value)
+        {
+            for (int i = Items.Count - 1; i >= 0; i--)
+                if (((EnumeratedParameterItem)Items[i]).EnumValue == value) Items.RemoveAt(i);
+        }
+
         public bool IsValid()
         {
             CachedParameter cp = CachedParameter;

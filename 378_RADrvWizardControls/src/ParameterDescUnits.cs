@@ -46,6 +46,20 @@ namespace RADrvWizardControls
             get { return unitsLabel.Text; }
         }
 
+        private string units;
+
+        /// <summary>Units shown in place of the parameter's own; null shows the parameter's.</summary>
+        public string Units
+        {
+            get { return units; }
+            set
+            {
+                units = value;
+                if (value != null) unitsLabel.Text = value;
+                else ShowUnits();
+            }
+        }
+
         private IParameterControl ParameterControlInside()
         {
             foreach (Control c in Controls)
@@ -60,7 +74,7 @@ namespace RADrvWizardControls
             CachedParameter cp = pc == null ? null : pc.CachedParameter;
             if (cp == null) return;
             Control c = (Control)pc;
-            unitsLabel.Text = (cp.pi.strUnit ?? "").Trim();
+            unitsLabel.Text = units ?? (cp.pi.strUnit ?? "").Trim();
             unitsLabel.Location = new Point(c.Right + 4, c.Top + 3);
             descLabel.Text = c.Left > 40 ? (cp.pi.strName ?? "").Trim() : "";
             descLabel.SetBounds(0, c.Top + 3, Math.Max(c.Left - 5, 0), c.Height - 2);

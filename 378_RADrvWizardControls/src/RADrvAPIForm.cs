@@ -103,6 +103,12 @@ namespace RADrvWizardControls
 
         /// <summary>Writes a value to the drive now, through the cache. The drive checks it; when
         /// the drive refuses it, the cache reads the drive's value back.</summary>
+        /// <summary>Writes a value to a parameter of the wizard's own port.</summary>
+        public WriteResult WriteInternalValueToParameter(long value, int number)
+        {
+            return WriteInternalValueToParameter(value, number, PortNumber);
+        }
+
         public WriteResult WriteInternalValueToParameter(long value, int number, int port, bool showErrors = false)
         {
             CachedParameter cp = GetCachedParameter(port, number);

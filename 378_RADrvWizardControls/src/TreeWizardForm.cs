@@ -248,10 +248,17 @@ namespace RADrvWizardControls
         /// <summary>Writes the changes of every page that has been shown.</summary>
         public virtual WriteResult ApplyChanges()
         {
+            return ApplyChanges(true);
+        }
+
+        /// <summary>Writes the changes of every page that has been shown; showErrors lists the
+        /// refused writes in a message.</summary>
+        public WriteResult ApplyChanges(bool showErrors)
+        {
             WriteResult result = new WriteResult();
             foreach (WizardPage page in pages)
                 result += page.ApplyChanges();
-            if (result.HasMajorErrors)
+            if (showErrors && result.HasMajorErrors)
                 MessageBox.Show(this, string.Join(Environment.NewLine, (string[])result.Errors.ToArray(typeof(string))), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return result;
         }
@@ -261,6 +268,20 @@ namespace RADrvWizardControls
             ArrayList list = new ArrayList();
             foreach (WizardPage page in pages)
                 if (page.WizardPageLoaded) list.AddRange(page.GetPendingChanges());
+            return list;
+        }
+
+        /// <summary>The pending changes of the pages before the given one (that page's own too when
+        /// includePage is set).</summary>
+        public ArrayList GetPendingChangesPriorToPage(WizardPage page, bool includePage)
+        {
+            ArrayList list = new ArrayList();
+            foreach (WizardPage p in pages)
+            {
+                if (p == page && !includePage) break;
+                if (p.WizardPageLoaded) list.AddRange(p.GetPendingChanges());
+                if (p == page) break;
+            }
             return list;
         }
 

@@ -22,6 +22,12 @@ namespace RADrvWizardControls
             get { return MajorErrorCount > 0; }
         }
 
+        /// <summary>True when any message was reported, minor ones included.</summary>
+        public bool HasAnyErrors
+        {
+            get { return MajorErrorCount > 0 || Errors.Count > 0; }
+        }
+
         public static WriteResult operator +(WriteResult a, WriteResult b)
         {
             WriteResult sum = new WriteResult();

@@ -10,7 +10,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
 
         private MainWindowWrapper()
         {
-            _hwnd = Utility.MainWindowHandle();
+            _hwnd = new System.IntPtr(Utility.MainWindowHandle());
         }
 
         #region IWin32Window Members

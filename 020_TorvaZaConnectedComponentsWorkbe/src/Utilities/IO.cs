@@ -108,7 +108,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Utilities
         /// <param name="directoryToExtract"></param>
         public static void ExtractZipFile(string zipFile, string directoryToExtract)
         {
-            using (ZipFile zip = ZipFile.Read(zipFile, System.Text.Encoding.UTF8))
+            using (ZipFile zip = ZipFile.Read(zipFile, new ReadOptions { Encoding = System.Text.Encoding.UTF8 }))
             {
                 foreach (ZipEntry entryItem in zip)
                 {
@@ -345,12 +345,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Utilities
         /// </summary>
         public static void UpdateZipEntry(string zipFile, string entryFile, MemoryStream newContent)
         {
-            using (ZipFile zip = ZipFile.Read(zipFile, System.Text.Encoding.UTF8))
+            using (ZipFile zip = ZipFile.Read(zipFile, new ReadOptions { Encoding = System.Text.Encoding.UTF8 }))
             {
                 // The stream is rewound so the whole content is stored, whatever its position was;
                 // the archive is rewritten in place.
                 newContent.Seek(0, SeekOrigin.Begin);
-                zip.UpdateEntry(entryFile, string.Empty, newContent);
+                zip.UpdateEntry(entryFile, newContent);
                 zip.Save();
             }
         }

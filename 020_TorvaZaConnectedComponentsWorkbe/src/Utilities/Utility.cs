@@ -1237,7 +1237,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Utilities
                 string helpTopic = HelpTopicProvider.Instance.GetTopic(strHelpTopicKey);
                 if (helpTopic != null)
                 {
-                    Help help = dTE2.GetObject("Help") as Help;
+                    Microsoft.VisualStudio.VSHelp.Help help = dTE2.GetObject("Help") as Microsoft.VisualStudio.VSHelp.Help;
                     if (help != null)
                     {
                         help.DisplayTopicFromF1Keyword(helpTopic);
@@ -1271,7 +1271,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Utilities
 
             if (dTE2 != null)
             {
-                Help help = dTE2.GetObject("Help") as Help;
+                Microsoft.VisualStudio.VSHelp.Help help = dTE2.GetObject("Help") as Microsoft.VisualStudio.VSHelp.Help;
                 if (help != null)
                 {
                     help.DisplayTopicFromF1Keyword(strHelpTopic);
@@ -1348,7 +1348,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Utilities
             if (ccw != null)
             {
                 // Returns 0 when the application object is not available.
-                hwnd = ccw.MainWindow.HWnd;
+                hwnd = (int)ccw.MainWindow.HWnd;
             }
             return hwnd;
         }

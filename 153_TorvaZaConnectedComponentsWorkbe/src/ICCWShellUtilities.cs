@@ -1,5 +1,4 @@
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
-using TorvaZa.ConnectedComponentsWorkbench.SymbolTableService;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.InfoModelBase
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using TorvaZa.ConnectedComponentsWorkbench.ConfigurationServiceInterface;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.InfoModelBase

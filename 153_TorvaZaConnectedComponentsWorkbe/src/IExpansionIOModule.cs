@@ -116,11 +116,11 @@ namespace TorvaZa.ConnectedComponentsWorkbench.InfoModelBase
         /// <summary>
         /// Analog module
         /// </summary>
-        analog = 0,
+        Analog = 0,
 
         /// <summary>
         /// Digital module
         /// </summary>
-        digital = 1
+        Digital = 1
     }
 }

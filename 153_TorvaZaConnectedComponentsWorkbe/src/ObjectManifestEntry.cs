@@ -2,7 +2,6 @@ using System;
 using System.IO.Packaging;
 using System.Xml.Serialization;
 
-using TorvaZa.ConnectedComponentsWorkbench.PCCC;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
 

@@ -122,7 +122,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.InfoModelBase
             byte[] defConfgData = new byte[NumOfConfigByte];
             for (int i = 0; i < NumOfConfigByte; i++)
             {
-                Utility.StringToNumber(defCfgByteString[i], ref defConfgData[i]);
+                Utility.StringToNumber(defCfgByteString[i], out defConfgData[i]);
             }
             DefConfData = new List<byte>(defConfgData);
         }

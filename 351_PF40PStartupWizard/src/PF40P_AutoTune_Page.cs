@@ -227,7 +227,7 @@ namespace PF40PStartupWizard
 			resources.ApplyResources(this.fluxcurrentrefTextBox, "fluxcurrentrefTextBox");
 			this.fluxcurrentrefTextBox.Name = "fluxcurrentrefTextBox";
 			this.fluxcurrentrefTextBox.OverrideParameterBounds = false;
-			this.fluxcurrentrefTextBox.ParameterID = new ZenmeTro.ParameterID(0, 129, ZenmeTro.ParameterType.DEC);
+			this.fluxcurrentrefTextBox.ParameterID = new ZenmeTro.ParameterID(0, 129, ZenmeTro.ParameterType.RealParameter);
 			this.fluxcurrentrefTextBox.ParameterNumber = 129;
 			this.fluxcurrentrefTextBox.PortNumber = 0;
 			this.fluxcurrentrefTextBox.UserEngMaxValue = "0";
@@ -239,7 +239,7 @@ namespace PF40PStartupWizard
 			resources.ApplyResources(this.irvoltagedropTextBox, "irvoltagedropTextBox");
 			this.irvoltagedropTextBox.Name = "irvoltagedropTextBox";
 			this.irvoltagedropTextBox.OverrideParameterBounds = false;
-			this.irvoltagedropTextBox.ParameterID = new ZenmeTro.ParameterID(0, 128, ZenmeTro.ParameterType.DEC);
+			this.irvoltagedropTextBox.ParameterID = new ZenmeTro.ParameterID(0, 128, ZenmeTro.ParameterType.RealParameter);
 			this.irvoltagedropTextBox.ParameterNumber = 128;
 			this.irvoltagedropTextBox.PortNumber = 0;
 			this.irvoltagedropTextBox.UserEngMaxValue = "0";

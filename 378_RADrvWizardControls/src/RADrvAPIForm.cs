@@ -101,13 +101,23 @@ namespace RADrvWizardControls
             return cp.TryToInternal(engValue, out value) && cp.IsLegal(value);
         }
 
-        /// <summary>Writes a value to the drive now, through the cache. The drive checks it; when
-        /// the drive refuses it, the cache reads the drive's value back.</summary>
+        /// <summary>Whether the parameter's cached value, with the bit set (state true) or cleared,
+        /// stays within the parameter's limits.</summary>
+        public bool IsParameterBitStateLegal(bool state, uint bit, ParameterID id)
+        {
+            CachedParameter cp = GetCachedParameter(id);
+            int mask = unchecked((int)(1u << (int)bit));
+            return cp.IsLegal(state ? cp.InternalValue | mask : cp.InternalValue & ~mask);
+        }
+
         /// <summary>Writes a value to a parameter of the wizard's own port.</summary>
         public WriteResult WriteInternalValueToParameter(long value, int number)
         {
             return WriteInternalValueToParameter(value, number, PortNumber);
         }
+
+        /// <summary>Writes a value to the drive now, through the cache. The drive checks it; when
+        /// the drive refuses it, the cache reads the drive's value back.</summary>
 
         public WriteResult WriteInternalValueToParameter(long value, int number, int port, bool showErrors = false)
         {

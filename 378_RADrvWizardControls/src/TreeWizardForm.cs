@@ -57,7 +57,8 @@ namespace RADrvWizardControls
                 // The tree moves between pages like Back/Next: a jump forward needs every page
                 // on the way to be legal.
                 int target = pages.IndexOf((WizardPage)e.Node.Tag);
-                if (target != current && !GoTo(target)) e.Cancel = true;
+                if (ForceSequentialPages && target > current + 1) e.Cancel = true;
+                else if (target != current && !GoTo(target)) e.Cancel = true;
             };
             wizNavTreeViewPanel.Controls.Add(wizNavTreeView);
             wizNavTreeViewPanel.Controls.Add(wizNavTreeViewLabel);
@@ -193,6 +194,13 @@ namespace RADrvWizardControls
             GoTo(index);
         }
 
+        /// <summary>When set, the tree moves forward one page at a time only, as Next does.</summary>
+        public bool ForceSequentialPages { get; set; }
+
+        /// <summary>When cleared, Finish closes without writing the pages' changes (the pages write
+        /// their parameters themselves).</summary>
+        public bool WritePagesOnFinish { get; set; } = true;
+
         /// <summary>When set, Finish asks before finishing while some pages have not been shown.</summary>
         public bool WarnIfStepsNotCompleted { get; set; }
 
@@ -308,7 +316,7 @@ namespace RADrvWizardControls
             if (WarnIfStepsNotCompleted && pages.Exists(p => !p.WizardPageLoaded)
                 && MessageBox.Show(this, "Some pages have not been shown. Finish anyway?", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
-            if (ApplyChanges().HasMajorErrors) return;
+            if (WritePagesOnFinish && ApplyChanges().HasMajorErrors) return;
             DialogResult = DialogResult.OK;
             Close();
         }

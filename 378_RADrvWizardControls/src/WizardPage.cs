@@ -85,6 +85,12 @@ namespace RADrvWizardControls
             get { return wizard == null ? null : wizard.WizardInfoProvider; }
         }
 
+        /// <summary>The wizard's error provider, for errors beside the page's boxes.</summary>
+        protected ErrorProvider WizardErrorProvider
+        {
+            get { return wizard == null ? null : wizard.WizardErrorProvider; }
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             if (!DesignMode && wizard != null && !WizardPageLoaded)

@@ -185,6 +185,11 @@ namespace DriveStandIn
             return rc;
         }
 
+        public override IRAAcquisitionUpdate GetNewAcquisitionUpdate(CommLostEventHandler commLostEventHandler)
+        {
+            return new StandInAcquisition(this, commLostEventHandler);
+        }
+
         public override int GetPortValue(out int InitializePortValue)
         {
             InitializePortValue = 0;

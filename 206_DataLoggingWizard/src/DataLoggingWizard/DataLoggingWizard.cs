@@ -476,7 +476,7 @@ namespace DataLoggingWizard
                     if (paramNode2.Name == "Item")
                     {
                         //default values
-                        SavingInstanceData sId = new SavingInstanceData(ParameterType.Unsigned, 0, 1, -2);
+                        SavingInstanceData sId = new SavingInstanceData(ParameterType.RealParameter, 0, 1, -2);
                         foreach (System.Xml.XmlAttribute Attrib in paramNode2.Attributes)
                         {
                             switch (Attrib.Name)
@@ -538,7 +538,7 @@ namespace DataLoggingWizard
         /// <summary>
         /// The type of parameter (TCAN1512's)
         /// </summary>
-        public ParameterType Type = ParameterType.Unsigned;
+        public ParameterType Type = ParameterType.RealParameter;
 
         /// <summary>
         /// Creates a new SavingInstanceData.

@@ -222,17 +222,17 @@ namespace DataLoggingWizard
           Int32 numberOfBits = 0;
           switch (paramInfo.FullInfo.descriptorAttributes.nParameterDataType)
           {
-            case eRADrvDataType.DT_Long:
+            case eRADrvDataType._DATATYPE_BOOL_8_ENUM:
               numberOfBits = 8; break;
-            case eRADrvDataType.DT_Integer:
+            case eRADrvDataType._DATATYPE_BOOL_16_ENUM:
               numberOfBits = 16; break;
-            case eRADrvDataType.DT_Float:
+            case eRADrvDataType._DATATYPE_BOOL_32_ENUM:
               numberOfBits = 32; break;
-            case eRADrvDataType.DT_DiscreteLong:
+            case eRADrvDataType._DATATYPE_BOOL_8:
               numberOfBits = 8; isEnum = false; break;
-            case eRADrvDataType.DT_DiscreteInteger:
+            case eRADrvDataType._DATATYPE_BOOL_16:
               numberOfBits = 16; isEnum = false; break;
-            case eRADrvDataType.DT_DiscreteFloat:
+            case eRADrvDataType._DATATYPE_BOOL_32:
               numberOfBits = 32; isEnum = false; break;
             default:
               paramInfo.BitEnumValues = new List<String>();

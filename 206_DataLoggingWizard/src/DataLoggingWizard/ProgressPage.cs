@@ -366,7 +366,7 @@ namespace DataLoggingWizard
 					m_TimeLeftTimer.Start();
 
 					// start updates
-					m_AcqUpdate.Parameters.StartUpdates((int)m_Wizard.ReadPeriod.TotalMilliseconds, UpdatePriority.Med);
+					m_AcqUpdate.Parameters.StartUpdates((int)m_Wizard.ReadPeriod.TotalMilliseconds, UpdatePriority.UpdateAllAtRate);
 					m_NextSave = m_StartTime.Add(new TimeSpan(0, 0, 0, 0, ((int)m_ReadPeriod.TotalMilliseconds * SAVE_INTERVAL)));
 
 					m_EnteredPage = true;

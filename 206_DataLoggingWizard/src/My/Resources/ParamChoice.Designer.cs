@@ -10,7 +10,8 @@ namespace DataLoggingWizard.My.Resources
         internal static global::System.Resources.ResourceManager ResourceManager =>
             resourceMan ?? (resourceMan = new global::System.Resources.ResourceManager("DataLoggingWizard.ParamChoice", typeof(ParamChoice).Assembly));
 
-        internal static string CopyToChoiceListButton_Image => ResourceManager.GetString("CopyToChoiceListButton_Image", Culture);
-        internal static string RemoveFromChoicesButton_Image => ResourceManager.GetString("RemoveFromChoicesButton_Image", Culture);
+        // The button images were lost with the .resx: blank placeholders.
+        internal static System.Drawing.Bitmap CopyToChoiceListButton_Image => new System.Drawing.Bitmap(16, 16);
+        internal static System.Drawing.Bitmap RemoveFromChoicesButton_Image => new System.Drawing.Bitmap(16, 16);
     }
 }

@@ -1,0 +1,88 @@
+// Stands in for a connected drive's data acquisition (the host's polled parameter updates): it
+// reads the listed parameters from the stand-in drive at the asked rate, on a timer thread, and
+// reports them in ParametersUpdate (every time, or only when a value changed for UpdateOnChange).
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using ZenmeTro;
+
+namespace DriveStandIn
+{
+    public class StandInAcquisition : AcquisitionUpdate, IParametersAcquisition
+    {
+        private readonly StandInDrive drive;
+        private readonly List<ParameterID> ids = new List<ParameterID>();
+        private readonly Dictionary<ParameterID, int> last = new Dictionary<ParameterID, int>();
+        private UpdatePriority priority;
+        private Timer timer;
+
+        public StandInAcquisition(StandInDrive drive, CommLostEventHandler commLost) : base(drive, commLost)
+        {
+            this.drive = drive;
+        }
+
+        public override IParametersAcquisition Parameters { get { return this; } }
+        public override StatusAcquisitionCollection Status { get { return null; } }
+        public override ControlAcquisitionCollection Control { get { return null; } }
+
+        public int StartUpdates(int UpdateRate, UpdatePriority Priority)
+        {
+            StopUpdates();
+            priority = Priority;
+            timer = new Timer(s => Poll(), null, 0, Math.Max(UpdateRate, 10));
+            return StandInDrive.NoError;
+        }
+
+        public int StopUpdates()
+        {
+            if (timer != null) timer.Dispose();
+            timer = null;
+            return StandInDrive.NoError;
+        }
+
+        public int AddUpdate(List<ParameterID> ParameterIDs)
+        {
+            lock (ids) ids.AddRange(ParameterIDs);
+            return StandInDrive.NoError;
+        }
+
+        public int RemoveUpdate(List<ParameterID> ParameterIDs)
+        {
+            lock (ids) ids.RemoveAll(id => ParameterIDs.Exists(r => r.Port == id.Port && r.Number == id.Number));
+            return StandInDrive.NoError;
+        }
+
+        public int GetUpdate(out List<ParameterID> ParameterIDs)
+        {
+            lock (ids) ParameterIDs = new List<ParameterID>(ids);
+            return StandInDrive.NoError;
+        }
+
+        private void Poll()
+        {
+            var values = new List<ParameterValue_ID>();
+            bool changed = false;
+            lock (ids)
+            {
+                foreach (ParameterID id in ids)
+                {
+                    int value;
+                    string text;
+                    if (drive.GetParameterValue(id.Port, id.Number, out value) != StandInDrive.NoError) continue;
+                    drive.ConvertParameterInternalValueToEngineer(id.Port, id.Number, value, out text);
+                    int before;
+                    changed |= !last.TryGetValue(id, out before) || before != value;
+                    last[id] = value;
+                    values.Add(new ParameterValue_ID(id, text, value, null));
+                }
+            }
+            if (changed || priority != UpdatePriority.UpdateOnChange) OnParametersUpdate(new Parameters_ValIDEventArgs(values));
+        }
+
+        public override void Dispose()
+        {
+            StopUpdates();
+            base.Dispose();
+        }
+    }
+}

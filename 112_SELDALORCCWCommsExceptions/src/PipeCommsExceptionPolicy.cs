@@ -65,6 +65,15 @@ namespace SELDALOR.CCWCommsExceptions
         }
 
         /// <summary>
+        /// Runs the action under the client's or (bServer) the server's rules.
+        /// </summary>
+        public void Process(Action action, bool bServer)
+        {
+            bServer_ = bServer;
+            Process(action);
+        }
+
+        /// <summary>
         /// Order matters: RSLinxException and NamedPipeException are tested before their base
         /// CCWException, or their ignorable codes would be rethrown.
         /// </summary>

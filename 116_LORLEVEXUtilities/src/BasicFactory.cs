@@ -80,7 +80,16 @@ namespace LORLEVEX.Utilities
             try
             {
                 // Loads by assembly name rather than by file path.
-                Type[] exportedTypes = Assembly.Load(assemblyName).GetTypes();
+                Type[] exportedTypes;
+                try
+                {
+                    exportedTypes = Assembly.Load(assemblyName).GetTypes();
+                }
+                catch (ReflectionTypeLoadException e)
+                {
+                    // The types that did load (e.g. under Mono, all but those built on WPF).
+                    exportedTypes = e.Types;
+                }
 
                 if (exportedTypes == null)
                     return null;

@@ -240,13 +240,25 @@ namespace TORLELIX.PipeServer
         policy.Process(ProcessPipeMessage);
       }
       while (!ServerStop.WaitOne(0));
+      if (listening_ != null)
+        listening_.Dispose();
       Logger.Debug("Loop thread is ended.");
+    }
+
+    // Mono (unix sockets) drops a client that connects while an instance closes, so the next
+    // instance listens before the connected one is served and closed.
+    NamedPipeServerStream listening_;
+
+    NamedPipeServerStream NewPipe()
+    {
+      return new NamedPipeServerStream(PipeName, PipeDirection.InOut, -1, PipeTransmissionMode.Byte, PipeOptions.WriteThrough);
     }
 
     void ProcessPipeMessage()
     {
-      using (NamedPipeServerStream pipe = new NamedPipeServerStream(PipeName, PipeDirection.InOut, -1, PipeTransmissionMode.Byte, PipeOptions.WriteThrough))
+      using (NamedPipeServerStream pipe = listening_ ?? NewPipe())
       {
+        listening_ = null;
         if (pipe != null)
         {
           try
@@ -254,6 +266,7 @@ namespace TORLELIX.PipeServer
             // dispose object, Close pipe, - will unblock the WaitForConnection()
             // dispose ServerReadyEvent object || never mind if the pipe is disconnected from the server...
             pipe.WaitForConnection();
+            listening_ = NewPipe();
 
             BinaryFormatter bin = new BinaryFormatter();
 
@@ -263,7 +276,9 @@ namespace TORLELIX.PipeServer
             txn.Execute(this);
 
             bin.Serialize(pipe, txn);
-            pipe.WaitForPipeDrain();
+            // Unix pipes (Mono) cannot drain; what was written stays readable after the writer closes.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+              pipe.WaitForPipeDrain();
           }
           finally
           {
@@ -300,7 +315,8 @@ namespace TORLELIX.PipeServer
 
           BinaryFormatter bin = new BinaryFormatter();
           bin.Serialize(pipe, txn);
-          pipe.WaitForPipeDrain();
+          if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            pipe.WaitForPipeDrain();
 
           txn = (PipeTransaction)bin.Deserialize(pipe);
         }

@@ -173,7 +173,7 @@ namespace TORLELIX.BuildTask
                 task.Line = 0;
                 task.Column = 0;
                 task.Priority = TaskPriority.Normal;
-                task.Category = TaskCategory.None;
+                task.Category = TaskCategory.BuildCompile;
                 task.FeaturePageID = Guid.Empty;
                 task.HierarchyItem = null;
                 task.ErrorCategory = TaskErrorCategory.Error;

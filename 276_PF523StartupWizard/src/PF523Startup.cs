@@ -141,7 +141,7 @@ namespace PF523StartupWizard
             // 
             // wizNavTreeViewImageList
             // 
-            this.wizNavTreeViewImageList.ImageStream = ((ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")));
+            this.wizNavTreeViewImageList.ImageStream = ((ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream"))) ?? this.wizNavTreeViewImageList.ImageStream;
             this.wizNavTreeViewImageList.Images.SetKeyName(0, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(1, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(2, "");

@@ -1164,7 +1164,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		digin5ComboBox.KeepFocusWhenInvalid = false;
 		componentResourceManager.ApplyResources(digin5ComboBox, "digin5ComboBox");
 		((Control)digin5ComboBox).Name = "digin5ComboBox";
-		digin5ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 65, ZenmeTro.ParameterType.SH);
+		digin5ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 65, ZenmeTro.ParameterType.RealParameter);
 		digin5ComboBox.ParameterNumber = 65;
 		digin5ComboBox.PortNumber = 0;
 		digin5ComboBox.SelectedEnum = -1;
@@ -1183,7 +1183,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		startSource3ComboBox.KeepFocusWhenInvalid = false;
 		componentResourceManager.ApplyResources(startSource3ComboBox, "startSource3ComboBox");
 		((Control)startSource3ComboBox).Name = "startSource3ComboBox";
-		startSource3ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 50, ZenmeTro.ParameterType.SH);
+		startSource3ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 50, ZenmeTro.ParameterType.RealParameter);
 		startSource3ComboBox.ParameterNumber = 50;
 		startSource3ComboBox.PortNumber = 0;
 		startSource3ComboBox.SelectedEnum = -1;
@@ -1194,7 +1194,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		startSource2ComboBox.KeepFocusWhenInvalid = false;
 		componentResourceManager.ApplyResources(startSource2ComboBox, "startSource2ComboBox");
 		((Control)startSource2ComboBox).Name = "startSource2ComboBox";
-		startSource2ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 48, ZenmeTro.ParameterType.SH);
+		startSource2ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 48, ZenmeTro.ParameterType.RealParameter);
 		startSource2ComboBox.ParameterNumber = 48;
 		startSource2ComboBox.PortNumber = 0;
 		startSource2ComboBox.SelectedEnum = -1;
@@ -1205,7 +1205,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		startSourceComboBox.KeepFocusWhenInvalid = false;
 		componentResourceManager.ApplyResources(startSourceComboBox, "startSourceComboBox");
 		((Control)startSourceComboBox).Name = "startSourceComboBox";
-		startSourceComboBox.ParameterID = new ZenmeTro.ParameterID(0, 46, ZenmeTro.ParameterType.SH);
+		startSourceComboBox.ParameterID = new ZenmeTro.ParameterID(0, 46, ZenmeTro.ParameterType.RealParameter);
 		startSourceComboBox.ParameterNumber = 46;
 		startSourceComboBox.PortNumber = 0;
 		startSourceComboBox.SelectedEnum = -1;
@@ -1222,7 +1222,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		stopModeComboBox.KeepFocusWhenInvalid = false;
 		componentResourceManager.ApplyResources(stopModeComboBox, "stopModeComboBox");
 		((Control)stopModeComboBox).Name = "stopModeComboBox";
-		stopModeComboBox.ParameterID = new ZenmeTro.ParameterID(0, 45, ZenmeTro.ParameterType.SH);
+		stopModeComboBox.ParameterID = new ZenmeTro.ParameterID(0, 45, ZenmeTro.ParameterType.RealParameter);
 		stopModeComboBox.ParameterNumber = 45;
 		stopModeComboBox.PortNumber = 0;
 		stopModeComboBox.SelectedEnum = -1;
@@ -1236,7 +1236,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		componentResourceManager.ApplyResources(preset7TextBox, "preset7TextBox");
 		((Control)preset7TextBox).Name = "preset7TextBox";
 		preset7TextBox.OverrideParameterBounds = false;
-		preset7TextBox.ParameterID = new ZenmeTro.ParameterID(0, 417, ZenmeTro.ParameterType.SH);
+		preset7TextBox.ParameterID = new ZenmeTro.ParameterID(0, 417, ZenmeTro.ParameterType.RealParameter);
 		preset7TextBox.ParameterNumber = 417;
 		preset7TextBox.PortNumber = 0;
 		preset7TextBox.UserEngMaxValue = "0";
@@ -1251,7 +1251,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		componentResourceManager.ApplyResources(preset6TextBox, "preset6TextBox");
 		((Control)preset6TextBox).Name = "preset6TextBox";
 		preset6TextBox.OverrideParameterBounds = false;
-		preset6TextBox.ParameterID = new ZenmeTro.ParameterID(0, 416, ZenmeTro.ParameterType.SH);
+		preset6TextBox.ParameterID = new ZenmeTro.ParameterID(0, 416, ZenmeTro.ParameterType.RealParameter);
 		preset6TextBox.ParameterNumber = 416;
 		preset6TextBox.PortNumber = 0;
 		preset6TextBox.UserEngMaxValue = "0";
@@ -1266,7 +1266,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		componentResourceManager.ApplyResources(preset5TextBox, "preset5TextBox");
 		((Control)preset5TextBox).Name = "preset5TextBox";
 		preset5TextBox.OverrideParameterBounds = false;
-		preset5TextBox.ParameterID = new ZenmeTro.ParameterID(0, 415, ZenmeTro.ParameterType.SH);
+		preset5TextBox.ParameterID = new ZenmeTro.ParameterID(0, 415, ZenmeTro.ParameterType.RealParameter);
 		preset5TextBox.ParameterNumber = 415;
 		preset5TextBox.PortNumber = 0;
 		preset5TextBox.UserEngMaxValue = "0";
@@ -1281,7 +1281,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		componentResourceManager.ApplyResources(preset4TextBox, "preset4TextBox");
 		((Control)preset4TextBox).Name = "preset4TextBox";
 		preset4TextBox.OverrideParameterBounds = false;
-		preset4TextBox.ParameterID = new ZenmeTro.ParameterID(0, 414, ZenmeTro.ParameterType.SH);
+		preset4TextBox.ParameterID = new ZenmeTro.ParameterID(0, 414, ZenmeTro.ParameterType.RealParameter);
 		preset4TextBox.ParameterNumber = 414;
 		preset4TextBox.PortNumber = 0;
 		preset4TextBox.UserEngMaxValue = "0";
@@ -1294,7 +1294,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		digin6ComboBox.KeepFocusWhenInvalid = false;
 		componentResourceManager.ApplyResources(digin6ComboBox, "digin6ComboBox");
 		((Control)digin6ComboBox).Name = "digin6ComboBox";
-		digin6ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 66, ZenmeTro.ParameterType.SH);
+		digin6ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 66, ZenmeTro.ParameterType.RealParameter);
 		digin6ComboBox.ParameterNumber = 66;
 		digin6ComboBox.PortNumber = 0;
 		digin6ComboBox.SelectedEnum = -1;
@@ -1304,7 +1304,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		digin3ComboBox.KeepFocusWhenInvalid = false;
 		componentResourceManager.ApplyResources(digin3ComboBox, "digin3ComboBox");
 		((Control)digin3ComboBox).Name = "digin3ComboBox";
-		digin3ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 63, ZenmeTro.ParameterType.SH);
+		digin3ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 63, ZenmeTro.ParameterType.RealParameter);
 		digin3ComboBox.ParameterNumber = 63;
 		digin3ComboBox.PortNumber = 0;
 		digin3ComboBox.SelectedEnum = -1;
@@ -1314,7 +1314,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		digin2ComboBox.KeepFocusWhenInvalid = false;
 		componentResourceManager.ApplyResources(digin2ComboBox, "digin2ComboBox");
 		((Control)digin2ComboBox).Name = "digin2ComboBox";
-		digin2ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 62, ZenmeTro.ParameterType.SH);
+		digin2ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 62, ZenmeTro.ParameterType.RealParameter);
 		digin2ComboBox.ParameterNumber = 62;
 		digin2ComboBox.PortNumber = 0;
 		digin2ComboBox.SelectedEnum = -1;
@@ -1342,7 +1342,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		componentResourceManager.ApplyResources(preset3TextBox, "preset3TextBox");
 		((Control)preset3TextBox).Name = "preset3TextBox";
 		preset3TextBox.OverrideParameterBounds = false;
-		preset3TextBox.ParameterID = new ZenmeTro.ParameterID(0, 413, ZenmeTro.ParameterType.SH);
+		preset3TextBox.ParameterID = new ZenmeTro.ParameterID(0, 413, ZenmeTro.ParameterType.RealParameter);
 		preset3TextBox.ParameterNumber = 413;
 		preset3TextBox.PortNumber = 0;
 		preset3TextBox.UserEngMaxValue = "0";
@@ -1357,7 +1357,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		componentResourceManager.ApplyResources(preset2TextBox, "preset2TextBox");
 		((Control)preset2TextBox).Name = "preset2TextBox";
 		preset2TextBox.OverrideParameterBounds = false;
-		preset2TextBox.ParameterID = new ZenmeTro.ParameterID(0, 412, ZenmeTro.ParameterType.SH);
+		preset2TextBox.ParameterID = new ZenmeTro.ParameterID(0, 412, ZenmeTro.ParameterType.RealParameter);
 		preset2TextBox.ParameterNumber = 412;
 		preset2TextBox.PortNumber = 0;
 		preset2TextBox.UserEngMaxValue = "0";
@@ -1372,7 +1372,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		componentResourceManager.ApplyResources(preset1TextBox, "preset1TextBox");
 		((Control)preset1TextBox).Name = "preset1TextBox";
 		preset1TextBox.OverrideParameterBounds = false;
-		preset1TextBox.ParameterID = new ZenmeTro.ParameterID(0, 411, ZenmeTro.ParameterType.SH);
+		preset1TextBox.ParameterID = new ZenmeTro.ParameterID(0, 411, ZenmeTro.ParameterType.RealParameter);
 		preset1TextBox.ParameterNumber = 411;
 		preset1TextBox.PortNumber = 0;
 		preset1TextBox.UserEngMaxValue = "0";
@@ -1389,7 +1389,7 @@ public class PF523_DigitalIn_Page : WizardPage
 		componentResourceManager.ApplyResources(preset0TextBox, "preset0TextBox");
 		((Control)preset0TextBox).Name = "preset0TextBox";
 		preset0TextBox.OverrideParameterBounds = false;
-		preset0TextBox.ParameterID = new ZenmeTro.ParameterID(0, 410, ZenmeTro.ParameterType.SH);
+		preset0TextBox.ParameterID = new ZenmeTro.ParameterID(0, 410, ZenmeTro.ParameterType.RealParameter);
 		preset0TextBox.ParameterNumber = 410;
 		preset0TextBox.PortNumber = 0;
 		preset0TextBox.UserEngMaxValue = "0";

@@ -105,7 +105,7 @@ namespace PF523StartupWizard
             resources.ApplyResources(txtOffTime, "txtOffTime");
             txtOffTime.Name = "txtOffTime";
             txtOffTime.OverrideParameterBounds = false;
-            txtOffTime.ParameterID = new ParameterID(0, 80, ParameterType.Device);
+            txtOffTime.ParameterID = new ParameterID(0, 80, ParameterType.RealParameter);
             txtOffTime.ParameterNumber = 80;
             txtOffTime.PortNumber = 0;
             txtOffTime.UserEngMaxValue = "0";
@@ -119,7 +119,7 @@ namespace PF523StartupWizard
             resources.ApplyResources(txtOnTime, "txtOnTime");
             txtOnTime.Name = "txtOnTime";
             txtOnTime.OverrideParameterBounds = false;
-            txtOnTime.ParameterID = new ParameterID(0, 79, ParameterType.Device);
+            txtOnTime.ParameterID = new ParameterID(0, 79, ParameterType.RealParameter);
             txtOnTime.ParameterNumber = 79;
             txtOnTime.PortNumber = 0;
             txtOnTime.UserEngMaxValue = "0";
@@ -133,7 +133,7 @@ namespace PF523StartupWizard
             resources.ApplyResources(txtLevel, "txtLevel");
             txtLevel.Name = "txtLevel";
             txtLevel.OverrideParameterBounds = false;
-            txtLevel.ParameterID = new ParameterID(0, 77, ParameterType.Device);
+            txtLevel.ParameterID = new ParameterID(0, 77, ParameterType.RealParameter);
             txtLevel.ParameterNumber = 77;
             txtLevel.PortNumber = 0;
             txtLevel.UserEngMaxValue = "0";
@@ -150,7 +150,7 @@ namespace PF523StartupWizard
             cmbFunction.KeepFocusWhenInvalid = false;
             resources.ApplyResources(cmbFunction, "cmbFunction");
             cmbFunction.Name = "cmbFunction";
-            cmbFunction.ParameterID = new ParameterID(0, 76, ParameterType.Device);
+            cmbFunction.ParameterID = new ParameterID(0, 76, ParameterType.RealParameter);
             cmbFunction.ParameterNumber = 76;
             cmbFunction.PortNumber = 0;
             cmbFunction.SelectedEnum = -1;

@@ -5,6 +5,8 @@ using TORLELIX.ModelInterface.Comms;
 using TORLELIX.ModelInterface.Module;
 using TORLELIX.Utility;
 using TORLELIX.ModelInterface.Entry;
+using TORLELIX.DeviceConfiguration;
+using OnlineOfflineAction = TORLELIX.ModelInterface.Common.OnlineOfflineAction;
 
 namespace TORLELIX.ModelInterface
 {   

@@ -4,6 +4,7 @@ using TORLELIX.ModelInterface.Common;
 using TORLELIX.ModelInterface.Comms;
 using TORLELIX.ModelInterface.ScannerTask;
 using TORLELIX.Utility;
+using OnlineOfflineAction = TORLELIX.ModelInterface.Comms.OnlineOfflineAction;
 
 namespace TORLELIX.ModelInterface
 {

@@ -1,5 +1,6 @@
 using System;
-using NORSAREX.CommsException;
+using SELDALOR.CCWCommsExceptions;
+using SELDALOR.PipeBase;
 using NORSAREX.Logger;
 using LORLEVEX.Comm;
 

@@ -3,7 +3,9 @@ using System.Linq;
 using NORSAREX.Device.Interfaces.Comm;
 using NORSAREX.Base;
 using LORLEVEX.Comm;
-using NORSAREX.CommsException;
+using SELDALOR.CCWCommsExceptions;
+using SELDALOR.PipeBase;
+using IPipeServer = NORSAREX.Device.Interfaces.Comm.IPipeServer;
 using NORSAREX.Logger;
 using NORSAREX.Utilities;
 using NORSAREX.Globalization;
@@ -15,7 +17,7 @@ using System.Threading;
 
 namespace NORSAREX.Pipes
 {
-  public class PipeServer : IPipeServer
+  public class PipeServer : IPipeServer, SELDALOR.PipeBase.IPipeServer
   {
     private DateTime lastMsgTimestamp_ = DateTime.Now;
     private readonly System.Threading.ReaderWriterLockSlim timeStampLock_ = new System.Threading.ReaderWriterLockSlim(System.Threading.LockRecursionPolicy.NoRecursion);
@@ -128,7 +130,7 @@ namespace NORSAREX.Pipes
 
         trx.Execute(this);
         binaryFormatter.Serialize(pipeServerStream, trx);
-        pipeServerStream.WaitForPipeDrain();
+        PipeHelper.WaitForPipeDrain(pipeServerStream);
       }
       catch (Exception ex)
       {
@@ -183,7 +185,7 @@ namespace NORSAREX.Pipes
         {
           //dummy
           PipeTransaction emptyTrx = new EmptyTransaction();
-          NORSAREX.CommsException.PipeCommsExceptionPolicy policy = new NORSAREX.CommsException.PipeCommsExceptionPolicy();
+          PipeCommsExceptionPolicy policy = new PipeCommsExceptionPolicy();
           policy.Process(() => { PipeHelper.SendPipeMessage(ref emptyTrx, this.PipeName, this.ServerReadyEvent, 500); }, true);
         }
         else
@@ -212,7 +214,7 @@ namespace NORSAREX.Pipes
         if (messaging == null)
           return false;
         return ((CommDriver.Status == StatusConnection.Online)
-            && messaging.IsCipConnected && (ConnStatus == ConnectionStatus.Good));
+            && messaging.IsCipConnected && (ConnStatus == ConnectionStatus.Established));
       }
     }
 
@@ -252,7 +254,7 @@ namespace NORSAREX.Pipes
 
     public bool SetPathAndConnect(string cipPath)
     {
-      ConnStatus = ConnectionStatus.Unexpected;
+      ConnStatus = ConnectionStatus.Timeout;
 
       if (String.IsNullOrWhiteSpace(cipPath))
       {
@@ -329,12 +331,12 @@ namespace NORSAREX.Pipes
       LcLogger.DebugFormat(this.ToString(), "The ResultInfo.ConnectionStatus is '{0}'", ConnStatus);
       switch (ConnStatus)
       {
-        case ConnectionStatus.Good:
+        case ConnectionStatus.Established:
           ConnKeeper.Start();
           break;
         // Bad, unexpected, failed, and closed.
-        case ConnectionStatus.Bad:
-        case ConnectionStatus.Unexpected:
+        case ConnectionStatus.Error:
+        case ConnectionStatus.Timeout:
         case ConnectionStatus.Failed:
         case ConnectionStatus.Closed:
           {
@@ -368,5 +370,18 @@ namespace NORSAREX.Pipes
     {
       LastMsgTimestamp = DateTime.Now;
     }
+
+    // The transactions of SELDALOR.PipeBase run against this server through that interface.
+    void SELDALOR.PipeBase.IPipeServer.Stop()
+    {
+      ServerStop.Set();
+    }
+
+    bool SELDALOR.PipeBase.IPipeServer.SetPathAndConnect(string cipPath, string rslinxEdition)
+    {
+      return SetPathAndConnect(cipPath);
+    }
+
+    ConnectionStatus SELDALOR.PipeBase.IPipeServer.ConnectionStatus { get { return ConnStatus; } }
   }
 }

@@ -155,8 +155,18 @@ namespace RADrvWizardControls
         /// <summary>Takes a choice out of the list.</summary>
         public void RemoveEnum(int value)
         {
-            for (int i = Items.Count - 1; i >= 0; i--)
-                if (((EnumeratedParameterItem)Items[i]).EnumValue == value) Items.RemoveAt(i);
+            int selected = SelectedEnum;
+            filling = true;
+            try
+            {
+                for (int i = Items.Count - 1; i >= 0; i--)
+                    if (((EnumeratedParameterItem)Items[i]).EnumValue == value) Items.RemoveAt(i);
+            }
+            finally
+            {
+                filling = false;
+            }
+            if (SelectedEnum != selected) SelectedEnum = selected;
         }
 
         public bool IsValid()

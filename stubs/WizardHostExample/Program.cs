@@ -24,7 +24,7 @@ namespace WizardHostExample
         {
             string dll = args.Length > 0 ? args[0] : "PF525StartupWizard.dll";
             string script = args.Length > 1 ? args[1] : null;
-            StandInDrive drive = dll.StartsWith("PF700H") ? CreatePowerFlex700H() : dll.StartsWith("PF40StepLogic") ? CreatePowerFlex40() : CreatePowerFlex525();
+            StandInDrive drive = dll.StartsWith("PF700H") ? CreatePowerFlex700H() : dll.StartsWith("PF40StepLogic") ? CreatePowerFlex40() : dll.StartsWith("MSR57") ? CreateMsr57() : CreatePowerFlex525();
 
             Assembly plugin = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll));
             Type wizardType = plugin.GetTypes().First(t => typeof(Form).IsAssignableFrom(t) && t.IsDefined(typeof(WizardType), false));
@@ -93,6 +93,44 @@ namespace WizardHostExample
                 d.Add(140 + n, "Stp Logic " + n, "", 0x00F1, 0, 0xFFFF).BinaryDigits = 16;
                 d.Add(150 + n, "Stp Logic Time " + n, "Secs", 300, 0, 9999, 1);
             }
+            return d;
+        }
+
+        /// <summary>An MSR57 safe speed monitor as far as its start-up wizard reads it.</summary>
+        private static StandInDrive CreateMsr57()
+        {
+            StandInDrive d = new StandInDrive { ConfigurationText = "MSR57P" };
+            d.Add(1, "Password", "", 0, 0, int.MaxValue);
+            d.Add(5, "Lock State", "", 0, 0, 1, 0, "Unlocked", "Locked");
+            d.Add(6, "Operating Mode", "", 0, 0, 1, 0, "Program", "Run");
+            d.Add(17, "Reset Defaults", "", 0, 0, 2, 0, "No Action", "Factory", "Vendor Reset");
+            d.Add(18, "Security Code", "", 0x1234, 0, 0xFFFF);
+            d.Add(19, "Vendor Password", "", 0, 0, 0xFFFF);
+            d.Add(21, "Safety Mode", "", 1, 0, 3, 0, "Disabled", "Master, Safe Stop", "Master, Safe Stop 2", "Slave, Safe Stop");
+            d.Add(22, "Reset Type", "", 1, 0, 2, 0, "Automatic", "Manual", "Manual Monitored");
+            d.Add(23, "Reset Loop", "", 0, 0, 1, 0, "Disable", "Enable");
+            d.Add(24, "OverSpd Response", "", 0, 0, 3, 0, "48 ms", "24 ms", "12 ms", "6 ms");
+            d.Add(27, "Fbk Mode", "", 0, 0, 3, 0, "Single Chk", "Dual Chk", "Dual Spd Chk", "Dual Pos Chk");
+            d.Add(28, "Fbk 1 Type", "", 1, 0, 1, 0, "Sin/Cos", "Incremental");
+            d.Add(29, "Fbk 1 Units", "", 0, 0, 1, 0, "Rotary", "Linear");
+            d.Add(30, "Fbk 1 Polarity", "", 0, 0, 1, 0, "Normal", "Reversed");
+            d.Add(31, "Fbk 1 Resolution", "", 1024, 1, 65535);
+            d.Add(32, "Fbk 1 Volt Mon", "V", 0, 0, 14);
+            d.Add(34, "Fbk 2 Units", "", 0, 0, 1, 0, "Rotary", "Linear");
+            d.Add(35, "Fbk 2 Polarity", "", 0, 0, 1, 0, "Normal", "Reversed");
+            d.Add(36, "Fbk 2 Resolution", "", 1024, 1, 65535);
+            d.Add(37, "Fbk 2 Volt Mon", "V", 0, 0, 14);
+            d.Add(44, "Safe Stop Input", "", 1, 0, 3, 0, "Not Used", "2NC", "2NC 3s", "1NC 1NO");
+            d.Add(45, "Safe Stop Type", "", 1, 0, 3, 0, "Safe Torque Off", "Safe Stop 1", "Safe Stop 2", "STO No Check");
+            d.Add(46, "Stop Mon Delay", "Secs", 0, 0, 65535, 1);
+            d.Add(47, "Max Stop Time", "Secs", 100, 0, 65535, 1);
+            d.Add(48, "Standstill Speed", "RPM", 10, 1, 6500, 0);
+            d.Add(49, "Standstill Pos", "Deg", 10, 0, 65535);
+            d.Add(50, "Decel Ref Speed", "RPM", 0, 0, 65535);
+            d.Add(51, "Stop Decel Tol", "%", 0, 0, 100);
+            d.Add(70, "Fault Config", "", 0, 0, 0xFFFF);
+            d.Add(71, "Pulse Test MP", "", 0, 0, 1, 0, "Off", "On");
+            d.Add(72, "Pulse Test SS", "", 0, 0, 1, 0, "Off", "On");
             return d;
         }
 

@@ -8,6 +8,7 @@ namespace NORSAREX.OnlineActions.ActionExecutor
     using NORSAREX.Device.Interfaces.Comm;
     using NORSAREX.Logger;
     using NORSAREX.Pipes;
+    using SELDALOR.PipeBase;
     using System;
     using System.Diagnostics;
     using System.Text;
@@ -261,7 +262,7 @@ namespace NORSAREX.OnlineActions.ActionExecutor
             if (!isSendSucceed)
             {
                 LcLogger.ErrorFormat(this.ToString(), "Error sending CIPMessage GeneralStatus: 0x{0:X2}, Result: 0x{1:X8}, serviceCode={2},classCode={3}, instance={4}, attribute={5}",
-                            msg.GeneralStatus, msg.Result,
+                            msg.GeneralStatus, msg.GetHResult(),
                             serviceCode.ToString(), classCode.ToString(), instanceId.ToString(), attributeId.ToString());
             }
 

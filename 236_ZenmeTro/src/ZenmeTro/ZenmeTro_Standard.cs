@@ -165,7 +165,13 @@ public enum eClientApp
   /// </summary>
   Rss,
   RssLite,
-  EcProxyPlugin
+  EcProxyPlugin,
+  /// <summary>
+  /// e_CCW, e_Studio5000 and e_RSLogix5000 hosts (the PF523 wizard holds back some pages for these)
+  /// </summary>
+  e_CCW,
+  e_Studio5000,
+  e_RSLogix5000
 }
 #endregion
 }

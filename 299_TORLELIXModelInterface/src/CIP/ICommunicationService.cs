@@ -136,7 +136,7 @@ namespace TORLELIX.ModelInterface.CIP
         /// <param name="targetObj">The obj.</param>
         /// <param name="reqSetAttrFrag">The req set attr frag.</param>
         public abstract void ExecuteSetProperty(IConfigObject targetObj, 
-            Dictionary<int, BaseCIPDataType> reqSetAttrFrag);
+            Dictionary<int, ICIPDataType> reqSetAttrFrag);
 
         /// <summary>
         /// Executes the set all.

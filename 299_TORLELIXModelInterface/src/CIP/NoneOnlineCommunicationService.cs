@@ -104,7 +104,7 @@ namespace TORLELIX.ModelInterface.CIP
         /// <param name="targetObj">The target obj.</param>
         /// <param name="reqSetAttrFrag">The req set attr frag.</param>
         public override void ExecuteSetProperty(IConfigObject targetObj, 
-            Dictionary<int, BaseCIPDataType> reqSetAttrFrag)
+            Dictionary<int, ICIPDataType> reqSetAttrFrag)
         {
             foreach (var curSetAttrFrag in reqSetAttrFrag)
             {

@@ -14,7 +14,7 @@ namespace TORLELIX.ModelInterface.CIP
         /// Gets or sets the rsp get attrs.
         /// </summary>
         /// <value>The rsp get attrs.</value>
-        public Dictionary<UInt16, BaseCIPDataType> RspGetAttrs { get; set; }
+        public Dictionary<UInt16, ICIPDataType> RspGetAttrs { get; set; }
     }
 
     /// <summary>

@@ -4,47 +4,6 @@ using TORLELIX.Vsx.Globalization;
 namespace TORLELIX.ModelInterface.Reporting
 {
     /// <summary>
-    /// Word is the only output type defined here.
-    /// </summary>
-    public enum OutputType
-    {
-        /// <summary>
-        /// This is the default set by ReportingOption's constructor.
-        /// </summary>
-        MSWord = 0,
-    }
-
-    public enum DocumentOrientation
-    {
-        Portrait = 0,
-        Landscape,
-    }
-
-    public enum ImageOption
-    {
-        /// <summary>
-        /// the image will be scaled to fit the rectangle completely
-        /// </summary>
-        Scale = 0,
-        /// <summary>
-        /// the image is clipped to maintain the aspect ratio
-        /// </summary>
-        Clip,
-        /// <summary>
-        ///  the image is stretched to fill the rectangle
-        /// </summary>
-        Stretch,
-    }
-
-    public enum HeaderFooterOption
-    {
-        None,
-        Header,
-        Footer,
-        HeaderAndFooter,
-    }
-
-    /// <summary>
     /// A set of report output settings. Clone makes an independent copy through the copy
     /// constructor.
     /// </summary>

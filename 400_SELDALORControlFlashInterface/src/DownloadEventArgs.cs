@@ -1,0 +1,11 @@
+using System;
+
+namespace SELDALOR.ControlFlash
+{
+    /// <summary>
+    /// Raised while a firmware update redistributes its files to the device.
+    /// </summary>
+    public class DownloadEventArgs : EventArgs
+    {
+    }
+}

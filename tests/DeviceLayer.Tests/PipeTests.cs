@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Text;
+using NORSAREX.Pipes;
+using NORSAREX.Utilities;
+using RSLinx;
+using SELDALOR.PipeBase;
+using Xunit;
+
+namespace DeviceLayer.Tests
+{
+    /// <summary>
+    /// A device's pipe server as the online session hosts it, reached through the device's pipe
+    /// client over a real named pipe, with the RSLinx Classic driver and its stand-in below.
+    /// </summary>
+    [Collection("RSLinx stand-in")]
+    public class PipeTests
+    {
+        public PipeTests()
+        {
+            // Where CommBrowser.GetBrowserList looks for the configured browsers.
+            string config = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles), "Fenlevio", "IDF", "Config4", "CommConfig.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(config));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CommConfig.xml"), config, true);
+            RSLinxServer.Reset();
+            RSLinxServer.AddDriver("AB_ETHIP-1", RSLinxServer.EtherNetIPBus)
+                .AddDevice("10.0.0.7", new RSLinxDevice { Name = "450L-E4FL0320YD", VendorId = 1 });
+            CCWUtilities.IsRsLinxClassic = true;
+        }
+
+        [Fact]
+        public void ClientMessageIsAnsweredByTheConnectedDevice()
+        {
+            var server = new PipeServer(11);
+            try
+            {
+                Assert.True(server.SetPathAndConnect("PC!AB_ETHIP-1\\10.0.0.7"));
+                Assert.True(server.IsConnected);
+                PipeTransaction trx = new CIPMessageTransaction(1, 1, 7, 0x0E);
+                Assert.True(new PipeClient(11).SendMessage(ref trx));
+                Assert.Equal("\u000F450L-E4FL0320YD", Encoding.ASCII.GetString(((CIPMessageTransaction)trx).Data.ToArray()));
+            }
+            finally
+            {
+                server.Shutdown();
+            }
+        }
+
+        [Fact]
+        public void MessageWithoutConnectedDeviceComesBackNotConnected()
+        {
+            var server = new PipeServer(12);
+            try
+            {
+                // The path's node does not answer: the connection fails.
+                server.SetPathAndConnect("PC!AB_ETHIP-1\\10.0.0.99");
+                Assert.False(server.IsConnected);
+                PipeTransaction trx = new CIPMessageTransaction(1, 1, 7, 0x0E);
+                Assert.False(new PipeClient(12).SendMessage(ref trx));
+                Assert.Equal(CCWErrorObject.ERR_NOTCONNECTED, trx.ErrorObject.ErrorCode);
+                Assert.Equal(0xFFu, trx.GeneralStatus);
+            }
+            finally
+            {
+                server.Shutdown();
+            }
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using TORLELIX.PipeBase;
+using TORLELIX.PipeClient;
+using TORLELIX.PipeServer;
+using Xunit;
+
+namespace TorlelixPipe.Tests
+{
+    /// <summary>
+    /// The pipe server (215) answering the pipe client (098) over a real named pipe in this process,
+    /// with the controller stand-in below the driver.
+    /// </summary>
+    public class PipeServerClientTests
+    {
+        public PipeServerClientTests()
+        {
+            // Where CommBrowser.GetBrowserList looks for the configured browsers.
+            string config = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles), "Fenlevio", "IDF", "Config4", "CommConfig.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(config));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CommConfig.xml"), config, true);
+        }
+
+        [Fact]
+        public void ClientSetsPathAndServerAnswersFromTheController()
+        {
+            using (new Server("TorlelixPipeJob"))
+            {
+                var client = new Client("TorlelixPipeJob");
+                Assert.True(client.SetCIPPath("AB_ETHIP-1\\127.0.0.1"));
+                Assert.True(client.IsConnected());
+                Assert.Equal("AB_ETHIP-1\\127.0.0.1", client.GetCIPPath());
+                bool timedOut = true;
+                client.GetGeneralStatus(ref timedOut);
+                Assert.False(timedOut);
+                client.Disconnect();
+                Assert.False(client.IsConnected());
+            }
+        }
+
+        [Fact]
+        public void UnknownPathComesBackAsNotConnectedError()
+        {
+            using (new Server("TorlelixPipeError"))
+            {
+                var client = new Client("TorlelixPipeError");
+                PipeTransaction setPath = new SetCIPPathTransaction("AB_ETHIP-1\\unknown-controller");
+                Assert.False(client.SendMessage(ref setPath));
+                Assert.Equal(GSRErrorObject.ERR_NOTCONNECTED, setPath.ErrorObject.ErrorCode);
+                Assert.Equal("Unable to connect to AB_ETHIP-1\\unknown-controller", setPath.ErrorObject.Message);
+                Assert.Equal("", client.GetCIPPath());
+            }
+        }
+    }
+}

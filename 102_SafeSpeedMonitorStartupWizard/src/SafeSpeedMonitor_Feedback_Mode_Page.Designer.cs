@@ -27,31 +27,31 @@ namespace SafeSpeedMonitorStartupWizard {
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SafeSpeedMonitor_Feedback_Mode_Page));
             this.Label1 = new System.Windows.Forms.Label();
-            this.FeedbackVoltageMonParameterDescUnits = new LanviNixWizardControls.ParameterDescUnits();
+            this.FeedbackVoltageMonParameterDescUnits = new RADrvWizardControls.ParameterDescUnits();
             this.FeedbackVoltageMonComboBox = new System.Windows.Forms.ComboBox();
-            this.FeedbackPolarityParameterDescUnits = new LanviNixWizardControls.ParameterDescUnits();
-            this.FeedbackPolarityParameterComboBox = new LanviNixWizardControls.ParameterComboBox();
-            this.FeedbackResolutionParameterDescUnits = new LanviNixWizardControls.ParameterDescUnits();
-            this.FeedbackResolutionParameterTextBox = new LanviNixWizardControls.ParameterTextBox();
-            this.FeedbackUnitsParameterDescUnits = new LanviNixWizardControls.ParameterDescUnits();
-            this.FeedbackUnitsParameterComboBox = new LanviNixWizardControls.ParameterComboBox();
-            this.FeedbackTypeParameterDescUnits = new LanviNixWizardControls.ParameterDescUnits();
-            this.FeedbackTypeParameterComboBox = new LanviNixWizardControls.ParameterComboBox();
-            this.OverSpeed1ParameterDescUnits = new LanviNixWizardControls.ParameterDescUnits();
-            this.OverSpeed1ParameterComboBox = new LanviNixWizardControls.ParameterComboBox();
+            this.FeedbackPolarityParameterDescUnits = new RADrvWizardControls.ParameterDescUnits();
+            this.FeedbackPolarityParameterComboBox = new RADrvWizardControls.ParameterComboBox();
+            this.FeedbackResolutionParameterDescUnits = new RADrvWizardControls.ParameterDescUnits();
+            this.FeedbackResolutionParameterTextBox = new RADrvWizardControls.ParameterTextBox();
+            this.FeedbackUnitsParameterDescUnits = new RADrvWizardControls.ParameterDescUnits();
+            this.FeedbackUnitsParameterComboBox = new RADrvWizardControls.ParameterComboBox();
+            this.FeedbackTypeParameterDescUnits = new RADrvWizardControls.ParameterDescUnits();
+            this.FeedbackTypeParameterComboBox = new RADrvWizardControls.ParameterComboBox();
+            this.OverSpeed1ParameterDescUnits = new RADrvWizardControls.ParameterDescUnits();
+            this.OverSpeed1ParameterComboBox = new RADrvWizardControls.ParameterComboBox();
             this.Label4 = new System.Windows.Forms.Label();
             this.Label5 = new System.Windows.Forms.Label();
             this.FeedbackModeGroupBox = new System.Windows.Forms.GroupBox();
             this.FeedbackModeRadioButton_3 = new System.Windows.Forms.RadioButton();
             this.FeedbackModeRadioButton_2 = new System.Windows.Forms.RadioButton();
             this.FeedbackModeRadioButton_1 = new System.Windows.Forms.RadioButton();
-            this.FeedbackResolution2ParameterTextBox = new LanviNixWizardControls.ParameterTextBox();
-            this.FeedbackUnits2ParameterComboBox = new LanviNixWizardControls.ParameterComboBox();
-            this.FeedbackPolarity2ParameterComboBox = new LanviNixWizardControls.ParameterComboBox();
-            this.FeedbackResolution2ParameterDescUnits = new LanviNixWizardControls.ParameterDescUnits();
-            this.FeedbackUnits2ParameterDescUnits = new LanviNixWizardControls.ParameterDescUnits();
-            this.FeedbackPolarity2ParameterDescUnits = new LanviNixWizardControls.ParameterDescUnits();
-            this.FeedbackVoltageMon2ParameterDescUnits = new LanviNixWizardControls.ParameterDescUnits();
+            this.FeedbackResolution2ParameterTextBox = new RADrvWizardControls.ParameterTextBox();
+            this.FeedbackUnits2ParameterComboBox = new RADrvWizardControls.ParameterComboBox();
+            this.FeedbackPolarity2ParameterComboBox = new RADrvWizardControls.ParameterComboBox();
+            this.FeedbackResolution2ParameterDescUnits = new RADrvWizardControls.ParameterDescUnits();
+            this.FeedbackUnits2ParameterDescUnits = new RADrvWizardControls.ParameterDescUnits();
+            this.FeedbackPolarity2ParameterDescUnits = new RADrvWizardControls.ParameterDescUnits();
+            this.FeedbackVoltageMon2ParameterDescUnits = new RADrvWizardControls.ParameterDescUnits();
             this.FeedbackVoltageMon2ComboBox = new System.Windows.Forms.ComboBox();
             this.Encoder2Panel = new System.Windows.Forms.Panel();
             this.EnableEncoder2 = new System.Windows.Forms.CheckBox();
@@ -491,12 +491,12 @@ namespace SafeSpeedMonitorStartupWizard {
 
         internal virtual System.Windows.Forms.Label Label4 { get; set; }
         internal virtual System.Windows.Forms.Label Label5 { get; set; }
-        internal virtual LanviNixWizardControls.ParameterDescUnits FeedbackVoltageMonParameterDescUnits { get; set; }
-        internal virtual LanviNixWizardControls.ParameterDescUnits FeedbackPolarityParameterDescUnits { get; set; }
-        internal virtual LanviNixWizardControls.ParameterComboBox FeedbackPolarityParameterComboBox { get; set; }
-        internal virtual LanviNixWizardControls.ParameterDescUnits FeedbackResolutionParameterDescUnits { get; set; }
-        private LanviNixWizardControls.ParameterTextBox _FeedbackResolutionParameterTextBox;
-        internal virtual LanviNixWizardControls.ParameterTextBox FeedbackResolutionParameterTextBox {
+        internal virtual RADrvWizardControls.ParameterDescUnits FeedbackVoltageMonParameterDescUnits { get; set; }
+        internal virtual RADrvWizardControls.ParameterDescUnits FeedbackPolarityParameterDescUnits { get; set; }
+        internal virtual RADrvWizardControls.ParameterComboBox FeedbackPolarityParameterComboBox { get; set; }
+        internal virtual RADrvWizardControls.ParameterDescUnits FeedbackResolutionParameterDescUnits { get; set; }
+        private RADrvWizardControls.ParameterTextBox _FeedbackResolutionParameterTextBox;
+        internal virtual RADrvWizardControls.ParameterTextBox FeedbackResolutionParameterTextBox {
             get {
                 return _FeedbackResolutionParameterTextBox;
             }
@@ -510,9 +510,9 @@ namespace SafeSpeedMonitorStartupWizard {
                 }
             }
         }
-        internal virtual LanviNixWizardControls.ParameterDescUnits FeedbackUnitsParameterDescUnits { get; set; }
-        private LanviNixWizardControls.ParameterComboBox _FeedbackUnitsParameterComboBox;
-        internal virtual LanviNixWizardControls.ParameterComboBox FeedbackUnitsParameterComboBox {
+        internal virtual RADrvWizardControls.ParameterDescUnits FeedbackUnitsParameterDescUnits { get; set; }
+        private RADrvWizardControls.ParameterComboBox _FeedbackUnitsParameterComboBox;
+        internal virtual RADrvWizardControls.ParameterComboBox FeedbackUnitsParameterComboBox {
             get {
                 return _FeedbackUnitsParameterComboBox;
             }
@@ -526,10 +526,10 @@ namespace SafeSpeedMonitorStartupWizard {
                 }
             }
         }
-        internal virtual LanviNixWizardControls.ParameterDescUnits FeedbackTypeParameterDescUnits { get; set; }
-        internal virtual LanviNixWizardControls.ParameterComboBox FeedbackTypeParameterComboBox { get; set; }
-        internal virtual LanviNixWizardControls.ParameterDescUnits OverSpeed1ParameterDescUnits { get; set; }
-        internal virtual LanviNixWizardControls.ParameterComboBox OverSpeed1ParameterComboBox { get; set; }
+        internal virtual RADrvWizardControls.ParameterDescUnits FeedbackTypeParameterDescUnits { get; set; }
+        internal virtual RADrvWizardControls.ParameterComboBox FeedbackTypeParameterComboBox { get; set; }
+        internal virtual RADrvWizardControls.ParameterDescUnits OverSpeed1ParameterDescUnits { get; set; }
+        internal virtual RADrvWizardControls.ParameterComboBox OverSpeed1ParameterComboBox { get; set; }
         internal virtual System.Windows.Forms.GroupBox FeedbackModeGroupBox { get; set; }
         private System.Windows.Forms.RadioButton _FeedbackModeRadioButton_3;
         internal virtual System.Windows.Forms.RadioButton FeedbackModeRadioButton_3 {
@@ -576,9 +576,9 @@ namespace SafeSpeedMonitorStartupWizard {
                 }
             }
         }
-        internal virtual LanviNixWizardControls.ParameterTextBox FeedbackResolution2ParameterTextBox { get; set; }
-        private LanviNixWizardControls.ParameterComboBox _FeedbackUnits2ParameterComboBox;
-        internal virtual LanviNixWizardControls.ParameterComboBox FeedbackUnits2ParameterComboBox {
+        internal virtual RADrvWizardControls.ParameterTextBox FeedbackResolution2ParameterTextBox { get; set; }
+        private RADrvWizardControls.ParameterComboBox _FeedbackUnits2ParameterComboBox;
+        internal virtual RADrvWizardControls.ParameterComboBox FeedbackUnits2ParameterComboBox {
             get {
                 return _FeedbackUnits2ParameterComboBox;
             }
@@ -592,11 +592,11 @@ namespace SafeSpeedMonitorStartupWizard {
                 }
             }
         }
-        internal virtual LanviNixWizardControls.ParameterComboBox FeedbackPolarity2ParameterComboBox { get; set; }
-        internal virtual LanviNixWizardControls.ParameterDescUnits FeedbackResolution2ParameterDescUnits { get; set; }
-        internal virtual LanviNixWizardControls.ParameterDescUnits FeedbackUnits2ParameterDescUnits { get; set; }
-        internal virtual LanviNixWizardControls.ParameterDescUnits FeedbackPolarity2ParameterDescUnits { get; set; }
-        internal virtual LanviNixWizardControls.ParameterDescUnits FeedbackVoltageMon2ParameterDescUnits { get; set; }
+        internal virtual RADrvWizardControls.ParameterComboBox FeedbackPolarity2ParameterComboBox { get; set; }
+        internal virtual RADrvWizardControls.ParameterDescUnits FeedbackResolution2ParameterDescUnits { get; set; }
+        internal virtual RADrvWizardControls.ParameterDescUnits FeedbackUnits2ParameterDescUnits { get; set; }
+        internal virtual RADrvWizardControls.ParameterDescUnits FeedbackPolarity2ParameterDescUnits { get; set; }
+        internal virtual RADrvWizardControls.ParameterDescUnits FeedbackVoltageMon2ParameterDescUnits { get; set; }
         internal virtual System.Windows.Forms.Panel Encoder2Panel { get; set; }
         private System.Windows.Forms.CheckBox _EnableEncoder2;
         internal virtual System.Windows.Forms.CheckBox EnableEncoder2 {

@@ -1,6 +1,6 @@
 namespace SafeSpeedMonitorStartupWizard {
     using System;
-    using LanviNixWizardControls;
+    using RADrvWizardControls;
     using System.Collections;
     using Microsoft.VisualBasic.CompilerServices;
 
@@ -17,12 +17,12 @@ namespace SafeSpeedMonitorStartupWizard {
         private const int Param_2_FeedbackVoltageMonitoring = 37;
 
         /// <summary>
-        /// The base Wizard is cast to LanviNixAPIForm each time it is read; this page expects that
+        /// The base Wizard is cast to RADrvAPIForm each time it is read; this page expects that
         /// type.
         /// </summary>
-        private new LanviNixAPIForm Wizard
+        private new RADrvAPIForm Wizard
         {
-            get { return (LanviNixAPIForm)base.Wizard; }
+            get { return (RADrvAPIForm)base.Wizard; }
         }
 
         //Constructor
@@ -42,7 +42,7 @@ namespace SafeSpeedMonitorStartupWizard {
 
             // The parent must be the SafeSpeedMonitorStartupWizard; any other TreeWizardForm makes
             // this cast throw.
-            portNumber = ((LanviNixAPIForm)(SafeSpeedMonitorStartupWizard)parent).PortNumber;
+            portNumber = ((RADrvAPIForm)(SafeSpeedMonitorStartupWizard)parent).PortNumber;
 
             //Fix ParameterIDs
             FeedbackVoltageMonParameterDescUnits.ParameterID = new ParameterID(portNumber, FeedbackVoltageMonParameterDescUnits.ParameterID.Number, FeedbackVoltageMonParameterDescUnits.ParameterID.Type);

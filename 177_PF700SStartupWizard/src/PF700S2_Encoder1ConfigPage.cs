@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;using RADrvWizardControls;
-using My.Resources;
+using PF700S_StartupWizard.My.Resources;
 namespace PF700S_StartupWizard
 {
 	/// <summary>

@@ -180,9 +180,9 @@ namespace SELDALOR.UI.Framework
             object rawValue = GetRawValue(propDesc, index);
             if (rawValue != null)
             {
-                // For a bounded range the matching range entry is reused so its display text is
+                // For a discrete range the matching range entry is reused so its display text is
                 // kept; otherwise, or if there is no match, the raw value is wrapped fresh.
-                if (propDesc.ValueRangeType == RangeType.Bounded)
+                if (propDesc.ValueRangeType == RangeType.Discrete)
                 {
                     identifiedValue = propDesc.GetValueRange(index).FirstOrDefault(iv => iv.Value.Equals(rawValue));
                 }

@@ -223,9 +223,9 @@ namespace SELDALOR.UI.Framework
         public IdentifiedValue GetWrappedValue(object rawValue, GetWrappedValueOption notInValueRangeOption)
         {
             IdentifiedValue idValue = null;
-            // Only a bounded range is searched; for other range types the option below always
-            // decides. A bounded descriptor with a null ValueRange throws here.
-            if (ValueRangeType == RangeType.Bounded)
+            // Only a discrete range (listed values) is searched; for other range types the option below always
+            // decides. A discrete descriptor with a null ValueRange throws here.
+            if (ValueRangeType == RangeType.Discrete)
             {
                 idValue = ValueRange.FirstOrDefault(iv => Object.Equals(iv.Value, rawValue));
             }

@@ -127,8 +127,13 @@ namespace RADrvWizardControls
             else max = (int)UserInternalMaxValue;
         }
 
-        /// <summary>Checks the text against the limits; a legal value goes into the cache.</summary>
         public bool IsValid()
+        {
+            return IsLegal();
+        }
+
+        /// <summary>Checks the text against the limits; a legal value goes into the cache.</summary>
+        public virtual bool IsLegal()
         {
             CachedParameter cp = CachedParameter;
             // A parameter that this drive does not have has nothing to check or write.

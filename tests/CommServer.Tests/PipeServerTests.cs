@@ -40,7 +40,7 @@ namespace CommServer.Tests
                 Assert.Equal("2080-LC50-24QWB", client.QueryTargetCatalogID());
             }
             Assert.Equal(0, host.Stop());
-            Assert.Contains(trace, line => line.Contains("Stop requested"));
+            lock (trace) Assert.Contains(trace, line => line.Contains("Stop requested"));
         }
 
         [Fact]

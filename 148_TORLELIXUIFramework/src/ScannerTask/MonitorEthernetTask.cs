@@ -104,7 +104,7 @@ namespace TORLELIX.UIFramework.ScannerTask
 
                 // The result is true only when the device supports detection, has it selected, and
                 // currently reports no conflict. Any other combination gives false.
-                bool acdEnable = acdCapable && (acdState == AcdState.Enable) && (acdStatus == AcdStatus.NoAddressConflictDetected);
+                bool acdEnable = acdCapable && (acdState == AcdState.Enabled) && (acdStatus == AcdStatus.NoConflict);
 
                 var args = new BoolEventArgs(acdEnable);
 
@@ -124,7 +124,7 @@ namespace TORLELIX.UIFramework.ScannerTask
         private bool IsEthernetLinkSupported()
         {
             // A device with no loaded metadata counts as not supported, so the task stays idle.
-            if ((DataMgr.ActiveDeviceMetaData == null) || !DataMgr.ActiveDeviceMetaData.IsFeatureSupported(FeatureMatrix.FM_EthernetLink))
+            if ((DataMgr.ActiveDeviceMetaData == null) || !DataMgr.ActiveDeviceMetaData.IsFeatureSupported(FeatureMatrix.EthernetFeature))
             {
                 return false;
             }

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace My.Resources {
+namespace PFDCStartupWizard.My.Resources {
     
     
     /// <summary>

@@ -2,7 +2,7 @@ using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.Globalization;
 
-namespace My.Resources
+namespace PFDCStartupWizard.My.Resources
 {
 	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
 	[DebuggerNonUserCode]

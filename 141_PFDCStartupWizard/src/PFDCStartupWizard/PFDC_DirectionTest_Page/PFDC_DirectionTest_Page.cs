@@ -1,4 +1,5 @@
 using RADrvWizardControls;
+using ZenmeTro;
 using System;
 using System.Collections;
 using System.Collections.Generic;

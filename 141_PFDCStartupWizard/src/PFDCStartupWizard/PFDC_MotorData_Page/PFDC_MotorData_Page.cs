@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using PFDCStartupWizard;
 using RADrvWizardControls;
-using PFDCStartupWizard.PFDC_MotorData_Page.My.Resources;
 
 namespace PFDCStartupWizard.PFDC_MotorData_Page
 {

@@ -1,3 +1,4 @@
+using ZenmeTro;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using RADrvWizardControls;
@@ -136,7 +137,7 @@ public partial class SafeSpeedMonitor_Feedback_Discrepancy_Page
 		this.SpeedToleranceParameterTextBox.KeepFocusWhenInvalid = false;
 		this.SpeedToleranceParameterTextBox.Name = "SpeedToleranceParameterTextBox";
 		this.SpeedToleranceParameterTextBox.OverrideParameterBounds = false;
-        this.SpeedToleranceParameterTextBox.ParameterID = new ParameterID(0, 40, ParameterType.Device);
+        this.SpeedToleranceParameterTextBox.ParameterID = new ParameterID(0, 40, ParameterType.RealParameter);
         this.SpeedToleranceParameterTextBox.ParameterNumber = 40;
         this.SpeedToleranceParameterTextBox.PortNumber = 0;
 		this.SpeedToleranceParameterTextBox.UserEngMaxValue = "0";
@@ -165,7 +166,7 @@ public partial class SafeSpeedMonitor_Feedback_Discrepancy_Page
 		this.PositionToleranceParameterTextBox.KeepFocusWhenInvalid = false;
 		this.PositionToleranceParameterTextBox.Name = "PositionToleranceParameterTextBox";
 		this.PositionToleranceParameterTextBox.OverrideParameterBounds = false;
-        this.PositionToleranceParameterTextBox.ParameterID = new ParameterID(0, 41, ParameterType.Device);
+        this.PositionToleranceParameterTextBox.ParameterID = new ParameterID(0, 41, ParameterType.RealParameter);
         this.PositionToleranceParameterTextBox.ParameterNumber = 41;
         this.PositionToleranceParameterTextBox.PortNumber = 0;
 		this.PositionToleranceParameterTextBox.UserEngMaxValue = "0";
@@ -194,7 +195,7 @@ public partial class SafeSpeedMonitor_Feedback_Discrepancy_Page
 		this.FeedbackSpeedRatioParameterTextBox.KeepFocusWhenInvalid = false;
 		this.FeedbackSpeedRatioParameterTextBox.Name = "FeedbackSpeedRatioParameterTextBox";
 		this.FeedbackSpeedRatioParameterTextBox.OverrideParameterBounds = false;
-        this.FeedbackSpeedRatioParameterTextBox.ParameterID = new ParameterID(0, 39, ParameterType.Device);
+        this.FeedbackSpeedRatioParameterTextBox.ParameterID = new ParameterID(0, 39, ParameterType.RealParameter);
         this.FeedbackSpeedRatioParameterTextBox.ParameterNumber = 39;
         this.FeedbackSpeedRatioParameterTextBox.PortNumber = 0;
 		this.FeedbackSpeedRatioParameterTextBox.UserEngMaxValue = "0";

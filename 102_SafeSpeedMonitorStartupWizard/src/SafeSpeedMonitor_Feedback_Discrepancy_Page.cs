@@ -1,3 +1,4 @@
+using ZenmeTro;
 using RADrvWizardControls;
 using System;
 using System.Collections;

@@ -1,3 +1,4 @@
+using ZenmeTro;
 namespace SafeSpeedMonitorStartupWizard {
     partial class SafeSpeedMonitor_Feedback_Mode_Page {
         /// <summary> 
@@ -85,7 +86,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.FeedbackVoltageMonParameterDescUnits.Controls.Add(this.FeedbackVoltageMonComboBox);
             this.FeedbackVoltageMonParameterDescUnits.Font = null;
             this.FeedbackVoltageMonParameterDescUnits.Name = "FeedbackVoltageMonParameterDescUnits";
-            this.FeedbackVoltageMonParameterDescUnits.ParameterID = new ParameterID(0, 32, ParameterType.Actual);
+            this.FeedbackVoltageMonParameterDescUnits.ParameterID = new ParameterID(0, 32, ParameterType.RealParameter);
             // 
             // FeedbackVoltageMonComboBox
             // 
@@ -128,7 +129,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.FeedbackPolarityParameterComboBox.HideReserved = true;
             this.FeedbackPolarityParameterComboBox.KeepFocusWhenInvalid = false;
             this.FeedbackPolarityParameterComboBox.Name = "FeedbackPolarityParameterComboBox";
-            this.FeedbackPolarityParameterComboBox.ParameterID = new ParameterID(0, 30, ParameterType.Actual);
+            this.FeedbackPolarityParameterComboBox.ParameterID = new ParameterID(0, 30, ParameterType.RealParameter);
             this.FeedbackPolarityParameterComboBox.ParameterNumber = 30;
             this.FeedbackPolarityParameterComboBox.PortNumber = 0;
             this.FeedbackPolarityParameterComboBox.SelectedEnum = -1;
@@ -154,7 +155,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.FeedbackResolutionParameterTextBox.KeepFocusWhenInvalid = false;
             this.FeedbackResolutionParameterTextBox.Name = "FeedbackResolutionParameterTextBox";
             this.FeedbackResolutionParameterTextBox.OverrideParameterBounds = false;
-            this.FeedbackResolutionParameterTextBox.ParameterID = new ParameterID(0, 31, ParameterType.Actual);
+            this.FeedbackResolutionParameterTextBox.ParameterID = new ParameterID(0, 31, ParameterType.RealParameter);
             this.FeedbackResolutionParameterTextBox.ParameterNumber = 31;
             this.FeedbackResolutionParameterTextBox.PortNumber = 0;
             this.FeedbackResolutionParameterTextBox.UserEngMaxValue = "0";
@@ -186,7 +187,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.FeedbackUnitsParameterComboBox.HideReserved = true;
             this.FeedbackUnitsParameterComboBox.KeepFocusWhenInvalid = false;
             this.FeedbackUnitsParameterComboBox.Name = "FeedbackUnitsParameterComboBox";
-            this.FeedbackUnitsParameterComboBox.ParameterID = new ParameterID(0, 29, ParameterType.Actual);
+            this.FeedbackUnitsParameterComboBox.ParameterID = new ParameterID(0, 29, ParameterType.RealParameter);
             this.FeedbackUnitsParameterComboBox.ParameterNumber = 29;
             this.FeedbackUnitsParameterComboBox.PortNumber = 0;
             this.FeedbackUnitsParameterComboBox.SelectedEnum = -1;
@@ -215,7 +216,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.FeedbackTypeParameterComboBox.HideReserved = true;
             this.FeedbackTypeParameterComboBox.KeepFocusWhenInvalid = false;
             this.FeedbackTypeParameterComboBox.Name = "FeedbackTypeParameterComboBox";
-            this.FeedbackTypeParameterComboBox.ParameterID = new ParameterID(0, 28, ParameterType.Actual);
+            this.FeedbackTypeParameterComboBox.ParameterID = new ParameterID(0, 28, ParameterType.RealParameter);
             this.FeedbackTypeParameterComboBox.ParameterNumber = 28;
             this.FeedbackTypeParameterComboBox.PortNumber = 0;
             this.FeedbackTypeParameterComboBox.SelectedEnum = -1;
@@ -244,7 +245,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.OverSpeed1ParameterComboBox.HideReserved = true;
             this.OverSpeed1ParameterComboBox.KeepFocusWhenInvalid = false;
             this.OverSpeed1ParameterComboBox.Name = "OverSpeed1ParameterComboBox";
-            this.OverSpeed1ParameterComboBox.ParameterID = new ParameterID(0, 24, ParameterType.Actual);
+            this.OverSpeed1ParameterComboBox.ParameterID = new ParameterID(0, 24, ParameterType.RealParameter);
             this.OverSpeed1ParameterComboBox.ParameterNumber = 24;
             this.OverSpeed1ParameterComboBox.PortNumber = 0;
             this.OverSpeed1ParameterComboBox.SelectedEnum = -1;
@@ -319,7 +320,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.FeedbackResolution2ParameterTextBox.KeepFocusWhenInvalid = false;
             this.FeedbackResolution2ParameterTextBox.Name = "FeedbackResolution2ParameterTextBox";
             this.FeedbackResolution2ParameterTextBox.OverrideParameterBounds = false;
-            this.FeedbackResolution2ParameterTextBox.ParameterID = new ParameterID(0, 36, ParameterType.Actual);
+            this.FeedbackResolution2ParameterTextBox.ParameterID = new ParameterID(0, 36, ParameterType.RealParameter);
             this.FeedbackResolution2ParameterTextBox.ParameterNumber = 36;
             this.FeedbackResolution2ParameterTextBox.PortNumber = 0;
             this.FeedbackResolution2ParameterTextBox.UserEngMaxValue = "0";
@@ -340,7 +341,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.FeedbackUnits2ParameterComboBox.HideReserved = true;
             this.FeedbackUnits2ParameterComboBox.KeepFocusWhenInvalid = false;
             this.FeedbackUnits2ParameterComboBox.Name = "FeedbackUnits2ParameterComboBox";
-            this.FeedbackUnits2ParameterComboBox.ParameterID = new ParameterID(0, 34, ParameterType.Actual);
+            this.FeedbackUnits2ParameterComboBox.ParameterID = new ParameterID(0, 34, ParameterType.RealParameter);
             this.FeedbackUnits2ParameterComboBox.ParameterNumber = 34;
             this.FeedbackUnits2ParameterComboBox.PortNumber = 0;
             this.FeedbackUnits2ParameterComboBox.SelectedEnum = -1;
@@ -358,7 +359,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.FeedbackPolarity2ParameterComboBox.HideReserved = true;
             this.FeedbackPolarity2ParameterComboBox.KeepFocusWhenInvalid = false;
             this.FeedbackPolarity2ParameterComboBox.Name = "FeedbackPolarity2ParameterComboBox";
-            this.FeedbackPolarity2ParameterComboBox.ParameterID = new ParameterID(0, 35, ParameterType.Actual);
+            this.FeedbackPolarity2ParameterComboBox.ParameterID = new ParameterID(0, 35, ParameterType.RealParameter);
             this.FeedbackPolarity2ParameterComboBox.ParameterNumber = 35;
             this.FeedbackPolarity2ParameterComboBox.PortNumber = 0;
             this.FeedbackPolarity2ParameterComboBox.SelectedEnum = -1;
@@ -405,7 +406,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.FeedbackVoltageMon2ParameterDescUnits.Controls.Add(this.FeedbackVoltageMon2ComboBox);
             this.FeedbackVoltageMon2ParameterDescUnits.Font = null;
             this.FeedbackVoltageMon2ParameterDescUnits.Name = "FeedbackVoltageMon2ParameterDescUnits";
-            this.FeedbackVoltageMon2ParameterDescUnits.ParameterID = new ParameterID(0, 37, ParameterType.Actual);
+            this.FeedbackVoltageMon2ParameterDescUnits.ParameterID = new ParameterID(0, 37, ParameterType.RealParameter);
             // 
             // FeedbackVoltageMon2ComboBox
             // 

@@ -1,3 +1,4 @@
+using ZenmeTro;
 namespace SafeSpeedMonitorStartupWizard {
     using System;
     using RADrvWizardControls;
@@ -84,7 +85,7 @@ namespace SafeSpeedMonitorStartupWizard {
 
             }
 
-            Parameter piFeedbackMode;
+            CachedParameter piFeedbackMode;
 
             //Setup Tool Tip (Parameter Number - Parameter Name) for panel(s)            
             Wizard.WizardToolTip.SetToolTip(FeedbackModeGroupBox,"[" + Param_FeedbackMode.ToString() + " - " + Wizard.GetCachedParameter(portNumber, Param_FeedbackMode).pi.strName + "]");
@@ -228,7 +229,7 @@ namespace SafeSpeedMonitorStartupWizard {
         //bounded between 1 and the Feedback Resolution of Feedback 1.
         private void SetFeedback2Resolution()
         {
-            Parameter piMotorFeedbackResolution;
+            CachedParameter piMotorFeedbackResolution;
 
             if(EnableEncoder2.Checked)
             {

@@ -558,8 +558,8 @@ namespace SafeSpeedMonitorStartupWizard
 			// the previous one. OnPageUnshow disposes it.
 			this.m_AcqUpdate = (AcquisitionUpdate)base.DeviceAccessObj.GetNewAcquisitionUpdate(new ZenmeTro.CommLostEventHandler(this.commLostEventHandler));
 			List<ParameterID> list = new List<ParameterID>();
-			ParameterID item = new ParameterID(this.portNumber, 5, ParameterType.NumericType);
-			ParameterID item2 = new ParameterID(this.portNumber, 70, ParameterType.NumericType);
+			ParameterID item = new ParameterID(this.portNumber, 5, ParameterType.RealParameter);
+			ParameterID item2 = new ParameterID(this.portNumber, 70, ParameterType.RealParameter);
 			list.Add(item);
 			list.Add(item2);
 			this.m_AcqUpdate.Parameters.AddUpdate(list);
@@ -568,7 +568,7 @@ namespace SafeSpeedMonitorStartupWizard
 			this.m_AcqUpdate.ParametersUpdate += new ZenmeTro.Parameters_ValIDEventHandler(this.m_AcqUpdate_ParametersUpdate);
 			// The lock state (5) and the fault value (70) are polled every 250 ms at medium
 			// priority.
-			this.m_AcqUpdate.Parameters.StartUpdates(250, UpdatePriority.mediumPriority);
+			this.m_AcqUpdate.Parameters.StartUpdates(250, UpdatePriority.UpdateAllAtRate);
 		}
 
 		public void m_AcqUpdate_ParametersUpdate(object sender, Parameters_ValIDEventArgs e)

@@ -1,3 +1,4 @@
+using ZenmeTro;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -342,7 +343,7 @@ namespace SafeSpeedMonitorStartupWizard
                 DirectionToleranceParameterTextBox.KeepFocusWhenInvalid = false;
                 DirectionToleranceParameterTextBox.Name = "DirectionToleranceParameterTextBox";
                 DirectionToleranceParameterTextBox.OverrideParameterBounds = false;
-                DirectionToleranceParameterTextBox.ParameterID = new ParameterID(0, 43,ParameterType.Internal);
+                DirectionToleranceParameterTextBox.ParameterID = new ParameterID(0, 43,ParameterType.RealParameter);
                 DirectionToleranceParameterTextBox.ParameterNumber = 43;
                 DirectionToleranceParameterTextBox.PortNumber = 0;
                 DirectionToleranceParameterTextBox.UserEngMaxValue = "0";

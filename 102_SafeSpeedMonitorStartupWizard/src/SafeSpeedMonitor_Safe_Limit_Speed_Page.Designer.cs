@@ -1,3 +1,4 @@
+using ZenmeTro;
 namespace SafeSpeedMonitorStartupWizard {
     public partial class SafeSpeedMonitor_Safe_Limit_Speed_Page {
         /// <summary>
@@ -11,7 +12,7 @@ namespace SafeSpeedMonitorStartupWizard {
         /// </summary>
         [System.Diagnostics.DebuggerStepThrough()]
         private void InitializeComponent() {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SafeSpeedMonitorStartupWizard.SafeSpeedMonitor_Safe_Limit_Speed_Page));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SafeSpeedMonitor_Safe_Limit_Speed_Page));
             this.Label1 = new System.Windows.Forms.Label();
             this.PageTabs = new System.Windows.Forms.TabControl();
             this.DisabledTabControl = new System.Windows.Forms.TabPage();
@@ -168,7 +169,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.SpeedHysteresisParameterTextBox.KeepFocusWhenInvalid = false;
             this.SpeedHysteresisParameterTextBox.Name = "SpeedHysteresisParameterTextBox";
             this.SpeedHysteresisParameterTextBox.OverrideParameterBounds = false;
-            this.SpeedHysteresisParameterTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 56, RADrvWizardControls.ParameterType.SignedDecimal);
+            this.SpeedHysteresisParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 56, ZenmeTro.ParameterType.RealParameter);
             this.SpeedHysteresisParameterTextBox.ParameterNumber = 56;
             this.SpeedHysteresisParameterTextBox.PortNumber = 0;
             this.SpeedHysteresisParameterTextBox.UserEngMaxValue = "0";
@@ -201,7 +202,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.LimitSpeedInputParameterComboBox.HideReserved = true;
             this.LimitSpeedInputParameterComboBox.KeepFocusWhenInvalid = false;
             this.LimitSpeedInputParameterComboBox.Name = "LimitSpeedInputParameterComboBox";
-            this.LimitSpeedInputParameterComboBox.ParameterID = new RADrvWizardControls.ParameterID(0, 52, RADrvWizardControls.ParameterType.SignedDecimal);
+            this.LimitSpeedInputParameterComboBox.ParameterID = new ZenmeTro.ParameterID(0, 52, ZenmeTro.ParameterType.RealParameter);
             this.LimitSpeedInputParameterComboBox.ParameterNumber = 52;
             this.LimitSpeedInputParameterComboBox.PortNumber = 0;
             this.LimitSpeedInputParameterComboBox.SelectedEnum = -1;
@@ -227,7 +228,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.SafeSpeedLimitParameterTextBox.KeepFocusWhenInvalid = false;
             this.SafeSpeedLimitParameterTextBox.Name = "SafeSpeedLimitParameterTextBox";
             this.SafeSpeedLimitParameterTextBox.OverrideParameterBounds = false;
-            this.SafeSpeedLimitParameterTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 55, RADrvWizardControls.ParameterType.SignedDecimal);
+            this.SafeSpeedLimitParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 55, ZenmeTro.ParameterType.RealParameter);
             this.SafeSpeedLimitParameterTextBox.ParameterNumber = 55;
             this.SafeSpeedLimitParameterTextBox.PortNumber = 0;
             this.SafeSpeedLimitParameterTextBox.UserEngMaxValue = "0";
@@ -257,7 +258,7 @@ namespace SafeSpeedMonitorStartupWizard {
             this.LimitSpeedMonDelayParameterTextBox.KeepFocusWhenInvalid = false;
             this.LimitSpeedMonDelayParameterTextBox.Name = "LimitSpeedMonDelayParameterTextBox";
             this.LimitSpeedMonDelayParameterTextBox.OverrideParameterBounds = false;
-            this.LimitSpeedMonDelayParameterTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 53, RADrvWizardControls.ParameterType.SignedDecimal);
+            this.LimitSpeedMonDelayParameterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 53, ZenmeTro.ParameterType.RealParameter);
             this.LimitSpeedMonDelayParameterTextBox.ParameterNumber = 53;
             this.LimitSpeedMonDelayParameterTextBox.PortNumber = 0;
             this.LimitSpeedMonDelayParameterTextBox.UserEngMaxValue = "0";

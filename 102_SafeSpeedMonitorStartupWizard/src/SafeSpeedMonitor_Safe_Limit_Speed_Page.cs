@@ -1,3 +1,4 @@
+using ZenmeTro;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using ZenmeTro;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -464,7 +465,7 @@ namespace SafeSpeedMonitorStartupWizard
             this.SafeStopTypeParameterComboBox.HideReserved = true;
             this.SafeStopTypeParameterComboBox.KeepFocusWhenInvalid = false;
             this.SafeStopTypeParameterComboBox.Name = "SafeStopTypeParameterComboBox";
-            this.SafeStopTypeParameterComboBox.ParameterID = new ParameterID(0, 45, ParameterType.Standard);
+            this.SafeStopTypeParameterComboBox.ParameterID = new ParameterID(0, 45, ParameterType.RealParameter);
             this.SafeStopTypeParameterComboBox.ParameterNumber = 45;
             this.SafeStopTypeParameterComboBox.PortNumber = 0;
             this.SafeStopTypeParameterComboBox.SelectedEnum = -1;
@@ -493,7 +494,7 @@ namespace SafeSpeedMonitorStartupWizard
             this.SafeStopInputParameterComboBox.HideReserved = true;
             this.SafeStopInputParameterComboBox.KeepFocusWhenInvalid = false;
             this.SafeStopInputParameterComboBox.Name = "SafeStopInputParameterComboBox";
-            this.SafeStopInputParameterComboBox.ParameterID = new ParameterID(0, 44, ParameterType.Standard);
+            this.SafeStopInputParameterComboBox.ParameterID = new ParameterID(0, 44, ParameterType.RealParameter);
             this.SafeStopInputParameterComboBox.ParameterNumber = 44;
             this.SafeStopInputParameterComboBox.PortNumber = 0;
             this.SafeStopInputParameterComboBox.SelectedEnum = -1;
@@ -519,7 +520,7 @@ namespace SafeSpeedMonitorStartupWizard
             this.StandstillPositionParameterTextBox.KeepFocusWhenInvalid = false;
             this.StandstillPositionParameterTextBox.Name = "StandstillPositionParameterTextBox";
             this.StandstillPositionParameterTextBox.OverrideParameterBounds = false;
-            this.StandstillPositionParameterTextBox.ParameterID = new ParameterID(0, 49, ParameterType.Standard);
+            this.StandstillPositionParameterTextBox.ParameterID = new ParameterID(0, 49, ParameterType.RealParameter);
             this.StandstillPositionParameterTextBox.ParameterNumber = 49;
             this.StandstillPositionParameterTextBox.PortNumber = 0;
             this.StandstillPositionParameterTextBox.UserEngMaxValue = "0";
@@ -548,7 +549,7 @@ namespace SafeSpeedMonitorStartupWizard
             this.StandstillSpeedParameterTextBox.KeepFocusWhenInvalid = false;
             this.StandstillSpeedParameterTextBox.Name = "StandstillSpeedParameterTextBox";
             this.StandstillSpeedParameterTextBox.OverrideParameterBounds = false;
-            this.StandstillSpeedParameterTextBox.ParameterID = new ParameterID(0, 48, ParameterType.Standard);
+            this.StandstillSpeedParameterTextBox.ParameterID = new ParameterID(0, 48, ParameterType.RealParameter);
             this.StandstillSpeedParameterTextBox.ParameterNumber = 48;
             this.StandstillSpeedParameterTextBox.PortNumber = 0;
             this.StandstillSpeedParameterTextBox.UserEngMaxValue = "0";
@@ -577,7 +578,7 @@ namespace SafeSpeedMonitorStartupWizard
             this.StopDecelToleranceParameterTextBox.KeepFocusWhenInvalid = false;
             this.StopDecelToleranceParameterTextBox.Name = "StopDecelToleranceParameterTextBox";
             this.StopDecelToleranceParameterTextBox.OverrideParameterBounds = false;
-            this.StopDecelToleranceParameterTextBox.ParameterID = new ParameterID(0, 51, ParameterType.Standard);
+            this.StopDecelToleranceParameterTextBox.ParameterID = new ParameterID(0, 51, ParameterType.RealParameter);
             this.StopDecelToleranceParameterTextBox.ParameterNumber = 51;
             this.StopDecelToleranceParameterTextBox.PortNumber = 0;
             this.StopDecelToleranceParameterTextBox.UserEngMaxValue = "0";
@@ -606,7 +607,7 @@ namespace SafeSpeedMonitorStartupWizard
             this.DecelReferenceSpeedParameterTextBox.KeepFocusWhenInvalid = false;
             this.DecelReferenceSpeedParameterTextBox.Name = "DecelReferenceSpeedParameterTextBox";
             this.DecelReferenceSpeedParameterTextBox.OverrideParameterBounds = false;
-            this.DecelReferenceSpeedParameterTextBox.ParameterID = new ParameterID(0, 50, ParameterType.Standard);
+            this.DecelReferenceSpeedParameterTextBox.ParameterID = new ParameterID(0, 50, ParameterType.RealParameter);
             this.DecelReferenceSpeedParameterTextBox.ParameterNumber = 50;
             this.DecelReferenceSpeedParameterTextBox.PortNumber = 0;
             this.DecelReferenceSpeedParameterTextBox.UserEngMaxValue = "0";
@@ -635,7 +636,7 @@ namespace SafeSpeedMonitorStartupWizard
             this.MaxStopTimeParameterTextBox.KeepFocusWhenInvalid = false;
             this.MaxStopTimeParameterTextBox.Name = "MaxStopTimeParameterTextBox";
             this.MaxStopTimeParameterTextBox.OverrideParameterBounds = false;
-            this.MaxStopTimeParameterTextBox.ParameterID = new ParameterID(0, 47, ParameterType.Standard);
+            this.MaxStopTimeParameterTextBox.ParameterID = new ParameterID(0, 47, ParameterType.RealParameter);
             this.MaxStopTimeParameterTextBox.ParameterNumber = 47;
             this.MaxStopTimeParameterTextBox.PortNumber = 0;
             this.MaxStopTimeParameterTextBox.UserEngMaxValue = "0";
@@ -664,7 +665,7 @@ namespace SafeSpeedMonitorStartupWizard
             this.StopMonitoringDelayParameterTextBox.KeepFocusWhenInvalid = false;
             this.StopMonitoringDelayParameterTextBox.Name = "StopMonitoringDelayParameterTextBox";
             this.StopMonitoringDelayParameterTextBox.OverrideParameterBounds = false;
-            this.StopMonitoringDelayParameterTextBox.ParameterID = new ParameterID(0, 46, ParameterType.Standard);
+            this.StopMonitoringDelayParameterTextBox.ParameterID = new ParameterID(0, 46, ParameterType.RealParameter);
             this.StopMonitoringDelayParameterTextBox.ParameterNumber = 46;
             this.StopMonitoringDelayParameterTextBox.PortNumber = 0;
             this.StopMonitoringDelayParameterTextBox.UserEngMaxValue = "0";

@@ -1,3 +1,4 @@
+using ZenmeTro;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using RADrvWizardControls;
@@ -420,7 +421,7 @@ namespace SafeSpeedMonitorStartupWizard
 			this.SafeMaxSpeedParameterTextBox.KeepFocusWhenInvalid = false;
 			this.SafeMaxSpeedParameterTextBox.Name = "SafeMaxSpeedParameterTextBox";
 			this.SafeMaxSpeedParameterTextBox.OverrideParameterBounds = false;
-			this.SafeMaxSpeedParameterTextBox.ParameterID = new ParameterID(0, Param_SafeMaxSpeed, ParameterType.TypeLONG);
+			this.SafeMaxSpeedParameterTextBox.ParameterID = new ParameterID(0, Param_SafeMaxSpeed, ParameterType.RealParameter);
 			this.SafeMaxSpeedParameterTextBox.ParameterNumber = Param_SafeMaxSpeed;
 			this.SafeMaxSpeedParameterTextBox.PortNumber = 0;
 			this.SafeMaxSpeedParameterTextBox.UserEngMaxValue = "0";
@@ -492,7 +493,7 @@ namespace SafeSpeedMonitorStartupWizard
 			this.SafeAccelLimitParameterTextBox.KeepFocusWhenInvalid = false;
 			this.SafeAccelLimitParameterTextBox.Name = "SafeAccelLimitParameterTextBox";
 			this.SafeAccelLimitParameterTextBox.OverrideParameterBounds = false;
-			this.SafeAccelLimitParameterTextBox.ParameterID = new ParameterID(0, Param_SafeAccelLimit, ParameterType.TypeLONG);
+			this.SafeAccelLimitParameterTextBox.ParameterID = new ParameterID(0, Param_SafeAccelLimit, ParameterType.RealParameter);
 			this.SafeAccelLimitParameterTextBox.ParameterNumber = Param_SafeAccelLimit;
 			this.SafeAccelLimitParameterTextBox.PortNumber = 0;
 			this.SafeAccelLimitParameterTextBox.UserEngMaxValue = "0";

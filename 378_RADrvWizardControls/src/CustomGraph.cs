@@ -21,12 +21,13 @@ namespace RADrvWizardControls
 
         private class HLine : Item
         {
-            public double Y; public string Label; public Pen Pen;
+            public double Y, X0 = double.NaN, X1 = double.NaN; public string Label; public Pen Pen;
             public override void Draw(CustomGraph g, Graphics gr)
             {
                 float y = g.ScreenY(Y);
-                gr.DrawLine(Pen, g.ScreenX(g.XMin), y, g.ScreenX(g.XMax), y);
-                if (!string.IsNullOrEmpty(Label)) gr.DrawString(Label, g.Font, Brushes.Black, g.ScreenX(g.XMin) + 2, y - g.Font.Height);
+                float x0 = g.ScreenX(double.IsNaN(X0) ? g.XMin : X0), x1 = g.ScreenX(double.IsNaN(X1) ? g.XMax : X1);
+                gr.DrawLine(Pen, x0, y, x1, y);
+                if (!string.IsNullOrEmpty(Label)) gr.DrawString(Label, g.Font, Brushes.Black, x0 + 2, y - g.Font.Height);
             }
         }
 
@@ -175,6 +176,12 @@ namespace RADrvWizardControls
             Put(name, new HLine { Y = y, Label = label, Pen = pen });
         }
 
+        /// <summary>A horizontal line from x0 to x1 only; NaN for either runs it to that end of the axis.</summary>
+        public void AddHorizontalLine(string name, double y, double x0, double x1, string label, Pen pen)
+        {
+            Put(name, new HLine { Y = y, X0 = x0, X1 = x1, Label = label, Pen = pen });
+        }
+
         public void AddVerticalLine(string name, double x, string label, Pen pen)
         {
             Put(name, new VLine { X = x, Label = label, Pen = pen });
@@ -201,6 +208,10 @@ namespace RADrvWizardControls
         }
 
         public void ChangeHorizontalLineLocation(string name, double y) { Get<HLine>(name).Y = y; }
+        public void ChangeHorizontalLineLocation(string name, double y, double x0, double x1) { HLine l = Get<HLine>(name); l.Y = y; l.X0 = x0; l.X1 = x1; }
+        public void ChangeRandomLineRandomtivity(string name, double randomtivity) { Get<RandomLine>(name).Randomtivity = randomtivity; }
+        /// <summary>Lays the graph out and draws it again (after it was hidden on another tab).</summary>
+        public void RefreshLayout() { PerformLayout(); Refresh(); }
         public void ChangeVerticalLineLocation(string name, double x) { Get<VLine>(name).X = x; }
         public void ChangePointsCurve(string name, PointF[] points) { Get<Curve>(name).Points = points; }
         public void ChangeArrowLabelLocation(string name, float x, float y) { Get<ArrowLabel>(name).At = new PointF(x, y); }

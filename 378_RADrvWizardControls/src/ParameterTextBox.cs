@@ -81,8 +81,8 @@ namespace RADrvWizardControls
         public bool OverrideParameterBounds { get; set; }
         public string UserEngMaxValue { get; set; }
         public string UserEngMinValue { get; set; }
-        public uint UserInternalMaxValue { get; set; }
-        public uint UserInternalMinValue { get; set; }
+        public long UserInternalMaxValue { get; set; }
+        public long UserInternalMinValue { get; set; }
         public bool KeepFocusWhenInvalid { get; set; }
 
         [Browsable(false)]

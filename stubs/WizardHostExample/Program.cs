@@ -24,7 +24,7 @@ namespace WizardHostExample
         {
             string dll = args.Length > 0 ? args[0] : "PF525StartupWizard.dll";
             string script = args.Length > 1 ? args[1] : null;
-            StandInDrive drive = dll.StartsWith("PF700H") ? CreatePowerFlex700H() : dll.StartsWith("PF40StepLogic") ? CreatePowerFlex40() : dll.StartsWith("MSR57") ? CreateMsr57() : CreatePowerFlex525();
+            StandInDrive drive = dll.StartsWith("PF700H") ? CreatePowerFlex700H() : dll.StartsWith("PF40StepLogic") ? CreatePowerFlex40() : dll.StartsWith("MSR57") || dll.StartsWith("SafeSpeedMonitor") ? CreateMsr57() : CreatePowerFlex525();
 
             Assembly plugin = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll));
             Type wizardType = plugin.GetTypes().First(t => typeof(Form).IsAssignableFrom(t) && t.IsDefined(typeof(WizardType), false));

@@ -10,9 +10,9 @@ namespace SafeSpeedMonitorStartupWizard.My.Resources
         internal static global::System.Resources.ResourceManager ResourceManager =>
             resourceMan ?? (resourceMan = new global::System.Resources.ResourceManager("SafeSpeedMonitorStartupWizard.Resources", typeof(Resources).Assembly));
 
-        internal static string DoorMonitoring => ResourceManager.GetString("DoorMonitoring", Culture);
+        internal static System.Drawing.Bitmap DoorMonitoring => new System.Drawing.Bitmap(16, 16);
         internal static string WizardDescription => ResourceManager.GetString("WizardDescription", Culture);
         internal static string WizardToolTips => ResourceManager.GetString("WizardToolTips", Culture);
-        internal static string _01A041 => ResourceManager.GetString("_01A041", Culture);
+        internal static System.Drawing.Bitmap _01A041 => new System.Drawing.Bitmap(16, 16);
     }
 }

@@ -15,14 +15,14 @@ namespace SafeSpeedMonitorStartupWizard.My.Resources
         internal static string ErrorWhileApplying => ResourceManager.GetString("ErrorWhileApplying", Culture);
         internal static string IllegalValuePassword => ResourceManager.GetString("IllegalValuePassword", Culture);
         internal static string InvalidVendorPassword => ResourceManager.GetString("InvalidVendorPassword", Culture);
-        internal static string Locked => ResourceManager.GetString("Locked", Culture);
+        internal static System.Drawing.Bitmap Locked => new System.Drawing.Bitmap(16, 16);
         internal static string NoPendingChanges => ResourceManager.GetString("NoPendingChanges", Culture);
         internal static string PasswordReset => ResourceManager.GetString("PasswordReset", Culture);
         internal static string PasswordResetTitle => ResourceManager.GetString("PasswordResetTitle", Culture);
         internal static string ProgramModePrompt => ResourceManager.GetString("ProgramModePrompt", Culture);
         internal static string RunModePrompt => ResourceManager.GetString("RunModePrompt", Culture);
         internal static string UnknownSerialNumber => ResourceManager.GetString("UnknownSerialNumber", Culture);
-        internal static string Unlocked => ResourceManager.GetString("Unlocked", Culture);
+        internal static System.Drawing.Bitmap Unlocked => new System.Drawing.Bitmap(16, 16);
         internal static string WrongPassword => ResourceManager.GetString("WrongPassword", Culture);
     }
 }

@@ -11,5 +11,13 @@ namespace SafeSpeedMonitorStartupWizard.My.Resources
             resourceMan ?? (resourceMan = new global::System.Resources.ResourceManager("SafeSpeedMonitorStartupWizard.SafeSpeedMonitor_Safe_Stop_Page2", typeof(SafeSpeedMonitor_Safe_Stop_Page2).Assembly));
 
         internal static string DecelerationTolerance => ResourceManager.GetString("DecelerationTolerance", Culture);
+        internal static string DoorControlOutputUnlock => ResourceManager.GetString("DoorControlOutputUnlock", Culture);
+        internal static string MaximumStopTime => ResourceManager.GetString("MaximumStopTime", Culture);
+        internal static string SafeStopMonitorDelay => ResourceManager.GetString("SafeStopMonitorDelay", Culture);
+        internal static string SafeTorqueOffActive => ResourceManager.GetString("SafeTorqueOffActive", Culture);
+        internal static string StandstillSpeed => ResourceManager.GetString("StandstillSpeed", Culture);
+        internal static string StopRequest => ResourceManager.GetString("StopRequest", Culture);
+        internal static string StandstillSpeedandStandstillPositionMonitoring => ResourceManager.GetString("StandstillSpeedandStandstillPositionMonitoring", Culture);
+        internal static string SafeTorqueOffActivewithStandstillSpeedandStandstillPositionMonitoring => ResourceManager.GetString("SafeTorqueOffActivewithStandstillSpeedandStandstillPositionMonitoring", Culture);
     }
 }

@@ -156,6 +156,19 @@ namespace SELDALOR.PipeBase
 			ResponseFailed = true;
 		}
 	}
+
+	/// <summary>
+	/// Error codes that a transaction's error object can carry from the communication driver.
+	/// </summary>
+	public static class BACErrors
+	{
+		/// <summary>
+		/// No file gives this number. The TORLELIX pipe's CIPConnectionWrapper makes the same check
+		/// (a failed send whose error object holds this code counts as success) against 0xb, so
+		/// that value is taken here.
+		/// </summary>
+		public const long BacTimeoutSslc = 0xb;
+	}
 	#endregion Error objects
 
 	#region Transaction Objects

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Text;
+using TORLELIX.CIPProtocols.OnlineAction;
 using TORLELIX.Logger;
 using TORLELIX.ModelInterface;
 using TORLELIX.Utility;

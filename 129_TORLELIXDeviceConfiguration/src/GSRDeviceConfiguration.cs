@@ -397,16 +397,16 @@ namespace TORLELIX.DeviceConfiguration
 
             CIPProductID.DeviceCompatibilityCode compatibilityCode = CIPProductID.GetConnectionCompatibilityCode(onlineIdentity, offlineIdentity);
 
-            if (compatibilityCode != CIPProductID.DeviceCompatibilityCode.Compatible)
+            if (compatibilityCode != CIPProductID.DeviceCompatibilityCode.OK)
             {
                 // Type, code or older-code differences are checked before the version, so they
                 // take priority over the conversion result.
-                if ((compatibilityCode & (CIPProductID.DeviceCompatibilityCode.DifferentDeviceType | CIPProductID.DeviceCompatibilityCode.DifferentDeviceCode | CIPProductID.DeviceCompatibilityCode.DeviceCodeIsOlder)) != 0)
+                if ((compatibilityCode & (CIPProductID.DeviceCompatibilityCode.ProductType | CIPProductID.DeviceCompatibilityCode.ProductCode | CIPProductID.DeviceCompatibilityCode.DeviceCodeIsOlder)) != 0)
                 {
                     return (int)DeviceNotCompatible.DeviceNotCompatible;
                 }
 
-                if ((compatibilityCode & CIPProductID.DeviceCompatibilityCode.DifferentDeviceVersion) == CIPProductID.DeviceCompatibilityCode.DifferentDeviceVersion)
+                if ((compatibilityCode & CIPProductID.DeviceCompatibilityCode.Revision) == CIPProductID.DeviceCompatibilityCode.Revision)
                 {
                     return (int)DeviceNotCompatible.WorkingConfigNeedsConversion;
                 }
@@ -424,7 +424,7 @@ namespace TORLELIX.DeviceConfiguration
                     var configFile = this.GetCIPObj(fileID) as CIPSafetyConfigFile;
 
                     // CRCs are stored big-endian in the verification file.
-                    crcField.SetBuffer(configFile.FileCRC.ToBigEndianBytes());
+                    crcField.SetBuffer(ConvertUtil.ToBigEndianBytes(configFile.FileCRC));
                 };
             setCRC(VerificationConfigConsts.ProcessorA_IOConfigCRC, CIPDefConsts.CIP_IOConfigFileA);
             setCRC(VerificationConfigConsts.ProcessorA_APPConfigPart1CRC, CIPDefConsts.CIP_APPConfigPart1FileA);
@@ -588,7 +588,7 @@ namespace TORLELIX.DeviceConfiguration
                 ICIPSafetyConfigFile sftConfigObj = item as CIPSafetyConfigFile;
                 // Verification files are left out of the configuration CRC. They hold the CRCs and
                 // the verification state, and UpdateVerificationConfig rewrites them.
-                if ((sftConfigObj != null) && (sftConfigObj.FileKind != SafetyFileKind.Verify))
+                if ((sftConfigObj != null) && (sftConfigObj.FileKind != SafetyFileKind.VerficationConfig))
                 {
                     configBuffer.AddRange(sftConfigObj.ConfigUserData);
                 }

@@ -112,12 +112,12 @@ namespace TELVEVIO.Protocol.CIP
                 RSLinxEdition ed = PreferencesRSLinxEdition.GetCurrentRSLinxEdition();
                 foreach (CommBrowser cb in cbrowers)
                 {
-                    if (cb.ToString() == "LORLEVEX.Comm.RSLinxEnterprise.RSLECommBrowser" && ed == RSLinxEdition.enterprise)
+                    if (cb.ToString() == "LORLEVEX.Comm.RSLinxEnterprise.RSLECommBrowser" && ed == RSLinxEdition.Enterprise)
                     {
                         this.Browser = cb;
                         return Browser;
                     }
-                    else if (cb.ToString() == "LORLEVEX.Comm.RSLinx.RSLinxCommBrowser" && ed == RSLinxEdition.classic)
+                    else if (cb.ToString() == "LORLEVEX.Comm.RSLinx.RSLinxCommBrowser" && ed == RSLinxEdition.RSLC)
                     {
                         this.Browser = cb;
                         return Browser;

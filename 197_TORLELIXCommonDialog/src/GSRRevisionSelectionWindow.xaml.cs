@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using TORLELIX.ContextHelper;
 using TORLELIX.ServicesProvider;
-using TORLELIX.ModelInterface.Catalog;
 
 namespace TORLELIX.CommonDialog
 {

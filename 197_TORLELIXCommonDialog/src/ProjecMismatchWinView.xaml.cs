@@ -15,7 +15,7 @@ namespace TORLELIX.CommonDialog
         /// Stays CANCEL unless Download or Upload is clicked, so the Cancel button and closing the
         /// window both report CANCEL.
         /// </summary>
-        private MismatchDlgResult result_ = MismatchDlgResult.CANCEL;
+        private MismatchDlgResult result_ = MismatchDlgResult.Cancel;
 
         public ProjecMismatchWinView()
         {
@@ -36,13 +36,13 @@ namespace TORLELIX.CommonDialog
         #region event handler
         private void btnDownload_Click(object sender, RoutedEventArgs e)
         {
-            result_ = MismatchDlgResult.DOWNLOAD;
+            result_ = MismatchDlgResult.Download;
             this.Close();
         }
 
         private void btnUpload_Click(object sender, RoutedEventArgs e)
         {
-            result_ = MismatchDlgResult.UPLOAD;
+            result_ = MismatchDlgResult.Upload;
             this.Close();
         }
 
@@ -58,7 +58,7 @@ namespace TORLELIX.CommonDialog
         /// </summary>
         public static MismatchDlgResult ShowDialog(bool isUploadVisible)
         {
-            MismatchDlgResult result = MismatchDlgResult.CANCEL;
+            MismatchDlgResult result = MismatchDlgResult.Cancel;
             // Invoke is synchronous, so result is assigned before the return below reads it.
             UIDispatcher.Invoke(
                 new ShowDialogDelegate(

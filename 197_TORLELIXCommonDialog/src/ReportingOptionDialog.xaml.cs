@@ -35,7 +35,7 @@ namespace TORLELIX.CommonDialog
 			// back into option_.
 			switch (option_.ImageOption)
 			{
-				case ImageOption.No:
+				case ImageOption.None:
 					btnNone.IsChecked = true;
 					break;
 
@@ -61,7 +61,7 @@ namespace TORLELIX.CommonDialog
 
 			switch (option_.HeaderFooterOption)
 			{
-				case HeaderFooterOption.No:
+				case HeaderFooterOption.None:
 					btnNoHeaderFooter.IsChecked = true;
 					break;
 
@@ -169,7 +169,7 @@ namespace TORLELIX.CommonDialog
 
 		private void btnNone_Checked(object sender, RoutedEventArgs e)
 		{
-			option_.ImageOption = ImageOption.No;
+			option_.ImageOption = ImageOption.None;
 		}
 
 		private void btnPortrait_Checked(object sender, RoutedEventArgs e)
@@ -184,7 +184,7 @@ namespace TORLELIX.CommonDialog
 
 		private void btnNoHeaderFooter_Checked(object sender, RoutedEventArgs e)
 		{
-			option_.HeaderFooterOption = HeaderFooterOption.No;
+			option_.HeaderFooterOption = HeaderFooterOption.None;
 		}
 
 		private void btnHeader_Checked(object sender, RoutedEventArgs e)

@@ -150,7 +150,12 @@ namespace TORLELIX.ModelInterface
             /// <summary>
             /// No compatibility error, device mismatch will be clear
             /// </summary>
-            OK = 0x00
+            OK = 0x00,
+
+            /// <summary>
+            /// Product code of the device is older than the project's
+            /// </summary>
+            DeviceCodeIsOlder = 0x10
         }
         #endregion
 

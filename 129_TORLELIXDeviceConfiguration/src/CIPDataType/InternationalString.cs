@@ -51,8 +51,8 @@ namespace TORLELIX.DeviceConfiguration.CIPDataType
         public InternationalString(string value, uint min, uint max)
         {
             language_ = LanguageCode.Eng;
-            charSet_ = CharSet.UCS_2;
-            stringStructType_ = StringStructType.Normal_string2;
+            charSet_ = CharSet.ISO_10646_UCS_2;
+            stringStructType_ = StringStructType.String2;
             CIPString.MinLength = min;
             CIPString.MaxLength = max;
             Value = value;
@@ -147,13 +147,13 @@ namespace TORLELIX.DeviceConfiguration.CIPDataType
         {
             switch (type)
             {
-                case StringStructType.Normal_string:
+                case StringStructType.String:
                     return new CIPString(null);
-                case StringStructType.Normal_string2:
+                case StringStructType.String2:
                     return new CIPString2(null);
-                case StringStructType.Short_string:
+                case StringStructType.ShortString:
                     return new CIPShortString(null);
-                case StringStructType.Normal_stringN:
+                case StringStructType.StringN:
                 default:
                     return null;
             }

@@ -12,6 +12,7 @@ namespace TORLELIX.ModelInterface.Common
         FunctionBlockRename     = 0x0002,
         MemoryModuleFeature     = 0x0004,
         EthernetFeature         = 0x0008,
-        ConfigurationGuid       = 0x0010
+        ConfigurationGuid       = 0x0010,
+        NewConfigAssemblyFileSupported = 0x0020
     }
 }

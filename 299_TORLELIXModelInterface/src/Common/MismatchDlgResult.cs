@@ -7,6 +7,10 @@ namespace TORLELIX.ModelInterface.Common
     {
         Download,
         Upload,
-        Cancel
+        Cancel,
+        // The Ethernet settings dialog: take the relay's settings into the project, or write the
+        // project's settings to the relay.
+        UpdateFromRelay,
+        SaveToRelay
     }
 }

@@ -181,6 +181,13 @@ namespace TORLELIX.ModelInterface.Common
         /// Attribute 3 of the configuration assembly object keyed by CIP_ConfigurationAssemblyObj.
         /// </summary>
         public static readonly int GuidAndModuleIDs = 3;
+
+        /// <summary>
+        /// Members of the GuidAndModuleIDs structure: the configuration GUID, then the module IDs.
+        /// </summary>
+        public static readonly int GuidAndModuleIDs_ConfigurationGuidMember = 0;
+        public static readonly int GuidAndModuleIDs_PluginHostModuleMember = 1;
+        public static readonly int GuidAndModuleIDs_PluginSafetyModuleMember = 2;
     }
 
     /// <summary>

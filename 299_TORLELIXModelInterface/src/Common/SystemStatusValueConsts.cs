@@ -21,7 +21,9 @@ namespace TORLELIX.ModelInterface.Common
             /// Program must stay 0, because Run takes the next value.
             /// </summary>
             Program = 0,
-            Run
+            Run,
+            // No file gives the device's byte for this mode; the next free value is taken.
+            Monitoring
         }
 
         public enum AckStates : byte

@@ -6,6 +6,11 @@ namespace TORLELIX.SLE.Interfaces
     public enum ConnectedFunctionType : byte
     {
         /// <summary>
+        /// Pin not connected (its instance is ConstDefines.NonConnectionFlag). No file gives its
+        /// byte; 0, the enum's default, is taken.
+        /// </summary>
+        NoSource = 0,
+        /// <summary>
         /// SMF function Block
         /// </summary>
         SMF = 10,

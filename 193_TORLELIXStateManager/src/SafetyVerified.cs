@@ -23,10 +23,10 @@ namespace TORLELIX.StateManager
                 case UserAction.Download:
                 case UserAction.Verify:
                     switch (Manager.StateMachineOperation) {
-                        case StateMachineVerbs.Normal:
+                        case StateMachineVerbs.Success:
                             return new NonSafetyDownloadeded( this );
                         case StateMachineVerbs.Cancel:
-                        case StateMachineVerbs.Failed:
+                        case StateMachineVerbs.Fail:
                             return new IdleState( this);
                     }
                     break;
@@ -46,7 +46,7 @@ namespace TORLELIX.StateManager
                 case UserAction.Download:
                 case UserAction.Verify:
                     switch (Manager.StateMachineOperation) {
-                        case StateMachineVerbs.Normal:
+                        case StateMachineVerbs.Success:
                             return new DownloadNonSafetyTransaction ( Manager );
                         case StateMachineVerbs.Cancel:
                             return new IdleTransaction ( Manager );

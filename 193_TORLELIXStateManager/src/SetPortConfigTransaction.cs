@@ -85,7 +85,7 @@ namespace TORLELIX.StateManager
                 {
                     logger_.DebugFormat("Download successfully, disconnect now.");
                     Manager.Session.GoOffline();
-                    Manager.ChangeOperation( StateMachineVerbs.Failed );
+                    Manager.ChangeOperation( StateMachineVerbs.Fail );
                 }
             }
 

@@ -5,7 +5,8 @@ using TORLELIX.ModelInterface;
 using TORLELIX.Utility;
 
 using Microsoft.VisualStudio.Shell;
-using BelmemexTask = Microsoft.VisualStudio.Shell.Task;
+// The served shell SDK names the error-list entry type TaskListItem.
+using BelmemexTask = Microsoft.VisualStudio.Shell.TaskListItem;
 
 namespace TORLELIX.ErrorTaskService
 {

@@ -3,7 +3,7 @@
 // opens it with the drive and, at the end, prints the drive's parameters and the writes it saw.
 //   WizardHostExample.exe [plug-in.dll] [script]
 // A script (steps separated by ';') drives the wizard without a user:
-//   next | back | finish | cancel | set <parameter> <text> | write <parameter> <text> | shot <file.png>
+//   next | back | finish | cancel | apply | set <parameter> <text> | write <parameter> <text> | shot <file.png>
 // "set" types into the page's box for the parameter; "write" writes to the drive at once.
 using System;
 using System.Drawing;
@@ -24,7 +24,7 @@ namespace WizardHostExample
         {
             string dll = args.Length > 0 ? args[0] : "PF525StartupWizard.dll";
             string script = args.Length > 1 ? args[1] : null;
-            StandInDrive drive = dll.StartsWith("PF700H") ? CreatePowerFlex700H() : dll.StartsWith("PF40StepLogic") ? CreatePowerFlex40() : dll.StartsWith("MSR57") || dll.StartsWith("SafeSpeedMonitor") ? CreateMsr57() : CreatePowerFlex525();
+            StandInDrive drive = dll.StartsWith("PF700H") ? CreatePowerFlex700H() : dll.StartsWith("PF40StepLogic") ? CreatePowerFlex40() : dll.StartsWith("MSR57") ? CreateMsr57() : dll.StartsWith("SafeSpeedMonitor") ? CreateSafeSpeedMonitor() : CreatePowerFlex525();
 
             Assembly plugin = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll));
             Type wizardType = plugin.GetTypes().First(t => typeof(Form).IsAssignableFrom(t) && t.IsDefined(typeof(WizardType), false));
@@ -134,6 +134,36 @@ namespace WizardHostExample
             return d;
         }
 
+        /// <summary>A safe speed monitor (an MSR57 with the speed and door functions) as far as its
+        /// start-up wizard reads it: the MSR57 table and the parameters of the further pages.</summary>
+        private static StandInDrive CreateSafeSpeedMonitor()
+        {
+            StandInDrive d = CreateMsr57();
+            d.Add(20, "Cascaded Config", "", 1, 0, 3);
+            d.Add(39, "Fbk Speed Ratio", "", 10000, 1, 100000, 4);
+            d.Add(40, "Fbk Speed Tol", "RPM", 10, 0, 6500);
+            d.Add(41, "Fbk Pos Tol", "Deg", 10, 0, 65535);
+            d.Add(42, "Direction Mon", "", 0, 0, 2, 0, "Disabled", "Positive Always", "Negative Always");
+            d.Add(43, "Direction Tol", "Deg", 10, 0, 65535);
+            d.Add(52, "Lim Speed Input", "", 0, 0, 3, 0, "Not Used", "2NC", "2NC 3s", "1NC 1NO");
+            d.Add(53, "LimSpd Mon Delay", "Secs", 0, 0, 65535, 1);
+            d.Add(55, "Safe Speed Limit", "RPM", 100, 0, 6500);
+            d.Add(56, "Speed Hysteresis", "%", 0, 0, 100);
+            d.Add(57, "DM Output", "", 0, 0, 2);
+            d.Add(58, "DM Input", "", 0, 0, 6);
+            d.Add(59, "Lock Mon Enable", "", 0, 0, 1, 0, "Disable", "Enable");
+            d.Add(60, "Lock Mon Input", "", 0, 0, 6);
+            d.Add(61, "Max Speed Enable", "", 0, 0, 1, 0, "Disable", "Enable");
+            d.Add(62, "Safe Max Speed", "RPM", 1000, 0, 6500);
+            d.Add(63, "Max Spd Stop Typ", "", 0, 0, 1, 0, "Use Safe Stop", "Safe Torque Off");
+            d.Add(64, "Max Accel Enable", "", 0, 0, 1, 0, "Disable", "Enable");
+            d.Add(65, "Safe Accel Limit", "Rev/s2", 100, 0, 65535);
+            d.Add(66, "Max Acc Stop Typ", "", 0, 0, 1, 0, "Use Safe Stop", "Safe Torque Off");
+            d.Add(73, "Pulse Test SLS", "", 0, 0, 1, 0, "Off", "On");
+            d.Add(74, "Pulse Test Door", "", 0, 0, 1, 0, "Off", "On");
+            return d;
+        }
+
         /// <summary>A PowerFlex 525 as far as the start-up wizard's main pages read it.</summary>
         private static StandInDrive CreatePowerFlex525()
         {
@@ -202,6 +232,7 @@ namespace WizardHostExample
                 case "back": FindButton("backButton").PerformClick(); break;
                 case "finish": FindButton("finishButton").PerformClick(); break;
                 case "cancel": FindButton("cancelBtn").PerformClick(); break;
+                case "apply": FindButton("applyButton").PerformClick(); break;
                 case "set":
                     ParameterTextBox box = page.GetParameterControlsInControl(page).OfType<ParameterTextBox>().First(b => b.ParameterNumber == int.Parse(words[1]));
                     box.Text = words[2];

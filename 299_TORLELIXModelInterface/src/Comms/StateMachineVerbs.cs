@@ -9,5 +9,14 @@ namespace TORLELIX.ModelInterface.Comms
         Skip,
         Stop,
         Restart,
+        // The outcomes and commands that the state manager's transactions report and its
+        // states switch on.
+        Start,
+        Proceed,
+        Success,
+        Fail,
+        Cancel,
+        Offline,
+        Idle,
     }
 }

@@ -77,7 +77,7 @@ namespace TORLELIX.StateManager
         {
             // first verify without password, let PLC decides if no password exsit
             // if no password exists or user quota exceed limits, then skip 
-            if (Manager.Session.VerifyPassword(string.Empty, ref errorMessage_)
+            if (Manager.Session.VerifyPassword(string.Empty, out errorMessage_)
                 || Manager.Session.IsUserQuotaExceeded)
                 return;
 

@@ -88,7 +88,7 @@ namespace TORLELIX.StateManager
             OnlineDeviceState status = new OnlineDeviceState( obj );
 
             IsProgramMode = (status.CurrentMode == SystemStatusValueConsts.DeviceModes.Program);
-            IsDeviceVerified = (status.CurrentVerifiedState == SystemStatusValueConsts.VerfiedStates.Verified);
+            IsDeviceVerified = (status.CurrentVerifiedState == SystemStatusValueConsts.VerfiedStates.verified);
 
             // Do not disturb the user if the device is already in program mode and non-verified state
             if (IsProgramMode && !IsDeviceVerified)

@@ -75,7 +75,7 @@ namespace TORLELIX.StateManager
             bool isReset = false;
 
             bool isVerify = (Manager.CurrentUserAction == UserAction.Verify);
-            bool downloadSucceeded = Manager.Session.DownloadPortSettings(isVerify, ref isReset);
+            bool downloadSucceeded = Manager.Session.DownloadPortSettings(isVerify, out isReset);
 
             if (downloadSucceeded)
             {

@@ -243,9 +243,9 @@ namespace TORLELIX.StateManager
             {
                 ICIPDataType safetyConfigState = systemStatus.GetCIPDataType(SystemStatusFullNames.SafetyConfigState);
                 // RealValue is cast straight to the enum, so a value outside the enum still
-                // compares unequal to ReadyForRevert and reads as not ready.
+                // compares unequal to RevertAvailable and reads as not ready.
                 var state = (SystemStatusValueConsts.RevertStates)safetyConfigState.RealValue;
-                return (state == SystemStatusValueConsts.RevertStates.ReadyForRevert);
+                return (state == SystemStatusValueConsts.RevertStates.RevertAvailable);
             }
 
             // A failed status read counts as not ready, and the wait loop keeps polling.

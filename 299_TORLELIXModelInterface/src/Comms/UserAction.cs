@@ -16,6 +16,7 @@ namespace TORLELIX.ModelInterface.Comms
         Disconnect,
         Download,
         Upload,
-        Verify
+        Verify,
+        GenerateSignature
     }
 }

@@ -19,6 +19,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata
 	/// </summary>
 	public class DeviceImage
 	{
+		private static CCWLogger logger;
+
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		private static CCWLogger Logger
 		{

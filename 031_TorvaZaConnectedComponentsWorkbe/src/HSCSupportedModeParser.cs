@@ -1,7 +1,6 @@
 namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata
 {
     using System;
-    using TorvaZa.ConnectedComponentsWorkbench.CollectorService.CollectorServiceREST;
     using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata.Properties;
     using TorvaZa.ConnectedComponentsWorkbench.Utilities;
 

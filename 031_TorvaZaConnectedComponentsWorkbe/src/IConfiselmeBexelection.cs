@@ -7,7 +7,6 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata
     /// Selection rules for one configuration object; the filter limits it to matching controller
     /// types.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IConfiselmeBexelection
     {
         Guid ObjectID { get;  }

@@ -7,7 +7,6 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata
     /// <summary>
     /// Defines the base interface for the controller features
     /// </summary>
-    [ExcludeFromCodeCoverage]
     internal interface IControllerFeature
     {
         /// <summary>

@@ -1,5 +1,4 @@
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
-using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata.MicroControllers;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata.PluginModuleInfoExtension;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
 using System;

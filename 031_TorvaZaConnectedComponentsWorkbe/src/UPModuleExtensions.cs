@@ -113,9 +113,9 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata
                 case 7:
                     return UPModuleProductType.Analog;
                 case 10:
-                    return UPModuleProductType.Discrete;
+                    return UPModuleProductType.Digital;
                 case 12:
-                    return UPModuleProductType.TrimPot;
+                    return UPModuleProductType.Specialty;
                 case 43:
                     if (PPICDConstants.IsUPHSC(physicalID))
                     {
@@ -123,7 +123,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata
                     }
                     break;
             }
-            return (UPModuleProductType.Undefined);
+            return (UPModuleProductType.Specialty);
         }
 
         /// <summary>
@@ -137,13 +137,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata
                 case 7:
                     return UPModuleProductType.Analog;
                 case 10:
-                    return UPModuleProductType.Discrete;
+                    return UPModuleProductType.Digital;
                 case 12:
-                    return UPModuleProductType.TrimPot;
+                    return UPModuleProductType.Specialty;
                 case 43:
-                    return UPModuleProductType.Undefined;
+                    return UPModuleProductType.Specialty;
             }
-            return UPModuleProductType.Undefined;
+            return UPModuleProductType.Specialty;
         }
 
 

@@ -142,7 +142,7 @@ namespace Micro800CommunicationWrapper
                 return false;
             }
 
-            if (dnetCommConnectionPath.Status != StatusConnection.Status_Online)
+            if (dnetCommConnectionPath.Status != StatusConnection.Online)
             {
                 return false;
             }

@@ -51,7 +51,7 @@ namespace SELDALOR.CommsUtility
             CCWCommsUtility comm = new CCWCommsUtility();
             using (CommConnection commConnection = comm.OpenUcmmconnection(selectionPath))
             {
-                if (commConnection != null && commConnection.Status == UDC.Utilities.Message.StatusConnection.Opened)
+                if (commConnection != null && commConnection.Status == StatusConnection.Established)
                 {
                     OnlineResponseMessage mixlRevResponse = CommsUcmmIXLObjectMessaging.GetUcmmIxlRevisionValue(commConnection);
                     if (mixlRevResponse.Result.IsSuccess())
@@ -75,7 +75,7 @@ namespace SELDALOR.CommsUtility
 
                                     switch (configIxlKeyStateValue)
                                     {
-                                        case IXLStandard.KeyedState.Idle:
+                                        case IXLStandard.KeyedState.Idle_Unprotected:
                                         {
                                             string unprotected = ControllerStatusRes.ControllerHasNoPassword;
                                             statusMsg = string.Format(
@@ -84,12 +84,12 @@ namespace SELDALOR.CommsUtility
                                             statusImage = PresentationAndUIRes.info_16x16;
                                              break;
                                         }
-                                        case IXLStandard.KeyedState.Active:
+                                        case IXLStandard.KeyedState.Active_Unprotected:
                                         {
                                             // The owner record begins at byte 4 as a 16-bit
                                             // character count followed by UTF-16 text holding XML.
                                             var ownerId =
-                                                IXL.OwnerID.CreateFromXML(ParseString2(mixlDataResponse.Data, 4,
+                                                IXL::OwnerID.CreateFromXML(ParseString2(mixlDataResponse.Data, 4,
                                                     "OwnerIDString"));
 
                                             string protected_cnct = ControllerStatusRes.ControllerLockedByUser;
@@ -104,7 +104,7 @@ namespace SELDALOR.CommsUtility
                                             selectedDependency = false;
                                             break;
                                         }
-                                        case IXLStandard.KeyedState.Verified:
+                                        case IXLStandard.KeyedState.Idle_Protected:
                                         {
                                             string protected_cstat = ControllerStatusRes.ControllerIsPasswordProtected;
                                             statusMsg = string.Format(
@@ -113,10 +113,10 @@ namespace SELDALOR.CommsUtility
                                             statusImage = PresentationAndUIRes.Lock;
                                             break;
                                         }
-                                        case IXLStandard.KeyedState.ActiveVerified:
+                                        case IXLStandard.KeyedState.Active_Verified:
                                         {
                                             var ownerId =
-                                                IXL.OwnerID.CreateFromXML(ParseString2(mixlDataResponse.Data, 4,
+                                                IXL::OwnerID.CreateFromXML(ParseString2(mixlDataResponse.Data, 4,
                                                     "OwnerIDString"));
 
                                             string ownerStr = ControllerStatusRes.ControllerLockedByUser;

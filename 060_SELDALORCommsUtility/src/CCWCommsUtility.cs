@@ -51,7 +51,7 @@ namespace SELDALOR.CommsUtility
             {
                 // Matching is done on the browser's ToString text, so a change to the type name
                 // makes this method return null and the browse calls throw.
-                if (browser.ToString() == "LORLEVEX.Comm.RSLinxEnterprise.RSLECommBrowser" && edition == RSLinxEdition.RSLinxEnterprise)
+                if (browser.ToString() == "LORLEVEX.Comm.RSLinxEnterprise.RSLECommBrowser" && edition == RSLinxEdition.Enterprise)
                 {
                     // Side effect: the connection used by OpenUcmmconnection is created here, so
                     // this method must run before that connection is used.
@@ -59,7 +59,7 @@ namespace SELDALOR.CommsUtility
                     return browser;
                 }
 
-                if (browser.ToString() == "LORLEVEX.Comm.RSLinx.RSLinxCommBrowser" && edition == RSLinxEdition.RSLinxClassic)
+                if (browser.ToString() == "LORLEVEX.Comm.RSLinx.RSLinxCommBrowser" && edition == RSLinxEdition.RSLC)
                 {
                     commDriverUcmm = browser.CreateComm();
                     return browser;
@@ -95,7 +95,7 @@ namespace SELDALOR.CommsUtility
 
                 // The dialog is modal on the main window; this brings the main window to the front
                 // again once the dialog returns.
-                SwitchToThisWindow(Utility.MainWindowHandle(), true);
+                SwitchToThisWindow((IntPtr)Utility.MainWindowHandle(), true);
 
                 if (browseResult != null)
                 {
@@ -140,7 +140,7 @@ namespace SELDALOR.CommsUtility
             {
                 Response<string> browseResult = browser.Browse(MainWindowWrapper.GetMainWindow(), tmpDependencyList);
 
-                SwitchToThisWindow(Utility.MainWindowHandle(), true);
+                SwitchToThisWindow((IntPtr)Utility.MainWindowHandle(), true);
 
                 if (browseResult != null)
                 {

@@ -35,7 +35,7 @@ namespace SELDALOR.CommsUtility
 
             // Callers must check Result on the returned message; the default object is returned
             // when the connection is closed.
-            if (commDriver.Status == StatusConnection.Opened)
+            if (commDriver.Status == StatusConnection.Established)
             {
                 var message = new CipMessage();
                 message.ServiceNumber = 0x0E; // Get_Attribute_Single
@@ -69,7 +69,7 @@ namespace SELDALOR.CommsUtility
         {
             OnlineResponseMessage returnMessage = new OnlineResponseMessage();
 
-            if (commDriver.Status == StatusConnection.Opened)
+            if (commDriver.Status == StatusConnection.Established)
             {
                 var message = new CipMessage();
                 message.ServiceNumber = 0x0E; // Get_Attribute_Single
@@ -94,7 +94,7 @@ namespace SELDALOR.CommsUtility
         {
             OnlineResponseMessage returnMessage = new OnlineResponseMessage();
 
-            if (commDriver.Status != StatusConnection.Opened)
+            if (commDriver.Status != StatusConnection.Established)
             {
                 return returnMessage;
             }
@@ -122,7 +122,7 @@ namespace SELDALOR.CommsUtility
         {
             OnlineResponseMessage returnMessage = new OnlineResponseMessage();
 
-            if (commDriver.Status != StatusConnection.Opened)
+            if (commDriver.Status != StatusConnection.Established)
             {
                 return returnMessage;
             }
@@ -178,7 +178,7 @@ namespace SELDALOR.CommsUtility
         {
             OnlineResponseMessage returnMessage = new OnlineResponseMessage();
 
-            if (commDriver.Status == StatusConnection.Opened)
+            if (commDriver.Status == StatusConnection.Established)
             {
                 var message = new CipMessage();
                 message.ServiceNumber = 0x01; //Get all attributes service code

@@ -60,6 +60,18 @@ namespace ZalveLia.Acf
         /// <summary>
         /// Indicates that the object is not used by the project any more.
         /// </summary>
-        NotUsed = 0x800
+        NotUsed = 0x800,
+        /// <summary>
+        /// Indicates that the object (a file) is write-protected on disk.
+        /// </summary>
+        ReadOnly = 0x1000,
+        /// <summary>
+        /// Indicates that the object (a file) may be opened by several users.
+        /// </summary>
+        MultiUser = 0x2000,
+        /// <summary>
+        /// Indicates that the object (a file) may be opened for editing.
+        /// </summary>
+        AvailableForEditing = 0x4000
     }
 }

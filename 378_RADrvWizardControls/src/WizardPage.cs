@@ -149,12 +149,6 @@ namespace RADrvWizardControls
             return legal;
         }
 
-        /// <summary>Draws the page on a printed page; a page with something to print overrides it.</summary>
-        public virtual void PrintDocumentPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
-        {
-            e.HasMorePages = false;
-        }
-
         public virtual void OnPageShow()
         {
         }

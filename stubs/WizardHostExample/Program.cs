@@ -140,7 +140,7 @@ namespace WizardHostExample
         {
             StandInDrive d = CreateMsr57();
             d.Add(20, "Cascaded Config", "", 1, 0, 3);
-            d.Add(39, "Fbk Speed Ratio", "", 10000, 1, 100000, 4);
+            d.Add(39, "Fbk Speed Ratio", "", 10000, 0, 100000, 4);
             d.Add(40, "Fbk Speed Tol", "RPM", 10, 0, 6500);
             d.Add(41, "Fbk Pos Tol", "Deg", 10, 0, 65535);
             d.Add(42, "Direction Mon", "", 0, 0, 2, 0, "Disabled", "Positive Always", "Negative Always");
@@ -232,7 +232,11 @@ namespace WizardHostExample
                 case "back": FindButton("backButton").PerformClick(); break;
                 case "finish": FindButton("finishButton").PerformClick(); break;
                 case "cancel": FindButton("cancelBtn").PerformClick(); break;
-                case "apply": FindButton("applyButton").PerformClick(); break;
+                case "apply":
+                    // As the Apply button, with the refused writes printed instead of shown.
+                    WriteResult applied = ((TreeWizardForm)wizard).ApplyChanges(false);
+                    Console.WriteLine("  applied: " + applied.WriteCount + " writes" + (applied.HasMajorErrors ? "; refused: " + string.Join(" | ", (string[])applied.Errors.ToArray(typeof(string))) : ""));
+                    break;
                 case "set":
                     ParameterTextBox box = page.GetParameterControlsInControl(page).OfType<ParameterTextBox>().First(b => b.ParameterNumber == int.Parse(words[1]));
                     box.Text = words[2];

@@ -13,6 +13,7 @@ namespace CommServer.Tests
     /// The communication server as the program hosts it (PipeServerHost), reached through the pipe
     /// client over a real named pipe, with the controller stand-in below the driver.
     /// </summary>
+    [Collection("pipe")]
     public class PipeServerTests : ITraceProvider
     {
         private const string Browser = "ControllerStandIn.StandInCommBrowser";
@@ -21,6 +22,9 @@ namespace CommServer.Tests
         public PipeServerTests()
         {
             // Where CommBrowser.GetBrowserList looks for the configured browsers.
+            // Under Mono the common program files folder is empty, so the path is relative: each test
+            // process keeps its own copy in its own folder, and parallel test projects do not share one.
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             string config = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles), "Fenlevio", "IDF", "Config4", "CommConfig.xml");
             Directory.CreateDirectory(Path.GetDirectoryName(config));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CommConfig.xml"), config, true);

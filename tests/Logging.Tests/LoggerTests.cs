@@ -90,5 +90,24 @@ namespace Logging.Tests
             Assert.StartsWith("SELDALOR.CCWCommsExceptions.PipeCommsExceptionPolicy | System.IO.IOException: pipe closed", errors[0]);
             Assert.StartsWith("TORLELIX.CommsException.PipeCommsExceptionPolicy | System.TimeoutException: no answer", errors[1]);
         }
+
+        private sealed class CipWrapper : TORLELIX.CIPProtocols.CIPConnectionWrapper
+        {
+            public CipWrapper() : base(null) { }
+            public void Report(int result) { ProcessErrorCode(result); }
+        }
+
+        [Fact]
+        public void CipTransferLogsEachPipeStatusAtError()
+        {
+            var wrapper = new CipWrapper();
+            wrapper.Report((int)TORLELIX.CIPProtocols.OnlineAction.PipeErrorCode.TimeOut);
+            wrapper.Report((int)TORLELIX.CIPProtocols.OnlineAction.PipeErrorCode.CipConnectionLost);
+            wrapper.Report(0x08);
+
+            const string source = "TORLELIX.CIPProtocols.CIPConnectionWrapper | ";
+            Assert.Equal(new[] { source + "I/O operation did not complete in time", source + "Connection lost.",
+                source + "Unknown error code during CIP transfer." }, Written(Level.Error));
+        }
     }
 }

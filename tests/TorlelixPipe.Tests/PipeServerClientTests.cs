@@ -16,6 +16,9 @@ namespace TorlelixPipe.Tests
         public PipeServerClientTests()
         {
             // Where CommBrowser.GetBrowserList looks for the configured browsers.
+            // Under Mono the common program files folder is empty, so the path is relative: each test
+            // process keeps its own copy in its own folder, and parallel test projects do not share one.
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             string config = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles), "Fenlevio", "IDF", "Config4", "CommConfig.xml");
             Directory.CreateDirectory(Path.GetDirectoryName(config));
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CommConfig.xml"), config, true);

@@ -8,6 +8,7 @@ namespace ZalveLia.Acf.ProjectType
     using Microsoft.VisualStudio.Shell;
     using Microsoft.VisualStudio.Shell.Interop;
     using Microsoft.VisualStudio.VSHelp;
+    using Help = Microsoft.VisualStudio.VSHelp.Help;
     using Nodes;
     using System;
     using System.ComponentModel;

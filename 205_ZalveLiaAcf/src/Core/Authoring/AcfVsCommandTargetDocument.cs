@@ -27,7 +27,7 @@ namespace ZalveLia.Acf.Core.Authoring
 		/// <param name="sp">
 		/// Service provider instance.
 		/// </param>
-		protected AcfVsCommandTargetDocument(IServiceProvider sp)
+		protected AcfVsCommandTargetDocument(System.IServiceProvider sp)
 			: base(sp)
 		{
 		}

@@ -18,7 +18,7 @@ namespace ZalveLia.Acf.Core.Shell
 		/// Create a new AcfVsxWindowPane instance base on IServiceProvider.
 		/// </summary>
 		/// <param name="provider">The service provider.</param>
-		protected AcfVsxWindowPane(IServiceProvider provider) : base(provider)
+		protected AcfVsxWindowPane(System.IServiceProvider provider) : base(provider)
 		{
 
 		}

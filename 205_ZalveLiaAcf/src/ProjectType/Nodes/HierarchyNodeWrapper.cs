@@ -267,7 +267,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
             }
         }
 
-        protected override void NavigateTo(Task task)
+        protected override void NavigateTo(TaskListItem task)
         {
             Guid defaultEditor = GetDefaultEditorGuid();
             if (defaultEditor == Guid.Empty)

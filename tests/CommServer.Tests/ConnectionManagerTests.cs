@@ -16,8 +16,8 @@ namespace CommServer.Tests
         [Fact]
         public void ConnectionPermissionGivesAPipeClientThatReachesTheController()
         {
-            new PipeServerTests(); // places the browser list where CommBrowser reads it
-            var host = new PipeServerHost();
+            // PipeServerTests places the browser list where CommBrowser reads it, and takes the trace.
+            var host = new PipeServerHost(new PipeServerTests());
             Assert.Equal(0, host.Start());
             // The IDE's UI thread context, which the manager takes when it is first made.
             SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());

@@ -565,6 +565,56 @@ namespace TORLELIX.SLE.Interfaces
         /// </summary>
         public const int ModeSelectionSubItemCount = 3;
 
+        #region Firmware type IDs and markers of the version 9 and 10 validators
+        /// <summary>
+        /// Count of SMF instances the validators scan (instances 0 to 23).
+        /// </summary>
+        public const byte SMF_Inst_Max_ID = SMFTargetsCount;
+
+        /// <summary>
+        /// Type ID of the output loop SMF.
+        /// </summary>
+        public const byte SMF_OUTPUT_LOOP_ID = OutputLoopTypeId;
+
+        /// <summary>
+        /// Type ID of the reuse feedback SMF; 16, the standard feedback, is SMFTypes.FT and
+        /// INFB_STAGE_ID.
+        /// </summary>
+        public const byte INFB_FEEDBACK_ID = FeedbackReuseTypeId;
+
+        /// <summary>
+        /// Type ID of the standard feedback SMF, whose terminals also come from the extra data.
+        /// </summary>
+        public const byte INFB_STAGE_ID = FeedbackTypeId;
+
+        /// <summary>
+        /// Type IDs of the two lock control SMFs (see IsLockControl). No file tells which name
+        /// takes which; latch on is taken for lock control, latch off for lock request.
+        /// </summary>
+        public const byte SMF_LOCK_CONTROL_ID = LockControlWithLatchTypeId;
+        public const byte SMF_LOCK_REQUEST_ID = LockControlWithoutLatchTypeId;
+
+        /// <summary>
+        /// Type IDs of the two Status In SMFs (FunctionBlockCategory.StatusIn), whose inputs are
+        /// SMF and SOF status bits: the two types SafetyParamsCreator makes StatusInSMFParams
+        /// for. No file tells which name takes which; they are taken in order.
+        /// </summary>
+        public const byte SMF_WINDOW_MONITOR_ID = SmfSofFaultsPresetStatusInTypeId;
+        public const byte SMF_PERMISSIVE_INTERLOCK_ID = SofResetRequiredStatusInTypeId;
+
+        /// <summary>
+        /// An input parameter byte that holds no terminal: SMFParams writes 0 (TerminalNotUsed)
+        /// for an unused input, and a reuse feedback with no SOF has 0 in both bit masks.
+        /// </summary>
+        public const byte START_DWELL_DEF = 0;
+
+        /// <summary>
+        /// No feedback block selected in a lock control's Param2 (113's LockControlConfigVM
+        /// writes 255).
+        /// </summary>
+        public const byte INVALID_BLOCK = 0xFF;
+        #endregion
+
         /// <summary>
         /// Check whether the fw type is Lock Control FW type or not.
         /// </summary>

@@ -87,6 +87,11 @@ namespace TORLELIX.SLE.Interfaces
     [Flags]
     public enum PulseTestingType : byte
     {
+        /// <summary>
+        /// No pulse testing: the zero value that the definition parser (084) defaults to and that
+        /// the view model (113) writes for its None mode.
+        /// </summary>
+        None = 0x00,
         OneTestSource = 0x01,
         TwoTestSource = 0x02,
         ThreeTestSource = 0x04,

@@ -9,6 +9,8 @@ namespace ZalveLia.Acf.Control
         DeviceSpecific,
         UserDefined,
         External,
-        System
+        System,
+        // A program (248, 144, 068); no file gives its value, so the next one is taken.
+        Program
     }
 }

@@ -23,7 +23,11 @@ namespace ZalveLia.Acf.Control
 
         Operator = 8,
 
-        Application = 9
+        Application = 9,
+
+        // A plain program unit, as 248 tells the programs of a collection (Kind Pou, Category
+        // Program); no file gives its value, so the next free one is taken.
+        Pou = 10
 
     }
 }

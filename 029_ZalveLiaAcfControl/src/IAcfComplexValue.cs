@@ -5,6 +5,9 @@ namespace ZalveLia.Acf.Control
     /// </summary>
     public interface IAcfComplexValue : IAcfValue
     {
-
+        /// <summary>
+        /// The values it is made of, in order.
+        /// </summary>
+        IAcfCollection<IAcfValue> Values { get; }
     }
 }

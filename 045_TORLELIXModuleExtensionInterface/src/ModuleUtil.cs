@@ -67,7 +67,7 @@ namespace TORLELIX.ModuleExtensionInterface
             return module.Identity.Category == PluginCategory.DigitalIO;
         }
 
-        public static bool IsEthernetModule(IModule module)
+        public static bool IsEthernetModule(this IModule module)
         {
             if (module == null || module.Identity == null)
             {

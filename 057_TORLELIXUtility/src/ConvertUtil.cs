@@ -58,7 +58,7 @@ namespace TORLELIX.Utility
             i = UInt32Parse(s, style, CultureInfo.CurrentUICulture);
         }
 
-        public static void StringToNumber(string s, out int b)
+        public static void StringToNumber(this string s, out int b)
         {
             b = 0;
             NumberStyles style = NumberStyles.Integer;

@@ -73,7 +73,7 @@ namespace ZalveLia.ObviFen.ComponentModel
                     var onlineAttribute = onlineAttributes.FirstOrDefault();
                     // When the selection is editable the inner descriptor decides; otherwise the
                     // property is locked unless marked editable online.
-                    if (Acf.Aam.Util.OnlineBehavior.IsSelectionEditable())
+                    if (Acf.VsxBase.Utility.OnlineBehavior.IsSelectionEditable())
                     {
                         return this._inner.IsReadOnly;
                     }
@@ -133,7 +133,7 @@ namespace ZalveLia.ObviFen.ComponentModel
                 // the null on to the inner descriptor.
                 var element = component as IAcfElement;
                 if (element != null
-                    && (element.Status & AcfStatus.IsDispose) == AcfStatus.IsDispose)
+                    && (element.Status & AcfElementStatus.IsDispose) == AcfElementStatus.IsDispose)
                 {
                     return null;
                 }

@@ -213,9 +213,9 @@ namespace TORLELIX.SLE.Model
             {
                 case SafetyFunctionLane.SMF:
                     return this.GetSMFInstanceState(instanceId);
-                case SafetyFunctionLane.SafetyLogicA:
+                case SafetyFunctionLane.LLA:
                     return this.GetLLAInstanceState(instanceId);
-                case SafetyFunctionLane.SafetyLogicB:
+                case SafetyFunctionLane.LLB:
                     return this.GetLLBInstanceState(instanceId);
                 case SafetyFunctionLane.SOF:
                     return this.GetSOFInstanceState(instanceId);

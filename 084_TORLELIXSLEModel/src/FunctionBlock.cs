@@ -6,7 +6,6 @@ namespace TORLELIX.SLE.Model
     using System.Linq;
     using TORLELIX.SLE.Interfaces;
     using TORLELIX.ModelInterface;
-    using TORLELIX.ModelInterface.SLEDataModel;
 
     using TORLELIX.Utility;
     using TORLELIX.ServicesProvider;
@@ -265,7 +264,7 @@ namespace TORLELIX.SLE.Model
                     {
                         // Definitions are resolved against the firmware revision active at first
                         // access. A device with no metadata fails here.
-                        var sfDef = SLEDataMgr.GetSafetyFunctionDefs(this.GSRDataMgr.ActiveDeviceMetaData.GsrFWRevision);
+                        var sfDef = SLEDataMgr.GetSafetyFunctionDefs(GSRDataMgr.ActiveDeviceMetaData.GsrFWRevision);
                         var bfb = sfDef.GetFunctionBlockDefinition(binding.GroupTag, binding.Id);
 
                         // Whatever the lookup returns is added as is, including null.

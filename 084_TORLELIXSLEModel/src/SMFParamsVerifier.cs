@@ -151,7 +151,7 @@ namespace TORLELIX.SLE.Model
             }
             // With this pulse-testing setting Param0 must also be empty; other settings leave
             // Param0 free.
-            if (extraData.PulseTestingValue == (int) WidgetPulseTestingValue.NoPulseTrans1)
+            if (extraData.PulseTestingValue == (int) PulseTestingType.None)
             {
                 result = result && (sfParam.Param0 == NotUsedValue);
             }
@@ -193,7 +193,7 @@ namespace TORLELIX.SLE.Model
             // The function block definition depends on the active device's firmware revision, so
             // the same parameters can pass or fail on different devices.
             var safetyFunctionDefs = SleDataMgr.GetSafetyFunctionDefs(GsrDataMgr.ActiveDeviceMetaData.GsrFWRevision);
-            var fb = safetyFunctionDefs.GetFunctionBlockDefinition(SafetyFunctionLane.FunctionLaneA, extraData.UniqueId);
+            var fb = safetyFunctionDefs.GetFunctionBlockDefinition(SafetyFunctionLane.SMF, extraData.UniqueId);
             var result = true;
             // Only the two-input variant requires Param1 and Param2 to be empty; any other input
             // count passes.

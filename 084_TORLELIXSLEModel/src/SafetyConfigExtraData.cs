@@ -523,13 +523,13 @@ namespace TORLELIX.SLE.Model
                     ConnectedFunctionType connectionType = (ConnectedFunctionType)pinDataType;
                     switch (connectionType)
                     {
-                        case ConnectedFunctionType.ConstantBool:
+                        case ConnectedFunctionType.LLAPassThrough:
                             byte index = buffer[offset++];
                             fbConnectionData.SetPinConnectInformation(new PinConnectionInformation((ConnectedFunctionType)pinDataType, instanceID, index, false), i);
                             break;
-                        case ConnectedFunctionType.InitialWire:
-                        case ConnectedFunctionType.UnittestInput:
-                        case ConnectedFunctionType.OutputOfLLB:
+                        case ConnectedFunctionType.SMF:
+                        case ConnectedFunctionType.LLA:
+                        case ConnectedFunctionType.LLB:
                             fbConnectionData.SetPinConnectInformation(new PinConnectionInformation((ConnectedFunctionType)pinDataType, instanceID, false), i);
                             break;
                         // An unknown type byte means the pin length cannot be known, so the rest
@@ -794,10 +794,10 @@ namespace TORLELIX.SLE.Model
                     for (int j = 0; j < fbConnectionData.InputCount; j++)
                     {
                         PinConnectionInformation pinConnectionInformation = fbConnectionData.GetPinConnectInformation(j);
-                        // A ConstantBool pin takes three bytes (type, instance, index). Every
+                        // A pass-through pin takes three bytes (type, instance, index). Every
                         // other pin type takes two bytes (type, instance). The reader uses the
                         // same type byte to decide how many bytes to consume.
-                        if (pinConnectionInformation.PinDataType == ConnectedFunctionType.ConstantBool)
+                        if (pinConnectionInformation.PinDataType == ConnectedFunctionType.LLAPassThrough)
                         {
                             datas.Add((byte)pinConnectionInformation.PinDataType);
                             datas.Add(pinConnectionInformation.InstanceID);
@@ -1094,6 +1094,19 @@ namespace TORLELIX.SLE.Model
             {
                 return feedbackExtraParaArray_[index];
             }
+            return null;
+        }
+
+        /// <summary>
+        /// Status In blocks come with file version 10 (SafetyConfigExtraDataV10 keeps them); the
+        /// earlier versions hold none, so nothing is kept and nothing is found.
+        /// </summary>
+        public virtual void SetStatusInInputInformation(FunctionBlockTerminalInformation statusInInputInformation)
+        {
+        }
+
+        public virtual FunctionBlockTerminalInformation GetStatusInInputInformation(int index)
+        {
             return null;
         }
 

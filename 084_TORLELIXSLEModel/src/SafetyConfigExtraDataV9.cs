@@ -55,14 +55,14 @@ namespace TORLELIX.SLE.Model
                 int tempID = instanceNumber;
                 // Instance numbers outside the lane's target count are still read, so the offset
                 // stays aligned, but the block is discarded.
-                if ((dataTypeLogicFunction == SafetyFunctionLane.LogicFunctionA) && PreCheckIndexRange(tempID, LLATargetsCount))
+                if ((dataTypeLogicFunction == SafetyFunctionLane.LLA) && PreCheckIndexRange(tempID, LLATargetsCount))
                 {
                     this.llaConnectionDatas_[tempID] = fbConnectionData;
                 }
 
                 // The lane argument picks the array; any lane other than A or B reads the blocks
                 // and stores none of them.
-                if ((dataTypeLogicFunction == SafetyFunctionLane.LogicFunctionB) && PreCheckIndexRange(tempID, LLBTargetsCount))
+                if ((dataTypeLogicFunction == SafetyFunctionLane.LLB) && PreCheckIndexRange(tempID, LLBTargetsCount))
                 {
                     this.llbConnectionDatas_[tempID] = fbConnectionData;
                 }
@@ -103,9 +103,9 @@ namespace TORLELIX.SLE.Model
                         PinConnectionInformation pinConnectionInformation = logicFunctionConnectionData.GetPinConnectInformation(j);
 
                         //If function index exist,output index
-                        if (pinConnectionInformation.PinDataType == ConnectedFunctionType.ExtFuncBlockIO)
+                        if (pinConnectionInformation.PinDataType == ConnectedFunctionType.LLAPassThrough)
                         {
-                            // A function block pin takes four bytes (type, instance, output index,
+                            // A pass-through pin takes four bytes (type, instance, output index,
                             // inverted); every other pin type takes three.
                             byteArray.Add((byte)pinConnectionInformation.PinDataType);
                             byteArray.Add(pinConnectionInformation.InstanceID);
@@ -152,17 +152,17 @@ namespace TORLELIX.SLE.Model
                 ConnectedFunctionType pinDataType = (ConnectedFunctionType)dataType;
                 switch (pinDataType)
                 {
-                    case ConnectedFunctionType.ExtFuncBlockIO:
+                    case ConnectedFunctionType.LLAPassThrough:
                         indexNumber = buffer[offset++];
                         // Only a value of exactly 1 means inverted; any other byte reads as not
                         // inverted.
                         valueNegation = (buffer[offset++] == 1);
                         fbConnectionData.SetPinConnectInformation(new PinConnectionInformation((ConnectedFunctionType)dataType, instanceNumber, indexNumber, valueNegation), i1);
                         break;
-                    case ConnectedFunctionType.ExtVarAsInput:
-                    case ConnectedFunctionType.ExtVarAsOutput:
+                    case ConnectedFunctionType.SMF:
+                    case ConnectedFunctionType.LLA:
                     // Pins of these types have no output index; the three-byte form is used.
-                    case ConnectedFunctionType.Constant:
+                    case ConnectedFunctionType.LLB:
                         valueNegation = (buffer[offset++] == 1);
                         fbConnectionData.SetPinConnectInformation(new PinConnectionInformation((ConnectedFunctionType)dataType,instanceNumber, valueNegation), i1);
                         break;

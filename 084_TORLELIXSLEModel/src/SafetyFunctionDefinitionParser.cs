@@ -255,7 +255,7 @@ namespace TORLELIX.SLE.Model
          // No match returns null.
          foreach (IFunctionBlock fb in SmfBlocksDictionary.Values)
          {
-            if (fb.Category == FunctionBlockCategory.FbMutings
+            if (fb.Category == FunctionBlockCategory.Muting
                                     && fb.MutingType == muteType && fb.OverrideStatus == overrideStatus
                                     && fb.InputsType == overrideInputType)
             {
@@ -336,25 +336,25 @@ namespace TORLELIX.SLE.Model
       {
          // The SMF default is never returned for an unknown tag, since the default branch throws;
          // an unrecognised group stops the parse.
-         SafetyFunctionLane groupTag = SafetyFunctionLane.SMFLane;
+         SafetyFunctionLane groupTag = SafetyFunctionLane.SMF;
 
          switch (groupTagString)
          {
             case SMFGroupTag:
-               groupTag = SafetyFunctionLane.SMFLane;
+               groupTag = SafetyFunctionLane.SMF;
                break;
 
             case LLAGroupTag:
-               groupTag = SafetyFunctionLane.LLALane;
+               groupTag = SafetyFunctionLane.LLA;
                break;
 
             case LLBGroupTag:
-               groupTag = SafetyFunctionLane.LLBLane;
+               groupTag = SafetyFunctionLane.LLB;
                break;
 
             //Stat-25164, new vitual FB sed to provide more characters for FB text
             case SOFGroupTag:
-               groupTag = SafetyFunctionLane.SOFLane;
+               groupTag = SafetyFunctionLane.SOF;
                break;
 
             default:
@@ -392,7 +392,7 @@ namespace TORLELIX.SLE.Model
 
             switch (groupTag)
             {
-               case SafetyFunctionLane.SMFLane:
+               case SafetyFunctionLane.SMF:
                   //virtual FB number is 255, Stat-25164, the virtual SOF is treat as SMF Function block, <=255
                   if (fb.UniqueId > 0)
                   {
@@ -400,7 +400,7 @@ namespace TORLELIX.SLE.Model
                   }
                   break;
 
-               case SafetyFunctionLane.LLALane:
+               case SafetyFunctionLane.LLA:
                   //29812
                   if (fb.UniqueId > 0)
                   {
@@ -408,7 +408,7 @@ namespace TORLELIX.SLE.Model
                   }
                   break;
 
-               case SafetyFunctionLane.LLBLane:
+               case SafetyFunctionLane.LLB:
                   //29812
                   if (fb.UniqueId > 0)
                   {
@@ -417,7 +417,7 @@ namespace TORLELIX.SLE.Model
                   break;
 
                //Stat-25164, new logic layer for SOF
-               case SafetyFunctionLane.SOFLane:
+               case SafetyFunctionLane.SOF:
                   //29812
                   if (fb.FirmwareType > 0)
                   {
@@ -471,10 +471,8 @@ namespace TORLELIX.SLE.Model
             // Create a mapping for each part
             foreach (var uniqueId in parts)
             {
-               // sourceUniqueId is declared outside the loop and passed by ref, so if a part does
-               // not convert, the previous part's value (or 0 for the first) is kept and a mapping
-               // is still added with that source id.
-               ConvertUtil.StringToNumber(uniqueId, ref sourceUniqueId);
+               // A part that does not convert throws from ConvertUtil.
+               ConvertUtil.StringToNumber(uniqueId, out sourceUniqueId);
 
                // Create mapping data
                UniqueIdMapData mapping = new UniqueIdMapData
@@ -571,8 +569,8 @@ namespace TORLELIX.SLE.Model
 
          fb.Category = fbCategory;
 
-         InputsType inputsType = InputsType.NotCare;
-         // An absent or blank InputsType keeps NotCare; only a present but unknown name throws.
+         InputsType inputsType = InputsType.None;
+         // An absent or blank InputsType keeps None; only a present but unknown name throws.
          if (!string.IsNullOrWhiteSpace(inputsTypeStr) && !Enum.TryParse(inputsTypeStr, out inputsType))
          {
             //stat-22815 remove FB type is not part of nominal DB, need to give error message and don't try to change
@@ -686,16 +684,16 @@ namespace TORLELIX.SLE.Model
          // Any lane other than the four known ones returns null instead of throwing.
          switch (lane)
          {
-            case SafetyFunctionLane.SMFLane:
+            case SafetyFunctionLane.SMF:
                return GetSMFDefinition(id);
 
-            case SafetyFunctionLane.LLALane:
+            case SafetyFunctionLane.LLA:
                return GetLLADefinition(id);
 
-            case SafetyFunctionLane.LLBLane:
+            case SafetyFunctionLane.LLB:
                return GetLLBDefinition(id);
 
-            case SafetyFunctionLane.SOFLane:
+            case SafetyFunctionLane.SOF:
                return GetSOFDefinition(id);
 
 
@@ -776,13 +774,13 @@ namespace TORLELIX.SLE.Model
       #region helpers
       private static byte StringToNumber(XElement element, string attributeName)
       {
-         // A missing attribute or a value that does not convert gives 0, which callers treat as
-         // "not set".
+         // A missing attribute gives 0, which callers treat as "not set"; a value that does not
+         // convert throws from ConvertUtil.
          byte defVal = 0;
          XAttribute attr = element.Attribute(attributeName);
          if (attr != null)
          {
-            Utility.ConvertUtil.StringToNumber(attr.Value, ref defVal);
+            Utility.ConvertUtil.StringToNumber(attr.Value, out defVal);
          }
 
          return defVal;
@@ -842,11 +840,11 @@ namespace TORLELIX.SLE.Model
          string[] typeIdStrings = typeIdsString.Split(new Char[] { ',' });
 
          // One entry per comma-separated part, e.g. "1,2" gives {1, 2}; a part that does not
-         // convert stays 0 in the array.
+         // convert throws from ConvertUtil.
          byte[] typeIds = new byte[typeIdStrings.Count()];
          for (int doit = 0; doit < typeIdStrings.Count(); doit++)
          {
-            ConvertUtil.StringToNumber(typeIdStrings[doit], ref typeIds[doit]);
+            ConvertUtil.StringToNumber(typeIdStrings[doit], out typeIds[doit]);
          }
 
          return typeIds;
@@ -897,13 +895,13 @@ namespace TORLELIX.SLE.Model
       /// </summary>
       public byte GetLLAUniqueId(byte uniqueId, bool isNested, bool isInputInverted, bool isOutputInverted)
       {
-         var lane = SafetyFunctionLane.LLALane;            
+         var lane = SafetyFunctionLane.LLA;            
          return FindUniqueId(lane, uniqueId, isNested, isInputInverted, isOutputInverted);
       }
 
       public byte GetLLBUniqueId(byte uniqueId, bool isNested, bool isInputInverted, bool isOutputInverted)
       {
-         var lane = SafetyFunctionLane.LLBLane;
+         var lane = SafetyFunctionLane.LLB;
          return FindUniqueId(lane, uniqueId, isNested, isInputInverted, isOutputInverted);
       }
 
@@ -913,14 +911,14 @@ namespace TORLELIX.SLE.Model
       /// </summary>
       public LogicFBStyleStruct GetLogicLLAStyleStruct(byte uniqueId)
       {
-         var lane = SafetyFunctionLane.LLALane;
+         var lane = SafetyFunctionLane.LLA;
          return this.GetLogicFBStyleStruct(lane, uniqueId);
          
       }
 
       public LogicFBStyleStruct GetLogicLLBStyleStruct(byte uniqueId)
       {
-         var lane = SafetyFunctionLane.LLBLane;
+         var lane = SafetyFunctionLane.LLB;
          return this.GetLogicFBStyleStruct(lane, uniqueId);
         
       }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using TORLELIX.SLE.Interfaces;
-using TORLELIX.SLE.Utils;
 
 namespace TORLELIX.SLE.ViewModel
 {
@@ -84,7 +83,7 @@ namespace TORLELIX.SLE.ViewModel
                     var connectedSmfList = EditorVM.GetFBVMListUsingSameTestSource(this);
 
                     //467086 there always only one SMF connected with Input Terminal now
-                    if (connectedSmfList.Count != 0 && connectedSmfList[0].Type == SafetyFunctionType.SMF)
+                    if (connectedSmfList.Count != 0 && connectedSmfList[0].Type == ConstDefines.SafetyMatsTypeId)
                     {
 
                         // Only checked when the first block in the list is an SMF, so a list led
@@ -113,7 +112,7 @@ namespace TORLELIX.SLE.ViewModel
 
                 // Default is not written as such; it is replaced by the type the terminal was
                 // created with.
-                if (ConfiguredType == EmbededTerminalType.Default)
+                if (ConfiguredType == EmbededTerminalType.NotConfigured)
                 {
                     configType = DefaultConfiguredType; //Default will change the param to default value
                 }

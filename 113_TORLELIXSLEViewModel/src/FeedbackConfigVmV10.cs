@@ -128,7 +128,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             // Here the form follows the stored type, not the input count, so a loaded block keeps
             // the layout it was saved with.
-            if (smfParams.Type == (Byte)FunctionBlockType.FeedbackStandard)
+            if (smfParams.Type == (Byte)ConstDefines.FeedbackTypeId)
             {
                 FeedbackConfig = new FeedbackStandardConfig();
             }

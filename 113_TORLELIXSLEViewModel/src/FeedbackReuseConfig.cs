@@ -14,7 +14,7 @@ namespace TORLELIX.SLE.ViewModel
     {
         public FeedbackReuseConfig()
         {
-            this.Params.Type = (byte)FunctionBlockType.FeedbackReuse;
+            this.Params.Type = (byte)ConstDefines.FeedbackReuseTypeId;
         }
 
         public override int MaxInputCount => 3;
@@ -22,7 +22,7 @@ namespace TORLELIX.SLE.ViewModel
         public override void ConvertParams(SMFParams param)
         {
             // A None-typed source leaves these parameters unchanged.
-            if (param.Type == (Byte)FunctionBlockType.None)
+            if (param.Type == (Byte)ConstDefines.NotUsedTypeId)
             {
                 return;
             }
@@ -31,12 +31,12 @@ namespace TORLELIX.SLE.ViewModel
             Params.Param3 = param.Param3;
             Params.Param2 = param.Param2;
 
-            if (param.Type == (Byte)FunctionBlockType.FeedbackReuse)
+            if (param.Type == (Byte)ConstDefines.FeedbackReuseTypeId)
             {
                 Params.Param1 = param.Param1;
                 Params.Param0 = param.Param0;
             }
-            else if (param.Type == (Byte)FunctionBlockType.FeedbackStandard)
+            else if (param.Type == (Byte)ConstDefines.FeedbackTypeId)
             {
                 // In the standard form, 255 means no SOF is assigned, so it becomes an empty mask
                 // of 0/0.
@@ -92,9 +92,9 @@ namespace TORLELIX.SLE.ViewModel
 
         public override SMFParams GetConfigData()
         {
-            if (Params.Type == (Byte)FunctionBlockType.None)
+            if (Params.Type == (Byte)ConstDefines.NotUsedTypeId)
             {
-                Params.Type = (Byte)FunctionBlockType.FeedbackReuse;
+                Params.Type = (Byte)ConstDefines.FeedbackReuseTypeId;
             }
             return Params;
         }

@@ -13,14 +13,14 @@ namespace TORLELIX.SLE.ViewModel
     {
         public FeedbackStandardConfig()
         {
-            this.Params.Type = (byte)FunctionBlockType.FeedbackStandard;
+            this.Params.Type = (byte)ConstDefines.FeedbackTypeId;
         }
 
         public override int MaxInputCount => 4;
 
         public override void ConvertParams(SMFParams param)
         {
-            if (param.Type == (Byte)FunctionBlockType.None)
+            if (param.Type == (Byte)ConstDefines.NotUsedTypeId)
             {
                 return;
             }
@@ -29,11 +29,11 @@ namespace TORLELIX.SLE.ViewModel
             Params.Param2 = param.Param2;
             Params.Param1 = param.Param1;
 
-            if (param.Type == (Byte)FunctionBlockType.FeedbackStandard)
+            if (param.Type == (Byte)ConstDefines.FeedbackTypeId)
             {
                 Params.Param0 = param.Param0;
             }
-            else if (param.Type == (Byte)FunctionBlockType.FeedbackReuse)
+            else if (param.Type == (Byte)ConstDefines.FeedbackReuseTypeId)
             {
                 // An empty reuse mask maps to the 255 "unassigned" marker and is not passed to the
                 // helper.
@@ -71,9 +71,9 @@ namespace TORLELIX.SLE.ViewModel
 
         public override SMFParams GetConfigData()
         {
-            if (Params.Type == (Byte)FunctionBlockType.None)
+            if (Params.Type == (Byte)ConstDefines.NotUsedTypeId)
             {
-                Params.Type = (Byte)FunctionBlockType.FeedbackStandard;
+                Params.Type = (Byte)ConstDefines.FeedbackTypeId;
             }
             return Params;
         }

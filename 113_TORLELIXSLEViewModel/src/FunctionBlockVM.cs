@@ -15,8 +15,6 @@ namespace TORLELIX.SLE.ViewModel
     using TORLELIX.SLE.Interfaces;
     using TORLELIX.Utility;
     
-    using SMFFaultMatrix = TORLELIX.SLE.Interfaces.SMFFaultMatrix;
-    
     /// <summary>
     /// Base class of function block view model
     /// </summary>
@@ -261,7 +259,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 var fbDefinition = FunctionDefs.GetLLADefinition(this.UniqueId);
                 return fbDefinition != null &&
-                    (fbDefinition.Functionality & FunctionBlockFunctionalities.HasNesting) == FunctionBlockFunctionalities.HasNesting;
+                    (fbDefinition.Functionality & FBFunctionality.CanNestInput) == FBFunctionality.CanNestInput;
             }
         }
 
@@ -274,7 +272,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 var fbDefinition = FunctionDefs.GetLLADefinition(this.UniqueId);
                 return fbDefinition != null &&
-                    (fbDefinition.Functionality & FunctionBlockFunctionalities.HasInputInversion) == FunctionBlockFunctionalities.HasInputInversion;
+                    (fbDefinition.Functionality & FBFunctionality.CanInvertInput) == FBFunctionality.CanInvertInput;
             }
         }
 
@@ -287,8 +285,8 @@ namespace TORLELIX.SLE.ViewModel
             {
                 var fbDefinition = FunctionDefs.GetLLADefinition(this.UniqueId);
                 return fbDefinition != null &&
-                    (fbDefinition.Functionality & FunctionBlockFunctionalities.HasOutputInversion) ==
-                    FunctionBlockFunctionalities.HasOutputInversion;
+                    (fbDefinition.Functionality & FBFunctionality.CanInvertOutput) ==
+                    FBFunctionality.CanInvertOutput;
             }
         }
 
@@ -977,7 +975,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 // The flag is latched to true for Lane0 and Lane3 and then masked by IsOnline.
                 // Other lanes keep their last stored value, which starts false.
-                if ((FunctionLane == SafetyFunctionLane.Lane0) || (FunctionLane == SafetyFunctionLane.Lane3))
+                if ((FunctionLane == SafetyFunctionLane.SMF) || (FunctionLane == SafetyFunctionLane.SOF))
                 {
                     isShowFaultVisable_ = true;
                 }
@@ -1037,7 +1035,7 @@ namespace TORLELIX.SLE.ViewModel
                         toolTipMsg.Detail = item.Detail;
                         // Lane0 faults use the SMF column and every other lane uses the SOF
                         // column. For example, InstanceID 3 on Lane0 gives "FaultTitle_R3_C1".
-                        int columnIndex = (FunctionLane == SafetyFunctionLane.Lane0) ?
+                        int columnIndex = (FunctionLane == SafetyFunctionLane.SMF) ?
                             SMFColumnIndex : SOFColumnIndex;
                         toolTipMsg.FaultTitleId = "FaultTitle_"
                             + string.Format(ManualTooltipTextIdFormat, InstanceID, columnIndex);
@@ -1176,10 +1174,10 @@ namespace TORLELIX.SLE.ViewModel
             {
                 switch (FunctionLane)
                 {
-                    case SafetyFunctionLane.Lane0: return 24;
-                    case SafetyFunctionLane.Lane1: return 16;
-                    case SafetyFunctionLane.Lane2: return 16;
-                    case SafetyFunctionLane.Lane3: return 16;
+                    case SafetyFunctionLane.SMF: return 24;
+                    case SafetyFunctionLane.LLA: return 16;
+                    case SafetyFunctionLane.LLB: return 16;
+                    case SafetyFunctionLane.SOF: return 16;
                     default:
                         throw new NotSupportedException("Not supported function block lane.");
 
@@ -1439,7 +1437,7 @@ namespace TORLELIX.SLE.ViewModel
             if (firstFBVM != null && secondFBVM != null)
             {
                 // Cross 2 lanes.
-                if (firstFBVM.FunctionLane < SafetyFunctionLane.Lane2 && secondFBVM.FunctionLane > SafetyFunctionLane.Lane2)
+                if (firstFBVM.FunctionLane < SafetyFunctionLane.LLB && secondFBVM.FunctionLane > SafetyFunctionLane.LLB)
                 {
                     var fbCount =
                         this.EditorVM.FBVMList.Count(e => e is LLBFunctionBlockVM);
@@ -1522,13 +1520,13 @@ namespace TORLELIX.SLE.ViewModel
 
             // Pass-through connections are checked only between Lane0 and Lane2, with the Lane0
             // block as the output end. Any other pair of lanes returns false.
-            if ((FunctionLane == SafetyFunctionLane.Lane0) && (fbVM.FunctionLane == SafetyFunctionLane.Lane2))
+            if ((FunctionLane == SafetyFunctionLane.SMF) && (fbVM.FunctionLane == SafetyFunctionLane.LLB))
             {
                 rowAFB = this;
                 rowBFB = fbVM;
             }
 
-            else if ((FunctionLane == SafetyFunctionLane.Lane2) && (fbVM.FunctionLane == SafetyFunctionLane.Lane0))
+            else if ((FunctionLane == SafetyFunctionLane.LLB) && (fbVM.FunctionLane == SafetyFunctionLane.SMF))
             {
                 rowAFB = fbVM;
                 rowBFB = this;
@@ -1571,13 +1569,13 @@ namespace TORLELIX.SLE.ViewModel
         {
             // Only Lane0 and Lane3 blocks are checked. Blocks in other lanes, and blocks that pass
             // the check, always end up with NoError.
-            if (FunctionLane == SafetyFunctionLane.Lane0 || FunctionLane == SafetyFunctionLane.Lane3)
+            if (FunctionLane == SafetyFunctionLane.SMF || FunctionLane == SafetyFunctionLane.SOF)
             {
                 if (ValidateNameForIEC61131())
                 { return; }
             }
 
-            this.SetValidationStatus(IEC61131NameErrors.NoError);
+            this.SetValidationStatus(IEC61131NameErrors.None);
         }
 
         /// <summary>
@@ -1592,7 +1590,7 @@ namespace TORLELIX.SLE.ViewModel
             // The list includes this block's own alias as well.
             foreach (FunctionBlockVM fbVM in this.EditorVM.FBVMList)
             {
-                if (fbVM.FunctionLane == SafetyFunctionLane.Lane0 || fbVM.FunctionLane == SafetyFunctionLane.Lane3)
+                if (fbVM.FunctionLane == SafetyFunctionLane.SMF || fbVM.FunctionLane == SafetyFunctionLane.SOF)
                 {
                     fbNames.Add(fbVM.Alias);
                 }
@@ -1600,7 +1598,7 @@ namespace TORLELIX.SLE.ViewModel
 
             IEC61131NameErrors errorStatus = ValidationUtils.ValidateIEC61131Name(
                 this.Alias, (uint)this.FBNameMaxLength, fbNames);
-            if (errorStatus != IEC61131NameErrors.NoError)
+            if (errorStatus != IEC61131NameErrors.None)
             {
                 hasError = true;
                 this.SetValidationStatus(errorStatus);
@@ -1618,7 +1616,7 @@ namespace TORLELIX.SLE.ViewModel
         public void SetValidationStatus(IEC61131NameErrors errorType)
         {     
             ToolTipInfo fbNameTooltip = new ToolTipInfo();
-            if (errorType == IEC61131NameErrors.NoError)
+            if (errorType == IEC61131NameErrors.None)
             {
                 this.NameIsValid = true;
                 fbNameTooltip.ToolTipHeader = string.Empty;

@@ -59,7 +59,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 var sofTerminal =
                     TerminalItemList.Find(
-                        t => t.Source == IOSource.SOF && t.Number == args.InstanceId);
+                        t => t.Source == IOSource.SOFStatus && t.Number == args.InstanceId);
                 if (sofTerminal != null)
                 {
                     // The list only refreshes and notifies when a matching SOF terminal was
@@ -81,7 +81,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 var sofTerminal =
                     TerminalItemList.Find(
-                        t => t.Source == IOSource.SOF && t.Number == args.InstanceId);
+                        t => t.Source == IOSource.SOFStatus && t.Number == args.InstanceId);
                 // The existence check keeps one SOF terminal per instance if the same add is
                 // reported twice; the list is refreshed either way.
                 if (sofTerminal == null)
@@ -90,7 +90,7 @@ namespace TORLELIX.SLE.ViewModel
                     new SOFStatusTerminalItemVM(this)
                     {
                         Number = (Byte)args.InstanceId,
-                        Source = IOSource.SOF,
+                        Source = IOSource.SOFStatus,
                         Type = IOPinType.Input
                     });
                 }
@@ -211,9 +211,9 @@ namespace TORLELIX.SLE.ViewModel
             switch (slotNumber)
             {
                 case 0:
-                    return IOSource.USR0;
+                    return IOSource.Plugin_1;
                 case 1:
-                    return IOSource.USR1;
+                    return IOSource.Plugin_2;
                 default:
                     // Only slots 0 and 1 map to a source; any other slot index throws, including
                     // from the module add/remove handlers and from initialization.
@@ -264,14 +264,14 @@ namespace TORLELIX.SLE.ViewModel
             ioConfig = EditorVM.SafetyConfigDataModel.IOConfig;
 
             //Initializes Embedded Input list item
-            const int numInput = ConfigurationConstants.MAX_TERMINAL_INPUTS;
+            const int numInput = ConstDefines.EmbeddedOutputTerminalStartIndex;
             // Embedded inputs occupy numbers 0 to MAX_TERMINAL_INPUTS-1; multi-function terminals
             // follow at 12 to 17 and test sources at 18 to 21.
             for (byte i = 0; i < numInput; i++)
             {
                 var type = GetIOTerminalType(ioConfig, i);
 
-                TerminalItemList.Add(new EmbeddedTerminalItemVM(EmbededTerminalType.Input, this)
+                TerminalItemList.Add(new EmbeddedTerminalItemVM(EmbededTerminalType.InputNC, this)
                 {
                     Number = i,
                     Type = IOPinType.Input,
@@ -284,10 +284,10 @@ namespace TORLELIX.SLE.ViewModel
             {
                 var type = GetIOTerminalType(ioConfig, i);
 
-                TerminalItemList.Add(new EmbeddedTerminalItemVM(EmbededTerminalType.Input, this)
+                TerminalItemList.Add(new EmbeddedTerminalItemVM(EmbededTerminalType.InputNC, this)
                 {
                     Number = i,
-                    Type = IOPinType.MultipleFunction,
+                    Type = IOPinType.Multi_Functional,
                     ConfiguredType = (EmbededTerminalType)type
                 });
             }
@@ -297,7 +297,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 var type = GetIOTerminalType(ioConfig, i);
 
-                TerminalItemList.Add(new EmbeddedTerminalItemVM(EmbededTerminalType.TestSource, this)
+                TerminalItemList.Add(new EmbeddedTerminalItemVM(EmbededTerminalType.TestOutputA, this)
                 {
                     Number = i,
                     Type = IOPinType.Output,
@@ -313,7 +313,7 @@ namespace TORLELIX.SLE.ViewModel
                 TerminalItemList.Add(new TerminalItemVM(this)
                 {
                     Number = i,
-                    Source = IOSource.DED,
+                    Source = IOSource.Modbus,
                     Type = IOPinType.Input
                 });
             }
@@ -349,13 +349,13 @@ namespace TORLELIX.SLE.ViewModel
                     var sofParams = appConfigPart2.GetSOFParams(i);
                     // Only SOF slots whose type is not None become terminals, so unused slots
                     // leave gaps in the numbering.
-                    if (sofParams != null && sofParams.Type != SOFType.None)
+                    if (sofParams != null && sofParams.Type != ConstDefines.NotUsedTypeId)
                     {
                         TerminalItemList.Add(
                             new SOFStatusTerminalItemVM(this)
                             {
                                 Number = i,
-                                Source = IOSource.SOF,
+                                Source = IOSource.SOFStatus,
                                 Type = IOPinType.Input
                             });
                     }
@@ -404,10 +404,10 @@ namespace TORLELIX.SLE.ViewModel
             }
 
             //If serial port is set to DF1, ENET plugin should be allow to be connected with a destination input.
-            var isSerialPortDF1 = Equals(SerialPortComDriverAttr.DataType.RealValue, SerialPortValueConstants.eDriver.CIP_SER_DRIVERS_ENUM_BF1);
+            var isSerialPortDF1 = Equals(SerialPortComDriverAttr.DataType.RealValue, SerialPortValueConstants.eDriver.CIPSerial);
 
             //No ENET plugin else
-            if (terminalItem.Source == IOSource.DED && !isSerialPortDF1 && !IsENETConfigured)
+            if (terminalItem.Source == IOSource.Modbus && !isSerialPortDF1 && !IsENETConfigured)
             {
                 return false;
             }
@@ -426,7 +426,7 @@ namespace TORLELIX.SLE.ViewModel
         private bool MultiFunctionIOFilter(object item)
         {
             var terminal = item as TerminalItemVM;
-            return terminal != null && terminal.Type == IOPinType.MultipleFunction;
+            return terminal != null && terminal.Type == IOPinType.Multi_Functional;
         }
 
         public ListCollectionView InputsList
@@ -484,7 +484,7 @@ namespace TORLELIX.SLE.ViewModel
                     // A test source feeding a Safety Mats block counts as assigned; sharing it
                     // between more than one Safety Mats block is treated as a configuration error
                     // and throws.
-                    if (fbVms.Count > 0 && fbVms[0].Type == (int)GeneralGateFunctionType.SafetyMatsConfig)
+                    if (fbVms.Count > 0 && fbVms[0].Type == (int)ConstDefines.SafetyMatsTypeId)
                     {
                         if (fbVms.Count > 1)
                         {
@@ -499,7 +499,7 @@ namespace TORLELIX.SLE.ViewModel
 
                     // Only a terminal that is in use, not claimed by Safety Mats and not the
                     // current selection is marked available again.
-                    if (item.Type == IOPinType.MultipleFunction && item.AssignedCount > 0 && !isAssignedForSafetyMats &&
+                    if (item.Type == IOPinType.Multi_Functional && item.AssignedCount > 0 && !isAssignedForSafetyMats &&
                         !assigned && item != selectedItem)
                     {
                         item.Available = true;

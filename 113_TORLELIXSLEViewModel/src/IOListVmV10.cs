@@ -16,15 +16,15 @@ namespace TORLELIX.SLE.ViewModel
             base.SafetyEditorVm_FunctionBlockAdded(sender, args);
             // Only Common lane blocks own an SMF status terminal, keyed by instance id; the lookup
             // prevents duplicates when a block is re-added.
-            if (args.Lane == SafetyFunctionLane.Common)
+            if (args.Lane == SafetyFunctionLane.SMF)
             {
-                TerminalItemVM terminal = TerminalItemList.Find(t => t.Source == IOSource.SmfStatus && t.Number == args.InstanceId);
+                TerminalItemVM terminal = TerminalItemList.Find(t => t.Source == IOSource.SMFStatus && t.Number == args.InstanceId);
                 if (null == terminal)
                 {
                     TerminalItemList.Add(new SMFStatusTerminalItemVM(this)
                     {
                         Number = (byte) args.InstanceId,
-                        Source = IOSource.SmfStatus,
+                        Source = IOSource.SMFStatus,
                         Type = IOPinType.Input
                     });                    
                 }
@@ -35,9 +35,9 @@ namespace TORLELIX.SLE.ViewModel
         protected override void SafetyEditorVm_FunctionBlockDeleted(object sender, FunctionBlockEventArgs args)
         {
             base.SafetyEditorVm_FunctionBlockDeleted(sender, args);
-            if (args.Lane == SafetyFunctionLane.Common)
+            if (args.Lane == SafetyFunctionLane.SMF)
             {
-                TerminalItemVM terminal = TerminalItemList.Find(t => t.Source == IOSource.SmfStatus && t.Number == args.InstanceId);
+                TerminalItemVM terminal = TerminalItemList.Find(t => t.Source == IOSource.SMFStatus && t.Number == args.InstanceId);
                 if (null != terminal)
                 {
                     TerminalItemList.Remove(terminal);
@@ -58,16 +58,16 @@ namespace TORLELIX.SLE.ViewModel
                     if (param != null)
                     {
                         byte type = param.Type;
-                        if (type != (byte) SMFType.Disabled)
+                        if (type != (byte) ConstDefines.NotUsedTypeId)
                         {
                             TerminalItemList.Add(new SMFStatusTerminalItemVM(this)
                             {
                                 Number = i,
-                                Source = IOSource.SmfStatus,
+                                Source = IOSource.SMFStatus,
                                 Type = IOPinType.Input
                             });
 
-                            if (type == (byte) SMFType.LightCurtain || type == (byte) SMFType.LightCurtainOnly)
+                            if (type == (byte) ConstDefines.LightCurtainTypeId || type == (byte) ConstDefines.LcForMuteForFw9)
                             {
                                 // A light curtain occupies three consecutive SMF slots, so the
                                 // next two are skipped together with the loop increment; the

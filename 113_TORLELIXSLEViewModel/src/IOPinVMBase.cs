@@ -136,7 +136,7 @@ namespace TORLELIX.SLE.ViewModel
             // Deleting the parent block also drops this pin from the editor's pending pins, so no
             // half-made connection points at a deleted pin.
             VMParent.DeleteEvent += new DeleteEventHandler(FunctionBlockDelete);
-            State = IOPinState.White;
+            State = IOPinState.Default;
             DisplayContextMenu = false;
         }
 
@@ -146,13 +146,13 @@ namespace TORLELIX.SLE.ViewModel
             // An unknown state leaves the brush null, which clears the background.
             switch (pinState)
             {
-                case IOPinState.White:
+                case IOPinState.Default:
                     brush = "#007DFF";
                     break;
-                case IOPinState.Grey:
+                case IOPinState.Selected:
                     brush = "#C3C3C3";
                     break;
-                case IOPinState.DarkGrey:
+                case IOPinState.Connected:
                     brush = "#787878";
                     break;
                 default:
@@ -166,16 +166,16 @@ namespace TORLELIX.SLE.ViewModel
             {
                 if (!IsEditEnabled)
                 {
-                    return PinCursorStyle.Forbidden;
+                    return PinCursorStyle.No;
                 }
                 IOPinVMBase firstPin = EditorVM.GetFirstPendingPin();
                 // The first pending pin always shows the OK cursor because clicking it again
                 // cancels the pending connection.
                 if (firstPin == this || CheckPendingConnection())
                 {
-                    return PinCursorStyle.OK;
+                    return PinCursorStyle.Hand;
                 }
-                return PinCursorStyle.Forbidden;
+                return PinCursorStyle.No;
             }
         }
 
@@ -215,16 +215,16 @@ namespace TORLELIX.SLE.ViewModel
             // that with grey.
             if (lines == null || lines.Count == 0)
             {
-                State = IOPinState.White;
+                State = IOPinState.Default;
             }
             else
             {
-                State = IOPinState.DarkGrey;
+                State = IOPinState.Connected;
             }
             IOPinVMBase firstPin = EditorVM.GetFirstPendingPin();
             if (firstPin != null && firstPin.VMID == VMID)
             {
-                State = IOPinState.Grey;
+                State = IOPinState.Selected;
             }
         }
 

@@ -96,7 +96,7 @@ namespace TORLELIX.SLE.ViewModel
             }
 
             // Inputs of CommonA blocks can never be targets.
-            if (VMParent is FunctionBlockVM && (VMParent as FunctionBlockVM).FunctionLane == SafetyFunctionLane.CommonA)
+            if (VMParent is FunctionBlockVM && (VMParent as FunctionBlockVM).FunctionLane == SafetyFunctionLane.SMF)
             {
                 return false;
             }
@@ -158,7 +158,7 @@ namespace TORLELIX.SLE.ViewModel
             FunctionBlockVM selfnFb = VMParent as FunctionBlockVM;
 
             // Only inputs of SafetyOutput blocks can be reached through a pass-through.
-            if (selfnFb == null || selfnFb.FunctionLane != SafetyFunctionLane.SafetyOutput)
+            if (selfnFb == null || selfnFb.FunctionLane != SafetyFunctionLane.SOF)
             {
                 return false;
             }

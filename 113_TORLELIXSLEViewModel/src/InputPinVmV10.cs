@@ -33,8 +33,8 @@ namespace TORLELIX.SLE.ViewModel
 
             // In lanes A and B, bus logic sources are allowed unless they would duplicate a link
             // to this block or close a loop.
-            if ((toFB.FunctionLane == SafetyFunctionLane.LaneA || toFB.FunctionLane == SafetyFunctionLane.LaneB)
-                && fromFB.FunctionCategory == FunctionBlockCategory.BusLogic)
+            if ((toFB.FunctionLane == SafetyFunctionLane.SMF || toFB.FunctionLane == SafetyFunctionLane.LLA)
+                && fromFB.FunctionCategory == FunctionBlockCategory.StatusIn)
             {
                 if (pinVm.IsConnectWithFunctionBlock(toFB))
                 {

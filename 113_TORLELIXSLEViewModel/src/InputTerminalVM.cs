@@ -47,11 +47,11 @@ namespace TORLELIX.SLE.ViewModel
 			{
 				predicates.Add(NOFilter);
 			}
-			if((type & SMFInputTerminalType.MULTIPLE_FUNCTIONAL) != 0)
+			if((type & SMFInputTerminalType.Plugin1) != 0)
 			{
 				predicates.Add(Plugin1Filter);
 			}
-			if((type & SMFInputTerminalType.SINGLE_WIRE_SAFETY) != 0)
+			if((type & SMFInputTerminalType.Plugin2) != 0)
 			{
 				predicates.Add(Plugin2Filter);
 			}
@@ -59,15 +59,15 @@ namespace TORLELIX.SLE.ViewModel
 			{
 				predicates.Add(ModbusFilter);
 			}
-			if((type & SMFInputTerminalType.ENABLING_TOKEN) != 0)
+			if((type & SMFInputTerminalType.SingleWireSafety) != 0)
 			{
 				predicates.Add(SingleWireSafetyFilter);
 			}
-			if((type & SMFInputTerminalType.SOF_ENABLE) != 0)
+			if((type & SMFInputTerminalType.SOFStatus) != 0)
 			{
 				predicates.Add(SOFStatusFilter);
 			}
-			if((type & SMFInputTerminalType.SMF_ENABLE) != 0)
+			if((type & SMFInputTerminalType.SMFStatus) != 0)
 			{
 				predicates.Add(SMFStatusFilter);
 			}
@@ -85,18 +85,18 @@ namespace TORLELIX.SLE.ViewModel
 		private static Boolean NCFilter(object item)
 		{
 			TerminalItemVM terminalVM = item as TerminalItemVM;
-			return null != terminalVM && terminalVM.Source == IOSource.EmbeddedTerminal;
+			return null != terminalVM && terminalVM.Source == IOSource.Embedded;
 		}
 		private static Boolean NOFilter(object item)
 		{
 			TerminalItemVM terminalVM = item as TerminalItemVM;
-			return null != terminalVM && terminalVM.Type == IOPinType.NormallyOpen;
+			return null != terminalVM && terminalVM.Type == IOPinType.Multi_Functional;
 		}
 		private static Boolean SingleWireSafetyFilter(object item)
 		{
 			TerminalItemVM terminalVM = item as TerminalItemVM;
 			// Only embedded terminals with item number 10 or 11 pass.
-			return null != terminalVM && terminalVM.Source == IOSource.EmbeddedTerminal && (terminalVM.Number == 10 || terminalVM.Number == 11);
+			return null != terminalVM && terminalVM.Source == IOSource.Embedded && (terminalVM.Number == 10 || terminalVM.Number == 11);
 		}
 		private static Boolean SOFStatusFilter(object item)
 		{
@@ -111,12 +111,12 @@ namespace TORLELIX.SLE.ViewModel
 		private static Boolean Plugin1Filter(object item)
 		{
 			TerminalItemVM terminalVM = item as TerminalItemVM;
-			return null != terminalVM && terminalVM.Source == IOSource.plugIN1;
+			return null != terminalVM && terminalVM.Source == IOSource.Plugin_1;
 		}
 		private static Boolean Plugin2Filter(object item)
 		{
 			TerminalItemVM terminalVM = item as TerminalItemVM;
-			return null != terminalVM && terminalVM.Source == IOSource.plugIN2;
+			return null != terminalVM && terminalVM.Source == IOSource.Plugin_2;
 		}
 		private static Boolean ModbusFilter(object item)
 		{
@@ -214,13 +214,13 @@ namespace TORLELIX.SLE.ViewModel
 				byte startNumber = 0;
 				switch(val.Source)
 				{
-					case IOSource.EmbeddedTerminal:
+					case IOSource.Embedded:
 						startNumber = EmbeddedStartNumber;
 						break;
-					case IOSource.plugIN1:
+					case IOSource.Plugin_1:
 						startNumber = PlugIn1StartNumber;
 						break;
-					case IOSource.plugIN2:
+					case IOSource.Plugin_2:
 						startNumber = PlugIn2StartNumber;
 						break;
 					case IOSource.Modbus:
@@ -259,8 +259,8 @@ namespace TORLELIX.SLE.ViewModel
 		/// </summary>
 		public static bool GetTerminalItemAttributes(byte? terminalNumber, out IOSource source, out IOPinType pinType, out byte? numberOnUI)
 		{
-			source = IOSource.EmbeddedTerminal;
-			pinType = IOPinType.NormallyClosed;
+			source = IOSource.Embedded;
+			pinType = IOPinType.Input;
 			numberOnUI = null;
 
 			byte startNumber = 0;
@@ -275,19 +275,19 @@ namespace TORLELIX.SLE.ViewModel
 				// embedded numbers keep the normally closed default.
 				if(terminalNumber >= MultipleFunctionalStartNumber)
 				{
-					pinType = IOPinType.NormallyOpen;
+					pinType = IOPinType.Multi_Functional;
 				}
-				source = IOSource.EmbeddedTerminal;
+				source = IOSource.Embedded;
 			}
 			else if(terminalNumber >= PlugIn1StartNumber && terminalNumber < PlugIn2StartNumber)
 			{
 				startNumber = PlugIn1StartNumber;
-				source = IOSource.plugIN1;
+				source = IOSource.Plugin_1;
 			}
 			else if(terminalNumber >= PlugIn2StartNumber && terminalNumber < ModbusStartNumber)
 			{
 				startNumber = PlugIn2StartNumber;
-				source = IOSource.plugIN2;
+				source = IOSource.Plugin_2;
 			}
 			else if(terminalNumber >= ModbusStartNumber && terminalNumber <= ModbusEndNumber)
 			{
@@ -443,7 +443,7 @@ namespace TORLELIX.SLE.ViewModel
 		{
 			var driver = (SerialPortValueConstants.eDriver)IOVM.SerialPortComDriverAttr.DataType.RealValue;
 			// isRTUDriver is true only for DRIVER_MODBUS_SLAVE_TCP.
-			bool isRTUDriver = object.Equals(driver, SerialPortValueConstants.eDriver.DRIVER_MODBUS_SLAVE_TCP);
+			bool isRTUDriver = object.Equals(driver, SerialPortValueConstants.eDriver.Modbus);
 			bool isModbusEnabled = false;
 			// A Modbus selection is kept only when this driver is active or module 0 is an
 			// Ethernet module; otherwise it is cleared.

@@ -56,7 +56,7 @@ namespace TORLELIX.SLE.ViewModel
                         EmbeddedTerminalItemVM embeddedTerminalItemVM = item as EmbeddedTerminalItemVM;
                         // An embedded terminal configured for a different type stays unavailable.
                         if (embeddedTerminalItemVM == null || embeddedTerminalItemVM.ConfiguredType == ConfiguredEmbeddedType ||
-                            embeddedTerminalItemVM.ConfiguredType == EmbededTerminalType.Disable)
+                            embeddedTerminalItemVM.ConfiguredType == EmbededTerminalType.NotConfigured)
                         {
                             bool found =
                                 lfVmList.Exists(
@@ -72,7 +72,7 @@ namespace TORLELIX.SLE.ViewModel
                     {
                         EmbeddedTerminalItemVM embeddedTerminalItemVM = item as EmbeddedTerminalItemVM;
                         if (embeddedTerminalItemVM == null || embeddedTerminalItemVM.ConfiguredType == ConfiguredEmbeddedType ||
-                            embeddedTerminalItemVM.ConfiguredType == EmbededTerminalType.Disable)
+                            embeddedTerminalItemVM.ConfiguredType == EmbededTerminalType.NotConfigured)
 
                         {
                             bool found = false;

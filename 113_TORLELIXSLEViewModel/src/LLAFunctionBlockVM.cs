@@ -11,7 +11,7 @@ namespace TORLELIX.SLE.ViewModel
 	public class LLAFunctionBlockVM : FunctionBlockVM
 	{
 		public LLAFunctionBlockVM(ToolboxItemData data, int instanceID, VMBase parent)
-			: base(data, SafetyFunctionLane.Lane2, instanceID, parent)
+			: base(data, SafetyFunctionLane.LLA, instanceID, parent)
 		{
 		}
 
@@ -58,7 +58,7 @@ namespace TORLELIX.SLE.ViewModel
 				var instanceId = configuredInput.Value;
 				// A configured input is read as a Lane1 instance id, and the connection is drawn
 				// from that block's first output pin.
-				var fb = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.Lane1, instanceId);
+				var fb = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.LLA, instanceId);
 				var outputPinVm = fb.OutputPinVMs[0];
 				EditorVM.DrawConnectionBetweenNeighborLane(inputPinVm, outputPinVm);
 			}
@@ -96,9 +96,9 @@ namespace TORLELIX.SLE.ViewModel
 
 		protected virtual ConnectedFunctionType GetConnectedFunctionType(FunctionBlockVM connectedFb)
 		{
-			if(connectedFb != null && connectedFb.FunctionLane == SafetyFunctionLane.Lane1)
+			if(connectedFb != null && connectedFb.FunctionLane == SafetyFunctionLane.LLA)
 			{
-				return ConnectedFunctionType.FUNCTION_BLOCK_LOGIC_AND;
+				return ConnectedFunctionType.LLA;
 			}
 			throw new GsrException(GetType().Name, "Before V8.01, LLA can only be connected with SMF");
 		}
@@ -141,8 +141,8 @@ namespace TORLELIX.SLE.ViewModel
 			// Only Lane1 connections are redrawn; other types are skipped.
 			switch(pinConnectionInformation.PinDataType)
 			{
-				case ConnectedFunctionType.FUNCTION_BLOCK_LOGIC_AND:
-					var outputPinVm = EditorVM.GetOutputPinVm(SafetyFunctionLane.Lane1, instanceId);
+				case ConnectedFunctionType.LLA:
+					var outputPinVm = EditorVM.GetOutputPinVm(SafetyFunctionLane.LLA, instanceId);
 					EditorVM.DrawConnectionBetweenNeighborLane(inputPinVm, outputPinVm);
 					break;
 				default:

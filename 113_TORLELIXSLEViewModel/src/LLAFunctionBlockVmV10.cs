@@ -19,7 +19,7 @@ namespace TORLELIX.SLE.ViewModel
 
             for (var i = 0; i < InputPinCount; ++i)
             {
-                var connectedPinType = ConnectedFunctionType.None;
+                var connectedPinType = ConnectedFunctionType.NoSource;
                 byte instanceID = 0xFE;
                 var currentInputPin = InputPinVMs[i];
                 var connectedOutputPin = currentInputPin.GetConnectedOutputPinVM();

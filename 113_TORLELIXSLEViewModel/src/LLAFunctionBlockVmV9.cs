@@ -121,9 +121,9 @@ namespace TORLELIX.SLE.ViewModel
         {
             if (null != connectedFb)
             {
-                if (connectedFb.FunctionLane == SafetyFunctionLane.SafetyCriticalLane)
+                if (connectedFb.FunctionLane == SafetyFunctionLane.SMF)
                     return ConnectedFunctionType.SMF;
-                if (connectedFb.FunctionLane == SafetyFunctionLane.LogicalLogicLane)
+                if (connectedFb.FunctionLane == SafetyFunctionLane.LLA)
                     return ConnectedFunctionType.LLA;
             }
             // Reached for a null block or for any lane other than the safety-critical or
@@ -183,7 +183,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 // A saved LLA link is redrawn to the first output of the LLA with the stored
                 // instance id. Other link types go to the base class.
-                var lla = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.LogicalLogicLane, instanceId);
+                var lla = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.LLA, instanceId);
                 var llaOutput = lla.OutputPinVMs[0];
                 EditorVM.DrawConnectionBetweenNeighborLane(inputPinVm, llaOutput);
             }
@@ -210,10 +210,10 @@ namespace TORLELIX.SLE.ViewModel
         {
             // Instance ids at or above the lane maximum, and LLC blocks, produce no inversion
             // parameters.
-            if (InstanceID >= (byte)MaxInstanceID.LogicalLogicLane)
+            if (InstanceID >= (byte)ConstDefines.LLATargetsCount)
                 return null;
 
-            if (Type == (byte)SafetyFunction.LLC)
+            if (Type == (byte)ConstDefines.PassThroughTypeId)
                 return null;
 
             var safetyEditorVm = VMParent as SafetyEditorVM;
@@ -242,7 +242,7 @@ namespace TORLELIX.SLE.ViewModel
 
             var p = new LLAParams
             {
-                Type = (byte)SafetyFunctionParamsType.NoFunction,
+                Type = (byte)ConstDefines.NotUsedTypeId,
                 Param2 = param2,
                 Param1 = param1,
                 Param0 = param0
@@ -256,7 +256,7 @@ namespace TORLELIX.SLE.ViewModel
 
             for (var i = 0; i < InputPinCount; ++i)
             {
-                var connectedPinType = ConnectedFunctionType.None;
+                var connectedPinType = ConnectedFunctionType.NoSource;
                 // 0xFE marks an unconnected input in the connection data.
                 byte instanceID = 0xFE;
                 var currentInputPin = InputPinVMs[i];

@@ -1,5 +1,4 @@
 using System;
-using TORLELIX.Contexts;
 using TORLELIX.Logger;
 using TORLELIX.SLE.Globalization;
 using TORLELIX.SLE.Interfaces;
@@ -21,7 +20,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             get
             {
-                if (FunctionBlockVm.Type == (byte)FunctionBlockType.LLAFunctionWithRestart)
+                if (FunctionBlockVm.Type == (byte)ConstDefines.ANDWithRestartTypeId)
                 {
                     return 1;
                 }

@@ -169,9 +169,9 @@ namespace TORLELIX.SLE.ViewModel
             byte?[] inputsConfigs = this.FunctionBlockVm.InputsConfigs;
             this.LlaParams.Type = this.FunctionBlockVm.Type;
             //For the RS flipflopType, set param2 to be the upper term.
-            this.LlaParams.Param2 = inputsConfigs[0] ?? DefaultValues.VariableTerminalConfigValue;
+            this.LlaParams.Param2 = inputsConfigs[0] ?? ConstDefines.NonConnectionFlag;
             //For the RS flipflopType, set param1 to be the lower term.
-            this.LlaParams.Param1 = inputsConfigs[1] ?? DefaultValues.VariableTerminalConfigValue;
+            this.LlaParams.Param1 = inputsConfigs[1] ?? ConstDefines.NonConnectionFlag;
             // Negation flags pack into Param0; see RSFlipFlopHelper for the bit layout.
             this.LlaParams.Param0 = RSFlipFlopHelper.GetNegatedByte(this.IsSetNegated, this.IsResetNegated, this.IsOutputNegated);
             return this.LlaParams;

@@ -27,7 +27,7 @@ namespace TORLELIX.SLE.ViewModel
         #region Constructors
 
         public LLBFunctionBlockVM(ToolboxItemData data, int instanceID, VMBase parent)
-            : base(data, SafetyFunctionLane.Lane2, instanceID, parent)
+            : base(data, SafetyFunctionLane.LLB, instanceID, parent)
         {
              
         }
@@ -233,7 +233,7 @@ namespace TORLELIX.SLE.ViewModel
             }
             else if (pinConnectionInformation.PinDataType == ConnectedFunctionType.LLA)
             {
-                FunctionBlockVM llaVm = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.Lane1, connectedInstanceId);
+                FunctionBlockVM llaVm = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.LLA, connectedInstanceId);
                 // No null check is made here, so an LLA id in the saved data with no matching
                 // block throws a null reference.
                 OutputPinVM outputPinVm = llaVm.OutputPinVMs[0];
@@ -297,7 +297,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             if (connectedFb != null)
             {
-                if (connectedFb.FunctionLane == SafetyFunctionLane.Lane1)
+                if (connectedFb.FunctionLane == SafetyFunctionLane.LLA)
                 {
                     return ConnectedFunctionType.LLA;
                 }

@@ -1,4 +1,5 @@
 using TORLELIX.Logger;
+using TORLELIX.SLE.Interfaces;
 
 namespace TORLELIX.SLE.ViewModel
 {

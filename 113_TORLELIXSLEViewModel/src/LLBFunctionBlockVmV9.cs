@@ -186,9 +186,9 @@ namespace TORLELIX.SLE.ViewModel
         {
             if (null != connectedFb)
             {
-                if (connectedFb.FunctionLane == SafetyFunctionLane.LogicalLogicLane)
+                if (connectedFb.FunctionLane == SafetyFunctionLane.LLA)
                     return ConnectedFunctionType.LLA;
-                if (connectedFb.FunctionLane == SafetyFunctionLane.LogicalLogicPassLane)
+                if (connectedFb.FunctionLane == SafetyFunctionLane.LLB)
                     return ConnectedFunctionType.LLB;
             }
             // Thrown for a null block or for any lane other than the logical-logic lane or the
@@ -202,7 +202,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 // A saved LLB link is rebuilt from the first output of the pass-lane block with
                 // that instance id.
-                var llb = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.LogicalLogicPassLane, pinConnectionInformation.InstanceID);
+                var llb = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.LLB, pinConnectionInformation.InstanceID);
                 var llbOutput = llb.OutputPinVMs[0];
                 EditorVM.DrawConnectionBetweenNeighborLane(inputPinVm, llbOutput);
             }
@@ -228,10 +228,10 @@ namespace TORLELIX.SLE.ViewModel
         public override SafetyParams GetInputsInvertedParams()
         {
             // The limit here is the pass-through lane maximum, not the logical-logic lane maximum.
-            if (InstanceID >= (byte)MaxInstanceID.PassThroughLane)
+            if (InstanceID >= (byte)ConstDefines.LLBTargetsCount)
                 return null;
 
-            if (Type == (byte)SafetyFunction.LLC)
+            if (Type == (byte)ConstDefines.PassThroughTypeId)
                 return null;
 
             var safetyEditorVm = VMParent as SafetyEditorVM;
@@ -283,7 +283,7 @@ namespace TORLELIX.SLE.ViewModel
 
             var p = new LLBParams
             {
-                Type = (byte)SafetyFunctionParamsType.NoFunction,
+                Type = (byte)ConstDefines.NotUsedTypeId,
                 Param4 = param4,
                 Param3 = param3,
                 Param2 = param2,
@@ -302,7 +302,7 @@ namespace TORLELIX.SLE.ViewModel
                 var inputPin = InputPinVMs[i];
                 // Starts from 0xFE, meaning unconnected, and keeps the pin's inversion flag even
                 // when nothing is connected.
-                var pinConnectionInformation = new PinConnectionInformation(ConnectedFunctionType.None, 0xFE, inputPin.IsInverted);
+                var pinConnectionInformation = new PinConnectionInformation(ConnectedFunctionType.NoSource, 0xFE, inputPin.IsInverted);
                 var outputPinVM = inputPin.GetConnectedOutputPinVM();
                 if (null != outputPinVM)
                     pinConnectionInformation = GetPinConnectionInformation(outputPinVM.VMParent, i, inputPin.IsInverted);

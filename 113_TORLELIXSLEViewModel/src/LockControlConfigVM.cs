@@ -44,10 +44,10 @@ namespace TORLELIX.SLE.ViewModel
         /// </summary>
         public bool IsLatchOn
         {
-            get { return this.FunctionBlockVm.Type == (byte)FunctionBlockType.LatchOn; }
+            get { return this.FunctionBlockVm.Type == (byte)ConstDefines.LockControlWithLatchTypeId; }
             set
             {
-                var newType = value ? (byte)FunctionBlockType.LatchOn : (byte)FunctionBlockType.LatchOff;
+                var newType = value ? (byte)ConstDefines.LockControlWithLatchTypeId : (byte)ConstDefines.LockControlWithoutLatchTypeId;
                 if (FunctionBlockVm.Type != newType)
                 {
                     this.FunctionBlockVm.Type = newType;
@@ -75,8 +75,8 @@ namespace TORLELIX.SLE.ViewModel
             get
             {
                 // Only lane A blocks of either feedback form can be chosen.
-                var configVMList = EditorVM.FBVMList.Where(e => e.FunctionLane == SafetyFunctionLane.LaneA
-                    && (e.Type == (Byte)FunctionBlockType.FeedbackStandard || e.Type == (Byte)FunctionBlockType.FeedbackReuse));
+                var configVMList = EditorVM.FBVMList.Where(e => e.FunctionLane == SafetyFunctionLane.SMF
+                    && (e.Type == (Byte)ConstDefines.FeedbackTypeId || e.Type == (Byte)ConstDefines.FeedbackReuseTypeId));
                 return GetNullableGroupedFunctionList(SelectedFeedback, configVMList, SafetyLogicEditorVMRes.ConfiguredFeedbacksGroupTitle, NoneItem);
             }
         }
@@ -244,7 +244,7 @@ namespace TORLELIX.SLE.ViewModel
             // 255 means no feedback, and in that case the current selection is left as it is.
             if (this.Param2 != 255)
             {
-                this.SelectedFeedback = new FunctionBlockItemVm(SafetyFunctionLane.LaneA, this.Param2, SafetyLogicEditorVMRes.ConfiguredFeedbacksGroupTitle, FunctionBlockVm);
+                this.SelectedFeedback = new FunctionBlockItemVm(SafetyFunctionLane.SMF, this.Param2, SafetyLogicEditorVMRes.ConfiguredFeedbacksGroupTitle, FunctionBlockVm);
             }
             this.TimeDelay = (UInt16)(this.Param1 * 256 + this.Param0);
         }

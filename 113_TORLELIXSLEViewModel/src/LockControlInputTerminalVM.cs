@@ -25,7 +25,7 @@ namespace TORLELIX.SLE.ViewModel
             // Starts from the lock-control filtered list, then appends every terminal it left out,
             // so no terminal becomes unselectable. Filtered items come first, in their filtered
             // order.
-            var orderedList = TerminalList.RefreshListByFilter(SMFInputTerminalType.LockControl);
+            var orderedList = TerminalList.RefreshListByFilter(SMFInputTerminalType.NO);
             foreach (TerminalItemVM terminal in TerminalList)
             {
                 if (!orderedList.Contains(terminal))

@@ -113,7 +113,7 @@ namespace TORLELIX.SLE.ViewModel
             // slave. A configured type there means 3 positions were saved. SafetyConfigDataModel
             // must be non-null.
             smfParam = SafetyConfigDataModel.AppConfigPart1.GetSMFParams(InstanceId + ModeSelectionMinPositionNumber);
-            if (smfParam != null && smfParam.Type != (Byte)FunctionBlockType.None)
+            if (smfParam != null && smfParam.Type != (Byte)ConstDefines.NotUsedTypeId)
             {
                 SelectedPosition = ModeSelectionMaxPositionNumber;
             }
@@ -172,7 +172,7 @@ namespace TORLELIX.SLE.ViewModel
 
         private void UpdateFunctionBlockDefinition(int position)
         {
-            var fbType = position == ModeSelectionMinPositionNumber ? (Byte)FunctionBlockType.ModeSelectionWith2Pos : (Byte)FunctionBlockType.ModeSelectionWith3Pos;
+            var fbType = position == ModeSelectionMinPositionNumber ? (Byte)ConstDefines.ModeSelectionTwoPositionUniqueId : (Byte)ConstDefines.ModeSelectionThreePositionUniqueId;
 
             var functionBlockVM = VMParent as FunctionBlockVM;
             if (functionBlockVM != null)

@@ -1,6 +1,5 @@
 using TORLELIX.ModelInterface;
 using TORLELIX.SLE.Interfaces;
-using TORLELIX.SLE.Interfaces.Config;
 using TORLELIX.Utility;
 using System;
 using TORLELIX.ModelInterface.Common;

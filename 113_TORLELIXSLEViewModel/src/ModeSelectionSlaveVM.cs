@@ -30,7 +30,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             // A slot in use is marked NoConfiguration with Param0 = 255, and an unused slot is all
             // zeros. This difference is what ModeSelectionConfigVM checks when loading.
-            SmfParams.Type = IsAvailable ? (byte)FunctionBlockType.NoConfiguration : (byte)0x00;
+            SmfParams.Type = IsAvailable ? (byte)ConstDefines.ModeSelectionSlaveFwType : (byte)0x00;
             SmfParams.Param0 = IsAvailable ? (byte)255 : (byte)0x00;
             SmfParams.Param1 = (byte)0x00;
             SmfParams.Param2 = (byte)0x00;
@@ -66,7 +66,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             var smfParam = GetConfigData() as SMFParams;
             // Writes into the slot this slave reserves, overwriting whatever was stored there.
-            dataModel.AppConfigPart1.SetSMFParams(smfParams: smfParam, index: InstanceId);
+            dataModel.AppConfigPart1.SetSMFParams(smfUnit: smfParam, index: InstanceId);
         }
     }
 }

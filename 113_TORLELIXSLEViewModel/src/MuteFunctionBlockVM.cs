@@ -45,7 +45,7 @@ namespace TORLELIX.SLE.ViewModel
 
             // Toggled override, or a mute type that is not known on both sides, means a plain
             // rebuild with no terminals reassigned.
-            if (overrideOption == OverrideOptions.Toggled || oldMuteType == null || newMuteType == null)
+            if (overrideOption == OverrideOptions.Enabled || oldMuteType == null || newMuteType == null)
             {
                 UpdateDefinition(mutingFb);
                 return;
@@ -116,12 +116,12 @@ namespace TORLELIX.SLE.ViewModel
             List<byte?> overrideInputConfigs = new List<byte?>();
             switch (overrideInputType)
             {
-                case InputsType.HighHigh:
+                case InputsType.TwoNO:
                     overrideInputConfigs.Add(oldInputsBackup[oldInputsBackup.Count() - 2]);
                     overrideInputConfigs.Add(oldInputsBackup[oldInputsBackup.Count() - 1]);
                     break;
 
-                case InputsType.Single:
+                case InputsType.OneNO:
                     overrideInputConfigs.Add(oldInputsBackup[oldInputsBackup.Count() - 1]);
                     break;
                 default:
@@ -160,10 +160,10 @@ namespace TORLELIX.SLE.ViewModel
             SMFExtraParams smfInfo = new SMFExtraParams(UniqueId, pulseData);
             extraData.SetSmfExtraParams(smfInfo, InstanceID);
                 
-            SMFExtraParams lightCurtainInfo = new SMFExtraParams((byte)InputTerminalID.LightCurtain, (byte)OverrideType.SentByMuteIdentifyIndex);
+            SMFExtraParams lightCurtainInfo = new SMFExtraParams((byte)ConstDefines.LightCurtainUniqueId, (byte)ConstDefines.SMFParamNotUsedValue);
             extraData.SetSmfExtraParams(lightCurtainInfo, InstanceID + 1);
 
-            SMFExtraParams overrideInfo = new SMFExtraParams((byte)OverrideInputTerminalID.OverrideDetail, pulseData);
+            SMFExtraParams overrideInfo = new SMFExtraParams((byte)ConstDefines.OneChannelOverrideTypeId, pulseData);
             extraData.SetSmfExtraParams(overrideInfo, InstanceID + 2);
 
             index = index + 1;

@@ -154,12 +154,12 @@ namespace TORLELIX.SLE.ViewModel
                 // all, gives zero sensor inputs.
                 switch (MutingConfigVm.SelectedMuteType)
                 {
-                    case MuteType.Standard4:
+                    case MuteType.FourSensor:
                         sensorInputCount = FourSensorInputsCount;
                         break;
-                    case MuteType.Standard2:
+                    case MuteType.TwoSensorTType:
 
-                    case MuteType.StandardBoth:
+                    case MuteType.TwoSensorLType:
                         sensorInputCount = TwoSensorInputsCount;
                         break;
                 }
@@ -193,16 +193,16 @@ namespace TORLELIX.SLE.ViewModel
 
                 // Only OvO2 with a chosen input type has override inputs; every other case counts
                 // zero.
-                if ((this.MutingConfigVm.SelectedOverrideOption == OverrideOptions.OvO2)
+                if ((this.MutingConfigVm.SelectedOverrideOption == OverrideOptions.Enabled)
                     && (this.MutingConfigVm.OverrideVm != null)
                     && (this.MutingConfigVm.OverrideVm.SelectedInputsType != null))
                 {
                     switch (this.MutingConfigVm.OverrideVm.SelectedInputsType.Value)
                     {
-                        case InputsType.PBDoubleChannel:
+                        case InputsType.TwoNO:
                             overrideInputsCount = 2;
                             break;
-                        case InputsType.PushButton:
+                        case InputsType.OneNO:
                             overrideInputsCount = 1;
                             break;
                     }
@@ -330,7 +330,7 @@ namespace TORLELIX.SLE.ViewModel
             var muteExtra = new SMFExtraParams(this.UniqueId, pulseTest);
             extraData.SetSmfExtraParams(muteExtra, this.InstanceID + 1);
 
-            var muteExtra2 = new SMFExtraParams((byte)OverrideOptions.DefaultBlocked, pulseTest);
+            var muteExtra2 = new SMFExtraParams((byte)OverrideOptions.Disabled, pulseTest);
             extraData.SetSmfExtraParams(muteExtra2, this.InstanceID + 2);
 
             // The index advances once, even though three records were written.
@@ -662,7 +662,7 @@ namespace TORLELIX.SLE.ViewModel
             if (this.MutingConfigVm.SelectedMuteType != null)
             {
                 // StandardBoth and Standard2 both back up two sensors.
-                count = (this.MutingConfigVm.SelectedMuteType.Value == MuteType.Standard4) ? FourSensorInputsCount : TwoSensorInputsCount;
+                count = (this.MutingConfigVm.SelectedMuteType.Value == MuteType.FourSensor) ? FourSensorInputsCount : TwoSensorInputsCount;
             }
 
             return this.BackupInputs(startIndex, count);
@@ -671,7 +671,7 @@ namespace TORLELIX.SLE.ViewModel
         private List<byte?> BackupOverrideInputs()
         {
             var lsInput = new List<byte?>();
-            if ((this.MutingConfigVm.SelectedOverrideOption == OverrideOptions.OvO2)
+            if ((this.MutingConfigVm.SelectedOverrideOption == OverrideOptions.Enabled)
                     && (this.MutingConfigVm.OverrideVm != null)
                     && (this.MutingConfigVm.OverrideVm.SelectedInputsType != null))
             {

@@ -28,7 +28,7 @@ namespace TORLELIX.SLE.ViewModel
             // Param1 is one-based; for example, 5 refers to Lane A instance 4.
             var muteInstance = (byte)(this.Param1 - 1);
 
-            var muteFb = this.EditorVM.GetFunctionBlockVm(SafetyFunctionLane.LaneA, muteInstance) as MuteFunctionBlockVM;
+            var muteFb = this.EditorVM.GetFunctionBlockVm(SafetyFunctionLane.SMF, muteInstance) as MuteFunctionBlockVM;
             if (muteFb == null)
             {
                 var message = string.Format("Cannot find Mute function with instance id {0}", muteInstance);

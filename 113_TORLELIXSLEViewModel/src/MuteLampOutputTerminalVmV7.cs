@@ -24,7 +24,7 @@ namespace TORLELIX.SLE.ViewModel
                 // external pins map to the external mute lamp type, all others to the regular one.
                 if (null == this.SelectedOutputConfigItem)
                 {
-                    if (this.SelectedItem.Type == IOPinType.External) //for External output
+                    if (this.SelectedItem.Type == IOPinType.Output) //for External output
                     {
                         return EmbededTerminalType.Mute_Lamp_External_Output;
                     }

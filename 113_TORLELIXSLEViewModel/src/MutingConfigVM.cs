@@ -60,7 +60,7 @@ namespace TORLELIX.SLE.ViewModel
             // setter reads SelectedOverrideOption and OverrideVm. Reversing these two lines hits a
             // null SelectedOverrideOptionItem.
             SelectedOverrideOption = OverrideOptions.Disabled;
-            SelectedMuteType = MuteType.Sensor;
+            SelectedMuteType = MuteType.TwoSensorTType;
             LCDiscrepancyTime = 2;
         }
 
@@ -187,7 +187,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             switch (selectedMuteTypeItem_.EnumItemValue)
             {
-                case MuteType.Sensor:
+                case MuteType.TwoSensorTType:
                     //Create Sensor Type VM
                     if (SensorMutingVm == null)
                         SensorMutingVm = new TwoSensorTTypeMutingVM(FunctionBlockVm);
@@ -197,13 +197,13 @@ namespace TORLELIX.SLE.ViewModel
                     TTypeConfigVisible = true;
                     LTypeConfigVisible = false;
                     break;
-                case MuteType.Light:
+                case MuteType.TwoSensorLType:
                      //Create Light Type VM
                      LTypeConfigVm = new MutingLTypeConfigVM(FunctionBlockVm);
                      LTypeConfigVisible = true;
                      TTypeConfigVisible = false;
                      break;
-                case MuteType.Mat:
+                case MuteType.FourSensor:
                      //Create Mat Sensor Type VM
                     if (SensorMutingVm == null)
                         SensorMutingVm = new FourSensorMutingVM(FunctionBlockVm);
@@ -326,8 +326,8 @@ namespace TORLELIX.SLE.ViewModel
                     // Both options reset the maximum override time to 1, so a restore must set it
                     // again after the option is chosen.
                     MaxOverrideTime = DefaultMaxOverrideTime;
-                    OverrideVm.SelectedInputsType = InputsType.P2POverIn;
-                    OverrideVm.SelectedPulseTestingType = PulseTestingType.ByTestOutput;
+                    OverrideVm.SelectedInputsType = InputsType.TwoNO;
+                    OverrideVm.SelectedPulseTestingType = PulseTestingType.OneTestSource;
 
                     //Set the visibility of the override configuration UI as visible.
                     OverrideConfigVisible = true;   
@@ -538,7 +538,7 @@ namespace TORLELIX.SLE.ViewModel
         /// <param name="lightCurtainInputs">Contain two light curtain inputs configs(MUTE_LC_A_TERM, MUTE_LC_B_TERM))</param>
         protected virtual void GetLightCurtainConfigs(byte?[] lightCurtainInputs)
         {
-            LightCurtainParams.Type = (byte)FunctionType2.LightCurtainConnection;
+            LightCurtainParams.Type = (byte)ConstDefines.LightCurtainTypeId;
             LightCurtainParams.SetInputTerminals(lightCurtainInputs);
             LightCurtainParams.Param2 = CalcParam2ForLightCutain();
             LightCurtainParams.Param1 = LCDiscrepancyTime;
@@ -550,7 +550,7 @@ namespace TORLELIX.SLE.ViewModel
             byte param2 = 0;
             // For any mute type other than Light, Param2 stays 0, so the light curtain carries no
             // link to the mute instance.
-            if (SelectedMuteType == MuteType.Light)
+            if (SelectedMuteType == MuteType.TwoSensorLType)
             {
                 // Convert the light curtain mute instance ID to bit 0 - 6 and set the MSB as 1 (D7 (1 = Only for muting function)
                 byte muteId = (byte)ParentFunctionBlockVm.InstanceID;
@@ -574,7 +574,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             switch (SelectedMuteType)
             {
-                case MuteType.Sensor:
+                case MuteType.TwoSensorTType:
                     // For Sensor all three parameters are cleared. For Mat only Param0 is cleared,
                     // and Param1/Param2 keep whatever the shared mutingParams_ instance held
                     // before.
@@ -582,12 +582,12 @@ namespace TORLELIX.SLE.ViewModel
                     mutingParams_.Param1 = 0x00;
                     mutingParams_.Param0 = 0x00;
                     break;
-                case MuteType.Light:
+                case MuteType.TwoSensorLType:
                     mutingParams_.Param2 = LTypeConfigVm.MutingTime;
                     mutingParams_.Param1 = LTypeConfigVm.S1S2SynchTime;
                     mutingParams_.Param0 = LTypeConfigVm.S2LCSynchTime;
                     break;
-                case MuteType.Mat:
+                case MuteType.FourSensor:
                     mutingParams_.Param0 = 0x00;
                     break;
             }
@@ -616,14 +616,14 @@ namespace TORLELIX.SLE.ViewModel
                     overrideParams_.SetInputTerminals(overrideInputs);
                     switch (OverrideVm.SelectedInputsType)
                     {
-                        case InputsType.SyncOverIn:
-                            overrideParams_.Type = (byte)FunctionType2.SynchronizedOverride;
+                        case InputsType.OneNO:
+                            overrideParams_.Type = (byte)ConstDefines.OneChannelOverrideTypeId;
                             // Param3 is zeroed for synchronized override, which has no second
                             // terminal there. For P2P, SetInputTerminals leaves Param3 as set.
                             overrideParams_.Param3 = 0x00;
                             break;
-                        case InputsType.P2POverIn:
-                            overrideParams_.Type = (byte)FunctionType2.P2POverride;
+                        case InputsType.TwoNO:
+                            overrideParams_.Type = (byte)ConstDefines.TwoChannelOverrideTypeId;
                             break;
                     }
 
@@ -744,21 +744,21 @@ namespace TORLELIX.SLE.ViewModel
             
             // Get MuteType
             byte muteTypeNumber = msParams.Type;
-            MuteType muteType = MuteType.Sensor;
+            MuteType muteType = MuteType.TwoSensorTType;
 
             // Type numbers 0x21-0x2A mean two-sensor muting and 0x31-0x3A mean four-sensor (Mat)
             // muting. Any number that matches no range falls back to Sensor without a warning.
             if ((muteTypeNumber >= 0x21) && (muteTypeNumber <= 0x2A))
             {
-                muteType = MuteType.Sensor;
+                muteType = MuteType.TwoSensorTType;
             }
             else if ((muteTypeNumber >= 0x31) && (muteTypeNumber <= 0x3A))
             {
-                muteType = MuteType.Mat;
+                muteType = MuteType.FourSensor;
             }
-            else if (muteTypeNumber == (byte)FunctionType2.LightType)
+            else if (muteTypeNumber == (byte)ConstDefines.LTypeMutingTypeId)
             {
-                muteType = MuteType.Light;
+                muteType = MuteType.TwoSensorLType;
             }
             Logger.DebugFormat("The configured Mute type is '{0}'", muteType);
 
@@ -767,7 +767,7 @@ namespace TORLELIX.SLE.ViewModel
 
             switch (SelectedMuteType)
             {
-                case MuteType.Sensor:
+                case MuteType.TwoSensorTType:
                     // The exact saved type number is kept because GetMuteTypeId returns it
                     // unchanged on save, which preserves the variant inside the range.
                     SensorMutingVm.TypeNumber = msParams.Type;
@@ -775,7 +775,7 @@ namespace TORLELIX.SLE.ViewModel
                     inputsList.Add(msParams.Param3);
                     break;
 
-                case MuteType.Mat:
+                case MuteType.FourSensor:
                     SensorMutingVm.TypeNumber = msParams.Type;
                     inputsList.Add(msParams.Param4);
                     inputsList.Add(msParams.Param3);
@@ -783,7 +783,7 @@ namespace TORLELIX.SLE.ViewModel
                     inputsList.Add(msParams.Param1);
                     break;
 
-                case MuteType.Light:
+                case MuteType.TwoSensorLType:
                     inputsList.Add(msParams.Param4);
                     inputsList.Add(msParams.Param3);
                     LTypeConfigVm.MutingTime = msParams.Param2;
@@ -804,7 +804,7 @@ namespace TORLELIX.SLE.ViewModel
 
             // An override block of type Disabled (zero) still takes index 2 but adds no inputs to
             // inputsList.
-            if (ovParams.Type == (byte)FunctionType2.Disabled)
+            if (ovParams.Type == (byte)ConstDefines.NotUsedTypeId)
             {
                 Logger.Debug("The Override was disabled.");
 
@@ -843,7 +843,7 @@ namespace TORLELIX.SLE.ViewModel
                 inputsList.Add(ovParams.Param4);
 
                 // For Point To Point Override
-                if(OverrideVm.SelectedInputsType == InputsType.P2POverIn)
+                if(OverrideVm.SelectedInputsType == InputsType.TwoNO)
                     inputsList.Add(ovParams.Param3);
             }
         }
@@ -899,19 +899,19 @@ namespace TORLELIX.SLE.ViewModel
                     {
                         // The first input that resolves wins, and its filter is returned for the
                         // whole group. This assumes the inputs in a group share one filter.
-                        if (inputType == IOSource.OnBoardInput)
+                        if (inputType == IOSource.Embedded)
                         {                            
                             //loop "T0" to "T79"
                             return ioConfig.GetTerminalParam(terminalNo.Value).Parameter;                             
                         }
 
-                        if (inputType == IOSource.OnBoardOutput)
+                        if (inputType == IOSource.Plugin_1)
                         {
                             //loop "M0_T0_OUT" to "M0_T7_OUT"
                             return (byte)GSRActivePluginConfig.GetDebounceValue(0, terminalNo.Value);
                         }
 
-                        if (inputType == IOSource.ModuleOutput)
+                        if (inputType == IOSource.Plugin_2)
                         {
                             //loop "M1_T0_OUT" to "M1_T7_OUT"
                             return (byte)GSRActivePluginConfig.GetDebounceValue(1, terminalNo.Value);
@@ -937,13 +937,13 @@ namespace TORLELIX.SLE.ViewModel
             byte muteType = 0;
             switch (SelectedMuteType)
             {
-                case MuteType.Sensor:
+                case MuteType.TwoSensorTType:
                     muteType = SensorMutingVm.TypeNumber;
                     break;
-                case MuteType.Mat:
+                case MuteType.FourSensor:
                     muteType = SensorMutingVm.TypeNumber;
                     break;
-                case MuteType.Light:
+                case MuteType.TwoSensorLType:
                     muteType = (byte)LTypeConfigVm.TypeNumber;
                     break;
             }
@@ -996,13 +996,13 @@ namespace TORLELIX.SLE.ViewModel
             // every entry after the light curtain is treated as override.
             switch (SelectedMuteType)
             {
-                case MuteType.Mat:
+                case MuteType.FourSensor:
                     msInputsCount = FourSensorInputsCount;
                     break;
-                case MuteType.Sensor:
+                case MuteType.TwoSensorTType:
                     msInputsCount = TwoSensorInputsCount;
                     break;
-                case MuteType.Light:
+                case MuteType.TwoSensorLType:
                     msInputsCount = TwoSensorInputsCount;
                     break;
             }

@@ -157,7 +157,7 @@ namespace TORLELIX.SLE.ViewModel
             byte? muteEnableInput = GetMuteEnableInput();
             byte? muteFaultResetInput = GetMuteFaultResetInput();
 
-            LightCurtainParams.Type = (byte)SMFType.LightCurtain;
+            LightCurtainParams.Type = (byte)ConstDefines.LightCurtainTypeId;
             LightCurtainParams.SetInputTerminals(lightCurtainInputs);
 
             // Param2 encodes mute-enable: 0 means off, 255 means on with no terminal assigned,
@@ -191,7 +191,7 @@ namespace TORLELIX.SLE.ViewModel
             base.GetOverrideConfigs(overrideInputs);
             // Param2 of the override parameters carries the exit-ends-override flag only in the
             // two-input option; in other options the base value is kept.
-            if (SelectedOverrideOption == OverrideOptions.TwoOverrideInputs)
+            if (SelectedOverrideOption == OverrideOptions.Enabled)
             {
                 overrideParams_.Param2 = Convert.ToByte(this.IsExitEndsOvOn);
             }
@@ -457,7 +457,7 @@ namespace TORLELIX.SLE.ViewModel
 
             // Pulse testing supports neither the second override output nor exit-ends-override, so
             // both are cleared.
-            if (SelectedOverrideOptionItem.EnumItemValue == OverrideOptions.PulseTesting)
+            if (SelectedOverrideOptionItem.EnumItemValue == OverrideOptions.Enabled)
             {
                 IsOvO2On = false;
                 IsExitEndsOvOn = false;

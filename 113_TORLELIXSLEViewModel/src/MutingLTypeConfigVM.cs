@@ -184,16 +184,16 @@ namespace TORLELIX.SLE.ViewModel
         {
             switch (SelectedTimeUnit)
             {
-                case MutingLTypeTimeUnits.second:
+                case MutingLTypeTimeUnits.Seconds:
                     TimeMax = SecondValueMax;
                     break;
-                case MutingLTypeTimeUnits.minute:
+                case MutingLTypeTimeUnits.Minutes:
                     TimeMax = MinuteValueMax;
                     break;
-                case MutingLTypeTimeUnits.hour:
+                case MutingLTypeTimeUnits.Hours:
                     TimeMax = HourValueMax;
                     break;
-                case MutingLTypeTimeUnits.day:
+                case MutingLTypeTimeUnits.Days:
                     TimeMax = DayValueMax;
                     break;
                 default:
@@ -295,16 +295,16 @@ namespace TORLELIX.SLE.ViewModel
 
                 switch (SelectedTimeUnit)
                 {
-                    case MutingLTypeTimeUnits.second:
+                    case MutingLTypeTimeUnits.Seconds:
                         startValueForMutingTime = MutingTimeStartedIndexForSecond;
                         break;
-                    case MutingLTypeTimeUnits.minute:
+                    case MutingLTypeTimeUnits.Minutes:
                         startValueForMutingTime = MutingTimeStartedIndexForMinute;
                         break;
-                    case MutingLTypeTimeUnits.hour:
+                    case MutingLTypeTimeUnits.Hours:
                         startValueForMutingTime = MutingTimeStartedIndexForHour;
                         break;
-                    case MutingLTypeTimeUnits.day:
+                    case MutingLTypeTimeUnits.Days:
                         startValueForMutingTime = MutingTimeStartedIndexForDay;
                         break;
                     default:
@@ -326,22 +326,22 @@ namespace TORLELIX.SLE.ViewModel
                 {
                     // The unit must be set before Time, because selecting a unit resets Time to
                     // the minimum and would overwrite the decoded value.
-                    SelectedTimeUnit = MutingLTypeTimeUnits.second;
+                    SelectedTimeUnit = MutingLTypeTimeUnits.Seconds;
                     timeNumber = value;
                 }
                 else if (value < MutingTimeStartedIndexForHour)
                 {
-                    SelectedTimeUnit = MutingLTypeTimeUnits.minute;
+                    SelectedTimeUnit = MutingLTypeTimeUnits.Minutes;
                     timeNumber = (byte)(value - MutingTimeStartedIndexForMinute);
                 }
                 else if (value < MutingTimeStartedIndexForDay)
                 {
-                    SelectedTimeUnit = MutingLTypeTimeUnits.hour;
+                    SelectedTimeUnit = MutingLTypeTimeUnits.Hours;
                     timeNumber = (byte)(value - MutingTimeStartedIndexForHour);
                 }
                 else
                 {
-                    SelectedTimeUnit = MutingLTypeTimeUnits.day;
+                    SelectedTimeUnit = MutingLTypeTimeUnits.Days;
                     timeNumber = (byte)(value - MutingTimeStartedIndexForDay);
                 }
 
@@ -364,7 +364,7 @@ namespace TORLELIX.SLE.ViewModel
             S2LCSynchTime = LTypeSynchTimeMin;
             // The unit is selected before Time is set, because selecting it resets Time and sets
             // TimeMax to 59.
-            SelectedTimeUnit = MutingLTypeTimeUnits.second;
+            SelectedTimeUnit = MutingLTypeTimeUnits.Seconds;
             Time = TimeValueMin;
         }
 

@@ -17,7 +17,7 @@ namespace TORLELIX.SLE.ViewModel
         /// </summary>
         public virtual void SetMuteFunctionBlockFault(byte instanceId, List<byte> faultCodes)
         {
-            var fbVm = this.EditorVM.GetFunctionBlockVm(TORLELIX.SLE.Interfaces.SafetyFunctionLane.MainLane, instanceId) as MuteFunctionBlockVM;
+            var fbVm = this.EditorVM.GetFunctionBlockVm(TORLELIX.SLE.Interfaces.SafetyFunctionLane.SMF, instanceId) as MuteFunctionBlockVM;
             if (fbVm != null)
             {
                 // Cleared first, then OR-ed with each part, so the block is faulted if any part's
@@ -61,7 +61,7 @@ namespace TORLELIX.SLE.ViewModel
         /// <param name="retriggerFault">if set to <c>true</c> the state is hight.</param>
         public void SetSOFRetriggerFault(byte instanceId, bool retriggerFault)
         {
-            FunctionBlockVM fbVm = this.EditorVM.GetFunctionBlockVm(TORLELIX.SLE.Interfaces.SafetyFunctionLane.StartLane, instanceId);
+            FunctionBlockVM fbVm = this.EditorVM.GetFunctionBlockVm(TORLELIX.SLE.Interfaces.SafetyFunctionLane.SOF, instanceId);
             if (fbVm != null)
             {
                 // The fault flag, code and single message are always set together; the code
@@ -103,22 +103,22 @@ namespace TORLELIX.SLE.ViewModel
             var rootTypeID = GetFunctionTypeId(fbVm);
 
             retInt.Add(rootTypeID);
-            retInt.Add((byte)TORLELIX.SLE.Interfaces.IOType.FB_MUTESK_TB);
+            retInt.Add((byte)TORLELIX.SLE.Interfaces.ConstDefines.LightCurtainTypeId);
 
             var overrideOption = fbVm.MutingConfigVm.SelectedOverrideOption;
 
             // The third ID is added only for latch override with a known input type, so the list
             // has 2 or 3 entries.
-            if (overrideOption == TORLELIX.SLE.Interfaces.OverrideOptions.Latch)
+            if (overrideOption == TORLELIX.SLE.Interfaces.OverrideOptions.Enabled)
             {
                 var overrideInputType = fbVm.MutingConfigVm.OverrideVm.SelectedInputsType;
                 switch (overrideInputType)
                 {
-                    case TORLELIX.SLE.Interfaces.InputsType.MUTE_L:
-                        retInt.Add((byte)TORLELIX.SLE.Interfaces.IOType.FB_MUTESK_L);
+                    case TORLELIX.SLE.Interfaces.InputsType.OneNO:
+                        retInt.Add((byte)TORLELIX.SLE.Interfaces.ConstDefines.OneChannelOverrideTypeId);
                         break;
-                    case TORLELIX.SLE.Interfaces.InputsType.OVERRIDE_L:
-                        retInt.Add((byte)TORLELIX.SLE.Interfaces.IOType.FB_OVERRIDETB_L);
+                    case TORLELIX.SLE.Interfaces.InputsType.TwoNO:
+                        retInt.Add((byte)TORLELIX.SLE.Interfaces.ConstDefines.TwoChannelOverrideTypeId);
                         break;
                     case null:
                     default:

@@ -154,7 +154,7 @@ namespace TORLELIX.SLE.ViewModel
         /// <param name="isReadyToStart">if set to <c>true</c> the state is high.</param>
         public void SetReadyToStart(byte instanceId, bool isReadyToStart)
         {
-            SOFFunctionBlockVM fbVm = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.StartLane, instanceId) as SOFFunctionBlockVM;
+            SOFFunctionBlockVM fbVm = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.SOF, instanceId) as SOFFunctionBlockVM;
             if (fbVm != null)
             {
                 fbVm.IsReadyToStart = isReadyToStart;
@@ -168,7 +168,7 @@ namespace TORLELIX.SLE.ViewModel
         /// <param name="faultCode">The fault code meaning each bit means a fault.</param>
         public void SetSMFFunctionBlockFault(byte instanceId, byte faultCode)
         {
-            FunctionBlockVM fbVm = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.MainLane, instanceId);
+            FunctionBlockVM fbVm = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.SMF, instanceId);
             if (fbVm != null)
             {
                 // Any nonzero bit counts as a fault; the messages are built from each set bit.
@@ -293,7 +293,7 @@ namespace TORLELIX.SLE.ViewModel
                 {
                     // Main-lane blocks are passed with "as", so a block that is not SMF yields
                     // null and is skipped by the null check.
-                    case SafetyFunctionLane.MainLane: //Main Lane SMF
+                    case SafetyFunctionLane.SMF: //Main Lane SMF
                         var testSrcVM = this.GetTestSourceConfigVmForSMFBlock(fbVM as SMFFunctionBlockVM);
                         if (testSrcVM != null)
                         {
@@ -302,7 +302,7 @@ namespace TORLELIX.SLE.ViewModel
                             testSrcVM.IsTestSourceCCrossLoop = false;
                         }
                         break;
-                    case SafetyFunctionLane.StartLane: //SOF
+                    case SafetyFunctionLane.SOF: //SOF
                         var sofVM = fbVM as SOFFunctionBlockVM;
                         if (sofVM != null)
                         {

@@ -51,16 +51,16 @@ namespace TORLELIX.SLE.ViewModel
             // If mute is Standard with override type, ajust typeID list to find related online image bit.
             switch (fbVm.MutingConfigVm.SelectedOverrideOption)
             {
-                case OverrideOptions.OvO2:
+                case OverrideOptions.Enabled:
                     if (fbVm.MutingConfigVm.OverrideVm.SelectedInputsType != null)
                     {
                         // The override is Double Channel PB, typeID is 19.
-                        if (fbVm.MutingConfigVm.OverrideVm.SelectedInputsType.Value == InputsType.PBDoubleChannel)
+                        if (fbVm.MutingConfigVm.OverrideVm.SelectedInputsType.Value == InputsType.TwoNO)
                         {
                             lsTypeIDs.Add(19);
                         }
                         // The override is Push Button, typeID is 18.
-                        else if (fbVm.MutingConfigVm.OverrideVm.SelectedInputsType.Value == InputsType.PushButton)
+                        else if (fbVm.MutingConfigVm.OverrideVm.SelectedInputsType.Value == InputsType.OneNO)
                         {
                             lsTypeIDs.Add(18);
                         }

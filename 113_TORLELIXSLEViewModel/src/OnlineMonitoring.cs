@@ -108,7 +108,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 TerminalItemVM terminalItemVM = terminalVmBase.SelectedItem;
                 if (terminalItemVM != null
-                    && terminalItemVM.Source == IOSource.Source_ModbusOutput)
+                    && terminalItemVM.Source == IOSource.Modbus)
                 {
                     // We should use the actual terminal Number stored in diaDataFile.
                     bool terminalState = diagnosticData.GetModbusState(terminalItemVM.Number);
@@ -123,12 +123,12 @@ namespace TORLELIX.SLE.ViewModel
             foreach (TerminalVMBase terminalVmBase in safetyEditorVm_.TerminalVMList)
             {
                 TerminalItemVM terminalItemVM = terminalVmBase.SelectedItem;
-                if (terminalItemVM != null && terminalItemVM.Source == IOSource.Source_PlugIn)
+                if (terminalItemVM != null && terminalItemVM.Source == IOSource.Plugin_1)
                 {
-                    bool terminalState = diagnosticData.GetPluginTerminalState((int)PlugInType.HostPlugIn,
+                    bool terminalState = diagnosticData.GetPluginTerminalState((int)TORLELIX.ModuleExtensionInterface.PluginSlotIndex.Host,
                         terminalItemVM.Type, terminalItemVM.Number);
 
-                    onlineMonitorMgr_.SetPlugInTerminalsState(IOSource.Source_PlugIn, terminalItemVM.Type,
+                    onlineMonitorMgr_.SetPlugInTerminalsState(IOSource.Plugin_1, terminalItemVM.Type,
                         terminalItemVM.Number, terminalState);
                 }
             }
@@ -138,7 +138,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             // Get full test pattern sources status
             IList<TerminalItemVM> fullTestPatternSources =
-                safetyEditorVm_.IOVm.GetTerminalsByType(IOPinType.FullTestPattern);
+                safetyEditorVm_.IOVm.GetTerminalsByType(IOPinType.Output);
             foreach (TerminalItemVM terminalItemVm in fullTestPatternSources)
             {
                 bool terminalState = diagnosticData.GetCrossTerminalState(terminalItemVm.Number);
@@ -168,7 +168,7 @@ namespace TORLELIX.SLE.ViewModel
             // and +2.
             for (byte instanceId = 0; instanceId < 24; instanceId++)
             {
-                MuteFunctionBlockVM muteFunctionBlockVm = this.safetyEditorVm_.GetFunctionBlockVm(SafetyFunctionLane.Lane0, instanceId) as MuteFunctionBlockVM;
+                MuteFunctionBlockVM muteFunctionBlockVm = this.safetyEditorVm_.GetFunctionBlockVm(SafetyFunctionLane.SMF, instanceId) as MuteFunctionBlockVM;
                 if (muteFunctionBlockVm != null)
                 {
                     List<byte> muteFaults = new List<byte>();
@@ -188,7 +188,7 @@ namespace TORLELIX.SLE.ViewModel
                     byte fault = diagnosticData.GetSMFFaultCode(instanceId);
                     this.onlineMonitorMgr_.SetSMFFunctionBlockFault(instanceId, fault);
                     // Any code other than OK marks the status terminal as faulted.
-                    this.onlineMonitorMgr_.SetSMFStatusTerminalState(IsFaultedStatusTerminalId, instanceId, !fault.Equals((byte)InputTerminalArticle.OK));
+                    this.onlineMonitorMgr_.SetSMFStatusTerminalState(IsFaultedStatusTerminalId, instanceId, !fault.Equals(ConstDefines.SMFParamNotUsedValue));
                 }
             }  
         }
@@ -213,17 +213,17 @@ namespace TORLELIX.SLE.ViewModel
 
         private void RefreshSOFState(IDiagnosticData diagnosticData)
         {
-            RefreshFunctionBlockState(diagnosticData, SafetyFunctionLane.Lane3, LaneMaxInstanceCount);
+            RefreshFunctionBlockState(diagnosticData, SafetyFunctionLane.SOF, LaneMaxInstanceCount);
         }
 
         private void RefreshLLBState(IDiagnosticData diagnosticData)
         {
-            RefreshFunctionBlockState(diagnosticData, SafetyFunctionLane.Lane2, LaneMaxInstanceCount);
+            RefreshFunctionBlockState(diagnosticData, SafetyFunctionLane.LLB, LaneMaxInstanceCount);
         }
 
         private void RefreshLLAState(IDiagnosticData diagnosticData)
         {
-            RefreshFunctionBlockState(diagnosticData, SafetyFunctionLane.Lane1, LaneMaxInstanceCount);
+            RefreshFunctionBlockState(diagnosticData, SafetyFunctionLane.LLA, LaneMaxInstanceCount);
         }
 
         /// <summary>
@@ -248,14 +248,14 @@ namespace TORLELIX.SLE.ViewModel
                 bool contactInstanceState = false;
 
                 // This runs even when safetyEditorVm_ is null, despite the check above.
-                MuteFunctionBlockVM muteFunctionBlockVm = this.safetyEditorVm_.GetFunctionBlockVm(SafetyFunctionLane.Lane0, agentInstanceID) as MuteFunctionBlockVM;
+                MuteFunctionBlockVM muteFunctionBlockVm = this.safetyEditorVm_.GetFunctionBlockVm(SafetyFunctionLane.SMF, agentInstanceID) as MuteFunctionBlockVM;
                 if (muteFunctionBlockVm != null)
                 {
                     // For mute function blocks, we should update the output based on its instance 0,1,or 2
                     bool overrideInstanceState = false;
                     for (byte i = 0; i < MuteInstanceCounts; i++)
                     {
-                        bool instanceState = diagnosticData.GetFunctionBlockInstanceState(SafetyFunctionLane.Lane0, (byte)(agentInstanceID + i));
+                        bool instanceState = diagnosticData.GetFunctionBlockInstanceState(SafetyFunctionLane.SMF, (byte)(agentInstanceID + i));
 
                         // Get override instance state. the third one.
                         if (i == MuteInstanceCounts - 1)
@@ -266,14 +266,14 @@ namespace TORLELIX.SLE.ViewModel
                         contactInstanceState |= instanceState;
                     }
 
-                    this.onlineMonitorMgr_.SetFunctionBlockState(SafetyFunctionLane.Lane0, agentInstanceID, contactInstanceState);
+                    this.onlineMonitorMgr_.SetFunctionBlockState(SafetyFunctionLane.SMF, agentInstanceID, contactInstanceState);
                     muteFunctionBlockVm.IsOverrideHighLevel = overrideInstanceState;
                     agentInstanceID += (byte)(MuteInstanceCounts - 1);
                 }
                 else
                 {
-                    contactInstanceState = diagnosticData.GetFunctionBlockInstanceState(SafetyFunctionLane.Lane0, agentInstanceID);
-                    this.onlineMonitorMgr_.SetFunctionBlockState(SafetyFunctionLane.Lane0, agentInstanceID, contactInstanceState);
+                    contactInstanceState = diagnosticData.GetFunctionBlockInstanceState(SafetyFunctionLane.SMF, agentInstanceID);
+                    this.onlineMonitorMgr_.SetFunctionBlockState(SafetyFunctionLane.SMF, agentInstanceID, contactInstanceState);
                 }
             }
         }
@@ -284,7 +284,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 bool contactInstanceState = diagnosticData.GetFunctionBlockInstanceState(lane, instanceId);
                 this.onlineMonitorMgr_.SetFunctionBlockState(lane, instanceId, contactInstanceState);
-                if (lane == SafetyFunctionLane.Lane3)
+                if (lane == SafetyFunctionLane.SOF)
                 {
                     // Only SOF blocks mirror their running state onto the status terminal.
                     this.onlineMonitorMgr_.SetSOFStatusTerminalState(IsSOFRunningStatusTerminalId, instanceId, contactInstanceState);
@@ -298,12 +298,12 @@ namespace TORLELIX.SLE.ViewModel
             foreach (TerminalVMBase terminalVmBase in safetyEditorVm_.TerminalVMList)
             {
                 TerminalItemVM terminalItemVM = terminalVmBase.SelectedItem;
-                if (terminalItemVM != null && terminalItemVM.Source == IOSource.Source_SafePlugIn)
+                if (terminalItemVM != null && terminalItemVM.Source == IOSource.Plugin_2)
                 {
-                    bool terminalState = diagnosticData.GetPluginTerminalState((int)PlugInType.SafetyPlugIn,
+                    bool terminalState = diagnosticData.GetPluginTerminalState((int)TORLELIX.ModuleExtensionInterface.PluginSlotIndex.Safety,
                         terminalItemVM.Type, terminalItemVM.Number);
 
-                    onlineMonitorMgr_.SetPlugInTerminalsState(IOSource.Source_SafePlugIn, terminalItemVM.Type,
+                    onlineMonitorMgr_.SetPlugInTerminalsState(IOSource.Plugin_2, terminalItemVM.Type,
                         terminalItemVM.Number, terminalState);
                 }
             }

@@ -54,14 +54,14 @@ namespace TORLELIX.SLE.ViewModel
             {
                 bool[] states = new bool[3]{ false, false, false };
 
-                var fbVm = this.safetyEditorVm_.GetFunctionBlockVm(SafetyFunctionLane.LaneA, i) as ModeSelectionFunctionBlockVM;
+                var fbVm = this.safetyEditorVm_.GetFunctionBlockVm(SafetyFunctionLane.SMF, i) as ModeSelectionFunctionBlockVM;
                 if (fbVm != null)
                 {
                     for (int j = 0; j < 3; j++)
                     {
                         // A mode selection block uses its own instance and the next two; states
                         // are read at i, i + 1 and i + 2.
-                        var state = diagnosticData.GetFunctionBlockInstanceState(SafetyFunctionLane.LaneA, (byte)(i + j));
+                        var state = diagnosticData.GetFunctionBlockInstanceState(SafetyFunctionLane.SMF, (byte)(i + j));
                         states[j] = state;
                     }
 

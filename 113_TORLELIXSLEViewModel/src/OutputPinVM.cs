@@ -152,7 +152,7 @@ namespace TORLELIX.SLE.ViewModel
             }
 
             // Outputs of blocks in the InverseCommon lane can never be picked.
-            if (VMParent is FunctionBlockVM && (VMParent as FunctionBlockVM ).FunctionLane  == SafetyFunctionLane.InverseCommon)
+            if (VMParent is FunctionBlockVM && (VMParent as FunctionBlockVM ).FunctionLane  == SafetyFunctionLane.SOF)
             {
                 return false;
             }
@@ -194,7 +194,7 @@ namespace TORLELIX.SLE.ViewModel
             FunctionBlockVM selfnFb = VMParent as FunctionBlockVM;
 
             // Only outputs of CommonA blocks can reach a block through a pass-through.
-            if(selfnFb == null || selfnFb.FunctionLane != SafetyFunctionLane.CommonA)
+            if(selfnFb == null || selfnFb.FunctionLane != SafetyFunctionLane.SMF)
             {
                 return false;
             }

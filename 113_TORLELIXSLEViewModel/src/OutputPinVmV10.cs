@@ -43,7 +43,7 @@ namespace TORLELIX.SLE.ViewModel
 
             // Logic lane sources go to a mode selection block only if they are not yet connected
             // to this block and the link closes no loop. All other pairs follow the base rules.
-            if (fbStart.FunctionLane == SafetyFunctionLane.LaneB || fbStart.FunctionLane == SafetyFunctionLane.LaneC)
+            if (fbStart.FunctionLane == SafetyFunctionLane.LLA || fbStart.FunctionLane == SafetyFunctionLane.LLB)
             {
                 if (fbEnd.FunctionCategory == FunctionBlockCategory.ModeSelection)
                 {

@@ -25,9 +25,9 @@ namespace TORLELIX.SLE.ViewModel
 
 		private OutputConfigurationItemVM selectedOutputConfigItem_;
 
-		private OutputConfigurationItemVM pulseTypeItem_ = new OutputConfigurationItemVM(EmbededTerminalType.OutputPulse, SafetyLogicEditorVMRes.OutputConfigPulseTestCaption);
-		private OutputConfigurationItemVM noPulseTypeItem_ = new OutputConfigurationItemVM(EmbededTerminalType.OutputNoPulse, SafetyLogicEditorVMRes.OutputConfigNoPulseTestCaption);
-		private OutputConfigurationItemVM swsOutputItem_ = new OutputConfigurationItemVM(EmbededTerminalType.SWSOut, SafetyLogicEditorVMRes.OutputConfigSWSCaption);
+		private OutputConfigurationItemVM pulseTypeItem_ = new OutputConfigurationItemVM(EmbededTerminalType.OSSDWithTestpulse, SafetyLogicEditorVMRes.OutputConfigPulseTestCaption);
+		private OutputConfigurationItemVM noPulseTypeItem_ = new OutputConfigurationItemVM(EmbededTerminalType.OSSDWithoutTestPulse, SafetyLogicEditorVMRes.OutputConfigNoPulseTestCaption);
+		private OutputConfigurationItemVM swsOutputItem_ = new OutputConfigurationItemVM(EmbededTerminalType.SingleWireSafetyOutput, SafetyLogicEditorVMRes.OutputConfigSWSCaption);
 
 		public OutputTerminalVM(VMBase parent)
             : base(parent)
@@ -44,7 +44,7 @@ namespace TORLELIX.SLE.ViewModel
                 {
                     return false;
                 }
-                return SelectedItem.Source == IOSource.Embeded;
+                return SelectedItem.Source == IOSource.Embedded;
             }
         }
 
@@ -153,7 +153,7 @@ namespace TORLELIX.SLE.ViewModel
 				if (SelectedOutputConfigItem == null)
 				{
 					// With nothing selected, the pulse-test type is reported.
-					return EmbededTerminalType.OutputPulse;
+					return EmbededTerminalType.OSSDWithTestpulse;
 				}
 
 				return SelectedOutputConfigItem.Type;
@@ -225,15 +225,15 @@ namespace TORLELIX.SLE.ViewModel
 
 		public OutputConfigurationItemVM GetConfigurationItem(EmbededTerminalType type)
 		{
-			if (type == EmbededTerminalType.OutputPulse)
+			if (type == EmbededTerminalType.OSSDWithTestpulse)
 			{
 				return pulseTypeItem_;
 			}
-			else if (type == EmbededTerminalType.SWSOut)
+			else if (type == EmbededTerminalType.SingleWireSafetyOutput)
 			{
 				return swsOutputItem_;
 			}
-			else if (type == EmbededTerminalType.OutputNoPulse)
+			else if (type == EmbededTerminalType.OSSDWithoutTestPulse)
 			{
 				return noPulseTypeItem_;
 			}
@@ -245,14 +245,14 @@ namespace TORLELIX.SLE.ViewModel
 		{
 			List<OutputConfigurationItemVM> ls = new List<OutputConfigurationItemVM>();
 			// Only embedded terminals offer options; others get an empty list.
-			if(SelectedItem == null || SelectedItem.Source != IOSource.Embeded)
+			if(SelectedItem == null || SelectedItem.Source != IOSource.Embedded)
 			{
 				return ls;
 			}
            
 			// Bidirectional terminals offer pulse or no pulse; outputs 18 and 19 offer pulse only;
 			// 20 and 21 add SWS; other output numbers offer nothing.
-			if (SelectedItem.Type == IOPinType.Bidirect)
+			if (SelectedItem.Type == IOPinType.Multi_Functional)
 			{
 				ls.Add(pulseTypeItem_);
 				ls.Add(noPulseTypeItem_);

@@ -1,9 +1,7 @@
 using TORLELIX.Logger;
 using TORLELIX.ModelInterface;
 using TORLELIX.ModelInterface.Common;
-using TORLELIX.ModuleExtensionInterface.ExternalObject;
 using TORLELIX.SLE.Interfaces;
-using TORLELIX.SLE.Interfaces.Config;
 using TORLELIX.Utility;
 using System;
 using System.Collections.Generic;
@@ -40,7 +38,7 @@ namespace TORLELIX.SLE.ViewModel
       }
       #region S5
       IsRenameEnabled = GSRActiveDeviceMetaData.IsFeatureSupported
-        (FeatureMatrix.FunctionBlockLabel);
+        (FeatureMatrix.FunctionBlockRename);
       #endregion S5
     }
 
@@ -183,9 +181,9 @@ namespace TORLELIX.SLE.ViewModel
 
     public static List<SMFInputTerminalType> ParseInputTerminalTypesString(string inputTypes, int inputPinCount)
     {
-      // Segments that are missing from the string become SMFInputTerminalType.Empty, so the result
+      // Segments that are missing from the string become (SMFInputTerminalType)0, so the result
       // always has inputPinCount entries.
-      return ParseSegmentedString<SMFInputTerminalType>(inputTypes, new char[] { VmDescArgsSplitter }, inputPinCount, s => { int typeIndex; s.StringToNumber(out typeIndex); return (SMFInputTerminalType)typeIndex; }, SMFInputTerminalType.Empty);
+      return ParseSegmentedString<SMFInputTerminalType>(inputTypes, new char[] { VmDescArgsSplitter }, inputPinCount, s => { int typeIndex; s.StringToNumber(out typeIndex); return (SMFInputTerminalType)typeIndex; }, (SMFInputTerminalType)0);
     }
 
     public FunctionBlockTerminalInformation GetInputInformation()
@@ -236,7 +234,7 @@ namespace TORLELIX.SLE.ViewModel
             if (terminalNumber == null)
             {
               // 254 marks a terminal that has no number; SetInputInformation maps it back to null.
-              smfTerminalInformation = new IOInformation(IOSource.Safety, 254);
+              smfTerminalInformation = new IOInformation(IOSource.Embedded, 254);
             }
             else
             {

@@ -2,9 +2,7 @@
 using TORLELIX.Logger;
 using TORLELIX.ModelInterface;
 using TORLELIX.ModelInterface.Common;
-using TORLELIX.ModuleExtensionInterface.ExternalObject;
 using TORLELIX.SLE.Interfaces;
-using TORLELIX.SLE.Interfaces.Config;
 using TORLELIX.SLE.Model;
 using TORLELIX.Utility;
 using System.Windows;

@@ -14,7 +14,7 @@ namespace TORLELIX.SLE.ViewModel
         /// <summary>
         /// Initializes a new instance of the SMFInputPinVM class that support all SMF Input Terminal types
         /// </summary>
-        public SMFInputPinVM(VMBase parent) : this(SMFInputTerminalType.AllTerminalsAvailable, null, parent)
+        public SMFInputPinVM(VMBase parent) : this(SMFInputTerminalType.All, null, parent)
         {
         }
 
@@ -91,21 +91,21 @@ namespace TORLELIX.SLE.ViewModel
             {
                  // Flags are tested in this order, so if several embedded variants are set, the
                  // plain embedded one wins, then LiveProbe, then 75mm.
-                 if ((InputTerminalTypes & SMFInputTerminalType.EmbeddedTerminalsAvailable) != 0)
+                 if ((InputTerminalTypes & SMFInputTerminalType.NC) != 0)
                 {
-                    return EmbededTerminalType.EmbededInputTerminals;
+                    return EmbededTerminalType.InputNC;
                 }
-                else if ((InputTerminalTypes & SMFInputTerminalType.EmbeddedTerminalsAvailable_LiveProbe) != 0)
+                else if ((InputTerminalTypes & SMFInputTerminalType.NO) != 0)
                 {
-                    return EmbededTerminalType.EmbededInputTerminals_LiveProbe; 
+                    return EmbededTerminalType.InputNO; 
                 }
-                else if ((InputTerminalTypes & SMFInputTerminalType.EmbeddedTerminalsAvailable_75mm) != 0)
+                else if ((InputTerminalTypes & SMFInputTerminalType.SingleWireSafety) != 0)
                 {
-                    return EmbededTerminalType.EmbededInputTerminals_75mm;
+                    return EmbededTerminalType.InputSingleWire;
                 }
                 else
                 {
-                    return EmbededTerminalType.None;
+                    return EmbededTerminalType.NotConfigured;
                 }
            }
         }

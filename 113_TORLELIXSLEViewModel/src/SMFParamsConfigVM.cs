@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using TORLELIX.SLE.Interfaces;
 using TORLELIX.Utility;
-using TORLELIX.SLE.Interfaces.Config;
 using TORLELIX.ContextHelper;
 using TORLELIX.ModelInterface;
 using TORLELIX.ServicesProvider;
@@ -276,22 +275,22 @@ namespace TORLELIX.SLE.ViewModel
           {
             switch (source)
             {
-              case IOSource.Safety:
+              case IOSource.Embedded:
                 {
                   //Get the suitable Input_Filter and return.
                   InputFilter = ioMapUtility.GetTerminalParam(terminalId.Value).Parameter;
                   return;
                 }
-              case IOSource.Primary:
+              case IOSource.Plugin_1:
                 {
                   // The debounce value is truncated to a byte.
-                  byte primaryInputFilter = (byte)VMBase.GSRActivePluginConfig.GetDebounceValue(IOPort.Primary, terminalId.Value);
+                  byte primaryInputFilter = (byte)VMBase.GSRActivePluginConfig.GetDebounceValue((int)TORLELIX.ModuleExtensionInterface.PluginSlotIndex.Host, terminalId.Value);
                   InputFilter = primaryInputFilter;
                   return;
                 }
-              case IOSource.Expanded:
+              case IOSource.Plugin_2:
                 {
-                  byte expansionDebounceValue = (byte)VMBase.GSRActivePluginConfig.GetDebounceValue(IOPort.Expanded, terminalId.Value);
+                  byte expansionDebounceValue = (byte)VMBase.GSRActivePluginConfig.GetDebounceValue((int)TORLELIX.ModuleExtensionInterface.PluginSlotIndex.Safety, terminalId.Value);
                   InputFilter = expansionDebounceValue;
                   return;
                 }

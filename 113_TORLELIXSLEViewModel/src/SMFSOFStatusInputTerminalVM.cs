@@ -28,10 +28,10 @@ namespace TORLELIX.SLE.ViewModel
                 byte offset;
                 switch (SelectedItem.Source)
                 {
-                    case IOSource.Source_SMFStatusInput:
+                    case IOSource.SMFStatus:
                         offset = StatusInSMFParams.SmfInputTerminalOffset;
                         break;
-                    case IOSource.Source_SOFStatusInput:
+                    case IOSource.SOFStatus:
                         offset = StatusInSMFParams.SofInputTerminalOffset;
                         break;
                     default:
@@ -64,7 +64,7 @@ namespace TORLELIX.SLE.ViewModel
 
         private bool GetTerminalItemAttributes(byte? terminalNumber, out IOSource source, out byte? numberOnUI)
         {
-            source = IOSource.Source_SMFStatusInput;
+            source = IOSource.SMFStatus;
             numberOnUI = null;
             byte offset = StatusInSMFParams.SmfInputTerminalOffset;
 
@@ -77,7 +77,7 @@ namespace TORLELIX.SLE.ViewModel
             // Values from the SOF offset upward are read as SOF, without checking the upper limit.
             if (terminalNumber >= StatusInSMFParams.SofInputTerminalOffset)
             {
-                source = IOSource.Source_SOFStatusInput;
+                source = IOSource.SOFStatus;
                 offset = StatusInSMFParams.SofInputTerminalOffset;
             }
             else if (terminalNumber < StatusInSMFParams.SmfInputTerminalOffset || terminalNumber >= (StatusInSMFParams.SofInputTerminalOffset + 16))

@@ -27,13 +27,13 @@ namespace TORLELIX.SLE.ViewModel
         /// <param name="instanceID">The function block ID (PB, MCPU or CPU).</param>
         /// <param name="parent">The SLE parent.</param>
         public SOFFunctionBlockVM(ToolboxItemData data, int instanceID, VMBase parent)
-            : base(data, SafetyFunctionLane.Bottom, instanceID, parent)
+            : base(data, SafetyFunctionLane.SOF, instanceID, parent)
         {
-            IsRenameEnabled = GSRActiveDeviceMetaData.IsFeatureSupported(ModelInterface.Common.FeatureMatrix.EnableSOFRenameTitle);
+            IsRenameEnabled = GSRActiveDeviceMetaData.IsFeatureSupported(ModelInterface.Common.FeatureMatrix.FunctionBlockRename);
         }
 
         public SOFFunctionBlockVM(byte type, int inputPinCount, int outputPinCount, int instanceID, VMBase parent)
-            : base(type, inputPinCount, outputPinCount, SafetyFunctionLane.Bottom, instanceID, parent)
+            : base(type, inputPinCount, outputPinCount, SafetyFunctionLane.SOF, instanceID, parent)
         {
         }
 
@@ -62,7 +62,7 @@ namespace TORLELIX.SLE.ViewModel
                 byte smfInstanceId = configuredInput.Value;
                 // The configured input value is taken as an SMF instance id in the middle lane,
                 // and the first output pin of that block is connected.
-                var smfModule = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.Middle, smfInstanceId);
+                var smfModule = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.SMF, smfInstanceId);
                 OutputPinVM smfModuleOutputPinVm = smfModule.OutputPinVMs[0];
                 EditorVM.DrawConnectionBetweenNeighborLane(inputPinVm, smfModuleOutputPinVm);
             }
@@ -81,19 +81,19 @@ namespace TORLELIX.SLE.ViewModel
 
                 // Embedded terminal numbers are shifted down by the embedded offset before
                 // packing; the shifted values are packed into Param2 and Param3.
-                List<byte> embededList = EmbeddedOutputConfigs.ConvertAll<byte>(delegate(byte x) { return (byte)(x - FWMatrixHelperBase.EmbeddedTerminalOffset); });
+                List<byte> embededList = EmbeddedOutputConfigs.ConvertAll<byte>(delegate(byte x) { return (byte)(x - ConstDefines.EmbeddedOutputTerminalStartIndex); });
                 OutputConfigParams outputConfigParams = new OutputConfigParams();
                 byte param3, param2;
-                FWMatrixHelperBase.ConvertTerminalListToParams(embededList, out param2, out param3);
+                FWMatrixHelper.ConvertTerminalListToParams(embededList, out param2, out param3);
                 outputConfigParams.Param3 = param3;
                 outputConfigParams.Param2 = param2;
 
                 // Param1 carries plug-in 1 outputs and Param0 plug-in 2 outputs; param2 is reused
                 // only as a temporary.
-                FWMatrixHelperBase.ConvertListToParam(PlugIn1OutputConfigs, out param2);
+                FWMatrixHelper.ConvertListToParam(PlugIn1OutputConfigs, out param2);
                 outputConfigParams.Param1 = param2;
 
-                FWMatrixHelperBase.ConvertListToParam(PlugIn2OutputConfigs, out param2);
+                FWMatrixHelper.ConvertListToParam(PlugIn2OutputConfigs, out param2);
                 outputConfigParams.Param0 = param2;
                 return outputConfigParams;
             }
@@ -123,10 +123,10 @@ namespace TORLELIX.SLE.ViewModel
                             case IOSource.Embedded:
                                 embeddedOutput_.Add(terminalItemVM.Number);
                                 break;
-                            case IOSource.PlugIn1:
+                            case IOSource.Plugin_1:
                                 plugin1Outputs_.Add(terminalItemVM.Number);
                                 break;
-                            case IOSource.PlugIn2:
+                            case IOSource.Plugin_2:
                                 plugin2Outputs_.Add(terminalItemVM.Number);
                                 break;
                         }
@@ -247,7 +247,7 @@ namespace TORLELIX.SLE.ViewModel
                 // Assigned even when null, which clears any selection on the terminal.
                 outputTerminalVm.SelectedItem = embeddedTerminalItemVm;
             }
-            else if (outputPinInformation.IOTerminalSource == IOSource.PlugIn1 || outputPinInformation.IOTerminalSource == IOSource.PlugIn2)
+            else if (outputPinInformation.IOTerminalSource == IOSource.Plugin_1 || outputPinInformation.IOTerminalSource == IOSource.Plugin_2)
             {
                 outputTerminalVm.SelectedItem =
                     EditorVM.IOVm.FindTerminalByNumber(outputPinInformation.IOTerminalSource, IOPinType.Output, outputPinInformation.TerminalNumber);

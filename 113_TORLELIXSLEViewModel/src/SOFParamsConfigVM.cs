@@ -4,7 +4,6 @@ using System.Globalization;
 using TORLELIX.SLE.Globalization;
 using TORLELIX.SLE.Interfaces;
 using TORLELIX.SLE.Model;
-using TORLELIX.SLE.Model.Encoder;
 using TORLELIX.Logger;
 using TORLELIX.ServicesProvider;
 using System.Windows.Data;
@@ -57,7 +56,7 @@ namespace TORLELIX.SLE.ViewModel
       // TimeDelay is set first so the minute, second and millisecond fields are filled before any
       // binding reads them.
       TimeDelay = TimeDelayDefaultValue;
-      SelectedConfigMode = ResetConfigMode.Direct;
+      SelectedConfigMode = ResetConfigMode.Automatic;
       // UpdateFunctionType is called even though the SelectedConfigMode setter already triggers
       // it. If the mode item was already selected, this call is what sets Type.
       UpdateFunctionType();
@@ -92,7 +91,7 @@ namespace TORLELIX.SLE.ViewModel
       // SMF_UNCONFIGURED_INPUT.
       if (FunctionBlockVm.InputPinCount > 0)
       {   // output should have only configured input
-        SofParams.Param0 = FunctionBlockVm.InputsConfigs[0] ?? Define.SMF_UNCONFIGURED_INPUT; // Configuration Mode
+        SofParams.Param0 = FunctionBlockVm.InputsConfigs[0] ?? ConstDefines.SOFParam0InvalidValue; // Configuration Mode
       }
     }
 
@@ -100,7 +99,7 @@ namespace TORLELIX.SLE.ViewModel
     {
       // The unconfigured marker maps back to a null InputsConfigs, matching how CollectParameters
       // writes it.
-      if (Param0 == Define.SMF_UNCONFIGURED_INPUT)
+      if (Param0 == ConstDefines.SOFParam0InvalidValue)
       {
         FunctionBlockVm.InputsConfigs = null;
       }
@@ -223,7 +222,7 @@ namespace TORLELIX.SLE.ViewModel
       {
         // The reset input is shown only for Direct mode. A null mode hides it.
         ResetConfigMode? mode = SelectedConfigMode;
-        return mode == ResetConfigMode.Direct;
+        return mode == ResetConfigMode.Automatic;
       }
     }
 
@@ -309,7 +308,7 @@ namespace TORLELIX.SLE.ViewModel
         {
           // This checks the mode before the new item is stored, so the reset is cleared only when
           // leaving Direct. It is also cleared when Direct is re-entered as a different item.
-          if (SelectedConfigMode == ResetConfigMode.Direct)
+          if (SelectedConfigMode == ResetConfigMode.Automatic)
           {
             // clear the reset when mode changes away from direct
             SelectedReset = null;
@@ -564,10 +563,10 @@ namespace TORLELIX.SLE.ViewModel
       {
         switch ((ResetConfigMode)configMode)
         {
-          case ResetConfigMode.Direct:
+          case ResetConfigMode.Automatic:
             FunctionBlockVm.Type = 9;
             break;
-          case ResetConfigMode.Confirmed:
+          case ResetConfigMode.Manual:
             FunctionBlockVm.Type = 10;
             break;
         }
@@ -580,10 +579,10 @@ namespace TORLELIX.SLE.ViewModel
       switch (FunctionBlockVm.Type)
       {
         case 9:
-          SelectedConfigMode = ResetConfigMode.Direct;
+          SelectedConfigMode = ResetConfigMode.Automatic;
           break;
         case 10:
-          SelectedConfigMode = ResetConfigMode.Confirmed;
+          SelectedConfigMode = ResetConfigMode.Manual;
           break;
       }
     }
@@ -622,7 +621,7 @@ namespace TORLELIX.SLE.ViewModel
     {
       // This runs after the base constructor has already called UpdateFunctionType without a
       // retrigger mode. Setting the mode here recomputes Type.
-      SelectedRetriggerableMode = OFFDelayRetriggerableMode.NonRetriggerable;
+      SelectedRetriggerableMode = OFFDelayRetriggerableMode.Disabled;
     }
     public override bool RetriggerableTypeVisible
     {
@@ -643,8 +642,8 @@ namespace TORLELIX.SLE.ViewModel
       {
         switch ((ResetConfigMode)reset)
         {
-          case ResetConfigMode.Direct:
-            if (SelectedRetriggerableMode == OFFDelayRetriggerableMode.NonRetriggerable)
+          case ResetConfigMode.Automatic:
+            if (SelectedRetriggerableMode == OFFDelayRetriggerableMode.Disabled)
             {
               FunctionBlockVm.Type = 7;
             }
@@ -654,8 +653,8 @@ namespace TORLELIX.SLE.ViewModel
             }
 
             break;
-          case ResetConfigMode.Confirmed:
-            if (SelectedRetriggerableMode == OFFDelayRetriggerableMode.NonRetriggerable)
+          case ResetConfigMode.Manual:
+            if (SelectedRetriggerableMode == OFFDelayRetriggerableMode.Disabled)
             {
               FunctionBlockVm.Type = 8;
             }
@@ -676,20 +675,20 @@ namespace TORLELIX.SLE.ViewModel
       switch (FunctionBlockVm.Type)
       {
         case 7:
-          SelectedConfigMode = ResetConfigMode.Direct;
-          SelectedRetriggerableMode = OFFDelayRetriggerableMode.NonRetriggerable;
+          SelectedConfigMode = ResetConfigMode.Automatic;
+          SelectedRetriggerableMode = OFFDelayRetriggerableMode.Disabled;
           break;
         case 5:
-          SelectedConfigMode = ResetConfigMode.Direct;
-          SelectedRetriggerableMode = OFFDelayRetriggerableMode.Retriggerable;
+          SelectedConfigMode = ResetConfigMode.Automatic;
+          SelectedRetriggerableMode = OFFDelayRetriggerableMode.Enabled;
           break;
         case 8:
-          SelectedConfigMode = ResetConfigMode.Confirmed;
-          SelectedRetriggerableMode = OFFDelayRetriggerableMode.NonRetriggerable;
+          SelectedConfigMode = ResetConfigMode.Manual;
+          SelectedRetriggerableMode = OFFDelayRetriggerableMode.Disabled;
           break;
         case 6:
-          SelectedConfigMode = ResetConfigMode.Confirmed;
-          SelectedRetriggerableMode = OFFDelayRetriggerableMode.Retriggerable;
+          SelectedConfigMode = ResetConfigMode.Manual;
+          SelectedRetriggerableMode = OFFDelayRetriggerableMode.Enabled;
           break;
       }
     }
@@ -818,10 +817,10 @@ namespace TORLELIX.SLE.ViewModel
         switch ((ResetConfigMode)configMode)
         {
           // Immediate blocks map Direct to Type 1 and Confirmed to Type 2.
-          case ResetConfigMode.Direct:
+          case ResetConfigMode.Automatic:
             FunctionBlockVm.Type = 1;
             break;
-          case ResetConfigMode.Confirmed:
+          case ResetConfigMode.Manual:
             FunctionBlockVm.Type = 2;
             break;
         }
@@ -833,10 +832,10 @@ namespace TORLELIX.SLE.ViewModel
       switch (FunctionBlockVm.Type)
       {
         case 1:
-          SelectedConfigMode = ResetConfigMode.Direct;
+          SelectedConfigMode = ResetConfigMode.Automatic;
           break;
         case 2:
-          SelectedConfigMode = ResetConfigMode.Confirmed;
+          SelectedConfigMode = ResetConfigMode.Manual;
           break;
       }
     }
@@ -856,9 +855,9 @@ namespace TORLELIX.SLE.ViewModel
       : base(parent)
     {      
       // Muting Lamp by default is not configured
-      Param2 = Define.SMF_UNCONFIGURED_INPUT; // type to unconfigured input in bits
-      Param1 = Define.SMF_UNCONFIGURED_INPUT;
-      Param0 = Define.SMF_UNCONFIGURED_INPUT;
+      Param2 = ConstDefines.SOFParam0InvalidValue; // type to unconfigured input in bits
+      Param1 = ConstDefines.SOFParam0InvalidValue;
+      Param0 = ConstDefines.SOFParam0InvalidValue;
 
       var mutingList = MutingFunctionsList;
       if (mutingList.Count > 0)
@@ -872,9 +871,9 @@ namespace TORLELIX.SLE.ViewModel
 
       if (SelectedMuting == null)
       {
-        Param2 = Define.SMF_UNCONFIGURED_INPUT; // type to unconfigured input in bits
-        Param1 = Define.SMF_UNCONFIGURED_INPUT;
-        Param0 = Define.SMF_UNCONFIGURED_INPUT;
+        Param2 = ConstDefines.SOFParam0InvalidValue; // type to unconfigured input in bits
+        Param1 = ConstDefines.SOFParam0InvalidValue;
+        Param0 = ConstDefines.SOFParam0InvalidValue;
         Logger.Debug("The Mute Lamp function is not configured.");
         return;
       }
@@ -898,7 +897,7 @@ namespace TORLELIX.SLE.ViewModel
     {
       // Only Param1 is checked. An unconfigured mute id clears the selection whatever the other
       // params hold.
-      if (Param1 == Define.SMF_UNCONFIGURED_INPUT)
+      if (Param1 == ConstDefines.SOFParam0InvalidValue)
       {
         SelectedMuting = null;
         return;
@@ -906,7 +905,7 @@ namespace TORLELIX.SLE.ViewModel
       byte muteInstanceId = (byte)Param1;
       // Mute blocks are looked up in the SFL_S lane only. A missing block stops loading with an
       // exception instead of leaving a dangling link.
-      var referredVm = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.SFL_S,
+      var referredVm = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.SMF,
                 (byte)muteInstanceId) as MuteFunctionBlockVM;
       if (referredVm == null)
       {
@@ -977,7 +976,7 @@ namespace TORLELIX.SLE.ViewModel
     {
       MutingConfigVm = mutingVm;
       // Param2 starts as unconfigured until an input is assigned.
-      SmfParams.Param2 = Define.SMF_UNCONFIGURED_INPUT;
+      SmfParams.Param2 = ConstDefines.SOFParam0InvalidValue;
     }
 
     /// <summary>
@@ -990,7 +989,7 @@ namespace TORLELIX.SLE.ViewModel
       ListItem<InputsType> toBeRemove = null;
       foreach (var item in InputsTypeList)
       {
-        if (item.EnumItemValue == InputsType.Direct)
+        if (item.EnumItemValue == InputsType.OneOSSD)
         {
           toBeRemove = item;
           break;
@@ -1054,10 +1053,10 @@ namespace TORLELIX.SLE.ViewModel
       {
         switch ((ResetConfigMode)reset)
         {
-          case ResetConfigMode.Direct:
+          case ResetConfigMode.Automatic:
             FunctionBlockVm.Type = 3;
             break;
-          case ResetConfigMode.Confirmed:
+          case ResetConfigMode.Manual:
             FunctionBlockVm.Type = 4;
             break;
         }
@@ -1070,10 +1069,10 @@ namespace TORLELIX.SLE.ViewModel
       switch (FunctionBlockVm.Type)
       {
         case 3:
-          SelectedConfigMode = ResetConfigMode.Direct;
+          SelectedConfigMode = ResetConfigMode.Automatic;
           break;
         case 4:
-          SelectedConfigMode = ResetConfigMode.Confirmed;
+          SelectedConfigMode = ResetConfigMode.Manual;
           break;
       }
     }

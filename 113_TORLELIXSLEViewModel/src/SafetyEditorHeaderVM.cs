@@ -120,7 +120,7 @@ namespace TORLELIX.SLE.ViewModel
         /// </summary>
         private void ExpandAllFunctionBlock()
         {
-            this.SetAllFunctionBlockExpandState(ExpanderMode.Expand);
+            this.SetAllFunctionBlockExpandState(ExpanderMode.ExpandAll);
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace TORLELIX.SLE.ViewModel
         /// </summary>
         private void CollapseAllFunctionBlock()
         {
-            this.SetAllFunctionBlockExpandState(ExpanderMode.Collapse);
+            this.SetAllFunctionBlockExpandState(ExpanderMode.CollapseAll);
         }
 
         /// <summary>

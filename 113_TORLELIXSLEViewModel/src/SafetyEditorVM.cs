@@ -238,7 +238,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             // Switching the device into Configure mode clears every live status shown in the
             // editor.
-            if (eventArgs.CurrentState.CurrentMode == SystemStatusValueConsts.DeviceModes.Configure)
+            if (eventArgs.CurrentState.CurrentMode == SystemStatusValueConsts.DeviceModes.Program)
             {
                 SLEOnlineMonitoring.ClearSafetyEditorState();
                 //Clear all data status
@@ -255,7 +255,7 @@ namespace TORLELIX.SLE.ViewModel
             // Diagnostics are shown only while online and not in Configure mode; in every other
             // case the displayed state is cleared instead of refreshed.
             if ((OnlineSession == null) ||
-                (OnlineSession.IsDeviceInMode(SystemStatusValueConsts.DeviceModes.Configure)) ||
+                (OnlineSession.IsDeviceInMode(SystemStatusValueConsts.DeviceModes.Program)) ||
                 (!OnlineSession.IsOnline))
             {
                 SLEOnlineMonitoring.ClearSafetyEditorState();
@@ -796,8 +796,8 @@ namespace TORLELIX.SLE.ViewModel
 
             // Both expansion slots are always processed; a slot with no plugin terminals writes
             // nothing.
-            SetPluginTerminalIOConfigData(IOSource.ExpansionSlot1);
-            SetPluginTerminalIOConfigData(IOSource.ExpansionSlot2);
+            SetPluginTerminalIOConfigData(IOSource.Plugin_1);
+            SetPluginTerminalIOConfigData(IOSource.Plugin_2);
         }
 
         /// <summary>
@@ -808,13 +808,13 @@ namespace TORLELIX.SLE.ViewModel
         {
             PluginSlotIndex slotIndex;
 
-            if (source == IOSource.ExpansionSlot1)
+            if (source == IOSource.Plugin_1)
             {
-                slotIndex = PluginSlotIndex.Slot1;
+                slotIndex = PluginSlotIndex.Host;
             }
-            else if (source == IOSource.ExpansionSlot2)
+            else if (source == IOSource.Plugin_2)
             {
-                slotIndex = PluginSlotIndex.Slot2;
+                slotIndex = PluginSlotIndex.Safety;
             }
             else
             {
@@ -878,7 +878,7 @@ namespace TORLELIX.SLE.ViewModel
                 throw new GsrException(GetType().Name, msg);
             }
 
-            if (smfVm.Type == (byte)SMFunctions.FeedbackMonitoring)
+            if (smfVm.Type == (byte)ConstDefines.FeedbackTypeId)
             {
                 SafetyConfigDataModel.ExtraData.SetFeedBackInputInformation(smfVm.GetInputInformation());
             }
@@ -972,7 +972,7 @@ namespace TORLELIX.SLE.ViewModel
                     if (linkedNumber == 0)
                     {
                         // use default invalid value
-                        passThroughData.AddSmfID((byte)SMFIdValue.InvalidEmpty);
+                        passThroughData.AddSmfID((byte)ConstDefines.NonConnectionFlag);
                     }
                     else if (linkedNumber == 1)
                     {
@@ -1140,9 +1140,9 @@ namespace TORLELIX.SLE.ViewModel
 
                 // the UI use 4 for mute lamp pulse testing combine 2 into A and 2 into C
                 if ((uniqueId == 23) &&
-                    (pulseTesting == (byte)PulseTestState.EnabledTestPulseC))
+                    (pulseTesting == (byte)PulseTestingType.ThreeTestSource))
                 {
-                    pulseTesting = (byte)PulseTestState.EnabledBothOneAndTwoCh;
+                    pulseTesting = (byte)(PulseTestingType.OneTestSource | PulseTestingType.ThreeTestSource);
                 }
             }
         }
@@ -1208,7 +1208,7 @@ namespace TORLELIX.SLE.ViewModel
                 throw new GsrException(GetType().Name, "The fbVM is not the type of SMFFunctionBlockVM");
             }
 
-            if (smfVm.Type == (byte)SMFunctions.FeedbackMonitoring)
+            if (smfVm.Type == (byte)ConstDefines.FeedbackTypeId)
             {
                 FunctionBlockTerminalInformation fbti = SafetyConfigDataModel.ExtraData.GetFeedBackInputInformation(smfVm.InstanceID);
                 smfVm.SetInputInformation(fbti);
@@ -1222,7 +1222,7 @@ namespace TORLELIX.SLE.ViewModel
         private void RestoreLLA(ISafetyEditorView editor)
         {
             // real lla function restore
-            for (byte instanceId = 0; instanceId < (byte)FWMatrixValue.LIMIT_MAX_LLA_NUMBER; instanceId++)
+            for (byte instanceId = 0; instanceId < (byte)ConstDefines.LLATargetsCount; instanceId++)
             {
                 LLAParams param = SafetyConfigDataModel.AppConfigPart1.GetLLAParams(instanceId);
                 byte uniqueId = GetLLAUniqueId(instanceId);
@@ -1235,7 +1235,7 @@ namespace TORLELIX.SLE.ViewModel
                     // A pass-through LLA that is driven by a muting SMF block is not recreated as
                     // a regular LLA block; this relies on the SMF lane having been restored
                     // already.
-                    if (type == (int)FunctionBlocks.PASSTHROUGH && IsLLAConnectedWithMute(param))
+                    if (type == (int)ConstDefines.PassThroughTypeId && IsLLAConnectedWithMute(param))
                     {
                         continue;
                     }
@@ -1274,7 +1274,7 @@ namespace TORLELIX.SLE.ViewModel
             // reported as an error rather than as an empty slot.
             if (param == null)
             {
-                string msg = string.Format("{0} is out range of LLA max Instance number:{1}", instanceId, (int)FWMatrixValue.LIMIT_MAX_LLA_NUMBER);
+                string msg = string.Format("{0} is out range of LLA max Instance number:{1}", instanceId, (int)ConstDefines.LLATargetsCount);
                 throw new GsrException(GetType().Name, msg);
             }
 
@@ -1293,7 +1293,7 @@ namespace TORLELIX.SLE.ViewModel
 
             if (param == null)
             {
-                string msg = string.Format("{0} is out range of LLB max Instance number:{1}", instanceId, (int)FWMatrixValue.LIMIT_MAX_LLB_NUMBER);
+                string msg = string.Format("{0} is out range of LLB max Instance number:{1}", instanceId, (int)ConstDefines.LLBTargetsCount);
                 throw new GsrException(GetType().Name, msg);
             }
 
@@ -1327,7 +1327,7 @@ namespace TORLELIX.SLE.ViewModel
                         EditorView.AddPassThroughBlockCtrlInLLALane(instanceId, llaPassThroughVm);
 
                         // InvalidEmpty entries get a block but no connecting line.
-                        if (ptData.SMFIDList[index] != (byte)SMFIdValue.InvalidEmpty)
+                        if (ptData.SMFIDList[index] != (byte)ConstDefines.NonConnectionFlag)
                         {
                             FunctionBlockVM smfFbVM = EditorVM.GetFunctionBlockVm(SafetyFunctionLane.SMF, ptData.SMFIDList[index]);
                             // The connection is always drawn from the SMF block's first output
@@ -1348,9 +1348,9 @@ namespace TORLELIX.SLE.ViewModel
         /// <param name="editor">the main editor view</param>
         private void RestoreLLB(ISafetyEditorView editor)
         {
-            // The loop bound is MaxFunctionNumber.LLB and GetLLBUniqueId throws on a null
+            // The loop bound is ConstDefines.LLBTargetsCount and GetLLBUniqueId throws on a null
             // parameter set, so every id below that bound must have LLB params.
-            for (byte instanceId = 0; instanceId < (byte)MaxFunctionNumber.LLB; instanceId++)
+            for (byte instanceId = 0; instanceId < (byte)ConstDefines.LLBTargetsCount; instanceId++)
             {
                 LLBParams param = SafetyConfigDataModel.AppConfigPart2.GetLLBParams(instanceId);
 
@@ -1602,15 +1602,15 @@ namespace TORLELIX.SLE.ViewModel
                     byte port = 0;
                     switch (item.ConfiguredType)
                     {
-                        case EmbededTerminalType.TestSourceA:
+                        case EmbededTerminalType.TestOutputA:
                             port = p.TestSourceA;
                             break;
 
-                        case EmbededTerminalType.TestSourceB:
+                        case EmbededTerminalType.TestOutputB:
                             port = p.TestSourceB;
                             break;
 
-                        case EmbededTerminalType.TestSourceC:
+                        case EmbededTerminalType.TestOutputC:
                             port = p.TestSourceC;
                             break;
 
@@ -1621,7 +1621,7 @@ namespace TORLELIX.SLE.ViewModel
 
                     // A block uses this terminal when the port it configures resolves to the same
                     // terminal object.
-                    if (item == IOVm.FindTerminalByNumber(IOSource.Embedded, IOPinType.TestSource, port))
+                    if (item == IOVm.FindTerminalByNumber(IOSource.Embedded, IOPinType.Output, port))
                     {
                         fItems.Add(p.VMParent as FunctionBlockVM);
                     }
@@ -1773,7 +1773,7 @@ namespace TORLELIX.SLE.ViewModel
                 // from LLBFunctionBlockVM.
                 int count = FBVMList.Count(e => e is LLBFunctionBlockVM);
                 // Tooltip need
-                if (count == (int)MaxFunctionNumber.LLB)
+                if (count == (int)ConstDefines.LLBTargetsCount)
                 {
                     string errMsg = string.Format("There isn't available function target on Logic Level B lane.");
                     Logger.Error(errMsg);
@@ -2269,7 +2269,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             foreach (TerminalItemVM terminalItemVM in outputVM.TerminalList)
             {
-                if ((terminalItemVM.Type == IOPinType.TestSource) &&
+                if ((terminalItemVM.Type == IOPinType.Output) &&
                     (terminalItemVM.Available == true))
                 {
                     outputVM.SelectedItem = terminalItemVM;
@@ -2309,7 +2309,7 @@ namespace TORLELIX.SLE.ViewModel
         /// <returns></returns>
         public List<FunctionBlockVM> FindAvailableRestartListForLLA(int lfInstanceId)
         {
-            return FindAvailableRestartList(lfInstanceId, (byte)LogicFunction.LLA);
+            return FindAvailableRestartList(lfInstanceId, (byte)ConstDefines.RestartParam3UsedForLLA);
         }
 
         /// <summary>
@@ -2319,7 +2319,7 @@ namespace TORLELIX.SLE.ViewModel
         /// <returns></returns>
         public List<FunctionBlockVM> FindAvailableRestartListForLLB(int lfInstanceId)
         {
-            return FindAvailableRestartList(lfInstanceId, (byte)LogicFunction.LLB);
+            return FindAvailableRestartList(lfInstanceId, (byte)ConstDefines.RestartParam3UsedForLLB);
         }
 
         /// <summary>
@@ -2331,7 +2331,7 @@ namespace TORLELIX.SLE.ViewModel
         private List<FunctionBlockVM> FindAvailableRestartList(int lfInstanceId, byte lfType)
         {
             List<FunctionBlockVM> result = new List<FunctionBlockVM>();
-            var restarts = FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) && (e.Type == (byte)SMFunctions.Restart));
+            var restarts = FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) && (e.Type == (byte)ConstDefines.RestartTypeId));
 
             foreach (var restart in restarts)
             {
@@ -2347,7 +2347,7 @@ namespace TORLELIX.SLE.ViewModel
 
                 // A restart counts as free when Param3 is NoFunction and Param1 is 255; one bound
                 // to this logic function and instance also counts.
-                bool isExistWithNoUsed = (restartPConfig.Param3 == (byte)SMFunctionLogicFunction.NoFunction && restartPConfig.Param1 == 255);
+                bool isExistWithNoUsed = (restartPConfig.Param3 == (byte)ConstDefines.RestartParam3DefaultValue && restartPConfig.Param1 == 255);
                 bool isExist = (restartPConfig.Param1 == (byte)lfInstanceId && restartPConfig.Param3 == lfType);
                 if (isExistWithNoUsed || isExist)
                 {
@@ -2365,7 +2365,7 @@ namespace TORLELIX.SLE.ViewModel
         /// <returns></returns>
         public FunctionBlockVM FindConfiguredRestartForLLA(int instanceId)
         {
-            return FindConfiguredRestart(instanceId, (byte)LogicFunction.LLA);
+            return FindConfiguredRestart(instanceId, (byte)ConstDefines.RestartParam3UsedForLLA);
         }
 
         /// <summary>
@@ -2375,7 +2375,7 @@ namespace TORLELIX.SLE.ViewModel
         /// <returns></returns>
         public FunctionBlockVM FindConfiguredRestartForLLB(int instanceId)
         {
-            return FindConfiguredRestart(instanceId, (byte)LogicFunction.LLB);
+            return FindConfiguredRestart(instanceId, (byte)ConstDefines.RestartParam3UsedForLLB);
         }
 
         /// <summary>
@@ -2386,7 +2386,7 @@ namespace TORLELIX.SLE.ViewModel
         /// <returns></returns>
         private FunctionBlockVM FindConfiguredRestart(int instanceId, byte lfType)
         {
-            var restarts = FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) && (e.Type == (byte)SMFunctions.Restart));
+            var restarts = FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) && (e.Type == (byte)ConstDefines.RestartTypeId));
 
             foreach (var restart in restarts)
             {
@@ -2417,7 +2417,7 @@ namespace TORLELIX.SLE.ViewModel
         public virtual List<FunctionBlockVM> FindAvailableFeedbackList(int sofInstanceId)
         {
             List<FunctionBlockVM> result = new List<FunctionBlockVM>();
-            var feedbacks = FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) && (e.Type == (byte)SMFunctions.FeedbackMonitoring));
+            var feedbacks = FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) && (e.Type == (byte)ConstDefines.FeedbackTypeId));
 
             foreach (var feedback in feedbacks)
             {
@@ -2449,7 +2449,7 @@ namespace TORLELIX.SLE.ViewModel
         public virtual FunctionBlockVM FindConfiguredFeedback(int sofInstanceId)
         {
             FunctionBlockVM result = null;
-            var feedbacks = FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) && (e.Type == (byte)SMFunctions.FeedbackMonitoring));
+            var feedbacks = FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) && (e.Type == (byte)ConstDefines.FeedbackTypeId));
 
             foreach (var feedback in feedbacks)
             {
@@ -2482,7 +2482,7 @@ namespace TORLELIX.SLE.ViewModel
         /// <returns></returns>
         public List<FunctionBlockVM> FindResetList()
         {
-            return FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) && (e.Type == (byte)SMFunctions.Reset)).ToList();
+            return FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) && (e.Type == (byte)ConstDefines.ResetTypeId)).ToList();
         }
 
         /// <summary>
@@ -2493,7 +2493,7 @@ namespace TORLELIX.SLE.ViewModel
         public FunctionBlockVM FindConfiguredReset(int sofInstanceId)
         {
             FunctionBlockVM result = null;
-            var resets = FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) && (e.Type == (byte)SMFunctions.Reset));
+            var resets = FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) && (e.Type == (byte)ConstDefines.ResetTypeId));
 
             foreach (var reset in resets)
             {
@@ -2508,7 +2508,7 @@ namespace TORLELIX.SLE.ViewModel
                 }
 
                 // Reset bindings are decoded from Param1 and Param2 as input A.
-                List<byte> ids = FWMatrixHelper.ConvertLLAParamsToSMFList(paramConfig.Param1, paramConfig.Param2, (byte)LLAInputIndex.A);
+                List<byte> ids = FWMatrixHelper.ConvertLLAParamsToSMFList(paramConfig.Param1, paramConfig.Param2, (byte)ConstDefines.SMFParamNotUsedValue);
 
                 if (ids.Contains((byte)sofInstanceId))
                 {
@@ -2528,8 +2528,8 @@ namespace TORLELIX.SLE.ViewModel
         {
             // Type ranges are inclusive and depend on the enum order of the muting types.
             return FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) &&
-                ((e.Type >= (byte)SMFunctions.MuteLamp && e.Type <= (byte)SMFunctions.MuteAndMode) ||
-                (e.Type >= (byte)SMFunctions.MuteLampAdvanced && e.Type <= (byte)SMFunctions.MuteAndModeAdvanced))).ToList();
+                ((e.Type >= (byte)ConstDefines.TwoMutingStartTypeId && e.Type <= (byte)ConstDefines.TwoMutingEndTypeId) ||
+                (e.Type >= (byte)ConstDefines.FourMutingStartTypeId && e.Type <= (byte)ConstDefines.FourMutingEndTypeId))).ToList();
         }
 
         /// <summary>
@@ -2539,7 +2539,7 @@ namespace TORLELIX.SLE.ViewModel
         public List<FunctionBlockVM> FindOverrideList()
         {
             return FBVMList.Where(e => (e.FunctionLane == SafetyFunctionLane.SMF) &&
-                (e.Type == (byte)SMFunctions.Override || e.Type == (byte)SMFunctions.OverrideWithQualification)).ToList();
+                (e.Type == (byte)ConstDefines.OneChannelOverrideTypeId || e.Type == (byte)ConstDefines.TwoChannelOverrideTypeId)).ToList();
         }
 
         /// <summary>
@@ -2682,7 +2682,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 case SafetyFunctionLane.SMF:
                     // Mute-category SMF blocks get a dedicated view model.
-                    if (data.FBCategory == FunctionBlockCategory.Mute)
+                    if (data.FBCategory == FunctionBlockCategory.Muting)
                     {
                         return new MuteFunctionBlockVM(data, instanceId, this);
                     }
@@ -2697,7 +2697,7 @@ namespace TORLELIX.SLE.ViewModel
 
                 case SafetyFunctionLane.LLB:
                     // An LLB pass-through is chosen by function type.
-                    if (data.FunctionType == (byte)LLBFunctions.Passthrough)
+                    if (data.FunctionType == (byte)ConstDefines.PassThroughTypeId)
                     {
                         return new LLBPassThroughVM(instanceId, this);
                     }
@@ -2826,7 +2826,7 @@ namespace TORLELIX.SLE.ViewModel
                 byte uniqueId = extraParams.UniqueId;
                 IFunctionBlock definition = FunctionDefs.GetSMFDefinition(uniqueId);
                 // Unknown unique ids are treated as not mute.
-                return (definition != null && definition.Category == FunctionBlockCategory.Mute);
+                return (definition != null && definition.Category == FunctionBlockCategory.Muting);
             }
             return false;
         }
@@ -2843,7 +2843,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 byte uniqueId = extraParams.UniqueId;
                 IFunctionBlock definition = FunctionDefs.GetSMFDefinition(uniqueId);
-                return (definition != null && definition.Category == FunctionBlockCategory.MMC);
+                return (definition != null && definition.Category == FunctionBlockCategory.ModeSelection);
             }
             return false;
         }

@@ -78,28 +78,28 @@ namespace TORLELIX.SLE.ViewModel
         {
             switch (data.FunctionGroup)
             {
-                case SafetyFunctionLane.SMFLane:                    
+                case SafetyFunctionLane.SMF:                    
                     switch (data.FBCategory)
                     {
                         case FunctionBlockCategory.ModeSelection:
                             return new ModeSelectionFunctionBlockVM(data, instanceId, this);
-                        case FunctionBlockCategory.StatusInFunctionBlock:
+                        case FunctionBlockCategory.StatusIn:
                             return new StatusInVM(data, instanceId, this);
-                        case FunctionBlockCategory.MutingFBType:
+                        case FunctionBlockCategory.Muting:
                             return new MuteFunctionBlockVmV10(data, instanceId, this);
-                        case FunctionBlockCategory.StandardInputFBType:
+                        case FunctionBlockCategory.StandardSignal:
                             return new StandardInputFBVmV10(data, instanceId, this);
                         case FunctionBlockCategory.OutputLoop:
                             return new OutputLoopFunctionBlockVM(data, instanceId, this);
-                        case FunctionBlockCategory.LockControlFBType:
+                        case FunctionBlockCategory.LockControl:
                             return new LockControlFunctionBlockVM(data, instanceId, this);
                         default:
                             return new SMFFunctionBlockVmV10(data, instanceId, this);
                     }
-                case SafetyFunctionLane.LLALane:
+                case SafetyFunctionLane.LLA:
                     return new LLAFunctionBlockVmV10(data, instanceId, this);
-                case SafetyFunctionLane.LLBLane:
-                    if (data.FunctionType == (byte)LLBFunctionTypes.PASS_THROUGH)
+                case SafetyFunctionLane.LLB:
+                    if (data.FunctionType == (byte)ConstDefines.PassThroughTypeId)
                     {
                         return new LLBPassThroughVmV10(instanceId, this);
                     }
@@ -190,7 +190,7 @@ namespace TORLELIX.SLE.ViewModel
 
                         if (passThroughConfigData.SMFIDList[index] != NullFunctionId)
                         {
-                            OutputPinVM smfOutputPinVm = this.EditorVM.GetOutputPinVm(SafetyFunctionLane.SMFLane, passThroughConfigData.SMFIDList[index]);
+                            OutputPinVM smfOutputPinVm = this.EditorVM.GetOutputPinVm(SafetyFunctionLane.SMF, passThroughConfigData.SMFIDList[index]);
                             this.EditorVM.DrawConnectionBetweenNeighborLane(llaPassThroughVm.InputPinVMs[0], smfOutputPinVm);
                         }
                     }
@@ -264,7 +264,7 @@ namespace TORLELIX.SLE.ViewModel
         /// </summary>
         private void SetMultiOutputSMFExtraData()
         {
-            foreach (var fb in FBVMList.Where(e => e.FunctionLane == SafetyFunctionLane.SMFLane))
+            foreach (var fb in FBVMList.Where(e => e.FunctionLane == SafetyFunctionLane.SMF))
             {
                 // Only muting blocks carry multi-output details; other SMF blocks are skipped.
                 MuteFunctionBlockVM mutePart1 = fb as MuteFunctionBlockVM;
@@ -341,7 +341,7 @@ namespace TORLELIX.SLE.ViewModel
             itemData.FunctionType = safetyParams.Type;
 
             // add the function block
-            MuteFunctionBlockVM part1 = editor.AddFunctionBlock(SafetyFunctionLane.SMFLane, instanceId, itemData) as MuteFunctionBlockVM;
+            MuteFunctionBlockVM part1 = editor.AddFunctionBlock(SafetyFunctionLane.SMF, instanceId, itemData) as MuteFunctionBlockVM;
 
             if (null == part1)
             {
@@ -364,7 +364,7 @@ namespace TORLELIX.SLE.ViewModel
             List<FunctionBlockVM> availableFeedbackList = new List<FunctionBlockVM>();
 
             List<FunctionBlockVM> feedbackList = FBVMList.Where(e =>
-                    e.FunctionLane == SafetyFunctionLane.SMFLane
+                    e.FunctionLane == SafetyFunctionLane.SMF
                     && (e.Type == FeedbackFunctionId || e.Type == ReadFunctionId)).ToList();           
 
             foreach (FunctionBlockVM feedback in feedbackList)
@@ -398,7 +398,7 @@ namespace TORLELIX.SLE.ViewModel
             FunctionBlockVM selectedFeedback = null;
 
             List<FunctionBlockVM> feedbackList = FBVMList.Where(
-                    e => e.FunctionLane == SafetyFunctionLane.SMFLane
+                    e => e.FunctionLane == SafetyFunctionLane.SMF
                     && (e.Type == FeedbackFunctionId || e.Type == ReadFunctionId)).ToList();
             
             foreach (FunctionBlockVM feedback in feedbackList)
@@ -439,7 +439,7 @@ namespace TORLELIX.SLE.ViewModel
 
             // Lock control blocks register for feedback deletion only after the base restore has
             // created all SMF blocks.
-            List<FunctionBlockVM> smfVmLst = this.FBVMList.FindAll(fb => fb.FunctionLane == SafetyFunctionLane.SMFLane);
+            List<FunctionBlockVM> smfVmLst = this.FBVMList.FindAll(fb => fb.FunctionLane == SafetyFunctionLane.SMF);
             foreach (var smfVm in smfVmLst)
             {
                 if(ConstDefines.IsLockControl(smfVm.Type))

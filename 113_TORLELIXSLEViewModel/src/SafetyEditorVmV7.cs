@@ -107,27 +107,27 @@ namespace TORLELIX.SLE.ViewModel
             switch (data.FunctionGroup)
             {
                 // Safety Monitoring Function (SMF)
-                case SafetyFunctionLane.LaneA:
+                case SafetyFunctionLane.SMF:
                     // Mute
-                    if (data.FBCategory == FunctionBlockCategory.Mute)
+                    if (data.FBCategory == FunctionBlockCategory.Muting)
                     {
                         return new MuteFunctionBlockVmV7(data, instanceId, this);
                     }
                     // standard in																							   
-                    else if (data.FBCategory == FunctionBlockCategory.StandardInput)
+                    else if (data.FBCategory == FunctionBlockCategory.StandardSignal)
                     {
                         return new StandardInputFBVM(data, instanceId, this);
                     }
 
                     return new SMFFunctionBlockVmV7(data, instanceId, this);
                 // Logic Lane A (LLA) 
-                case SafetyFunctionLane.LaneB:
+                case SafetyFunctionLane.LLA:
                     return new LLAFunctionBlockVM(data, instanceId, this);
                 // Safety Output Function (SOF)
-                case SafetyFunctionLane.LaneD:
+                case SafetyFunctionLane.SOF:
                     return new SOFFunctionBlockVmV7(data, instanceId, this);
                 // Logic Lane B (LLB)
-                case SafetyFunctionLane.LaneC:
+                case SafetyFunctionLane.LLB:
                     // Assign blocks in Lane C become pass-through VMs, which take no toolbox data.
                     if (data.FunctionType == AssignFunctionType)
                     {
@@ -156,10 +156,10 @@ namespace TORLELIX.SLE.ViewModel
             // alias in memory only.
             switch (fbVm.FunctionLane)
             {
-                case SafetyFunctionLane.LaneA:
+                case SafetyFunctionLane.SMF:
                     this.SafetyConfigDataModelV7.FBAliasConfig.SetSMFAlias(fbVm.InstanceID, fbVm.Alias);
                     break;
-                case SafetyFunctionLane.LaneD:
+                case SafetyFunctionLane.SOF:
                     this.SafetyConfigDataModelV7.FBAliasConfig.SetSOFAlias(fbVm.InstanceID, fbVm.Alias);
                     break;
             }
@@ -175,10 +175,10 @@ namespace TORLELIX.SLE.ViewModel
             var alias = fbVm.Alias;
             switch (fbVm.FunctionLane)
             {
-                case SafetyFunctionLane.LaneA:
+                case SafetyFunctionLane.SMF:
                     alias = this.SafetyConfigDataModelV7.FBAliasConfig.GetSMFAlias(fbVm.InstanceID);
                     break;
-                case SafetyFunctionLane.LaneD:
+                case SafetyFunctionLane.SOF:
                     alias = this.SafetyConfigDataModelV7.FBAliasConfig.GetSOFAlias(fbVm.InstanceID);
                     break;
             }

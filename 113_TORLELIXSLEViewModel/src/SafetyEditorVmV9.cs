@@ -30,26 +30,26 @@ namespace TORLELIX.SLE.ViewModel
         {
             switch (data.FunctionGroup)
             {
-                case SafetyFunctionLane.SMFLane:
+                case SafetyFunctionLane.SMF:
                     switch (data.FBCategory)
                     {
-                        case FunctionBlockCategory.MutingFBType:
+                        case FunctionBlockCategory.Muting:
                             return new MuteFunctionBlockVmV7(data, instanceId, this);
-                        case FunctionBlockCategory.StandardInputFBType:
+                        case FunctionBlockCategory.StandardSignal:
                             return new StandardInputFBVM(data, instanceId, this);
                         case FunctionBlockCategory.OutputLoop:
                             return new OutputLoopFunctionBlockVM(data, instanceId, this);
                         default:
                             return new SMFFunctionBlockVmV7(data, instanceId, this);
                     }
-                case SafetyFunctionLane.LLALane:
+                case SafetyFunctionLane.LLA:
                     return new LLAFunctionBlockVmV9(data, instanceId, this);
-                case SafetyFunctionLane.SOFLane:
+                case SafetyFunctionLane.SOF:
                     return new SOFFunctionBlockVmV7(data, instanceId, this);
-                case SafetyFunctionLane.LLBLane:
+                case SafetyFunctionLane.LLB:
                     // A pass-through is chosen by function type before the lane default, so LLB
                     // pass-through blocks never become ordinary LLB blocks.
-                    if (data.FunctionType == (byte)LLBFunctionTypes.PASS_THROUGH)
+                    if (data.FunctionType == (byte)ConstDefines.PassThroughTypeId)
                     {
                         return new LLBPassThroughVmV9(instanceId, this);
                     }

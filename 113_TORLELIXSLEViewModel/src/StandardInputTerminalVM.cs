@@ -24,7 +24,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             // Physical and plug-in terminals matching the filter come first; all remaining
             // terminals are then appended after them.
-            SMFInputTerminalType filterValue = SMFInputTerminalType.PhysicalTerminalsAvailable | SMFInputTerminalType.PlugInTerminalsAvailable;
+            SMFInputTerminalType filterValue = (SMFInputTerminalType.NC | SMFInputTerminalType.NO | SMFInputTerminalType.SingleWireSafety) | (SMFInputTerminalType.Plugin1 | SMFInputTerminalType.Plugin2);
             ListCollectionView list = TerminalList.RefreshListByFilter(filterValue);
             foreach (var terminalItemVm in TerminalList)
             {

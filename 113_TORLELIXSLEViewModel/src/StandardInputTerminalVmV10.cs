@@ -39,7 +39,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             // Read feedback terminals come first; the remaining terminals are appended once each
             // in their original order.
-            var orderedList = this.TerminalList.RefreshListByFilter(SMFInputTerminalType.READ_FEEDBACK);
+            var orderedList = this.TerminalList.RefreshListByFilter(SMFInputTerminalType.NC);
 
             foreach (var vm in this.TerminalList)
             {

@@ -115,7 +115,7 @@ namespace TORLELIX.SLE.ViewModel
             get
             {
                 // Multi-purpose terminals share a single caption regardless of source.
-                if (Type == IOPinType.MultiplePurpose)
+                if (Type == IOPinType.Multi_Functional)
                     return SafetyLogicEditorVMRes.MultiPurposeIOGroupCaption;
 
                 string category = String.Empty;
@@ -140,18 +140,18 @@ namespace TORLELIX.SLE.ViewModel
                         break;
 
                     // Plug-in 1
-                    case IOSource.PluginSLOT1:
+                    case IOSource.Plugin_1:
                         // Caption includes the slot's catalog number; a missing plug-in module or
                         // plug-in configuration throws here.
-                        category = String.Format(SafetyLogicEditorVMRes.PlugInIOGroupCaption, 1, ioType, GSRActivePluginConfig.GetModule(EcModuleID.SLOT1).Identity.CatalogNumber);
+                        category = String.Format(SafetyLogicEditorVMRes.PlugInIOGroupCaption, 1, ioType, GSRActivePluginConfig.GetModule((int)PluginSlotIndex.Host).Identity.CatalogNumber);
                         break;
                     // Plug-in 2
-                    case IOSource.PluginSLOT2:
-                        category = String.Format(SafetyLogicEditorVMRes.PlugInIOGroupCaption, 2, ioType, GSRActivePluginConfig.GetModule(EcModuleID.SLOT2).Identity.CatalogNumber);
+                    case IOSource.Plugin_2:
+                        category = String.Format(SafetyLogicEditorVMRes.PlugInIOGroupCaption, 2, ioType, GSRActivePluginConfig.GetModule((int)PluginSlotIndex.Safety).Identity.CatalogNumber);
                         break;
 
                     case IOSource.Modbus:
-                        IModule plugIn1 = GSRActivePluginConfig.GetModule(EcModuleID.SLOT1);
+                        IModule plugIn1 = GSRActivePluginConfig.GetModule((int)PluginSlotIndex.Host);
                         // With Ethernet support and an Ethernet module in slot 1, Modbus terminals
                         // are grouped as communications instead.
                         if (FeatureMatrixHelper.IsEthernetFeatureSupported && plugIn1 != null && plugIn1.IsEthernetModule())
@@ -163,10 +163,10 @@ namespace TORLELIX.SLE.ViewModel
                             category = String.Format(SafetyLogicEditorVMRes.ModbusGroupCaption, ioType);
                         }
                         break;
-                    case IOSource.SOF:  // SOF Status
+                    case IOSource.SOFStatus:  // SOF Status
                         category = SafetyLogicEditorVMRes.SOFStatusGroupCaption;
                         break;
-                    case IOSource.SMF: // SMF Status
+                    case IOSource.SMFStatus: // SMF Status
                         category = SafetyLogicEditorVMRes.SMFStatusGroupCaption;
                         break;
                 }
@@ -190,7 +190,7 @@ namespace TORLELIX.SLE.ViewModel
                         // for inputs and outputs.
                         if (Type == IOPinType.Input)
                             text = prefixEmbeddedInput_;
-                        else if (Type == IOPinType.MultiplePurpose)
+                        else if (Type == IOPinType.Multi_Functional)
                             text = prefixMultPurpose_;
                         else if (Type == IOPinType.Output)
                             text = prefixEmbeddedOutput_;
@@ -200,19 +200,19 @@ namespace TORLELIX.SLE.ViewModel
                         text = prefixModbus_;
                         break;
 
-                    case IOSource.PluginSLOT1:
+                    case IOSource.Plugin_1:
                         text = prefixPlugin1_;
                         break;
 
-                    case IOSource.PluginSLOT2:
+                    case IOSource.Plugin_2:
                         text = prefixPlugin2_;
                         break;
 
-                    case IOSource.SOF:
+                    case IOSource.SOFStatus:
                         text = prefixSOFStatus_;
                         break;
 
-                    case IOSource.SMF:
+                    case IOSource.SMFStatus:
                         text = prefixSMFStatus_;
                         break;
                 }

@@ -75,10 +75,10 @@ namespace TORLELIX.SLE.ViewModel
 			switch(moduleId)
 			{
 				case 0:
-					moduleIOType = IOSource.plugIN1;
+					moduleIOType = IOSource.Plugin_1;
 					break;
 				case 1:
-					moduleIOType = IOSource.plugIN2;
+					moduleIOType = IOSource.Plugin_2;
 					break;
 				default:
 					throw new Exception(string.Format("UnSupported Slot Number:{0}", moduleId));

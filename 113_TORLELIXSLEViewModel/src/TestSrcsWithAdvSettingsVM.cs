@@ -101,12 +101,12 @@ namespace TORLELIX.SLE.ViewModel
         /// </summary>
         private void SetTestSourceDefaultColor()
         {
-            TestSourceABackground = StringConstants.TransparentStr;
-            TestSourceAForeground = StringConstants.BlackStr;
-            TestSourceBBackground = StringConstants.TransparentStr;
-            TestSourceBForeground = StringConstants.BlackStr;
-            TestSourceCBackground = StringConstants.TransparentStr;
-            TestSourceCForeground = StringConstants.BlackStr;            
+            TestSourceABackground = EditorStyleConsts.TransparentColor;
+            TestSourceAForeground = EditorStyleConsts.BlackColor;
+            TestSourceBBackground = EditorStyleConsts.TransparentColor;
+            TestSourceBForeground = EditorStyleConsts.BlackColor;
+            TestSourceCBackground = EditorStyleConsts.TransparentColor;
+            TestSourceCForeground = EditorStyleConsts.BlackColor;            
         }
 
         #region Inputs
@@ -184,7 +184,7 @@ namespace TORLELIX.SLE.ViewModel
                 // InputsTypeList's entries, so a list-bound selector will show no match.
                 if (value == null)
                 {
-                    SelectedInputsItem = new ListItem<InputsType>(InputsType.SafeSignalTest);
+                    SelectedInputsItem = new ListItem<InputsType>(InputsType.None);
                 }
                 else
                 {
@@ -329,7 +329,7 @@ namespace TORLELIX.SLE.ViewModel
             // ChangeTestsource; sources that stay visible keep their values.
             switch (selectedPulseTestingType)
             {
-                case PulseTestingType.OneChannel:
+                case PulseTestingType.OneTestSource:
                     TestSourceAVisible = true;
 
                     this.TestSourceB = TestSourceDefaultValue;
@@ -338,7 +338,7 @@ namespace TORLELIX.SLE.ViewModel
                     TestSourceCVisible = false;
                     break;
 
-                case PulseTestingType.TwoChannel:
+                case PulseTestingType.TwoTestSource:
                     TestSourceAVisible = true;
                     TestSourceBVisible = true;
 
@@ -346,7 +346,7 @@ namespace TORLELIX.SLE.ViewModel
                     TestSourceCVisible = false;
                     break;
 
-                case PulseTestingType.MonitorChannel:
+                case PulseTestingType.ThreeTestSource:
                     TestSourceAVisible = true;
                     TestSourceBVisible = true;
                     TestSourceCVisible = true;
@@ -387,9 +387,9 @@ namespace TORLELIX.SLE.ViewModel
 
             switch (type)
             {
-                case EmbededTerminalType.TestSourceA:
-                case EmbededTerminalType.TestSourceB:
-                case EmbededTerminalType.TestSourceC:
+                case EmbededTerminalType.TestOutputA:
+                case EmbededTerminalType.TestOutputB:
+                case EmbededTerminalType.TestOutputC:
                     // A value with no matching embedded input terminal, such as the default zero
                     // if none is numbered that way, is skipped without error.
                     EmbeddedTerminalItemVM oldTerminal = EditorVM.IOVm.FindTerminalByNumber(IOSource.Embedded, IOPinType.Input, oldValue) as EmbeddedTerminalItemVM;
@@ -419,7 +419,7 @@ namespace TORLELIX.SLE.ViewModel
                 {
                     // ChangeTestsource must receive the previous value to release the old
                     // terminal, so the field is written only after it.
-                    ChangeTestsource(testSourceA_, value, EmbededTerminalType.TestSourceA); //!Important has to be before the testSourceA_ = value;
+                    ChangeTestsource(testSourceA_, value, EmbededTerminalType.TestOutputA); //!Important has to be before the testSourceA_ = value;
                     testSourceA_ = value;
                     
                     OnPropertyChangedAndTriggerDirty("TestSourceA");
@@ -434,7 +434,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 if (testSourceB_ != value)
                 {
-                    ChangeTestsource(testSourceB_, value, EmbededTerminalType.TestSourceB); //!Important has to be before the testSourceB_ = value;
+                    ChangeTestsource(testSourceB_, value, EmbededTerminalType.TestOutputB); //!Important has to be before the testSourceB_ = value;
                     testSourceB_ = value;
 
                     OnPropertyChangedAndTriggerDirty("TestSourceB");
@@ -449,7 +449,7 @@ namespace TORLELIX.SLE.ViewModel
             {
                 if (testSourceC_ != value)
                 {                    
-                    ChangeTestsource(testSourceC_, value, EmbededTerminalType.TestSourceC); //!Important has to be before the testSourceC_ = value;
+                    ChangeTestsource(testSourceC_, value, EmbededTerminalType.TestOutputC); //!Important has to be before the testSourceC_ = value;
                     testSourceC_ = value;
 
                     OnPropertyChangedAndTriggerDirty("TestSourceC");
@@ -647,10 +647,10 @@ namespace TORLELIX.SLE.ViewModel
         {
             if (isCrossLoop)
             {
-                return StringConstants.WhiteStr;
+                return EditorStyleConsts.WhiteColor;
             }
 
-            return StringConstants.BlackStr;
+            return EditorStyleConsts.BlackColor;
         }
 
         private string GetTestSourceBackground(bool isCrossLoop)
@@ -661,7 +661,7 @@ namespace TORLELIX.SLE.ViewModel
                 return "#FF3C32";
             }
 
-            return StringConstants.TransparentStr;
+            return EditorStyleConsts.TransparentColor;
         }
         #endregion
 
@@ -897,7 +897,7 @@ namespace TORLELIX.SLE.ViewModel
             if (TestSourceAVisible &&
                 TestSourceA == TestSourceDefaultValue)
             {
-                byte? terminalNumber = FindAvailableTestSourceTerminal(isSafetyMatsFB, EmbededTerminalType.TestSourceA);
+                byte? terminalNumber = FindAvailableTestSourceTerminal(isSafetyMatsFB, EmbededTerminalType.TestOutputA);
                 if (terminalNumber.HasValue)
                 {
                     this.TestSourceA = terminalNumber.Value;
@@ -907,7 +907,7 @@ namespace TORLELIX.SLE.ViewModel
             if (TestSourceBVisible &&
                 TestSourceB == TestSourceDefaultValue)
             {
-                byte? terminalNumber = FindAvailableTestSourceTerminal(isSafetyMatsFB, EmbededTerminalType.TestSourceB);
+                byte? terminalNumber = FindAvailableTestSourceTerminal(isSafetyMatsFB, EmbededTerminalType.TestOutputB);
                 if (terminalNumber.HasValue)
                 {
                     this.TestSourceB = terminalNumber.Value;
@@ -917,7 +917,7 @@ namespace TORLELIX.SLE.ViewModel
             if (TestSourceCVisible &&
                 TestSourceC == TestSourceDefaultValue)
             {
-                byte? terminalNumber = FindAvailableTestSourceTerminal(isSafetyMatsFB, EmbededTerminalType.TestSourceC);
+                byte? terminalNumber = FindAvailableTestSourceTerminal(isSafetyMatsFB, EmbededTerminalType.TestOutputC);
                 if (terminalNumber.HasValue)
                 {
                     this.TestSourceC = terminalNumber.Value;

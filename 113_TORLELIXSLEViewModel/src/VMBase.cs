@@ -53,7 +53,7 @@ namespace TORLELIX.SLE.ViewModel
                 OnlineSession.OnlineOfflineActionTriggered += OnlineSession_OnlineOfflineActionTriggered;
                 // Editing is disabled only while the last online action is CancelOnlineEdit; every
                 // other action allows it.
-                IsEditEnabled = OnlineSession.CurrentOnlineOfflineAction != OnlineOfflineAction.CancelOnlineEdit;
+                IsEditEnabled = OnlineSession.CurrentOnlineOfflineAction != OnlineOfflineAction.Online;
             }
             else
                 IsEditEnabled = true;
@@ -279,7 +279,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             // Mirrors the rule used at construction so existing and newly created items agree on
             // edit permission.
-            IsEditEnabled = actionEventArgs.Action != OnlineOfflineAction.CancelOnlineEdit;
+            IsEditEnabled = actionEventArgs.Action != OnlineOfflineAction.Online;
         }
 
         // __COPY: Doesn't change.

@@ -93,7 +93,7 @@ namespace TORLELIX.SLE.SafetyLogicValidator
                     PinConnectionInformation pinInfo = llbRowdata.GetPinConnectInformation(j);
                     // Only pins whose source is a pass-through function count; every other pin
                     // type is ignored.
-                    if (pinInfo.PinDataType != ConnectedFunctionType.PassThroughFunction)
+                    if (pinInfo.PinDataType != ConnectedFunctionType.LLAPassThrough)
                     {
                         continue;
                     }

@@ -178,7 +178,7 @@ namespace TORLELIX.SLE.SafetyLogicValidator
 
             // Param0 holds the test source selection, and the helper decodes it into the A, B and
             // C flags.
-            ValidationHelper.GetTestSourcesConfiguredStatus(param.Param0, ref isTestSourceA, ref isTestSourceB, ref isTestSourceC);
+            ValidationHelper.GetTestSourcesConfiguredStatus(param.Param0, out isTestSourceA, out isTestSourceB, out isTestSourceC);
 
             int testSourceCount = GetTestSourceCount(instanceID);
 
@@ -207,7 +207,7 @@ namespace TORLELIX.SLE.SafetyLogicValidator
             // A pulse-testing value that is not defined in PulseTestingType throws instead of
             // being treated as no test.
             byte smfTypedef = param.PulseTestingValue;
-            PulseTestingType enumObj = PulseTestingType.NoTest;
+            PulseTestingType enumObj = PulseTestingType.None;
             if (Enum.IsDefined(typeof(PulseTestingType), smfTypedef))
             {
                 enumObj = (PulseTestingType)smfTypedef;
@@ -221,14 +221,14 @@ namespace TORLELIX.SLE.SafetyLogicValidator
 
             switch (enumObj)
             {
-                case PulseTestingType.OneTest:
+                case PulseTestingType.OneTestSource:
                     return 1;
-                case PulseTestingType.TwoTest:
+                case PulseTestingType.TwoTestSource:
                     return 2;
-                case PulseTestingType.ThreeTest:
+                case PulseTestingType.ThreeTestSource:
                     return 3;
                 default:
-                    // NoTest and any other defined value need no test source, so nothing is
+                    // None and any other defined value need no test source, so nothing is
                     // checked.
                     return 0;
             }

@@ -72,6 +72,20 @@ namespace ZalveLia.Acf
         /// <summary>
         /// Indicates that the object (a file) may be opened for editing.
         /// </summary>
-        AvailableForEditing = 0x4000
+        AvailableForEditing = 0x4000,
+        // The three flags below are read by 082's property descriptors (there named AcfStatus and
+        // PrjElementStatus); no file gives their values, so the next free bits are taken.
+        /// <summary>
+        /// Indicates that the object has been disposed.
+        /// </summary>
+        IsDispose = 0x8000,
+        /// <summary>
+        /// Indicates that the object is being modified.
+        /// </summary>
+        InModification = 0x10000,
+        /// <summary>
+        /// Indicates that the object has been compiled.
+        /// </summary>
+        Compiled = 0x20000
     }
 }

@@ -176,7 +176,7 @@ namespace TORLELIX.ExtensionModules
             {
                 // Run mode is only reported while online; an offline device never counts as
                 // running, whatever mode it last held.
-                return IsOnline && (OnlineSession != null) && OnlineSession.IsDeviceInMode(TORLELIX.ModelInterface.Common.SystemStatusValueConsts.DeviceModes.RunMode_Ready);
+                return IsOnline && (OnlineSession != null) && OnlineSession.IsDeviceInMode(TORLELIX.ModelInterface.Common.SystemStatusValueConsts.DeviceModes.Run);
             }
         }
 

@@ -17,7 +17,7 @@ namespace ZalveLia.Acf
     {
         private const int MIN_COUNT = 50;
         private delegate bool AggregatorOwnershipFunction(IAcfElement child);
-        private readonly AcfNotifyCollectionChangeManager _notifyCollectionChangeManager;
+        protected readonly AcfNotifyCollectionChangeManager _notifyCollectionChangeManager;
         protected readonly AcfNotifyChangeManager _notifyChangeManager;
         protected bool isReadOnlyAcfCollection;
         private object _sync;

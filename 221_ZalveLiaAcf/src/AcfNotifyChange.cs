@@ -338,7 +338,7 @@ namespace ZalveLia.Acf
     /// <summary>
     /// The NotifyCollectionChange class is the base class of all collections, which support the notity features.
     /// </summary>
-    public class AcfNotifyCollectionChange : AcfRetentiveEventInvocation, System.Collections.Specialized.INotifyCollectionChanged
+    public class AcfNotifyCollectionChange : AcfRetentiveEventInvocation, System.Collections.Specialized.INotifyCollectionChanged, INotificationSuspendOwner
     {
         #region event handling
 
@@ -360,13 +360,51 @@ namespace ZalveLia.Acf
 
         protected void NotifyCollectionChangedCore(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs args)
         {
-            if (_collectionChangedEventHandler != null)
+            if (_collectionChangedEventHandler != null && !IsNotificationsSuspended())
             {
                 base.InvokeEventHandlerNonRecursive(_collectionChangedEventHandler, sender, args);
             }
         }
 
         #endregion Notify
+
+        #region Notification Suspend Tokens
+
+        [NonSerialized]
+        private List<AcfNotificationSuspendToken> _notificationSuspendTokens;
+
+        /// <summary>
+        /// Creates a token that suspends the collection change notifications until it is disposed
+        /// (as AcfNotifyChange does for property changes).
+        /// </summary>
+        public IDisposable CreateNotificationSuspendToken()
+        {
+            lock (EventSyncRoot)
+            {
+                if (_notificationSuspendTokens == null)
+                {
+                    _notificationSuspendTokens = new List<AcfNotificationSuspendToken>();
+                }
+                AcfNotificationSuspendToken suspendToken = new AcfNotificationSuspendToken(this);
+                _notificationSuspendTokens.Add(suspendToken);
+                return suspendToken;
+            }
+        }
+
+        public void RemoveNotificationSuspendToken(AcfNotificationSuspendToken suspendToken)
+        {
+            lock (EventSyncRoot)
+            {
+                _notificationSuspendTokens.Remove(suspendToken);
+            }
+        }
+
+        private bool IsNotificationsSuspended()
+        {
+            return _notificationSuspendTokens != null && _notificationSuspendTokens.Count > 0;
+        }
+
+        #endregion Notification Suspend Tokens
 
         #region notify interface member traps
 

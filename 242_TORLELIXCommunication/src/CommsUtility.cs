@@ -82,7 +82,7 @@ namespace TORLELIX.Communication
                 // Defaults to Enterprise when no online session manager is registered, so the
                 // Enterprise browser is chosen in that case.
                 bool isEnterprise = true;
-                var manager = BelmemexServicesProvider.Instance.GetServiceProvider(typeof(IOnlineSessionManager))
+                var manager = GsrServicesProvider.Instance.GetServiceProvider(typeof(IOnlineSessionManager))
                         as IOnlineSessionManager;
 
                 if (manager != null)
@@ -166,7 +166,7 @@ namespace TORLELIX.Communication
                     var resp = commBrowser.Browse(MainWindowWrapper.GetMainWindow(), tmpDependencyList);
 
                     // Accuire and divert the focus to the main window. 
-                    SwitchToThisWindow(ShellUtils.MainWindowHandle(), true);
+                    SwitchToThisWindow((IntPtr)ShellUtils.MainWindowHandle(), true);
 
                     if (resp != null)
                     {
@@ -193,7 +193,7 @@ namespace TORLELIX.Communication
         {
             get
             {
-                return BelmemexServicesProvider.Instance.GetServiceProvider(typeof(Dispatcher)) as Dispatcher;
+                return GsrServicesProvider.Instance.GetServiceProvider(typeof(Dispatcher)) as Dispatcher;
             }
         }
         
@@ -208,7 +208,7 @@ namespace TORLELIX.Communication
         {
             get
             {
-                return BelmemexServicesProvider.Instance.GetServiceProvider(typeof(IDeviceProfileManager))
+                return GsrServicesProvider.Instance.GetServiceProvider(typeof(IDeviceProfileManager))
                         as
                         IDeviceProfileManager;
             }

@@ -79,6 +79,69 @@ namespace TORLELIX.Communication
         {
         }
 
+        // No device stands behind the simulator: like UpdateDeviceConfig, these keep the objects
+        // as they were handed in, build no CRC or verification ID (0, the cleared ID), and
+        // download nothing (false, no device took it).
+        public int CheckCompatibility(IConfigObject identityObj)
+        {
+            return 0; // compatible, as 193's CheckIdentityTransaction reads 0
+        }
+
+        public void UpdateVerificationConfig()
+        {
+        }
+
+        public void UpdateProjectCRCAndGuid()
+        {
+        }
+
+        public void SyncSafetyConfigFiles()
+        {
+        }
+
+        public ushort GenerateConfigCRC()
+        {
+            return 0;
+        }
+
+        public ushort GenerateApplicationCode()
+        {
+            return UniqueIDGenerator.GenerateApplicationCode();
+        }
+
+        public void SetVerificationID()
+        {
+        }
+
+        public ushort GetVerificaitonID()
+        {
+            return 0;
+        }
+
+        public void ClearVerificationID()
+        {
+        }
+
+        public bool DownloadSafetyConfig()
+        {
+            return false;
+        }
+
+        public bool DownloadNonSafetyConfig()
+        {
+            return false;
+        }
+
+        public void ProposePortSettingsDownload(out bool goOffline, ref string message)
+        {
+            goOffline = false;
+        }
+
+        public bool DownloadPortSettings(bool ignoreChanges)
+        {
+            return false;
+        }
+
         /// <summary>
         /// Property: IsWorkingConfigDirty
         /// </summary>

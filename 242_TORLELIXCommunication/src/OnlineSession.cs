@@ -17,6 +17,7 @@ using TORLELIX.ServicesProvider;
 using TORLELIX.Utility;
 using TORLELIX.Logger;
 using TORLELIX.Vsx.Globalization;
+using OnlineOfflineAction = TORLELIX.ModelInterface.Comms.OnlineOfflineAction;
 
 #endregion
 
@@ -62,7 +63,7 @@ namespace TORLELIX.Communication
         {
             get
             {
-                return DeviceMetaData.IsFeatureSupported(FeatureMatrix.user_password);
+                return DeviceMetaData.IsFeatureSupported(FeatureMatrix.PasswordProtection);
             }
         }
 
@@ -370,7 +371,7 @@ namespace TORLELIX.Communication
         {
             get
             {
-                return StateMgr == null ? UserAction.None : this.StateMgr.CurrentUserAction;
+                return StateMgr == null ? UserAction.Idle : this.StateMgr.CurrentUserAction;
             }
         }
 
@@ -392,7 +393,7 @@ namespace TORLELIX.Communication
             TORLELIX.CIPProtocols.OnlineAction.IOnlineAction action = null;
             switch (type)
             {
-                case OnlineActions.DOWNLOAD:
+                case OnlineActions.Download:
                     if (obj.IsCIPFile)
                     {
                         action = new CIPFileDownload(session, obj);
@@ -404,7 +405,7 @@ namespace TORLELIX.Communication
                     break;
 
 
-                case OnlineActions.UPLOAD:
+                case OnlineActions.Upload:
                     if (obj.IsCIPFile)
                     {
                         action = new CIPFileUpload(session, obj);
@@ -414,7 +415,7 @@ namespace TORLELIX.Communication
                         action = new CIPUpload(session, obj);
                     }
                     break;
-                case OnlineActions.OPERATION:
+                case OnlineActions.UploadReverted:
                     action = new SafetyFileUpload(session, obj, true);
                     break;
                 default:
@@ -440,8 +441,8 @@ namespace TORLELIX.Communication
                 this.connClient_ = new Client(IdentityString);
                 this.OnlinePath = null;
                 this.IsOnline = false;
-                this.CurrentOnlineOfflineAction = OnlineOfflineAction.GoOffline;
-                this.OnIsOnlineChanged(UserAction.None);
+                this.CurrentOnlineOfflineAction = OnlineOfflineAction.Offline;
+                this.OnIsOnlineChanged(UserAction.Idle);
 
                 this.StateMgr.Reset();
                 this.ResetStatus();
@@ -467,10 +468,10 @@ namespace TORLELIX.Communication
                 this.GoOffline();
             }
 
-            this.CurrentOnlineOfflineAction = OnlineOfflineAction.GoOnline;
+            this.CurrentOnlineOfflineAction = OnlineOfflineAction.Online;
             if (this.OnlineOfflineActionTriggered != null)
             {
-                this.OnlineOfflineActionTriggered(this, new OnlineOfflineActionTriggeredEventArgs(OnlineOfflineAction.GoOnline));
+                this.OnlineOfflineActionTriggered(this, new OnlineOfflineActionTriggeredEventArgs(OnlineOfflineAction.Online));
             }
             
             bool ret = false;
@@ -535,7 +536,7 @@ namespace TORLELIX.Communication
                 if (!this.DataMgr.ActiveDeviceConfiguration.IsCRCMismatch)
                 {
                     // call change event caller when successfully go online
-                    this.OnIsOnlineChanged(UserAction.GoOnline);
+                    this.OnIsOnlineChanged(UserAction.Connect);
                 }
                 return true;
             }
@@ -584,7 +585,7 @@ namespace TORLELIX.Communication
                 IConfigObject onlineObj = dataMgr.CreateCIPObjByKey(CIPDefConsts.CIP_IdentityObj);
                 if (onlineObj != null)
                 {
-                    ExecuteAction(OnlineActions.UPLOAD, onlineObj);
+                    ExecuteAction(OnlineActions.Upload, onlineObj);
                 }
                 if(dataMgr.ActiveDeviceConfiguration.CheckCompatibility(onlineObj) == 0)
                 {
@@ -609,10 +610,10 @@ namespace TORLELIX.Communication
         /// </summary>
         public void GoOffline()
         {
-            this.CurrentOnlineOfflineAction = OnlineOfflineAction.GoOffline;
+            this.CurrentOnlineOfflineAction = OnlineOfflineAction.Offline;
             if (this.OnlineOfflineActionTriggered != null)
             {
-                this.OnlineOfflineActionTriggered(this, new OnlineOfflineActionTriggeredEventArgs(OnlineOfflineAction.GoOffline));
+                this.OnlineOfflineActionTriggered(this, new OnlineOfflineActionTriggeredEventArgs(OnlineOfflineAction.Offline));
             }
 
             // The scanner is stopped only while online; Reset afterwards sets IsOnline false, so
@@ -639,7 +640,7 @@ namespace TORLELIX.Communication
             // so a failed connect does not leave Download marked as the current action.
             if (!this.IsOnline && !this.GoOnlineInternal())
             {
-                CurUserAction = UserAction.None;
+                CurUserAction = UserAction.Idle;
                 return false;
             }
             string message = string.Format(CommsRes.DownloadStarted);
@@ -680,7 +681,7 @@ namespace TORLELIX.Communication
                 this.ShowMessageInOutput(CommsRes.DownloadCompleteSuccessfully, true, true, false);
                 this.OnIsOnlineChanged(UserAction.Download);
             }
-            CurUserAction = UserAction.None;
+            CurUserAction = UserAction.Idle;
             this.ShowMessageInOutput(CommsRes.DownloadEnd, true, true, false);
             return ret;
         }
@@ -819,7 +820,7 @@ namespace TORLELIX.Communication
                 // result, so later objects are not written after a failure.
                 foreach (IConfigObject obj in config)
                 {
-                    int result = ExecuteAction(OnlineActions.DOWNLOAD, obj);
+                    int result = ExecuteAction(OnlineActions.Download, obj);
                     if (result != 0)
                     {
                         Logger.DebugFormat("Download Failed: object key={0}", obj.Key);
@@ -859,7 +860,7 @@ namespace TORLELIX.Communication
                 // their newly uploaded values.
                 foreach (IConfigObject obj in config)
                 {
-                    int result = ExecuteAction(OnlineActions.UPLOAD, obj);
+                    int result = ExecuteAction(OnlineActions.Upload, obj);
                     if (result != 0)
                     {
                         ret = false;
@@ -884,7 +885,7 @@ namespace TORLELIX.Communication
         /// <returns>true only if the download is successful</returns>
         public bool DownloadCIPObject(IConfigObject obj)
         {
-            return (ExecuteAction(OnlineActions.DOWNLOAD, obj) == 0);
+            return (ExecuteAction(OnlineActions.Download, obj) == 0);
         }
 
         /// <summary>
@@ -894,7 +895,7 @@ namespace TORLELIX.Communication
         /// <returns>true only if the upload is successful</returns>
         public bool UploadCIPObject(IConfigObject obj)
         {
-            return (ExecuteAction(OnlineActions.UPLOAD, obj) == 0);
+            return (ExecuteAction(OnlineActions.Upload, obj) == 0);
         }
 
         /// <summary>
@@ -939,7 +940,7 @@ namespace TORLELIX.Communication
         public IConfigObject UploadRevertedCIPObject(string objKey)
         {
             IConfigObject obj = DataMgr.CreateCIPObjByKey(objKey);
-            if (ExecuteAction(OnlineActions.OPERATION, obj) == 0)
+            if (ExecuteAction(OnlineActions.UploadReverted, obj) == 0)
             {
                 return obj;
             }
@@ -954,7 +955,7 @@ namespace TORLELIX.Communication
         public IConfigObject UploadCIPObject(string objKey)
         {
             IConfigObject obj = DataMgr.CreateCIPObjByKey(objKey);
-            if (ExecuteAction(OnlineActions.UPLOAD, obj) == 0)
+            if (ExecuteAction(OnlineActions.Upload, obj) == 0)
             {
                 return obj;
             }
@@ -1149,7 +1150,7 @@ namespace TORLELIX.Communication
             // In configuration mode the diagnostic task is removed and cleared; any other mode
             // keeps or creates one task and adds it again, so the same task object is reused
             // across mode changes.
-            if (curState.CurrentMode == SystemStatusValueConsts.DeviceModes.CONFIGURATION)
+            if (curState.CurrentMode == SystemStatusValueConsts.DeviceModes.Program)
             {
                 if (this.monitorDiagnosticDataTask_ != null)
                 {
@@ -1370,7 +1371,7 @@ namespace TORLELIX.Communication
                     string proposeMsg = string.Empty;
                     // When the port settings change would drop the connection, the user is asked
                     // first; declining clears goOffline and downloads while ignoring changes.
-                    this.DeviceConfig.ProposePortSettingsDownload(ref goOffline, ref proposeMsg);
+                    this.DeviceConfig.ProposePortSettingsDownload(out goOffline, ref proposeMsg);
                     if (goOffline)
                     {
                         MessageBoxButton buttons = MessageBoxButton.YesNo;

@@ -21,7 +21,7 @@ namespace ZalveLia.ObviFen.Aam.Util
         /// Null items and items that resolve to no tagged part are skipped, so the result may be
         /// shorter than the input but is never null.
         /// </summary>
-        public static IEnumerable<IAcfTaggedPart> GetTaggedParts(System.Collections.IEnumerable items)
+        public static IEnumerable<IAcfTaggedPart> GetTaggedParts(this System.Collections.IEnumerable items)
         {
             List<IAcfTaggedPart> taggedParts = new List<IAcfTaggedPart>();
             foreach (object item in items)

@@ -9,7 +9,7 @@ using TORLELIX.ModelInterface.Common;
 using TORLELIX.UIFramework;
 using TORLELIX.Utility;
 using TORLELIX.Vsx.Globalization;
-using TORLELIX.ModelInterface.Authority;
+//AUTHTMP using TORLELIX.ModelInterface.Authority;
 
 
 namespace TORLELIX.DeviceDetailsViewModel

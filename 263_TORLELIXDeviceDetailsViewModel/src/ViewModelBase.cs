@@ -67,7 +67,7 @@ namespace TORLELIX.DeviceDetailsViewModel
                 // Editing stays off only while the session is in the middle of going from offline
                 // to online; every other action, including going back offline, leaves the view
                 // enabled.
-                IsConfigViewEnabled = (OnlineSession.CurrentOnlineOfflineAction != OnlineOfflineAction.OfflineToOnline);
+                IsConfigViewEnabled = (OnlineSession.CurrentOnlineOfflineAction != OnlineOfflineAction.Online);
                 // These two subscriptions are added without a prior removal, so each constructed
                 // instance adds one more; Cleanup is what takes them off again.
                 ModuleMgr.ActiveConfig.ModuleAddedEvent += OnModuleConfigChanged;
@@ -372,7 +372,7 @@ namespace TORLELIX.DeviceDetailsViewModel
         {
             // Matches the constructor rule: editing is switched off only for the offline-to-online
             // action.
-            IsConfigViewEnabled = (actionEventArgs.Action != OnlineOfflineAction.OfflineToOnline);
+            IsConfigViewEnabled = (actionEventArgs.Action != OnlineOfflineAction.Online);
         }
 
         //ReSharper restore UnusedParameter.Local

@@ -59,7 +59,7 @@ namespace TORLELIX.ModuleExtensionFramework
         public static bool CheckEthernetModulePresent()
         {
             // Devices without EthernetIP support return false without querying any online object.
-            if (!DataMgr.ActiveDeviceMetaData.IsFeatureSupported(FeatureMatrix.EthernetIP))
+            if (!DataMgr.ActiveDeviceMetaData.IsFeatureSupported(FeatureMatrix.EthernetFeature))
             {
                 return false;
             }
@@ -72,7 +72,7 @@ namespace TORLELIX.ModuleExtensionFramework
                 // A failed upload counts as not present rather than as an error.
                 if (OnlineSession.UploadCIPObject(ref configObj, CIPDefConsts.CIP_EthernetLinkObj))
                 {
-                    var interfacType = configObj.GetCIPObjectValue<byte>(EthernetLinkObjectFullNames.InterfaceType);
+                    var interfacType = CIPUtil.GetCIPObjectValue<byte>(configObj, EthernetLinkObjectFullNames.InterfaceType);
                     // Only an InterfaceType value of exactly 2 counts as present; every other
                     // value returns false.
                     if (interfacType == 2)

@@ -19,7 +19,7 @@ namespace TORLELIX.SLE.View
             if (parameter is SafetyEditorVM)
             {
                 SafetyEditorVM editorVm = parameter as SafetyEditorVM;
-                item = editorVm.IOVm.FindTerminalByNumber(IOSource.Invalid, IOPinType.InputPin, number);
+                item = editorVm.IOVm.FindTerminalByNumber(IOSource.Embedded, IOPinType.Output, number);
             }
             // Null is returned when the parameter is not a SafetyEditorVM or no terminal matches.
             return item;

@@ -1,5 +1,4 @@
 using TORLELIX.SLE.ViewModel;
-using TORLELIX.SLE.ViewModel.Utilities;
 using System.Windows;
 using System.Windows.Input;
 

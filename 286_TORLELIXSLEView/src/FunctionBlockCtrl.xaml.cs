@@ -257,7 +257,7 @@ namespace TORLELIX.SLE.View
                 InputPinsList.Add(pinCtrl);
 
                 //only when the FB is in MR SC SUP Lane will it request the pin location coordinate for logic display.
-                if (this.FunctionLane == SafetyFunctionLane.MR_SC_SUP)
+                if (this.FunctionLane == SafetyFunctionLane.LLA)
                 {
                     // The pin was just added, so the anchor points are worked out again for every
                     // pin, once per pin added.
@@ -298,7 +298,7 @@ namespace TORLELIX.SLE.View
                 OutputPinsList.Add(pinCtrl);
 
                 //only when the FB is in MR SC SUP Lane will it request the pin location coordinate for logic display.
-                if (this.FunctionLane == SafetyFunctionLane.MR_SC_SUP)
+                if (this.FunctionLane == SafetyFunctionLane.LLA)
                 {
                     this.UpdateAnchorPoints(this.Editor);
                 }

@@ -91,7 +91,7 @@ namespace TORLELIX.SLE.View
                     fbvm = null;
                 }
 
-                if ((null == fbvm) || ((fbvm.Type != FUNCTION_TYPE.FBT_SAFETY_MONITORING_FLAGS) && (fbvm.Type != FUNCTION_TYPE.FBT_STATUS_OF_SAFETY_FUNCTION)))
+                if ((null == fbvm) || ((fbvm.Type != ConstDefines.SmfSofFaultsPresetStatusInTypeId) && (fbvm.Type != ConstDefines.SofResetRequiredStatusInTypeId)))
                 {
                     return;
                 }
@@ -114,8 +114,8 @@ namespace TORLELIX.SLE.View
             InputTerminalVM inputTerminalVM = vm_ as InputTerminalVM;
             if (null != inputTerminalVM)
             {
-                if (((inputTerminalVM.InputTerminalTypes & InputTerminalTypes.SMFStatusOrSMF) == InputTerminalTypes.SMFStatusOrSMF)
-                || ((inputTerminalVM.InputTerminalTypes & InputTerminalTypes.SOFStatusOrSMF) == InputTerminalTypes.SOFStatusOrSMF))
+                if (((inputTerminalVM.InputTerminalTypes & SMFInputTerminalType.SMFStatus) == SMFInputTerminalType.SMFStatus)
+                || ((inputTerminalVM.InputTerminalTypes & SMFInputTerminalType.SOFStatus) == SMFInputTerminalType.SOFStatus))
                 {
                     formerSelectedItems_ = new List<TerminalItemVM>();
                     SMFFunctionBlockVM smfFbVm = vm_.ConnectedFBVM as SMFFunctionBlockVM;
@@ -142,7 +142,7 @@ namespace TORLELIX.SLE.View
                                 {
                                     // Item numbers are offset by a per-source constant before
                                     // being compared with the block's input terminal numbers.
-                                    byte offset = (terminm.Source == IOSource.SOF) ? StatusInSMFParams.SofInputTerminalOffset : StatusInSMFParams.SmfInputTerminalOffset;
+                                    byte offset = (terminm.Source == IOSource.SOFStatus) ? StatusInSMFParams.SofInputTerminalOffset : StatusInSMFParams.SmfInputTerminalOffset;
 
                                     if ((terminm.Number + offset) == ioinfo.TerminalNumber)
                                     {
@@ -174,8 +174,8 @@ namespace TORLELIX.SLE.View
             InputTerminalVM inputTerminalVM = vm_ as InputTerminalVM;
             if (null != inputTerminalVM)
             {
-                if (((inputTerminalVM.InputTerminalTypes & InputTerminalTypes.SMFStatusOrSMF) == InputTerminalTypes.SMFStatusOrSMF)
-                || ((inputTerminalVM.InputTerminalTypes & InputTerminalTypes.SOFStatusOrSMF) == InputTerminalTypes.SOFStatusOrSMF))
+                if (((inputTerminalVM.InputTerminalTypes & SMFInputTerminalType.SMFStatus) == SMFInputTerminalType.SMFStatus)
+                || ((inputTerminalVM.InputTerminalTypes & SMFInputTerminalType.SOFStatus) == SMFInputTerminalType.SOFStatus))
                 {
                     if (null != formerSelectedItems_)
                     {

@@ -4,7 +4,6 @@ using System.Windows.Data;
 using TORLELIX.Vsx.Globalization;
 using TORLELIX.SLE.Globalization;
 using TORLELIX.SLE.ViewModel;
-using TORLELIX.SLE.ViewModel.ParamsConfigUI;
 
 namespace TORLELIX.SLE.View
 {

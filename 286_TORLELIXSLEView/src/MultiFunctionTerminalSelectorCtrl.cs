@@ -11,7 +11,7 @@ namespace TORLELIX.SLE.View
     {
         private static readonly DependencyProperty SelectorTypeProperty =
             DependencyProperty.Register("SelectorType", typeof (EmbededTerminalType), typeof (MultiFunctionTerminalSelectorCtrl),
-                                        new FrameworkPropertyMetadata(EmbededTerminalType.Default));
+                                        new FrameworkPropertyMetadata(EmbededTerminalType.NotConfigured));
 
         public EmbededTerminalType SelectorType
         {

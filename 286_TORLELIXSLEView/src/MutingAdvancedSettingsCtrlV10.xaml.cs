@@ -2,12 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Media3D;
 using TORLELIX.Logger;
-using TORLELIX.SLE.GlobalizationHandler;
-using TORLELIX.SLE.View.v8;
-using TORLELIX.SLE.View.v9;
 using TORLELIX.SLE.ViewModel;
-using TORLELIX.SLE.ViewModel.v8;
-using TORLELIX.SLE.ViewModel.v9;
 using TORLELIX.ModelInterface;
 
 namespace TORLELIX.SLE.View

@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using TORLELIX.Logger;
-using TORLELIX.SLE.GlobalizationHandler;
-using TORLELIX.SLE.ViewUtility;
-using TORLELIX.ModelInterface.SLS.V9;
-using TORLELIX.SLE.ViewModel.v9;
+using TORLELIX.SLE.ViewModel;
 using TORLELIX.ModelInterface;
 
 namespace TORLELIX.SLE.View

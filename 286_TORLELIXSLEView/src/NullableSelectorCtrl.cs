@@ -7,7 +7,6 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media;
 using TORLELIX.SLE.ViewModel;
-using TORLELIX.SLE.ViewModel.Commands;
 
 namespace TORLELIX.SLE.View
 {

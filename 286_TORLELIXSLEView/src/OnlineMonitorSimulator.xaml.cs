@@ -89,7 +89,7 @@ namespace TORLELIX.SLE.View
           var content = (string)check.Content;
           // A label that does not parse leaves 0 here, and subtracting 1 then wraps to 255.
           byte embeddedId = new byte();
-          ConvertUtil.StringToNumber(content, ref embeddedId);
+          ConvertUtil.StringToNumber(content, out embeddedId);
           bool state = check.IsChecked.Value;
           //The 'FunBlockId' is 1-based while 'SafetyOutputId' is 0-based, so it needs to be subtracted by 1.
           EditorSagMgr.SetFunctionBlockState(lane, (byte)(embeddedId - (byte)1), state);
@@ -110,7 +110,7 @@ namespace TORLELIX.SLE.View
         {
           var content = (string)check.Content;
           byte number = new byte();
-          ConvertUtil.StringToNumber(content, ref number);
+          ConvertUtil.StringToNumber(content, out number);
           bool state = check.IsChecked.Value;
           if (byteValueIsInstanceId)
           {
@@ -181,7 +181,7 @@ namespace TORLELIX.SLE.View
 
         //2. Parse the Embedded Input, SMF, LLA, LLB, SOF state and set them with the online monitor manager.
         ParseWrapPnlAndSetState(EmbededInputStackPanel, EditorSagMgr.SetEmbeddedTerminalState);   
-        SetFunctionsState(SMFStateStackPanel, SafetyFunctionLane.Any);
+        SetFunctionsState(SMFStateStackPanel, SafetyFunctionLane.SMF);
         SetFunctionsState(LLAStateStackPanel, SafetyFunctionLane.LLA);
         SetFunctionsState(LLBStateStackPanel, SafetyFunctionLane.LLB);
         SetFunctionsState(SOFStateStackPanel, SafetyFunctionLane.SOF);

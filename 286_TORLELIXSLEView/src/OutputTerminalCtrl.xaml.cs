@@ -4,10 +4,8 @@ using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using TORLELIX.SLE.ViewModel.Commands;
 using TORLELIX.SLE.ViewModel;
 using TORLELIX.Logger;
-using TORLELIX.SLE.ViewModel.FunctionBlockConfigVM;
 
 namespace TORLELIX.SLE.View
 {

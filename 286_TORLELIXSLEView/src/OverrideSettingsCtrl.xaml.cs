@@ -56,7 +56,7 @@ namespace TORLELIX.SLE.View
             var binding = new Binding();
             binding.Path = new PropertyPath(bindingPathName);
             binding.Mode = BindingMode.TwoWay;
-            binding.Converter = new TORLELIX.SLE.View.Helpers.ByteToTerminalItemConverter();
+            binding.Converter = new TORLELIX.SLE.View.ByteToTerminalItemConverter();
             binding.ConverterParameter = vm_.EditorVM;
             // The converter gets the editor view model as its parameter so it can turn the stored
             // byte into a terminal item and back; vm_ must already be set here, since this line

@@ -1120,7 +1120,7 @@ namespace TORLELIX.SLE.View
             {
                 var data = new ToolboxItemData(GSRActiveDeviceMetaData.CatalogId,
                                                GSRActiveDeviceMetaData.GsrFWRevision,
-                                               FunctionDefs.GetLLBDefinition((byte)ToolBoxItemType.PassThrough));
+                                               FunctionDefs.GetLLBDefinition((byte)ConstDefines.PassThroughTypeId));
 
                 llbPassThroughVm = vm_.CreateFunctionBlockVm(data, functionContainer.InstanceIndex);
 
@@ -1153,12 +1153,12 @@ namespace TORLELIX.SLE.View
             string errorMessage;
             var preCheckMessageType = PreCheckBeforeAddFB(data, out errorMessage);
 
-            if (preCheckMessageType == MessageType.Errors)
+            if (preCheckMessageType == MessageType.Error)
             {
                 CommonMessageBox.Show(errorMessage, MessageBoxButton.OK, MessageBoxImage.Error);
                 return null;
             }
-            else if (preCheckMessageType == MessageType.Alerts)
+            else if (preCheckMessageType == MessageType.Warning)
             {
                 //Give the warning message
                 var resultMsg = CommonMessageBox.Show(errorMessage, MessageBoxButton.YesNo, MessageBoxImage.Exclamation);
@@ -1281,7 +1281,7 @@ namespace TORLELIX.SLE.View
             {
                 errorMsg = string.Format(SafetyLogicEditorViewRes.UnableAddFBDueToLackTargetErrorMessage, data.Category,
                                                    data.FunctionTargetCount);
-                return MessageType.Errors;
+                return MessageType.Error;
             }
 
             //Pop up the error to notice uses if the binding function is not able to be added due to lacking slot.
@@ -1295,7 +1295,7 @@ namespace TORLELIX.SLE.View
                 if (availTarget == null)
                 {
                     errorMsg = string.Format(SafetyLogicEditorViewRes.UnableAddFBDueToLackAssociatedTargetErrorMessage, data.Category, fb.GroupTag);
-                    return MessageType.Errors;
+                    return MessageType.Error;
                 }
             }
 
@@ -1312,12 +1312,12 @@ namespace TORLELIX.SLE.View
                         // InstanceIndex is zero-based, so 1 is added for the one-based number
                         // shown to the user.
                         errorMsg = string.Format(SafetyLogicEditorViewRes.AlertAddFbDueToCoverInvertInfoMessage, prevTarget.SafetyFunctionTag, prevTarget.InstanceIndex + 1);
-                        return MessageType.Alerts;
+                        return MessageType.Warning;
                     }
                 }
 
             }
-            return MessageType.Nothing;
+            return MessageType.None;
         }
 
         private FunctionContainer FindNearestUnusedFunctionTarget(SafetyFunctionLane lane, int instanceID)

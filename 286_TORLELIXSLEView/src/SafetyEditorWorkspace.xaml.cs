@@ -10,9 +10,7 @@ using TORLELIX.SLE.Interfaces;
 using TORLELIX.ServicesProvider;
 using TORLELIX.SLE.ViewModel;
 using TORLELIX.Utility;
-using TORLELIX.Vsx.GlobalizationWrapper;
 using Button = System.Windows.Controls.Button;
-using TORLELIX.SLE.GlobalizationHandler;
 using Point = System.Windows.Point;
 using TORLELIX.ContextHelper;
 

@@ -2,23 +2,17 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using TORLELIX.SLE.View.Resources;
 using TORLELIX.CommonDialog;
 using TORLELIX.Logger;
-using TORLELIX.ModelInterface.Report;
-using TORLELIX.ModelInterface.SLS;
 using TORLELIX.ServicesProvider;
 using TORLELIX.SLE.Interfaces;
 using TORLELIX.SLE.ViewModel;
 using TORLELIX.Utility;
-using TORLELIX.Vsx.GlobalizationWrapper;
 using Button = System.Windows.Controls.Button;
 using ComboBox = System.Windows.Controls.ComboBox;
 using MessageBox = System.Windows.MessageBox;
 using UserControl = System.Windows.Controls.UserControl;
 using System.Windows.Controls.Primitives;
-using TORLELIX.SLE.ViewUtility;
-using TORLELIX.SLE.GlobalizationHandler;
 using TORLELIX.ContextHelper;
 
 namespace TORLELIX.SLE.View

@@ -48,7 +48,7 @@ namespace TORLELIX.SLE.View
             var binding = new Binding();
             binding.Path = new PropertyPath(bindingPathName);
             binding.Mode = BindingMode.TwoWay;
-            binding.Converter = new TORLELIX.SLE.View.Helpers.ByteToTerminalItemConverter();
+            binding.Converter = new TORLELIX.SLE.View.ByteToTerminalItemConverter();
             if (vm_ != null)
             {
                 // When no view model is injected yet, the converter gets no parameter;
@@ -99,7 +99,7 @@ namespace TORLELIX.SLE.View
             {
                 // A test source monitor block gets different terminal availability, so the block
                 // type is passed along as a flag.
-                bool isTS_Monitor= (vm.Type == FunctionBlockType.TEST_SOURCE_MONITOR);
+                bool isTS_Monitor= (vm.Type == TORLELIX.SLE.Interfaces.ConstDefines.SafetyMatsTypeId);
                 var fbvm = this.vm_ as SMFParamsConfigVM;
                 if (fbvm != null)
                 {

@@ -53,7 +53,7 @@ namespace SELDALOR.QuickStart
             this.Content = this.view;
 
             // Hooking up IVsSolutionEvents OnAfterCloseSolution event
-            var solution = Package.GetGlobalService(typeof(IVsSolution)) as IVsSolution;
+            var solution = Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(IVsSolution)) as IVsSolution;
             if (null != solution)
             {
                 // The cookie is kept so the subscription can be identified later; if the solution

@@ -11,6 +11,7 @@ namespace TorlelixPipe.Tests
     /// The pipe server (215) answering the pipe client (098) over a real named pipe in this process,
     /// with the controller stand-in below the driver.
     /// </summary>
+    [Collection("CommConfig")]
     public class PipeServerClientTests
     {
         public PipeServerClientTests()

@@ -1,4 +1,5 @@
 using ZalveLia.Acf.Aam.Util;
+using ZalveLia.Acf.VsxBase.Utility;
 using System.ComponentModel;
 using System.Linq;
 

@@ -1,5 +1,6 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Aam.Util;
+using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
@@ -71,7 +72,7 @@ namespace ZalveLia.ObviFen.ComponentModel.PropertyDescriptors
                     {
                         // An owner being modified, or one not compiled, makes the property
                         // read-only.
-                        if (((owningElements.Status & PrjElementStatus.InModification ) == PrjElementStatus.InModification) || (owningElements.Status & PrjElementStatus.Compiled) != PrjElementStatus.Compiled)
+                        if (((owningElements.Status & AcfElementStatus.InModification ) == AcfElementStatus.InModification) || (owningElements.Status & AcfElementStatus.Compiled) != AcfElementStatus.Compiled)
                             return true;
                     }
 

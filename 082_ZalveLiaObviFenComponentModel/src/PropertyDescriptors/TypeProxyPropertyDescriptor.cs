@@ -4,6 +4,7 @@ namespace ZalveLia.ObviFen.ComponentModel.PropertyDescriptors
     using System.Collections;
     using System.ComponentModel;
     using Acf.Aam.Util;
+    using Acf.VsxBase.Utility;
     using Viewpoints;
 
     /// <summary>

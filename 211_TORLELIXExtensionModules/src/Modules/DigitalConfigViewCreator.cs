@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using TORLELIX.ExtensionModules.Modules.Ethernet;
-using TORLELIX.UIFramework.Core;
 
 namespace TORLELIX.ExtensionModules.Modules
 {

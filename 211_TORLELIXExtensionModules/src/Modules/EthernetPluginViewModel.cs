@@ -15,7 +15,6 @@ using StringExtensions = TORLELIX.Utility.StringExtensions;
 using Guids = TORLELIX.Utility.Guids;
 using StartupConfig = TORLELIX.ModelInterface.Common.StartupConfig;
 using ShellUtils = TORLELIX.Utility.ShellUtils;
-using SettingsProperties = TORLELIX.Utility.SettingsProperties;
 using Res = TORLELIX.Vsx.Globalization.MessageViewRes;
 
 namespace TORLELIX.ExtensionModules.Modules
@@ -154,7 +153,7 @@ namespace TORLELIX.ExtensionModules.Modules
                     if(value)
                         SelectedPortSpeed = PortSpeedWithAutoNego;
                     else
-                        SelectedPortSpeed = (int)TORLELIX.ModelInterface.Common.EthernetPortSpeed.Is10MBits;
+                        SelectedPortSpeed = (int)TORLELIX.ModelInterface.Common.EthernetPortSpeed.Speed_10;
                     OnPropertyChanged("AutoNegoConfig", true);
                     OnPropertyChanged("IsPortSpeedAndModeEnabled", false);
                     OnPropertyChanged("SelectedPortSpeed", false);
@@ -181,7 +180,7 @@ namespace TORLELIX.ExtensionModules.Modules
         }
 
         private List<int> portSpeedValues_;
-        private int selectedPortSpeed_ = (int)TORLELIX.ModelInterface.Common.EthernetPortSpeed.Is10MBits;
+        private int selectedPortSpeed_ = (int)TORLELIX.ModelInterface.Common.EthernetPortSpeed.Speed_10;
         /// <summary>
         /// Gets or sets the selected port speed.
         /// </summary>
@@ -193,13 +192,13 @@ namespace TORLELIX.ExtensionModules.Modules
             get
             {
                 if (AutoNegoConfig)
-                    return (int)TORLELIX.ModelInterface.Common.EthernetPortSpeed.Is10MBits;
+                    return (int)TORLELIX.ModelInterface.Common.EthernetPortSpeed.Speed_10;
 
                 // A stored speed outside the EthernetPortSpeed enum is replaced with 10 Mbit/s in
                 // the offline object itself, so a getter call can change the configuration.
                 if (!Enum.IsDefined(typeof(TORLELIX.ModelInterface.Common.EthernetPortSpeed), EthernetLinkOfflineObj.ForcedInfSpeed))
                 {
-                    EthernetLinkOfflineObj.ForcedInfSpeed = (int)TORLELIX.ModelInterface.Common.EthernetPortSpeed.Is10MBits;
+                    EthernetLinkOfflineObj.ForcedInfSpeed = (int)TORLELIX.ModelInterface.Common.EthernetPortSpeed.Speed_10;
                 }
                 selectedPortSpeed_ = EthernetLinkOfflineObj.ForcedInfSpeed;
                 return selectedPortSpeed_;
@@ -313,7 +312,7 @@ namespace TORLELIX.ExtensionModules.Modules
         {
             get
             {
-                return StartupMode == StartupConfig.Static;
+                return StartupMode == StartupConfig.Store;
             }
         }
 
@@ -404,7 +403,7 @@ namespace TORLELIX.ExtensionModules.Modules
 
         public bool IsPortStateEnableChecked
         {
-            get { return PortStateConfig == TORLELIX.ModelInterface.Common.AdminState.Enable;}
+            get { return PortStateConfig == TORLELIX.ModelInterface.Common.AdminState.Enabled;}
         }
 
         public bool IsViewEnable
@@ -617,13 +616,12 @@ namespace TORLELIX.ExtensionModules.Modules
 
             switch (result)
             {
-                // ResetToOnlineValues sends the offline settings to the device, and KeepOffline
-                // loads the device settings into the offline objects; the code does not follow the
-                // literal meaning of these enum names.
-                case MismatchType.ResetToOnlineValues:
+                // SaveToRelay sends the offline settings to the device, and UpdateFromRelay
+                // loads the device settings into the offline objects.
+                case MismatchType.SaveToRelay:
                     ConfirmDownload();
                     break;
-                case MismatchType.KeepOffline:
+                case MismatchType.UpdateFromRelay:
                     UploadEthernetConfig();
                     break;
                 // Cancelling the dialog leaves both sides unchanged, and the page is not
@@ -807,7 +805,7 @@ namespace TORLELIX.ExtensionModules.Modules
             }
             // Address fields are compared only when the offline mode is Static; under DHCP the
             // device picks the addresses, so differences are expected.
-            if (TCPIPOfflineObj.StartupMode == StartupConfig.Static)
+            if (TCPIPOfflineObj.StartupMode == StartupConfig.Store)
             {
                 if (!StringExtensions.EqualsOrdinal(TCPIPOfflineObj.IPAddress, TCPIPOnlineObj.IPAddress))
                 {
@@ -869,7 +867,7 @@ namespace TORLELIX.ExtensionModules.Modules
             }
             // Speed, duplex and auto-negotiation matter only when the port is enabled, and forced
             // speed and duplex only when auto-negotiation is off.
-            if (EthernetLinkOfflineObj.PortStateConfig == TORLELIX.ModelInterface.Common.AdminState.Enable)
+            if (EthernetLinkOfflineObj.PortStateConfig == TORLELIX.ModelInterface.Common.AdminState.Enabled)
             {
                 if (EthernetLinkOfflineObj.AutoNegoConfig != EthernetLinkOnlineObj.AutoNegoConfig)
                 {

@@ -1,8 +1,5 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.EnvelopeGeneration;
-using ZalveLia.Acf.IECGeneration;
-using ZalveLia.Acf.Plc;
 using ZalveLia.ObviFen.Control.Iec61131;
 
 namespace ZalveLia.ObviFen.Control

@@ -1,12 +1,7 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.DataModel;
 using ZalveLia.Acf.DeviceManagement;
-using ZalveLia.Acf.EnvelopeGeneration;
-using ZalveLia.Acf.IECGeneration;
-using ZalveLia.Acf.Plc;
-using ZalveLia.Acf.ViewpointContainment;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.DeviceManagement;
 using ZalveLia.ObviFen.Globalization;

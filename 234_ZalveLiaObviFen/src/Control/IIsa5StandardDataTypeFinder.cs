@@ -1,13 +1,7 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.DataModel;
-using ZalveLia.Acf.EnvelopeGeneration;
-using ZalveLia.Acf.IECGeneration;
-using ZalveLia.Acf.Plc;
-using ZalveLia.Acf.ViewpointContainment;
 using ZalveLia.ObviFen.Core.Authoring;
-using ZalveLia.ObviFen.DataModel;
 using ZalveLia.ObviFen.Globalization;
 
 namespace ZalveLia.ObviFen.Control

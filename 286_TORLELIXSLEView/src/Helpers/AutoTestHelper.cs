@@ -24,17 +24,17 @@ namespace TORLELIX.SLE.View.Helpers
             string res = string.Empty;
             switch (state)
             {
-                case IOPinState.LowSignalOn:
+                case IOPinState.Default:
                     {
                         res += "S0";
                         break;
                     }
-                case IOPinState.HighSignalOn:
+                case IOPinState.Connected:
                     {
                         res += "S1";
                         break;
                     }
-                case IOPinState.Mute:
+                case IOPinState.Selected:
                     {
                         res += "S2";
                         break;

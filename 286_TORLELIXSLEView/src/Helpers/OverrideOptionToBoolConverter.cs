@@ -21,7 +21,7 @@ namespace TORLELIX.SLE.View.Helpers
             ListItem<OverrideOptions> overrideOption = value as ListItem<OverrideOptions>;
             if (overrideOption != null)
             {
-                return (overrideOption.EnumItemValue == OverrideOptions.Yes);
+                return (overrideOption.EnumItemValue == OverrideOptions.Enabled);
             }
 
             throw new GsrException(this.GetType().Name, "Invalid convert to Override value.");
@@ -33,9 +33,9 @@ namespace TORLELIX.SLE.View.Helpers
             bool isChecked = (bool)value;
 
             if (isChecked)
-                return new ListItem<OverrideOptions>(OverrideOptions.Yes);
+                return new ListItem<OverrideOptions>(OverrideOptions.Enabled);
             else
-                return new ListItem<OverrideOptions>(OverrideOptions.No);
+                return new ListItem<OverrideOptions>(OverrideOptions.Disabled);
         }
         #endregion
     }

@@ -8,7 +8,7 @@ namespace TORLELIX.SLE.View.Helpers
         /// <summary>
         /// Usage: MyWpfWindow window = UIHelper.FindVisualParent&lt;MyWpfWindow&gt;(myWpfWindowInstance);
         /// </summary>
-        public static T FindVisualParent<T>(DependencyObject child) where T : DependencyObject
+        public static T FindVisualParent<T>(this DependencyObject child) where T : DependencyObject
         {
             DependencyObject parentObject = VisualTreeHelper.GetParent(child);
 
@@ -22,7 +22,7 @@ namespace TORLELIX.SLE.View.Helpers
         }
 
         // get T from parent.uiElement
-        public static T FindVisualChild<T>(DependencyObject parent) where T : DependencyObject
+        public static T FindVisualChild<T>(this DependencyObject parent) where T : DependencyObject
         {
             if (parent == null) return null;
 

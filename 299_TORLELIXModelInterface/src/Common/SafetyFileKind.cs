@@ -12,5 +12,7 @@ namespace TORLELIX.ModelInterface.Common
         LEDConfig,
         PlugInConfig,
         VerficationConfig,
+        // No file gives the device's byte for the processor module file; the next free value is taken.
+        ProcessorModule,
     }
 }

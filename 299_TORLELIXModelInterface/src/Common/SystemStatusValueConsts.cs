@@ -33,7 +33,10 @@ namespace TORLELIX.ModelInterface.Common
             /// </summary>
             Unknown,
             Success,
-            Failed
+            Failed,
+            // No file gives the device's bytes for these two; the next free values are taken.
+            TimedOut,
+            Starting
         }
 
         public enum VerfiedStates : byte

@@ -9,14 +9,15 @@ namespace TORLELIX.ModelInterface.Comms
         Skip,
         Stop,
         Restart,
-        // The outcomes and commands that the state manager's transactions report and its
-        // states switch on.
-        Start,
-        Proceed,
-        Success,
-        Fail,
-        Cancel,
-        Offline,
-        Idle,
+        // The state manager's states and transactions name the same four verbs otherwise (262's
+        // machine has Run/Skip/Stop/Restart): going on is Go, a cancel is Stop, a retry (reselect
+        // the device, connect again) is Restart, and Start/Offline are the one verb left, Skip.
+        Proceed = Go,
+        Success = Go,
+        Start = Skip,
+        Offline = Skip,
+        Cancel = Stop,
+        Idle = Stop,
+        Fail = Restart,
     }
 }

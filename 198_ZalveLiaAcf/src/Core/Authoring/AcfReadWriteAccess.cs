@@ -17,6 +17,13 @@ namespace ZalveLia.Acf.Core.Authoring
         /// </summary>
         Read = 0x01,
         Write = 0x02,
-        ReadWrite = Read | Write
+        ReadWrite = Read | Write,
+        /// <summary>
+        /// The same accesses under the names that the variable property lists use (082's
+        /// ReadWriteAccessProvider shows Input as Read, Output as Write, InputOutput as ReadWrite).
+        /// </summary>
+        Input = Read,
+        Output = Write,
+        InputOutput = ReadWrite
     }
 }

@@ -1,5 +1,4 @@
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.ViewpointContainment;
 using ZalveLia.ObviFen.Core.Authoring;
 using System;
 
@@ -8,7 +7,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 	/// <summary>
 	/// Defines a configuration (physical representation of an ZalveLia project).
 	/// </summary>
-	public interface IIsa5Configuration : IAcfConfiguration, IIsa5CollectionItem, IIsa5TypedElementCollectionProvider, IIsa5GuidPart
+	public interface IIsa5Configuration : IAcfConfiguration, ZalveLia.Acf.Control.Network.IAcfDeviceNode, IIsa5CollectionItem, IIsa5TypedElementCollectionProvider, IIsa5GuidPart
 	{
 		/// <summary>
 		/// Target capability flags; only SupportIEC61850 can be set through this contract.

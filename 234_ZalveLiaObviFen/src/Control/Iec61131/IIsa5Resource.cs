@@ -36,7 +36,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
     /// <seealso cref="IIsa5ExportedBindingGroupCollector"/>
     /// <seealso cref="IIsa5BindingVariableErrorCollector"/>
     /// <seealso cref="IIsa5IODeviceInstanceCollectionProvider"/>
-    public interface IIsa5Resource : IAcf61131Resource,
+    public interface IIsa5Resource : IAcf61131Resource, IAcfPouCollectionProvider,
           IIsa5CollectionItem
         , IIsa5ImportedBindingGroupCollector
         , IIsa5ExportedBindingGroupCollector

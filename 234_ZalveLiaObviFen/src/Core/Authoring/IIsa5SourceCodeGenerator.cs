@@ -5,7 +5,6 @@ namespace ZalveLia.ObviFen.Core.Authoring
     using ZalveLia.Acf;
     using ZalveLia.Acf.Core.Authoring;
     using ZalveLia.Acf.Core.DistributedComponents;
-    using ZalveLia.Acf.Core.Workspaces;
 
     /// <summary>
     /// Defines the Isa5SourceCodeGenerator interface.

@@ -1,5 +1,8 @@
 namespace ZalveLia.Acf.Aam.Util
 {
+    using System.Collections.Generic;
+    using System.Linq;
+
     /// <summary>
     /// Searches of the element tree.
     /// </summary>
@@ -19,6 +22,26 @@ namespace ZalveLia.Acf.Aam.Util
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// The items of type T in the element's collections and, recursively, in theirs; each item
+        /// once, the element itself not included.
+        /// </summary>
+        public static IEnumerable<T> GetDistinctDescendentCollectionsItems<T>(this IAcfElement element) where T : IAcfElement
+        {
+            var seen = new HashSet<IAcfElement>();
+            var pending = new Stack<IAcfElement>();
+            pending.Push(element);
+            while (pending.Count > 0)
+            {
+                foreach (IAcfElement item in pending.Pop().GetCollectionsItems<IAcfElement>())
+                {
+                    if (item == null || !seen.Add(item)) continue;
+                    pending.Push(item);
+                    if (item is T) yield return (T)item;
+                }
+            }
         }
     }
 }

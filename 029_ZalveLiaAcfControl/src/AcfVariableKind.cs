@@ -18,6 +18,19 @@ namespace ZalveLia.Acf.Control
         EventInput,
         EventOutput,
         Plug,
-        Socket
+        Socket,
+
+        // The names below are those that the MicroLogix converter (210) reads from its instruction
+        // mapping file and writes into the CCW project XML by name; no file gives their values, so
+        // the next free ones are taken.
+        Input,
+        Output,
+        InOut,
+        InVar,
+        OutVar,
+        Global,
+        DeviceVar,
+        InputWithEnableOut,
+        OutputWithEnableOut
     }
 }

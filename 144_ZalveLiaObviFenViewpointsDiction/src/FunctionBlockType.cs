@@ -141,6 +141,33 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary
             }
         }
 
+        public event EventHandler LanguageContainersInitialized
+        {
+            add { _innerPou.LanguageContainersInitialized += value; }
+            remove { _innerPou.LanguageContainersInitialized -= value; }
+        }
+
+        public event EventHandler LanguageContainersReset
+        {
+            add { _innerPou.LanguageContainersReset += value; }
+            remove { _innerPou.LanguageContainersReset -= value; }
+        }
+
+        public void ResetLanguageContainers()
+        {
+            _innerPou.ResetLanguageContainers();
+        }
+
+        public bool IsLanguageContainersInitialized()
+        {
+            return _innerPou.IsLanguageContainersInitialized();
+        }
+
+        public IAcfCollection<ZalveLia.Acf.Core.Authoring.IAcfGroup> Groups
+        {
+            get { return _innerPou.Groups; }
+        }
+
         /// <inheritdoc />
         public IAcfLanguageContainer CreatePart(AcfLanguageContainerKind param)
         {

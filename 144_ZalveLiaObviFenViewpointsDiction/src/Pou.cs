@@ -117,7 +117,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary {
             throw new NotSupportedException();
         }
 
-        IAcfCollection<IAcfLanguageContainer> IAcfLanguageContainerCollectionProvider.LangageContainers {
+        public IAcfCollection<IAcfLanguageContainer> LangageContainers {
             get {
                 // A new empty collection is returned on every read, so additions are never kept.
                 return new AcfLanguageContainerCollection();
@@ -135,6 +135,29 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary {
         public IAcfLanguageContainer CreatePart(AcfLanguageContainerKind param) {
             // This cast throws if the created part is not a language container.
             return ((IAcfLanguageContainer)_pou.CreatePart(param)).GetViewpoint(AcfViewpoint.DictionaryEditor) as IAcfLanguageContainer;
+        }
+
+        // The language containers are the unit's own: their state and events are the unit's.
+        public event EventHandler LanguageContainersInitialized {
+            add { _pou.LanguageContainersInitialized += value; }
+            remove { _pou.LanguageContainersInitialized -= value; }
+        }
+
+        public event EventHandler LanguageContainersReset {
+            add { _pou.LanguageContainersReset += value; }
+            remove { _pou.LanguageContainersReset -= value; }
+        }
+
+        public void ResetLanguageContainers() {
+            _pou.ResetLanguageContainers();
+        }
+
+        public bool IsLanguageContainersInitialized() {
+            return _pou.IsLanguageContainersInitialized();
+        }
+
+        public IAcfCollection<IAcfGroup> Groups {
+            get { return _pou.Groups; }
         }
 
         protected override string GetCommentCore() {

@@ -190,6 +190,11 @@ namespace  ZalveLia.ObviFen.Viewpoints.Dictionary
             get { return _resource.FullName; }
         }
 
+        public IAcfCollection<IAcfGroup> Groups
+        {
+            get { return _resource.Groups; }
+        }
+
         public IEnumerable GetTypeValues(Type type)
         {
             // Variable kinds are limited to the values allowed for globals; other enums give all

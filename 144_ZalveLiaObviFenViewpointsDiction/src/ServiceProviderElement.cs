@@ -292,6 +292,38 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary
       get { return this as IWbGridOptionsProvider != null; }
     }
 
+    // The remaining grid options of IWbGridOptionsProvider: no file gives them values, so the
+    // dictionary elements ask for nothing beyond the grid's own defaults.
+    public virtual System.Drawing.Color GetGridCellBackgroundColor(WbGridCell gridCell, string columnName, WbGridType gridType)
+    {
+      return System.Drawing.Color.Empty;
+    }
+
+    public virtual object GetGridCellFillerObject(WbGridCell gridCell, string columnName, WbGridType gridType)
+    {
+      return null;
+    }
+
+    public virtual IEnumerable<string> GetGridTypeGroupingFilter(WbGridType gridType)
+    {
+      return Enumerable.Empty<string>();
+    }
+
+    public virtual WbGridSortDirection GetSortDirection(string columnName)
+    {
+      return WbGridSortDirection.None;
+    }
+
+    public virtual WbGridSelectionType GetGridSelectionType()
+    {
+      return WbGridSelectionType.Default;
+    }
+
+    public virtual object GetOptimizationValue(WbGridOptimization optimizationOption)
+    {
+      return null;
+    }
+
     public IEnumerable<IWbGridFilterTree> GetGridTypeFilters(WbGridType gridType)
     {
       ClearGridFilters();

@@ -13,7 +13,6 @@ using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Utilities;
 using ZalveLia.ObviFen.Viewpoints.Dictionary.Collections;
 using ZalveLia.ObviFen.Viewpoints.Dictionary.Customization.Collections;
-using ZalveLia.ObviFen.Viewpoints.Dictionary.Validators;
 using ZalveLia.ObviFen.Globalization;
 
 namespace ZalveLia.ObviFen.Viewpoints.Dictionary

@@ -10,7 +10,7 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.ObviFen.Aam.Util.Converters;
+using static ZalveLia.ObviFen.Aam.Util.Converters;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.ComponentModel.PropertyDescriptors;

@@ -4,15 +4,9 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary
   using ZalveLia.Acf.Control;
   using ZalveLia.Acf.Control.Iec61131;
   using ZalveLia.Acf.Core.Authoring;
-  using ZalveLia.ObviFen.Aam.Common;
   using ZalveLia.ObviFen.Aam.Util;
-  using ZalveLia.ObviFen.Aam.VATextParser;
-  using ZalveLia.ObviFen.Common;
   using ZalveLia.ObviFen.Control;
-  using ZalveLia.ObviFen.Tools;
   using ZalveLia.ObviFen.Viewpoints.Dictionary.Collections;
-  using ZalveLia.ObviFen.Viewpoints.Dictionary.Common;
-  using ZalveLia.ObviFen.Viewpoints.Dictionary.Factories;
   using System;
   using System.Collections.Generic;
   using System.ComponentModel;

@@ -29,7 +29,7 @@ using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.VSHelp;
 using IOleCommandTarget = Microsoft.VisualStudio.OLE.Interop.IOleCommandTarget;
 
-using ZalveLia.Acf.Fieldbus.Monitor;using ZalveLia.Acf.Core.Authoring;using ZalveLia.Acf.Core.Authoring.Vsc;using ZalveLia.Acf.Core.Rights;using ZalveLia.Acf.Core.DistributedComponents;using ZalveLia.Acf.Control;using ZalveLia.Acf.Control.Iec61131;using ZalveLia.Acf.Core.Shell;using ZalveLia.Acf.Options;using System.Xml.Linq;using ZalveLia.Acf.ProjectType;using ZalveLia.Acf.ProjectType.Nodes;using ZalveLia.Acf.ProjectType.ViewModel;using ZalveLia.Acf.ProjectType.TreeNodes;
+using ZalveLia.Acf.Fieldbus.Monitor;using ZalveLia.Acf.Core.Authoring;using ZalveLia.Acf.Core.Authoring.Vsc;using ZalveLia.Acf.Core.Rights;using ZalveLia.Acf.Core.DistributedComponents;using ZalveLia.Acf.Control;using ZalveLia.Acf.Control.Iec61131;using ZalveLia.Acf.Core.Shell;using ZalveLia.Acf.Options;using System.Xml.Linq;using ZalveLia.Acf.ProjectType;using ZalveLia.Acf.ProjectType.Nodes;using ZalveLia.Acf.ProjectType.TreeNodes;
 using ZalveLia.Acf.VsxBase;using ZalveLia.Acf.VsxBase.Project;using ZalveLia.Acf.VsxBase.Utility;using ZalveLia.Acf.VsxBase.Hierarchy;using ZalveLia.Acf.DataImport;using ZalveLia.Acf.DebugEngine;using ZalveLia.Acf.DeviceManagement;using MessageBox = System.Windows.Forms.MessageBox;using Thread = System.Threading.Thread;using ZalveLia.Acf.Aam;using System.Windows;using ZalveLia.Acf.VsxBase.Shell;
 using ZalveLia.Acf.Globalization;
 using OleMenuCommand = Microsoft.VisualStudio.Shell.OleMenuCommand;

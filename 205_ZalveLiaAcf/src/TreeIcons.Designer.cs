@@ -1,4 +1,4 @@
-namespace ZalveLia.Acf {
+namespace ZalveLia.Acf.Ressources {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>

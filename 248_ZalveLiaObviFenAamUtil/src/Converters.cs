@@ -3,7 +3,7 @@ using ZalveLia.Acf.Core.Authoring;
 
 namespace ZalveLia.ObviFen.Aam.Util
 {
-    public static class Converters
+    public static partial class Converters
     {
 
         /// <summary>

@@ -539,7 +539,7 @@ namespace TORLELIX.DeviceDetailsViewModel
                 // Backup additionally needs a verified configuration; otherwise the unverified
                 // warning explains why the command is disabled.
                 if (this.onlineDeviceState_.CurrentVerifiedState ==
-                        SystemStatusValueConsts.VerfiedStates.Verified)
+                        SystemStatusValueConsts.VerfiedStates.verified)
                 {
                     this.BackupCmdEnabled = true;
                     this.UnverifiedWarningVisible = false;

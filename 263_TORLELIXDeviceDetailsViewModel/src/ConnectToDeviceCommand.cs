@@ -90,7 +90,7 @@ namespace TORLELIX.DeviceDetailsViewModel
                     switch (result)
                     {
                         //Downlaod all from Device
-                        case MismatchDlgResult.Device:
+                        case MismatchDlgResult.Download:
                             {
                                 // The verification ID is cleared before the transfer, so a stale
                                 // ID cannot remain attached to the changed configuration.
@@ -100,13 +100,13 @@ namespace TORLELIX.DeviceDetailsViewModel
                             break;
 
                         //Upload all to Device
-                        case MismatchDlgResult.Project:
+                        case MismatchDlgResult.Upload:
                             {
                                 isConnected = deviceConfig.OnlineSession.Upload();
                             }
                             break;
-                        // Any result other than Device or Project falls back to going offline.
-                        case MismatchDlgResult.Abort:
+                        // Any result other than Download or Upload falls back to going offline.
+                        case MismatchDlgResult.Cancel:
                         default:
                             {
                                 deviceConfig.OnlineSession.GoOffline();

@@ -363,7 +363,7 @@ namespace TORLELIX.DeviceDetailsViewModel
                     return;
                 }
 
-                if (this.onlineDeviceState_.CurrentErrorType == SystemStatusValueConsts.ErrorTypes.NotFaulted)
+                if (this.onlineDeviceState_.CurrentErrorType == SystemStatusValueConsts.ErrorTypes.NoError)
                 {
                     SetFaultProperty(Res.DeviceGraphicViewNotFaulted, string.Empty, false);
                     return;
@@ -390,7 +390,7 @@ namespace TORLELIX.DeviceDetailsViewModel
             }
 
             if (this.onlineDeviceState_ != null &&
-                this.onlineDeviceState_.CurrentVerifiedState == SystemStatusValueConsts.VerfiedStates.Verified)
+                this.onlineDeviceState_.CurrentVerifiedState == SystemStatusValueConsts.VerfiedStates.verified)
             {
                 verifyConfiguration_ = WorkingConfig.OnlineSession.UploadCIPObject(CIPDefConsts.CIP_VerifyConfigFileA) as ICIPFile;
                 var appCode = verifyConfiguration_.GetField(VerificationConfigConsts.ApplicationCode);
@@ -426,7 +426,7 @@ namespace TORLELIX.DeviceDetailsViewModel
 
             if (this.onlineDeviceState_ != null)
             {
-                if (this.onlineDeviceState_.CurrentVerifiedState == SystemStatusValueConsts.VerfiedStates.Verified)
+                if (this.onlineDeviceState_.CurrentVerifiedState == SystemStatusValueConsts.VerfiedStates.verified)
                 {
                     IsVerified = VerifyImageStates.Verified;
                     return;

@@ -171,7 +171,7 @@ namespace TORLELIX.DeviceDetailsViewModel
             {
                 if (flag)
                 {
-                    FaultLogContent = GetFormattedFaultLog(FaultLogFormatType.ForDisplay);
+                    FaultLogContent = GetFormattedFaultLog(FaultLogFormatType.Display);
                 }
             }
         }
@@ -184,7 +184,7 @@ namespace TORLELIX.DeviceDetailsViewModel
         {
             // Reads the last uploaded file without uploading again, so export shows the state of
             // the most recent refresh.
-            return GetFormattedFaultLog(FaultLogFormatType.ForExport);
+            return GetFormattedFaultLog(FaultLogFormatType.Export);
         }
 
         /// <summary>
@@ -233,11 +233,11 @@ namespace TORLELIX.DeviceDetailsViewModel
                             byte codeByType = this.GetFaultItemValue(FaultLogLinkObjectFullNames.FaultLogCodeByType, dataBlockIndex, type);
                             byte code = FaultInfoUtil.GetFaultCodeByTypeAndValue(type, codeByType);
 
-                            if (formatType == FaultLogFormatType.ForDisplay)
+                            if (formatType == FaultLogFormatType.Display)
                             {
                                 formatedFaultLogContent.Append(FormatFaultLogForDisplay(index, type, code, isNewFaultIndex));
                             }
-                            else if (formatType == FaultLogFormatType.ForExport)
+                            else if (formatType == FaultLogFormatType.Export)
                             {
                                 formatedFaultLogContent.Append(FormatFaultLogForExport(index, type, code, isNewFaultIndex));
                             }
@@ -251,7 +251,7 @@ namespace TORLELIX.DeviceDetailsViewModel
 
             // Export appends the raw record table after the decoded entries, so the exported text
             // always contains the table even when no fault bits are set.
-            if (formatType == FaultLogFormatType.ForExport)
+            if (formatType == FaultLogFormatType.Export)
             {
                 formatedFaultLogContent.Append(FormatAllFaultLogRecordForExport());
             }

@@ -9,7 +9,6 @@ using TORLELIX.ModelInterface.Common;
 using TORLELIX.UIFramework;
 using TORLELIX.Utility;
 using TORLELIX.Vsx.Globalization;
-//AUTHTMP using TORLELIX.ModelInterface.Authority;
 
 
 namespace TORLELIX.DeviceDetailsViewModel
@@ -807,7 +806,7 @@ namespace TORLELIX.DeviceDetailsViewModel
                 OnlineDeviceState onlineDeviceState = new OnlineDeviceState(config);
                 // Verify is offered only when the device reports NotVerified together with
                 // NoError; any other verified state or any error type turns it off.
-                if ((SystemStatusValueConsts.VerfiedStates.NotVerified == onlineDeviceState.CurrentVerifiedState)
+                if ((SystemStatusValueConsts.VerfiedStates.Unverified == onlineDeviceState.CurrentVerifiedState)
                     && (SystemStatusValueConsts.ErrorTypes.NoError == onlineDeviceState.CurrentErrorType))
                 {
                     IsVerifyEnabled = true;

@@ -189,7 +189,7 @@ namespace TORLELIX.DeviceDetailsViewModel
 			IsDirtyTriggerEnabled = true;
 
 			// Set the inital hot spot selection to be standard.
-			SelectedHotSpot = HotSpotCategory.Standard;
+			SelectedHotSpot = HotSpotCategory.None;
 
 			// Remember  how many slots we have.
 			slotCount_ = metadata.SlotCount;
@@ -321,12 +321,12 @@ namespace TORLELIX.DeviceDetailsViewModel
 				// shows it as disabled. Each CIP object is checked separately, so a missing object
 				// leaves its flag unchanged.
 				AdminState state = (AdminState)CIPUtil.GetCIPObjectValue<byte>(EthernetTask.LinkObj, EthernetLinkObjectFullNames.AdminState);
-				EthernetPortEnabled = (state == AdminState.State_AdminNormalState);
+				EthernetPortEnabled = (state == AdminState.Enabled);
 			}
 			if (EthernetTask.TCPIPObj != null)
 			{
 				AcdStatus acdStatus = (AcdStatus)CIPUtil.GetCIPObjectValue<byte>(EthernetTask.TCPIPObj, TCPIPObjectFullNames.AcdStatus);
-				IsConflicting = (acdStatus == AcdStatus.AcdConflict);
+				IsConflicting = (acdStatus == AcdStatus.Conflict);
 			}
 		}
 

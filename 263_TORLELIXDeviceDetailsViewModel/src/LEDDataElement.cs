@@ -22,21 +22,21 @@ namespace TORLELIX.DeviceDetailsViewModel
 			// The dictionary keys are the byte values of the type constants as decimal strings,
 			// the same strings the filter list offers and TypeFilter stores, so LEDValues can look
 			// up the chosen type directly.
-			dic_.Add(((byte)LEDValueConstants.LEDTypeForNotUsedValue).ToString(), NotUseArray);
-			dic_.Add(((byte)LEDValueConstants.LEDTypeForTerminalValue).ToString(), TerminalArray);
-			dic_.Add(((byte)LEDValueConstants.LEDTypeForSMFValue).ToString(), SMFArray);
-			dic_.Add(((byte)LEDValueConstants.LEDTypeForSOFValue).ToString(), SOFArray);
+			dic_.Add(((byte)LEDValueConstants.eLEDType.NotUsed).ToString(), NotUseArray);
+			dic_.Add(((byte)LEDValueConstants.eLEDType.Terminal).ToString(), TerminalArray);
+			dic_.Add(((byte)LEDValueConstants.eLEDType.SMF).ToString(), SMFArray);
+			dic_.Add(((byte)LEDValueConstants.eLEDType.SOF).ToString(), SOFArray);
 
 			// The filter list order sets the order the type choices appear in: not used, terminal,
 			// SMF, SOF.
 			String s = String.Empty;
-			s = ((byte)LEDValueConstants.LEDTypeForNotUsedValue).ToString();
+			s = ((byte)LEDValueConstants.eLEDType.NotUsed).ToString();
 			filterList_.Add(new DisplayValue(Globalization.LEDDataTypeFilterNotUsedCaption, s));
-			s = ((byte)LEDValueConstants.LEDTypeForTerminalValue).ToString();
+			s = ((byte)LEDValueConstants.eLEDType.Terminal).ToString();
 			filterList_.Add(new DisplayValue(Globalization.LEDDataTypeFilterTerminalCaption, s));
-			s = ((byte)LEDValueConstants.LEDTypeForSMFValue).ToString();
+			s = ((byte)LEDValueConstants.eLEDType.SMF).ToString();
 			filterList_.Add(new DisplayValue(Globalization.LEDDataTypeFilterSMFCaption, s));
-			s = ((byte)LEDValueConstants.LEDTypeForSOFValue).ToString();
+			s = ((byte)LEDValueConstants.eLEDType.SOF).ToString();
 			filterList_.Add(new DisplayValue(Globalization.LEDDataTypeFilterSOFCaption, s));
 		}
 
@@ -52,7 +52,7 @@ namespace TORLELIX.DeviceDetailsViewModel
 			{
 				ObservableCollection<DisplayValue> temp = new ObservableCollection<DisplayValue>();
 				String s;
-				s = ((byte)LEDValueConstants.LEDTypeForNotUsedValue).ToString();
+				s = ((byte)LEDValueConstants.eLEDType.NotUsed).ToString();
 				temp.Add(new DisplayValue(Globalization.LEDDataTypeFilterNotUsedCaption, s));
 
 				return temp;

@@ -294,7 +294,7 @@ namespace TORLELIX.DeviceDetailsViewModel
         private bool IsMemoryModuleSupported()
         {
             if (DataMgr.ActiveDeviceMetaData == null
-                || !DataMgr.ActiveDeviceMetaData.IsFeatureSupported(FeatureMatrix.MemoryModule))
+                || !DataMgr.ActiveDeviceMetaData.IsFeatureSupported(FeatureMatrix.MemoryModuleFeature))
             {
                 return false;
             }

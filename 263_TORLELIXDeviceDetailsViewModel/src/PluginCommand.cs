@@ -174,7 +174,7 @@ namespace TORLELIX.DeviceDetailsViewModel
             if (module != null && ModuleUtil.IsEthernetModule(module))
             {
                 ISafetyEditorVM slEditorVM = this.SLEDataMgr.ActiveEditorViewModel;
-                if (slEditorVM != null && slEditorVM.IsAnyTerminalUsed(IOSource.Communication))
+                if (slEditorVM != null && slEditorVM.IsAnyTerminalUsed(IOSource.Modbus))
                 {
                     return true;
                 }
@@ -197,7 +197,7 @@ namespace TORLELIX.DeviceDetailsViewModel
             int DriverCode = CIPUtil.GetCIPObjectValue<int>(serialPortObj, SerialPortFullNames.ComDriverId);
 
             // This is true when the serial port's driver setting is Modbus RTU.
-            return ((int)ComDriverCode.ModbusRTU == DriverCode);
+            return ((int)SerialPortValueConstants.eDriver.Modbus == DriverCode);
         }
 
         /// <summary>

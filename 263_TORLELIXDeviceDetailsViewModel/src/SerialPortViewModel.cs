@@ -109,7 +109,7 @@ namespace TORLELIX.DeviceDetailsViewModel
             // rather than the attribute.
             if (this.IsOnline && this.IsENETConfiguredOrPresent)
             {
-               return ((byte)SerialPortValueConstants.eComDriver.Shutdown).ToString();
+               return ((byte)SerialPortValueConstants.eDriver.ShutDown).ToString();
             }
  
             ICIPAttribute attrib = this.SerialPortObject.GetInstanceAttribute(SerialPortConstants.ComDriverId);
@@ -138,19 +138,19 @@ namespace TORLELIX.DeviceDetailsViewModel
                // The new value is read back from the attribute rather than taken from the
                // argument, so these checks act on what the attribute actually stored after
                // SetValue.
-               if (attrib.GetValue().Equals(((byte)SerialPortValueConstants.eComDriver.DF1).ToString(), StringComparison.Ordinal))
+               if (attrib.GetValue().Equals(((byte)SerialPortValueConstants.eDriver.CIPSerial).ToString(), StringComparison.Ordinal))
                {
                   // DF1 is forced to no handshake each time the driver changes to it; the user can
                   // change the control line only afterwards.
-                  this.ControlLine = ((byte)SerialPortValueConstants.eControlLine.NO_HANDSHAKE).ToString();
+                  this.ControlLine = ((byte)SerialPortValueConstants.eControlLine.NoHandShake).ToString();
                }
  
-               if (attrib.GetValue().Equals(((byte)SerialPortValueConstants.eComDriver.ModbusRTU).ToString(), StringComparison.Ordinal))
+               if (attrib.GetValue().Equals(((byte)SerialPortValueConstants.eDriver.Modbus).ToString(), StringComparison.Ordinal))
                {
                   // Modbus RTU forces both no handshake and 8 data bits, overwriting whatever the
                   // user had chosen under the previous driver.
-                  this.ControlLine = ((byte)SerialPortValueConstants.eControlLine.NO_HANDSHAKE).ToString();
-                  this.DataBits = ((byte)SerialPortValueConstants.eDataBits.B8).ToString();
+                  this.ControlLine = ((byte)SerialPortValueConstants.eControlLine.NoHandShake).ToString();
+                  this.DataBits = ((byte)SerialPortValueConstants.eDataBits._8Bit).ToString();
                }
             }
          }
@@ -202,17 +202,17 @@ namespace TORLELIX.DeviceDetailsViewModel
  
       public bool IsDF1Driver
       {
-         get { return this.Driver.Equals(((byte)SerialPortValueConstants.eComDriver.DF1).ToString(), StringComparison.Ordinal); }
+         get { return this.Driver.Equals(((byte)SerialPortValueConstants.eDriver.CIPSerial).ToString(), StringComparison.Ordinal); }
       }
  
       public bool IsModbusDriver
       {
-         get { return this.Driver.Equals(((byte)SerialPortValueConstants.eComDriver.ModbusRTU).ToString(), StringComparison.Ordinal); }
+         get { return this.Driver.Equals(((byte)SerialPortValueConstants.eDriver.Modbus).ToString(), StringComparison.Ordinal); }
       }
  
       public bool IsDriverShutDown
       {
-         get { return this.Driver.Equals(((byte)SerialPortValueConstants.eComDriver.Shutdown).ToString(), StringComparison.Ordinal); }
+         get { return this.Driver.Equals(((byte)SerialPortValueConstants.eDriver.ShutDown).ToString(), StringComparison.Ordinal); }
       }
  
       public string ControlLine
@@ -241,7 +241,7 @@ namespace TORLELIX.DeviceDetailsViewModel
       {
          // Plain string inequality on the control line text; no notification for this property is
          // raised by the ControlLine setter.
-         get { return this.ControlLine != ((byte)SerialPortValueConstants.eControlLine.NO_HANDSHAKE).ToString(); }
+         get { return this.ControlLine != ((byte)SerialPortValueConstants.eControlLine.NoHandShake).ToString(); }
       }
  
       public string DataBits
@@ -514,7 +514,7 @@ namespace TORLELIX.DeviceDetailsViewModel
          // which for strings is also ordinal.
          get
          {
-            if (!this.Driver.Equals(((byte)SerialPortValueConstants.eComDriver.ModbusRTU).ToString()))
+            if (!this.Driver.Equals(((byte)SerialPortValueConstants.eDriver.Modbus).ToString()))
             {
                return false;
             }
@@ -573,7 +573,7 @@ namespace TORLELIX.DeviceDetailsViewModel
          get
          {
             // Compares against RS232 with CTS/RTS and is re-notified whenever Media changes.
-            return this.Media.Equals(((byte)ModbusSerialLinkValueConstants.eMedia.RS232_ctsrts).ToString(), StringComparison.Ordinal);
+            return this.Media.Equals(((byte)ModbusSerialLinkValueConstants.eMedia.RS232_RTS_CTS).ToString(), StringComparison.Ordinal);
          }
       }
  
@@ -780,7 +780,7 @@ namespace TORLELIX.DeviceDetailsViewModel
       /// </summary>
       public void UpdateBaudRate()
       {
-         if (this.Driver.Equals(((byte)SerialPortValueConstants.eComDriver.DF1).ToString(), StringComparison.Ordinal))
+         if (this.Driver.Equals(((byte)SerialPortValueConstants.eDriver.CIPSerial).ToString(), StringComparison.Ordinal))
          {
             // Assigned through the BaudRate setter, so the attribute is only written and notified
             // when the text differs.
@@ -810,40 +810,40 @@ namespace TORLELIX.DeviceDetailsViewModel
          str = ConfigViewsRex.SerialPortEStopBits1StopBitRangeValue;
          // The byte casts make each stored value the enum's numeric text, which is the form the
          // attribute getters return for comparison.
-         strValue = ((byte)SerialPortValueConstants.eStopBits._1).ToString();
+         strValue = ((byte)SerialPortValueConstants.eStopBits._1Bit).ToString();
          this.stopBitsList_.Add(new DisplayValue(str, strValue));
  
          str = ConfigViewsRex.SerialPortEStopBitsAsciiRangeValue;
-         strValue = ((byte)SerialPortValueConstants.eStopBits._2).ToString();  
+         strValue = ((byte)SerialPortValueConstants.eStopBits._2Bit).ToString();  
          this.stopBitsList_.Add(new DisplayValue(str, strValue));
  
          ////Initialize driver list
          str = ConfigViewsRex.SerialPortEComDriverModbusRtuRangeValue;
-         strValue = ((byte)SerialPortValueConstants.eComDriver.ModbusRTU).ToString();  
+         strValue = ((byte)SerialPortValueConstants.eDriver.Modbus).ToString();  
          this.driverList_.Add(new DisplayValue(str, strValue));
  
          str = ConfigViewsRex.SerialPortEComDriverShutdownRangeValue;
-         strValue = ((byte)SerialPortValueConstants.eComDriver.Shutdown).ToString();  
+         strValue = ((byte)SerialPortValueConstants.eDriver.ShutDown).ToString();  
          this.driverList_.Add(new DisplayValue(str, strValue));
  
          ////Initialize embedded responses list
          str = ConfigViewsRex.DF1DriverEmbeddedRespAfterOneRangeValue;
          // Embedded-response and error-detection entries cast to int rather than byte; the
          // resulting text is the same for small enum values.
-         strValue = ((int)SerialPortValueConstants.eEmbeddedResponse.AfterOne).ToString();          
+         strValue = ((int)CIPSerialValueConstants.eEmbeddedResponse.AfterOneReceived).ToString();          
          this.embResponseList_.Add(new DisplayValue(str, strValue));
  
          str = ConfigViewsRex.DF1DriverEmbeddedRespUnconditionallyRangeValue;
-         strValue = ((int)SerialPortValueConstants.eEmbeddedResponse.Unconditionally).ToString();             
+         strValue = ((int)CIPSerialValueConstants.eEmbeddedResponse.Unconditionally).ToString();             
          this.embResponseList_.Add(new DisplayValue(str, strValue));
  
          ////Initialize error detection list
          str = ConfigViewsRex.DF1DriverErrorDetBccRangeValue;
-         strValue = ((int)SerialPortValueConstants.eErrorDetection.BCC).ToString();         
+         strValue = ((int)CIPSerialValueConstants.eErrorDetection.BCC).ToString();         
          this.errDetectionList_.Add(new DisplayValue(str, strValue));
  
          str = ConfigViewsRex.DF1DriverErrorDetCrcRangeValue;
-         strValue = ((int)SerialPortValueConstants.eErrorDetection.CRC).ToString();         
+         strValue = ((int)CIPSerialValueConstants.eErrorDetection.CRC).ToString();         
          this.errDetectionList_.Add(new DisplayValue(str, strValue));
  
          //// Initialize Media

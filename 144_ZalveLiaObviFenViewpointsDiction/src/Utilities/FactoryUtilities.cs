@@ -4,7 +4,6 @@ using ZalveLia.Acf.Control;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Viewpoints;
 using ZalveLia.ObviFen.Viewpoints.Dictionary.Collections;
-using ZalveLia.ObviFen.Dfb;
 using System.Collections.Generic;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.ObviFen.Globalization;

@@ -1,7 +1,5 @@
 namespace ZalveLia.ObviFen.Build {
   using ZalveLia.Acf.Aam;
-  using ZalveLia.ObviFen.Aam.Crosser;
-  using ZalveLia.ObviFen.Control.Crosser;
   using ZalveLia.ObviFen.Control.Iec61131;
   using System;
 

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using ZalveLia.ObviFen.Control.Crosser;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Globalization;
 using Microsoft.Build.Utilities;

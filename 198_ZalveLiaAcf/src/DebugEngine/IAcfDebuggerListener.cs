@@ -15,7 +15,11 @@ namespace ZalveLia.Acf.DebugEngine
         /// <summary>
         /// unchecked is needed because 0xf0000000 does not fit in a signed int.
         /// </summary>
-        DBGMODE_EncMask = unchecked((int)0xf0000000)
+        DBGMODE_EncMask = unchecked((int)0xf0000000),
+        // The names 205's package and tree nodes use: not debugging is design mode, halted is break.
+        None = DBGMODE_Design,
+        AcfDBGMODE_Design = DBGMODE_Design,
+        AcfDBGMODE_Halt = DBGMODE_Break
     }
 
     public interface IAcfDebuggerListener

@@ -26,11 +26,11 @@ namespace ZalveLia.Acf.ProjectType
 				Microsoft.VisualStudio.OLE.Interop.OLECMDTEXT pCmdText = (Microsoft.VisualStudio.OLE.Interop.OLECMDTEXT)Marshal.PtrToStructure(pCmdTextInt, typeof(Microsoft.VisualStudio.OLE.Interop.OLECMDTEXT));
 				// NAME is tested before STATUS, so when a caller sets both flags only NAME is
 				// reported.
-				if ((pCmdText.cmdtextf & (uint)Microsoft.VisualStudio.OLE.Interop.tagOLECMDTEXTF.OLECMDTEXTF_NAME) != 0)
+				if ((pCmdText.cmdtextf & (uint)Microsoft.VisualStudio.OLE.Interop.OLECMDTEXTF.OLECMDTEXTF_NAME) != 0)
 				{
 					return OLECMDTEXTF.OLECMDTEXTF_NAME;
 				}
-				else if ((pCmdText.cmdtextf & (uint)Microsoft.VisualStudio.OLE.Interop.tagOLECMDTEXTF.OLECMDTEXTF_STATUS) != 0)
+				else if ((pCmdText.cmdtextf & (uint)Microsoft.VisualStudio.OLE.Interop.OLECMDTEXTF.OLECMDTEXTF_STATUS) != 0)
 				{
 					return OLECMDTEXTF.OLECMDTEXTF_STATUS;
 				}

@@ -13,7 +13,6 @@ namespace ZalveLia.Acf.ProjectType
     using ZalveLia.Acf.VsxBase.Shell;
     using ZalveLia.Acf.VsxBase.Utility;
     using Conc = ZalveLia.Acf.ProjectType.Concrete;
-    using Nodes = ZalveLia.Acf.ProjectType.Nodes;
 
     /// <summary>
     /// Browse object shown in the property grid for the project root node. It requires a manager

@@ -2,7 +2,6 @@ namespace ZalveLia.Acf.ProjectType
 {
     using Concrete;
     using Core.Authoring;
-    using DesignPatterns;
     using DotNet.Util;
     using Microsoft.VisualStudio;
     using Microsoft.VisualStudio.Shell;
@@ -869,7 +868,7 @@ namespace ZalveLia.Acf.ProjectType
             var provider = TreeSingleton.Instance.ServiceProvider;
             if (provider == null)
             {
-                uiShell = AcfPackage.GetGlobalService(typeof(SVsUIShell)) as IVsUIShell;
+                uiShell = ZalveLia.Acf.VsxBase.Shell.AcfPackage.GetGlobalService(typeof(SVsUIShell)) as IVsUIShell;
             }
             else
             {

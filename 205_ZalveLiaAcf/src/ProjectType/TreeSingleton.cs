@@ -8,7 +8,6 @@ namespace ZalveLia.Acf.ProjectType
     using
     Mngr = ZalveLia.Acf.ProjectType.Nodes.AcfProjectManager;
     using ZalveLia.Acf.VsxBase.Hierarchy;
-    using ZalveLia.Acf.VsxBase.Translator;
     using ZalveLia.Acf.VsxBase.Utility;
     using ZalveLia.Acf.VsxBase.Visitor;
     using Conc = ZalveLia.Acf.ProjectType.Concrete;

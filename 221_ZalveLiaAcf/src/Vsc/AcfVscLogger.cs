@@ -70,7 +70,7 @@ namespace ZalveLia.Acf.Vsc
         /// </summary>
         /// <param name="message">The message.</param>
         /// <param name="level">The severity level.</param>
-        public static void Log(string message, LogLevel level)
+        public static void Log(string message, LogLevel level = LogLevel.Info)
         {
             if (LogVsc == null)
             {
@@ -124,6 +124,12 @@ namespace ZalveLia.Acf.Vsc
             /// Error level
             /// </summary>
             Error = 3,
+            // The upper-case names that 205's tree nodes log with; an application trace is debug output.
+            DEBUG = Debug,
+            APP_TRACE = Debug,
+            WARNING = Warning,
+            ERROR = Error,
+            LL_ERROR = Error,
         }
         #endregion
     }

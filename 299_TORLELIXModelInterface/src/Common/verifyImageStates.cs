@@ -7,7 +7,9 @@ namespace TORLELIX.ModelInterface.Common
     {
         Offline,
         Verified,
-        Unverified
+        Unverified,
+        // Online but the device's configuration is not verified (263's device graphic).
+        Partialy
     }
 
     public enum eProcessorType : byte

@@ -190,6 +190,23 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
             }
         }
 
+        /// <summary>Hands one event to every sink that listens to this hierarchy.</summary>
+        protected void RaiseHierarchyEvent(Action<IVsHierarchyEvents> raise)
+        {
+            foreach (IVsHierarchyEvents sink in new List<IVsHierarchyEvents>(_sinks.Values))
+            {
+                raise(sink);
+            }
+        }
+
+        internal void OnInvalidateItems(HierarchyNode node)
+        {
+            foreach (IVsHierarchyEvents sink in new List<IVsHierarchyEvents>(_sinks.Values))
+            {
+                sink.OnInvalidateItems((uint)node.HierarchyId);
+            }
+        }
+
         internal void OnPropertyChanged(HierarchyNode node, PropertyId propId)
         {
             foreach (IVsHierarchyEvents sink in new List<IVsHierarchyEvents>(_sinks.Values))

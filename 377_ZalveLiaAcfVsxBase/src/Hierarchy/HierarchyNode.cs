@@ -140,7 +140,8 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
 
         public bool ExpandByDefault { get; set; }
 
-        public bool IsExpanded { get; set; }
+        /// <summary>Null until the node was expanded or collapsed: then ExpandByDefault decides.</summary>
+        public bool? IsExpanded { get; set; }
 
         /// <summary>Keeps the node closed after its document was opened by a double click.</summary>
         public bool BlockExpandedAfterOpen { get; set; }
@@ -363,7 +364,7 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
                     result = ExpandByDefault;
                     break;
                 case PropertyId.Expanded:
-                    result = IsExpanded;
+                    result = IsExpanded ?? ExpandByDefault;
                     break;
                 case PropertyId.SortPriority:
                     result = SortPriority;

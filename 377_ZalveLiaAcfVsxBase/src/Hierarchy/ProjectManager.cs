@@ -41,6 +41,7 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
         public string FileName
         {
             get { return _fileName; }
+            protected set { _fileName = Path.GetFullPath(value); }
         }
 
         public string ProjectFile

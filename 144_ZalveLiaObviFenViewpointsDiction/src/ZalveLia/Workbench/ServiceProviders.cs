@@ -3,7 +3,6 @@ using ZalveLia.ObviFen.Viewpoints.Dictionary;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.ObviFen.Control;
-using ZalveLia.Workbench.Viewpoints.Dictionary;
 
 namespace ZalveLia.Workbench
 {

@@ -13,6 +13,9 @@ namespace ZalveLia.Acf.Core.Authoring
         /// </summary>
         Active,
         Proposed,
-        AcfElement
+        AcfElement,
+        // The path of the element as the solution shows it (210 makes links relative to the project
+        // from it); no file gives its value, so the next free one is taken.
+        LogicalFileSystem
     }
 }

@@ -12,6 +12,17 @@ namespace ZalveLia.Acf.Core.Rights
         NoAccess  = 0x00,
         ReadOnly  = 0x01,
         ReadWrite = 0x02,
-        AllAccess = 0x03
+        AllAccess = 0x03,
+        // The names below are the ones 205's package and tree nodes ask with: seeing a feature is
+        // read-only access, using (enabling, adding, running it globally) is read-write, as an
+        // unrestricted permission is; no file gives other values.
+        None = NoAccess,
+        BlendProhibition = NoAccess,
+        Visible = ReadOnly,
+        View = ReadOnly,
+        Enabled = ReadWrite,
+        allowed = ReadWrite,
+        Global = ReadWrite,
+        Add = ReadWrite
     }
 }

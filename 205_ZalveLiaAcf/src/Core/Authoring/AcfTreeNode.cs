@@ -28,6 +28,7 @@ using System.ComponentModel.Design;
 using System.Linq;
 using ZalveLia.Acf.Vsc;
 using Microsoft.Build.BuildEngine;
+using Utilities = ZalveLia.Acf.VsxBase.Utility.Utilities;
 using System.Diagnostics.CodeAnalysis;
 
 namespace ZalveLia.Acf.Core.Authoring
@@ -513,7 +514,7 @@ namespace ZalveLia.Acf.Core.Authoring
                                 // the parent re-export skipped.
                                 if (!ProjectOnAfterRename(oldFilePath, newFilePath))
                                 {
-                                    flags = VSRENAMEFILEFLAGS.VSRENAMEFILEFLAGS_DontSupportIncrementalRename | VSRENAMEFILEFLAGS.VSRENAMEFILEFLAGS_MultipleRename;
+                                    flags = VSRENAMEFILEFLAGS.VSRENAMEFILEFLAGS_NoFlags;
                                     AcfVscLogger.Log("AcfTreeNode, OnAfterRenameFile: old=" + oldFilePath + ", new=" + newFilePath + ", flags=" + flags, AcfVscLogger.LogLevel.APP_TRACE);
                                     documentTracker.OnAfterRenameFile(ProjectMgr as IVsProject, oldFilePath, newFilePath, flags);
 
@@ -581,7 +582,7 @@ namespace ZalveLia.Acf.Core.Authoring
             {
                 AcfVscLogger.Log("AcfTreeNode:GetParentInEdition. Node:" + CanonicalName + ", Parent is Project Manager.", AcfVscLogger.LogLevel.DEBUG);
 
-                var flags = tagVSQueryEditFlags.QEF_NoFlags;
+                var flags = tagVSQueryEditFlags.QEF_AllowInMemoryEdits;
                 // when new folders are created, there is no query edit because they don't ever exist in system hierarchy.
                 string pathToProjectFile = ProjectMgr.AcfProject.FullName;
                 // With no VSC parent, the project file itself is checked out, because new folders
@@ -749,7 +750,7 @@ namespace ZalveLia.Acf.Core.Authoring
 		[SuppressMessage("Microsoft.Design","CA1031")]
         internal void CallBuildChild()
         {
-	        foreach (var childBaseType in NodeBaseType.GetChildNodeTypes(Selection.CamProject))
+	        foreach (AcfTreeNodeBaseType childBaseType in NodeBaseType.GetChildNodeTypes(Selection.CamProject))
 	        {
 		        try
 		        {
@@ -774,7 +775,7 @@ namespace ZalveLia.Acf.Core.Authoring
 
         public void RefreshChild()
         {
-			foreach (var childBaseType in NodeBaseType.GetChildNodeTypes(Selection.CamProject))
+			foreach (AcfTreeNodeBaseType childBaseType in NodeBaseType.GetChildNodeTypes(Selection.CamProject))
 	        {
 		        childBaseType.RefreshChild(this);
 	        }
@@ -1077,7 +1078,7 @@ namespace ZalveLia.Acf.Core.Authoring
         {
 	        // Paste is allowed as soon as any child type accepts the envelope. Child types with no
 	        // tree node type are skipped.
-	        foreach (var childBaseType in NodeBaseType.GetChildNodeTypes(Selection.CamProject))
+	        foreach (AcfTreeNodeBaseType childBaseType in NodeBaseType.GetChildNodeTypes(Selection.CamProject))
 	        {
 		        var type = childBaseType.GetTreeNodeType(Selection.CamProject);
 		        if (type != null)
@@ -1112,7 +1113,7 @@ namespace ZalveLia.Acf.Core.Authoring
         {
 	        // Every child type gets the paste, not just the first one that accepted it in
 	        // PasteQuery.
-	        foreach (var childBaseType in NodeBaseType.GetChildNodeTypes(Selection.CamProject))
+	        foreach (AcfTreeNodeBaseType childBaseType in NodeBaseType.GetChildNodeTypes(Selection.CamProject))
 	        {
 		        var type = childBaseType.GetTreeNodeType(Selection.CamProject);
 		        if (type != null)
@@ -1697,7 +1698,7 @@ namespace ZalveLia.Acf.Core.Authoring
         {
             string newDirectory;
             string oldDirectory;
-            var flags = VSRENAMEFILEFLAGS.VSRENAMEFILEFLAGS_DontSupportIncrementalRename | VSRENAMEFILEFLAGS.VSRENAMEFILEFLAGS_MultipleRename;
+            var flags = VSRENAMEFILEFLAGS.VSRENAMEFILEFLAGS_Directory;
 
             // to manage the rename of hierarchyFolders (names of the subitems Hierarchy Folders must also be modified)
             newDirectory = System.IO.Path.GetDirectoryName(newFileDirectory);
@@ -1829,12 +1830,12 @@ namespace ZalveLia.Acf.Core.Authoring
                 // Every removed path is reported with the directory flag, including plain files.
                 var flags = new VSREMOVEFILEFLAGS[filesRemovedList.Count];
                 for (int index = 0; index < flags.Length; index++)
-                    flags[index] = VSREMOVEFILEFLAGS.VSREMOVEFILEFLAGS_IsDirectory;
+                    flags[index] = VSREMOVEFILEFLAGS.VSREMOVEFILEFLAGS_IsDirectoryBased;
                 documentTracker.BeginBatch();
 
                 // This indexes the first removed path, so an empty filesRemovedList throws here
                 // while the batch is still open.
-                AcfVscLogger.Log("AcfProjectManager, OnAfterRemoveFiles: File=" + oldFilesList[0] + ", flags=" + VSREMOVEFILEFLAGS.VSREMOVEFILEFLAGS_IsDirectory, AcfVscLogger.LogLevel.APP_TRACE);
+                AcfVscLogger.Log("AcfProjectManager, OnAfterRemoveFiles: File=" + oldFilesList[0] + ", flags=" + VSREMOVEFILEFLAGS.VSREMOVEFILEFLAGS_IsDirectoryBased, AcfVscLogger.LogLevel.APP_TRACE);
                 hr = documentTracker.OnAfterRemoveFiles(ProjectMgr as IVsProject, filesRemovedList.Count, oldFilesList, flags);
 
                 if (!ErrorHandler.Failed(hr))

@@ -243,7 +243,7 @@ namespace ZalveLia.Acf.Core.Authoring
 			{
 				if (!command.Supported)
 				{
-					return VSConstants.OLECMDERR_E_NOTSUPPORTED;
+					return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
 				}
 			}
 
@@ -286,7 +286,7 @@ namespace ZalveLia.Acf.Core.Authoring
 				{
 					if (!command.Supported)
 					{
-						return VSConstants.OLECMDERR_E_NOTSUPPORTED;
+						return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
 					}
 				}
 			}

@@ -7,7 +7,6 @@ using System.Collections;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using ZalveLia.Acf.Core.Shell.AppCtrl;
 using ZalveLia.Acf.Core.Authoring.Vsc;
 using ZalveLia.Setup;
 using Microsoft.VisualStudio;
@@ -324,7 +323,7 @@ namespace ZalveLia.Acf.Core.Shell {
             /// base writer.
             /// </summary>
             private void reportError(string message, AcfLoggerKind acfLoggerKind, Type objectType, Exception exception) {
-                if(acfLoggerKind != AcfLoggerKind.Error && acfLoggerKind != AcfLoggerKind.FatalError){
+                if(acfLoggerKind != AcfLoggerKind.Error && acfLoggerKind != AcfLoggerKind.Fatal){
                     return;
                 }
                 IAcfUIShell uiShell;

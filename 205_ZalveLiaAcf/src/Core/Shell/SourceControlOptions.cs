@@ -1,5 +1,4 @@
 using System;
-using ZalveLia.Acf.Core.Shell.Authoring;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.Win32;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.Concrete.Prompt;
 
 namespace ZalveLia.Acf.ProjectType.Concrete
 {

@@ -10,6 +10,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Build.BuildEngine;
+using Utilities = ZalveLia.Acf.VsxBase.Utility.Utilities;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using ZalveLia.Acf.VsxBase.Extensions;
@@ -29,7 +30,6 @@ using System.ComponentModel.Design;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.Core.Authoring.Vsc;
 using ZalveLia.Acf.Vsc;
-using ZalveLia.Statistics.Util;
 namespace ZalveLia.Acf.ProjectType.Nodes 
 {
     public class AcfProjectManager : ProjectContainerManager, IVsFilterAddProjectItemDlg
@@ -750,7 +750,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
                             if (node == null)
                             {
                                 vNode.AcfNode.ResetFactories();
-                                var factory = vNode.AcfNode.GetFactory(TreeNodes.NodeTypes.Folder);
+                                var factory = vNode.AcfNode.GetFactory(NodeTypes.Folder);
                                 // Only the last segment of a Folder item carries its build item.
                                 // Intermediate folders are created without one.
                                 var fsData = new FileSystemData((i == numbers.Length - 1) ? item : null, folder);
@@ -769,7 +769,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
                         string name = numbers[numbers.Length - 1];
                         var file = new FileInfo(Path.Combine(folder.FullName, name));
                         vNode.AcfNode.ResetFactories();
-                        var factory = vNode.AcfNode.GetFactory(TreeNodes.NodeTypes.File);
+                        var factory = vNode.AcfNode.GetFactory(NodeTypes.File);
                         var fsData = new FileSystemData(item, file);
                         factory.AddChildNode(null, fsData);
                     }

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using EnvDTE;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Network;
-using ZalveLia.Acf.Control.ProjectTree;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.Core.Authoring.Vsc;
@@ -82,7 +81,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
             if (fso != null)
             {
                 // First , let's check if the node has path associated with it through IAcfFileSystemBound
-                folderInfo = fso.GetFileSystemPath(AcfFileSystemBindingKind.Source) as DirectoryInfo;
+                folderInfo = fso.GetFileSystemPath(AcfFileSystemBindingKind.Active) as DirectoryInfo;
             }
             else
             {

@@ -89,7 +89,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
         {
             get
             {
-                return AcfHelpLinkFormat.Url;
+                return AcfHelpLinkFormat.URL;
             }
         }
 
@@ -98,6 +98,16 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
         #region IAcfNotifyChange Members
 
         public event ListChangedEventHandler ListChanged;
+
+        /// <summary>
+        /// Acquires the relayed events, as AcfNotifyChange does; the node has no owner to keep.
+        /// </summary>
+        public void PostInitialize(IAcfElement owner, PropertyChangingEventHandler onPropertyChanging, PropertyChangedEventHandler onPropertyChanged, ListChangedEventHandler onListChanged)
+        {
+            PropertyChanging += onPropertyChanging;
+            PropertyChanged += onPropertyChanged;
+            ListChanged += onListChanged;
+        }
 
         #endregion
 

@@ -1,9 +1,7 @@
 using System.IO;
-using ZalveLia.Acf.Consts;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Globalization;
 using ZalveLia.Acf.ProjectType.Nodes;
-using ZalveLia.Acf.ProjectType.Utils;
 using ZalveLia.Acf.VsxBase.Hierarchy;
 
 namespace ZalveLia.Acf.ProjectType.TreeNodes
@@ -19,7 +17,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
 		/// </summary>
 		public override void PostInit()
 		{
-			var projectViewFullPath = Path.Combine(ProjectMgr.ProjectFolder, Const.PROJECTVIEWS);
+			var projectViewFullPath = System.IO.Path.Combine(ProjectMgr.ProjectFolder, Const.PROJECTVIEWS);
 			HierarchyNode.FolderInfo = new DirectoryInfo(projectViewFullPath);
 			if (!HierarchyNode.FolderInfo.Exists)
 			{

@@ -1,4 +1,3 @@
-using ZalveLia.Acf.Consts;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Globalization;
 

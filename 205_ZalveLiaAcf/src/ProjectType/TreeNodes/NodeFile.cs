@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using ZalveLia.Acf.Consts;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.ProjectType.Nodes;
 using ZalveLia.Acf.VsxBase.Extensions;
@@ -99,7 +98,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
 
 			var caseChange = string.Equals(oldName, label, StringComparison.InvariantCultureIgnoreCase);
 
-			var newName = Path.Combine(fileSystemInfo.Directory.FullName, label);
+			var newName = System.IO.Path.Combine(fileSystemInfo.Directory.FullName, label);
 			var newFileSystem = new FileInfo(newName);
 
 			// Cannot create another file with the same name.
@@ -137,7 +136,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
 			}
 
 			// Update the data in the HierarchyNode
-			_data.FileSystem = new FileInfo(Path.Combine(ProjectMgr.ProjectFolder, url));
+			_data.FileSystem = new FileInfo(System.IO.Path.Combine(ProjectMgr.ProjectFolder, url));
 			HierarchyNode.FileInfo = (FileInfo)_data.FileSystem;
 		}
 

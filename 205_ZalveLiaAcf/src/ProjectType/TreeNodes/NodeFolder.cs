@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using ZalveLia.Acf.Consts;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Globalization;
 using ZalveLia.Acf.ProjectType.Nodes;
@@ -88,7 +87,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
 
 			var caseChange = string.Equals(oldName, label, StringComparison.InvariantCultureIgnoreCase);
 
-			var newName = Path.Combine(folderInfo.Parent.FullName, label);
+			var newName = System.IO.Path.Combine(folderInfo.Parent.FullName, label);
 			var newFolder = new DirectoryInfo(newName);
 
 			// Cannot create another file with the same name.
@@ -118,7 +117,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
 			var url = this.Url.Format(true);
 			EnsureBuildItem();
 
-			_data.FileSystem = new DirectoryInfo(Path.Combine(ProjectMgr.ProjectFolder, url));
+			_data.FileSystem = new DirectoryInfo(System.IO.Path.Combine(ProjectMgr.ProjectFolder, url));
 			HierarchyNode.FolderInfo = (DirectoryInfo)_data.FileSystem;
 		}
 

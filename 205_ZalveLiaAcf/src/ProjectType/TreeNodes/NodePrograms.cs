@@ -13,7 +13,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
 
     public override string Caption
     {
-      get { return Vsx.SolutionExplorerNodeCaptionPrograms; }
+      get { return Globalization.Vsx.SolutionExplorerNodeCaptionPrograms; }
     }
 
     public override string UniqueId

@@ -19,7 +19,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
 		protected override void OnParentBuild(IAcfTreeNode parentNode, IAcfTreeNodeFactory factory)
 		{
 			// The key matches the UniqueId and Url of the project views node.
-			factory.AddChildNode(null, Consts.Const.PROJECTVIEWS);
+			factory.AddChildNode(null, Const.PROJECTVIEWS);
 		}
 
 		public override Guid ContextMenuGuid

@@ -19,7 +19,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
 		protected override void OnParentBuild(IAcfTreeNode parentNode, IAcfTreeNodeFactory factory)
 		{
             // The key matches the UniqueId of NodeDataTypes.
-            factory.AddChildNode(null, Consts.Const.DATA_TYPES);
+            factory.AddChildNode(null, Const.DATA_TYPES);
 		}
 
 		public override Guid ContextMenuGuid

@@ -42,7 +42,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
 
         public override Guid ContextMenuGuid
         {
-            get { return Vsx.guidVsxCmdSet; }
+            get { return ZalveLia.Acf.Vsx.guidVsxCmdSet; }
         }
         public override int ContextMenuId
         {

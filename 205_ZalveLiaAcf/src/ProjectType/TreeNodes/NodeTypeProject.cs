@@ -13,7 +13,6 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
     using ZalveLia.Acf.VsxBase.Extensions;
     using ZalveLia.Acf.VsxBase.Hierarchy;
     using ZalveLia.Acf.VsxBase.Visitor;
-    using ZalveLia.Acf.VsxBase.Translator;
 
     using Conc = ZalveLia.Acf.ProjectType.Concrete;
 

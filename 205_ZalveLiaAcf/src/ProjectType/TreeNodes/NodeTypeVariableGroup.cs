@@ -1,6 +1,5 @@
 namespace ZalveLia.Acf.ProjectType.TreeNodes
 {
-    using AcfTreeNodeTypeProvider;
     using Acf.Core.Authoring;
     using Concrete;
     using System;

@@ -269,8 +269,8 @@ namespace Oblelin.Parser
                         TokenAnalyser pIndexAnalyser = m_ppTokensAnalysers[nIndex];
                         TokenAnalyser pRefIndexAnalyser = m_ppTokensAnalysers[nRefIndex];
 
-                        AbstractToken pToken = pIndexAnalyser.GetToken();
-                        AbstractToken pRefToken = pRefIndexAnalyser.GetToken();
+                        Token pToken = pIndexAnalyser.GetToken();
+                        Token pRefToken = pRefIndexAnalyser.GetToken();
 
                         // The token at nIndex takes over the character set of the token at
                         // nRefIndex. Both indices must already be valid analyser slots.

@@ -3,6 +3,7 @@ using ZalveLia.MLConverter.Mapping;
 using Microsoft.Build.Framework;
 using System.Collections.Generic;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using System.IO;
 using ZalveLia.MLConverter.Globalization;
 

@@ -9,6 +9,7 @@ using ZalveLia.Acf.Control;
 using System.IO;
 using System.Diagnostics;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using System.Text.RegularExpressions;
 using System.Text;
 

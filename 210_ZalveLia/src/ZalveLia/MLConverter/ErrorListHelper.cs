@@ -1,5 +1,6 @@
 using System;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using Microsoft.VisualStudio.Shell;
 
 namespace ZalveLia.MLConverter

@@ -2,6 +2,7 @@ namespace ZalveLia.MLConverter
 {
     using ZalveLia.Acf.Control;
     using ZalveLia.DotNet.Util;
+    using ZalveLia.Acf.Core.Rights;
     using ZalveLia.MLConverter;
     using ZalveLia.MLConverter.CAMCCW;
     using ZalveLia.MLConverter.Globalization;
@@ -15,6 +16,8 @@ namespace ZalveLia.MLConverter
     using System.Diagnostics.CodeAnalysis;
     using System.Globalization;
     using System.Linq;
+    using Parameter = ZalveLia.MLConverter.Mapping.Parameter;
+    using ZalveLia.MLConverter.IO;
 
     /// <summary>
     /// A mapped instruction to a specific rule using the <see cref="Mapping.Mapping"/> singleton.

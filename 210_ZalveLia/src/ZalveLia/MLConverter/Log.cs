@@ -16,10 +16,10 @@ namespace ZalveLia.MLConverter
         /// </summary>
         public static ILog GetLogger()
         {
-            if (ZalveLia.DotNet.Util.Singleton<ServiceProviderContainer>.Instance.ServiceProvider == null)
+            if (ZalveLia.Acf.Core.Rights.Singleton<ServiceProviderContainer>.Instance.ServiceProvider == null)
                 throw new InvalidOperationException("ServiceProviderContainer is not initialized.");
 
-            var result = ZalveLia.DotNet.Util.Singleton<ServiceProviderContainer>.Instance.ServiceProvider.GetService(typeof(ILog)) as ILog;
+            var result = ZalveLia.Acf.Core.Rights.Singleton<ServiceProviderContainer>.Instance.ServiceProvider.GetService(typeof(ILog)) as ILog;
             // The registered service may be missing or of another type; both cases end here as an
             // exception.
             if (result == null)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ZalveLia.MLConverter.Mapping;
 
 namespace ZalveLia.MLConverter
 {

@@ -3,7 +3,6 @@ using Microsoft.Build.Framework;
 using System.Collections.Generic;
 using System.Text;
 using log4net;
-using ZalveLia.MLConverter.Utility;
 
 
 namespace ZalveLia.MLConverter

@@ -3,9 +3,12 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Graphical;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter.CAMCCW;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell;
+// The served shell SDK names the error-list entry type TaskListItem.
+using Task = Microsoft.VisualStudio.Shell.TaskListItem;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.TextManager.Interop;
 using System;
@@ -98,15 +101,15 @@ namespace ZalveLia.MLConverter
 
             switch (field)
             {
-                case VSTASKFIELD.VSTI_PRIORITY:
+                case VSTASKFIELD.FLD_PRIORITY:
                     res = !IsPriorityEditable;
                     break;
 
-                case VSTASKFIELD.VSTI_CHECKED:
+                case VSTASKFIELD.FLD_CHECKED:
                     res = !IsCheckedEditable;
                     break;
 
-                case VSTASKFIELD.VSTI_TEXT:
+                case VSTASKFIELD.FLD_DESCRIPTION: // the task text: the served SDK names the fields FLD_*
                     res = !IsTextEditable;
                     break;
             }

@@ -1,4 +1,5 @@
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using System;
 
 namespace ZalveLia.MLConverter

@@ -1,6 +1,7 @@
 using System;
 using Microsoft.Build.Framework;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using Microsoft.VisualStudio.Shell;
 using System.Runtime.InteropServices;
 

@@ -1,5 +1,6 @@
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter.Globalization;
 using Microsoft.Build.Framework;
 using System;

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Resources;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter.Globalization;
 
 namespace ZalveLia.MLConverter

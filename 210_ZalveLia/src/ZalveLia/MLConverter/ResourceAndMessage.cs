@@ -1,3 +1,4 @@
+using ZalveLia.MLConverter.Mapping;
 namespace ZalveLia.MLConverter
 {
     /// <summary>

@@ -7,6 +7,7 @@ using System.IO;
 using CsvHelper;
 using System.Resources;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using System.Linq;
 using ZalveLia.Setup;
 
@@ -160,10 +161,10 @@ namespace ZalveLia.MLConverter
         public override void Shutdown()
         {
             var fileNames = new List<string>();
-            // Both reports live in Log.LogPath; Shutdown assumes that directory exists, otherwise
+            // Both reports live in ZalveLia.Setup.Log.LogPath; Shutdown assumes that directory exists, otherwise
             // OpenFileForAppend throws LoggerException.
-            var convSummaryFile = Path.Combine(Log.LogPath, FilenameSummary);
-            var convUsageFileName = Path.Combine(Log.LogPath, FilenameUsage);
+            var convSummaryFile = Path.Combine(ZalveLia.Setup.Log.LogPath, FilenameSummary);
+            var convUsageFileName = Path.Combine(ZalveLia.Setup.Log.LogPath, FilenameUsage);
 
             var listTuple = new List<Tuple<string, List<string>>>();
             // The last header column holds the mapping version, e.g. "mappingVersion=3";
@@ -183,7 +184,7 @@ namespace ZalveLia.MLConverter
                 if (File.Exists(Path.ChangeExtension(tuple.Item1, "old")))
                 {
                     fileNames.Add(Path.GetFileName(Path.ChangeExtension(tuple.Item1, "old")));
-                    FileSystemUtils.DeleteFiles(Log.LogPath, fileNames, true, null, null, false);
+                    FileSystemUtils.DeleteFiles(ZalveLia.Setup.Log.LogPath, fileNames, true, null, null, false);
                     fileNames.Clear();
                 }
                 // If the file does exist, archive it as a .old file

@@ -1,6 +1,7 @@
 using System;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 
 namespace ZalveLia.MLConverter
 {

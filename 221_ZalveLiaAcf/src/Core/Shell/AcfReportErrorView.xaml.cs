@@ -7,6 +7,7 @@ namespace ZalveLia.Acf.Core.Shell
 	using System.Windows.Interop;
 	using System.Windows.Media.Imaging;
 	using ZalveLia.Acf.Globalization;
+	using Debugger = System.Diagnostics.Debugger;
 
 	/// <summary>
 	/// Interaction logic for AcfReportErrorView.xaml

@@ -9,12 +9,15 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 	/// <summary>
 	/// Defines the root container holding all ZalveLia library content.
 	/// </summary>
-	public interface IIsa5Library : IAcf61131Library, IIsa5ReservedWordFinder, IIsa5TypedElementCollectionProvider, IIsa5GuidPart
+	// The library also holds the defined words and names its maker and product (210 reads both;
+	// 068's Isa5Library implements IAcfDefinedWordCollectionProvider and IAcfModuleInfo).
+	public interface IIsa5Library : IAcf61131Library, IIsa5ReservedWordFinder, IIsa5TypedElementCollectionProvider, IIsa5GuidPart,
+		ZalveLia.Acf.Control.IAcfDefinedWordCollectionProvider, ZalveLia.Acf.Core.Shell.IAcfModuleInfo
 	{
 		/// <summary>
 		/// Version and LibraryType are integers, while DBVersion is kept as a string.
 		/// </summary>
-		int Version { get; }
+		new int Version { get; }
 		int LibraryType { get; }
 		string DBVersion { get; }
 		/// <summary>

@@ -544,6 +544,21 @@ namespace ZalveLia.MLConverter.CAMCCW
    }
 
    /// <summary>
+   /// Service type under which the package registers its CCW project/solution helper
+   /// (<see cref="ICCWProject"/>, <see cref="ICCWSolution"/>).
+   /// </summary>
+   public interface SCCWProject
+   {
+   }
+
+   /// <summary>
+   /// Service type under which the package registers its <see cref="IGuidService"/>.
+   /// </summary>
+   public interface SGuidService
+   {
+   }
+
+   /// <summary>
    /// Defines an accessor to Guid Service.
    /// </summary>
    public interface IGuidService

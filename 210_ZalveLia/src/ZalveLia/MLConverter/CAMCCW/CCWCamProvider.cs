@@ -2,11 +2,12 @@ using System.Linq;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.DistributedComponents;
 using ZalveLia.ZalveLia5.Build;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 
 namespace ZalveLia.MLConverter.CAMCCW
 {
@@ -56,7 +57,7 @@ namespace ZalveLia.MLConverter.CAMCCW
             }
 
             // May still return null if the CAM project does not offer the library service.
-            return acfProject.CamProject.GetService(typeof(IIsa5Library)) as IIsa5Library;
+            return (acfProject.CamProject as System.IServiceProvider)?.GetService(typeof(IIsa5Library)) as IIsa5Library;
         }
 
         /// <summary>

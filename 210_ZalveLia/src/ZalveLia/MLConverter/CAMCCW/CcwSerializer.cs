@@ -2,12 +2,13 @@ namespace ZalveLia.MLConverter.CAMCCW
 {
 	using ZalveLia.Acf;
 	using ZalveLia.Acf.Control;
-	using ZalveLia.Acf.Control.Aam;
+	using ZalveLia.Acf.Core;
 	using ZalveLia.Acf.Core.Authoring;
 	using ZalveLia.Acf.Core.DistributedComponents;
 	using ZalveLia.Acf.Internal.Core.DistributedComponents;
 	using ZalveLia.DotNet.Util;
-	using ZalveLia.ZalveLia5.Control;
+	using ZalveLia.Acf.Core.Rights;
+	using ZalveLia.ObviFen.Control;
 	using ZalveLia.MLConverter.Comments;
 	using ZalveLia.MLConverter.Globalization;
 	using ZalveLia.MLConverter.Mapping;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 
 #pragma warning disable 1591
 

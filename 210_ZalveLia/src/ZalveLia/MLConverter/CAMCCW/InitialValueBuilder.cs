@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using ZalveLia.MLConverter.MicroLogix1000Parser;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 
 namespace ZalveLia.MLConverter.CAMCCW
 {

@@ -4,6 +4,7 @@ using System.Windows;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter.Mapping;
 
 namespace ZalveLia.MLConverter.CAMCCW
@@ -212,7 +213,7 @@ namespace ZalveLia.MLConverter.CAMCCW
         /// </summary>
         public static AcfLanguageContainerKind GetLanguageFromContent(string content)
         {
-            AcfLanguageContainerKind language = AcfLanguageContainerKind.StructuredText;
+            AcfLanguageContainerKind language = AcfLanguageContainerKind.ST;
             if (content != null)
             {
                 int newLinePosition = 0;
@@ -237,10 +238,10 @@ namespace ZalveLia.MLConverter.CAMCCW
                             switch (languageLine)
                             {
                                 case "QLD":
-                                    language = AcfLanguageContainerKind.LadderDiagram;
+                                    language = AcfLanguageContainerKind.LD;
                                     break;
                                 case "FBD":
-                                    language = AcfLanguageContainerKind.FunctionBlockDiagram;
+                                    language = AcfLanguageContainerKind.FBD;
                                     break;
                                 case "IL":
                                 case "FC":

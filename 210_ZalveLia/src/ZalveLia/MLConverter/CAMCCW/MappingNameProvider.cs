@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using ZalveLia.Acf.Control;
 using ZalveLia.DotNet.Util;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.Acf.Core.Rights;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
 using Microsoft.Build.Framework;
 
 namespace ZalveLia.MLConverter.CAMCCW
@@ -112,14 +113,14 @@ namespace ZalveLia.MLConverter.CAMCCW
                 }
             }
             Resource projectTemplateGlobalResource = null;
-            ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource projectTemplateIsa5Resource = null;
+            ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource projectTemplateIsa5Resource = null;
 
             // Only the first configuration and its first resource are compared; any others are
             // ignored.
             if (xmlProject.XConfigurations != null && xmlProject.XConfigurations.Any() && projectTemplate.Configurations != null)
             {
                 Configuration projectConfiguration = xmlProject.XConfigurations.First();
-                ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Configuration configurationIsa5 = CCWCamProvider.GetIsa5Configuration(projectTemplate, projectConfiguration.Name);
+                ZalveLia.ObviFen.Control.Iec61131.IIsa5Configuration configurationIsa5 = CCWCamProvider.GetIsa5Configuration(projectTemplate, projectConfiguration.Name);
                 if (projectConfiguration.XResources != null && projectConfiguration.XResources.Any())
                 {
                     projectTemplateGlobalResource = projectConfiguration.XResources.First();
@@ -185,19 +186,19 @@ namespace ZalveLia.MLConverter.CAMCCW
             {
                 throw new InvalidOperationException("Cannot obtain IIsa5Library.");
             }
-            ZalveLia.ZalveLia5.DeviceManagement.IIsa5Target projectTemplateTargetIsa5 = null;
+            ZalveLia.ObviFen.DeviceManagement.IIsa5Target projectTemplateTargetIsa5 = null;
 
             Resource projectTemplateGlobalResource = null;
-            ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource projectTemplateIsa5Resource = null;
+            ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource projectTemplateIsa5Resource = null;
 
             if (xmlProject.XConfigurations != null && xmlProject.XConfigurations.Any() && projectTemplate.Configurations != null)
             {
                 Configuration projectConfiguration = xmlProject.XConfigurations.First();
-                ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Configuration configurationIsa5 = CCWCamProvider.GetIsa5Configuration(projectTemplate, projectConfiguration.Name);
+                ZalveLia.ObviFen.Control.Iec61131.IIsa5Configuration configurationIsa5 = CCWCamProvider.GetIsa5Configuration(projectTemplate, projectConfiguration.Name);
                 // The cast throws InvalidCastException if the template configuration is not a
                 // device node, and the as-cast leaves the target null when Info is not an
                 // IIsa5Target; a null target is skipped in the lookup.
-                projectTemplateTargetIsa5 = ((ZalveLia.Acf.Control.Network.IAcfDeviceNode)configurationIsa5).Info as ZalveLia.ZalveLia5.DeviceManagement.IIsa5Target;
+                projectTemplateTargetIsa5 = ((ZalveLia.Acf.Control.Network.IAcfDeviceNode)configurationIsa5).Info as ZalveLia.ObviFen.DeviceManagement.IIsa5Target;
 
                 if (projectConfiguration.XResources != null && projectConfiguration.XResources.Any())
                 {
@@ -287,9 +288,9 @@ namespace ZalveLia.MLConverter.CAMCCW
             // variables, so callers must check for null before enumerating.
             IEnumerable<ZalveLia.Acf.Control.IAcfVariable> returnValue = null;
 
-            ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Library lib = CCWCamProvider.GetIsa5Library();
-            ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Configuration config = CCWCamProvider.GetIsa5Configuration(lib, configurationName);
-            ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource res = CCWCamProvider.GetIsa5Resource(config, resourceName);
+            ZalveLia.ObviFen.Control.Iec61131.IIsa5Library lib = CCWCamProvider.GetIsa5Library();
+            ZalveLia.ObviFen.Control.Iec61131.IIsa5Configuration config = CCWCamProvider.GetIsa5Configuration(lib, configurationName);
+            ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource res = CCWCamProvider.GetIsa5Resource(config, resourceName);
 
             if (res != null && res.Variables != null)
             {

@@ -1,5 +1,6 @@
 using System; using System.Collections.Generic;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 #pragma warning disable 1591
 
 /// <summary>
@@ -11,6 +12,7 @@ using ZalveLia.DotNet.Util;
 
 namespace ZalveLia.MLConverter.CAMCCW {
     using System.Xml.Serialization;
+    using ZalveLia.MLConverter.Mapping;
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]

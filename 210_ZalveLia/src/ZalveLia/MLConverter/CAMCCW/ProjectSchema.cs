@@ -87,7 +87,7 @@ namespace ZalveLia.MLConverter.CAMCCW {
         
         #region Constructors
         public Project() {
-            this.FileVersion = DotNet.Util.Singleton<XOptions>.Instance.FileVersion;
+            this.FileVersion = ZalveLia.Acf.Core.Rights.Singleton<XOptions>.Instance.FileVersion;
             this.XConfigurations = new System.Collections.Generic.List<Configuration>();
         }
         #endregion
@@ -107,7 +107,7 @@ namespace ZalveLia.MLConverter.CAMCCW {
             foreach (ProjectConfigurationsConfiguration oProjectConfigurationsConfigurationPou in result.Configurations) {
                 string dir = System.IO.Path.GetDirectoryName(path);
                 if (dir != null)
-                    result.XConfigurations.Add(Configuration.Load(System.IO.Path.Combine(dir, oProjectConfigurationsConfigurationPou.Name, System.IO.Path.ChangeExtension(oProjectConfigurationsConfigurationPou.Name, DotNet.Util.Singleton<XOptions>.Instance.FileDefaultExtension))));
+                    result.XConfigurations.Add(Configuration.Load(System.IO.Path.Combine(dir, oProjectConfigurationsConfigurationPou.Name, System.IO.Path.ChangeExtension(oProjectConfigurationsConfigurationPou.Name, ZalveLia.Acf.Core.Rights.Singleton<XOptions>.Instance.FileDefaultExtension))));
                 else
                     throw new System.InvalidOperationException("Cannot obtain directory name of path: " + path);
             }
@@ -125,7 +125,7 @@ namespace ZalveLia.MLConverter.CAMCCW {
                     string confDir = System.IO.Path.Combine(dir, configuration.Name);
                     if (!System.IO.Directory.Exists(confDir))
                         System.IO.Directory.CreateDirectory(confDir);
-                    string confFile = System.IO.Path.Combine(confDir, System.IO.Path.ChangeExtension(configuration.Name, DotNet.Util.Singleton<XOptions>.Instance.FileDefaultExtension));
+                    string confFile = System.IO.Path.Combine(confDir, System.IO.Path.ChangeExtension(configuration.Name, ZalveLia.Acf.Core.Rights.Singleton<XOptions>.Instance.FileDefaultExtension));
                     Configuration.Save(configuration, confFile);
                 } else
                     throw new System.InvalidOperationException("Cannot obtain directory name of path: " + path);
@@ -359,5 +359,90 @@ namespace ZalveLia.MLConverter.CAMCCW {
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
         public string SymbolName;
+    }
+    // The schema's classes below were missing; they hold only the members that the converter sets.
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public class ProjectNetworksNetwork {
+    }
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public class ProjectNetworkInstancesNetworkInstance {
+    }
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public class ProjectTargetsTarget {
+    }
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public class ProjectConfigurationsConfiguration {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string Name;
+    }
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public class ConfigurationResource {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string Name;
+    }
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public class ProjectDataTypesDataTypeArrayDimension {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType="integer")]
+        public string Lower;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType="integer")]
+        public string Upper;
+    }
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public class ConfigurationConnectionsConnectionParameter {
+    }
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public class IOSymbols {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("IOSymbol", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public IOSymbolsIOSymbol[] IOSymbol;
     }
 }

@@ -104,7 +104,7 @@ namespace ZalveLia.MLConverter.CAMCCW {
         
         #region Constructors
         public Resource() {
-            this.FileVersion = DotNet.Util.Singleton<XOptions>.Instance.FileVersion;
+            this.FileVersion = ZalveLia.Acf.Core.Rights.Singleton<XOptions>.Instance.FileVersion;
             this.XPous = new System.Collections.Generic.List<Pou>();
         }
         #endregion
@@ -136,7 +136,7 @@ namespace ZalveLia.MLConverter.CAMCCW {
                         if (oResourcePou != null) {
                             string dir = System.IO.Path.GetDirectoryName(path);
                             if (dir != string.Empty)
-                                result.XPous.Add(Pou.Load(System.IO.Path.Combine(dir, System.IO.Path.ChangeExtension(oResourcePou.Name, DotNet.Util.Singleton<XOptions>.Instance.FileDefaultExtension))));
+                                result.XPous.Add(Pou.Load(System.IO.Path.Combine(dir, System.IO.Path.ChangeExtension(oResourcePou.Name, ZalveLia.Acf.Core.Rights.Singleton<XOptions>.Instance.FileDefaultExtension))));
                             else
                                 throw new System.InvalidOperationException("Cannot obtain directory name of path: " + path);
                         }
@@ -147,7 +147,7 @@ namespace ZalveLia.MLConverter.CAMCCW {
                         if (oResourcePou != null) {
                             string dir = System.IO.Path.GetDirectoryName(path);
                             if (dir != string.Empty)
-                                result.XPous.Add(Pou.Load(System.IO.Path.Combine(dir, System.IO.Path.ChangeExtension(oResourcePou.Name, DotNet.Util.Singleton<XOptions>.Instance.FileDefaultExtension))));
+                                result.XPous.Add(Pou.Load(System.IO.Path.Combine(dir, System.IO.Path.ChangeExtension(oResourcePou.Name, ZalveLia.Acf.Core.Rights.Singleton<XOptions>.Instance.FileDefaultExtension))));
                             else
                                 throw new System.InvalidOperationException("Cannot obtain directory name of path: " + path);
                         }
@@ -175,7 +175,7 @@ namespace ZalveLia.MLConverter.CAMCCW {
             foreach (Pou pou in value.XPous) {
                 string dir = System.IO.Path.GetDirectoryName(path);
                 if (dir != string.Empty) {
-                    string filePath = System.IO.Path.Combine(dir, System.IO.Path.ChangeExtension(pou.Name, DotNet.Util.Singleton<XOptions>.Instance.FileDefaultExtension));
+                    string filePath = System.IO.Path.Combine(dir, System.IO.Path.ChangeExtension(pou.Name, ZalveLia.Acf.Core.Rights.Singleton<XOptions>.Instance.FileDefaultExtension));
                     Pou.Save(pou, filePath);
                     string annexFilePath = System.IO.Path.Combine(dir, System.IO.Path.ChangeExtension(pou.Name, "annex"));
                     Pou.SaveAcfMlge(pou, annexFilePath);

@@ -34,6 +34,14 @@ namespace ZalveLia.MLConverter.CAMCCW
 
         public object Tag { get; set; }
 
+        /// <summary>
+        /// A shallow copy: the copy refers to the same elements.
+        /// </summary>
+        public IAcfSelection Clone()
+        {
+            return (IAcfSelection)MemberwiseClone();
+        }
+
         #endregion
     }
 }

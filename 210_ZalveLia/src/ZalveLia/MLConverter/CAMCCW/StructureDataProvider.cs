@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Xml;
 using System.Globalization;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter.Globalization;
 
 namespace ZalveLia.MLConverter.CAMCCW

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Control.Iec61131;
 
 namespace ZalveLia.MLConverter.CAMCCW
 {

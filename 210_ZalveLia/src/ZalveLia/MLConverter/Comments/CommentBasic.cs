@@ -1,7 +1,6 @@
 using Microsoft.Build.Framework;
 
 using ZalveLia.MLConverter.Globalization;
-using ZalveLia.MLConverter.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,5 @@
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter.Globalization;
 using System.Collections.Generic;
 using ZalveLia.MLConverter.MicroLogix1000Parser;

@@ -1,6 +1,7 @@
 using Microsoft.Build.Framework;
 
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter.Globalization;
 
 using System;

@@ -1,4 +1,5 @@
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter.CAMCCW;
 using ZalveLia.MLConverter.Globalization;
 

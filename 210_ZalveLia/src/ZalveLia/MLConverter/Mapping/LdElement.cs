@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using ZalveLia.Acf.Control;
 using ZalveLia.MLConverter.Globalization;
+using ZalveLia.MLConverter.CAMCCW;
 
 namespace ZalveLia.MLConverter.Mapping
 {

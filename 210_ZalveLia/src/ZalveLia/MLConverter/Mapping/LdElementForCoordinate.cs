@@ -1,3 +1,4 @@
+using ZalveLia.MLConverter.CAMCCW;
 using System.Windows;
 
 namespace ZalveLia.MLConverter.Mapping

@@ -2,14 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using ZalveLia.MLConverter.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using ZalveLia.Acf.Control;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter.CAMCCW;
 using ZalveLia.MLConverter.Comments;
-using ZalveLia.MLConverter.Configuration;
 using ZalveLia.MLConverter.Globalization;
 using ZalveLia.MLConverter.MicroLogix1000Parser;
 using Microsoft.Build.Framework;
@@ -912,7 +913,7 @@ namespace ZalveLia.MLConverter.Mapping
 			{
 				type = ConversionReportDecorate.Program;
 			}
-			else if (ladderTranslated.PouKind == AcfPouKind.FB)
+			else if (ladderTranslated.PouKind == AcfPouKind.FunctionBlock)
 			{
 				type = ConversionReportDecorate.UDFB;
 			}
@@ -1174,7 +1175,7 @@ namespace ZalveLia.MLConverter.Mapping
 							{
 								if (mlLocalVaiable.NeedToConvertToSimpleDataType)
 								{
-									if (variableType == MicroLogixVariableType.Bit || variableType == MicroLogixVariableType.Status)
+									if (variableType == MicroLogixVariableType.Binary || variableType == MicroLogixVariableType.Status)
 									{
 										// Each bit or status word becomes 16 bit variables, all
 										// initialised with the same word token.

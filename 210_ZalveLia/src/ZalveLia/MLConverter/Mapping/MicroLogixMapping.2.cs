@@ -301,7 +301,7 @@ namespace ZalveLia.MLConverter.Mapping {
 
                     if (this.HasMessagesToReport)
                     {
-                        string filename = System.IO.Path.GetFileName(ZalveLia.DotNet.Util.Singleton<ParameterProvider>.Instance.Parameter.InstructionMappingFilePath);
+                        string filename = System.IO.Path.GetFileName(ZalveLia.Acf.Core.Rights.Singleton<ParameterProvider>.Instance.Parameter.InstructionMappingFilePath);
                         int index = 0;
 
                         foreach (var message in this.MessagesInCurrentUiLanguage)

@@ -6,20 +6,14 @@ namespace ZalveLia.MLConverter.Mapping {
     using System.Xml.Serialization;
     using System.Collections.Generic; 
     using System.IO;
+    using ZalveLia.MLConverter.IO;
     using System.Text.RegularExpressions;
     using System.Linq;
-    using ZalveLia.Acf.Control.Aam;
-    using ZalveLia.Acf.Control.Iec61131.Aam;
-    using ZalveLia.Acf.SolutionTree.Aam;
-    using ZalveLia.Acf.SolutionTree.Util.Aam;
     using ZalveLia.Acf.Control;
     using ZalveLia.Acf;
-    using ZalveLia.Acf.Internal.Impl.SharedAppListProvider;
     using ZalveLia.DotNet.Util;
-    using ZalveLia.ZalveLia5.Control.Iec61131;
-    using ZalveLia.ZalveLia5.Control.Iec61131.Util;
-    using ZalveLia.ZalveLia5.SolutionTree;
-    using ZalveLia.ZalveLia5.SolutionTree.Util;
+    using ZalveLia.Acf.Core.Rights;
+    using ZalveLia.ObviFen.Control.Iec61131;
     using System.Xml;
     using ZalveLia.MLConverter.CAMCCW;
     

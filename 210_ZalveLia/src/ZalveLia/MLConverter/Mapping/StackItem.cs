@@ -1,3 +1,4 @@
+using ZalveLia.MLConverter.CAMCCW;
 namespace ZalveLia.MLConverter.Mapping
 {
     /// <summary>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter.Globalization;
 using ZalveLia.MLConverter.MicroLogix1000Parser;
 using Microsoft.Build.Framework;

@@ -103,7 +103,17 @@ namespace ZalveLia.MLConverter.MicroLogix1000Parser
       /// <summary>
       /// Token for index of the array access
       /// </summary>
-      Array
+      Array,
+#endregion
+#region Rung comment
+      /// <summary>
+      /// Text of a rung comment title that is the word RUNG
+      /// </summary>
+      Rung,
+      /// <summary>
+      /// Text of a rung comment title that labels the rung
+      /// </summary>
+      RungLabel
 #endregion
    }
 

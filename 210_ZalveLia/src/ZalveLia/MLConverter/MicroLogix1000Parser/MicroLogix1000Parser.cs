@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using ZalveLia.MLConverter.Common;
 using ZalveLia.MLConverter.Globalization;
 using System.Text.RegularExpressions;
 

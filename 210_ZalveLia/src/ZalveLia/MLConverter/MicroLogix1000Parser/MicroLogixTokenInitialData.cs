@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using ZalveLia.MLConverter.Mapping;
-using ZalveLia.Oblelin.Parser;
+using Oblelin.Parser;
 using ZalveLia.DotNet.Util;
-using ZalveLia.MLConverter.Property;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter.Globalization;
 
 namespace ZalveLia.MLConverter.MicroLogix1000Parser
@@ -354,22 +354,22 @@ namespace ZalveLia.MLConverter.MicroLogix1000Parser
                         // parser reports anything.
                         string slpPath = Singleton<ParameterProvider>.Instance.Parameter.SlcSourceProjectFilePath;
 
-                        Report reporter = Report.GetReporter();
+                        IReportGenerator reporter = Report.GetReporter();
 
                         // A message event with file, line and column is used so that information
                         // entries can point to a place in the source, as warnings and errors do.
-                        var warnArgs = new ZalveLia.ZalveLia5.Aam.BuildMessageEventArgsWithFileLineColumn(
-                                               senderName: null,
-                                               subCategory: null,
-                                               fileName: slpPath,
-                                               lineNumber: posLine,
-                                               columnNumber: posColumn,
-                                               endLineNumber: posLine,
-                                               endColumnNumber: posColumn + posLength,
-                                               message: msgToWrite,
-                                               helpKeyword: null,
-                                               resource: hackIsTheResource,
-                                               importance: Microsoft.Build.Framework.MessageImportance.Normal);
+                        var warnArgs = new BuildMessageEventArgsWithFileLineColumn(
+                                               null,
+                                               null,
+                                               slpPath,
+                                               posLine,
+                                               posColumn,
+                                               posLine,
+                                               posColumn + posLength,
+                                               msgToWrite,
+                                               null,
+                                               hackIsTheResource,
+                                               Microsoft.Build.Framework.MessageImportance.Normal);
 
                         reporter.LogMessageEvent(warnArgs);
                     }
@@ -378,7 +378,7 @@ namespace ZalveLia.MLConverter.MicroLogix1000Parser
                     {
                         string slpPath = Singleton<ParameterProvider>.Instance.Parameter.SlcSourceProjectFilePath;
 
-                        Report reporter = Report.GetReporter();
+                        IReportGenerator reporter = Report.GetReporter();
 
                         var errArgs = new Microsoft.Build.Framework.BuildErrorEventArgs(
                             subcategory: null,
@@ -399,7 +399,7 @@ namespace ZalveLia.MLConverter.MicroLogix1000Parser
                     {
                         string slpPath = Singleton<ParameterProvider>.Instance.Parameter.SlcSourceProjectFilePath;
 
-                        Report reporter = Report.GetReporter();
+                        IReportGenerator reporter = Report.GetReporter();
 
                         var errArgs = new Microsoft.Build.Framework.BuildWarningEventArgs(
                             subcategory: null,
@@ -479,7 +479,7 @@ namespace ZalveLia.MLConverter.MicroLogix1000Parser
 #pragma warning disable 0169
 
     // Microlix Parser
-    class UserStackData : ZalveLia.Oblelin.Parser.StackData
+    class UserStackData : Oblelin.Parser.StackData
     {
         public MicroLogixTokenData Token;
         public List<MicroLogixTokenData> Tokens;

@@ -5,10 +5,10 @@ using ZalveLia.Acf;
 using System.ComponentModel;
 using ZalveLia.Acf.VsxBase;
 using ZalveLia.Acf.Control;
-using ZalveLia.ZalveLia5.Control;
+using ZalveLia.ObviFen.Control;
 
 
-namespace ZalveLia.ZalveLia5.ComponentModel.PropertyDescriptors
+namespace ZalveLia.ObviFen.ComponentModel.PropertyDescriptors
 {
     /// <summary>
     /// Property descriptor for a viewpoint element: read-only when the base descriptor says so,

@@ -6,19 +6,16 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using System.ComponentModel;
 using ZalveLia.Acf.VsxBase;
-using ZalveLia.Acf.Control.IecPrograms;
-using ZalveLia.ZalveLia5.DeviceManagement;
+using ZalveLia.ObviFen.DeviceManagement;
 using ZalveLia.Acf.Control.Network;
-using ZalveLia.ZalveLia5.ViewModel.Vpe;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.ZalveLia5.Core.Rights;
-using ZalveLia.Acf.Core.Cam;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Core.Rights;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
 
 
-namespace ZalveLia.ZalveLia5.ComponentModel.PropertyDescriptors
+namespace ZalveLia.ObviFen.ComponentModel.PropertyDescriptors
 {
     /// <summary>
     /// Only used for Internal Variable and Input Output Variable

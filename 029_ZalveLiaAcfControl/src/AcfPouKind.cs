@@ -27,7 +27,10 @@ namespace ZalveLia.Acf.Control
 
         // A plain program unit, as 248 tells the programs of a collection (Kind Pou, Category
         // Program); no file gives its value, so the next free one is taken.
-        Pou = 10
+        Pou = 10,
+        // An inline unit, as 144 tests a variable's POU; no file gives its value, so the next
+        // free one is taken.
+        Inline = 11
 
     }
 }

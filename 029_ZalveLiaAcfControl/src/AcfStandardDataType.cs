@@ -63,6 +63,10 @@ namespace ZalveLia.Acf.Control
         Union,
         Dictionary,
         List,
-        Array
+        Array,
+        // Read by the dictionary viewpoints (144); no file gives their values, so the next free
+        // ones are taken.
+        FunctionBlock,
+        Undefined
   }
 }

@@ -31,6 +31,21 @@ namespace ZalveLia.Acf.Control
         Global,
         DeviceVar,
         InputWithEnableOut,
-        OutputWithEnableOut
+        OutputWithEnableOut,
+        // The kinds below are those that the dictionary viewpoints (144) and the variable property
+        // descriptors (082) test; no file gives their values, so the next free ones are taken.
+        Local,
+        Temp,
+        Constant,
+        Message,
+        Public,
+        DirectlyRepresented,
+        FunctionOutput,
+        RetainBmc,
+        SystemVariable,
+        Circuit,
+        ImplicitLocalVariable,
+        LO,
+        WI
     }
 }

@@ -7,6 +7,8 @@ namespace ZalveLia.Acf.Control
     {
         NonRetain,
         Retain,
-        Constant
+        Constant,
+        // No modifier: 144 clears Retain and Constant with it.
+        None = NonRetain
     }
 }

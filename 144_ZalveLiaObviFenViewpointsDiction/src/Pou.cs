@@ -31,7 +31,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary {
         protected override IEnumerable<string> GetHiddenVariables() {
             return
                 from variable in Variables
-                where (variable != null && (variable.Status & AcfStatus.Hidden) == AcfStatus.Hidden)
+                where (variable != null && (variable.Status & AcfElementStatus.Hidden) == AcfElementStatus.Hidden)
                 select variable.Name;
         }
 

@@ -57,7 +57,7 @@ namespace  ZalveLia.ObviFen.Viewpoints.Dictionary
             // Null entries are skipped; only names of variables carrying the Hidden status bit are
             // returned.
             return Variables.Where((variable) => variable != null &&
-                ((variable.Status & AcfStatus.Hidden) == AcfStatus.Hidden))
+                ((variable.Status & AcfElementStatus.Hidden) == AcfElementStatus.Hidden))
                 .Select((variable) => variable.Name);
         }
         #endregion

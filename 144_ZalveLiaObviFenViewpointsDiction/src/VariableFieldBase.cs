@@ -500,7 +500,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary
         protected override IEnumerable<string> GetHiddenVariables()
         {
             // Only fields whose Status has every HiddenHide bit set are returned.
-            return GetFields().Where(variable => variable != null && ((int)variable.Status & (int)Status.HiddenHide) == (int)Status.HiddenHide).Select(variable => variable.Name);
+            return GetFields().Where(variable => variable != null && ((int)variable.Status & (int)AcfElementStatus.Hidden) == (int)AcfElementStatus.Hidden).Select(variable => variable.Name);
         }
 
         public string GetComplexWiring(int iIndex)

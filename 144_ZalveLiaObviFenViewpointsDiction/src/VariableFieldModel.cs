@@ -724,7 +724,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary
             get
             {
                 // if displayInitialValue is true then initial values are not displayed for complex types.
-                if (Isa5ViewpointDictionarySettings.Instance.DisplayInitialValues)
+                if (Singleton<Isa5ViewpointDictionarySettings>.Instance.DisplayInitialValues)
                 {
                     // if data type value is null, then display ... - initial values are not accessible
                     if (FieldDataType == null)

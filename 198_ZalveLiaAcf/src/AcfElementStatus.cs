@@ -86,6 +86,16 @@ namespace ZalveLia.Acf
         /// <summary>
         /// Indicates that the object has been compiled.
         /// </summary>
-        Compiled = 0x20000
+        Compiled = 0x20000,
+        // The flags below are read by the dictionary viewpoints (144) and the viewpoint property
+        // descriptors (082): ReadAllowed is the Readable flag under their name; no file gives the
+        // others' values, so the next free bits are taken.
+        ReadAllowed = Readable,
+        Disposing = 0x40000,
+        Protected = 0x80000,
+        Orphan = 0x100000,
+        Obsolete = 0x200000,
+        Warning = 0x400000,
+        Informed = 0x800000
     }
 }

@@ -578,7 +578,7 @@ namespace ZalveLia.Acf
         private static void RegisterMainFrameWindow()
         {
             // this initializes the main window
-            IAcfMainFrameWindow _mainFrameWindow = AcfShell.Shell.MainFrameWindow;
+            System.Windows.Forms.IWin32Window _mainFrameWindow = AcfShell.Shell.MainFrameWindow;
         }
 
         #region BUILD_CTX
@@ -1407,6 +1407,25 @@ namespace ZalveLia.Acf
         // The CommandEvents objects are held in static fields so they stay referenced; EnvDTE
         // event sources that are no longer referenced can be collected and stop raising events.
         private static CommandEvents cmdEvents_BeforeSolutionCfgGetList;
+
+        // Hooks the four before-execute gates below on the shell's standard commands.
+        private void SetupCommandBeforeExecuteEventHandler()
+        {
+            DTE dte = GetService(typeof(DTE)) as DTE;
+            if (dte == null)
+            {
+                return;
+            }
+            string std97 = typeof(VSConstants.VSStd97CmdID).GUID.ToString("B");
+            cmdEvents_BeforeSolutionCfgGetList = dte.Events.get_CommandEvents(std97, (int)VSConstants.VSStd97CmdID.SolutionCfgGetList);
+            cmdEvents_BeforeSolutionCfgGetList.BeforeExecute += BeforeSolutionCfgGetList;
+            cmdEvents_BeforeShowNextStatement = dte.Events.get_CommandEvents(std97, (int)VSConstants.VSStd97CmdID.ShowNextStatement);
+            cmdEvents_BeforeShowNextStatement.BeforeExecute += BeforeShowNextStatement;
+            cmdEvents_BeforeStepInto = dte.Events.get_CommandEvents(std97, (int)VSConstants.VSStd97CmdID.StepInto);
+            cmdEvents_BeforeStepInto.BeforeExecute += BeforeStepInto;
+            cmdEvents_BeforeStepOver = dte.Events.get_CommandEvents(std97, (int)VSConstants.VSStd97CmdID.StepOver);
+            cmdEvents_BeforeStepOver.BeforeExecute += BeforeStepOver;
+        }
 
         // Before-execute hook for the solution configuration list command. The default action runs
         // only if the Simulation feature is enabled; otherwise it is cancelled and a no-permission

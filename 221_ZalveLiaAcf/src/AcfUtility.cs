@@ -477,7 +477,7 @@ namespace ZalveLia.Acf
         /// <param name="symbolName">Name of the symbol.</param>
         /// <returns>Symbol.</returns>
         public static T GetAcfSymbol<T>(
-            IAcfElement context,
+            this IAcfElement context,
             string symbolName)
             where T : class, IAcfSymbolicElement
         {
@@ -521,7 +521,7 @@ namespace ZalveLia.Acf
         /// </summary>
         /// <param name="context">The context.</param>
         /// <returns>Acf symbolic element table.</returns>
-        public static AcfSymbolicElementTable GetSymbolicElementTable(IAcfElement context)
+        public static AcfSymbolicElementTable GetSymbolicElementTable(this IAcfElement context)
         {
             // For a variable the table is built from its outermost enclosing variable, so nested
             // members resolve in the same scope as their root.

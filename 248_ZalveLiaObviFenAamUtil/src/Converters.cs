@@ -9,7 +9,7 @@ namespace ZalveLia.ObviFen.Aam.Util
         /// <summary>
         /// Returns null when the item is neither a tagged part nor a proxy whose remote is one.
         /// </summary>
-        public static IAcfTaggedPart GetTaggedPart(object item)
+        public static IAcfTaggedPart GetTaggedPart(this object item)
         {
             if (item is IAcfTaggedPart) return (IAcfTaggedPart)item;
             if (item is IIsa5Proxy && ((IIsa5Proxy)item).Remote is IAcfTaggedPart)

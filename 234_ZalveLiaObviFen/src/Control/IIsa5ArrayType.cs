@@ -8,7 +8,8 @@ namespace ZalveLia.ObviFen.Control
   /// </summary>
   public interface IIsa5ArrayType : IAcfArrayType,
                                     IIsa5CRC,
-                                    IIsa5DataType
+                                    IIsa5DataType,
+                                    ZalveLia.Acf.Control.IAcfFieldCollectionProvider
   {
     new IIsa5Library ElementLibrary { get; set; }
 

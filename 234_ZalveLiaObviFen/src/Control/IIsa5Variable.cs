@@ -5,7 +5,7 @@ using ZalveLia.ObviFen.Control.Iec61131;
 
 namespace ZalveLia.ObviFen.Control
 {
-	public interface IIsa5Variable : IAcfVariable, IAcfAlias, IAcfAttributes, IIsa5CollectionItem
+	public interface IIsa5Variable : IAcfVariable, IAcfAlias, IAcfAttributes, IIsa5CollectionItem, ZalveLia.Acf.Core.Authoring.IAcfCategoryProvider
 	{
 		/// <summary>
 		/// Adds to the base variable a user address, deletion and binding state, and retain flags

@@ -11,5 +11,8 @@ namespace ZalveLia.Acf.Core.Authoring.Vsc
         void SuspendFileToWatch(string fileName);
 
         void ResumeFileToWatch(string fileName);
+
+        /// <summary>Stops watching the file (it was removed from the project).</summary>
+        void RemoveFileToWatch(string fileName);
     }
 }

@@ -47,6 +47,65 @@ namespace ZalveLia.Acf.VsxBase.Hierarchy
         /// Renames an open document in the running document table. False when the document is not
         /// open (nothing to rename).
         /// </summary>
+        /// <summary>The caption of the window's owner: the caption of the hierarchy's root.</summary>
+        protected virtual string GetOwnerCaption()
+        {
+            return Node.ManagerNode != null ? Node.ManagerNode.HierarchyRoot.Caption : null;
+        }
+
+        /// <summary>The moniker under which the document of the node is opened.</summary>
+        protected virtual string GetUriForDocument()
+        {
+            return Node.GetMkDocument();
+        }
+
+        /// <summary>Closes the window of the node's document when one is open; S_OK when none is.</summary>
+        public virtual int Close(__FRAMECLOSE closeFlag)
+        {
+            IVsUIShellOpenDocument openDocument = Node.ManagerNode == null ? null
+                : Node.ManagerNode.GetService(typeof(SVsUIShellOpenDocument)) as IVsUIShellOpenDocument;
+            if (openDocument == null)
+            {
+                return VSConstants.S_OK;
+            }
+            Guid logicalView = Guid.Empty;
+            IVsUIHierarchy hierarchy;
+            uint[] itemId = new uint[1];
+            Microsoft.VisualStudio.OLE.Interop.IServiceProvider provider;
+            IVsWindowFrame frame;
+            int open;
+            ErrorHandler.ThrowOnFailure(openDocument.IsDocumentOpen(null, 0, GetUriForDocument(), ref logicalView,
+                (uint)__VSIDOFLAGS.IDO_IgnoreLogicalView, out hierarchy, itemId, out frame, out open));
+            return open != 0 && frame != null ? frame.CloseFrame((uint)closeFlag) : VSConstants.S_OK;
+        }
+
+        /// <summary>Saves the node's open document; with saveIfDirty only when it has changes.</summary>
+        public virtual void Save(bool saveIfDirty)
+        {
+            IVsSolution solution = Node.ManagerNode == null ? null : Node.ManagerNode.GetService(typeof(SVsSolution)) as IVsSolution;
+            if (solution != null && Node.DocCookie != 0)
+            {
+                __VSSLNSAVEOPTIONS options = saveIfDirty ? __VSSLNSAVEOPTIONS.SLNSAVEOPT_SaveIfDirty : __VSSLNSAVEOPTIONS.SLNSAVEOPT_ForceSave;
+                ErrorHandler.ThrowOnFailure(solution.SaveSolutionElement((uint)options, Node.ManagerNode, Node.DocCookie));
+            }
+        }
+
+        /// <summary>Closes a window frame that failed to open fully, and forgets it.</summary>
+        protected static void CloseWindowFrame(ref IVsWindowFrame windowFrame)
+        {
+            if (windowFrame != null)
+            {
+                try
+                {
+                    windowFrame.CloseFrame((uint)__FRAMECLOSE.FRAMECLOSE_NoSave);
+                }
+                finally
+                {
+                    windowFrame = null;
+                }
+            }
+        }
+
         public static bool RenameDocument(IServiceProvider site, string oldName, string newName, uint itemId)
         {
             IVsRunningDocumentTable rdt = site != null ? site.GetService(typeof(SVsRunningDocumentTable)) as IVsRunningDocumentTable : null;

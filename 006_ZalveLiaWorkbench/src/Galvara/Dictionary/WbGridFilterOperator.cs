@@ -58,6 +58,12 @@ namespace ZalveLia.Workbench.Aam.Dictionary
     /// <summary>
     /// None.
     /// </summary>
-    None
+    None,
+
+    /// <summary>
+    /// Is and IsNot: the equality tests under the names that the dictionary filters (144) use.
+    /// </summary>
+    Is = Equals,
+    IsNot = NotEquals
   }
 }

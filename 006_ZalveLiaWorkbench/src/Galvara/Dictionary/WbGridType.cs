@@ -76,6 +76,14 @@ namespace ZalveLia.Workbench.Aam.Dictionary
     Dictionary_Local = 2048,
 
     /// <summary>
+    /// The text-message, local-variable and constant grids that the dictionary filters (144)
+    /// name; no file gives their values, so the next free bits are taken.
+    /// </summary>
+    TextMessage = 4096,
+    LocalVariables = 8192,
+    Constants = 16384,
+
+    /// <summary>
     /// Every panel
     /// </summary>
     All = DataTypes | DefinedWords | Dictionary | VariableSelector,

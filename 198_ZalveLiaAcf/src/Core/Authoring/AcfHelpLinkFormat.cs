@@ -31,6 +31,13 @@ namespace ZalveLia.Acf.Core.Authoring
         /// <summary>
         /// Indicates that the help link is plain text.
         /// </summary>
-        Plain
+        Plain,
+
+        /// <summary>
+        /// A help topic, and a plain help link, as the dictionary collections (144) give them; no
+        /// file gives their values, so the next free ones are taken.
+        /// </summary>
+        Topic,
+        HelpLink
     }
 }

@@ -24,6 +24,13 @@ namespace ZalveLia.Acf.Core.Authoring
         /// </summary>
         Input = Read,
         Output = Write,
-        InputOutput = ReadWrite
+        InputOutput = ReadWrite,
+        /// <summary>
+        /// The names that the dictionary viewpoints (144) and 068's attribute converter use; None
+        /// is no access.
+        /// </summary>
+        ReadOnly = Read,
+        WriteOnly = Write,
+        None = 0
     }
 }

@@ -23,6 +23,10 @@ namespace ZalveLia.Acf.Core.Rights
         Enabled = ReadWrite,
         allowed = ReadWrite,
         Global = ReadWrite,
-        Add = ReadWrite
+        Add = ReadWrite,
+        // Read is read-only access (082's descriptors compare against it); Restricted is what
+        // 144's type descriptors ask with, and no file gives its value, so the next free bit is taken.
+        Read = ReadOnly,
+        Restricted = 0x04
     }
 }

@@ -1959,7 +1959,7 @@ namespace ZalveLia.Acf.Core.Authoring
                 HierarchyNodeWrapper hierarchyNode = this.HierarchyNode;
                 if (hierarchyNode != null)
                 {
-                    document = hierarchyNode.GetDocumentManager();
+                    document = hierarchyNode.GetDocumentManager() as IAcfDocument;
                 }
                 return document;
             }

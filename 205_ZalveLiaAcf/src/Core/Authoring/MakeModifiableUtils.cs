@@ -20,7 +20,7 @@ namespace ZalveLia.Acf.Core.Authoring
             // node without a usable source-control parent.
             List<IAcfQueryEditPart> queryEditParts = new List<IAcfQueryEditPart> { parentPart };
 
-            IAcfQueryEdit queryEdit = ServiceUtils.GetServiceFromPart(parentPart, typeof(IAcfQueryEdit)) as IAcfQueryEdit;
+            IAcfQueryEdit queryEdit = AcfPart.GetServiceFromPart(parentPart, typeof(IAcfQueryEdit)) as IAcfQueryEdit;
             if (queryEdit == null)
                 return true;
 
@@ -43,7 +43,7 @@ namespace ZalveLia.Acf.Core.Authoring
             IAcfQueryEditPart parentPart = GetParentPath(node);
             List<IAcfQueryEditPart> queryEditParts = new List<IAcfQueryEditPart> { parentPart };
 
-            IAcfQueryEdit queryEdit = ServiceUtils.GetServiceFromPart(parentPart, typeof(IAcfQueryEdit)) as IAcfQueryEdit;
+            IAcfQueryEdit queryEdit = AcfPart.GetServiceFromPart(parentPart, typeof(IAcfQueryEdit)) as IAcfQueryEdit;
             if (queryEdit == null)
                 return true;
 
@@ -61,7 +61,7 @@ namespace ZalveLia.Acf.Core.Authoring
             IAcfQueryEditPart parentPart = GetParentPath(node);
             List<IAcfQueryEditPart> queryEditParts = new List<IAcfQueryEditPart> { parentPart };
 
-            IAcfQueryEdit queryEdit = ServiceUtils.GetServiceFromPart(parentPart, typeof(IAcfQueryEdit)) as IAcfQueryEdit;
+            IAcfQueryEdit queryEdit = AcfPart.GetServiceFromPart(parentPart, typeof(IAcfQueryEdit)) as IAcfQueryEdit;
             if (queryEdit == null)
                 return true;
 

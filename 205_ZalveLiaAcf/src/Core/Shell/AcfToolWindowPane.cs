@@ -275,7 +275,7 @@ namespace ZalveLia.Acf.Core.Shell
 
     private void RefreshToolWindow()
     {
-      var monitor = (IVsMonitorSelection)Package.GetGlobalService(typeof(SVsShellMonitorSelection));
+      var monitor = (IVsMonitorSelection)Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(SVsShellMonitorSelection));
 
       // Get the current Frame
       object windowFrame;
@@ -291,7 +291,8 @@ namespace ZalveLia.Acf.Core.Shell
         if (frame != null)
         {
           // get the tool window associated with this
-          Guid guidPersistenceSlot = ((Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame)frame).PersistenceSlot;
+          Guid guidPersistenceSlot;
+          frame.GetGuidProperty((int)__VSFPROPID.VSFPROPID_GuidPersistenceSlot, out guidPersistenceSlot);
 
           // get UI Shell interface
           var shell = (IVsUIShell)GetService(typeof(SVsUIShell));

@@ -289,7 +289,7 @@ namespace ZalveLia.Acf.ProjectType.Concrete
 					Guid guid = new Guid("{3AE79031-E1BC-11D0-8F78-00A0C9110057}");
 					Microsoft.VisualStudio.Shell.Interop.IVsWindowFrame frame = null;
 
-					this._window = UIHierarchyUtilities.GetUIHierarchyWindow(TreeSingleton.Instance.ServiceProvider , guid , out frame) as Microsoft.VisualStudio.Shell.Interop.IVsUIHierarchyWindow2;
+					this._window = Microsoft.VisualStudio.Shell.VsShellUtilities.GetUIHierarchyWindow(TreeSingleton.Instance.ServiceProvider, guid) as Microsoft.VisualStudio.Shell.Interop.IVsUIHierarchyWindow2;
 				}
 
 				return _window;

@@ -130,7 +130,7 @@ namespace ZalveLia.Acf.ProjectType.Concrete
                 vsqueryaddfileflags[0] = VSQUERYADDFILEFLAGS.VSQUERYADDFILEFLAGS_NoFlags;
                 VSQUERYADDFILERESULTS[] vsqueryaddfileresults = new VSQUERYADDFILERESULTS[1];
 
-                IAcfVscNodeExtension vscNodeExtension = node.GetNodeVscInfo();
+                IAcfVscInfo vscNodeExtension = node.GetNodeVscInfo();
                 if (vscNodeExtension != null)
                 {
                     FileInfo fileInfo = vscNodeExtension.FileInfo;

@@ -238,7 +238,7 @@ namespace ZalveLia.Acf.ProjectType.Concrete
             }
 
             // Check to see if the status bar is frozen, if so do nothing.
-            if (ErrorHandler.Failed(_statusBar.IsFrozen(out var statusBarFrozen)) || Convert.ToBoolean(statusBarFrozen))
+            if (Microsoft.VisualStudio.ErrorHandler.Failed(_statusBar.IsFrozen(out var statusBarFrozen)) || Convert.ToBoolean(statusBarFrozen))
             {
                 return;
             }

@@ -30,6 +30,7 @@ using System.ComponentModel.Design;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.Core.Authoring.Vsc;
 using ZalveLia.Acf.Vsc;
+using ZalveLia.Statistics.Util;
 namespace ZalveLia.Acf.ProjectType.Nodes 
 {
     public class AcfProjectManager : ProjectContainerManager, IVsFilterAddProjectItemDlg

@@ -593,7 +593,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
         {
             if (AcfNode != null)
             {
-                command.Enabled = AcfNode.IsCommandEnabled((uint)VSConstants.VSStd97CmdID.Rename);
+                command.Enabled = AcfNode.IsCommandEnabled((int)VSConstants.VSStd97CmdID.Rename);
             }
         }
 
@@ -606,7 +606,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
             IAcfTreeNode2 acfNode2 = AcfNode as IAcfTreeNode2;
             if (acfNode2 != null)
             {
-                string text = acfNode2.GetCommandDisplayName((uint)VSConstants.VSStd97CmdID.BuildSel);
+                string text = acfNode2.GetCommandDisplayName((int)VSConstants.VSStd97CmdID.BuildSel);
                 if (!String.IsNullOrEmpty(text))
                 {
                     command.Text = text;
@@ -629,7 +629,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
 
                 if (perm != null && perm.IsAllowed())
                 {
-                    rightGrant = AcfNode.IsCommandEnabled((uint)VSConstants.VSStd97CmdID.BuildSel);
+                    rightGrant = AcfNode.IsCommandEnabled((int)VSConstants.VSStd97CmdID.BuildSel);
                 }
 
                 command.Visible = AcfNode.IsBuildVisible(command.CommandId.ID);
@@ -743,7 +743,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
             IAcfTreeNode2 acfNode2 = AcfNode as IAcfTreeNode2;
             if (acfNode2 != null)
             {
-                string text = acfNode2.GetCommandDisplayName((uint)VSConstants.VSStd97CmdID.CleanSel);
+                string text = acfNode2.GetCommandDisplayName((int)VSConstants.VSStd97CmdID.CleanSel);
                 if (!String.IsNullOrEmpty(text))
                 {
                     command.Text = text;
@@ -782,7 +782,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
 
             if (command.Enabled && AcfNode != null)
             {
-                command.Enabled = AcfNode.IsCommandEnabled((uint)VSConstants.VSStd97CmdID.CleanSel);
+                command.Enabled = AcfNode.IsCommandEnabled((int)VSConstants.VSStd97CmdID.CleanSel);
             }
         }
 

@@ -24,5 +24,9 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 		/// Builds a name from a wiring protocol string.
 		/// </summary>
 		string MakeNameFromWiringProtocol(string Wiring);
+		/// <summary>
+		/// The identifier under which the library's feature matrix is kept (068's Isa5Library).
+		/// </summary>
+		ZalveLia.Acf.IAcfId CamId { get; }
 	}
 }

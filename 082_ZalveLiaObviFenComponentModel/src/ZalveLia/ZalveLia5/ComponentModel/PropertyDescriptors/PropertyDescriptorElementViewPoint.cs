@@ -108,7 +108,7 @@ namespace ZalveLia.ObviFen.ComponentModel.PropertyDescriptors
                 // An owner with no parent counts as editable, so only the base descriptor and the
                 // queries can make it read-only.
                 if (SymbolicElementOwner == null || SymbolicElementOwner.Parent == null) { return false; }
-                return !Utility.OnlineBehavior.IsElementEditable(SymbolicElementOwner.Parent);
+                return !ZalveLia.Acf.VsxBase.Utility.OnlineBehavior.IsElementEditable(SymbolicElementOwner.Parent);
             }
         }
 

@@ -119,7 +119,7 @@ namespace ZalveLia.ObviFen.ComponentModel.PropertyDescriptors
         bool IsDebugMode {
             get {
                 if (SymbolicElementOwner == null || SymbolicElementOwner.Parent == null) { return false; }
-                return !Utility.OnlineBehavior.IsElementEditable(SymbolicElementOwner.Parent);
+                return !ZalveLia.Acf.VsxBase.Utility.OnlineBehavior.IsElementEditable(SymbolicElementOwner.Parent);
             }
         }
 
@@ -174,7 +174,7 @@ namespace ZalveLia.ObviFen.ComponentModel.PropertyDescriptors
                             {
                                 // When no target feature has this name, FirstOrDefault yields
                                 // false, so the property stays editable.
-                                rep = target.TargetFeatures.Where(feature => feature.Name.Equals(Isa5TargetFeatureDefinition.TargetFeatureIsa524BitPointers.ToString())).Select(feature => feature.IsSupported).FirstOrDefault();
+                                rep = target.TargetFeatures.Where(feature => feature.Name.Equals(Isa5TargetFeatureDefinition.ARINPRF.ToString())).Select(feature => feature.IsSupported).FirstOrDefault();
                             }
                         }
                         break;

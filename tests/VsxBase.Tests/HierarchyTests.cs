@@ -109,4 +109,37 @@ public class HierarchyTests
         manager.GetProperty(VSConstants.VSITEMID_ROOT, (int)__VSHPROPID.VSHPROPID_FirstChild, out value);
         Assert.Equal((int)(uint)c.HierarchyId, value);
     }
+
+    private class Sink : IVsHierarchyEvents
+    {
+        public readonly List<string> Log = new List<string>();
+        public int OnItemAdded(uint itemidParent, uint itemidSiblingPrev, uint itemidAdded) { Log.Add("added " + itemidAdded); return 0; }
+        public int OnItemsAppended(uint itemidParent) { return 0; }
+        public int OnItemDeleted(uint itemid) { Log.Add("deleted " + itemid); return 0; }
+        public int OnPropertyChanged(uint itemid, int propid, uint flags) { return 0; }
+        public int OnInvalidateItems(uint itemidParent) { Log.Add("invalidate " + itemidParent); return 0; }
+        public int OnInvalidateIcon(IntPtr hicon) { return 0; }
+    }
+
+    [Fact]
+    public void TreeRedrawsReachTheShellAndUnsetExpansionFollowsTheDefault()
+    {
+        var manager = new Manager();
+        var child = new Node("Programs") { ExpandByDefault = true };
+        manager.HierarchyRoot.AddChild(child);
+        var sink = new Sink();
+        uint cookie;
+        manager.AdviseHierarchyEvents(sink, out cookie);
+
+        child.UINode.Invalidate();
+        child.UINode.RaiseDeleteEvent();
+        Assert.Equal(new[] { "invalidate " + (uint)child.HierarchyId, "deleted " + (uint)child.HierarchyId }, sink.Log);
+
+        object value;
+        manager.GetProperty((uint)child.HierarchyId, (int)__VSHPROPID.VSHPROPID_Expanded, out value);
+        Assert.Equal(true, value);
+        child.IsExpanded = false;
+        manager.GetProperty((uint)child.HierarchyId, (int)__VSHPROPID.VSHPROPID_Expanded, out value);
+        Assert.Equal(false, value);
+    }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Controls;
 using TORLELIX.DeviceDetailsView.Helpers;
-using TORLELIX.DeviceDetailsViewModel.Definitions;
-using TORLELIX.DeviceDetailsViewModel.Helpers;
 using TORLELIX.Vsx.Globalization;
 
 namespace TORLELIX.DeviceDetailsView.Helpers

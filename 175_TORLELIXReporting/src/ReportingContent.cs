@@ -352,7 +352,7 @@ namespace TORLELIX.Reporting
 
          // When the driver is Shutdown, only the driver line is written. The port settings are
          // left out.
-         if (!valueStr.EqualsOrdinal(((byte)(ComDriverIdType.Shutdown)).ToString()))
+         if (!valueStr.EqualsOrdinal(((byte)(SerialPortValueConstants.eDriver.ShutDown)).ToString()))
          {
             displayStr = serialPortObj.GetValue(SerialPortFullNames.BaudRate).ToString();
             reportContent += string.Format(reportFormat, ReportingRes.BaudRate, displayStr);
@@ -390,7 +390,7 @@ namespace TORLELIX.Reporting
 
          // The protocol block is written only when the driver is not Shutdown, the same check the
          // serial port section uses.
-         if (!valueStr.EqualsOrdinal(((byte)(ComDriverIdType.Shutdown)).ToString()))
+         if (!valueStr.EqualsOrdinal(((byte)(SerialPortValueConstants.eDriver.ShutDown)).ToString()))
          {
             reportContent = ReportingRes.ProtocolControl;
 
@@ -400,7 +400,7 @@ namespace TORLELIX.Reporting
             displayStr = ((serialPortObj.GetInstanceAttribute(SerialPortConstants.DataBits)).DataType.RealValue).ToString();
             reportContent += string.Format(reportFormat, ReportingRes.DataBits, displayStr);
 
-            displayStr = ((byte) ComDriverModbusRtuSerialPortConstants.ModbusRtuStopBitOne).ToString();
+            displayStr = ((byte) SerialPortValueConstants.eStopBits._1Bit).ToString();
             reportContent += string.Format(reportFormat, ReportingRes.StopBits, displayStr);
 
             reportContent += System.Environment.NewLine;
@@ -414,11 +414,11 @@ namespace TORLELIX.Reporting
          string comDriverIsStr = string.Empty;
 
          // Returns empty text for any driver ID other than Modbus RTU or Shutdown.
-         if (ComDriverId.EqualsOrdinal(((byte) (ComDriverIdType.ModbusRTU)).ToString()))
+         if (ComDriverId.EqualsOrdinal(((byte) (SerialPortValueConstants.eDriver.Modbus)).ToString()))
          {
             comDriverIsStr = ConfigViewsRex.SerialPortEComDriverModbusRtuRangeValue;
          }
-         else if (ComDriverId.EqualsOrdinal(((byte) (ComDriverIdType.Shutdown)).ToString()))
+         else if (ComDriverId.EqualsOrdinal(((byte) (SerialPortValueConstants.eDriver.ShutDown)).ToString()))
          {
             comDriverIsStr = ConfigViewsRex.SerialPortEComDriverShutdownRangeValue;
          }
@@ -431,15 +431,15 @@ namespace TORLELIX.Reporting
          string parityStr = string.Empty;
 
          // Returns empty text for any parity code it does not recognize.
-         if (Parity.EqualsOrdinal(((byte)(ParityType.Disabled)).ToString()))
+         if (Parity.EqualsOrdinal(((byte)(SerialPortValueConstants.eParity.None)).ToString()))
          {
             parityStr = ConfigViewsRex.SerialPortEParityNoneRangeValue;
          }
-         else if (Parity.EqualsOrdinal(((byte)(ParityType.Even)).ToString()))
+         else if (Parity.EqualsOrdinal(((byte)(SerialPortValueConstants.eParity.Even)).ToString()))
          {
             parityStr = ConfigViewsRex.SerialPortEParityEvenRangeValue;
          }
-         else if(Parity.EqualsOrdinal(((byte)(ParityType.Odd)).ToString()))
+         else if(Parity.EqualsOrdinal(((byte)(SerialPortValueConstants.eParity.Odd)).ToString()))
          {
             parityStr = ConfigViewsRex.SerialPortEParityOddRangeValue;
          }
@@ -524,12 +524,12 @@ namespace TORLELIX.Reporting
          LEDType = LEDData.GetValue(0);
          LEDValue = LEDData.GetValue(1);
 
-         if (LEDType.EqualsOrdinal(((byte) (LEDTypeID.NotUsed)).ToString()))
+         if (LEDType.EqualsOrdinal(((byte) (LEDValueConstants.eLEDType.NotUsed)).ToString()))
          {
             LEDTypeDisplayName = ConfigViewsRex.LEDDataTypeFilterNotUsedCaption;
             LEDValueDisplayName = ConfigViewsRex.LEDDataTypeFilterNotUsedCaption;
          }
-         else if (LEDType.EqualsOrdinal(((byte) (LEDTypeID.Terminal)).ToString()))
+         else if (LEDType.EqualsOrdinal(((byte) (LEDValueConstants.eLEDType.Terminal)).ToString()))
          {
             // The shown number is the value's position in LEDTerminalValuesArray, not the stored
             // value itself. A value that is not found is shown as position 0.
@@ -544,14 +544,14 @@ namespace TORLELIX.Reporting
             LEDTypeDisplayName = ConfigViewsRex.LEDDataTypeFilterTerminalCaption;
             LEDValueDisplayName = ConfigViewsRex.LEDDataTerminalPrefixCaption + orderNumber.ToString();
          }
-         else if (LEDType.EqualsOrdinal(((byte) (LEDTypeID.SMF)).ToString()))
+         else if (LEDType.EqualsOrdinal(((byte) (LEDValueConstants.eLEDType.SMF)).ToString()))
          {
             LEDTypeDisplayName = ConfigViewsRex.LEDDataTypeFilterSMFCaption;
             // SMF and SOF values are stored from zero but shown from one, so a stored 0 is shown
             // with the prefix followed by 1. int.Parse throws if the value isn't an integer.
             LEDValueDisplayName = ConfigViewsRex.LEDDataSMFPrefixCaption + (int.Parse(LEDValue) + 1).ToString();
          }
-         else if (LEDType.EqualsOrdinal(((byte) (LEDTypeID.SOF)).ToString()))
+         else if (LEDType.EqualsOrdinal(((byte) (LEDValueConstants.eLEDType.SOF)).ToString()))
          {
             LEDTypeDisplayName = ConfigViewsRex.LEDDataTypeFilterSOFCaption;
             LEDValueDisplayName = ConfigViewsRex.LEDDataSOFPrefixCaption + (int.Parse(LEDValue) + 1).ToString();
@@ -636,12 +636,12 @@ namespace TORLELIX.Reporting
                                                                         : GeneralRes.PropertyDisabledValue));
 
          tcpIpResultStringBuilder.AppendLine(GenerateKeyValuePairStr(ConfigViewsRex.EthernetStaticIPOptionCaption + CaptionSymbol,
-                                                                     tcpipObj.StartupMode == StartupConfig.StaticIP
+                                                                     tcpipObj.StartupMode == StartupConfig.Store
                                                                         ? GeneralRes.PropertyEnabledValue
                                                                         : GeneralRes.PropertyDisabledValue));
 
          // Address, mask and gateway are listed only in static IP mode.
-         if (tcpipObj.StartupMode == StartupConfig.StaticIP)
+         if (tcpipObj.StartupMode == StartupConfig.Store)
          {
             tcpIpResultStringBuilder.AppendLine(GenerateKeyValuePairStr(ConfigViewsRex.EthernetIPAddressCaption,
                                                                         tcpipObj.IPAddress));
@@ -671,12 +671,12 @@ namespace TORLELIX.Reporting
                                                           ConfigViewsRex.EthernetPortSettingsCaption));
 
          ethernetLinkResultStringBuilder.AppendLine(GenerateKeyValuePairStr(ConfigViewsRex.EthernetPortStateCaption, 
-                                                                            ethernetLinkObj.PortStateConfig ==  AdminState.AdministratorMode
+                                                                            ethernetLinkObj.PortStateConfig ==  AdminState.Enabled
                                                                                 ? GeneralRes.PropertyEnabledValue
                                                                                 : GeneralRes.PropertyDisabledValue));
          // Negotiation is listed only when the port is enabled. Speed and duplex are listed only
          // when auto-negotiation is off.
-         if(ethernetLinkObj.PortStateConfig ==  AdminState.AdministratorMode)
+         if(ethernetLinkObj.PortStateConfig ==  AdminState.Enabled)
          {
             ethernetLinkResultStringBuilder.AppendLine(GenerateKeyValuePairStr(
                ConfigViewsRex.EthernetPortAutoNegotiateCaption + CaptionSymbol,
@@ -744,7 +744,7 @@ namespace TORLELIX.Reporting
          // no image is added.
          if (File.Exists(imageFullName))
          {
-            if (imageOption == ImageOption.NoSplit)
+            if (imageOption == ImageOption.None)
             {
                ImageData imageData = new ImageData();
                imageData.ImageFullName = imageFullName;
@@ -789,7 +789,7 @@ namespace TORLELIX.Reporting
             // with Y = 100 is cropped at Y = 128.
             cropRect.Y += ImageYOffset;
             UIDispatcher.Invoke(new CropImage(ImageUtils.CropImage), origanalImageFullName, tempFilename,
-                                cropRect.ToRectangle());
+                                ConvertUtil.ToRectangle(cropRect));
             Logger.DebugFormat("CreateScaleImage : temporary image name[{0}].", tempFilename);
          }
 
@@ -848,7 +848,7 @@ namespace TORLELIX.Reporting
             var cropRect = rect;
             cropRect.Y += ImageYOffset;
             UIDispatcher.Invoke(new CropImage(ImageUtils.CropImage), origanalImageFullName, tempFilename,
-                                cropRect.ToRectangle());
+                                ConvertUtil.ToRectangle(cropRect));
             // Unlike the scaled mode, split mode keeps each strip file as its own report image.
             // These files are not deleted here because the report still refers to them.
             imageData.ImageFullName = tempFilename;

@@ -21,9 +21,9 @@ namespace TORLELIX.Reporting
     {
       ReportingOption reportingOption = null;
 
-      // The dialog fills reportingOption through the ref argument; anything other than OK ends the
+      // The dialog fills reportingOption through the out argument; anything other than OK ends the
       // run with no report.
-      if (ReportingOptionDialog.ShowDialog(ref reportingOption) != DialogResult.OK)
+      if (ReportingOptionDialog.ShowDialog(out reportingOption) != DialogResult.OK)
       {
         return;
       }
@@ -40,7 +40,7 @@ namespace TORLELIX.Reporting
       IReportingGenerator reportingGenerator = null;
       switch (reportingOption.OutputType)
       {
-        case OutputType.WordType:
+        case OutputType.MSWord:
           {
             reportingGenerator = new WordGenerator(reportingOption);
             break;

@@ -21,7 +21,7 @@ namespace TORLELIX.Reporting
     {
       get
       {
-        return ReportingDataType.TABLE;
+        return ReportingDataType.Table;
       }
     }
 

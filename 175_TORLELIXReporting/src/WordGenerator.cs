@@ -99,7 +99,7 @@ namespace TORLELIX.Reporting
 
       if (reportingImage == null)
       {
-        throw new BelmemexException(ToString(), "The image data is null");
+        throw new GsrException(ToString(), "The image data is null");
       }
 
       var imageFullName = reportingImage.ImageFullName;
@@ -155,7 +155,7 @@ namespace TORLELIX.Reporting
 
       if (reportingHeader == null)
       {
-        throw new BelmemexException(ToString(), "The header data is null");
+        throw new GsrException(ToString(), "The header data is null");
       }
 
       // The header goes into every section: a borderless one-row table with the date on the left
@@ -188,7 +188,7 @@ namespace TORLELIX.Reporting
 
       if (reportingFooter == null)
       {
-        throw new BelmemexException(ToString(), "The footer data is null");
+        throw new GsrException(ToString(), "The footer data is null");
       }
 
       foreach (WSection section in wordDocument_.Sections)

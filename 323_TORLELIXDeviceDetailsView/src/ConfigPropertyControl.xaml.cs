@@ -128,18 +128,18 @@ namespace TORLELIX.DeviceDetailsView
 
         private void SetHotSpotIndex(int slotIndex)
         {
-            // Only indexes 0 and 1 map to plug-in slots; anything else selects General.
-            HotSpotCategory category = HotSpotCategory.General;
+            // Only indexes 0 and 1 map to plug-in slots; anything else selects None.
+            HotSpotCategory category = HotSpotCategory.None;
             switch (slotIndex)
             {
                 case 0:
-                    category = HotSpotCategory.InputModule1;
+                    category = HotSpotCategory.PluginSlot1;
                     break;
                 case 1:
-                    category = HotSpotCategory.InputModule2;
+                    category = HotSpotCategory.PluginSlot2;
                     break;
                 default:
-                    category = HotSpotCategory.General;
+                    category = HotSpotCategory.None;
                     break;
             }
             ViewMgr.ActiveDeviceViewFactory.HotSpotSelection = category;

@@ -123,17 +123,17 @@ namespace TORLELIX.DeviceDetailsView
             {
                 HotSpotCategory category = SetSelectedHotSpot(slot.Tag);
                 SetHelpKeyword(category);
-                // Slot tags are enum names such as "InputModule1", and Slot_MouseRightButtonDown
+                // Slot tags are enum names such as "PluginSlot1", and Slot_MouseRightButtonDown
                 // relies on them parsing to a category.
                 List<Control> items = null;
 
                 switch (category)
                 {
                     // Slot 1 maps to plug-in index 0 and slot 2 to index 1.
-                    case HotSpotCategory.InputModule1:
+                    case HotSpotCategory.PluginSlot1:
                         items = Factory.GetPluginContextMenuList(0);
                         break;
-                    case HotSpotCategory.InputModule2:
+                    case HotSpotCategory.PluginSlot2:
                         items = Factory.GetPluginContextMenuList(1);
                         break;
                     default:
@@ -175,10 +175,10 @@ namespace TORLELIX.DeviceDetailsView
         {
             // Only the two plug-in slots have a help topic of their own; for other categories the
             // keyword is left unchanged.
-            if (category == HotSpotCategory.InputModule1 || category == HotSpotCategory.InputModule2)
+            if (category == HotSpotCategory.PluginSlot1 || category == HotSpotCategory.PluginSlot2)
             {
-                // The enum value minus one gives the module index, so InputModule1 must have the
-                // value 1 and InputModule2 the value 2.
+                // The enum value minus one gives the module index, so PluginSlot1 must have the
+                // value 1 and PluginSlot2 the value 2.
                 int index = (int)category - 1;
                 IModule mod = ModuleMgr.ActiveConfig.GetModule(index);
 
@@ -201,7 +201,7 @@ namespace TORLELIX.DeviceDetailsView
         /// <param name="tag">The tag.</param>
         private HotSpotCategory SetSelectedHotSpot(object tag)
         {
-            HotSpotCategory category = HotSpotCategory.General;
+            HotSpotCategory category = HotSpotCategory.None;
             // If parsing fails, the category is reset to its default value and the hot spot
             // selection is not changed.
             if (Enum.TryParse(tag.ToString(), out category))

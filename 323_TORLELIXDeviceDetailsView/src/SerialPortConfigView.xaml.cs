@@ -92,7 +92,7 @@ namespace TORLELIX.DeviceDetailsView
             // Selecting the driver whose RealValue is "0" while a different driver is set and
             // serial terminals are in use asks the user first.
             var changingModbusDriver = null != sel && "0" == sel.RealValue && !StringExtensions.EqualsOrdinal(this.VM.Driver, sel.RealValue);
-            var needPromptUser = null != ActiveSLEVM && ActiveSLEVM.IsAnyTerminalUsed(IOSource.Serial);
+            var needPromptUser = null != ActiveSLEVM && ActiveSLEVM.IsAnyTerminalUsed(IOSource.Modbus);
 
             if (null != sel && changingModbusDriver && needPromptUser)
             {

@@ -129,7 +129,7 @@ namespace Syncfusion.DocIO.DLS
 
     public class WPageSetup
     {
-        private SizeF pageSize_ = PageSize.A4;
+        private SizeF pageSize_ = Syncfusion.DocIO.DLS.PageSize.A4;
         private PageOrientation orientation_ = PageOrientation.Portrait;
 
         public MarginsF Margins { get; } = new MarginsF();

@@ -8,34 +8,38 @@ using Xunit;
 
 namespace DeviceLayer.Tests
 {
+    // GSRMetaData's constructor reads the product version from the IDE shell's registry root, which
+    // needs WPF (not under Mono): the tests read what its Initialize reads, through the profile's parser.
     public class GsrDeviceMetaDataTests
     {
         private const string Catalog = "440C-CR30-22BBB";
 
         [Fact]
-        public void ProfileManagerFindsTheRelayAndBuildsItsMetaDataForAFirmware()
+        public void ProfileManagerFindsTheRelayAndItsProfileAnswersPerFirmware()
         {
             var manager = new GSRDeviceProfileManager();
-            var profile = manager.GetDeviceProfile(1, 0x23, 1);
-            Assert.Equal(Catalog, profile.CatalogID);
+            Assert.Equal(Catalog, manager.GetSupportedDevices().Single().CatalogID);
+            var profile = (DeviceProfile)manager.GetDeviceProfile(1, 0x23, 1);
+            Assert.Same(profile, manager.GetDeviceProfile(Catalog));
             Assert.Equal(new[] { DeviceSlotType.Host, DeviceSlotType.Safety }, profile.Slots.Select(s => s.SlotType));
-            Assert.Equal(new[] { "000100230010", "000100230009" }, manager.GetDependencyKeys(Catalog));
+            Assert.Equal(new[] { "0001002300010A", "00010023000109" }, manager.GetDependencyKeys(Catalog));
 
-            var metaData = (GSRMetaData)manager.CreateMetaData(Catalog, "relay", new MajorMinorRevision(10, 0));
-            Assert.Equal("TORLELIX.SLE.ViewModel.SafetyEditorVmV10", metaData.SLEViewModelClassName);
-            Assert.Equal(24, metaData.SMFMaxInstanceCount);
-            Assert.True(metaData.IsFeatureSupported(FeatureMatrix.EthernetFeature | FeatureMatrix.PasswordProtection));
-            Assert.Equal(new[] { "000100010100" }, metaData.WorkingConfigObjIDs);
-            Assert.Contains("<ClassCode>0x01</ClassCode>", metaData.GetConfigObjDefinition("00010001"));
+            var parser = profile.DevProfileParser;
+            var v10 = new MajorMinorRevision(10, 0);
+            Assert.Equal("TORLELIX.SLE.ViewModel.SafetyEditorVmV10", parser.GetSLEViewModelClass(v10));
+            Assert.Equal(24, parser.GetSMFMaxInstanceCount(v10));
+            Assert.Equal(new[] { "000100010100" }, parser.GetWorkingConfigObjectKeys(v10));
+            Assert.Contains("<ClassCode>0x01</ClassCode>", GSRDefinitionRes._000100010100);
         }
 
         [Fact]
         public void MinorRevisionFallsBackToItsMajorAndUnknownDevicesOrMajorsAreRefused()
         {
             var manager = new GSRDeviceProfileManager();
+            var parser = ((DeviceProfile)manager.GetDeviceProfile(Catalog)).DevProfileParser;
             // 9.3 is not listed: firmware 9.0 (no Ethernet) answers for it.
-            Assert.False(manager.CreateMetaData(Catalog, "relay", new MajorMinorRevision(9, 3)).IsFeatureSupported(FeatureMatrix.EthernetFeature));
-            Assert.Throws<NotSupportedException>(() => manager.CreateMetaData(Catalog, "relay", new MajorMinorRevision(8, 0)));
+            Assert.Equal(FeatureMatrix.PasswordProtection | FeatureMatrix.FunctionBlockRename, parser.GetSupportedFeatures(new MajorMinorRevision(9, 3)));
+            Assert.Throws<NotSupportedException>(() => parser.GetConfigStructs(new MajorMinorRevision(8, 0)));
             Assert.Null(manager.GetDeviceProfile(1, 0x23, 2));
             Assert.Throws<Exception>(() => manager.CreateMetaData("440C-CR31", "relay", new MajorMinorRevision(10, 0)));
         }

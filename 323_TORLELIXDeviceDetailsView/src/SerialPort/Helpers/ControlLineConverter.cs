@@ -4,6 +4,7 @@ namespace TORLELIX.DeviceDetailsView.SerialPort.Helpers
     using System.Collections.ObjectModel;
     using System.Globalization;
     using System.Windows.Data;
+    using TORLELIX.ModelInterface.Common;
     using TORLELIX.Vsx.Globalization;
 
     /// <summary>
@@ -44,19 +45,19 @@ namespace TORLELIX.DeviceDetailsView.SerialPort.Helpers
             {
                 // The value must be a string holding the enum byte as invariant decimal text; a
                 // non-string value throws an InvalidCastException here.
-                if (((string)value).Equals(((byte)EnumEControlLine.CONTROL_LINE_EC_NONE).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+                if (((string)value).Equals(((byte)SerialPortValueConstants.eControlLine.NoHandShake).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
                 {
                     return this.Items[2].ToString();
                 }
 
-                if (((string)value).Equals(((byte)EnumEControlLine.CONTROL_LINE_EC_FULL).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+                if (((string)value).Equals(((byte)SerialPortValueConstants.eControlLine.FullDuplex).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
                 {
                     return this.Items[0].ToString();
                 }
 
                 // Half duplex and remote both show the half duplex label, so remote cannot be told
                 // apart on screen.
-                if (((string)value).Equals(((byte)EnumEControlLine.CONTROL_LINE_EC_HALF).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal) || ((string)value).Equals(((byte)EnumEControlLine.CONTROL_LINE_EC_REMOTE).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+                if (((string)value).Equals(((byte)SerialPortValueConstants.eControlLine.HalfDuplex).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal) || ((string)value).Equals(((byte)SerialPortValueConstants.eControlLine.Half_Duplex_Continuous_Carrier).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
                 {
                     return this.Items[1].ToString();
                 }
@@ -66,19 +67,19 @@ namespace TORLELIX.DeviceDetailsView.SerialPort.Helpers
             }
             else
             {
-                if (((string)value).Equals(((byte)EnumEControlLine.CONTROL_LINE_EC_NONE).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+                if (((string)value).Equals(((byte)SerialPortValueConstants.eControlLine.NoHandShake).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
                 {
                     return 2;
                 }
 
-                if (((string)value).Equals(((byte)EnumEControlLine.CONTROL_LINE_EC_FULL).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+                if (((string)value).Equals(((byte)SerialPortValueConstants.eControlLine.FullDuplex).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
                 {
                     return 0;
                 }
 
                 // Remote maps to index 1 as well, so reading a remote setting back gives the half
                 // duplex code.
-                if (((string)value).Equals(((byte)EnumEControlLine.CONTROL_LINE_EC_HALF).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal) || ((string)value).Equals(((byte)EnumEControlLine.CONTROL_LINE_EC_REMOTE).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+                if (((string)value).Equals(((byte)SerialPortValueConstants.eControlLine.HalfDuplex).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal) || ((string)value).Equals(((byte)SerialPortValueConstants.eControlLine.Half_Duplex_Continuous_Carrier).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
                 {
                     return 1;
                 }
@@ -103,16 +104,16 @@ namespace TORLELIX.DeviceDetailsView.SerialPort.Helpers
             switch ((int)value)
             {
                 case 0:
-                    return ((byte)EnumEControlLine.CONTROL_LINE_EC_FULL).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    return ((byte)SerialPortValueConstants.eControlLine.FullDuplex).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                 case 1:
-                    return ((byte)EnumEControlLine.CONTROL_LINE_EC_HALF).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    return ((byte)SerialPortValueConstants.eControlLine.HalfDuplex).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                 case 2:
-                    return ((byte)EnumEControlLine.CONTROL_LINE_EC_NONE).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    return ((byte)SerialPortValueConstants.eControlLine.NoHandShake).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                 default:
-                    return ((byte)EnumEControlLine.CONTROL_LINE_EC_FULL).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    return ((byte)SerialPortValueConstants.eControlLine.FullDuplex).ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 

@@ -4,6 +4,7 @@ namespace TORLELIX.DeviceDetailsView.SerialPort.Helpers
     using System.Collections.ObjectModel;
     using System.Globalization;
     using System.Windows.Data;
+    using TORLELIX.ModelInterface.Common;
     using TORLELIX.Vsx.Globalization;
 
     /// <summary>
@@ -41,15 +42,15 @@ namespace TORLELIX.DeviceDetailsView.SerialPort.Helpers
         {
             // The value must be a string with the enum byte in invariant decimal text.
             int index;
-            if (((string)value).Equals(((byte)EnumEDF1Mode.DF1_MODE_POINTTOPOINT).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            if (((string)value).Equals(((byte)SerialPortValueConstants.eDF1Mode.PointToPoint).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 0;
             }
-            else if (((string)value).Equals(((byte)EnumEDF1Mode.DF1_MODE_HALFDUPLEX_SLAVE).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)SerialPortValueConstants.eDF1Mode.Slave).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 1;
             }
-            else if (((string)value).Equals(((byte)EnumEDF1Mode.DF1_MODE_HALFDUPLEX_MASTER).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)SerialPortValueConstants.eDF1Mode.Master).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 2;
             }

@@ -4,6 +4,7 @@ namespace TORLELIX.DeviceDetailsView.SerialPort.Helpers
     using System.Collections.ObjectModel;
     using System.Globalization;
     using System.Windows.Data;
+    using TORLELIX.ModelInterface.Common;
     using TORLELIX.Vsx.Globalization;
 
     /// <summary>
@@ -39,15 +40,15 @@ namespace TORLELIX.DeviceDetailsView.SerialPort.Helpers
         {
             // Unknown codes show as slave, the same default that ConvertBack uses.
             int index = 1;
-            if (((string)value).Equals(((byte)EnumEModbusRole.MODBUS_ROLE_MODBUS_MASTER).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            if (((string)value).Equals(((byte)ModbusSerialLinkValueConstants.eModbusRole.Master).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 0;
             }
-            else if (((string)value).Equals(((byte)EnumEModbusRole.MODBUS_ROLE_MODBUS_SLAVE).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)ModbusSerialLinkValueConstants.eModbusRole.Slave).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 1;
             }
-            else if (((string)value).Equals(((byte)EnumEModbusRole.MODBUS_ROLE_HYBRID_MODE).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)ModbusSerialLinkValueConstants.eModbusRole.Auto).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 2;
             }
@@ -70,18 +71,18 @@ namespace TORLELIX.DeviceDetailsView.SerialPort.Helpers
             // where each role's byte equals its position in the list.
             switch ((int)value)
             {
-                case (byte)EnumEModbusRole.MODBUS_ROLE_MODBUS_MASTER:
-                    return ((byte)EnumEModbusRole.MODBUS_ROLE_MODBUS_MASTER).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                case (byte)ModbusSerialLinkValueConstants.eModbusRole.Master:
+                    return ((byte)ModbusSerialLinkValueConstants.eModbusRole.Master).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
-                case (byte)EnumEModbusRole.MODBUS_ROLE_MODBUS_SLAVE:
-                    return ((byte)EnumEModbusRole.MODBUS_ROLE_MODBUS_SLAVE).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                case (byte)ModbusSerialLinkValueConstants.eModbusRole.Slave:
+                    return ((byte)ModbusSerialLinkValueConstants.eModbusRole.Slave).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
-                case (byte)EnumEModbusRole.MODBUS_ROLE_HYBRID_MODE:
-                    return ((byte)EnumEModbusRole.MODBUS_ROLE_HYBRID_MODE).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                case (byte)ModbusSerialLinkValueConstants.eModbusRole.Auto:
+                    return ((byte)ModbusSerialLinkValueConstants.eModbusRole.Auto).ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                 // Values that match no role are written back as the slave code.
                 default:
-                    return ((byte)EnumEModbusRole.MODBUS_ROLE_MODBUS_SLAVE).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    return ((byte)ModbusSerialLinkValueConstants.eModbusRole.Slave).ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 

@@ -4,6 +4,7 @@ namespace TORLELIX.DeviceDetailsView.USB.Helpers
     using System.Collections.ObjectModel;
     using System.Globalization;
     using System.Windows.Data;
+    using TORLELIX.ModelInterface.Common;
     using TORLELIX.Vsx.Globalization;
 
     /// <summary>
@@ -41,15 +42,15 @@ namespace TORLELIX.DeviceDetailsView.USB.Helpers
             int index = 1;
             // The value must be a string with the enum byte in invariant decimal text; a
             // non-string value throws an InvalidCastException.
-            if (((string)value).Equals(((byte)EnumUSBBusSpeed.USB_SPEED_LOW).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            if (((string)value).Equals(((byte)USBValueConstants.eUSBBusSpeed.Low).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 0;
             }
-            else if (((string)value).Equals(((byte)EnumUSBBusSpeed.USB_SPEED_FULL).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)USBValueConstants.eUSBBusSpeed.Full).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 1;
             }
-            else if (((string)value).Equals(((byte)EnumUSBBusSpeed.USB_SPEED_HIGH).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)USBValueConstants.eUSBBusSpeed.High).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 2;
             }

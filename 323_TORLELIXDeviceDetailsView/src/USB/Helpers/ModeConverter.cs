@@ -4,6 +4,7 @@ namespace TORLELIX.DeviceDetailsView.USB.Helpers
     using System.Collections.ObjectModel;
     using System.Globalization;
     using System.Windows.Data;
+    using TORLELIX.ModelInterface.Common;
     using TORLELIX.Vsx.Globalization;
 
     /// <summary>
@@ -38,11 +39,11 @@ namespace TORLELIX.DeviceDetailsView.USB.Helpers
         {
             // Any unknown mode code shows as slave.
             int index = 0;
-            if (((string)value).Equals(((byte)EnumUSBMode.USB_MODE_SLAVE).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            if (((string)value).Equals(((byte)USBValueConstants.eUSBMode.Slave).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 0;
             }
-            else if (((string)value).Equals(((byte)EnumUSBMode.USB_MODE_HOST).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)USBValueConstants.eUSBMode.Host).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 1;
             }

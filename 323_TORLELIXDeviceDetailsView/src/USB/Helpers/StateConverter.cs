@@ -4,6 +4,7 @@ namespace TORLELIX.DeviceDetailsView.USB.Helpers
     using System.Collections.ObjectModel;
     using System.Globalization;
     using System.Windows.Data;
+    using TORLELIX.ModelInterface.Common;
     using TORLELIX.Vsx.Globalization;
 
     /// <summary>
@@ -41,23 +42,23 @@ namespace TORLELIX.DeviceDetailsView.USB.Helpers
             // Unknown state codes show as ready, the same label as the ready code.
             int index = 4;
             // The value must be a string with the enum byte in invariant decimal text.
-            if (((string)value).Equals(((byte)EnumUSBState.USB_STATE_INITIALIZING).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            if (((string)value).Equals(((byte)USBValueConstants.eUSBState.Initializing).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 0;
             }
-            else if (((string)value).Equals(((byte)EnumUSBState.USB_STATE_FAULT).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)USBValueConstants.eUSBState.Fault).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 1;
             }
-            else if (((string)value).Equals(((byte)EnumUSBState.USB_STATE_INITIALIZED).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)USBValueConstants.eUSBState.Initialized).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 2;
             }
-            else if (((string)value).Equals(((byte)EnumUSBState.USB_STATE_CONFIGURED).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)USBValueConstants.eUSBState.Configured).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 3;
             }
-            else if (((string)value).Equals(((byte)EnumUSBState.USB_STATE_READY).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)USBValueConstants.eUSBState.Ready).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 4;
             }

@@ -4,6 +4,7 @@ namespace TORLELIX.DeviceDetailsView.USB.Helpers
     using System.Collections.ObjectModel;
     using System.Globalization;
     using System.Windows.Data;   
+    using TORLELIX.ModelInterface.Common;
     using TORLELIX.Vsx.Globalization;
 
     /// <summary>
@@ -39,11 +40,11 @@ namespace TORLELIX.DeviceDetailsView.USB.Helpers
             // The enabled code picks index 1 and the disabled code picks index 0, the opposite of
             // the label order above; unknown codes get index 0.
             int index = 0;
-            if (((string)value).Equals(((byte)EnumUSBStatus.USB_ENABLED_STATUS).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            if (((string)value).Equals(((byte)USBValueConstants.eUSBStatus.Enabled).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 1;
             }
-            else if (((string)value).Equals(((byte)EnumUSBStatus.USB_DISABLED_STATUS).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)USBValueConstants.eUSBStatus.Disabled).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 0;
             }

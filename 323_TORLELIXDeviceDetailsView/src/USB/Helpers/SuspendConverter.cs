@@ -4,6 +4,7 @@ namespace TORLELIX.DeviceDetailsView.USB.Helpers
     using System.Collections.ObjectModel;
     using System.Globalization;
     using System.Windows.Data;
+    using TORLELIX.ModelInterface.Common;
     using TORLELIX.Vsx.Globalization;
 
     /// <summary>
@@ -38,11 +39,11 @@ namespace TORLELIX.DeviceDetailsView.USB.Helpers
         {
             // Unknown codes show as not suspended.
             int index = 0;
-            if (((string)value).Equals(((byte)EnumUSBSuspendState.USB_NOT_SUSPENDED).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            if (((string)value).Equals(((byte)USBValueConstants.eUSBSuspended.NotSuspended).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 0;
             }
-            else if (((string)value).Equals(((byte)EnumUSBSuspendState.USB_SUSPENDED).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)USBValueConstants.eUSBSuspended.Suspended).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 1;
             }

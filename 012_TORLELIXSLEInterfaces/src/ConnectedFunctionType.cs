@@ -11,6 +11,13 @@ namespace TORLELIX.SLE.Interfaces
         /// </summary>
         NoSource = 0,
         /// <summary>
+        /// Connections to a terminal, a mute-off or an EDM feedback signal (027's safety file
+        /// reader); no file gives their bytes, the free values 1 to 3 are chosen.
+        /// </summary>
+        Input = 1,
+        MuteOff = 2,
+        EDMFeedback = 3,
+        /// <summary>
         /// SMF function Block
         /// </summary>
         SMF = 10,

@@ -84,4 +84,60 @@ namespace TORLELIX.SLE.Interfaces
         /// </summary>
         public const byte TwoChannelSMFXSensitivityA = ConstDefines.LcForMuteForFw9;
     }
+
+    // Firmware type and parameter bytes that 027's project upgrade operators read and write.
+
+    public enum TwoFbFeedbackType : byte
+    {
+        Reset = ConstDefines.ResetTypeId,
+        RestartInterlock = ConstDefines.RestartTypeId,
+    }
+
+    public enum DualHandControlGeneralType : byte
+    {
+        /// <summary>
+        /// The basic two-hand control (ConstDefines.TwoHandTypeId).
+        /// </summary>
+        DualHandControl2ForGeneral = ConstDefines.TwoHandTypeId,
+    }
+
+    public enum OutputFunctionType : byte
+    {
+        MutingLampControl = ConstDefines.MuteLampTypeId,
+    }
+
+    public enum FWSMFBaseOnAPICorrectionType : byte
+    {
+        ReuseFeedbackSM = ConstDefines.FeedbackReuseTypeId,
+    }
+
+    public enum ContFunctionBlockType : byte
+    {
+        /// <summary>
+        /// The light curtain used with muting; no file gives the byte after the upgrade, the
+        /// light curtain-for-mute type of ConstDefines is taken.
+        /// </summary>
+        GuardMutingFunction = ConstDefines.LcForMuteForFw9,
+    }
+
+    public enum AllTypeFbLoopFeedbackSource : byte
+    {
+        /// <summary>
+        /// No feedback terminal; chosen as the 0xFF that ConstDefines gives unset parameters.
+        /// </summary>
+        NotReady = 0xFF,
+    }
+
+    /// <summary>
+    /// Feedback parameters as terminal bit masks (FWMatrixHelper): none is the empty mask.
+    /// </summary>
+    public enum FWSMFBaseOnApiReuseFeedbackType : byte
+    {
+        None = 0,
+    }
+
+    public enum FWSMFBaseOnApiStdFeedbackType : byte
+    {
+        None = 0,
+    }
 }

@@ -184,10 +184,10 @@ namespace TORLELIX.ProjectConverter
             CIPProductID.DeviceCompatibilityCode compatibleCode =
                 CIPProductID.GetConnectionCompatibilityCode(srcIdentityObj, desIdentityObj);
 
-            // Only a different major firmware of the same product, or a NotSupport result, is let
-            // through; any other compatibility code means the products differ.
-            if (compatibleCode != CIPProductID.DeviceCompatibilityCode.NotSupport &&
-                compatibleCode != CIPProductID.DeviceCompatibilityCode.DifferentFirmwareMajor)
+            // Only the same product is let through, with the same (OK) or a different (Revision)
+            // major firmware; any other compatibility code means the products differ.
+            if (compatibleCode != CIPProductID.DeviceCompatibilityCode.OK &&
+                compatibleCode != CIPProductID.DeviceCompatibilityCode.Revision)
             {
                 string errorInfo = string.Format(
                    "Can only support upgrade from the same product. Source Product: VenderId={0}, ProductType={1}, ProductCode={2}. Target Product: VenderId={3}, ProductType={4}, ProductCode={5}.",

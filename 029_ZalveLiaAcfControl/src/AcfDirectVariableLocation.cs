@@ -10,5 +10,7 @@ namespace ZalveLia.Acf.Control
         Q = 81,
 
         M = 77,
+        // The output location (%Q) under the name 096 uses.
+        Output = Q
     }
 }

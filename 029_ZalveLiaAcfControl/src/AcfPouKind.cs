@@ -30,7 +30,15 @@ namespace ZalveLia.Acf.Control
         Pou = 10,
         // An inline unit, as 144 tests a variable's POU; no file gives its value, so the next
         // free one is taken.
-        Inline = 11
-
+        Inline = 11,
+        // The kinds below are those that the workbench's block selector and library (096) test; no
+        // file gives their values, so the next free ones are taken.
+        Undefined = 12,
+        Thread = 13,
+        Configuration = 14,
+        Resource = 15,
+        Alarm = 16,
+        Composite = 17,
+        CompositeFunction = 18
     }
 }

@@ -67,6 +67,18 @@ namespace ZalveLia.Acf.Control
         // Read by the dictionary viewpoints (144); no file gives their values, so the next free
         // ones are taken.
         FunctionBlock,
-        Undefined
+        Undefined,
+        // The names below are those that the workbench (096) reads. No file gives the values of
+        // the first ones (Double is tested beside LReal), so the next free ones are taken; the
+        // last ones are the types above under its names.
+        BigStructure,
+        I2W,
+        LTime,
+        Event,
+        Double,
+        Boolean = Bool,
+        DInt = Dint,
+        LInt = Lint,
+        DateAndTime = DT
   }
 }

@@ -46,6 +46,20 @@ namespace ZalveLia.Acf.Control
         Circuit,
         ImplicitLocalVariable,
         LO,
-        WI
+        WI,
+        // The names below are those that the workbench (096) tests and sets. The extensible inputs
+        // of an operator (i1..iN) are one kind under three names (InputArgument, InputDerived,
+        // VariableInputEdge); no file gives its value, so the next free one is taken. The others
+        // are the kinds above under 096's names.
+        InputArgument,
+        InputVariable = VarInput,
+        OutputVariable = VarOutput,
+        InputEvent = EventInput,
+        OutputEvent = EventOutput,
+        Variable = Var,
+        External = VarExternal,
+        LocalConstant = Constant,
+        InputDerived = InputArgument,
+        VariableInputEdge = InputArgument
     }
 }

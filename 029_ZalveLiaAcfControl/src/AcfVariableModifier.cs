@@ -9,6 +9,8 @@ namespace ZalveLia.Acf.Control
         Retain,
         Constant,
         // No modifier: 144 clears Retain and Constant with it.
-        None = NonRetain
+        None = NonRetain,
+        // A parameter passed by value, with no modifier: 096 sets it on new inputs and outputs.
+        ByValue = NonRetain
     }
 }

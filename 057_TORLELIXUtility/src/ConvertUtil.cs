@@ -125,7 +125,7 @@ namespace TORLELIX.Utility
         /// <param name="defaultValue"></param>
         /// <param name="isUserInput">True, Current culture; False, Invariant culture.</param>
         /// <returns></returns>
-        public static uint ParseAsUInt32(this string s, uint defaultValue, bool isUserInput)
+        public static uint ParseAsUInt32(this string s, uint defaultValue = 0, bool isUserInput = false)
         {
             uint value = defaultValue;
             NumberStyles ns = NumberStyles.Integer;

@@ -158,7 +158,7 @@ namespace TORLELIX.Utility
             outputWindowPanel.OutputString(localizedStringToOutput + '\n');
         }
 
-    public static void ShowMessageInGeneralPane(string message, bool show, bool active, bool clear)
+    public static void ShowMessageInGeneralPane(string message, bool show = true, bool active = false, bool clear = false)
     {
             if (clear)
             {

@@ -13,6 +13,9 @@ namespace ZalveLia.Workbench
     [Serializable]
     public class ObservablePart : IAcfPart, INotifyPropertyChanged
     {
+        /// <summary>The part itself is the object to lock on (IAcfPart).</summary>
+        public object SyncRoot { get { return this; } }
+
         /// <summary>
         /// property broadcast event handler.
         /// </summary>

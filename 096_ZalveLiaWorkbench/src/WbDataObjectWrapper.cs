@@ -13,6 +13,9 @@ namespace ZalveLia.Workbench
     /// </summary>
     public class WbDataObjectWrapper : WForms.IDataObject, IDataObjectWrapper, IDataObject, IAcfPart
     {
+        /// <summary>The part itself is the object to lock on (IAcfPart).</summary>
+        public object SyncRoot { get { return this; } }
+
         readonly IDataObjectWrapper _inner;
         WForms.IDataObject _innerForm;
 

@@ -58,6 +58,9 @@ namespace ZalveLia.Workbench
 
         private class WbHelpLinkedPart : IAcfHelpLinkedPart
         {
+            /// <summary>The part itself is the object to lock on (IAcfPart).</summary>
+            public object SyncRoot { get { return this; } }
+
             private Guid _wbGuidHelpLinkIdentifier;
 
             public WbHelpLinkedPart(Guid wbGuidHelpLinkIdentifier)

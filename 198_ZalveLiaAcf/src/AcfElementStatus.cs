@@ -96,6 +96,11 @@ namespace ZalveLia.Acf
         Orphan = 0x100000,
         Obsolete = 0x200000,
         Warning = 0x400000,
-        Informed = 0x800000
+        Informed = 0x800000,
+        // The flags below are read by the workbench (096): IsReadOnly is ReadOnly under its name; no
+        // file gives the others' values, so the next free bits are taken.
+        IsReadOnly = ReadOnly,
+        PartOfPackage = 0x1000000,
+        UserAccessible = 0x2000000
     }
 }

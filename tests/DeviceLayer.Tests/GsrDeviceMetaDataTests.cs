@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using TORLELIX.DeviceMetaData;
 using TORLELIX.ModelInterface.Common;
-using TORLELIX.ModelInterface.Module;
 using TORLELIX.Utility;
 using Xunit;
 
@@ -21,7 +20,7 @@ namespace DeviceLayer.Tests
             Assert.Equal(Catalog, manager.GetSupportedDevices().Single().CatalogID);
             var profile = (DeviceProfile)manager.GetDeviceProfile(1, 0x23, 1);
             Assert.Same(profile, manager.GetDeviceProfile(Catalog));
-            Assert.Equal(new[] { DeviceSlotType.Host, DeviceSlotType.Safety }, profile.Slots.Select(s => s.SlotType));
+            Assert.Equal("Host Safety", string.Join(" ", profile.Slots.Select(s => s.SlotType)));
             Assert.Equal(new[] { "0001002300010A", "00010023000109" }, manager.GetDependencyKeys(Catalog));
 
             var parser = profile.DevProfileParser;

@@ -114,9 +114,9 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
                 {
                     SetSmfExtraData(sourceBuffer, ref index);
 
-                    SetLogicFunctionConnectionData(sourceBuffer, ref index, SafetyFunctionLane.Lane_A);
+                    SetLogicFunctionConnectionData(sourceBuffer, ref index, SafetyFunctionLane.LLA);
 
-                    SetLogicFunctionConnectionData(sourceBuffer, ref index, SafetyFunctionLane.Lane_B);
+                    SetLogicFunctionConnectionData(sourceBuffer, ref index, SafetyFunctionLane.LLB);
 
                     SetLlaPassThroughConnectionData(sourceBuffer, ref index);
 
@@ -179,7 +179,7 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
 
                 var lpInstanceId = targetInstanceId;
 
-                if (dataTypeLogicFunction == SafetyFunctionLane.Lane_A)
+                if (dataTypeLogicFunction == SafetyFunctionLane.LLA)
                 {
                     // Make sure the lpInstanceId between 0 and LlaTargetsCount - 1
                     // Check before set the target ExtraParamArray.
@@ -188,7 +188,7 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
                         llaConnectionDatas_[lpInstanceId] = fbConnectData;
                     }
                 }
-                else if (dataTypeLogicFunction == SafetyFunctionLane.Lane_B)
+                else if (dataTypeLogicFunction == SafetyFunctionLane.LLB)
                 {
                     // Make sure the lpInstanceId between 0 and LlbTargetsCount - 1
                     // Check before set the target ExtraParamArray.
@@ -215,7 +215,7 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
                 {
                     switch ((ConnectedFunctionType)connectedLength)
                     {
-                        case ConnectedFunctionType.LLAFunction :
+                        case ConnectedFunctionType.LLA :
 
                             // get the target index in the target connection.
                             byte index = buffer[offset++];
@@ -442,12 +442,12 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
 
             tempData.AddRange(GetLogicFunctionConnectionData(llaConnectionDatas_,
                 LlaTargetsCount,
-                SafetyFunctionLane.Lane_A));
+                SafetyFunctionLane.LLA));
             tempData.Add(0xff);
 
             tempData.AddRange(GetLogicFunctionConnectionData(llbConnectionDatas_,
                 LlbTargetsCount,
-                SafetyFunctionLane.Lane_B));
+                SafetyFunctionLane.LLB));
             tempData.Add(0xff);
 
             tempData.AddRange(GetLlaPassThroughConnectionData(llaPassThroughConnectionDatas_));
@@ -518,7 +518,7 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
                     {
                         var pinConnInfo = fbConnData.GetPinConnectInformation(k);
 
-                        if (pinConnInfo.PinDataType == ConnectedFunctionType.LLAFunction)
+                        if (pinConnInfo.PinDataType == ConnectedFunctionType.LLA)
                         {
                             data.Add((byte)pinConnInfo.PinDataType);
                             data.Add(pinConnInfo.InstanceID);
@@ -544,10 +544,10 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
 
             switch (sfLane)
             {
-                case SafetyFunctionLane.Lane_A:
+                case SafetyFunctionLane.LLA:
                     logicTypeId = LlaParamsList[instanceId].Type;
                     break;
-                case SafetyFunctionLane.Lane_B:
+                case SafetyFunctionLane.LLB:
                     logicTypeId = LlbParamsList[instanceId].Type;
                     break;
             }

@@ -154,7 +154,7 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
 
                     }
                 }
-                else if (source == IOSource.PlugIn1)
+                else if (source == IOSource.Plugin_1)
                 {
                     // plug-in 1 inputs
                     inputFilterValue = (byte)GSRActivePluginConfig.GetDebounceValue(0, numberOnUi.Value);
@@ -165,7 +165,7 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
                         GSRActivePluginConfig.SetDebounceValue(0, numberOnUi.Value, defaultValue);
                     }
                 }
-                else if (source == IOSource.PlugIn2)
+                else if (source == IOSource.Plugin_2)
                 {
                     // plug-in 2 inputs
                     inputFilterValue = (byte)GSRActivePluginConfig.GetDebounceValue(1, numberOnUi.Value);
@@ -183,7 +183,7 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
         static bool GetTerminalItemAttributes(byte? terminalNumber, out IOSource source, out IOPinType pinType, out byte? numberOnUI)
         {
             source = IOSource.Embedded;
-            pinType = IOPinType.None;
+            pinType = IOPinType.Input;
             numberOnUI = null;
 
             byte startNumber = 0;
@@ -201,7 +201,7 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
 
                 if (terminalNumber >= MultipleFunctionalStartNumber)
                 {
-                    pinType = IOPinType.MultifunctionalInput;
+                    pinType = IOPinType.Multi_Functional;
                 }
 
                 source = IOSource.Embedded;
@@ -209,17 +209,17 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
             else if (terminalNumber >= PlugIn1StartNumber && terminalNumber < PlugIn2StartNumber)
             {
                 startNumber = PlugIn1StartNumber;
-                source = IOSource.PlugIn1;
+                source = IOSource.Plugin_1;
             }
             else if (terminalNumber >= PlugIn2StartNumber && terminalNumber < ModbusStartNumber)
             {
                 startNumber = PlugIn2StartNumber;
-                source = IOSource.PlugIn2;
+                source = IOSource.Plugin_2;
             }
             else if (terminalNumber >= ModbusStartNumber && terminalNumber <= ModbusEndNumber)
             {
                 startNumber = ModbusStartNumber;
-                source = IOSource.SDModule;
+                source = IOSource.Modbus;
             }
             else
             {

@@ -126,7 +126,7 @@ namespace TORLELIX.ProjectConverter.GSR830UpgradeOperators
                 IFunctionBlock fb = FunctionDefs.GetSMFDefinition(extParam.UniqueId);
 
                 // feedback loop
-                if (fb != null && fb.Category == FunctionBlockCategory.FeedbackLoop)
+                if (fb != null && fb.Category == FunctionBlockCategory.Feedback)
                 {
                     var inputDef = ActiveSLEModel.ExtraData.GetFeedBackInputInformation(instanceIndex);
 

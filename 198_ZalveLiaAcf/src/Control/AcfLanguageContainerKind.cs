@@ -23,6 +23,8 @@ namespace ZalveLia.Acf.Control
         ECC,
         FC,
         C89,
-        IEC61499
+        IEC61499,
+        // The name the workbench (096) uses.
+        Sfc = SFC
     }
 }

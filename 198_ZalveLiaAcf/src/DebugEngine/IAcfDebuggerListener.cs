@@ -19,7 +19,10 @@ namespace ZalveLia.Acf.DebugEngine
         // The names 205's package and tree nodes use: not debugging is design mode, halted is break.
         None = DBGMODE_Design,
         AcfDBGMODE_Design = DBGMODE_Design,
-        AcfDBGMODE_Halt = DBGMODE_Break
+        AcfDBGMODE_Halt = DBGMODE_Break,
+        // The names the workbench (096) uses: off and stopped are design mode, not debugging.
+        AcfDBGMODE_Off = DBGMODE_Design,
+        Stopped = DBGMODE_Design
     }
 
     public interface IAcfDebuggerListener

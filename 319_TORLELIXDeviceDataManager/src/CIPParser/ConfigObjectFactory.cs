@@ -264,7 +264,7 @@ namespace TORLELIX.DeviceDataManager.CIPParser
             {
                 strValue = element.Value;
             }
-            ConvertUtil.StringToNumber(strValue,ref byKind);
+            ConvertUtil.StringToNumber(strValue, out byKind);
             return byKind;
         }
 
@@ -279,7 +279,7 @@ namespace TORLELIX.DeviceDataManager.CIPParser
             {
                 strValue = element.Value;
             }
-            ConvertUtil.StringToNumber(strValue, ref byProcessorType);
+            ConvertUtil.StringToNumber(strValue, out byProcessorType);
             return (eProcessorType)byProcessorType;
         }
         

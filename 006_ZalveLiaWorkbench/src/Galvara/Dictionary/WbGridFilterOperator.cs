@@ -64,6 +64,14 @@ namespace ZalveLia.Workbench.Aam.Dictionary
     /// Is and IsNot: the equality tests under the names that the dictionary filters (144) use.
     /// </summary>
     Is = Equals,
-    IsNot = NotEquals
+    IsNot = NotEquals,
+    // The names the workbench's grid filter (096) uses: the operators above under its names;
+    // Between is not above, and no file gives its value, so the next free one is taken.
+    Equal = Equals,
+    NotEqual = NotEquals,
+    BeginsWith = StartsWith,
+    GreaterThanOrEqual = GreaterThanOrEqualTo,
+    LessThanOrEqual = LessThanOrEqualTo,
+    Between = None + 1
   }
 }

@@ -18,6 +18,8 @@ namespace ZalveLia.Workbench.Aam.Dictionary
     /// <summary>
     /// None.
     /// </summary>
-    None
+    None,
+    // No unifier, under the name 096 gives an expression's unset one.
+    Empty = None
   }
 }

@@ -1,10 +1,8 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.Control.Iec61131.Network;
 using ZalveLia.Acf.Control.Iec61499;
 using ZalveLia.Acf.Control.Network;
-using ZalveLia.Acf.Control.Runtime;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Workbench.Controls.BlockSelector;

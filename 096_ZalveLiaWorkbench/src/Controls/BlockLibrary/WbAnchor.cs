@@ -9,5 +9,6 @@ namespace ZalveLia.Workbench.Controls.BlockLibrary {
         Center = 0x01,  //(1)
         Left = 0x100,  //(256)
         Right = 0x40,  //(64)
+        NONE = 0, // no anchor flag: a POU with no block shape
     }
 }

@@ -13,6 +13,8 @@ namespace ZalveLia.Workbench.Controls.BlockSelector
         QBF,
         QCF,
         CFU,
-        CFB, QCB, DAT, AFB
+        CFB, QCB, DAT, AFB,
+        // Not yet computed: WbBlockInfo's cached item type before its first read (next free value).
+        Unknown
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 
 using ZalveLia.DotNet.Util;
-using ZalveLia.Workbench.Faceplate.Internal;
+using ZalveLia.Workbench.Internal.Faceplate;
 
 namespace ZalveLia.Workbench.Controls.Faceplate
 {

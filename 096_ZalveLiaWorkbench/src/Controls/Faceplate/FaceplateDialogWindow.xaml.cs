@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Input;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.DotNet.Util;
-using ZalveLia.Workbench.Faceplate.Internal;
+using ZalveLia.Workbench.Internal.Faceplate;
 using Microsoft.VisualStudio.VSHelp;
 using System.Windows.Controls;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Windows;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.Control.Iec61131.Internal;
 using ZalveLia.Acf.DebugEngine;
 using ZalveLia.Workbench.Internal;
 using ZalveLia.Workbench.Wpf;

@@ -14,6 +14,9 @@ namespace ZalveLia.Workbench.Core.Shell
     /// </summary>
     internal class AcfClipboard : IAcfClipboard
     {
+        /// <summary>The part itself is the object to lock on (IAcfPart).</summary>
+        public object SyncRoot { get { return this; } }
+
         #region IAcfClipboard Members
 
         public void Clear()

@@ -12,6 +12,9 @@ namespace ZalveLia.Workbench.Core.Shell
     /// </summary>
     public class DataObjectWrapper : System.Windows.Forms.IDataObject, IDataObjectWrapper, System.Windows.IDataObject, IAcfPart
     {
+        /// <summary>The part itself is the object to lock on (IAcfPart).</summary>
+        public object SyncRoot { get { return this; } }
+
         private System.Windows.IDataObject _inner;
         private System.Windows.Forms.IDataObject _innerForm;
 

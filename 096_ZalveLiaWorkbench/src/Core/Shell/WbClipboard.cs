@@ -15,6 +15,9 @@ namespace ZalveLia.Workbench.Core.Shell
     /// </summary>
     public class WbClipboard : IAcfClipboard
     {
+        /// <summary>The part itself is the object to lock on (IAcfPart).</summary>
+        public object SyncRoot { get { return this; } }
+
         private readonly IAcfClipboard _acfCliboard;
 
         public WbClipboard(IAcfElement context)

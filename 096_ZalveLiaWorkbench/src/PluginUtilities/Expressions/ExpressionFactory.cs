@@ -10,7 +10,6 @@ using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Ld;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.SolutionTree.Aam;
 using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.Workbench.Globalization;
 

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.Workbench.Reference;
 
 namespace ZalveLia.Workbench.PluginUtilities.Expressions {
 

@@ -42,15 +42,15 @@ namespace TORLELIX.DeviceDetailsView.SerialPort.Helpers
         {
             // The value must be a string with the enum byte in invariant decimal text.
             int index;
-            if (((string)value).Equals(((byte)SerialPortValueConstants.eDF1Mode.PointToPoint).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            if (((string)value).Equals(((byte)CIPSerialValueConstants.eDF1Mode.PointToPoint).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 0;
             }
-            else if (((string)value).Equals(((byte)SerialPortValueConstants.eDF1Mode.Slave).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)CIPSerialValueConstants.eDF1Mode.Slave).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 1;
             }
-            else if (((string)value).Equals(((byte)SerialPortValueConstants.eDF1Mode.Master).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
+            else if (((string)value).Equals(((byte)CIPSerialValueConstants.eDF1Mode.Master).ToString(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal))
             {
                 index = 2;
             }

@@ -8,6 +8,11 @@ namespace ZalveLia.Acf.Control
     /// </summary>
     public interface IAcfElementaryValue : IAcfValue, IAcfTypedElement, IAcfElement, Core.Authoring.IAcfVerifiablePart, Core.Authoring.IAcfCommentedPart, IAcfNotifyChange, INotifyPropertyChanging, INotifyPropertyChanged, IAcfViewpointProvider, IFormattable
     {
+        /// <summary>
+        /// The type of the value, set on a new value before its text is parsed (096).
+        /// </summary>
+        new IAcfDataType DataType { get; set; }
+
         bool BoolValue { get; set; }
 
         byte ByteValue { get; set; }

@@ -48,5 +48,13 @@ namespace ZalveLia.Workbench
             else
                 return default(TSource);
         }
+
+        /// <summary>
+        /// True when the unit, or the instance type that it offers as a service, is a T.
+        /// </summary>
+        public static bool DataTypeIs<T>(this IAcfPou pou) where T : class
+        {
+            return pou is T || pou.GetService(typeof(IAcfPouInstanceType)) is T;
+        }
     }
 }

@@ -97,10 +97,13 @@ namespace ZalveLia.Acf
         Obsolete = 0x200000,
         Warning = 0x400000,
         Informed = 0x800000,
-        // The flags below are read by the workbench (096): IsReadOnly is ReadOnly under its name; no
-        // file gives the others' values, so the next free bits are taken.
+        // The flags below are read by the workbench (096; Deactivated and Instantiated there under
+        // the names AcfObjectStatus and AcfAuthoringStatus): IsReadOnly is ReadOnly under its name;
+        // no file gives the others' values, so the next free bits are taken.
         IsReadOnly = ReadOnly,
         PartOfPackage = 0x1000000,
-        UserAccessible = 0x2000000
+        UserAccessible = 0x2000000,
+        Deactivated = 0x4000000,
+        Instantiated = 0x8000000
     }
 }

@@ -9,6 +9,6 @@ namespace ZalveLia.Acf
         /// elements.
         /// </summary>
         T Find<T>(string name) where T : class, IAcfSymbolicElement;
-        IEnumerable<T> FindAll<T>(string name) where T : class, IAcfSymbolicElement;
+        IEnumerable<T> FindAll<T>(string name = null) where T : class, IAcfSymbolicElement;
     }
 }

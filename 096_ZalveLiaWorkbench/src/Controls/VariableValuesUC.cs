@@ -11,6 +11,7 @@ namespace ZalveLia.Workbench.Controls
 	using ZalveLia.Acf.Control.Imperative;
 	using ZalveLia.Acf.Control.Iec61131;
 	using ZalveLia.Workbench.Aam.DebugVariableControl;
+	using ZalveLia.Workbench.Aam.SpyList;
 	using ZalveLia.Workbench.Controls.Monitoring;
 
 	/// <summary>

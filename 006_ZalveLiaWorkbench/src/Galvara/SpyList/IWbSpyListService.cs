@@ -4,7 +4,7 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 
-namespace ZalveLia.Workbench.Galvara.SpyList
+namespace ZalveLia.Workbench.Aam.SpyList
 {
   /// <summary>
   /// SpyList service specific for Workbench. 

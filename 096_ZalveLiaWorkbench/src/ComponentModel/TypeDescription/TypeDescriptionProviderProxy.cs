@@ -107,6 +107,15 @@ namespace ZalveLia.Workbench.ComponentModel.TypeDescription
             TItem wrapper = new TItem();
             private PropertyDescriptor _inner;
 
+            /// <summary>
+            /// Shows the wrapper type's property under its own name and attributes.
+            /// </summary>
+            public PropertyDescriptorProxy(PropertyDescriptor inner)
+                : base(inner)
+            {
+                _inner = inner;
+            }
+
             public override bool CanResetValue(object component)
             {
                 wrapper.Init(component);

@@ -80,6 +80,15 @@ namespace ZalveLia.Workbench.ComponentModel.TypeDescription
         T wrapper = new T();
         private TypeConverter _converter;
 
+        /// <summary>
+        /// The descriptor is named after the proxy property.
+        /// </summary>
+        public TypeProxyPropertyDescriptor(TypeProxyProperty property)
+            : base(property.Name, null)
+        {
+            _property = property;
+        }
+
         public override string DisplayName
         {
             get { return _property.DisplayName; }

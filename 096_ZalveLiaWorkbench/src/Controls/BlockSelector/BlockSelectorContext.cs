@@ -16,6 +16,8 @@ namespace ZalveLia.Workbench.Controls.BlockSelector
     using ZalveLia.Acf.Control.Network;
     using ZalveLia.Acf.Core.Authoring;
     using ZalveLia.Acf.Core.Rights;
+    using ZalveLia.Acf.VsxBase.Utility;
+    using ZalveLia.Workbench.PluginUtilities.Expressions;
     using ZalveLia.Workbench.Aam.BlockSelector;
     using ZalveLia.Workbench.Aam.Core.DeviceManagement;
     using ZalveLia.Workbench.PluginUtilities;
@@ -1177,7 +1179,7 @@ namespace ZalveLia.Workbench.Controls.BlockSelector
                 }
                 else
                 {
-                    _defaultVariableInfo.Variable.DataType = CurrentBlock.Pou;
+                    _defaultVariableInfo.Variable.DataType = (IAcfDataType)CurrentBlock.Pou;
                 }
 
                 CurrentProvider.Provider.Variables.Add(_defaultVariableInfo.Variable);

@@ -41,7 +41,7 @@ namespace ZalveLia.Workbench.Controls.Monitoring
         /// Only fields that are not hidden are shown as children; SimpleValues still walks every
         /// field, hidden ones included.
         /// </summary>
-        public override System.Collections.Generic.IEnumerable<ValueBase> Children => Fields.Where(field => !IsFieldHidden(field));
+        public override System.Collections.Generic.IEnumerable<ValueBase> Children => Fields.Where(@field => !IsFieldHidden(@field));
 
         /// <summary>
         /// A field is hidden when its variable is part of a package, or when it carries attributes

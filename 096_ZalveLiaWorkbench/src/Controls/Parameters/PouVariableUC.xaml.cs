@@ -189,7 +189,7 @@ namespace ZalveLia.Workbench.Controls.Parameters {
                 // Deletion needs the parameter list to be enabled and the variable to carry the
                 // Instantiated status flag; other flags in Status are ignored by the mask.
                 return this.VariableInfo.Parent.PouInfo.IsParameterListEnable &&
-                       (((ZalveLia.Acf.IAcfElement) this.VariableInfo.Instance.Variable).Status & ZalveLia.Acf.AcfAuthoringStatus.Instantiated) == ZalveLia.Acf.AcfAuthoringStatus.Instantiated;
+                       (((ZalveLia.Acf.IAcfElement) this.VariableInfo.Instance.Variable).Status & ZalveLia.Acf.AcfElementStatus.Instantiated) == ZalveLia.Acf.AcfElementStatus.Instantiated;
             }
         }
 #endregion

@@ -6,7 +6,9 @@ using System.Windows;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.DebugEngine;
+using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.Workbench.Internal;
 using ZalveLia.Workbench.Wpf;
 
@@ -38,6 +40,20 @@ namespace ZalveLia.Workbench.Controls.Parameters {
 
         public IAcfPou Pou {
             get { return _pou; }
+        }
+
+        /// <summary>
+        /// Recomputes what the panel lets the user change, after the debug mode or the online change
+        /// permission changed: a unit that is not read-only is editable in design mode, and online
+        /// only while restricted elements may be changed.
+        /// </summary>
+        public void RefreshState() {
+            bool isReadOnly = (_pou.Status & AcfElementStatus.ReadOnly) == AcfElementStatus.ReadOnly;
+            IsEditable = !isReadOnly
+                         && (OnlineBehavior.IsElementEditable(_pou) || AcfFeatureMatrixUtility.CanModifyRestrictedElementsInOnlineChange);
+            IsReadonly = !IsEditable;
+            IsParameterListEnable = IsEditable;
+            IsDocumentationReadOnly = isReadOnly;
         }
 
         public string Name {

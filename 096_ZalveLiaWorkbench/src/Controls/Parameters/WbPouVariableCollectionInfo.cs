@@ -55,7 +55,7 @@ namespace ZalveLia.Workbench.Controls.Parameters
 
                 foreach (IAcfVariable acfVariable in Collection)
                 {
-                    if (((IAcfElement) acfVariable).Status.HasFlag(AcfObjectStatus.Deactivated))
+                    if (((IAcfElement) acfVariable).Status.HasFlag(AcfElementStatus.Deactivated))
                     {
                         continue;
                     }

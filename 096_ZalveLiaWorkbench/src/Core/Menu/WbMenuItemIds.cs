@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.Design;
 using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.Workbench.Aam.Core.Menu;
+using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.OLE.Interop;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;

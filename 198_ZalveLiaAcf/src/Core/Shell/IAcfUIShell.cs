@@ -12,7 +12,7 @@ namespace ZalveLia.Acf.Core.Shell
         ///    [in] The unhandled application Exception that occurred.</param>
         /// <param name="sourceObject">
         ///     [in] The Object that was the source of the exception.</param>
-        void ReportError(string name, Exception unhandledException, Type sourceObject, string helpKeyword = null);
+        void ReportError(string name, Exception unhandledException, Type sourceObject = null, string helpKeyword = null);
         /// <summary>
         /// This overload reports an error from text alone, with a comment and a description, when
         /// there is no Exception.

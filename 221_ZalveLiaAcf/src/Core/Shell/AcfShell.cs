@@ -57,6 +57,15 @@ namespace ZalveLia.Acf.Core.Shell
         }
 
         /// <summary>
+        /// The shell's composition container (the IAcfComponentModel service), or null without a
+        /// shell; 096's editor managers satisfy their imports from it.
+        /// </summary>
+        public static ZalveLia.Acf.ComponentModel.Composition.Hosting.IAcfComponentModel ComponentModel
+        {
+            get { return _shell == null ? null : ((IServiceProvider)_shell).GetService(typeof(ZalveLia.Acf.ComponentModel.Composition.Hosting.IAcfComponentModel)) as ZalveLia.Acf.ComponentModel.Composition.Hosting.IAcfComponentModel; }
+        }
+
+        /// <summary>
         /// 	Constructs a new instance of <see cref="Shell"/>
         /// </summary>
         /// <param name="provider"> Service provider </param>

@@ -7,6 +7,6 @@ namespace ZalveLia.Acf.Fieldbus.Monitor
     /// </summary>
     public interface IAcfMonitoringStatus : IAcfServiceProviderElement
     {
-        bool IsActive { get; }
+        bool IsActive { get; set; }
     }
 }

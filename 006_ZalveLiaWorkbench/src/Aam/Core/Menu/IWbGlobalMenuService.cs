@@ -23,7 +23,7 @@ namespace ZalveLia.Workbench.Aam.Core.Menu {
         /// <summary>
         /// isDynamic marks an item whose commands are created at run time.
         /// </summary>
-        void AddMenuItem(string id, string text, bool isDynamic, Icon icon, Bitmap bitmap);
+        void AddMenuItem(string id, string text, bool isDynamic, Icon icon, Bitmap bitmap = null);
 
         /// <summary>
         /// Binds a shell CommandID to a menu item id.

@@ -1,0 +1,63 @@
+namespace ZalveLia.Acf.Core.Rights
+{
+    using ZalveLia.Acf.Core.Rights.FeatureDefinition;
+
+    /// <summary>
+    /// Shortcuts to the global feature matrix for the editors (096's parameter panels and
+    /// dictionary menus): the permissions that restrict editing during an online change and the
+    /// variable groups.
+    /// </summary>
+    public static class AcfFeatureMatrixUtility
+    {
+        /// <summary>
+        /// The online change edit restriction feature.
+        /// </summary>
+        public static readonly IAcfId FeatureOnlineChangeEditRestricted =
+            new FeatureId(AcfFeatureOnlineChangeRestricted.GuidAcfOnlineChangeRestricted, AcfFeatureOnlineChangeRestricted.FeatureOnlineChangeEditRestricted);
+
+        /// <summary>
+        /// The variable groups feature of the IEC 61131 definitions; no file gives its name, it is
+        /// named like the features beside it.
+        /// </summary>
+        public static readonly IAcfId FeatureVariableGroups =
+            new FeatureId(FeatureDefinitionIec61131.guidFeatureDefinitionIec61131, "Variable Groups");
+
+        /// <summary>
+        /// The feature matrix of the application (no project or device context).
+        /// </summary>
+        public static IAcfGlobalFeatureMatrix GlobalFeatureMatrix
+        {
+            get { return Singleton<AcfFeatureMatrixImplementation>.Instance.GetGlobalFeatureMatrix(); }
+        }
+
+        /// <summary>
+        /// The matrix's permission of the feature; one object for each feature, so its change
+        /// event can be listened to.
+        /// </summary>
+        public static IAcfFeaturePermission GetFeaturePermission(IAcfGlobalFeatureMatrix matrix, IAcfId featureId)
+        {
+            return matrix.New(featureId);
+        }
+
+        /// <summary>
+        /// True when restricted elements may be changed during an online change: the restriction
+        /// feature has read-write access.
+        /// </summary>
+        public static bool CanModifyRestrictedElementsInOnlineChange
+        {
+            get
+            {
+                var permission = GetFeaturePermission(GlobalFeatureMatrix, FeatureOnlineChangeEditRestricted);
+                return (permission.AllowedPermissionAccess & AcfFeaturePermissionAccess.ReadWrite) == AcfFeaturePermissionAccess.ReadWrite;
+            }
+        }
+
+        /// <summary>
+        /// True when the dictionary offers variable groups.
+        /// </summary>
+        public static bool IsVariableGroupsSupported
+        {
+            get { return GetFeaturePermission(GlobalFeatureMatrix, FeatureVariableGroups).IsAllowed(); }
+        }
+    }
+}

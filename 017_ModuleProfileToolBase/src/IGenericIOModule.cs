@@ -39,6 +39,13 @@ namespace ModuleProfileToolBase
         string MaxBaudRate { get; }
     }
 
+    /// <summary>
+    /// A pluggable I/O module profile; it adds nothing to IGenericIOModule that a caller reads.
+    /// </summary>
+    public interface IGenericPluginIOModule : IGenericIOModule
+    {
+    }
+
     public interface IModuleChannel
     {
         UInt16 NumOfInputs { get; set; }

@@ -12,7 +12,14 @@ namespace SELDALOR.CatalogService
     Drives = 1,
     Safety = 2,
     GraphicTerminal = 3,
-    LightCurtain = 4
+    LightCurtain = 4,
+    // The products below are those the catalog manager (199) maps from their upgrade codes; no
+    // file gives their numbers, so the next free ones are taken.
+    Kinetix_5700 = 5,
+    Compact_5000 = 6,
+    Kinetix_7000 = 7,
+    iDevice_Explorer = 8,
+    Integrated_Motion_Advanced = 9
   }
 
   /// <summary>

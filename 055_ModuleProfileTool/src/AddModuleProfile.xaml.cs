@@ -356,7 +356,7 @@ namespace ModuleProfileTool
             if (!ValidateModuleInfo(viewModel)) { return; }
 
             var createProfileResult = viewModel.CreateModuleProfile();
-            if (createProfileResult != CreateProfileResult.Success)
+            if (createProfileResult != CreateProfileResult.Succeed)
             {
                 MessageBox.Show(GetErrorMessage(createProfileResult), "Module Profile Tool", MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;
@@ -396,7 +396,7 @@ namespace ModuleProfileTool
             if(!ValidateModuleInfo(viewModel)){return;}
 
             var editProfileResult = viewModel.EditModuleProfile();
-            if (editProfileResult != CreateProfileResult.Success)
+            if (editProfileResult != CreateProfileResult.Succeed)
             {
                 MessageBox.Show(GetErrorMessage(editProfileResult), "Module Profile Tool", MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;

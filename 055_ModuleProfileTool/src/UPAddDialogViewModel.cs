@@ -1,3 +1,4 @@
+using ModuleProfileTool.Globalization;
 namespace ModuleProfileTool
 {
     using System;
@@ -7,7 +8,6 @@ namespace ModuleProfileTool
     using System.Linq;
     using System.Windows;
     using System.Xml.Serialization;
-    using ModuleProfileTool.Globalization;
     using ModuleProfileToolBase;
     using NSNumSystemConverter;
 

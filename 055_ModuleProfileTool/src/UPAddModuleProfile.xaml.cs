@@ -334,7 +334,7 @@ namespace ModuleProfileTool
             // The dialog closes only on Success. On any other result it stays open with the user's
             // input, so it can be corrected and tried again.
             var result = currentModuleViewModel.CreateModuleProfile();
-            if (result != CreateProfileResult.Success)
+            if (result != CreateProfileResult.Succeed)
             {
                 MessageBox.Show(GetErrorMessage(result), "Module Profile Tool",
                     MessageBoxButton.OK, MessageBoxImage.Error);
@@ -377,7 +377,7 @@ namespace ModuleProfileTool
             }
             
             var result = currentModuleViewModel.EditModuleProfile();
-            if (result != CreateProfileResult.Success)
+            if (result != CreateProfileResult.Succeed)
             {
                 MessageBox.Show(GetErrorMessage(result), "Module Profile Tool",
                     MessageBoxButton.OK, MessageBoxImage.Error);

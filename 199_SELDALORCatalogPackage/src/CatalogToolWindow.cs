@@ -209,7 +209,7 @@ namespace SELDALOR.CatalogPackage
             }
 
             // Register for debugger events so we can disable the toolbox while debugging
-            IVsDebugger debugger = Package.GetGlobalService(typeof(IVsDebugger)) as IVsDebugger;
+            IVsDebugger debugger = Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(IVsDebugger)) as IVsDebugger;
             if (debugger != null)
             {
                 // This window becomes the sink for OnModeChange. The cookie identifies the

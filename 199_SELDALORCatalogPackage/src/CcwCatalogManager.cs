@@ -139,7 +139,7 @@ namespace SELDALOR.CatalogPackage
                 if (statusbar != null)
                 {
                     statusbar.Animation(1, ref icon);
-                    statusbar.SetText(Properties.Resources.LoadingCatalog);
+                    statusbar.SetText(Resources.LoadingCatalog);
                 }
                 if (deviceCatalogProviders != null)
                 {
@@ -174,16 +174,16 @@ namespace SELDALOR.CatalogPackage
                     {
                         CatalogPackage.CcwCatalogManager.Logger.Error("dte is null, Failure to create new project in CcwCatalogManager.CreateFromCatalog");
 
-                        MessageBox.Show(Properties.Resources.ErrCatalogProjectCreationFail,
-                            Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(Resources.ErrCatalogProjectCreationFail,
+                            Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
                 }
 
                 // Reached when no provider matches the item's CamType, and also when providers are
                 // null.
-                MessageBox.Show(Properties.Resources.ErrMatchingDeviceNotFound,
-                        Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.ErrMatchingDeviceNotFound,
+                        Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
             
             }
             catch (Exception ex)
@@ -196,8 +196,8 @@ namespace SELDALOR.CatalogPackage
                     VsOutput.PrintToDebugOutputWindow(ex.Message, true);
                     CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateFromCatalogItem: {0}", ex);
 
-                    MessageBox.Show(Properties.Resources.ErrCatalogProjectCreationFail,
-                                    Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(Resources.ErrCatalogProjectCreationFail,
+                                    Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }
@@ -208,7 +208,7 @@ namespace SELDALOR.CatalogPackage
                 if (statusbar != null)
                 {
                     statusbar.Animation(0, ref icon);
-                    statusbar.SetText(Properties.Resources.CatalogReady);
+                    statusbar.SetText(Resources.CatalogReady);
                 }
             }
         }
@@ -225,7 +225,7 @@ namespace SELDALOR.CatalogPackage
                 if (statusbar != null)
                 {
                     statusbar.Animation(1, ref icon);
-                    statusbar.SetText(Properties.Resources.LoadingCatalog);
+                    statusbar.SetText(Resources.LoadingCatalog);
                 }
                 if (deviceCatalogProviders != null)
                 {
@@ -257,14 +257,14 @@ namespace SELDALOR.CatalogPackage
                     {
                         CatalogPackage.CcwCatalogManager.Logger.Error("dte is null, Failure to create new project in CcwCatalogManager.CreateFromCatalog");
 
-                        MessageBox.Show(Properties.Resources.ErrCatalogProjectCreationFail,
-                            Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(Resources.ErrCatalogProjectCreationFail,
+                            Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
                 }
 
-                MessageBox.Show(Properties.Resources.ErrMatchingDeviceNotFound,
-                        Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.ErrMatchingDeviceNotFound,
+                        Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
             
             }
             catch (Exception ex)
@@ -274,8 +274,8 @@ namespace SELDALOR.CatalogPackage
                     VsOutput.PrintToDebugOutputWindow(ex.Message, true);
                     CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateFromCatalogItem: {0}", ex);
 
-                    MessageBox.Show(Properties.Resources.ErrCatalogProjectCreationFail,
-                                    Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(Resources.ErrCatalogProjectCreationFail,
+                                    Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }
@@ -284,7 +284,29 @@ namespace SELDALOR.CatalogPackage
                 if (statusbar != null)
                 {
                     statusbar.Animation(0, ref icon);
-                    statusbar.SetText(Properties.Resources.CatalogReady);
+                    statusbar.SetText(Resources.CatalogReady);
+                }
+            }
+        }
+
+        public void SetAdditionalParameters(List<KeyValuePair<object, object>> additionalParams)
+        {
+            // The parameters are handed on to every provider that takes them; a provider that
+            // throws is logged and skipped, as in GetCatalogItems.
+            if (deviceCatalogProviders == null)
+                return;
+            foreach (KeyValuePair<uint, IDeviceCatalog> kvp in deviceCatalogProviders)
+            {
+                IDeviceCatalog3 deviceCatalog3 = kvp.Value as IDeviceCatalog3;
+                if (deviceCatalog3 == null)
+                    continue;
+                try
+                {
+                    deviceCatalog3.SetAdditionalParameters(additionalParams);
+                }
+                catch (Exception e)
+                {
+                    Logger.ErrorFormat("CcwCatalogManager.SetAdditionalParameters: Unexpected exception thrown in catalog implementation {0}", e);
                 }
             }
         }
@@ -356,8 +378,8 @@ namespace SELDALOR.CatalogPackage
                             {
                                 CatalogPackage.CcwCatalogManager.Logger.Error("dte is null, Failure to create new project in CcwCatalogManager.CreateFromCommResponse:");
 
-                                MessageBox.Show(Properties.Resources.ErrDeviceSelectedProjectFail,
-                                    Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                MessageBox.Show(Resources.ErrDeviceSelectedProjectFail,
+                                    Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                             }
                         }
@@ -370,8 +392,8 @@ namespace SELDALOR.CatalogPackage
                             {
                                 VsOutput.PrintToDebugOutputWindow(coExp.Message, true);
                                 CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateFromCommResponse:", coExp);
-                                MessageBox.Show(Properties.Resources.ErrCatalogProjectCreationFail,
-                                                Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                MessageBox.Show(Resources.ErrCatalogProjectCreationFail,
+                                                Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                         }
                         catch (NullReferenceException exp)
@@ -383,8 +405,8 @@ namespace SELDALOR.CatalogPackage
                             {
                                 DoCleanUp();
                             }
-                            MessageBox.Show(string.Format(Properties.Resources.ErrFailToConnect, commResponseData.ConnectionPath),
-                                            Properties.Resources.ErrConnection, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(string.Format(Resources.ErrFailToConnect, commResponseData.ConnectionPath),
+                                            Resources.ErrConnection, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                         catch (Exception ex)
                         {
@@ -392,8 +414,8 @@ namespace SELDALOR.CatalogPackage
                             {
                                 VsOutput.PrintToDebugOutputWindow(ex.Message, true);
                                 CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateFromCommResponse:", ex);
-                                MessageBox.Show(Properties.Resources.ErrCatalogProjectCreationFail,
-                                                Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                MessageBox.Show(Resources.ErrCatalogProjectCreationFail,
+                                                Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                         }
                         finally
@@ -407,7 +429,7 @@ namespace SELDALOR.CatalogPackage
                         return;
                     }
                 }
-                MessageBox.Show(string.Format(Properties.Resources.ErrFailToConnect, commResponseData.ConnectionPath), Properties.Resources.ErrConnection, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(Resources.ErrFailToConnect, commResponseData.ConnectionPath), Resources.ErrConnection, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             else
             {
@@ -424,7 +446,7 @@ namespace SELDALOR.CatalogPackage
             // Any mode other than design mode, whether running or at a break, counts as debugging.
             if (dte != null && dte.Debugger.CurrentMode != dbgDebugMode.dbgDesignMode)
             {
-                if (MessageBox.Show(Properties.Resources.StopDebugPrompt, Properties.Resources.ConnectedComponentsWorkbench, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
+                if (MessageBox.Show(Resources.StopDebugPrompt, Resources.ConnectedComponentsWorkbench, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                 {
                     return true;
                 }
@@ -482,8 +504,8 @@ namespace SELDALOR.CatalogPackage
             }
             // Reached after any caught exception and also when no provider matches the type. A
             // successful dispatch returns before this point.
-            MessageBox.Show(Properties.Resources.ErrCreateNewProjectObject,
-                            Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(Resources.ErrCreateNewProjectObject,
+                            Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         /* This is never called for a collection of catalogs. It is implemented as defined by the interface
@@ -643,7 +665,7 @@ namespace SELDALOR.CatalogPackage
                 if (statusbar != null)
                 {
                     statusbar.Animation(1, ref icon);
-                    statusbar.SetText(Properties.Resources.LoadingCatalog);
+                    statusbar.SetText(Resources.LoadingCatalog);
                 }
                 if (trendCatalogProviders != null)
                 {
@@ -673,15 +695,15 @@ namespace SELDALOR.CatalogPackage
                     {
                         CatalogPackage.CcwCatalogManager.Logger.Error("dte is null, Failure to create new project in CcwCatalogManager.CreateFromCatalog");
 
-                        MessageBox.Show(Properties.Resources.ErrCatalogProjectCreationFail,
-                            Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(Resources.ErrCatalogProjectCreationFail,
+                            Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
 
                 }
 
-                MessageBox.Show(Properties.Resources.ErrMatchingDeviceNotFound,
-                        Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.ErrMatchingDeviceNotFound,
+                        Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             }
             catch (Exception ex)
@@ -693,15 +715,15 @@ namespace SELDALOR.CatalogPackage
                 VsOutput.PrintToDebugOutputWindow(ex.Message, true);
                 CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateTrend: {0}", ex);
 
-                MessageBox.Show(Properties.Resources.ErrCatalogProjectCreationFail,
-                                Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.ErrCatalogProjectCreationFail,
+                                Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
                 if (statusbar != null)
                 {
                     statusbar.Animation(0, ref icon);
-                    statusbar.SetText(Properties.Resources.CatalogReady);
+                    statusbar.SetText(Resources.CatalogReady);
                 }
             }
         }
@@ -721,8 +743,8 @@ namespace SELDALOR.CatalogPackage
                 CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateFromCatalogItem: {0}", e);
                 // An ArgumentOutOfRangeException is reported as too many similar project file
                 // paths.
-                MessageBox.Show(Properties.Resources.FailedToCreateProject + Properties.Resources.ErrCatalogProjectCreationFail_TooManySimilarProjectFilePath,
-                                Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.FailedToCreateProject + Resources.ErrCatalogProjectCreationFail_TooManySimilarProjectFilePath,
+                                Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return true;
             }
             else if (e is UnauthorizedAccessException)
@@ -730,8 +752,8 @@ namespace SELDALOR.CatalogPackage
                 CCWUtilities.DumpFile.CreateMiniDump(this.ToString(), null);
                 VsOutput.PrintToDebugOutputWindow(e.Message, true);
                 CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateFromCatalogItem: {0}", e);
-                MessageBox.Show(Properties.Resources.FailedToCreateProject + Properties.Resources.ErrCatalogProjectCreationFail_AccessDenied,
-                                Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.FailedToCreateProject + Resources.ErrCatalogProjectCreationFail_AccessDenied,
+                                Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return true;
             }
             else if (e is ArgumentNullException)
@@ -739,8 +761,8 @@ namespace SELDALOR.CatalogPackage
                 CCWUtilities.DumpFile.CreateMiniDump(this.ToString(), null);
                 VsOutput.PrintToDebugOutputWindow(e.Message, true);
                 CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateFromCatalogItem: {0}", e);
-                MessageBox.Show(Properties.Resources.FailedToCreateProject + Properties.Resources.ErrCatalogProjectCreationFail_NullFilePath,
-                                Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.FailedToCreateProject + Resources.ErrCatalogProjectCreationFail_NullFilePath,
+                                Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return true;
             }
             else if (e is PathTooLongException)
@@ -748,8 +770,8 @@ namespace SELDALOR.CatalogPackage
                 CCWUtilities.DumpFile.CreateMiniDump(this.ToString(), null);
                 VsOutput.PrintToDebugOutputWindow(e.Message, true);
                 CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateFromCatalogItem: {0}", e);
-                MessageBox.Show(Properties.Resources.FailedToCreateProject + Properties.Resources.ErrCatalogProjectCreationFail_PathTooLong,
-                                Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.FailedToCreateProject + Resources.ErrCatalogProjectCreationFail_PathTooLong,
+                                Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return true;
             }
             else if (e is DirectoryNotFoundException)
@@ -757,8 +779,8 @@ namespace SELDALOR.CatalogPackage
                 CCWUtilities.DumpFile.CreateMiniDump(this.ToString(), null);
                 VsOutput.PrintToDebugOutputWindow(e.Message, true);
                 CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateFromCatalogItem: {0}", e);
-                MessageBox.Show(Properties.Resources.FailedToCreateProject + Properties.Resources.ErrCatalogProjectCreationFail_FilePathNotFound,
-                                Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.FailedToCreateProject + Resources.ErrCatalogProjectCreationFail_FilePathNotFound,
+                                Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return true;
             }
             else if (e is NotSupportedException)
@@ -766,8 +788,8 @@ namespace SELDALOR.CatalogPackage
                 CCWUtilities.DumpFile.CreateMiniDump(this.ToString(), null);
                 VsOutput.PrintToDebugOutputWindow(e.Message, true);
                 CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateFromCatalogItem: {0}", e);
-                MessageBox.Show(Properties.Resources.FailedToCreateProject + Properties.Resources.ErrCatalogProjectCreationFail_FilePathNotSupport,
-                                Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.FailedToCreateProject + Resources.ErrCatalogProjectCreationFail_FilePathNotSupport,
+                                Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return true;
             }
             else if (e is ArgumentException)
@@ -775,8 +797,8 @@ namespace SELDALOR.CatalogPackage
                 CCWUtilities.DumpFile.CreateMiniDump(this.ToString(), null);
                 VsOutput.PrintToDebugOutputWindow(e.Message, true);
                 CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateFromCatalogItem: {0}", e);
-                MessageBox.Show(Properties.Resources.FailedToCreateProject + Properties.Resources.ErrCatalogProjectCreationFail_FilePathInvalid,
-                                Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.FailedToCreateProject + Resources.ErrCatalogProjectCreationFail_FilePathInvalid,
+                                Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return true;
             }
             else if (e is IOException)
@@ -784,8 +806,8 @@ namespace SELDALOR.CatalogPackage
                 CCWUtilities.DumpFile.CreateMiniDump(this.ToString(), null);
                 VsOutput.PrintToDebugOutputWindow(e.Message, true);
                 CatalogPackage.CcwCatalogManager.Logger.ErrorFormat("Exception caught by CcwCatalogManager.CreateFromCatalogItem: {0}", e);
-                MessageBox.Show(Properties.Resources.FailedToCreateProject + Properties.Resources.ErrCatalogProjectCreationFail_InvalidIO,
-                                Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.FailedToCreateProject + Resources.ErrCatalogProjectCreationFail_InvalidIO,
+                                Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return true;
             }
 
@@ -999,7 +1021,7 @@ namespace SELDALOR.CatalogPackage
 
             if (!solutionCreated)
             {
-                MessageBox.Show(Properties.Resources.ErrCreateNewProject, Properties.Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Resources.ErrCreateNewProject, Resources.ErrCatalog, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             else
             {

@@ -86,7 +86,7 @@ namespace SELDALOR.CatalogPackage
                 // edition. The first match wins, and null means no match.
                 if (browser.ToString() == "LORLEVEX.Comm.RSLinxEnterprise.RSLECommBrowser" && edition == RSLinxEdition.Enterprise)
                     return browser;
-                if (browser.ToString() == "LORLEVEX.Comm.RSLinx.RSLinxCommBrowser" && edition == RSLinxEdition.LiteRauto)
+                if (browser.ToString() == "LORLEVEX.Comm.RSLinx.RSLinxCommBrowser" && edition == RSLinxEdition.RSLC)
                     return browser;
             }
             return null;

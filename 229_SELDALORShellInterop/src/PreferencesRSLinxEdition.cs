@@ -1,3 +1,10 @@
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.VisualStudio.Shell;
+using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.Win32;
+
 namespace SELDALOR.ShellInterop
 {
     /// <summary>
@@ -28,6 +35,48 @@ namespace SELDALOR.ShellInterop
         public static RSLinxEdition GetCurrentRSLinxEdition()
         {
             return CurrentRSLinxEdition;
+        }
+
+        /// <summary>
+        /// True when RSLinx Classic is installed: its server class (the ProgID the install plug-in
+        /// starts) is registered.
+        /// </summary>
+        public static bool IsRSLCInstalled
+        {
+            get
+            {
+                using (var progId = Registry.ClassesRoot.OpenSubKey("RSLinx.RSLinx.1"))
+                {
+                    return progId != null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// True when FactoryTalk Linx is installed. No file says how this is detected, so the
+        /// client library that the RSLinx Enterprise browser loads is looked for on the DLL search
+        /// path.
+        /// </summary>
+        public static bool IsFTLInstalled
+        {
+            get
+            {
+                var folders = new[] { AppDomain.CurrentDomain.BaseDirectory, Environment.SystemDirectory }
+                    .Concat((Environment.GetEnvironmentVariable("PATH") ?? string.Empty).Split(Path.PathSeparator));
+                return folders.Any(folder => !string.IsNullOrEmpty(folder) && File.Exists(Path.Combine(folder, "DTL_LINXE.dll")));
+            }
+        }
+
+        /// <summary>
+        /// True when the IDE shell has a solution open (asked of the shell, so it needs the shell).
+        /// </summary>
+        public static bool GetSolutionOpenStatus()
+        {
+            var solution = Package.GetGlobalService(typeof(SVsSolution)) as IVsSolution;
+            object isOpen;
+            return solution != null
+                && solution.GetProperty((int)__VSPROPID.VSPROPID_IsSolutionOpen, out isOpen) == 0
+                && isOpen is bool && (bool)isOpen;
         }
     }
 }

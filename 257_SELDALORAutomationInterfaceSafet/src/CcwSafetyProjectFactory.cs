@@ -10,7 +10,9 @@ using System.Xml;
 using SELDALOR.AutomationInterface.Logger;
 using SELDALOR.AutomationInterface.Safety.Catalog;
 using SELDALOR.AutomationInterface.Safety.Types;
+using SELDALOR.AutomationInterface.Safety.Types.DeviceInfo;
 using SELDALOR.AutomationInterface.Types;
+using SELDALOR.AutomationInterface.Types.DeviceInfo;
 using SELDALOR.AutomationInterface.Types.Exceptions;
 using SELDALOR.AutomationInterface.Types.Interfaces;
 

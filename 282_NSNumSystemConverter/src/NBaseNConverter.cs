@@ -14,7 +14,13 @@ namespace NSNumSystemConverter
         /// Ascii is 0 and is not a radix. Code paths check for it before the value is used as a
         /// base.
         /// </summary>
-        Binary = 2, Decimal = 10, Hex = 16, Ascii = 0
+        Binary = 2, Decimal = 10, Hex = 16, Ascii = 0,
+
+        // The module-profile tool's dialogs name the same four values in their own ways.
+        Bin = Binary, BIN_RADIX_BINARY = Binary,
+        Dec = Decimal, BIN_RADIX_DECIMAL = Decimal,
+        Hexdecimal = Hex, Hexadecimal = Hex, BIN_RADIX_HEXADECIMAL = Hex,
+        ASCII = Ascii, BIN_RADIX_ASCII = Ascii
     }
 
     internal class InsideNumSystemConverter

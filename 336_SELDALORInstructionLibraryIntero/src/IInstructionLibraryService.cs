@@ -36,7 +36,12 @@ namespace SELDALOR.InstructionLibrary.Interop
         /// <summary>
         /// Display the instructions as a list of instructions.
         /// </summary>
-        Toolbox
+        Toolbox,
+
+        /// <summary>
+        /// The display used when a caller names none: the same as the service's default, Toolbar.
+        /// </summary>
+        Default = Toolbar
     }
 
     /// <summary>

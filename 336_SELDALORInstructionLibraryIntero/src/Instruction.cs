@@ -8,6 +8,7 @@ namespace SELDALOR.InstructionLibrary.Interop
 	using System.Reflection;
 	using System.Windows.Input;
 	using System.Windows.Media;
+	using ZalveLia.Workbench.Wpf;
 
 	/// <summary>
 	/// A scriptable instruction.

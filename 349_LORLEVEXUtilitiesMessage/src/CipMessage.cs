@@ -14,6 +14,15 @@ namespace LORLEVEX.Utilities.Message
 	public class CipMessage : OnlineMessage
 	{
 		/// <summary>
+		/// Service codes that callers put in ServiceNumber; values as in CipCommonServices.
+		/// </summary>
+		public enum Services : byte
+		{
+			GetAttributeAll = CipCommonServices.GetAllAttributes,
+			GetAttributeSingle = CipCommonServices.GetAttributeSingle
+		}
+
+		/// <summary>
 		/// Bits 2-4 of a logical segment byte hold the logical type, bits 0-1 the value width, and
 		/// bits 5-7 the segment type.
 		/// </summary>

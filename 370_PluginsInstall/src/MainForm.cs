@@ -200,8 +200,15 @@ namespace PluginsInstall
                 Environment.ExitCode = 0;
 
                 // reove the close button from the popup window
-                IntPtr systemMenu = GetSystemMenu(Handle, false);
-                DeleteMenu(systemMenu, SC_CLOSE, 0);
+                // Where user32 or its system menu is absent (Mono on Linux) the close button stays.
+                try
+                {
+                    IntPtr systemMenu = GetSystemMenu(Handle, false);
+                    DeleteMenu(systemMenu, SC_CLOSE, 0);
+                }
+                catch (TypeLoadException)
+                {
+                }
 
                 string destFolder;
                 string srcFolder;

@@ -60,7 +60,7 @@ namespace ZalveLia.Workbench.DependencyTree.Model
         private void OnlineSession_StatusChange(object sender, EventArgs e)
         {
             // Only Running starts monitoring; every other status stops it.
-            if (OnlineSession.Status == Acf.DeviceManagement.AcfOnlineStatus.Running)
+            if (OnlineSession.Status == Acf.Fieldbus.Monitor.AcfOnlineStatus.Running)
             {
                 // This guard keeps repeated Running notifications from opening a second session.
                 if (MonitoringSession == null)

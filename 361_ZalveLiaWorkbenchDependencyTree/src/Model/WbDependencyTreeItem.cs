@@ -2,9 +2,9 @@ namespace ZalveLia.Workbench.DependencyTree.Model
 {
     using ZalveLia.Acf;
     using ZalveLia.Acf.Control;
-    using ZalveLia.Workbench.Aam.CommonProperties;
+    // using ZalveLia.Workbench.Aam.CommonProperties; -- no part holds this namespace and no type of it is used here
     using ZalveLia.Workbench.Aam.Dependencies;
-    using ZalveLia.Workbench.Aam.PropertiesView;
+    // using ZalveLia.Workbench.Aam.PropertiesView; -- no part holds this namespace and no type of it is used here
     using ZalveLia.Workbench.Controls.Monitoring;
     using System;
     using System.Collections;

@@ -162,7 +162,7 @@ namespace ZalveLia.Workbench.DependencyTree.UI
                 }
                 if (e.Delta < 0)
                 {
-                    foreach (double zoom in _zooms.Reverse())
+                    foreach (double zoom in _zooms.AsEnumerable().Reverse())
                     {
                         if (zoom < slider.Value)
                         {

@@ -1,0 +1,47 @@
+namespace SELDALOR.AutomationInterface.CcwSolutionUtilities.T4Templates
+{
+    using System;
+    using System.Globalization;
+    using System.Text;
+
+    /// <summary>
+    /// Base class of the preprocessed text template CcwSolutionTemplate: collects the written text.
+    /// </summary>
+    internal class CcwSolutionTemplateBase
+    {
+        private StringBuilder _generationEnvironment;
+        private readonly ToStringInstanceHelper _toStringHelper = new ToStringInstanceHelper();
+
+        /// <summary>The text written so far.</summary>
+        protected StringBuilder GenerationEnvironment
+        {
+            get { return _generationEnvironment ?? (_generationEnvironment = new StringBuilder()); }
+        }
+
+        public ToStringInstanceHelper ToStringHelper
+        {
+            get { return _toStringHelper; }
+        }
+
+        /// <summary>Appends text to the output.</summary>
+        public void Write(string textToAppend)
+        {
+            if (!string.IsNullOrEmpty(textToAppend))
+                GenerationEnvironment.Append(textToAppend);
+        }
+
+        /// <summary>Turns values into text in the invariant culture.</summary>
+        public class ToStringInstanceHelper
+        {
+            public string ToStringWithCulture(object objectToConvert)
+            {
+                if (objectToConvert == null)
+                    throw new ArgumentNullException("objectToConvert");
+                var formattable = objectToConvert as IFormattable;
+                return formattable != null
+                    ? formattable.ToString(null, CultureInfo.InvariantCulture)
+                    : objectToConvert.ToString();
+            }
+        }
+    }
+}

@@ -11,6 +11,8 @@ namespace ZalveLia.Acf.Control
 
         M = 77,
         // The output location (%Q) under the name 096 uses.
-        Output = Q
+        Output = Q,
+        // No location (0), for a wiring that is not a direct address (068).
+        Unspecified = 0
     }
 }

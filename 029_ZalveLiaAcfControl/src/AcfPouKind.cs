@@ -39,6 +39,30 @@ namespace ZalveLia.Acf.Control
         Resource = 15,
         Alarm = 16,
         Composite = 17,
-        CompositeFunction = 18
+        CompositeFunction = 18,
+        // An SFC action POU (068's language containers) has no kind above, so the next free value is taken.
+        SFCAction = 19,
+        // Alias and PFC POUs (068's POU checks) have no kind above, so the next free values are taken.
+        Alias = 20,
+        Pfc = 21,
+        // An SFC program holds sub function blocks like a function block (068), so it is a kind of its own.
+        SfcProgram = 22,
+        // Procedures and classes (068's online sessions and targets) have no kind above, so the next free
+        // values are taken.
+        Procedure = 23,
+        Class = 24,
+        // Kinds 068 tells apart in its library (property blocks, IEC 61499 applications); no file gives their
+        // values, so values no other name has are taken.
+        Property = 100,
+        IEC61499Application = 101,
+        // Kinds 068's XML import tests: an IEC 61499 program and a dispatching POU of a resource; no file gives
+        // their values, so values no other name has are taken.
+        Program1499 = 102,
+        Dispatching = 103,
+        // The frame's program kind, subroutines and methods (068's STF frame generator and body documents) have
+        // no counterpart, so values no other name has are taken.
+        AProgram = 200,
+        ASubroutine = 201,
+        AMethod = 202
     }
 }

@@ -60,6 +60,7 @@ namespace ZalveLia.Acf.Control
         IBool,
         BitIndicator,
         Structure,
+        // 103's export of user data types names it so.
         Union,
         Dictionary,
         List,
@@ -79,6 +80,26 @@ namespace ZalveLia.Acf.Control
         Boolean = Bool,
         DInt = Dint,
         LInt = Lint,
-        DateAndTime = DT
+        DateAndTime = DT,
+        // Types the ObviFen language containers (068) test that have no counterpart above, so the
+        // next free values are taken.
+        Direct = Double + 1,
+        Void,
+        MulReal,
+        D_O,
+        // Types the ObviFen online sessions (068) read: they stand beside types above in its value
+        // conversion switch, so they take the next free values.
+        UnsignedShortInt = D_O + 1,
+        UnsignedInt,
+        UnsignedDoubleInt,
+        LongInt,
+        SReal,
+        Float,
+        Value,
+        Cycle,
+        Simple,
+        TBOOLEAN,
+        // A time in 10 ms steps: 068's I/O channels give it a letter of its own beside Time (next free value).
+        T10Msec = TBOOLEAN + 1,
   }
 }

@@ -60,6 +60,52 @@ namespace ZalveLia.Acf.Control
         External = VarExternal,
         LocalConstant = Constant,
         InputDerived = InputArgument,
-        VariableInputEdge = InputArgument
+        VariableInputEdge = InputArgument,
+        // Kinds the ObviFen language containers (068) test that have no counterpart above, so the
+        // next free values are taken.
+        Shared = InputArgument + 1,
+        EnableOutput,
+        BooleanSignal,
+        None,
+        // The retain, image and unknown kinds of 068's variables have no counterpart, so the next free values
+        // are taken.
+        Unknown = None + 1,
+        ExternalRetainVariable,
+        InternalRetainVariable,
+        SavedVariable,
+        RetainParameter,
+        InputImage,
+        OutputImage,
+        Internal,
+        ExternalOutput,
+        // A user system variable and a volatile (monitoring-only) variable (068's online sessions) have no
+        // counterpart, so the next free values are taken.
+        UserSystem = ExternalOutput + 1,
+        Volatile,
+        // Kinds 068's function blocks and resources give variables (the events of a block, the parameters of a
+        // local block, system variables); no file gives their values, so values no other name has are taken.
+        EventInput3 = 100,
+        EventOutput3 = 101,
+        Parameter = 102,
+        Structure = 103,
+        // Kinds 068's XML import and viewpoints give: aliases, rising-edge triggers, internal inputs and binding connections have no counterpart, so
+        // values no other name has are taken.
+        Alias = 104,
+        PTrig = 105,
+        InternalIn = 106,
+        InputConnection = 107,
+        OutputConnection = 108,
+        InputOutputConnection = 109,
+        // EN and the I/O module variables (068's POU calls, FBD parser and POU collection) have no counterpart, so values no other name has are taken.
+        EnabledInput = 200,
+        HwModuleInput_OneBit = 201,
+        HwModuleInput_MultipleBits = 202,
+        HwModuleOutput = 203,
+        // An I/O module's variable (068's resource I/O device): not DeviceVar, whose name 210 writes into the CCW
+        // project, so a value no other name has.
+        Module = 250,
+        // 103's export: an I/O address variable is a directly represented one; a resource's own
+        // variable (user system variables, interrupts) has no counterpart, so a value no other name has.
+        Resource = 251
     }
 }

@@ -65,7 +65,7 @@ namespace ZalveLia.ObviFen
         {
             // The full Writable bit pattern must be present; a partial match counts as not
             // writable.
-            if ((status & AcfElementStatus.Writable) != AcfElementStatus.Writable)
+            if ((status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)
             {
                 attributes |= ReadOnlyVariableAttributes;
             }

@@ -25,7 +25,7 @@ namespace ZalveLia.ObviFen
                              .Select(project => new
                                                  {
                                                      project,
-                                                     currentProjectPath = ((FileInfo)project.GetFileSystemPath(AcfFileSystemBindingKind.Default)).DirectoryName
+                                                     currentProjectPath = ((FileInfo)project.GetFileSystemPath(AcfFileSystemBindingKind.Active)).DirectoryName
                                                  })
                              .Where(a => fileSystemPathOfProjectToClean == a.currentProjectPath)
                              .Select(a => a.project);
@@ -44,7 +44,7 @@ namespace ZalveLia.ObviFen
                                 .Select(configuration => new
                                     {
                                         configuration,
-                                        currentConfigurationPath = configuration.GetFileSystemPath(AcfFileSystemBindingKind.Default).FullName
+                                        currentConfigurationPath = configuration.GetFileSystemPath(AcfFileSystemBindingKind.Active).FullName
                                     })
                                 .Where(a => fileSystemPathOfConfigurationToClean == a.currentConfigurationPath)
                                 .Select(a => a.configuration);
@@ -64,7 +64,7 @@ namespace ZalveLia.ObviFen
                                   .Select(resource => new
                                   {
                                       resource,
-                                      currentResourcePath = resource.GetFileSystemPath(AcfFileSystemBindingKind.Default).FullName
+                                      currentResourcePath = resource.GetFileSystemPath(AcfFileSystemBindingKind.Active).FullName
                                   })
                                   .Where(a => fileSystemPathOfResourceToClean == a.currentResourcePath)
                                   .Select(a => a.resource);
@@ -86,7 +86,7 @@ namespace ZalveLia.ObviFen
                               .Select(pou => new
                               {
                                   pou,
-                                  currentPouPath = pou.TemporaryGetRealFileSystemPath(AcfFileSystemBindingKind.Default).FullName
+                                  currentPouPath = pou.TemporaryGetRealFileSystemPath(AcfFileSystemBindingKind.Active).FullName
                               })
                               .Where(a => fileSystemPathOfPouToClean == a.currentPouPath)
                               .Select(a => a.pou);

@@ -1,23 +1,4 @@
 namespace ZalveLia.ObviFen {
-    using System;
-    using System.ComponentModel;
-    
-    
-    [Serializable]
-    public enum Isa5CodeType {
-        
-        /// <summary>
-        /// Single
-        /// </summary>
-        Single = 1,
-        
-        /// <summary>
-        /// Multiple
-        /// </summary>
-        Multiple = 2,
-    }
-}
-namespace ZalveLia.ObviFen {
     /// <summary>
     /// Converts text to Isa5CodeType. Only string sources are handled here; any other source type
     /// goes to the base converter.
@@ -47,14 +28,14 @@ namespace ZalveLia.ObviFen {
         public override object ConvertFrom(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) {
             if ((value is string)) {
                 var stringValue = (value as string);
-                // The prefix check ignores case, so "tic" and "TICK" both give Single.
+                // The prefix check ignores case, so "tic" and "TICK" both give TicCode.
                 if (stringValue.StartsWith("Tic", System.StringComparison.InvariantCultureIgnoreCase))
                 {
-                    return Isa5CodeType.Single;
+                    return Isa5CodeType.TicCode;
                 }
-                // Any other string, including an empty one, gives Multiple, so this conversion
+                // Any other string, including an empty one, gives StructuredCSourceCode, so this conversion
                 // never fails for text.
-                return Isa5CodeType.Multiple;
+                return Isa5CodeType.StructuredCSourceCode;
             }
             return base.ConvertFrom(context, culture, value);
         }

@@ -1,6 +1,7 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Aam.Util;
 using ZalveLia.Acf.Control;
+using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Authoring.Vsc;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.ObviFen.Control.Iec61131;
@@ -19,7 +20,7 @@ namespace ZalveLia.ObviFen
     /// </summary>
     public static class Isa5Element
     {
-        public static readonly AcfElementStatus DefaultStatus = AcfElementStatus.Default;
+        public static readonly AcfElementStatus DefaultStatus = (AcfElementStatus.Readable | AcfElementStatus.Modifiable | AcfElementStatus.Deletable);
 
         public static void DisposePart(IAcfPart part)
         {
@@ -52,7 +53,7 @@ namespace ZalveLia.ObviFen
             {
                 // Inherit constraints from our parent: it cannot grant something
                 // that its parent doesn't have access to.
-                AcfElementStatus parentStatus = (parent == null) ? AcfElementStatus.Default : parent.Status;
+                AcfElementStatus parentStatus = (parent == null) ? (AcfElementStatus.Readable | AcfElementStatus.Modifiable | AcfElementStatus.Deletable) : parent.Status;
 
                 // A read-only parent marks the child as New before the row status is merged in by
                 // UpdateStatus.
@@ -70,13 +71,44 @@ namespace ZalveLia.ObviFen
         }
 
         /// <summary>
+        /// Tells whether the element hangs under a project (a library among itself and its parents); elements made
+        /// but not yet added to a project are not.
+        /// </summary>
+        public static bool IsInProjectHierarchy(this IAcfElement element)
+        {
+            return element.GetThreadElements<IAcfLibrary>().Any();
+        }
+
+        /// <summary>
+        /// The query-edit service (source control and access rights) that the element's services offer; null when none.
+        /// </summary>
+        public static IAcfQueryEdit GetQueryEditService(this IAcfElement element)
+        {
+            return EditUtils.GetQueryEditService(element);
+        }
+
+        /// <summary>
+        /// Tells from the element's status whether it may be modified; with <paramref name="isQueryingDescendants"/> the
+        /// elements of its collections must be modifiable too.
+        /// </summary>
+        public static bool IsModifiable(this IAcfElement element, bool isQueryingDescendants)
+        {
+            if ((element.Status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)
+            {
+                return false;
+            }
+
+            return !isQueryingDescendants || element.GetCollectionsItems<IAcfElement>().All(child => child.IsModifiable(true));
+        }
+
+        /// <summary>
         /// Update the status using the parent Status.
         /// </summary>
         /// <param name="element">The element currently processing its status.</param>
         /// <param name="status">The current value for status, and receives
         ///                      the evaluated one.</param>
         /// <returns>A new status.</returns>
-        public static AcfElementStatus FollowParentDenyAccesses(IAcfElement element, ref AcfElementStatus status)
+        public static AcfElementStatus FollowParentDenyAccesses(this IAcfElement element, ref AcfElementStatus status)
         {
             // Flags are only ever removed here, never added: a child keeps Denied, ReadOnly or New
             // only while its parent has them too.
@@ -177,7 +209,7 @@ namespace ZalveLia.ObviFen
                 }
                 else
                 {
-                    partsThatWillBeModified = targetedElement.GetQueryEditDependentParts();
+                    partsThatWillBeModified = targetedElement.GetQueryEditDependentParts().ToList();
                 }
             }
             else if (Isa5FeatureGroups.AddFeatures.Contains(featureId) || Isa5FeatureGroups.RemoveFeatures.Contains(featureId))
@@ -193,7 +225,7 @@ namespace ZalveLia.ObviFen
                 {
                     throw new ArgumentException("Expecting an element as aggregator of the collection specified in feature arguments.");
                 }
-                partsThatWillBeModified = targetedElement.GetQueryEditDependentParts();
+                partsThatWillBeModified = targetedElement.GetQueryEditDependentParts().ToList();
             }
             else
             {

@@ -21,17 +21,17 @@ namespace ZalveLia.ObviFen
             // original casing.
             var helpCase = helpLink.ToUpper();
             string context = string.Empty;
-            AcfHelpLinkFormat format = AcfHelpLinkFormat.Keyword;
+            AcfHelpLinkFormat format = AcfHelpLinkFormat.Topic;
             // "[CONTEXT2]abc" gives keyword "abc", and "[CONTEXT]abc" gives web URL "abc".
             if (helpCase.StartsWith("[CONTEXT2]", StringComparison.Ordinal))
             {
                 context = helpLink.Substring("[CONTEXT2]".Length);
-                format = AcfHelpLinkFormat.Keyword;
+                format = AcfHelpLinkFormat.Topic;
             }
             else if (helpCase.StartsWith("[CONTEXT]", StringComparison.Ordinal))
             {
                 context = helpLink.Substring("[CONTEXT]".Length);
-                format = AcfHelpLinkFormat.WebUrl;
+                format = AcfHelpLinkFormat.URL;
             }
             else
             {
@@ -43,7 +43,7 @@ namespace ZalveLia.ObviFen
             if (string.IsNullOrEmpty(context))
             {
                 context = defaultHelpLink;
-                format = AcfHelpLinkFormat.Keyword;
+                format = AcfHelpLinkFormat.Topic;
             }
 
             var link = new Isa5HelpLink(context, format);

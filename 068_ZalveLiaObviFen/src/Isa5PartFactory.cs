@@ -2,12 +2,9 @@
 
 namespace ZalveLia.ObviFen
 {
-    using Configuration;
     using ZalveLia.ObviFen.Control;
     using Acf;
-    using Acf.Core.Presentation;
 
-    using TB.ComponentModel;
 
     /// <summary>
     /// An ZalveLia 5 Aam element factory.

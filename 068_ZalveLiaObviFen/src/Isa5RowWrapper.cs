@@ -34,24 +34,24 @@ namespace ZalveLia.ObviFen
       switch (state)
       {
         case DataRowState.Added:
-          status |= AcfElementStatus.DirtyStruct;
+          status |= AcfElementStatus.Modified;
           break;
         case DataRowState.Deleted:
           status |= AcfElementStatus.Deleted;
-          status &= unchecked((AcfElementStatus)~AcfElementStatus.DirtyName);
+          status &= unchecked((AcfElementStatus)~AcfElementStatus.InModification);
           status &= unchecked((AcfElementStatus)~1);
           break;
         case DataRowState.Detached:
           if (HasForeignKeyConstraint(row.Table) &&
-            AcfElementStatus.DirtyStruct == (status & AcfElementStatus.DirtyStruct))
+            AcfElementStatus.Modified == (status & AcfElementStatus.Modified))
             status |= AcfElementStatus.Deleted;
           break;
         case DataRowState.Modified:
-          status |= AcfElementStatus.DirtyStruct;
+          status |= AcfElementStatus.Modified;
           break;
         case DataRowState.Unchanged:
           status &=
-            unchecked((AcfElementStatus)~AcfElementStatus.DirtyStruct);
+            unchecked((AcfElementStatus)~AcfElementStatus.Modified);
           break;
         case DataRowState.Unchanged | DataRowState.Detached:
           break;

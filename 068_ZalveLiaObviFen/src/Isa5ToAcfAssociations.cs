@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.Loggers;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.DataAccess;
@@ -34,7 +33,7 @@ namespace ZalveLia.ObviFen
             { 1, AcfStandardDataType.AnyElementary },
             { 4, AcfStandardDataType.Array }, // ARRAY
             { 5, AcfStandardDataType.Structure }, // STRUCTURE
-            { 6, AcfStandardDataType.UserDefined } // STRING
+            { 6, AcfStandardDataType.AnyDefinedType } // STRING
         };
 
         /// <summary>
@@ -61,7 +60,7 @@ namespace ZalveLia.ObviFen
             { "WORD", AcfStandardDataType.Word },
             { "DWORD", AcfStandardDataType.DWord },
             { "LWORD", AcfStandardDataType.LWord },
-            { "SAFEBOOL", AcfStandardDataType.SafeBoolean },
+            { "SAFEBOOL", AcfStandardDataType.SafeBool },
         };
 
         public static readonly Dictionary<Int32, AcfPouCategory> FunctionLocalizations = new Dictionary<int, AcfPouCategory>
@@ -75,13 +74,13 @@ namespace ZalveLia.ObviFen
 
         public static readonly Dictionary<Int32, AcfLanguageContainerKind> Languages = new Dictionary<int, AcfLanguageContainerKind>
         {
-            { 1, AcfLanguageContainerKind.FunctionBlockDiagram }, // CFC
-            { 2, AcfLanguageContainerKind.InstructionList }, // IL
-            { 3, AcfLanguageContainerKind.LadderDiagram }, // LD
-            { 4, AcfLanguageContainerKind.SequentialFunctionChart }, // SFC
-            { 5, AcfLanguageContainerKind.StructuredText }, // ST
-            { 6, AcfLanguageContainerKind.StateGraph }, // FBD
-            { 7, AcfLanguageContainerKind.FunctionChart } // GRAFCET
+            { 1, AcfLanguageContainerKind.FBD }, // CFC
+            { 2, AcfLanguageContainerKind.IL }, // IL
+            { 3, AcfLanguageContainerKind.LD }, // LD
+            { 4, AcfLanguageContainerKind.SFC }, // SFC
+            { 5, AcfLanguageContainerKind.ST }, // ST
+            { 6, AcfLanguageContainerKind.FBD }, // FBD
+            { 7, AcfLanguageContainerKind.FC } // GRAFCET
         };
 
         /// <summary>
@@ -92,9 +91,9 @@ namespace ZalveLia.ObviFen
         {
             {1, AcfVariableKind.InOut},
             {3, AcfVariableKind.Input },
-            {4, AcfVariableKind.Static},
-            {5, AcfVariableKind.Return},
-            {6, AcfVariableKind.Temporary},
+            {4, AcfVariableKind.Var},
+            {5, AcfVariableKind.FunctionOutput},
+            {6, AcfVariableKind.VarTemp},
             {2, AcfVariableKind.InOut}
         };
 
@@ -104,14 +103,14 @@ namespace ZalveLia.ObviFen
         /// </summary>
         public static readonly Dictionary<KeyValuePair<Int32,Int32>, AcfVariableKind> VariableTypeModifierDirections = new Dictionary<KeyValuePair<int, int>, AcfVariableKind>
         {
-            {new KeyValuePair<int,int>(1,3), AcfVariableKind.Static},
+            {new KeyValuePair<int,int>(1,3), AcfVariableKind.Var},
             {new KeyValuePair<int,int>(1,1), AcfVariableKind.InOut},
             {new KeyValuePair<int,int>(1,2), AcfVariableKind.Input},
-            {new KeyValuePair<int,int>(4,3), AcfVariableKind.AccessVariable},
-            {new KeyValuePair<int,int>(4,1), AcfVariableKind.AccessVariable},
-            {new KeyValuePair<int,int>(4,2), AcfVariableKind.AccessVariable},
-            {new KeyValuePair<int,int>(2,3), AcfVariableKind.Static},
-            {new KeyValuePair<int,int>(3,3), AcfVariableKind.Static},
+            {new KeyValuePair<int,int>(4,3), AcfVariableKind.VarAccessPath},
+            {new KeyValuePair<int,int>(4,1), AcfVariableKind.VarAccessPath},
+            {new KeyValuePair<int,int>(4,2), AcfVariableKind.VarAccessPath},
+            {new KeyValuePair<int,int>(2,3), AcfVariableKind.Var},
+            {new KeyValuePair<int,int>(3,3), AcfVariableKind.Var},
         };
 
         /// <summary>
@@ -121,10 +120,10 @@ namespace ZalveLia.ObviFen
         public static readonly Dictionary<Int32, AcfPouKind> Iec61131PouTypes = new Dictionary<int, AcfPouKind>
         {
             {1, AcfPouKind.Function},   // FUNCTION
-            {2, AcfPouKind.Block},      // FUNCTION_BLOCK
+            {2, AcfPouKind.FunctionBlock},      // FUNCTION_BLOCK
             {3, AcfPouKind.Program},    // PROGRAM
-            {5, AcfPouKind.Interface}, // INTERFACE
-            {4, AcfPouKind.Block}, // SYSTEM
+            {5, AcfPouKind.ServiceInterface}, // INTERFACE
+            {4, AcfPouKind.FunctionBlock}, // SYSTEM
         };
 
         /// <summary>
@@ -133,10 +132,10 @@ namespace ZalveLia.ObviFen
         /// </summary>
         public static readonly Dictionary<Tuple<Int32, Int32>, AcfPouKind> Iec61499PouTypes = new Dictionary<Tuple<int, int>, AcfPouKind>
         {
-            { Tuple.Create(1, 5), AcfPouKind.StateGraph},
+            { Tuple.Create(1, 5), AcfPouKind.BasicFunctionBlock},
             { Tuple.Create(3, 5), AcfPouKind.ServiceInterface},
-            { Tuple.Create(3, 1), AcfPouKind.CompositeBlock},
-            { Tuple.Create(3, 6), AcfPouKind.CompositeBlock},
+            { Tuple.Create(3, 1), AcfPouKind.CompositeFunctionBlock},
+            { Tuple.Create(3, 6), AcfPouKind.CompositeFunctionBlock},
         };
         #endregion
     }

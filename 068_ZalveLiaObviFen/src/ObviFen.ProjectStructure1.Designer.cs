@@ -5,8 +5,6 @@ namespace ZalveLia.ObviFen {
 
         public partial class Instance_of_Exported_VarNetParaRow : global::System.Data.DataRow {
             
-            private Instance_of_Exported_VarNetParaDataTable tableInstance_of_Exported_VarNetPara;
-            
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public int RefVarNetPara {
                 get {
@@ -113,7 +111,7 @@ namespace ZalveLia.ObviFen {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class OEM_parameterRow : global::System.Data.DataRow {
+        public partial class OEM_parameterRow : global::System.Data.DataRow {
             
             private ZalveLia.ObviFen.Control.Isa5OemParameter _wrapper;
             
@@ -704,7 +702,7 @@ namespace ZalveLia.ObviFen {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class Binding_error_symbolsRow : global::System.Data.DataRow {
+        public partial class Binding_error_symbolsRow : global::System.Data.DataRow {
       
             private ZalveLia.ObviFen.Control.Isa5BindingVariableError _wrapper;
             

@@ -402,7 +402,7 @@ namespace ZalveLia.ObviFen {
                     return false;
                 int column = this.Columns.IndexOf(this.RefParamInstanceColumn); 
                 var parType = (Isa5VariableTypeModifier)rowValues[column];
-                return parType == Isa5VariableTypeModifier.RefPou;
+                return parType == Isa5VariableTypeModifier.POUInstance;
             }
 
             private bool IsRefDefinitionType(object[] rowValues)
@@ -411,7 +411,7 @@ namespace ZalveLia.ObviFen {
                     return false;
                 int column = this.Columns.IndexOf(this.RefParamInstanceColumn);
                 var parType = (Isa5VariableTypeModifier)rowValues[column];
-                return parType == Isa5VariableTypeModifier.RefDefinitionType;
+                return parType == Isa5VariableTypeModifier.Variable;
             }
 
             private bool IsRefLibrary(object[] rowValues)

@@ -7,26 +7,9 @@ namespace ZalveLia.ObviFen {
     /// <summary>
     ///Represents a strongly typed in-memory cache of data.
     ///</summary>
-    [global::System.Serializable()]
-    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.ComponentModel.ToolboxItem(true)]
-    [global::System.Xml.Serialization.XmlSchemaProviderAttribute("GetTypedDataSetSchema")]
-    [global::System.Xml.Serialization.XmlRootAttribute("ProjectStructure")]
-    [global::System.ComponentModel.Design.HelpKeywordAttribute("vs.data.DataSet")]
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
     public partial class ProjectStructure : global::System.Data.DataSet {
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class TargetRow : global::System.Data.DataRow, IIsa5PersistIdProvider, global::System.IDisposable {
             
-            private TargetDataTable tableTarget;
-            private global::ZalveLia.ObviFen.DeviceManagement.Isa5Target _wrapper;
-            private Isa5RowPersistId _persistId;
-            
-            public int RefTarget {
-                get;
-                set;
-            }
-
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void SetPointerSizeNull() {
                 base[this.tableTarget.PointerSizeColumn] = global::System.Convert.DBNull;

@@ -321,7 +321,7 @@ namespace ZalveLia.ObviFen {
                         return false;
                     }
                     else {
-                        return Isa5ToAcfAssociations.ElementaryDataTypes[Name] == Acf.Control.AcfStandardDataType.STRING;
+                        return Isa5ToAcfAssociations.ElementaryDataTypes[Name] == Acf.Control.AcfStandardDataType.String;
                     }
                 }
             }

@@ -112,6 +112,14 @@ namespace ZalveLia.ObviFen {
                 Resource_properties.Columns.Add(addedColumn);
             }
 
+            // 103's import copies this resource option (its default false, as the dataset of 305 gives it).
+            if (!Resource_properties.Columns.Contains(ReduceBooleanExpressionEvaluationColumnName)) {
+                System.Data.DataColumn addedColumn = new System.Data.DataColumn(ReduceBooleanExpressionEvaluationColumnName, typeof(bool));
+                addedColumn.AllowDBNull = true;
+                addedColumn.DefaultValue = false;
+                Resource_properties.Columns.Add(addedColumn);
+            }
+
             if (!DPM_Network.Columns.Contains(IsWorkbenchNetworkColumnName)) {
                 System.Data.DataColumn addedColumn = new System.Data.DataColumn(IsWorkbenchNetworkColumnName, typeof(bool));
                 addedColumn.AllowDBNull = true;

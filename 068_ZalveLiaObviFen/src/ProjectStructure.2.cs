@@ -11,18 +11,14 @@ using System.Security.Permissions;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Aam;
 using ZalveLia.Acf.Aam.Util;
-using ZalveLia.Acf.Control.Aam;
 using ZalveLia.Acf.DataImport;
 using ZalveLia.Acf.Fieldbus.Aam;
 using ZalveLia.Acf.Grammars;
-using ZalveLia.Acf.Parser;
-using ZalveLia.Acf.Vsc.Aam;
 using ZalveLia.DotNet.Util;
 using ZalveLia.ObviFen.Aam;
 using ZalveLia.ObviFen.Aam.Util;
 using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.Serialization;
 using ZalveLia.ObviFen.Viewpoints.Dictionary;
 using ZalveLia.Workbench.Aam;
 using System.ComponentModel.Design.Serialization;
@@ -38,7 +34,7 @@ namespace ZalveLia.ObviFen {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class Code_for_targetRow : DataRow {
+        public partial class Code_for_targetRow : DataRow {
             
             /// <summary>
             /// This holds the domain object for this row. It is created on first GetWrapper call
@@ -162,7 +158,7 @@ namespace ZalveLia.ObviFen {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class GroupRow : DataRow {
+        public partial class GroupRow : DataRow {
             
             /// <summary>
             /// The same lazy wrapper pattern as the other rows applies here, with an Isa5Tag bound
@@ -330,7 +326,7 @@ namespace ZalveLia.ObviFen {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class Instance_of_InterruptRow : DataRow {
+        public partial class Instance_of_InterruptRow : DataRow {
             
             private Isa5ResourceInterrupt _wrapper;
             
@@ -465,7 +461,7 @@ namespace ZalveLia.ObviFen {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class Instance_of_user_defined_system_variablesRow : DataRow {
+        public partial class Instance_of_user_defined_system_variablesRow : DataRow {
             
             private Isa5ResourceUserSystemVariable _wrapper;
             

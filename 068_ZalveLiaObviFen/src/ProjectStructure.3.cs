@@ -261,7 +261,7 @@ namespace ZalveLia.ObviFen {
         }
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class ResParaRow : global::System.Data.DataRow {
+        public partial class ResParaRow : global::System.Data.DataRow {
             
             private ZalveLia.ObviFen.DeviceManagement.Isa5ResourceTargetParameter _wrapper;
 
@@ -502,7 +502,7 @@ namespace ZalveLia.ObviFen {
         }
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class Instance_of_ResParaRow : global::System.Data.DataRow {
+        public partial class Instance_of_ResParaRow : global::System.Data.DataRow {
             
             private ZalveLia.ObviFen.DeviceManagement.Isa5ResourceTargetParameterValue _wrapper;
 
@@ -614,7 +614,7 @@ namespace ZalveLia.ObviFen {
         }
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class Code_for_resourceRow : global::System.Data.DataRow {
+        public partial class Code_for_resourceRow : global::System.Data.DataRow {
             
             private ZalveLia.ObviFen.Control.Isa5ResourceCodeType _wrapper;
 
@@ -710,7 +710,7 @@ namespace ZalveLia.ObviFen {
         }
 
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class ComplexInstanceListRow : global::System.Data.DataRow {
+        public partial class ComplexInstanceListRow : global::System.Data.DataRow {
             
             private ZalveLia.ObviFen.Control.Isa5IoDeviceInstanceReference _wrapper;
 
@@ -831,7 +831,7 @@ namespace ZalveLia.ObviFen {
         }
 
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class Instance_of_Oem_parametersRow : global::System.Data.DataRow {
+        public partial class Instance_of_Oem_parametersRow : global::System.Data.DataRow {
             
             private ZalveLia.ObviFen.Control.Isa5OemParameterValue _wrapper;
 

@@ -3,27 +3,13 @@ using System.Data;
 using System.Diagnostics;
 using System.Windows;
 using ZalveLia.Acf.Aam;
-using ZalveLia.Acf.Control.Aam;
-using ZalveLia.Acf.Control.Iec61131.Aam;
-using ZalveLia.Acf.Control.Iec61499.Aam;
 using ZalveLia.Acf.DataImport;
 using ZalveLia.Acf.Fieldbus.Aam;
 using ZalveLia.Acf.Grammars;
-using ZalveLia.Acf.Parser;
-using ZalveLia.Acf.SolutionTree.Aam;
-using ZalveLia.Acf.Vsc.Aam;
-using ZalveLia.Acf.Vsx.Base;
-using ZalveLia.Acf.Vsx.Base.Serialize;
 using ZalveLia.ObviFen.Aam.Util;
 using ZalveLia.ObviFen.Build;
 using ZalveLia.ObviFen.Control;
-using ZalveLia.ObviFen.ControlIec;
-using ZalveLia.ObviFen.Converter;
-using ZalveLia.ObviFen.Diagnosis;
-using ZalveLia.ObviFen.Editor;
 using ZalveLia.ObviFen.FeatureMatrix;
-using ZalveLia.ObviFen.Loading;
-using ZalveLia.ObviFen.Util;
 using ZalveLia.Workbench.Aam;
 using Microsoft.VisualStudio.Shell.Interop;
 
@@ -286,7 +272,7 @@ namespace ZalveLia.ObviFen
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class FFB_parameters_dimensionRow : global::System.Data.DataRow {
+        public partial class FFB_parameters_dimensionRow : global::System.Data.DataRow {
             private Isa5ParameterDimension _wrapper;
 
             private FFB_parameters_dimensionDataTable tableFFB_parameters_dimension;
@@ -448,7 +434,7 @@ namespace ZalveLia.ObviFen
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class DimensionRow : global::System.Data.DataRow {
+        public partial class DimensionRow : global::System.Data.DataRow {
             private Isa5SymbolDimension _wrapper;
 
             private DimensionDataTable tableDimension;
@@ -613,7 +599,7 @@ namespace ZalveLia.ObviFen
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class Array_type_dimensionRow : global::System.Data.DataRow {
+        public partial class Array_type_dimensionRow : global::System.Data.DataRow {
             private Isa5ArrayDimension _wrapper;
 
             private Array_type_dimensionDataTable tableArray_type_dimension;

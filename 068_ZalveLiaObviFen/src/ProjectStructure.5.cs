@@ -19,7 +19,7 @@ namespace ZalveLia.ObviFen
         [Serializable]
         [System.Xml.Serialization.XmlSchemaProvider("GetTypedTableSchema")]
         [System.CodeDom.Compiler.GeneratedCode("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class BoardListDataTable : TypedTableBase<BoardListRow>, ZalveLia.Acf.DataImport.IAcfDataConstraintSource
+        public partial class BoardListDataTable : TypedTableBase<BoardListRow>, ZalveLia.Acf.DataImport.IAcfDataConstraintSource
         {
             private DataColumn columnRefCpxDevice;
             private DataColumn columnRefSpeDevice;

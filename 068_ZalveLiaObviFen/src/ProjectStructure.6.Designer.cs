@@ -72,7 +72,7 @@ namespace ZalveLia.ObviFen {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class ResIXDNetRow : global::System.Data.DataRow {
+        public partial class ResIXDNetRow : global::System.Data.DataRow {
             
             private ResIXDNetDataTable tableResIXDNet;
             
@@ -146,7 +146,7 @@ namespace ZalveLia.ObviFen {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class ResNetParaRow : global::System.Data.DataRow {
+        public partial class ResNetParaRow : global::System.Data.DataRow {
             private global::ZalveLia.ObviFen.DeviceManagement.Isa5ResourceNetworkParameter _wrapper;
             private ResNetParaDataTable tableResNetPara;
 

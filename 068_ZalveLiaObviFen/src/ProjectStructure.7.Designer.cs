@@ -634,7 +634,7 @@ namespace ZalveLia.ObviFen {
         }
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class TargetCustomFieldsRow : global::System.Data.DataRow {
+        public partial class TargetCustomFieldsRow : global::System.Data.DataRow {
             
             private ZalveLia.ObviFen.DeviceManagement.Isa5TargetCustomField _wrapper;
             
@@ -767,7 +767,7 @@ namespace ZalveLia.ObviFen {
         }
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class TargetFeatureSupportRow : global::System.Data.DataRow {
+        public partial class TargetFeatureSupportRow : global::System.Data.DataRow {
             
             private ZalveLia.ObviFen.DeviceManagement.Isa5TargetFeature _wrapper;
             

@@ -924,7 +924,7 @@ namespace ZalveLia.ObviFen
         }
 
         [GeneratedCode("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class TargetPOUListRow : DataRow
+        public partial class TargetPOUListRow : DataRow
         {
             private ProjectStructure.TargetPOUListDataTable tableTargetPOUList;
 

@@ -75,7 +75,7 @@ namespace ZalveLia.ObviFen {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class FunctionsRow : global::System.Data.DataRow {
+        public partial class FunctionsRow : global::System.Data.DataRow {
             
             private ZalveLia.ObviFen.Control.Isa5Conversion _wrapper;
             
@@ -297,7 +297,7 @@ namespace ZalveLia.ObviFen {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class ProgramsRow : global::System.Data.DataRow {
+        public partial class ProgramsRow : global::System.Data.DataRow {
             
             private ProgramsDataTable tablePrograms;
             

@@ -7,9 +7,9 @@ using ZalveLia.Acf.Core.DistributedComponents;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.DataImport;
 using ZalveLia.Acf.DeviceManagement;
-using ZalveLia.Acf.SolutionTree.Aam;
+
 using ZalveLia.Acf.VsxBase.Utility;
-using ZalveLia.Compression.Util;
+
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Core.DistributedComponents;
@@ -17,7 +17,7 @@ using ZalveLia.ObviFen.Core.Rights;
 using ZalveLia.ObviFen.DataImport;
 using ZalveLia.ObviFen.DeviceManagement;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.ObviFen.Internal.Control.Iec61131;
+
 using ZalveLia.ObviFen.Utilities;
 using ZalveLia.Workbench.Aam.Core.Authoring;
 using System;
@@ -30,6 +30,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
 {
     using ImportExport = ZalveLia.ObviFen.Globalization.ImportExport;
     using Utilities = ZalveLia.Acf.VsxBase.Utility.Utilities;
+    using AcfObjectStatus = ZalveLia.Acf.AcfElementStatus;
 
     public class Isa5ImportExportService : IIsa5ImportExportService
     {
@@ -186,13 +187,13 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                 throw new ArgumentNullException(@"host");
             }
 
-            IsaCompression isaCompression = new IsaCompression(Isa5Logger.Logger);
+            Isa5Compression isaCompression = new Isa5Compression();
             try
             {
                 // The first archive entry not named Summary.xml is taken as the envelope; an
                 // archive with only the summary yields null, and the NullReferenceException is
                 // wrapped as an invalid-format error below.
-                SevenZip.ArchiveFileInfo archiveFileInfo = isaCompression.GetArchiveFileInfos(inputFile).FirstOrDefault(fileInfo => fileInfo.FileName != @"Summary.xml");
+                SevenZip.ArchiveFileInfo archiveFileInfo = Isa5Compression.GetArchiveFileInfos(inputFile).FirstOrDefault(fileInfo => fileInfo.FileName != @"Summary.xml");
                 System.IO.MemoryStream archiveStream = isaCompression.GetArchiveStream(inputFile, archiveFileInfo.FileName);
                 return ReadEnvelopeFromStream(host, archiveStream);
             }
@@ -352,27 +353,27 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                 // Determine if element must be imported according to destination and elements options and type
                 IAcfServiceProviderElement realDest = GetRealDestination(importedElement, rootDestinationElement);
                 bool hasToBeImported = false;
-                AcfImportDuplicateAction duplicateAction = AcfImportDuplicateAction.Ignore;
+                AcfImportDuplicateAction duplicateAction = AcfImportDuplicateAction.Skip;
                 if (importedElement is IAcfVariable)
                 {
                     IAcfVariable v = (IAcfVariable) importedElement;
                     if (v.Parent is IAcfResource)
                     {
-                        if ((options.Content & ImportExportContent.ResourceVariables) != 0)
+                        if ((options.Content & ImportExportContent.UserLocalVariables) != 0)
                         {
                             hasToBeImported = true;
                         }
                     }
                     else if (v.Parent is IAcfPou)
                     {
-                        if ((options.Content & ImportExportContent.GlobalVariables) != 0)
+                        if ((options.Content & ImportExportContent.UserGlobalVariables) != 0)
                         {
                             hasToBeImported = true;
                         }
                     }
                     else if (v is IIsa5ResourceUserSystemVariable)
                     {
-                        if ((options.Content & ImportExportContent.ResourceVariables) != 0)
+                        if ((options.Content & ImportExportContent.UserLocalVariables) != 0)
                         {
                             // When realDest is not a variable collection provider this throws
                             // ArgumentNullException.
@@ -382,7 +383,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                     }
                     else if (v is IIsa5ResourceInterrupt)
                     {
-                        if ((options.Content & ImportExportContent.Interrupts) != 0)
+                        if ((options.Content & ImportExportContent.UserInterrupts) != 0)
                         {
                             interruptsToImport.Add((IIsa5ResourceInterrupt)v);
                             if (realDestination == null)
@@ -394,22 +395,22 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                 }
                 else if (importedElement is IAcfProgram)
                 {
-                    if ((options.Content & ImportExportContent.Pous) != 0)
+                    if ((options.Content & ImportExportContent.UserPrograms) != 0)
                     {
                         hasToBeImported = true;
 
                         switch (options.DuplicatePouOption)
                         {
-                            case DuplicatePouAction.Overwrite:
+                            case DuplicatePouAction.Replace:
                                 // Overwrite maps to AsSibling; the same mapping is repeated for
                                 // functions and function blocks below.
-                                duplicateAction = AcfImportDuplicateAction.AsSibling;
+                                duplicateAction = AcfImportDuplicateAction.Overwrite;
                                 break;
                             case DuplicatePouAction.OverwriteWithWarning:
                                 duplicateAction = AcfImportDuplicateAction.OverwriteWithWarning;
                                 break;
-                            case DuplicatePouAction.Rename:
-                                duplicateAction = AcfImportDuplicateAction.Rename;
+                            case DuplicatePouAction.CopyOf:
+                                duplicateAction = AcfImportDuplicateAction.CopyOf;
                                 break;
                         }
                     }
@@ -417,39 +418,39 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                 }
                 else if (importedElement is IAcfFunction)
                 {
-                    if ((options.Content & ImportExportContent.Functions) != 0)
+                    if ((options.Content & ImportExportContent.UserFunctions) != 0)
                     {
                         hasToBeImported = true;
 
                         switch (options.DuplicatePouOption)
                         {
-                            case DuplicatePouAction.Overwrite:
-                                duplicateAction = AcfImportDuplicateAction.AsSibling;
+                            case DuplicatePouAction.Replace:
+                                duplicateAction = AcfImportDuplicateAction.Overwrite;
                                 break;
                             case DuplicatePouAction.OverwriteWithWarning:
                                 duplicateAction = AcfImportDuplicateAction.OverwriteWithWarning;
                                 break;
-                            case DuplicatePouAction.Rename:
-                                duplicateAction = AcfImportDuplicateAction.Rename;
+                            case DuplicatePouAction.CopyOf:
+                                duplicateAction = AcfImportDuplicateAction.CopyOf;
                                 break;
                         }
                     }
                 }
                 else if (importedElement is IAcfFunctionBlock)
                 {
-                    if ((options.Content & ImportExportContent.FunctionBlocks) != 0)
+                    if ((options.Content & ImportExportContent.UserFunctionBlocks) != 0)
                     {
                         hasToBeImported = true;
                         switch (options.DuplicatePouOption)
                         {
-                            case DuplicatePouAction.Overwrite:
-                                duplicateAction = AcfImportDuplicateAction.AsSibling;
+                            case DuplicatePouAction.Replace:
+                                duplicateAction = AcfImportDuplicateAction.Overwrite;
                                 break;
                             case DuplicatePouAction.OverwriteWithWarning:
                                 duplicateAction = AcfImportDuplicateAction.OverwriteWithWarning;
                                 break;
-                            case DuplicatePouAction.Rename:
-                                duplicateAction = AcfImportDuplicateAction.Rename;
+                            case DuplicatePouAction.CopyOf:
+                                duplicateAction = AcfImportDuplicateAction.CopyOf;
                                 break;
                         }
                     }
@@ -457,41 +458,41 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                 else if(importedElement is IAcfResource)
                 {
 
-                    if ((options.Content & ImportExportContent.Resource) != 0)
+                    if ((options.Content & ImportExportContent.Resources) != 0)
                     {
                         // Configurations and resources either become siblings (overwrite) or are
                         // renamed; there is no warning variant for them.
-                        duplicateAction = options.OverwriteDuplicatesConfigurationOrResource ? AcfImportDuplicateAction.AsSibling : AcfImportDuplicateAction.Rename;
+                        duplicateAction = options.OverwriteDuplicatesConfigurationOrResource ? AcfImportDuplicateAction.Overwrite : AcfImportDuplicateAction.CopyOf;
                         hasToBeImported = true;
                     }
                 }
                 else if(importedElement is IAcfConfiguration)
                 {
-                    if ((options.Content & ImportExportContent.Configuration) != 0)
+                    if ((options.Content & ImportExportContent.Configurations) != 0)
                     {
-                        duplicateAction = options.OverwriteDuplicatesConfigurationOrResource ? AcfImportDuplicateAction.AsSibling : AcfImportDuplicateAction.Rename;
+                        duplicateAction = options.OverwriteDuplicatesConfigurationOrResource ? AcfImportDuplicateAction.Overwrite : AcfImportDuplicateAction.CopyOf;
                         hasToBeImported = true;
                     }
                 }
                 else if (importedElement is IAcfDataType)
                 {
-                    if ((options.Content & ImportExportContent.DataTypes) != 0)
+                    if ((options.Content & ImportExportContent.UserDataTypes) != 0)
                     {
                         hasToBeImported = true;
                     }
                 }
                 else if (importedElement is IAcfDefinedWord)
                 {
-                    if ((options.Content & ImportExportContent.UserDefinedWord) != 0)
+                    if ((options.Content & ImportExportContent.UserDefinedWords) != 0)
                     {
                         hasToBeImported = true;
                     }
                 }
                 else if(importedElement is IAcf61131Library)
                 {
-                    if((options.Content & ImportExportContent.Library) != 0)
+                    if((options.Content & ImportExportContent.Project) != 0)
                     {
-                        duplicateAction = AcfImportDuplicateAction.AsSibling;
+                        duplicateAction = AcfImportDuplicateAction.Overwrite;
                         hasToBeImported = true;
                     }
                     
@@ -532,7 +533,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
             {
                 if(ImportExportNotificationService!=null)
                 {
-                    ImportExportNotificationService.NotifyImportExportStatusChanged(AcfImportExportStatus.Start);
+                    ImportExportNotificationService.NotifyImportExportStatusChanged(AcfImportExportStatus.ImportLaunched);
                 }
                 importSession.ProgressionCallback += new System.EventHandler<AcfSessioinProgressEventArgs>(this.ImportSessionProgressionCallback);
                 importSession.ImportParameterized();
@@ -555,7 +556,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
             { 
                 if(ImportExportNotificationService!=null)
                 {
-                    ImportExportNotificationService.NotifyImportExportStatusChanged(AcfImportExportStatus.Complete);
+                    ImportExportNotificationService.NotifyImportExportStatusChanged(AcfImportExportStatus.Idle);
                 }
                 if(importSession!=null)
                 {
@@ -678,7 +679,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
             // duplicates overwrite; any extra or missing flag skips the merge entirely. It runs
             // before the session imports anything, so the destination configuration and resource
             // carry the archive's settings when the elements land.
-            if((options.Content == (ImportExportContent.Configuration | ImportExportContent.Resource | ImportExportContent.Pous | ImportExportContent.Functions | ImportExportContent.FunctionBlocks | ImportExportContent.RetainVariables | ImportExportContent.ResourceVariables))
+            if((options.Content == (ImportExportContent.Configurations | ImportExportContent.Resources | ImportExportContent.UserPrograms | ImportExportContent.UserFunctions | ImportExportContent.UserFunctionBlocks | ImportExportContent.RetainVariables | ImportExportContent.UserLocalVariables))
                 && options.OverwriteDuplicatesConfigurationOrResource)
             {
                 // Casts assume the envelope is an Isa5DataBox over a ProjectStructure data set;
@@ -730,24 +731,24 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                     // outside the short range wrap.
                     resource.Number = (short)(rRow.IsResourceNbNull() ? 0 : rRow.ResourceNb);
                     // A true ExecMode maps to CompleteCycle, false to FreeRun.
-                    resource.ExecutionMode = (rpRow.ExecMode ? Isa5ExecutionMode.CompleteCycle : Isa5ExecutionMode.FreeRun);
+                    resource.ExecutionMode = (rpRow.ExecMode ? Isa5ExecutionMode.Safe : Isa5ExecutionMode.Fast);
                     resource.IsTriggeringgCycles = rpRow.TrigCycles;
                     // A positive microsecond timing wins over a positive millisecond timing; when
                     // neither is set or positive, the cycle time is 0 ms.
                     if (!rpRow.IsCyUsTimingNull() && rpRow.CyUsTiming>0)
                     {
                         resource.CycleTime = rpRow.CyUsTiming;
-                        resource.CycleTimeUnits = EnumCycleTimeUnit.Us;
+                        resource.CycleTimeUnits = EnumCycleTimeUnits.µs;
                     }
                     else if(!rpRow.IsCyTimingNull() && rpRow.CyTiming>0)
                     {
                         resource.CycleTime= rpRow.CyTiming;
-                        resource.CycleTimeUnits = EnumCycleTimeUnit.Ms;
+                        resource.CycleTimeUnits = EnumCycleTimeUnits.ms;
                     }
                     else
                     {
                         resource.CycleTime = 0; // CycleTime controller (URCYCL)
-                        resource.CycleTimeUnits = EnumCycleTimeUnit.Ms;
+                        resource.CycleTimeUnits = EnumCycleTimeUnits.ms;
                     }
                     resource.IsDetectingErrors = rpRow.DeErrors;
                     resource.NumberOfStoredErrors = rpRow.NbStErrors;
@@ -790,7 +791,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
 
         private static void ControlRemoveOnlineChangeRestrictedFeature(bool enable)
         {
-            RemoveOnlineChangeRestrictedFeaturePermission.FeaturePermissionAccess = enable ? AcfFeaturePermissionAccess.Granted : AcfFeaturePermissionAccess.Restricted;
+            RemoveOnlineChangeRestrictedFeaturePermission.FeaturePermissionAccess = enable ? AcfFeaturePermissionAccess.ReadWrite : AcfFeaturePermissionAccess.Restricted;
         }
 
         /// <summary>
@@ -894,7 +895,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
             string tempPath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             try
             {
-                IsaCompression isaCompression = new IsaCompression(tempPath, Isa5Logger.Logger);
+                Isa5Compression isaCompression = new Isa5Compression(tempPath);
                 Isa5SummaryFile summaryFile = new Isa5SummaryFile();
                 SerializeInFile(rootElementToExport, options, tempPath, summaryFile.Files);
                 summaryFile.Serialize(tempPath);
@@ -1027,11 +1028,11 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
             }
 
             // Copy data types and defined words before copy elements
-            if((options.Content & ImportExportContent.UserDefinedWord) != 0)
+            if((options.Content & ImportExportContent.UserDefinedWords) != 0)
             {
                 ExportUserDefinedWords(realSource,exportSession);
             }
-            if((options.Content & ImportExportContent.DataTypes)!=0)
+            if((options.Content & ImportExportContent.UserDataTypes)!=0)
             {
                 ExportUserDataTypes(realSource,exportSession);
             }
@@ -1039,33 +1040,33 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
             // Determine what to export
 
             // Export whole library only if he is library and options contains export only whole library 
-            if ((options.Content & ImportExportContent.Library) != 0)
+            if ((options.Content & ImportExportContent.Project) != 0)
             {
                 exportSession.Export(realSource);
                 return;
             }
-            else if ((options.Content & (ImportExportContent.Configuration | ImportExportContent.Resource)) != 0)
+            else if ((options.Content & (ImportExportContent.Configurations | ImportExportContent.Resources)) != 0)
             {
                 // Export the whole thing
                 exportSession.Export(realSource);
             }
-            else if ((options.Content & (ImportExportContent.Pous | ImportExportContent.Functions | ImportExportContent.FunctionBlocks)) != 0)
+            else if ((options.Content & (ImportExportContent.UserPrograms | ImportExportContent.UserFunctions | ImportExportContent.UserFunctionBlocks)) != 0)
             {
                 // Export retain variables of pou, resource or configuration/library (will depend on where(s) the application was) if variables are used
-                if ((options.Content & ImportExportContent.ResourceVariables) != 0)
+                if ((options.Content & ImportExportContent.UserLocalVariables) != 0)
                 {
-                    ExportUserVariables(realSource, exportSession, (options.Content & ImportExportContent.IOAddres) != 0);
+                    ExportUserVariables(realSource, exportSession, (options.Content & ImportExportContent.IoSymbols) != 0);
                 }
                 // Export user selected pous
                 ExportUserPous(realSource, exportSession, options.Content);
             }
             // Export global variables and resource variables independently of pous
-            else if ((options.Content & (ImportExportContent.GlobalVariables |  ImportExportContent.ResourceVariables)) != 0)
+            else if ((options.Content & (ImportExportContent.UserGlobalVariables |  ImportExportContent.UserLocalVariables)) != 0)
             {
-                ExportUserVariables(realSource, exportSession, (options.Content & ImportExportContent.IOAddres) != 0);
+                ExportUserVariables(realSource, exportSession, (options.Content & ImportExportContent.IoSymbols) != 0);
             }
             
-            if ((options.Content & ImportExportContent.Interrupts) != 0)
+            if ((options.Content & ImportExportContent.UserInterrupts) != 0)
             {
                 ExportUserInterrupts(realSource, exportSession);
             }
@@ -1078,7 +1079,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
         /// </summary>
         private static IAcfServiceProviderElement GetRealSourceElement(IAcfServiceProviderElement serviceProviderElement, ImportExportContent content)
         {
-            if ((content & ImportExportContent.Library) != 0)
+            if ((content & ImportExportContent.Project) != 0)
             {
                 if(serviceProviderElement is IAcf61131Library)
                 {
@@ -1089,7 +1090,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                     return serviceProviderElement.Root as IAcfServiceProviderElement;
                 }
             }
-            else if ((content & ImportExportContent.Configuration) != 0)
+            else if ((content & ImportExportContent.Configurations) != 0)
             {
                 if (serviceProviderElement is IAcfConfiguration)
                 {
@@ -1102,7 +1103,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                 }
             }
 
-            else if ((content & ImportExportContent.Resource) != 0)
+            else if ((content & ImportExportContent.Resources) != 0)
             {
                 if (serviceProviderElement is IAcfResource)
                 {
@@ -1115,7 +1116,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                 }
             }
 
-            else if ((content & ImportExportContent.Pous) != 0)
+            else if ((content & ImportExportContent.UserPrograms) != 0)
             {
                 if (serviceProviderElement is IAcfProgram)
                 {
@@ -1127,7 +1128,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                     return rElements.First();
                 }
             }
-            else if ((content & ImportExportContent.Functions) != 0)
+            else if ((content & ImportExportContent.UserFunctions) != 0)
             {
                 if (serviceProviderElement is IAcfFunction)
                 {
@@ -1139,7 +1140,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                     return rElements.First();
                 }
             }
-            else if ((content & ImportExportContent.FunctionBlocks) != 0)
+            else if ((content & ImportExportContent.UserFunctionBlocks) != 0)
             {
                 if (serviceProviderElement is IAcfFunctionBlock)
                 {
@@ -1151,7 +1152,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                     return rElements.First();
                 }
             }
-            else if ((content & ImportExportContent.ResourceVariables) != 0)
+            else if ((content & ImportExportContent.UserLocalVariables) != 0)
             {
                 if (serviceProviderElement is IAcfResource)
                 {
@@ -1163,7 +1164,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                     return rElements.First();
                 }
             }
-            else if ((content & ImportExportContent.GlobalVariables) != 0)
+            else if ((content & ImportExportContent.UserGlobalVariables) != 0)
             {
                 // Global variables need the selected element itself to be a variable provider
                 // other than a resource; parents are not searched.
@@ -1172,7 +1173,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                     return serviceProviderElement;
                 }
             }
-            else if ((content & ImportExportContent.DataTypes) != 0)
+            else if ((content & ImportExportContent.UserDataTypes) != 0)
             {
                 if (serviceProviderElement is IAcf61131Library)
                 {
@@ -1184,7 +1185,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                     return rElements.First();
                 }
             }
-            else if ((content & ImportExportContent.UserDefinedWord) != 0)
+            else if ((content & ImportExportContent.UserDefinedWords) != 0)
             {
                 if (serviceProviderElement is IAcfDefinedWordCollectionProvider)
                 {
@@ -1240,7 +1241,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
             foreach (IAcfDataType dt in dp.DataTypes)
             {
                 // Only read-write structures and enumerations are exported.
-                if ((dt.StandardDataType == AcfStandardDataType.Struct || dt.StandardDataType == AcfStandardDataType.Enumeration) && dt.AccessRights == AcfReadWriteAccess.ReadWrite)
+                if ((dt.StandardDataType == AcfStandardDataType.Structure || dt.StandardDataType == AcfStandardDataType.AnyEnum) && dt.AccessRights == AcfReadWriteAccess.ReadWrite)
                 {
                     exportSession.Export(dt);
                 }
@@ -1260,14 +1261,14 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                 {
                     throw new ArgumentException(@"Must be an IAcfPouCollectionProvider",@"serviceProviderElement");
                 }
-                IEnumerable<Isa5Pou> allPous=pouProvider.Pous.Where(p => p.Category == AcfPouCategory.User).Cast<Isa5Pou>();
+                IEnumerable<Isa5Pou> allPous=pouProvider.Pous.Where(p => p.Category == AcfPouCategory.UserDefined).Cast<Isa5Pou>();
                 // POUs are grouped by runtime type name and then ordered by Order, which gives a
                 // stable export order.
                 foreach(Isa5Pou pou in allPous.OrderBy(p=>p.GetType().Name).ThenBy(p=>p.Order))
                 {
-                    if (((content & ImportExportContent.Pous) != 0) && pou is IAcfProgram
-                        || ((content & ImportExportContent.Functions) != 0) && pou is IAcfFunction
-                        || ((content & ImportExportContent.FunctionBlocks) != 0) && pou is IAcfFunctionBlock)
+                    if (((content & ImportExportContent.UserPrograms) != 0) && pou is IAcfProgram
+                        || ((content & ImportExportContent.UserFunctions) != 0) && pou is IAcfFunction
+                        || ((content & ImportExportContent.UserFunctionBlocks) != 0) && pou is IAcfFunctionBlock)
                     {
                         exportSession.Export(pou);
                     }
@@ -1290,8 +1291,8 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                     // exported, and their exported copies are disposed right away.
                     if (variable.Kind == AcfVariableKind.Resource)
                     {
-                        if (((variable.Status & AcfObjectStatus.Defined) != 0) // Only variables with correct status should be exported. We must not export variables with AcfObjectStatux.Undefined flag.
-                            && variable.Category == Isa5VariableCategories.UserSystemVariable)
+                        if (((variable.Status & AcfObjectStatus.Readable) != 0) // Only variables with correct status should be exported. We must not export variables with AcfObjectStatux.Undefined flag.
+                            && (variable as IAcfCategoryProvider)?.Category == Isa5VariableCategories.UserSystemVariable)
                         {
                             // UserSystemVariable have fixed address and Category
                             // Dispose them to avoid problems
@@ -1301,12 +1302,12 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
                     }
                     else 
                     {
-                        if (((variable.Status & AcfObjectStatus.Defined) != 0) // Only variables with correct status should be exported. We must not export variables with AcfObjectStatux.Undefined flag.
+                        if (((variable.Status & AcfObjectStatus.Readable) != 0) // Only variables with correct status should be exported. We must not export variables with AcfObjectStatux.Undefined flag.
                             && variable.Kind != AcfVariableKind.Resource) 
                         {
                             // Address variables are exported only when IO addresses were
                             // requested.
-                            if (variable.Kind == AcfVariableKind.Address)
+                            if (variable.Kind == AcfVariableKind.VarDirectlyRepresented)
                             {
                                 // IO addresses should be exported only if selected
                                 if (exportIOVariable)
@@ -1337,7 +1338,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
             {
                 // Interrupts are resource-kind variables in the Interrupt category; no status
                 // check is made here.
-                if (variable.Kind == AcfVariableKind.Resource && variable.Category == Isa5VariableCategories.Interrupt)
+                if (variable.Kind == AcfVariableKind.Resource && (variable as IAcfCategoryProvider)?.Category == Isa5VariableCategories.Interrupt)
                 {
                     exportSession.Export(variable);
                 }

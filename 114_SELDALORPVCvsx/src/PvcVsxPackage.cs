@@ -407,13 +407,13 @@ namespace SELDALOR.PVC.vsx
                 case AcfStandardDataType.Date:
                 case AcfStandardDataType.Datetime:
                 // Numeric Types
-                case AcfStandardDataType.Sint:
+                case AcfStandardDataType.SInt:
                 case AcfStandardDataType.Int:
                 case AcfStandardDataType.Dint:
                 // Unsigned Numeric Types
-                case AcfStandardDataType.Usint:
-                case AcfStandardDataType.Uint:
-                case AcfStandardDataType.Udint:
+                case AcfStandardDataType.USInt:
+                case AcfStandardDataType.UInt:
+                case AcfStandardDataType.UDInt:
                     {
                         result = true;
                     }

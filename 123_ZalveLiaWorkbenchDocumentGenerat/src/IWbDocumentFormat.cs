@@ -1,3 +1,4 @@
+using ZalveLia.Workbench.Internal.DocumentGenerator;
 using System.Xml.Linq;
 
 namespace ZalveLia.Workbench.DocumentGenerator.Internal

@@ -1,3 +1,4 @@
+using ZalveLia.Workbench.Internal.DocumentGenerator;
 using System.Collections.Generic;
 
 namespace ZalveLia.Workbench.DocumentGenerator.Internal

@@ -2096,7 +2096,7 @@ namespace SELDALOR.CCWShellUtilities
                                 // Only Word input channels on the device named "digitIn_Base" are
                                 // treated as embedded input ports.
                                 isInputRegister = c.DataType.StandardDataType == AcfStandardDataType.Word &&
-                                                  c.Channel.Location == AcfDirectVariableLocation.Input;
+                                                  c.Channel.Location == AcfDirectVariableLocation.I;
                                 if (isInputRegister)
                                 {
                                     isInputRegister = false;

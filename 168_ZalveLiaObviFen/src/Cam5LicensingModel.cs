@@ -156,13 +156,13 @@ namespace ZalveLia.ObviFen
         /// Outputs the stored user code, the try count, the computer number and the client id
         /// encrypted with the seed; always returns true.
         /// </summary>
-        public override bool GetLicenseInitVAlue(out long licenseStoredCode, out int licenseCurrentNbOfTryForThisSessionCode, out int licenseClientIdEncrypted, out int licenseComputerNo)
+        public override bool GetLicenseInitValue(out long licenseStoredCode, out int licenseCurrentNbOfTryForThisSessionCode, out string licenseClientIdEncrypted, out int licenseComputerNo)
         {
             licenseStoredCode = this.LicenseCam5Based.GetVarNum(StoredUserCodeVarNum);
             licenseCurrentNbOfTryForThisSessionCode = this.LicenseCam5Based.GetVarNum(TryCountVarNum);
             licenseComputerNo = this.LicenseCam5Based.CPCompNo;
             var clientId = this.LicenseCam5Based.GetVarNum(ClientIdVarNum);
-            licenseClientIdEncrypted = this.LicenseCam5Based.NEncrypt(clientId, this.TcRegKey2Seed);
+            licenseClientIdEncrypted = this.LicenseCam5Based.NEncrypt(clientId, this.TcRegKey2Seed).ToString();
             return true;
         }
 
@@ -291,7 +291,7 @@ namespace ZalveLia.ObviFen
                     this.LicenseCam5Based.SetUserOption(rightOption, false);
                     this.LicenseCam5Based.SetUserOption(leftOption, true);
                 }
-                else if (access == AcfFeaturePermissionAccess.FullAccess)
+                else if (access == AcfFeaturePermissionAccess.AllAccess)
                 {
                     this.LicenseCam5Based.SetUserOption(rightOption, true);
                     this.LicenseCam5Based.SetUserOption(leftOption, true);
@@ -462,7 +462,7 @@ namespace ZalveLia.ObviFen
                     // Success is reported even when the decrypted number is outside 1..32 and
                     // nothing changed.
                     case 5:
-                        this.ActivateBitField(law2, AcfFeaturePermissionAccess.FullAccess);
+                        this.ActivateBitField(law2, AcfFeaturePermissionAccess.AllAccess);
 
                         MessageBox.Show(Globalization.Licensing5.BitFieldMessage, Acf.Globalization.Licensing.SuccessCode);
                         LicensingLogger.Logger.WriteInfo("License set Active BitField: FullAccess for " + law2);
@@ -500,7 +500,7 @@ namespace ZalveLia.ObviFen
                             // Each index is encrypted because ActivateBitField decrypts its
                             // argument.
                             var lcryped = this.LicenseCam5Based.NEncrypt(lindex, this.TcRegKey2Seed);
-                            this.ActivateBitField(lcryped, AcfFeaturePermissionAccess.FullAccess);
+                            this.ActivateBitField(lcryped, AcfFeaturePermissionAccess.AllAccess);
                         }
 
                         MessageBox.Show(Globalization.Licensing5.BitFieldMessage, Acf.Globalization.Licensing.SuccessCode);

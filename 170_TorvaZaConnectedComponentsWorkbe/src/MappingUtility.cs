@@ -135,8 +135,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
             // True when either the element type or the array sub-element type is a single-byte or
             // BOOL type. This is the set that IsValidDataType rejects for register areas.
-            if (iMbVarTypeInfo.ElemDataType.Equals(AcfStandardDataType.BOOL) || iMbVarTypeInfo.ElemDataType.Equals(AcfStandardDataType.SINT) || iMbVarTypeInfo.ElemDataType.Equals(AcfStandardDataType.BYTE) || iMbVarTypeInfo.ElemDataType.Equals(AcfStandardDataType.USINT)
-                || iMbVarTypeInfo.SubElemDataType.Equals(AcfStandardDataType.BOOL) || iMbVarTypeInfo.SubElemDataType.Equals(AcfStandardDataType.SINT) || iMbVarTypeInfo.SubElemDataType.Equals(AcfStandardDataType.BYTE) || iMbVarTypeInfo.SubElemDataType.Equals(AcfStandardDataType.USINT))
+            if (iMbVarTypeInfo.ElemDataType.Equals(AcfStandardDataType.Bool) || iMbVarTypeInfo.ElemDataType.Equals(AcfStandardDataType.SInt) || iMbVarTypeInfo.ElemDataType.Equals(AcfStandardDataType.Byte) || iMbVarTypeInfo.ElemDataType.Equals(AcfStandardDataType.USInt)
+                || iMbVarTypeInfo.SubElemDataType.Equals(AcfStandardDataType.Bool) || iMbVarTypeInfo.SubElemDataType.Equals(AcfStandardDataType.SInt) || iMbVarTypeInfo.SubElemDataType.Equals(AcfStandardDataType.Byte) || iMbVarTypeInfo.SubElemDataType.Equals(AcfStandardDataType.USInt))
             {
                 return true;
             }
@@ -410,7 +410,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         {
             errorDes = string.Empty;
             
-            if ((dataVariable == null) || (dataVariable.Status == AcfElementStatus.Removed))
+            if ((dataVariable == null) || (dataVariable.Status == AcfElementStatus.Deleted))
             {
                 errorDes = DataAndMetadataRes.MBMappingVariableNotSupportedMesssge;
                 return false;
@@ -530,29 +530,29 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                     ZalveLia.ZalveLia5.Control.IIsa5ArrayType isa5ArrayType = dataType as ZalveLia.ZalveLia5.Control.IIsa5ArrayType;
                     if ((isa5ArrayType != null) && (isa5ArrayType.Fields != null))
                     {
-                        if (isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.SINT
-                            || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.USINT
-                            || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.BYTE)
+                        if (isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.SInt
+                            || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.USInt
+                            || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.Byte)
                         {
                             return ModbusDataTypeConversion.BYTE_COPY;
                         }
-                        else if (isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.INT
-                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.UINT
-                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.WORD)
+                        else if (isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.Int
+                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.UInt
+                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.Word)
                         {
                             return ModbusDataTypeConversion.BITS_16_COPY;
                         }
-                        else if (isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.DINT
-                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.UDINT
-                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.DWORD
-                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.REAL)
+                        else if (isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.Dint
+                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.UDInt
+                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.DWord
+                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.Real)
                         {
                             return ModbusDataTypeConversion.BITS_32_COPY;
                         }
-                        else if (isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.LINT
-                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.ULINT
-                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.LWORD
-                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.LREAL)
+                        else if (isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.Lint
+                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.ULInt
+                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.LWord
+                                    || isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.LReal)
                         {
                             return ModbusDataTypeConversion.BITS_64_COPY;
                         }
@@ -576,7 +576,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
         public static int GetDataTypeConversion( IAcfDataType dataType)
         {
-            if (dataType.StandardDataType == AcfStandardDataType.BOOL)
+            if (dataType.StandardDataType == AcfStandardDataType.Bool)
             {
                 return (int)ModbusDataTypeConversion.EIGHT_BITS_TO_ONE_BIT;
             }
@@ -622,7 +622,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         public static string GetVariableName(IAcfVariable acfVar)
         {
             string varName = string.Empty;
-            if ((acfVar != null) && (acfVar.Status != AcfElementStatus.Removed))
+            if ((acfVar != null) && (acfVar.Status != AcfElementStatus.Deleted))
             {
                 string name = acfVar.Name;
                 if (acfVar.Parent is IAcfVariable)
@@ -680,7 +680,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         public static string GetParentName(IAcfVariable acfVar)
         {
             string parentName = string.Empty;
-            if ((acfVar != null) && (acfVar.Status != AcfElementStatus.Removed))
+            if ((acfVar != null) && (acfVar.Status != AcfElementStatus.Deleted))
             {
                 IAcfNamedPart parent = acfVar.Parent as IAcfNamedPart;
                 if (parent != null)
@@ -830,10 +830,10 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                     {
                         // Single-byte scalars and BOOL cannot fill a whole 16-bit register, so
                         // they are never allowed in register areas.
-                        case AcfStandardDataType.SINT:
-                        case AcfStandardDataType.USINT:
-                        case AcfStandardDataType.BYTE:
-                        case AcfStandardDataType.BOOL:
+                        case AcfStandardDataType.SInt:
+                        case AcfStandardDataType.USInt:
+                        case AcfStandardDataType.Byte:
+                        case AcfStandardDataType.Bool:
                             result = false;
                             break;
 
@@ -1586,17 +1586,17 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             AcfStandardDataType dataType = (variableTypeInfo.IsArrayType ? variableTypeInfo.SubElemDataType : variableTypeInfo.ElemDataType);
             switch (dataType)
             {
-                case AcfStandardDataType.INT:
-                case AcfStandardDataType.UINT:
-                case AcfStandardDataType.WORD:
-                case AcfStandardDataType.DINT:
-                case AcfStandardDataType.UDINT:
-                case AcfStandardDataType.DWORD:
-                case AcfStandardDataType.LINT:
-                case AcfStandardDataType.ULINT:
-                case AcfStandardDataType.LWORD:
-                case AcfStandardDataType.REAL:
-                case AcfStandardDataType.LREAL:
+                case AcfStandardDataType.Int:
+                case AcfStandardDataType.UInt:
+                case AcfStandardDataType.Word:
+                case AcfStandardDataType.Dint:
+                case AcfStandardDataType.UDInt:
+                case AcfStandardDataType.DWord:
+                case AcfStandardDataType.Lint:
+                case AcfStandardDataType.ULInt:
+                case AcfStandardDataType.LWord:
+                case AcfStandardDataType.Real:
+                case AcfStandardDataType.LReal:
                     return DefaultHoldingRegistersAddress;
                 default:
                     return DefaultCoilAddress;

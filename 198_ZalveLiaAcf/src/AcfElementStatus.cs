@@ -104,6 +104,13 @@ namespace ZalveLia.Acf
         PartOfPackage = 0x1000000,
         UserAccessible = 0x2000000,
         Deactivated = 0x4000000,
-        Instantiated = 0x8000000
+        Instantiated = 0x8000000,
+        // The ObviFen model (068) sets and tests: no flag, and New, Denied, IndirectStatus (a status taken from a superclass) and External, which have
+        // no counterpart, so the last free bits are taken.
+        None = 0,
+        New = 0x10000000,
+        Denied = 0x20000000,
+        IndirectStatus = 0x40000000,
+        External = unchecked((int)0x80000000),
     }
 }

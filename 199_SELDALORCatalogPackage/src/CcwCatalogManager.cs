@@ -6,6 +6,7 @@ using SELDALOR.CatalogService;
 using LORLEVEX.Comm;
 using LORLEVEX.Utilities;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
+using CCWUtilities = TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using Microsoft.VisualStudio.Shell;
 using System;
 using System.Collections.Generic;

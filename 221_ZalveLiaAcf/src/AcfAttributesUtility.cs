@@ -38,6 +38,16 @@ namespace ZalveLia.Acf
 		}
 
 		/// <summary>
+		/// True when the element carries an access modifier other than Unprotected (103's export
+		/// leaves such variables out).
+		/// </summary>
+		public static bool IsElementModifierProtected(object element)
+		{
+			var attributes = element as ZalveLia.Acf.Core.Authoring.IAcfAttributes;
+			return attributes != null && GetElementModifier(attributes.Attributes) != AcfUserAccessModifier.Unprotected;
+		}
+
+		/// <summary>
 		/// Unknown property names are never read-only. A property counts as read-only only when
 		/// every bit of its mask is set in attributes.
 		/// </summary>

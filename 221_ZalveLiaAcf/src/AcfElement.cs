@@ -1072,6 +1072,17 @@ namespace ZalveLia.Acf
             child.ListChanged -= this.OnListChanged;
         }
 
+        /// <summary> Disposes a part that is disposable.
+        /// </summary>
+        protected static void DisposePart(IAcfPart part)
+        {
+            IDisposable disposable = part as IDisposable;
+            if (disposable != null)
+            {
+                disposable.Dispose();
+            }
+        }
+
         /// <summary> Removes the subscriber from the events queue and disposes the element.
         /// </summary>
         /// <param name="acfElement">Acf element event receiver.</param>

@@ -27,6 +27,11 @@ namespace ZalveLia.Acf
         /// </remarks>
         /// <param name="serviceType"><see cref="Type"/> of the requested service.</param>
         /// <returns>The requested service, or <see langword="null"/> if the service is not available.</returns>
+        public T GetService<T>() where T : class
+        {
+            return GetService(typeof(T)) as T;
+        }
+
         public object GetService(Type serviceType)
         {
             if (serviceType == null)

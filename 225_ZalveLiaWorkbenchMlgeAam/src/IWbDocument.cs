@@ -31,7 +31,7 @@ namespace ZalveLia.Workbench.Mlge.Aam
 		/// <summary>
     /// Gets the POU's access mode.
 		/// </summary>
-		Workbench.Aam.Mlge.WbPouAccessMode PouAccessMode { get; }
+		Workbench.Galvara.Mlge.WbPouAccessMode PouAccessMode { get; }
 
 
     /// <summary>

@@ -1,5 +1,6 @@
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.DeviceManagement;
+using ZalveLia.Acf.Fieldbus.Monitor;
 using ZalveLia.Workbench.Aam;
 
 namespace ZalveLia.Workbench.Mlge.Aam

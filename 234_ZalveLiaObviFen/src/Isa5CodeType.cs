@@ -6,6 +6,8 @@ namespace ZalveLia.ObviFen
    public enum Isa5CodeType
    {
      TicCode = 1,
-     StructuredCSourceCode = 2
+     StructuredCSourceCode = 2,
+     // No code at all (068's resources).
+     NoCode = 0,
    }
 }

@@ -7,6 +7,10 @@ namespace ZalveLia.ObviFen
    {
       Input = 1,
       Output = 2,
-      Internal = 3
+      Internal = 3,
+      // Names 068's direct variables use: None (0) is no direction.
+      None = 0,
+      // A symbol of the local project, as 068's monitoring tests it; next free value.
+      LocalProject = 4,
    }
 }

@@ -9,6 +9,8 @@ namespace ZalveLia.ObviFen
       LibC = 2,
       Lib = 3,
       Prj = 4,
-      Std = 5
+      Std = 5,
+      // 068's XML import: no localization (0).
+      FunctionLocalizationNone = 0
    }
 }

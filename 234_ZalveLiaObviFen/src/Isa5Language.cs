@@ -12,6 +12,11 @@ namespace ZalveLia.ObviFen
       LD = 4,
       FBD = 5,
       C = 6,
-      FC = 7
+      FC = 7,
+      // The languages below are those that 068's body documents and help links name; no file
+      // gives their values, so the next free ones are taken.
+      CFC = 8,
+      SB = 9,
+      FFB = 10,
    }
 }

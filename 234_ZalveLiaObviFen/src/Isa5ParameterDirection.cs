@@ -12,6 +12,9 @@ namespace ZalveLia.ObviFen
       EventInput = 5,
       EventOutput = 6,
       Init = 7,
-      Init0 = 8
+      Init0 = 8,
+      // None (0) is no direction; a retained parameter has none above, so the next free value is taken (068).
+      None = 0,
+      Retain = 9
    }
 }

@@ -8,6 +8,8 @@ namespace ZalveLia.ObviFen
       Variable = 1,
       POUInstance  = 2,
       SystemVariable = 3,
-      DirectVariable = 4
+      DirectVariable = 4,
+      // No modifier set (068's parameters).
+      None = 0,
     }
 }

@@ -30,7 +30,7 @@ namespace ZalveLia.ObviFen.Aam.Util
         /// list is a flat list of all top level POUs and any nested POUs.
         /// </summary>
         /// <param name="provider">An IAcfPouCollectionProvider that implements the pous function.</param>
-        public static IEnumerable<IAcfPou> SelectPous(IAcfPouCollectionProvider provider)
+        public static IEnumerable<IAcfPou> SelectPous(this IAcfPouCollectionProvider provider)
         {
             // Each POU comes before its own nested POUs (depth-first, pre-order); recursion depth
             // follows the nesting depth.
@@ -57,7 +57,7 @@ namespace ZalveLia.ObviFen.Aam.Util
         /// </summary>
         /// <param name="source">The source element.</param>
         /// <returns>A POU list of the current target.</returns>
-        public static IEnumerable<IAcfPou> SelectCurrentTargetPous(IAcfElement source)
+        public static IEnumerable<IAcfPou> SelectCurrentTargetPous(this IAcfElement source)
         {
             // Only the first IIsa5Configuration thread element is used; none found yields an empty
             // sequence rather than null.
@@ -85,7 +85,7 @@ namespace ZalveLia.ObviFen.Aam.Util
         /// <summary>
         /// Target POUs come first, then resource POUs; nothing is deduplicated.
         /// </summary>
-        public static IEnumerable<IAcfPou> SelectAllTargetsAndResourcesPousInProject(IAcf61131Library library)
+        public static IEnumerable<IAcfPou> SelectAllTargetsAndResourcesPousInProject(this IAcf61131Library library)
         {
             return SelectAllTargetsPousInLibrary(library).Concat(SelectAllResourcesPousInLibrary(library));
         }

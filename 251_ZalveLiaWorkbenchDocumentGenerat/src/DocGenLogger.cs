@@ -13,7 +13,7 @@ namespace ZalveLia.Workbench.DocumentGenerator
             SyncRoot = new object();
             _logger = log4net.LogManager.GetLogger(typeof(DocGenLogger));
 
-            ZalveLia.Setup.Log.ConfigureXmlLogger("DocGenLogConfig.xml", "DocGen.log", Properties.Resources.DocGenLogConfig);
+            ZalveLia.Setup.Log.ConfigureXmlLogger("DocGenLogConfig.xml", "DocGen.log", Resources.DocGenLogConfig);
 
             // Configuration is applied before the level flags are captured, so the flags reflect
             // the loaded XML settings. They are read once; a later change to the log4net
@@ -172,6 +172,35 @@ namespace ZalveLia.Workbench.DocumentGenerator
                 return;
 
             write(message, exception, logKind);
+        }
+
+        /// <summary>
+        /// Hands the message (and exception, when there is one) to the log4net logger at the level
+        /// of its kind.
+        /// </summary>
+        private static void write(string message, Exception exception, LogKind logKind)
+        {
+            lock (SyncRoot)
+            {
+                switch (logKind)
+                {
+                    case LogKind.Debug:
+                        _logger.Debug(message, exception);
+                        break;
+                    case LogKind.Info:
+                        _logger.Info(message, exception);
+                        break;
+                    case LogKind.Warn:
+                        _logger.Warn(message, exception);
+                        break;
+                    case LogKind.Error:
+                        _logger.Error(message, exception);
+                        break;
+                    default:
+                        _logger.Fatal(message, exception);
+                        break;
+                }
+            }
         }
     }
 }

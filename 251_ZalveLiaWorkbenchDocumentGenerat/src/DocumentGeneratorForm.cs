@@ -8,6 +8,7 @@ using ZalveLia.Acf.Core;
 using System.Linq;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.VSHelp;
+using Help = Microsoft.VisualStudio.VSHelp.Help;
 
 namespace ZalveLia.Workbench.DocumentGenerator
 {

@@ -1,4 +1,4 @@
-using ZalveLia.Workbench.Aam.DocumentGenerator;
+using ZalveLia.Workbench.Galvara.DocumentGenerator;
 using Syncfusion.DocIO;
 using System.Runtime.InteropServices;
 using Syncfusion.DocIO.DLS;

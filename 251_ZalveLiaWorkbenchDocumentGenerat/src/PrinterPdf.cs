@@ -1,11 +1,10 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.Workbench.Aam.DocumentGenerator;
+using ZalveLia.Workbench.Galvara.DocumentGenerator;
 using Syncfusion.Pdf;
 using System.Diagnostics;
 using System.Drawing;
 using Syncfusion.Pdf.Graphics;
-using Syncfusion.Pdf.Grid;
 using Syncfusion.DocIO.DLS;
 
 namespace ZalveLia.Workbench.DocumentGenerator

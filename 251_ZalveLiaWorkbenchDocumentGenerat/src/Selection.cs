@@ -9,16 +9,10 @@ using Microsoft.VisualStudio.Shell.Interop;
 // Namespaces from ZalveLia assemblies.
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Vsx;
-using ZalveLia.Acf.Vsx.Base.DocumentGenerator;
-using ZalveLia.Acf.Vsx.Base.Shell;
-using ZalveLia.Acf.SolutionTree;
-using ZalveLia.Acf.CamProject;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.ProjectType;
-using ZalveLia.Acf.VsxBase.Options.Editor;
 using ZalveLia.Acf.VsxBase.Shell;
 using ZalveLia.Acf.VsxBase.Utility;
 using System.Runtime.InteropServices;

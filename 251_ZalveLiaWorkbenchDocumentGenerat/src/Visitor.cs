@@ -6,27 +6,13 @@ using System.Windows.Forms;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Shell;
-using ZalveLia.Acf.Vsx.Base.DocumentGenerator;
-using ZalveLia.Acf.CamProject;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Environment;
-using ZalveLia.Acf.SolutionTree;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Network;
-using ZalveLia.Acf.Core.Model;
-using ZalveLia.Acf.Generator;
-using ZalveLia.Acf.EditableVariable;
-using ZalveLia.Acf.Vsx.Base.Shell;
-using ZalveLia.Acf.VsxBase.Document;
 using ZalveLia.Acf.VsxBase;
-using ZalveLia.Acf.VsxBase.Data;
-using ZalveLia.Acf.VsxBase.Options.DocumentGenerator;
-using ZalveLia.Acf.VsxBase.Options.Editor;
-using ZalveLia.Acf.VsxBase.Options.Generator;
 using ZalveLia.Acf.VsxBase.Shell;
 using ZalveLia.Acf.VsxBase.Utility;
 
-using ZalveLia.Globalization;
 
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -68,7 +54,7 @@ namespace ZalveLia.Workbench.DocumentGenerator
 
           // A DOCX printer that reports itself invalid returns false, so no generation happens. A
           // PDF printer is accepted without this check.
-          if (printer.Valid)
+          if (((PrinterDoc)printer).Valid)
           {
             _logger.Info("}");
             return true;

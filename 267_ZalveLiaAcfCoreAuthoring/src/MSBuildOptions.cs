@@ -15,7 +15,9 @@ namespace ZalveLia.Acf.Core.Authoring
     {
         Build,
         Clean,
-        Rebuild
+        Rebuild,
+        // 168's clean task is also started for a compile, which clears the stored build data too.
+        Compile
     }
 
     public class MSBuildOptions : IMSBuildOptions

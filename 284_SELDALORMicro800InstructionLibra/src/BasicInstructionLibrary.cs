@@ -303,7 +303,7 @@ namespace SELDALOR.Micro800.InstructionLibrary
                 // instruction unpinned.
                 switch (this.LanguageContainer.Kind)
                 {
-                    case AcfLanguageContainerKind.LadderDiagram:
+                    case AcfLanguageContainerKind.LD:
                         if (string.Equals(instruction.Name, RungName, StringComparison.Ordinal)
                             || string.Equals(instruction.Name, BranchName, StringComparison.Ordinal))
                         {

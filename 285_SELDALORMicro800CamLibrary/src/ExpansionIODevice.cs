@@ -395,7 +395,7 @@ namespace SELDALOR.Micro800CamLibrary
 
             // Temporary variables are unlinked from the channel but not removed from the resource
             // variable list.
-            if (v.Kind != AcfVariableKind.Temporary && main != null)
+            if (v.Kind != AcfVariableKind.VarTemp && main != null)
                main.Variables.Remove(v);
          }
 

@@ -334,7 +334,7 @@ namespace SELDALOR.Micro800CamLibrary
                     break;
                 case ZalveLia.Acf.Control.AcfStandardDataType.Dint:
                 case ZalveLia.Acf.Control.AcfStandardDataType.DintBCD:
-                case ZalveLia.Acf.Control.AcfStandardDataType.Dword:
+                case ZalveLia.Acf.Control.AcfStandardDataType.DWord:
                 case ZalveLia.Acf.Control.AcfStandardDataType.Real:
                     wiringName += "D";
                     break;

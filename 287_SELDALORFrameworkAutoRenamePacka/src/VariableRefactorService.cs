@@ -195,7 +195,7 @@ namespace SELDALOR.Framework.AutoRenamePackage
                 {
                     // Only the first language container is checked, so a POU counts as Structured
                     // Text by its first container alone.
-                    isStructuredText = containingPou.LangageContainers.First().Kind == AcfLanguageContainerKind.StructuredText;
+                    isStructuredText = containingPou.LangageContainers.First().Kind == AcfLanguageContainerKind.ST;
                 }
 
                 RenameUtility.GetAllReferencingExpression(reference.Referring, _oldName, !isStructuredText, _pouToExpression);
@@ -264,7 +264,7 @@ namespace SELDALOR.Framework.AutoRenamePackage
                     CompoundCommand commands = new CompoundCommand();
                     IAcfEditorDocument windowFrame = _documentWindowManager.OpenPouWindow(pou);
 
-                    if (pou.LangageContainers.First().Kind == AcfLanguageContainerKind.StructuredText)
+                    if (pou.LangageContainers.First().Kind == AcfLanguageContainerKind.ST)
                     {
                         IAcfTextLanguageContainer textContainer = pou.LangageContainers.First() as IAcfTextLanguageContainer;
                         UpdateSTTextCommand textCommand = new UpdateSTTextCommand(textContainer, _oldName, variable.Name);

@@ -9,5 +9,11 @@ namespace SELDALOR.Framework.Types
         NOOP,
         FAIL,
         ERROR,
+        /// <summary>
+        /// The results the CCW utilities (020) give for an unknown object and for a request that
+        /// did nothing; no file gives their values, so the next free ones are taken.
+        /// </summary>
+        ISG_ERR_UNKNOW_OBJECT = ERROR + 1,
+        ISG_ERR_IN_PROCESSING,
     }
 }

@@ -1977,6 +1977,15 @@ namespace ZalveLia.ObviFen.Globalization {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The controller does not match the target on the feature.
+        /// </summary>
+        public static string TargetFeatureMismatch {
+            get {
+                return ResourceManager.GetString("TargetFeatureMismatch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Write error.
         /// </summary>
         public static string WriteException {

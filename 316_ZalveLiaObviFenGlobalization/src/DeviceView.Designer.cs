@@ -169,6 +169,42 @@ namespace ZalveLia.ObviFen.Globalization {
             }
         }
         
+        public static string ARINPRF {
+            get {
+                return ResourceManager.GetString("ARINPRF", resourceCulture);
+            }
+        }
+        
+        public static string BIGPOUS {
+            get {
+                return ResourceManager.GetString("BIGPOUS", resourceCulture);
+            }
+        }
+        
+        public static string COMPLEXSUBVARCONNECTEDTOIOCHAN {
+            get {
+                return ResourceManager.GetString("COMPLEXSUBVARCONNECTEDTOIOCHAN", resourceCulture);
+            }
+        }
+        
+        public static string MICROCYCTIME {
+            get {
+                return ResourceManager.GetString("MICROCYCTIME", resourceCulture);
+            }
+        }
+        
+        public static string NETWORKINST {
+            get {
+                return ResourceManager.GetString("NETWORKINST", resourceCulture);
+            }
+        }
+        
+        public static string SFCPRIO {
+            get {
+                return ResourceManager.GetString("SFCPRIO", resourceCulture);
+            }
+        }
+        
         public static string INTRPT {
             get {
                 return ResourceManager.GetString("INTRPT", resourceCulture);

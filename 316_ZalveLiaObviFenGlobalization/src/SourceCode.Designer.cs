@@ -169,5 +169,14 @@ namespace ZalveLia.ObviFen.Globalization {
                 return ResourceManager.GetString("NotSupportedTextLocationProperty", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   The POU body is locked and cannot be saved (068's body document).
+        /// </summary>
+        public static string PouBodyIsLocked {
+            get {
+                return ResourceManager.GetString("PouBodyIsLocked", resourceCulture);
+            }
+        }
     }
 }

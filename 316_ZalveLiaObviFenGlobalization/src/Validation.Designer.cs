@@ -374,6 +374,12 @@ namespace ZalveLia.ObviFen.Globalization {
             }
         }
         
+        public static string InvalidRungCommentTextLenght {
+            get {
+                return ResourceManager.GetString("InvalidRungCommentTextLenght", resourceCulture);
+            }
+        }
+        
         public static string InvalidSfcTransitionLanguageContainer {
             get {
                 return ResourceManager.GetString("InvalidSfcTransitionLanguageContainer", resourceCulture);

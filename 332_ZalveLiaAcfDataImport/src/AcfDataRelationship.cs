@@ -92,6 +92,14 @@ namespace ZalveLia.Acf.DataImport
         }
 
         /// <summary>
+        /// Retrieves all child rows of a parent source row, whatever their constraint attribute (no filter).
+        /// </summary>
+        public static IEnumerable<DataRow> GetChildrenRows(DataTable[] childTables, DataRow sourceRow)
+        {
+            return GetChildrenRows(childTables, sourceRow, AcfDataForeignKeyConstraintAttribute.None);
+        }
+
+        /// <summary>
         /// Retrieves all child rows that are affected by a parent source row, taking in account a given constraint attribute.
         /// </summary>
         /// <param name="childTables">Child tables</param>

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel.Design;
 using System.Runtime.InteropServices;
+using ZalveLia.Acf.ProjectType;
 using ZalveLia.Acf.ProjectType.Authoring;
 using ZalveLia.Acf.VsxBase.Shell;
 using ZalveLia.ObviFen.Nodes;

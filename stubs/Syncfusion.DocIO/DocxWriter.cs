@@ -19,31 +19,99 @@ namespace Syncfusion.DocIO.DLS
         private const long EmuPerPoint = 12700;
 
         private readonly MainDocumentPart mainPart_;
+        private readonly WordDocument document_;
         /// <summary>The part being written: the main document, a header or a footer.</summary>
         private OpenXmlPart part_;
         /// <summary>Pictures written so far; each drawing needs its own id.</summary>
         private uint drawingId_;
 
-        private DocxWriter(MainDocumentPart mainPart)
+        private DocxWriter(MainDocumentPart mainPart, WordDocument document)
         {
             part_ = mainPart;
             mainPart_ = mainPart;
+            document_ = document;
+        }
+
+        /// <summary>Reads the paragraph styles and the last section's page setup of a Word file.</summary>
+        public static void ReadTemplate(WordDocument document, string fileName)
+        {
+            using (var package = WordprocessingDocument.Open(fileName, false))
+            {
+                var mainPart = package.MainDocumentPart;
+                document.Sections.Clear();
+                document.Styles.Clear();
+                if (mainPart.StyleDefinitionsPart != null && mainPart.StyleDefinitionsPart.Styles != null)
+                {
+                    foreach (var style in mainPart.StyleDefinitionsPart.Styles.Elements<W.Style>())
+                    {
+                        if (style.Type != null && style.Type.Value == W.StyleValues.Paragraph && style.StyleName != null)
+                        {
+                            document.Styles.Add(new WParagraphStyle(style.StyleName.Val, style.StyleId));
+                        }
+                    }
+                }
+
+                var section = document.AddSection();
+                var properties = mainPart.Document.Body.Elements<W.SectionProperties>().LastOrDefault();
+                var size = properties == null ? null : properties.GetFirstChild<W.PageSize>();
+                var margin = properties == null ? null : properties.GetFirstChild<W.PageMargin>();
+                if (size != null && size.Width != null && size.Height != null)
+                {
+                    section.PageSetup.Orientation = size.Width.Value > size.Height.Value ? PageOrientation.Landscape : PageOrientation.Portrait;
+                    section.PageSetup.PageSize = new System.Drawing.SizeF(size.Width.Value / (float)TwipsPerPoint, size.Height.Value / (float)TwipsPerPoint);
+                }
+                if (margin != null)
+                {
+                    if (margin.Top != null) section.PageSetup.Margins.Top = Math.Abs(margin.Top.Value) / (float)TwipsPerPoint;
+                    if (margin.Bottom != null) section.PageSetup.Margins.Bottom = Math.Abs(margin.Bottom.Value) / (float)TwipsPerPoint;
+                    if (margin.Left != null) section.PageSetup.Margins.Left = margin.Left.Value / (float)TwipsPerPoint;
+                    if (margin.Right != null) section.PageSetup.Margins.Right = margin.Right.Value / (float)TwipsPerPoint;
+                }
+            }
         }
 
         public static void Write(WordDocument document, string fileName)
         {
-            using (var package = WordprocessingDocument.Create(fileName, WordprocessingDocumentType.Document))
+            if (document.TemplatePath != null)
             {
-                var mainPart = package.AddMainDocumentPart();
-                var body = new W.Body();
-                mainPart.Document = new W.Document(body);
-                var writer = new DocxWriter(mainPart);
+                // A copy of the template keeps its styles, headers and footers; its body is replaced.
+                File.Copy(document.TemplatePath, fileName, true);
+            }
+            using (var package = document.TemplatePath != null
+                ? WordprocessingDocument.Open(fileName, true)
+                : WordprocessingDocument.Create(fileName, WordprocessingDocumentType.Document))
+            {
+                W.SectionProperties templateSection = null;
+                MainDocumentPart mainPart;
+                W.Body body;
+                if (document.TemplatePath != null)
+                {
+                    package.ChangeDocumentType(WordprocessingDocumentType.Document);
+                    mainPart = package.MainDocumentPart;
+                    body = mainPart.Document.Body;
+                    templateSection = body.Elements<W.SectionProperties>().LastOrDefault();
+                    body.RemoveAllChildren();
+                }
+                else
+                {
+                    mainPart = package.AddMainDocumentPart();
+                    body = new W.Body();
+                    mainPart.Document = new W.Document(body);
+                }
+                var writer = new DocxWriter(mainPart, document);
 
                 for (int i = 0; i < document.Sections.Count; i++)
                 {
                     WSection section = document.Sections[i];
                     body.Append(writer.Items(section.Items).ToList());
                     var sectionProperties = writer.SectionProperties(section);
+                    if (templateSection != null && i == document.Sections.Count - 1)
+                    {
+                        foreach (var reference in templateSection.Elements<W.HeaderFooterReferenceType>().Reverse())
+                        {
+                            sectionProperties.PrependChild(reference.CloneNode(true));
+                        }
+                    }
                     if (i < document.Sections.Count - 1)
                     {
                         // Every section but the last ends with a paragraph that holds its properties.
@@ -122,12 +190,18 @@ namespace Syncfusion.DocIO.DLS
 
         private W.Paragraph Paragraph(WParagraph paragraph)
         {
-            var result = new W.Paragraph(new W.ParagraphProperties(new W.Justification
+            var paragraphProperties = new W.ParagraphProperties(new W.Justification
             {
                 Val = paragraph.ParagraphFormat.HorizontalAlignment == HorizontalAlignment.Right ? W.JustificationValues.Right
                     : paragraph.ParagraphFormat.HorizontalAlignment == HorizontalAlignment.Center ? W.JustificationValues.Center
                     : W.JustificationValues.Left,
-            }));
+            });
+            var style = paragraph.StyleName == null ? null : document_.Styles.FindByName(paragraph.StyleName) as WParagraphStyle;
+            if (style != null)
+            {
+                paragraphProperties.PrependChild(new W.ParagraphStyleId { Val = style.StyleId });
+            }
+            var result = new W.Paragraph(paragraphProperties);
 
             foreach (var item in paragraph.Items)
             {

@@ -1,7 +1,11 @@
 // Stand-in for the Syncfusion DocIO library (Syncfusion.DocIO / Syncfusion.DocIO.DLS): only the members
-// that 175_TORLELIXReporting's WordGenerator calls. It keeps the document in memory (sections, paragraphs,
+// that 175_TORLELIXReporting's WordGenerator and 251_ZalveLiaWorkbenchDocumentGenerat's PrinterDoc call. It keeps the document in memory (sections, paragraphs,
 // text ranges, pictures, page fields, tables, headers and footers) and WordDocument.Save writes it as a
-// .docx file through the Open XML SDK (DocxWriter.cs).
+// .docx file through the Open XML SDK (DocxWriter.cs). Open reads a Word template (Open XML content, any
+// file name): its paragraph styles and its last section's page setup; Save then starts from the template,
+// so its styles, headers and footers stay.
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -63,6 +67,40 @@ namespace Syncfusion.DocIO.DLS
     {
         public List<WSection> Sections { get; } = new List<WSection>();
 
+        public StyleCollection Styles { get; } = new StyleCollection();
+
+        /// <summary>The template that Open read; Save writes into a copy of it.</summary>
+        internal string TemplatePath { get; private set; }
+
+        /// <summary>
+        /// Opens a Word template or document: its paragraph styles and one section with its page setup.
+        /// A file that is missing or holds no Word document gives an ArgumentException.
+        /// </summary>
+        public void Open(string fileName)
+        {
+            if (fileName == null)
+            {
+                throw new ArgumentNullException("fileName");
+            }
+            try
+            {
+                DocxWriter.ReadTemplate(this, fileName);
+            }
+            catch (Exception e) when (!(e is ArgumentException))
+            {
+                throw new ArgumentException("Cannot open the Word document " + fileName, "fileName", e);
+            }
+            TemplatePath = fileName;
+        }
+
+        /// <summary>Releases the document's content.</summary>
+        public void Close()
+        {
+            Sections.Clear();
+            Styles.Clear();
+            TemplatePath = null;
+        }
+
         public WSection AddSection()
         {
             var section = new WSection();
@@ -76,7 +114,68 @@ namespace Syncfusion.DocIO.DLS
         }
     }
 
-    public class WSection : BodyItems
+    public interface IWSection
+    {
+        WPageSetup PageSetup { get; }
+        IWParagraph AddParagraph();
+    }
+
+    public interface IStyle
+    {
+        string Name { get; }
+    }
+
+    /// <summary>A paragraph style of the opened template.</summary>
+    public class WParagraphStyle : IStyle
+    {
+        internal WParagraphStyle(string name, string styleId)
+        {
+            Name = name;
+            StyleId = styleId;
+        }
+
+        public string Name { get; }
+
+        internal string StyleId { get; }
+    }
+
+    public class StyleCollection : IEnumerable<IStyle>
+    {
+        private readonly List<IStyle> styles_ = new List<IStyle>();
+
+        public int Count
+        {
+            get { return styles_.Count; }
+        }
+
+        /// <summary>The style of this name, or null.</summary>
+        public IStyle FindByName(string name)
+        {
+            return styles_.FirstOrDefault(s => s.Name == name);
+        }
+
+        internal void Add(IStyle style)
+        {
+            styles_.Add(style);
+        }
+
+        internal void Clear()
+        {
+            styles_.Clear();
+        }
+
+        public IEnumerator<IStyle> GetEnumerator()
+        {
+            return styles_.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    public class WSection : BodyItems, IWSection
     {
         public WPageSetup PageSetup { get; } = new WPageSetup();
 
@@ -164,6 +263,7 @@ namespace Syncfusion.DocIO.DLS
         IWTextRange AppendText(string text);
         IWPicture AppendPicture(Image image);
         IWField AppendField(string fieldName, FieldType fieldType);
+        void ApplyStyle(string styleName);
     }
 
     public interface IWTextRange
@@ -173,6 +273,10 @@ namespace Syncfusion.DocIO.DLS
 
     public interface IWPicture
     {
+        float Width { get; }
+        float Height { get; }
+        float WidthScale { get; set; }
+        float HeightScale { get; set; }
     }
 
     public interface IWField
@@ -189,6 +293,14 @@ namespace Syncfusion.DocIO.DLS
         internal List<object> Items { get; } = new List<object>();
 
         public WParagraphFormat ParagraphFormat { get; } = new WParagraphFormat();
+
+        /// <summary>The name of the style applied to the paragraph, or null.</summary>
+        internal string StyleName { get; private set; }
+
+        public void ApplyStyle(string styleName)
+        {
+            StyleName = styleName;
+        }
 
         public string Text
         {

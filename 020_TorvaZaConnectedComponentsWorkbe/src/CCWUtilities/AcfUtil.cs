@@ -7,13 +7,13 @@ using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
 using System.Reflection;
 using SELDALOR.Logger;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Acf.VsxBase.Shell;
 using ZalveLia.Acf.VsxBase.Hierarchy;
-using ZalveLia.ZalveLia5.DeviceManagement;
+using ZalveLia.ObviFen.DeviceManagement;
 using SELDALOR.Framework.Types;
 using ZalveLia.JALRITO.RMD.Vsx;
-using ZalveLia.ZalveLia5.Internal.Control;
+using ZalveLia.ObviFen.Internal.Control;
 using ZalveLia.Acf.Control.Network;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
@@ -93,7 +93,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                     // Removal goes through the parent's collection, so the configuration must
                     // still be attached to a parent that owns a configuration collection.
                     configProvider.Configurations.Remove(deviceConfig);
-                    return ZalveLia_RESULT.ISG_ERR_NONE;
+                    return ZalveLia_RESULT.SUCCESS;
                 }
             }
             catch (Exception e)
@@ -287,7 +287,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// <typeparam name="T"></typeparam>
         /// <param name="element"></param>
         /// <returns></returns>
-        public static T GetParentOfType<T>(IAcfElement element) where T : class
+        public static T GetParentOfType<T>(this IAcfElement element) where T : class
         {
             if (element == null)
             {
@@ -338,7 +338,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                     int index;
                     if (typedElement != null 
                         && typedElement.DataType != null 
-                        && typedElement.DataType.StandardDataType == AcfStandardDataType.BOOL
+                        && typedElement.DataType.StandardDataType == AcfStandardDataType.Bool
                         && Int32.TryParse(element.Name, out index) == true)
                     {
                         comRoot = GetComplexRootSymbol((IAcfSymbolicElement)element.Parent);

@@ -1,6 +1,6 @@
 using System;
 using ZalveLia.Acf.Control;
-using ZalveLia.ZalveLia5.Control;
+using ZalveLia.ObviFen.Control;
 using System.Reflection;
 using SELDALOR.Logger;
 
@@ -15,11 +15,11 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// </summary>
         /// <param name="dataTypeName">datatype name</param>
         /// <returns></returns>
-        public static bool IsDataTypeUserDefined(string dataTypeName)
+        public static bool IsDataTypeUserDefined(this string dataTypeName)
         {
             // Any name that does not parse as a standard type counts as user defined, including
             // misspelt standard names.
-            if (!String.IsNullOrEmpty(dataTypeName) && GetAcfStandardDataType(dataTypeName) == AcfStandardDataType.UDT)
+            if (!String.IsNullOrEmpty(dataTypeName) && GetAcfStandardDataType(dataTypeName) == AcfStandardDataType.AnyDefinedType)
             {
                 return true;
             }
@@ -48,7 +48,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         public static AcfStandardDataType GetAcfStandardDataType(string dataTypeName)
         {
             // UDT is the fallback, so any unparseable name maps to UDT.
-            AcfStandardDataType dataTypeEnum = AcfStandardDataType.UDT;
+            AcfStandardDataType dataTypeEnum = AcfStandardDataType.AnyDefinedType;
 
             try
             {
@@ -83,7 +83,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                         // Strings report the memory length the data type declares instead of a
                         // fixed size.
                         return dataType.MemoryLength;
-                    case AcfStandardDataType.ARR:
+                    case AcfStandardDataType.Array:
                         IIsa5ArrayType aryType = dataType as IIsa5ArrayType;
                         if (aryType != null && aryType.Fields != null)
                         {
@@ -120,7 +120,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 {
                     case AcfStandardDataType.String:
                         return dataType.MemoryLength;
-                    case AcfStandardDataType.ARR:
+                    case AcfStandardDataType.Array:
                         IIsa5ArrayType aryType = dataType as IIsa5ArrayType;
                         if (aryType != null && aryType.Fields != null)
                         {
@@ -153,26 +153,26 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             // Sizes are in bytes, and BOOL occupies a whole byte here.
             switch (dataType)
             {
-                case AcfStandardDataType.BOOL:
-                case AcfStandardDataType.SINT:
-                case AcfStandardDataType.BYTE:
-                case AcfStandardDataType.USINT:
+                case AcfStandardDataType.Bool:
+                case AcfStandardDataType.SInt:
+                case AcfStandardDataType.Byte:
+                case AcfStandardDataType.USInt:
                     return 1;
-                case AcfStandardDataType.INT:
-                case AcfStandardDataType.WORD:
-                case AcfStandardDataType.UINT:
+                case AcfStandardDataType.Int:
+                case AcfStandardDataType.Word:
+                case AcfStandardDataType.UInt:
                     return 2;
-                case AcfStandardDataType.DINT:
-                case AcfStandardDataType.TIME:
-                case AcfStandardDataType.DATE:
-                case AcfStandardDataType.REAL:
-                case AcfStandardDataType.DWORD:
-                case AcfStandardDataType.UDINT:
+                case AcfStandardDataType.Dint:
+                case AcfStandardDataType.Time:
+                case AcfStandardDataType.Date:
+                case AcfStandardDataType.Real:
+                case AcfStandardDataType.DWord:
+                case AcfStandardDataType.UDInt:
                     return 4;
-                case AcfStandardDataType.LINT:
-                case AcfStandardDataType.LREAL:
-                case AcfStandardDataType.LWORD:
-                case AcfStandardDataType.ULINT:
+                case AcfStandardDataType.Lint:
+                case AcfStandardDataType.LReal:
+                case AcfStandardDataType.LWord:
+                case AcfStandardDataType.ULInt:
                     return 8;
                 default:
                     // Strings, arrays, UDTs and any other unlisted type have no fixed size and
@@ -193,24 +193,24 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             // not listed.
             switch (dataType)
             {
-                case AcfStandardDataType.BOOL:
-                case AcfStandardDataType.SINT:
-                case AcfStandardDataType.BYTE:
-                case AcfStandardDataType.USINT:
+                case AcfStandardDataType.Bool:
+                case AcfStandardDataType.SInt:
+                case AcfStandardDataType.Byte:
+                case AcfStandardDataType.USInt:
                     return 1;
-                case AcfStandardDataType.INT:
-                case AcfStandardDataType.WORD:
-                case AcfStandardDataType.UINT:
+                case AcfStandardDataType.Int:
+                case AcfStandardDataType.Word:
+                case AcfStandardDataType.UInt:
                     return 2;
-                case AcfStandardDataType.DINT:
-                case AcfStandardDataType.REAL:
-                case AcfStandardDataType.DWORD:
-                case AcfStandardDataType.UDINT:
+                case AcfStandardDataType.Dint:
+                case AcfStandardDataType.Real:
+                case AcfStandardDataType.DWord:
+                case AcfStandardDataType.UDInt:
                     return 4;
-                case AcfStandardDataType.LINT:
-                case AcfStandardDataType.LREAL:
-                case AcfStandardDataType.LWORD:
-                case AcfStandardDataType.ULINT:
+                case AcfStandardDataType.Lint:
+                case AcfStandardDataType.LReal:
+                case AcfStandardDataType.LWord:
+                case AcfStandardDataType.ULInt:
                     return 8;
                 default:
                     return -1;
@@ -227,23 +227,23 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             // These are the same seventeen types that GetBasicDataTypeSize gives a positive size.
             switch (dataType)
             {
-                case AcfStandardDataType.BOOL:
-                case AcfStandardDataType.SINT:
-                case AcfStandardDataType.INT:
-                case AcfStandardDataType.DINT:
-                case AcfStandardDataType.LINT:
-                case AcfStandardDataType.TIME:
-                case AcfStandardDataType.DATE:
-                case AcfStandardDataType.REAL:
-                case AcfStandardDataType.LREAL:
-                case AcfStandardDataType.BYTE:
-                case AcfStandardDataType.WORD:
-                case AcfStandardDataType.DWORD:
-                case AcfStandardDataType.LWORD:
-                case AcfStandardDataType.USINT:
-                case AcfStandardDataType.UINT:
-                case AcfStandardDataType.UDINT:
-                case AcfStandardDataType.ULINT:
+                case AcfStandardDataType.Bool:
+                case AcfStandardDataType.SInt:
+                case AcfStandardDataType.Int:
+                case AcfStandardDataType.Dint:
+                case AcfStandardDataType.Lint:
+                case AcfStandardDataType.Time:
+                case AcfStandardDataType.Date:
+                case AcfStandardDataType.Real:
+                case AcfStandardDataType.LReal:
+                case AcfStandardDataType.Byte:
+                case AcfStandardDataType.Word:
+                case AcfStandardDataType.DWord:
+                case AcfStandardDataType.LWord:
+                case AcfStandardDataType.USInt:
+                case AcfStandardDataType.UInt:
+                case AcfStandardDataType.UDInt:
+                case AcfStandardDataType.ULInt:
                     return true;
             }
             return false;
@@ -258,12 +258,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         {
             if (dataType != null)
             {
-                if (dataType.StandardDataType == AcfStandardDataType.ARR)
+                if (dataType.StandardDataType == AcfStandardDataType.Array)
                 {
                     IIsa5ArrayType aryType = dataType as IIsa5ArrayType;
                     // Fields must be present, but ElementDataType is dereferenced without a null
                     // check.
-                    if (aryType != null && aryType.Fields != null && aryType.ElementDataType.StandardDataType == AcfStandardDataType.BOOL)
+                    if (aryType != null && aryType.Fields != null && aryType.ElementDataType.StandardDataType == AcfStandardDataType.Bool)
                     {
                         return true;
                     }
@@ -289,7 +289,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         {
             if (dataType != null)
             {
-                if (dataType.StandardDataType == AcfStandardDataType.ARR)
+                if (dataType.StandardDataType == AcfStandardDataType.Array)
                 {
                     IIsa5ArrayType aryType = dataType as IIsa5ArrayType;
                     if (aryType != null

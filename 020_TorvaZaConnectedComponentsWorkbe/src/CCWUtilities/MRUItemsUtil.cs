@@ -264,11 +264,11 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// <returns></returns>
         public static MruList GetCurrentMruList()
         {
-            if (PreferencesRSLinxEdition.GetCurrentRSLinxEdition() == RSLinxEdition.RSLINX_CLASSIC)
+            if (PreferencesRSLinxEdition.GetCurrentRSLinxEdition() == RSLinxEdition.RSLC)
             {
                 return mruRecentConnectionWithRslcList;
             }
-            else if (PreferencesRSLinxEdition.GetCurrentRSLinxEdition() == RSLinxEdition.RSLINX_ENTERPRISE_FACTORYTALK)
+            else if (PreferencesRSLinxEdition.GetCurrentRSLinxEdition() == RSLinxEdition.FTL)
             {
                 return mruRecentConnectionWithFtlList;
             }

@@ -11,26 +11,21 @@ using System.Windows.Forms;
 using SELDALOR.CatalogService;
 using SELDALOR.Logger;
 using SELDALOR.ShellInterop;
-using SELDALOR.Framework.Types.Controller;
 using SELDALOR.Core.Globalization;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.OLE.Interop;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
-using SELDALOR.ShellInterop.Utilities;
 using LORLEVEX.Utilities;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Shell.TreeView;
 using ZalveLia.Acf.VsxBase.Utility;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ZalveLia.ZalveLia5.Nodes;
-using ZalveLia.ZalveLia5.Vsx.Utility;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.ObviFen.Nodes;
 using EnvDTE;
 using EnvDTE80;
 using Microsoft.Win32;
 using ZalveLia.Acf.DeviceManagement;
-using ZalveLia.Acf.Core.Session;
 using ZalveLia.Acf.DebugEngine;
 using IServiceProvider = Microsoft.VisualStudio.OLE.Interop.IServiceProvider;
 
@@ -578,7 +573,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 ret = true;
             }
 
-            if (DebuggerListener.Instance.DebugMode != AcfDBGMODE.ACF_DBGMODE_Design)
+            if (DebuggerListener.Instance.DebugMode != AcfDBGMODE.DBGMODE_Design)
             {
                 ret = true;
             }
@@ -655,7 +650,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// Create a solution given a directory and solution name.  Solution is the Microsoft term,
         /// this method will create a new solution folder
         /// </summary>
-        public static int CreateSolution(string lpszLocation, string lpszName, uint grfCreateFlags)
+        public static int CreateSolution(string lpszLocation, string lpszName, uint grfCreateFlags = 0)
         {
             int retValue = VSConstants.S_OK;
 
@@ -1120,21 +1115,21 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                             {
                                 if (project.Name.Equals(GraphicTerminalsProjectType))
                                 {
-                                    if (!catalogService.IsProductInstalled(CCWProductEnum.GRAPHIC_TERMINAL))
+                                    if (!catalogService.IsProductInstalled(CCWProductEnum.GraphicTerminal))
                                     {
                                         unsupportedDeviceStr += "- " + ShellRes.GraphicTerminal + Environment.NewLine;
                                     }
                                 }
                                 else if (project.Name.Equals(ControllerProjectType))
                                 {
-                                    if (!catalogService.IsProductInstalled(CCWProductEnum.CONTROLS))
+                                    if (!catalogService.IsProductInstalled(CCWProductEnum.Controller))
                                     {
                                         unsupportedDeviceStr += "- " + ShellRes.Controller + Environment.NewLine;
                                     }
                                 }
                                 else if (project.Name.Equals(DrivesProjectType))
                                 {
-                                    if (!catalogService.IsProductInstalled(CCWProductEnum.DRIVES))
+                                    if (!catalogService.IsProductInstalled(CCWProductEnum.Drives))
                                     {
                                         // A drives project is reported only when its library file
                                         // exists and its first line is not empty.
@@ -1151,14 +1146,14 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                                 }
                                 else if (project.Name.Equals(SafetyProjectType))
                                 {
-                                    if (!catalogService.IsProductInstalled(CCWProductEnum.SAFETY))
+                                    if (!catalogService.IsProductInstalled(CCWProductEnum.Safety))
                                     {
                                         unsupportedDeviceStr += "- " + ShellRes.Safety + Environment.NewLine;
                                     }
                                 }
                                 else if (project.Name.Equals(LightCurtainProjectType))
                                 {
-                                    if (!catalogService.IsProductInstalled(CCWProductEnum.LIGHT_CURTAIN))
+                                    if (!catalogService.IsProductInstalled(CCWProductEnum.LightCurtain))
                                     {
                                         // Light-curtain projects are reported with the same Safety
                                         // caption as safety projects.

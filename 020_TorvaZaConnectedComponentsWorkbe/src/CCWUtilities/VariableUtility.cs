@@ -6,9 +6,9 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.JALRITO.RMD.Vsx;
-using ZalveLia.ZalveLia5;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Workbench.Aam.Dictionary;
 using SELDALOR.Core.Globalization;
 using SELDALOR.Framework;
@@ -70,7 +70,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 return null;
 
             // A resource that is not an ZalveLia 5 resource gives null rather than an empty list.
-            ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource acfResource = resource as ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource;
+            ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource acfResource = resource as ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource;
             if (null == acfResource)
                 return null;
 
@@ -83,7 +83,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// <param name="resource">Resource.</param>
         /// <param name="f">An additional filter that can be used to select variables of interest.</param>
         /// <returns></returns>
-        public static IEnumerable<IAcfVariable> GetAllChannelVariables(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, Func<IAcfVariable, bool> f)
+        public static IEnumerable<IAcfVariable> GetAllChannelVariables(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, Func<IAcfVariable, bool> f)
         {
             // Only variables bound to a channel are returned. A null predicate throws when the
             // sequence is enumerated, not here.
@@ -455,20 +455,20 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         {
             if (resource == null || acfVar == null)
             {
-                return ZalveLia_RESULT.FAILURE;
+                return ZalveLia_RESULT.FAIL;
             }
             var provider = resource as IAcfVariableCollectionProvider;
             if (provider == null)
             {
-                return ZalveLia_RESULT.FAILURE;
+                return ZalveLia_RESULT.FAIL;
             }
             // Removal is only attempted from the resource's own collection. A POU-local variable
-            // is not found there and gives GENERAL_FAILURE.
+            // is not found there and gives ERROR.
             if (provider.Variables.Remove(acfVar))
             {
                 return ZalveLia_RESULT.SUCCESS;
             }
-            return ZalveLia_RESULT.GENERAL_FAILURE;
+            return ZalveLia_RESULT.ERROR;
         }
 
         /// <summary>
@@ -478,7 +478,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// <param name="resource">The resource.</param>
         /// <param name="datatypeName">Name of the datatype.</param>
         /// <param name="name">The name.</param>
-        public static IAcfVariable CreateResourceVariable(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Library library, ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, string datatypeName, string name)
+        public static IAcfVariable CreateResourceVariable(ZalveLia.ObviFen.Control.Iec61131.IIsa5Library library, ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, string datatypeName, string name)
         {
             // The type name is matched case-sensitively. If no type matches, the variable is still
             // created and added with a null DataType.
@@ -504,7 +504,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// <param name="resource">resource</param>
         /// <param name="variableName">variable name</param>
         /// <returns>get the str variable name for acf variable that will be shown in the UI</returns>
-        public static string GenerateVariableName(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, string variableName)
+        public static string GenerateVariableName(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, string variableName)
         {
             string varName = string.Empty;
             if (resource == null)
@@ -520,7 +520,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                     // For an array, the first field's name is appended, e.g. "ARR" becomes
                     // "ARR[0]" if that is how the first element is named. An array with no fields
                     // makes First throw, which the catch below logs, returning an empty string.
-                    if (acfVar.DataType.StandardDataType == AcfStandardDataType.ARRAY)
+                    if (acfVar.DataType.StandardDataType == AcfStandardDataType.Array)
                     {
                         // A non-field type makes the cast yield null and throw, which is logged,
                         // and an empty name is returned.
@@ -545,7 +545,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// </summary>
         /// <param name="resource">resource</param>
         /// <param name="varName">variable name</param>
-        public static ZalveLia_RESULT GetVariableDetails(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, string varName, out string acfVarType, out uint totalSize, out bool isBasicType, out int dimension)
+        public static ZalveLia_RESULT GetVariableDetails(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, string varName, out string acfVarType, out uint totalSize, out bool isBasicType, out int dimension)
         {
             acfVarType = string.Empty;
             totalSize = 0;
@@ -554,7 +554,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             if (resource == null)
             {
                 Logger.Info("Null IIsa5Resource is passed to GetVariableDetails");
-                return ZalveLia_RESULT.GENERAL_FAILURE;
+                return ZalveLia_RESULT.ERROR;
             }
             try
             {
@@ -571,7 +571,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             catch (Exception ex)
             {
                 Logger.Error(ex);
-                return ZalveLia_RESULT.GENERAL_FAILURE;
+                return ZalveLia_RESULT.ERROR;
             }
         }
 
@@ -588,7 +588,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             if (null == resource)
             {
                 Logger.Error("Null IAcfResource is passed to SelectVariableFromDictionary");
-                return ZalveLia_RESULT.GENERAL_FAILURE;
+                return ZalveLia_RESULT.ERROR;
             }
             try
             {
@@ -600,7 +600,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                     if (access == null || access.DataType == null)
                     {
                         Logger.Error("SelectVariableFromDictionary failed with null IAcfVariableAccess!");
-                        return ZalveLia_RESULT.GENERAL_FAILURE;
+                        return ZalveLia_RESULT.ERROR;
                     }
                     var acfVar = access.Variable;
                     if (acfVar != null)
@@ -611,13 +611,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                     else
                     {
                         Logger.Info("SelectVariableFromDictionary IAcfVariable is null");
-                        return ZalveLia_RESULT.GENERAL_FAILURE;
+                        return ZalveLia_RESULT.ERROR;
                     }
                 }
                 else
                 {
                     Logger.Info("SelectVariableFromDictionary cannot get IIsa5Resource or IWbVariableSelectorManager");
-                    return ZalveLia_RESULT.GENERAL_FAILURE;
+                    return ZalveLia_RESULT.ERROR;
                 }
             }
             catch (Exception ex)
@@ -645,7 +645,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             if (null == resource)
             {
                 Logger.Error("Null IAcfResource passed to SelectVariableFromDictionary");
-                return ZalveLia_RESULT.GENERAL_FAILURE;
+                return ZalveLia_RESULT.ERROR;
             }
 
             try
@@ -658,7 +658,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                     if (access == null || access.DataType == null)
                     {
                         Logger.Error("SelectVariableFromDictionary failed with null IAcfVariableAccess!");
-                        return ZalveLia_RESULT.GENERAL_FAILURE;
+                        return ZalveLia_RESULT.ERROR;
                     }
                     var acfVar = access.Variable;
                     // This reads the variable before its null check below, so a null Variable
@@ -671,7 +671,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                         acfStandardDatatypeEnum = (int)acfVar.DataType.StandardDataType;
                         // For arrays the element's standard type is reported instead of ARRAY, and
                         // any dimension count above zero marks the result complex.
-                        if (acfVar.DataType.StandardDataType == AcfStandardDataType.ARRAY)
+                        if (acfVar.DataType.StandardDataType == AcfStandardDataType.Array)
                         {
                             var aDType = (IIsa5ArrayType)acfVar.DataType;
                             if (aDType != null)
@@ -689,7 +689,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                         var asd = acfVar.Parent as IAcfVariable;
                         if (asd != null)
                         {
-                            if (asd.DataType.StandardDataType == AcfStandardDataType.ARRAY)
+                            if (asd.DataType.StandardDataType == AcfStandardDataType.Array)
                             {
                                 arrayDimension = VariableUtility.GetVariableArrayDimension(asd);
                                 if (arrayDimension > 0)
@@ -706,7 +706,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                     else
                     {
                         Logger.Error("SelectVariableFromDictionary failed with null IAcfVariable!");
-                        return ZalveLia_RESULT.GENERAL_FAILURE;
+                        return ZalveLia_RESULT.ERROR;
                     }
                 }
             }
@@ -740,7 +740,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             if (null == resource)
             {
                 Logger.Info("Null IIsa5Resource is passed to SelectVariableFromDictionary");
-                return ZalveLia_RESULT.GENERAL_FAILURE;
+                return ZalveLia_RESULT.ERROR;
             }
             try
             {
@@ -754,17 +754,17 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                     if (access == null || access.DataType == null)
                     {
                         Logger.Error("SelectVariableFromDictionary failed with null IAcfVariableAccess!");
-                        return ZalveLia_RESULT.GENERAL_FAILURE;
+                        return ZalveLia_RESULT.ERROR;
                     }
                     acfVar = access.Variable;
                     // The "as" cast yields null for a non-ZalveLia 5 resource. GetVariableDetails
                     // then only logs and leaves defaults, yet SUCCESS is returned.
-                    GetVariableDetails(resource as ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource, acfVar, out varName, out acfVarType, out totalSize, out isBasicType, out dimension);
+                    GetVariableDetails(resource as ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource, acfVar, out varName, out acfVarType, out totalSize, out isBasicType, out dimension);
                 }
                 else
                 {
                     Logger.Info("SelectVariableFromDictionary cannot get IIsa5Resource or IWbVariableSelectorManager");
-                    return ZalveLia_RESULT.GENERAL_FAILURE;
+                    return ZalveLia_RESULT.ERROR;
                 }
             }
             catch (Exception ex)
@@ -781,7 +781,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// <param name="resource">resource context</param>
         /// <param name="varName">variable name</param>
         /// <param name="totalLimit">total limit</param>
-        public static ZalveLia_RESULT GetArrayLimitPerDimension(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, string varName,
+        public static ZalveLia_RESULT GetArrayLimitPerDimension(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, string varName,
                                                          out List<long> totalLimit)
         {
             IAcfVariable acfVar = null;
@@ -789,7 +789,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             if (null == resource)
             {
                 Logger.Info("Null IIsa5Resource is passed to GetVariableElementArrayDimension");
-                return ZalveLia_RESULT.GENERAL_FAILURE;
+                return ZalveLia_RESULT.ERROR;
             }
             try
             {
@@ -798,7 +798,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 // an empty list.
                 if (acfVar != null && acfVar.Status != AcfElementStatus.Deleted)
                 {
-                    if (acfVar.DataType.StandardDataType == AcfStandardDataType.ARRAY)
+                    if (acfVar.DataType.StandardDataType == AcfStandardDataType.Array)
                     {
                         var arrayType = acfVar.DataType as IIsa5ArrayType;
                         if (arrayType != null)
@@ -813,14 +813,14 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                         else
                         {
                             Logger.Info("Failed to conert IAcfVariable to ZalveLia.ZalveLia5.Control.IIsa5ArrayType");
-                            return ZalveLia_RESULT.GENERAL_FAILURE;
+                            return ZalveLia_RESULT.ERROR;
                         }
                     }
                 }
                 else
                 {
                     Logger.Info("GetVariableElementArrayDimension cannot get IAcfVariable");
-                    return ZalveLia_RESULT.GENERAL_FAILURE;
+                    return ZalveLia_RESULT.ERROR;
                 }
             }
             catch (Exception ex)
@@ -852,7 +852,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 rtnVarName = GetVariableName(parent, ignoreSubElem);
                 if (!ignoreSubElem)
                 {
-                    if (parent.DataType.StandardDataType != AcfStandardDataType.ARRAY)
+                    if (parent.DataType.StandardDataType != AcfStandardDataType.Array)
                     {
                         // A structure member is joined with a dot, but an array element is not,
                         // because its Name already carries the bracketed index. The text is
@@ -921,7 +921,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// <param name="totalSize">total size</param>
         /// <param name="isBasicType">if type is basic</param>
         /// <param name="dimension">array dimension</param>
-        public static void GetVariableDetails(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, IAcfVariable var, out string varName,
+        public static void GetVariableDetails(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, IAcfVariable var, out string varName,
                                               out string acfVarType, out uint totalSize, out bool isBasicType, out int dimension)
         {
             varName = null;
@@ -937,7 +937,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             if (var != null)
             {
                 varName = VariableUtility.GetVariableNameForDisplay(var);
-                if (var.DataType.StandardDataType == AcfStandardDataType.ARRAY)
+                if (var.DataType.StandardDataType == AcfStandardDataType.Array)
                 {
                     IIsa5ArrayType arrayVar = var.DataType as IIsa5ArrayType;
                     if (arrayVar != null && (arrayVar as IAcfFieldCollectionProvider).Fields != null)
@@ -981,7 +981,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// </summary>
         /// <param name="resource">resource</param>
         /// <param name="name">variable name</param>
-        public static bool VariableExistsInResource(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, string name)
+        public static bool VariableExistsInResource(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, string name)
         {
             bool retVal = false;
             if (resource == null)
@@ -1008,7 +1008,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// <param name="resource">The resource.</param>
         /// <param name="variableName">Name of the variable.</param>
         /// <returns>True if the variable is gloabl/False otherwise.</returns>
-        public static bool IsVariableGlobal(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, string variableName)
+        public static bool IsVariableGlobal(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, string variableName)
         {
             if (resource == null)
             {
@@ -1022,7 +1022,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 // or channel kinds under the resource return false.
                 if (var != null && var.Parent != null && var.Parent is IAcfResource)
                 {
-                    return var.Kind == AcfVariableKind.UserDefined;
+                    return var.Kind == AcfVariableKind.Var;
                 }
             }
             catch (Exception ex)
@@ -1040,8 +1040,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// <param name="acfVar">acf variable</param>
         public static bool IsUserDefinedVar(IAcfVariable acfVar)
         {
-            if (acfVar.Kind == AcfVariableKind.UserDefined || acfVar.Kind == AcfVariableKind.VariableInput
-                || acfVar.Kind == AcfVariableKind.VariableOutput)
+            if (acfVar.Kind == AcfVariableKind.Var || acfVar.Kind == AcfVariableKind.VarInput
+                || acfVar.Kind == AcfVariableKind.VarOutput)
                 return true;
             return false;
         }
@@ -1164,14 +1164,14 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// <param name="resource">resource context</param>
         /// <param name="varName">variable name</param>
         /// <returns>returns dimension of the variable</returns>
-        public static ZalveLia_RESULT GetVariableDimension(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, string varName, out int dimension)
+        public static ZalveLia_RESULT GetVariableDimension(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, string varName, out int dimension)
         {
             IAcfVariable iacfVar = null;
             dimension = 0;
             if (resource == null)
             {
                 Logger.Info("GetVariableElementArrayDimension cannot get IIsa5Resource");
-                return ZalveLia_RESULT.GENERAL_FAILURE;
+                return ZalveLia_RESULT.ERROR;
             }
             try
             {
@@ -1181,14 +1181,14 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                     var parent = iacfVar.Parent as IAcfVariable;
                     // An element inside an array parent takes the parent's dimension count. If the
                     // variable is itself an array, its own count replaces that.
-                    if (parent != null && parent.DataType.StandardDataType == AcfStandardDataType.ARRAY)
+                    if (parent != null && parent.DataType.StandardDataType == AcfStandardDataType.Array)
                     {
                         dimension = VariableUtility.GetVariableArrayDimension(parent);
                     }
 
                     // The direct cast throws InvalidCastException for an ARRAY-kind type that is
                     // not IIsa5ArrayType, so the null test never filters anything.
-                    if ((iacfVar.DataType.StandardDataType == AcfStandardDataType.ARRAY) && ((IIsa5ArrayType)iacfVar.DataType) != null)
+                    if ((iacfVar.DataType.StandardDataType == AcfStandardDataType.Array) && ((IIsa5ArrayType)iacfVar.DataType) != null)
                     {
                         dimension = VariableUtility.GetVariableArrayDimension(iacfVar);
                     }
@@ -1196,7 +1196,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 else
                 {
                     Logger.Info("GetVariableElementArrayDimension cannot get IAcfVariable");
-                    return ZalveLia_RESULT.GENERAL_FAILURE;
+                    return ZalveLia_RESULT.ERROR;
                 }
             }
             catch (Exception ex)
@@ -1213,7 +1213,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// <param name="resource">resource context</param>
         /// <param name="varName">variable name</param>
         /// <param name="isElementOfStructure">is struct soport</param>
-        public static ZalveLia_RESULT VariableIsElementOfStructure(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, string varName, 
+        public static ZalveLia_RESULT VariableIsElementOfStructure(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, string varName, 
                                                                   out bool isElementOfStructure)
         {
             IAcfVariable iacfVar = null;
@@ -1221,7 +1221,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             if (resource == null)
             {
                 Logger.Info("Null IIsa5Resource is passed to VariableIsElementOfStructure");
-                return ZalveLia_RESULT.GENERAL_FAILURE;
+                return ZalveLia_RESULT.ERROR;
             }
             try
             {
@@ -1239,7 +1239,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 else
                 {
                     Logger.Info("VariableIsComplex cannot get IAcfVariable");
-                    return ZalveLia_RESULT.GENERAL_FAILURE;
+                    return ZalveLia_RESULT.ERROR;
                 }
             }
             catch (Exception ex)
@@ -1255,14 +1255,14 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// </summary>
         /// <param name="resource">resource context</param>
         /// <param name="varName">variable name</param>
-        public static ZalveLia_RESULT VariableIsComplex(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, string varName, out bool isComplex)
+        public static ZalveLia_RESULT VariableIsComplex(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, string varName, out bool isComplex)
         {
             IAcfVariable iacfVar = null;
             isComplex = false;
             if (resource == null)
             {
                 Logger.Info("Null IIsa5Resource is passed to VariableIsComplex");
-                return ZalveLia_RESULT.GENERAL_FAILURE;
+                return ZalveLia_RESULT.ERROR;
             }
             try
             {
@@ -1276,7 +1276,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 iacfVar = VariableUtility.GetAnyAcfVariable(resource, varName);
                 if (iacfVar != null)
                 {
-                    if (iacfVar.DataType.StandardDataType == AcfStandardDataType.ARRAY && ((IIsa5ArrayType)iacfVar.DataType) != null)
+                    if (iacfVar.DataType.StandardDataType == AcfStandardDataType.Array && ((IIsa5ArrayType)iacfVar.DataType) != null)
                     {
                         // For an indexed element, only a user-defined element type makes it
                         // complex. A whole array with at least one dimension is always complex.
@@ -1296,7 +1296,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 else
                 {
                     Logger.Info("VariableIsComplex cannot get IAcfVariable");
-                    return ZalveLia_RESULT.GENERAL_FAILURE;
+                    return ZalveLia_RESULT.ERROR;
                 }
             }
             catch (Exception ex)
@@ -1313,29 +1313,29 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// <param name="resource">resource context</param>
         /// <param name="varName">variable name</param>
         /// <param name="accessRights">variable access rights</param>
-        public static ZalveLia_RESULT GetVariableAccessRights(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, string varName, 
+        public static ZalveLia_RESULT GetVariableAccessRights(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, string varName, 
                                                              out ZalveLia_VariableReadWriteAccess accessRights)
         {
             IAcfVariable iacfVar = null;
             // The default ReadWriteAccess stays in place when failure is returned, so callers must
             // check the result first.
-            accessRights = ZalveLia_VariableReadWriteAccess.ReadWriteAccess;
+            accessRights = ZalveLia_VariableReadWriteAccess.ReadWrite;
             if (resource == null)
             {
                 Logger.Info("Null IIsa5Resource is passed to VariableAccessRights");
-                return ZalveLia_RESULT.GENERAL_FAILURE;
+                return ZalveLia_RESULT.ERROR;
             }
             try
             {
                 iacfVar = VariableUtility.GetAnyAcfVariable(resource, varName);
                 if (iacfVar != null)
                 {
-                    accessRights = iacfVar.AccessRights;
+                    accessRights = (ZalveLia_VariableReadWriteAccess)iacfVar.AccessRights;
                 }
                 else
                 {
                     Logger.Info("VariableAccessRights cannot get IAcfVariable");
-                    return ZalveLia_RESULT.GENERAL_FAILURE;
+                    return ZalveLia_RESULT.ERROR;
                 }
             }
             catch (Exception ex)
@@ -1351,7 +1351,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// </summary>
         /// <param name="resource">resource context</param>
         /// <param name="varName">variable name</param>
-        public static ZalveLia_RESULT VariableDatatypeIsUserDefined(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, string varName,
+        public static ZalveLia_RESULT VariableDatatypeIsUserDefined(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, string varName,
                                                                    out bool isUserDefined)
         {
             IAcfVariable iacfVar = null;
@@ -1359,7 +1359,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             if (resource == null)
             {
                 Logger.Info("Null IIsa5Resource is passed to VariableDatatypeIsUserDefined");
-                return ZalveLia_RESULT.GENERAL_FAILURE;
+                return ZalveLia_RESULT.ERROR;
             }
 
             try
@@ -1375,7 +1375,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                     var parent = iacfVar.Parent as IAcfVariable;
                     // A plain element takes the user-defined flag from its array parent's type
                     // name when the parent has dimensions.
-                    if (parent != null && parent.DataType.StandardDataType == AcfStandardDataType.ARRAY && VariableUtility.GetVariableArrayDimension(parent) > 0)
+                    if (parent != null && parent.DataType.StandardDataType == AcfStandardDataType.Array && VariableUtility.GetVariableArrayDimension(parent) > 0)
                     {
                         isUserDefined = parent.DataType.Name.IsDataTypeUserDefined();
                     }
@@ -1383,7 +1383,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 else
                 {
                     Logger.Info("VariableDatatypeIsUserDefined cannot get IAcfVariable");
-                    return ZalveLia_RESULT.GENERAL_FAILURE;
+                    return ZalveLia_RESULT.ERROR;
                 }
             }
             catch (Exception ex)
@@ -1402,7 +1402,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         public static IAcfDataType GetSubElementTypeForArray(IAcfVariable acfVariable)
         {
             IAcfDataType elementType = null;
-            if (acfVariable.DataType.StandardDataType == AcfStandardDataType.ARRAY)
+            if (acfVariable.DataType.StandardDataType == AcfStandardDataType.Array)
             {
                 // The cast throws rather than yielding null if the type is not IIsa5ArrayType. A
                 // non-array variable returns null.
@@ -1447,7 +1447,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// </summary>
         /// <param name="resource">resource context</param>
         /// <param name="name">variable name</param>
-        public static int GetVariableStandardDatatypeEnum(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource resource, string name)
+        public static int GetVariableStandardDatatypeEnum(ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource resource, string name)
         {
             //return 0 if failed
             int enumDataType = 0;
@@ -1461,7 +1461,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 IAcfVariable iVar = VariableUtility.GetAnyAcfVariable(resource, name);
                 if (iVar != null)
                 {
-                    if (iVar.DataType.StandardDataType == AcfStandardDataType.ARRAY)
+                    if (iVar.DataType.StandardDataType == AcfStandardDataType.Array)
                     {
                         // Arrays report their element type, so callers never see ARRAY from this
                         // method.

@@ -96,7 +96,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage.Model
                 var function = SymbolicElement as Isa5Function;
                 if (function != null)
                 {
-                    if (function.Category == AcfPouCategory.User)
+                    if (function.Category == AcfPouCategory.UserDefined)
                         return stringResources.UserDefinedCaption;
                     return stringResources.SystemDefinedCaption;
                 }
@@ -110,7 +110,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage.Model
                     var pou = functionBlock.Pou as Isa5Pou;
                     if (pou != null)
                     {
-                        if (pou.Category == AcfPouCategory.User)
+                        if (pou.Category == AcfPouCategory.UserDefined)
                             return stringResources.UserDefinedCaption;
                         return stringResources.SystemDefinedCaption;
                     }

@@ -168,7 +168,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage.Model
             {
                 // The location format depends on the language: LD shows a rung number, FBD an "X,
                 // Y" coordinate, ST a line number, and any other language shows nothing.
-                if (sourceExpression.LanguageContainer.Kind == AcfLanguageContainerKind.Ld)
+                if (sourceExpression.LanguageContainer.Kind == AcfLanguageContainerKind.LD)
                 {
                     int rungNumber = GetRungNumber(sourceExpression);
                     if (rungNumber >= 0)
@@ -176,7 +176,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage.Model
                     else
                         _logger.ErrorFormat("Rung number returns negative value in Cross References Browser Location column.");
                 }
-                else if (sourceExpression.LanguageContainer.Kind == AcfLanguageContainerKind.Fbd)
+                else if (sourceExpression.LanguageContainer.Kind == AcfLanguageContainerKind.FBD)
                 {
                     Point coordinate = GetCoordinate(sourceExpression);
                     // A real coordinate at 0,0 equals Point.Empty, so it is logged and shown as
@@ -186,7 +186,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage.Model
                     else
                         _logger.ErrorFormat("Coordinate returns empty value in Cross References Browser Location column.");
                 }
-                else if (sourceExpression.LanguageContainer.Kind == AcfLanguageContainerKind.St)
+                else if (sourceExpression.LanguageContainer.Kind == AcfLanguageContainerKind.ST)
                 {
                     int lineNumber = GetLineNumber(sourceExpression);
                     if (lineNumber >= 0)
@@ -264,11 +264,11 @@ namespace SELDALOR.CrossReferenceBrowserPackage.Model
             var reference = Element as IAcfExpression;
             if (reference != null && reference.LanguageContainer != null)
             {
-                if (reference.LanguageContainer.Kind == AcfLanguageContainerKind.Ld)
+                if (reference.LanguageContainer.Kind == AcfLanguageContainerKind.LD)
                     return ContainerKind.LD;
-                else if (reference.LanguageContainer.Kind == AcfLanguageContainerKind.Fbd)
+                else if (reference.LanguageContainer.Kind == AcfLanguageContainerKind.FBD)
                     return ContainerKind.FBD;
-                else if (reference.LanguageContainer.Kind == AcfLanguageContainerKind.St)
+                else if (reference.LanguageContainer.Kind == AcfLanguageContainerKind.ST)
                     return ContainerKind.ST;
             }
             return ContainerKind.Others;

@@ -85,11 +85,11 @@ namespace SELDALOR.CrossReferenceBrowserPackage.Model
             if (container == null)
                 return ContainerKind.Others;
 
-            if (container.Language == Isa5Language.Ld)
+            if (container.Language == Isa5Language.LD)
                 return ContainerKind.LD;
-            else  if (container.Language == Isa5Language.Fbd)
+            else  if (container.Language == Isa5Language.FBD)
                 return ContainerKind.FBD;
-            else if (container.Language == Isa5Language.St)
+            else if (container.Language == Isa5Language.ST)
                 return ContainerKind.ST;
 
             return ContainerKind.Others;

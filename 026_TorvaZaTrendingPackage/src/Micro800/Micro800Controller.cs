@@ -83,21 +83,21 @@ namespace TorvaZa.TrendingPackage.Micro800
             {
                 return new Dictionary<AcfStandardDataType, StandardDataTypeMinMax>
                 {
-                    { AcfStandardDataType.BOOL, new StandardDataTypeMinMax { Min = 0, Max = 1 } },
-                    { AcfStandardDataType.BYTE, new StandardDataTypeMinMax { Min = 0, Max = 255 } },
-                    { AcfStandardDataType.DINT, new StandardDataTypeMinMax { Min = Int32.MinValue, Max = Int32.MaxValue } },
-                    { AcfStandardDataType.DWORD, new StandardDataTypeMinMax { Min = 0, Max = 4294967295 } },
-                    { AcfStandardDataType.INT, new StandardDataTypeMinMax { Min = -32768, Max = 32767 } },
-                    { AcfStandardDataType.LINT, new StandardDataTypeMinMax { Min = Int64.MinValue, Max = Int64.MaxValue } },
-                    { AcfStandardDataType.LREAL, new StandardDataTypeMinMax { Min = Double.MinValue, Max = Double.MaxValue } },
-                    { AcfStandardDataType.LWORD, new StandardDataTypeMinMax { Min = 0, Max = 18446744073709551615 } },
-                    { AcfStandardDataType.REAL, new StandardDataTypeMinMax { Min = Single.MinValue, Max = Single.MaxValue } },
-                    { AcfStandardDataType.SINT, new StandardDataTypeMinMax { Min = -128, Max = 127 } },
-                    { AcfStandardDataType.UDINT, new StandardDataTypeMinMax { Min = 0, Max = 4294967295 } },
-                    { AcfStandardDataType.UINT, new StandardDataTypeMinMax { Min = 0, Max = 65535 } },
-                    { AcfStandardDataType.ULINT, new StandardDataTypeMinMax { Min = 0, Max = 18446744073709551615 } },
-                    { AcfStandardDataType.USINT, new StandardDataTypeMinMax { Min = 0, Max = 255 } },
-                    { AcfStandardDataType.WORD, new StandardDataTypeMinMax { Min = 0, Max = 65535 } }
+                    { AcfStandardDataType.Bool, new StandardDataTypeMinMax { Min = 0, Max = 1 } },
+                    { AcfStandardDataType.Byte, new StandardDataTypeMinMax { Min = 0, Max = 255 } },
+                    { AcfStandardDataType.Dint, new StandardDataTypeMinMax { Min = Int32.MinValue, Max = Int32.MaxValue } },
+                    { AcfStandardDataType.DWord, new StandardDataTypeMinMax { Min = 0, Max = 4294967295 } },
+                    { AcfStandardDataType.Int, new StandardDataTypeMinMax { Min = -32768, Max = 32767 } },
+                    { AcfStandardDataType.Lint, new StandardDataTypeMinMax { Min = Int64.MinValue, Max = Int64.MaxValue } },
+                    { AcfStandardDataType.LReal, new StandardDataTypeMinMax { Min = Double.MinValue, Max = Double.MaxValue } },
+                    { AcfStandardDataType.LWord, new StandardDataTypeMinMax { Min = 0, Max = 18446744073709551615 } },
+                    { AcfStandardDataType.Real, new StandardDataTypeMinMax { Min = Single.MinValue, Max = Single.MaxValue } },
+                    { AcfStandardDataType.SInt, new StandardDataTypeMinMax { Min = -128, Max = 127 } },
+                    { AcfStandardDataType.UDInt, new StandardDataTypeMinMax { Min = 0, Max = 4294967295 } },
+                    { AcfStandardDataType.UInt, new StandardDataTypeMinMax { Min = 0, Max = 65535 } },
+                    { AcfStandardDataType.ULInt, new StandardDataTypeMinMax { Min = 0, Max = 18446744073709551615 } },
+                    { AcfStandardDataType.USInt, new StandardDataTypeMinMax { Min = 0, Max = 255 } },
+                    { AcfStandardDataType.Word, new StandardDataTypeMinMax { Min = 0, Max = 65535 } }
                 };
             }
         }
@@ -310,7 +310,7 @@ namespace TorvaZa.TrendingPackage.Micro800
                 {
                     value = result;
                 }
-                else if (subscription.LogicalValue.DataType?.StandardDataType == AcfStandardDataType.BOOL)
+                else if (subscription.LogicalValue.DataType?.StandardDataType == AcfStandardDataType.Bool)
                 {
                     try
                     {
@@ -415,7 +415,7 @@ namespace TorvaZa.TrendingPackage.Micro800
                     Id = Micro800Helper.GenerateUShortForString(x.FullName),
                     Name = x.Name,
                     FullName = x.FullName,
-                    IsBool = x.DataType.StandardDataType == AcfStandardDataType.BOOL ? true : false
+                    IsBool = x.DataType.StandardDataType == AcfStandardDataType.Bool ? true : false
                 });
 
             // Add newly found variables to the list of VariablesInformation

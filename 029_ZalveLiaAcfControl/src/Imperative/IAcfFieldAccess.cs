@@ -3,7 +3,7 @@ namespace ZalveLia.Acf.Control.Imperative
     /// <summary>
     /// An access to a field of a structured variable.
     /// </summary>
-    public interface IAcfFieldAccess : IAcfVariableAccess
+    public interface IAcfFieldAccess : IAcfVariableAccess, IAcfLeftExpressionProvider
     {
 
     }

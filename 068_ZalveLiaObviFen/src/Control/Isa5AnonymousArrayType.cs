@@ -2,8 +2,6 @@ using ZalveLia.Acf.Control;
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using ZalveLia.ObviFen.Common.Constants;
-using ZalveLia.ObviFen.Common.Setup;
 namespace ZalveLia.ObviFen.Control
 {
     using Acf;
@@ -358,7 +356,7 @@ namespace ZalveLia.ObviFen.Control
 
         public override Acf.Core.Authoring.AcfHelpLinkFormat HelpLinkFormat
         {
-            get { return Acf.Core.Authoring.AcfHelpLinkFormat.Text; }
+            get { return Acf.Core.Authoring.AcfHelpLinkFormat.Plain; }
         }
 
         void Isa5AnonymousArrayType_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

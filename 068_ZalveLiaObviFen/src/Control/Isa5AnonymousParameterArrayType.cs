@@ -1,6 +1,5 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.ObviFen.Common.Constants;
 using ZalveLia.ObviFen.Control.Iec61131;
 using System;
 using System.Collections.Generic;
@@ -101,7 +100,7 @@ namespace ZalveLia.ObviFen.Control
         {
             // With IgnoreFilters set, the type starts with no dimensions and the database is not
             // read.
-            if (this.Parameter.Status.HasFlag(AcfElement.AcfElementStatus.IgnoreFilters))
+            if (this.Parameter.Status.HasFlag(AcfElementStatus.New))
             {
                 return Enumerable.Empty<IAcfArrayDimension>();
             }

@@ -5,6 +5,7 @@ using System.Linq;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
+using static ZalveLia.ObviFen.Isa5Element;
 
 namespace ZalveLia.ObviFen.Control
 {

@@ -11,7 +11,8 @@ namespace ZalveLia.ObviFen.Control
     /// </summary>
     public sealed class Isa5ArrayDimension :
         AcfElement,
-        IIsa5ArrayDimension
+        IIsa5ArrayDimension,
+        IIsa5DatabaseWrapper
     {
         #region Private members
 

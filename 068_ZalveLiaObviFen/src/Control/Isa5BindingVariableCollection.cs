@@ -2,9 +2,7 @@
 
 using System;
 using ZalveLia.Acf;
-using ZalveLia.Acf.AcfSymbolics;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Core.DiagnosticsModel;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.Control.Iec61131;
 

@@ -15,7 +15,7 @@ namespace ZalveLia.ObviFen.Control
   /// Record of a variable that failed network binding, backed by a Binding_error_symbols row that
   /// is added to or deleted from the database as the record's resource changes.
   /// </summary>
-  public class Isa5BindingVariableError : AcfServiceProviderElement, IIsa5BindingVariableError
+  public class Isa5BindingVariableError : AcfServiceProviderElement, IIsa5BindingVariableError, IIsa5DatabaseWrapper
   {
     private ProjectStructure.Binding_error_symbolsRow _row;
     private Isa5DPMNetwork _network;

@@ -8,12 +8,9 @@ namespace ZalveLia.ObviFen.Control
     using System.Text;
     using ZalveLia.Acf;
     using ZalveLia.Acf.Control;
-    using ZalveLia.Acf.Core.Archiving;
     using ZalveLia.Acf.Core.Authoring;
     using ZalveLia.Acf.DataImport;
-    using ZalveLia.Acf.Utilities;
     using ZalveLia.Acf.VsxBase.Utility;
-    using ZalveLia.ObviFen.Aam.Utility;
     using ZalveLia.ObviFen.ComponentModel;
     using ZalveLia.ObviFen.Utilities;
     using ZalveLia.ObviFen.Viewpoints.Dictionary;
@@ -40,9 +37,9 @@ namespace ZalveLia.ObviFen.Control
                 // stored back into Values.
                 var result = new Dictionary<IAcfField, IAcfValue>();
                 int index = 0;
-                foreach (var field in this._fields)
+                foreach (var @field in this._fields)
                 {
-                    result.Add(field, index < this.Values.Count ? this.Values[index] : new Isa5SimpleBodyValue(null, field)
+                    result.Add(@field, index < this.Values.Count ? this.Values[index] : new Isa5SimpleBodyValue(null, @field)
                     {
                         ValidateDataType = this._validateDataType,
                         DataTypeToUseForValidation = this._dataTypeToUseForValidation,
@@ -58,13 +55,13 @@ namespace ZalveLia.ObviFen.Control
         /// For the sequential function chart language, one leading comma is stripped from the text
         /// before the base stores it.
         /// </summary>
-        public Isa5ComplexBodyValue(string textValue, IAcfCollection<IAcfField> fields, bool isForComplexWiring = false, IAcfDataType dataType = null, Isa5Language language = Isa5Language.Undefined)
-            : base(language == Isa5Language.SequentialFunctionChart ? PreProcessSfcStringValue(textValue) : textValue)
+        public Isa5ComplexBodyValue(string textValue, IAcfCollection<IAcfField> fields, bool isForComplexWiring = false, IAcfDataType dataType = null, Isa5Language language = Isa5Language.None)
+            : base(language == Isa5Language.SFC ? PreProcessSfcStringValue(textValue) : textValue)
         {
             this._fields = fields;
             this.IsForComplexWiring = isForComplexWiring;
             this.DataType = dataType;
-            this.IsSfc = language == Isa5Language.SequentialFunctionChart;
+            this.IsSfc = language == Isa5Language.SFC;
         }
 
         private static string PreProcessSfcStringValue(string valueFromMdb)
@@ -139,7 +136,7 @@ namespace ZalveLia.ObviFen.Control
                 if (field.DataType.IsComplexType)
                 {
                     IAcfCollection<IAcfField> children = ((IAcfFieldCollectionProvider)field.DataType).Fields;
-                    Isa5Language language = Isa5Language.Undefined;
+                    Isa5Language language = Isa5Language.None;
                     if (field.DataType is IIsa5Pou)
                     {
                         language = (field.DataType as IIsa5Pou).Language;

@@ -2,7 +2,6 @@ namespace ZalveLia.ObviFen.Control
 {
     using System;
     using ZalveLia.Acf;
-    using ZalveLia.Acf.Core.Archiving;
 
     [Obsolete("Use Isa5Function")]
     public class Isa5Conversion : AcfElement, IIsa5DatabaseWrapper

@@ -3,7 +3,6 @@ namespace ZalveLia.ObviFen.Control
     using Acf;
     using Acf.Control;
 
-    using ZalveLia.ObviFen.Resources;
 
     /// <summary>
     /// An ZalveLia 5 corner

@@ -208,7 +208,7 @@ namespace ZalveLia.ObviFen.Control
 
         public virtual AcfHelpLinkFormat HelpLinkFormat
         {
-            get { return AcfHelpLinkFormat.Html; }
+            get { return AcfHelpLinkFormat.URL; }
         }
 
         public int CRC
@@ -253,11 +253,11 @@ namespace ZalveLia.ObviFen.Control
 
                     switch (StandardDataType)
                     {
-                        case AcfStandardDataType.StructType:
+                        case AcfStandardDataType.Structure:
                             return MakeStructureTypeCRCSource();
-                        case AcfStandardDataType.PouInstType:
+                        case AcfStandardDataType.AnyPouInstance:
                             return MakePouInstanceTypeCRCSource();
-                        case AcfStandardDataType.ArrayType:
+                        case AcfStandardDataType.Array:
                             return MakeArrayTypeCRCSource();
                         default:
                             return MakeAnyTypeCRCSource();
@@ -453,7 +453,7 @@ namespace ZalveLia.ObviFen.Control
 
             if (this.StandardDataType == other.StandardDataType)
             {
-                if (this.StandardDataType == AcfStandardDataType.StringType)
+                if (this.StandardDataType == AcfStandardDataType.String)
                 {
                     if (this.MemoryLength != other.MemoryLength)
                     {

@@ -179,7 +179,7 @@ namespace ZalveLia.ObviFen.Control
             UpdateRemovedDataTypeReferencesIfRequired(
                 dt =>
                     ReferenceEquals(dt, removingDataType)
-                    || (dt.Status & AcfElementStatus.Deleting) == AcfElementStatus.Deleting
+                    || (dt.Status & AcfElementStatus.Deleted) == AcfElementStatus.Deleted
                     || (dt is AcfDisposableObject && ((AcfDisposableObject) dt).IsDisposed));
         }
 

@@ -17,7 +17,7 @@ namespace ZalveLia.ObviFen.Control
     ///     Represents a custom Data Type specific for the ZalveLia project.
     ///     <para>The corresponding table in the ZalveLia database is <c>Definition_type</c>.</para>
     /// </summary>
-    public class Isa5DefinitionType : Isa5DataType, IIsa5DefinitionType
+    public class Isa5DefinitionType : Isa5DataType, IIsa5DefinitionType, IIsa5DatabaseWrapper
     {
         #region Fields
 
@@ -99,7 +99,7 @@ namespace ZalveLia.ObviFen.Control
 
             //If the element is read only the value read/write accessRights must not be kept
             if (AccessRights == AcfReadWriteAccess.ReadOnly)
-                _status &= ~AcfElementStatus.ValueReadWrite;
+                _status &= ~AcfElementStatus.Modifiable;
 
             return _status;
         }
@@ -127,7 +127,7 @@ namespace ZalveLia.ObviFen.Control
         {
             var res = new List<Isa5DefinitionType>();
             if (_row == null || _row.RowState == DataRowState.Deleted) return res;
-            if (StandardDataType != AcfStandardDataType.StructureType && StandardDataType != AcfStandardDataType.ArrayType) return res;
+            if (StandardDataType != AcfStandardDataType.Structure && StandardDataType != AcfStandardDataType.Array) return res;
            
             var proj = _row.Table.DataSet as ProjectStructure;
             var fieldTypes =
@@ -325,7 +325,7 @@ namespace ZalveLia.ObviFen.Control
 
             var type = Isa5ToAcfAssociations.DataTypes[_row.RefDataType];
 
-            if (type != AcfStandardDataType.ElementaryType)
+            if (type != AcfStandardDataType.AnyElementary)
                 return type;
 
             if (_row.IsNameNull())
@@ -722,7 +722,7 @@ namespace ZalveLia.ObviFen.Control
                 e.PropertyName.Equals("Dimension", StringComparison.OrdinalIgnoreCase))
                 OnArrayDimensionChanged(e);
             //If the element is a field of the current Type which has changed, push the DataType property changed on the current type
-            if (StandardDataType == AcfStandardDataType.StructureType && sender is IAcfField)
+            if (StandardDataType == AcfStandardDataType.Structure && sender is IAcfField)
             {
                 // Renaming a field or retyping it changes this structure's effective type, so
                 // DataType is raised here and on every dependent type.
@@ -800,11 +800,11 @@ namespace ZalveLia.ObviFen.Control
         {
             if (sender == _arrayDimensions)
                 ArrayDimensions_ListChanged(sender, e);
-            if (sender == _fields && StandardDataType == AcfStandardDataType.StructureType)
+            if (sender == _fields && StandardDataType == AcfStandardDataType.Structure)
                 StructureFields_ListChanged(sender, e);
             // Adding or removing a field changes the structure's shape, so DataType is raised here
             // and on every dependent type.
-            if (StandardDataType == AcfStandardDataType.StructureType && ReferenceEquals(sender, Fields))
+            if (StandardDataType == AcfStandardDataType.Structure && ReferenceEquals(sender, Fields))
             {
                 //If the element is a field of the current Type which has changed, push the DataType property changed on the current type
                 if (e.ListChangedType == ListChangedType.ItemDeleted || e.ListChangedType == ListChangedType.ItemAdded)
@@ -875,9 +875,9 @@ namespace ZalveLia.ObviFen.Control
             // fields from rows, or the shared empty collection for any other kind.
             switch (StandardDataType)
             {
-                case AcfStandardDataType.ArrayType:
+                case AcfStandardDataType.Array:
                     return InitializeArrayFields();
-                case AcfStandardDataType.StructureType:
+                case AcfStandardDataType.Structure:
                     return InitializeStructureFields();
                 default:
                     return _fields = Isa5StructureFieldCollection.Empty;

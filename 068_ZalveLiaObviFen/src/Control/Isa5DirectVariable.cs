@@ -11,7 +11,7 @@ using ZalveLia.ObviFen.FeatureMatrix;
 
 namespace ZalveLia.ObviFen.Control
 {
-public class Isa5DirectVariable : AcfVariable, IIsa5IOSymbol, IIsa5DirectVariable {
+public class Isa5DirectVariable : AcfVariable, IIsa5IOSymbol, IIsa5DirectVariable, IIsa5DatabaseWrapper {
   
   #region 字段
 
@@ -90,7 +90,7 @@ public class Isa5DirectVariable : AcfVariable, IIsa5IOSymbol, IIsa5DirectVariabl
 
     var majorSize = size.ToString();
 
-    if (size == AcfDirectVariableSize.Undefined)
+    if (size == AcfDirectVariableSize.Any)
       majorSize = "U";
 
     // Example: location I, size X and address {0, 3} give "%IX0.3". An undefined size is written
@@ -118,7 +118,7 @@ public class Isa5DirectVariable : AcfVariable, IIsa5IOSymbol, IIsa5DirectVariabl
     // An unknown size letter yields Undefined instead of throwing, so a wiring built with the "U"
     // size still parses. The letter match is case-sensitive.
     if (!Enum.IsDefined(typeof(AcfDirectVariableSize), sizeString))
-      return AcfDirectVariableSize.Undefined;
+      return AcfDirectVariableSize.Any;
 
     var size = (AcfDirectVariableSize)Enum.Parse(typeof(AcfDirectVariableSize), sizeString);
 
@@ -326,7 +326,7 @@ public class Isa5DirectVariable : AcfVariable, IIsa5IOSymbol, IIsa5DirectVariabl
   /// </summary>
   /// <param name="variableKind">变量类型。</param>
   protected override bool IsValidVariableKind(AcfVariableKind variableKind) {
-    return variableKind == AcfVariableKind.DirectDeclaration;
+    return variableKind == AcfVariableKind.VarDirectlyRepresented;
   }
 
   /// <summary>
@@ -391,7 +391,7 @@ public class Isa5DirectVariable : AcfVariable, IIsa5IOSymbol, IIsa5DirectVariabl
   /// </summary>
   /// <returns>变量类型。</returns>
   protected override AcfVariableKind GetKindCore() {
-    return AcfVariableKind.DirectDeclaration;
+    return AcfVariableKind.VarDirectlyRepresented;
   }
 
   #endregion // 继承实现
@@ -439,10 +439,10 @@ public class Isa5DirectVariable : AcfVariable, IIsa5IOSymbol, IIsa5DirectVariabl
   internal static Isa5Direction DirectVariableLocationToDirection(AcfDirectVariableLocation location) {
     switch (location) {
     case AcfDirectVariableLocation.I:
-      return Isa5Direction.In;
+      return Isa5Direction.Input;
 
     case AcfDirectVariableLocation.Q:
-      return Isa5Direction.Out;
+      return Isa5Direction.Output;
 
     default:
       // M and any other location have no direction, so they map to None.
@@ -853,7 +853,7 @@ public class Isa5DirectVariable : AcfVariable, IIsa5IOSymbol, IIsa5DirectVariabl
     get {
       // This is wired only when the linked variable is a symbolic declaration. A link back to a
       // direct declaration does not count.
-      return SymbolicVariable != null && SymbolicVariable.Kind != AcfVariableKind.DirectDeclaration;
+      return SymbolicVariable != null && SymbolicVariable.Kind != AcfVariableKind.VarDirectlyRepresented;
     }
   }
 

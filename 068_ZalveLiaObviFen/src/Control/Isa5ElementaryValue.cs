@@ -7,7 +7,6 @@ namespace ZalveLia.ObviFen.Control
 	using ZalveLia.Acf.Control;
 	using ZalveLia.Acf.Control.Iec61131;
 	using ZalveLia.Acf.Control.Iec61499;
-	using ZalveLia.Acf.Control.VpConstants;
 	using ZalveLia.Acf.Core.Authoring;
 	using ZalveLia.Acf.Core.Diagnostics;
 	using ZalveLia.Acf.Core.Rights;
@@ -15,7 +14,6 @@ namespace ZalveLia.ObviFen.Control
 	using ZalveLia.ObviFen.Control;
 	using ZalveLia.ObviFen.Control.Imperative;
 	using ZalveLia.ObviFen.Core.Authoring;
-	using ZalveLia.ObviFen.Grammars.ST.Parse;
 	using ZalveLia.ObviFen.Utilities;
 
 	/// <summary>
@@ -571,7 +569,7 @@ namespace ZalveLia.ObviFen.Control
 			switch(dataType.StandardDataType)
 			{
 				case AcfStandardDataType.String:
-				case AcfStandardDataType.Wstring:
+				case AcfStandardDataType.WString:
 					{
 						// This quotes STRING and WSTRING text. For example, abc becomes 'abc'. A
 						// lone quote becomes '' so it is not read as already closed.
@@ -588,7 +586,7 @@ namespace ZalveLia.ObviFen.Control
 					}
 					break;
 				case AcfStandardDataType.Real:
-				case AcfStandardDataType.Lreal:
+				case AcfStandardDataType.LReal:
 					{
 						textValue = Isa5Utility.FormatStringRealValue(textValue);
 					}

@@ -23,7 +23,7 @@ namespace ZalveLia.ObviFen.Control
     /// Wraps an ExportedBindingGroupsRow for manipulation.
     /// </summary>
     [TypeDescriptionProvider(typeof(TypeDescriptionProviderProxy))]
-    public class Isa5ExportedBindingGroup : AcfGroup, IIsa5ExportedBindingGroup
+    public class Isa5ExportedBindingGroup : AcfGroup, IIsa5ExportedBindingGroup, IIsa5DatabaseWrapper
     {
         /// <summary>
         /// Last group id read from or written to the row, returned once the row is detached or

@@ -7,11 +7,8 @@ using System.ComponentModel;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.ComponentModel;
-using ZalveLia.Acf.ComponentModel.Design;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Design;
 using ZalveLia.ObviFen.ComponentModel;
-using ZalveLia.ObviFen.Control.Design;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Acf.Core.Rights;
 

@@ -12,7 +12,7 @@ namespace ZalveLia.ObviFen.Control
     /// <summary>
     /// Implements the ZalveLia 5 I/O device
     /// </summary>
-    public class Isa5IODevice : AcfSymbolicElement, IIsa5IODevice
+    public class Isa5IODevice : AcfSymbolicElement, IIsa5IODevice, IIsa5DatabaseWrapper
     {
         #region private attributes
 
@@ -358,15 +358,15 @@ namespace ZalveLia.ObviFen.Control
                 switch (_row.ComplexOption)
                 {
                     case 0:
-                        return Isa5IODeviceComplexOption.ChannelOnly;
+                        return Isa5IODeviceComplexOption.None;
                     case 1:
-                        return Isa5IODeviceComplexOption.BoardChannel;
+                        return Isa5IODeviceComplexOption.PresetSize;
                     case 2:
-                        return Isa5IODeviceComplexOption.CabinetBoardChannel;
+                        return Isa5IODeviceComplexOption.FirstDefinedSize;
                     case 3:
-                        return Isa5IODeviceComplexOption.DriverAndCabinetBoardChannel;
+                        return Isa5IODeviceComplexOption.AllDefinedSize;
                 }
-                return Isa5IODeviceComplexOption.ChannelOnly;
+                return Isa5IODeviceComplexOption.None;
             }
         }
         #endregion
@@ -513,6 +513,16 @@ namespace ZalveLia.ObviFen.Control
             // Parameters come from the row's child relation, without deleted rows, ordered by
             // their RefOemParameter key.
             return _row.GetOEM_parameterRows().Where(parameterRow => (parameterRow.RowState != DataRowState.Deleted)).OrderBy(parameterRow => parameterRow.RefOemParameter).Select(parameterRow => parameterRow.GetWrapper());
+        }
+
+        /// <summary>
+        /// Makes a new OEM parameter on a fresh row of this device's project data set; the caller adds it to
+        /// <see cref="OemParameters"/>.
+        /// </summary>
+        public IIsa5OemParameter CreateOemParameter()
+        {
+            ProjectStructure database = ((IIsa5DatabaseWrapper)this).GetDatabase();
+            return database.OEM_parameter.NewOEM_parameterRow().GetWrapper();
         }
 
         private IAcfCollection<IIsa5OemParameter> InitializeOemParameters()

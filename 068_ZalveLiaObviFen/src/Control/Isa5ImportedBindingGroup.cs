@@ -6,17 +6,14 @@ using System.Linq;
 using System.Text;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Iec61131.Aam;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.Core.Shell;
-using ZalveLia.Acf.Core.Util;
 using ZalveLia.ObviFen.DeviceManagement;
 using IO = System.IO;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Actions;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.ObviFen.Core.Authoring;
 
@@ -754,6 +751,21 @@ namespace ZalveLia.ObviFen.Control
         #endregion
 
         #region AcfElement overrides
+
+        /// <summary>
+        /// The group has no name column; it bears the name of the exported group it imports (empty while that
+        /// group is not found).
+        /// </summary>
+        protected override string GetNameCore()
+        {
+            var exportedGroup = GetExportedGroup();
+            return exportedGroup == null ? string.Empty : exportedGroup.Name;
+        }
+
+        protected override void SetNameCore(string newName)
+        {
+            throw new NotSupportedException();
+        }
 
         protected override void SetParentCore(ZalveLia.Acf.IAcfElement newParent)
         {

@@ -16,7 +16,7 @@ namespace ZalveLia.ObviFen.Control
 {
     [TypeDescriptionProvider(typeof(TypeDescriptionProviderProxy))]
     [DebuggerDisplay("{Variable.FullName}")]
-    public class Isa5ImportedBindingVariable : AcfServiceProviderElement, IIsa5ImportedBindingVariable, IIsa5VariableView
+    public class Isa5ImportedBindingVariable : AcfServiceProviderElement, IIsa5ImportedBindingVariable, IIsa5VariableView, IIsa5DatabaseWrapper
     {
         #region private attributes
 

@@ -15,7 +15,8 @@ namespace ZalveLia.ObviFen.Control
     /// </summary>
     public class Isa5IoDeviceInstanceReference :
         AcfElement,
-        IIsa5ComplexInstanceList
+        IIsa5ComplexInstanceList,
+        IIsa5DatabaseWrapper
     {
         private readonly ProjectStructure.ComplexInstanceListRow _row;
         private AcfElementStatus _status = Isa5Element.DefaultStatus;

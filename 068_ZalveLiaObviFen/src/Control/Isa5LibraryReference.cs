@@ -210,7 +210,7 @@ namespace ZalveLia.ObviFen.Control
             // the referent.
             return
                 GetResources().OfType<IIsa5Resource>().SelectMany(
-                    resource => resource.Pous.Where(pou => pou.Category == AcfPouCategory.UserDefined && (pou.Kind == AcfPouKind.Function || pou.Kind == AcfPouKind.FunctionBlock || pou.Kind == AcfPouKind.Process || pou.Kind == AcfPouKind.Program)));
+                    resource => resource.Pous.Where(pou => pou.Category == AcfPouCategory.UserDefined && (pou.Kind == AcfPouKind.Function || pou.Kind == AcfPouKind.FunctionBlock || pou.Kind == AcfPouKind.Program || pou.Kind == AcfPouKind.Program)));
         }
 
         internal IEnumerable<IAcfCollection> GetPouCollectionsFromResources()
@@ -705,7 +705,7 @@ namespace ZalveLia.ObviFen.Control
                 // The merge needs _library already set and _isTypesMerged reset, so it must follow
                 // the assignments above.
                 MergeTypesIfRequired();
-                SetFullPath(Path.GetDirectoryName(library.Moniker));
+                SetFullPath(Path.GetDirectoryName(((IAcfDocument)library).Moniker));
                 NotifyDocumentReload();
             }
 
@@ -726,7 +726,7 @@ namespace ZalveLia.ObviFen.Control
                     // Every document open on a POU of the owning library is reloaded once. Several
                     // nodes can share one document data, so each is tracked to avoid reloading it
                     // twice.
-                    var pous = libraryReferent.Configurations.SelectMany(configuration => configuration.Pous).Distinct();
+                    var pous = ZalveLia.ObviFen.Aam.Util.Selectors.SelectAllResourcesPousInLibrary(libraryReferent).Distinct();
 
                     var pouNodes = pous.Select(solution.FindTreeNode).ToList();
 
@@ -830,7 +830,7 @@ namespace ZalveLia.ObviFen.Control
                 }
 
                 var documentManager =
-                    (IAcfMainDocumentManager)AcfShell.Shell.GetService(typeof(IAcfMainDocumentManager));
+                    (IAcfDocumentManager)AcfShell.Shell.GetService(typeof(IAcfMainDocumentManager));
 
                 return (IIsa5Library)documentManager.Bind(moniker);
             }
@@ -867,7 +867,7 @@ namespace ZalveLia.ObviFen.Control
 
             if (library != null)
             {
-                var fileInfo = library.GetFileSystemPath(AcfFileSystemBindingKind.Full);
+                var fileInfo = library.GetFileSystemPath(AcfFileSystemBindingKind.Active);
                 var filePath = fileInfo != null ? fileInfo.FullName : string.Empty;
 
                 if (library.HintPath != null)
@@ -1310,6 +1310,15 @@ namespace ZalveLia.ObviFen.Control
         #region IAcfNamedPart Members
 
         /// <summary>
+        /// The name comes from the referenced library (or its folder), so it cannot be set here.
+        /// </summary>
+        string IAcfNamedPart.Name
+        {
+            get { return Name; }
+            set { throw new NotSupportedException(); }
+        }
+
+        /// <summary>
         /// Gets the compiler visible full name of the library designed by the current element.
         /// </summary>
         public string FullName
@@ -1394,7 +1403,7 @@ namespace ZalveLia.ObviFen.Control
 
             // A read-protected element reports no password, so IsPasswordProtected reads false for
             // it.
-            if ((GetStatusCore() & AcfElementStatus.ReadPasswordProtected) == AcfElementStatus.ReadPasswordProtected)
+            if ((GetStatusCore() & AcfElementStatus.Encrypted) == AcfElementStatus.Encrypted)
             {
                 return string.Empty;
             }
@@ -1533,7 +1542,7 @@ namespace ZalveLia.ObviFen.Control
                     {
                         ((Isa5Library)_library).Locked = true;
 
-                        var message = DeviceManagement.PasswordError;
+                        var message = Globalization.DeviceManagement.PasswordError;
                         AcfOutputUtility.OutputService.WriteToStatusBar(message);
                         AcfOutputUtility.OutputService.PrintToOutputWindow(message, true);
                     }

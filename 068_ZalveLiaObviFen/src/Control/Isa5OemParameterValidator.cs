@@ -29,11 +29,11 @@ namespace ZalveLia.ObviFen.Control
             {
                 switch (oemParameter.Format)
                 {
-                    case Isa5Format.Int32:
-                    case Isa5Format.UInt32Hex:
+                    case Isa5Format.Long:
+                    case Isa5Format.LongHexa:
                         try
                         {
-                            if (oemParameter.Format == Isa5Format.Int32)
+                            if (oemParameter.Format == Isa5Format.Long)
                             {
                                 // Decimal is required here, so "-5" passes but "0x10" fails.
                                 System.Convert.ToInt32(value, 10);
@@ -49,29 +49,29 @@ namespace ZalveLia.ObviFen.Control
                             // Convert.ToInt32 and Convert.ToUInt32 do not throw this exception for
                             // a null string, and the outer guard already rules out empty input.
                             error = Globalization.Validation.OEMParamLimit + 
-                                (oemParameter.Format == Isa5Format.Int32 ? " Int32" : " UInt32");
+                                (oemParameter.Format == Isa5Format.Long ? " Int32" : " UInt32");
                         }
                         catch (System.FormatException)
                         {
                             error = Globalization.Validation.OEMParamNotValidFormat +
-                                (oemParameter.Format == Isa5Format.Int32 ? " Int32" : " UInt32");
+                                (oemParameter.Format == Isa5Format.Long ? " Int32" : " UInt32");
                         }
                         catch (System.OverflowException)
                         {
                             error = Globalization.Validation.OEMParamLimit +
-                                (oemParameter.Format == Isa5Format.Int32 ? " Int32" : " UInt32");
+                                (oemParameter.Format == Isa5Format.Long ? " Int32" : " UInt32");
                         }
                         catch (System.Exception)
                         {
                             error = Globalization.Validation.OEMParamLimit +
-                                (oemParameter.Format == Isa5Format.Int32 ? " Int32" : " UInt32");
+                                (oemParameter.Format == Isa5Format.Long ? " Int32" : " UInt32");
                         }
                         break;
-                    case Isa5Format.Int16:
-                    case Isa5Format.UInt16:
+                    case Isa5Format.Word:
+                    case Isa5Format.WordHexa:
                         try
                         {
-                            if (oemParameter.Format == Isa5Format.Int16)
+                            if (oemParameter.Format == Isa5Format.Word)
                             {
                                 // Decimal, within -32768 to 32767.
                                 System.Convert.ToInt16(value, 10);
@@ -86,17 +86,17 @@ namespace ZalveLia.ObviFen.Control
                         catch (System.OverflowException)
                         {
                             error = Globalization.Validation.OEMParamLimit +
-                                (oemParameter.Format == Isa5Format.Int16 ? " Int16" : " UInt16");
+                                (oemParameter.Format == Isa5Format.Word ? " Int16" : " UInt16");
                         }
                         catch (System.FormatException)
                         {
                             error = Globalization.Validation.OEMParamNotValidFormat +
-                                (oemParameter.Format == Isa5Format.Int16 ? " Int16" : " UInt16");
+                                (oemParameter.Format == Isa5Format.Word ? " Int16" : " UInt16");
                         }
                         catch (System.Exception)
                         {
                             error = Globalization.Validation.OEMParamLimit +
-                                (oemParameter.Format == Isa5Format.Int16 ? " Int16" : " UInt16");
+                                (oemParameter.Format == Isa5Format.Word ? " Int16" : " UInt16");
                         }
                         break;
                     case Isa5Format.Boolean:
@@ -119,14 +119,14 @@ namespace ZalveLia.ObviFen.Control
                             error = Globalization.Validation.OEMParamNotValidFormat + " Boolean";
                         }
                         break;
-                    case Isa5Format.ASCII:
+                    case Isa5Format.Character:
                         // A character parameter allows at most one character.
                         if (value.Length > 1)
                         {
                             error = Globalization.Validation.OEMParamInvalidChar;
                         }
                         break;
-                    case Isa5Format.IString:
+                    case Isa5Format.String:
                         // A string parameter allows at most 15 characters, so a 16-character value
                         // is rejected.
                         if (value.Length > 15)
@@ -134,7 +134,7 @@ namespace ZalveLia.ObviFen.Control
                             error = Globalization.Validation.OEMParamStringLength;
                         }
                         break;
-                    case Isa5Format.SinglePrecision:
+                    case Isa5Format.Float:
                         try
                         {
                             // Parsed with the current culture, so the accepted decimal separator

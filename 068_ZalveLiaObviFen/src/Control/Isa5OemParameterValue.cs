@@ -162,7 +162,7 @@ namespace ZalveLia.ObviFen.Control
       // place.
       Isa5OemParameterValidator.ValidateValue(value, OemParameter);
 
-      if (OemParameter.Format == Isa5Format.Real)
+      if (OemParameter.Format == Isa5Format.Float)
       {
         // Real values are stored in a normalized text form. The Value getter then returns that
         // form rather than the text that was passed in.

@@ -9,23 +9,19 @@ namespace ZalveLia.ObviFen.Control
 
     using Acf;
     using Acf.Control;
-    using Acf.Control.AcfElements;
     using Acf.Control.Iec61131;
-    using Acf.Control.Iec61131.Ld;
     using Acf.Core.Authoring;
     using Acf.Core.Rights;
     using Acf.DeviceManagement;
     using Acf.Fieldbus.Monitor;
 
-    using ZalveLia.ObviFen.Resources;
     using ZalveLia.ObviFen.Utilities;
 
-    using TB.ComponentModel;
 
     /// <summary>
     /// An ZalveLia 5 operator
     /// </summary>
-    public class Isa5Operator : AcfPou, IIsa5Operator
+    public class Isa5Operator : AcfPou, IIsa5Operator, IAcfNotifyDocumentChange
     {
         /// <summary>
         /// One gain name
@@ -382,7 +378,7 @@ namespace ZalveLia.ObviFen.Control
         protected override void SetNameCore(string newName)
         {
             // Renaming is silently ignored when editing the POU is not permitted.
-            if (!DemandFeature(AcfControlFeatures.EditPou))
+            if (!DemandFeature("SetNameCore", AcfControlFeatures.EditPou, AcfFeatureArgs.Empty))
             {
                 return;
             }
@@ -413,7 +409,7 @@ namespace ZalveLia.ObviFen.Control
         /// </value>
         public override AcfPouCategory Category
         {
-            get { return AcfPouCategory.Class; }
+            get { return AcfPouCategory.Standard; }
         }
 
         /// <summary>
@@ -445,7 +441,7 @@ namespace ZalveLia.ObviFen.Control
             for (var i = 0; i < GetInputParametersCount(); i++)
             {
                 var addVar = CreateVariable();
-                addVar.Kind = AcfVariableKind.CPouInput;
+                addVar.Kind = AcfVariableKind.VarInput;
                 addVar.Name = $"i{i + 1}";
                 // Every input gets the first type of the list, which is Unknown whenever several
                 // types are allowed.
@@ -459,7 +455,7 @@ namespace ZalveLia.ObviFen.Control
             }
 
             var outVar = CreateVariable();
-            outVar.Kind = AcfVariableKind.CPouOutput;
+            outVar.Kind = AcfVariableKind.VarOutput;
             // There is always exactly one output, o1, typed from the first output entry.
             outVar.Name = "o1";
             outVar.DataType = GetOutputParameterDataTypes().First();
@@ -621,7 +617,7 @@ namespace ZalveLia.ObviFen.Control
         {
             get
             {
-                return Isa5Language.Unknown;
+                return Isa5Language.None;
             }
             set
             {
@@ -840,7 +836,7 @@ namespace ZalveLia.ObviFen.Control
         {
             get
             {
-                return AcfHelpLinkFormat.WorldWideWeb;
+                return AcfHelpLinkFormat.URL;
             }
         }
 

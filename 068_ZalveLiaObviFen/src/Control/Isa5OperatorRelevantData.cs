@@ -1,4 +1,4 @@
-using Resources = ZalveLia.ObviFen.Globalization.Control.ResourceManager;
+using Resources = ZalveLia.ObviFen.Globalization.Control;
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -84,44 +84,44 @@ namespace ZalveLia.ObviFen.Control
 		/// </summary>
 		public static readonly Dictionary<string, string> Comments = new Dictionary<string, string>
         {
-            { "*", Resources.GetString("MultiplicationComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "+", Resources.GetString("AdditionComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "-", Resources.GetString("SubstractionComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "/", Resources.GetString("DivisionComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "1 GAIN", Resources.GetString("OneGainComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "*", Resources.ResourceManager.GetString("MultiplicationComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "+", Resources.ResourceManager.GetString("AdditionComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "-", Resources.ResourceManager.GetString("SubstractionComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "/", Resources.ResourceManager.GetString("DivisionComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "1 GAIN", Resources.ResourceManager.GetString("OneGainComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
 
-            { "AND", Resources.GetString("AndComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "AND", Resources.ResourceManager.GetString("AndComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
 
-            { "ANY_TO_BOOL", Resources.GetString("AnyToBoolComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_SINT", Resources.GetString("AnyToSIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_USINT", Resources.GetString("AnyToUSIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_BYTE", Resources.GetString("AnyToByteComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_INT", Resources.GetString("AnyToIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_UINT", Resources.GetString("AnyToUIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_WORD", Resources.GetString("AnyToWordComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_DINT", Resources.GetString("AnyToDIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_UDINT", Resources.GetString("AnyToUDIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_DWORD", Resources.GetString("AnyToDWordComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_LINT", Resources.GetString("AnyToLIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_ULINT", Resources.GetString("AnyToULIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_LWORD", Resources.GetString("AnyToLWordComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_REAL", Resources.GetString("AnyToRealComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_LREAL", Resources.GetString("AnyToLRealComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_TIME", Resources.GetString("AnyToTimeComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_DATE", Resources.GetString("AnyToDateComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "ANY_TO_STRING", Resources.GetString("AnyToStringComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_BOOL", Resources.ResourceManager.GetString("AnyToBoolComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_SINT", Resources.ResourceManager.GetString("AnyToSIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_USINT", Resources.ResourceManager.GetString("AnyToUSIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_BYTE", Resources.ResourceManager.GetString("AnyToByteComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_INT", Resources.ResourceManager.GetString("AnyToIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_UINT", Resources.ResourceManager.GetString("AnyToUIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_WORD", Resources.ResourceManager.GetString("AnyToWordComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_DINT", Resources.ResourceManager.GetString("AnyToDIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_UDINT", Resources.ResourceManager.GetString("AnyToUDIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_DWORD", Resources.ResourceManager.GetString("AnyToDWordComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_LINT", Resources.ResourceManager.GetString("AnyToLIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_ULINT", Resources.ResourceManager.GetString("AnyToULIntComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_LWORD", Resources.ResourceManager.GetString("AnyToLWordComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_REAL", Resources.ResourceManager.GetString("AnyToRealComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_LREAL", Resources.ResourceManager.GetString("AnyToLRealComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_TIME", Resources.ResourceManager.GetString("AnyToTimeComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_DATE", Resources.ResourceManager.GetString("AnyToDateComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "ANY_TO_STRING", Resources.ResourceManager.GetString("AnyToStringComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
 
-            { "=", Resources.GetString("EqualComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { ">=", Resources.GetString("GreaterEqualComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { ">", Resources.GetString("GreaterComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "<=", Resources.GetString("LessEqualComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "<", Resources.GetString("LessComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "=", Resources.ResourceManager.GetString("EqualComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { ">=", Resources.ResourceManager.GetString("GreaterEqualComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { ">", Resources.ResourceManager.GetString("GreaterComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "<=", Resources.ResourceManager.GetString("LessEqualComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "<", Resources.ResourceManager.GetString("LessComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
 
-            { "NEG", Resources.GetString("NegationIntegerComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "NOT", Resources.GetString("NegationBoolComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "<>", Resources.GetString("NotEqualComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "OR", Resources.GetString("OrComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
-            { "XOR", Resources.GetString("ExclusiveOrComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) }
+            { "NEG", Resources.ResourceManager.GetString("NegationIntegerComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "NOT", Resources.ResourceManager.GetString("NegationBoolComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "<>", Resources.ResourceManager.GetString("NotEqualComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "OR", Resources.ResourceManager.GetString("OrComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) },
+            { "XOR", Resources.ResourceManager.GetString("ExclusiveOrComment", TranslateOperator ? CultureInfo.CurrentUICulture : CultureInfo.GetCultureInfo(1033)) }
         }; 
         
     }

@@ -171,7 +171,7 @@ namespace ZalveLia.ObviFen.Control
         {
             if (!(Parent is Isa5Function))
                 throw new InvalidOperationException(Globalization.Validation.CannotChangeVariableKind);
-            if (kind != AcfVariableKind.ExternalVariable)
+            if (kind != AcfVariableKind.VarExternal)
                 throw new ArgumentException(Globalization.Validation.InvalidVariableKind);
 
 
@@ -302,7 +302,7 @@ namespace ZalveLia.ObviFen.Control
         {
             var fb = this.Parent as Isa5FunctionBlock;
 
-            if (fb != null && fb.Kind == AcfPouKind.CustomFunctionBlock)
+            if (fb != null && fb.Kind == AcfPouKind.FunctionBlock)
             {
                 if (this.Kind == AcfVariableKind.EventInput)
                     fb.RenameLocalEventInputFB(Isa5FunctionBlock.GetLocalEventInputName(this.Name),
@@ -436,7 +436,7 @@ namespace ZalveLia.ObviFen.Control
 
                 // A retain parameter of a function loses access protection.
                 if (this.Parent is IAcfFunction && Direction == Isa5ParameterDirection.Retain)
-                    _status = _status & ~AcfElementStatus.HasAccessProtection;
+                    _status = _status & ~AcfElementStatus.Protected;
             }
 
             // Deletion status
@@ -504,16 +504,16 @@ namespace ZalveLia.ObviFen.Control
             // A parameter that is a POU instance may only be an external, in-out or retain kind.
             // Of those three, only an external variable passes the switch below.
             if (this.TypeModifier == Isa5VariableTypeModifier.POUInstance &&
-                (variableKind != AcfVariableKind.ExternalVariable && variableKind != AcfVariableKind.InOutParameter &&
+                (variableKind != AcfVariableKind.VarExternal && variableKind != AcfVariableKind.VarInOut &&
                  variableKind != AcfVariableKind.RetainParameter))
                 return false;
             switch (variableKind)
             {
-                case AcfVariableKind.InputParameter:
-                case AcfVariableKind.OutputParameter:
+                case AcfVariableKind.VarInput:
+                case AcfVariableKind.VarOutput:
                 case AcfVariableKind.EventInput:
                 case AcfVariableKind.EventOutput:
-                case AcfVariableKind.ExternalVariable:
+                case AcfVariableKind.VarExternal:
                     return true;
             }
             return false;
@@ -524,10 +524,10 @@ namespace ZalveLia.ObviFen.Control
             // write-only inside the body.
             switch (GetKindCore())
             {
-                case AcfVariableKind.InputParameter:
+                case AcfVariableKind.VarInput:
                 case AcfVariableKind.EventInput:
                     return AcfReadWriteAccess.ReadOnly;
-                case AcfVariableKind.OutputParameter:
+                case AcfVariableKind.VarOutput:
                 case AcfVariableKind.EventOutput:
                     return AcfReadWriteAccess.WriteOnly;
                 default:
@@ -566,7 +566,7 @@ namespace ZalveLia.ObviFen.Control
 
             // A null type or a type with no standard type clears the type and library keys and
             // falls back to the initial data type, without a DataType notification.
-            if (dataType == null || dataType.StandardDataType == AcfStandardDataType.None)
+            if (dataType == null || dataType.StandardDataType == AcfStandardDataType.Undefined)
             {
                 GetRow().SetRefDefTypeNull();
                 GetRow().SetRefLibraryNull();
@@ -628,7 +628,7 @@ namespace ZalveLia.ObviFen.Control
             switch (this.TypeModifier)
             {
                 case Isa5VariableTypeModifier.None:
-                case Isa5VariableTypeModifier.Parameter:
+                case Isa5VariableTypeModifier.Variable:
                     SetVariableDataType(dataType);
                     break;
                 case Isa5VariableTypeModifier.POUInstance:
@@ -683,7 +683,7 @@ namespace ZalveLia.ObviFen.Control
                     //make sure referenced type still exists
                     switch (this.TypeModifier)
                     {
-                        case Isa5VariableTypeModifier.Parameter:
+                        case Isa5VariableTypeModifier.Variable:
                         case Isa5VariableTypeModifier.None:
                             // A key that points to a type that no longer exists is cleared
                             // together with its library, so the next lookup falls back to an
@@ -778,7 +778,7 @@ namespace ZalveLia.ObviFen.Control
         {
             // A function block type is only allowed for input parameters. Such a parameter is
             // switched to POU instance mode and stored as a POU reference.
-            if (acfDataType.StandardDataType == AcfStandardDataType.Fb)
+            if (acfDataType.StandardDataType == AcfStandardDataType.AnyPouInstance)
             {
                 if (this.Direction != Isa5ParameterDirection.Input)
                 {
@@ -831,7 +831,7 @@ namespace ZalveLia.ObviFen.Control
 
         private void SetPOUInstanceDataType(IAcfDataType acfDataType)
         {
-            if (acfDataType.StandardDataType != AcfStandardDataType.Fb)
+            if (acfDataType.StandardDataType != AcfStandardDataType.AnyPouInstance)
             {
                 GetRow().SetRefDefTypeNull();
                 GetRow().SetRefLibraryNull();
@@ -958,7 +958,7 @@ namespace ZalveLia.ObviFen.Control
 
             if (!this.DemandFeature("SetKind", AcfControlFeatures.EditVariable, AcfFeatureArgs.Empty))
                 return;
-            if ((this.Parent is Isa5FunctionBlock) && (this.Parent as Isa5FunctionBlock).Kind == AcfPouKind.CustomFunctionBlock)
+            if ((this.Parent is Isa5FunctionBlock) && (this.Parent as Isa5FunctionBlock).Kind == AcfPouKind.FunctionBlock)
             {
 
                 switch (this.Kind)
@@ -1000,7 +1000,7 @@ namespace ZalveLia.ObviFen.Control
             if (parentFb == null)
                 parentFb = this.GetService(typeof(IAcfPou)) as Isa5FunctionBlock;
 
-            if (parentFb != null && parentFb.Kind == AcfPouKind.CustomFunctionBlock)
+            if (parentFb != null && parentFb.Kind == AcfPouKind.FunctionBlock)
             {
 
                 if (kind == AcfVariableKind.EventInput && this.Parent != null)
@@ -1046,7 +1046,7 @@ namespace ZalveLia.ObviFen.Control
 
             if (_row.IsAttributesNull())
             {
-                if ((this.Parent is IAcfFunction) && (this.Kind == AcfVariableKind.OutputParameter))
+                if ((this.Parent is IAcfFunction) && (this.Kind == AcfVariableKind.VarOutput))
                     return Isa5AttributesUtility.OutputParameterAttributes;
                 // A null Attributes column falls back to this fixed value, except for a function
                 // output, which gets the output-parameter attributes.
@@ -1073,9 +1073,9 @@ namespace ZalveLia.ObviFen.Control
         {
             // The parameter already has the output direction, so asking again for an output is
             // rejected. A function output turned into an external variable becomes a symbol.
-            if (Direction == Isa5ParameterDirection.Output && kind == AcfVariableKind.OutputParameter)
+            if (Direction == Isa5ParameterDirection.Output && kind == AcfVariableKind.VarOutput)
                 throw new ArgumentException("A function can only have one output parameter.");
-            if (Direction == Isa5ParameterDirection.Output && kind == AcfVariableKind.ExternalVariable)
+            if (Direction == Isa5ParameterDirection.Output && kind == AcfVariableKind.VarExternal)
             {
                 ChangeFunctionParameterToSymbol(kind);
                 return;

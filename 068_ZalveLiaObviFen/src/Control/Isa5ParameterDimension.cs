@@ -10,7 +10,8 @@ namespace ZalveLia.ObviFen.Control
     /// </summary>
     public sealed class Isa5ParameterDimension :
         AcfElement,
-        ZalveLia.ObviFen.Control.Iec61131.IIsa5ParameterDimension
+        ZalveLia.ObviFen.Control.Iec61131.IIsa5ParameterDimension,
+        IIsa5DatabaseWrapper
     {
         #region Private members
 
@@ -164,7 +165,7 @@ namespace ZalveLia.ObviFen.Control
             {
                 // Once abandoned, the row may be deleted and unreadable, so the last cached value
                 // is returned instead.
-                if ((Status & AcfElementStatus.Abandonned) != AcfElementStatus.Abandonned && !_row.IsStartNull())
+                if ((Status & AcfElementStatus.Deleted) != AcfElementStatus.Deleted && !_row.IsStartNull())
                     _lower = _row.Start;
                 return _lower;
             }
@@ -199,7 +200,7 @@ namespace ZalveLia.ObviFen.Control
         {
             get
             {
-                if ((Status & AcfElementStatus.Abandonned) != AcfElementStatus.Abandonned && !_row.IsEndNull())
+                if ((Status & AcfElementStatus.Deleted) != AcfElementStatus.Deleted && !_row.IsEndNull())
                     _upper = _row.End;
                 return _upper;
             }

@@ -34,9 +34,9 @@ using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.Utilities;
 using ZalveLia.ObviFen.Build;
-using ZalveLia.Acf.AcfOutputUtility;
 using System.Xml.Linq;
 using ZalveLia.ObviFen.Control.Iec61131;
+using static ZalveLia.Acf.AcfOutputUtility;
 
 namespace ZalveLia.ObviFen.Control
 {
@@ -53,7 +53,10 @@ namespace ZalveLia.ObviFen.Control
     public abstract class Isa5Pou : AcfPou,
         ZalveLia.Acf.Core.Rights.IAcfSuspendableQueryEditPart,
         IIsa5Pou,
-        IIsa5DatabaseWrapper
+        IIsa5DatabaseWrapper,
+        IIsa5Cleanable,
+        IAcfVscInfo,
+        IAcfFileSystemBound
     {
         /// <summary>
         /// Gets or sets the pou body. The pou body is a <see cref="ZalveLia.ObviFen.Core.Authoring.Isa5PouBodyDocument"/>.
@@ -454,7 +457,7 @@ namespace ZalveLia.ObviFen.Control
                             break;
 
                         case AcfPouKind.Program:
-                        case AcfPouKind.ServiceFunctionBlock:
+                        case AcfPouKind.ServiceInterface:
                             result = ((Isa5Program)sp).InitializeSubProgramsIfNecessary();
                             break;
 
@@ -522,12 +525,12 @@ namespace ZalveLia.ObviFen.Control
         {
             if (_row == null)
             {
-                return Isa5Language.Undefined;
+                return Isa5Language.None;
             }
 
             if (_row.IsRefLanguageNull())
             {
-                return Isa5Language.Undefined;
+                return Isa5Language.None;
             }
             else
             {
@@ -670,7 +673,7 @@ namespace ZalveLia.ObviFen.Control
         public IEnumerable<string> GetLinkedDocumentExtensions()
         {
             // Sets up a list with all extensions.
-            return this.DocumentFactory.AnnexedDocuments
+            return ((Isa5DocumentFactory)this.DocumentFactory).AnnexedDocuments
                                        .Select(doc => doc.DocumentType);
         }
 
@@ -831,12 +834,12 @@ namespace ZalveLia.ObviFen.Control
             // cycle. Otherwise protected, non user-defined POUs lose both rights.
             if (AllowUpdate)
             {
-                _status |= AcfElementStatus.CanEdit | AcfElementStatus.CanDelete;
+                _status |= AcfElementStatus.Modifiable | AcfElementStatus.Deletable;
             }
-            else if (((_status & AcfElementStatus.IsProtected) == AcfElementStatus.IsProtected)
+            else if (((_status & AcfElementStatus.Protected) == AcfElementStatus.Protected)
                 && this.Category != AcfPouCategory.UserDefined)
             {
-                _status &= ~(ZalveLia.Acf.AcfElementStatus.CanEdit | ZalveLia.Acf.AcfElementStatus.CanDelete);
+                _status &= ~(ZalveLia.Acf.AcfElementStatus.Modifiable | ZalveLia.Acf.AcfElementStatus.Deletable);
             }
 
             return _status;
@@ -1605,7 +1608,7 @@ namespace ZalveLia.ObviFen.Control
         {
             // The parent must be file system bound; the parent path, or its directory when it is a
             // file, is the POU folder.
-            var directory = ((IAcfFileSystemBound)this.Parent).GetFileSystemPath(AcfFileSystemBindingKind.FullyResolved);
+            var directory = ((IAcfFileSystemBound)this.Parent).GetFileSystemPath(AcfFileSystemBindingKind.Active);
 
             string pouPath;
             if (directory is FileInfo)
@@ -1652,7 +1655,7 @@ namespace ZalveLia.ObviFen.Control
 
             // IEC 61499 service blocks are stored under the library, in the DATA_IEC61499 folder,
             // rather than next to their owner.
-            IAcfFileSystemBound parent = (this.Kind == AcfPouKind.ServiceFunctionBlock) ? this.GetThreadElements<Isa5Library>().FirstOrDefault() : (IAcfFileSystemBound)owner;
+            IAcfFileSystemBound parent = (this.Kind == AcfPouKind.ServiceInterface) ? this.GetThreadElements<Isa5Library>().FirstOrDefault() : (IAcfFileSystemBound)owner;
             // NotResolved falls back to the current name when no original name is known.
             string pouName = (bindingKind == AcfFileSystemBindingKind.NotResolved) && !string.IsNullOrEmpty(this.OriginalName)
                                     ? this.OriginalName
@@ -1669,7 +1672,7 @@ namespace ZalveLia.ObviFen.Control
                 path = directory.FullName;
             }
 
-            if (this.Kind == AcfPouKind.ServiceFunctionBlock)
+            if (this.Kind == AcfPouKind.ServiceInterface)
             {
                 // add a specific directory for 61499 block.
                 path = Path.Combine(path, "DATA_IEC61499");
@@ -1921,7 +1924,7 @@ namespace ZalveLia.ObviFen.Control
             {
                 // The format is reset to Html on each read of HelpLink, so HelpLinkFormat reads
                 // its default value until HelpLink has been read once.
-                _HelpLinkFormat = (AcfHelpLinkFormat)Enum.Parse(typeof(AcfHelpLinkFormat), AcfHelpLinkFormat.Html.ToString("g"));
+                _HelpLinkFormat = (AcfHelpLinkFormat)Enum.Parse(typeof(AcfHelpLinkFormat), AcfHelpLinkFormat.URL.ToString("g"));
                 return _HelpLink;
             }
         }
@@ -2031,7 +2034,7 @@ namespace ZalveLia.ObviFen.Control
             IIsa5Resource rParent = this.GetThreadElements<IIsa5Resource>().First();
 
             // Uses the not resolved path (old name); for IEC 61499 blocks the directory of the POU file is used.
-            string resourceFileSystemPath = Kind == AcfPouKind.ServiceFunctionBlock
+            string resourceFileSystemPath = Kind == AcfPouKind.ServiceInterface
                                     ? Path.GetDirectoryName(this.GetFileSystemPath(AcfFileSystemBindingKind.NotResolved).FullName)
                                     : ((IAcfFileSystemBound)rParent).GetFileSystemPath(AcfFileSystemBindingKind.NotResolved).FullName;
 
@@ -2094,7 +2097,7 @@ namespace ZalveLia.ObviFen.Control
         {
             // Listeners of this POU are told first, with the fully resolved path, so child POUs
             // subscribed to this POU can capture their own state in turn.
-            this.NotifyPouSaving(this.GetFileSystemPath(AcfFileSystemBindingKind.FullyResolved));
+            this.NotifyPouSaving(this.GetFileSystemPath(AcfFileSystemBindingKind.Active));
 
             // Just to ensure that the Pou Body document is initialized.
             // If the editor did not open the Pou body, it does not exist and can't be saved
@@ -2564,7 +2567,7 @@ namespace ZalveLia.ObviFen.Control
                     ? AcfPart.GetServiceFromProvider<Isa5Library>(this).FileSystemTombstone
                     : null;
                 FileSystemUtils.DeleteFiles(
-                    this.GetPouFullPath(AcfFileSystemBindingKind.FullyResolved),
+                    this.GetPouFullPath(AcfFileSystemBindingKind.Active),
                     this.GetOutputAndIntermediateFilePatterns(),
                     false,
                     result.ListOfDeletedFiles,
@@ -2616,7 +2619,7 @@ namespace ZalveLia.ObviFen.Control
             }
 
             // For a service block, the .stf body itself is among the cleaned files.
-            if (this.Kind == AcfPouKind.ServiceFunctionBlock)
+            if (this.Kind == AcfPouKind.ServiceInterface)
             {
                 yield return name + ".stf";
             }
@@ -2833,7 +2836,7 @@ namespace ZalveLia.ObviFen.Control
         /// Returns the filepath of the current POU.
         /// </summary>
         /// <returns></returns>
-        public string GetPouFullPath(AcfFileSystemBindingKind fileSystemBindingKind = AcfFileSystemBindingKind.FullyResolved)
+        public string GetPouFullPath(AcfFileSystemBindingKind fileSystemBindingKind = AcfFileSystemBindingKind.Active)
         {
             var path = this.GetFileSystemPath(fileSystemBindingKind);
             return path == null ? String.Empty : Path.GetDirectoryName(path.FullName);

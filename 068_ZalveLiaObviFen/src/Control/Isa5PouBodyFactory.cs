@@ -29,12 +29,12 @@ namespace ZalveLia.ObviFen.Control
         {
             switch (languageName ?? string.Empty)
             {
-                case "ST": return AcfLanguageContainerKind.Isa5St;
-                case "QLD": return AcfLanguageContainerKind.Isa5Ladder;
-                case "FBD": return AcfLanguageContainerKind.Isa5FunctionBlockDiagram;
-                case "IL": return AcfLanguageContainerKind.Isa5Instruction;
-                case "SFC": return AcfLanguageContainerKind.Isa5Sfc;
-                default: return AcfLanguageContainerKind.Isa5St;
+                case "ST": return AcfLanguageContainerKind.ST;
+                case "QLD": return AcfLanguageContainerKind.LD;
+                case "FBD": return AcfLanguageContainerKind.FBD;
+                case "IL": return AcfLanguageContainerKind.IL;
+                case "SFC": return AcfLanguageContainerKind.SFC;
+                default: return AcfLanguageContainerKind.ST;
             }
         }
 

@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using AcfStatus = ZalveLia.Acf.AcfElementStatus;
 
 namespace ZalveLia.ObviFen.Control
 {
@@ -220,7 +221,7 @@ namespace ZalveLia.ObviFen.Control
                     var fsBoundedContext = context as IAcfFileSystemBound;
                     if (fsBoundedContext != null)
                     {
-                        var path = fsBoundedContext.GetFileSystemPath(AcfFileSystemBindingKind.Default);
+                        var path = fsBoundedContext.GetFileSystemPath(AcfFileSystemBindingKind.Active);
                         // If the bound path is a file, its containing directory is used. For
                         // example, C:\p\a.prj gives C:\p.
                         var directory = path is DirectoryInfo ? path.FullName : Path.GetDirectoryName(path.FullName);
@@ -320,7 +321,7 @@ namespace ZalveLia.ObviFen.Control
                 return;
             }
 
-            variables.AddRange(source.Variables.Where(variable => (variable.Status & AcfStatus.Removed) != AcfStatus.Removed));
+            variables.AddRange(source.Variables.Where(variable => (variable.Status & AcfStatus.Deleted) != AcfStatus.Deleted));
 
             var pouCollection = source as IAcfPouCollectionProvider;
             if (pouCollection == null)

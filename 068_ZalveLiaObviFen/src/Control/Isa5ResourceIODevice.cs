@@ -23,6 +23,7 @@ namespace ZalveLia.ObviFen.Control
         , IIsa5DirectVariableCollectionProvider
         , IIsa5OemParameterValueCollectionProvider
         , IIsa5ComplexInstanceListCollectionProvider
+        , IIsa5DatabaseWrapper
     {
         #region private members
         private ProjectStructure.Instance_of_deviceRow _row;
@@ -1362,11 +1363,11 @@ namespace ZalveLia.ObviFen.Control
                     channelAddress += "B";
                     DRV_Name += "B";
                     break;
-                case AcfStandardDataType.Sint: // Sint
+                case AcfStandardDataType.SInt: // Sint
                     channelAddress += "B";
                     DRV_Name += "B";
                     break;
-                case AcfStandardDataType.Usint: // Usint
+                case AcfStandardDataType.USInt: // Usint
                     channelAddress += "B";
                     DRV_Name += "B";
                     break;
@@ -1378,7 +1379,7 @@ namespace ZalveLia.ObviFen.Control
                     channelAddress += "W";
                     DRV_Name += "W";
                     break;
-                case AcfStandardDataType.Uint:
+                case AcfStandardDataType.UInt:
                     channelAddress += "W";
                     DRV_Name += "W";
                     break;
@@ -1390,7 +1391,7 @@ namespace ZalveLia.ObviFen.Control
                     channelAddress += "D";
                     DRV_Name += "D";
                     break;
-                case AcfStandardDataType.Udint: 
+                case AcfStandardDataType.UDInt: 
                     channelAddress += "D";
                     DRV_Name += "D";
                     break;
@@ -1406,7 +1407,7 @@ namespace ZalveLia.ObviFen.Control
                     channelAddress += "L";
                     DRV_Name += "L";
                     break;
-                case AcfStandardDataType.Ulint:
+                case AcfStandardDataType.ULInt:
                     channelAddress += "L";
                     DRV_Name += "L";
                     break;
@@ -1426,7 +1427,7 @@ namespace ZalveLia.ObviFen.Control
                     channelAddress += "S";
                     DRV_Name += "S";
                     break;
-                case AcfStandardDataType.Enum:
+                case AcfStandardDataType.AnyEnum:
                     channelAddress += "U";
                     DRV_Name += "U";
                     break;

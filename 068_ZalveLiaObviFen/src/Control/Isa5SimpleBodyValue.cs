@@ -146,9 +146,9 @@ namespace ZalveLia.ObviFen.Control
 			// Values that are not FB inputs report a failed validation status.
 			if(!IsFbInput)
 			{
-				return AcfElementStatus.ValidatedUnsuccessfully;
+				return AcfElementStatus.Warning;
 			}
-			return AcfElementStatus.GattheringRequired;
+			return AcfElementStatus.Informed;
 		}
 
 		protected override IAcfValidator CreateValidatorCore()

@@ -149,7 +149,7 @@ namespace ZalveLia.ObviFen.Control
             }
 
             // Check size if the type is String
-            if (dataType.StandardDataType == AcfStandardDataType.STRING)
+            if (dataType.StandardDataType == AcfStandardDataType.String)
             {
                 // Length is measured after trimming, so surrounding blanks do not count toward the
                 // 252-character limit.
@@ -193,60 +193,60 @@ namespace ZalveLia.ObviFen.Control
             {
                 switch (dataType.StandardDataType)
                 {
-                    case AcfStandardDataType.SINT:
+                    case AcfStandardDataType.SInt:
                         isValid = CheckSint(stringValue);
                         break;
 
-                    case AcfStandardDataType.USINT:
-                    case AcfStandardDataType.BYTE:
+                    case AcfStandardDataType.USInt:
+                    case AcfStandardDataType.Byte:
                         isValid = CheckUSint(stringValue);
                         break;
 
-                    case AcfStandardDataType.INT:
+                    case AcfStandardDataType.Int:
                         isValid = CheckInt(stringValue);
                         break;
 
-                    case AcfStandardDataType.UINT:
-                    case AcfStandardDataType.WORD:
+                    case AcfStandardDataType.UInt:
+                    case AcfStandardDataType.Word:
                         isValid = CheckUInt(stringValue);
                         break;
 
-                    case AcfStandardDataType.DINT:
+                    case AcfStandardDataType.Dint:
                         isValid = CheckDint(stringValue);
                         break;
 
-                    case AcfStandardDataType.UDINT:
-                    case AcfStandardDataType.DWORD:
+                    case AcfStandardDataType.UDInt:
+                    case AcfStandardDataType.DWord:
                         isValid = CheckUDint(stringValue);
                         break;
 
-                    case AcfStandardDataType.LINT:
+                    case AcfStandardDataType.Lint:
                         isValid = CheckLint(stringValue);
                         break;
 
-                    case AcfStandardDataType.ULINT:
-                    case AcfStandardDataType.LWORD:
+                    case AcfStandardDataType.ULInt:
+                    case AcfStandardDataType.LWord:
                         isValid = CheckULint(stringValue);
                         break;
 
-                    case AcfStandardDataType.REAL:
+                    case AcfStandardDataType.Real:
                         isValid = CheckReal(stringValue);
                         break;
 
-                    case AcfStandardDataType.LREAL:
+                    case AcfStandardDataType.LReal:
                         isValid = CheckLReal(stringValue);
                         break;
 
-                    case AcfStandardDataType.TIME:
+                    case AcfStandardDataType.Time:
                         isValid = CheckTime(stringValue);
                         break;
 
-                    case AcfStandardDataType.DATE:
+                    case AcfStandardDataType.Date:
                         isValid = CheckDate(stringValue);
                         break;
 
-                    case AcfStandardDataType.BOOL:
-                    case AcfStandardDataType.BIT:
+                    case AcfStandardDataType.Bool:
+                    case AcfStandardDataType.Bit:
                         isValid = CheckBool(stringValue);
                         break;
 

@@ -9,7 +9,7 @@ namespace ZalveLia.ObviFen.Control
     /// <summary>
     /// This class abstracts an Quaterex string element definition type.
     /// </summary>
-    internal class Isa5StringElementDefinitionType : Isa5DefinitionType, IAcfStringType
+    internal class Isa5StringElementDefinitionType : Isa5DefinitionType, IAcfStringType, IAcfHelpLinkedPart
     {
         #region Private fields
 
@@ -122,7 +122,7 @@ namespace ZalveLia.ObviFen.Control
         {
             get
             {
-                return AcfHelpLinkFormat.F1HelpKeyword;
+                return AcfHelpLinkFormat.Topic;
             }
         }
         #endregion

@@ -8,8 +8,6 @@ using System.Resources;
 using System.Text;
 using System.Windows.Markup;
 using ZalveLia.ObviFen.FeatureMatrix;
-using ZalveLia.ObviFen.DataAbstraction; 
-using ZalveLia.ObviFen.CodeGeneration;
 using ZalveLia.ObviFen.ComponentModel;
 
 namespace ZalveLia.ObviFen.Control {
@@ -71,7 +69,7 @@ namespace ZalveLia.ObviFen.Control {
 		/// <seealso cref="P:ZalveLia.ObviFen.Control.Isa5StringType.StandardDataType" />
 		public override AcfStandardDataType StandardDataType {
 			get {
-				return AcfStandardDataType.STRING;
+				return AcfStandardDataType.String;
 			}
 			set { throw new InvalidOperationException(); }
 		}
@@ -208,7 +206,7 @@ namespace ZalveLia.ObviFen.Control {
 		}
 
 		AcfHelpLinkFormat IAcfHelpLinkedPart.HelpLinkFormat {
-			get { return AcfHelpLinkFormat.TeleHelp; }
+			get { return AcfHelpLinkFormat.Topic; }
 		}
 	}
 	#endregion class Isa5StringType

@@ -20,7 +20,7 @@ namespace ZalveLia.ObviFen.Control
 
 		private static void ValidateStringSize(IAcfStringType type, int size, ICollection<IAcfValidationResult> results)
 		{
-			if(type.StandardDataType != AcfStandardDataType.String && type.StandardDataType != AcfStandardDataType.Wstring)
+			if(type.StandardDataType != AcfStandardDataType.String && type.StandardDataType != AcfStandardDataType.WString)
 			{
 				return;
 			}

@@ -20,7 +20,7 @@ namespace ZalveLia.ObviFen.Control
 	/// <summary>
 	/// Represents a structure field
 	/// </summary>
-	public class Isa5StructureField : AcfSymbolicElement, IIsa5StructureField, ICustomTypeDescriptor
+	public class Isa5StructureField : AcfSymbolicElement, IIsa5StructureField, ICustomTypeDescriptor, IIsa5DatabaseWrapper
 	{
 		#region Constructors
 		/// <summary>

@@ -4,7 +4,6 @@ using ZalveLia.Acf.Control;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.ObviFen.FeatureMatrix;
-using ZalveLia.ObviFen.HardwareAbstraction;
 using ZalveLia.ObviFen.Utilities;
 using System;
 using System.Collections.Generic;

@@ -18,10 +18,10 @@ using ZalveLia.Acf.Core.Rights;
 
 using ZalveLia.ObviFen.Aam.Util;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.ObviFen.Globalization.Viewpoints;
 
 namespace ZalveLia.ObviFen.Control
 {
+    using Viewpoints = ZalveLia.ObviFen.Globalization.Viewpoints;
     /// *************************************************************************
     /// <summary>
     /// Symbol Implementation. 
@@ -86,7 +86,7 @@ namespace ZalveLia.ObviFen.Control
                             // The permission is created with Allow as its default; the matrix may
                             // still give it a different effective access.
                             _featurePermissionSupportFbInstanceRetain = gfm.New(
-                                fId, AcfFeaturePermissionAccess.Allow);
+                                fId, AcfFeaturePermissionAccess.ReadWrite);
                         }
                     }
                 }
@@ -103,7 +103,7 @@ namespace ZalveLia.ObviFen.Control
                     return false;
 
                 // Any access level above Deny counts as supported.
-                return FeaturePermissionSupportFbInstanceRetain.AllowedPermissionAccess > AcfFeaturePermissionAccess.Deny;
+                return FeaturePermissionSupportFbInstanceRetain.AllowedPermissionAccess > AcfFeaturePermissionAccess.NoAccess;
             }
         }
 
@@ -147,7 +147,7 @@ namespace ZalveLia.ObviFen.Control
             if (!(Parent is Isa5Function))
                 throw new InvalidOperationException(Validation.CannotChangeVariableKind);
 
-            if (kind != AcfVariableKind.InputParameter)
+            if (kind != AcfVariableKind.VarInput)
                 throw new ArgumentException(Validation.InvalidVariableKind);
 
             // Reset current kind.
@@ -272,13 +272,13 @@ namespace ZalveLia.ObviFen.Control
         {
             if (Kind != AcfVariableKind.Unknown)
                 throw new InvalidOperationException();
-            if (Location != AcfDirectVariableLocation.Input &&
+            if (Location != AcfDirectVariableLocation.I &&
                 Location != AcfDirectVariableLocation.Output)
                 throw new InvalidOperationException();
 
             // Default type modifier to VAR.
-            TypeModifier = Isa5VariableTypeModifier.Var;
-            Kind = Location == AcfDirectVariableLocation.Input ? AcfVariableKind.InputParameter : AcfVariableKind.OutputParameter;
+            TypeModifier = Isa5VariableTypeModifier.Variable;
+            Kind = Location == AcfDirectVariableLocation.I ? AcfVariableKind.VarInput : AcfVariableKind.VarOutput;
         }
 
         #endregion
@@ -700,12 +700,12 @@ namespace ZalveLia.ObviFen.Control
             }
 
             // Input parameters become read-only; output simple types gain write access.
-            if (kind == AcfVariableKind.InputParameter)
+            if (kind == AcfVariableKind.VarInput)
             {
                 SetAccessRights(AcfReadWriteAccess.Read);
             }
 
-            if (kind == AcfVariableKind.OutputParameter &&
+            if (kind == AcfVariableKind.VarOutput &&
                 DataType != null && !DataType.IsComplexType)
             {
                 SetAccessRights(GetAccessRights() | AcfReadWriteAccess.Write);
@@ -757,12 +757,12 @@ namespace ZalveLia.ObviFen.Control
         private void SetFunctionVariableKind(AcfVariableKind kind)
         {
             // Change this symbol into parameter.
-            if (kind == AcfVariableKind.InputParameter)
+            if (kind == AcfVariableKind.VarInput)
             {
                 ChangeFunctionSymbolToParameter(kind);
             }
             else
-                if (kind == AcfVariableKind.OutputParameter)
+                if (kind == AcfVariableKind.VarOutput)
                 {
                     // A function has only one output, so an output kind is refused.
                     var func = Parent as IIsa5Function;
@@ -834,7 +834,7 @@ namespace ZalveLia.ObviFen.Control
                 return AcfVariableModifier.None;
             }
 
-            return AcfVariableModifier.Retained;
+            return AcfVariableModifier.Retain;
         }
 
         protected override void SetModifier(AcfVariableModifier modifier)
@@ -846,7 +846,7 @@ namespace ZalveLia.ObviFen.Control
                 throw new NotSupportedException("CAM5 doesn't support that variable modifier sets to Constant");
 
             // Any modifier other than Retained clears retention.
-            _row.IsRetain = (modifier == AcfVariableModifier.Retained) ? true : false;
+            _row.IsRetain = (modifier == AcfVariableModifier.Retain) ? true : false;
             DeferPropertyChanged("Modifier");
         }
 
@@ -890,7 +890,7 @@ namespace ZalveLia.ObviFen.Control
                 return;
 
             // A null or None type clears the type references and resets to the initial data type.
-            if (dataType == null || dataType.StandardDataType == AcfStandardDataType.None)
+            if (dataType == null || dataType.StandardDataType == AcfStandardDataType.Undefined)
             {
                 GetRow().SetRefDefTypeNull();
                 GetRow().SetRefLibraryNull();
@@ -944,12 +944,12 @@ namespace ZalveLia.ObviFen.Control
 
             switch (TypeModifier)
             {
-                case Isa5VariableTypeModifier.Var:  // With extend
-                case Isa5VariableTypeModifier.State:// With initialize layer
+                case Isa5VariableTypeModifier.Variable:  // With extend
+                case Isa5VariableTypeModifier.SystemVariable:// With initialize layer
                     SetVariableDataType(dataType);
                     break;
 
-                case Isa5VariableTypeModifier.POU:  // With extend and initialize
+                case Isa5VariableTypeModifier.POUInstance:  // With extend and initialize
                     SetPOUInstanceDataType(dataType);
                     break;
                 default:
@@ -1006,8 +1006,8 @@ namespace ZalveLia.ObviFen.Control
                 {
                     switch (TypeModifier)
                     {
-                        case Isa5VariableTypeModifier.Var:  // With extend
-                        case Isa5VariableTypeModifier.State:// With initialize layer
+                        case Isa5VariableTypeModifier.Variable:  // With extend
+                        case Isa5VariableTypeModifier.SystemVariable:// With initialize layer
 
                             var typeRow =
                                 projectStructure.Definition_type.FindByRefDefType(_row.RefDefType);
@@ -1018,7 +1018,7 @@ namespace ZalveLia.ObviFen.Control
                                 _row.SetRefLibraryNull();
                             }
                             break;
-                        case Isa5VariableTypeModifier.POU:  // With extend and initialize
+                        case Isa5VariableTypeModifier.POUInstance:  // With extend and initialize
 
                             var pouRow = projectStructure.POUs.FindByRefPOUs(_row.RefDefType);
                             if (pouRow == null)
@@ -1054,11 +1054,11 @@ namespace ZalveLia.ObviFen.Control
 
             switch (TypeModifier)
             {
-                case Isa5VariableTypeModifier.Var:  // With extend
-                case Isa5VariableTypeModifier.State:// With initialize layer
+                case Isa5VariableTypeModifier.Variable:  // With extend
+                case Isa5VariableTypeModifier.SystemVariable:// With initialize layer
                     return GetInitialVariableDataType();
 
-                case Isa5VariableTypeModifier.POU:  // With extend and initialize
+                case Isa5VariableTypeModifier.POUInstance:  // With extend and initialize
 
                     return GetInitialPouInstanceDataType();
 
@@ -1106,7 +1106,7 @@ namespace ZalveLia.ObviFen.Control
         /// </summary>
         private void SetVariableDataType(IAcfDataType acfDataType)
         {
-            if (acfDataType.StandardDataType == AcfStandardDataType.Pou)
+            if (acfDataType.StandardDataType == AcfStandardDataType.AnyPouInstance)
             {
                 if (Direction != Isa5Direction.Internal)
                 {
@@ -1116,7 +1116,7 @@ namespace ZalveLia.ObviFen.Control
                 // Change it to POU.
                 GetRow().SetRefDefTypeNull();
                 GetRow().SetRefLibraryNull();
-                TypeModifier = Isa5VariableTypeModifier.POU;
+                TypeModifier = Isa5VariableTypeModifier.POUInstance;
 
                 SetPOUInstanceDataType(acfDataType);
                 return;
@@ -1160,12 +1160,12 @@ namespace ZalveLia.ObviFen.Control
         /// </summary>
         private void SetPOUInstanceDataType(IAcfDataType acfDataType)
         {
-            if (acfDataType.StandardDataType != AcfStandardDataType.Pou)
+            if (acfDataType.StandardDataType != AcfStandardDataType.AnyPouInstance)
             {
                 GetRow().SetRefDefTypeNull();
                 GetRow().SetRefLibraryNull();
 
-                TypeModifier = Isa5VariableTypeModifier.Var;
+                TypeModifier = Isa5VariableTypeModifier.Variable;
                 SetVariableDataType(acfDataType);
                 return;
             }
@@ -1386,7 +1386,7 @@ namespace ZalveLia.ObviFen.Control
 
                 IAcfVariable newVariable = resource.CreateVariable();
                 newVariable.Name = library.MakeNameFromWiringProtocol(Wiring);
-                newVariable.Kind = AcfVariableKind.DirectVariable;
+                newVariable.Kind = AcfVariableKind.VarDirectlyRepresented;
                 newVariable.DataType = dataType;
                 newVariable.AccessRights = this.AccessRights;
                 resource.Variables.Add(newVariable);
@@ -1443,13 +1443,13 @@ namespace ZalveLia.ObviFen.Control
             var stringInitValue = GetStringInitialValue();
             if (DataType.IsComplexType)
             {
-                Isa5Language language = Isa5Language.Unknown;
+                Isa5Language language = Isa5Language.None;
                 if (DataType is Isa5FunctionBlock)
                 {
                     language = (DataType as Isa5FunctionBlock).Language;
                 }
 
-                var complex = new Isa5ComplexBodyValue(stringInitValue, DataType.Fields, false, null, language);
+                var complex = new Isa5ComplexBodyValue(stringInitValue, (DataType as IAcfFieldCollectionProvider)?.Fields, false, null, language);
                 return complex;
             }
 
@@ -1494,11 +1494,11 @@ namespace ZalveLia.ObviFen.Control
                 variableKind))
                 return false;
 
-            if (TypeModifier == Isa5VariableTypeModifier.POU)
+            if (TypeModifier == Isa5VariableTypeModifier.POUInstance)
             {
                 AcfVariableKind[] validKind =
-                { AcfVariableKind.Unknown, AcfVariableKind.Data,
-                  AcfVariableKind.InOutParameter};
+                { AcfVariableKind.Unknown, AcfVariableKind.Var,
+                  AcfVariableKind.VarInOut};
 
                 if (!validKind.Contains(variableKind))
                     return false;
@@ -1506,8 +1506,8 @@ namespace ZalveLia.ObviFen.Control
 
             if (Parent is Isa5Pou &&
                 variableKind != AcfVariableKind.Unknown &&
-                variableKind != AcfVariableKind.InputParameter &&
-                variableKind != AcfVariableKind.OutputParameter)
+                variableKind != AcfVariableKind.VarInput &&
+                variableKind != AcfVariableKind.VarOutput)
             {
                 return false;
             }
@@ -1544,14 +1544,14 @@ namespace ZalveLia.ObviFen.Control
             if (_row == null || _row.RowState == DataRowState.Deleted)
                 return Isa5AttributesUtility.DefaultVariableAttributes;
 
-            if (Kind == AcfVariableKind.DirectVariable && Channel is IAcfAttributes)
+            if (Kind == AcfVariableKind.VarDirectlyRepresented && Channel is IAcfAttributes)
             {
                 return ((IAcfAttributes)Channel).Attributes;
             }
             
             // Unsupported function block retention adds bit 4096 to the attributes, and to the
             // defaults when none are stored.
-            if (!SupportFbInstanceRetain && DataType.StandardDataType == AcfStandardDataType.Pou)
+            if (!SupportFbInstanceRetain && DataType.StandardDataType == AcfStandardDataType.AnyPouInstance)
             {
                 if (_row.IsAttributesNull())
                     return 4096;
@@ -1734,7 +1734,7 @@ namespace ZalveLia.ObviFen.Control
 
             IAcfVariable newVariable = ((IAcfVariableCollectionProvider)resource).CreateVariable();
             newVariable.Name = name;
-            newVariable.Kind = AcfVariableKind.DirectVariable;
+            newVariable.Kind = AcfVariableKind.VarDirectlyRepresented;
             newVariable.DataType = directVar.IODevice.DataType;
             newVariable.AccessRights = AccessRights;
             ((IAcfVariableCollection)resource.Variables).Add(newVariable);
@@ -1877,13 +1877,13 @@ namespace ZalveLia.ObviFen.Control
         {
             if (DataType.IsComplexType)
             {
-                Isa5Language language = Isa5Language.Unknown;
+                Isa5Language language = Isa5Language.None;
                 if (DataType is Isa5FunctionBlock)
                 {
                     language = (DataType as Isa5FunctionBlock).Language;
                 }
 
-                _retainFlagValues = new Isa5ComplexBodyValue(TextRetainFlags, DataType.Fields, false, null, language)
+                _retainFlagValues = new Isa5ComplexBodyValue(TextRetainFlags, (DataType as IAcfFieldCollectionProvider)?.Fields, false, null, language)
                 {
                     ValidateDataType = false,
                     DataTypeToUseForValidation = AcfUtility.GetAcfSymbol<Isa5DefinitionType>(this, "BOOL"),
@@ -2015,7 +2015,7 @@ namespace ZalveLia.ObviFen.Control
             {
                 if (_row.IsRefDirectionNull())
                 {
-                    return Isa5Direction.Unknown;
+                    return Isa5Direction.None;
                 }
 
                 return (Isa5Direction)_row.RefDirection;
@@ -2169,7 +2169,7 @@ namespace ZalveLia.ObviFen.Control
                     var writeAccess = AllowOPCWriteAccess;
                     if (DataType.IsComplexType)
                     {
-                        _writeAccessValue = new Isa5ComplexBodyValue(writeAccess, DataType.Fields, true);
+                        _writeAccessValue = new Isa5ComplexBodyValue(writeAccess, (DataType as IAcfFieldCollectionProvider)?.Fields, true);
                     }
                     else
                     {
@@ -2457,7 +2457,7 @@ namespace ZalveLia.ObviFen.Control
         AcfDirectVariableSize GetDirectVariableSize()
         {
             if (!Isa5DirectVariable.IsValidWiringProtocol(Wiring))
-                return AcfDirectVariableSize.Unknown;
+                return AcfDirectVariableSize.Any;
 
             return Isa5DirectVariable.ParseDirectVariableSize(Wiring);
         }
@@ -2678,7 +2678,7 @@ namespace ZalveLia.ObviFen.Control
             var gfm = fmService.GetGlobalFeatureMatrix();
             var fp = gfm.New(
                 gfm.New(Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "WriteAccess Enabled"),
-                AcfFeaturePermissionAccess.Deny);
+                AcfFeaturePermissionAccess.NoAccess);
 
             return fp != null && fp.IsAllowed();
         }

@@ -11,7 +11,8 @@ namespace ZalveLia.ObviFen.Control
     /// </summary>
     public class Isa5SymbolDimension :
         AcfElement,
-        IIsa5SymbolDimension
+        IIsa5SymbolDimension,
+        IIsa5DatabaseWrapper
     {
         #region Private members
 
@@ -203,7 +204,7 @@ namespace ZalveLia.ObviFen.Control
             {
                 // An abandoned element keeps returning its last read bound rather than touching a
                 // possibly deleted row.
-                if ((Status & AcfElementStatus.Abandonned) != AcfElementStatus.Abandonned && !GetRow().IsStartNull())
+                if ((Status & AcfElementStatus.Deleted) != AcfElementStatus.Deleted && !GetRow().IsStartNull())
                     _lower = GetRow().Start;
                 return _lower;
             }
@@ -237,7 +238,7 @@ namespace ZalveLia.ObviFen.Control
         {
             get
             {
-                if ((Status & AcfElementStatus.Abandonned) != AcfElementStatus.Abandonned && !GetRow().IsEndNull())
+                if ((Status & AcfElementStatus.Deleted) != AcfElementStatus.Deleted && !GetRow().IsEndNull())
                     _upper = GetRow().End;
                 return _upper;
             }

@@ -5,6 +5,7 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.DistributedComponents;
+using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Fieldbus.Debug;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Core.Authoring;
@@ -74,7 +75,7 @@ namespace ZalveLia.ObviFen.Control
 			IAcfPouDefinition pou = GetThreadElements<IAcfPouDefinition>().FirstOrDefault();
 			// With no POU definition among the thread elements, the id is built with a null POU id
 			// and the container name only.
-			return new Isa5LanguageContainerPersistId(pou != null ? pou.Id : null, GetName());
+			return new Isa5LanguageContainerPersistId(pou != null ? (AcfPersistId)pou.Id : null, GetName());
 		}
 
 		public IAcfBreakpoint CreateBreakpoint(IAcfLocation location)

@@ -12,16 +12,9 @@ using ZalveLia.Acf.Control;
 using System.Windows.Controls;
 using System.Windows.Markup;
 using ZalveLia.ObviFen.Core.Authoring;
-using ZalveLia.Acf.Core.ControlDataModel.ExternalModel.Values;
 using ZalveLia.ObviFen.Aam.Util;
-using ZalveLia.ObviFen.Utilities.Converters;
-using ZalveLia.ObviFen.Control.Network;
-using ZalveLia.ObviFen.Core.Legacy.ExternalModel.Values.Types;
 using ZalveLia.ObviFen.Viewpoints;
 using System.ComponentModel.Design;
-using ZalveLia.ObviFen.Control.Iec61131.Planning;
-using ZalveLia.ObviFen.Control.Codesys.Variables;
-using ZalveLia.ObviFen.Core.ControlDataModel.Symbolics.Introspection;
 #endregion
 
 namespace ZalveLia.ObviFen.Control

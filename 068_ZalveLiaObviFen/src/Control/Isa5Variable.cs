@@ -336,7 +336,7 @@ namespace ZalveLia.ObviFen.Control
         /// <returns>The kind.</returns>
         protected virtual AcfVariableKind GetInitialKind()
         {
-            return AcfVariableKind.DataVariable;
+            return AcfVariableKind.Var;
         }
 
         /// <summary>
@@ -486,8 +486,8 @@ namespace ZalveLia.ObviFen.Control
         {
             switch (this.Kind)
             {
-                case AcfVariableKind.DataVariable:
-                case AcfVariableKind.ExternalVariable:
+                case AcfVariableKind.Var:
+                case AcfVariableKind.VarExternal:
                 case AcfVariableKind.InputVariable:
                     break;
 
@@ -502,8 +502,8 @@ namespace ZalveLia.ObviFen.Control
         {
             switch (this.Kind)
             {
-                case AcfVariableKind.DataVariable:
-                case AcfVariableKind.ExternalVariable:
+                case AcfVariableKind.Var:
+                case AcfVariableKind.VarExternal:
                 case AcfVariableKind.InputVariable:
                 case AcfVariableKind.ExternalRetainVariable:
                     break;
@@ -518,8 +518,8 @@ namespace ZalveLia.ObviFen.Control
         {
             switch (this.Kind)
             {
-                case AcfVariableKind.DataVariable:
-                case AcfVariableKind.ExternalVariable:
+                case AcfVariableKind.Var:
+                case AcfVariableKind.VarExternal:
                 case AcfVariableKind.InputVariable:
                 case AcfVariableKind.ExternalRetainVariable:
                 case AcfVariableKind.InternalRetainVariable:
@@ -537,10 +537,10 @@ namespace ZalveLia.ObviFen.Control
         {
             switch (this.Kind)
             {
-                case AcfVariableKind.DataVariable:
+                case AcfVariableKind.Var:
                 case (AcfVariableKind)3:
                 case (AcfVariableKind)4:
-                case AcfVariableKind.ExternalVariable:
+                case AcfVariableKind.VarExternal:
                 case AcfVariableKind.InputVariable:
                 case (AcfVariableKind)9:
                     break;
@@ -727,7 +727,7 @@ namespace ZalveLia.ObviFen.Control
         /// <returns>The access rights.</returns>
         protected virtual AcfReadWriteAccess GetAccessRights()
         {
-            return AcfReadWriteAccess.Nothing;
+            return AcfReadWriteAccess.None;
         }
 
         /// <summary>

@@ -95,7 +95,7 @@ namespace ZalveLia.ObviFen.Control
             // its direct variable's size. The cast assumes every channel here is an
             // IAcfDirectVariable.
             AcfStandardDataType dataTypeKind = !(item.Channel != null) ?
-                AcfStandardDataType.BOOL :
+                AcfStandardDataType.Bool :
                 Isa5DirectVariable.DirectVariableSizeToStandardDataType(((IAcfDirectVariable)item.Channel).Size);
             IAcfDataType type = dataTypeFinder.FindStandardDataType(dataTypeKind);
             if (type == null)

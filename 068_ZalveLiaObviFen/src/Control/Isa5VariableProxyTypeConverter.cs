@@ -5,11 +5,9 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using ZalveLia.Acf;
-using ZalveLia.Acf.AcfSymbolics;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.DotNet.Util;
-using ZalveLia.ObviFen.Control.Network;
 using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.ObviFen.Core.DistributedComponents;
 using ZalveLia.ObviFen.FeatureMatrix;
@@ -17,7 +15,6 @@ using ZalveLia.ObviFen.ComponentModel;
 using System.Windows.Markup;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Utilities;
-using ZalveLia.ObviFen.Control.Codesys;
 #endregion
 
 namespace ZalveLia.ObviFen.Control

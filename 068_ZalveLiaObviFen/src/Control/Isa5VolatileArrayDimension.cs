@@ -3,30 +3,16 @@ using System.ComponentModel.Design;
 using ZalveLia.ObviFen ;
 using ZalveLia.ObviFen.Utilities;
 using ZalveLia.Acf;
-using ZalveLia.ObviFen.Control.Network;
 using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.ObviFen.FeatureMatrix;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Acf.Control;
 using System.CodeDom;
 using ZalveLia.DotNet.Util;
-using ZalveLia.DotNet.Util.Converters;
-using ZalveLia.ObviFen.Control.Kernels.Legec;
-using ZalveLia.Acf.PlanParser;
-using ZalveLia.ObviFen.Control.Iec61131.Planning;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.ObviFen.ComponentModel;
-using ZalveLia.Acf.Vsx;
-using ZalveLia.Acf.WbAuthGrammar;
 using ZalveLia.ObviFen.Viewpoints;
-using ZalveLia.ObviFen.Core.ControlDataModel.Adapter;
-using ZalveLia.ObviFen.Core.ControlDataModel.Rights;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Interop;
-using ZalveLia.ObviFen.Control.Codesys.Variables;
-using ZalveLia.ObviFen.Core.ControlDataModel.Iec61131.Types;
-using ZalveLia.Acf.Core.ControlDataModel.DataType.Primitives;
-using ZalveLia.Acf.Core.ControlDataModel.DataType;
 
 #endregion
 

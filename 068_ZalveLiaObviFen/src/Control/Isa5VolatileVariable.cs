@@ -5,6 +5,7 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.ObviFen.ComponentModel;
+using static ZalveLia.ObviFen.Isa5Element;
 
 namespace ZalveLia.ObviFen.Control {
 	[TypeDescriptionProvider(typeof(TypeDescriptionProviderProxy))]

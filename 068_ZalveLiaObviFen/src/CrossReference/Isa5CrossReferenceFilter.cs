@@ -1,6 +1,4 @@
-using ZalveLia.Acf.Authoring;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Incident;
 using ZalveLia.Workbench.Aam.CrossReference;
 using ZalveLia.Workbench.Globalization;
 using ZalveLia.ObviFen.Globalization;

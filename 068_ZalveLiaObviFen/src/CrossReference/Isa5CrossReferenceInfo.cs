@@ -4,33 +4,17 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Runtime.InteropServices;
 using ZalveLia.Acf;
-using ZalveLia.Acf.Authoring;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Control.Authoring;
 using ZalveLia.Acf.Core.Graphical;
-using ZalveLia.Acf.Control.Graphical;
-using ZalveLia.Acf.Control.Iec61131.Authoring;
-using ZalveLia.Acf.Conformance;
-using ZalveLia.Acf.DataSource;
-using ZalveLia.Acf.Diagram;
-using ZalveLia.Acf.ExpressionEditor;
-using ZalveLia.Acf.ExpressionEditor.Graphical;
-using ZalveLia.Acf.Incident;
-using ZalveLia.Acf.SerDes;
-using ZalveLia.Acf.Settings;
-using ZalveLia.Acf.Source;
-using ZalveLia.Workbench.Aam.Graphical;
 using ZalveLia.Workbench.Aam.CrossReference;
-using ZalveLia.Workbench.Aam.ProgramInterface;
-using ZalveLia.Workbench.Aam.Wizard;
-using ZalveLia.Workbench.Aam.Toolkit;
 using ZalveLia.Workbench.Globalization;
 using ZalveLia.ObviFen.Globalization;
 using ZalveLia.ObviFen.Aam;
 using VsxBase = ZalveLia.Acf.VsxBase;
 using SWindows = System.Windows;
 using SWinMedia = System.Windows.Media;
+using AcfStatus = ZalveLia.Acf.AcfElementStatus;
 
 namespace ZalveLia.ObviFen.CrossReference
 {
@@ -154,7 +138,7 @@ namespace ZalveLia.ObviFen.CrossReference
                 {
                     // A unit flagged PROP_DEFINED is dropped from the cache so the lookup below
                     // runs again against the current definition.
-                    if ((xrefPou.Status & AcfStatus.PROP_DEFINED) == AcfStatus.PROP_DEFINED)
+                    if ((xrefPou.Status & AcfStatus.Modified) == AcfStatus.Modified)
                     {
                         xrefPou = null;
                     }
@@ -180,9 +164,9 @@ namespace ZalveLia.ObviFen.CrossReference
                             {
                                 LanguagePouContainer = new AcfLanguageContainer(AcfLanguageContainerKind.Step);
                             }
-                            else if (matchValue.CompareTo(AcfLanguageContainerKind.FunctionBlockDiagram.ToString()) == 0)
+                            else if (matchValue.CompareTo(AcfLanguageContainerKind.FBD.ToString()) == 0)
                             {
-                                LanguagePouContainer = new AcfLanguageContainer(AcfLanguageContainerKind.FunctionBlockDiagram);
+                                LanguagePouContainer = new AcfLanguageContainer(AcfLanguageContainerKind.FBD);
                             }
                             else if (matchValue.CompareTo(AcfLanguageContainerKind.Set.ToString()) == 0)
                             {

@@ -1,10 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using ZalveLia.Acf;
-using ZalveLia.Acf.Control.Authoring;
 using ZalveLia.Workbench.Aam.CrossReference;
-using ZalveLia.Workbench.Aam.Wizard;
-using ZalveLia.Workbench.Aam.Toolkit;
 using ZalveLia.Workbench.Globalization;
 using ZalveLia.ObviFen.Globalization;
 

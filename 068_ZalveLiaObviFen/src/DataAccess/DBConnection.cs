@@ -8,8 +8,8 @@ using System.Linq;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Legacy;
-using ZalveLia.ObviFen.Utilities.Isa5Logger;
 using ZalveLia.Acf.DataImport;
+using ZalveLia.ObviFen.Utilities;
 
 namespace ZalveLia.ObviFen.DataAccess
 {
@@ -96,7 +96,7 @@ namespace ZalveLia.ObviFen.DataAccess
 			{
 				lock (dbLock)
 				{
-					FileSystemInfo projectFile = library.GetFileSystemPath(AcfFileSystemBindingKind.LocalFile);
+					FileSystemInfo projectFile = library.GetFileSystemPath(AcfFileSystemBindingKind.Active);
 					if (!projectFile.Exists)
 						throw new FileNotFoundException(projectFile.FullName);
 

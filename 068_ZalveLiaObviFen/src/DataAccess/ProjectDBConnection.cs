@@ -3,10 +3,6 @@ using System.IO;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core;
 using ZalveLia.Acf.DataImport;
-using ZalveLia.Acf.Grammars;
-using ZalveLia.Acf.Authoring.CompilerServiceProviderPlugins;
-using ZalveLia.ObviFen.ProjectStructureTableAdapters;
-using ZalveLia.ObviFen.Compiler;
 using ZalveLia.ObviFen.Control.Iec61131;
 
 using ZalveLia.ObviFen.DeviceManagement;

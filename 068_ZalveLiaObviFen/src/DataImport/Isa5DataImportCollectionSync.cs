@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using ZalveLia.Acf;
+using AcfStatus = ZalveLia.Acf.AcfElementStatus;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Network;
@@ -180,7 +181,7 @@ namespace ZalveLia.ObviFen.DataImport
 			// While the resource wrapper still carries the DataImporting status flag, device
 			// variables and chart memory are left alone; that setup runs only once the flag is
 			// cleared.
-			if ((wrapper.Status & AcfStatus.DataImporting) == AcfStatus.DataImporting)
+			if ((((IAcfElement)wrapper).Status & AcfStatus.InModification) == AcfStatus.InModification)
 			{
 				return;
 			}
@@ -220,7 +221,7 @@ namespace ZalveLia.ObviFen.DataImport
 			if (config == null) return;
 			var target = config.Info as Isa5Target;
 			if (target == null) return;
-			var sfcLanguage = target.Languages.FirstOrDefault(l => l.Language == Isa5Language.Sfc);
+			var sfcLanguage = target.Languages.FirstOrDefault(l => l.Language == Isa5Language.SFC);
 			if (sfcLanguage == null) return;
 			if (!sfcLanguage.IsSupported)
 			{

@@ -30,7 +30,6 @@ using log4net;
 using Element = ZalveLia.Acf.AcfSymbolicElement;
 using PouCategory = ZalveLia.Acf.Control.AcfPouCategory;
 using PouIECtype = ZalveLia.Acf.Control.Iec61131.AcfPouIecType;
-using PouLanguage = ZalveLia.Acf.Control.Iec61131.AcfPouLanguage;
 using ResVariableImportExport = ZalveLia.Workbench.Globalization.ResVariableImportExport;
 using SymbolKind = ZalveLia.Acf.Control.Iec61131.AcfSymbolKind;
 using SymbolScope = ZalveLia.Acf.Control.Iec61131.AcfSymbolScope;
@@ -90,7 +89,7 @@ namespace ZalveLia.ObviFen.DataImport
                     {
                         if (AcfVscOptions.SaveAll(ownerParameters.Owner))
                         {
-                            AcfVscLogger.Log("SaveAll After Import", Acf.Vsc.AcfVscLogger.LogLevel.Minimal);
+                            AcfVscLogger.Log("SaveAll After Import", Acf.Vsc.AcfVscLogger.LogLevel.Info);
                         }
                     }
                 }
@@ -736,7 +735,7 @@ namespace ZalveLia.ObviFen.DataImport
                     {
                         AcfDataTableRowIdentifier identifier = new AcfDataTableRowIdentifier(destinationParentRow.Table.DataSet.Tables.IndexOf(destinationParentRow.Table), new object[] { 0 });
 
-                        IAcfDataConstraintSource constraintSource = destinationParentRow.Table;
+                        IAcfDataConstraintSource constraintSource = (IAcfDataConstraintSource)destinationParentRow.Table;
 
                         object[] value = AcfDataLocalization.GetKeyValue(destinationParentRow, constraintSource.PrimaryKeyConstraint.Columns);                        
                         AssociateDestinationKey(identifier, value);
@@ -1247,7 +1246,7 @@ namespace ZalveLia.ObviFen.DataImport
                     entireFeatureMatrix.New(
                         Isa5VsxFeatureDefinition.GuidIsa5VsxPkg,
                         "Multiple Device"),
-                         AcfFeaturePermissionAccess.Deny
+                         AcfFeaturePermissionAccess.NoAccess
                         );
 
                 if (multipleDeviceFeature != null)
@@ -1328,7 +1327,7 @@ namespace ZalveLia.ObviFen.DataImport
             AcfDataTableSchemaInfo schemaInfo = new AcfDataTableSchemaInfo();
             foreach (DataRow row in rows)
             {
-                ImportRowCore(schemaInfo, ImportRowLevel.TopMostAncestors, rootRow, row, duplicateDefaultAction, new List<DataRow>());
+                ImportRowCore(schemaInfo, ImportRowLevel.Root, rootRow, row, duplicateDefaultAction, new List<DataRow>());
             }
         }
 
@@ -1345,7 +1344,7 @@ namespace ZalveLia.ObviFen.DataImport
                 // A null access counts as Public, so the row is skipped on duplicate rather than
                 // overwritten.
                 int refAccessType = row.IsRefTypeAccessNull() ? (int) AcfSymbolScope.Public : row.RefTypeAccess;
-                ImportRowCore(schemaInfo, ImportRowLevel.TopMostAncestors, rootRow, row, 
+                ImportRowCore(schemaInfo, ImportRowLevel.Root, rootRow, row, 
                     refAccessType == (int)AcfSymbolScope.Output ? 
                         DuplicateDefaultAction.Overwrite : DuplicateDefaultAction.Skip, 
                     new List<DataRow>());
@@ -1371,7 +1370,7 @@ namespace ZalveLia.ObviFen.DataImport
                     case AcfImportDuplicateAction.Skip:
                         duplicateDefaultAction = DuplicateDefaultAction.Skip;
                         break;
-                    case AcfImportDuplicateAction.New:
+                    case AcfImportDuplicateAction.CopyOf:
                         duplicateDefaultAction = DuplicateDefaultAction.New;
                         break;
                     case AcfImportDuplicateAction.Overwrite:
@@ -1381,7 +1380,7 @@ namespace ZalveLia.ObviFen.DataImport
                         throw new InvalidOperationException("Unknown AcfImportDuplicateAction");
                 }
 
-                ImportRowCore(schemaInfo, ImportRowLevel.FromParentToChildren, rootRow,
+                ImportRowCore(schemaInfo, ImportRowLevel.Child, rootRow,
                               sourceRow, duplicateDefaultAction,
                               foreignChildrenRows);
             }
@@ -1509,7 +1508,7 @@ namespace ZalveLia.ObviFen.DataImport
                 entireFeatureMatrix.New(
                     Isa5VsxFeatureDefinition.GuidIsa5VsxPkg,
                     "Import Target Mismatch"),
-                     AcfFeaturePermissionAccess.Deny
+                     AcfFeaturePermissionAccess.NoAccess
                     );
 
             // When the feature matrix allows a target mismatch, no name comparison is done.
@@ -1772,7 +1771,7 @@ namespace ZalveLia.ObviFen.DataImport
             DataRow sourceRow, DuplicateDefaultAction duplicateAction, List<DataRow> foreignChildrenRows)
         {
             // Symbols are unconditionally updated
-            if(level==ImportRowLevel.TopMostAncestors && sourceRow is SymbolsRow)
+            if(level==ImportRowLevel.Root && sourceRow is SymbolsRow)
             {
                 duplicateAction = DuplicateDefaultAction.Update;
             }

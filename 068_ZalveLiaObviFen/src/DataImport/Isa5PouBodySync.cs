@@ -8,8 +8,7 @@ using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.DataImport;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Core.Authoring;
-using ZalveLia.ObviFen.ProjectStructure;
-using ZalveLia.ObviFen.Workbench.DocumentGenerator;
+using static ZalveLia.ObviFen.ProjectStructure;
 using POUsRow = ZalveLia.ObviFen.ProjectStructure.POUsRow;
 
 

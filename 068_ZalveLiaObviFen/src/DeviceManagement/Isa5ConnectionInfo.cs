@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control.Network;
-using ZalveLia.ObviFen.Control.Network;
 
 namespace ZalveLia.ObviFen.DeviceManagement
 {
@@ -183,6 +182,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     return targetRow.GetWrapper();
                 }
             }
+            // The target row of the connection decides; like the network, it is not set here.
+            set { ; }
         }
 
         /// <summary>
@@ -205,6 +206,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     return networkRow.GetWrapper();
                 }
             }
+            set { ; }
         }
 
         #endregion

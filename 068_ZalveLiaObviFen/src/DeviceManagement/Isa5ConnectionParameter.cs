@@ -204,6 +204,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     return new AcfValue(_row.Default);
                 }
             }
+            // The default comes from the target definition; like Format, it is not set here.
+            set { ; }
         }
 
         /// <summary>

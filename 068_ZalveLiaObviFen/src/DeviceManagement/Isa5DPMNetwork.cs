@@ -8,9 +8,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
 	using ZalveLia.Acf;
 	using ZalveLia.Acf.DeviceManagement;
-	using ZalveLia.Acf.DeviceManagement.Ethernet;
 	using ZalveLia.Acf.Control.Network;
-	using ZalveLia.Acf.Control.Network.Ethernet;
 	using ZalveLia.Acf.Core.Rights;
 	using ZalveLia.Acf.Globalization;
 	using ZalveLia.ObviFen.ComponentModel;
@@ -163,7 +161,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
 			EnumerableRowCollection<IIsa5NetworkParameter> networkParameters =
 				project.Net_Parameters.Where(row => row.RowState != DataRowState.Deleted && row.RefNet == networkInfo.GetRow().RefNet).
-				Select(row => row.GetWrapper());
+				Select(row => (IIsa5NetworkParameter)row.GetWrapper());
 
 			foreach (Isa5NetworkParameter networkParameter in networkParameters)
 			{

@@ -3,15 +3,15 @@ using ZalveLia.Acf.DeviceManagement;
 using System.Collections.Generic;
 
 using ZalveLia.ObviFen.ComponentModel;
-using OPC = Softing.OPCToolbox;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control;
 using ZalveLia.ObviFen.Control;
-using OPCToolboxDotNetInterop;
 
 namespace ZalveLia.ObviFen.DeviceManagement
 {
+	using OPC = Softing.OPCToolbox;
+
 	/// <summary>
 	/// Reading and writing of monitored variables go through the online session manager using OPC
 	/// subscriptions.
@@ -71,8 +71,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
             // Variables are registered for both reading and writing and bound to this session.
             _manager.RegisterVariables(
 			    variables,
-			    readIfActive : true,
-			    writeIfActive : true,
+			    physicalValueEnabled : true,
+			    lockValueEnabled : true,
 			    monitoringSession : this);
 		}
 
@@ -80,8 +80,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
 		{
             _manager.RegisterVariables(
 			    variables,
-			    readIfActive: true,
-			    writeIfActive: true,
+			    physicalValueEnabled: true,
+			    lockValueEnabled: true,
 			    monitoringSession: this);
 		}
 

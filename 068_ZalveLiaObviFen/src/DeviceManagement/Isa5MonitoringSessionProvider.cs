@@ -9,24 +9,17 @@ namespace ZalveLia.ObviFen.DeviceManagement
 	using ZalveLia.Acf.DeviceManagement;
 	using ZalveLia.Acf.Fieldbus.Monitor;
 	using ZalveLia.Acf.Control.Imperative;
-	using ZalveLia.Acf.Vsx.Views;
-	using ZalveLia.Acf.Vsx.Dialogs;
-	using ZalveLia.Acf.Vsx.ComponentModel.Design;
 	using ZalveLia.Acf.Globalization;
 	using ZalveLia.Acf.Core;
-	using ZalveLia.Acf.Core.Description;
-    using ZalveLia.Acf.Core.Preferences;
 	
 	using ZalveLia.ObviFen;
 	using ZalveLia.ObviFen.Control;
 	using ZalveLia.ObviFen.Globalization;
-	using ZalveLia.ObviFen.Viewpoints.Control.Iec61131.Status;
 	using ZalveLia.ObviFen.ComponentModel;
 	
 	using ZalveLia.DotNet.Util;
 	using ZalveLia.Statistics.Util;
 	
-	using OPCToolboxDotNetInterop;
 	using OPC = Softing.OPCToolbox;
 	using OPCClient = Softing.OPCToolbox.Client;
 

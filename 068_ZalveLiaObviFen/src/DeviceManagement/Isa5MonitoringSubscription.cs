@@ -265,7 +265,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     // physical-value and lock items. Other variables get them only when the
                     // session enables lock and physical value and the element is not a static
                     // variable. The cast assumes Parent is an Isa5MonitoringSession.
-                    if(Isa5OnlineSessionManager.IsIo(variable) || ((Isa5MonitoringSession)Parent).IsLockAndPVEnabled && ((IAcfElement)this).Status != AcfElementStatus.StaticVariable)
+                    if(Isa5OnlineSessionManager.IsIo(variable) || ((Isa5MonitoringSession)Parent).IsLockAndPVEnabled && ((IAcfElement)this).Status != AcfElementStatus.IndirectStatus)
                     {
                         if (PhysicalValueItem != null)
                         {
@@ -279,7 +279,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 }
                 // Static variables have no physical value, so the view is given NoValue instead of
                 // a stale or waiting text.
-                if (((IAcfElement)this).Status == AcfElementStatus.StaticVariable)
+                if (((IAcfElement)this).Status == AcfElementStatus.IndirectStatus)
                 {
                     this.UpdatePhysicalValue((AcfValue)(AcfValue.NoValue));
                 }
@@ -408,7 +408,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     this.LogicalValue.ToString().Equals(ZalveLia.ObviFen.Globalization.Viewpoints.OfflineString))
                     return AcfMonitoringValueQuality.QUALITY_GOOD;
                 else
-                    return this.Item.ValueQT.Quality;
+                    return ToMonitoringQuality(this.Item.ValueQT.Quality);
             }
 
             // Everything after this point only logs debug detail. Any path that fails the check
@@ -445,11 +445,27 @@ namespace ZalveLia.ObviFen.DeviceManagement
             return ZalveLia.Acf.Fieldbus.Monitor.AcfMonitoringValueQuality.QUALITY_BAD_NOT_CONNECTED;
         }
 
+        /// <summary>
+        /// The monitoring quality of an OPC value quality: good, not connected, else bad.
+        /// </summary>
+        private static AcfMonitoringValueQuality ToMonitoringQuality(EnumQuality quality)
+        {
+            switch (quality)
+            {
+                case EnumQuality.GOOD:
+                    return AcfMonitoringValueQuality.QUALITY_GOOD;
+                case EnumQuality.BAD_NOT_CONNECTED:
+                    return AcfMonitoringValueQuality.QUALITY_BAD_NOT_CONNECTED;
+                default:
+                    return AcfMonitoringValueQuality.Bad;
+            }
+        }
+
         protected override ZalveLia.Acf.Fieldbus.Monitor.AcfMonitoringValueQuality GetLockValueQualityCore()
         {
             if (this.isActive && this.LockItem != null && this.LockItem.ValueQT != null)
             {
-                return this.LockItem.ValueQT.Quality;
+                return ToMonitoringQuality(this.LockItem.ValueQT.Quality);
             }
 
             // Assumes either Variable or VariableAccess.Variable is set when the lock item is not
@@ -476,7 +492,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     this.PhysicalValue.Equals(ZalveLia.ObviFen.Globalization.Viewpoints.OfflineString))
                     return AcfMonitoringValueQuality.QUALITY_GOOD;
                 else
-                    return this.PhysicalValueItem.ValueQT.Quality;
+                    return ToMonitoringQuality(this.PhysicalValueItem.ValueQT.Quality);
             }
 
             logger.Debug(this.Variable != null ? this.Variable.FullName : this.VariableAccess.Variable.FullName);
@@ -624,13 +640,10 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
             switch (dataType)
             {
+                // Boolean is the same type as Bool, so this case serves both.
                 case AcfStandardDataType.Bool:
                     bool boolValue = Boolean.Parse(value.ToString());
                     valueQT = new ValueQT(boolValue, EnumQuality.QUALITY_NOT_SET);
-                    break;
-                case AcfStandardDataType.Boolean:
-                    bool booleanValue = Boolean.Parse(value.ToString());
-                    valueQT = new ValueQT(booleanValue, EnumQuality.QUALITY_NOT_SET);
                     break;
                 case AcfStandardDataType.Byte:
                 // Word takes the same path as Byte, so a Word above 255 overflows here.
@@ -638,17 +651,17 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     byte byteValue = Byte.Parse(value.ToString(), numberFormatInfo);
                     valueQT = new ValueQT(byteValue, EnumQuality.QUALITY_NOT_SET);
                     break;
-                case AcfStandardDataType.USint:
+                case AcfStandardDataType.USInt:
                 case AcfStandardDataType.UnsignedShortInt:
                     ushort ushortValue = UInt16.Parse(value.ToString(), numberFormatInfo);
                     valueQT = new ValueQT(ushortValue, EnumQuality.QUALITY_NOT_SET);
                     break;
-                case AcfStandardDataType.Uint:
+                case AcfStandardDataType.UInt:
                 case AcfStandardDataType.UnsignedInt:
                     uint uintValue = UInt32.Parse(value.ToString(), numberFormatInfo);
                     valueQT = new ValueQT(uintValue, EnumQuality.QUALITY_NOT_SET);
                     break;
-                case AcfStandardDataType.Dword:
+                case AcfStandardDataType.DWord:
                 case AcfStandardDataType.UnsignedDoubleInt:
                     ulong ulongValue = UInt64.Parse(value.ToString(), numberFormatInfo);
                     valueQT = new ValueQT(ulongValue, EnumQuality.QUALITY_NOT_SET);
@@ -659,7 +672,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     valueQT = new ValueQT(value, EnumQuality.QUALITY_NOT_SET);
                     break;
                 case AcfStandardDataType.Time:
-                case AcfStandardDataType.Ltime:
+                case AcfStandardDataType.LTime:
                     AcfElementaryValue timeValue = new AcfElementaryValue(string.Empty);
                     timeValue.IEC61131TimeValue = value.ToString();
                     // The IEC time literal is sent as total milliseconds in a double, for example
@@ -688,7 +701,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     long longValue = Int64.Parse(value.ToString(), numberFormatInfo);
                     valueQT = new ValueQT(longValue, EnumQuality.QUALITY_NOT_SET);
                     break;
-                case AcfStandardDataType.Sint:
+                case AcfStandardDataType.SInt:
                     sbyte sbyteValue = SByte.Parse(value.ToString(), numberFormatInfo);
                     valueQT = new ValueQT(sbyteValue, EnumQuality.QUALITY_NOT_SET);
                     break;
@@ -1064,6 +1077,15 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
                 return string.Empty;
             }
+        }
+
+        /// <summary>
+        /// A subscription holds no credentials of its own: passwords are changed through the
+        /// online session of the configuration.
+        /// </summary>
+        public void ChangeCredentialPassword(ZalveLia.Acf.Control.Iec61131.IAcfConfiguration conf, System.Security.SecureString current, System.Security.SecureString required)
+        {
+            throw new NotSupportedException();
         }
 
         private AcfOnlineStatus onlineStatus;

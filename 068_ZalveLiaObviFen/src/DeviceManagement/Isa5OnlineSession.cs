@@ -11,7 +11,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
     public class Isa5OnlineSession : Acf.DeviceManagement.AcfOnlineSession, IIsa5OnlineSession
     {
         DateTime _lastStatusUpdateTime;
-        Acf.DeviceManagement.AcfOnlineStatus _status = Acf.DeviceManagement.AcfOnlineStatus.Offline;
+        Acf.Fieldbus.Monitor.AcfOnlineStatus _status = Acf.Fieldbus.Monitor.AcfOnlineStatus.Offline;
         bool _isConnected;
         readonly Isa5OnlineSessionManager _sessionManager;
         readonly IIsa5Configuration _node;
@@ -155,12 +155,12 @@ namespace ZalveLia.ObviFen.DeviceManagement
             return this._lastStatusUpdateTime;
         }
 
-        protected override Acf.DeviceManagement.AcfOnlineStatus GetStatusCore()
+        protected override Acf.Fieldbus.Monitor.AcfOnlineStatus GetStatusCore()
         {
             return this._status;
         }
 
-        protected override void SetStatusCore(Acf.DeviceManagement.AcfOnlineStatus value)
+        protected override void SetStatusCore(Acf.Fieldbus.Monitor.AcfOnlineStatus value)
         {
             // The timestamp is refreshed on every call, even when the status is unchanged, but a
             // change notice is raised only when the value differs.

@@ -223,7 +223,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                              }
                                              catch (Exception ex)
                                              {
-                                                 breakDebugSession.NotifyCompleted(ex);
+                                                 breakDebugSession.NotifyCompleted(ex, false, null);
                                              }
                                          }
                 );

@@ -8,17 +8,12 @@ using System.Security;
 using System.Windows.Forms;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Fieldbus;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.DeviceManagement;
-using ZalveLia.Acf.Events;
-using ZalveLia.Acf.Fieldbus.Configurators;
 using ZalveLia.Acf.Fieldbus.Debug;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.Acf.Grammars;
-using ZalveLia.Acf.Helpers;
 using ZalveLia.Acf.Options;
 using ZalveLia.Acf.VsxBase.Project;
 using ZalveLia.DotNet.Util;
@@ -94,7 +89,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             // null library fails in the loop above and never reaches this check.
             if (library != null 
                 && build 
-                && DeviceManagementOption.Instance.GetDownloadOptionChoice() == DeviceManagementOption.OnDownloadChoice.Prompt)
+                && DeviceManagementOption.Instance.GetDownloadOptionChoice() == DeviceManagementOption.OnDownloadChoice.PromptToBuild)
             {
                 // The third and fifth arguments give the dialog an empty title and make the first
                 // button (Yes) the default.
@@ -111,11 +106,11 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 {
                     if (userChoice == DialogResult.Yes)
                     {
-                        DeviceManagementOption.Instance.SetDownloadOptionChoice(DeviceManagementOption.OnDownloadChoice.Always);
+                        DeviceManagementOption.Instance.SetDownloadOptionChoice(DeviceManagementOption.OnDownloadChoice.AlwaysBuild);
                     }
                     else
                     {
-                        DeviceManagementOption.Instance.SetDownloadOptionChoice(DeviceManagementOption.OnDownloadChoice.Never);
+                        DeviceManagementOption.Instance.SetDownloadOptionChoice(DeviceManagementOption.OnDownloadChoice.NeverBuild);
                     }
                 }
             }

@@ -12,6 +12,7 @@ using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Fieldbus.Debug;
+using ZalveLia.Acf.Fieldbus.Monitor;
 using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.ObviFen.Control.Iec61131;
 using Softing.OPCToolbox;
@@ -256,7 +257,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (NullReferenceException ex)
             {
-                Utilities.ReportLocalError(GetType(), Assembly.GetExecutingAssembly().GetName().Name, "Important crash in: " + MethodBase.GetCurrentMethod().Name, ex, string.Empty);
+                ZalveLia.Acf.VsxBase.Utility.Utilities.ReportLocalError(GetType(), Assembly.GetExecutingAssembly().GetName().Name, "Important crash in: " + MethodBase.GetCurrentMethod().Name, ex, string.Empty);
                 Log(ex);
             }
             catch (ArgumentNullException ex)

@@ -16,11 +16,9 @@ using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.DistributedComponents;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.DeviceManagement;
-using ZalveLia.Acf.DownloadModel;
 using ZalveLia.Acf.Fieldbus.Aam.Monitor;
 using ZalveLia.Acf.Fieldbus.Debug;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.Acf.Workbench;
 using ZalveLia.DotNet.Util;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Control.Imperative;
@@ -52,7 +50,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
         {
             try
             {
-                if (OnlineSessionManagerState == EnumOnlineSessionManagerState.RUN)
+                if (OnlineSessionManagerState == EnumOnlineSessionManagerState.DEBUG)
                 {
                     string resourceFullName;
                     Isa5Resource resource;
@@ -110,7 +108,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
         {
             try
             {
-                if (OnlineSessionManagerState == EnumOnlineSessionManagerState.RUN)
+                if (OnlineSessionManagerState == EnumOnlineSessionManagerState.DEBUG)
                 {
                     string resourceFullName;
                     Isa5Resource resource;
@@ -165,7 +163,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
             string pouName = string.Empty;
             // Outside RUN all out values stay null and null is returned.
-            if (OnlineSessionManagerState == EnumOnlineSessionManagerState.RUN)
+            if (OnlineSessionManagerState == EnumOnlineSessionManagerState.DEBUG)
             {
                 if (obj is IAcfSfcBreakpoint)
                 {
@@ -362,7 +360,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     int[] results;
                     // The direct cast assumes every resource that gets here is an Isa5Resource, so
                     // any other kind throws InvalidCastException, which is not caught here.
-                    if (OnlineSessionManagerState == EnumOnlineSessionManagerState.RUN && ((Isa5Resource)resource).DebugSession.Status != AcfOnlineStatus.Undefined)
+                    if (OnlineSessionManagerState == EnumOnlineSessionManagerState.DEBUG && ((Isa5Resource)resource).DebugSession.Status != AcfOnlineStatus.Undefined)
                     {
                         int writeResult = DaSession.Write(new[] { resourceFullName + Forcesfctransition.ToLower() }, itemNames, values, out results, null);
                         if (ResultCode.SUCCEEDED(writeResult) && results[0] == ResultCode.S_OK)
@@ -428,7 +426,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 }
 
                 // Close the ZalveLia Open Server connection
-                if (uploadSession.Manager.OnlineSessionManagerState != EnumOnlineSessionManagerState.RUN)
+                if (uploadSession.Manager.OnlineSessionManagerState != EnumOnlineSessionManagerState.DEBUG)
                 {
                     if (DaSession != null)
                     {
@@ -495,7 +493,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                         if (configuration != null && this.IsTargetAlive(configuration, true) == true)
                         {
                             e = this.ResourceUpload(resource, resourceFullName, uploadSession);
-                            uploadSession.NotifyCompleted(e, isCanceled: false, userState: null);
+                            uploadSession.NotifyCompleted(e, cancelled: false, userState: null);
                         }
                         else
                         {
@@ -503,7 +501,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                         Globalization.DeviceManagement.TargetRunningDevice +
                                         (configuration == null ? "???" : configuration.Name) +
                                         Globalization.DeviceManagement.IsNotAlive);
-                            uploadSession.NotifyCompleted(e, isCanceled: false, userState: null);
+                            uploadSession.NotifyCompleted(e, cancelled: false, userState: null);
                         }
                     }
                     catch (Exception ex)
@@ -566,7 +564,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
                 // A connection is forced here because the upload can run without an active online
                 // session.
-                this.InitDaSession(resource, forceConnectDaSession : true);
+                this.InitDaSession(resource);
 
                 int[] results;
                 // Only the call result is checked here, not the per-item result; the existence of

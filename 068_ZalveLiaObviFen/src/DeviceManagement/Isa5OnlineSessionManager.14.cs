@@ -11,12 +11,12 @@ namespace ZalveLia.ObviFen.DeviceManagement {
     using System.Text;
     using System.Threading;
     using ZalveLia.Acf;
-    using ZalveLia.Acf.AcfOutputUtility;
     using ZalveLia.Acf.Control;
     using ZalveLia.Acf.Control.Iec61131;
     using ZalveLia.Acf.Control.Network;
     using ZalveLia.Acf.Core.Authoring;
     using ZalveLia.Acf.DeviceManagement;
+    using static ZalveLia.Acf.AcfOutputUtility;
     using ZalveLia.Acf.Fieldbus.Debug;
     using ZalveLia.Acf.Fieldbus.Monitor;
     using ZalveLia.ObviFen.Globalization;
@@ -660,10 +660,10 @@ namespace ZalveLia.ObviFen.DeviceManagement {
                 }
                 else if (resource.DebugSession != null) {
                     // The resource and its debug session share the same status.
-                    resource.Status = resource.DebugSession.Status = Acf.DeviceManagement.AcfOnlineStatus.Disconnected;
+                    resource.Status = resource.DebugSession.Status = Acf.Fieldbus.Monitor.AcfOnlineStatus.Disconnected;
                 }
                 else {
-                    resource.Status = Acf.DeviceManagement.AcfOnlineStatus.Disconnected;
+                    resource.Status = Acf.Fieldbus.Monitor.AcfOnlineStatus.Disconnected;
                 }
 
                 // Kill resource

@@ -5,20 +5,16 @@ using Softing.OPCToolbox.Client;
 using Softing.OPCToolbox;
 using System.IO;
 using ZalveLia.ObviFen.Aam;
-using ZalveLia.ObviFen.ComponentModel.License;
 using System.Timers;
 using ZalveLia.Acf;
 using ZalveLia.Acf.DebugEngine;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.IO;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.ObviFen.Util;
 using System.Threading;
 using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.ObviFen.Build;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.Authoring.Content;
 using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Fieldbus.Aam.Monitor;
@@ -27,9 +23,7 @@ using ZalveLia.Acf.Fieldbus.Monitor;
 using System.Xml;
 using ZalveLia.Acf.Fieldbus.Aam;
 using Microsoft.Win32;
-using SKCLNET;
 using System.Diagnostics;
-using ZalveLia.Acf.Control.Network.OnlineSessionManager;
 using System.Threading.Tasks;
 using ZalveLia.Setup;
 using Isa5DeviceManagerGlobalization = ZalveLia.ObviFen.Globalization.DeviceManagement;
@@ -506,7 +500,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                 // This reads RESULT/ON_LINE from the INI-style link report. A
                                 // return value of 0 means the key is missing or empty, which
                                 // counts as not available.
-                                if (NativeMethods.GetPrivateProfileString(RESULT, ON_LINE, "", sb, 255, onLineReportPath) > 0)
+                                if (ZalveLia.Setup.NativeMethods.GetPrivateProfileString(RESULT, ON_LINE, "", sb, 255, onLineReportPath) > 0)
                                 {
                                     // The comparison is exact and case-sensitive: only "Y" enables
                                     // online change.
@@ -664,7 +658,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             #endregion
             // This is reached only after a failure. While the debugger is running, the OPC session
             // is dropped.
-            if (DebuggerListener.Instance.DebugMode == AcfDBGMODE.ACFDBGM_RUN)
+            if (DebuggerListener.Instance.DebugMode == AcfDBGMODE.DBGMODE_Run)
             {
                 if (DaSession != null)
                 {

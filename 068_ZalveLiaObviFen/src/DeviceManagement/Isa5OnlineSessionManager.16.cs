@@ -13,9 +13,7 @@ using log4net;
 using Softing.OPCToolbox.Client;
 using Softing.OPCToolbox;
 using ZalveLia.ObviFen.Control.Iec61131;
-using SKCL;
 using ZalveLia.ObviFen.Utilities;
-using ZalveLia.Acf.Debug;
 
 
 namespace ZalveLia.ObviFen.DeviceManagement
@@ -130,27 +128,27 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (NullReferenceException e)
             {
-                this.Log(e);
+                Log(e);
                 exception = e;
             }
             catch (ArgumentNullException e)
             {
-                this.Log(e);
+                Log(e);
                 exception = e;
             }
             catch (ArgumentOutOfRangeException e)
             {
-                this.Log(e);
+                Log(e);
                 exception = e;
             }
             catch (ArgumentException e)
             {
-                this.Log(e);
+                Log(e);
                 exception = e;
             }
             catch (PathTooLongException e)
             {
-                this.Log(e);
+                Log(e);
                 exception = e;
             }
             return exception;
@@ -513,18 +511,18 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     monitoringSubscription.Locked = false;
                     monitoringSubscription.Item = new DaItem(name, lockMonitoringSession.DaSubscription);
                     lockMonitoringSession.MonitoringSubscription = monitoringSubscription;
-                    monitoringSubscription.SetStatus(AcfElementStatus.UnKnown);
+                    monitoringSubscription.SetStatus(AcfElementStatus.None);
                     lockMonitoringSession.Status = AcfOnlineStatus.Online;
                     lockMonitoringSession.IsActive = true;
                 }
             }
             catch (ArgumentNullException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentOutOfRangeException e)
             {
-                this.Log(e);
+                Log(e);
             }
             return lockMonitoringSession;
         }
@@ -563,7 +561,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException e)
             {
-                this.Log(e);
+                Log(e);
             }
         }
 

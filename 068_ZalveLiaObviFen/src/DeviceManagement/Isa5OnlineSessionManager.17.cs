@@ -1,19 +1,13 @@
 using System;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.ExecutionCycle;
-using ZalveLia.Acf.Core.ObjectModel;
-using ZalveLia.Acf.DataImport.ZalveLiav4;
 using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Fieldbus.Monitor;
 using ZalveLia.Acf.Vsc;
 using ZalveLia.DotNet.Util;
 using ZalveLia.ObviFen.FeatureMatrix;
 using ZalveLia.ObviFen.FeatureMatrix.Features.DeviceManagement;
-using ZalveLia.ObviFen.FeatureMatrix.Features.TypeDefinition;
 using ZalveLia.ObviFen.Legacy;
-using ZalveLia.ObviFen.Legacy.Conversion.Utilities;
-using ZalveLia.ObviFen.Legacy.XmlUtil;
 using ZalveLia.ObviFen.Polyline.SessionHandling;
 using ZalveLia.ObviFen.Utilities;
 using log4net;
@@ -37,7 +31,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
         /// renumbered.
         /// </summary>
         public enum EnumTargetTypes { NONE = -1, SIMULATOR = 0, REAL = 1, CTARGET = 2 };
-        public enum EnumDownloadTypes { FULL = 1, ONLINECHANGE = 2 };
+        public enum EnumDownloadTypes { FULL_DEBUG = 1, ONLINE_CHANGE = 2 };
         /// <summary>
         /// The running actions run from 1 to 8, with no zero member, so a default-initialised value
         /// matches none of them.
@@ -45,7 +39,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
         public enum EnumRunningActions { CONTINUE_TO_NEXT_CYCLE = 1, STEP = 2, STEP_INTO = 3, STEP_AND_CONTINUE = 4, SKIP_TO_NEXT_CYCLE = 5, STOP = 6, KILL = 7, START = 8 };
 
         //#################### Handle the state of the simulation/debug. ####################
-        public enum EnumOnlineSessionManagerState { DEBUG = 0, DOWNLOAD = 1, IDLE = 2, MONITORING = 3, UPLOAD = 4 };
+        // START follows a controller power-up or cold start.
+        public enum EnumOnlineSessionManagerState { DEBUG = 0, DOWNLOAD = 1, IDLE = 2, MONITORING = 3, UPLOAD = 4, START = 5 };
         #endregion
 
 
@@ -165,17 +160,6 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
         #endregion
 
-
-        #region Constructors
-        public Isa5OnlineSessionManager()
-            : base()
-        {
-            // SynchronizationContext.Current is null on threads without a message loop, so if the
-            // first instance is created off the UI thread the field stays null until an instance
-            // is built on a thread that has one.
-            if (_mainUIThread == null) _mainUIThread = SynchronizationContext.Current;
-        }
-        #endregion
 
         #region Polyline_Commands
         /// <summary>

@@ -17,7 +17,6 @@ using System.Threading;
 using System.Timers;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Dbg;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.DebugEngine;
@@ -35,9 +34,6 @@ using EnvDTE;
 using System.Windows.Forms;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Setup;
-using ZalveLia.Acf.Control.Authoring;
-using ZalveLia.Acf.Execution.Monitor;
-using ZalveLia.Acf.Execution;
 
 namespace ZalveLia.ObviFen.DeviceManagement
     {
@@ -99,7 +95,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                         }
                     break;
 
-                case AcfDBGMODE.DBG_MODE_IDLE:
+                case AcfDBGMODE.DBGMODE_Design:
                         {
                         var avPart = ((AcfServiceProviderElement)_library).GetService<IAcfSolution2>();
 
@@ -223,7 +219,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                         simulation = null;
                                         }
 
-                                    foreach (Process proc in Process.GetProcessesByName(Isavm))
+                                    foreach (System.Diagnostics.Process proc in System.Diagnostics.Process.GetProcessesByName(Isavm))
                                         {
                                         if (!proc.HasExited)
                                             proc.Kill();
@@ -270,7 +266,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
                     break;
 
-                case AcfDBGMODE.DBG_MODE_INTERACTIVE_SOURCE_DEBUG:
+                case AcfDBGMODE.DBGMODE_Run:
                         {
                         if (Status == AcfOnlineStatus.Disconnected)
                             Status = AcfOnlineStatus.Connected;

@@ -3,7 +3,6 @@ namespace ZalveLia.ObviFen.DeviceManagement
     using global::ZalveLia.Acf;
     using global::ZalveLia.Acf.Core.Authoring;
     using global::ZalveLia.Acf.Core.Shell;
-    using global::ZalveLia.Acf.Fleet;
     using global::ZalveLia.Acf.DeviceManagement;
     using global::ZalveLia.Acf.Control;
     using global::ZalveLia.Acf.Control.Imperative;
@@ -14,10 +13,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
     using global::ZalveLia.ObviFen.Control.Iec61131;
     using global::ZalveLia.ObviFen.Control.Iec61499;
     using global::ZalveLia.ObviFen.Globalization;
-    using global::ZalveLia.ObviFen.Legacy.Fbdk;
     using global::ZalveLia.ObviFen.Viewpoints.Dictionary;
     using global::ZalveLia.Setup;
-    using global::SevenZip;
     using global::Softing.OPCToolbox.Client;
     using global::Softing.OPCToolbox;
     using System;
@@ -40,7 +37,6 @@ namespace ZalveLia.ObviFen.DeviceManagement
     using log4net.Repository.Hierarchy;
     using Microsoft.Win32;
     using ZalveLia.Acf.Control.Network;
-    using ZalveLia.ObviFen.Control.Iec61131.Network;
 
     /// <summary>
     /// Describes a set of utilitites for the device management of ObviFen.
@@ -120,11 +116,11 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                     {
                                         throw new InvalidOperationException(ObviFen.Globalization.DeviceManagement.DownloadNotAvailableSimulator);
                                     }
-                                    else if (((Isa5Resource)resource).CodeTypes.Any() && ((Isa5Resource)resource).CodeTypes.First().CodeType.Equals(Isa5CodeType.V))
+                                    else if (((Isa5Resource)resource).CodeTypes.Any() && ((Isa5Resource)resource).CodeTypes.First().CodeType.Equals(Isa5CodeType.TicCode))
                                     {
                                         type = 1;
                                     }
-                                    else if (((Isa5Resource)resource).CodeTypes.Any() && ((Isa5Resource)resource).CodeTypes.First().CodeType.Equals(Isa5CodeType.C))
+                                    else if (((Isa5Resource)resource).CodeTypes.Any() && ((Isa5Resource)resource).CodeTypes.First().CodeType.Equals(Isa5CodeType.StructuredCSourceCode))
                                     {
                                         throw new InvalidOperationException(ObviFen.Globalization.DeviceManagement.DownloadNotAvailableStructuredCCode);
                                     }
@@ -141,11 +137,11 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                     }
                                     else if ((confGroupDownload.Equals(confGroupOnline)) || (!this._startingDebug))  //Client type.
                                     {
-                                        if (((Isa5Resource)resource).CodeTypes.Any() && ((Isa5Resource)resource).CodeTypes.First().CodeType.Equals(Isa5CodeType.V))
+                                        if (((Isa5Resource)resource).CodeTypes.Any() && ((Isa5Resource)resource).CodeTypes.First().CodeType.Equals(Isa5CodeType.TicCode))
                                         {
                                             type = 1;
                                         }
-                                        else if (((Isa5Resource)resource).CodeTypes.Any() && ((Isa5Resource)resource).CodeTypes.First().CodeType.Equals(Isa5CodeType.C))
+                                        else if (((Isa5Resource)resource).CodeTypes.Any() && ((Isa5Resource)resource).CodeTypes.First().CodeType.Equals(Isa5CodeType.StructuredCSourceCode))
                                         {
                                             type = (2);
                                         }
@@ -194,51 +190,51 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
                                 // Access rights are reset after saving so other accounts running
                                 // the OPC server can still read and rewrite the file.
-                                this.SetFileAccessFullControl(fullpath);
+                                SetFileAccessFullControl(fullpath);
                             }
                             else
                             {
-                                this.Log(new Exception(ObviFen.Globalization.DeviceManagement.OPCServerRegistryError));
+                                Log(new Exception(ObviFen.Globalization.DeviceManagement.OPCServerRegistryError));
                             }
                         }
                         else
                         {
-                            this.Log(new Exception(ObviFen.Globalization.DeviceManagement.OPCServerRegistryError));
+                            Log(new Exception(ObviFen.Globalization.DeviceManagement.OPCServerRegistryError));
                         }
                     }
                     else
                     {
-                        this.Log(new Exception(ObviFen.Globalization.DeviceManagement.OPCServerRegistryError));
+                        Log(new Exception(ObviFen.Globalization.DeviceManagement.OPCServerRegistryError));
                     }
                 }
             }
             catch (System.Security.SecurityException sec_ex)
             {
-                this.Log(sec_ex);
+                Log(sec_ex);
             }
             catch (ObjectDisposedException obj_ex)
             {
-                this.Log(obj_ex);
+                Log(obj_ex);
             }
             catch (IOException io_ex)
             {
-                this.Log(io_ex);
+                Log(io_ex);
             }
             catch (UnauthorizedAccessException uaccess_ex)
             {
-                this.Log(uaccess_ex);
+                Log(uaccess_ex);
             }
             catch (ArgumentNullException arg_ex)
             {
-                this.Log(arg_ex);
+                Log(arg_ex);
             }
             catch (ArgumentException arg_ex)
             {
-                this.Log(arg_ex);
+                Log(arg_ex);
             }
             catch (XmlException arg_ex)
             {
-                this.Log(arg_ex);
+                Log(arg_ex);
             }
         }
 
@@ -288,11 +284,11 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                     }
                                     catch (ArgumentNullException exc)
                                     {
-                                        this.Log(exc);
+                                        Log(exc);
                                     }
                                     catch (System.Security.SecurityException exc)
                                     {
-                                        this.Log(exc);
+                                        Log(exc);
                                     }
 
                                     logger.Debug("SUBSCRIPTIONS:");
@@ -349,19 +345,19 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException arg_ex)
             {
-                this.Log(arg_ex);
+                Log(arg_ex);
             }
             catch (InvalidOperationException obj_ex)
             {
-                this.Log(obj_ex);
+                Log(obj_ex);
             }
             catch (ThreadStateException thr_ex)
             {
-                this.Log(thr_ex);
+                Log(thr_ex);
             }
             catch (OutOfMemoryException out_ex)
             {
-                this.Log(out_ex);
+                Log(out_ex);
             }
         }
 
@@ -516,11 +512,11 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException ex)
             {
-                this.Log(ex);
+                Log(ex);
             }
             catch (ArgumentOutOfRangeException arg_ex)
             {
-                this.Log(arg_ex);
+                Log(arg_ex);
             }
 
             return monitoringSession;

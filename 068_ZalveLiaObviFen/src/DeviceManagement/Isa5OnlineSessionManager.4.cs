@@ -75,7 +75,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                     resource = variableAccess.Variable.Parent.GetViewpoint(AcfViewpoint.Aam) as Isa5Resource;
                                     if (resource == null)
                                     {
-                                        resource = variableAccess.Variable.GetViewpoint(AcfViewpoint.Aam).SearchInParent<Isa5Resource>();
+                                        resource = ((IAcfElement)variableAccess.Variable.GetViewpoint(AcfViewpoint.Aam)).SearchInParent<Isa5Resource>();
                                     }
 
                                     if (resource != null)
@@ -252,9 +252,9 @@ namespace ZalveLia.ObviFen.DeviceManagement
                             monitoringSession.Hashtable.Add(monitoringSubscription.Item, monitoringSubscription);
                         }
 
-                        monitoringSubscription.SetStatus(AcfElementStatus.Created);
+                        monitoringSubscription.SetStatus(AcfElementStatus.New);
 
-                        var isFbInput = this.IsFbInput(monitoringSubscription);
+                        var isFbInput = IsFbInput(monitoringSubscription);
                         // FB inputs on resources that support the new array capability get only
                         // the logical item. Their lock and physical-value items are not created
                         // below.
@@ -262,7 +262,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
                         //Input, output and variables type local, global, IN_OUT
                         if (IsIo(variableAccess.Variable)
-                            || (variableAccess.Variable != null && variableAccess.Variable.Kind != AcfVariableKind.Local && monitoringSession.IsLockAndPVEnabled && monitoringSubscription.Status != AcfElementStatus.Working))
+                            || (variableAccess.Variable != null && variableAccess.Variable.Kind != AcfVariableKind.Local && monitoringSession.IsLockAndPVEnabled && ((IAcfElement)monitoringSubscription).Status != AcfElementStatus.IndirectStatus))
                         {
                             string physicalValueName;
                             string lockValueName;
@@ -520,7 +520,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             try
             {
                 var parentResource = variable.Parent.GetViewpoint(AcfViewpoint.Aam) as Isa5Resource
-                                     ?? variable.GetViewpoint(AcfViewpoint.Aam).SearchInParent<Isa5Resource>();
+                                     ?? ((IAcfElement)variable.GetViewpoint(AcfViewpoint.Aam)).SearchInParent<Isa5Resource>();
                 var resourceCapabilitiesArray = new string[1];
 
                 if (null != parentResource)

@@ -87,7 +87,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     out valueQTs,
                     out intResults,
                     null))
-                    && valueQTs[0] != null && valueQTs[0].Quality == ValueQuality.GOOD && valueQTs[0].Data != null)
+                    && valueQTs[0] != null && valueQTs[0].Quality == EnumQuality.GOOD && valueQTs[0].Data != null)
                 {
                     // The capabilities value is a bit field, and the cast assumes the server
                     // returns it as a boxed int. Each mask below isolates one bit. For example,
@@ -164,15 +164,15 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException obj)
             {
-                this.Log(obj);
+                Log(obj);
             }
             catch (ArgumentOutOfRangeException obj)
             {
-                this.Log(obj);
+                Log(obj);
             }
             catch (ArgumentException obj)
             {
-                this.Log(obj);
+                Log(obj);
             }
         }
 
@@ -218,7 +218,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     out valueQTs,
                     out intResults,
                     null))
-                    && valueQTs[0] != null && valueQTs[0].Quality == ValueQuality.GOOD && valueQTs[0].Data != null)
+                    && valueQTs[0] != null && valueQTs[0].Quality == EnumQuality.GOOD && valueQTs[0].Data != null)
                 {
                     // Change the value to int
                     int iReadOut = (int)valueQTs[0].Data;
@@ -237,15 +237,15 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException excep)
             {
-                this.Log(excep);
+                Log(excep);
             }
             catch (ArgumentOutOfRangeException excep)
             {
-                this.Log(excep);
+                Log(excep);
             }
             catch (ArgumentException excep)
             {
-                this.Log(excep);
+                Log(excep);
             }
 
             return is1850Enabled;
@@ -403,7 +403,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                         continue;
                     }
 
-                    monitoringSubscription.SetStatus(AcfElementStatus.Loaded);
+                    monitoringSubscription.SetStatus(AcfElementStatus.Bound);
 
                     // This must run before the condition below. It may set the status to
                     // Simulated, which then excludes the variable from physical-value and lock
@@ -426,7 +426,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     // && binds tighter than ||. IO variables therefore always get physical-value
                     // and lock items. Non-IO variables get them only when lock/PV monitoring is
                     // enabled and the status is not Simulated.
-                    if (Isa5OnlineSessionManager.IsIo(variable) || monitoringSession.IsLockAndPVEnabled && monitoringSubscription.Status != AcfElementStatus.Simulated)
+                    if (Isa5OnlineSessionManager.IsIo(variable) || monitoringSession.IsLockAndPVEnabled && ((IAcfElement)monitoringSubscription).Status != AcfElementStatus.IndirectStatus)
                     {
                         string localVariableFieldPhysivalValue = localVariableFieldName + Physicalvalue;
                         string localVariableFieldLock = localVariableFieldName + Lock;
@@ -470,15 +470,15 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (NotSupportedException excep)
             {
-                this.Log(excep);
+                Log(excep);
             }
             catch (ArgumentNullException excep)
             {
-                this.Log(excep);
+                Log(excep);
             }
             catch (ArgumentException excep)
             {
-                this.Log(excep);
+                Log(excep);
             }
         }
 
@@ -544,8 +544,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 logger.Debug("File " + symbolsComplementFileName + " was found");
                 if (monitoringSubscription.Variable != null)
                 {
-                    if (monitoringSubscription.Variable.Kind == AcfVariableKind.InputValue
-                        || monitoringSubscription.Variable.Kind == AcfVariableKind.InputOutputValue)
+                    if (monitoringSubscription.Variable.Kind == AcfVariableKind.VarInput
+                        || monitoringSubscription.Variable.Kind == AcfVariableKind.VarInOut)
                     {
                         // An input or in-out variable counts as an FB input only when its thread
                         // contains an element typed as a POU instance. Such a subscription is
@@ -554,7 +554,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                             .Where(element => element.DataType is IAcfPouInstanceType);
                         if (fbinsts.Any())
                         {
-                            monitoringSubscription.SetStatus(AcfElementStatus.Simulated);
+                            monitoringSubscription.SetStatus(AcfElementStatus.IndirectStatus);
                             fbInput = true;
                         }
                     }
@@ -621,7 +621,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException excep)
             {
-                this.Log(excep);
+                Log(excep);
             }
         }
 

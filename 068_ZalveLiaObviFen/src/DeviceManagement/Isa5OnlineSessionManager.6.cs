@@ -12,7 +12,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.ComponentModel;
 
 
-using ZalveLia.Acf.IO;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.Acf.Control;
@@ -21,16 +20,10 @@ using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Fieldbus.Monitor;
 using ZalveLia.Acf.Fieldbus.Debug;
-using ZalveLia.Acf.Fieldbus.Unconfigured;
-using ZalveLia.Acf.Fieldbus.Configured;
-using ZalveLia.Acf.Views;
 
 using ZalveLia.ObviFen.Control;
-using ZalveLia.ObviFen.Control.Network;
 using ZalveLia.ObviFen.Control.Imperative;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Control.Iec61131.Network;
-using ZalveLia.ObviFen.Fieldbus;
 using ZalveLia.ObviFen.Viewpoints.Dictionary;
 
 using ZalveLia.Acf.Fieldbus.Aam.Monitor;
@@ -113,8 +106,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                                                 (
                                                                     (symbol != null) && (symbol.Direction == Isa5Direction.LocalProject) && ((monitoringSubscription.Locked == false))
                                                                 ) ||
-                                                                (monitoringSubscription.Variable.Category == Isa5VariableCategories.SystemVariable) ||
-                                                                (monitoringSubscription.Variable.Category == Isa5VariableCategories.UserSystemVariable)
+                                                                ((monitoringSubscription.Variable as IIsa5Variable)?.Category == Isa5VariableCategories.SystemVariable) ||
+                                                                ((monitoringSubscription.Variable as IIsa5Variable)?.Category == Isa5VariableCategories.UserSystemVariable)
                                                             )
                                                             {
                                                                 /// spacial case PLC DEBUG
@@ -126,7 +119,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                                         // TIME values arrive as a millisecond number; for
                                                         // "1500" the value becomes a TimeSpan of 1.5
                                                         // seconds.
-                                                        if (monitoringSubscription.Variable.DataType.StandardDataType == AcfStandardDataType.TIME)
+                                                        if (monitoringSubscription.Variable.DataType.StandardDataType == AcfStandardDataType.Time)
                                                         {
                                                             // double.Parse uses the current culture, so the text
                                                             // must use that culture's decimal separator or a
@@ -189,8 +182,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                                             (
                                                                 (symbol != null) && (symbol.Direction == Isa5Direction.LocalProject) && ((monitoringSubscription.Locked == false))
                                                             ) ||
-                                                            (monitoringSubscription.Variable.Category == Isa5VariableCategories.SystemVariable) ||
-                                                            (monitoringSubscription.Variable.Category == Isa5VariableCategories.UserSystemVariable)
+                                                            ((monitoringSubscription.Variable as IIsa5Variable)?.Category == Isa5VariableCategories.SystemVariable) ||
+                                                            ((monitoringSubscription.Variable as IIsa5Variable)?.Category == Isa5VariableCategories.UserSystemVariable)
                                                         )
                                                         {
                                                             /// spacial case PLC DEBUG
@@ -220,7 +213,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                                     if (values[item].Quality == EnumQuality.GOOD)
                                                     {
                                                         monitoringSubscription.Status = AcfOnlineStatus.Normal;
-                                                        if (monitoringSubscription.Variable.DataType.StandardDataType == AcfStandardDataType.TIME)
+                                                        if (monitoringSubscription.Variable.DataType.StandardDataType == AcfStandardDataType.Time)
                                                         {
                                                             monitoringSubscription.LogicalValue = new AcfElementaryValue(TimeSpan.FromMilliseconds(double.Parse(values[item].Data.ToString())), monitoringSubscription.DataType);
                                                         }
@@ -295,7 +288,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                                 monitoringSubscription.PhysicalValueItem.ValueQT = values[item];
                                                 if (values[item].Quality == EnumQuality.GOOD)
                                                 {
-                                                    if (monitoringSubscription.VariableAccess.Variable.DataType.StandardDataType == AcfStandardDataType.TIME)
+                                                    if (monitoringSubscription.VariableAccess.Variable.DataType.StandardDataType == AcfStandardDataType.Time)
                                                     {
                                                         monitoringSubscription.PhysicalValue = monitoringSubscription.VariableAccess.PhysicalValue = new AcfElementaryValue(TimeSpan.FromMilliseconds(double.Parse(values[item].Data.ToString())), monitoringSubscription.DataType);
                                                     }
@@ -326,7 +319,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                                 {
 
                                                     monitoringSubscription.Status = AcfOnlineStatus.Normal;
-                                                    if (monitoringSubscription.VariableAccess.Variable.DataType.StandardDataType == AcfStandardDataType.TIME)
+                                                    if (monitoringSubscription.VariableAccess.Variable.DataType.StandardDataType == AcfStandardDataType.Time)
                                                     {
                                                         monitoringSubscription.LogicalValue = monitoringSubscription.VariableAccess.LogicalValue = new AcfElementaryValue(TimeSpan.FromMilliseconds(double.Parse(values[item].Data.ToString())), monitoringSubscription.DataType);
                                                     }
@@ -424,7 +417,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             {
                 // A null reference is also reported locally as well as logged, since it marks a
                 // broken lock monitoring state.
-                Utilities.ReportLocalError(GetType(), System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, "Important crash in: " + System.Reflection.MethodBase.GetCurrentMethod().Name, nullEx, string.Empty);
+                ZalveLia.Acf.VsxBase.Utility.Utilities.ReportLocalError(GetType(), System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, "Important crash in: " + System.Reflection.MethodBase.GetCurrentMethod().Name, nullEx, string.Empty);
                 Log(nullEx);
             }
             catch (ArgumentNullException argEx)

@@ -126,27 +126,27 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }         
             catch (ArgumentNullException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (InvalidOperationException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentOutOfRangeException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (NotSupportedException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (InvalidCastException e)
             {
-                this.Log(e);
+                Log(e);
             }
 
             return result;
@@ -219,27 +219,27 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (InvalidOperationException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentOutOfRangeException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (NotSupportedException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (InvalidCastException e)
             {
-                this.Log(e);
+                Log(e);
             }
 
             return result;
@@ -288,27 +288,27 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (InvalidOperationException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentOutOfRangeException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (NotSupportedException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (InvalidCastException e)
             {
-                this.Log(e);
+                Log(e);
             }
 
             return result;
@@ -351,27 +351,27 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (InvalidOperationException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentOutOfRangeException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (NotSupportedException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (InvalidCastException e)
             {
-                this.Log(e);
+                Log(e);
             }
 
             return result;
@@ -470,7 +470,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     // variable still monitors a single value.
                     switch (monitoringSubscription.Variable.DataType.StandardDataType)
                     {
-                        case AcfStandardDataType.Structured:
+                        case AcfStandardDataType.Structure:
                             var structure = monitoringSubscription.Variable.DataType as Isa5DefinitionType;
                             if (structure != null)
                             {
@@ -526,7 +526,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                             break;
                     }
 
-                    if (monitoringSubscription.Variable.Kind == AcfVariableKind.Directly)
+                    if (monitoringSubscription.Variable.Kind == AcfVariableKind.VarDirectlyRepresented)
                     {
                         // Directly represented names use "._" after a dot. The Replace applies to
                         // every occurrence in the whole path, not only the last segment.
@@ -536,27 +536,27 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (InvalidOperationException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentOutOfRangeException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (NotSupportedException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (InvalidCastException e)
             {
-                this.Log(e);
+                Log(e);
             }
 
 
@@ -603,11 +603,11 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (NotSupportedException e)
             {
-                this.Log(e);
+                Log(e);
             }
 
             return result;
@@ -626,7 +626,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 {
                     if (acfPou != null)
                     {
-                        if (dataType.StandardDataType == AcfStandardDataType.Structured || dataType.StandardDataType == AcfStandardDataType.Unspecified)
+                        if (dataType.StandardDataType == AcfStandardDataType.Structure || dataType.StandardDataType == AcfStandardDataType.Undefined)
                         {
                             // For structured or unspecified types, the name must hold an
                             // "instance.field" form. With no dot, Substring throws
@@ -698,7 +698,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                         monitoringName = monitoringName.ToLower();
                     }
 
-                    if (variable.Kind == AcfVariableKind.Directly)
+                    if (variable.Kind == AcfVariableKind.VarDirectlyRepresented)
                     {
                         monitoringName = monitoringName.Replace("._", ".directly represented variables._");
                     }
@@ -706,27 +706,27 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (InvalidOperationException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentOutOfRangeException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (NotSupportedException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (InvalidCastException e)
             {
-                this.Log(e);
+                Log(e);
             }
 
             return monitoringName;
@@ -746,11 +746,11 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch (ArgumentNullException e)
             {
-                this.Log(e);
+                Log(e);
             }
             catch (ArgumentOutOfRangeException e)
             {
-                this.Log(e);
+                Log(e);
             }
 
             return result;

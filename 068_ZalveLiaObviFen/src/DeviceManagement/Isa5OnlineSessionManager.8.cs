@@ -138,7 +138,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                 // As in the synchronous path, PostDownload runs only after a
                                 // successful Download.
                                 if (ex == null) ex = PostDownload(resource);
-                                session.NotifyCompleted(ex, false);
+                                session.NotifyCompleted(ex, false, null);
                             }
                             catch (Exception ex)
                             {
@@ -422,7 +422,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                                             downloadSession.NotifyCompleted(
                                                                 new InvalidOperationException(
                                                                 Globalization.DeviceManagement.RoutingTableDownloadError +
-                                                                configuration.Name + "."), false);
+                                                                configuration.Name + "."), false, null);
                                                         }
                                                     }
                                                 }
@@ -465,7 +465,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                                     downloadSession.NotifyCompleted(
                                                         new InvalidOperationException(
                                                         Globalization.DeviceManagement.RoutingTableDownloadError +
-                                                        configuration.Name + "."), false);
+                                                        configuration.Name + "."), false, null);
                                                 }
                                             }
 
@@ -507,20 +507,20 @@ namespace ZalveLia.ObviFen.DeviceManagement
                             {
                                 downloadSession.NotifyCompleted(
                                     new InvalidOperationException(
-                                        Globalization.DeviceManagement.OnlineChange + Globalization.DeviceManagement.Error + resource.Name + "."), false);
+                                        Globalization.DeviceManagement.OnlineChange + Globalization.DeviceManagement.Error + resource.Name + "."), false, null);
                             }
                         }
                         else
                         {
                             downloadSession.NotifyCompleted(
                                 new InvalidOperationException(
-                                    Globalization.DeviceManagement.TargetRunningDevice + configuration.Name + Globalization.DeviceManagement.IsNotAlive), false);
+                                    Globalization.DeviceManagement.TargetRunningDevice + configuration.Name + Globalization.DeviceManagement.IsNotAlive), false, null);
                         }
                     }
                     else
                     {
                         downloadSession.NotifyCompleted(
-                            new InvalidOperationException(Globalization.DeviceManagement.ProjectNotBuiltError), false);
+                            new InvalidOperationException(Globalization.DeviceManagement.ProjectNotBuiltError), false, null);
                     }
                 }
 
@@ -626,7 +626,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
                             if (!string.IsNullOrEmpty(session.DownloadingProjectFile.ValueToString) && !session.DownloadingProjectFile.ValueToString.Equals("None"))
                             {
-                                if (Application.ProductName.Contains("Connected Components Workbench"))
+                                if (System.Windows.Forms.Application.ProductName.Contains("Connected Components Workbench"))
                                 {
                                     label = Globalization.DeviceManagement.DownloadingProject + Globalization.DeviceManagement.DownloadingFile + session.DownloadingProjectFile.ValueToString;
                                 }
@@ -642,7 +642,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             catch(NullReferenceException nullRefEx)
             {
-                Utilities.ReportLocalError(GetType(), Assembly.GetExecutingAssembly().GetName().Name, "Important crash in: " + MethodBase.GetCurrentMethod().Name, nullRefEx);
+                ZalveLia.Acf.VsxBase.Utility.Utilities.ReportLocalError(GetType(), Assembly.GetExecutingAssembly().GetName().Name, "Important crash in: " + MethodBase.GetCurrentMethod().Name, nullRefEx);
                 Log(nullRefEx);
             }
         }
@@ -696,7 +696,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     // The trailing backslash marks the path as a directory for
                     // BackupDownloadFiles.
                     string destinationDir = ((IAcfFileSystemBound)resource).GetFileSystemPath(AcfFileSystemBindingKind.Materialization).FullName + @"\";
-                    res.BackupDownloadFiles(destinationDir, destinationDir);
+                    res.BackupDownloadFiles(destinationDir, destinationDir, null);
 
                     File.Delete(Path.Combine(destinationDir, Name + @"_MdfLinkReport.mtc"));
                 }

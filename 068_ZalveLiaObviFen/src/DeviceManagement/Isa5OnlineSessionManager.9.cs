@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Core.Authoring;
@@ -12,7 +13,6 @@ using System.Security;
 using Microsoft.Win32;
 using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.Utilities;
 using ZalveLia.Acf.Fieldbus.Monitor;
 using System.Data.Common;
 using System.Threading;
@@ -192,7 +192,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
         /// <param name="config"></param>
         /// <param name="download">specifies if we want to test before download or after.</param>
         /// <returns></returns>
-        public bool IsTargetAlive(IAcfConfiguration config, bool download)
+        public bool IsTargetAlive(IAcfConfiguration config, bool download = false)
         {
             // A null config is treated the same as a dead target.
             if (config != null)

@@ -8,7 +8,7 @@ using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Fieldbus.Debug;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.Workbench.Aam.Mlge;
+using ZalveLia.Workbench.Galvara.Mlge;
 
 namespace ZalveLia.ObviFen.DeviceManagement
 {
@@ -107,16 +107,16 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 return result;
             switch (container.Kind)
             {
-                case AcfLanguageContainerKind.Ld:
+                case AcfLanguageContainerKind.LD:
                     // checked makes a line number above int.MaxValue throw OverflowException
                     // instead of wrapping to a negative value.
                     result = GetStepStatusForLd(pou.LangageContainers[0], checked((int)lineNumber));
                     break;
                 // Function-block diagrams always step in, whatever the line number.
-                case AcfLanguageContainerKind.Fbd:
+                case AcfLanguageContainerKind.FBD:
                     result = AcfStepStatus.StepIn;
                     break;
-                case AcfLanguageContainerKind.StructuredText:
+                case AcfLanguageContainerKind.ST:
                     result = GetStepStatusForSt(pou.LangageContainers[0], checked((int)lineNumber));
                     break;
             }
@@ -158,13 +158,13 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 return result;
             switch (container.Kind)
             {
-                case AcfLanguageContainerKind.Ld:
+                case AcfLanguageContainerKind.LD:
                     result = CreateRunningBreakpointForLd(manager, resource, container, pou, lineNumber);
                     break;
-                case AcfLanguageContainerKind.StructuredText:
+                case AcfLanguageContainerKind.ST:
                     result = CreateRunningBreakpointForSt(manager, resource, container, pou, lineNumber);
                     break;
-                case AcfLanguageContainerKind.Fbd:
+                case AcfLanguageContainerKind.FBD:
                     result = CreateRunningBreakpointForFbd(manager, resource, pou, container, lineNumber);
                     break;
             }
@@ -188,7 +188,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
         {
             if (languageContainer == null)
                 throw new ArgumentNullException("languageContainer");
-            if (languageContainer.Kind != AcfLanguageContainerKind.Fbd)
+            if (languageContainer.Kind != AcfLanguageContainerKind.FBD)
                 throw new ArgumentException("languageContainer");
             // The index is one-based, so 0 is rejected.
             if (index == 0)
@@ -228,7 +228,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
         {
             if (languageContainer == null)
                 throw new ArgumentNullException("languageContainer");
-            if (languageContainer.Kind != AcfLanguageContainerKind.Ld)
+            if (languageContainer.Kind != AcfLanguageContainerKind.LD)
                 throw new ArgumentException("languageContainer");
             // The step index is one-based, so 0 is rejected.
             if (stepIndex == 0)
@@ -298,7 +298,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
         {
             if (languageContainer == null)
                 throw new ArgumentNullException("languageContainer");
-            if (languageContainer.Kind != AcfLanguageContainerKind.StructuredText)
+            if (languageContainer.Kind != AcfLanguageContainerKind.ST)
                 throw new ArgumentException("languageContainer");
             // A uint is never negative, so this check never fires.
             if (lineNumber < 0)
@@ -399,7 +399,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                         var table = element.CreateSymbolicElementTable();
                         if (table != null)
                         {
-                            var service = serviceProviderElement.GetService<IWbInstanceNodeService>();
+                            var service = serviceProviderElement.GetService(typeof(IWbInstanceNodeService)) as IWbInstanceNodeService;
                             if (service != null)
                             {
                                 var variableAccess = service.CreateIAcfVariableAccess(pou, variableName, table);

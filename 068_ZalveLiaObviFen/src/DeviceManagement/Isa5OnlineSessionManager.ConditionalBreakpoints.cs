@@ -1,5 +1,7 @@
 using ZalveLia.Acf;
+using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
+using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Fieldbus.Debug;
 namespace ZalveLia.ObviFen.DeviceManagement
 {

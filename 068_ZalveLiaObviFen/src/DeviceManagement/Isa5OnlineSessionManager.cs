@@ -5,34 +5,24 @@ using System.Linq;
 using System.Windows.Threading;
 using Softing.OPCToolbox.Client;
 using ZalveLia.Acf;
-using ZalveLia.Acf.ORBDataModel;
 using ZalveLia.Acf.DeviceManagement;
-using ZalveLia.Acf.Resources;
+using static ZalveLia.Acf.AcfOutputUtility;
 using ZalveLia.ObviFen.Control.Iec61131;
 using log4net;
 using System.Collections.ObjectModel;
 using System.Threading;
 using Amib.Threading;
-using ZalveLia.Acf.AcfOutputUtility;
-using ZalveLia.Acf.Debug;
 using ZalveLia.Acf.Control.Iec61131;
 using System.Collections.Concurrent;
 using ZalveLia.Acf.Control;
 using System.Diagnostics;
 using ZalveLia.ObviFen.Control;
 using TRSDialogs;
-using MahApps.Metro.Controls;
 using ZalveLia.Acf.Control.Network;
 using EnvDTE;
 using ZalveLia.Acf.Core.Shell;
 using Microsoft.Win32;
-using ZalveLia.Acf.IO;
-using ZalveLia.Acf.AcfInputUtility;
 using ZalveLia.ObviFen.DataImport;
-using ZalveLia.ObviFen.Workbench;
-using ZalveLia.Acf.Dictionary;
-using ZalveLia.Acf.IO.Communication;
-using ZalveLia.Acf.IO.Database;
 using ZalveLia.ObviFen.Control.Iec61499;
 using System.Windows;
 using ZalveLia.ObviFen.DeviceManagement;
@@ -44,18 +34,10 @@ using ZalveLia.Acf.Fieldbus.Aam.Monitor;
 using ZalveLia.Acf.Fieldbus.Debug;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
-using ZalveLia.ObviFen.Deployment;
-using ZalveLia.ObviFen.DotNet.Utility;
-using DetectorFactory = ZalveLia.Acf.OPCClientCS.DetectorFactory;
-using TRSDialogs.MemoryBoxComponent;
 using System.ComponentModel;
-using ZalveLia.Acf.Debug.DataModel;
-using ZalveLia.Acf.AcfAam;
-using ZalveLia.Workbench.Mlge.Aam.ViewModels;
 using System.Windows.Media.Effects;
 using ZalveLia.Statistics.Util;
 using System.Diagnostics.Eventing.Reader;
-using ZalveLia.Acf.VsxBase.Console;
 
 namespace ZalveLia.ObviFen.DeviceManagement {
     public partial class Isa5OnlineSessionManager : AcfOnlineSessionManager, IIsa5OnlineSessionManager, IAcfLockMonitoringSessionProvider, IIsa5TargetData {
@@ -456,6 +438,17 @@ namespace ZalveLia.ObviFen.DeviceManagement {
 
         private void ThreadPool_OnThreadInitialization() {
             ZalveLia.Acf.Control.AcfCultureInfo.SetCulture();
+        }
+
+        /// <summary>
+        /// Checks that the OPC Foundation core components (the proxy of the OPC DA interfaces,
+        /// opcproxy.dll in the system folder) are installed; when they are not, the OPC
+        /// Foundation error is logged.
+        /// </summary>
+        private void ValidateOPCFoundation() {
+            if (!System.IO.File.Exists(System.IO.Path.Combine(Environment.SystemDirectory, "opcproxy.dll"))) {
+                logger.Error(ZalveLia.ObviFen.Globalization.DeviceManagement.OPCFoundationError);
+            }
         }
 
         /// <summary>

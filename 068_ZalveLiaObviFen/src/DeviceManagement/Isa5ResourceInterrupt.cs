@@ -8,18 +8,14 @@ using ZalveLia.Acf.Aam.Util;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.Acf.Parser;
 using ZalveLia.DotNet.Util;
 using ZalveLia.ObviFen.Aam.Util;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.DeviceManagement.ProjectStructureExtension;
 using ZalveLia.ObviFen.Globalization;
 using ZalveLia.ObviFen.Utilities;
-using ZalveLia.ObviFen.Validators.Control.Iec61131;
 using ZalveLia.ObviFen.FeatureMatrix;
 using ZalveLia.ObviFen.FeatureMatrix.Features.DeviceManagement;
-using ZalveLia.ObviFen.Viewpoints.Dictionary.Viewpoint;
 
 namespace ZalveLia.ObviFen.DeviceManagement
 {
@@ -32,7 +28,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
     {
         private ZalveLia.ObviFen.ProjectStructure.Instance_of_InterruptRow _row;
         private Isa5VariableProxy _proxy;
-        private AcfElementStatus _status = AcfElementStatus.Ok;
+        private AcfElementStatus _status = AcfElementStatus.Valid;
         private int _attributes = Isa5AttributesUtility.ProtectedReadOnlyVariableAttributes;
 
         public Isa5ResourceInterrupt()
@@ -310,7 +306,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
         protected override AcfVariableKind GetKindCore()
         {
-            return AcfVariableKind.ExternalWritable;
+            return AcfVariableKind.VarExternal;
         }
 
         public override IAcfCollection InitializeOuterCollectionIfNecessary()

@@ -8,6 +8,7 @@ using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Ld;
 using ZalveLia.Acf.Control.Imperative.Sfc;
 using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.Acf.Grammars.CsvParser;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Control.Imperative;
@@ -918,7 +919,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 _outputArgumentDataTypeParser = new Isa5OutputArgumentDataTypeParser(Pou);
                 if (Pou.IsGeneratingMonitoringSymbols)
                 {
-                    var file = (FileInfo)Pou.GetFileSystemPath(AcfFileSystemBindingKind.Generation);
+                    var file = (FileInfo)((IAcfFileSystemBound)Pou).GetFileSystemPath(AcfFileSystemBindingKind.Generation);
                     // The data-type file has the generation file's name with a .fmo extension.
                     var outFilePath = Path.ChangeExtension(file.FullName, ".fmo");
                     if (File.Exists(outFilePath))
@@ -1537,7 +1538,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
         /// <returns></returns>
         private static bool CanMonitorLanguage(Isa5Language language)
         {
-            return language == Isa5Language.Fbd || language == Isa5Language.Ld || language == Isa5Language.Sfc;
+            return language == Isa5Language.FBD || language == Isa5Language.LD || language == Isa5Language.SFC;
         }
 
         /// <summary>
@@ -1586,9 +1587,9 @@ namespace ZalveLia.ObviFen.DeviceManagement
         {
             switch (pou.Language)
             {
-                case Isa5Language.Ld: return new Isa5LdPouMonitoring(pou);
-                case Isa5Language.Fbd: return new Isa5FbdPouMonitoring(pou);
-                case Isa5Language.Sfc: return new Isa5SfcPouMonitoring(pou);
+                case Isa5Language.LD: return new Isa5LdPouMonitoring(pou);
+                case Isa5Language.FBD: return new Isa5FbdPouMonitoring(pou);
+                case Isa5Language.SFC: return new Isa5SfcPouMonitoring(pou);
                 // Only Ld, Fbd and Sfc are handled. Callers filter with CanMonitorLanguage first,
                 // and any other language throws.
                 default: throw new ArgumentException();
@@ -1631,7 +1632,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             {
                 // Only program-like and instance-owning kinds with a body category are watched.
                 // Functions and operators are skipped, so their initialization events are ignored.
-                if (pou.Kind == AcfPouKind.Program || pou.Kind == AcfPouKind.FunctionBlock || pou.Kind == AcfPouKind.Action || pou.Kind == AcfPouKind.Procedure || pou.Kind == AcfPouKind.Class)
+                if (pou.Kind == AcfPouKind.Program || pou.Kind == AcfPouKind.FunctionBlock || pou.Kind == AcfPouKind.SFCAction || pou.Kind == AcfPouKind.Procedure || pou.Kind == AcfPouKind.Class)
                 {
                     if (pou.Category == AcfPouCategory.Body && CanMonitorLanguage(pou.Language))
                     {

@@ -3,11 +3,8 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.FeatureMatrix;
-using ZalveLia.ObviFen.FeatureMatrix.Features.Resource;
-using ZalveLia.Acf.Core.ObjectModel;
 using ZalveLia.Acf.Vsc;
 using System.Diagnostics.CodeAnalysis;
-using ZalveLia.ObviFen.EclipseBridge;
 
 namespace ZalveLia.ObviFen.DeviceManagement
 {

@@ -5,12 +5,9 @@ using ZalveLia.Acf;
 using ZalveLia.ObviFen.FeatureMatrix;
 using ZalveLia.ObviFen.FeatureMatrix.Features.DeviceManagement;
 using ZalveLia.DotNet.Util;
-using ZalveLia.Acf.Core.ObjectModel;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.Acf.Vsc;
 using System.Diagnostics.CodeAnalysis;
-using ZalveLia.ObviFen.EclipseBridge;
-using ZalveLia.ObviFen.Legacy.XmlUtil;
 using ZalveLia.ObviFen.Legacy;
 
 namespace ZalveLia.ObviFen.DeviceManagement

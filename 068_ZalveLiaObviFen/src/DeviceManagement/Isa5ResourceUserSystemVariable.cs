@@ -7,7 +7,6 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.Acf.Fieldbus.Viewpoints;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Utilities;
@@ -20,11 +19,11 @@ namespace ZalveLia.ObviFen.DeviceManagement
     /// target variable the row references.
     /// </summary>
     public sealed class Isa5ResourceUserSystemVariable :
-        AcfVariable, IIsa5ResourceUserSystemVariable
+        AcfVariable, IIsa5ResourceUserSystemVariable, IIsa5Variable, IIsa5DatabaseWrapper
     {
         #region Data members
 
-        private AcfElementStatus _status = AcfElementStatus.ReadAllowed | AcfElementStatus.WriteAllowed;
+        private AcfElementStatus _status = AcfElementStatus.ReadAllowed | AcfElementStatus.Modifiable;
         private int _attributes = 32497;
         private ProjectStructure.Instance_of_user_defined_system_variablesRow _row;
         private IAcfValue _initialValue;
@@ -246,11 +245,11 @@ namespace ZalveLia.ObviFen.DeviceManagement
             {
                 if (TargetVariable.ReadOnly)
                 {
-                    _status &= ~AcfElementStatus.WriteAllowed;
+                    _status &= ~AcfElementStatus.Modifiable;
                 }
                 else
                 {
-                    _status |= AcfElementStatus.WriteAllowed;
+                    _status |= AcfElementStatus.Modifiable;
                 }
             }
 

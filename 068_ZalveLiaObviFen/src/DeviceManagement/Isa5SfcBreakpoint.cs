@@ -1,13 +1,12 @@
 using ZalveLia.Acf;
+using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Sfc;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.Edit;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Fieldbus.Debug;
 using ZalveLia.DotNet.Util;
-using ZalveLia.Workbench.DeviceManagement.Debug;
 
 namespace ZalveLia.ObviFen.DeviceManagement
 {

@@ -1059,8 +1059,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
             IEnumerable<IAcfFunctionBlock> pous =
                 from pouRow in GetInitialPous()
                 where (pouRow.Kind == AcfPouKind.FunctionBlock)
-                    || (pouRow.Kind == AcfPouKind.StandardFunctionBlock)
-                    || (pouRow.Kind == AcfPouKind.DeviceFunctionBlock)
+                    || (pouRow.Kind == AcfPouKind.FunctionBlock)
+                    || (pouRow.Kind == AcfPouKind.FunctionBlock)
                 select (IAcfFunctionBlock)pouRow;
 
             return pous;

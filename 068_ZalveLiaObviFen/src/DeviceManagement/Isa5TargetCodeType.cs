@@ -10,7 +10,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
     /// Code type entry of a target, backed by one Code_for_target row; the parent link adds or
     /// deletes the row.
     /// </summary>
-    public class Isa5TargetCodeType : AcfElement, IIsa5CodeType
+    public class Isa5TargetCodeType : AcfElement, IIsa5CodeType, IIsa5DatabaseWrapper
     {
         #region Private members
 
@@ -90,10 +90,10 @@ namespace ZalveLia.ObviFen.DeviceManagement
         {
             get
             {
-                // A null RefTypeCode reads as Isa5CodeType.None.
+                // A null RefTypeCode reads as Isa5CodeType.NoCode.
                 if (_row.IsRefTypeCodeNull())
                 {
-                    return Isa5CodeType.None;
+                    return Isa5CodeType.NoCode;
                 }
                 return (Isa5CodeType)_row.RefTypeCode;
             }

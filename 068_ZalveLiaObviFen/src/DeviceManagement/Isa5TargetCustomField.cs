@@ -9,7 +9,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
     /// <summary>
     /// Represents a target CustomField.
     /// </summary>
-    public sealed class Isa5TargetCustomField : AcfSymbolicElement, IIsa5TargetCustomField
+    public sealed class Isa5TargetCustomField : AcfSymbolicElement, IIsa5TargetCustomField, IIsa5DatabaseWrapper
     {
         /// <summary>
         /// The field MaxUserMemory

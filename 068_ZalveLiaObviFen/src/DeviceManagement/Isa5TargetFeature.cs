@@ -10,7 +10,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
     /// <summary>
     /// Represents a target feature.
     /// </summary>
-    public sealed class Isa5TargetFeature : AcfSymbolicElement, IIsa5TargetFeature
+    public sealed class Isa5TargetFeature : AcfSymbolicElement, IIsa5TargetFeature, IIsa5DatabaseWrapper
     {
         /// <summary>
         /// Row in the TargetFeatureSupport table; must be set through SetRow before any other

@@ -17,7 +17,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
     /// <summary>
     /// Represents an interruption of an Isa5 target.
     /// </summary>
-    public class Isa5TargetInterrupt : AcfSymbolicElement, IIsa5TargetInterrupt
+    public class Isa5TargetInterrupt : AcfSymbolicElement, IIsa5TargetInterrupt, IIsa5DatabaseWrapper
     {
         // fields
         private InterruptRow _row;
@@ -39,7 +39,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
         {
             // New interrupts start Active; SetParentCore moves the status to deleted when the
             // interrupt loses its parent.
-            _status = AcfElementStatus.Active;
+            _status = (AcfElementStatus.Readable | AcfElementStatus.Modifiable | AcfElementStatus.Deletable);
         }
 
         /// <summary>

@@ -1,12 +1,9 @@
 using ZalveLia.Acf;
 using ZalveLia.ObviFen;
-using ZalveLia.Acf.RcfBase.Utility;
 using ZalveLia.DotNet.Util;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.DeviceManagement;
 using ZalveLia.ObviFen.FeatureMatrix;
-using ZalveLia.ObviFen.Kernel;
-using ZalveLia.ObviFen.Util;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using ZalveLia.Acf.Core.Authoring;

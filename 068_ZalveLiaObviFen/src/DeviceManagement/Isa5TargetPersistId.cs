@@ -4,10 +4,7 @@ using System.Data;
 using System.Linq;
 
 using ZalveLia.Acf;
-using ZalveLia.Acf.Authoring.CompilerServiceProviderPlugins;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Control.Attributes;
-using ZalveLia.Acf.Control.Iec61131.Authoring;
 
 namespace ZalveLia.ObviFen.DeviceManagement
 {

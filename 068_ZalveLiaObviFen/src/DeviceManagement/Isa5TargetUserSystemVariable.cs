@@ -1,5 +1,4 @@
 using ZalveLia.Acf;
-using ZalveLia.ObviFen.Util;
 using System;
 using ZalveLia.ObviFen.Control;
 using System.Diagnostics.CodeAnalysis;
@@ -7,6 +6,7 @@ using System.Linq;
 using System.ComponentModel;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.Acf.Core.Rights;
 
 namespace ZalveLia.ObviFen.DeviceManagement
 {
@@ -263,7 +263,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             return;
 
          // If we are not allowed to set the data type, terminate
-         if (!DemandFeature("SetDataType", AcfControlFeatures.EditVariable))
+         if (!DemandFeature("SetDataType", AcfControlFeatures.EditVariable, AcfFeatureArgs.Empty))
             return;
 
          NotifyPropertyChanging("DataType");
@@ -448,7 +448,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             return;
 
          // If we are not allowed to set the initial value, terminate
-         if (!DemandFeature("SetInitialValue", AcfControlFeatures.EditVariable))
+         if (!DemandFeature("SetInitialValue", AcfControlFeatures.EditVariable, AcfFeatureArgs.Empty))
             return;
 
          NotifyPropertyChanging("InitialValue");
@@ -484,11 +484,11 @@ namespace ZalveLia.ObviFen.DeviceManagement
          {
             // Read-only variables never report attribute changes; editable ones always do,
             // whatever was actually edited.
-            _status &= ~AcfElementStatus.AttributesModified;
+            _status &= ~AcfElementStatus.Modified;
          }
          else
          {
-            _status |= AcfElementStatus.AttributesModified;
+            _status |= AcfElementStatus.Modified;
          }
 
          return _status;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using ZalveLia.Acf;
-using ZalveLia.Acf.AcfOutputUtility;
+using static ZalveLia.Acf.AcfOutputUtility;
 
 namespace ZalveLia.ObviFen.Utilities
 {

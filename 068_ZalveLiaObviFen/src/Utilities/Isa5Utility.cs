@@ -11,28 +11,21 @@ using System.Security;
 using System.Windows.Forms;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Aam.Util;
-using ZalveLia.Acf.Aam.Util.Resources;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.ControlDataModel.ExternalModel;
 using ZalveLia.Acf.Core.DistributedComponents;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.Acf.Vsx;
 using ZalveLia.DotNet.Util;
-using ZalveLia.ObviFen.Aam.Resources;
 using ZalveLia.ObviFen.Aam.Util;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Control.Network;
 using ZalveLia.ObviFen.Core.DistributedComponents;
 using ZalveLia.ObviFen.FeatureMatrix;
 using ZalveLia.ObviFen.Viewpoints;
-using ZalveLia.OPC.Globalization;
 using ZalveLia.Workbench.Aam;
-using ZalveLia.Workbench.Aam.Util;
 using Microsoft.VisualStudio.Shell;
 using EnvDTE;
 #endregion
@@ -115,19 +108,19 @@ namespace ZalveLia.ObviFen.Utilities
 				// Any other embedded source type matches none of the branches, so nothing is
 				// exported.
 				if (((Isa5Resource)resource).EmbeddedSourceType ==
-				    Isa5EmbeddedSourceType.WholeProject)
+				    Isa5EmbeddedSourceType.Project)
 				{
 					var camProject = AcfUtility.SearchInParent<IAcfCamProject>(resource);
 					wrappersHost.ExportElement(camProject, zipPath, null);
 				}
 				else if (((Isa5Resource)resource).EmbeddedSourceType ==
-				         Isa5EmbeddedSourceType.WholeConfiguration)
+				         Isa5EmbeddedSourceType.Device)
 				{
 					var configuration = AcfUtility.SearchInParent<IAcfConfiguration>(resource);
 					wrappersHost.ExportElement(configuration, zipPath, null);
 				}
 				else if (((Isa5Resource)resource).EmbeddedSourceType ==
-				         Isa5EmbeddedSourceType.ResourceOnly)
+				         Isa5EmbeddedSourceType.Resource)
 				{
 					wrappersHost.ExportElement(resource, zipPath, null);
 				}
@@ -224,7 +217,7 @@ namespace ZalveLia.ObviFen.Utilities
 			var name = GetEmbeddedSourceFileName(resource);
 			var fullClassName = Path.Combine(
 				resource.GetFileSystemPath(
-					AcfFileSystemBindingKind.TargetDirectory).FullName, name);
+					AcfFileSystemBindingKind.Active).FullName, name);
 			return fullClassName;
 		}
 
@@ -239,7 +232,7 @@ namespace ZalveLia.ObviFen.Utilities
 				GetEmbeddedSourceFileName(resource);
 			var fullClassName = Path.Combine(
 				resource.GetFileSystemPath(
-					AcfFileSystemBindingKind.TargetDirectory).FullName, name);
+					AcfFileSystemBindingKind.Active).FullName, name);
 
 			return fullClassName;
 		}
@@ -417,7 +410,7 @@ namespace ZalveLia.ObviFen.Utilities
 						var permission = matrix.New(matrix.New(
 							FeatureDefinitionAcfVsx.guidAcfVsxPkg,
 							"Report AcfOperationCanceledByUserException"),
-							AcfFeaturePermissionAccess.Execute);
+							AcfFeaturePermissionAccess.ReadWrite);
 						if (permission != null)
 						{
 							if (!permission.IsAllowed())

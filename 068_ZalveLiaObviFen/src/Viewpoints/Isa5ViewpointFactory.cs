@@ -12,6 +12,7 @@ using ZalveLia.ObviFen.Viewpoints.Dictionary;
 using ZalveLia.ObviFen.Viewpoints.Dictionary.Customization.Variables;
 using ZalveLia.ObviFen.Viewpoints.Properties.Converters;
 using ZalveLia.ObviFen.Core.Authoring;
+using ZalveLia.ObviFen.ComponentModel;
 
 namespace ZalveLia.ObviFen.Viewpoints
 {

@@ -573,7 +573,7 @@ namespace SELDALOR.PVC.vsx.Nodes {
         }
 
         public AcfElementStatus Status {
-            get { return AcfElementStatus.Enabled; } // not used by PVC at this time
+            get { return AcfElementStatus.AvailableForEditing; } // not used by PVC at this time
         }
 
         public IAcfValidator Validator {

@@ -563,7 +563,7 @@ namespace SELDALOR.PVC.vsx.Nodes
         public AcfElementStatus Status
         {
             // Always reported as enabled and visible.
-            get { return AcfElementStatus.Enabled | AcfElementStatus.Visible; }
+            get { return AcfElementStatus.AvailableForEditing | AcfElementStatus.Visible; }
         }
 
         public IAcfValidator Validator

@@ -1,3 +1,4 @@
+using ZalveLia.Workbench.Internal.DocumentGenerator;
 namespace ZalveLia.Workbench.DocumentGenerator.Internal.Html
 {
 	/// <summary>

@@ -73,7 +73,7 @@ namespace ZalveLia.ObviFen.Build
             var tryToSucceed = generateCodeSucceed &&
                                EmbeddedSourceFileGeneratorSingleton.Instance.GenerateEmbeddedSourceFiles();
 
-            var successfulUpdate = LisensingGlobal.ValidateSizeLimit(this.DevicesLimit, this.ProjectDir, this, Build.Config, tryToSucceed, string.Empty, string.Empty);
+            var successfulUpdate = LisensingGlobal.ValidateSizeLimit(this.DevicesLimit, this.ProjectDir, this, Globalization.Build.Config, tryToSucceed, string.Empty, string.Empty);
             return successfulUpdate;
         }
     }

@@ -36,11 +36,11 @@ namespace ZalveLia.ObviFen.Build
                 // Zero or negative days shows the expired text instead of a count.
                 if (this.DayLeftBeforeExpiration <= 0)
                 {
-                    expDate = Globalization.Licensing5.DaysExpired;
+                    expDate = ObviFen.Globalization.Licensing5.DaysExpired;
                 }
                 else
                 {
-                    expDate = String.Format(Globalization.Licensing5.NumberOfDays, this.DayLeftBeforeExpiration);
+                    expDate = String.Format(ObviFen.Globalization.Licensing5.NumberOfDays, this.DayLeftBeforeExpiration);
                 }
 
                 return expDate;
@@ -55,14 +55,14 @@ namespace ZalveLia.ObviFen.Build
 
                 if (LisensingGlobal.LicenseCam5.IsExpired)
                 {
-                    instruction += Globalization.Licensing5.LicensingExpiredInstruction;
+                    instruction += ObviFen.Globalization.Licensing5.LicensingExpiredInstruction;
                     instruction += Environment.NewLine;
                     instruction += Environment.NewLine;
                 }
 
                 // The resource format receives fourteen line breaks as {0} to {13}; an index of 14
                 // or higher in the resource makes String.Format throw FormatException.
-                instruction += String.Format(Globalization.Licensing5.LicensingDemoInstruction, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine);
+                instruction += String.Format(ObviFen.Globalization.Licensing5.LicensingDemoInstruction, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine, Environment.NewLine);
                 return instruction;
             }
 

@@ -75,41 +75,41 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel.DL
             switch (ZalveLiaDataType)
             {
                 case DLGRCP_VAR_DATATYPE.ISA_TYPBOOL:
-                    return AcfStandardDataType.BOOL;
+                    return AcfStandardDataType.Bool;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPSINT:
-                    return AcfStandardDataType.SINT;
+                    return AcfStandardDataType.SInt;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPINT:
-                    return AcfStandardDataType.INT;
+                    return AcfStandardDataType.Int;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPUINT:
-                    return AcfStandardDataType.UINT;
+                    return AcfStandardDataType.UInt;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPUSINT:
-                    return AcfStandardDataType.USINT;
+                    return AcfStandardDataType.USInt;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPDINT:
-                    return AcfStandardDataType.DINT;
+                    return AcfStandardDataType.Dint;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPUDINT:
-                    return AcfStandardDataType.UDINT;
+                    return AcfStandardDataType.UDInt;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPLINT:
-                    return AcfStandardDataType.LINT;
+                    return AcfStandardDataType.Lint;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPULINT:
-                    return AcfStandardDataType.ULINT;
+                    return AcfStandardDataType.ULInt;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPREAL:
-                    return AcfStandardDataType.REAL;
+                    return AcfStandardDataType.Real;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPLREAL:
-                    return AcfStandardDataType.LREAL;
+                    return AcfStandardDataType.LReal;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPTIME:
-                    return AcfStandardDataType.TIME;
+                    return AcfStandardDataType.Time;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPDATE:
-                    return AcfStandardDataType.DATE;
+                    return AcfStandardDataType.Date;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPBYTE:
-                    return AcfStandardDataType.BYTE;
+                    return AcfStandardDataType.Byte;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPDWORD:
-                    return AcfStandardDataType.DWORD;
+                    return AcfStandardDataType.DWord;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPLWORD:
-                    return AcfStandardDataType.LWORD;
+                    return AcfStandardDataType.LWord;
                 case DLGRCP_VAR_DATATYPE.ISA_TYPWORD:
-                    return AcfStandardDataType.WORD;
+                    return AcfStandardDataType.Word;
                 default:
-                    return AcfStandardDataType.None;
+                    return AcfStandardDataType.Undefined;
             }
         }
 

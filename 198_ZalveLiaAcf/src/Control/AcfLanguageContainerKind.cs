@@ -25,6 +25,20 @@ namespace ZalveLia.Acf.Control
         C89,
         IEC61499,
         // The name the workbench (096) uses.
-        Sfc = SFC
+        Sfc = SFC,
+        // Kinds of 068 that have no standard counterpart (next free values).
+        None = 11,
+        Text,
+        Boolean,
+        STF,
+        Isa5UserFullDefinedSfc,
+        FbdCustom,
+        ExtendedLadderDiagram,
+        Mlge,
+        Set,
+        Step,
+        Sfc4020,
+        SingleJump4020,
+        MultiStepActions4020
     }
 }

@@ -22,7 +22,19 @@ namespace ZalveLia.Acf.DebugEngine
         AcfDBGMODE_Halt = DBGMODE_Break,
         // The names the workbench (096) uses: off and stopped are design mode, not debugging.
         AcfDBGMODE_Off = DBGMODE_Design,
-        Stopped = DBGMODE_Design
+        Stopped = DBGMODE_Design,
+        // The controller events the ObviFen online session manager (068) switches on (exit, warm and
+        // cold start, power-up) and "source debugging not possible" have no counterpart,
+        // so the next free values are taken.
+        DBG_CONTROL_EXIT = 3,
+        DBG_CONTROL_START_WARM = 4,
+        DBG_CONTROL_START_COLD = 5,
+        DBG_CONTROL_POWER_UP = 6,
+        DBG_MODE_INTERACTIVE_SOURCE_DEBUG_NOT_POSSIBLE = 7,
+        // Tracing, error and more debugging (068's resources) have no value in any file, so values no other name has are taken.
+        TRACING = 0x100,
+        ERROR = 0x200,
+        MORE_DEBUGGING = 0x400,
     }
 
     public interface IAcfDebuggerListener

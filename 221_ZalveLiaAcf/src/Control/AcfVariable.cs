@@ -11,6 +11,17 @@ namespace ZalveLia.Acf.Control {
       : base(AcfControlFeatures.EditVariable) {
     }
 
+    /// <summary>
+    /// Names of a variable's properties, as its change notifications and feature arguments give them.
+    /// </summary>
+    public static class PropertyNames {
+      public const string Kind = "Kind";
+      public const string DataType = "DataType";
+      public const string ElementDataType = "ElementDataType";
+      public const string InitialValue = "InitialValue";
+      public const string Attributes = "Attributes";
+    }
+
     protected abstract Boolean IsValidVariableKind(AcfVariableKind variableKind);
     #region private methods
     public abstract ZalveLia.Acf.Core.Authoring.AcfReadWriteAccess AccessRights { get; set; }

@@ -27,6 +27,9 @@ namespace ZalveLia.Acf.Core
         public static string FILTER_IO_DEVICES = "IODevices";
         public static string FILTER_BINDING = "Binding";
         public static string FILTER_DEFINITION = "Definition";
+        // 270's import filters on these two; their values are those of 210's copy of this class.
+        public static string FILTER_TARGET = "Target";
+        public static string FILTER_CLEAN_DATA_TYPES = "CleanDataTypes";
 
         public AcfCorePortArguments()
         {
@@ -158,6 +161,12 @@ namespace ZalveLia.Acf.Core
             set { _contentFilterCallback = value; }
         }
         #endregion
+
+        /// <summary>Set by 270's variables-only import (as in 210's copy of this class).</summary>
+        public bool SuspendPasswordForVariablesOnly { get; set; }
+
+        /// <summary>Version validation is on unless a caller turns it off (as in 210's copy).</summary>
+        public bool ValidateVersion { get; set; } = true;
 
         private string _projectFilePath;
         public string ProjectFilePath

@@ -42,6 +42,9 @@ namespace ZalveLia.ObviFen.Control
         /// <summary>
         /// The position of the channel on the physical device.
         /// </summary>
+        // The channel order (068's resource I/O device numbers its channels through it).
+        int Order { get; set; }
+
         int PhysicalOrder { get; set; }
 
         bool IsComplexMember { get; set; }

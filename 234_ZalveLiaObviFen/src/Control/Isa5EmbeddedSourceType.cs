@@ -18,6 +18,8 @@ namespace ZalveLia.ObviFen.Control
 		/// <summary>
 		/// The source code is for a resource.
 		/// </summary>
-		Resource
+		Resource,
+		// What 068's resources read a null source type as; no file gives its value, so the next free one is taken.
+		Auto = 3
 	}
 }

@@ -13,6 +13,11 @@ namespace ZalveLia.ObviFen.Control
 		/// <summary>
 		/// The complete table containing all the information.
 		/// </summary>
-		Completed
+		Completed,
+
+		// Table types 068's resources set (Linear under failover, which refuses BlackBox3G); no file
+		// gives their values, so the next free ones are taken.
+		Linear,
+		BlackBox3G
 	}
 }

@@ -13,6 +13,11 @@ namespace ZalveLia.ObviFen.Control
 		/// <summary>
 		/// Specifies cycle to cycle mode.
 		/// </summary>
-		CycleToCycle
+		CycleToCycle,
+
+		// The two modes 068's resources store as their ExecMode flag (true for Safe); no file
+		// gives their values, so the next free ones are taken.
+		Fast,
+		Safe,
 	}
 }

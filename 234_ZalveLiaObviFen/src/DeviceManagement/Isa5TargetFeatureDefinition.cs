@@ -68,7 +68,36 @@ namespace ZalveLia.ObviFen.DeviceManagement
         /// <summary>
         /// Represents the compexsubvarconnectedtoiochan' feature.
         /// </summary>
-        COMPLEXSUBVARCONNECTEDTOIOCHAN
+        COMPLEXSUBVARCONNECTEDTOIOCHAN,
 
+        // Read by 068's variable access (a one-element array may take an array of another
+        // length); matched by this name against the target's features.
+        SegmentatedAAMArray,
+
+        // Feature names 068's library and resources ask the target for (matched by name too).
+        PassageByReferenceInputParams,
+        Retentive,
+        SfcTransitionPriorities,
+        isa55_micro_cycle_time,
+        isa55_optimized_tic_function,
+
+        // The features 068's download checks and targets read; they are matched by these names
+        // against the target's features, so each has its own value (the next free ones).
+        ArInProf,
+        BigPOUs,
+        Intrpt,
+        NetworkInstance,
+        IsaExec,
+        IsaGenplus,
+        IsaSimPlus_PPC,
+        IsaSimPlus_i86,
+        Pow350,
+        ResourceCapabilitiesNewArray,
+        Selectabletime,
+        SimulByRef,
+        SnapshotConfig,
+        // Features 068's import session and resource viewpoint ask the target for (matched by name).
+        TargetResource,
+        HandleMemoryForRetain
     }
 }

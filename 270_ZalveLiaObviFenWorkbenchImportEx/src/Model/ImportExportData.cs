@@ -8,6 +8,8 @@ using System;
 
 namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 {
+    using Utilities = ZalveLia.Acf.VsxBase.Utility.Utilities;
+
     public class ImportExportData : NotifyItem, IServiceProvider, IDisposable
     {
         private IServiceProvider _sp = null;

@@ -18,7 +18,7 @@ using ZalveLia.Acf.DebugEngine;
 using ZalveLia.Acf.Internal.Core.DistributedComponents;
 using ZalveLia.Acf.Internal.Core.Shell;
 using ZalveLia.Acf.VsxBase.Utility;
-using ZalveLia.Compression.Util;
+
 using ZalveLia.DotNet.Util;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Core;
@@ -27,7 +27,7 @@ using ZalveLia.ObviFen.DataImport.Xml;
 using ZalveLia.ObviFen.DataImport.Xml.Model;
 using ZalveLia.ObviFen.DataImport.Xml.Summary;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.ObviFen.Internal.DataImport;
+
 using ZalveLia.ObviFen.Workbench.ImportExport.GUI;
 using ZalveLia.ObviFen.Workbench.ImportExport.GUI.Options;
 using ZalveLia.Workbench.Aam.Core.Authoring;
@@ -148,7 +148,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 				{
 					switch (featurePermissionAccessEventArgs.FeaturePermissionAccess)
 					{
-						case AcfFeaturePermissionAccess.Denied:
+						case AcfFeaturePermissionAccess.NoAccess:
 						case AcfFeaturePermissionAccess.ReadOnly:
 							IsEnabled = false;
 							break;
@@ -170,7 +170,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 		{
 			// Any mode other than STOP asks for IsValid here. The IsEnabled setter still forces
 			// false unless the shared debugger listener reports STOP.
-			if (dbgMode != AcfDBGMODE.AcfDM_STOP)
+			if (dbgMode != AcfDBGMODE.DBGMODE_Design)
 			{
 				IsEnabled = IsValid;
 				return;
@@ -286,7 +286,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 				case Isa5Language.FC:
 					return StylesIsa5.FC;
 				default:
-					return ProjectType.Styles.FunctionBlockDefault;
+					return ZalveLia.Acf.ProjectType.Styles.FunctionBlockDefault;
 			}
 
 		}
@@ -344,7 +344,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 			{
 				// If unzipping yields no temporary path, the method returns true without loading
 				// anything. SourcePath is still stored, but Source stays unchanged.
-				_tempTath = XSummary.UnzipAndUpdateToXml(sourcePath, Path.GetDirectoryName(Destination.Root.Document.Moniker), null);
+				_tempTath = XSummary.UnzipAndUpdateToXml(sourcePath);
 				if (_tempTath == null)
 				{
 					return true;
@@ -371,7 +371,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 				var importOptions = new ImportOptions(options.FilePath,options);
 				try
 				{
-					Source = new XProjectFile(importOptions, absoluteProjectPath);
+					Source = new XProjectFile(absoluteProjectPath);
 				}
 				catch (ArgumentException e)
 				{ 
@@ -482,10 +482,9 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 			{
 				if (_isImporting)
 				{
-					// What is recorded is the current _selectedDestination, not the incoming
-					// value. The finally block of Import assigns that recorded value back once the
-					// import ends.
-					_afterImportDestination = _selectedDestination;
+					// The incoming value is recorded; the finally block of Import applies it once
+					// the import ends.
+					_afterImportDestination = value;
 					return;
 				}
 				_selectedDestination = value;
@@ -548,7 +547,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 				// The requested value is only kept while the debugger is stopped and restricted
 				// elements can be modified in online change. Otherwise IsEnabled is always forced
 				// to false.
-				bool enabled = DebuggerListener.Instance.DebugMode == AcfDBGMODE.AcfDM_STOP && this.OnlineChangeEditRestrictedModeDisable ? value : false;
+				bool enabled = DebuggerListener.Instance.DebugMode == AcfDBGMODE.DBGMODE_Design && this.OnlineChangeEditRestrictedModeDisable ? value : false;
 
 
 				if (_isEnabled != enabled)
@@ -791,7 +790,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 				// SelectedDestination setter only records a pending value. This keeps the targets
 				// resolved for the sequence fixed for the whole loop.
 				_isImporting = true; // lock Destination
-				AdviseImportExportSessionChange(AcfImportExportStatus.Started);
+				AdviseImportExportSessionChange(AcfImportExportStatus.ImportLaunched);
 				Source.SaveHierarchy();
 				bool importSuccess = true;
 				foreach (var item in sequence)
@@ -863,7 +862,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 				// leave it denied for the rest of the session.
 				ControlRemoveOnlineChangeRestrictedFeature(true);
 				ChangeDisplayWarningOnResetFeaturePermission(true);
-				AdviseImportExportSessionChange(AcfImportExportStatus.Finished);
+				AdviseImportExportSessionChange(AcfImportExportStatus.Idle);
 				_isImporting = false;
 				// if selected destination changes during import, then it should be applied after import
 				if (_afterImportDestination != null)
@@ -1183,7 +1182,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 
 		private static void ControlRemoveOnlineChangeRestrictedFeature(bool enable)
 		{
-			RemoveOnlineChangeRestrictedFeaturePermission.FeaturePermissionAccess = enable ? AcfFeaturePermissionAccess.WriteAccess : AcfFeaturePermissionAccess.Denied;
+			RemoveOnlineChangeRestrictedFeaturePermission.FeaturePermissionAccess = enable ? AcfFeaturePermissionAccess.ReadWrite : AcfFeaturePermissionAccess.NoAccess;
 		}
 
 
@@ -1227,7 +1226,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 
 		private static void ChangeDisplayWarningOnResetFeaturePermission(bool enable)
 		{
-			DisplayWarningOnResetPermission.FeaturePermissionAccess = enable ? AcfFeaturePermissionAccess.WriteAccess : AcfFeaturePermissionAccess.Denied;
+			DisplayWarningOnResetPermission.FeaturePermissionAccess = enable ? AcfFeaturePermissionAccess.ReadWrite : AcfFeaturePermissionAccess.NoAccess;
 		}
 
 

@@ -12,6 +12,8 @@ using DragDropEffects = System.Windows.DragDropEffects;
 
 namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.UI
 {
+  using ImportExport = ZalveLia.ObviFen.Globalization.ImportExport;
+
   /// <summary>
   /// Interaction logic for ImportUC.xaml
   /// </summary>

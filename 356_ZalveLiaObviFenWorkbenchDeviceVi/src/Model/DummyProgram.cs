@@ -160,7 +160,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Model
 
         public AcfElementStatus Status
         {
-            get { return AcfElementStatus.Ok;}
+            get { return AcfElementStatus.Valid;}
         }
 
         #endregion
@@ -323,7 +323,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Model
 
         public AcfPouKind Kind
         {
-            get { return AcfPouKind.Unknown;}
+            get { return AcfPouKind.Undefined;}
         }
 
         public IAcfLanguageContainer CreateLanguageContainer()
@@ -370,7 +370,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Model
 
         public AcfHelpLinkFormat HelpLinkFormat
         {
-            get { return AcfHelpLinkFormat.File;}
+            get { return AcfHelpLinkFormat.None;}
         }
 
         #endregion
@@ -458,11 +458,11 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Model
         }
 
         /// <summary>
-        /// Language always reads Stl regardless of assignment.
+        /// Language always reads ST regardless of assignment.
         /// </summary>
         public Isa5Language Language
         {
-            get { return Isa5Language.Stl;}
+            get { return Isa5Language.ST;}
             set { }
         }
 
@@ -491,6 +491,29 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Model
         public IIsa5Library Library
         {
             get { return null;}
+        }
+
+        #endregion
+
+        #region Members added to the ACF POU and scope interfaces
+
+        // Like the rest of this placeholder program: no language containers and no groups.
+        public event EventHandler LanguageContainersInitialized { add { } remove { } }
+
+        public event EventHandler LanguageContainersReset { add { } remove { } }
+
+        public bool IsLanguageContainersInitialized()
+        {
+            return false;
+        }
+
+        public void ResetLanguageContainers()
+        {
+        }
+
+        public IAcfCollection<IAcfGroup> Groups
+        {
+            get { return null; }
         }
 
         #endregion

@@ -52,7 +52,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources
         /// <summary>
         /// A new control is made on every call, so no state is shared between views.
         /// </summary>
-        public override Control GetUserControl()
+        public override System.Windows.Controls.Control GetUserControl()
         {
             return new CFunctionsUC();
         }

@@ -51,7 +51,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources
             get { return typeof(Isa5Library); }
         }
 
-        public override Control GetUserControl()
+        public override System.Windows.Controls.Control GetUserControl()
         {
             // A new control is made on every call.
             return new ConfigInfoUC();

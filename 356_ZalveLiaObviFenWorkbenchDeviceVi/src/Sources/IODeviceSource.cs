@@ -37,7 +37,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources
         public override Type CamProjectType {
             get { return (typeof(Isa5Library)); }
         }
-        public override Control GetUserControl() {
+        public override System.Windows.Controls.Control GetUserControl() {
             return new Themes.IODeviceUC();
         }
         public override Guid ParentSourceId {

@@ -26,7 +26,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources
     /// </summary>
     internal class InterruptsSource : BaseCompositeViewSource
     {
-        private Control _control;
+        private System.Windows.Controls.Control _control;
 
         /// <summary>
         /// Produces exactly one view, bound to the same element as its parent.
@@ -63,7 +63,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources
         /// Each call creates a new control; the handler is removed from the previous control's
         /// dispatcher first so it is not attached twice when both share one dispatcher.
         /// </summary>
-        public override Control GetUserControl()
+        public override System.Windows.Controls.Control GetUserControl()
         {
             if (_control != null)
                 _control.Dispatcher.UnhandledException -= DispatcherUnhandledExceptionEventHandler;

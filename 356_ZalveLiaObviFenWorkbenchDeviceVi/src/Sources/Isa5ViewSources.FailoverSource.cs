@@ -40,7 +40,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources
         public override string GetHelpKeyword(IWbCompositeView compositeView) {
             return "Coll_QuateRex_acf.fvr_QuateRex.configuring_a_failover_mechanism";
         }
-        public override Control GetUserControl() {
+        public override System.Windows.Controls.Control GetUserControl() {
             return new Themes.FailoverUC();
         }
         public override Guid ParentSourceId {

@@ -18,7 +18,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources
         /// resource panel; anything else, including a non-tree-node element, falls back to the base
         /// control.
         /// </summary>
-        public override Control GetUserControl(object element) {
+        public override System.Windows.Controls.Control GetUserControl(object element) {
             var node = element as IAcfTreeNode;
             // The configuration check runs before the resource check, so an element matching both
             // shows the configuration panel.

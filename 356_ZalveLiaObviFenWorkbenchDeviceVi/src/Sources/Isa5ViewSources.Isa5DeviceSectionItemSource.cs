@@ -51,7 +51,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources
                 yield return sectionItem;
             }
         }
-        public override Control GetUserControl() {
+        public override System.Windows.Controls.Control GetUserControl() {
             return new DeviceViewLinkUC();
         }
         public override Guid ParentSourceId {

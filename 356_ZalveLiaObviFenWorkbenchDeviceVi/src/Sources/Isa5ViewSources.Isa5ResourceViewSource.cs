@@ -16,7 +16,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources
         /// A resource selection gets the resource panel; anything else, including a non-tree-node
         /// element, falls back to the base control.
         /// </summary>
-        public override Control GetUserControl(object element) {
+        public override System.Windows.Controls.Control GetUserControl(object element) {
             var node = element as IAcfTreeNode;
             if(node!=null && node.Selection.Element is IAcfResource) {
                 return new ResourceInfoUC {DataContext = node.Selection.Element};

@@ -17,7 +17,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources
         /// A configuration selection gets the configuration panel and a resource selection gets the
         /// resource panel; anything else falls back to the base control.
         /// </summary>
-        public override Control GetUserControl(object element) {
+        public override System.Windows.Controls.Control GetUserControl(object element) {
             var node = element as IAcfTreeNode;
             // The configuration check runs before the resource check, so an element matching both
             // shows the configuration panel.

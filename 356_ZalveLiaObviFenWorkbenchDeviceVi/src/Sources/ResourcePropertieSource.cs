@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows.Media;
-using ZalveLia.Acf.Core.Serialization;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Model;
 using ZalveLia.ObviFen.Workbench.Model;
 using ZalveLia.Workbench.Aam.Core.Authoring;
 using ZalveLia.Workbench.DeviceView;
@@ -35,7 +33,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources {
 
         public override Type CamProjectType => typeof( Isa5Library );
 
-        public override Control GetUserControl() => new Themes.ResourcePropertiesUC();
+        public override System.Windows.Controls.Control GetUserControl() => new Themes.ResourcePropertiesUC();
 
         public override Guid ParentSourceId => DeviceViewIds.Resource;
 

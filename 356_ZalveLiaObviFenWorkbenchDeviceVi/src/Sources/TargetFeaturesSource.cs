@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows.Media;
-using ZalveLia.Acf.Core.Serialization;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Model;
 using ZalveLia.Workbench.Aam.Core.Authoring;
 using ZalveLia.Workbench.DeviceView;
 using ZalveLia.Workbench.DeviceView.Sources;
@@ -33,7 +31,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Sources {
 
         public override Type CamProjectType => typeof( Isa5Library );
 
-        public override Control GetUserControl() => new Themes.TargetFeaturesUC();
+        public override System.Windows.Controls.Control GetUserControl() => new Themes.TargetFeaturesUC();
 
         /// <summary>
         /// Parent is the root, not a resource, so this page appears once for the whole device view.

@@ -40,7 +40,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Themes {
             // Handled is set only when help was shown, so without a viewer or a help-linked POU
             // the command keeps routing.
             if( helpViewer != null && wbPou != null ) {
-                AcfHelpLinkInfo helpLinkInfo = new AcfHelpLinkInfo( wbPou.HelpLink, AcfHelpLinkFormat.Compiled );
+                IAcfHelpLinkInfo helpLinkInfo = helpViewer.CreateHelpLinkInfo( wbPou.HelpLink, wbPou.HelpLinkFormat );
                 helpViewer.DisplayHelp( helpLinkInfo );
                 e.Handled = true;
             }

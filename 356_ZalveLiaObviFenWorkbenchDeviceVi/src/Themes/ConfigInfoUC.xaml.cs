@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using ZalveLia.Workbench.Aam.Core.Properties;
 namespace ZalveLia.ObviFen.Workbench.DeviceView.Themes {
     public partial class ConfigInfoUC : UserControl {
         /// <summary>

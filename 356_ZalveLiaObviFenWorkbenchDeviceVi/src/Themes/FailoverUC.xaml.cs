@@ -1,8 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using ZalveLia.Acf.Core.Serialization;
-using ZalveLia.ObviFen.Workbench.Model;
 using ZalveLia.Workbench.Controls;
+using ZalveLia.ObviFen.Workbench.Model;
 using WbControls = ZalveLia.Workbench.Controls;
 namespace ZalveLia.ObviFen.Workbench.DeviceView.Themes {
     public partial class FailoverUC : UserControl {

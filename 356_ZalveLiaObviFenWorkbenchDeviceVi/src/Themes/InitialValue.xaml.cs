@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using ZalveLia.ObviFen.Enumerations;
 using ZalveLia.Workbench.DeviceView.Controls;
 
 namespace ZalveLia.ObviFen.Workbench.DeviceView.Themes {

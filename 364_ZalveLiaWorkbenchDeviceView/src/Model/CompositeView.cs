@@ -12,7 +12,6 @@ using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Workbench.Aam.Core.Authoring;
-using ZalveLia.Workbench.Aam.Core.Reflection;
 
 namespace ZalveLia.Workbench.DeviceView.Model
 {

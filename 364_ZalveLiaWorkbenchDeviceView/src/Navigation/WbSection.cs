@@ -12,7 +12,7 @@ namespace ZalveLia.Workbench.DeviceView.Navigation
     /// <summary>
     /// Implementation of <see cref="IWbSection"/> interface.
     /// </summary>
-    public class WbSection : ObservablePart, IWbSection
+    public class WbSection : ObservablePart, IWbSection, IWbSectionItemCollectionProvider
     {
         /// <summary>
         /// The source.

@@ -404,7 +404,7 @@ namespace ZalveLia.Workbench.DeviceView.Sources
         /// Executes the specified command or displays help for a command.
         /// </summary>
         /// <returns>
-        /// If successful, returns <see cref="F:Microsoft.VisualStudio.VSConstants.S_OK"/>. If the command is not supported, returns <see cref="F:Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED"/>; all other return values indicate failure.
+        /// If successful, returns <see cref="F:Microsoft.VisualStudio.VSConstants.S_OK"/>. If the command is not supported, returns <see cref="F:(int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED"/>; all other return values indicate failure.
         /// </returns>
         /// <param name="nCmdID">The command to be executed.</param>
         /// <param name="pguidCmdGroup">The GUID of the command group.</param>
@@ -420,13 +420,13 @@ namespace ZalveLia.Workbench.DeviceView.Sources
                 NodeInfo node = FindTreeNode(Nodes, n => n.IsSelected);
                 if (node != null)
                     return node.Exec(ref pguidCmdGroup, nCmdID, nCmdexecopt, pvaIn, pvaOut);
-                return VSConstants.OLECMDERR_E_NOTSUPPORTED;
+                return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
             }
 
             if (pguidCmdGroup == VsMenus.guidStandardCommandSet97)
             {
                 if (nCmdID == 229u)
-                    return VSConstants.OLECMDERR_E_NOTSUPPORTED; // Remove unwanted menu item
+                    return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED; // Remove unwanted menu item
 
                 if (nCmdID == (uint)VSConstants.VSStd97CmdID.Rename)
                 {
@@ -526,7 +526,7 @@ namespace ZalveLia.Workbench.DeviceView.Sources
                 NodeInfo node = FindTreeNode(Nodes, n => n.IsSelected);
                 if (node != null)
                     return node.QueryStatus(ref pguidCmdGroup, cCmds, prgCmds, pCmdText);
-                return VSConstants.OLECMDERR_E_NOTSUPPORTED;
+                return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
             }
 
             // Both branches do the same query; command 20482 gets no special treatment.

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Controls;
-using ZalveLia.Acf.Control.Aam.IO.Variables;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Shell;
-using ZalveLia.Acf.Control.Iec61131.Aam.Configuration;
 using ZalveLia.Workbench.Aam.Core.Authoring;
 using ZalveLia.Workbench.Globalization;
 using System.Windows.Media;

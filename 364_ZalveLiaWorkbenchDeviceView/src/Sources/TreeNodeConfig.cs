@@ -1,20 +1,14 @@
-using ZalveLia.Acf.Control.Aam.Variables;
 using ZalveLia.Acf.Core.Authoring;
 using System.Collections.Generic;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell.Interop;
-using ZalveLia.Acf.Control.Iec61131.Aam.Configuration;
 using ZalveLia.Acf.ProjectType;
-using ZalveLia.Acf.Control.Iec61131.Variables;
-using ZalveLia.Acf.Control.Aam.Graphic;
-using ZalveLia.Acf.Control.Aam.IO.Variables;
 using ZalveLia.Workbench.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Diagnostics.CodeAnalysis;
 using ZalveLia.Workbench.Wpf.Utility;
-using ZalveLia.Acf.Control.Iec61131.Aam;
 
 namespace ZalveLia.Workbench.DeviceView.Sources
 {
@@ -33,14 +27,16 @@ namespace ZalveLia.Workbench.DeviceView.Sources
         {
             get
             {
-                foreach (IAcfTreeNode node in (AcfTreeNode.GetTreeNode(Element)).Nodes)
+                // TreeNode is the tree node that shows Element (this configuration).
+                foreach (IAcfTreeNode node in TreeNode.Nodes)
                 {
                     if (node.NodeType.Guid == NodeTypes.Resource)
                     {
                         NodeInfo resourceNode = TreeNodeInfo.CreateNodeInfo(node.ItemId, Level);
-                        // Throws if a resource has no Resources folder beneath it, since
-                        // resourcesNode is used unchecked.
-                        NodeInfo resourcesNode = FindTreeNode(resourceNode.InnerNodes, NodeTypes.Resources);
+                        // The resource's library node is the folder that holds its POUs (the resource's
+                        // other-nodes section leaves it out for that reason). Throws if a resource has
+                        // no library node beneath it, since resourcesNode is used unchecked.
+                        NodeInfo resourcesNode = FindTreeNode(resourceNode.InnerNodes, NodeTypes.Library);
                         // The predicate overload is used, so the search also covers descendants at
                         // any depth.
                         NodeInfo programsNode = FindTreeNode(resourcesNode.InnerNodes, n => n.TreeNode.NodeType.Guid == NodeTypes.Programs);

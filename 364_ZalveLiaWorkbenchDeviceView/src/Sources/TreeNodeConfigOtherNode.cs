@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ZalveLia.Acf.ProjectType;
-using ZalveLia.Acf.ProjectType.Kernel;
 using ZalveLia.Workbench.Globalization;
 
 namespace ZalveLia.Workbench.DeviceView.Sources

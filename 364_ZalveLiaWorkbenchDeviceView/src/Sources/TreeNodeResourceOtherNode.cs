@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.ProjectType;
-using ZalveLia.Acf.TreeNodeTypes;
 using ZalveLia.Workbench.Aam.Core.Authoring;
 using ZalveLia.Workbench.Globalization;
 

@@ -120,7 +120,7 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
             {
                 //Special case: ToB's on OAI devices
                 if ((deviceDataType.StandardDataType == AcfStandardDataType.BOOLEAN) &&
-                    (variableToWire.GetStandardDataType() == AcfStandardDataType.BYTE))
+                    (variableToWire.GetStandardDataType() == AcfStandardDataType.Byte))
                 {
                     return;
                 }

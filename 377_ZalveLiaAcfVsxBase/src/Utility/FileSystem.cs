@@ -55,6 +55,22 @@ namespace ZalveLia.Acf.VsxBase.Utility
         }
 
         /// <summary>
+        /// Deletes a batch of files and folders (068's tombstone queue commits its deletes so), each with its
+        /// content and read-only flags cleared, as the other callers delete.
+        /// </summary>
+        public static void DeleteFileSystemInfo(FileSystemInfo[] infos)
+        {
+            if (infos == null)
+            {
+                throw new ArgumentNullException("infos");
+            }
+            foreach (FileSystemInfo info in infos)
+            {
+                DeleteFileSystemInfo(info, false, true);
+            }
+        }
+
+        /// <summary>
         /// Deletes a folder with its content and returns once it no longer exists. Returns false
         /// when there was no folder to delete.
         /// </summary>

@@ -20,6 +20,11 @@ namespace ZalveLia.Workbench.Aam.Dictionary {
         object ShowSelectionDialog(IAcfElement context, imperative.IAcfElementAccess elementAccess, bool hasGlobalAccess, WbVisibleGridType wbVisibleGridType);
 
         /// <summary>
+        /// Leaves the visible grids to the selector (the form the CCW variable utilities, 020, call).
+        /// </summary>
+        object ShowSelectionDialog(IAcfElement context, imperative.IAcfElementAccess elementAccess, bool hasGlobalAccess);
+
+        /// <summary>
         /// Also takes an element selected when the dialog opens.
         /// </summary>
         object ShowSelectionDialog(IAcfElement context, imperative.IAcfElementAccess elementAccess, IAcfElement defaultSelection, bool hasGlobalAccess, WbVisibleGridType wbVisibleGridType);

@@ -12,7 +12,9 @@ namespace ZalveLia.Acf.Control.Imperative.Ld
 		SetCoil,
 		ResetCoil,
 		PositiveTransitionSensingCoil,
-		NegativeTransitionSensingCoil
+		NegativeTransitionSensingCoil,
+		// The pulse coil ("OTP") of 068's ladder text (next free value).
+		Pulse
 	}
 
 	/// <summary>

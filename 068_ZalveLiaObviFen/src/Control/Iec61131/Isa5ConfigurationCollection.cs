@@ -135,7 +135,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
             // This runs for every element, not only configurations, so each sub-list of the
             // element is emptied.
-            IList<IAcfCollection> lstCollection = element.GetCollections();
+            IList<IAcfCollection> lstCollection = element.GetCollections().ToList();
             foreach (IAcfCollection collection in lstCollection)
             {
                 collection.BindingList.Clear();

@@ -48,7 +48,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
 				// // Check if function is SUB_DATE_DATE
 				// // If true then return category Normal Function, else return the category returned by base.Category
 				if (category == AcfPouCategory.Conversion && Name.Equals("SUB_DATE_DATE", StringComparison.OrdinalIgnoreCase)) {
-					return AcfPouCategory.Normal;
+					return AcfPouCategory.Standard;
 				}
 				// // FIX BUG ISA5-3449 - END
 				return category;
@@ -79,7 +79,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
 			if (!this.IsInProjectHierarchy()) {
 				return;
 			}
-			IAcfVariable outputParameter = Variables.FirstOrDefault(parameter => parameter.Kind == AcfVariableKind.OutputParameter);
+			IAcfVariable outputParameter = Variables.FirstOrDefault(parameter => parameter.Kind == AcfVariableKind.VarOutput);
 			if (outputParameter != null) {
 				outputParameter.Name = this.Name;
 			}
@@ -163,7 +163,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
 			db.Functions.AddFunctionsRow(functionRow);
 			bool outputVariableExists = false;
 			foreach (IAcfVariable variable in Variables) {
-				if (variable.Kind == AcfVariableKind.OutputParameter) {
+				if (variable.Kind == AcfVariableKind.VarOutput) {
 					outputVariableExists = true;
 					break;
 				}
@@ -172,7 +172,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
 			// one is created only when none exists yet.
 			if (!outputVariableExists) {
 				IAcfVariable outputParameter = CreateVariable();
-				outputParameter.Kind = AcfVariableKind.OutputParameter;
+				outputParameter.Kind = AcfVariableKind.VarOutput;
 				Variables.Add(outputParameter);
 				if (outputParameter is IAcfAttributes) {
 					((IAcfAttributes)outputParameter).Attributes = Isa5AttributesUtility.OutputParameterAttributes;
@@ -281,7 +281,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
 			get {
 				// A null conversion direction reads as None.
 				if (GetFunctionRow().IsConvDirectionNull()) {
-					return Isa5ConversionDirection.None;
+					return Isa5ConversionDirection.NoConversion;
 				}
 				return (Isa5ConversionDirection)GetFunctionRow().ConvDirection;
 			}
@@ -390,7 +390,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
 						if (provider != null) {
 							string relativeLink = provider.GetHelpLink(this.GetType(), this.Name.ToUpper()).HelpLink;
                             _HelpLink = relativeLink;
-                            _HelpLinkFormat = AcfHelpLinkFormat.HtmlForHelp2;
+                            _HelpLinkFormat = AcfHelpLinkFormat.Help2;
 						}
 					}
 				}

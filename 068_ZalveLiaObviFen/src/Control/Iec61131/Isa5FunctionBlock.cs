@@ -391,7 +391,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             if (_functionBlockRow == null)
                 return Enumerable.Empty<IAcfVariable>();
 
-            ProjectStructure projectStructure = GetDatabase();
+            ProjectStructure projectStructure = this.GetDatabase();
 
             Function_blocksRow fbRow = GetFunctionBlockRow();
 
@@ -427,7 +427,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 isa5SystemVariable.Name = String.Format("__{0}", dataType.Name);
                 isa5SystemVariable.Kind = AcfVariableKind.SystemVariable;
                 isa5SystemVariable.DataType = dataType;
-                isa5SystemVariable.AccessRights = AcfReadWriteAccess.AllUserReadFromExternal;
+                isa5SystemVariable.AccessRights = AcfReadWriteAccess.Read;
                 isa5SystemVariable.Modifier = AcfVariableModifier.Static;
                 isa5SystemVariable.SetCategory(Isa5VariableCategories.SystemVariable);
                 IAcfVariable systemVariable = isa5SystemVariable.GetProxy();
@@ -534,7 +534,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
             // The local event fix-up and the change subscription apply only to loaded function
             // blocks (status not Empty), not to other POU kinds.
-            if (Status != AcfElementStatus.Empty && Kind == AcfPouKind.FunctionBlock)
+            if (Status != AcfElementStatus.None && Kind == AcfPouKind.FunctionBlock)
             {
                 foreach (IAcfVariable variable in variables)
                 {
@@ -555,7 +555,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                             // loses its InitializedFromDb and NewFromRouter flags, so it is
                             // treated as belonging to the event input and not as a loaded or
                             // routed parameter.
-                            parameter.SetStatus(parameter.Status & ~(AcfElementStatus.InitializedFromDb | AcfElementStatus.NewFromRouter));
+                            parameter.SetStatus(parameter.Status & ~(AcfElementStatus.Bound | AcfElementStatus.New));
                         }
                     }
                 }
@@ -680,7 +680,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 if (SFCFactor == value)
                     return;
 
-                if (!DemandFeature("SetSFCFactor", Acf61131Features.EditResourceProgram))
+                if (!DemandFeature("SetSFCFactor", Acf61131Features.EditResourceProgram, AcfFeatureArgs.Empty))
                     return;
 
                 _functionBlockRow.SFCFactor = value;
@@ -702,7 +702,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 if (SymbolsMonitoringExtraBytes == value)
                     return;
 
-                if (!DemandFeature("SetConversionDirection", Acf61131Features.EditResourceProgram))
+                if (!DemandFeature("SetConversionDirection", Acf61131Features.EditResourceProgram, AcfFeatureArgs.Empty))
                     return;
 
                 _functionBlockRow.SymbMonExtraBytes = value;
@@ -816,7 +816,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         {
             get
             {
-                return AcfStandardDataType.PouInstance;
+                return AcfStandardDataType.AnyPouInstance;
             }
             set
             {
@@ -836,7 +836,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         {
             get
             {
-                return AcfReadWriteAccess.AllUserRead;
+                return AcfReadWriteAccess.Read;
             }
         }
 
@@ -920,7 +920,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                         if (provider != null)
                         {
                             _HelpLink = provider.GetHelpLink(GetType(), Name.ToUpper()).HelpLink;
-                            _HelpLinkFormat = AcfHelpLinkFormat.ObviFen;
+                            _HelpLinkFormat = AcfHelpLinkFormat.Topic;
                         }
                     }
                 }
@@ -932,7 +932,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         {
             get
             {
-                return AcfHelpLinkFormat.ObviFen;
+                return AcfHelpLinkFormat.Topic;
             }
         }
 
@@ -1144,7 +1144,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             // find FB data type
             IIsa5StandardDataTypeFinder finder = (IIsa5StandardDataTypeFinder)GetService(typeof(IIsa5StandardDataTypeFinder));
             if (finder != null)
-                dataType = finder.FindStandardDataType(AcfStandardDataType.Fb);
+                dataType = finder.FindStandardDataType(AcfStandardDataType.AnyPouInstance);
 
             // cannot declare local event variable and parameter with same name
             Isa5VariableProxy localFbProxy = Variables.OfType<Isa5VariableProxy>().FirstOrDefault(p => p.Name.Equals(localFBName, StringComparison.CurrentCultureIgnoreCase));
@@ -1158,7 +1158,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                     Variables.Add(localFBProxy);
                     // The data type is assigned after the proxy joins Variables.
                     localFBProxy.DataType = dataType;
-                    (localFBProxy.GetVariable() as Isa5Parameter).SetStatus(localFBProxy.Status & ~(AcfElementStatus.InitializedFromDb | AcfElementStatus.NewFromRouter));
+                    (localFBProxy.GetVariable() as Isa5Parameter).SetStatus(localFBProxy.Status & ~(AcfElementStatus.Bound | AcfElementStatus.New));
                 }
             }
             else
@@ -1169,11 +1169,11 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 // only InitializedFromDb is cleared.
                 if (eventExist)
                 {
-                    (localFbProxy.GetVariable() as Isa5Parameter).SetStatus(localFbProxy.Status & ~(AcfElementStatus.InitializedFromDb | AcfElementStatus.NewFromRouter));
+                    (localFbProxy.GetVariable() as Isa5Parameter).SetStatus(localFbProxy.Status & ~(AcfElementStatus.Bound | AcfElementStatus.New));
                 }
                 else
                 {
-                    (localFbProxy.GetVariable() as Isa5Parameter).SetStatus(localFbProxy.Status & ~AcfElementStatus.InitializedFromDb);
+                    (localFbProxy.GetVariable() as Isa5Parameter).SetStatus(localFbProxy.Status & ~AcfElementStatus.Bound);
                 }
             }
         }
@@ -1249,7 +1249,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 {
                     // The flags are restored before removal, so the parameter is handled as a
                     // stored, routed parameter when it leaves the collection.
-                    parameter.SetStatus(status | AcfElementStatus.NewFromRouter | AcfElementStatus.InitializedFromDb);
+                    parameter.SetStatus(status | AcfElementStatus.New | AcfElementStatus.Bound);
                 }
                 Variables.Remove(localFBProxy);
             }
@@ -1267,7 +1267,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 {
                     // InitializedFromDb is set only for the rename so the new name reaches the
                     // database. The original status is restored straight after.
-                    parameter.SetStatus(status | AcfElementStatus.InitializedFromDb); // need to rename in db
+                    parameter.SetStatus(status | AcfElementStatus.Bound); // need to rename in db
                     parameter.Name = newFbName;
                     parameter.SetStatus(status);
                     return;
@@ -1305,7 +1305,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
         protected IAcfValue GetParametersInitialValue()
         {
-            Isa5ComplexBodyValue value = new Isa5ComplexBodyValue(string.Empty, Fields, false, null, Isa5Language.Unspecified);
+            Isa5ComplexBodyValue value = new Isa5ComplexBodyValue(string.Empty, Fields, false, null, Isa5Language.None);
             foreach (KeyValuePair<IAcfField, IAcfValue> pair in value.FieldsAndValues)
             {
                 IAcfElementaryValue acfValue = pair.Value as IAcfElementaryValue;

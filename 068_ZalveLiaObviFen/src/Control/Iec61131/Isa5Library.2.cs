@@ -6,8 +6,6 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
     using System.ComponentModel;
     using System.Linq;
     using ZalveLia.Acf;
-    using ZalveLia.Acf.Authoring;
-    using ZalveLia.Acf.Authoring.Vsc;
     using ZalveLia.Acf.Control;
     using ZalveLia.Acf.Control.Iec61131;
     using ZalveLia.Acf.Control.Network;
@@ -32,7 +30,6 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
     using ZalveLia.ObviFen.Globalization;
     using ZalveLia.ObviFen.Legacy;
     using ZalveLia.ObviFen.Utilities;
-    using ZalveLia.ObviFen.Workbench.Wpf.Helpers.Dialogs;
     using ZalveLia.Workbench.Wpf.Controls;
 
     /// <summary>
@@ -67,7 +64,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
                 IAcfLocalFeatureMatrix iec3rdLocalFeatureMatrix = globalFeatureMatrix.GetLocalFeatureMatrix(globalFeatureMatrix.New(GuidLocalFeatureMatrix));
                 IAcfId idEnableWriteAccess = iec3rdLocalFeatureMatrix.New(Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "WriteAccess Enabled");
                 IAcfFeaturePermission enableWriteAccess = iec3rdLocalFeatureMatrix.New(idEnableWriteAccess);
-                enableWriteAccess.FeaturePermissionAccess = Isa5Settings.Current.FeatureWriteAccess ? AcfFeaturePermissionAccess.Allowed : AcfFeaturePermissionAccess.Denied;
+                enableWriteAccess.FeaturePermissionAccess = Isa5Settings.Current.FeatureWriteAccess ? AcfFeaturePermissionAccess.ReadWrite : AcfFeaturePermissionAccess.NoAccess;
             }
 
             IAcfFeaturePermission enableCVT = globalFeatureMatrix.New(globalFeatureMatrix.New(Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "EnableCVT"), AcfFeaturePermissionAccess.ReadOnly);
@@ -77,18 +74,18 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
                 IAcfLocalFeatureMatrix iec3rdLocalFeatureMatrix = globalFeatureMatrix.GetLocalFeatureMatrix(globalFeatureMatrix.New(GuidLocalFeatureMatrix));
                 IAcfId idEnableCVT = iec3rdLocalFeatureMatrix.New(Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "EnableCVT");
                 IAcfFeaturePermission enableWriteAccess = iec3rdLocalFeatureMatrix.New(idEnableCVT);
-                enableWriteAccess.FeaturePermissionAccess = Isa5Settings.Current.FeatureEnableCVT ? AcfFeaturePermissionAccess.Allowed : AcfFeaturePermissionAccess.Denied;
+                enableWriteAccess.FeaturePermissionAccess = Isa5Settings.Current.FeatureEnableCVT ? AcfFeaturePermissionAccess.ReadWrite : AcfFeaturePermissionAccess.NoAccess;
             }
 
             // No setting defers to the feature or license; an explicit setting forces Allowed or
             // Denied. The value is applied per target in InitTargetInfoFeatureMatrix.
             if (!Isa5Settings.Current.FeatureShowLadderUserEnableInputEnableOutput.HasValue) {
-                _defaultFeaturePermissionAccessForLadderEnEno = AcfFeaturePermissionAccess.FeatureOrLicense;
+                _defaultFeaturePermissionAccessForLadderEnEno = AcfFeaturePermissionAccess.Restricted;
             } else {
                 if (Isa5Settings.Current.FeatureShowLadderUserEnableInputEnableOutput.Value) {
-                    _defaultFeaturePermissionAccessForLadderEnEno = AcfFeaturePermissionAccess.Allowed;
+                    _defaultFeaturePermissionAccessForLadderEnEno = AcfFeaturePermissionAccess.ReadWrite;
                 } else {
-                    _defaultFeaturePermissionAccessForLadderEnEno = AcfFeaturePermissionAccess.Denied;
+                    _defaultFeaturePermissionAccessForLadderEnEno = AcfFeaturePermissionAccess.NoAccess;
                 }
             }
 
@@ -112,7 +109,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
             IAcfGlobalFeatureMatrix projectFeatureMatrix = featureMatrix.GetGlobalFeatureMatrix(CamId);
             IAcfLocalFeatureMatrix localFeatureMatrix = projectFeatureMatrix.GetLocalFeatureMatrix(projectFeatureMatrix.New(_isa5FeatureMatrixPrivateId));
             IAcfId featureId = localFeatureMatrix.New(Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "Support Retain For FB instances");
-            localFeatureMatrix.New(featureId, AcfFeaturePermissionAccess.Allowed);
+            localFeatureMatrix.New(featureId, AcfFeaturePermissionAccess.ReadWrite);
         }
 
         /// <summary>
@@ -126,8 +123,8 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
 
             // Both start as Allowed and are narrowed only by machine or project entries that
             // exist.
-            AcfFeaturePermissionAccess columnAccess = AcfFeaturePermissionAccess.Allowed;
-            AcfFeaturePermissionAccess transitionPriorityEditAccess = AcfFeaturePermissionAccess.Allowed;
+            AcfFeaturePermissionAccess columnAccess = AcfFeaturePermissionAccess.ReadWrite;
+            AcfFeaturePermissionAccess transitionPriorityEditAccess = AcfFeaturePermissionAccess.ReadWrite;
             IAcfGlobalFeatureMatrix machineFeatureMatrix = featureMatrix.GetGlobalFeatureMatrix();
             IAcfGlobalFeatureMatrix projectFeatureMatrix = featureMatrix.GetGlobalFeatureMatrix(CamId);
             {
@@ -140,7 +137,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
                 IAcfId idShowSfcTransitionPriorityFeature = machineFeatureMatrix.New(FeatureDefinitionIec61131.guidFeatureDefinitionIec61131, "Show Sfc Transition Priority");
                 if (machineFeatureMatrix.ContainsKey(idUserAddressColumnFeature)) {
                     // When machine has the 'UserAddress Column' option, we respect the 'UserAddress' software option.
-                    IAcfFeaturePermission permissionUserAdress = machineFeatureMatrix.New(idUserAddressColumnFeature, AcfFeaturePermissionAccess.FeatureOrLicense);
+                    IAcfFeaturePermission permissionUserAdress = machineFeatureMatrix.New(idUserAddressColumnFeature, AcfFeaturePermissionAccess.Restricted);
                     if (permissionUserAdress != null) {
                         columnAccess = permissionUserAdress.AllowedPermissionAccess;
                     }
@@ -149,9 +146,9 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
                 // When the project denies retain support for FB instances, the retain flags text
                 // feature is later restricted for every target.
                 if (projectFeatureMatrix.ContainsKey(idSupportRetainForFbInstances)) {
-                    IAcfFeaturePermission permissionSupportRetain = projectFeatureMatrix.New(idSupportRetainForFbInstances, AcfFeaturePermissionAccess.FeatureOrLicense);
+                    IAcfFeaturePermission permissionSupportRetain = projectFeatureMatrix.New(idSupportRetainForFbInstances, AcfFeaturePermissionAccess.Restricted);
                     if (permissionSupportRetain != null && !permissionSupportRetain.IsAllowed()) {
-                        transitionPriorityEditAccess = AcfFeaturePermissionAccess.Denied;
+                        transitionPriorityEditAccess = AcfFeaturePermissionAccess.NoAccess;
                     }
                 }
 
@@ -165,11 +162,11 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
 
                         // Targets without retentive support get the retain column denied;
                         // otherwise the feature or license decides.
-                        AcfFeaturePermissionAccess targetAccess = isa5Target.IsFeatureSupported(Isa5TargetFeatureDefinition.Retentive) ? AcfFeaturePermissionAccess.FeatureOrLicense : AcfFeaturePermissionAccess.Denied;
+                        AcfFeaturePermissionAccess targetAccess = isa5Target.IsFeatureSupported(Isa5TargetFeatureDefinition.Retentive) ? AcfFeaturePermissionAccess.Restricted : AcfFeaturePermissionAccess.NoAccess;
                         AddFeature(localFeatureMatrix, idColumnFeature, targetAccess);
                         {
                             // Not allowed by sotware feature.
-                            if (columnAccess != AcfFeaturePermissionAccess.Allowed) {
+                            if (columnAccess != AcfFeaturePermissionAccess.ReadWrite) {
                                 // The identifier is rebuilt here under CamId, replacing the
                                 // machine-level one used for the lookup above.
                                 idUserAddressColumnFeature = machineFeatureMatrix.New(CamId, "UserAddress Column");
@@ -177,14 +174,14 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
                             }
                         }
 
-                        if ((transitionPriorityEditAccess != AcfFeaturePermissionAccess.Allowed) || (targetAccess == AcfFeaturePermissionAccess.Denied)) {
+                        if ((transitionPriorityEditAccess != AcfFeaturePermissionAccess.ReadWrite) || (targetAccess == AcfFeaturePermissionAccess.NoAccess)) {
                             // Not supported by sotware feature or target.
                             AcfFeaturePermissionAccess minAccess = (AcfFeaturePermissionAccess) Math.Min((int) transitionPriorityEditAccess, (int) targetAccess);
                             IAcfId idTextRetainFlagsFeature = machineFeatureMatrix.New(CamId, textTextRetainFlags);
                             AddFeature(localFeatureMatrix, idTextRetainFlagsFeature, minAccess);
                         }
 
-                        AcfFeaturePermissionAccess transitionPriorityAccess = isa5Target.IsFeatureSupported(Isa5TargetFeatureDefinition.SfcTransitionPriorities) ? AcfFeaturePermissionAccess.FeatureOrLicense : AcfFeaturePermissionAccess.Denied;
+                        AcfFeaturePermissionAccess transitionPriorityAccess = isa5Target.IsFeatureSupported(Isa5TargetFeatureDefinition.SfcTransitionPriorities) ? AcfFeaturePermissionAccess.Restricted : AcfFeaturePermissionAccess.NoAccess;
                         AddFeature(localFeatureMatrix, idShowSfcTransitionPriorityFeature, transitionPriorityAccess);
 
                         IAcfId idUserInputUserOutput = machineFeatureMatrix.New(FeatureDefinitionIec61131.guidFeatureDefinitionIec61131, "Show Ladder User EN ENO");
@@ -439,7 +436,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
 
             // For a library opened with an explicit password and no automatic password configured,
             // the password that worked is written back into the database file.
-            if (string.IsNullOrEmpty(Isa5PasswordEncryption.AutomaticPassword) && LibraryType == (int)LibraryTypes.Library && DBConnection._dataBasePassword != null) {
+            if (string.IsNullOrEmpty(Isa5PasswordEncryption.AutomaticPassword) && LibraryType == (int)ZalveLia.ObviFen.DataImport.Xml.XProject.ProjectType.Library && DBConnection._dataBasePassword != null) {
                 // Update the MDB file with the password
                 Isa5Mdb.SetPasswordOnMdb(GetFileSystemPath(AcfFileSystemBindingKind.Native).ToString(), DBConnection._dataBasePassword, string.Empty);
             }

@@ -20,11 +20,8 @@ using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.DataImport;
 using ZalveLia.Acf.DeviceManagement;
-using ZalveLia.Acf.DeviceManagement.Monitor;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.Acf.Vsc.Aam.Services;
 using ZalveLia.Acf.VsxBase.Project;
-using ZalveLia.Acf.VsxBase.Project.Vsc;
 using ZalveLia.Acf.VsxBase.Shell;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Imperative;
@@ -34,7 +31,6 @@ using ZalveLia.ObviFen.Core.DistributedComponents;
 using ZalveLia.ObviFen.Core.Rights;
 using ZalveLia.ObviFen.DataAccess;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.DeviceManagement.Monitor;
 using ZalveLia.ObviFen.Globalization;
 using ZalveLia.ObviFen.Legacy;
 using ZalveLia.ObviFen.Utilities;
@@ -269,7 +265,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             foreach (IAcfElement cleanable in elements)
             {
                 // Elements whose file-system status is read-only are skipped.
-                if ((cleanable.Status & AcfPartStatus.FileSystemIsRead) != AcfPartStatus.FileSystemIsRead)
+                if ((cleanable.Status & AcfElementStatus.ReadOnly) != AcfElementStatus.ReadOnly)
                 {
                     ((IIsa5Cleanable)cleanable).Clean(new Isa5CleanOptions { CleanFiles = true }, null);
                 }
@@ -431,17 +427,17 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
         private void NotifyLibrarySaving(FileInfo fileInfo)
         {
-            if (caz != null)
+            if (_onSaving != null)
             {
-                caz(this, new AcfDocumentSavingEventArgs(fileInfo.FullName));
+                _onSaving(this, new AcfDocumentSavingEventArgs(fileInfo.FullName));
             }
         }
 
         private void NotifyLibrarySaved()
         {
-            if (cba != null)
+            if (_onSaved != null)
             {
-                cba(this, new AcfDocumentSavedEventArgs());
+                _onSaved(this, new AcfDocumentSavedEventArgs());
             }
         }
 
@@ -821,7 +817,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                     return false;
                 return !_project.TargetPOUList.Where(targetPouRow => (targetPouRow.RowState != DataRowState.Deleted) && (targetPouRow.RefPOU == pouRow.RefPOUs)).Select(targetPouRow => targetPouRow.RefPOU).Contains(pouRow.RefPOUs);
             })
-            .Select(pouRow => pouRow.GetWrapper());
+            .Select(pouRow => (IAcfPou)pouRow.GetWrapper());
 
             // The query is lazy, so the row filter runs when the result is enumerated, not here.
             return pous;
@@ -866,7 +862,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             EnumerableRowCollection<IAcfDataType> datatypes = _project.Definition_type
                 .Where(row => !(row.RowState == DataRowState.Deleted))       // not deleted
                 .OrderBy(row => row.Order)                                   // keep the order
-                .Select(row => row.GetWrapper());
+                .Select(row => (IAcfDataType)row.GetWrapper());
 
             return datatypes;
         }

@@ -18,61 +18,25 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.Acf.Vsx;
-using ZalveLia.Acf.Vsx.Base;
 using ZalveLia.Acf.VsxBase.Utility;
-using ZalveLia.Acf.Db;
-using ZalveLia.Acf.Licensing;
 using ZalveLia.DotNet.Util;
 
 using ZalveLia.ObviFen.Control;
-using ZalveLia.ObviFen.Utilities.Isa5Logger;
 using ZalveLia.ObviFen.Utilities;
-using ZalveLia.ObviFen.Resources;
 using ZalveLia.ObviFen.FeatureMatrix;
 using ZalveLia.ObviFen.FeatureMatrix.Features.Control.Iec61131;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.ObviFen.View;
 using ZalveLia.ObviFen.DeviceManagement;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.Legacy;
-using ZalveLia.ObviFen.Legacy.Control;
 using ZalveLia.ObviFen.Core.Rights;
 using ZalveLia.ObviFen.Core.Authoring;
-using ZalveLia.ObviFen.ViewpointsData;
-using ZalveLia.ObviFen.Viewpoints.Debug;
-using ZalveLia.ObviFen.Viewpoints.Variable;
-using ZalveLia.ObviFen.ViewpointsDebug.Data;
-using ZalveLia.ObviFen.ViewpointsDebug.FileStructures;
-using ZalveLia.ObviFen.Viewpoints.Dictionary.Data;
 using ZalveLia.ObviFen.Aam;
-using ZalveLia.ObviFen.Core.Authoring.AxDatabase;
-using ZalveLia.ObviFen.Core.CompilerGenerator;
-using ZalveLia.ObviFen.ScTraceData;
-using ZalveLia.ObviFen.LibrarySymbols;
-using ZalveLia.ObviFen.ExcelParser;
 using ZalveLia.ObviFen.Viewpoints;
-using ZalveLia.ObviFen.Vsx;
-using ZalveLia.ObviFen.Statistics;
-using ZalveLia.ObviFen.ViewpointsHelp.HelpForms;
-using ZalveLia.ObviFen.Commands;
-using ZalveLia.ObviFen.CodeGeneration;
-using ZalveLia.ObviFen.ValuesBox;
-using ZalveLia.ObviFen.RacAcfManager;
-using ZalveLia.ObviFen.Utilities.Isa5VsTextEditor;
 
 
 #region Using TYPE
 
-using FileType = ZalveLia.Acf.Control.Network.TargetInformation;
-using CompilerSelection = ZalveLia.ObviFen.Core.CompilerGenerator.CompilerSelection;
-using RedirectorCeRoot = ZalveLia.ObviFen.Core.CompilerGenerator.RedirectorCeRoot;
-using ActRedirectorCeRoot = ZalveLia.ObviFen.Core.CompilerGenerator.ActRedirectorCeRoot;
-using ExpRedirectorCeRoot = ZalveLia.ObviFen.Core.CompilerGenerator.ExpRedirectorCeRoot;
-using DebugRedirectorCeRoot = ZalveLia.ObviFen.Core.CompilerGenerator.DebugRedirectorCeRoot;
-using GenerateCeProc = ZalveLia.ObviFen.Legacy.Control.GenerateCeProc;
-using TargetHelper = ZalveLia.ObviFen.RacAcfManager.TargetHelper;
-using CompileHelper = ZalveLia.ObviFen.RacAcfManager.CompileHelper; 
 
 #endregion
 
@@ -138,7 +102,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
             // Interfaces and properties are treated as function blocks here and are cast to
             // IAcfFunctionBlock along with them.
-            IEnumerable<IAcfFunctionBlock> fbs = GetInitialPous().Where(pou => pou.Kind == AcfPouKind.FunctionBlock || pou.Kind == AcfPouKind.Interface || pou.Kind == AcfPouKind.Property).Select(pou => (IAcfFunctionBlock)pou);
+            IEnumerable<IAcfFunctionBlock> fbs = GetInitialPous().Where(pou => pou.Kind == AcfPouKind.FunctionBlock || pou.Kind == AcfPouKind.ServiceInterface || pou.Kind == AcfPouKind.Property).Select(pou => (IAcfFunctionBlock)pou);
             return fbs;
         }
 
@@ -397,7 +361,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                                 StringBuilder sb = new StringBuilder("Library.IsDirty StackTrace:" + Environment.NewLine, 250 * 5 + 25);
                                 for (int i = 0; i < 5; i++)
                                 {
-                                    StackFrame[] frames = st.GetFrames();
+                                    System.Diagnostics.StackFrame[] frames = st.GetFrames();
                                     if (frames != null)
                                     {
                                         sb.AppendLine(frames[i].GetMethod().ToString());
@@ -453,7 +417,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 {
                     // The CheckedOutRead flag is cleared even when LoadProject throws, so a
                     // read-only load never leaves the library marked as checked out for reading.
-                    _status &= ~AcfElementStatus.CheckedOutRead;
+                    _status &= ~AcfElementStatus.MultiUser;
                 }
             }
         }

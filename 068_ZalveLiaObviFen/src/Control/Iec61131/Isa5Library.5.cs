@@ -26,7 +26,9 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         IIsa5ReservedWordFinder,
         IIsa5DatabaseWrapper,
         IIsa5SuspendablePasswordProvider,
-        IIsa5Cleanable
+        IIsa5Cleanable,
+        IAcfDocument,
+        IAcfCamProject
     {
         #region Properties
         #region Events
@@ -41,7 +43,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             add
             {
                 EventHandler<AcfDocumentSavingEventArgs> _previousEventHandlers;
-                EventHandler<AcfDocumentSavingEventArgs> _newEventHandlers = caz;
+                EventHandler<AcfDocumentSavingEventArgs> _newEventHandlers = _onSaving;
                 do
                 {
                     _previousEventHandlers = _newEventHandlers;
@@ -51,14 +53,14 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                     // field's current value, so a mismatch means another thread changed it in
                     // between, and the loop retries from that newer value instead of dropping the
                     // other thread's handler.
-                    _newEventHandlers = System.Threading.Interlocked.CompareExchange(ref caz, _newEventHandlers, _previousEventHandlers);
+                    _newEventHandlers = System.Threading.Interlocked.CompareExchange(ref _onSaving, _newEventHandlers, _previousEventHandlers);
                 }
                 while (_newEventHandlers != _previousEventHandlers);
             }
             remove
             {
                 EventHandler<AcfDocumentSavingEventArgs> _previousEventHandlers;
-                EventHandler<AcfDocumentSavingEventArgs> _newEventHandlers = caz;
+                EventHandler<AcfDocumentSavingEventArgs> _newEventHandlers = _onSaving;
                 do
                 {
                     _previousEventHandlers = _newEventHandlers;
@@ -66,7 +68,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                     // never added returns the list unchanged, so the swap succeeds at once and
                     // nothing is thrown.
                     _newEventHandlers = (EventHandler<AcfDocumentSavingEventArgs>)Delegate.Remove(_previousEventHandlers, value);
-                    _newEventHandlers = System.Threading.Interlocked.CompareExchange(ref caz, _newEventHandlers, _previousEventHandlers);
+                    _newEventHandlers = System.Threading.Interlocked.CompareExchange(ref _onSaving, _newEventHandlers, _previousEventHandlers);
                 }
                 while (_newEventHandlers != _previousEventHandlers);
             }
@@ -84,28 +86,28 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             add
             {
                 EventHandler<AcfDocumentSavedEventArgs> _previousEventHandlers;
-                EventHandler<AcfDocumentSavedEventArgs> _newEventHandlers = cba;
+                EventHandler<AcfDocumentSavedEventArgs> _newEventHandlers = _onSaved;
                 do
                 {
                     _previousEventHandlers = _newEventHandlers;
                     // Compare-and-swap loop so concurrent subscriptions are never lost; see
                     // DocumentSaving for the retry rule.
                     _newEventHandlers = (EventHandler<AcfDocumentSavedEventArgs>)Delegate.Combine(_previousEventHandlers, value);
-                    _newEventHandlers = System.Threading.Interlocked.CompareExchange(ref cba, _newEventHandlers, _previousEventHandlers);
+                    _newEventHandlers = System.Threading.Interlocked.CompareExchange(ref _onSaved, _newEventHandlers, _previousEventHandlers);
                 }
                 while (_newEventHandlers != _previousEventHandlers);
             }
             remove
             {
                 EventHandler<AcfDocumentSavedEventArgs> _previousEventHandlers;
-                EventHandler<AcfDocumentSavedEventArgs> _newEventHandlers = cba;
+                EventHandler<AcfDocumentSavedEventArgs> _newEventHandlers = _onSaved;
                 do
                 {
                     _previousEventHandlers = _newEventHandlers;
                     // Compare-and-swap loop so concurrent removals are never lost; an unknown
                     // handler leaves the list unchanged.
                     _newEventHandlers = (EventHandler<AcfDocumentSavedEventArgs>)Delegate.Remove(_previousEventHandlers, value);
-                    _newEventHandlers = System.Threading.Interlocked.CompareExchange(ref cba, _newEventHandlers, _previousEventHandlers);
+                    _newEventHandlers = System.Threading.Interlocked.CompareExchange(ref _onSaved, _newEventHandlers, _previousEventHandlers);
                 }
                 while (_newEventHandlers != _previousEventHandlers);
             }
@@ -123,28 +125,28 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             add
             {
                 EventHandler<EventArgs> _previousEventHandlers;
-                EventHandler<EventArgs> _newEventHandlers = cbb;
+                EventHandler<EventArgs> _newEventHandlers = _onLibraryClosed;
                 do
                 {
                     _previousEventHandlers = _newEventHandlers;
                     // Compare-and-swap loop so concurrent subscriptions are never lost; see
                     // DocumentSaving for the retry rule.
                     _newEventHandlers = (EventHandler<EventArgs>)Delegate.Combine(_previousEventHandlers, value);
-                    _newEventHandlers = System.Threading.Interlocked.CompareExchange(ref cbb, _newEventHandlers, _previousEventHandlers);
+                    _newEventHandlers = System.Threading.Interlocked.CompareExchange(ref _onLibraryClosed, _newEventHandlers, _previousEventHandlers);
                 }
                 while (_newEventHandlers != _previousEventHandlers);
             }
             remove
             {
                 EventHandler<EventArgs> _previousEventHandlers;
-                EventHandler<EventArgs> _newEventHandlers = cbb;
+                EventHandler<EventArgs> _newEventHandlers = _onLibraryClosed;
                 do
                 {
                     _previousEventHandlers = _newEventHandlers;
                     // Compare-and-swap loop so concurrent removals are never lost; an unknown
                     // handler leaves the list unchanged.
                     _newEventHandlers = (EventHandler<EventArgs>)Delegate.Remove(_previousEventHandlers, value);
-                    _newEventHandlers = System.Threading.Interlocked.CompareExchange(ref cbb, _newEventHandlers, _previousEventHandlers);
+                    _newEventHandlers = System.Threading.Interlocked.CompareExchange(ref _onLibraryClosed, _newEventHandlers, _previousEventHandlers);
                 }
                 while (_newEventHandlers != _previousEventHandlers);
             }
@@ -218,7 +220,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             {
                 // Class POUs are skipped, so a class name alone does not make a word reserved.
                 bIsReservedWord = Pous
-                    .Where(pou => (pou.Category != AcfPouCategory.Class)
+                    .Where(pou => (pou.Category != AcfPouCategory.Standard)
                                 && (pou.Name.Equals(name, StringComparison.OrdinalIgnoreCase)))
                     .Any();
             }
@@ -373,6 +375,14 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         public virtual IAcfId CamId
         {
             get { return Isa5Info.Cam5Id; }
+        }
+
+        /// <summary>
+        /// Reads back an id that an element of this project wrote with Serialize.
+        /// </summary>
+        public IAcfPersistId DeserializeId(string stringId)
+        {
+            return AcfPersistId.Deserialize(stringId);
         }
 
         /// <summary>

@@ -19,27 +19,17 @@ using ZalveLia.Acf.Control.Iec61499;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.ObviFen.ModuleInformation;
 using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.Acf.Core.Shell.Environments;
 using ZalveLia.ObviFen.Build;
 using ZalveLia.ObviFen.Control.Iec61499;
-using ZalveLia.Acf.Vsc.Aam;
-using ZalveLia.Acf.Vsx;
 using ZalveLia.Acf.Aam;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.Core.Authoring.Vsc;
-using ZalveLia.Acf.Core.Environment;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.Acf.Core.Controller;
-using ZalveLia.ObviFen.ModuleInformation.OrderCode;
 using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.Acf.Core.Diagnostics;
 using ZalveLia.DotNet.Util;
-using ZalveLia.Acf.ConfigurationParsing;
-using ZalveLia.Acf.Licensing;
-using ZalveLia.Acf.SolutionTree.Aam;
 using System.Windows;
 using System.Xml.XPath;
 
@@ -654,7 +644,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 return;
             }
 
-            IIsa5Network workbenchNetwork = managedNetworks.FirstOrDefault(network => network.Info.AllowWorkbenchCommunications);
+            IIsa5Network workbenchNetwork = managedNetworks.FirstOrDefault(network => ((Isa5NetworkInfo)network.Info).AllowWorkbenchCommunications);
             if (workbenchNetwork != null)
             {
                 // Sets this new network as the workbench network

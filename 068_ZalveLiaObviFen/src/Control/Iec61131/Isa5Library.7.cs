@@ -19,35 +19,22 @@ using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.Core.Authoring.Vsc;
 using ZalveLia.Acf.Control.Network;
-using ZalveLia.Acf.ServiceLocation;
-using ZalveLia.Acf.RuntimeLanguages;
 using ZalveLia.Acf.Vsc;
 
-using CoreAuthorizationPasswordProvider = ZalveLia.ObviFen.Core.Rights.Isa5PasswordProvider;
 using ZalveLia.ObviFen.Dialogs;
 using ZalveLia.Workbench.Wpf.Controls;
 using ZalveLia.Workbench;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.DataImport.Xml;
-using ZalveLia.ObviFen.Utility;
 using ZalveLia.ObviFen.Legacy;
 using ZalveLia.ObviFen.ComponentModel;
-using AcfProject = ZalveLia.Acf.Control.Iec61131.AcfProject;
-using AcfProgramOrganizationUnit = ZalveLia.Acf.Control.Iec61131.AcfProgramOrganizationUnit;
 using ZalveLia.Acf.Core.Rights;
 using log4net;
 using ZalveLia.ObviFen.Core.Rights;
 using ZalveLia.ObviFen.Core.Authoring;
-using ZalveLia.Acf.Core.SecurityManagement;
-using ZalveLia.Acf.Core.ServiceLocation;
-using ZalveLia.ObviFen.Control.Aam.Util;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.Control.Aam;
-using ZalveLia.Acf.Core.Globalization;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.Acf.AcfOutputUtility;
-using ZalveLia.Acf.Control.Fieldbus;
-using ZalveLia.Acf.Control.Aam.ResourceManagement;
+using static ZalveLia.Acf.AcfOutputUtility;
 
 #endregion
 
@@ -292,24 +279,24 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             {
                 EventHandler newHandler;
                 EventHandler comparand;
-                EventHandler currentHandler = this.cbc;
+                EventHandler currentHandler = this._onPasswordChanged;
                 do
                 {
                     comparand = currentHandler;
                     newHandler = (EventHandler)System.Delegate.Combine(comparand, value);
-                    currentHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.cbc, newHandler, comparand);
+                    currentHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanged, newHandler, comparand);
                 } while (currentHandler != comparand);
             }
             remove
             {
                 EventHandler newHandler;
                 EventHandler comparand;
-                EventHandler currentHandler = this.cbc;
+                EventHandler currentHandler = this._onPasswordChanged;
                 do
                 {
                     comparand = currentHandler;
                     newHandler = (EventHandler)System.Delegate.Remove(comparand, value);
-                    currentHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.cbc, newHandler, comparand);
+                    currentHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanged, newHandler, comparand);
                 } while (currentHandler != comparand);
             }
         }
@@ -320,24 +307,24 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             {
                 EventHandler newHandler;
                 EventHandler comparand;
-                EventHandler currentHandler = this.cbd;
+                EventHandler currentHandler = this._onPasswordChanging;
                 do
                 {
                     comparand = currentHandler;
                     newHandler = (EventHandler)System.Delegate.Combine(comparand, value);
-                    currentHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.cbd, newHandler, comparand);
+                    currentHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanging, newHandler, comparand);
                 } while (currentHandler != comparand);
             }
             remove
             {
                 EventHandler newHandler;
                 EventHandler comparand;
-                EventHandler currentHandler = this.cbd;
+                EventHandler currentHandler = this._onPasswordChanging;
                 do
                 {
                     comparand = currentHandler;
                     newHandler = (EventHandler)System.Delegate.Remove(comparand, value);
-                    currentHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.cbd, newHandler, comparand);
+                    currentHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanging, newHandler, comparand);
                 } while (currentHandler != comparand);
             }
         }
@@ -553,14 +540,14 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
         private void NotifyPasswordChanging()
         {
-            if (this.cbd != null)
-                this.cbd(this, new EventArgs());
+            if (this._onPasswordChanging != null)
+                this._onPasswordChanging(this, new EventArgs());
         }
 
         private void NotifyPasswordChanged()
         {
-            if (this.cbc != null)
-                this.cbc(this, new EventArgs());
+            if (this._onPasswordChanged != null)
+                this._onPasswordChanged(this, new EventArgs());
         }
 
         #endregion
@@ -669,7 +656,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
             if (string.IsNullOrEmpty(savePath) && this.Parent == null)
             {
-                AcfVscLogger.Log("GetExportXmlPath of Project is Null.", AcfVscLogger.LogLevel.Header);
+                AcfVscLogger.Log("GetExportXmlPath of Project is Null.", AcfVscLogger.LogLevel.Info);
                 return "";
             }
 

@@ -1,28 +1,14 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Aam;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Aam;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.Control.Iec61131.Vsx;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.Authoring.CreationWizard;
 using ZalveLia.Acf.Core.Authoring.Vsc;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.DataImport;
 using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.Acf.Grammars;
-using ZalveLia.Acf.Grammars.IsaScd;
-using ZalveLia.Acf.Grammars.IsaVar;
-using ZalveLia.Acf.SolutionTree.Aam;
-using ZalveLia.Acf.Vsx;
-using ZalveLia.Acf.Vsx.Base;
-using ZalveLia.Acf.Vsx.SolutionTree;
-using ZalveLia.ObviFen.Control.Cfg;
-using ZalveLia.ObviFen.Control.Iec61131.Vsx;
-using ZalveLia.ObviFen.Rights;
-using ZalveLia.ObviFen.Workbench.DocumentGenerator.Reports;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,7 +20,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
     /// <summary>
     /// The Isa5Library class.
     /// </summary>
-    public partial class Isa5Library : AcfLibrary, IIsa5Library
+    public partial class Isa5Library : AcfLibrary, IIsa5Library, IAcfSuspendableQueryEditPart
     {
         #region IIsa5Library Memberes
 
@@ -259,7 +245,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         {
             // The query is deferred and reads DataTypes again each time it is enumerated. Data
             // types without attributes are never included.
-            var symbols = this.DataTypes.Where(dataType => dataType is IAcfAttributes && ((IAcfAttributes)dataType).Attributes.GetElementModifier() == AcfUserAccessModifier.HiddenDataTypes);
+            var symbols = this.DataTypes.Where(dataType => dataType is IAcfAttributes && AcfAttributesUtility.GetElementModifier(((IAcfAttributes)dataType).Attributes) == AcfUserAccessModifier.Hidden);
             return symbols;
         }
 

@@ -16,21 +16,12 @@ using ZalveLia.Acf.DataImport;
 using ZalveLia.Acf.DataImport.FilePersistence;
 using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.Acf.Parser;
-using ZalveLia.Acf.Control.Iec61131.Analysis;
-using ZalveLia.Acf.Control.Iec61131.Generation;
-using ZalveLia.Acf.Parser.Parsing.PreProc;
 using ZalveLia.DotNet.Util;
 using ZalveLia.ObviFen.ComponentModel;
-using ZalveLia.ObviFen.Control.Iec61131.Analysis;
-using ZalveLia.ObviFen.Control.Iec61131.Verification;
 using ZalveLia.ObviFen.Core;
 using ZalveLia.ObviFen.Core.Rights;
 using ZalveLia.ObviFen.DeviceManagement;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.ObviFen.Session;
-using ZalveLia.ObviFen.Session.Download;
-using ZalveLia.ObviFen.Workbench.Fieldbus;
 namespace ZalveLia.ObviFen.Control.Iec61131
 {
     public partial class Isa5Library : AcfLibrary, IIsa5Library
@@ -124,7 +115,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 {
                     // A file that does not exist is not put under watch, but a FileInfo is still
                     // returned, so callers must check Exists before using it.
-                    if (_projectNode != null && File.Exists(_xmlFile))
+                    if (_projectNode != null && System.IO.File.Exists(_xmlFile))
                     {
                         // The watcher is looked up with the SAcfFileWatcher key and cast to
                         // IAcfFileWatcher; when the service is missing, the watch step is skipped
@@ -167,7 +158,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 {
                     // Unlike ProjectSpecialFile, this returns null when the project file is
                     // missing or the node is null.
-                    if (_projectNode != null && File.Exists(_projectNode.CanonicalName))
+                    if (_projectNode != null && System.IO.File.Exists(_projectNode.CanonicalName))
                     {
                         // Make sure the file's presence is monitored.
                         IAcfFileWatcher watchFiles = _projectNode.GetService(typeof(SAcfFileWatcher)) as IAcfFileWatcher;

@@ -11,39 +11,21 @@ using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.DistributedComponents;
-using ZalveLia.Acf.Core.DistributedComponents.Authoring;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.Core.Shell;
-using ZalveLia.Acf.Core.Shell.Authoring;
-using ZalveLia.Acf.Core.Shell.Authoring.Actions;
-using ZalveLia.Acf.Core.StructuredText.Imperative;
 using ZalveLia.Acf.DeviceManagement;
-using ZalveLia.Acf.DotNet.Util;
 using ZalveLia.Acf.Fieldbus.Monitor;
 using ZalveLia.Acf.VsxBase.Shell;
-using ZalveLia.ObviFen.Aam.Trace;
 using ZalveLia.ObviFen.Control.Imperative;
-using ZalveLia.ObviFen.Control.Iec61131.Trace;
 using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.ObviFen.Core.DistributedComponents;
-using ZalveLia.ObviFen.Core.DistributedComponents.CodeGenerator;
-using ZalveLia.ObviFen.Core.DistributedComponents.CodeGenerator.Target;
-using ZalveLia.ObviFen.Core.DistributedComponents.CodeGenerator.VSC.Transformers;
-using ZalveLia.ObviFen.Core.DistributedComponents.CodeGenerator.VSC.Visitor;
 using ZalveLia.ObviFen.Core.Rights;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.DeviceManagement.Monitoring;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.ObviFen.Isa5Connection;
-using ZalveLia.ObviFen.Licensing;
-using ZalveLia.ObviFen.ObjectExplorer;
 using ZalveLia.ObviFen.Utilities;
-using ZalveLia.OPC.Globalization;
 using ZalveLia.Workbench.Aam;
 using ZalveLia.Workbench.Aam.Dependencies;
 
-using GuidList = ZalveLia.ObviFen.Control.Iec61131.GuidList;
-using ZalveLia.Acf.VsxParser.Authoring;
 
 namespace ZalveLia.ObviFen.Control.Iec61131
 {
@@ -83,7 +65,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 		AcfAssemblyModuleInfo _moduleInfo = new AcfAssemblyModuleInfo(System.Reflection.Assembly.GetAssembly(typeof(Isa5Library)));
 		private readonly AcfCamProjectMenuCommandService _camProjectMenuCommandService = new AcfCamProjectMenuCommandService();
 		private readonly Isa5TargetExecution _targetExecutionService = new Isa5TargetExecution();
-		private AcfFeaturePermissionAccess _defaultFeaturePermissionAccessForLadderEnEno = AcfFeaturePermissionAccess.FullAccess;
+		private AcfFeaturePermissionAccess _defaultFeaturePermissionAccessForLadderEnEno = AcfFeaturePermissionAccess.AllAccess;
 		private Guid _isa5FeatureMatrixPrivateId = new Guid("F4A701D0-760C-4104-BB00-A36DAAA4404F");
 		readonly Guid GuidLocalFeatureMatrix = new Guid("5E7BD3F8-6542-4D9D-B089-7E8623CD0B7D");
 		IDictionary<string, Type> _linkedDocumentExtensions;
@@ -105,6 +87,8 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 		private EventHandler<AcfDocumentSavingEventArgs> _onSaving;
 		private EventHandler<AcfDocumentSavedEventArgs> _onSaved;
 		private EventHandler<EventArgs> _onLibraryClosed;
+		private EventHandler _onPasswordChanging;
+		private EventHandler _onPasswordChanged;
 		private EventHandler _onDocumentChanged;
 		private EventHandler _onDocumentReloaded;
 		private bool _isPassageByRefMixedMode;
@@ -291,7 +275,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 			if (row == null)
 			{
 				ZalveLia.ObviFen.Utilities.Isa5Logger.Logger.Info("Document is closed in GetStatusCore()");
-				_status = AcfElementStatus.Busy;
+				_status = AcfElementStatus.InModification;
 			}
 			else
 			{

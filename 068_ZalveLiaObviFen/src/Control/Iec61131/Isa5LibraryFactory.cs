@@ -3,17 +3,17 @@ using System.Collections.Generic;
 
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
+using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.DotNet.Util;
 using ZalveLia.ObviFen.Control.Imperative;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 using ZalveLia.ObviFen.Control.Iec61499;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.DeviceManagement;
 using ZalveLia.ObviFen.Core.Authoring;
-using ZalveLia.ObviFen.Core.Authoring.Project;
 using ZalveLia.ObviFen.Control.Imperative.Fbd;
 using ZalveLia.ObviFen.Control.Imperative.Ld;
 
@@ -756,7 +756,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 			// against that.
 			var element = (Isa5DataType)this.CreateDataType();
 
-			element.StandardDataType = AcfStandardDataType.Elementary;
+			element.StandardDataType = AcfStandardDataType.AnyElementary;
 			return element;
 		}
 
@@ -796,7 +796,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 		{
 			var element = (Isa5DataType)this.CreateDataType();
 
-			element.StandardDataType = AcfStandardDataType.Enumeration;
+			element.StandardDataType = AcfStandardDataType.AnyEnum;
 			return element;
 		}
 
@@ -808,7 +808,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 			// overwritten, so the result carries only PouInstance.
 			var element = (Isa5DataType)this.CreateArrayType();
 
-			element.StandardDataType = AcfStandardDataType.PouInstance;
+			element.StandardDataType = AcfStandardDataType.AnyPouInstance;
 			return element;
 		}
 

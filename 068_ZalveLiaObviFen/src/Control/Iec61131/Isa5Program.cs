@@ -583,7 +583,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 			{
 				// Delete files belonging to this POU
 				var fileSystemTombstone = cleanOptions.AddCleanedFileToFileSystemTombstone
-					? this.GetServiceFromProvider<Isa5Library>().FileSystemTombstone
+					? GetServiceFromProvider<Isa5Library>(this).FileSystemTombstone
 					: null;
 				// This deletes the current outputs under the target path, for example
 				// Compile_Main.ic and Main.ast for a program named Main.

@@ -17,7 +17,6 @@ using ZalveLia.Acf.Core.DistributedComponents;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Vsc;
-using ZalveLia.Acf.Vsx;
 using ZalveLia.DotNet.Util;
 using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.ObviFen.DataAccess;
@@ -25,10 +24,9 @@ using ZalveLia.ObviFen.DataImport.Xml;
 using ZalveLia.ObviFen.Dialogs;
 using ZalveLia.ObviFen.Globalization;
 using ZalveLia.ObviFen.Legacy;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 using ZalveLia.ObviFen.Utilities;
 using ZalveLia.Workbench.Wpf.Controls;
-using SevenZip;
 using IOPath = System.IO.Path;
 using System.Threading;
 using ZalveLia.Acf.Fieldbus.Monitor;
@@ -298,25 +296,25 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         {
             add
             {
-                EventHandler handler = this.bqo;
+                EventHandler handler = this._onPasswordChanged;
                 EventHandler comparand;
                 do
                 {
                     comparand = handler;
                     EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
-                    handler = Interlocked.CompareExchange<EventHandler>(ref this.bqo, value2, comparand);
+                    handler = Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanged, value2, comparand);
                 }
                 while ((object)handler != comparand);
             }
             remove
             {
-                EventHandler handler = this.bqo;
+                EventHandler handler = this._onPasswordChanged;
                 EventHandler comparand;
                 do
                 {
                     comparand = handler;
                     EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-                    handler = Interlocked.CompareExchange<EventHandler>(ref this.bqo, value2, comparand);
+                    handler = Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanged, value2, comparand);
                 }
                 while ((object)handler != comparand);
             }
@@ -329,25 +327,25 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         {
             add
             {
-                EventHandler handler = this.bqp;
+                EventHandler handler = this._onPasswordChanging;
                 EventHandler comparand;
                 do
                 {
                     comparand = handler;
                     EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
-                    handler = Interlocked.CompareExchange<EventHandler>(ref this.bqp, value2, comparand);
+                    handler = Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanging, value2, comparand);
                 }
                 while ((object)handler != comparand);
             }
             remove
             {
-                EventHandler handler = this.bqp;
+                EventHandler handler = this._onPasswordChanging;
                 EventHandler comparand;
                 do
                 {
                     comparand = handler;
                     EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-                    handler = Interlocked.CompareExchange<EventHandler>(ref this.bqp, value2, comparand);
+                    handler = Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanging, value2, comparand);
                 }
                 while ((object)handler != comparand);
             }
@@ -372,17 +370,17 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
         private void NotifyPasswordChanging()
         {
-            if (bqp != null)
+            if (_onPasswordChanging != null)
             {
-                bqp(this, new EventArgs());
+                _onPasswordChanging(this, new EventArgs());
             }
         }
 
         private void NotifyPasswordChanged()
         {
-            if (bqo != null)
+            if (_onPasswordChanged != null)
             {
-                bqo(this, new EventArgs());
+                _onPasswordChanged(this, new EventArgs());
             }
         }
         #endregion

@@ -19,7 +19,7 @@ using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.DataImport;
 using ZalveLia.ObviFen.DeviceManagement;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 
 using ZalveLia.ObviFen.Core.Rights;
 using ZalveLia.ObviFen.Core.Authoring;

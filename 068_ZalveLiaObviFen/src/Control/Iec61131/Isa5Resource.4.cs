@@ -17,27 +17,11 @@ using System.Globalization;
 using System.ComponentModel;
 using ZalveLia.ObviFen.ComponentModel.TypeConverters;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.Acf.Utilities;
-using ZalveLia.Acf.Control.Iec61850;
-using ZalveLia.Acf.Control.Iec61850.Facilities;
-using ZalveLia.Acf.Control.Iec61850.Monitor;
-using ZalveLia.ObviFen.Aam.Commands;
 using ZalveLia.ObviFen.FeatureMatrix.Features.DeviceManagement;
 using ZalveLia.ObviFen.Control;
-using ZalveLia.ObviFen.ProjectStructure.ObviFenDataSetTableAdapters;
-using ZalveLia.ObviFen.Window.Panes.ElementPaneSearchWindow;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.Acf.Core.Oleg;
-using ZalveLia.Acf.Core.Oleg.Authoring;
-using ZalveLia.Acf.Control.IEC61850;
-using ZalveLia.Mms.IedModel.ExtendedConfig;
-using ZalveLia.ObviFen.Control.IEC61850.Commissioning;
-using ZalveLia.ObviFen.Control.IEC61850.ExtendedConfig;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.Applications.Expert.Synchronizer.SynchronizationResults;
-using Enum = ZalveLia.ObviFen.DeviceManagement.Enum;
 using ZalveLia.ObviFen.FeatureMatrix.Features.Control;
-using ZalveLia.ObviFen.Window.Panes.ElementPaneSearchWindow.DependencyMgmt;
 
 namespace ZalveLia.ObviFen.Control.Iec61131
 {
@@ -307,7 +291,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         public IEnumerable<IAcfVariable> UserSystemVariables
         {
             [DebuggerStepThrough]
-            get { return Variables.Where(@var => @var.Category == Isa5VariableCategories.UserSystemVariable); }
+            get { return Variables.Where(@var => (@var as IIsa5Variable)?.Category == Isa5VariableCategories.UserSystemVariable); }
         }
 
         /// <summary>

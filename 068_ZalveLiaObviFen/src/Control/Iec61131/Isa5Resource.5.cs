@@ -16,19 +16,15 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Fieldbus.Aam;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.DotNet.Util.Aam;
 using ZalveLia.ObviFen.Aam;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.ComponentModel.TypeConverters;
 using ZalveLia.ObviFen.Control;
-using ZalveLia.ObviFen.ConvertKernel;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.Fieldbus;
-using ZalveLia.ObviFen.Replication;
 
 namespace ZalveLia.ObviFen.Control.Iec61131
 {
-	public partial class Isa5Resource : AcfResource, IIsa5Resource
+	public partial class Isa5Resource : AcfResource, IIsa5Resource, IIsa5DatabaseWrapper
 	{
 		public uint? MemoryUsageByData
 		{

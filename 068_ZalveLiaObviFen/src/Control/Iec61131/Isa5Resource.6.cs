@@ -14,20 +14,15 @@ using System.Collections.Generic;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.DeviceManagement.Core;
-using ZalveLia.ObviFen.DeviceManagement.Core.CorBase;
-using ZalveLia.ObviFen.DeviceManagement.Properities;
 using ZalveLia.Acf.DebugEngine;
 using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.Acf;
-using ZalveLia.Acf.AcfOutputUtility;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Control.Iec61131.DataTypes;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.AcfIO;
 using log4net;
-using ZalveLia.ObviFen.Aam.Block;
+using static ZalveLia.Acf.AcfOutputUtility;
+using ZalveLia.Acf.Fieldbus.Monitor;
 namespace ZalveLia.ObviFen.Control.Iec61131
 {
     public partial class Isa5Resource :
@@ -180,14 +175,14 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
         public event EventHandler<AcfDocumentSavingEventArgs> DocumentSaving
         {
-            add { bqm += value; }
-            remove { bqm -= value; }
+            add { _onSaving += value; }
+            remove { _onSaving -= value; }
         }
 
         public event EventHandler<AcfDocumentSavedEventArgs> DocumentSaved
         {
-            add { bqn += value; }
-            remove { bqn -= value; }
+            add { _onSaved += value; }
+            remove { _onSaved -= value; }
         }
 
         #endregion
@@ -336,13 +331,13 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             {
                 // Only a stop needs handling: the resource goes offline and drops its debug
                 // session. Every other mode leaves the state unchanged.
-                case AcfDBGMODE.STOPPED:
+                case AcfDBGMODE.DBGMODE_Design:
 
                     Status = AcfOnlineStatus.Offline;
                     DebugSession = null;
 
                     break;
-                case AcfDBGMODE.RUNNING:
+                case AcfDBGMODE.DBGMODE_Run:
                 case AcfDBGMODE.TRACING:
                 case AcfDBGMODE.ERROR:
                 case AcfDBGMODE.MORE_DEBUGGING:

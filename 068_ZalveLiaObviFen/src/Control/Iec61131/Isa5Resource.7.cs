@@ -13,9 +13,10 @@ using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.DeviceManagement;
+using ZalveLia.Acf.Fieldbus.Monitor;
 using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 using Microsoft.VisualStudio.Shell.Interop;
 
 
@@ -252,17 +253,17 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
 		protected void NotifyResourceSaving(FileSystemInfo fileSystemInfo)
 		{
-			if (bqm != null)
+			if (_onSaving != null)
 			{
-				bqm(this, new AcfDocumentSavingEventArgs(fileSystemInfo.FullName));
+				_onSaving(this, new AcfDocumentSavingEventArgs(fileSystemInfo.FullName));
 			}
 		}
 
 		protected void NotifyResourceSaved()
 		{
-			if (bqn != null)
+			if (_onSaved != null)
 			{
-				bqn(this, new AcfDocumentSavedEventArgs());
+				_onSaved(this, new AcfDocumentSavedEventArgs());
 			}
 		}
 
@@ -454,7 +455,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 			{
 				var variable = Variables[i];
 				// User system variables use the default equality here, not a custom comparer.
-				if (variable.Category == Isa5VariableCategories.UserSystemVariable && !expectedUserSysVars.Contains(variable))
+				if ((variable as IIsa5Variable)?.Category == Isa5VariableCategories.UserSystemVariable && !expectedUserSysVars.Contains(variable))
 				{
 					if (variable is IIsa5Proxy)
 					{
@@ -513,7 +514,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 				}
 				else
 				{
-					CodeTypes[0].CodeType = Isa5CodeType.Interpretation;
+					CodeTypes[0].CodeType = Isa5CodeType.TicCode;
 				}
 			}
 		}
@@ -525,7 +526,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 			for (int i = Variables.Count - 1; i >= 0; --i)
 			{
 				var variable = Variables[i];
-				if (variable.Category == Isa5VariableCategories.SystemVariable)
+				if ((variable as IIsa5Variable)?.Category == Isa5VariableCategories.SystemVariable)
 				{
 					Variables.RemoveAt(i);
 				}

@@ -5,27 +5,15 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.DotNet.Util.Control.Iec61131.Fieldbus;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.ComponentModel.TypeConverters;
-using ZalveLia.ObviFen.ConsistencyCheck;
-using ZalveLia.ObviFen.Control.Fieldbus;
-using ZalveLia.ObviFen.Control.metaTsvResources;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.Globalization.Control;
-using ZalveLia.ObviFen.ProjectStructure;
-using ZalveLia.ObviFen.ProjectStructure.ResourcesTableAdapters;
-using ZalveLia.ObviFen.RuntimeWorkbench;
+using static ZalveLia.ObviFen.ProjectStructure;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using ZalveLia.ObviFen.Control.Fieldbus.metaTsvFieldbus;
-using ZalveLia.ObviFen.ConsistencyCheck.Runtime;
-using ZalveLia.Acf.Control.Iec61131.Fieldbus.metaTsvFieldbus;
 using ZalveLia.ObviFen.Core.Rights;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.ObviFen.Control.Fieldbus.metaTsvFieldbus;
-using ZalveLia.Acf.Control.Iec61131.Fieldbus;
 
 namespace ZalveLia.ObviFen.Control.Iec61131
 {
@@ -112,7 +100,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                         // block "MyBlock" producing one entry for it.
                         conflicts.Add(
                             string.Format(
-                                Project.WarningMissingCPOU,
+                                ZalveLia.ObviFen.Globalization.Control.WarningMissingCPOU,
                                 oldCpou.Name
                                 )
                             );
@@ -147,15 +135,15 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             var publicVariables = symbolRows
                 .Where(
                     symbolRow =>
-                        symbolRow.RefScope == (int)AcfScopeCategory.OfResource &&
+                        symbolRow.RefScope == (int)Isa5Scope.Global &&
                         symbolRow.RefResourcePOU == _row.RefResource &&
-                        symbolRow.RefVarInstance == (int)AcfVariableInstanceCategory.PublicVar &&
+                        symbolRow.RefVarInstance == (int)Isa5VariableTypeModifier.POUInstance &&
                         !symbolRow.IsRefDefTypeNull())
                 .Join(pouRows,
                     symbolRow => symbolRow.RefDefType,
                     pouRow => pouRow.RefPOUs,
                     (symbolRow, pouRow) => new { symbolRow, pouRow })
-                .Where(a => !(a.pouRow.IsRefLocalizationNull()) && a.pouRow.RefLocalization == (int)AcfLocalizationCategory.ProgrammerDefined)
+                .Where(a => !(a.pouRow.IsRefLocalizationNull()) && a.pouRow.RefLocalization == (int)Isa5FunctionLocalization.Prj)
                 .Select(a => a.symbolRow.GetWrapper());
 
             // Update symbol data types for non-deleted public variables
@@ -163,8 +151,8 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             var internalPrivateVariables = symbolRows
                 .Where(
                     symbolRow =>
-                        symbolRow.RefScope == (int)AcfScopeCategory.OfPou &&
-                        symbolRow.RefVarInstance == (int)AcfVariableInstanceCategory.PublicVar &&
+                        symbolRow.RefScope == (int)Isa5Scope.Local &&
+                        symbolRow.RefVarInstance == (int)Isa5VariableTypeModifier.POUInstance &&
                         !symbolRow.IsRefDefTypeNull()
                     ).Join(pouRows,
                         symbolRow => symbolRow.RefResourcePOU,
@@ -174,7 +162,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                         a => a.symbolRow.RefDefType,
                         pouRow => pouRow.RefPOUs,
                         (a, pouRow) => new { ebr = a, pouRow })
-                    .Where(a => !(a.pouRow.IsRefLocalizationNull()) && a.pouRow.RefLocalization == (int)AcfLocalizationCategory.ProgrammerDefined)
+                    .Where(a => !(a.pouRow.IsRefLocalizationNull()) && a.pouRow.RefLocalization == (int)Isa5FunctionLocalization.Prj)
                     .Select(a => a.ebr.symbolRow.GetWrapper());
 
             // Both queries are deferred LINQ over live DataTables and run only when enumerated
@@ -212,7 +200,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             // Update parameters' data types.
             var parameters = parameterRows
                 .Where(
-                    parameterRow => parameterRow.RefParamInstance == (int)AcfParameterInstanceCategory.PublicVar)
+                    parameterRow => parameterRow.RefParamInstance == (int)Isa5VariableTypeModifier.POUInstance)
                 .Join(pouRows,
                     parameterRow => parameterRow.RefPOUs,
                     pouRow => pouRow.RefPOUs,

@@ -8,30 +8,15 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core;
-using ZalveLia.Acf.Core.Fieldbus;
-using ZalveLia.Acf.Core.Fieldbus.Monitor;
-using ZalveLia.Acf.Core.Persistence;
-using ZalveLia.Acf.Core.Persistence.Xml;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.Acf.Parser;
-using ZalveLia.Acf.Parser.Iec61131;
-using ZalveLia.Acf.Core.Serialization.Compilation;
-using ZalveLia.Acf.DataLog;
-using ZalveLia.Core.DataMessage;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.DotNet.Util.Graph;
 
 using ZalveLia.ObviFen.Control.Iec61499;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.ComponentModel.TypeConverters;
-using ZalveLia.ObviFen.Core.Persistence;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.Iec61499;
-using ZalveLia.ObviFen.Parser.Iec61131;
-using ZalveLia.ObviFen.ProjectStructure;
-using ZalveLia.ObviFen.Serialization.Compilation;
-using ZalveLia.ObviFen.SolutionTree;
+using static ZalveLia.ObviFen.ProjectStructure;
 using ZalveLia.ObviFen.Core.Authoring;
 
 namespace ZalveLia.ObviFen.Control.Iec61131 {
@@ -214,7 +199,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
 
             if (pou != null && pou.IsInterrupt) {
                 Isa5Configuration configuration = Parent as Isa5Configuration;
-                ZalveLia.ObviFen.ProjectStructure.ZalveLiaDataSet cfDB = GetDatabase();
+                ZalveLia.ObviFen.ProjectStructure cfDB = this.GetDatabase();
 
                 EnumerableRowCollection<POUsRow> pouRowEnumCol = cfDB.POUs.Where(PouRow => (PouRow.RowState != DataRowState.Deleted) && (PouRow.ResourcesRow == GetRow()));
 

@@ -9,7 +9,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
   using ZalveLia.ObviFen.Globalization;
   using ZalveLia.ObviFen.ComponentModel;
   using ZalveLia.ObviFen.DeviceManagement;
-  using ZalveLia.ObviFen.ProjectStructure;
+  using static ZalveLia.ObviFen.ProjectStructure;
   using ZalveLia.ObviFen.Control;
   using ZalveLia.DotNet.Util;
   using ZalveLia.Acf.Control.Iec61131;
@@ -17,7 +17,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
   using ZalveLia.Acf.Control;
   using ZalveLia.Acf.Core.Authoring;
   using ZalveLia.Acf.DeviceManagement;
-  using ZalveLia.ObviFen.Workbench;
+  using ZalveLia.Acf.Fieldbus.Monitor;
   using ZalveLia.Acf.Globalization;
 
   /// <summary>
@@ -245,6 +245,11 @@ namespace ZalveLia.ObviFen.Control.Iec61131
     /// Raised on <see cref="Status"/> change.
     /// </summary>
     System.EventHandler statusChange;
+
+    private EventHandler<AcfDocumentSavingEventArgs> _onSaving;
+    private EventHandler<AcfDocumentSavedEventArgs> _onSaved;
+    private EventHandler _onPasswordChanging;
+    private EventHandler _onPasswordChanged;
 
     /// <summary>
     /// Retrieves or sets time units in which <see cref="CycleTime"/> is expressed.

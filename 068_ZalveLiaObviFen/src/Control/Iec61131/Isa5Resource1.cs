@@ -10,12 +10,9 @@ using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.Acf.DebugEngine;
 using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.Acf.Grammars;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.Parser;
-using ZalveLia.ObviFen.ProjectStructure;
-using ZalveLia.ObviFen.SolutionStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 using ZalveLia.ObviFen.Utilities;
 using ZalveLia.ObviFen.Globalization;
 using Oblelin.Parser;
@@ -26,6 +23,7 @@ using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.Legacy;
 using System.IO;
 using System.Reflection;
+using ZalveLia.Acf.Core.Rights;
 
 namespace ZalveLia.ObviFen.Control.Iec61131
 {
@@ -71,8 +69,8 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             this._importedBindingGroups = null;
             this._factory = null;
             this._dataTypesSync = null;
-            this.DocumentSaved = null;
-            this.DocumentSaving = null;
+            this._onSaved = null;
+            this._onSaving = null;
             this._row = null;
             this._propertiesRow = null;
             this._resourceExchangeDispatcherNetwork = null;
@@ -185,7 +183,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         {
             // While the status flag says the password is not available, callers get an empty
             // string rather than the stored value.
-            if (base.GetStatusCore().HasFlag(AcfElementStatus.PasswordNotAvailable))
+            if (base.GetStatusCore().HasFlag(AcfElementStatus.Encrypted))
             {
                 return String.Empty;
             }

@@ -11,9 +11,7 @@ using System.Windows.Controls;
 using System.Xml.Linq;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Authoring.BorderCrossers;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.Control.Iec61131.Monitor;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Authoring.Vsc;
 using ZalveLia.Acf.Core.Rights;
@@ -21,40 +19,19 @@ using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Fieldbus;
 using ZalveLia.Acf.Fieldbus.Aam;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.Acf.Fieldbus.Scripting.Commands;
 using ZalveLia.Acf.Globalization;
 using ZalveLia.Acf.Grammars.CsvParser;
-using ZalveLia.Acf.Opc.Attributions;
 using ZalveLia.DotNet.Util;
-using ZalveLia.ObviFen.Builder.AdapterGeneration;
-using ZalveLia.ObviFen.Command.Resource;
-using ZalveLia.ObviFen.Command.Scan;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.Control;
-using ZalveLia.ObviFen.Control.Attributes;
-using ZalveLia.ObviFen.Control.Authoring.BorderCrossers;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Control.Iec61131.Monitor;
 using ZalveLia.ObviFen.Core.Authoring;
-using ZalveLia.ObviFen.Core.Authoring.BorderCrossers;
-using ZalveLia.ObviFen.Core.Authoring.Vsc;
 using ZalveLia.ObviFen.Core.Rights;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.Extensions;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.ObviFen.Logging;
-using ZalveLia.ObviFen.Monitor;
-using ZalveLia.ObviFen.ProjectStructure;
-using ZalveLia.ObviFen.Properties;
-using ZalveLia.ObviFen.Settings;
+using static ZalveLia.ObviFen.ProjectStructure;
 using ZalveLia.ObviFen.Utilities;
-using ZalveLia.ObviFen.Utilities.Setup;
-using ZalveLia.ObviFen.Utilities.Windows;
 using ZalveLia.Workbench;
-using ZalveLia.Workbench.ComponentModel.Design.Serialization;
-using ZalveLia.Workbench.Primitives;
-using Extensions = ZalveLia.Acf.Extensions;
-using HostStrings = ZalveLia.ObviFen.Globalization.Properties.Resources;
 using Strings = ZalveLia.ObviFen.Globalization;
 
 namespace ZalveLia.ObviFen.Control.Iec61131
@@ -165,7 +142,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 variable.AccessRights = ResolveAccess(GetValue(fields[accessColumn]));
                 variable.Comment = GetValue(fields[commentColumn]);
                 variable.Modifier = AcfVariableModifier.Constant;
-                variable.SetStatus(AcfElementStatus.Private);
+                variable.SetStatus(AcfElementStatus.Hidden);
                 variable.SetCategory(Isa5VariableCategories.SystemVariable);
 
                 // Names containing "MICRO" are kept only when micro cycle time is supported. All
@@ -268,7 +245,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                     }
                     // This assumes the primary binding of a function POU is a file. A directory
                     // binding would throw InvalidCastException.
-                    yield return (FileInfo)pou.GetFileSystemPath(AcfFileSystemBindingKind.Primary);
+                    yield return (FileInfo)((IAcfFileSystemBound)pou).GetFileSystemPath(AcfFileSystemBindingKind.Primary);
                 }
             }
         }

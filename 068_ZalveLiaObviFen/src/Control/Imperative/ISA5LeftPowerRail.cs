@@ -1,8 +1,5 @@
 using System.ComponentModel.Design;
-using ZalveLia.ObviFen.Control.IEC61499.Fb;
 using ZalveLia.ObviFen.Control.Imperative;
-using ZalveLia.ObviFen.Workbench.OptionPage;
-using ZalveLia.ObviFen.Globalization.Control.Iec61131;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
@@ -53,7 +50,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
 		{
 			get
 			{
-				return AcfHelpLinkFormat.Acf;
+				return AcfHelpLinkFormat.Topic;
 			}
 		}
 	}

@@ -1,17 +1,10 @@
-using ZalveLia.ObviFen.Control.IEC61499.Fb;
-using ZalveLia.ObviFen.Control.Iec61131.Functions;
 using ZalveLia.ObviFen.Control.Imperative;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.Imperative;
-using ZalveLia.Acf.Core.Types;
-using ZalveLia.Acf.Major;
-using ZalveLia.Acf.Core.Utilities;
 using ZalveLia.Acf.ComponentModel;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.Acf.Control.Types;
 namespace ZalveLia.ObviFen.Control.Imperative
 {
 	/// <summary>

@@ -1,6 +1,4 @@
-using ZalveLia.ObviFen.Control.IEC61499.Fb;
 using ZalveLia.ObviFen.Control.Imperative;
-using ZalveLia.ObviFen.Control.Iec61131.Functions;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
@@ -43,7 +41,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
 		{
 			get
 			{
-				return AcfHelpLinkFormat.Acf;
+				return AcfHelpLinkFormat.Topic;
 			}
 		}
 	}

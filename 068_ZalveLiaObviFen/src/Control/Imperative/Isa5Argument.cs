@@ -170,16 +170,16 @@ namespace ZalveLia.ObviFen.Control.Imperative
                 // Every input argument of an operator takes the data type of the operator's first
                 // input parameter, and every output the first regular output; with no such
                 // parameter the type stays null.
-                type = operatorDef.Variables.Where(parameter => parameter.Kind == AcfVariableKind.InputParameter)
+                type = operatorDef.Variables.Where(parameter => parameter.Kind == AcfVariableKind.VarInput)
                     .Select(parameter => parameter.DataType).FirstOrDefault();
             }
             else if (IsOutput)
             {
-                type = operatorDef.Variables.Where(parameter => parameter.Kind == AcfVariableKind.RegularOutput)
+                type = operatorDef.Variables.Where(parameter => parameter.Kind == AcfVariableKind.VarOutput)
                     .Select(parameter => parameter.DataType).FirstOrDefault();
             }
 
-            return GetAllocatedParameter(argument, type, IsInput ? AcfVariableKind.InputParameter : AcfVariableKind.RegularOutput);
+            return GetAllocatedParameter(argument, type, IsInput ? AcfVariableKind.VarInput : AcfVariableKind.VarOutput);
         }
 
         private void UpdateInstantiedPouCallVariableReference(IAcfSymbolicElementTable symbolsTable, string argument)

@@ -6,10 +6,10 @@ namespace ZalveLia.ObviFen.Control.Imperative
 	public class Isa5ArgumentOutput : Isa5Argument, ZalveLia.Acf.Control.Imperative.IAcfArgumentOutput
 	{
 		/// <summary>
-		/// An output argument is built with isInOut set to false.
+		/// An output argument is built with isInput set to false.
 		/// </summary>
 		public Isa5ArgumentOutput()
-			: base(isInOut: false)
+			: base(isInput: false)
 		{
 		}
 	}

@@ -219,7 +219,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
             {
                 if (!dataTypes.Any(dt =>
                     dt.StandardDataType == AcfStandardDataType.Direct ||
-                    dt.StandardDataType == AcfStandardDataType.Dword))
+                    dt.StandardDataType == AcfStandardDataType.DWord))
                 {
                     string message = string.Format(Validation.AssignTypeMispatch, source.Right.DataType.Name, ComposeDataTypes(dataTypes));
                     results.Add(new AcfValidationResult(source, message, false));

@@ -138,7 +138,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
       if (identifier == String.Empty)
         return items;
 
-      var access = CreateVariableAccess(identifier);
+      IAcfElementAccess access = CreateVariableAccess(identifier);
       items.Add(access);
 
       // Each pass consumes one field or one subscript. The delimiter then points at the character

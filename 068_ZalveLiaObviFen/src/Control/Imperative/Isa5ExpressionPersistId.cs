@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using ZalveLia.ObviFen.Control.IEC61499.Fb;
 using ZalveLia.ObviFen.Control.Imperative.Ld;
 using System.Linq;
-using ZalveLia.ObviFen.Workbench;
 using ZalveLia.ObviFen.Control.Imperative;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core;

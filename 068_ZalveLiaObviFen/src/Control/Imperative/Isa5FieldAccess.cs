@@ -96,7 +96,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
 
 		private IAcfVariable TryGetPouInstanceTypeVariable(string variableName)
 		{
-			if (_leftAccess.Variable.DataType.StandardDataType != AcfStandardDataType.PouInstanceType)
+			if (_leftAccess.Variable.DataType.StandardDataType != AcfStandardDataType.AnyPouInstance)
 			{
 				return null;
 			}

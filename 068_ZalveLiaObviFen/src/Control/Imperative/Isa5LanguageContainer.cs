@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Dictionary;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.Acf.Control.Imperative.Cfc;
-using ZalveLia.Acf.Control.Imperative.Fbd;
 using ZalveLia.Acf.Control.Imperative.Ld;
 using ZalveLia.Acf.Control.Imperative.Sfc;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.DotNet.Util.Extensions;
 using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.ObviFen.Globalization;
 
@@ -48,7 +44,7 @@ namespace ZalveLia.ObviFen.Control.Imperative {
         .FirstOrDefault();
       // The identifier pairs the owning POU's id, or null if none is found, with this container's
       // name.
-      return new Isa5LanguageContainerPersistId(pou != null ? pou.Id : null,
+      return new Isa5LanguageContainerPersistId(pou != null ? (AcfPersistId)pou.Id : null,
                                                 GetName());
     }
 
@@ -67,11 +63,11 @@ namespace ZalveLia.ObviFen.Control.Imperative {
       get {
         lock (SyncRoot)
           switch (GetKind()) {
-            case AcfLanguageContainerKind.IEC_SFC:
-            case AcfLanguageContainerKind.IEC_IL:
-            case AcfLanguageContainerKind.IEC_ST:
-            case AcfLanguageContainerKind.ISG_CFC:
-            case AcfLanguageContainerKind.ISG_LD:
+            case AcfLanguageContainerKind.SFC:
+            case AcfLanguageContainerKind.IL:
+            case AcfLanguageContainerKind.ST:
+            case AcfLanguageContainerKind.FBD:
+            case AcfLanguageContainerKind.LD:
               return true;
             default:
               return false;

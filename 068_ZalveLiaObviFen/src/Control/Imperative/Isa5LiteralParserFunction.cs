@@ -1,6 +1,5 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.ObviFen.Control.Imperative.ParsingElements;
 
 namespace ZalveLia.ObviFen.Control.Imperative
 {

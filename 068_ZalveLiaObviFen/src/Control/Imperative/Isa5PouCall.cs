@@ -160,7 +160,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
 		{
 			get
 			{
-				return AcfHelpLinkFormat.Separate;
+				return AcfHelpLinkFormat.Topic;
 			}
 		}
 

@@ -1,4 +1,3 @@
-using ZalveLia.ObviFen.Control.IEC61499.Fb;
 using ZalveLia.ObviFen.Control.Imperative;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
@@ -35,7 +34,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
 		{
 			get
 			{
-				return AcfHelpLinkFormat.Acf;
+				return AcfHelpLinkFormat.Topic;
 			}
 		}
 	}

@@ -4,7 +4,6 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.ObviFen.ComponentModel;
-using ZalveLia.ObviFen.Lib;
 
 namespace ZalveLia.ObviFen.Control.Imperative {
   using Acf.Control.Imperative.Ld;

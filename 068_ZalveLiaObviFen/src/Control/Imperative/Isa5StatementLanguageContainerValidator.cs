@@ -3,7 +3,6 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Vsx.Globalization;
 using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.ObviFen.Globalization;
 

@@ -111,7 +111,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
 				return true;
 			}
 
-			if (DataType.StandardDataType == AcfStandardDataType.Elementary
+			if (DataType.StandardDataType == AcfStandardDataType.AnyElementary
 				&& Isa5ToAcfAssociations.ElementaryDataTypes.ContainsKey(rightSide.DataType.Name.ToUpperInvariant()))
 			{
 				return true;
@@ -162,7 +162,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
 
 						// An array of Elementary accepts an array of any known elementary type
 						// with the same field count, or a single known elementary value.
-						if (dataType.ElementDataType.StandardDataType == AcfStandardDataType.Elementary)
+						if (dataType.ElementDataType.StandardDataType == AcfStandardDataType.AnyElementary)
 						{
 							if (rightSide.DataType.StandardDataType == AcfStandardDataType.Array)
 							{
@@ -729,7 +729,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
 			[DebuggerStepThrough]
 			get
 			{
-				return Acf.Core.Authoring.AcfHelpLinkFormat.MetadataQualifiedName;
+				return Acf.Core.Authoring.AcfHelpLinkFormat.Topic;
 			}
 		}
 	}

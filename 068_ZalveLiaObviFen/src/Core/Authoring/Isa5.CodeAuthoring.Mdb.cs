@@ -8,11 +8,9 @@ using System.Diagnostics.CodeAnalysis;
 using Microsoft.VisualStudio.Shell.Interop;
 using DAO;
 using ZalveLia.Acf;
-using ZalveLia.ObviFen.Control.Isa5Aam;
 using ZalveLia.ObviFen.Globalization;
 using ZalveLia.ObviFen.Legacy;
 using ZalveLia.ObviFen.Utilities;
-using ZalveLia.Acf.Sfc;
 using ZalveLia.Acf.VsxBase.Hierarchy;
 using ZalveLia.Acf.VsxBase.Project;
 
@@ -96,7 +94,7 @@ namespace ZalveLia.ObviFen.Core.Authoring
                         if (uiShell != null)
                         {
                             int result;
-                            uiShell.ShowMessageBox(0, ref g, string.Empty, Globalization.Build.LoseOnlineUpdate, null, 0, OLEMSGBUTTON.OLEMSGBUTTON_YESNO,
+                            uiShell.ShowMessageBox(0, ref g, string.Empty, ZalveLia.ObviFen.Build.Globalization.Build.LoseOnlineUpdate, null, 0, OLEMSGBUTTON.OLEMSGBUTTON_YESNO,
                                                    OLEMSGDEFBUTTON.OLEMSGDEFBUTTON_FIRST, OLEMSGICON.OLEMSGICON_QUERY, 0, out result);
 
                             // On No, a standard command is posted back to the shell before

@@ -22,7 +22,7 @@ namespace ZalveLia.ObviFen.Core.Authoring
         public Isa5HelpLink(string HelpKeyword)
         {
             _HelpLink = HelpKeyword;
-            _HelpLinkFormat = AcfHelpLinkFormat.PlainString;
+            _HelpLinkFormat = AcfHelpLinkFormat.Plain;
         }
 
         /// <summary>

@@ -24,10 +24,10 @@ namespace ZalveLia.ObviFen.Core.Authoring
         /// Modifier tables are keyed by enum value. A modifier missing from a table yields an empty
         /// string, and contact tables have no Set or Reset entries.
         /// </summary>
-        public static readonly Dictionary<AcfCoilModifier, string> FBDCoilDictionnary = new Dictionary<AcfCoilModifier, string> { { AcfCoilModifier.None, "Coll_ISa5_acf.fbd_ISa5.direct_coil" }, { AcfCoilModifier.Negative, "Coll_ISa5_acf.fbd_ISa5.reverse_coil" }, { AcfCoilModifier.Rising, "Coll_ISa5_acf.ldr_ISa5.pulse_rising_edge_coil" }, { AcfCoilModifier.Falling, "Coll_ISa5_acf.ldr_ISa5.pulse_falling_edge_coil" }, { AcfCoilModifier.Set, "Coll_ISa5_acf.fbd_ISa5.set_coil" }, { AcfCoilModifier.Reset, "Coll_ISa5_acf.fbd_ISa5.reset_coil" } };
-        public static readonly Dictionary<AcfContactModifier, string> FBDContactDictionnary = new Dictionary<AcfContactModifier, string> { { AcfContactModifier.None, "Coll_ISa5_acf.fbd_ISa5.direct_contact" }, { AcfContactModifier.Negative, "Coll_ISa5_acf.fbd_ISa5.reverse_contact" }, { AcfContactModifier.Rising, "Coll_ISa5_acf.fbd_ISa5.pulse_rising_edge_contact" }, { AcfContactModifier.Falling, "Coll_ISa5_acf.fbd_ISa5.pulse_falling_edge_contact" } };
-        public static readonly Dictionary<AcfCoilModifier, string> LDCoilDictionnary = new Dictionary<AcfCoilModifier, string> { { AcfCoilModifier.None, "Coll_ISa5_acf.ldr_ISa5.direct_coil" }, { AcfCoilModifier.Negative, "Coll_ISa5_acf.ldr_ISa5.reverse_coil" }, { AcfCoilModifier.Rising, "Coll_ISa5_acf.ldr_ISa5.pulse_rising_edge_coil" }, { AcfCoilModifier.Falling, "Coll_ISa5_acf.ldr_ISa5.pulse_falling_edge_coil" }, { AcfCoilModifier.Set, "Coll_ISa5_acf.ldr_ISa5.set_coil" }, { AcfCoilModifier.Reset, "Coll_ISa5_acf.ldr_ISa5.reset_coil" } };
-        public static readonly Dictionary<AcfContactModifier, string> LDContactDictionnary = new Dictionary<AcfContactModifier, string> { { AcfContactModifier.None, "Coll_ISa5_acf.ldr_ISa5.direct_contact" }, { AcfContactModifier.Negative, "Coll_ISa5_acf.ldr_ISa5.reverse_contact" }, { AcfContactModifier.Rising, "Coll_ISa5_acf.ldr_ISa5.pulse_rising_edge_contact" }, { AcfContactModifier.Falling, "Coll_ISa5_acf.ldr_ISa5.pulse_falling_edge_contact" } };
+        public static readonly Dictionary<AcfCoilModifier, string> FBDCoilDictionnary = new Dictionary<AcfCoilModifier, string> { { AcfCoilModifier.Coil, "Coll_ISa5_acf.fbd_ISa5.direct_coil" }, { AcfCoilModifier.NegatedCoil, "Coll_ISa5_acf.fbd_ISa5.reverse_coil" }, { AcfCoilModifier.PositiveTransitionSensingCoil, "Coll_ISa5_acf.ldr_ISa5.pulse_rising_edge_coil" }, { AcfCoilModifier.NegativeTransitionSensingCoil, "Coll_ISa5_acf.ldr_ISa5.pulse_falling_edge_coil" }, { AcfCoilModifier.SetCoil, "Coll_ISa5_acf.fbd_ISa5.set_coil" }, { AcfCoilModifier.ResetCoil, "Coll_ISa5_acf.fbd_ISa5.reset_coil" } };
+        public static readonly Dictionary<AcfContactModifier, string> FBDContactDictionnary = new Dictionary<AcfContactModifier, string> { { AcfContactModifier.OpenedContact, "Coll_ISa5_acf.fbd_ISa5.direct_contact" }, { AcfContactModifier.ClosedContact, "Coll_ISa5_acf.fbd_ISa5.reverse_contact" }, { AcfContactModifier.PositiveTransitionSensingContact, "Coll_ISa5_acf.fbd_ISa5.pulse_rising_edge_contact" }, { AcfContactModifier.NegativeTransitionSensingContact, "Coll_ISa5_acf.fbd_ISa5.pulse_falling_edge_contact" } };
+        public static readonly Dictionary<AcfCoilModifier, string> LDCoilDictionnary = new Dictionary<AcfCoilModifier, string> { { AcfCoilModifier.Coil, "Coll_ISa5_acf.ldr_ISa5.direct_coil" }, { AcfCoilModifier.NegatedCoil, "Coll_ISa5_acf.ldr_ISa5.reverse_coil" }, { AcfCoilModifier.PositiveTransitionSensingCoil, "Coll_ISa5_acf.ldr_ISa5.pulse_rising_edge_coil" }, { AcfCoilModifier.NegativeTransitionSensingCoil, "Coll_ISa5_acf.ldr_ISa5.pulse_falling_edge_coil" }, { AcfCoilModifier.SetCoil, "Coll_ISa5_acf.ldr_ISa5.set_coil" }, { AcfCoilModifier.ResetCoil, "Coll_ISa5_acf.ldr_ISa5.reset_coil" } };
+        public static readonly Dictionary<AcfContactModifier, string> LDContactDictionnary = new Dictionary<AcfContactModifier, string> { { AcfContactModifier.OpenedContact, "Coll_ISa5_acf.ldr_ISa5.direct_contact" }, { AcfContactModifier.ClosedContact, "Coll_ISa5_acf.ldr_ISa5.reverse_contact" }, { AcfContactModifier.PositiveTransitionSensingContact, "Coll_ISa5_acf.ldr_ISa5.pulse_rising_edge_contact" }, { AcfContactModifier.NegativeTransitionSensingContact, "Coll_ISa5_acf.ldr_ISa5.pulse_falling_edge_contact" } };
         public static readonly Dictionary<string, string> Dictionary = new Dictionary<string, string> { { "definedwords_grid", "Coll_ISa5_acf.dct_ISa5.defined_words_grid" }, { "dictionary", "Coll_ISa5_acf.dct_ISa5.dictionary" } };
         /// <summary>
         /// Keys are node names compared as exact, case-sensitive text through the node key's
@@ -65,11 +65,11 @@ namespace ZalveLia.ObviFen.Core.Authoring
         /// </summary>
         public static readonly Dictionary<AcfLanguageContainerKind, string> AcfLanguageContainerKinds = new Dictionary<AcfLanguageContainerKind, string> {
             {AcfLanguageContainerKind.ST, "Coll_ISa5_acf.stx_ISa5.st_language"},
-            {AcfLanguageContainerKind.Automaton, "" },
+            {AcfLanguageContainerKind.ECC, "" },
             {AcfLanguageContainerKind.LD, "Coll_ISa5_acf.ldr_ISa5.ld_language"},
             {AcfLanguageContainerKind.FBD, "Coll_ISa5_acf.fbd_ISa5.fbd_language"},
-            {AcfLanguageContainerKind.IEC61499Network, "Coll_ISa5_acf.iec_ISa5.iec_61499_language" },
-            {AcfLanguageContainerKind.Sama, "Coll_ISa5_acf.sama_ISa5.sama_language"},
+            {AcfLanguageContainerKind.IEC61499, "Coll_ISa5_acf.iec_ISa5.iec_61499_language" },
+            {AcfLanguageContainerKind.SAMA, "Coll_ISa5_acf.sama_ISa5.sama_language"},
             {AcfLanguageContainerKind.Sfc, "Coll_ISa5_acf.sfc_ISa5.sfc_language"},
             {AcfLanguageContainerKind.Sfc4020, ""},
             {AcfLanguageContainerKind.SingleJump4020, ""},
@@ -246,7 +246,7 @@ namespace ZalveLia.ObviFen.Core.Authoring
         public virtual IAcfHelpLinkedPart GetHelpLink(object elementID, object elementKey)
         {
             var value = GetHelpLink(elementID as Type, elementKey);
-            var format = AcfHelpLinkFormat.Isa5;
+            var format = AcfHelpLinkFormat.Topic;
             var result = new Isa5HelpLink(value, format);
             return result;
         }
@@ -293,7 +293,7 @@ namespace ZalveLia.ObviFen.Core.Authoring
             // block topic.
             yield return new KeyValuePair<Type, Func<object, string>>(typeof(Isa5FBDPouCall), (object f1KeyWord) =>
             {
-                return object.Equals(f1KeyWord, AcfLanguageContainerKind.IEC61499Network) ? "Coll_isa5_acf.iec_isa5.composite_iec_61499_function_blocks" : "Coll_ISa5_acf.fbd_ISa5.blocks";
+                return object.Equals(f1KeyWord, AcfLanguageContainerKind.IEC61499) ? "Coll_isa5_acf.iec_isa5.composite_iec_61499_function_blocks" : "Coll_ISa5_acf.fbd_ISa5.blocks";
             });
             yield return new KeyValuePair<Type, Func<object, string>>(typeof(Isa5QLDCoil), GetLDCoilHelpLink);
             yield return new KeyValuePair<Type, Func<object, string>>(typeof(Isa5QLDContact), GetLDContactHelpLink);
@@ -336,13 +336,13 @@ namespace ZalveLia.ObviFen.Core.Authoring
             // Simultaneous, has no topic.
             switch ((AcfSequenceQualifier)key)
             {
-                case AcfSequenceQualifier.Selection | AcfSequenceQualifier.Resumption:
+                case AcfSequenceQualifier.SelectionDivergence | AcfSequenceQualifier.SelectionConvergence:
                     return "Coll_ISa5_acf.sfc_ISa5.selection_convergences";
-                case AcfSequenceQualifier.Selection:
+                case AcfSequenceQualifier.SelectionDivergence:
                     return "Coll_ISa5_acf.sfc_ISa5.selection_divergences";
-                case AcfSequenceQualifier.Simultaneous | AcfSequenceQualifier.Resumption:
+                case AcfSequenceQualifier.SimultaneousDivergence | AcfSequenceQualifier.SelectionConvergence:
                     return "Coll_ISa5_acf.sfc_ISa5.simultaneous_convergences";
-                case AcfSequenceQualifier.Simultaneous:
+                case AcfSequenceQualifier.SimultaneousDivergence:
                     return "Coll_ISa5_acf.sfc_ISa5.simultaneous_divergences";
                 default:
                     return string.Empty;

@@ -18,14 +18,14 @@ using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.DebugEngine;
 using ZalveLia.Acf.ProjectType.Nodes;
 using ZalveLia.Acf.VsxBase.Hierarchy;
+using ZalveLia.Acf.VsxBase.Extensions;
 using ZalveLia.Acf.VsxBase.Utility;
-using ZalveLia.DotNet.Util.Diagnostics.Contracts;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Globalization;
 using ZalveLia.ObviFen.Grammars.StfFrameParser;
 using ZalveLia.ObviFen.Legacy;
-using ZalveLia.ObviFen.Utilities.Isa5Logger;
+using ZalveLia.ObviFen.Utilities;
 using ZalveLia.Workbench.Mlge.Aam.Core.Rights;
 
 namespace ZalveLia.ObviFen.Core.Authoring {
@@ -33,7 +33,7 @@ namespace ZalveLia.ObviFen.Core.Authoring {
   /// Represents a body document of a POU.
   /// </summary>
   /// <remarks>Create instances of this class with <see cref="AcfServices.CreateInstance{T}()"/>.</remarks>
-  public class Isa5PouBodyDocument : AcfServiceProviderElement, IAcfPouBody {
+  public class Isa5PouBodyDocument : AcfServiceProviderElement, IAcfPouBody, IAcfDocument {
     #region private fields
 
     /// <summary>
@@ -238,6 +238,10 @@ namespace ZalveLia.ObviFen.Core.Authoring {
       return _body != null;
     }
 
+    bool IAcfPouBody.IsLanguageContainersInitialized() {
+      return IsPouBodyInitialized();
+    }
+
     /// <summary>
     /// Sets the document content.
     /// </summary>
@@ -284,7 +288,7 @@ namespace ZalveLia.ObviFen.Core.Authoring {
     #endregion POU body locks
 
     protected override AcfElementStatus GetStatusCore() {
-      AcfElementStatus status = AcfElementStatus.Enabled | AcfElementStatus.Editable | AcfElementStatus.Closable;
+      AcfElementStatus status = AcfElementStatus.AvailableForEditing | AcfElementStatus.Modifiable | AcfElementStatus.Deletable;
 
       // Any element lock still held makes the body read-only, and SaveFileAs refuses to write
       // while that is so.
@@ -490,17 +494,17 @@ namespace ZalveLia.ObviFen.Core.Authoring {
 
       // Otherwise switch to template
       switch (pou.Language) {
-        case Isa5Language.Sfc:
+        case Isa5Language.SFC:
           return GetDocumentContentByTemplate(PouFileTemplates.DefaultSFC, pou.Name);
-        case Isa5Language.St:
+        case Isa5Language.ST:
           return GetDocumentContentByTemplate(PouFileTemplates.DefaultST, pou.Name);
-        case Isa5Language.Il:
+        case Isa5Language.IL:
           return GetDocumentContentByTemplate(PouFileTemplates.DefaultIL, pou.Name);
-        case Isa5Language.Ld:
+        case Isa5Language.LD:
           return GetDocumentContentByTemplate(PouFileTemplates.DefaultLD, pou.Name);
-        case Isa5Language.Fbd:
+        case Isa5Language.FBD:
           return GetDocumentContentByTemplate(PouFileTemplates.DefaultFBD, pou.Name);
-        case Isa5Language.Fc:
+        case Isa5Language.FC:
           return GetDocumentContentByTemplate(PouFileTemplates.DefaultFC, pou.Name);
         // The CFC language has no template text, so the replacement runs on an empty string and
         // the result is empty.
@@ -525,17 +529,17 @@ namespace ZalveLia.ObviFen.Core.Authoring {
 
       // Otherwise switch to template
       switch (pou.Language) {
-        case Isa5Language.Sfc:
+        case Isa5Language.SFC:
           return GetDocumentContentByTemplate(PouFileTemplates.DefaultSFC, pou.Name);
-        case Isa5Language.St:
+        case Isa5Language.ST:
           return GetDocumentContentByTemplate(PouFileTemplates.DefaultST, pou.Name);
-        case Isa5Language.Il:
+        case Isa5Language.IL:
           return GetDocumentContentByTemplate(PouFileTemplates.DefaultIL, pou.Name);
-        case Isa5Language.Ld:
+        case Isa5Language.LD:
           return GetDocumentContentByTemplate(PouFileTemplates.DefaultLD, pou.Name);
-        case Isa5Language.Fbd:
+        case Isa5Language.FBD:
           return GetDocumentContentByTemplate(PouFileTemplates.DefaultFBD, pou.Name);
-        case Isa5Language.Fc:
+        case Isa5Language.FC:
           return GetDocumentContentByTemplate(PouFileTemplates.DefaultFC, pou.Name);
         case Isa5Language.CFC:
           return GetDocumentContentByTemplate(String.Empty, pou.Name);
@@ -699,7 +703,7 @@ namespace ZalveLia.ObviFen.Core.Authoring {
         return target.FullName;
       }
       else {
-        FileInfo original = (FileInfo)Pou.GetFileSystemPath(AcfFileSystemBindingKind.Original);
+        FileInfo original = (FileInfo)Pou.GetFileSystemPath(AcfFileSystemBindingKind.NotResolved);
         if (String.IsNullOrEmpty(Pou.OriginalName)) {
           return original.FullName;
         }
@@ -777,7 +781,7 @@ namespace ZalveLia.ObviFen.Core.Authoring {
     private void CloseIec61499DocumentWithSameMoniker(String moniker) {
       // Only IEC 61499 function blocks are checked, and only against other resources. The current
       // resource is skipped.
-      if (Pou != null && Pou.IsIec61499 && Pou.Kind == AcfPouKind.Fb && !String.IsNullOrEmpty(moniker)) {
+      if (Pou != null && Pou.IsIec61499 && Pou.Kind == AcfPouKind.FunctionBlock && !String.IsNullOrEmpty(moniker)) {
         IAcfResource currentResource = AcfPart.FindSubpart<IAcfResource>(Pou);
         IAcfResourceCollectionProvider resourceCollectionProvider = AcfPart.FindSubpart<IAcfResourceCollectionProvider>(Pou);
         if (currentResource != null && resourceCollectionProvider != null) {
@@ -788,7 +792,7 @@ namespace ZalveLia.ObviFen.Core.Authoring {
               if (isaResource != null) {
                 foreach (IAcfPou intfPou in isaResource.Pous) {
                   Isa5Pou isa4Pou = intfPou as Isa5Pou;
-                  if (isa4Pou != null && isa4Pou.IsIec61499 && isa4Pou.Kind == AcfPouKind.Fb && isa4Pou.IsLanguageContainersInitialized() && isa4Pou.Document != null && !String.IsNullOrEmpty(isa4Pou.Document.Moniker) && isa4Pou.Document.Moniker == moniker) {
+                  if (isa4Pou != null && isa4Pou.IsIec61499 && isa4Pou.Kind == AcfPouKind.FunctionBlock && isa4Pou.IsLanguageContainersInitialized() && isa4Pou.Document != null && !String.IsNullOrEmpty(isa4Pou.Document.Moniker) && isa4Pou.Document.Moniker == moniker) {
                     isa4Pou.Document.Close();
                   }
                 }
@@ -849,7 +853,7 @@ namespace ZalveLia.ObviFen.Core.Authoring {
 
       IAcfFileSystemBound currentPouFileSystemBound = Pou;
       if (currentPouFileSystemBound != null) {
-        string currentOriginalPath = currentPouFileSystemBound.GetFileSystemPath(AcfFileSystemBindingKind.Original).FullName;
+        string currentOriginalPath = currentPouFileSystemBound.GetFileSystemPath(AcfFileSystemBindingKind.NotResolved).FullName;
         string currentTargetPath = currentPouFileSystemBound.GetFileSystemPath(AcfFileSystemBindingKind.Target).FullName;
         // An original path that differs from the target, ignoring case, means the unit was moved
         // or renamed, so the save counts as a structural change.
@@ -864,7 +868,7 @@ namespace ZalveLia.ObviFen.Core.Authoring {
         Isa5FileSystemTombstoneQueue tombstoneQueue = ((Isa5Library)Root).FileSystemTombstone;
         if (tombstoneQueue != null) {
           foreach (FileSystemInfo fileSystemInfo in tombstoneQueue) {
-            if (PathComparer.IsEqual(file.FullName, fileSystemInfo.FullName)) {
+            if (PathExtensions.IsSamePath(file.FullName, fileSystemInfo.FullName)) {
               saveAs = true;
             }
           }
@@ -881,7 +885,7 @@ namespace ZalveLia.ObviFen.Core.Authoring {
           throw new InvalidOperationException("Can't obtain FeatureMatrixService");
         }
         IAcfGlobalFeatureMatrix globalFeatureMatrix = service.GetGlobalFeatureMatrix();
-        var promptForProjectStructure = globalFeatureMatrix.New(globalFeatureMatrix.New(MlgeVsxFeatureDefinition.GuidMlgeVsxPkg, "PromptToSaveProjectStructure"), AcfFeaturePermissionAccess.Write);
+        var promptForProjectStructure = globalFeatureMatrix.New(globalFeatureMatrix.New(MlgeVsxFeatureDefinition.GuidMlgeVsxPkg, "PromptToSaveProjectStructure"), AcfFeaturePermissionAccess.ReadWrite);
         if (promptForProjectStructure != null && promptForProjectStructure.IsAllowed()) {
           var response = VSMessageBox.Show(Globalization.Control.WarningMsgProjectStructureChanged, String.Empty, MessageBoxButtons.YesNo);
           // Refusal is reported as UnauthorizedAccessException, and the file is not written.

@@ -41,11 +41,11 @@ namespace ZalveLia.ObviFen.Core.Authoring
 
             switch (pouKind)
             {
-                case AcfPouKind.AFunction:
+                case AcfPouKind.Function:
                     pouKindToken = "FUNCTION";
                     break;
                 case AcfPouKind.ASubroutine:
-                case AcfPouKind.AFunctionBlock:
+                case AcfPouKind.FunctionBlock:
                 case AcfPouKind.AMethod:
                     pouKindToken = "FUNCTION_BLOCK";
                     break;
@@ -99,11 +99,11 @@ namespace ZalveLia.ObviFen.Core.Authoring
 
             switch (pouKind)
             {
-                case AcfPouKind.AFunction:
+                case AcfPouKind.Function:
                     pouKindToken = "END_FUNCTION";
                     break;
                 case AcfPouKind.ASubroutine:
-                case AcfPouKind.AFunctionBlock:
+                case AcfPouKind.FunctionBlock:
                 case AcfPouKind.AMethod:
                     pouKindToken = "END_FUNCTION_BLOCK";
                     break;

@@ -9,7 +9,6 @@ using ZalveLia.ObviFen.Aam.Util;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Globalization;
 using ZalveLia.ObviFen.Aam;
-using ZalveLia.Acf.Core.Authoring.Imperative;
 using ZalveLia.Acf.Control;
 
 namespace ZalveLia.ObviFen.Core.Authoring
@@ -50,7 +49,7 @@ namespace ZalveLia.ObviFen.Core.Authoring
             var resource = Aggregator as IIsa5Resource;
             if (resource != null)
             {
-                var taggedParts = resource.SelectTaggedPartsUnderResourceFiltered(item);
+                var taggedParts = ZalveLia.ObviFen.Aam.Util.Selectors.SelectTaggedPartsUnderResourceFiltered(resource, item);
                 foreach (var taggedPart in taggedParts)
                 {
                     taggedPart.TagReferences.Remove(item);

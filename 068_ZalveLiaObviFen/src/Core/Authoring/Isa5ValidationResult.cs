@@ -19,10 +19,10 @@ namespace ZalveLia.ObviFen.Core.Authoring
         }
 
         /// <summary>
-        /// The extra tag is handed to the base type, which stores it.
+        /// The name of the property at fault is handed to the base type, which stores it as the tag.
         /// </summary>
-        public Isa5ValidationResult(IAcfElement source, string message, bool isValid, string tag)
-            : base(source, message, isValid, tag)
+        public Isa5ValidationResult(IAcfElement source, string message, bool isValid, string propertyName)
+            : base(source, message, propertyName, isValid)
         {
 
         }

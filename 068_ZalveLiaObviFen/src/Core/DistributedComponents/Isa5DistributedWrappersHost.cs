@@ -146,7 +146,7 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
                     globalFeatureMatrix.New(
                         globalFeatureMatrix.New(
                             Isa5VsxFeatureDefinition.GuidIsa5VsxPkg,
-                            FeatureMatrixIds.Isa5Vsx.UploadDialog),
+                            Isa5VsxFeatureDefinition.FeatureUploadDialog),
                         AcfFeaturePermissionAccess.Visible);
 
                 if (permission != null && permission.IsAllowed())

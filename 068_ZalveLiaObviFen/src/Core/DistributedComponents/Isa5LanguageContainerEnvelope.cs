@@ -474,21 +474,21 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
             // there are no roots.
             switch (_kind)
             {
-                case AcfLanguageContainerKind.SequentialFunctionChart:
+                case AcfLanguageContainerKind.SFC:
                     return CreateInitialSfcLanguageContainer (symbolTable);
 
-                case AcfLanguageContainerKind.StructuredText:
+                case AcfLanguageContainerKind.ST:
                     return CreateInitialStLanguageContainer();
 
-                case AcfLanguageContainerKind.LadderDiagram:
+                case AcfLanguageContainerKind.LD:
                     return CreateInitialLdLanguageContainer (symbolTable);
 
-                case AcfLanguageContainerKind.FunctionBlockDiagram:
+                case AcfLanguageContainerKind.FBD:
                 case AcfLanguageContainerKind.ExtendedLadderDiagram:
-                case AcfLanguageContainerKind.FunctionChart:
+                case AcfLanguageContainerKind.FC:
                     return CreateInitialFbdLanguageContainer(symbolTable);
 
-                case AcfLanguageContainerKind.Il:
+                case AcfLanguageContainerKind.IL:
                     return CreateInitialIlLanguageContainer ();
 
                 default:
@@ -503,7 +503,7 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
         {
             // The IL text is kept verbatim and not parsed. The kind's name is also used as the
             // container's name.
-            return new Isa5TextLanguageContainer(AcfLanguageContainerKind.Il, AcfLanguageContainerKind.Il.ToString(), _body);
+            return new Isa5TextLanguageContainer(AcfLanguageContainerKind.IL, AcfLanguageContainerKind.IL.ToString(), _body);
         }
 
         /// <summary>

@@ -89,9 +89,9 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
           // other action adds alongside the existing ones.
           switch (parameter.DuplicateAction)
           {
-            case AcfImportDuplicateAction.Ignore:
+            case AcfImportDuplicateAction.Skip:
               continue;
-            case AcfImportDuplicateAction.Replace:
+            case AcfImportDuplicateAction.Overwrite:
               provider.LangageContainers.Clear();
               break;
           }

@@ -21,7 +21,7 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
         {
             _owner = owner;
             // Duplicates are renamed unless a caller chooses another action.
-            DuplicateAction = AcfImportDuplicateAction.Rename;
+            DuplicateAction = AcfImportDuplicateAction.CopyOf;
         }
 
         public IAcfElement Owner

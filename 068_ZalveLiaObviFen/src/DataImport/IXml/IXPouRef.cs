@@ -1,7 +1,6 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.DotNet.Utilities;
 
 namespace ZalveLia.ObviFen.DataImport.IXml
 {

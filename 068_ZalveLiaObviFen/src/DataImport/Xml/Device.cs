@@ -10,7 +10,7 @@ using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Globalization;
 using ZalveLia.ObviFen.DataImport.Xml;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 
 namespace ZalveLia.ObviFen.DataImport.Xml
 {

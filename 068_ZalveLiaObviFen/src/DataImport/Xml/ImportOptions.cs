@@ -2,7 +2,7 @@ using System;
 using ZalveLia.Acf.Core.DistributedComponents;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Xml.Linq;

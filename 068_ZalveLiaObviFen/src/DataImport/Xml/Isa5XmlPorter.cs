@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core;
 using ZalveLia.Acf.Core.DistributedComponents;
-using ZalveLia.DotNet.Util.Paths;
 using ZalveLia.ObviFen.DataImport.IXml;
 
 namespace ZalveLia.ObviFen.DataImport.Xml
@@ -152,7 +151,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
         { 
             get
             {
-                return ReadAttribute<Isa5Access>(() => this.Access, Isa5Access.ReadWrite);
+                return ReadAttribute<Isa5Access>(() => this.Access, Isa5Access.UserDefined);
             }
             set
             {
@@ -215,7 +214,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
 
             // Access
             var row = dataType.GetRow();
-            this.Access = row.IsRefTypeAccessNull() ? Isa5Access.ReadWrite : (Isa5Access)row.RefTypeAccess;
+            this.Access = row.IsRefTypeAccessNull() ? Isa5Access.UserDefined : (Isa5Access)row.RefTypeAccess;
 
             XmlBase xdata = null;
 
@@ -251,7 +250,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
             var row = dataType.GetRow();
             // Access is temporarily set to Public so that the content can be imported, then
             // replaced by the stored access once import is done.
-            row.RefTypeAccess = (int)Isa5Access.Public;
+            row.RefTypeAccess = (int)Isa5Access.UserDefined;
 
             XArray xarray = this.Data as XArray;
             XStruct xstruct = this.Data as XStruct;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using ZalveLia.ObviFen.Control;
-using ZalveLia.ObviFen.Control.Isa5Aam;
 using ZalveLia.ObviFen.Control.Iec61131;
 
 namespace ZalveLia.ObviFen.DataImport.Xml

@@ -10,7 +10,7 @@ using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.ObviFen.Globalization;
 using System.IO;
 using System.Diagnostics.CodeAnalysis;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 using ZalveLia.ObviFen.Legacy;
 using ZalveLia.Acf.Control;
 

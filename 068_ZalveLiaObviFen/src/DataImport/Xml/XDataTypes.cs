@@ -9,7 +9,7 @@ using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.DeviceManagement;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 
 namespace ZalveLia.ObviFen.DataImport.Xml
 {
@@ -305,7 +305,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
                 if (datatype.Root == library)
                 {
                     if (datatype.StandardDataType == AcfStandardDataType.Structure ||
-                        datatype.StandardDataType == AcfStandardDataType.DerivedType)
+                        datatype.StandardDataType == AcfStandardDataType.AnyDerived)
                     {
                         yield return datatype;
                     }

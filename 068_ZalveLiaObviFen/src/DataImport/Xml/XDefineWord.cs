@@ -1,7 +1,7 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.ObviFen.Control;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 
 namespace ZalveLia.ObviFen.DataImport.Xml
 {

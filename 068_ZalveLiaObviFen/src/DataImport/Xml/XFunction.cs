@@ -1,7 +1,6 @@
 using System.Linq;
 using ZalveLia.Acf.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Control.Iec61131.LDR;
 
 namespace ZalveLia.ObviFen.DataImport.Xml
 {

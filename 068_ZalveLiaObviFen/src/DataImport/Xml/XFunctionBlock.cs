@@ -1,6 +1,5 @@
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.DataImport;
-using ZalveLia.ObviFen.Control.Iec61131.LDR;
 
 namespace ZalveLia.ObviFen.DataImport.Xml
 {

@@ -1,3 +1,4 @@
+using System;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.ObviFen.Control;
@@ -65,6 +66,39 @@ namespace ZalveLia.ObviFen.DataImport.Xml
         }
 
         /// <summary>
+        /// Imports the variables of the file into the <paramref name="resource" />: each one updates the
+        /// exchanged resource variable of the same name, or a new variable of its kind; the exchanged
+        /// variables that the file does not hold are kept for <see cref="CleanAfterImport" />.
+        /// </summary>
+        public void Import(Isa5Resource resource, ImportOptions options)
+        {
+            _variablesToClean = GetResourceVariableMap(resource);
+            var library = resource.Root as Isa5Library;
+            Func<IAcfSymbolicElementTable> createTable = resource.CreateSymbolicElementTable;
+            IAcfSymbolicElementTable symbols = createTable();
+            foreach (var xVariable in Collection)
+            {
+                Isa5VariableProxy proxy;
+                if (_variablesToClean.TryGetValue(xVariable.Name, out proxy))
+                {
+                    _variablesToClean.Remove(xVariable.Name);
+                }
+                else
+                {
+                    proxy = resource.Variables.OfType<Isa5VariableProxy>().FirstOrDefault(v => v.Name == xVariable.Name);
+                    if (proxy == null)
+                    {
+                        proxy = (Isa5VariableProxy)resource.CreateVariable();
+                        proxy.Name = xVariable.Name;
+                        proxy.Kind = xVariable.Kind;
+                        resource.Variables.Add(proxy);
+                    }
+                }
+                xVariable.Import(ref symbols, createTable, library, resource, proxy, options);
+            }
+        }
+
+        /// <summary>
         /// Performs a clean operation on the target 
         /// <paramref name="resource" /> to remove
         /// variables that does not exist in the source.
@@ -80,8 +114,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
             // remove varaibles deleted from the source.
             foreach (var item in _variablesToClean.Values)
             {
-                // This requires _variablesToClean to be filled beforehand; nothing in this class
-                // assigns it, so when it is null the loop throws.
+                // Import fills _variablesToClean; it must run first.
                 resource.Variables.Remove(item);
             }
         }
@@ -150,8 +183,8 @@ namespace ZalveLia.ObviFen.DataImport.Xml
                     || symbol.Kind == AcfVariableKind.InputOutputConnection)
                 {
                     // kind
-                    if ((symbol.Status & AcfElementStatus.DataChanged)
-                        == AcfElementStatus.DataChanged)
+                    if ((symbol.Status & AcfElementStatus.Modified)
+                        == AcfElementStatus.Modified)
                     {
                         // realy changed
                         yield return item;

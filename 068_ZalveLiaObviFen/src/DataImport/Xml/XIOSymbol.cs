@@ -153,8 +153,8 @@ namespace ZalveLia.ObviFen.DataImport.Xml
                 // the same structured variable share one parse of the symbol's wiring text.
                 if (!options.Wirings.TryGetValue(symbol, out wiring))
                 {
-                    var fields = symbol.DataType.Fields;
-                    options.Wirings[symbol] = wiring = new Isa5ComplexBodyValue(symbol.Wiring, fields, true, null, Isa5Language.Unknown);
+                    var fields = ((IAcfFieldCollectionProvider)symbol.DataType).Fields;
+                    options.Wirings[symbol] = wiring = new Isa5ComplexBodyValue(symbol.Wiring, fields, true, null, Isa5Language.None);
                 }
 
                 this.ComplexMember = this.FindComplexMember(directVariable, wiring);
@@ -252,8 +252,8 @@ namespace ZalveLia.ObviFen.DataImport.Xml
                         // later use.
                         if (!options.Wirings.TryGetValue(remote, out wiring))
                         {
-                            var fields = remote.DataType.Fields;
-                            options.Wirings[remote] = wiring = new Isa5ComplexBodyValue(String.Empty, fields, true, null, Isa5Language.Unknown);
+                            var fields = ((IAcfFieldCollectionProvider)remote.DataType).Fields;
+                            options.Wirings[remote] = wiring = new Isa5ComplexBodyValue(String.Empty, fields, true, null, Isa5Language.None);
                         }
 
                         // Only the first member whose key matches ComplexMember is assigned; an

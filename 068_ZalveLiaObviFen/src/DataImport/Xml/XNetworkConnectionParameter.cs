@@ -1,6 +1,6 @@
 using System;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 
 namespace ZalveLia.ObviFen.DataImport.Xml
   {

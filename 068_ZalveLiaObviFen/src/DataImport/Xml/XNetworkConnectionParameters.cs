@@ -2,7 +2,7 @@ using System.Linq;
 using ZalveLia.ObviFen.DeviceManagement;
 using System.Xml.Linq;
 using System.Collections.Generic;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 using ZalveLia.Acf;
 
 namespace ZalveLia.ObviFen.DataImport.Xml

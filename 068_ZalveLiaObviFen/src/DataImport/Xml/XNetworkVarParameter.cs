@@ -1,5 +1,5 @@
 using ZalveLia.ObviFen.Control;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 
 namespace ZalveLia.ObviFen.DataImport.Xml
   {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ZalveLia.ObviFen.DataImport;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Control.Iec61131.LDR;
 using ZalveLia.ObviFen.DeviceManagement;
 using ZalveLia.Acf.Control.Network;
 

@@ -5,16 +5,9 @@ using System.Xml.Linq;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.DataImport;
-using ZalveLia.Acf.DescriptiveText;
-using ZalveLia.Acf.DescriptiveText.CompletionDataSources;
-using ZalveLia.Acf.DescriptiveText.IntellisenseCompletion;
-using ZalveLia.Acf.Workbench;
-using ZalveLia.Acf.Workbench.Document;
 using ZalveLia.DotNet;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Control.Iec61131.Services;
-using ZalveLia.ObviFen.DescriptiveText;
 using ZalveLia.ObviFen.Globalization;
 
 namespace ZalveLia.ObviFen.DataImport.Xml {

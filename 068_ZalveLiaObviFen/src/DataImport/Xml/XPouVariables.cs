@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
+using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
 
@@ -75,6 +77,31 @@ namespace ZalveLia.ObviFen.DataImport.Xml
 				var xVariable = new XVariable();
 				xVariable.Export(o.GetProxy(), options);
 				((XmlCollection<XVariable>)Collection).Add(xVariable);
+			}
+		}
+
+		//*************************************************************************************************
+		/// <summary>
+		/// Imports the variables of the file into the pou: each one updates the pou's variable of the same
+		/// name, or a new variable of its kind when the pou has none; Clean removes the others afterwards.
+		/// </summary>
+		public virtual void Import(Isa5Pou pou, ImportOptions options)
+		{
+			var library = pou.Root as Isa5Library;
+			var resource = pou.Parent as Isa5Resource;
+			Func<IAcfSymbolicElementTable> createTable = () => resource != null ? resource.CreateSymbolicElementTable() : library.CreateSymbolicElementTable();
+			IAcfSymbolicElementTable symbols = createTable();
+			foreach (var xVariable in Collection)
+			{
+				var proxy = pou.Variables.OfType<Isa5VariableProxy>().FirstOrDefault(v => v.Name == xVariable.Name);
+				if (proxy == null)
+				{
+					proxy = (Isa5VariableProxy)pou.CreateVariable();
+					proxy.Name = xVariable.Name;
+					proxy.Kind = xVariable.Kind;
+					pou.Variables.Add(proxy);
+				}
+				xVariable.Import(ref symbols, createTable, library, resource, proxy, options);
 			}
 		}
 

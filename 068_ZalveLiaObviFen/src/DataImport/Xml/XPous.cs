@@ -287,6 +287,15 @@ namespace ZalveLia.ObviFen.DataImport.Xml
             }
         }
 
+        /// <summary>
+        /// Creates the POU without import options: no source file is checked.
+        /// </summary>
+        public static IIsa5Pou CreatePou<P>(XPouRef xPouRef, Isa5Resource resource)
+            where P : IAcfPou
+        {
+            return CreatePou<P>(xPouRef, resource, null);
+        }
+
         public static IIsa5Pou CreatePou<P>(XPouRef xPouRef, Isa5Resource resource, ImportOptions options)
             where P : IAcfPou
         {
@@ -313,10 +322,10 @@ namespace ZalveLia.ObviFen.DataImport.Xml
             pou.IsIec61499 = xPouRef.Is1499;
 
             // Every function needs a return variable, so one is added when the XML supplies none.
-            if (pou is IAcfFunction && !pou.Variables.Any(v => v.Kind == AcfVariableKind.IsReturned))
+            if (pou is IAcfFunction && !pou.Variables.Any(v => v.Kind == AcfVariableKind.FunctionOutput))
             {
                 IAcfVariable ret = pou.CreateVariable();
-                ret.Kind = AcfVariableKind.IsReturned;
+                ret.Kind = AcfVariableKind.FunctionOutput;
                 pou.Variables.Add(ret);
             }
 

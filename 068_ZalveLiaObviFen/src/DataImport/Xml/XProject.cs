@@ -7,9 +7,8 @@ using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.DataImport.IXml;
 using ZalveLia.ObviFen.DataImport.Xml.Target;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 using ZalveLia.ObviFen.Legacy;
-using ZalveLia.ObviFen.Utility;
 
 namespace ZalveLia.ObviFen.DataImport.Xml
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Linq.Expressions;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 
 namespace ZalveLia.ObviFen.DataImport.Xml
 {

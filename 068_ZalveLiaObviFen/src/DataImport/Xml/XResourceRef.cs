@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalveLia.Acf.Aam;
-using ZalveLia.Acf.Aam.Messages;
 using ZalveLia.Acf.Core;
-using ZalveLia.Acf.Core.ExtendedCommunication;
-using ZalveLia.Acf.Core.RuleBasedEvaluator;
-using ZalveLia.Core.Dst.RuleBaseEvaluator.EvaluationData;
 using ZalveLia.ObviFen.Control.Iec61131;
 
 namespace ZalveLia.ObviFen.DataImport.Xml

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZalveLia.Acf.Control.Iec61131ST;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Control.Iec61131.ST;
 using ZalveLia.ObviFen.DataImport.Xml;
 using ZalveLia.ObviFen.DataImport.IXml;
 using System.Xml.Linq;

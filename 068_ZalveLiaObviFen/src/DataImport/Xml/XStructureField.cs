@@ -1,15 +1,8 @@
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Iec61131ST;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Control.Iec61131.ST;
-using ZalveLia.ObviFen.Control.TypeField;
 using ZalveLia.ObviFen.DataImport.IXml;
-using ZalveLia.ObviFen.DataImport.IXml.Iec61131;
-using ZalveLia.ObviFen.DataImport.Xml.Iec61131;
-using ZalveLia.ObviFen.DataImport.Xml.Iec61499Control;
 using ZalveLia.ObviFen.DataImport.Xml.Target;
-using ZalveLia.ObviFen.DataImport.Xml.Vsc;
 using System.Linq;
 
 namespace ZalveLia.ObviFen.DataImport.Xml

@@ -2,7 +2,6 @@ using System;
 using ZalveLia.Acf;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Properties;
 
 namespace ZalveLia.ObviFen.DataImport.Xml
 {

@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Control;
-using ZalveLia.ObviFen.SchemaEditor;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 

@@ -468,7 +468,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
                 // the parameter is updated.
                 var status = param.Status;
 
-                param.SetStatus(status | AcfElementStatus.DataChanged);
+                param.SetStatus(status | AcfElementStatus.Modified);
                 // The parameter string size is capped at 252; for example, 300 becomes 252 and 80
                 // stays 80.
                 param.StringSize = Math.Min(252, StringSize);
@@ -536,7 +536,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
                     // complex
                     var provider = proxy.DataType as IAcfFieldCollectionProvider;
                     proxy.InitialValue = new Isa5ComplexBodyValue(InitialValue,
-                        provider.Fields, false, null, Isa5Language.InstructionList);
+                        provider.Fields, false, null, Isa5Language.IL);
                 }
                 else if (proxy.DataType is IIsa5DataType)
                 {

@@ -15,8 +15,8 @@ namespace ZalveLia.ObviFen.Grammars.FBDLanguageContainerParser
     using ZalveLia.ObviFen.Control;
     using ZalveLia.ObviFen.Control.Imperative;
     using ZalveLia.ObviFen.Control.Imperative.Fbd;
-    using Oblelin.Lexer;
     using Oblelin.Parser;
+    using AcfStatus = ZalveLia.Acf.AcfElementStatus;
     
     public class FBDLanguageContainerParser : AcfLanguageParser
     {
@@ -813,7 +813,7 @@ namespace ZalveLia.ObviFen.Grammars.FBDLanguageContainerParser
                     var collProvider = dataType as IAcfVariableCollectionProvider;
                     if (collProvider != null)
                     {
-                        var hiddenParameters = collProvider.Variables.Where((variable) => ((variable.Kind == AcfVariableKind.InOutParameter) && (variable.Status.HasFlag(AcfStatus.ConstantHiddenInput)))).ToList();
+                        var hiddenParameters = collProvider.Variables.Where((variable) => ((variable.Kind == AcfVariableKind.VarInOut) && (variable.Status.HasFlag(AcfStatus.Hidden)))).ToList();
 
                         hiddenParameters.ForEach(hidden => hiddenParamIndexPositionList.Add(hidden.Name, collProvider.Variables.IndexOf(hidden)));
                     }
@@ -1106,19 +1106,19 @@ namespace ZalveLia.ObviFen.Grammars.FBDLanguageContainerParser
             {
                 case 'D':
                 case 'd':
-                    return new Isa5FBDContactStackData(boxSpec, AcfContactModifier.First);
+                    return new Isa5FBDContactStackData(boxSpec, AcfContactModifier.OpenedContact);
                 case 'I':
                 case 'i':
-                    return new Isa5FBDContactStackData(boxSpec, AcfContactModifier.Invert);
+                    return new Isa5FBDContactStackData(boxSpec, AcfContactModifier.ClosedContact);
                 case 'N':
                 case 'n':
-                    return new Isa5FBDContactStackData(boxSpec, AcfContactModifier.Detect);
+                    return new Isa5FBDContactStackData(boxSpec, AcfContactModifier.NegativeTransitionSensingContact);
                 case 'O':
                 case 'o':
                 case 'P':
                 case 'p':
                 default:
-                    return new Isa5FBDContactStackData(boxSpec, AcfContactModifier.None);
+                    return new Isa5FBDContactStackData(boxSpec, AcfContactModifier.OpenedContact);
             }
         }
 
@@ -1131,17 +1131,17 @@ namespace ZalveLia.ObviFen.Grammars.FBDLanguageContainerParser
             {
                 case 'D':
                 case 'd':
-                    return new Isa5FBDCoilStackData(boxSpec, AcfCoilModifier.Last);
+                    return new Isa5FBDCoilStackData(boxSpec, AcfCoilModifier.Coil);
                 case 'I':
                 case 'i':
-                    return new Isa5FBDCoilStackData(boxSpec, AcfCoilModifier.Invert);
+                    return new Isa5FBDCoilStackData(boxSpec, AcfCoilModifier.NegatedCoil);
                 case 'S':
                 case 's':
-                    return new Isa5FBDCoilStackData(boxSpec, AcfCoilModifier.Set);
+                    return new Isa5FBDCoilStackData(boxSpec, AcfCoilModifier.SetCoil);
                 case 'R':
                 case 'r':
                 default:
-                    return new Isa5FBDCoilStackData(boxSpec, AcfCoilModifier.Reset);
+                    return new Isa5FBDCoilStackData(boxSpec, AcfCoilModifier.ResetCoil);
             }
 
         }

@@ -8,8 +8,6 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Ld;
 using ZalveLia.Acf.Core.Graphical;
-using ZalveLia.Acf.Control.Imperative.Pou.Call;
-using ZalveLia.Acf.Control.Imperative.Pou;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Imperative;
 using ZalveLia.ObviFen.Control.Imperative.Fbd;
@@ -510,15 +508,15 @@ namespace ZalveLia.ObviFen.Grammars.FBDLanguageContainerParser
         {
             List<IAcfVariable> inputData = new List<IAcfVariable>(
                 variables.Where(
-                p => (p.Kind == AcfVariableKind.Input || p.Kind == AcfVariableKind.InputOutput)));
+                p => (p.Kind == AcfVariableKind.Input || p.Kind == AcfVariableKind.VarInOut)));
             List<IAcfVariable> inputEvent = new List<IAcfVariable>(
-                variables.Where(p => (p.Kind == AcfVariableKind.ExternalEvent)));
+                variables.Where(p => (p.Kind == AcfVariableKind.EventInput)));
             List<IAcfVariable> outputData = new List<IAcfVariable>(
                 variables.Where(
-                p => (p.Kind == AcfVariableKind.Output || p.Kind == AcfVariableKind.InputOutput)));
+                p => (p.Kind == AcfVariableKind.Output || p.Kind == AcfVariableKind.VarInOut)));
             List<IAcfVariable> outputEvent = new List<IAcfVariable>(
                 variables.Where(
-                p => (p.Kind == AcfVariableKind.InternalEvent)));
+                p => (p.Kind == AcfVariableKind.EventOutput)));
             return new IList<IAcfVariable>[]{
                 inputData,
                 inputEvent,

@@ -308,34 +308,34 @@ namespace ZalveLia.ObviFen.Grammars.LDLanguageContainerParser {
 				data = qld_subbranch_CE2C();
 				break;
 			case 60:
-				data = qld_elt_io_xix(AcfContactModifier.Direct);
+				data = qld_elt_io_xix(AcfContactModifier.OpenedContact);
 				break;
 			case 61:
-				data = qld_elt_io_xix(AcfContactModifier.Not);
+				data = qld_elt_io_xix(AcfContactModifier.ClosedContact);
 				break;
 			case 62:
-				data = qld_elt_io_xix(AcfContactModifier.SetOps);
+				data = qld_elt_io_xix(AcfContactModifier.PositiveTransitionSensingContact);
 				break;
 			case 63:
-				data = qld_elt_io_xix(AcfContactModifier.RstOps);
+				data = qld_elt_io_xix(AcfContactModifier.NegativeTransitionSensingContact);
 				break;
 			case 64:
-				data = qld_elt_io_otx(AcfCoilModifier.Normal);
+				data = qld_elt_io_otx(AcfCoilModifier.Coil);
 				break;
 			case 65:
-				data = qld_elt_io_otx(AcfCoilModifier.Not);
+				data = qld_elt_io_otx(AcfCoilModifier.NegatedCoil);
 				break;
 			case 66:
-				data = qld_elt_io_otx(AcfCoilModifier.SetI);
+				data = qld_elt_io_otx(AcfCoilModifier.SetCoil);
 				break;
 			case 67:
-				data = qld_elt_io_otx(AcfCoilModifier.ResetI);
+				data = qld_elt_io_otx(AcfCoilModifier.ResetCoil);
 				break;
 			case 68:
-				data = qld_elt_io_otx(AcfCoilModifier.SetOps);
+				data = qld_elt_io_otx(AcfCoilModifier.PositiveTransitionSensingCoil);
 				break;
 			case 69:
-				data = qld_elt_io_otx(AcfCoilModifier.RstOps);
+				data = qld_elt_io_otx(AcfCoilModifier.NegativeTransitionSensingCoil);
 				break;
 			case 70:
 				data = qld_elt_io_xil_8DA4();

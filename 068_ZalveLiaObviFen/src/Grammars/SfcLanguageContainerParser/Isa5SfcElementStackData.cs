@@ -220,7 +220,7 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
                 // Structured Text delimiters are trimmed from the text before it is stored as the
                 // body.
                 var actionBody = new Isa5SfcBody(_symbolTable,
-                                                 ZalveLia.Acf.Control.AcfLanguageContainerKind.StructuredText,
+                                                 ZalveLia.Acf.Control.AcfLanguageContainerKind.ST,
                                                  Isa5SfcComment.TrimAnyStDelimiter(_stBody.Text));
                 return actionBody;
             }

@@ -156,7 +156,7 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
             // The default pair has a null Key, which is how a missing identifier is detected.
             var qualifierPair = GetSequenceQualifiers().FirstOrDefault(keyValue => keyValue.Key == identifier);
             if (qualifierPair.Key == null)
-                return AcfSequenceQualifier.OrDiverging;
+                return AcfSequenceQualifier.SelectionDivergence;
 
             return qualifierPair.Value;
         }
@@ -170,12 +170,12 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
 
         private static IEnumerable<KeyValuePair<string, AcfSequenceQualifier>> GetSequenceQualifiers()
         {
-            yield return new KeyValuePair<string, AcfSequenceQualifier>(OrDiv, AcfSequenceQualifier.OrDiverging);
-            yield return new KeyValuePair<string, AcfSequenceQualifier>(OrConv, AcfSequenceQualifier.OrConverging);
-            yield return new KeyValuePair<string, AcfSequenceQualifier>(AndDiv, AcfSequenceQualifier.AndDiverging);
-            yield return new KeyValuePair<string, AcfSequenceQualifier>(AndConv, AcfSequenceQualifier.AndConverging);
+            yield return new KeyValuePair<string, AcfSequenceQualifier>(OrDiv, AcfSequenceQualifier.SelectionDivergence);
+            yield return new KeyValuePair<string, AcfSequenceQualifier>(OrConv, AcfSequenceQualifier.SelectionConvergence);
+            yield return new KeyValuePair<string, AcfSequenceQualifier>(AndDiv, AcfSequenceQualifier.SimultaneousDivergence);
+            yield return new KeyValuePair<string, AcfSequenceQualifier>(AndConv, AcfSequenceQualifier.SimultaneousConvergence);
             // Maps to the same qualifier as ORCONV. The two differ only through IsNormalized.
-            yield return new KeyValuePair<string, AcfSequenceQualifier>(OrConvConnect, AcfSequenceQualifier.OrConverging);
+            yield return new KeyValuePair<string, AcfSequenceQualifier>(OrConvConnect, AcfSequenceQualifier.SelectionConvergence);
         }
 
         private static IEnumerable<string> GetNonNormalizedSequenceControl()

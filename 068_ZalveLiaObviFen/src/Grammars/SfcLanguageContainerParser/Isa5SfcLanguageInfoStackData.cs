@@ -61,7 +61,7 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
             // Any body that is not a single token, including null, gives an empty source.
             var stringBody = Body is AcfTokenStackData ? ((AcfTokenStackData)Body).Text : string.Empty;
             // Only QLD bodies are wrapped with the info header and end markers.
-            if (GetLanguageEquivalent(Identifier.Text) == AcfLanguageContainerKind.Qld)
+            if (GetLanguageEquivalent(Identifier.Text) == AcfLanguageContainerKind.LD)
                 return ApplyBodySignature(stringBody);
 
             return stringBody;
@@ -70,9 +70,9 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
         private static IEnumerable<KeyValuePair<string, AcfLanguageContainerKind>> GetLanguages()
         {
             yield return new KeyValuePair<string, AcfLanguageContainerKind>(Sfc, AcfLanguageContainerKind.Sfc);
-            yield return new KeyValuePair<string, AcfLanguageContainerKind>(Il, AcfLanguageContainerKind.Il);
-            yield return new KeyValuePair<string, AcfLanguageContainerKind>(St, AcfLanguageContainerKind.St);
-            yield return new KeyValuePair<string, AcfLanguageContainerKind>(Qld, AcfLanguageContainerKind.Qld);
+            yield return new KeyValuePair<string, AcfLanguageContainerKind>(Il, AcfLanguageContainerKind.IL);
+            yield return new KeyValuePair<string, AcfLanguageContainerKind>(St, AcfLanguageContainerKind.ST);
+            yield return new KeyValuePair<string, AcfLanguageContainerKind>(Qld, AcfLanguageContainerKind.LD);
         }
 
         private string ApplyBodySignature(string body)

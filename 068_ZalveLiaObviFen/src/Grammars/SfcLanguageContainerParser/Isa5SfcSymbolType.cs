@@ -6,6 +6,16 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
     internal enum Isa5SfcSymbolType
     {
         /// <summary>
+        /// No symbol: a link end whose type token is missing
+        /// </summary>
+        SYMB_NULL = 0,
+
+        /// <summary>
+        /// Not a symbol: what an unknown sequence qualifier gives, equal to no link end type
+        /// </summary>
+        SYMB_ERROR = -1,
+
+        /// <summary>
         /// SFC element symbol
         /// </summary>
         SYMB_ELT = 1,

@@ -84,7 +84,7 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser {
         private void AggregateSequenceControlsLinks() {
             var sequenceControls = ExtractNormalizedSequenceControls();
             foreach (var sequenceControl in sequenceControls) {
-                if (sequenceControl.Qualifier == AcfSequenceQualifier.Or_asymmetric || sequenceControl.Qualifier == AcfSequenceQualifier.And_asymmetric) {
+                if (sequenceControl.Qualifier == AcfSequenceQualifier.SelectionDivergence || sequenceControl.Qualifier == AcfSequenceQualifier.SimultaneousDivergence) {
                     // On asymmetric (divergent) bars the first point is the input; every other
                     // point is a branch output that may start a link.
                     foreach (var point in sequenceControl.BrokenLine.Points.Where(point => point != sequenceControl.BrokenLine.Points.First())) {
@@ -347,7 +347,7 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser {
 
             Isa5SfcLinkBase link = null;
 
-            if (from.Qualifier == AcfSequenceQualifier.Or_asymmetric || from.Qualifier == AcfSequenceQualifier.And_asymmetric) {
+            if (from.Qualifier == AcfSequenceQualifier.SelectionDivergence || from.Qualifier == AcfSequenceQualifier.SimultaneousDivergence) {
                 // Tries each branch output in turn and takes the first one whose trace reaches the
                 // target.
                 foreach (var point in from.BrokenLine.Points.Where(point => point != from.BrokenLine.Points.First())) {
@@ -412,13 +412,13 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser {
 
             switch (link.ToType) {
                 case Isa5SfcSymbolType.SYMB_ANDCONV:
-                    return FindSucceedingSequenceControl(AcfSequenceQualifier.And, link.GetToPoint());
+                    return FindSucceedingSequenceControl(AcfSequenceQualifier.SimultaneousConvergence, link.GetToPoint());
                 case Isa5SfcSymbolType.SYMB_ANDDIV:
-                    return FindSucceedingSequenceControl(AcfSequenceQualifier.And_asymmetric, link.GetToPoint());
+                    return FindSucceedingSequenceControl(AcfSequenceQualifier.SimultaneousDivergence, link.GetToPoint());
                 case Isa5SfcSymbolType.SYMB_ORCONV:
-                    return FindSucceedingSequenceControl(AcfSequenceQualifier.Or, link.GetToPoint());
+                    return FindSucceedingSequenceControl(AcfSequenceQualifier.SelectionConvergence, link.GetToPoint());
                 case Isa5SfcSymbolType.SYMB_ORDIV:
-                    return FindSucceedingSequenceControl(AcfSequenceQualifier.Or_asymmetric, link.GetToPoint());
+                    return FindSucceedingSequenceControl(AcfSequenceQualifier.SelectionDivergence, link.GetToPoint());
                 case Isa5SfcSymbolType.SYMB_LNK:
                     return FindSucceedingLink(link.ToType, link.GetToPoint());
                 default:

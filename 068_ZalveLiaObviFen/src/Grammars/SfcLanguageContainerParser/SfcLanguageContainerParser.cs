@@ -32,7 +32,7 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
         /// </summary>
         protected override StackData OnReduce(int nProductionIndex)
         {
-            var NewNTData = AcfEmptyStackData.Empty;
+            StackData NewNTData = AcfEmptyStackData.Empty;
 
             switch (nProductionIndex)
             {
@@ -775,32 +775,32 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
 
         private StackData action_qualifier_4E()
         {
-            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.None);
+            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.N);
         }
 
         private StackData action_qualifier_52()
         {
-            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.IndependantNonStored);
+            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.R);
         }
 
         private StackData action_qualifier_53()
         {
-            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.DependantNonStored);
+            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.S);
         }
 
         private StackData action_qualifier_50()
         {
-            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.Immediate);
+            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.P);
         }
 
         private StackData action_qualifier_2920()
         {
-            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.Stored);
+            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.P1);
         }
 
         private StackData action_qualifier_2921()
         {
-            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.Deactivate);
+            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.P0);
         }
 
         /// <summary>
@@ -816,27 +816,27 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
 
         private StackData timed_qualifier_4C()
         {
-            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.Directprepared);
+            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.L);
         }
 
         private StackData timed_qualifier_44()
         {
-            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.DirectPreparedOrAbort);
+            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.D);
         }
 
         private StackData timed_qualifier_2ABD()
         {
-            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.DelayedPrepared);
+            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.SD);
         }
 
         private StackData timed_qualifier_231F()
         {
-            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.StoredPrepared);
+            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.DS);
         }
 
         private StackData timed_qualifier_2AC5()
         {
-            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.TransientPrepared);
+            return new Isa5SfcActionQualifierStackData(AcfActionQualifier.SL);
         }
 
         private AcfTokenStackData feedback_name_90EE()

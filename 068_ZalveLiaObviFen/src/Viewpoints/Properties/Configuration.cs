@@ -367,12 +367,12 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
       bool bTarget = true;
       if (gfm != null)
       {
-        IAcfFeaturePermission featurePermission = gfm.New(gfm.New(Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "Support IEC61850 Property"), AcfFeaturePermissionAccess.Access);
+        IAcfFeaturePermission featurePermission = gfm.New(gfm.New(Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "Support IEC61850 Property"), AcfFeaturePermissionAccess.ReadOnly);
         if (featurePermission != null)
         {
           bSupportIEC61850 = featurePermission.IsAllowed();
         }
-        featurePermission = gfm.New(gfm.New(Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "Device Target Property"), AcfFeaturePermissionAccess.Access);
+        featurePermission = gfm.New(gfm.New(Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "Device Target Property"), AcfFeaturePermissionAccess.ReadOnly);
         if (featurePermission != null)
         {
           bTarget = featurePermission.IsAllowed();

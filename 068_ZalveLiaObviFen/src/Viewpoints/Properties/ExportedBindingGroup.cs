@@ -10,7 +10,6 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
     using ZalveLia.ObviFen.Control.Iec61131;
     using ZalveLia.ObviFen.DeviceManagement;
     using ZalveLia.ObviFen.Globalization;
-    using ZalveLia.ObviFen.Globalization.SRIsa5;
     using System;
     using System.ComponentModel;
     using System.Linq;

@@ -5,7 +5,6 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
     using ZalveLia.ObviFen.Control;
     using ZalveLia.ObviFen.DeviceManagement;
     using ZalveLia.ObviFen.Globalization;
-    using ZalveLia.ObviFen.Globalization.SRIsa5;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

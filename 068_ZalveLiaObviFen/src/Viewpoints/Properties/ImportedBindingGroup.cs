@@ -213,7 +213,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
             set
             {
                 // only edit mode
-                if (DebuggerListener.Instance.DebugMode == AcfDBGMODE.AcfDBGMODE_NOTDEBUGGING)
+                if (DebuggerListener.Instance.DebugMode == AcfDBGMODE.DBGMODE_Design)
                 {
                     if (!EditUtils.MakeModifiable(_group)) return;
                     // Setting the same name again returns early, so no second error reference is
@@ -246,12 +246,12 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                                 if (v.DataType.StandardDataType != AcfStandardDataType.String ||
                                     v.Parent is Isa5Function ||
                                     v.Parent is Isa5Program ||
-                                    v.Kind == AcfVariableKind.Const ||
+                                    v.Kind == AcfVariableKind.Constant ||
                                     v.Kind == AcfVariableKind.Temp)
                                     notOk = true;
                                 if (v.DimensionCRC > 1) // array
                                     notOk = true;
-                                if (v.Direction != Isa5Direction.ReadWrite) // isa rule
+                                if (v.Direction != Isa5Direction.Internal) // isa rule
                                     notOk = true;
                                 if (notOk)
                                 {
@@ -454,7 +454,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                 }
                 // get the variable selector
                 IAcfVariable theVariable = null;
-                IAcfVariableAccess varAccess = varSelectDialog.ShowSelectionDialog(resource, null) as IAcfVariableAccess;
+                IAcfVariableAccess varAccess = varSelectDialog.ShowSelectionDialog(resource, null, true) as IAcfVariableAccess;
                 if (varAccess != null && varAccess.Variable != null)
                 {
                     theVariable = varAccess.Variable;

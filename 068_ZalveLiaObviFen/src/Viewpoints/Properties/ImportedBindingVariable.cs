@@ -136,7 +136,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                 // The modifiable check runs before the debug check, so the element may be made
                 // modifiable even when the debug mode then blocks the change.
                 if (!EditUtils.MakeModifiable(_variable)) return;
-                if(DebuggerListener.Instance.DebugMode == AcfDBGMODE.AcfDBGMODE_NOTDEBUGGING)
+                if(DebuggerListener.Instance.DebugMode == AcfDBGMODE.DBGMODE_Design)
                     _variable.IsLastValue = value;
             }
         }

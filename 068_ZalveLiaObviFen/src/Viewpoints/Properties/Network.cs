@@ -10,7 +10,6 @@ using Microsoft.VisualStudio.Shell.Interop;
 using ZalveLia.ObviFen.Globalization;
 using log4net;
 using System.ComponentModel;
-using ZalveLia.ObviFen.Globalization.Util;
 using ZalveLia.Acf.VsxBase.Utility;
 
 namespace ZalveLia.ObviFen.Viewpoints.Properties
@@ -87,21 +86,21 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                 {
                     // Both unsigned formats are shown as a signed 16-bit short, so UInt32 values
                     // above 32767 do not fit the grid type.
-                    case Isa5Format.UInt16:
-                    case Isa5Format.UInt32:
+                    case Isa5Format.WordHexa:
+                    case Isa5Format.LongHexa:
                         type = typeof(short);
                         break;
-                    case Isa5Format.Int:
-                    case Isa5Format.Dint:
+                    case Isa5Format.Word:
+                    case Isa5Format.Long:
                         type = typeof(int);
                         break;
-                    case Isa5Format.Bool:
+                    case Isa5Format.Boolean:
                         type = typeof(bool);
                         break;
-                    case Isa5Format.Char:
+                    case Isa5Format.Character:
                         type = typeof(char);
                         break;
-                    case Isa5Format.Real:
+                    case Isa5Format.Float:
                         type = typeof(float);
                         break;
                 }

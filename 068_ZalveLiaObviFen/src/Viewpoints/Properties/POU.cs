@@ -70,7 +70,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                 // The edit is dropped when the unit cannot be made modifiable.
                 try
                 {
-                    if (!_element.MakeModifiable())
+                    if (!EditUtils.MakeModifiable(_element))
                     {
                         return;
                     }
@@ -78,7 +78,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                 }
                 catch (Isa5PasswordPromptCanceledByUserException)
                 {
-                    if (_element.WarningOnPasswordCancelationFromPropertyWindow())
+                    if (Isa5Utility.WarningOnPasswordCancelationFromPropertyWindow(_element))
                     {
                         throw;
                     }
@@ -129,7 +129,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
             {
                 try
                 {
-                    if (!_element.MakeModifiable())
+                    if (!EditUtils.MakeModifiable(_element))
                     {
                         return;
                     }
@@ -137,7 +137,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                 }
                 catch (Isa5PasswordPromptCanceledByUserException)
                 {
-                    if (_element.WarningOnPasswordCancelationFromPropertyWindow())
+                    if (Isa5Utility.WarningOnPasswordCancelationFromPropertyWindow(_element))
                     {
                         throw;
                     }
@@ -178,7 +178,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                 // A custom FBD unit reports CustomFBD instead of its stored language.
                 if (_element.CustomFBD == 1)
                 {
-                    return AcfLanguageContainerKind.CustomFBD.ToString();
+                    return AcfLanguageContainerKind.FbdCustom.ToString();
                 }
                 return _element.Language.ToString();
             }
@@ -262,21 +262,21 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
             // blocks are the only kind that gets the token limit and the monitoring extra bytes.
             if (_element is Isa5FunctionBlock)
             {
-                if (_element.Language == Isa5Language.Isa5LD)
+                if (_element.Language == Isa5Language.LD)
                 {
                     list.Add(numberOfTokens);
                 }
-                else if (_element.Language == Isa5Language.Isa5ST)
+                else if (_element.Language == Isa5Language.ST)
                 {
                     list.Add(generateDebugInfo);
                 }
-                else if (_element.Language == Isa5Language.Isa5IL)
+                else if (_element.Language == Isa5Language.IL)
                 {
                     list.Add(generateDebugInfo);
                     list.Add(generateSymbolsMonitoring);
                     list.Add(symbolsMonitoringExtraBytes);
                 }
-                else if (_element.Language == Isa5Language.Isa5FBD)
+                else if (_element.Language == Isa5Language.FBD)
                 {
                     // A custom FBD unit never gets the debug-info option, but it still gets symbol
                     // monitoring.
@@ -292,16 +292,16 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
             {
                 // Programs can show symbol monitoring but never the extra bytes, so GetValue's
                 // function-block casts are never reached for programs.
-                if (_element.Language == Isa5Language.Isa5ST)
+                if (_element.Language == Isa5Language.ST)
                 {
                     list.Add(generateDebugInfo);
                 }
-                else if (_element.Language == Isa5Language.Isa5IL)
+                else if (_element.Language == Isa5Language.IL)
                 {
                     list.Add(generateDebugInfo);
                     list.Add(generateSymbolsMonitoring);
                 }
-                else if (_element.Language == Isa5Language.Isa5FBD)
+                else if (_element.Language == Isa5Language.FBD)
                 {
                     if (_element.CustomFBD != 1)
                     {
@@ -309,7 +309,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                     }
                     list.Add(generateSymbolsMonitoring);
                 }
-                else if (_element.Language == Isa5Language.Isa5SFC)
+                else if (_element.Language == Isa5Language.SFC)
                 {
                     list.Add(generateDebugInfo);
                 }
@@ -318,19 +318,19 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
             {
                 // Functions only ever get debug info. A custom FBD function gets no options at
                 // all.
-                if (_element.Language == Isa5Language.Isa5ST)
+                if (_element.Language == Isa5Language.ST)
                 {
                     list.Add(generateDebugInfo);
                 }
-                else if (_element.Language == Isa5Language.Isa5IL)
+                else if (_element.Language == Isa5Language.IL)
                 {
                     list.Add(generateDebugInfo);
                 }
-                else if (_element.Language == Isa5Language.Isa5SFC)
+                else if (_element.Language == Isa5Language.SFC)
                 {
                     list.Add(generateDebugInfo);
                 }
-                else if (_element.Language == Isa5Language.Isa5FBD && _element.CustomFBD != 1)
+                else if (_element.Language == Isa5Language.FBD && _element.CustomFBD != 1)
                 {
                     list.Add(generateDebugInfo);
                 }
@@ -340,7 +340,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
             // parent is not a program, and only when the device has interrupts.
             if (_element.SupportsInterrupts && !(_element.Parent is Isa5Program)) 
             {
-                if (_element.DeviceHasInterrupts())
+                if (Interrupts.DeviceHasInterrupts(_element))
                 {
                     if (isInterruptsNodeSupported)
                     {
@@ -400,7 +400,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
         {
             // Nothing is changed when the unit cannot be made modifiable. This call sits outside
             // the per-case try blocks below.
-            if (!_element.MakeModifiable())
+            if (!EditUtils.MakeModifiable(_element))
             {
                 return;
             }
@@ -416,7 +416,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                     }
                     catch (Isa5PasswordPromptCanceledByUserException)
                     {
-                        if (_element.WarningOnPasswordCancelationFromPropertyWindow())
+                        if (Isa5Utility.WarningOnPasswordCancelationFromPropertyWindow(_element))
                         {
                             throw;
                         }
@@ -429,7 +429,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                     }
                     catch (Isa5PasswordPromptCanceledByUserException)
                     {
-                        if (_element.WarningOnPasswordCancelationFromPropertyWindow())
+                        if (Isa5Utility.WarningOnPasswordCancelationFromPropertyWindow(_element))
                         {
                             throw;
                         }
@@ -442,7 +442,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                     }
                     catch (Isa5PasswordPromptCanceledByUserException)
                     {
-                        if (_element.WarningOnPasswordCancelationFromPropertyWindow())
+                        if (Isa5Utility.WarningOnPasswordCancelationFromPropertyWindow(_element))
                         {
                             throw;
                         }
@@ -455,7 +455,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                     }
                     catch (Isa5PasswordPromptCanceledByUserException)
                     {
-                        if (_element.WarningOnPasswordCancelationFromPropertyWindow())
+                        if (Isa5Utility.WarningOnPasswordCancelationFromPropertyWindow(_element))
                         {
                             throw;
                         }
@@ -469,7 +469,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                     }
                     catch (Isa5PasswordPromptCanceledByUserException)
                     {
-                        if (_element.WarningOnPasswordCancelationFromPropertyWindow())
+                        if (Isa5Utility.WarningOnPasswordCancelationFromPropertyWindow(_element))
                         {
                             throw;
                         }

@@ -70,7 +70,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                 Isa5TargetInterrupt targetInterrupt = null;
                 if (_program != null)
                 {
-                    IIsa5ResourceInterrupt resourceInterrupt = _program.GetInterruptForProgram();
+                    IIsa5ResourceInterrupt resourceInterrupt = Interrupts.GetInterruptForProgram(_program);
                     if (resourceInterrupt != null)
                         targetInterrupt = resourceInterrupt.Interrupt as Isa5TargetInterrupt;
                 }
@@ -89,9 +89,9 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                         // The old binding is removed before the new one is added, so a program
                         // never carries two interrupts. A null value therefore just clears the
                         // selection.
-                        _program.RemoveInterruptForProgram();
+                        Interrupts.RemoveInterruptForProgram(_program);
                         if (value != null)
-                            _program.AddInterruptToResource(value, resource);
+                            Interrupts.AddInterruptToResource(_program, value, resource);
                     }
                 }
                 catch (Isa5PasswordPromptCanceledByUserException)
@@ -111,7 +111,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                 string dataType = null;
                 if (_program != null)
                 {
-                    IIsa5ResourceInterrupt resourceInterrupt = _program.GetInterruptForProgram();
+                    IIsa5ResourceInterrupt resourceInterrupt = Interrupts.GetInterruptForProgram(_program);
                     if (resourceInterrupt != null)
                         dataType = resourceInterrupt.Interrupt.DataType.Name;
                 }
@@ -126,7 +126,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                 Isa5ComplexBodyValue initialValue = null;
                 if (_program != null)
                 {
-                    IIsa5ResourceInterrupt resourceInterrupt = _program.GetInterruptForProgram();
+                    IIsa5ResourceInterrupt resourceInterrupt = Interrupts.GetInterruptForProgram(_program);
                     if (resourceInterrupt != null)
                         initialValue = resourceInterrupt.InitialValue as Isa5ComplexBodyValue;
                 }
@@ -141,7 +141,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                 string initialValue = null;
                 if (_program != null)
                 {
-                    IIsa5ResourceInterrupt resourceInterrupt = _program.GetInterruptForProgram();
+                    IIsa5ResourceInterrupt resourceInterrupt = Interrupts.GetInterruptForProgram(_program);
                     if (resourceInterrupt != null)
                         initialValue = resourceInterrupt.InitialValue.ToString();
                 }
@@ -234,7 +234,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                                         Globalization.Viewpoints.ProgramInterruptDataTypeDescription,
                                         Globalization.Viewpoints.CategoryGeneral
                                     }));
-                var resourceInterrupt = _instance.Program.GetInterruptForProgram();
+                var resourceInterrupt = Interrupts.GetInterruptForProgram(_instance.Program);
                 if (resourceInterrupt != null && resourceInterrupt.InitialValue is Isa5ComplexBodyValue)
                 {
                     piList.Add(new ActivatorInfo(

@@ -10,7 +10,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using ZalveLia.Acf.DeviceManagement;
-using ZalveLia.ObviFen.Compilation.Isa5Viewpoint;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.ComponentModel.TypeConverters;
 using ZalveLia.ObviFen.Control;
@@ -20,7 +19,6 @@ using ZalveLia.ObviFen.Globalization;
 using ZalveLia.ObviFen.Utilities;
 using ZalveLia.ObviFen.ComponentModel.TypeConverters;
 using ZalveLia.ObviFen.Core.Authoring;
-using ZalveLia.ObviFen.Core.Whiteboard;
 using ZalveLia.ObviFen.Globalization;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
@@ -111,7 +109,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
       {
         // Parameters whose access is Target are left out, so only entries the workbench may show
         // or edit are joined.
-        IEnumerable<IIsa5ResourceTargetParameter> parameters = targetParameters.Where(v => v.Access != Isa5Access.Target);
+        IEnumerable<IIsa5ResourceTargetParameter> parameters = targetParameters.Where(v => v.Access != Isa5Access.Hidden);
         // Left outer join: every target parameter gives exactly one entry, taking the resource's
         // stored value when one matches by OemParameter and the parameter's Default otherwise.
         // With target parameters A and B and a stored value for B only, the result is A with its
@@ -1025,21 +1023,21 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
         {
           // The flags are true when the target lists no Cst, or no StructuredC, code type. They
           // are then used as the read-only state of the matching check box.
-          isCStCodeTypeSelectable = !targetInConfig.CodeTypes.Any(c => c.CodeType == Isa5CodeType.Cst);
-          isStructuredCSourceCodeSelectable = !targetInConfig.CodeTypes.Any(c => c.CodeType == Isa5CodeType.StructuredC);
+          isCStCodeTypeSelectable = !targetInConfig.CodeTypes.Any(c => c.CodeType == Isa5CodeType.TicCode);
+          isStructuredCSourceCodeSelectable = !targetInConfig.CodeTypes.Any(c => c.CodeType == Isa5CodeType.StructuredCSourceCode);
         }
       }
 
       // The property name is the code type's enum name. GetValue and SetValue compare against the
       // same string to find it.
-      TypeProxyProperty isCStCodeType = new TypeProxyProperty(Isa5CodeType.Cst.ToString(), typeof(bool));
+      TypeProxyProperty isCStCodeType = new TypeProxyProperty(Isa5CodeType.TicCode.ToString(), typeof(bool));
       isCStCodeType.DisplayName = Viewpoints.TICCode;
       isCStCodeType.Description = Viewpoints.TICCodeDescription;
       isCStCodeType.Category = Viewpoints.CategoryCode;
       isCStCodeType.IsReadOnly = isCStCodeTypeSelectable;
       props.Add(isCStCodeType);
 
-      TypeProxyProperty isStructuredCCodeType = new TypeProxyProperty(Isa5CodeType.StructuredC.ToString(), typeof(bool));
+      TypeProxyProperty isStructuredCCodeType = new TypeProxyProperty(Isa5CodeType.StructuredCSourceCode.ToString(), typeof(bool));
       isStructuredCCodeType.DisplayName = Viewpoints.StructuredCSourceCode;
       isStructuredCCodeType.Description = Viewpoints.StructuredCSourceCodeDescription;
       isStructuredCCodeType.Category = Viewpoints.CategoryCode;
@@ -1120,7 +1118,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
       var isAllowed = true;
       if (FeatureMatrix != null)
       {
-        var Feature = FeatureMatrix.New(FeatureMatrix.New(ZalveLia.ObviFen.Core.Rights.Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "Device Target Property"), Acf.Core.Rights.AcfFeaturePermissionAccess.Allow);
+        var Feature = FeatureMatrix.New(FeatureMatrix.New(ZalveLia.ObviFen.Core.Rights.Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "Device Target Property"), Acf.Core.Rights.AcfFeaturePermissionAccess.ReadWrite);
         if (Feature != null)
         {
           isAllowed = Feature.IsAllowed();
@@ -1150,15 +1148,15 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
       // has exactly one code type. Otherwise those names give null.
       if (_element.CodeTypes.Count == 1)
       {
-        if (index == Isa5CodeType.Cst.ToString())
+        if (index == Isa5CodeType.TicCode.ToString())
         {
           // Each code type check box is true only when the single code type equals it, so at most
           // one of the two shows as checked.
-          return _element.CodeTypes[0].CodeType == Isa5CodeType.Cst;
+          return _element.CodeTypes[0].CodeType == Isa5CodeType.TicCode;
         }
-        else if (index == Isa5CodeType.StructuredC.ToString())
+        else if (index == Isa5CodeType.StructuredCSourceCode.ToString())
         {
-          return _element.CodeTypes[0].CodeType == Isa5CodeType.StructuredC;
+          return _element.CodeTypes[0].CodeType == Isa5CodeType.StructuredCSourceCode;
         }
         else if (index.StartsWith(CUSTOM_FIELD_PREFIX))
         {
@@ -1215,28 +1213,28 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
         // exactly one code type. Otherwise the write is ignored.
         if (_element.CodeTypes.Count == 1)
         {
-          if (index == Isa5CodeType.Cst.ToString())
+          if (index == Isa5CodeType.TicCode.ToString())
           {
             // Checking a box sets that code type, and unchecking sets None. The two boxes share
             // one slot, so checking one replaces the other.
             if ((bool)value)
             {
-              _element.CodeTypes[0].CodeType = Isa5CodeType.Cst;
+              _element.CodeTypes[0].CodeType = Isa5CodeType.TicCode;
             }
             else
             {
-              _element.CodeTypes[0].CodeType = Isa5CodeType.None;
+              _element.CodeTypes[0].CodeType = Isa5CodeType.NoCode;
             }
           }
-          else if (index == Isa5CodeType.StructuredC.ToString())
+          else if (index == Isa5CodeType.StructuredCSourceCode.ToString())
           {
             if ((bool)value)
             {
-              _element.CodeTypes[0].CodeType = Isa5CodeType.StructuredC;
+              _element.CodeTypes[0].CodeType = Isa5CodeType.StructuredCSourceCode;
             }
             else
             {
-              _element.CodeTypes[0].CodeType = Isa5CodeType.None;
+              _element.CodeTypes[0].CodeType = Isa5CodeType.NoCode;
             }
           }
           else if (index == Viewpoints.MemoryForRetain)

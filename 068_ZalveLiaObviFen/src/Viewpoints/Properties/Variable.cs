@@ -6,16 +6,13 @@ using ZalveLia.Acf.Core;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.Acf.Vsx;
+using static ZalveLia.Acf.Vsx;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.Acf.Control;
 using ZalveLia.ObviFen.Viewpoints.Dictionary;
 using ZalveLia.ObviFen.Aam;
 using ZalveLia.ObviFen.Viewpoints.Properties.Converters;
-using ZalveLia.ObviFen.Viewpoints.Properties.Descriptors;
 using ZalveLia.Acf.Aam.Util;
-using ZalveLia.ObviFen.Viewpoints.Dictionary.Components;
-using ZalveLia.ObviFen.Viewpoints.Dictionary.Controls;
 using ZalveLia.Acf.Control.Iec61131;
 
 namespace ZalveLia.ObviFen.Viewpoints.Properties

@@ -6,6 +6,7 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Aam;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.Acf.Aam.Util;
 using ZalveLia.ObviFen.Globalization;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.Viewpoints.Dictionary;

@@ -1,7 +1,7 @@
 using System.Xml.Linq;
 using ZalveLia.Acf.Core.Authoring;
 
-namespace ZalveLia.ZalveLia5 {
+namespace ZalveLia.ObviFen {
     public class Isa5BoxNumber : IAcfXmlElementProvider {
 
         public const string XmlElementNameBoxNumber = "boxNumber";

@@ -1,10 +1,10 @@
 using System;
 using ZalveLia.Acf;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ZalveLia.ZalveLia5.DeviceManagement;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.ObviFen.DeviceManagement;
 
-namespace ZalveLia.ZalveLia5 {
+namespace ZalveLia.ObviFen {
     /// <summary>
     ///Represents a strongly typed in-memory cache of data.
     ///</summary>
@@ -12,7 +12,7 @@ namespace ZalveLia.ZalveLia5 {
         /// <summary>
         ///Represents strongly named DataRow class.
         ///</summary>
-        public partial class Instance_of_deviceRow : global::System.Data.DataRow, ZalveLia.ZalveLia5.IIsa5PersistIdProvider, IDisposable {
+        public partial class Instance_of_deviceRow : global::System.Data.DataRow, ZalveLia.ObviFen.IIsa5PersistIdProvider, IDisposable {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void SetAliasNull() {
                 this[this.tableInstance_of_device.AliasColumn] = global::System.Convert.DBNull;
@@ -63,7 +63,7 @@ namespace ZalveLia.ZalveLia5 {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class Instance_of_Net_parametersRow : global::System.Data.DataRow {
+        public partial class Instance_of_Net_parametersRow : global::System.Data.DataRow {
             private Isa5NetworkNetParameter _wrapper;
 
             private Isa5NetworkNetParameter InitializeWrapper() {
@@ -158,7 +158,7 @@ namespace ZalveLia.ZalveLia5 {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class Instance_of_ResNetParaRow : global::System.Data.DataRow {
+        public partial class Instance_of_ResNetParaRow : global::System.Data.DataRow {
             private Isa5ResourceNetworkParameterValue _wrapper;
 
             private Isa5ResourceNetworkParameterValue InitializeWrapper() {
@@ -269,7 +269,7 @@ namespace ZalveLia.ZalveLia5 {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class _I_O_deviceRow : global::System.Data.DataRow, ZalveLia.ZalveLia5.IIsa5PersistIdProvider, IDisposable {
+        public partial class _I_O_deviceRow : global::System.Data.DataRow, ZalveLia.ObviFen.IIsa5PersistIdProvider, IDisposable {
             private Isa5IODevice _wrapper;
             private Isa5RowPersistId _persistId;
 

@@ -4,7 +4,7 @@ using System;
 using System.Data;
 using System.Linq;
 
-namespace ZalveLia.ZalveLia5 {
+namespace ZalveLia.ObviFen {
     
     
     /// <summary>
@@ -229,9 +229,9 @@ namespace ZalveLia.ZalveLia5 {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class DefinesRow : global::System.Data.DataRow
+        public partial class DefinesRow : global::System.Data.DataRow
         {
-            private global::ZalveLia.ZalveLia5.Control.Isa5DefinedWord _wrapper;
+            private global::ZalveLia.ObviFen.Control.Isa5DefinedWord _wrapper;
             
             private DefinesDataTable tableDefines;
             
@@ -242,9 +242,9 @@ namespace ZalveLia.ZalveLia5 {
                 this.RefTypeAccess = 1;
             }
 
-            private global::ZalveLia.ZalveLia5.Control.Isa5DefinedWord InitializeWrapper()
+            private global::ZalveLia.ObviFen.Control.Isa5DefinedWord InitializeWrapper()
             {
-                this._wrapper = new global::ZalveLia.ZalveLia5.Control.Isa5DefinedWord();
+                this._wrapper = new global::ZalveLia.ObviFen.Control.Isa5DefinedWord();
                 this._wrapper.SetRow(this);
                 return this._wrapper;
             }
@@ -254,7 +254,7 @@ namespace ZalveLia.ZalveLia5 {
                 this._wrapper = null;
             }
 
-            internal global::ZalveLia.ZalveLia5.Control.Isa5DefinedWord GetWrapper()
+            internal global::ZalveLia.ObviFen.Control.Isa5DefinedWord GetWrapper()
             {
                 return this._wrapper ?? this.InitializeWrapper();
             }
@@ -414,13 +414,13 @@ namespace ZalveLia.ZalveLia5 {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class DPM_NetworkRow : global::System.Data.DataRow
+        public partial class DPM_NetworkRow : global::System.Data.DataRow
         {
-            private global::ZalveLia.ZalveLia5.DeviceManagement.Isa5DPMNetwork _wrapper;
+            private global::ZalveLia.ObviFen.DeviceManagement.Isa5DPMNetwork _wrapper;
             
             private DPM_NetworkDataTable tableDPM_Network;
 
-            private global::ZalveLia.ZalveLia5.DeviceManagement.Isa5DPMNetwork InitializeWrapper()
+            private global::ZalveLia.ObviFen.DeviceManagement.Isa5DPMNetwork InitializeWrapper()
             {
                 if (!Table.Columns.Contains(IsWorkbenchNetworkColumnName))
                 {
@@ -432,7 +432,7 @@ namespace ZalveLia.ZalveLia5 {
                     Table.Columns.Add(col);
                 }
                 
-                this._wrapper = new global::ZalveLia.ZalveLia5.DeviceManagement.Isa5DPMNetwork();
+                this._wrapper = new global::ZalveLia.ObviFen.DeviceManagement.Isa5DPMNetwork();
                 this._wrapper.SetRow(this);
                 return this._wrapper;
             }
@@ -442,7 +442,7 @@ namespace ZalveLia.ZalveLia5 {
                 this._wrapper = null;
             }
 
-            internal global::ZalveLia.ZalveLia5.DeviceManagement.Isa5DPMNetwork GetWrapper()
+            internal global::ZalveLia.ObviFen.DeviceManagement.Isa5DPMNetwork GetWrapper()
             {
                 return this._wrapper ?? this.InitializeWrapper();
             }
@@ -580,18 +580,18 @@ namespace ZalveLia.ZalveLia5 {
         ///Represents strongly named DataRow class.
         ///</summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
-        public class ExportedBindingGroupsRow : global::System.Data.DataRow
+        public partial class ExportedBindingGroupsRow : global::System.Data.DataRow
         {
-            private global::ZalveLia.ZalveLia5.Control.Isa5ExportedBindingGroup _wrapper;
+            private global::ZalveLia.ObviFen.Control.Isa5ExportedBindingGroup _wrapper;
             
             private ExportedBindingGroupsDataTable tableExportedBindingGroups;
 
-            internal global::ZalveLia.ZalveLia5.Control.Isa5ExportedBindingGroup GetWrapper()
+            internal global::ZalveLia.ObviFen.Control.Isa5ExportedBindingGroup GetWrapper()
             {
                 return this._wrapper ?? this.InitializeWrapper();
             }
 
-            private global::ZalveLia.ZalveLia5.Control.Isa5ExportedBindingGroup InitializeWrapper()
+            private global::ZalveLia.ObviFen.Control.Isa5ExportedBindingGroup InitializeWrapper()
             {
                 if (!Table.Columns.Contains(RefsDPMNetworkColumnName))
                 {
@@ -603,7 +603,7 @@ namespace ZalveLia.ZalveLia5 {
                     Table.Columns.Add(col);
                 }
 
-                this._wrapper = new global::ZalveLia.ZalveLia5.Control.Isa5ExportedBindingGroup();
+                this._wrapper = new global::ZalveLia.ObviFen.Control.Isa5ExportedBindingGroup();
                 this._wrapper.SetRow(this);
                 return this._wrapper;
             }
@@ -789,16 +789,16 @@ namespace ZalveLia.ZalveLia5 {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Design.TypedDataSetGenerator", "2.0.0.0")]
         public partial class ExportedBindingVarsRow : global::System.Data.DataRow
         {
-            private global::ZalveLia.ZalveLia5.Control.Isa5ExportedBindingVariable _wrapper;
+            private global::ZalveLia.ObviFen.Control.Isa5ExportedBindingVariable _wrapper;
             
             private ExportedBindingVarsDataTable tableExportedBindingVars;
 
-            internal global::ZalveLia.ZalveLia5.Control.Isa5ExportedBindingVariable GetWrapper()
+            internal global::ZalveLia.ObviFen.Control.Isa5ExportedBindingVariable GetWrapper()
             {
                 return this._wrapper ?? this.InitializeWrapper();
             }
 
-            private global::ZalveLia.ZalveLia5.Control.Isa5ExportedBindingVariable InitializeWrapper()
+            private global::ZalveLia.ObviFen.Control.Isa5ExportedBindingVariable InitializeWrapper()
             {
                 if (!Table.Columns.Contains(Is1499ColumnName))
                 {
@@ -825,7 +825,7 @@ namespace ZalveLia.ZalveLia5 {
                     Table.Columns.Add(col);
                 }
 
-                this._wrapper = new global::ZalveLia.ZalveLia5.Control.Isa5ExportedBindingVariable();
+                this._wrapper = new global::ZalveLia.ObviFen.Control.Isa5ExportedBindingVariable();
                 this._wrapper.SetRow(this);
                 return this._wrapper;
             }

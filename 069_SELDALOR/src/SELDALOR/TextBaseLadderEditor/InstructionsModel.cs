@@ -61,7 +61,7 @@ namespace SELDALOR.TextBaseLadderEditor
         private readonly TupleList<string, Type, AcfCoilModifier, string> metadataCoils =
             new TupleList<string, Type, AcfCoilModifier, string>
             {
-                { "OTE", typeof(IAcfCoil), AcfCoilModifier.None, TextLDResource.OteFunDescription },
+                { "OTE", typeof(IAcfCoil), AcfCoilModifier.Coil, TextLDResource.OteFunDescription },
                 { "OTO", typeof(IAcfCoil), AcfCoilModifier.SetOnce, TextLDResource.OtoFunDescription },
                 {
                     "OTF",
@@ -104,7 +104,7 @@ namespace SELDALOR.TextBaseLadderEditor
                 {
                     "XIC",
                     typeof(IAcfContact),
-                    AcfContactModifier.None,
+                    AcfContactModifier.OpenedContact,
                     TextLDResource.XicFunDescription
                 },
                 {

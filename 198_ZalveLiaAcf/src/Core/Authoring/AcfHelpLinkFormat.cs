@@ -38,6 +38,8 @@ namespace ZalveLia.Acf.Core.Authoring
         /// file gives their values, so the next free ones are taken.
         /// </summary>
         Topic,
-        HelpLink
+        HelpLink,
+        // No link (next free value).
+        None = HelpLink + 1
     }
 }

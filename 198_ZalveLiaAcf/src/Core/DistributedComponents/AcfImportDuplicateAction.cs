@@ -13,6 +13,8 @@ namespace ZalveLia.Acf.Core.DistributedComponents
         Create,
         Synchronize,
         Delete,
-        Ask
+        Ask,
+        // 103's import overwrites after a warning, which has no counterpart, so the next free value is taken.
+        OverwriteWithWarning = Ask + 1
     }
 }

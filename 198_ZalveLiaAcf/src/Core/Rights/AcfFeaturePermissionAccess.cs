@@ -27,6 +27,8 @@ namespace ZalveLia.Acf.Core.Rights
         // Read is read-only access (082's descriptors compare against it); Restricted is what
         // 144's type descriptors ask with, and no file gives its value, so the next free bit is taken.
         Read = ReadOnly,
-        Restricted = 0x04
+        Restricted = 0x04,
+        // 068's data box asks whether to prompt, which no file gives a value for, so the next free bit is taken.
+        Prompt = 0x08,
     }
 }

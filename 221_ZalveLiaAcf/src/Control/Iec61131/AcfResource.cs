@@ -10,7 +10,7 @@ namespace ZalveLia.Acf.Control.Iec61131
     /// Resource with lazily created tasks and programs collections. Edits are checked against the
     /// EditResource right.
     /// </summary>
-    public abstract class AcfResource : AcfVariableScope, IAcf61131Resource
+    public abstract class AcfResource : AcfVariableScope, IAcf61131Resource, IAcfCorePort
     {
         IAcfCollection<IAcfTask> _tasks;
         IAcfCollection<IAcfResourceProgram> _programs;

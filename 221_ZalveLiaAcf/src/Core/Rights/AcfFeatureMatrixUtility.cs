@@ -40,6 +40,15 @@ namespace ZalveLia.Acf.Core.Rights
         }
 
         /// <summary>
+        /// The permission with the given access of a package's feature named featureName (270's
+        /// import asks so for "Import Target Mismatch").
+        /// </summary>
+        public static IAcfFeaturePermission GetFeaturePermission(IAcfGlobalFeatureMatrix matrix, System.Guid packageGuid, string featureName, AcfFeaturePermissionAccess access)
+        {
+            return matrix.New(matrix.New(packageGuid, featureName), access);
+        }
+
+        /// <summary>
         /// True when restricted elements may be changed during an online change: the restriction
         /// feature has read-write access.
         /// </summary>

@@ -5,9 +5,10 @@ using System;
 namespace ZalveLia.ObviFen.Control.Iec61131
 {
 	/// <summary>
-	/// Defines a configuration (physical representation of an ZalveLia project).
+	/// Defines a configuration (physical representation of an ZalveLia project). It provides its
+	/// connections, as 068's Isa5Configuration does (068's failover check reads them).
 	/// </summary>
-	public interface IIsa5Configuration : IAcfConfiguration, ZalveLia.Acf.Control.Network.IAcfDeviceNode, IIsa5CollectionItem, IIsa5TypedElementCollectionProvider, IIsa5GuidPart
+	public interface IIsa5Configuration : IAcfConfiguration, ZalveLia.Acf.Control.Network.IAcfDeviceNode, IIsa5CollectionItem, IIsa5TypedElementCollectionProvider, IIsa5GuidPart, ZalveLia.Acf.Control.Network.IAcfConnectionCollectionProvider
 	{
 		/// <summary>
 		/// Target capability flags; only SupportIEC61850 can be set through this contract.

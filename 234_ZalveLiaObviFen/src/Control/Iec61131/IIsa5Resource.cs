@@ -58,6 +58,9 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         /// <value>true if cycles must be triggered; false otherwise.</value>
         bool IsTriggeringgCycles { get; set; }
 
+        // The resource's own data types (068's library references gather them from every resource).
+        ZalveLia.Acf.IAcfCollection<ZalveLia.Acf.Control.IAcfDataType> DataTypes { get; }
+
         /// <summary>
         /// Provides access to the value to set to cpu parameter : cycle duration.
         /// It's the  desired duration of a cycle in milliseconds.

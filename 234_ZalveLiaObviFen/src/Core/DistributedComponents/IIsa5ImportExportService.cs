@@ -15,6 +15,8 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
         CopyOf,
         Skip,
         Replace,
+        // Overwriting after a warning (103's service) has no counterpart, so the next value is taken.
+        OverwriteWithWarning = 3,
     }
 
     /// <summary>
@@ -47,6 +49,10 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
         /// Project, Configurations, Resources and IoSymbols stay outside this mask.
         /// </summary>
         UserElements = UserPous + UserDataTypes + UserVariables + UserInterrupts + UserDefinedWords,
+        /// <summary>
+        /// Retain variables (103's service) have no counterpart, so they take the next free bit.
+        /// </summary>
+        RetainVariables = 4096,
     }
 
     /// <summary>

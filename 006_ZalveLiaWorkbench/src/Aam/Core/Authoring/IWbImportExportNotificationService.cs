@@ -12,6 +12,11 @@ namespace ZalveLia.Workbench.Aam.Core.Authoring {
         ExportLaunched = 1,
         
         Idle = 2,
+        // The status 068's notification service reads before any notification; no file gives its value.
+        Success = 3,
+        // Error, the status that 270's model (ObviFen import/export) holds before any session,
+        // has no value in any file, so the next free one is taken.
+        Error = 4,
     }
     
     public delegate void ImportExportStatusChangedEventHandler(AcfImportExportStatus status);

@@ -1,4 +1,3 @@
-using ZalveLia.ObviFen.Control.IEC61499.Fb;
 using ZalveLia.ObviFen.Control.Imperative;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control.Imperative;

@@ -1,8 +1,6 @@
 using System.Globalization;
-using ZalveLia.ObviFen.Control.IEC61499.Fb;
 using System.Linq;
 using ZalveLia.ObviFen.Control.Imperative;
-using ZalveLia.ObviFen.Globalization.Control.Iec61131;
 using ZalveLia.Acf;
 using System.Collections.Generic;
 using ZalveLia.Acf.Control;

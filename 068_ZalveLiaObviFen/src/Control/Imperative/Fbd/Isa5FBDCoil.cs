@@ -7,7 +7,6 @@ using ZalveLia.Acf.Control.Imperative.Ld;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Graphical;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Isa5ProgrammingLangHelp;
 using System;
 using System.ComponentModel.Design;
 
@@ -82,7 +81,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd
 
         public AcfHelpLinkFormat HelpLinkFormat
         {
-            get { return AcfHelpLinkFormat.Infrastructure; }
+            get { return AcfHelpLinkFormat.Topic; }
         }
         #endregion IAcfHelpLinkedPart Members
 

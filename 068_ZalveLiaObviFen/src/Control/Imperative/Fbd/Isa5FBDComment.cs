@@ -6,7 +6,6 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Isa5ProgrammingLangHelp;
 using System.ComponentModel.Design;
 using ZalveLia.Acf.Core.Graphical;
 using ZalveLia.Acf.Core.Rights;
@@ -153,7 +152,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd
 
         public AcfHelpLinkFormat HelpLinkFormat
         {
-            get { return AcfHelpLinkFormat.Infrastructure; }
+            get { return AcfHelpLinkFormat.Topic; }
         }
         #endregion IAcfHelpLinkedPart Members
 

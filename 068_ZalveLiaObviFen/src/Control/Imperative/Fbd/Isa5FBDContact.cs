@@ -3,7 +3,6 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Isa5ProgrammingLangHelp;
 using ZalveLia.Acf.Control.Imperative.Ld;
 using ZalveLia.Acf.Core.Graphical;
 using System;
@@ -76,7 +75,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd
 
         public AcfHelpLinkFormat HelpLinkFormat
         {
-            get { return AcfHelpLinkFormat.Infrastructure; }
+            get { return AcfHelpLinkFormat.Topic; }
         }
         #endregion IAcfHelpLinkedPart Members
 

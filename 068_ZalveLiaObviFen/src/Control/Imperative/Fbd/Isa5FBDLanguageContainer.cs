@@ -51,7 +51,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd {
         private Size _legacyCellSize;
 
         public Isa5FBDLanguageContainer(IAcfElement context, Size legacyCellSize, Point coordinateFactor)
-            : base(AcfLanguageContainerKind.Fbd) {
+            : base(AcfLanguageContainerKind.FBD) {
             this.Context = context;
             _execOrder = new Dictionary<int, int>();
             _legacyCellSize = legacyCellSize;
@@ -65,7 +65,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd {
             if (iPou != null && iPou.CustomFBD == 1)
                 return AcfLanguageContainerKind.FbdCustom;
             else if (iPou != null && iPou.IsIec61499)
-                return AcfLanguageContainerKind.Iec61499;
+                return AcfLanguageContainerKind.IEC61499;
             return base.GetKind();
         }
 
@@ -100,7 +100,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd {
         public override IAcfSymbolicElementTable CreateSymbolicElementTable() {
             // First throws if no POU is found.
             IAcfPou pou = GetThreadElements<IAcfPou>().First();
-            if (pou.Kind == AcfPouKind.DistributedInterfaceClass)
+            if (pou.Kind == AcfPouKind.Application)
                 return new Isa5ApplicationSymbolicElementTable(this);
             else
                 return base.CreateSymbolicElementTable();
@@ -332,7 +332,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd {
             // For a distributed interface POU, every resource called from this diagram gets a
             // program with the same name, created if it is missing. A same-named POU is removed
             // from every other resource in every configuration, but never the current POU itself.
-            if (currentPou != null && currentPou.Kind == AcfPouKind.DistributedInterfaceClass) {
+            if (currentPou != null && currentPou.Kind == AcfPouKind.Application) {
                 IEnumerable<IAcfResource> resources = this.GetStatementsCore().OfType<Isa5FBDDistributedPouCall>().Select(p => p.Resource).Distinct();
 
                 IAcfConfigurationCollectionProvider configurationCollectionProvider = this.Root as IAcfConfigurationCollectionProvider;

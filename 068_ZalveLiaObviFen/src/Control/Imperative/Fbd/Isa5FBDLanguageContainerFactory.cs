@@ -72,15 +72,15 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd
         /// </summary>
         private static IAcfPart ContactCreator()
         {
-            return Isa5FBDFactory.CreateContact(AcfContactModifier.Plain);
+            return Isa5FBDFactory.CreateContact(AcfContactModifier.OpenedContact);
         }
 
         /// <summary>
-        /// A coil created through the map always starts with no modifier (AcfCoilModifier.None).
+        /// A coil created through the map always starts with no modifier (AcfCoilModifier.Coil).
         /// </summary>
         private static IAcfPart CoilCreator()
         {
-            return Isa5FBDFactory.CreateCoil(AcfCoilModifier.None);
+            return Isa5FBDFactory.CreateCoil(AcfCoilModifier.Coil);
         }
 
         /// <summary>

@@ -1,7 +1,5 @@
-using ZalveLia.ObviFen.Control.IEC61499.Fb;
 using System.Linq;
 using ZalveLia.ObviFen.Control.Imperative;
-using ZalveLia.ObviFen.Control.Iec61131.Decorators;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
@@ -9,7 +7,6 @@ using ZalveLia.Acf.Core;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Graphical;
 using System.Collections.Generic;
-using ZalveLia.Acf.Control.Imperative.Iec61499;
 using System.Xml.Linq;
 namespace ZalveLia.ObviFen.Control.Imperative.Fbd
 {
@@ -167,7 +164,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd
 		{
 			get
 			{
-				return AcfHelpLinkFormat.Acf;
+				return AcfHelpLinkFormat.Topic;
 			}
 		}
 		public IAcfId ExpressionId

@@ -1,13 +1,9 @@
 using System.Drawing;
-using ZalveLia.ObviFen.Control.IEC61499.Fb;
-using ZalveLia.ObviFen.Ui;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.Acf.Ui;
 using ZalveLia.Acf.Core.Graphical;
 using ZalveLia.Acf.ComponentModel;
-using ZalveLia.Acf.Control.Imperative.Fbd;
 namespace ZalveLia.ObviFen.Control.Imperative.Fbd
 {
 	/// <summary>

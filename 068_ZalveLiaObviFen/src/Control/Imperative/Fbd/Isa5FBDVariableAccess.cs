@@ -1,4 +1,3 @@
-using ZalveLia.ObviFen.Control.IEC61499.Fb;
 using ZalveLia.ObviFen.Control.Imperative;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core;
@@ -7,7 +6,6 @@ using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Graphical;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.Acf.Control.Imperative.Iec61499;
 using System.Xml.Linq;
 namespace ZalveLia.ObviFen.Control.Imperative.Fbd
 {

@@ -2,7 +2,6 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Ld;
-using ZalveLia.Acf.Control.Resources;
 using IAcfPou = ZalveLia.Acf.Control.IAcfPou;
 using Isa5IAcfPou = ZalveLia.ObviFen.Control.IIsa5Pou;
 using IAcfLanguageContainer = ZalveLia.Acf.Control.IAcfLanguageContainer;

@@ -3,7 +3,6 @@ using ZalveLia.Acf.Vsc;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core;
 using ZalveLia.Acf.Core.Graphical;
-using ZalveLia.Acf.Core.Writing;
 using ZalveLia.Acf.Control.Imperative.Ld;
 using ZalveLia.Acf.Control.Imperative;
 

@@ -3,41 +3,26 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using ZalveLia.Acf;
-using ZalveLia.Acf.Control.AamToAamGeneratorParser.Imperative.Ld;
-using ZalveLia.Acf.Control.Imperative.Iec61131;
+using ZalveLia.Acf.Control;
+using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Control.Imperative.Ld;
-using ZalveLia.Acf.Core.AamToAamGeneratorParser;
 using ZalveLia.Acf.Core.Diagnostics;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.Services;
 using ZalveLia.Acf.Fieldbus.Debug;
-using ZalveLia.Acf.Fieldbus.Semantics;
-using ZalveLia.Acf.Fieldbus.SourceCodeGeneration;
-using ZalveLia.Acf.Grammars;
-using ZalveLia.Acf.Grammars.Core;
-using ZalveLia.ObviFen.Control.Imperative.Diagnostics;
 using ZalveLia.ObviFen.Core.Authoring;
-using ZalveLia.ObviFen.Diagnostics;
 using ZalveLia.ObviFen.Grammars;
-using ZalveLia.ObviFen.Grammars.Context;
-using ZalveLia.ObviFen.Grammars.Iec61131;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.ObviFen.DebuggerFramework;
-using ZalveLia.ObviFen.Control.Imperative.Diagnostics.Statement;
 using ZalveLia.ObviFen.Core.Diagnostics.Statement;
 using ZalveLia.Workbench.Aam;
 using ZalveLia.ObviFen.Globalization;
-using ZalveLia.ObviFen.Legacy.v6Migration;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.DeviceManagement;
 using ZalveLia.Acf.Core.Shell;
 using EnvDTE;
 using ZalveLia.Workbench.Wpf;
-using ZalveLia.ObviFen.Core.Control.Iec61131;
-using ZalveLia.ObviFen.Grammars.QLD.Visitor;
 namespace ZalveLia.ObviFen.Control.Imperative.Ld
 {
-    public sealed class Isa5QLDLanguageContainer : Isa5StatementLanguageContainer, IAcfExpressionBreakpointFactory
+    public sealed class Isa5QLDLanguageContainer : Isa5StatementLanguageContainer, IAcfBreakpointFactory, IAcfExpressionBreakpointFactory
     {
         private static Size CellSize
         {
@@ -49,7 +34,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
         public IAcfElement Context { get; private set; }
 
         public Isa5QLDLanguageContainer(IAcfElement context)
-            : base(ZalveLia.Acf.Control.AcfLanguageContainerKind.QldLd)
+            : base(ZalveLia.Acf.Control.AcfLanguageContainerKind.LD)
         {
             this.Context = context;
         }

@@ -59,7 +59,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
             {
                 case AcfStandardDataType.Bool:
                 case AcfStandardDataType.D_O:
-                case AcfStandardDataType.Derived:
+                case AcfStandardDataType.AnyDerived:
                 case AcfStandardDataType.Event: return true;
                 default:
                     break;
@@ -297,12 +297,12 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
 
             switch (coil.Modifier)
             {
-                case AcfCoilModifier.Normal: mnemonic = "OTE "; break;
-                case AcfCoilModifier.OnlyPositiveTransition: mnemonic = "OTO "; break;
-                case AcfCoilModifier.Set: mnemonic = "OTS "; break;
-                case AcfCoilModifier.Reset: mnemonic = "OTR "; break;
+                case AcfCoilModifier.Coil: mnemonic = "OTE "; break;
+                case AcfCoilModifier.PositiveTransitionSensingCoil: mnemonic = "OTO "; break;
+                case AcfCoilModifier.SetCoil: mnemonic = "OTS "; break;
+                case AcfCoilModifier.ResetCoil: mnemonic = "OTR "; break;
                 case AcfCoilModifier.Pulse: mnemonic = "OTP "; break;
-                case AcfCoilModifier.OnlyNegativeTransition: mnemonic = "OTF"; break;
+                case AcfCoilModifier.NegativeTransitionSensingCoil: mnemonic = "OTF"; break;
                 default: mnemonic = "OTE"; break;
             }
             var variableAccess = coil.Left as IAcfVariableAccess;
@@ -327,10 +327,10 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
 
             switch (contact.Modifier)
             {
-                case AcfContactModifier.Normal: mnemonic = "XIC "; break;
-                case AcfContactModifier.Negated: mnemonic = "XIO "; break;
-                case AcfContactModifier.Positive: mnemonic = "XIP "; break;
-                case AcfContactModifier.Falling: mnemonic = "XIF "; break;
+                case AcfContactModifier.OpenedContact: mnemonic = "XIC "; break;
+                case AcfContactModifier.ClosedContact: mnemonic = "XIO "; break;
+                case AcfContactModifier.PositiveTransitionSensingContact: mnemonic = "XIP "; break;
+                case AcfContactModifier.NegativeTransitionSensingContact: mnemonic = "XIF "; break;
                 default: mnemonic = "XIC "; break;
             }
             var variableAccess = contact.Right as IAcfVariableAccess;

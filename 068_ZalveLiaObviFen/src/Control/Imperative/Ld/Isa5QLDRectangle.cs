@@ -59,7 +59,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
 								break;
 							}
 						case AcfVariableKind.Output:
-						case AcfVariableKind.Return:
+						case AcfVariableKind.FunctionOutput:
 							{
 								num2 = checked(num2 + 1);
 								break;

@@ -24,7 +24,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
             // If no container is found the id gets a null container id instead of throwing.
             IAcfLanguageContainer languageContainer = this.GetThreadElements<IAcfLanguageContainer>().FirstOrDefault<IAcfLanguageContainer>();
             IAcfLanguageContainerPersistId containerID = (languageContainer != null) ? ((IAcfLanguageContainerPersistId) languageContainer.Id) : null;
-            return new Isa5QldPowerRailPersistId(containerID, isLeftPowerRail: true);
+            return new Isa5QldPowerRailPersistId(containerID, leftRight: true);
         }
         
         #region IAcfExpressionIdProvider

@@ -217,7 +217,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
 			{
 				if (pouCall.CalledPou.Kind == AcfPouKind.Function
 				    || pouCall.CalledPou.Kind == AcfPouKind.FunctionBlock
-				    || pouCall.CalledPou.Kind == AcfPouKind.Interface)
+				    || pouCall.CalledPou.Kind == AcfPouKind.ServiceInterface)
 				{
 					if(pouCall.Arguments != null
 					   && pouCall.Arguments.Count > 0)
@@ -297,7 +297,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
         {
             get
             {
-                return AcfHelpLinkFormat.WinHelp;
+                return AcfHelpLinkFormat.Help1;
             }
         }
 

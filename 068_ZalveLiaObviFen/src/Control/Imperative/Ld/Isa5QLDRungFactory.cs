@@ -1,9 +1,6 @@
-using ZalveLia.Acf.AcfPartFactory;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Ld;
 using ZalveLia.Acf.DataImport;
-using ZalveLia.Acf.Parser;
-using ZalveLia.ObviFen.Common.Setup;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -43,12 +40,12 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
 
         private Acf.IAcfPart ContactCreator()
         {
-            return Isa5QLDFactory.CreateContact(Context);
+            return Isa5QLDFactory.CreateContact(Context, AcfContactModifier.OpenedContact);
         }
 
         private Acf.IAcfPart CoilCreator()
         {
-            return Isa5QLDFactory.CreateCoil(Context);
+            return Isa5QLDFactory.CreateCoil(Context, AcfCoilModifier.Coil);
         }
 
         private Acf.IAcfPart SubBranchCreator()

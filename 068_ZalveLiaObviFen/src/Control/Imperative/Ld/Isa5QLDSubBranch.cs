@@ -1,15 +1,11 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
+using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Ld;
 using ZalveLia.Acf.Core;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Graphical;
 using ZalveLia.Acf.DataImport;
-using ZalveLia.Acf.Grammars.Composite;
-using ZalveLia.Acf.Parser;
-using ZalveLia.ObviFen.Common.Constants;
-using ZalveLia.ObviFen.Control.Imperative.QLD;
-using ZalveLia.ObviFen.Grammars.QLD;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
@@ -108,7 +104,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
 
         public AcfHelpLinkFormat HelpLinkFormat
         {
-            get { return AcfHelpLinkFormat.Text; }
+            get { return AcfHelpLinkFormat.Plain; }
         }
         #endregion
 	}

@@ -69,7 +69,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
             if (parentPou != null && parentPou.Kind == AcfPouKind.Function)
             {
-                var localEvents = parentPou.Variables.Where(va => va.Kind == AcfVariableKind.Event);
+                var localEvents = parentPou.Variables.Where(va => va.Kind == AcfVariableKind.EventOutput);
                 // This reads the indicator from the field, not through Control, so it relies on
                 // the caller having already made the control exist.
                 var localEvent = localEvents.FirstOrDefault(e => e.Name.Equals(_actionControl.Indicator.Reference));

@@ -6,7 +6,6 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Sfc;
-using ZalveLia.Acf.Control.Imperative.Structured;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.ObviFen.Control.Iec61131;
 
@@ -236,15 +235,15 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
             {
                 case Isa5SfcAction.SfcActionKind.Boo:
                     // The Undefined kind has no case, so the qualifier keeps its current value.
-                    Qualifier = AcfActionQualifier.NonStored;
+                    Qualifier = AcfActionQualifier.N;
                     break;
 
                 case Isa5SfcAction.SfcActionKind.Event:
-                    Qualifier = AcfActionQualifier.PulseRisingEdge;
+                    Qualifier = AcfActionQualifier.P1;
                     break;
 
                 case Isa5SfcAction.SfcActionKind.Language:
-                    Qualifier = AcfActionQualifier.NonStored;
+                    Qualifier = AcfActionQualifier.N;
                     break;
             }
         }
@@ -486,7 +485,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
             var symbols = symbolTable.SymbolsList;
             // Only event-output variables in the action's symbol table are candidates for the
             // indicator.
-            var eventOutputs = symbols.OfType<Isa5VariableProxy>().Where(va => va.Kind == AcfVariableKind.AcfEventOutput);
+            var eventOutputs = symbols.OfType<Isa5VariableProxy>().Where(va => va.Kind == AcfVariableKind.EventOutput);
 
             string indicatorReference = ValidateIsEventAction(eventOutputs);
             if (string.IsNullOrEmpty(indicatorReference))

@@ -2,23 +2,17 @@ using System;
 using System.Linq;
 using System.ComponentModel.Composition;
 using System.Drawing;
+using System.Xml.Linq;
 
 using ZalveLia.Acf;
 using ZalveLia.ObviFen.Aam;
-using ZalveLia.Legacy.Util;
-using ZalveLia.ObviFen.Core.Audit;
 using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Graphical;
-using ZalveLia.Acf.Core.Editor.SymbolicTrail;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative.Sfc;
-using ZalveLia.Acf.Control.Imperative.St;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.Acf.Project.Audit;
-using ZalveLia.Acf.Core.Editor.Symbols;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.Workbench.Aam.Forms;
 
 namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 {
@@ -552,6 +546,38 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
         #endregion
 
+        #region Implements IAcfExpressionPart
+
+        /// <summary>
+        /// An SFC element is placed by its point alone and has no bounds rectangle.
+        /// </summary>
+        IAcfRectangle IAcfExpressionPart.Bounds
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// Only the elements drawn as lines (links, jumps, sequence controls) have a broken line.
+        /// </summary>
+        IAcfBrokenLine IAcfExpressionPart.BrokenLine
+        {
+            get
+            {
+                var provider = this as IAcfBrokenLineProvider;
+                return provider == null ? null : provider.BrokenLine;
+            }
+        }
+
+        /// <summary>
+        /// The same element that an expression part of the framework writes.
+        /// </summary>
+        XElement IAcfXmlElementProvider.GetXmlElement()
+        {
+            return new XElement(AcfExpression.XmlElementNameExpression);
+        }
+
+        #endregion
+
         #region TextBufferLocation
 
         #region Implements IAcfTextBufferLocationPartProvider
@@ -581,7 +607,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
         private IAcfTextBufferLocationPart InitializeTextBufferLocation()
         {
             _textBufferLocation = this.CreateTextBufferLocation();
-            PostInitializeChild(_textBufferLocation);
+            PostInitializeChild((IAcfNotifyChange)_textBufferLocation);
             return _textBufferLocation;
         }
 
@@ -640,7 +666,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
                 {
                     return helpLink.HelpLinkFormat;
                 }
-                return AcfHelpLinkFormat.Web;
+                return AcfHelpLinkFormat.URL;
             }
         }
 

@@ -3,7 +3,6 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 	using System;
 	using ZalveLia.Acf;
 	using ZalveLia.Acf.Control.Imperative.Sfc;
-	using ZalveLia.Acf.Control.Imperative.Sfc.General;
 	using ZalveLia.Acf.Core.Authoring;
 
 	/// <summary>

@@ -40,6 +40,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 		public static readonly PointF StandardCoordinateFactor = new PointF(3.75f, 5.0f);
 
 		private IAcfCollection<IAcfSfcElement> _statements;
+		private IAcfCollection<IAcfSfcMacro> _macros;
 
 		#region Public Properties
 		public IAcfElement Context
@@ -191,11 +192,11 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 		public static bool IsTimedQualified(AcfActionQualifier qualifier)
 		{
 			return
-				AcfActionQualifier.Time == qualifier ||
-				AcfActionQualifier.Delay == qualifier ||
-				AcfActionQualifier.Timeout == qualifier ||
-				AcfActionQualifier.TimeoutNoConfirm == qualifier ||
-				AcfActionQualifier.Trigger == qualifier;
+				AcfActionQualifier.L == qualifier ||
+				AcfActionQualifier.D == qualifier ||
+				AcfActionQualifier.SD == qualifier ||
+				AcfActionQualifier.DS == qualifier ||
+				AcfActionQualifier.SL == qualifier;
 		}
 
 		/// <summary>
@@ -236,7 +237,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 		/// </summary>
 		public static bool IsConvergence(IAcfSfcElement element)
 		{
-			return IsSequenceControl(element) && ((IAcfSequenceControl)element).Qualifier == AcfSequenceQualifier.Convergence;
+			return IsSequenceControl(element) && ((IAcfSequenceControl)element).Qualifier == AcfSequenceQualifier.SelectionConvergence;
 		}
 
 		/// <summary>
@@ -244,7 +245,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 		/// </summary>
 		public static bool IsDivergence(IAcfSfcElement element)
 		{
-			return IsSequenceControl(element) && ((IAcfSequenceControl)element).Qualifier == AcfSequenceQualifier.Divergence;
+			return IsSequenceControl(element) && ((IAcfSequenceControl)element).Qualifier == AcfSequenceQualifier.SelectionDivergence;
 		}
 
 		/// <summary>
@@ -304,9 +305,13 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
+			{
 				DisposePart(_statements);
+				DisposePart(_macros);
+			}
 
 			_statements = null;
+			_macros = null;
 			base.Dispose(disposing);
 		}
 
@@ -425,6 +430,38 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 			this.PostInitializeChild(_statements);
 
 			return _statements;
+		}
+		#endregion
+
+		#region Implement IAcfSfcMacroCollectionProvider
+		/// <summary>
+		/// The macros of this chart, created on first access like the statements.
+		/// </summary>
+		public IAcfCollection<IAcfSfcMacro> SfcMacros
+		{
+			get
+			{
+				lock (this.SyncRoot)
+				{
+					return _macros ?? InitializeMacros();
+				}
+			}
+		}
+
+		private IAcfCollection<IAcfSfcMacro> InitializeMacros()
+		{
+			_macros = new Isa5Collection<IAcfSfcMacro>();
+			this.PostInitializeChild(_macros);
+
+			return _macros;
+		}
+
+		/// <summary>
+		/// A new macro, not yet attached: the caller adds it to SfcMacros once it is set up.
+		/// </summary>
+		public IAcfSfcMacro CreateSfcMacro()
+		{
+			return new Isa5SfcMacro(Context);
 		}
 		#endregion
 

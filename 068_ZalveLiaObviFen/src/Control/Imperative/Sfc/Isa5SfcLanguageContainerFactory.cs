@@ -49,7 +49,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 		/// </summary>
 		public static IAcfPart CreateLanguageContainer()
 		{
-			return new Isa5TextLanguageContainer(AcfLanguageContainerKind.Isa5Text, AcfLanguageContainerKind.Isa5Text.ToString(), string.Empty);
+			return new Isa5TextLanguageContainer(AcfLanguageContainerKind.Text, AcfLanguageContainerKind.Text.ToString(), string.Empty);
 		}
 
 		public static Isa5VariableAccess CreateVariableAccess(IAcfElement context)

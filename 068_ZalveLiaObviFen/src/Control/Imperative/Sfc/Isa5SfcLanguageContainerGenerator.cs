@@ -380,16 +380,16 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
             {
                switch (((Isa5SfcSequenceControl)reference).Qualifier)
                {
-                  case AcfSequenceQualifier.Or:
+                  case AcfSequenceQualifier.SelectionConvergence:
                      referenceType = Isa5SfcSymbolType.SYMB_ORCONV;
                      break;
-                  case AcfSequenceQualifier.OrDivergence:
+                  case AcfSequenceQualifier.SelectionDivergence:
                      referenceType = Isa5SfcSymbolType.SYMB_ORDIV;
                      break;
-                  case AcfSequenceQualifier.And:
+                  case AcfSequenceQualifier.SimultaneousConvergence:
                      referenceType = Isa5SfcSymbolType.SYMB_ANDCONV;
                      break;
-                  case AcfSequenceQualifier.AndDivergence:
+                  case AcfSequenceQualifier.SimultaneousDivergence:
                      referenceType = Isa5SfcSymbolType.SYMB_ANDDIV;
                      break;
                }
@@ -822,7 +822,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
                // of (10, -20) gives (210, 80).
                var convergencePoint = new AcfPoint(new Point(checked(inputPortLocation.X + stepTransitionInputPortDelta.Width), checked(stepPoint.Pt.Y + stepTransitionInputPortDelta.Height)));
                var convergence = Isa5SfcLanguageContainerFactory.CreateSequenceControl(Context);
-               convergence.Qualifier = AcfSequenceQualifier.Or;
+               convergence.Qualifier = AcfSequenceQualifier.SelectionConvergence;
                // A non-normalized Or convergence is written as ORCONVCONNECT rather than ORCONV,
                // which marks it as synthetic and not drawn by the user.
                convergence.IsNormalized = false;
@@ -848,13 +848,13 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
                // An unknown qualifier falls back to an empty identifier.
                switch (_sequenceControl.Qualifier)
                {
-                  case AcfSequenceQualifier.Or:
+                  case AcfSequenceQualifier.SelectionConvergence:
                      return _sequenceControl.IsNormalized ? "ORCONV" : "ORCONVCONNECT";
-                  case AcfSequenceQualifier.OrDivergence:
+                  case AcfSequenceQualifier.SelectionDivergence:
                      return "ORDIV";
-                  case AcfSequenceQualifier.And:
+                  case AcfSequenceQualifier.SimultaneousConvergence:
                      return "ANDCONV";
-                  case AcfSequenceQualifier.AndDivergence:
+                  case AcfSequenceQualifier.SimultaneousDivergence:
                      return "ANDDIV";
                   default:
                      return base.Identifier;

@@ -3,6 +3,7 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control.Imperative.Sfc;
 using ZalveLia.Acf.Core.Graphical;
 using ZalveLia.ObviFen.Grammars;
+using SfcLanguageContainerParser = ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser;
 
 namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 {
@@ -117,10 +118,10 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
       {
         // Maps sequence qualifiers to the parser's symbol types; unknown qualifiers give
         // SYMB_ERROR, which equals no valid FromType.
-        case AcfSequenceQualifier.Linearsequence:  return SfcLanguageContainerParser.Isa5SfcSymbolType.SYMB_ORDIV;
-        case AcfSequenceQualifier.Conditionalsequence:   return SfcLanguageContainerParser.Isa5SfcSymbolType.SYMB_ORCONV;
-        case AcfSequenceQualifier.ForkConcurrently:       return SfcLanguageContainerParser.Isa5SfcSymbolType.SYMB_ANDDIV;
-        case AcfSequenceQualifier.SyncConcurrently:     return SfcLanguageContainerParser.Isa5SfcSymbolType.SYMB_ANDCONV;
+        case AcfSequenceQualifier.SelectionDivergence:  return SfcLanguageContainerParser.Isa5SfcSymbolType.SYMB_ORDIV;
+        case AcfSequenceQualifier.SelectionConvergence:   return SfcLanguageContainerParser.Isa5SfcSymbolType.SYMB_ORCONV;
+        case AcfSequenceQualifier.SimultaneousDivergence:       return SfcLanguageContainerParser.Isa5SfcSymbolType.SYMB_ANDDIV;
+        case AcfSequenceQualifier.SimultaneousConvergence:     return SfcLanguageContainerParser.Isa5SfcSymbolType.SYMB_ANDCONV;
         default:            return SfcLanguageContainerParser.Isa5SfcSymbolType.SYMB_ERROR;
       }
     }

@@ -98,11 +98,11 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 				// Leaving a parallel control, the link may go to a step, macro call, jump or
 				// another parallel control. A transition there, for example, makes the link
 				// invalid.
-				if (fromQualifier == AcfSequenceQualifier.Parallel)
+				if (fromQualifier == AcfSequenceQualifier.SimultaneousDivergence)
 					isLeftValid = to is IAcfStep
 								|| to is IAcfSfcMacroCall
 								|| to is IAcfSfcJump
-								|| (to is IAcfSequenceControl && ((IAcfSequenceControl) to).Qualifier == AcfSequenceQualifier.Parallel);
+								|| (to is IAcfSequenceControl && ((IAcfSequenceControl) to).Qualifier == AcfSequenceQualifier.SimultaneousDivergence);
 			}
 
 			if (to is IAcfSequenceControl)
@@ -111,10 +111,10 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 				// Entering a parallel control, the link must come from a transition, macro call or
 				// another parallel control, so a step feeding a parallel control directly is
 				// rejected.
-				if (toQualifier == AcfSequenceQualifier.Parallel)
+				if (toQualifier == AcfSequenceQualifier.SimultaneousDivergence)
 					isRightValid = from is IAcfTransition
 								|| from is IAcfSfcMacroCall
-								|| (from is IAcfSequenceControl && ((IAcfSequenceControl) from).Qualifier == AcfSequenceQualifier.Parallel);
+								|| (from is IAcfSequenceControl && ((IAcfSequenceControl) from).Qualifier == AcfSequenceQualifier.SimultaneousDivergence);
 			}
 
 			return isLeftValid && isRightValid;

@@ -2,33 +2,21 @@ using System.ComponentModel.Composition;
 
 using ZalveLia.Acf;
 using ZalveLia.ObviFen.Aam;
-using ZalveLia.ObviFen.Core.Aam.Resources;
-using ZalveLia.Acf.Project.Audit;
-using ZalveLia.Legacy.Util;
-using ZalveLia.ObviFen.Core.Audit;
 using ZalveLia.Acf.Control.Imperative.Sfc;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core;
 using ZalveLia.Acf.Core.Graphical;
-using ZalveLia.Acf.Core.Editor.SymbolicTrail;
-using ZalveLia.Acf.Control.Imperative.St;
-using ZalveLia.Acf.Control.Imperative.Aam.Resources;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.Acf.Core.ComponentModel;
 using ZalveLia.ObviFen.ComponentModel;
-using ZalveLia.ObviFen.Localization.LocalizedMessages;
-using ZalveLia.Workbench.Aam.Forms;
-using ZalveLia.Acf.Core.Editor.Symbols;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.ObviFen.Data.Symbols;
 
 namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 {
     /// <summary>
     /// The ZalveLia 5 SFC macro
     /// </summary>
-    public class Isa5SfcMacro : Isa5SfcElement, IAcfSfcMacro
+    public class Isa5SfcMacro : Isa5SfcElement, IAcfSfcMacro, IAcfLanguageContainer
     {
         /// <summary>
         /// The statement collection is created on first access to SfcStatements and disposed

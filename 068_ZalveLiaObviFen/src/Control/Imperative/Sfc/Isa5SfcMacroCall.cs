@@ -3,18 +3,12 @@ using System.ComponentModel.Composition;
 
 using ZalveLia.Acf;
 using ZalveLia.ObviFen.Aam;
-using ZalveLia.Legacy.Util;
-using ZalveLia.ObviFen.Core.Audit;
 using ZalveLia.Acf.Control.Imperative.Sfc;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.Editor.SymbolicTrail;
 using ZalveLia.Acf.Core.Graphical;
-using ZalveLia.Acf.Control.Imperative.St;
-using ZalveLia.Acf.Core.Editor.Symbols;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.Acf.Core.ComponentModel;
 
 namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 {

@@ -5,10 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Dictionary;
 using ZalveLia.Acf.Control.Imperative.Sfc;
-using ZalveLia.Acf.Core.Authoring.Refactoring;
-using ZalveLia.Acf.Vsx.Globalization;
 
 namespace ZalveLia.ObviFen.Control.Imperative.Sfc {
   /// <summary>

@@ -189,8 +189,8 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 		{
 			get
 			{
-				return Qualifier == AcfSequenceQualifier.DivergingAndConverging ||
-				       Qualifier == AcfSequenceQualifier.Diverging;
+				return Qualifier == AcfSequenceQualifier.SimultaneousDivergence ||
+				       Qualifier == AcfSequenceQualifier.SelectionDivergence;
 			}
 		}
 
@@ -638,7 +638,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
 		private AcfSequenceQualifier InitializeQualifier()
 		{
-			_qualifier = AcfSequenceQualifier.DivergingAndConverging;
+			_qualifier = AcfSequenceQualifier.SimultaneousDivergence;
 			return _qualifier.Value;
 		}
 

@@ -7,7 +7,6 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
     using ZalveLia.Acf.Core.Authoring;
     using ZalveLia.Acf.Core.Graphical;
     using ZalveLia.ObviFen.ComponentModel;
-    using ZalveLia.ObviFen.Control.Imperative.Expression;
     using ZalveLia.ObviFen.Control.Imperative.Sfc;
     using ZalveLia.ObviFen.Globalization;
     using ZalveLia.ObviFen.Utilities;
@@ -25,7 +24,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
     /// exposing the X and T fields.
     /// </summary>
     [SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable", Justification = "Jordan: don't know why Dispose is not called. Perhaps there is a bug.")]
-    public class Isa5SfcStep : Isa5SfcElement, IAcfStep
+    public class Isa5SfcStep : Isa5SfcElement, IAcfStep, IAcfVariable, IAcfDataType
     {
         public const string AttributeX = "X";
         public const string AttributeT = "T";
@@ -354,7 +353,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
         {
             var x = CreateField();
             x.Name = AttributeX;
-            x.DataType = GetDataType(AcfStandardDataType.BOOL);
+            x.DataType = GetDataType(AcfStandardDataType.Bool);
             x.Comment = Isa5SfcPartStrings.SfcStepAttributeXComment;
             return x;
         }
@@ -363,7 +362,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
         {
             var t = CreateField();
             t.Name = AttributeT;
-            t.DataType = GetDataType(AcfStandardDataType.TIME);
+            t.DataType = GetDataType(AcfStandardDataType.Time);
             t.Comment = t.Comment = Isa5SfcPartStrings.SfcStepAttributeTComment;
             return t;
         }
@@ -491,7 +490,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
         public AcfStandardDataType StandardDataType
         {
-            get { return AcfStandardDataType.UserDefined; }
+            get { return AcfStandardDataType.AnyDefinedType; }
             set { }
         }
 

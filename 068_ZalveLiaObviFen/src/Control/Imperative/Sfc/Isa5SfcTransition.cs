@@ -286,7 +286,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc {
     private void GenerateDefaultEventInputHandler(string eventName) {
       string localEventInputName = Isa5FunctionBlock.GetLocalEventInputName(eventName);
 
-      IAcfStatementLanguageContainer languageContainer = CreatePart(AcfLanguageContainerKind.Ld) as IAcfStatementLanguageContainer;
+      IAcfStatementLanguageContainer languageContainer = CreatePart(AcfLanguageContainerKind.LD) as IAcfStatementLanguageContainer;
       if (languageContainer == null) {
         return;
       }

@@ -13,7 +13,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.St
 		}
 
 		public Isa5StLanguageContainer(string source)
-			: base(AcfLanguageContainerKind.Isa5St, AcfLanguageContainerKind.Isa5St.ToString(), source)
+			: base(AcfLanguageContainerKind.ST, AcfLanguageContainerKind.ST.ToString(), source)
 		{
 		}
 	}

@@ -1,5 +1,6 @@
 using System.Linq;
 using ZalveLia.Acf;
+using ZalveLia.Acf.Control;
 using ZalveLia.ObviFen.Control.Imperative.Sfc;
 
 namespace ZalveLia.ObviFen.Core.Diagnostics.Sfc
@@ -18,7 +19,7 @@ namespace ZalveLia.ObviFen.Core.Diagnostics.Sfc
         protected override void Generate()
         {
             base.Generate();
-            Writer.WriteLine("{0}Language container : {1}", Margin, LanguageContainer.Kind);
+            Writer.WriteLine("{0}Language container : {1}", Margin, ((IAcfLanguageContainer)LanguageContainer).Kind);
             var collections = LanguageContainer.GetCollections();
             // Elements are flattened across collections, so the output is grouped by collection
             // and not by position in the chart.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.ObviFen.Control.Imperative.Sfc;
 
 namespace ZalveLia.ObviFen.Core.Diagnostics.Sfc
@@ -29,13 +30,13 @@ namespace ZalveLia.ObviFen.Core.Diagnostics.Sfc
             }
             // Activation and duration are written only when they exist and have a non-empty
             // reference. Null and empty are both skipped.
-            if (Step.Activation != null && !string.IsNullOrEmpty(Step.Activation.Reference))
+            if (Step.Activation is IAcfVariableAccess activation && !string.IsNullOrEmpty(activation.Reference))
             {
-                Writer.WriteLine("{0}Activation : {1}", Margin + "\t", Step.Activation.Reference);
+                Writer.WriteLine("{0}Activation : {1}", Margin + "\t", activation.Reference);
             }
-            if (Step.Duration != null && !string.IsNullOrEmpty(Step.Duration.Reference))
+            if (Step.Duration is IAcfVariableAccess duration && !string.IsNullOrEmpty(duration.Reference))
             {
-                Writer.WriteLine("{0}Duration : {1}", Margin + "\t", Step.Duration.Reference);
+                Writer.WriteLine("{0}Duration : {1}", Margin + "\t", duration.Reference);
             }
             GenerateTextBufferLocation(Step.TextBufferLocation, Margin + "\t");
         }

@@ -10,16 +10,14 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using ZalveLia.Acf;
-using ZalveLia.Acf.Aam.Core;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core;
 using ZalveLia.Acf.Core.DistributedComponents;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.DataImport;
-using ZalveLia.Acf.DataImport.Aam;
 using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 
 namespace ZalveLia.ObviFen.DataImport.Xml.Summary
 {

@@ -80,7 +80,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml.Target
                 // Deleted rows are skipped because reading their columns would throw on a DataSet
                 // row in the Deleted state.
                 if (defRow.RowState != System.Data.DataRowState.Deleted
-                 && defRow.RefDataType == (int)Isa5MetaDataType.Primitive)
+                 && defRow.RefDataType == (int)Isa5DataTypeCategory.Elementary)
                     {
                     // At most one support row per target and type is expected; the first match by
                     // RefDefType is used.

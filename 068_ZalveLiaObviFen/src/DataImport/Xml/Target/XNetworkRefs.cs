@@ -3,7 +3,7 @@ using System.Xml.Linq;
 using System.Collections.Generic;
 using ZalveLia.ObviFen.DeviceManagement;
 using System.Linq;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 using ZalveLia.Acf.Control.Network;
 
 namespace ZalveLia.ObviFen.DataImport.Xml.Target

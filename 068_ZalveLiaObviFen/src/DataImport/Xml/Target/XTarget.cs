@@ -2,7 +2,7 @@ using System.Linq.Expressions;
 using ZalveLia.DotNet.Util;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.DeviceManagement;
-using ZalveLia.ObviFen.ProjectStructure;
+using static ZalveLia.ObviFen.ProjectStructure;
 
 namespace ZalveLia.ObviFen.DataImport.Xml.Target
 {

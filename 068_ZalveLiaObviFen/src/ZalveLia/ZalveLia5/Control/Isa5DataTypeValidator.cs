@@ -1,15 +1,13 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.ZalveLia5.ComponentModel;
-using ZalveLia.ZalveLia5.Core.Authoring;
-using ZalveLia.ZalveLia5.Globalization;
-using ZalveLia.ZalveLia5.Primitives;
+using ZalveLia.ObviFen.ComponentModel;
+using ZalveLia.ObviFen.Core.Authoring;
+using ZalveLia.ObviFen.Globalization;
 using ZalveLia.DotNet.Util;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ZalveLia.ZalveLia5.Control.Iec60848;
+using ZalveLia.ObviFen.Control.Iec61131;
 
-namespace ZalveLia.ZalveLia5.Control
+namespace ZalveLia.ObviFen.Control
 {
     /// <summary>
     /// Has no rules of its own; all checks come from Isa5Validator.

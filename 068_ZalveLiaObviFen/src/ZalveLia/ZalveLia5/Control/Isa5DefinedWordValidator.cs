@@ -4,12 +4,11 @@ using System.Linq;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.ZalveLia5.Core.Authoring;
-using ZalveLia.ZalveLia5.Globalization;
+using ZalveLia.ObviFen.Core.Authoring;
+using ZalveLia.ObviFen.Globalization;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.ZalveLia5.Settings;
 
-namespace ZalveLia.ZalveLia5.Control
+namespace ZalveLia.ObviFen.Control
 {
     public class Isa5DefinedWordValidator : Isa5SymbolicElementValidator
     {

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.ZalveLia5.ComponentModel;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ZalveLia.ZalveLia5.FeatureMatrix;
+using ZalveLia.ObviFen.ComponentModel;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.ObviFen.FeatureMatrix;
 
-namespace ZalveLia.ZalveLia5.Control
+namespace ZalveLia.ObviFen.Control
 {
     /// <summary>
     /// Keeps a project's library references in step with the libraries they point at: loading, type

@@ -4,10 +4,10 @@ using System.IO;
 using System.Linq;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.ZalveLia5.ComponentModel;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.ComponentModel;
+using ZalveLia.ObviFen.Control.Iec61131;
 
-namespace ZalveLia.ZalveLia5.Control
+namespace ZalveLia.ObviFen.Control
 {
     /// <summary>
     /// POU collection that clears variable links, related files and nested items of each POU
@@ -94,7 +94,7 @@ namespace ZalveLia.ZalveLia5.Control
             }
 
             // Only do the following if it is being removed from its owner
-            if (((AcfCollection<IAcfPou>)this).IsAggregatorOwnsItem(element as IAcfPou))
+            if (IsAggregatorOwnsItem(element as IAcfPou))
             {
                 // Nested collections are emptied only when the aggregator owns the element, so a
                 // referenced POU keeps its children.

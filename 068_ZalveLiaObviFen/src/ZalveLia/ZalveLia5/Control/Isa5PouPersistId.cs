@@ -4,7 +4,7 @@ using System.Linq;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
 
-namespace ZalveLia.ZalveLia5.Control
+namespace ZalveLia.ObviFen.Control
 {
     [Serializable]
     public class Isa5PouPersistId : Isa5RowPersistId

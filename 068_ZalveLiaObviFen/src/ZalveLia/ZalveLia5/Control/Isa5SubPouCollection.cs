@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using ZalveLia.Acf.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Control.Iec61131;
 
-namespace ZalveLia.ZalveLia5.Control
+namespace ZalveLia.ObviFen.Control
 {
     /// <summary>
     /// POU collection nested in another POU that keeps the enclosing function block's system

@@ -1,21 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using ZalveLia.ZalveLia5.ComponentModel;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.ComponentModel;
+using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.ZalveLia5.Control.Iec61499.Programming;
 
-namespace ZalveLia.ZalveLia5.Control
+namespace ZalveLia.ObviFen.Control
 {
     /// <summary>
     ///  Proxy used in this frame when need a variable. So when a variable changed it type id doesn't have to use 
     ///  NotifyReferrers() (very heavy...)
     /// </summary>
     [TypeConverter(typeof(Isa5VariableProxyTypeConverter))]
-    [TypeDescriptionProvider(typeof(ZalveLia.ZalveLia5.ComponentModel.TypeDescriptionProviderProxy))]
+    [TypeDescriptionProvider(typeof(ZalveLia.ObviFen.ComponentModel.TypeDescriptionProviderProxy))]
     [System.Diagnostics.DebuggerDisplay("{Name}")]
     public sealed class Isa5VariableProxy : AcfPart, IIsa5Variable, IAcfDirectVariable, IAcfPartialDirectVariable, IIsa5Proxy
     {
@@ -85,7 +84,7 @@ namespace ZalveLia.ZalveLia5.Control
             {
                 // The factory is the new owner; the created part must be an Isa5Parameter or this
                 // cast throws.
-                parameterForInit = (Isa5Parameter)factory.CreatePart(typeof(ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Parameter));
+                parameterForInit = (Isa5Parameter)factory.CreatePart(typeof(ZalveLia.ObviFen.Control.Iec61131.IIsa5Parameter));
                 parameterForInit.SetProxy(this);
 
                 // Throws InvalidCastException when the current variable is not an Isa5Symbol;
@@ -98,7 +97,7 @@ namespace ZalveLia.ZalveLia5.Control
 
                 // Only for a Return variable of a function with no attributes yet: it receives
                 // output-parameter attributes and takes the function's name.
-                if (factory is IIsa5Function && this.Kind == ZalveLia.Acf.Control.AcfVariableKind.Return && this.Attributes == 0)
+                if (factory is IIsa5Function && this.Kind == ZalveLia.Acf.Control.AcfVariableKind.FunctionOutput && this.Attributes == 0)
                 {// ISA-1389: If User change return function he probably wants to nerver preserve value
                     Attributes = Isa5AttributesUtility.OutputParameterAttributes;
                     // Name may be refused by the variable with ArgumentException; that case is
@@ -168,9 +167,9 @@ namespace ZalveLia.ZalveLia5.Control
             // Only on first attachment to a function: InOut and Return variables must be
             // parameters, all other kinds symbols; the swap runs before the parent is set so the
             // new variable receives it.
-            if (Parent == null && parent is ZalveLia.ZalveLia5.Control.Iec61131.Isa5Function)
+            if (Parent == null && parent is ZalveLia.ObviFen.Control.Iec61131.Isa5Function)
             {// Fixing ISA-1203/ISA-2006
-                if (this.Kind == ZalveLia.Acf.Control.AcfVariableKind.InOut || this.Kind == ZalveLia.Acf.Control.AcfVariableKind.Return)
+                if (this.Kind == ZalveLia.Acf.Control.AcfVariableKind.InOut || this.Kind == ZalveLia.Acf.Control.AcfVariableKind.FunctionOutput)
                 {
                     if (_variable is Isa5Symbol)
                         ChangeSymbolForParameter((IAcfPartFactory)parent);

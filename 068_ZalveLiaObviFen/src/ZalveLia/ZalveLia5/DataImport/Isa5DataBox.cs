@@ -6,25 +6,22 @@ using System.Linq;
 using System.Resources;
 using System.Runtime.Serialization.Formatters.Binary;
 using ZalveLia.Acf;
-using ZalveLia.Acf.Core.Persistence;
-using ZalveLia.ZalveLia5.Control;
+using ZalveLia.ObviFen.Control;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ZalveLia.ZalveLia5.Globalization;
-using ZalveLia.Acf.AcfOutputUtility;
-using ZalveLia.ZalveLia5.Core.Rights;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.ObviFen.Globalization;
+using ZalveLia.ObviFen.Core.Rights;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.DataImport;
 using ZalveLia.Acf.DataImport.FilePersistence;
-using ZalveLia.ZalveLia5.DeviceManagement;
-using ZalveLia.ZalveLia5.ProjectStructureTableAdapters;
-using ZalveLia.ZalveLia5.ComponentModel;
-using ZalveLia.ZalveLia5.Core.Authoring;
+using ZalveLia.ObviFen.DeviceManagement;
+using ZalveLia.ObviFen.ComponentModel;
+using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.Acf.Core.DistributedComponents;
 
-namespace ZalveLia.ZalveLia5.DataImport
+namespace ZalveLia.ObviFen.DataImport
 {
     [Serializable]
     public class Isa5DataBox : AcfDataBox
@@ -420,7 +417,7 @@ namespace ZalveLia.ZalveLia5.DataImport
         /// Walks up through the aggregators and initializes each outer collection, so that the root
         /// element is reachable from its parents.
         /// </summary>
-        private static void InitializeWrapperOuterCollections(IAcfElement element)
+        private static void InitializeWrapperOuterCollections(IAcfPart element)
         {
             var wrapper = element as IIsa5CollectionItem;
 
@@ -581,7 +578,7 @@ namespace ZalveLia.ZalveLia5.DataImport
             if (document.IsPouBodyInitialized() && document.IsDirty)
                 this.AddNewAnnex(pou.GetPouRow(), typeof(Isa5PouBody), document.CreateDocumentContent());
             else
-                this.AddNewAnnex(pou.GetPouRow(), typeof(Isa5PouBody), document.GetDocumentContentInternal(pou, pou.GetFileSystemPath(AcfFileSystemBindingKind.ReadPhysical)));
+                this.AddNewAnnex(pou.GetPouRow(), typeof(Isa5PouBody), document.GetDocumentContentInternal(pou, (FileInfo)pou.GetFileSystemPath(AcfFileSystemBindingKind.Physical)));
         }
 
         private void AddNewPouLinkedDocumentAnnexes(Isa5Pou pou)

@@ -1,7 +1,7 @@
 using System;
 using ZalveLia.Acf;
 
-namespace ZalveLia.ZalveLia5.Control.Iec61131
+namespace ZalveLia.ObviFen.Control.Iec61131
 {
     /// <summary>
     /// Identifies a library by its moniker; the text form carries an "Isa5Lib:" prefix so it is

@@ -4,7 +4,7 @@ using System.Linq;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
 
-namespace ZalveLia.ZalveLia5.Control.Iec61131
+namespace ZalveLia.ObviFen.Control.Iec61131
 {
     /// <summary>
     /// Identifies a resource by its RefResource row id in the project database.

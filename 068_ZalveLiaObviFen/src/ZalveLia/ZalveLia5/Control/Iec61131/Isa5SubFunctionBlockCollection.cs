@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using ZalveLia.Acf.Control;
-using ZalveLia.ZalveLia5.Control;
+using ZalveLia.ObviFen.Control;
 
-namespace ZalveLia.ZalveLia5.Control.Iec61131
+namespace ZalveLia.ObviFen.Control.Iec61131
 {
     /// <summary>
     /// Sub-POU collection whose declared item type is function block.

@@ -2,7 +2,7 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control.Imperative;
 using System.Collections.Generic;
 using System.Linq;
-namespace ZalveLia.ZalveLia5.Control.Imperative
+namespace ZalveLia.ObviFen.Control.Imperative
 {
 	/// <summary>
 	/// Represents an ZalveLia 5 jump.

@@ -1,4 +1,4 @@
-namespace ZalveLia.ZalveLia5.Control.Imperative
+namespace ZalveLia.ObviFen.Control.Imperative
 {
 	/// <summary>
 	/// Logical NOT.
@@ -28,7 +28,7 @@ namespace ZalveLia.ZalveLia5.Control.Imperative
 			// With no right operand the value falls back to an elementary false rather than null.
 			return	right != null
 					?	right.Value
-					:	new ZalveLia.ZalveLia5.Control.Isa5ElementaryValue(/* value */ false)
+					:	new ZalveLia.ObviFen.Control.Isa5ElementaryValue(/* value */ false)
 					;
 
 		} // GetValueCore
@@ -46,4 +46,4 @@ namespace ZalveLia.ZalveLia5.Control.Imperative
 
 	} // Isa5Not
 
-} // ZalveLia.ZalveLia5.Control.Imperative
+} // ZalveLia.ObviFen.Control.Imperative

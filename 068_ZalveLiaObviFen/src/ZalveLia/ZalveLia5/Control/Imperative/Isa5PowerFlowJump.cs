@@ -1,4 +1,4 @@
-namespace ZalveLia.ZalveLia5.Control.Imperative
+namespace ZalveLia.ObviFen.Control.Imperative
 {
 	using System;
 	using System.Collections.Generic;
@@ -130,11 +130,11 @@ namespace ZalveLia.ZalveLia5.Control.Imperative
 		{
 			get
 			{
-				return AcfHelpLinkFormat.IFhelp;
+				return AcfHelpLinkFormat.Topic;
 			}
 		} // HelpLinkFormat
 
 		#endregion	IAcfHelpLinkedPart Implementation
 
 	} // Isa5PowerFlowJump
-} // ZalveLia.ZalveLia5.Control.Imperative
+} // ZalveLia.ObviFen.Control.Imperative

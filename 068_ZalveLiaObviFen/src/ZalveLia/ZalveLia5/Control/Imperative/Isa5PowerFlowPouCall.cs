@@ -1,4 +1,4 @@
-namespace ZalveLia.ZalveLia5.Control.Imperative
+namespace ZalveLia.ObviFen.Control.Imperative
 {
 	using System;
 	using System.Collections.Generic;
@@ -183,7 +183,7 @@ namespace ZalveLia.ZalveLia5.Control.Imperative
 			// variable of that kind is considered.
 			ZalveLia.Acf.Control.AcfVariableKind kind =	input
 														?	ZalveLia.Acf.Control.AcfVariableKind.EnabledInput
-														:	ZalveLia.Acf.Control.AcfVariableKind.EnabledOutput;
+														:	ZalveLia.Acf.Control.AcfVariableKind.EnableOutput;
 			ZalveLia.Acf.Control.IAcfVariable result = _pouCall.CalledPou.Variables.FirstOrDefault(v => v.Kind == kind);
 
 			if (result	==	null)
@@ -191,14 +191,14 @@ namespace ZalveLia.ZalveLia5.Control.Imperative
 
 			// Operators are checked on all their input or output types; other POUs only on the
 			// found variable's type. Either must be logical, or no power-flow argument is used.
-			if (_pouCall.CalledPou is ZalveLia.ZalveLia5.Control.IIsa5Operator)
+			if (_pouCall.CalledPou is ZalveLia.ObviFen.Control.IIsa5Operator)
 			{
-				ZalveLia.ZalveLia5.Control.IIsa5Operator calledOperator =	(ZalveLia.ZalveLia5.Control.IIsa5Operator)_pouCall.CalledPou;
+				ZalveLia.ObviFen.Control.IIsa5Operator calledOperator =	(ZalveLia.ObviFen.Control.IIsa5Operator)_pouCall.CalledPou;
 				IEnumerable<IAcfDataType> argumentDataTypes =	input
 																?	calledOperator.InputDataTypes
 																:	calledOperator.OutputDataTypes;
 				bool allLogical =	argumentDataTypes
-									.All(dataType => dataType.StandardDataType == AcfStandardDataType.Logical);
+									.All(dataType => dataType.StandardDataType == AcfStandardDataType.Bool);
 				if (allLogical == false)
 					return null;
 
@@ -207,7 +207,7 @@ namespace ZalveLia.ZalveLia5.Control.Imperative
 			}
 			else
 			{
-				if (result.DataType.StandardDataType != AcfStandardDataType.Logical)
+				if (result.DataType.StandardDataType != AcfStandardDataType.Bool)
 					return null;
 
 				//	set flags
@@ -443,7 +443,7 @@ namespace ZalveLia.ZalveLia5.Control.Imperative
 		{
 			get
 			{
-				return AcfHelpLinkFormat.IFhelp;
+				return AcfHelpLinkFormat.Topic;
 			}
 		} // HelpLinkFormat
 
@@ -454,4 +454,4 @@ namespace ZalveLia.ZalveLia5.Control.Imperative
 		public bool ForceAdditionalENO {get; set;}
 
 	} // Isa5PowerFlowPouCall
-} // ZalveLia.ZalveLia5.Control.Imperative
+} // ZalveLia.ObviFen.Control.Imperative

@@ -1,4 +1,4 @@
-namespace ZalveLia.ZalveLia5.Control.Imperative
+namespace ZalveLia.ObviFen.Control.Imperative
 {
 	using System.Collections.Generic;
 
@@ -106,11 +106,11 @@ namespace ZalveLia.ZalveLia5.Control.Imperative
 		{
 			get
 			{
-				return AcfHelpLinkFormat.IFhelp;
+				return AcfHelpLinkFormat.Topic;
 			}
 		} // HelpLinkFormat
 
 		#endregion	IAcfHelpLinkedPart Implementation
 
 	} // Isa5PowerFlowReturn
-} // ZalveLia.ZalveLia5.Control.Imperative
+} // ZalveLia.ObviFen.Control.Imperative

@@ -1,4 +1,4 @@
-namespace ZalveLia.ZalveLia5.Control.Imperative
+namespace ZalveLia.ObviFen.Control.Imperative
 {
 	using Acf.Core.Authoring;
 	using Acf;
@@ -51,4 +51,4 @@ namespace ZalveLia.ZalveLia5.Control.Imperative
 		} // UpdateReferencesCore
 
 	} // Isa5PowerFlowStatement
-} // ZalveLia.ZalveLia5.Control.Imperative
+} // ZalveLia.ObviFen.Control.Imperative

@@ -5,11 +5,12 @@ using System.Linq;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Licensing;
-using ZalveLia.ZalveLia5.Build;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Build;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
+using SKCLNET;
 
-namespace ZalveLia.ZalveLia5.Core.Authoring
+namespace ZalveLia.ObviFen.Core.Authoring
 {
     public class Isa5DocumentManager : Acf.AcfService, IAcfDocumentManager
     {

@@ -4,13 +4,13 @@ using System.IO;
 using System.Threading;
 using System.Collections.ObjectModel;
 using SevenZip;
-using ZalveLia.ZalveLia5.Globalization;
-using ZalveLia.ZalveLia5;
+using ZalveLia.ObviFen.Globalization;
+using ZalveLia.ObviFen;
 using ZalveLia.Acf.VsxBase.Utility;
-using ZalveLia.ZalveLia5.Utilities;
+using ZalveLia.ObviFen.Utilities;
 
 
-namespace ZalveLia.ZalveLia5.Core.DistributedComponents
+namespace ZalveLia.ObviFen.Core.DistributedComponents
 {
     /// <summary>
     /// Compresses or extracts the temp folder to a 7z archive on a thread-pool thread, waiting up
@@ -130,7 +130,7 @@ namespace ZalveLia.ZalveLia5.Core.DistributedComponents
                 return !_error;
             }
             _errorMessage = "Timeout occured during compression";
-            ZalveLia.ZalveLia5.Utilities.Isa5Logger.Logger.Error(_errorMessage);
+            ZalveLia.ObviFen.Utilities.Isa5Logger.Logger.Error(_errorMessage);
             return false;
         }
 
@@ -143,7 +143,7 @@ namespace ZalveLia.ZalveLia5.Core.DistributedComponents
                 return !_error;
             }
             _errorMessage = "Timeout occured during decompression";
-            ZalveLia.ZalveLia5.Utilities.Isa5Logger.Logger.Error(_errorMessage);
+            ZalveLia.ObviFen.Utilities.Isa5Logger.Logger.Error(_errorMessage);
             return false;
         }
 
@@ -216,13 +216,13 @@ namespace ZalveLia.ZalveLia5.Core.DistributedComponents
             {
                 _error = true;
                 _errorMessage = ex.Message;
-                ZalveLia.ZalveLia5.Utilities.Isa5Logger.Logger.Error(_errorMessage);
+                ZalveLia.ObviFen.Utilities.Isa5Logger.Logger.Error(_errorMessage);
             }
             catch (Exception ex)
             {
                 _error = true;
                 _errorMessage = ex.Message;
-                ZalveLia.ZalveLia5.Utilities.Isa5Logger.Logger.Error(_errorMessage);
+                ZalveLia.ObviFen.Utilities.Isa5Logger.Logger.Error(_errorMessage);
             }
             // The temp folder is removed whether compression succeeded or not, so its content must
             // already be elsewhere.
@@ -254,13 +254,13 @@ namespace ZalveLia.ZalveLia5.Core.DistributedComponents
                 {
                     _error = true;
                     _errorMessage = ex.Message;
-                    ZalveLia.ZalveLia5.Utilities.Isa5Logger.Logger.Error(_errorMessage);
+                    ZalveLia.ObviFen.Utilities.Isa5Logger.Logger.Error(_errorMessage);
                 }
                 catch (Exception ex)
                 {
                     _error = true;
                     _errorMessage = ex.Message;
-                    ZalveLia.ZalveLia5.Utilities.Isa5Logger.Logger.Error(_errorMessage);
+                    ZalveLia.ObviFen.Utilities.Isa5Logger.Logger.Error(_errorMessage);
                 }
             }
             else

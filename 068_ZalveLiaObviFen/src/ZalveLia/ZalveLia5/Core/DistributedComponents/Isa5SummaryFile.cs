@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using System.Xml;
-using ZalveLia.ZalveLia5.Globalization;
+using ZalveLia.ObviFen.Globalization;
 
-namespace ZalveLia.ZalveLia5.Core.DistributedComponents
+namespace ZalveLia.ObviFen.Core.DistributedComponents
 {
     /// <summary>
     /// Collects names and writes Summary.xml; only Files is serialized, the project, configuration,

@@ -1,13 +1,13 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ZalveLia.ZalveLia5.Control.Iec61499;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.ObviFen.Control.Iec61499;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 
-namespace ZalveLia.ZalveLia5.DataImport.Xml
+namespace ZalveLia.ObviFen.DataImport.Xml
 {
     public class XResource : XmlBase
     {
@@ -146,7 +146,7 @@ namespace ZalveLia.ZalveLia5.DataImport.Xml
             UsePrjPassword = resource.UseProjectPassword;
             // Only the first code type is stored; a resource with none is written as Unknown,
             // which Import turns back into an empty list.
-            Code = resource.CodeTypes.Count == 0 ? Isa5CodeType.Unknown : resource.CodeTypes[0].CodeType;
+            Code = resource.CodeTypes.Count == 0 ? Isa5CodeType.NoCode : resource.CodeTypes[0].CodeType;
 
             Properties.Export(resource, options);
             Pous.Export(resource, options);
@@ -235,7 +235,7 @@ namespace ZalveLia.ZalveLia5.DataImport.Xml
 
                     // Unknown means no code type: the list is cleared instead of holding an
                     // Unknown entry, so an export and reimport keeps zero entries.
-                    if (Code == Isa5CodeType.Unknown)
+                    if (Code == Isa5CodeType.NoCode)
                     {
                         if (resource.CodeTypes.Count != 0)
                         {

@@ -2,7 +2,7 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control.Imperative.Sfc;
 using Oblelin.Parser;
 
-namespace ZalveLia.ZalveLia5.Grammars.SfcLanguageContainerParser
+namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
 {
     /// <summary>
     /// Parse-stack entry for one action qualifier, with an optional time token that stays null

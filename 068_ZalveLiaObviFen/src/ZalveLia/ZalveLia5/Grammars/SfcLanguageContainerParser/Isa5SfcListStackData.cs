@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ZalveLia.Acf;
 
-namespace ZalveLia.ZalveLia5.Grammars.SfcLanguageContainerParser
+namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
 {
     /// <summary>
     /// Stack value that wraps a list of parsed items so a grammar rule can pass a whole list as one

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative.Sfc;
-using ZalveLia.ZalveLia5.Control.Imperative.Sfc;
+using ZalveLia.ObviFen.Control.Imperative.Sfc;
 using Oblelin.Parser;
 
-namespace ZalveLia.ZalveLia5.Grammars.SfcLanguageContainerParser
+namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
 {
     /// <summary>
     /// Parse-stack entry for one step; it builds an Isa5SfcStep with its action references and

@@ -4,10 +4,10 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative.Sfc;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.ZalveLia5.Control.Imperative.Sfc;
+using ZalveLia.ObviFen.Control.Imperative.Sfc;
 using Oblelin.Parser;
 
-namespace ZalveLia.ZalveLia5.Grammars.SfcLanguageContainerParser
+namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
 {
     /// <summary>
     /// Parse-stack entry for one transition; it turns the collected source and target step names

@@ -1,7 +1,7 @@
 using ZalveLia.Acf;
 using Oblelin.Parser;
 
-namespace ZalveLia.ZalveLia5.Grammars.SfcLanguageContainerParser
+namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
 {
     /// <summary>
     /// Stack entry that holds no data and frees nothing on release.

@@ -1,12 +1,11 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.Acf.Control.Imperative.Fbd;
 using ZalveLia.Acf.Control.Imperative.Ld;
-using ZalveLia.ZalveLia5.Grammars;
+using ZalveLia.ObviFen.Grammars;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-namespace ZalveLia.ZalveLia5.Control.Imperative.Fbd
+namespace ZalveLia.ObviFen.Control.Imperative.Fbd
 {
 	/// <summary>
 	/// Provides a factory of elements the Fbd language type.
@@ -97,13 +96,13 @@ namespace ZalveLia.ZalveLia5.Control.Imperative.Fbd
 		/// Not for external use.
 		/// </summary>
 		internal static IAcfExpression CreateVariableAccess(
-			IAcfElement context, string textValue, FBDLanguageContainerParser.Isa5FBDValueStackData.ValueKind stackDataValueKind)
+			IAcfElement context, string textValue, Grammars.FBDLanguageContainerParser.Isa5FBDValueStackData.ValueKind stackDataValueKind)
 		{
 			// Only the hidden constant parameter kind gets special handling; every other kind
 			// falls through to a plain variable access.
 			switch (stackDataValueKind)
 			{
-				case FBDLanguageContainerParser.Isa5FBDValueStackData.ValueKind.ConstantHiddenParameter:
+				case Grammars.FBDLanguageContainerParser.Isa5FBDValueStackData.ValueKind.ConstantHiddenParameter:
 					// The input argument comes from the context's part factory when one is
 					// available, so it joins the same part chain as the rest of the diagram.
 					IAcfArgumentInput arg = CreateInputArgument(context);

@@ -1,11 +1,10 @@
-using ZalveLia.Acf.Control.Imperative.Fbd;
 using System.Xml.Linq;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Graphical;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf;
 using System;
-namespace ZalveLia.ZalveLia5.Control.Imperative.Fbd
+namespace ZalveLia.ObviFen.Control.Imperative.Fbd
 {
 	/// <summary>
 	/// Represents the Isa5 Jump for the Fbd language.
@@ -99,7 +98,7 @@ namespace ZalveLia.ZalveLia5.Control.Imperative.Fbd
 
 		public AcfHelpLinkFormat HelpLinkFormat
 		{
-			get { return AcfHelpLinkFormat.Value; }
+			get { return AcfHelpLinkFormat.Plain; }
 		}
 		#endregion Implemented Interface: IAcfHelpLinkedPart...
 

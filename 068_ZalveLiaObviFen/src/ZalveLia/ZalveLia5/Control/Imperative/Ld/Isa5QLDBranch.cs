@@ -1,4 +1,4 @@
-namespace ZalveLia.ZalveLia5.Control.Imperative.Ld
+namespace ZalveLia.ObviFen.Control.Imperative.Ld
 {
 	using System;
 	using System.Drawing;
@@ -130,7 +130,7 @@ namespace ZalveLia.ZalveLia5.Control.Imperative.Ld
 		{
 			get
 			{
-				return AcfHelpLinkFormat.IFhelp;
+				return AcfHelpLinkFormat.Topic;
 			}
 		} // HelpLinkFormat
 
@@ -150,4 +150,4 @@ namespace ZalveLia.ZalveLia5.Control.Imperative.Ld
 		#endregion	IAcfPointProvider Implementation
 
 	} // Isa5QLDBranch
-} // ZalveLia.ZalveLia5.Control.Imperative.Ld
+} // ZalveLia.ObviFen.Control.Imperative.Ld

@@ -1,4 +1,4 @@
-namespace ZalveLia.ZalveLia5.Control.Imperative.Ld
+namespace ZalveLia.ObviFen.Control.Imperative.Ld
 {
 	using System;
 
@@ -77,7 +77,7 @@ namespace ZalveLia.ZalveLia5.Control.Imperative.Ld
 		{
 			get
 			{
-				return AcfHelpLinkFormat.IFhelp;
+				return AcfHelpLinkFormat.Topic;
 			}
 		} // HelpLinkFormat
 
@@ -111,4 +111,4 @@ namespace ZalveLia.ZalveLia5.Control.Imperative.Ld
 		#endregion	IAcfPointProvider Implementation
 
 	} // Isa5QLDCoil
-} // ZalveLia.ZalveLia5.Control.Imperative.Ld
+} // ZalveLia.ObviFen.Control.Imperative.Ld

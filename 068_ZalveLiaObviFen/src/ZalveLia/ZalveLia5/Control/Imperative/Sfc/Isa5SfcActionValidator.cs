@@ -6,12 +6,10 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Sfc;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.Primitives;
-using ZalveLia.Acf.Core.Primitives.Modifier;
-using ZalveLia.ZalveLia5.Core.Authoring;
-using ZalveLia.ZalveLia5.Globalization;
-using Validation = ZalveLia.ZalveLia5.Globalization.Validation;
-namespace ZalveLia.ZalveLia5.Control.Imperative.Sfc
+using ZalveLia.ObviFen.Core.Authoring;
+using ZalveLia.ObviFen.Globalization;
+using Validation = ZalveLia.ObviFen.Globalization.Validation;
+namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 {
     /// <summary>
     /// Validates the action.
@@ -99,9 +97,9 @@ namespace ZalveLia.ZalveLia5.Control.Imperative.Sfc
             // reported.
             switch (action.LangageContainers.First().Kind)
             {
-                case AcfLanguageContainerKind.Il: 
-                case AcfLanguageContainerKind.Ld:
-                case AcfLanguageContainerKind.St:
+                case AcfLanguageContainerKind.IL: 
+                case AcfLanguageContainerKind.LD:
+                case AcfLanguageContainerKind.ST:
                 case AcfLanguageContainerKind.Sfc: 
                     return true;
                 default:
@@ -184,19 +182,19 @@ namespace ZalveLia.ZalveLia5.Control.Imperative.Sfc
 
         private static AcfActionQualifier[] GetSfcActionValidQualifiers()
         {
-            return new[] { AcfActionQualifier.None, AcfActionQualifier.P, AcfActionQualifier.L };
+            return new[] { AcfActionQualifier.N, AcfActionQualifier.P, AcfActionQualifier.L };
         }
 
         private static AcfActionQualifier[] GetBooleanActionValidQualifiers()
         {
             //SFC步中布尔动作修饰符的有效选择是:， None, P, L
-            return new[] { AcfActionQualifier.None, AcfActionQualifier.P, AcfActionQualifier.L };
+            return new[] { AcfActionQualifier.N, AcfActionQualifier.P, AcfActionQualifier.L };
         }
 
         private static AcfActionQualifier[] GetOtherActionValidQualifiers()
         {
             //SFC步中其他动作对动作修饰符的有效选择是：None，P，L，S，R
-            return new[] { AcfActionQualifier.None, AcfActionQualifier.P, AcfActionQualifier.L, AcfActionQualifier.S, AcfActionQualifier.R };
+            return new[] { AcfActionQualifier.N, AcfActionQualifier.P, AcfActionQualifier.L, AcfActionQualifier.S, AcfActionQualifier.R };
         }
 
         /// <summary>

@@ -5,12 +5,12 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Sfc;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.ZalveLia5.ComponentModel;
-using ZalveLia.ZalveLia5.Control.Imperative.Ld;
-using ZalveLia.ZalveLia5.Control.Imperative.St;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ZalveLia.ZalveLia5.Grammars.LDLanguageContainerParser;
-namespace ZalveLia.ZalveLia5.Control.Imperative.Sfc
+using ZalveLia.ObviFen.ComponentModel;
+using ZalveLia.ObviFen.Control.Imperative.Ld;
+using ZalveLia.ObviFen.Control.Imperative.St;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.ObviFen.Grammars.LDLanguageContainerParser;
+namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 {
     /// <summary>
     /// Holds an action body as source text until its containers are first needed, then builds them
@@ -108,13 +108,13 @@ namespace ZalveLia.ZalveLia5.Control.Imperative.Sfc
                 case AcfLanguageContainerKind.Sfc:
                     return CreateInitialSfcLanguageContainer(GetContext());
 
-                case AcfLanguageContainerKind.St:
+                case AcfLanguageContainerKind.ST:
                     return CreateInitialStLanguageContainer();
 
-                case AcfLanguageContainerKind.Ld:
+                case AcfLanguageContainerKind.LD:
                     return CreateInitialLdLanguageContainer();
 
-                case AcfLanguageContainerKind.Il:
+                case AcfLanguageContainerKind.IL:
                     return CreateInitialIlLanguageContainer();
             }
 
@@ -134,7 +134,7 @@ namespace ZalveLia.ZalveLia5.Control.Imperative.Sfc
 
         private IAcfLanguageContainer CreateInitialIlLanguageContainer()
         {
-            return new Isa5TextLanguageContainer(AcfLanguageContainerKind.Il, AcfLanguageContainerKind.Il.ToString(), _bodySource);
+            return new Isa5TextLanguageContainer(AcfLanguageContainerKind.IL, AcfLanguageContainerKind.IL.ToString(), _bodySource);
         }
 
         private IAcfLanguageContainer CreateInitialStLanguageContainer()
@@ -199,15 +199,15 @@ namespace ZalveLia.ZalveLia5.Control.Imperative.Sfc
             var kind = param;
             switch (kind)
             {
-                case AcfLanguageContainerKind.Il:
+                case AcfLanguageContainerKind.IL:
                     // Unlike the initial build, new parts start empty and carry none of the stored
                     // source.
-                    return new Isa5TextLanguageContainer(AcfLanguageContainerKind.Il, AcfLanguageContainerKind.Il.ToString(), string.Empty);
+                    return new Isa5TextLanguageContainer(AcfLanguageContainerKind.IL, AcfLanguageContainerKind.IL.ToString(), string.Empty);
 
-                case AcfLanguageContainerKind.Ld:
+                case AcfLanguageContainerKind.LD:
                     return new Isa5QLDLanguageContainer(GetContext());
 
-                case AcfLanguageContainerKind.St:
+                case AcfLanguageContainerKind.ST:
                     return new Isa5StLanguageContainer();
 
                 case AcfLanguageContainerKind.Sfc:

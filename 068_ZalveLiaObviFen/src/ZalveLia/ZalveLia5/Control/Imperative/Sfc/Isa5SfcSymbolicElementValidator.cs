@@ -5,12 +5,10 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative.Sfc;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.Primitives;
-using ZalveLia.Acf.Core.Primitives.Modifier;
-using ZalveLia.ZalveLia5.Core.Authoring;
-using ZalveLia.ZalveLia5.Globalization;
-using Validation = ZalveLia.ZalveLia5.Globalization.Validation;
-namespace ZalveLia.ZalveLia5.Control.Imperative.Sfc
+using ZalveLia.ObviFen.Core.Authoring;
+using ZalveLia.ObviFen.Globalization;
+using Validation = ZalveLia.ObviFen.Globalization.Validation;
+namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 {
     /// <summary>
     /// Validates ZalveLia5's symbolic elements (SFC step and SFC transition) 

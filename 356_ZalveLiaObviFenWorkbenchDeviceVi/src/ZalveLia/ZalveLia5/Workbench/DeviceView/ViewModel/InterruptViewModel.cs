@@ -7,15 +7,16 @@ using System.Windows.Data;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.Acf.Core.Rights;
 using ZalveLia.DotNet.Util;
-using ZalveLia.ZalveLia5;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ZalveLia.ZalveLia5.DeviceManagement;
-using ZalveLia.ZalveLia5.Globalization;
-using ZalveLia.ZalveLia5.Workbench.DeviceView.Model;
+using ZalveLia.ObviFen;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.ObviFen.DeviceManagement;
+using ZalveLia.ObviFen.Globalization;
+using ZalveLia.ObviFen.Workbench.DeviceView.Model;
 
-namespace ZalveLia.ZalveLia5.Workbench.DeviceView.ViewModel
+namespace ZalveLia.ObviFen.Workbench.DeviceView.ViewModel
 {
 	/// <summary>
 	/// One row: a single hardware interrupt, its assigned program and initial value, and a per-row
@@ -251,12 +252,12 @@ namespace ZalveLia.ZalveLia5.Workbench.DeviceView.ViewModel
 			{
 				if (this.Interrupt == null)
 				{
-					this.InterruptError = ZalveLia.ZalveLia5.Globalization.DeviceView.SelectInterruptType;
+					this.InterruptError = ZalveLia.ObviFen.Globalization.DeviceView.SelectInterruptType;
 					return this.InterruptError;
 				}
 				if (collection.Where(i => i != this && i._interrupt == this.Interrupt).Any())
 				{
-					this.InterruptError = string.Format(ZalveLia.ZalveLia5.Globalization.DeviceView.InterruptAlreadyUsedFormat,
+					this.InterruptError = string.Format(ZalveLia.ObviFen.Globalization.DeviceView.InterruptAlreadyUsedFormat,
 						this.Interrupt.Name);
 					return this.InterruptError;
 				}
@@ -268,12 +269,12 @@ namespace ZalveLia.ZalveLia5.Workbench.DeviceView.ViewModel
 				// DummyProgram counts as no program, even though the setter never stores it.
 				if (this._program == null || this._program == DummyProgram)
 				{
-					this.ProgramError = ZalveLia.ZalveLia5.Globalization.DeviceView.NoProgramSelected;
+					this.ProgramError = ZalveLia.ObviFen.Globalization.DeviceView.NoProgramSelected;
 					return this.ProgramError;
 				}
 				if (collection.Where(i => i != this && i._program == this.Program).Any())
 				{
-					this.ProgramError = string.Format(ZalveLia.ZalveLia5.Globalization.DeviceView.ProgramAlreadyUsedFormat, this.Program.Name);
+					this.ProgramError = string.Format(ZalveLia.ObviFen.Globalization.DeviceView.ProgramAlreadyUsedFormat, this.Program.Name);
 					return this.ProgramError;
 				}
 				this.ProgramError = string.Empty;
@@ -288,7 +289,7 @@ namespace ZalveLia.ZalveLia5.Workbench.DeviceView.ViewModel
 			return Singleton<Isa5InitialValueFactory>.Instance.CreateValue(
 				initialValue,
 				dataType,
-				Isa5Language.Iec,
+				Isa5Language.ST,
 				null);
 		}
 

@@ -5,13 +5,14 @@ using System.Linq;
 using System.Windows.Data;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.ZalveLia5.Aam.Util;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ZalveLia.ZalveLia5.DeviceManagement;
-using ZalveLia.ZalveLia5.Workbench.DeviceView.Model;
+using ZalveLia.ObviFen.Aam.Util;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.ObviFen.DeviceManagement;
+using ZalveLia.ObviFen.Workbench.DeviceView.Model;
+using Isa5Interrupts = ZalveLia.ObviFen.Utilities.Interrupts;
 
-namespace ZalveLia.ZalveLia5.Workbench.DeviceView.ViewModel
+namespace ZalveLia.ObviFen.Workbench.DeviceView.ViewModel
 {
 	/// <summary>
 	/// Lists one row per hardware interrupt of the resource, assigned ones first and then the

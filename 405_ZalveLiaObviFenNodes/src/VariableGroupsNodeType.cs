@@ -1,0 +1,15 @@
+using System.Runtime.InteropServices;
+using ZalveLia.Acf.ProjectType;
+using ZalveLia.Acf.ProjectType.TreeNodes;
+
+namespace ZalveLia.ObviFen.Nodes
+{
+    /// <summary>
+    /// Variable groups folder node type of a controller (ObviFen) project tree. It keeps the ACF node type's look and behaviour under the same GUID, so the
+    /// tree service binds it to that base node for ObviFen projects (see 355's package).
+    /// </summary>
+    [Guid(NodeTypes.VariableGroupsString)]
+    public class VariableGroupsNodeType : NodeTypeVariableGroups
+    {
+    }
+}

@@ -1,0 +1,88 @@
+// Stand-in for the vendor OPC toolkit's .NET client (Softing OPC Toolbox): no package registry
+// serves it. Values with quality and time stamp, result codes and the enums of the client API,
+// as 068's online session code calls them. Quality values are the OPC DA quality bits.
+using System;
+
+namespace Softing.OPCToolbox
+{
+    /// <summary>Quality of an item value (OPC DA quality bits).</summary>
+    public enum EnumQuality
+    {
+        BAD = 0x00,
+        BAD_CONFIG_ERROR = 0x04,
+        BAD_NOT_CONNECTED = 0x08,
+        BAD_DEVICE_FAILURE = 0x0C,
+        BAD_COMM_FAILURE = 0x18,
+        UNCERTAIN = 0x40,
+        UNCERTAIN_LAST_USABLE = 0x44,
+        UNCERTAIN_SUB_NORMAL = 0x58,
+        GOOD = 0xC0,
+        NOT_SET = 0xFF,
+        QUALITY_NOT_SET = 0xFF
+    }
+
+    /// <summary>State of a session, subscription or item.</summary>
+    public enum EnumObjectState
+    {
+        DISCONNECTED = 0,
+        CONNECTED = 1,
+        ACTIVATED = 2
+    }
+
+    /// <summary>A value.</summary>
+    public class ValueData
+    {
+        public object Data { get; set; }
+    }
+
+    /// <summary>A value with its quality and time stamp.</summary>
+    public class ValueQT : ValueData
+    {
+        public ValueQT()
+            : this(null, EnumQuality.QUALITY_NOT_SET, default(DateTime))
+        {
+        }
+
+        public ValueQT(object data, EnumQuality quality)
+            : this(data, quality, default(DateTime))
+        {
+        }
+
+        public ValueQT(object data, EnumQuality quality, DateTime timeStamp)
+        {
+            Data = data;
+            Quality = quality;
+            TimeStamp = timeStamp;
+        }
+
+        public EnumQuality Quality { get; set; }
+
+        public DateTime TimeStamp { get; set; }
+
+        public override string ToString()
+        {
+            return Data == null ? string.Empty : Data.ToString();
+        }
+    }
+
+    /// <summary>Result codes (HRESULT values) of the client calls.</summary>
+    public static class ResultCode
+    {
+        public const int S_OK = 0;
+        public const int S_FALSE = 1;
+        public const int E_FAIL = unchecked((int)0x80004005);
+        public const int E_INVALIDARG = unchecked((int)0x80070057);
+        /// <summary>The server holds no item of that id.</summary>
+        public const int OPC_E_UNKNOWNITEMID = unchecked((int)0xC0040007);
+
+        public static bool SUCCEEDED(int result)
+        {
+            return result >= 0;
+        }
+
+        public static bool FAILED(int result)
+        {
+            return result < 0;
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Xunit;
+using ZalveLia.Acf.Control.Imperative;
+using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.Acf.Core.Diagnostics;
+using ZalveLia.Acf.DataImport.FilePersistence;
+using ZalveLia.ObviFen.Build;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.ObviFen.Control.Imperative.Fbd;
+
+namespace ObviFen.Tests
+{
+    /// <summary>
+    /// 068's project model as the program reaches it without a project database: a library's
+    /// expression parser, a body's diagnostic text and the password protection of a POU's files.
+    /// </summary>
+    public class ObviFenModelTests
+    {
+        private static IAcfExpression Parse(string text, Isa5Library library = null)
+        {
+            var parser = (IAcfExpressionParser)(library ?? new Isa5Library()).GetService(typeof(IAcfExpressionParser));
+            return parser.ParseExpression(null, text);
+        }
+
+        // A library parses an IEC operand: a variable path into its variable, field and array
+        // item accesses, a based literal into its value.
+        [Fact]
+        public void LibraryParserSplitsVariablePathsAndReadsLiterals()
+        {
+            var path = Assert.IsAssignableFrom<IAcfVariableAccess>(Parse("Motor.Speed[2]"));
+            Assert.Equal(new[] { "Motor", "Speed", "2" }, path.Statements.Select(s => s.ToString()));
+            Assert.IsAssignableFrom<IAcfFieldAccess>(path.Statements.ElementAt(1));
+            Assert.IsAssignableFrom<IAcfArrayItemAccess>(path.Statements.ElementAt(2));
+
+            var literal = Assert.IsAssignableFrom<IAcfLiteralAccess>(Parse("16#FF"));
+            Assert.Equal(255L, Convert.ToInt64(literal.Value.Value));
+        }
+
+        // A direct address is one variable: its dot is no field access.
+        [Fact]
+        public void DirectAddressStaysOneVariable()
+        {
+            var address = Assert.IsAssignableFrom<IAcfVariableAccess>(Parse("%IX0.1"));
+            Assert.Empty(address.Statements);
+        }
+
+        // An FBD body's diagnostic text names the container, then each statement with its
+        // accesses, one tab deeper per level; an access met again is marked, not written twice.
+        [Fact]
+        public void FbdBodyDiagnosticTextDumpsItsStatements()
+        {
+            var library = new Isa5Library();
+            var container = new Isa5FBDLanguageContainer(library, new System.Drawing.Size(10, 10), new System.Drawing.Point(1, 1));
+            container.Statements.Add(Parse("Motor.Speed", library));
+            var generator = (IAcfTextGenerator)container.GetService(typeof(IAcfDiagnosticTextGenerator));
+            var text = new StringWriter();
+
+            generator.Generate(null, container, text);
+
+            var lines = text.ToString().Replace("\r", "").Split('\n');
+            Assert.Equal("Language container : FBD", lines[0]);
+            Assert.Equal("\tExpression : Isa5VariableAccess", lines[1]);
+            Assert.Contains("\t\t\tExpression : Isa5VariableAccess[Duplicate]", lines);
+            Assert.Contains("\t\tReference : Motor.Speed", lines);
+        }
+
+        // A protected POU hands the file layer its encryption: the file is written plain, then
+        // encrypted on close; only the POU's password reads it back.
+        [Fact]
+        public void ProtectedPouFileIsEncryptedOnCloseAndReadBackWithItsPassword()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "obvifen-pou-" + Guid.NewGuid().ToString("N") + ".stf");
+            const string source = "PROGRAM Main\nEND_PROGRAM\n";
+            var encryption = new Isa5Encryption("0123456789ABCDEF");
+            try
+            {
+                using (var stream = new AcfEncryptedStream(encryption, file, FileMode.Create, FileAccess.ReadWrite))
+                {
+                    var bytes = Encoding.ASCII.GetBytes(source);
+                    stream.Write(bytes, 0, bytes.Length);
+                }
+
+                Assert.DoesNotContain("PROGRAM", Encoding.ASCII.GetString(File.ReadAllBytes(file)));
+                Assert.Equal(source, encryption.Decrypt(file));
+                Assert.Equal(string.Empty, new Isa5Encryption("FEDCBA9876543210").Decrypt(file));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}

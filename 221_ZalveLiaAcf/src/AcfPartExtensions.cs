@@ -10,5 +10,11 @@ namespace ZalveLia.Acf
 	{
 		public static T FindSubpart<T>(this IAcfPart part) where T : class, IAcfPart
 		{ return AcfVsxUtility.FindSubpart<T>(part); }
+
+		// 103's export disposes the copies it exported, as AcfElement.DisposePart does for its own parts.
+		public static void DisposePart(this IAcfPart part)
+		{
+			(part as System.IDisposable)?.Dispose();
+		}
 	}
 }

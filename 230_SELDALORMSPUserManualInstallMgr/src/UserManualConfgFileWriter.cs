@@ -78,7 +78,8 @@ namespace SELDALOR.MSP.UserManualInstallMgr
         {
             // Child order is MenuTexts, Title, FileName.
             XmlElement localManualElement = Document.CreateElement(xmlLanguageName);
-            localManualElement.SetAttribute(xmlCultureName, localManual.CultureName);
+            // A blank culture is stored as "en", the culture under which the parser searches it.
+            localManualElement.SetAttribute(xmlCultureName, string.IsNullOrWhiteSpace(localManual.CultureName) ? "en" : localManual.CultureName);
 
             XmlElement menuTextsElement = GenerateNewMenuTextsElement(localManual, type);
             localManualElement.AppendChild(menuTextsElement);

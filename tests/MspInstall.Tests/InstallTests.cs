@@ -4,6 +4,7 @@ using System.Linq;
 using SELDALOR.MSP.Globalization;
 using SELDALOR.MSP.PackageInstallMgr;
 using SELDALOR.MSP.PackageToolBase;
+using SELDALOR.MSP.UserManualInstallMgr;
 using Xunit;
 
 namespace MspInstall.Tests
@@ -50,6 +51,24 @@ namespace MspInstall.Tests
             var ex = Assert.Throws<MSPPackageException>(() => new MSPPackageInstaller().Install(package));
 
             Assert.Contains(ex.Issues, i => i.Description == string.Format(PackageValidatorResource.PkgUserManualLackOfNeturalDes, "", "SampleIO"));
+        }
+
+        [Fact]
+        public void UserManualRegister_NeutralManualRegisteredThenUnregistered_LeavesNoList()
+        {
+            var source = Path.Combine(Root, "neutral-manual");
+            Directory.CreateDirectory(source);
+            File.WriteAllText(Path.Combine(source, "Neutral.pdf"), string.Empty);
+            var manuals = new PackageUserManualFileInfoCollection { Target = "SampleIO", ModuleType = ModuleType.PlugIn };
+            manuals.UserManualInfoList.Add(new PackageUserManualFileInfo { FileName = "Neutral.pdf", FileTitle = "Neutral guide", CultureName = string.Empty });
+            var register = new UserManualRegister(new PackageIdentifyInfo { Vendor = "V", PackageName = "Neutral", PackageVersion = "1.0" }, source);
+            var list = Path.Combine(Root, "Product", "AddIns", "Manual2-MSPModules-V_Neutral_1.0.xml");
+
+            register.Register(manuals);
+            Assert.True(File.Exists(list));
+            register.Unregister(manuals, true);
+
+            Assert.False(File.Exists(list));
         }
     }
 }

@@ -7,7 +7,6 @@ using TorvaZa.Logging;
 using TorvaZa.Client.Services.Query.AbstractItem;
 
 using TorvaZa.ServiceFramework.DataTypes;
-using TorvaZa.ServiceFramework.Frameworks;
 
 namespace TorvaZa.Client.Services.Query
 {

@@ -1,0 +1,9 @@
+namespace Fenlevio.ServiceFramework.Messaging
+{
+  /// <summary>
+  /// Base of the proxies through which a program talks to a service.
+  /// </summary>
+  public abstract class Proxy
+  {
+  }
+}

@@ -42,9 +42,9 @@ namespace LORLEVEX.OperationComponents
 
             IMergeDifferenceData mergeData = WorkflowConfiguration.DeviceConfiguration.GetDeviceConfiguration<IMergeDifferenceData>();
 
-            // With both devices online only the differences are listed; otherwise the device
-            // records are shown.
-            RecordTypes filteringSelection = IsBothDevicesOnline() ? RecordTypes.Differences : RecordTypes.Devices;
+            // With both devices online only the stored configuration values are compared; with an
+            // offline side the configuration metadata (names, descriptions) is compared as well.
+            RecordTypes filteringSelection = IsBothDevicesOnline() ? RecordTypes.ConfigNvsData : RecordTypes.AllConfig;
 
             // Blocks the subroutine until the user closes the compare view.
             token.AwaitUserInput(new CompareViewModel(mergeData.GetPortDifferences(filteringSelection)));

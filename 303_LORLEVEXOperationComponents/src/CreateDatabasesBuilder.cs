@@ -17,7 +17,7 @@ namespace LORLEVEX.OperationComponents
         {
             Margin = new System.Windows.Thickness(-100),
             Width = Properties.Resources.DeviceDefinitionOperation_Width,
-            Mode = BlockingMode.ModalWindow,
+            Mode = BlockingMode.FittedWithPosition,
             VerticalScreenPosition = 0.4
         };
 

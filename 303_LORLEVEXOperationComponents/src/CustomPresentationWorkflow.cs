@@ -10,7 +10,7 @@ namespace LORLEVEX.OperationComponents
     {
         public CustomPresentationWorkflow(OperationAttributes name, bool canRun, IWorkflowSubroutine subroutine, 
             IWorkflowConfiguration workflowManager, Framework.API.Contracts.BlockingItem blockingRegion)
-            : base(name, canRun, subroutine, workflowManager, Model.Core.BlockingType.CustomBlock, new CustomPresentationBuilder(blockingRegion))
+            : base(name, canRun, subroutine, workflowManager, BlockingType.CustomBlock, new CustomPresentationBuilder(blockingRegion))
         {
         }
     }

@@ -26,7 +26,7 @@ namespace LORLEVEX.OperationComponents
         {
             // An untranslatable module ends the task with the incompatible-devices message before
             // any file is written.
-            if (new IuuxExport().CanExport(WorkflowConfiguration.BaseNode.PrimaryModule) == FileCompatibility.NotTranslatable)
+            if (new IuuxExport().CanExport(WorkflowConfiguration.BaseNode.PrimaryModule) == FileCompatibility.Incompatible)
             {
                 token.ThrowIfEnding(new Result("These devices are not compatible with each other and cannot be properly mapped",
                     Resources.Subroutine_Import_IncompatibleDevicesHeader,

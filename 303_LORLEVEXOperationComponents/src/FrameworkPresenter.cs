@@ -19,7 +19,7 @@ namespace LORLEVEX.OperationComponents
 
         private IProcessDialog m_blockingItem;
         private BlockingType m_blockingOperation;
-        private LORLEVEX.Framework.API.Contracts.PartialBlockingMode m_partialBlocking = LORLEVEX.Framework.API.Contracts.PartialBlockingMode.DefaultUi;
+        private LORLEVEX.Framework.API.Contracts.PartialBlockingMode m_partialBlocking = LORLEVEX.Framework.API.Contracts.PartialBlockingMode.None;
         private LORLEVEX.Framework.API.Objects.UDCFramework m_udcFramework;
         private IWorkflow m_workflow;
 
@@ -52,7 +52,7 @@ namespace LORLEVEX.OperationComponents
         {
             if ( m_blockingItem.IsNotNull() )
             {
-                m_partialBlocking = PartialBlockingMode.DefaultUi;
+                m_partialBlocking = PartialBlockingMode.None;
                 m_udcFramework.PartialUnblockContent();
                 // Unlike SetWorkflow, this assumes EventAggregator is not null.
                 m_udcFramework.EventAggregator.Publish(m_workflow);
@@ -150,7 +150,7 @@ namespace LORLEVEX.OperationComponents
             switch ( m_blockingOperation )
             {
                 case BlockingType.Unblock:
-                    m_partialBlocking = PartialBlockingMode.DefaultUi;
+                    m_partialBlocking = PartialBlockingMode.None;
                     break;
 
                 case BlockingType.PartialBlock:
@@ -178,11 +178,11 @@ namespace LORLEVEX.OperationComponents
             {
                 ShowFullBlocking();
             }
-            else if ( m_partialBlocking == LORLEVEX.Framework.API.Contracts.PartialBlockingMode.FullDeviceUi )
+            else if ( m_partialBlocking == LORLEVEX.Framework.API.Contracts.PartialBlockingMode.Full )
             {
                 ShowFullPartialBlocking();
             }
-            else if (m_partialBlocking == LORLEVEX.Framework.API.Contracts.PartialBlockingMode.MixedDeviceUi)
+            else if (m_partialBlocking == LORLEVEX.Framework.API.Contracts.PartialBlockingMode.Mixed)
             {
                 ShowMixedPartialBlocking();
             }
@@ -217,7 +217,7 @@ namespace LORLEVEX.OperationComponents
             }
             else
             {
-                ShowMixedPartialBlocking(LORLEVEX.Framework.API.Contracts.PartialBlockingMode.FullDeviceUi);
+                ShowMixedPartialBlocking(LORLEVEX.Framework.API.Contracts.PartialBlockingMode.Full);
             }
         }
 
@@ -226,11 +226,11 @@ namespace LORLEVEX.OperationComponents
             // A dialog asking for input gets MixedCaasUi; otherwise MixedDeviceUi.
             if (InputNeeded)
             {
-                ShowMixedPartialBlocking(LORLEVEX.Framework.API.Contracts.PartialBlockingMode.MixedCaasUi);
+                ShowMixedPartialBlocking(LORLEVEX.Framework.API.Contracts.PartialBlockingMode.MixedWithInput);
             }
             else
             {
-                ShowMixedPartialBlocking(LORLEVEX.Framework.API.Contracts.PartialBlockingMode.MixedDeviceUi);
+                ShowMixedPartialBlocking(LORLEVEX.Framework.API.Contracts.PartialBlockingMode.Mixed);
             }
         }
 
@@ -249,7 +249,7 @@ namespace LORLEVEX.OperationComponents
 
         private void ResetProperties()
         {
-            m_partialBlocking = PartialBlockingMode.DefaultUi;
+            m_partialBlocking = PartialBlockingMode.None;
             UnregisterPropertyChanged(m_blockingItem);
             m_blockingItem = null;
         }
@@ -272,7 +272,7 @@ namespace LORLEVEX.OperationComponents
                     BlockingContent = m_blockingItem,
                     Height = Properties.Resources.DeviceDefinitionOperation_Height,
                     Width = Properties.Resources.DeviceDefinitionOperation_Width,
-                    Mode = LORLEVEX.Framework.API.Contracts.BlockingMode.ModalWindow,
+                    Mode = LORLEVEX.Framework.API.Contracts.BlockingMode.FittedWithPosition,
                     VerticalScreenPosition = 0.4
                 };
                 m_udcFramework.BlockModal( blockingItem );
@@ -290,7 +290,7 @@ namespace LORLEVEX.OperationComponents
                     Margin = new System.Windows.Thickness(0,10,0,0),
                     Height = Properties.Resources.DirectToDeviceOperation_Height,
                     Width = Properties.Resources.DirectToDeviceOperation_Width,
-                    Mode = LORLEVEX.Framework.API.Contracts.BlockingMode.ModalWindow,
+                    Mode = LORLEVEX.Framework.API.Contracts.BlockingMode.FittedWithPosition,
                     VerticalScreenPosition = 0.3
                 };
                 m_udcFramework.BlockModal( blockingItem );

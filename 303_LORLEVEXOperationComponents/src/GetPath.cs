@@ -20,7 +20,7 @@ namespace LORLEVEX.OperationComponents
 
          token.ThrowIfEnding( commBrowser.Result );
          // Both arguments are null; a failed browse ends the workflow.
-         Response<String> path = commBrowser.Data.Browse( null, null );
+         Response<String> path = commBrowser.Data.Browse( null, (TaskToken)null );
 
          token.ThrowIfEnding( path.Result );
          // Records the connection and path that CreateNode reads later.

@@ -34,7 +34,7 @@ namespace LORLEVEX.OperationComponents
         {
             // The compatibility check runs before any workflow info is written, so an incompatible
             // base module leaves the stored file name and title untouched.
-            if (new IuuxImport().CanImportTo(WorkflowConfiguration.BaseNode.PrimaryModule) == FileCompatibility.None)
+            if (new IuuxImport().CanImportTo(WorkflowConfiguration.BaseNode.PrimaryModule) == FileCompatibility.Incompatible)
             {
                 token.ThrowIfEnding(new Result("These devices are not compatible with each other and cannot be properly mapped",
                     Resources.Subroutine_Import_IncompatibleDevicesHeader,

@@ -49,7 +49,7 @@ namespace LORLEVEX.OperationComponents
                     // The clone is taken before the screen opens, so merge data holds a node even
                     // if validation never runs.
                     ClonedNode = ((Node)m_offlineNode).CloneAndInitOffline(x => { });
-                    m_offlineNode.PushToNode(ClonedNode, RecordTypes.Config);
+                    m_offlineNode.PushToNode(ClonedNode, RecordTypes.AllConfig);
                     // The handler is attached only while the differences screen is open, so
                     // running-state changes outside it leave the check boxes alone.
                     WorkflowConfiguration.DeviceConfiguration.GetDeviceConfiguration<IDevice>().DeviceRunning +=
@@ -113,7 +113,7 @@ namespace LORLEVEX.OperationComponents
                 // Any answer other than Ok shows the differences screen again with the list as it
                 // now stands.
                 response = ShowPowerCycleMessage(token, nonConnectedPortMsg);
-            } while (response != MessageInputButtons.Ok);
+            } while (response != MessageInputButtons.OK);
         }
 
         private MessageInputButtons ShowPowerCycleMessage(TaskToken token, bool showNonConnectedPortMsg)
@@ -160,7 +160,7 @@ namespace LORLEVEX.OperationComponents
         public virtual List<IPortDifference> GetPortDifferences(TaskToken token)
         {
             return WorkflowConfiguration.DeviceConfiguration
-                .GetDeviceConfiguration<IMergeDifferenceData>().GetPortDifferences(RecordTypes.Online);
+                .GetDeviceConfiguration<IMergeDifferenceData>().GetPortDifferences(RecordTypes.AllConfig);
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace LORLEVEX.OperationComponents
         public virtual Result IsValidPortConfiguration()
         {
             ClonedNode = ((Node)m_offlineNode).CloneAndInitOffline(x => { });
-            m_offlineNode.PushToNode(ClonedNode, RecordTypes.Config);
+            m_offlineNode.PushToNode(ClonedNode, RecordTypes.AllConfig);
             return
                 WorkflowConfiguration.DeviceConfiguration
                     .GetDeviceConfiguration<IValidateConfiguration>()

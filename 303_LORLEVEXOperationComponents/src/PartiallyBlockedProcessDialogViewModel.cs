@@ -32,7 +32,7 @@ namespace LORLEVEX.OperationComponents
         {
             get
             {
-                return this.m_taskToken.Progress.Description?.Split2(System.Environment.NewLine.ToCharArray()).FirstOrDefault();
+                return this.m_taskToken.Progress.Description?.Split2(System.Environment.NewLine.ToCharArray(), System.StringSplitOptions.None).FirstOrDefault();
             }
         }
 

@@ -126,7 +126,7 @@ namespace LORLEVEX.OperationComponents
             get
             {
                 // Only the first line of the progress description is shown as the current step.
-                return this.m_taskToken.Progress.Description?.Split2(System.Environment.NewLine.ToCharArray()).FirstOrDefault();
+                return this.m_taskToken.Progress.Description?.Split2(System.Environment.NewLine.ToCharArray(), System.StringSplitOptions.None).FirstOrDefault();
             }
         }
 
@@ -190,7 +190,7 @@ namespace LORLEVEX.OperationComponents
             // resumes it.
             m_taskToken.Pause = true;
             this.RaisePropertyChanged(nameof(this.IsProgressSpinnerPaused));
-            if(this.ShowCancelMessageBox() == MessageInputButtons.YES)
+            if(this.ShowCancelMessageBox() == MessageInputButtons.Yes)
             {
                 this.m_taskToken.Cancel();
             }

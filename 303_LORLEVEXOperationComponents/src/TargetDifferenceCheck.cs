@@ -25,7 +25,7 @@ namespace LORLEVEX.OperationComponents
         public virtual List<IPortDifference> GetConfigurationDifferences()
         {
             return WorkflowConfiguration.DeviceConfiguration.GetDeviceConfiguration<IMergeDifferenceData>()
-                .GetPortDifferences(RecordTypes.Online);
+                .GetPortDifferences(RecordTypes.AllConfig);
         }
 
         public override uint GetProgressRatio()
@@ -63,7 +63,7 @@ namespace LORLEVEX.OperationComponents
         {
             // A fresh clone per check keeps repeated validations from stacking up writes.
             ClonedNode = ((Node)m_offlineNode).CloneAndInitOffline(x => { });
-            m_offlineNode.PushToNode(ClonedNode, RecordTypes.Config);
+            m_offlineNode.PushToNode(ClonedNode, RecordTypes.AllConfig);
 
             return
                 WorkflowConfiguration.DeviceConfiguration.GetDeviceConfiguration<IValidateConfiguration>()

@@ -39,7 +39,7 @@ namespace LORLEVEX.OperationComponents
                         .DeviceDescription,
                     ((IModuleNode)WorkflowConfiguration.BaseNode.PrimaryModule).Data.GetValue<IStdDriveDeviceInfoClass>()
                         .DeviceDescription);
-                token.ThrowIfEnding(new Result(message:message));
+                token.ThrowIfEnding(new Result(message) { Message = message });
             }
 
             // Progress is reported as 100 here, while the other steps report 1.

@@ -25,7 +25,7 @@ namespace LORLEVEX.OperationComponents
 		{
 			// With no framework or no blocking region, a presenter is used that shows no dialogs,
 			// so FinishedWorkflow returns null and nothing waits for the user.
-			if (m_framework.IsNull() || presentation.BlockingRegion == OperationType.None)
+			if (m_framework.IsNull() || presentation.BlockingRegion == BlockingType.Unblock)
 			{
 				return new BackgroundPresenter();
 			}

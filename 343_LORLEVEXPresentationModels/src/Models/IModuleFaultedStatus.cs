@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using LORLEVEX.Model.StdDrive.CIPCommonObjects;
 using LORLEVEX.Utilities.WPF;
 
 namespace LORLEVEX.PresentationModels.Models

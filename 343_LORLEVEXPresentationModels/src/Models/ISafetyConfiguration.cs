@@ -1,4 +1,3 @@
-using LORLEVEX.Model.StdDrive.CIPCommonObjects;
 using System;
 using System.ComponentModel;
 

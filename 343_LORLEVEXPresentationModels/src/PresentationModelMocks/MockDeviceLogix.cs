@@ -84,7 +84,7 @@ namespace LORLEVEX.PresentationModels.PresentationModelMocks
                 {
                     m_selectedLogicOption =
                         new Datum<LogicEnabledStatus>(
-                            LogicEnabledStatus.Enable,
+                            LogicEnabledStatus.LogicEnabled_Status,
                             PM_Properties.Resources.DeviceLogix_Enabled,
                             DateTime.UtcNow);
                 }
@@ -184,8 +184,8 @@ namespace LORLEVEX.PresentationModels.PresentationModelMocks
         {
             return new List<Datum<LogicEnabledStatus>>
             {
-                new Datum<LogicEnabledStatus>(LogicEnabledStatus.Enable, PM_Properties.Resources.DeviceLogix_Enabled, DateTime.UtcNow),
-                new Datum<LogicEnabledStatus>(LogicEnabledStatus.Disable, PM_Properties.Resources.DeviceLogix_Disabled, DateTime.UtcNow),
+                new Datum<LogicEnabledStatus>(LogicEnabledStatus.LogicEnabled_Status, PM_Properties.Resources.DeviceLogix_Enabled, DateTime.UtcNow),
+                new Datum<LogicEnabledStatus>(LogicEnabledStatus.LogicDisabled_Status, PM_Properties.Resources.DeviceLogix_Disabled, DateTime.UtcNow),
             };
         }
 

@@ -10,7 +10,7 @@ namespace LORLEVEX.PresentationModels.ViewModels
     /// <summary>
     /// Screen model for choosing the product variant of the device type.
     /// </summary>
-    public interface IProductViewModel : IDirtyState, INotifyPropertyChanged
+    public interface IProductViewModel : IDirtyState, INotifyPropertyChanged, IComponentViewModel
     {
         /// <summary>
         /// Holds the value of one of the DeviceTypeVariations entries.

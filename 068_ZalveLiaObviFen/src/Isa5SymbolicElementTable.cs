@@ -31,12 +31,13 @@ namespace ZalveLia.ObviFen
             this.RemoveSelf(unsupportedSymbols);
 
             // Get the target from which the symbol list would be generated
-            Isa5Target target = this.Scope.GetThreadElements<Isa5Target>().FirstOrDefault();
+            // Looked up through its interface, and read in a method of its own: Isa5Target's type
+            // (which holds a WPF image) is then loaded only where a target is in the scope.
+            IIsa5Target target = this.Scope.GetThreadElements<IIsa5Target>().FirstOrDefault();
 
             if (target != null)
             {
-                unsupportedSymbols.AddRange(target.GetUnsupportedPous());
-                unsupportedSymbols.AddRange(target.GetUnsupportedDataTypes());
+                AddTargetUnsupportedSymbols(target, unsupportedSymbols);
             }
 
             // Get the library from which the symbol list would be generated
@@ -54,6 +55,16 @@ namespace ZalveLia.ObviFen
         /// Adds self to the list of unsupported symbols only for function block scopes.
         /// </summary>
         /// <param name="unsupportedSymbols">The list of unsupported symbols to update if necessary.</param>
+        private static void AddTargetUnsupportedSymbols(IIsa5Target target, List<IAcfSymbolicElement> unsupportedSymbols)
+        {
+            var isa5Target = target as Isa5Target;
+            if (isa5Target != null)
+            {
+                unsupportedSymbols.AddRange(isa5Target.GetUnsupportedPous());
+                unsupportedSymbols.AddRange(isa5Target.GetUnsupportedDataTypes());
+            }
+        }
+
         protected void RemoveSelf(List<IAcfSymbolicElement> unsupportedSymbols)
         {
             IIsa5FunctionBlock functionBlock = this.Scope as IIsa5FunctionBlock;

@@ -407,6 +407,15 @@ namespace ZalveLia.ObviFen.Grammars.FBDLanguageContainerParser
             get { return _fbdContainer; }
         }
 
+        /// <summary>Where the last parse stopped on a syntax error.</summary>
+        public TErrorInfo Error { get; private set; }
+
+        protected override bool OnErrorStop(TErrorInfo ei, bool bCanRecover)
+        {
+            Error = ei;
+            return false;
+        }
+
         public IAcfSymbolicElementTable SymbolsTable
         {
             get { return _symbolsTable; }

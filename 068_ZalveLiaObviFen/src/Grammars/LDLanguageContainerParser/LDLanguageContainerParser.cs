@@ -526,6 +526,14 @@ namespace ZalveLia.ObviFen.Grammars.LDLanguageContainerParser {
 			get { return _qldContainer; }
 		}
 
+		/// <summary>Where the last parse stopped on a syntax error.</summary>
+		public TErrorInfo Error { get; private set; }
+
+		protected override bool OnErrorStop(TErrorInfo ei, bool bCanRecover) {
+			Error = ei;
+			return false;
+		}
+
 		/// <summary>
 		/// Drops two characters at each end and trims the rest. Example: a 9-character token yields
 		/// its middle 5 characters, trimmed. Text of length 4 or less yields an empty string.

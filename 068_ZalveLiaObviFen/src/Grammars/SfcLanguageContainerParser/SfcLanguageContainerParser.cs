@@ -379,8 +379,12 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
         /// </summary>
         protected override bool OnErrorStop(TErrorInfo ei, bool bCanRecover)
         {
+            Error = ei;
             return !bCanRecover;
         }
+
+        /// <summary>Where the last parse stopped on a syntax error.</summary>
+        public TErrorInfo Error { get; private set; }
 
         public IAcfElement Context
         {

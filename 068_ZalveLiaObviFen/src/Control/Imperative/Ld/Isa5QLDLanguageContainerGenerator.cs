@@ -298,9 +298,10 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
             switch (coil.Modifier)
             {
                 case AcfCoilModifier.Coil: mnemonic = "OTE "; break;
-                case AcfCoilModifier.PositiveTransitionSensingCoil: mnemonic = "OTO "; break;
+                case AcfCoilModifier.NegatedCoil: mnemonic = "OTO "; break;
                 case AcfCoilModifier.SetCoil: mnemonic = "OTS "; break;
                 case AcfCoilModifier.ResetCoil: mnemonic = "OTR "; break;
+                case AcfCoilModifier.PositiveTransitionSensingCoil:
                 case AcfCoilModifier.Pulse: mnemonic = "OTP "; break;
                 case AcfCoilModifier.NegativeTransitionSensingCoil: mnemonic = "OTF"; break;
                 default: mnemonic = "OTE"; break;

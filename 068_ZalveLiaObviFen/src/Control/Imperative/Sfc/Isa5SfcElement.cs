@@ -19,7 +19,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
     /// <summary>
     /// The ZalveLia 5 SFC element
     /// </summary>
-    public class Isa5SfcElement : AcfSymbolicElement, IIsa5SfcElement
+    public class Isa5SfcElement : AcfSymbolicElement, IIsa5SfcElement, IIsa5SfcBody
     {
         private string _name;
 

@@ -21,6 +21,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
 	/// <para>		    Isa5PowerFlowJump			IAcfJump</para>
 	/// </remarks>
 	public abstract class Isa5PowerFlowJump :	Isa5PowerFlowStatement
+												,IAcfJump
 												,IAcfHelpLinkedPart
 	{
 		// Members

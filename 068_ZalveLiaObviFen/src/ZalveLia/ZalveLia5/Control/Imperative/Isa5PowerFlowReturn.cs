@@ -20,6 +20,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
 	/// <para>		      Isa5PowerFlowReturn		IAcfReturn</para>
 	/// </remarks>
 	public abstract class Isa5PowerFlowReturn :	Isa5PowerFlowStatement
+													,IAcfReturn
 													,IAcfHelpLinkedPart
 	{
 		// Members

@@ -1,13 +1,18 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows;
 using CsvHelper;
+using Microsoft.Build.Framework;
 using Xunit;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter;
 using ZalveLia.MLConverter.CAMCCW;
 using ZalveLia.MLConverter.Comments;
 using ZalveLia.MLConverter.Mapping;
+using ZalveLia.MLConverter.MicroLogix1000Parser;
 
 namespace ZalveLia.Tests
 {
@@ -70,6 +75,72 @@ namespace ZalveLia.Tests
             Assert.Equal(new Point(4, 4), block.CoordXY);
             Assert.Equal(new Point(6, 4), branch.NextCoordXY);
             Assert.Equal(new Point(5, 4), branch.Dimension);
+        }
+
+        // The converter's report sink: it keeps the parse errors.
+        private sealed class Reports : IReportGenerator, IServiceProvider
+        {
+            public readonly List<BuildErrorEventArgs> Errors = new List<BuildErrorEventArgs>();
+            public object GetService(Type serviceType) { return serviceType == typeof(IReportGenerator) ? this : null; }
+            public void LogConversionStartedEvent(ProjectStartedEventArgs e) { }
+            public void LogConversionFinishedEvent(ProjectFinishedEventArgs e) { }
+            public void LogErrorEvent(BuildErrorEventArgs e) { Errors.Add(e); }
+            public void LogWarningEvent(BuildWarningEventArgs e) { }
+            public void LogMessageEvent(BuildMessageEventArgs e) { }
+            public void LogCustomEvent(CustomBuildEventArgs e) { }
+        }
+
+        // Job: a MicroLogix 1000 program file is read into its heading, program names, ladders
+        // (rungs with their branch and instruction tokens) and data tables; a file with a token
+        // the grammar has no place for is refused at that token's line and column.
+        [Fact]
+        public void ProgramFileIsParsedAndABadOneRefusedAtItsPosition()
+        {
+            var reports = new Reports();
+            Singleton<ServiceProviderContainer>.Instance.ServiceProvider = reports;
+            var file = Path.Combine(Path.GetTempPath(), "ml1000-" + Guid.NewGuid().ToString("N") + ".slc");
+            Singleton<ParameterProvider>.Instance.Parameter = new MlConverterParameter(
+                "out", file, null, null, null, null, "2080-LC30-24QWB", false, Encoding.UTF8,
+                false, true, 3, "out", "mapping.xml", "12.0");
+            const string program =
+                "START Bul.1761 1761-L16BWA\r\n\"MicroLogix 1000\"\r\nPROJECT \"DEMO\"\r\n2 \"MAIN\"\r\n" +
+                "LADDER 2\r\n(RUNG 0)\r\nSOR BST XIC I:0/0 NXB XIC O:0/0 BND OTE O:0/0 EOR\r\n" +
+                "(RUNG 1)\r\nSOR TON T4:0 1.0 10 0 EOR\r\nDATA N7:0\r\n% N7:0 % 1 -2 0x1F\r\n";
+            try
+            {
+                File.WriteAllText(file, program);
+                var manager = new MlConverterManager { SourceEncoding = Encoding.UTF8, SlcFilePath = file };
+
+                Assert.True(manager.IsParseSuccess);
+                var start = manager.StartProd;
+                Assert.Equal("Bul.1761", start.Heading.ProgramHeader.Version.TokValue);
+                Assert.Equal("1761-L16BWA", start.GetProcessorType());
+                Assert.Equal(new[] { MicroLogixBodyProd.Projects, MicroLogixBodyProd.Ladder, MicroLogixBodyProd.DataSection },
+                    start.BodyProds.Select(b => b.BodyProdType).ToArray());
+                Assert.Equal("MAIN", start.BodyProds[0].Projects.ProgramNames.Single().Name.TokValue);
+                var rungs = start.BodyProds[1].Ladder.Rungs;
+                Assert.Equal("1", rungs[1].RungIdentifier[1].TokValue);
+                Assert.Equal("SOR BST XIC NXB XIC BND OTE EOR", string.Join(" ", rungs[0].Instructions.Select(i => i.TokOptCode.TokValue)));
+                var ton = rungs[1].Instructions[1];
+                Assert.Equal(MicroLogixVariableType.Timer, ton.ArgList[0].VariableStd.VariableType);
+                Assert.Equal(new[] { MicroLogixTokenType.Variable, MicroLogixTokenType.Real, MicroLogixTokenType.Int16, MicroLogixTokenType.Int16 },
+                    ton.ArgList.Select(t => t.TokType).ToArray());
+                var data = start.BodyProds[2].Section.Statement;
+                Assert.Equal("N7:0", data.Variable.TokValue);
+                Assert.Equal(new[] { "1", "-2", "0X1F" }, data.DataRows.Single().ValueList.Select(t => t.TokValue).ToArray());
+
+                File.WriteAllText(file, program.Replace("1.0 10", "1,0 10"));
+                manager.SlcFilePath = file;
+
+                Assert.False(manager.IsParseSuccess);
+                Assert.Equal(9, reports.Errors.Single().LineNumber);
+                Assert.Equal(15, reports.Errors.Single().ColumnNumber);
+            }
+            finally
+            {
+                File.Delete(file);
+                Singleton<ServiceProviderContainer>.Instance.ServiceProvider = null;
+            }
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 
 namespace TELVEVIO.Protocol.CIP
 {
-    public delegate void DelegateLogMessage(String text);
     /// <summary>
     /// The reader and writer handle only String2 and throw NotImplementedException for the other
     /// values.

@@ -215,8 +215,10 @@ namespace TELVEVIO.Protocol.CIP
                 writer.Write(challengeKey);
                 writer.Write(safekeycode);
                 var resp = TransportDriver.SendMessage(IXLStandard.IXL_CHANGE_KEY, IXL_CLASS_CODE, IXL_INSTANCE_CODE, ATTRIBUTE_INDEX, writer.ToBytes());
-
-                // passkeysent is never filled in here, even when the change succeeds.
+                if (resp.Status == 0)
+                {
+                    passkeysent = newKey;
+                }
                 return resp.Status;
             }
 

@@ -253,7 +253,7 @@ namespace TELVEVIO.Protocol.CIP
             {
                 return false;
             }
-            var result = _browser.Browse(null, null);
+            var result = _browser.Browse(null, (TaskToken)null);
             if (result == null || String.IsNullOrEmpty(result.Data))
             {
                 return false;

@@ -22,6 +22,11 @@ namespace LORLEVEX.Utilities.Message
         /// Timeout applies only while a connection is being established.
         /// </summary>
         Timeout = 4,     // only valid during connection establish
+        /// <summary>
+        /// Before any status is known, and while the forward open is under way.
+        /// </summary>
+        Undefined = 5,
+        ForwardOpen = 6,
 
         // The names that the communication drivers use for the same states.
         Connected = Established,

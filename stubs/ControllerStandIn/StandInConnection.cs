@@ -1,5 +1,6 @@
-// Stand-in for a driver connection (RSLinx) to a controller: Open accepts only the paths of the
-// controllers listed in ControllerStandIn.xml, and each CIP request is answered by that controller.
+// Stand-in for a driver connection (RSLinx) to a device: Open accepts only the paths of the
+// controllers listed in ControllerStandIn.xml and of the terminals listed in Terminals.xml, and each
+// CIP request is answered by that device.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -11,7 +12,7 @@ namespace ControllerStandIn
 {
     public class StandInConnection : CommConnection, ICipConnectedMessaging
     {
-        private StandInController controller_;
+        private IStandInDevice controller_;
         private string path_ = "";
 
         public override string ConnectionPath
@@ -58,10 +59,16 @@ namespace ControllerStandIn
         public override Result Open(string path)
         {
             StandInController controller;
-            if (path == null || !StandInController.Controllers.TryGetValue(path, out controller))
+            Terminal terminal;
+            IStandInDevice device = null;
+            if (path != null && StandInController.Controllers.TryGetValue(path, out controller))
+                device = controller;
+            else if (path != null && Terminal.Terminals.TryGetValue(path, out terminal))
+                device = terminal;
+            if (device == null)
                 return new Result("No controller at path " + path, "Unable to open the path", "No controller answers at " + path + ".");
 
-            controller_ = controller;
+            controller_ = device;
             path_ = path;
             OnCommStatusChange(StatusConnection.Established);
             return Result.GetSuccessResult();

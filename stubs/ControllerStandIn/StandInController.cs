@@ -9,7 +9,7 @@ using System.Xml;
 
 namespace ControllerStandIn
 {
-    public class StandInController
+    public class StandInController : IStandInDevice
     {
         public const byte PathSegmentError = 0x04;
         public const byte PathDestinationUnknown = 0x05;

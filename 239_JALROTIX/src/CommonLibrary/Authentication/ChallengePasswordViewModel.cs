@@ -192,7 +192,7 @@ namespace JALROTIX.CommonLibrary.Authentication
                 }
 
                 byte[] otpProperty = null;
-                int error = _ixlService.ChallengePassword(this.Password1, _ixlService.GetDeviceKey(identity), ref otpProperty);
+                int error = _ixlService.ChallengePassword(this.Password1, _ixlService.GetDeviceKey(identity), out otpProperty);
                 if (error == 0)
                 {
                     // The passkey is kept for the session even when RememberOption is off; only

@@ -293,7 +293,7 @@ namespace JALROTIX.CommonLibrary.Authentication
                 }
                 
                 var identity = _driver.GetIdentity();
-                int error = _ixlService.ChangePassword(this.Password1, this.Password2, _ixlService.GetDeviceKey(identity), ref otpProperty);
+                int error = _ixlService.ChangePassword(this.Password1, this.Password2, _ixlService.GetDeviceKey(identity), out otpProperty);
                 if (error == 0)
                 {
                     //Reamin password

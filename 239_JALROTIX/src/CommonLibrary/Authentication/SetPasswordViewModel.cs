@@ -184,7 +184,7 @@ namespace JALROTIX.CommonLibrary.Authentication
 
                 byte[] otpProperty = null;
                 var identity = _driver.GetIdentity();
-                int error = _ixlService.SetPassword(this.Password1, _ixlService.GetDeviceKey(identity), ref otpProperty);
+                int error = _ixlService.SetPassword(this.Password1, _ixlService.GetDeviceKey(identity), out otpProperty);
                 if (error == 0)
                 {
                     if (RememberOption)

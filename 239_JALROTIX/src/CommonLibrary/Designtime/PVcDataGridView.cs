@@ -11,7 +11,7 @@ using JALROTIX.CommonLibrary.Runtime;
 
 namespace JALROTIX.CommonLibrary.Designtime
 {
-	public class PVcDataGridView : DataGridView
+	public class PVcDataGridView : System.Windows.Forms.DataGridView
 	{
 		public static string GetXMLPath(bool defaultValues)
 		{

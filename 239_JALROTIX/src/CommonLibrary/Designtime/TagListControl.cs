@@ -21,7 +21,7 @@ namespace JALROTIX.CommonLibrary.Designtime
 			IPVcGlobalDataService globalService = Package.GetGlobalService(typeof(SPVcGlobalDataService)) as IPVcGlobalDataService;
 			if (globalService != null)
 			{
-				globalService.GetTagList(ref m_tagList);
+				globalService.GetTagList(out m_tagList);
 			}
 			else
 			{

@@ -3,7 +3,6 @@ using System;
 using JALROTIX.CommonLibrary;
 
 using Microsoft.Win32;
-using JALROTIX.CommonLibrary.Integration;
 using JALROTIX.PVcGlobalDataService.Interfaces;
 
 namespace JALROTIX.CommonLibrary.Utility

@@ -336,7 +336,7 @@ namespace JALROTIX.CommonLibrary.Designtime.DataGridView
                                 List<string> lstTagTree = new List<string>();
                                 // Without a global data service the dialog gets an empty tag list.
                                 if (m_GlobalDataServiceCell != null)
-                                     m_GlobalDataServiceCell.GetTagList(ref lstTagTree);
+                                     m_GlobalDataServiceCell.GetTagList(out lstTagTree);
                                 VariableTextDialog edtTextVariableSelector = new VariableTextDialog(val, lstTagTree);
                                 edtTextVariableSelector.ReadOnly = this.OwningColumn.ReadOnly;
                                 if (edtTextVariableSelector.ShowDialog() == DialogResult.OK)

@@ -62,7 +62,7 @@ namespace JALROTIX.CommonLibrary.Designtime.FileImport
 
                 switch (ret)
                 {
-                    case ImportResult.Success:
+                    case ImportResult.ImportOK:
                         // The family name is read from the source path, not the copy.
                         // NewFontImport fires only when a name could be read.
                         if (!string.IsNullOrEmpty(fileName) && ReadFontNameFromFile(filename, ref fontName) && NewFontImport != null)
@@ -163,7 +163,7 @@ namespace JALROTIX.CommonLibrary.Designtime.FileImport
 
             // On DstFileExist the name is filled in as well, so the caller's message can name the
             // conflicting file.
-            if (result == ImportResult.Success || result == ImportResult.DstFileExist)
+            if (result == ImportResult.ImportOK || result == ImportResult.DstFileExist)
             {
                 fontName = fileinfo.Name;
             }

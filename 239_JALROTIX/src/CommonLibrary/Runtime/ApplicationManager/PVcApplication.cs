@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using JALROTIX.CommonLibrary.Designtime.ComponentModel;
 using System.Timers;
-using JALROTIX.CommonLibrary.Runtime.CommDiagnostics;
 using JALROTIX.PVcGlobalDataService.Interfaces;
 using JALROTIX.CommonLibrary.Designtime.Utility;
 

@@ -1,5 +1,4 @@
 using JALROTIX.CommonLibrary;
-using JALROTIX.CommonLibrary.Runtime.PropertyGridUtility;
 
 namespace JALROTIX.CommonLibrary.Runtime.SettingsManager
 {

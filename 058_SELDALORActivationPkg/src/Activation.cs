@@ -381,7 +381,7 @@ namespace SELDALOR.ActivationPkg
             if (FTALoader != null)
             {
                 eFTAAppInit init = FTALoader.Init(ActivationRes.ActivationCCWUniqueIDParameter, ActivationRes.ActivationCCWProductIDParameter, null, true, window, null);
-                if (init == eFTAAppInit.AppInitOK)
+                if (init == eFTAAppInit.OK)
                 {
                     loader = FTALoader;
                 }

@@ -225,7 +225,7 @@ namespace SELDALOR.ActivationPkg
                             throw new ApplicationException("Can't locate the main application!");
                         }
 
-                        IntPtr hwnd = new IntPtr(dte.MainWindow.HWnd);
+                        IntPtr hwnd = dte.MainWindow.HWnd;
                         //----------------------------------------------------------------
                         //Bring the VS windows on front (SW_RESTORE). 
                         //----------------------------------------------------------------

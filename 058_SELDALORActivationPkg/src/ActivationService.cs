@@ -1,5 +1,4 @@
 using System;
-using ZalveLia.Acf.Core.ProductInitialization;
 using System.Windows.Forms;
 
 namespace SELDALOR.ActivationPkg

@@ -2,7 +2,7 @@ using System;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Workbench.Dictionary.GUI.Utilities;
 using ZalveLia.Workbench.SpyList;
-using ZalveLia.ZalveLia5.Core.Rights;
+using ZalveLia.ObviFen.Core.Rights;
 
 namespace SELDALOR.ActivationPkg
 {
@@ -110,8 +110,8 @@ namespace SELDALOR.ActivationPkg
 			// GetInstance must run before instance is read on the next line, since instance is
 			// null until the first call.
 			FeatureMatrix.GetInstance().acfFeatureMatrixService = acfFeatureMatrixService;
-			// Use is the standard level of access.
-			instance.AcfLocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.Use;
+			// Read-only is the standard level of access: the features are seen, not used.
+			instance.AcfLocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.ReadOnly;
 			IsDeveloperEditionInstall = false;
 		}
 		
@@ -126,8 +126,8 @@ namespace SELDALOR.ActivationPkg
 			}
 
 			FeatureMatrix.GetInstance().acfFeatureMatrixService = acfFeatureMatrixService;
-			// Debug is the developer level of access.
-			instance.AcfLocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.Debug;
+			// Read-write, the unrestricted level, is the developer level of access.
+			instance.AcfLocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.ReadWrite;
 			IsDeveloperEditionInstall = true;
 		}
 

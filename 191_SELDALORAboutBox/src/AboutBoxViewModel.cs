@@ -13,7 +13,6 @@ using SELDALOR.ActivationPkg;
 using SELDALOR.CatalogService;
 using SELDALOR.Core.Globalization;
 using SELDALOR.Logger;
-using SELDALOR.ProductVersion;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 
 namespace SELDALOR.AboutBox
@@ -172,7 +171,7 @@ namespace SELDALOR.AboutBox
                {
                   // Version is only read when a product name was found, so it never shows without
                   // a name.
-                  Version = CCWProductVersion.GetVersion();
+                  Version = ProductInfo.GetProductVersion();
                }
             }
          }

@@ -79,8 +79,8 @@ namespace CONTROLFLASHLib
     }
 
     /// <summary>
-    /// Item of the RelativeDevices collection. Its default interface and IID are not in the tree:
-    /// this IID is a placeholder and must be replaced by the registered one.
+    /// Item of the RelativeDevices collection. The tree holds no COM interface ID for it: the GUID
+    /// below is this declaration's own, not the server's.
     /// </summary>
     [ComImport]
     [Guid("318B1FCF-73CE-4B8E-A747-8086D5C174B8")]
@@ -109,8 +109,8 @@ namespace CONTROLFLASHLib
 
     /// <summary>
     /// First version of the electronic key; IElectronicKey2 redeclares its fields (DispIds 1 to 8).
-    /// The IID is not in the tree: this one is a placeholder and must be replaced by the
-    /// registered one.
+    /// The tree holds no COM interface ID for it: the GUID below is this declaration's own, not the
+    /// server's.
     /// </summary>
     [ComImport]
     [Guid("9B71D5E8-AD90-48A8-ABB7-461F3EC1F9FD")]
@@ -332,9 +332,9 @@ namespace CONTROLFLASHLib
 
     /// <summary>
     /// The identity that IDevice2..4.DeviceId hands back after LoadDeviceId, with the members that
-    /// callers read (185_SELDALORControlFlash). Neither its IID nor its DispIds are in the tree: the
-    /// IID is a placeholder to be replaced by the registered one, and the DispIds number the members
-    /// from 1 in the order declared here, as the library's other interfaces do.
+    /// callers read (185_SELDALORControlFlash). The tree holds no COM interface ID and no DispIds for
+    /// it: the GUID below is this declaration's own, not the server's, and the DispIds number the
+    /// members from 1 in the order declared here, as the library's other interfaces do.
     /// </summary>
     [ComImport]
     [Guid("5B0F8E43-2C7A-4D19-9E61-3A7C1F0B8D24")]

@@ -791,7 +791,7 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
 
         private static void ControlRemoveOnlineChangeRestrictedFeature(bool enable)
         {
-            RemoveOnlineChangeRestrictedFeaturePermission.FeaturePermissionAccess = enable ? AcfFeaturePermissionAccess.ReadWrite : AcfFeaturePermissionAccess.Restricted;
+            RemoveOnlineChangeRestrictedFeaturePermission.FeaturePermissionAccess = enable ? AcfFeaturePermissionAccess.ReadWrite : AcfFeaturePermissionAccess.NoAccess;
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace SELDALOR.FeatureMatrix
 
             {
                 case FeatureState.Enabled:
-                    ret = AcfFeaturePermissionAccess.Enabled;
+                    ret = AcfFeaturePermissionAccess.ReadWrite;
                     break;
                 case FeatureState.Disabled:
                     ret = AcfFeaturePermissionAccess.Disabled;
@@ -39,7 +39,7 @@ namespace SELDALOR.FeatureMatrix
                 case AcfFeaturePermissionAccess.Disabled:
                     ret = FeatureState.Disabled;
                     break;
-                case AcfFeaturePermissionAccess.Enabled:
+                case AcfFeaturePermissionAccess.ReadWrite:
                 // Editable has no FeatureState of its own and becomes Enabled. Converting it back
                 // therefore yields Enabled, not Editable.
                 case AcfFeaturePermissionAccess.Editable:

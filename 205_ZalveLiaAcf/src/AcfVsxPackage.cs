@@ -1332,7 +1332,7 @@ namespace ZalveLia.Acf
 
             // The package's own node is set to visible and enabled after its children are loaded
             // from the XML.
-            featureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.Visible | AcfFeaturePermissionAccess.Enabled;
+            featureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.ReadOnly | AcfFeaturePermissionAccess.ReadWrite;
 
             // register event
             IAcfFeaturePermission debugeFeaturePermission = GlobalFeatureMatrix.New(
@@ -1364,13 +1364,13 @@ namespace ZalveLia.Acf
                 IAcfFeaturePermission sourceControlElement = null;
                 if (featureMatrix.TryGetValue(guidSourceControlElement, out sourceControlElement))
                 {
-                    sourceControlElement.FeaturePermissionAccess = AcfFeaturePermissionAccess.None;
+                    sourceControlElement.FeaturePermissionAccess = AcfFeaturePermissionAccess.NoAccess;
                 }
                 else
                 {
                     sourceControlElement = featureMatrix.New(
                         guidSourceControlElement,
-                        AcfFeaturePermissionAccess.None);
+                        AcfFeaturePermissionAccess.NoAccess);
 
                     featureMatrix.Add(guidSourceControlElement, sourceControlElement);
                 }
@@ -1382,8 +1382,8 @@ namespace ZalveLia.Acf
             IAcfFeaturePermission createFunctionBlockInstanceElement =
                 featureMatrix.New(guidCreateFunctionBlockInstance);
             // Always forced to visible and enabled, whatever the XML defined for this feature.
-            createFunctionBlockInstanceElement.FeaturePermissionAccess = AcfFeaturePermissionAccess.Visible |
-                                                                         AcfFeaturePermissionAccess.Enabled;
+            createFunctionBlockInstanceElement.FeaturePermissionAccess = AcfFeaturePermissionAccess.ReadOnly |
+                                                                         AcfFeaturePermissionAccess.ReadWrite;
         }
 
         private void OnFeaturePermissionAccessChanged(
@@ -1437,7 +1437,7 @@ namespace ZalveLia.Acf
             IAcfFeaturePermission featurePermStart =
                             GlobalFeatureMatrix.New(
                                 GlobalFeatureMatrix.New(FeatureDefinitionAcfVsx.guidAcfVsxPkg, "Simulation"),
-                                AcfFeaturePermissionAccess.Enabled);
+                                AcfFeaturePermissionAccess.ReadWrite);
 
             if (null != featurePermStart && featurePermStart.IsAllowed())
             {
@@ -1457,7 +1457,7 @@ namespace ZalveLia.Acf
             IAcfFeaturePermission featurePermStart =
                             GlobalFeatureMatrix.New(
                                 GlobalFeatureMatrix.New(FeatureDefinitionAcfVsx.guidAcfVsxPkg, "Show Next Statement"),
-                                AcfFeaturePermissionAccess.Enabled);
+                                AcfFeaturePermissionAccess.ReadWrite);
 
             if (null != featurePermStart && featurePermStart.IsAllowed())
             {
@@ -1477,7 +1477,7 @@ namespace ZalveLia.Acf
             IAcfFeaturePermission featurePermStart =
                             GlobalFeatureMatrix.New(
                                 GlobalFeatureMatrix.New(FeatureDefinitionAcfVsx.guidAcfVsxPkg, "Step Into"),
-                                AcfFeaturePermissionAccess.Enabled);
+                                AcfFeaturePermissionAccess.ReadWrite);
 
             if (null != featurePermStart && featurePermStart.IsAllowed())
             {
@@ -1497,7 +1497,7 @@ namespace ZalveLia.Acf
             IAcfFeaturePermission featurePermStart =
                             GlobalFeatureMatrix.New(
                                 GlobalFeatureMatrix.New(FeatureDefinitionAcfVsx.guidAcfVsxPkg, "Step Over"),
-                                AcfFeaturePermissionAccess.Enabled);
+                                AcfFeaturePermissionAccess.ReadWrite);
 
             if (null != featurePermStart && featurePermStart.IsAllowed())
             {

@@ -1,8 +1,6 @@
 // Stand-in for the SKCLNET licence-file toolkit (a commercial copy-protection library that no
 // package registry serves). It holds no licence: every variable reads empty or zero, the copy
 // protection check fails and the licence reports itself expired, so every licence check refuses.
-using System.Collections.Generic;
-
 namespace SKCLNET
 {
     /// <summary>Numeric variables of a licence file.</summary>
@@ -29,46 +27,36 @@ namespace SKCLNET
     }
 
     /// <summary>
-    /// An open licence file. This stand-in opens none, so it holds no variables.
+    /// An open licence file. This stand-in opens none: what is written to its variables is not
+    /// kept, and every variable reads as in an unlicensed file (zero or empty), whatever was set.
     /// </summary>
     public class LFile
     {
-        private readonly Dictionary<SKGETVARNUM, int> _numbers = new Dictionary<SKGETVARNUM, int>();
-        private readonly Dictionary<SKGETVARCHAR, string> _texts = new Dictionary<SKGETVARCHAR, string>();
-        private readonly Dictionary<SKGETVARDATE, System.DateTime> _dates = new Dictionary<SKGETVARDATE, System.DateTime>();
-        private readonly HashSet<int> _userOptions = new HashSet<int>();
-
         public int GetVarNum(SKGETVARNUM variable)
         {
-            int value;
-            return _numbers.TryGetValue(variable, out value) ? value : 0;
+            return 0;
         }
 
         public string GetVarChar(SKGETVARCHAR variable)
         {
-            string value;
-            return _texts.TryGetValue(variable, out value) ? value : string.Empty;
+            return string.Empty;
         }
 
         public void SetVarNum(SKGETVARNUM variable, int value)
         {
-            _numbers[variable] = value;
         }
 
         public void SetVarChar(SKGETVARCHAR variable, string value)
         {
-            _texts[variable] = value;
         }
 
         public void SetVarDate(SKGETVARDATE variable, int month, int day, int year)
         {
-            _dates[variable] = new System.DateTime(year, month, day);
         }
 
-        /// <summary>Feature options are kept, but grant nothing: no licence is open.</summary>
+        /// <summary>Feature options grant nothing: no licence is open.</summary>
         public void SetUserOption(int option, bool value)
         {
-            if (value) _userOptions.Add(option); else _userOptions.Remove(option);
         }
 
         /// <summary>No licence file is ever open.</summary>
@@ -87,9 +75,17 @@ namespace SKCLNET
             get { return 0; }
         }
 
-        public string ExpireMode { get; set; } = string.Empty;
+        public string ExpireMode
+        {
+            get { return string.Empty; }
+            set { }
+        }
 
-        public string RegCompany { get; set; } = string.Empty;
+        public string RegCompany
+        {
+            get { return string.Empty; }
+            set { }
+        }
 
         public int TCRegKey2Seed
         {
@@ -145,8 +141,12 @@ namespace SKCLNET
             get { return true; }
         }
 
-        /// <summary>Kept as written; the licence stays expired whatever it says.</summary>
-        public string ExpireDateHard { get; set; } = string.Empty;
+        /// <summary>An unlicensed file has no expiry date; what is written is not kept.</summary>
+        public string ExpireDateHard
+        {
+            get { return string.Empty; }
+            set { }
+        }
 
         public bool IsClockTurnedBack
         {

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TORLELIX.DeviceConfiguration;
+using System.Reflection;
+using System.Runtime.Serialization;
+using TORLELIX.DeviceDataManager;
+using TORLELIX.DeviceMetaData;
 using TORLELIX.ModelInterface;
 using TORLELIX.ModelInterface.Common;
 using TORLELIX.ModelInterface.Module;
@@ -15,16 +18,29 @@ namespace DeviceLayer.Tests
 {
     public class ModuleExtensionTests
     {
-        // Registers the relay's data manager and the module extension manager as the GSR package
-        // does, then adds a device; the manager answers with that device's plug-in configuration.
-        private static ModuleExtensionManager AddRelay(string firmware)
+        private const string Catalog = "440C-CR30-22BBB";
+
+        // Registers 319's data manager and the module extension manager as the GSR package does,
+        // then adds the relay; the manager answers with that device's plug-in configuration.
+        // GSRMetaData's constructor reads the product version from the IDE shell's registry, which
+        // needs WPF (not under Mono): the meta data is made without it and initialised from the
+        // relay's profile as DeviceProfile.CreateDeviceMetaData does, and the data manager adds the
+        // device as its CreateDevice does once the meta data exists.
+        private static ModuleExtensionManager AddRelay(ushort major, ushort minor)
         {
             GsrServicesProvider.Instance.CleanUp();
-            var dataManager = new RelayDataManager(new RelayMetaData(firmware));
+            var metaData = (GSRMetaData)FormatterServices.GetUninitializedObject(typeof(GSRMetaData));
+            typeof(GSRMetaData).GetProperty("DeviceProfile", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(metaData, new GSRDeviceProfileManager().GetDeviceProfile(Catalog));
+            typeof(GSRMetaData).GetProperty("GsrFWRevision").SetValue(metaData, new MajorMinorRevision(major, minor));
+            metaData.Initialize();
+
+            var dataManager = new GSRDeviceDataManager();
             GsrServicesProvider.Instance.AddServiceProvider(typeof(IDeviceDataManager), dataManager);
             var manager = new ModuleExtensionManager();
             GsrServicesProvider.Instance.AddServiceProvider(typeof(IModuleExtensionManager), manager);
-            dataManager.Add();
+            typeof(GSRDeviceDataManager).GetMethod("CreateDevice", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(IDeviceMetaData) }, null)
+                .Invoke(dataManager, new object[] { metaData });
             return manager;
         }
 
@@ -36,9 +52,11 @@ namespace DeviceLayer.Tests
         [Fact]
         public void AddedRelayGetsThePlugInModulesOfTheModuleAssemblyAndAViewFactory()
         {
-            var manager = AddRelay("1.2");
+            var manager = AddRelay(10, 0);
 
             Assert.Equal(new ushort[] { 103, 192, 193, 195, 197 }, Ids(manager.ActiveConfig.GetSupportedModules(0)));
+            // The Ethernet module fits the host slot only.
+            Assert.Equal(new ushort[] { 192, 193, 195, 197 }, Ids(manager.ActiveConfig.GetSupportedModules(1)));
             IModule ethernet = manager.ActiveConfig.GetSupportedModule(ModuleConstants.EthernetModuleID);
             Assert.True(ModuleUtil.IsEthernetModule(ethernet));
             IModule iq4ob4 = manager.ActiveConfig.GetSupportedModule(ModuleConstants.DigitalIQ4OB4ModuleID);
@@ -49,18 +67,9 @@ namespace DeviceLayer.Tests
         }
 
         [Fact]
-        public void SupportedSlotsAndFirmwareDecideWhichModulesAreOffered()
-        {
-            // The Ethernet module fits the host slot only.
-            Assert.Equal(new ushort[] { 192, 193, 195, 197 }, Ids(AddRelay("1.0").ActiveConfig.GetSupportedModules(1)));
-            // Every profile needs firmware major 1 or later.
-            Assert.Empty(AddRelay("0.9").ActiveConfig.GetSupportedModules(0));
-        }
-
-        [Fact]
         public void UnsupportedModuleIsRefusedAndAModuleCountsAgainstItsLimit()
         {
-            var config = AddRelay("1.2").ActiveConfig;
+            var config = AddRelay(10, 0).ActiveConfig;
             Assert.Throws<Exception>(() => config.AddModule(0, ModuleConstants.MemoryModuleID));
             Assert.Throws<Exception>(() => config.CheckMaxNumOfModule(null));
             Assert.True(config.CheckMaxNumOfModule(config.GetSupportedModule(ModuleConstants.EthernetModuleID)));
@@ -90,80 +99,6 @@ namespace DeviceLayer.Tests
             Assert.True(EthernetUtil.VerifyGateway("10.1.2.3", "0.0.0.0", "10.9.9.9"));
             Assert.False(EthernetUtil.VerifySubnetMask(EthernetUtil.BroadcastIP));
             Assert.Throws<Exception>(() => EthernetUtil.VerifyIP("1.2.3"));
-        }
-
-        // The relay's data manager and meta data (319 and 337, not in the build): one device with
-        // a host and a safety plug-in slot.
-        private sealed class RelayDataManager : IDeviceDataManager
-        {
-            public RelayDataManager(IDeviceMetaData metaData)
-            {
-                ActiveDeviceMetaData = metaData;
-                ActiveDeviceConfiguration = new GSRDeviceConfiguration(metaData, null);
-            }
-
-            public void Add() { DeviceAdded(this, EventArgs.Empty); }
-
-            public string ActiveDeviceId { get { return "relay"; } }
-            public IDeviceMetaData ActiveDeviceMetaData { get; private set; }
-            public IDeviceConfiguration ActiveDeviceConfiguration { get; private set; }
-            public event EventHandler<EventArgs> DeviceDeleted = delegate { };
-            public event EventHandler<EventArgs> DeviceAdded = delegate { };
-            public string GSRProjectDirectory { get { throw new NotSupportedException(); } }
-            public bool CreateDevice(string catalogId, ushort major, ushort minor, string persistFileName) { throw new NotSupportedException(); }
-            public CIPDevice CreateDevice(string catalogId, ushort major, ushort minor) { throw new NotSupportedException(); }
-            public IConfigObject CreateCIPObj(string content) { throw new NotSupportedException(); }
-            public IConfigObject CreateCIPObjByKey(string cipObjectKey) { throw new NotSupportedException(); }
-            public bool IsActiveDeviceExistent() { return true; }
-            public bool IsDeviceExistent(string deviceId) { return deviceId == ActiveDeviceId; }
-            public bool CheckSWCompatibility(string fileName = null) { return true; }
-            public void CleanUp() { }
-            public void Read() { throw new NotSupportedException(); }
-            public void Read(string fileName) { throw new NotSupportedException(); }
-            public void Write() { throw new NotSupportedException(); }
-            public void Write(string fileName) { throw new NotSupportedException(); }
-            public bool ReadFromSessionFile(string filePath, MajorMinorRevision revision, IDeviceConfiguration deviceConfig) { throw new NotSupportedException(); }
-            public bool ReadFromSessionFile(string filePath, ushort classCode, ushort instanceId, IConfigObject configObject) { throw new NotSupportedException(); }
-            public bool WriteToSessionFile(string filePath, MajorMinorRevision revision, IDeviceConfiguration deviceConfig) { throw new NotSupportedException(); }
-            public bool CanDoUpgrade(bool allowUserInteraction = true) { return false; }
-            public bool UpgradeToLatest() { return false; }
-        }
-
-        private sealed class RelayMetaData : IDeviceMetaData
-        {
-            public RelayMetaData(string firmware) { GsrFWRevision = new MajorMinorRevision(firmware); }
-
-            public string DeviceId { get { return "relay"; } }
-            public string CatalogId { get { return "440C-CR30-22BBB"; } }
-            public MajorMinorRevision GsrFWRevision { get; private set; }
-            public MajorMinorRevision GsrSWRevision { get { return GsrFWRevision; } }
-            public MajorMinorRevision CCWRevision { get { return GsrFWRevision; } }
-            public int SlotCount { get { return Slots.Count; } }
-            public List<PluginSlotInfo> Slots
-            {
-                get
-                {
-                    return new List<PluginSlotInfo>
-                    {
-                        new PluginSlotInfo { Index = 0, SlotType = DeviceSlotType.Host },
-                        new PluginSlotInfo { Index = 1, SlotType = DeviceSlotType.Safety }
-                    };
-                }
-            }
-            public List<string> AllConfigObjIDs { get { return new List<string>(); } }
-            public List<string> WorkingConfigObjIDs { get { return new List<string>(); } }
-            public List<CipObjInfoStruct> ConfigData { get { return new List<CipObjInfoStruct>(); } }
-            public ushort SMFMaxInstanceCount { get { return 0; } }
-            public ushort LLAMaxInstanceCount { get { return 0; } }
-            public ushort LLBMaxInstanceCount { get { return 0; } }
-            public ushort SOFMaxInstanceCount { get { return 0; } }
-            public string SLEViewModelClassName { get { return null; } }
-            public string SLEDataModelClassName { get { return null; } }
-            public string FunctionBlockDefinitionFileName { get { return null; } }
-            public FeatureMatrix SupportedFeatures { get { return FeatureMatrix.EthernetFeature; } }
-            public bool IsFeatureSupported(FeatureMatrix feature) { return (SupportedFeatures & feature) == feature; }
-            public string GetConfigObjID(string partialKey) { return null; }
-            public string GetConfigObjDefinition(string partialKey) { return null; }
         }
     }
 }

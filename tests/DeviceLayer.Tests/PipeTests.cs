@@ -1,9 +1,14 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
+using log4net;
+using log4net.Appender;
+using log4net.Config;
 using NORSAREX.Pipes;
 using NORSAREX.Utilities;
 using RSLinx;
+using SELDALOR.Logger;
 using SELDALOR.PipeBase;
 using Xunit;
 
@@ -32,8 +37,12 @@ namespace DeviceLayer.Tests
         }
 
         [Fact]
-        public void ClientMessageIsAnsweredByTheConnectedDevice()
+        public void ClientMessageIsAnsweredByTheConnectedDeviceAndTraced()
         {
+            // With the PacketTrace setting (App.config), the server traces each message and its
+            // reply, with at most that many data bytes.
+            var memory = new MemoryAppender();
+            BasicConfigurator.Configure(LogManager.GetRepository(typeof(CCWLogger).Assembly), memory);
             var server = new PipeServer(11);
             try
             {
@@ -42,6 +51,9 @@ namespace DeviceLayer.Tests
                 PipeTransaction trx = new CIPMessageTransaction(1, 1, 7, 0x0E);
                 Assert.True(new PipeClient(11).SendMessage(ref trx));
                 Assert.Equal("\u000F450L-E4FL0320YD", Encoding.ASCII.GetString(((CIPMessageTransaction)trx).Data.ToArray()));
+                var trace = memory.GetEvents().Select(e => e.RenderedMessage).ToArray();
+                Assert.Contains(trace, line => line.EndsWith("   Send: 0001 01 07 0e "));
+                Assert.Contains(trace, line => line.EndsWith("Receive: 0001 01 07 0e 0F 34 35 30"));
             }
             finally
             {

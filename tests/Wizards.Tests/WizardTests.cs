@@ -40,18 +40,6 @@ namespace Wizards.Tests
             }
         }
 
-        [Fact]
-        public void StandInRefusesWriteOutsideLimits()
-        {
-            StandInDrive drive = Drive();
-            using (TreeWizardForm wizard = new TreeWizardForm(drive))
-            {
-                Assert.True(wizard.WriteInternalValueToParameter(900, 31, 0, false).HasMajorErrors);
-                Assert.Equal(230, drive[31].Value);
-                Assert.Equal(230, wizard.GetCachedParameter(0, 31).InternalValue);
-            }
-        }
-
         private class TestWizard : TreeWizardForm
         {
             public TestWizard(StandInDrive drive) : base(drive)

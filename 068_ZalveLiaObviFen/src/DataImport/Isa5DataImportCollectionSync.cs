@@ -203,7 +203,7 @@ namespace ZalveLia.ObviFen.DataImport
 			if (acfFeatureMatrix != null)
 			{
 				IAcfGlobalFeatureMatrix globalFeatureMatrix = acfFeatureMatrix.GetGlobalFeatureMatrix();
-				IAcfFeaturePermission permission = globalFeatureMatrix.New(globalFeatureMatrix.New(Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "Import Target Mismatch"), AcfFeaturePermissionAccess.Read);
+				IAcfFeaturePermission permission = globalFeatureMatrix.New(globalFeatureMatrix.New(Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "Import Target Mismatch"), AcfFeaturePermissionAccess.ReadOnly);
 				if (!permission.IsAllowed())
 				{
 					flag = false;

@@ -117,9 +117,9 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary.TypeDescriptors
 			
 			var globalFeatMatrix = featMatrix.GetGlobalFeatureMatrix();
             // The inner call builds the feature for the package with the "WriteAccess Enabled"
-            // name; the outer call asks for it with Restricted access.
+            // name; the outer call asks for it with read-only access.
             var permission = globalFeatMatrix.New(globalFeatMatrix.New(ZalveLia.ObviFen.Core.Rights.Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "WriteAccess Enabled"), 
-                                ZalveLia.Acf.Core.Rights.AcfFeaturePermissionAccess.Restricted);
+                                ZalveLia.Acf.Core.Rights.AcfFeaturePermissionAccess.ReadOnly);
             // A null permission counts as not allowed.
             return permission != null && permission.IsAllowed();
         }
@@ -135,7 +135,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary.TypeDescriptors
 
 			var globalFeatMatrix = featMatrix.GetGlobalFeatureMatrix();
             var permission = globalFeatMatrix.New(globalFeatMatrix.New(ZalveLia.ObviFen.Core.Rights.Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "EnableCVT"),
-                                ZalveLia.Acf.Core.Rights.AcfFeaturePermissionAccess.Restricted);
+                                ZalveLia.Acf.Core.Rights.AcfFeaturePermissionAccess.ReadOnly);
             return permission != null && permission.IsAllowed();
         }
 		#endregion

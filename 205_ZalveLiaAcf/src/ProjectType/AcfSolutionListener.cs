@@ -394,7 +394,7 @@ namespace ZalveLia.Acf.ProjectType
       {
         IAcfFeaturePermission result = FeatureMatrix.New(FeatureMatrix.New(
                                                             FeatureDefinitionAcfVsx.guidAcfVsxPkg, "Simulation"),
-                                                        AcfFeaturePermissionAccess.allowed);
+                                                        AcfFeaturePermissionAccess.ReadWrite);
         return result;
       }
     }

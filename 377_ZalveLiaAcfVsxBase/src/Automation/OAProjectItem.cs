@@ -3,6 +3,8 @@ namespace ZalveLia.Acf.VsxBase.Automation
     using System;
     using System.Runtime.InteropServices;
     using EnvDTE;
+    using Microsoft.VisualStudio;
+    using Microsoft.VisualStudio.Shell.Interop;
     using ZalveLia.Acf.VsxBase.Hierarchy;
 
     /// <summary>The automation (DTE) object of one node of a project.</summary>
@@ -77,15 +79,41 @@ namespace ZalveLia.Acf.VsxBase.Automation
             return null;
         }
 
-        public virtual bool IsDirty { get { return false; } set { } }
-        public virtual bool Saved { get { return true; } set { } }
+        /// <summary>True when the node's document is open with changes not yet saved.</summary>
+        public virtual bool IsDirty
+        {
+            get
+            {
+                IVsPersistDocData data = GetDocData() as IVsPersistDocData;
+                return data != null && ErrorHandler.Succeeded(data.IsDocDataDirty(out int dirty)) && dirty != 0;
+            }
+            set { throw new NotSupportedException(); }
+        }
+
+        public virtual bool Saved { get { return !IsDirty; } set { throw new NotSupportedException(); } }
         public virtual Properties Properties { get { return null; } }
         public virtual bool get_IsOpen(string ViewKind) { return false; }
         public virtual void Remove() { throw new NotSupportedException(); }
         public virtual void Delete() { throw new NotSupportedException(); }
         public virtual void ExpandView() { _node.IsExpanded = true; }
-        public virtual void Save(string FileName) { }
-        public virtual bool SaveAs(string NewFileName) { return false; }
+
+        /// <summary>Saves the node's open document; with a file name, writes it to that file (as SaveAs).</summary>
+        public virtual void Save(string FileName)
+        {
+            if (!string.IsNullOrEmpty(FileName)) SaveAs(FileName);
+            else if (_node.GetDocumentManager() != null) _node.GetDocumentManager().Save(false);
+        }
+
+        /// <summary>
+        /// Writes the node's open document to the file; the node keeps its own document (its name
+        /// comes from the project tree). False when the document is not open or the editor refuses.
+        /// </summary>
+        public virtual bool SaveAs(string NewFileName)
+        {
+            IPersistFileFormat data = GetDocData() as IPersistFileFormat;
+            return data != null && ErrorHandler.Succeeded(data.Save(NewFileName, 0, 0));
+        }
+
         public virtual object ExtenderNames { get { return new string[0]; } }
         public virtual string ExtenderCATID { get { return string.Empty; } }
         public virtual object get_Extender(string ExtenderName) { return null; }
@@ -93,5 +121,25 @@ namespace ZalveLia.Acf.VsxBase.Automation
         public virtual FileCodeModel FileCodeModel { get { return null; } }
         public virtual Document Document { get { return null; } }
         public virtual Project SubProject { get { return null; } }
+
+        /// <summary>The data of the node's open document in the running document table; null when it is not open.</summary>
+        private object GetDocData()
+        {
+            IVsRunningDocumentTable rdt = _node.ManagerNode == null || !_node.IsDocumentOpen ? null
+                : _node.ManagerNode.GetService(typeof(SVsRunningDocumentTable)) as IVsRunningDocumentTable;
+            IntPtr docData = IntPtr.Zero;
+            if (rdt == null || ErrorHandler.Failed(rdt.GetDocumentInfo(_node.DocCookie, out _, out _, out _, out _, out _, out _, out docData)) || docData == IntPtr.Zero)
+            {
+                return null;
+            }
+            try
+            {
+                return Marshal.GetObjectForIUnknown(docData);
+            }
+            finally
+            {
+                Marshal.Release(docData);
+            }
+        }
     }
 }

@@ -80,7 +80,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
             // No setting defers to the feature or license; an explicit setting forces Allowed or
             // Denied. The value is applied per target in InitTargetInfoFeatureMatrix.
             if (!Isa5Settings.Current.FeatureShowLadderUserEnableInputEnableOutput.HasValue) {
-                _defaultFeaturePermissionAccessForLadderEnEno = AcfFeaturePermissionAccess.Restricted;
+                _defaultFeaturePermissionAccessForLadderEnEno = AcfFeaturePermissionAccess.AllAccess;
             } else {
                 if (Isa5Settings.Current.FeatureShowLadderUserEnableInputEnableOutput.Value) {
                     _defaultFeaturePermissionAccessForLadderEnEno = AcfFeaturePermissionAccess.ReadWrite;
@@ -137,7 +137,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
                 IAcfId idShowSfcTransitionPriorityFeature = machineFeatureMatrix.New(FeatureDefinitionIec61131.guidFeatureDefinitionIec61131, "Show Sfc Transition Priority");
                 if (machineFeatureMatrix.ContainsKey(idUserAddressColumnFeature)) {
                     // When machine has the 'UserAddress Column' option, we respect the 'UserAddress' software option.
-                    IAcfFeaturePermission permissionUserAdress = machineFeatureMatrix.New(idUserAddressColumnFeature, AcfFeaturePermissionAccess.Restricted);
+                    IAcfFeaturePermission permissionUserAdress = machineFeatureMatrix.New(idUserAddressColumnFeature, AcfFeaturePermissionAccess.AllAccess);
                     if (permissionUserAdress != null) {
                         columnAccess = permissionUserAdress.AllowedPermissionAccess;
                     }
@@ -146,7 +146,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
                 // When the project denies retain support for FB instances, the retain flags text
                 // feature is later restricted for every target.
                 if (projectFeatureMatrix.ContainsKey(idSupportRetainForFbInstances)) {
-                    IAcfFeaturePermission permissionSupportRetain = projectFeatureMatrix.New(idSupportRetainForFbInstances, AcfFeaturePermissionAccess.Restricted);
+                    IAcfFeaturePermission permissionSupportRetain = projectFeatureMatrix.New(idSupportRetainForFbInstances, AcfFeaturePermissionAccess.AllAccess);
                     if (permissionSupportRetain != null && !permissionSupportRetain.IsAllowed()) {
                         transitionPriorityEditAccess = AcfFeaturePermissionAccess.NoAccess;
                     }
@@ -162,7 +162,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
 
                         // Targets without retentive support get the retain column denied;
                         // otherwise the feature or license decides.
-                        AcfFeaturePermissionAccess targetAccess = isa5Target.IsFeatureSupported(Isa5TargetFeatureDefinition.Retentive) ? AcfFeaturePermissionAccess.Restricted : AcfFeaturePermissionAccess.NoAccess;
+                        AcfFeaturePermissionAccess targetAccess = isa5Target.IsFeatureSupported(Isa5TargetFeatureDefinition.Retentive) ? AcfFeaturePermissionAccess.AllAccess : AcfFeaturePermissionAccess.NoAccess;
                         AddFeature(localFeatureMatrix, idColumnFeature, targetAccess);
                         {
                             // Not allowed by sotware feature.
@@ -181,7 +181,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
                             AddFeature(localFeatureMatrix, idTextRetainFlagsFeature, minAccess);
                         }
 
-                        AcfFeaturePermissionAccess transitionPriorityAccess = isa5Target.IsFeatureSupported(Isa5TargetFeatureDefinition.SfcTransitionPriorities) ? AcfFeaturePermissionAccess.Restricted : AcfFeaturePermissionAccess.NoAccess;
+                        AcfFeaturePermissionAccess transitionPriorityAccess = isa5Target.IsFeatureSupported(Isa5TargetFeatureDefinition.SfcTransitionPriorities) ? AcfFeaturePermissionAccess.AllAccess : AcfFeaturePermissionAccess.NoAccess;
                         AddFeature(localFeatureMatrix, idShowSfcTransitionPriorityFeature, transitionPriorityAccess);
 
                         IAcfId idUserInputUserOutput = machineFeatureMatrix.New(FeatureDefinitionIec61131.guidFeatureDefinitionIec61131, "Show Ladder User EN ENO");

@@ -147,7 +147,7 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
                         globalFeatureMatrix.New(
                             Isa5VsxFeatureDefinition.GuidIsa5VsxPkg,
                             Isa5VsxFeatureDefinition.FeatureUploadDialog),
-                        AcfFeaturePermissionAccess.Visible);
+                        AcfFeaturePermissionAccess.ReadOnly);
 
                 if (permission != null && permission.IsAllowed())
                 {

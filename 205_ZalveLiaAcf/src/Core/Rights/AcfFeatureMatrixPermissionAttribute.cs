@@ -23,7 +23,7 @@ namespace ZalveLia.Acf.Core.Rights
             : base(action)
         {
             // Defaults apply when the attribute names no access, plugin or feature.
-            FeatureAccess = AcfFeaturePermissionAccess.BlendProhibition;
+            FeatureAccess = AcfFeaturePermissionAccess.NoAccess;
             PluginGuid = string.Empty;
             FeatureID = string.Empty;
             Action = action;

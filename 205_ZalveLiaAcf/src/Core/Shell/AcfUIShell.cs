@@ -610,7 +610,7 @@ namespace ZalveLia.Acf.Core.Shell
                 {
                     ZalveLia.Acf.Core.Rights.IAcfFeaturePermission permission = globalFeatureMatrix.New(
                         globalFeatureMatrix.New(ZalveLia.Acf.Core.Rights.FeatureDefinitionAcfVsx.guidAcfVsxPkg, "Report AcfOperationCanceledByUserException"),
-                        ZalveLia.Acf.Core.Rights.AcfFeaturePermissionAccess.Add);
+                        ZalveLia.Acf.Core.Rights.AcfFeaturePermissionAccess.ReadWrite);
 
                     // A missing matrix or a null permission leaves display allowed; only an
                     // explicit denial suppresses it.

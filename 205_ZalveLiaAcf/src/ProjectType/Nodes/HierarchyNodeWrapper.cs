@@ -625,7 +625,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
                 IAcfGlobalFeatureMatrix gfm = featureMatrix.GetGlobalFeatureMatrix();
                 // The inner New names the Build feature of this package; the outer one asks for
                 // global access to it.
-                IAcfFeaturePermission perm = gfm.New(gfm.New(FeatureDefinitionAcfVsx.guidAcfVsxPkg, "Build"), AcfFeaturePermissionAccess.Global);
+                IAcfFeaturePermission perm = gfm.New(gfm.New(FeatureDefinitionAcfVsx.guidAcfVsxPkg, "Build"), AcfFeaturePermissionAccess.ReadWrite);
 
                 if (perm != null && perm.IsAllowed())
                 {
@@ -762,7 +762,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
                 if (featureMatrix != null)
                 {
                     IAcfGlobalFeatureMatrix gfm = featureMatrix.GetGlobalFeatureMatrix();
-                    IAcfFeaturePermission perm = gfm.New(gfm.New(FeatureDefinitionAcfVsx.guidAcfVsxPkg, "Clean"), AcfFeaturePermissionAccess.Global);
+                    IAcfFeaturePermission perm = gfm.New(gfm.New(FeatureDefinitionAcfVsx.guidAcfVsxPkg, "Clean"), AcfFeaturePermissionAccess.ReadWrite);
                     if (perm != null)
                     {
                         command.Visible = perm.IsAllowed();
@@ -771,7 +771,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
                             command.Visible = AcfNode.IsCleanVisible(command.CommandId.ID);
                         }
 
-                        perm = gfm.New(gfm.New(FeatureDefinitionAcfVsx.guidAcfVsxPkg, "Clean"), AcfFeaturePermissionAccess.View);
+                        perm = gfm.New(gfm.New(FeatureDefinitionAcfVsx.guidAcfVsxPkg, "Clean"), AcfFeaturePermissionAccess.ReadOnly);
                         if (_debuggerListener != null && _debuggerListener.DebugMode == AcfDBGMODE.AcfDBGMODE_Design && !ProjectManager.BuildEngine.IsBuilding)
                         {
                             command.Enabled = perm.IsAllowed();

@@ -1,5 +1,5 @@
 // Strongly typed access to the strings of ParamChoice2.resx (the wizard reads them through My.Resources).
-namespace DataLoggingWizard.My.Resources
+namespace My.Resources
 {
     internal class ParamChoice2
     {

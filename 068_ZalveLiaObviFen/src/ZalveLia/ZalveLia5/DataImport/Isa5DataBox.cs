@@ -191,7 +191,7 @@ namespace ZalveLia.ObviFen.DataImport
 
                             IAcfId id = globalMatrix.New(Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "Import Target Mismatch");
 
-                            IAcfFeaturePermission permissionContentData = globalMatrix.New(id, AcfFeaturePermissionAccess.Prompt);
+                            IAcfFeaturePermission permissionContentData = globalMatrix.New(id, AcfFeaturePermissionAccess.ReadOnly);
 
                             if (!permissionContentData.IsAllowed())
                             {

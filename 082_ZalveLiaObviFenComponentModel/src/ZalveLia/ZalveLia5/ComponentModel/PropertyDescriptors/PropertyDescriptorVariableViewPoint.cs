@@ -208,7 +208,7 @@ namespace ZalveLia.ObviFen.ComponentModel.PropertyDescriptors
                         {
                             // Only access above Read enables retain on FB instance fields. A
                             // missing permission leaves it disabled.
-                            allowFBInstanceRetain = fp.AllowedPermissionAccess > AcfFeaturePermissionAccess.Read;
+                            allowFBInstanceRetain = fp.AllowedPermissionAccess > AcfFeaturePermissionAccess.ReadOnly;
                         }
                         
                         if (allowFBInstanceRetain && viewPoint is IAcfField)

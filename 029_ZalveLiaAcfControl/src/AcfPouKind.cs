@@ -63,6 +63,9 @@ namespace ZalveLia.Acf.Control
         // no counterpart, so values no other name has are taken.
         AProgram = 200,
         ASubroutine = 201,
-        AMethod = 202
+        AMethod = 202,
+        // A global variable list, which the instruction library (284) leaves out of its lists; no file gives its
+        // value, so a value no other name has is taken.
+        GVL = 203
     }
 }

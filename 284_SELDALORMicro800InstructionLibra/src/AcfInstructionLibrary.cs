@@ -42,20 +42,20 @@ namespace SELDALOR.Micro800.InstructionLibrary
 
             foreach (var p in pouList.OrderBy(b => b.Name))
             {
-                if (currentPou != p && p.Kind != AcfPouKind.PGM && p.Kind != AcfPouKind.GVL && !(p is IAcfCorner))
+                if (currentPou != p && p.Kind != AcfPouKind.Program && p.Kind != AcfPouKind.GVL && !(p is IAcfCorner))
                 {
-                    // Ladder editors list only FBD and SFC POUs; all other editors list every
-                    // other kind.
-                    if (LanguageContainer.Kind == AcfLanguageContainerKind.LDPOU)
+                    // Ladder editors list only function blocks and functions; all other editors
+                    // list every other kind.
+                    if (LanguageContainer.Kind == AcfLanguageContainerKind.LD)
                     {
-                        if (p.Kind == AcfPouKind.FBD || p.Kind == AcfPouKind.SFC)
+                        if (p.Kind == AcfPouKind.FunctionBlock || p.Kind == AcfPouKind.Function)
                         {
                             retVal.Add(new AcfInstruction(EditorView, p));
                         }
                     }
                     else
                     {
-                        if (p.Kind != AcfPouKind.FBD && p.Kind != AcfPouKind.SFC)
+                        if (p.Kind != AcfPouKind.FunctionBlock && p.Kind != AcfPouKind.Function)
                         {
                             retVal.Add(new AcfInstruction(EditorView, p));
                         }

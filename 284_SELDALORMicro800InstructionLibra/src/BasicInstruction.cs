@@ -245,10 +245,10 @@ namespace SELDALOR.Micro800.InstructionLibrary
                 return;
             }
 
-            var displayThemeManager = ((IServiceProvider)AcfShell.Shell).GetService(typeof(IDisplayThemeManagerService)) as IDisplayThemeManagerService;
+            var displayThemeManager = ((System.IServiceProvider)AcfShell.Shell).GetService(typeof(IDisplayThemeManagerService)) as IDisplayThemeManagerService;
             
             // If the theme service is missing, this behaves like any non-Logix theme.
-            if (displayThemeManager != null && displayThemeManager.CurrentTheme == ThemeConstants.ThemeType.Logix)
+            if (displayThemeManager != null && displayThemeManager.CurrentTheme == ThemeConstants.ThemeType.LogixTheme)
             {
                 // On Toolbox, in Logix Theme, Name=pulse_rising_edge_contact with tooltip(ONS|XIP) has no icon.
                 if (this.Name.Equals("pulse_rising_edge_contact", StringComparison.Ordinal))

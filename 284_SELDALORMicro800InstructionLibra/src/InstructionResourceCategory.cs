@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using GenericDefinition.TargetCAM5.Globalization;
-using ZalveLia.ZalveLia5.Globalization;
+using ZalveLia.ObviFen.Globalization;
 
 namespace SELDALOR.Micro800.InstructionLibrary
 {
@@ -52,6 +52,23 @@ namespace SELDALOR.Micro800.InstructionLibrary
         public static string GetInstructionLocalizedCategoryName(string instructionName)
         {
             return GetInstructionCategoryName(instructionName, CultureInfo.CurrentUICulture);
+        }
+
+        /// <summary>
+        /// The search keywords of an instruction, listed comma-separated in its keyword resource;
+        /// null when it has none or the lookup fails.
+        /// </summary>
+        public static string[] GetInstructionSearchKeywords(string instructionName)
+        {
+            try
+            {
+                string keywords = PouSearchKeywords.ResourceManager.GetString(GetInstructionResourceName(instructionName), CultureInfo.CurrentUICulture);
+                return keywords == null ? null : keywords.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(k => k.Trim()).ToArray();
+            }
+            catch
+            {
+                return null;
+            }
         }
 
         /// <summary>

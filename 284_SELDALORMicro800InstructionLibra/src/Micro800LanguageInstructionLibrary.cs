@@ -7,7 +7,7 @@ using System.Linq;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Control.Iec61131;
 using SELDALOR.InstructionLibrary.Interop;
 
 namespace SELDALOR.Micro800.InstructionLibrary
@@ -147,18 +147,18 @@ namespace SELDALOR.Micro800.InstructionLibrary
             {
                 // Same filter as AcfInstructionLibrary, except that the current POU is not
                 // excluded.
-                if (p.Kind != AcfPouKind.PGM && p.Kind != AcfPouKind.GVL && !(p is IAcfCorner))
+                if (p.Kind != AcfPouKind.Program && p.Kind != AcfPouKind.GVL && !(p is IAcfCorner))
                 {
-                    if (LanguageContainer.Kind == AcfLanguageContainerKind.LDPOU)
+                    if (LanguageContainer.Kind == AcfLanguageContainerKind.LD)
                     {
-                        if (p.Kind == AcfPouKind.FBD || p.Kind == AcfPouKind.SFC)
+                        if (p.Kind == AcfPouKind.FunctionBlock || p.Kind == AcfPouKind.Function)
                         {
                             instructions.Add(new AcfInstruction(EditorView, p));
                         }
                     }
                     else
                     {
-                        if (p.Kind != AcfPouKind.FBD && p.Kind != AcfPouKind.SFC)
+                        if (p.Kind != AcfPouKind.FunctionBlock && p.Kind != AcfPouKind.Function)
                         {
                             instructions.Add(new AcfInstruction(EditorView, p));
                         }

@@ -47,7 +47,7 @@ namespace SELDALOR.Shell.CmdPackage
                 // Reading LocalFeatureMatrixForLicense may create the matrix and register Debug
                 // and Build first. It returns null when the global matrix service cannot be found,
                 // and this assignment then throws NullReferenceException.
-                LocalFeatureMatrixForLicense.FeaturePermissionAccess = AcfFeaturePermissionAccess.None;
+                LocalFeatureMatrixForLicense.FeaturePermissionAccess = AcfFeaturePermissionAccess.NoAccess;
                 // The state is recorded only after the write succeeds, so if the write throws, the
                 // next call tries again.
                 m_LastSelected = MatrixSelection.Disabled;
@@ -62,7 +62,7 @@ namespace SELDALOR.Shell.CmdPackage
         public void DisableAccessForStandard()
         {
                 // There is no last-state check here, so every call writes None again.
-                LocalFeatureMatrixForStandard.FeaturePermissionAccess = AcfFeaturePermissionAccess.None;
+                LocalFeatureMatrixForStandard.FeaturePermissionAccess = AcfFeaturePermissionAccess.NoAccess;
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace SELDALOR.Shell.CmdPackage
             if (m_LastSelected != MatrixSelection.Enabled)
             {
                 // A flag combination that grants both Read and DownloadPrivate at once.
-                LocalFeatureMatrixForLicense.FeaturePermissionAccess = AcfFeaturePermissionAccess.Read | AcfFeaturePermissionAccess.DownloadPrivate;
+                LocalFeatureMatrixForLicense.FeaturePermissionAccess = AcfFeaturePermissionAccess.ReadOnly | AcfFeaturePermissionAccess.DownloadPrivate;
                 m_LastSelected = MatrixSelection.Enabled;
             }
         }

@@ -113,6 +113,7 @@ namespace SELDALOR.Shell.CmdPackage
         private CommandEvents m_cmdEvents;
         private CommandEvents m_importExportSettingEvents;
         private CommandEvents _saveProjectAsEvent;
+        private BuildEvents m_buildEvents;
         private const int FRAME_DOCKTYPE_MDI = 2;
         private bool m_bIsNewSolution;
         private bool m_bWasSolutionSaved;
@@ -479,12 +480,10 @@ namespace SELDALOR.Shell.CmdPackage
                             IVsWebBrowsingService webBrowsingService = GetService(typeof(SVsWebBrowsingService)) as IVsWebBrowsingService;
 
                             Guid ClsidWebBrowsingService = Guid.Empty;
-                            // ForceNew opens a separate browser frame each time. WebURLsOnly
+                            // ForceNew opens a separate browser frame each time. WebURLOnly
                             // limits it to web addresses.
                             const UInt32 createFlags = (UInt32)(__VSWBNAVIGATEFLAGS.VSNWB_ForceNew |
-                                                                __VSWBNAVIGATEFLAGS.VSNWB_TabPageTitleSupported |
-                                                                __VSWBNAVIGATEFLAGS.VSNWB_TabSupported |
-                                                                __VSWBNAVIGATEFLAGS.VSNWB_WebURLsOnly);
+                                                                __VSWBNAVIGATEFLAGS.VSNWB_WebURLOnly);
                             IVsWindowFrame ppFrame;
                             IVsWebBrowser ppWebBrowser;
                             ErrorHandler.ThrowOnFailure
@@ -501,7 +500,7 @@ namespace SELDALOR.Shell.CmdPackage
                                 )
                             );
                             ppFrame.SetProperty((int)__VSFPROPID.VSFPROPID_FrameMode, VSFRAMEMODE.VSFM_MdiChild);
-                            ppFrame.SetProperty((int)__VSFPROPID.VSFPROPID_WindowState, VSWINDOWSTATE.VSWINDOWSTATE_MAXIMIZE);
+                            ppFrame.SetProperty((int)__VSFPROPID.VSFPROPID_WindowState, VSWINDOWSTATE.VSWS_Maximized);
                             ErrorHandler.ThrowOnFailure(ppFrame.Show());
                         }
                         catch (Exception ex)
@@ -901,7 +900,7 @@ namespace SELDALOR.Shell.CmdPackage
                 return;
             // Shown only in the developer edition, and enabled only when there is at least one
             // project and no build, debug or download is running.
-            menuCommand.Visible = FeatureMatrix.IsDeveloperEditionInstall;
+            menuCommand.Visible = SELDALOR.ActivationPkg.FeatureMatrix.IsDeveloperEditionInstall;
             menuCommand.Enabled = SolutionItemsUtil.GetProjectCount() >= 1 &&
                                   !SolutionItemsUtil.IsBuildingContext() &&
                                   !SolutionItemsUtil.IsDebugging() &&
@@ -1277,6 +1276,43 @@ namespace SELDALOR.Shell.CmdPackage
 
         #region IVsShellPropertyEvents Implementation
         /// <summary>
+        /// Once the shell leaves its zombie state the DTE is taken, the exit, import/export
+        /// settings and project Save As commands are hooked and the feature matrix is set up.
+        /// </summary>
+        public int OnShellPropertyChange(int propid, object var)
+        {
+            if (propid == (int)__VSSPROPID.VSSPROPID_Zombie && !(bool)var)
+            {
+                IVsShell shell = GetService(typeof(SVsShell)) as IVsShell;
+                if (shell != null)
+                    ErrorHandler.ThrowOnFailure(shell.UnadviseShellPropertyChanges(shellCookie));
+                shellCookie = 0;
+
+                m_ApplicationObject = GetService(typeof(DTE)) as DTE;
+                if (m_ApplicationObject != null)
+                {
+                    string std97 = typeof(VSConstants.VSStd97CmdID).GUID.ToString("B");
+                    m_cmdEvents = m_ApplicationObject.Events.get_CommandEvents(std97, (int)VSConstants.VSStd97CmdID.Exit);
+                    m_cmdEvents.BeforeExecute += CaptureExitEvents_BeforeExecute;
+                    m_importExportSettingEvents = m_ApplicationObject.Events.get_CommandEvents(typeof(VSConstants.VSStd2KCmdID).GUID.ToString("B"), (int)VSConstants.VSStd2KCmdID.ManageUserSettings);
+                    m_importExportSettingEvents.AfterExecute += CaptureImportandExportSettingsEvents_AfterExecute;
+                    _saveProjectAsEvent = m_ApplicationObject.Events.get_CommandEvents(GuidZalveLiaVsxCmdSetString, CmdIdProjectSaveAs);
+                    _saveProjectAsEvent.AfterExecute += SaveProjectAsEvent_AfterExecute;
+                    InitializeFeatureMatrix();
+                }
+            }
+            return VSConstants.S_OK;
+        }
+
+        private void SubscribeOnBuildDoneEvent()
+        {
+            if (m_ApplicationObject == null || m_buildEvents != null)
+                return;
+            m_buildEvents = m_ApplicationObject.Events.BuildEvents;
+            m_buildEvents.OnBuildDone += OnBuildDone;
+        }
+
+        /// <summary>
         /// A command target registered with priority, so it sees these commands before the regular
         /// handlers do. It renames the Build selection item and lets File Open, find port and
         /// online connect take a command-line argument.
@@ -1292,7 +1328,7 @@ namespace SELDALOR.Shell.CmdPackage
                 // request returns S_OK.
                 for (uint i = 0; (i < oleCmd.Length) && (hr >= 0); i++)
                 {
-                    hr = Microsoft.VisualStudio.VSConstants.OLECMDERR_E_NOTSUPPORTED;
+                    hr = (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
                     if (guidGroup == typeof(Microsoft.VisualStudio.VSConstants.VSStd97CmdID).GUID)
                     {
                         if ((oleCmd[i].cmdID == (uint)Microsoft.VisualStudio.VSConstants.VSStd97CmdID.BuildSel) &&
@@ -1353,7 +1389,7 @@ namespace SELDALOR.Shell.CmdPackage
 
                 // The target always returns NOTSUPPORTED, even after answering a parameter query,
                 // so the command still runs through the normal handlers, such as FileOpenCallback.
-                return Microsoft.VisualStudio.VSConstants.OLECMDERR_E_NOTSUPPORTED;
+                return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
             }
 
             private static UInt32 HiWord(UInt32 val)
@@ -1372,7 +1408,7 @@ namespace SELDALOR.Shell.CmdPackage
                 // high 16 bits hold the VS menu option. For 0x00030003 both words are 3.
                 if (((IntPtr.Zero == pvaIn) && (IntPtr.Zero != pvaOut)) &&
                     ((LoWord(nCmdexecopt) == (uint)Microsoft.VisualStudio.OLE.Interop.OLECMDEXECOPT.OLECMDEXECOPT_SHOWHELP) &&
-                     (HiWord(nCmdexecopt) == (uint)Microsoft.VisualStudio.VSConstants.VsMenus.VSCmdOptQueryParameterList)))
+                     (HiWord(nCmdexecopt) == (uint)Microsoft.VisualStudio.Shell.VsMenus.VSCmdOptQueryParameterList)))
                 {
                     return true;
                 }

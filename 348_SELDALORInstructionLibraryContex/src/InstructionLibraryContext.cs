@@ -12,6 +12,7 @@ namespace SELDALOR.InstructionLibrary.Context
     using SELDALOR.InstructionLibrary.Interop;
     using SELDALOR.InstructionLibrary.Globalization;
     using SELDALOR.Logger;
+    using ZalveLia.Workbench.Wpf;
     using System.Text;
 
     public class InstructionLibraryContext : ObservableObject, IDisposable

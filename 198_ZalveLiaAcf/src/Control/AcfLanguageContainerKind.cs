@@ -39,6 +39,9 @@ namespace ZalveLia.Acf.Control
         Step,
         Sfc4020,
         SingleJump4020,
-        MultiStepActions4020
+        MultiStepActions4020,
+        // The contact program editor, whose rungs the instruction library (284) orders and pins apart
+        // (next free value).
+        ContactProgram
     }
 }

@@ -35,7 +35,7 @@ namespace SELDALOR.Shell.CmdPackage.ArchiveManager.ViewModel
         /// </summary>
         public static bool IsDeveloperEdition
         {
-            get { return FeatureMatrix.IsDeveloperEditionInstall; }
+            get { return SELDALOR.ActivationPkg.FeatureMatrix.IsDeveloperEditionInstall; }
         }
 
         private static CCWLogger _logger;

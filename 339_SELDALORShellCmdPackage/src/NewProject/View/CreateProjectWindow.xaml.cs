@@ -1,8 +1,10 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Input;
+using System.Windows.Data;
 using System.Windows.Markup;
 using Microsoft.VisualStudio.PlatformUI;
+using SELDALOR.Shell.CmdPackage.NewProject.Helpers;
 using SELDALOR.Shell.CmdPackage.NewProject.ViewModel;
 using System.Windows.Forms;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
@@ -26,6 +28,18 @@ namespace SELDALOR.Shell.CmdPackage.NewProject.View
 
             // Needed to give focus to Project Name textbox when the window is activated.
             FocusManager.SetFocusedElement(this, projectNameTextBox); 
+
+            // Each rule checks its box against the other box's value, so both are handed the
+            // view model's current name and location.
+            var nameRule = (ProjectNameValidator)BindingOperations.GetBinding(projectNameTextBox, System.Windows.Controls.TextBox.TextProperty).ValidationRules[0];
+            var locationRule = (ProjectLocationValidator)BindingOperations.GetBinding(projectLocationTextBox, System.Windows.Controls.TextBox.TextProperty).ValidationRules[0];
+            nameRule.ProjectLocation = createProjectViewModel.ProjectLocation;
+            locationRule.ProjectName = createProjectViewModel.ProjectName;
+            createProjectViewModel.PropertyChanged += (sender, e) =>
+            {
+                nameRule.ProjectLocation = createProjectViewModel.ProjectLocation;
+                locationRule.ProjectName = createProjectViewModel.ProjectName;
+            };
         }
         private void BrowseButton_OnClick(object sender, RoutedEventArgs e)
         {

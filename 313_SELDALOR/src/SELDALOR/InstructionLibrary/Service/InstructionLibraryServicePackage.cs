@@ -1,4 +1,5 @@
 using Microsoft.VisualStudio.Shell;
+using Microsoft.VisualStudio.Shell.Interop;
 using TorvaZa.RA_CCW_InstructionLibraryService;
 using SELDALOR.InstructionLibrary.Interop;
 using System;

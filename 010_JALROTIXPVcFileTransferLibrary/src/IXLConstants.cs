@@ -56,5 +56,12 @@ namespace JALROTIX.PVcFileTransferLibrary
         /// </summary>
         public static readonly byte IXL_NEXUS_CMD_CLEARJOB_STATUS = 0x16;
 
+
+        /// <summary>
+        /// The status of a successful IXL response, and of a successful block in a file transfer.
+        /// </summary>
+        public static readonly int kStatus_Success = 0;
+
+        public static readonly int IXL_STATUS_SUCCESS = 0;
     }
 }

@@ -3,13 +3,12 @@ using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using Newtonsoft.Json;
-using PVcCommonLibrary;
 using JALROTIX.CommonLibrary.Authentication;
 using JALROTIX.CommonLibrary.Designtime;
 using JALROTIX.CommonLibrary.Utility;
 using JALROTIX.PVcFileTransferLibrary.ViewModel;
 using JALROTIX.PVcGlobalDataService.Interfaces;
-using JALROTIX.PVcGlobalDataService.ProjectConfigInfo;
+using JALROTIX.PVcCommonLibrary;
 using JALROTIX.PVcPrjOrgPackage.Interfaces.Events;
 using TELVEVIO.Protocol.CIP;
 using LORLEVEX.Comm;
@@ -383,7 +382,7 @@ namespace JALROTIX.PVcFileTransferLibrary
                         throw new System.NullReferenceException(PVcFileTransferLibrary.UnableToFindRSLinxBrowser);
                     }
 
-                    Response<string> res = browser.Browse(parentWindow, null);
+                    Response<string> res = browser.Browse(parentWindow, (TaskToken)null);
                     if (res == null || res.Data == null)
                     {
                         //There is a cancel in the dialogbox
@@ -700,7 +699,7 @@ namespace JALROTIX.PVcFileTransferLibrary
             {
                 if (mfilelength == 0)
                 {
-                    FileInfo finfo = new FileInfo(sdownloadfilepath + "\\" + sdownloadfilename);
+                    System.IO.FileInfo finfo = new System.IO.FileInfo(sdownloadfilepath + "\\" + sdownloadfilename);
                     mfilelength = finfo.Length;
                 }
                 return mfilelength;
@@ -726,7 +725,7 @@ namespace JALROTIX.PVcFileTransferLibrary
             sdownloadfilepath = downloadfilepath;
             sdownloadfilename = downloadfilename;
 
-            uint status = FileManager.GetInternalFreeSpaceInByte(ref mbytesFreeSpace);
+            uint status = FileManager.GetInternalFreeSpaceInByte(out mbytesFreeSpace);
 
             if (status != NativeMethods.COMM_ERROR_SUCCESS)
             {
@@ -1087,7 +1086,7 @@ namespace JALROTIX.PVcFileTransferLibrary
             {
                 throw new System.NullReferenceException(PVcFileTransferLibrary.UnableToFindRSLinxBrowser);
             }
-            Response<string> res = browser.Browse(parentWindow, null);
+            Response<string> res = browser.Browse(parentWindow, (TaskToken)null);
             if (res == null || res.Data == null)
             {
                 //There is a cancel in the dialogbox

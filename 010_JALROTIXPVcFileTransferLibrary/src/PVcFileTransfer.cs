@@ -325,7 +325,7 @@ namespace JALROTIX.PVcFileTransferLibrary
 
                 IFileManager fm = new FileManager(driver);
                 uint bufferID = 0;
-                connectionErrorCode = unchecked((int)fm.Mount(ref bufferID));
+                connectionErrorCode = unchecked((int)fm.Mount(out bufferID));
                 if (connectionErrorCode == CIPGeneralStatusCodes.SUCCESS)
                 {
                     #region
@@ -488,7 +488,7 @@ namespace JALROTIX.PVcFileTransferLibrary
                 parentWindow.WriteOutput(PVcFileTransferLibrary.ConnectFailed, MessageType.Information);
                 return false;
             }
-            uint ret = FileManager.GetInternalFreeSpaceInByte(ref mbytesFreeSpace);
+            uint ret = FileManager.GetInternalFreeSpaceInByte(out mbytesFreeSpace);
             if (ret != 0)
             {
                 parentWindow.WriteOutput(PVcFileTransferLibrary.InsufficientDiskSpace, MessageType.Information);
@@ -518,7 +518,7 @@ namespace JALROTIX.PVcFileTransferLibrary
                 // disk on each access.
                 if (mfilelength == 0)
                 {
-                    FileInfo f = new FileInfo(sdownloadfilepath);
+                    System.IO.FileInfo f = new System.IO.FileInfo(sdownloadfilepath);
                     mfilelength = f.Length;
                 }
                 return mfilelength;
@@ -671,7 +671,7 @@ namespace JALROTIX.PVcFileTransferLibrary
             IFileManager fm = FileManager;
 
             uint bufferID = 0;
-            uint ret = fm.Mount(ref bufferID);
+            uint ret = fm.Mount(out bufferID);
 
             // The buffer is unmounted even when mounting failed, since bufferID may already have
             // been set.

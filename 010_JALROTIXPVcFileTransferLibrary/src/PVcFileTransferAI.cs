@@ -225,7 +225,7 @@ namespace JALROTIX.PVcFileTransferLibrary
             uint mountId = 0;
             try
             {
-                uint downloadStatus = FileManager.Mount(ref mountId);
+                uint downloadStatus = FileManager.Mount(out mountId);
                 if (downloadStatus != 0)
                 {
                     throw new Exception(PVcFileTransferLibrary.DownloadFailed);

@@ -213,7 +213,7 @@ namespace JALROTIX.PVcFileTransferLibrary
                     {
                         int devId = (int)jArray[i].SelectToken("devId");
                         string devType = (string)jArray[i].SelectToken("devType");
-                        ApplicationList.Add(new Device(devId, devType));
+                        ApplicationList.Add(new Device { Id = devId, DeviceType = devType });
                     }
                 }
             }

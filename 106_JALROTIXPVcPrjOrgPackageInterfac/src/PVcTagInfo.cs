@@ -1,4 +1,3 @@
-using JALROTIX.CommonLibrary.Runtime.Environment;
 
 namespace JALROTIX.PVcPrjOrgPackage.Interfaces
 {

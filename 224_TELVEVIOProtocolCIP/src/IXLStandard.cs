@@ -17,7 +17,10 @@ namespace TELVEVIO.Protocol.CIP {
             Virgin = Idle_Unprotected,
             Open = Active_Verified,
             Locked = Idle_Protected,
-            Failed = Active_Unprotected
+            Failed = Active_Unprotected,
+
+            // The download's name for a protected terminal that has not been given its key yet.
+            eKeyedStateUnKeyed = Idle_Protected
         } ;
 
         public static readonly ushort IXL_EXECUTE1 = 0x4B;

@@ -2,8 +2,8 @@
 // (class 1) and keeps the password service of its IXL object (class 0x352): the keyed state, a
 // fresh exchange key for each key request, and the pass key, which a client changes or proves with
 // a challenge computed from the current key. It stores the pass key only, never a password; a new
-// key arrives encrypted under the current one. Other IXL commands and the file services are not
-// answered.
+// key arrives encrypted under the current one. The IXL commands of an application download and the
+// file services (class 0x31A) are in Terminal.Files.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,7 +15,7 @@ using SELDALOR.PV800.Security;
 
 namespace ControllerStandIn
 {
-    public class Terminal : IStandInDevice
+    public partial class Terminal : IStandInDevice
     {
         public const byte PrivilegeViolation = 0x0F;
         public const byte NotEnoughData = 0x13;
@@ -29,6 +29,7 @@ namespace ControllerStandIn
         private const byte EndAccess = 0x4F;
         private const uint IdentityClass = 0x01;
         private const uint IxlClass = 0x352;
+        private const byte IxlExecute = 0x50;
         private const ushort HashSha2 = 0x0002;
 
         // Keyed states: without password idle or in a session, with password idle or proven.
@@ -106,6 +107,7 @@ namespace ControllerStandIn
 
             lock (this)
             {
+                AdditionalStatus = null;
                 if (classNumber == IdentityClass)
                 {
                     if (service == GetAttributesAll && attribute == null)
@@ -120,8 +122,12 @@ namespace ControllerStandIn
                     reply = new byte[2];
                     return 0;
                 }
+                if (classNumber == IxlClass && service == IxlExecute)
+                    return AnswerIxlCommand(data, out reply);
                 if (classNumber == IxlClass)
                     return AnswerIxl(service, data, out reply);
+                if (classNumber == FileClass)
+                    return AnswerFile(service, data, out reply);
                 return StandInController.PathDestinationUnknown;
             }
         }

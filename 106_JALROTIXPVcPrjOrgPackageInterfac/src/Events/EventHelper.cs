@@ -45,6 +45,10 @@ namespace JALROTIX.PVcPrjOrgPackage.Interfaces.Events
         public WorkflowEventArgs()
         { }
 
+        public WorkflowEventArgs(int status)
+            : this(status, null)
+        { }
+
         public WorkflowEventArgs(int status, object result)
         {
             this.Status = status;

@@ -51,8 +51,8 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             IPVcGlobalDataService globalDataService = (IPVcGlobalDataService)context.GetService(typeof(SPVcGlobalDataService));
             if (globalDataService != null)
             {
-                int inSharedProjectMode;
-                globalDataService.GetCurrentApplicationSeries(out inSharedProjectMode);
+                int inSharedProjectMode = 0;
+                globalDataService.GetCurrentApplicationSeries(ref inSharedProjectMode);
                 // A series value of 0 uses the Windows Forms dialog; any other value uses the WPF
                 // symbol library window.
                 if (inSharedProjectMode == 0)

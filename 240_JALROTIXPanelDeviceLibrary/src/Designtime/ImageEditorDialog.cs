@@ -105,19 +105,19 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                 // service list as it is.
                 if (applicationSeries == 0)
                 {
-                    m_globalDataSvc.GetSystemImageList(ref imageList);
+                    m_globalDataSvc.GetSystemImageList(out imageList);
                     // Keeps only names whose first character code is 65 or higher.
                     m_sysImageList = imageList.Where(elem => elem[0] >= 65).ToList();
                 }
                 else
                 {
-                    m_globalDataSvc.GetSystemImageList(ref m_sysImageList);
+                    m_globalDataSvc.GetSystemImageList(out m_sysImageList);
                 }
 
                 // Retrieve application images
                 m_globalDataSvc.GetAppImageList(out m_appImageList);
                 // Retrieve current application name
-                m_globalDataSvc.GetApplicationName(ref m_appName);
+                m_globalDataSvc.GetApplicationName(out m_appName);
 
                 CenterToScreen();
 
@@ -610,7 +610,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                             string thumbnailResult = string.Empty;
                             string imageName = this.m_appImageListBox.SelectedItem.ToString();
 
-                            bool bHaveThumbnail = m_globalDataSvc.GetImageThumbnail(imageName, ref thumbnailResult);
+                            bool bHaveThumbnail = m_globalDataSvc.GetImageThumbnail(imageName, out thumbnailResult);
 
                             if (bHaveThumbnail && thumbnailResult != string.Empty)
                             {
@@ -649,7 +649,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                             string thumbnailResult = string.Empty;
                             string imageName = this.m_sysImageListBox.SelectedItem.ToString();
 
-                            bool bHaveThumbnail = m_globalDataSvc.GetImageThumbnail(imageName, ref thumbnailResult);
+                            bool bHaveThumbnail = m_globalDataSvc.GetImageThumbnail(imageName, out thumbnailResult);
 
                             if (bHaveThumbnail && thumbnailResult != string.Empty)
                             {

@@ -249,7 +249,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                         }
                         else
                         {
-                            curStateWithFlag.Flag = PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.Deleted;
+                            curStateWithFlag.Flag = PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.D;
                         }
                         UpdateCurCellAndButtonVisible(0);
                     }
@@ -398,8 +398,8 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             MetaObjects.Needle curNeedleWithFlag = this.m_NeedlesWithFlag[realIndex];
             CopyToDestination(this.m_Needles[curIndex], ref curNeedleWithFlag, false, true);
 
-            if (curNeedleWithFlag.Flag == PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.Original)
-                curNeedleWithFlag.Flag = PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.Changed;
+            if (curNeedleWithFlag.Flag == PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.U)
+                curNeedleWithFlag.Flag = PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.M;
         }      
 
         /// <summary>
@@ -838,7 +838,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
 
             var cloneStateWithFlag = new MetaObjects.Needle();
             CopyToDestination(this.m_Needles[copyFromIndex], ref cloneStateWithFlag, true, false);
-            cloneStateWithFlag.Flag = PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.New;
+            cloneStateWithFlag.Flag = PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.N;
             this.m_NeedlesWithFlag.Insert(copyFromIndex + 1, cloneStateWithFlag);
         }
 
@@ -894,7 +894,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             for (int i = 0; i < this.m_NeedlesWithFlag.Count; i++)
             {
                 MetaObjects.Needle retState = this.m_NeedlesWithFlag[i];
-                if (!retState.Flag.Equals(PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.Deleted))
+                if (!retState.Flag.Equals(PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.D))
                 {
                     if (indexInListNoFlag == curPostion)
                         return i;
@@ -1089,7 +1089,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                 }
                 else
                 {
-                    curStateWithFlag.Flag = PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.Deleted;
+                    curStateWithFlag.Flag = PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.D;
                 }
             }
             UpdateCurCellAndButtonVisible(0);
@@ -1695,8 +1695,8 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                                 if (isChanged)
                                 {
                                     dataGridViewDataWasChanged = true;
-                                    if (m_NeedlesWithFlag[realIndex].Flag == PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.Original)
-                                        m_NeedlesWithFlag[realIndex].Flag = PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.Changed;
+                                    if (m_NeedlesWithFlag[realIndex].Flag == PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.U)
+                                        m_NeedlesWithFlag[realIndex].Flag = PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.M;
                                 }
                             }
                         }

@@ -156,7 +156,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                         }
                         else
                         {
-                            toDelete.Flag = EditFlagEnum.Delete;
+                            toDelete.Flag = EditFlagEnum.D;
                         }
                         this.UpdateCurCellAndButtonVisible(0);
                     }
@@ -215,7 +215,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             }
             else if (headerText.Equals(GetPropertyName(() => pTemp.LineStyle)))
             {
-                var lineStyleEnumConverter = new TypeConverters.LineStyleEnumConverter();
+                var lineStyleEnumConverter = new PVcCommonLibrary.Designtime.TypeConverters.LineStyleEnumConverter();
                 var valueEnum = (EnumLineStyle)lineStyleEnumConverter.ConvertFrom(e.FormattedValue);
 
                 e.Cancel = IsInvalidLineStyle(curCell, valueEnum, false);
@@ -239,7 +239,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             if (checker)
             {
                 //if dash + not width = 1
-                if ((!intValue.Equals(1)) && valueEnum.Equals(EnumLineStyle.Dash))
+                if ((!intValue.Equals(1)) && valueEnum.Equals(EnumLineStyle.LINE_DASH))
                 {
                     if (!isPaste)
                     {
@@ -254,7 +254,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                         var oldValue = curCell.Value.ToString();
                         var editCom = this.dataGridViewPens.EditingControl as System.Windows.Forms.ComboBox;
                         // After the warning, the editor's choice is switched to Solid.
-                        editCom.SelectedItem = EnumLineStyle.Solid;
+                        editCom.SelectedItem = EnumLineStyle.LINE_SOLID;
                     }
                     isInvalid = true;
                 }
@@ -356,7 +356,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                 else
                 {
                     //curLineStyle is DashLine
-                    if (curLineStyleValues.Equals(EnumLineStyle.Dash))
+                    if (curLineStyleValues.Equals(EnumLineStyle.LINE_DASH))
                     {
                         if (!curValue.Equals(MINIMUM_LINE_WIDTH))
                         {
@@ -456,9 +456,9 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             // Only the visible properties are copied here; see CopyToDestination.
             CopyToDestination(this.m_Pens[curRow], ref dirtyPen, false, true);
 			// A New pen stays New after editing; only an unchanged pen becomes Edit.
-			if (dirtyPen.Flag == EditFlagEnum.NoChange)
+			if (dirtyPen.Flag == EditFlagEnum.U)
 			{
-				dirtyPen.Flag = EditFlagEnum.Edit;
+				dirtyPen.Flag = EditFlagEnum.M;
 			}
 		}
 
@@ -542,7 +542,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             TrendPen newOneWithFlag = new TrendPen();
             CopyToDestination(m_Pens[copyFromIndex], ref newOneWithFlag, true, false);
             // New marks the pen as one the saver must create.
-            newOneWithFlag.Flag = EditFlagEnum.New;
+            newOneWithFlag.Flag = EditFlagEnum.N;
             m_PensWithFlag.Insert(copyFromIndex + 1, newOneWithFlag);
 		}
 
@@ -580,7 +580,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             for (int pos = 0; pos < m_PensWithFlag.Count ; pos++ )
             {
                 TrendPen curItemInListWithFlag = m_PensWithFlag[pos];
-                if (!curItemInListWithFlag.Flag.Equals(EditFlagEnum.Delete))
+                if (!curItemInListWithFlag.Flag.Equals(EditFlagEnum.D))
                 {
                     if (indexInListNoFlag == curIndexInListNoFlag)
                     {
@@ -628,7 +628,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
 			var lineStyle = new DataGridViewComboBoxColumn();
 			lineStyle.Name = "LineStyle";
 			lineStyle.HeaderText = PVcPanelDeviceLibStrRes.AppearanceLineStyle;
-            lineStyle.Items.AddRange(EnumLineStyle.Dash, EnumLineStyle.Solid);
+            lineStyle.Items.AddRange(EnumLineStyle.LINE_DASH, EnumLineStyle.LINE_SOLID);
 			curIndex = this.dataGridViewPens.Columns.Add(lineStyle);
 			this.dataGridViewPens.Columns[curIndex].DataPropertyName = "LineStyle";
 			this.dataGridViewPens.Columns[curIndex].ValueType = typeof(EnumLineStyle);
@@ -648,7 +648,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             {
                 // 5th column -- pen visibility
                 var visibility = new DataGridViewComboBoxColumn { Name = "Visibility", HeaderText = PVcPanelDeviceLibStrRes.AppearanceVisibility };
-                visibility.Items.AddRange(EnumVisibility.True, EnumVisibility.False);
+                visibility.Items.AddRange(EnumVisibility.Visible, EnumVisibility.Invisibe);
                 curIndex = this.dataGridViewPens.Columns.Add(visibility);
                 this.dataGridViewPens.Columns[curIndex].DataPropertyName = "Visibility";
                 this.dataGridViewPens.Columns[curIndex].ValueType = typeof(EnumVisibility);
@@ -735,7 +735,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                 }
                 else
                 {
-                    toDelete.Flag = EditFlagEnum.Delete;
+                    toDelete.Flag = EditFlagEnum.D;
                 }
             }
 
@@ -976,7 +976,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                             }
                             else if (curProperty.Equals(GetPropertyName(() => this.m_Pens[iRowIndex].LineStyle)))
                             {
-                                var typeConverter = new TypeConverters.LineStyleEnumConverter();
+                                var typeConverter = new PVcCommonLibrary.Designtime.TypeConverters.LineStyleEnumConverter();
                                 // Text the converter cannot read throws and is skipped, leaving
                                 // the cell as it was.
                                 try
@@ -1040,7 +1040,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                             }
                             else if (curProperty.Equals(GetPropertyName(() => this.m_Pens[iRowIndex].Visibility)))
                             {
-                                var typeConverter = new TypeConverters.TEnumConverter<EnumVisibility>();
+                                var typeConverter = new PVcCommonLibrary.Designtime.TypeConverters.TEnumConverter<EnumVisibility>();
                                 var converterObject = typeConverter.ConvertFrom(curValueStr);
                                 // Text that converts to null is skipped.
                                 if (converterObject != null)
@@ -1063,9 +1063,9 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                             {
                                 pasteSuceed = true;
                                 var curRowState = this.m_PensWithFlag[curPosInListWithFlag];
-                                if (curRowState.Flag == EditFlagEnum.NoChange)
+                                if (curRowState.Flag == EditFlagEnum.U)
                                 {
-                                    curRowState.Flag = EditFlagEnum.Edit;
+                                    curRowState.Flag = EditFlagEnum.M;
                                 }
                                 //if this row is already marked as new
                                 //do nothing

@@ -323,7 +323,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                             }
                             else
                             {
-                                state.Flag = EditFlagEnum.Delete;
+                                state.Flag = EditFlagEnum.D;
                             }
                             SetEnableValueOfButtons();
                             if (dataGridViewStates.Rows.Count >= 1)
@@ -636,9 +636,9 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             // raised to Modify below, and Create or Delete are left as they are.
             CopyToDestination(m_States[currentRowIndex], ref save, false, true);
 
-            if (save.Flag == EditFlagEnum.Unchanged)
+            if (save.Flag == EditFlagEnum.U)
             {
-                save.Flag = EditFlagEnum.Modify;
+                save.Flag = EditFlagEnum.M;
             }
         }
 
@@ -872,14 +872,14 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             DataGridViewComboBoxColumn patternStyleColumn = new DataGridViewComboBoxColumn();
             patternStyleColumn.Name = "Fill Style";
             patternStyleColumn.HeaderText = PVcPanelDeviceLibStrRes.BackgroundFillStyle;
-            patternStyleColumn.Items.AddRange(EnumPatternStyle.Solid,
-                                              EnumPatternStyle.Diagonal45,
-                                              EnumPatternStyle.Vertical,
-                                              EnumPatternStyle.Horizontal,
-                                              EnumPatternStyle.Sphere,
-                                              EnumPatternStyle.Checkerboard,
-                                              EnumPatternStyle.Brick,
-                                              EnumPatternStyle.Diagonal135);
+            patternStyleColumn.Items.AddRange(EnumPatternStyle.NONE,
+                                              EnumPatternStyle.BACKCOLOR,
+                                              EnumPatternStyle.HLINES,
+                                              EnumPatternStyle.VLINES,
+                                              EnumPatternStyle.FDIAGONAL,
+                                              EnumPatternStyle.BDIAGONAL,
+                                              EnumPatternStyle.CROSSHATCH,
+                                              EnumPatternStyle.DCROSSHATCH);
 
             index = dataGridViewStates.Columns.Add(patternStyleColumn);
             dataGridViewStates.Columns[index].DataPropertyName = "FillStyle";
@@ -965,15 +965,15 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             DataGridViewComboBoxColumn alignmentColumn = new DataGridViewComboBoxColumn();
             alignmentColumn.Name = "Alignment";
             alignmentColumn.HeaderText = PVcPanelDeviceLibStrRes.CaptionAlignment;
-            alignmentColumn.Items.AddRange(EnumAlignment.BottomLeft,
-                                           EnumAlignment.BottomCenter,
-                                           EnumAlignment.BottomRight,
-                                           EnumAlignment.MiddleLeft,
-                                           EnumAlignment.MiddleCenter,
-                                           EnumAlignment.MiddleRight,
-                                           EnumAlignment.TopLeft,
-                                           EnumAlignment.TopCenter,
-                                           EnumAlignment.TopRight);
+            alignmentColumn.Items.AddRange(EnumAlignment.HLEFT_VBOTTOM,
+                                           EnumAlignment.HCENTER_VBOTTOM,
+                                           EnumAlignment.HRIGHT_VBOTTOM,
+                                           EnumAlignment.HLEFT_VCENTER,
+                                           EnumAlignment.HCENTER_VCENTER,
+                                           EnumAlignment.HRIGHT_VCENTER,
+                                           EnumAlignment.HLEFT_VTOP,
+                                           EnumAlignment.HCENTER_VTOP,
+                                           EnumAlignment.HRIGHT_VTOP);
             index = dataGridViewStates.Columns.Add(alignmentColumn);
             dataGridViewStates.Columns[index].DataPropertyName = "Alignment";
             dataGridViewStates.Columns[index].ValueType = typeof(EnumAlignment);
@@ -1028,15 +1028,15 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                         DataGridViewComboBoxColumn imageAlignColumn = new DataGridViewComboBoxColumn();
                         imageAlignColumn.Name = "Image Alignment";
                         imageAlignColumn.HeaderText = PVcPanelDeviceLibStrRes.ImageAlignment;
-                        imageAlignColumn.Items.AddRange(EnumAlignment.BottomLeft,
-                                                        EnumAlignment.BottomCenter,
-                                                        EnumAlignment.BottomRight,
-                                                        EnumAlignment.MiddleLeft,
-                                                        EnumAlignment.MiddleCenter,
-                                                        EnumAlignment.MiddleRight,
-                                                        EnumAlignment.TopLeft,
-                                                        EnumAlignment.TopCenter,
-                                                        EnumAlignment.TopRight);
+                        imageAlignColumn.Items.AddRange(EnumAlignment.HLEFT_VBOTTOM,
+                                                        EnumAlignment.HCENTER_VBOTTOM,
+                                                        EnumAlignment.HRIGHT_VBOTTOM,
+                                                        EnumAlignment.HLEFT_VCENTER,
+                                                        EnumAlignment.HCENTER_VCENTER,
+                                                        EnumAlignment.HRIGHT_VCENTER,
+                                                        EnumAlignment.HLEFT_VTOP,
+                                                        EnumAlignment.HCENTER_VTOP,
+                                                        EnumAlignment.HRIGHT_VTOP);
                         index = dataGridViewStates.Columns.Add(imageAlignColumn);
                         dataGridViewStates.Columns[index].DataPropertyName = "ImageAlignment";
                         dataGridViewStates.Columns[index].ValueType = typeof(EnumAlignment);
@@ -1046,10 +1046,10 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                         DataGridViewComboBoxColumn stretchmodeColumn = new DataGridViewComboBoxColumn();
                         stretchmodeColumn.Name = "Image Stretch Mode";
                         stretchmodeColumn.HeaderText = PVcPanelDeviceLibStrRes.ImageStretchMode;
-                        stretchmodeColumn.Items.AddRange(EnumStretchMode.None,
-                                                         EnumStretchMode.Stretch,
-                                                         EnumStretchMode.StretchAspectRatio,
-                                                         EnumStretchMode.Tile1to1);
+                        stretchmodeColumn.Items.AddRange(EnumStretchMode.STRETCH_NONE,
+                                                         EnumStretchMode.STRETCH_STRETCH,
+                                                         EnumStretchMode.STRETCH_FIT,
+                                                         EnumStretchMode.STRETCH_FITIFLARGER);
                         index = dataGridViewStates.Columns.Add(stretchmodeColumn);
                         dataGridViewStates.Columns[index].DataPropertyName = "ImageStretchMode";
                         dataGridViewStates.Columns[index].ValueType = typeof(EnumStretchMode);
@@ -1143,7 +1143,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             {
                 CopyToDestination(m_States[m_States.Count - 1], ref state, true, false);
             }
-            state.Flag = EditFlagEnum.Create;
+            state.Flag = EditFlagEnum.N;
             m_StatesWithFlag.Add(state);
         }
 
@@ -1173,7 +1173,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             {
                 CopyToDestination(m_States[m_States.Count - 2], ref state, true, false);
             }
-            state.Flag = EditFlagEnum.Create;
+            state.Flag = EditFlagEnum.N;
             m_StatesWithFlag.Insert(m_StatesWithFlag.Count - 1, state);
         }
 
@@ -1249,7 +1249,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             State state = new State();
             // This uses the row that was just inserted, so the flag copy has the same values.
             CopyToDestination(m_States[currentIndex], ref state, true, false);
-            state.Flag = EditFlagEnum.Create;
+            state.Flag = EditFlagEnum.N;
             // m_States already contains the new row, but m_StatesWithFlag does not. The visible
             // index therefore maps to the flag entry the new one must go before.
             int posInFlagList = GetPositionInListWithFlag(currentIndex);
@@ -1269,7 +1269,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             for (int i = 0; i < m_StatesWithFlag.Count; ++i)
             {
                 State state = m_StatesWithFlag[i];
-                if (state.Flag != EditFlagEnum.Delete)
+                if (state.Flag != EditFlagEnum.D)
                 {
                     if (indexInListNoFlag == indexInListHasFlag)
                     {
@@ -2056,9 +2056,9 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                     {
                         hasChanges = true;
                         // A Create or Delete flag is kept. Only Unchanged rows become Modify.
-                        if (m_StatesWithFlag[pos].Flag == EditFlagEnum.Unchanged)
+                        if (m_StatesWithFlag[pos].Flag == EditFlagEnum.U)
                         {
-                            m_StatesWithFlag[pos].Flag = EditFlagEnum.Modify;
+                            m_StatesWithFlag[pos].Flag = EditFlagEnum.M;
                         }
                     }
                     ++iRowIndex;
@@ -2160,7 +2160,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                     }
                     else
                     {
-                        state.Flag = EditFlagEnum.Delete;
+                        state.Flag = EditFlagEnum.D;
                     }
                 }
 

@@ -53,7 +53,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             {
                 List<String> appImageList;
                 m_globalDataSvc.GetAppImageList(out appImageList);
-                m_globalDataSvc.GetApplicationName(ref m_appName);
+                m_globalDataSvc.GetApplicationName(out m_appName);
 
 
                 // The "none" entry is tagged User so it groups with application images;
@@ -68,7 +68,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                 var appSymbols = appImageList.Select(p => new SymbolInfo()
                 {
                     Title = p,
-                    Picture = ApplicationManager.PVcApplication.GetApplicationTempPath() + m_appName + @"\Images\" + p,
+                    Picture = PVcApplication.GetApplicationTempPath() + m_appName + @"\Images\" + p,
                     Category = User
                 });
 
@@ -127,12 +127,12 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
 
             List<String> appImageList;
             m_globalDataSvc.GetAppImageList(out appImageList);
-            m_globalDataSvc.GetApplicationName(ref m_appName);
+            m_globalDataSvc.GetApplicationName(out m_appName);
 
             var appSymbols = appImageList.Select(p => new SymbolInfo()
             {
                 Title = p,
-                Picture = ApplicationManager.PVcApplication.GetApplicationTempPath() + m_appName + @"\Images\" + p,
+                Picture = PVcApplication.GetApplicationTempPath() + m_appName + @"\Images\" + p,
                 Category = User
             });
 
@@ -281,7 +281,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                 
             #endregion
 
-            string destFile = ApplicationManager.PVcApplication.GetApplicationTempPath() + m_appName + @"\Images\" + Path.GetFileName(fullPathFileName);
+            string destFile = PVcApplication.GetApplicationTempPath() + m_appName + @"\Images\" + Path.GetFileName(fullPathFileName);
             if (File.Exists(destFile))
             {
                 string message = String.Format(PVcPanelDeviceLibStrRes.ConfirmOverwriteExistedFileMessage, Path.GetFileName(fullPathFileName));

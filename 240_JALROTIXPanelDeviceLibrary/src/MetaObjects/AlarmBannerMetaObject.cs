@@ -9,8 +9,6 @@ using JALROTIX.CommonLibrary.Designtime.ComponentModel;
 using JALROTIX.PVcCommonLibrary.Designtime;
 using JALROTIX.PVcCommonLibrary.Designtime.Enumerations;
 using JALROTIX.PVcCommonLibrary.Designtime.TypeConverters;
-using JALROTIX.PVcCommonLibrary.Designtime.MetaObjects;
-using JALROTIX.PVcCommonLibrary.Designtime.Utilities;
 using JALROTIX.PanelDeviceLibrary.Properties;
 
 namespace JALROTIX.PanelDeviceLibrary.MetaObjects

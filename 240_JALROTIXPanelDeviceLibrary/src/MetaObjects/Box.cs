@@ -29,8 +29,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
         #region Interface Properties
 
-        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Appearance)]
-        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.BackgroundColor)]
+        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Appearance))]
+        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.BackgroundColor))]
         [TypeConverter(typeof(ColorConverter))]
         [Editor(typeof(ColorEditor), typeof(UITypeEditor))]
         [RuntimePropertyAttribute(Name = "BackColor")]
@@ -53,8 +53,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Appearance)]
-        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.BackgroundFillStyle)]
+        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Appearance))]
+        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.BackgroundFillStyle))]
         [RuntimePropertyAttribute(Name = "ShapeVE.PatternStyle")]
         public EnumPatternStyle BackFillStyle
         {
@@ -68,8 +68,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Appearance)]
-        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.BackgroundFillColor)]
+        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Appearance))]
+        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.BackgroundFillColor))]
         [TypeConverter(typeof(ColorConverter))]
         [Editor(typeof(ColorEditor), typeof(UITypeEditor))]
         [RuntimePropertyAttribute(Name = "ShapeVE.PatternColor")]
@@ -90,8 +90,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Appearance)]
-        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.UseBackgroundColorforBorder)]
+        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Appearance))]
+        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.UseBackgroundColorforBorder))]
         [TypeConverter(typeof(BooleanStringConverter))]
         [RuntimePropertyAttribute(Name = "BorderIsBackground")]
         public bool BorderIsBackground
@@ -106,8 +106,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Appearance)]
-        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.BorderColor)]
+        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Appearance))]
+        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.BorderColor))]
         [TypeConverter(typeof(ColorConverter))]
         [Editor(typeof(ColorEditor), typeof(UITypeEditor))]
         [RuntimePropertyAttribute(Name = "BorderColor")]
@@ -128,8 +128,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Appearance)]
-        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.BorderWidth)]
+        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Appearance))]
+        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.BorderWidth))]
         [RuntimePropertyAttribute(Name = "BorderWidth")]
         public ushort BorderWidth
         {
@@ -146,8 +146,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Appearance)]
-        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.BorderStyle)]
+        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Appearance))]
+        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.BorderStyle))]
         [RuntimePropertyAttribute(Name = "BorderStyle")]
         public EnumBorderStyle BorderStyle
         {
@@ -161,8 +161,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Appearance)]
-        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Shape)]
+        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Appearance))]
+        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Shape))]
         [RuntimePropertyAttribute(Name = "Shape")]
         public EnumShape Shape
         {
@@ -176,8 +176,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Appearance)]
-        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.CornerRadius)]
+        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Appearance))]
+        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.CornerRadius))]
         [RuntimePropertyAttribute(Name = "CornerRadius")]
         public short CornerRadius
         {

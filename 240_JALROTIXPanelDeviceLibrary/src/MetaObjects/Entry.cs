@@ -26,7 +26,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         string m_FontName = string.Empty;
         uint m_FontSize = 14;
         bool m_FontBold, m_FontItalic, m_FontUnderline;
-        EnumAlignment m_Alignment = EnumAlignment.MiddleLeft;
+        EnumAlignment m_Alignment = EnumAlignment.HLEFT_VCENTER;
         bool m_WordWrap;
         /// <summary>
         /// Starts as null, not empty, so the getter returns null rather than the "None" text until

@@ -118,7 +118,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         public Needle()
         {
             m_NeedleId = null;
-            m_Flag = PVcPVcCommonEnums.EditFlagEnum.None;
+            m_Flag = PVcPVcCommonEnums.EditFlagEnum.U;
         }
 
         /// <summary>

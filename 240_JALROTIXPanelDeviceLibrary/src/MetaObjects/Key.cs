@@ -597,7 +597,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
     /************************************
      *  Text (Caption) Specific Properties
      ************************************/
-    private EnumAlignment m_Alignment = EnumAlignment.MiddleCenter;
+    private EnumAlignment m_Alignment = EnumAlignment.HCENTER_VCENTER;
     private bool m_WordWrap = true;
     private bool m_Scroll;
     private bool m_Blink;
@@ -619,7 +619,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
      *  Image (Fit for Spot Button) Specific Properties
      ******************************************/
     private string m_Text;
-    private EnumAlignment m_ImageAlignment = EnumAlignment.MiddleCenter;
+    private EnumAlignment m_ImageAlignment = EnumAlignment.HCENTER_VCENTER;
     private EnumStretchMode m_ImageStretchMode;
     private uint m_ImageBackColor;
     private uint m_ImageForeColor;

@@ -25,7 +25,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         /// the style cannot be switched to Dashed.
         /// </summary>
         private uint m_LineWeight;
-        private EnumLineStyle m_LineStyle = EnumLineStyle.Solid;
+        private EnumLineStyle m_LineStyle = EnumLineStyle.LINE_SOLID;
 
         /// <summary>
         /// Creates an instance of the meta-object.
@@ -72,7 +72,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 // A dashed line must have weight 1, and this check runs before the range check, so
                 // the dash rule's message takes precedence.
-                if (m_LineStyle == EnumLineStyle.Dashed && value != 1)
+                if (m_LineStyle == EnumLineStyle.LINE_DASH && value != 1)
                 {
                     throw new Exception(PVcPanelDeviceLibStrRes.DashedLineWidthMustBeOne);
                 }
@@ -98,7 +98,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 // This mirrors the rule in LineWeight. To switch to Dashed, set the weight to 1
                 // first; in the other order the style change is rejected.
-                if (value == EnumLineStyle.Dashed && m_LineWeight != 1)
+                if (value == EnumLineStyle.LINE_DASH && m_LineWeight != 1)
                 {
                     throw new Exception(PVcPanelDeviceLibStrRes.DashedLineWidthMustBeOne);
                 }

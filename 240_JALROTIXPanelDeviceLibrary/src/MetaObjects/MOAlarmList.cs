@@ -598,7 +598,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 // An out-of-range value is handled by ValidateWholeNumber before SetValue, so the
                 // stored width is not changed by the validation step itself.
-                ValidateWholeNumber(1, 100, value);
+                ValidateWholeNumber<uint>(1, 100, value);
 
                 if (!SetValue(ref m_AlarmMessageColumnWidth, value, "AlarmMessageColumnWidth"))
                 {
@@ -619,7 +619,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
             set
             {
-                ValidateWholeNumber(1, 100, value);
+                ValidateWholeNumber<uint>(1, 100, value);
 
                 if (!SetValue(ref m_TriggerValueColumnWidth, value, "TriggerValueColumnWidth"))
                 {
@@ -640,7 +640,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
             set
             {
-                ValidateWholeNumber(1, 100, value);
+                ValidateWholeNumber<uint>(1, 100, value);
 
                 if (!SetValue(ref m_AlarmAckColumnWidth, value, "AlarmAckColumnWidth"))
                 {
@@ -661,7 +661,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
             set
             {
-                ValidateWholeNumber(1, 100, value);
+                ValidateWholeNumber<uint>(1, 100, value);
 
                 if (!SetValue(ref m_AlarmOccurTimeColumnWidth, value, "AlarmOccurTimeColumnWidth"))
                 {
@@ -682,7 +682,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
             set
             {
-                ValidateWholeNumber(1, 100, value);
+                ValidateWholeNumber<uint>(1, 100, value);
 
                 if (!SetValue(ref m_AlarmOccurDateColumnWidth, value, "AlarmOccurDateColumnWidth"))
                 {
@@ -703,7 +703,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
             set
             {
-                ValidateWholeNumber(1, 100, value);
+                ValidateWholeNumber<uint>(1, 100, value);
 
                 if (!SetValue(ref m_AlarmAckTimeColumnWidth, value, "AlarmAckTimeColumnWidth"))
                 {
@@ -724,7 +724,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
             set
             {
-                ValidateWholeNumber(1, 100, value);
+                ValidateWholeNumber<uint>(1, 100, value);
 
                 if (!SetValue(ref m_AlarmAckDateColumnWidth, value, "AlarmAckDateColumnWidth"))
                 {
@@ -745,7 +745,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
             set
             {
-                ValidateWholeNumber(1, 100, value);
+                ValidateWholeNumber<uint>(1, 100, value);
 
                 if (!SetValue(ref m_AlarmInactiveTimeColumnWidth, value, "AlarmInactiveTimeColumnWidth"))
                 {
@@ -766,7 +766,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
             set
             {
-                ValidateWholeNumber(1, 100, value);
+                ValidateWholeNumber<uint>(1, 100, value);
 
                 if (!SetValue(ref m_AlarmInactiveDateColumnWidth, value, "AlarmInactiveDateColumnWidth"))
                 {

@@ -43,7 +43,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         /// <summary>
         /// By default the bar fills from the right and covers the range 0 to 100.
         /// </summary>
-        private EnumOrientation m_FillFrom = EnumOrientation.Right;
+        private EnumOrientation m_FillFrom = EnumOrientation.ORIENTATION_RIGHT;
         private bool m_Segmented;
         private bool m_Bidirectional;
         private bool m_ScaleVisible;
@@ -51,7 +51,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         private uint m_MinorTicks;
         private uint m_LineColor;
         private uint m_LineWeight = 1;
-        private EnumLineStyle m_LineStyle = EnumLineStyle.Solid;
+        private EnumLineStyle m_LineStyle = EnumLineStyle.LINE_SOLID;
         private string m_VisibilityTag = string.Empty;
 
         public MOBarGraph(UserControl device) : base(device)
@@ -530,7 +530,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                 // LineWeight and LineStyle guard each other: a dashed scale line must have weight
                 // 1. This check runs before the range check, so setting weight 5 while the style
                 // is Dash is rejected with the dash message rather than accepted.
-                if (m_LineStyle == EnumLineStyle.Dash && value != 1)
+                if (m_LineStyle == EnumLineStyle.LINE_DASH && value != 1)
                 {
                     throw new System.Exception(PVcPanelDeviceLibStrRes.DashedLineWidthMustBeOne);
                 }
@@ -561,7 +561,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                 // This is the mirror of the LineWeight check. To switch to Dash, set the weight
                 // back to 1 first. To raise the weight, leave Dash first. The order of the two
                 // assignments matters when both change together.
-                if (value == EnumLineStyle.Dash && m_LineWeight != 1)
+                if (value == EnumLineStyle.LINE_DASH && m_LineWeight != 1)
                 {
                     throw new System.Exception(PVcPanelDeviceLibStrRes.DashedLineWidthMustBeOne);
                 }

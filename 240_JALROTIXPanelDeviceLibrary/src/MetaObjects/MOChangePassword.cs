@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using JALROTIX.CommonLibrary.Designtime;
 using JALROTIX.CommonLibrary.Designtime.ComponentModel;
 using JALROTIX.PanelDeviceLibrary.Designtime;
-using JALROTIX.PanelDeviceLibrary.Designtime.AdditionalComponents;
-using JALROTIX.PanelDeviceLibrary.Designtime.ComponentModel;
 using JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters;
 using JALROTIX.PVcCommonLibrary.Designtime;
 namespace JALROTIX.PanelDeviceLibrary.MetaObjects

@@ -4,8 +4,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using JALROTIX.CommonLibrary.Designtime;
 using JALROTIX.CommonLibrary.Designtime.ComponentModel;
-using JALROTIX.PanelDeviceLibrary.Designtime.AdditionalComponents;
-using JALROTIX.PanelDeviceLibrary.Designtime.ComponentModel;
 using JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters;
 using JALROTIX.PVcCommonLibrary.Designtime;
 using JALROTIX.PVcCommonLibrary.Designtime.TypeConverters;
@@ -48,7 +46,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 // The new height is checked together with the current left, top and width, so a
                 // size that would put the element out of bounds throws before anything is stored.
-                this.ValidatePositionAndSize(this.m_AbsLeft, this.m_AbsTop, this.m_AbsWidth, value);
+                this.ValidatePositionAndSize(this.m_AbsX, this.m_AbsY, this.m_AbsWidth, value);
                 if (!SetValue(ref m_AbsHeight, value, "AbsHeight"))
                 {
                     throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
@@ -73,7 +71,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             set
             {
                 // Same combined check as AbsHeight, with the new width and the current height.
-                this.ValidatePositionAndSize(m_AbsLeft, m_AbsTop, value, m_AbsHeight);
+                this.ValidatePositionAndSize(m_AbsX, m_AbsY, value, m_AbsHeight);
                 if (!SetValue(ref m_AbsWidth, value, "AbsWidth"))
                 {
                     throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);

@@ -28,7 +28,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         private bool m_FontItalic = false;
         private bool m_FontUnderline = false;      
         private UInt32 m_TextColor = 0x0;
-        private EnumAlignment m_Alignment = EnumAlignment.Center;
+        private EnumAlignment m_Alignment = EnumAlignment.HCENTER_VCENTER;
         /// <summary>
         /// No initializer, so the fill style starts as the enum's default (zero) value, unlike
         /// Alignment, which starts at Center.

@@ -5,18 +5,12 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using JALROTIX.CommonLibrary.Designtime;
 using JALROTIX.CommonLibrary.Designtime.ComponentModel;
-using JALROTIX.PVcCommonLibrary.Bridge;
-using JALROTIX.PVcCommonLibrary.Bridge.CanvasURIs;
 using JALROTIX.PVcCommonLibrary.Designtime;
 using JALROTIX.PVcCommonLibrary.Designtime.Enumerations;
-using JALROTIX.PVcCommonLibrary.Designtime.Editors;
 using JALROTIX.PVcCommonLibrary.Designtime.TypeConverters;
-using JALROTIX.PVcCommonLibrary.Designtime.UITypeEditors;
-using JALROTIX.PVcCommonLibrary.Runtime;
 using JALROTIX.PVcGlobalDataService.Interfaces;
 using JALROTIX.PanelDeviceLibrary.Designtime;
 using JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters;
-using JALROTIX.PanelDeviceLibrary.Designtime.UITypeEditors;
 
 namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 {
@@ -39,7 +33,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         /// Stretching keeps the aspect ratio by default; alignment and both colours start at the
         /// default value of their type.
         /// </summary>
-        private EnumStretchMode m_ImageStretchMode = EnumStretchMode.AspectRatio;
+        private EnumStretchMode m_ImageStretchMode = EnumStretchMode.STRETCH_FIT;
 
         private uint m_ImageBackColor;
         private uint m_ImageForeColor;

@@ -4,8 +4,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using JALROTIX.CommonLibrary.Designtime;
 using JALROTIX.CommonLibrary.Designtime.ComponentModel;
-using JALROTIX.PanelDeviceLibrary.Designtime.AdditionalComponents;
-using JALROTIX.PanelDeviceLibrary.Designtime.ComponentModel;
 using JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters;
 using JALROTIX.PVcCommonLibrary.Designtime;
 using JALROTIX.PVcCommonLibrary.Designtime.Enumerations;

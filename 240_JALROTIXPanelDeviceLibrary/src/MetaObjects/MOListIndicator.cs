@@ -58,7 +58,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         #endregion
 
         #region 外观
-        private EnumPatternStyle m_BackFillStyle = EnumPatternStyle.Symbol;
+        private EnumPatternStyle m_BackFillStyle = EnumPatternStyle.BACKCOLOR;
         /// <summary>
         /// 填充样式
         /// </summary>
@@ -182,7 +182,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        private EnumBorderStyle m_BorderStyle = EnumBorderStyle.Red;
+        private EnumBorderStyle m_BorderStyle = EnumBorderStyle.BORDER_LINE;
         /// <summary>
         /// 边框样式
         /// </summary>

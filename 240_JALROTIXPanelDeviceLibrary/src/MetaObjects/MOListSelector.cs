@@ -43,7 +43,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         /// <summary>
         /// The default writes the newly selected index to WriteTag.
         /// </summary>
-        private EnumWriteValueType m_WriteValueType = EnumWriteValueType.NewIndex;
+        private EnumWriteValueType m_WriteValueType = EnumWriteValueType.WRITE_VALUE;
         private string m_IndicatorTag = string.Empty;
         private string m_NotifyTag = string.Empty;
         private string m_HandshakeTag = string.Empty;

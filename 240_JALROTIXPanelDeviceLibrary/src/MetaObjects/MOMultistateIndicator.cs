@@ -126,7 +126,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
         /// <summary>
         /// No initialiser is given, so the border style starts at the enum's default (zero) value,
-        /// unlike the list indicator, which starts at EnumBorderStyle.Red.
+        /// unlike the list indicator, which starts at EnumBorderStyle.BORDER_LINE.
         /// </summary>
         private EnumBorderStyle m_BorderStyle;
         /// <summary>

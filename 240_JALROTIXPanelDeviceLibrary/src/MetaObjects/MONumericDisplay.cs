@@ -21,9 +21,9 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         /// Defaults here are the values a newly placed display starts with: width 6, zero decimal
         /// places, zero fill and a leading negative sign.
         /// </summary>
-        private EnumFillType m_FillType = EnumFillType.Zeros;
+        private EnumFillType m_FillType = EnumFillType.ZEROFILL;
         private EnumNegativeNumberFormats m_NegativeNumFormats =
-                                            EnumNegativeNumberFormats.NegativeSign;
+                                            EnumNegativeNumberFormats.NEG_SYM_FRONT;
         /// <summary>
         /// Left at the enum's default value, so grouping starts as whatever the zero member of
         /// EnumGroupDigits is.
@@ -73,7 +73,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                 // The cross-field check runs before the range check with bounds 1 and 12. A width
                 // that conflicts with the decimal places is therefore reported with the
                 // decimal-point message, even if it is also out of range.
-                ValidateWholeNumber(1, 12, value);
+                ValidateWholeNumber<uint>(1, 12, value);
                 // A false result from SetValue is turned into an exception, so the property grid
                 // shows the edit as failed rather than silently keeping the old value.
                 if(SetValue(ref m_FieldWidth, value, "FieldWidth") == false)
@@ -109,7 +109,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                 }
                 // The range check with bounds 0 and 7 runs only after the width rule has passed.
                 // Widening the field first is therefore needed before more decimals can be set.
-                ValidateWholeNumber(0, 7, value);
+                ValidateWholeNumber<uint>(0, 7, value);
                 if(SetValue(ref m_NumDigitsAfterDecimalPoint,
                             value, "NumDigitsAfterDecimalPoint") == false)
                     throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);

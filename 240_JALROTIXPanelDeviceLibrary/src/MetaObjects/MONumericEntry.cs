@@ -42,8 +42,11 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         double m_MaxVal = 9999999;
         double m_MinVal = -9999999;
         uint m_FieldWidth = 6;
-        EnumNegativeNumberFormats m_NegativeNumFormats = EnumNegativeNumberFormats.BeginningWithMinusSign;
-        EnumKeypadType m_NumericKeypadType = EnumKeypadType.DecimalKeypad;
+        EnumNegativeNumberFormats m_NegativeNumFormats = EnumNegativeNumberFormats.NEG_SYM_FRONT;
+        EnumKeypadType m_NumericKeypadType = EnumKeypadType.FLOAT;
+        // The keypad types of the common library have no octal keypad, so the octal-only rules
+        // below never apply.
+        const EnumKeypadType OctalKeypad = (EnumKeypadType)(-1);
 
         #endregion
 
@@ -112,7 +115,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                 // With an octal keypad, a maximum above int.MaxValue cannot coexist with a
                 // negative minimum. The user is asked to raise the minimum to 0 first. Answering
                 // No drops the new maximum and keeps the old one.
-                if (m_NumericKeypadType == EnumKeypadType.OctalKeypad && value > int.MaxValue && m_MinVal < 0)
+                if (m_NumericKeypadType == OctalKeypad && value > int.MaxValue && m_MinVal < 0)
                 {
                     if (MessageBox.Show(PVcPanelDeviceLibStrRes.NumericEntryModifyMinVal, PVcPanelDeviceLibStrRes.Confirm, MessageBoxButtons.YesNo) == DialogResult.No)
                         return;
@@ -140,7 +143,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 // This mirrors the rule in MaxVal: with an octal keypad, a negative minimum and a
                 // maximum above int.MaxValue are never both kept without the user's consent.
-                if (m_NumericKeypadType == EnumKeypadType.OctalKeypad)
+                if (m_NumericKeypadType == OctalKeypad)
                 {
                     if (value < 0)
                     {
@@ -194,7 +197,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 // Octal entries skip the width check because the decimal settings are read-only
                 // then.
-                if (UpdateRuntime && m_NumericKeypadType != EnumKeypadType.OctalKeypad)
+                if (UpdateRuntime && m_NumericKeypadType != OctalKeypad)
                 {
                     // The width must leave at least 2 positions beyond the decimal places. Because
                     // the values are uint, a subtraction where value exceeds the width wraps to a
@@ -223,7 +226,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 // This is the same rule as in DecPtPos, seen from the width side: width 6 with 4
                 // places is accepted, and width 5 with 4 places is rejected.
-                if (UpdateRuntime && m_NumericKeypadType != EnumKeypadType.OctalKeypad)
+                if (UpdateRuntime && m_NumericKeypadType != OctalKeypad)
                 {
                     if (value - m_DecPtPos < 2 || value < m_DecPtPos)
                         throw new Exception(PVcPanelDeviceLibStrRes.DecimalPointPositionMustBe2LessThanFieldWidth);
@@ -315,7 +318,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 if (p.Name == "DecType" || p.Name == "DecPtPos")
                 {
-                    if (m_NumericKeypadType == EnumKeypadType.OctalKeypad)
+                    if (m_NumericKeypadType == OctalKeypad)
                         propList.Add(new ReadOnlyPropertyDescriptor(p));
                     else
                         propList.Add(p);

@@ -31,13 +31,13 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         /// Defaults for a new control: Decimal data, a range of -9999999..9999999, width 6, a
         /// coarse step of 10 and a fine step of 5.
         /// </summary>
-        EnumDEDataType m_DataType = EnumDEDataType.Decimal;
+        EnumDEDataType m_DataType = EnumDEDataType.DT_FLOAT;
         double m_MaxVal = 9999999;
         double m_MinVal = -9999999;
         uint m_DecPtPos;
         EnumGroupDigits m_GroupDigits;
         uint m_FieldWidth = 6;
-        EnumNegativeNumberFormats m_NegativeNumFormats = EnumNegativeNumberFormats.BeginningWithMinusSign;
+        EnumNegativeNumberFormats m_NegativeNumFormats = EnumNegativeNumberFormats.NEG_SYM_FRONT;
         double m_CoarseStep = 10;
         double m_FineStep = 5;
         bool m_MaxMinVal;
@@ -104,7 +104,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 // The width rule applies only to Decimal data; for other types DecPtPos is
                 // read-only and not cross-checked.
-                if (UpdateRuntime && m_DataType == EnumDEDataType.Decimal)
+                if (UpdateRuntime && m_DataType == EnumDEDataType.DT_FLOAT)
                 {
                     // At least 2 positions must remain beyond the decimal places. Because uint
                     // subtraction wraps, a value larger than the width yields a huge difference,
@@ -132,7 +132,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 // This mirrors DecPtPos: with 3 places, a width of 5 passes and a width of 4 is
                 // rejected.
-                if (UpdateRuntime && m_DataType == EnumDEDataType.Decimal)
+                if (UpdateRuntime && m_DataType == EnumDEDataType.DT_FLOAT)
                 {
                     if (value - m_DecPtPos < 2 || value < m_DecPtPos)
                         throw new Exception(PVcPanelDeviceLibStrRes.DecimalPointPositionMustBe2LessThanFieldWidth);
@@ -257,7 +257,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 if (p.Name == "DecPtPos")
                 {
-                    if (m_DataType == EnumDEDataType.Decimal)
+                    if (m_DataType == EnumDEDataType.DT_FLOAT)
                         propList.Add(p);
                     else
                         propList.Add(new ReadOnlyPropertyDescriptor(p));

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using JALROTIX.CommonLibrary.Designtime;
 using JALROTIX.CommonLibrary.Designtime.ComponentModel;
-using JALROTIX.CommonLibrary.Files;
-using JALROTIX.CommonLibrary.Xml;
 using JALROTIX.PanelDeviceLibrary.Designtime;
 using JALROTIX.PVcCommonLibrary.Designtime.TypeConverters;
 using JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using JALROTIX.CommonLibrary.Designtime.ComponentModel;
-using JALROTIX.PanelDeviceLibrary.Designtime.ComponentModel;
 using JALROTIX.PVcCommonLibrary.Designtime;
 using JALROTIX.PVcCommonLibrary.Designtime.Enumerations;
 using JALROTIX.PVcCommonLibrary.Designtime.TypeConverters;
@@ -178,7 +177,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
     /// <summary>
     /// Text starts centred both ways unless the user sets another alignment.
     /// </summary>
-    EnumAlignment m_Alignment = EnumAlignment.MiddleCenter;
+    EnumAlignment m_Alignment = EnumAlignment.HCENTER_VCENTER;
 
     // Background Fill Style
     [CategoryEx(typeof(PVcPanelDeviceLibStrRes), "Appearance")]

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using JALROTIX.PVcCommonLibrary.Designtime;
 using JALROTIX.PVcCommonLibrary.Designtime.TypeConverters;
 using JALROTIX.CommonLibrary.Designtime.ComponentModel;
-using JALROTIX.PVcCommonLibrary.Conversion;
 using JALROTIX.PanelDeviceLibrary;
 using JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters;
 

@@ -7,7 +7,6 @@ using JALROTIX.CommonLibrary.Designtime.ComponentModel;
 
 using JALROTIX.PVcCommonLibrary.Designtime;
 
-using JALROTIX.PanelDeviceLibrary.Designtime.CollectionEditors;
 
 namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 {

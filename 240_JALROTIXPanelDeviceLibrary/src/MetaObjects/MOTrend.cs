@@ -6,18 +6,10 @@ using System.Linq;
 using System.Windows.Forms;
 using MO = JALROTIX.PanelDeviceLibrary.MetaObjects;
 using PropComm = JALROTIX.CommonLibrary.Designtime.ComponentModel;
-using PropPanel = JALROTIX.PanelDeviceLibrary.Designtime.ComponentModel;
-using PropRun = JALROTIX.PVcCommonLibrary.Designtime.DeviceProperties;
-using PropAttPanel = JALROTIX.PanelDeviceLibrary.Designtime.PropertyAttributes;
 using PropConPanel = JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters;
 using System.Drawing.Design;
 using PVcDev = JALROTIX.PVcCommonLibrary;
-using Ctrl = JALROTIX.PanelDeviceLibrary.PanelComponents;
-using Attr = JALROTIX.CommonLibrary.Designtime.Attributes;
-using EPropEnor = JALROTIX.PanelDeviceLibrary.Designtime.PropertyEditor;
 using EDType = JALROTIX.PVcCommonLibrary.Designtime.Enumerations;
-using Tag = JALROTIX.PanelDeviceLibrary.MetaObjects.Tag;
-using JALROTIX.PanelDeviceLibrary.PanelComponents;
 
 
 namespace JALROTIX.PanelDeviceLibrary.MetaObjects
@@ -107,7 +99,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
         private PVcDev.Designtime.Enumerations.EnumPatternStyle m_BackFillStyle =
-            PVcDev.Designtime.Enumerations.EnumPatternStyle.Solid;
+            PVcDev.Designtime.Enumerations.EnumPatternStyle.BACKCOLOR;
 
         [PropComm.CategoryEx(typeof(PVcPanelDeviceLibStrRes), "Appearance")]
         [PropComm.DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), "BackgroundFillColor")]
@@ -187,7 +179,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
         private PVcDev.Designtime.Enumerations.EnumBorderStyle m_BorderStyle =
-            PVcDev.Designtime.Enumerations.EnumBorderStyle.Solid;
+            PVcDev.Designtime.Enumerations.EnumBorderStyle.BORDER_LINE;
 
         [PropComm.CategoryEx(typeof(PVcPanelDeviceLibStrRes), "Appearance")]
         [PropComm.DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), "CornerRadius")]
@@ -220,7 +212,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
         private PVcDev.Designtime.Enumerations.EnumGroupDigits m_GroupDigits =
-            PVcDev.Designtime.Enumerations.EnumGroupDigits.None;
+            PVcDev.Designtime.Enumerations.EnumGroupDigits.GROUP_NONE;
 
         [PropComm.CategoryEx(typeof(PVcPanelDeviceLibStrRes), "Format")]
         [PropComm.DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), "NegativeNumberFormats")]
@@ -235,7 +227,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
         private PVcDev.Designtime.Enumerations.EnumNegativeNumberFormats m_NegativeNumFormats =
-            PVcDev.Designtime.Enumerations.EnumNegativeNumberFormats.MinusSign;
+            PVcDev.Designtime.Enumerations.EnumNegativeNumberFormats.NEG_SYM_FRONT;
 
         [PropComm.CategoryEx(typeof(PVcPanelDeviceLibStrRes), "Format")]
         [PropComm.DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), "NumberOfDecimalPlaces")]
@@ -282,7 +274,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                     throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
-        private PVcDev.Designtime.Enumerations.EnumLogConfig m_LogConfig = EDType.EnumLogConfig.NoLog;
+        private PVcDev.Designtime.Enumerations.EnumLogConfig m_LogConfig = EDType.EnumLogConfig.NO_LOGGING;
 
         [PropComm.CategoryEx(typeof(PVcPanelDeviceLibStrRes), "Trend")]
         [PropComm.DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), "LogTriggerTag")]
@@ -330,7 +322,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
         private PVcDev.Designtime.Enumerations.EnumPenActionWhenFull m_AutoScrollConfig =
-            PVcDev.Designtime.Enumerations.EnumPenActionWhenFull.ScrollRight;
+            PVcDev.Designtime.Enumerations.EnumPenActionWhenFull.REMOVE_ONE_THEN_ADD;
 
         public TrendPens TrendPens { get; set; }
 
@@ -417,7 +409,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                     throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
-        private PVcDev.Designtime.Enumerations.EnumTimeUnit m_TimeSpanUnit = EDType.EnumTimeUnit.Minutes;
+        private PVcDev.Designtime.Enumerations.EnumTimeUnit m_TimeSpanUnit = EDType.EnumTimeUnit.MINUTES;
 
         [PropComm.CategoryEx(typeof(PVcPanelDeviceLibStrRes), "Trend")]
         [PropComm.DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), "SampleInterval")]
@@ -458,7 +450,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                     throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
-        private PVcDev.Designtime.Enumerations.EnumTimeUnit m_SampleIntervalUnit = EDType.EnumTimeUnit.Seconds;
+        private PVcDev.Designtime.Enumerations.EnumTimeUnit m_SampleIntervalUnit = EDType.EnumTimeUnit.SECONDS;
 
         [PropComm.CategoryEx(typeof(PVcPanelDeviceLibStrRes), "Trend")]
         [PropComm.DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), "ReferenceLineColor")]
@@ -683,16 +675,16 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             uint time = 1;
             switch (enumUnit)
             {
-                case EDType.EnumTimeUnit.Days:
+                case EDType.EnumTimeUnit.DAYS:
                     time = 86400;
                     break;
-                case EDType.EnumTimeUnit.Hours:
+                case EDType.EnumTimeUnit.HOURS:
                     time = 3600;
                     break;
-                case EDType.EnumTimeUnit.Minutes:
+                case EDType.EnumTimeUnit.MINUTES:
                     time = 60;
                     break;
-                case EDType.EnumTimeUnit.Seconds:
+                case EDType.EnumTimeUnit.SECONDS:
                     time = 1;
                     break;
             }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using JALROTIX.CommonLibrary.Designtime;
 using JALROTIX.CommonLibrary.Designtime.ComponentModel;
 
-using JALROTIX.PVcCommonLibrary.BaseClasses;
 using JALROTIX.PVcCommonLibrary.Designtime;
 
 namespace JALROTIX.PanelDeviceLibrary.MetaObjects

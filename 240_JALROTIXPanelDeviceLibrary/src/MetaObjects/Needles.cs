@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using JALROTIX.CommonLibrary.Designtime.ComponentModel;
-using JALROTIX.PVcCommonLibrary.Objects;
 using JALROTIX.PVcCommonLibrary.Designtime.Enumerations;
 using JALROTIX.PanelDeviceLibrary.Designtime;
 using JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters;
@@ -106,7 +105,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         {
             foreach (Needle obj in value)
             {
-                obj.Flag = EditFlagEnum.FlagZero;
+                obj.Flag = EditFlagEnum.U;
             }
         }
 
@@ -125,7 +124,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                     // A needle without an Id passes 0 to the service, which returns the assigned
                     // Id by ref.
                     int id = (needle.Id != null) ? needle.Id.Value : 0;
-                    if (needle.Flag.Equals(EditFlagEnum.FlagNew))
+                    if (needle.Flag.Equals(EditFlagEnum.N))
                     {
                         m_DevDataSvc.NewRuntimeRecord(m_DeviceId, needle, ref id, null, "Needles");
                         needle.Id = id;
@@ -151,7 +150,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             var modifies = new List<Needle>();
             foreach (Needle obj in value)
             {
-                if (obj.Flag.Equals(EditFlagEnum.FlagModify))
+                if (obj.Flag.Equals(EditFlagEnum.M))
                 {
                     var dest = new Needle();
                     CopyToDestination(obj, ref dest);
@@ -206,7 +205,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
                 if (needle.Id != null)
                 {
-                    if (needle.Flag == EditFlagEnum.FlagDelete)
+                    if (needle.Flag == EditFlagEnum.D)
                     {
                         deletes.Add(needle.Id.Value);
                         value.Remove(needle);

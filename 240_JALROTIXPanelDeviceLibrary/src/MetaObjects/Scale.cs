@@ -28,7 +28,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         /// requires a weight of exactly 1.
         /// </summary>
         private uint m_LineWeight = 1;
-        private EnumLineStyle m_LineStyle = EnumLineStyle.Solid;
+        private EnumLineStyle m_LineStyle = EnumLineStyle.LINE_SOLID;
         /// <summary>
         /// The default of 11 lies inside the 2..100 range that the MajorTicks setter enforces.
         /// </summary>
@@ -103,7 +103,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             set
             {
                 //Dashed width must be one
-                if (m_LineStyle == EnumLineStyle.Dashed && value != 1)
+                if (m_LineStyle == EnumLineStyle.LINE_DASH && value != 1)
                     throw new Exception(PVcPanelDeviceLibStrRes.DashedLineWidthMustBeOne);
 
                 // The Dashed check runs before the range check, so a dashed line given 0 or 200
@@ -137,7 +137,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             set
             {
                 //Dashed width must be one
-                if (value == EnumLineStyle.Dashed && m_LineWeight != 1)
+                if (value == EnumLineStyle.LINE_DASH && m_LineWeight != 1)
                     throw new Exception(PVcPanelDeviceLibStrRes.DashedLineWidthMustBeOne);
 
                 if (!SetValue<EnumLineStyle>(ref m_LineStyle, value, "LineStyle"))

@@ -132,8 +132,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         /// <summary>
         /// Screen Number
         /// </summary>
-        [CategoryEx(typeof (PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Screen)]
-        [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.ScreenNumber)]
+        [CategoryEx(typeof (PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Screen))]
+        [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.ScreenNumber))]
         [RuntimePropertyAttribute(Name = "ScreenNum")]
         public virtual int ScreenNum
         {
@@ -153,8 +153,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         /// <summary>
         /// Access Rights
         /// </summary>
-        [CategoryEx(typeof (PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Screen)]
-        [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.AccessRights)]
+        [CategoryEx(typeof (PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Screen))]
+        [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.AccessRights))]
         [TypeConverter(typeof(AccessRightsConverter))]
         [RuntimePropertyAttribute(Name = "AccessRights")]
         public virtual string AccessRights
@@ -169,8 +169,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        [CategoryEx(typeof (PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Screen)]
-        [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.HorizontalGridSpacing)]
+        [CategoryEx(typeof (PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Screen))]
+        [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.HorizontalGridSpacing))]
         [RuntimePropertyAttribute(Name = "GridCellWidth")]
         public uint GridCellWidth
         {
@@ -194,8 +194,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        [CategoryEx(typeof (PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Screen)]
-        [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.VerticalGridSpacing)]
+        [CategoryEx(typeof (PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Screen))]
+        [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.VerticalGridSpacing))]
         [RuntimePropertyAttribute(Name = "GridCellHeight")]
         public uint GridCellHeight
         {
@@ -220,8 +220,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         #endregion Screen
 
         #region Interface Widget
-        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Appearance)]
-        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.FocusCursorColor)]
+        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Appearance))]
+        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.FocusCursorColor))]
         [TypeConverter(typeof(ColorConverter))]
         [Editor(typeof(ColorEditor), typeof(UITypeEditor))]
         [RuntimePropertyAttribute(Name = "FocusCursorColor")]
@@ -244,8 +244,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Appearance)]
-        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.FocusCursorThickness)]
+        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Appearance))]
+        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.FocusCursorThickness))]
         [RuntimePropertyAttribute(Name = "FocusCursorThick")]
         public uint FocusCursorThick
         {
@@ -266,8 +266,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             }
         }
 
-        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.Appearance)]
-        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), PVcPanelDeviceLibStrRes.BackgroundColor)]
+        [CategoryEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.Appearance))]
+        [DisplayNameEx(typeof(PVcPanelDeviceLibStrRes), nameof(PVcPanelDeviceLibStrRes.BackgroundColor))]
         [TypeConverter(typeof(ColorConverter))]
         [Editor(typeof(ColorEditor), typeof(UITypeEditor))]
         [RuntimePropertyAttribute(Name = "BackColor")]

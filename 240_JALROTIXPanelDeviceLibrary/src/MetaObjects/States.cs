@@ -90,7 +90,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         {
             foreach (var state in value)
             {
-                state.Flag = EditFlagEnum.Ignore;
+                state.Flag = EditFlagEnum.U;
             }
         }
 
@@ -124,7 +124,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                 var stateId = state.Id ?? 0;
 
                 // Rget transient id to identify which items require saving to runtime temp table
-                if (!state.Flag.Equals(EditFlagEnum.New) && state.Id != null)
+                if (!state.Flag.Equals(EditFlagEnum.N) && state.Id != null)
                     continue;
 
                 // Adding to runtime temp table
@@ -153,7 +153,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 var state = value[i];
 
-                if (!state.Flag.Equals(EditFlagEnum.Modified) || m_DevDataSvc == null) continue;
+                if (!state.Flag.Equals(EditFlagEnum.M) || m_DevDataSvc == null) continue;
 
                 // Renderring current modified item to make live change
                 var stateIndex = (uint)(i + 1);
@@ -204,7 +204,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
                 // States without an Id were never stored, so they stay in the list even when
                 // flagged Delete.
-                if (!state.Id.HasValue || state.Flag != EditFlagEnum.Delete) continue;
+                if (!state.Id.HasValue || state.Flag != EditFlagEnum.D) continue;
 
                 idDeleteList.Add(state.Id.Value);
                 // Decrementing i after removal stops the next element from being skipped.

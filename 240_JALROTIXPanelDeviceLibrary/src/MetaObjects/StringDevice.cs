@@ -29,7 +29,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         /// </summary>
         public State() {
             m_StateId = null;
-            m_Flag = EditFlagEnum.Existing;
+            m_Flag = EditFlagEnum.U;
             m_FontSize = 14;
         }
 

@@ -2,16 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing.Design;
 
-using JALROTIX.PVcCommonLibrary.ProjectObjects;
-using JALROTIX.PVcCommonLibrary.Helpers;
-using JALROTIX.DesigntimeLibrary.Serialisation;
 using JALROTIX.CommonLibrary.Designtime.ComponentModel;
-using JALROTIX.DesigntimeLibrary.MetaObjects;
 
 using JALROTIX.PVcCommonLibrary.Designtime;
-using JALROTIX.PVcCommonLibrary.Designtime.UITypeEditors;
 using JALROTIX.PVcCommonLibrary.Designtime.Enumerations;
-using JALROTIX.PVcCommonLibrary.DesigntimeObjects.TypeConverters;
 
 namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 {
@@ -34,7 +28,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 		/// <summary>
 		/// New elements start centred both ways.
 		/// </summary>
-		EnumAlignment m_Alignment = EnumAlignment.MiddleCenter;
+		EnumAlignment m_Alignment = EnumAlignment.HCENTER_VCENTER;
 		bool m_WordWrap;
 		bool m_Scroll;
 		bool m_Blink;

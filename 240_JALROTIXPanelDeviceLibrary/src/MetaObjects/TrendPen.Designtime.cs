@@ -24,7 +24,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         public TrendPen()
         {
             m_PenId = null;
-            m_Flag = PVcPVcCommonEnums.EditFlagEnum.None;
+            m_Flag = PVcPVcCommonEnums.EditFlagEnum.U;
             // A new pen starts visible.
             Visibility = PVcPVcCommonEnums.EnumVisibility.Visible;
         }

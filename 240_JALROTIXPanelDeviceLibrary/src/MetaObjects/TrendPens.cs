@@ -118,7 +118,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         {
             foreach (TrendPen obj in value)
             {
-                obj.Flag = EditFlagEnum.FlagZero;
+                obj.Flag = EditFlagEnum.U;
             }
         }
 
@@ -137,7 +137,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                     // A pen without an Id passes 0 to the service, which returns the assigned Id
                     // by ref.
                     int id = (pen.Id != null) ? pen.Id.Value : 0;
-                    if (pen.Flag.Equals(EditFlagEnum.FlagNew))
+                    if (pen.Flag.Equals(EditFlagEnum.N))
                     {
                         m_DevDataSvc.NewRuntimeRecord(m_DeviceId, pen, ref id, null, "Pens");
                         pen.Id = id;
@@ -159,7 +159,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             var modifies = new List<TrendPen>();
             foreach (TrendPen obj in value)
             {
-                if (obj.Flag.Equals(EditFlagEnum.FlagModify))
+                if (obj.Flag.Equals(EditFlagEnum.M))
                 {
                     var dest = new TrendPen();
                     CopyToDestination(obj, ref dest);
@@ -207,7 +207,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 
                 if (pen.Id != null)
                 {
-                    if (pen.Flag == EditFlagEnum.FlagDelete)
+                    if (pen.Flag == EditFlagEnum.D)
                     {
                         deletes.Add(pen.Id.Value);
                         value.Remove(pen);

@@ -6,7 +6,7 @@ namespace JALROTIX.CommonLibrary.Utility
     /// <summary>
     /// Settings kept for the user between sessions.
     /// </summary>
-    public static class ApplicationSettingUtil
+    public static partial class ApplicationSettingUtil
     {
         private const string AuthenticationKey = @"Software\JALROTIX\PVc\Authentication";
 

@@ -14,9 +14,9 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters
        public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
             List<EnumKeypadType> keypadTypes = new List<EnumKeypadType>();
-            keypadTypes.Add(EnumKeypadType.Integer);
-            keypadTypes.Add(EnumKeypadType.Decimal);
-            keypadTypes.Add(EnumKeypadType.Hexadecimal);
+            keypadTypes.Add(EnumKeypadType.NUMERIC);
+            keypadTypes.Add(EnumKeypadType.FLOAT);
+            keypadTypes.Add(EnumKeypadType.NUMERICTHUMB);
             StandardValuesCollection values = new StandardValuesCollection(keypadTypes);
             return values;
         }

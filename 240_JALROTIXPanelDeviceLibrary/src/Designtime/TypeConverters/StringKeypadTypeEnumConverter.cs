@@ -13,9 +13,9 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters
         public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
             List<EnumKeypadType> keypadTypes = new List<EnumKeypadType>();
-            keypadTypes.Add(EnumKeypadType.None);
+            keypadTypes.Add(EnumKeypadType.ALPHANUM);
 
-            keypadTypes.Add(EnumKeypadType.Alphanumeric);
+            keypadTypes.Add(EnumKeypadType.ALPHATHUMB);
             StandardValuesCollection values = new StandardValuesCollection(keypadTypes);
             return values;
         }

@@ -84,7 +84,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters
             IPVcGlobalDataService gds = context.GetService(typeof(SPVcGlobalDataService)) as IPVcGlobalDataService;
             if (gds != null)
             {
-                gds.GetTrendList(ref arrayList);
+                gds.GetTrendList(out arrayList);
             }
             else
             {

@@ -1,20 +1,16 @@
 using System.ComponentModel;
 using System.Drawing.Design;
-using PVcPanelDeviceLibrary.Designtime.ComponentModel;
-using PVcPanelDeviceLibrary.Designtime.Enumerations;
-using PVcPanelDeviceLibrary.Designtime.TypeConverters;
-using PVcPanelDeviceLibrary.MetaObjects;
-using PVcPanelDeviceLibrary.Runtime;
-using PVcPanelDeviceLibStrRes = PVcPanelDeviceLibrary.Resource.PVcPanelDeviceLibStrRes;
-using RP = PVcPanelDeviceLibrary.Designtime.ComponentModel.RuntimePropertyAttribute;
-using Converters = PVcPanelDeviceLibrary.Designtime.TypeConverters;
-using PVcPanelDeviceLibrary.Designtime;
+using JALROTIX.CommonLibrary.Designtime.ComponentModel;
+using JALROTIX.PVcCommonLibrary.Designtime;
+using JALROTIX.PVcCommonLibrary.Designtime.TypeConverters;
+using RP = JALROTIX.CommonLibrary.Designtime.ComponentModel.RuntimePropertyAttribute;
+using Converters = JALROTIX.PVcCommonLibrary.Designtime.TypeConverters;
 using System.Windows.Forms;
 using System;
-using E = PVcPanelDeviceLibrary.Designtime.Enumerations;
-using resources;
+using E = JALROTIX.PVcCommonLibrary.Designtime.Enumerations;
+using JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters;
 
-namespace PVcPanelDeviceLibrary.MetaObjects
+namespace JALROTIX.PanelDeviceLibrary.MetaObjects
 {
     /// <summary>
     /// Design-time model of a table element on a panel screen. Each public property is shown in the
@@ -51,7 +47,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
         private bool m_WordWrap;
         private bool m_WrapAround;
         private uint m_HeaderHeight;
-        private E.EnumAlignment m_HeaderAlignment = E.EnumAlignment.Center;
+        private E.EnumAlignment m_HeaderAlignment = E.EnumAlignment.HCENTER_VCENTER;
         private uint m_BackColor;
         private bool m_BorderIsBackground;
         private uint m_BorderColor;
@@ -71,8 +67,8 @@ namespace PVcPanelDeviceLibrary.MetaObjects
         private string m_KeyAssignment;
         private bool m_AcceptFocus;
         private bool m_TouchEnable;
-        private E.EnumBackgroundMode m_BackMode = E.EnumBackgroundMode.Backcolor;
-        private E.EnumLinesPerItem m_LinesPerItem = E.EnumLinesPerItem.Single;
+        private E.EnumBackgroundMode m_BackMode = E.EnumBackgroundMode.BACKGROUND_OPAQUE;
+        private E.EnumLinesPerItem m_LinesPerItem = E.EnumLinesPerItem.ONE_LINE;
 
         #endregion Data Members
 
@@ -81,7 +77,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
         [CategoryEx(typeof (PVcPanelDeviceLibStrRes), "Appearance")]
         [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), "TextColor")]
         [Editor(typeof (ColorEditor), typeof (UITypeEditor))]
-        [TypeConverter(typeof (PVcPanelDeviceLibrary.Designtime.TypeConverters.ColorConverter))]
+        [TypeConverter(typeof (Converters.ColorConverter))]
         [RP(Name = "ForegroundColor")]
         public uint TextColor
         {
@@ -96,7 +92,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
                 // that into an exception carrying the localized SetValueError message, so a failed
                 // store is never silent.
                 if (!SetValue(ref m_TextColor, value, "TextColor"))
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -112,7 +108,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
                 // The font name is stored without validation. Its only limit is the list offered
                 // by FontNameConverter in the grid.
                 if (!SetValue(ref m_FontName, value, "FontName"))
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -130,7 +126,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
                 ValidateWholeNumber(8u, 440u, value);
 
                 if (!SetValue(ref m_FontSize, value, "FontSize"))
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -144,7 +140,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_FontBold, value, "FontBold") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -158,7 +154,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_FontItalic, value, "FontItalic") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -172,7 +168,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_FontUnderline, value, "FontUnderline") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -186,7 +182,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_WordWrap, value, "WordWrap") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -200,7 +196,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_WrapAround, value, "WrapAround") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -214,7 +210,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_HeaderAlignment, value, "HeaderAlignment") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -229,14 +225,14 @@ namespace PVcPanelDeviceLibrary.MetaObjects
                 // This value is stored without a range check, unlike FontSize, NumOfRows and
                 // BorderWidth. Any uint is passed on as it stands.
                 if (SetValue(ref m_HeaderHeight, value, "HeaderHeight") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
         [CategoryEx(typeof (PVcPanelDeviceLibStrRes), "Appearance")]
         [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), "BackgroundColor")]
         [Editor(typeof (ColorEditor), typeof (UITypeEditor))]
-        [TypeConverter(typeof (PVcPanelDeviceLibrary.Designtime.TypeConverters.ColorConverter))]
+        [TypeConverter(typeof (Converters.ColorConverter))]
         [RP(Name = "BackColor")]
         public uint BackColor
         {
@@ -245,7 +241,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             {
                 ValidateColor(value);
                 if (!SetValue(ref m_BackColor, value, "BackColor"))
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -258,7 +254,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_BackMode, value, "BackMode") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -273,14 +269,14 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_BorderIsBackground, value, "BorderIsBackground") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
         [CategoryEx(typeof (PVcPanelDeviceLibStrRes), "Appearance")]
         [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), "BorderColor")]
         [Editor(typeof (ColorEditor), typeof (UITypeEditor))]
-        [TypeConverter(typeof (PVcPanelDeviceLibrary.Designtime.TypeConverters.ColorConverter))]
+        [TypeConverter(typeof (Converters.ColorConverter))]
         [RP(Name = "BorderColor")]
         public uint BorderColor
         {
@@ -289,7 +285,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             {
                 ValidateColor(value);
                 if (!SetValue(ref m_BorderColor, value, "BorderColor"))
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -305,7 +301,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
                 // table has a width that cannot be set back through this property.
                 ValidateWholeNumber(1, 100, value);
                 if (!SetValue(ref m_BorderWidth, value, "BorderWidth"))
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -318,14 +314,14 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_BorderStyle, value, "BorderStyle") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
         [CategoryEx(typeof (PVcPanelDeviceLibStrRes), "Appearance")]
         [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), "SelectionBackgroundColor")]
         [Editor(typeof (ColorEditor), typeof (UITypeEditor))]
-        [TypeConverter(typeof (PVcPanelDeviceLibrary.Designtime.TypeConverters.ColorConverter))]
+        [TypeConverter(typeof (Converters.ColorConverter))]
         [RP(Name = "SelectionBackColor")]
         public uint SelectionBackColor
         {
@@ -334,14 +330,14 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             {
                 ValidateColor(value);
                 if (!SetValue(ref m_SelectionBackColor, value, "SelectionBackColor"))
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
         [CategoryEx(typeof (PVcPanelDeviceLibStrRes), "Appearance")]
         [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), "SelectionTextColor")]
         [Editor(typeof (ColorEditor), typeof (UITypeEditor))]
-        [TypeConverter(typeof (PVcPanelDeviceLibrary.Designtime.TypeConverters.ColorConverter))]
+        [TypeConverter(typeof (Converters.ColorConverter))]
         [RP(Name = "SelectionForeColor")]
         public uint SelectionForeColor
         {
@@ -350,7 +346,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             {
                 ValidateColor(value);
                 if (!SetValue(ref m_SelectionForeColor, value, "SelectionForeColor"))
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -364,14 +360,14 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_GridVisible, value, "GridVisible") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
         [CategoryEx(typeof (PVcPanelDeviceLibStrRes), "Appearance")]
         [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), "GridColor")]
         [Editor(typeof (ColorEditor), typeof (UITypeEditor))]
-        [TypeConverter(typeof (PVcPanelDeviceLibrary.Designtime.TypeConverters.ColorConverter))]
+        [TypeConverter(typeof (Converters.ColorConverter))]
         [RP(Name = "GridColor")]
         public uint GridColor
         {
@@ -380,7 +376,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             {
                 ValidateColor(value);
                 if (!SetValue(ref m_GridColor, value, "GridColor"))
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -396,7 +392,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
                 // holds a count this setter would refuse until a row count is assigned.
                 ValidateWholeNumber(1u, 99u, value);
                 if (!SetValue(ref m_NumOfRows, value, "NumOfRows"))
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -410,14 +406,14 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_HeaderVisible, value, "HeaderVisible") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
         [CategoryEx(typeof (PVcPanelDeviceLibStrRes), "Appearance")]
         [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), "HeaderBackgroundColor")]
         [Editor(typeof (ColorEditor), typeof (UITypeEditor))]
-        [TypeConverter(typeof (PVcPanelDeviceLibrary.Designtime.TypeConverters.ColorConverter))]
+        [TypeConverter(typeof (Converters.ColorConverter))]
         [RP(Name = "HeaderBackgroundColor")]
         public uint HeaderBackgroundColor
         {
@@ -426,14 +422,14 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             {
                 ValidateColor(value);
                 if (!SetValue(ref m_HeaderBackgroundColor, value, "HeaderBackgroundColor"))
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
         [CategoryEx(typeof (PVcPanelDeviceLibStrRes), "Appearance")]
         [DisplayNameEx(typeof (PVcPanelDeviceLibStrRes), "HeaderTextColor")]
         [Editor(typeof (ColorEditor), typeof (UITypeEditor))]
-        [TypeConverter(typeof (PVcPanelDeviceLibrary.Designtime.TypeConverters.ColorConverter))]
+        [TypeConverter(typeof (Converters.ColorConverter))]
         [RP(Name = "HeaderForegroundColor")]
         public uint HeaderForegroundColor
         {
@@ -442,7 +438,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             {
                 ValidateColor(value);
                 if (!SetValue(ref m_HeaderForegroundColor, value, "HeaderForegroundColor"))
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -456,7 +452,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_LinesPerItem, value, "LinesPerItem") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -507,7 +503,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_AcceptFocus, value, "AcceptFocus") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 
@@ -521,7 +517,7 @@ namespace PVcPanelDeviceLibrary.MetaObjects
             set
             {
                 if (SetValue(ref m_TouchEnable, value, "TouchEnable") == false)
-                    throw new Exception(resources.PVcPanelDeviceLibStrRes.SetValueError);
+                    throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
         }
 

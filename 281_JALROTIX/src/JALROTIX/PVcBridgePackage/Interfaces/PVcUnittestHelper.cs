@@ -7,7 +7,7 @@ using JALROTIX.CommonLibrary.Runtime.ApplicationManager;
 using JALROTIX.CommonLibrary.Runtime.SecurityManager;
 using JALROTIX.PanelDeviceLibrary.MetaObjects;
 using JALROTIX.CommonLibrary.Runtime.TagManager;
-using JALROTIX.PanelDeviceLibrary.DeviceManager;
+using static JALROTIX.PanelDeviceLibrary.DeviceManager;
 using JALROTIX.CommonLibrary.Runtime.RecipeManager;
 using JALROTIX.CommonLibrary.Designtime;
 

@@ -6,7 +6,7 @@ using System.Drawing;
 using JALROTIX.CommonLibrary.Runtime;
 using JALROTIX.PanelDeviceLibrary.MetaObjects;
 using JALROTIX.CommonLibrary.Designtime;
-using JALROTIX.PanelDeviceLibrary.DeviceManager;
+using static JALROTIX.PanelDeviceLibrary.DeviceManager;
 
 namespace JALROTIX.PVcBridgePackage.Interfaces.PanelDevices
 {

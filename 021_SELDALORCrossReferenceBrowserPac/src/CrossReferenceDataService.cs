@@ -9,9 +9,9 @@ namespace SELDALOR.CrossReferenceBrowserPackage
     using ZalveLia.Acf.Control;
     using ZalveLia.Acf.Core.Authoring;
     using ZalveLia.Acf.Core.Rights;
-    using ZalveLia.ZalveLia5.Core.Authoring;
-    using ZalveLia.ZalveLia5.Control.Iec61131;
-    using ZalveLia.Workbench.CrossReference.Internal;
+    using ZalveLia.ObviFen.Core.Authoring;
+    using ZalveLia.ObviFen.Control.Iec61131;
+    using ZalveLia.Workbench.Internal.CrossReference;
     using Microsoft.VisualStudio.Shell.Interop;
     using SELDALOR.Core.Globalization;
     using SELDALOR.CrossReferenceBrowserPackage.Model;
@@ -268,7 +268,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage
                     {
                         // Lock entries are not usages; they record a locked POU or an unopened
                         // project, which blocks deletion of globals later.
-                        if (xref.Kind == WbCrossReferenceKind.Lock)
+                        if (xref.Kind == WbCrossReferenceKind.OtherConflict)
                         {
                             if (xref.Referred is IAcfPou)
                             {

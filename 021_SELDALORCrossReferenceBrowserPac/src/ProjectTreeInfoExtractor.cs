@@ -3,16 +3,14 @@ using ZalveLia.Acf.Aam.Util;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Iec61131;
 using SELDALOR.CrossReferenceBrowserPackage.SolutionData;
 using SELDALOR.NavigationService;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
-using Torvaza.RADiagnostics;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
-using ZalveLia.Acf.Points;
+using ProjectType = ZalveLia.Acf.ProjectType;
 
 namespace SELDALOR.CrossReferenceBrowserPackage
 {
@@ -146,6 +144,37 @@ namespace SELDALOR.CrossReferenceBrowserPackage
             }
         }
 
+        /// <summary>
+        /// Fills the functions that the project can call, less its own POUs (listed as
+        /// user-defined functions). Without a resource the project itself gives the table.
+        /// </summary>
+        private void FillFunctionData(IAcfCamProject camProj, ControllerProjectData controllerprojectData, IAcfResource resource)
+        {
+            IAcfElement context = (IAcfElement)resource ?? camProj;
+            if (context != null)
+            {
+                controllerprojectData.Functions.AddRange(GetFunctions(context)
+                    .Where(f => !controllerprojectData.PouList.Any(p => p.PouName == f.Name))
+                    .Select(f => new ElementData(f, f.Name)));
+                controllerprojectData.Functions.Sort(alphanumericComparator);
+            }
+        }
+
+        /// <summary>
+        /// Fills the function blocks that the project can call, less its own POUs.
+        /// </summary>
+        private void FillFunctionBlockData(IAcfCamProject camProj, ControllerProjectData controllerprojectData, IAcfResource resource)
+        {
+            IAcfElement context = (IAcfElement)resource ?? camProj;
+            if (context != null)
+            {
+                controllerprojectData.FunctionBlocks.AddRange(GetFunctionBlocks(context)
+                    .Where(f => !controllerprojectData.PouList.Any(p => p.PouName == f.Name))
+                    .Select(f => new ElementData(f, f.Name)));
+                controllerprojectData.FunctionBlocks.Sort(alphanumericComparator);
+            }
+        }
+
         private IEnumerable<IAcfFunction> GetFunctions(IAcfElement contextElement)
         {
             // The table is created on every call, so functions and function blocks each build a
@@ -260,7 +289,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage
                     {
                         // Retain variables are excluded from the local variable list; every other
                         // kind is kept.
-                        if (var.Kind != AcfVariableKind.Retain)
+                        if (var.Kind != AcfVariableKind.InternalRetainVariable)
                         {
                             pouData.LocalVars.Add(new ElementData(var, var.Name));
                         }

@@ -1,6 +1,6 @@
 using ZalveLia.Acf.ComponentModel.Composition.Hosting;
 using ZalveLia.Acf.Control;
-using ZalveLia.ZalveLia5;
+using ZalveLia.ObviFen;
 using SELDALOR.Core.Globalization;
 using SELDALOR.CrossReferenceBrowserPackage.View;
 using SELDALOR.CustomControls;
@@ -16,7 +16,7 @@ using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using System.Windows.Forms;
 using ZalveLia.Workbench.DisplayNameMapper.Internal;
 using WbAam = ZalveLia.Workbench.Aam;
-using AcfAam = ZalveLia.Acf.Aam;
+using AcfAam = ZalveLia.Acf;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;

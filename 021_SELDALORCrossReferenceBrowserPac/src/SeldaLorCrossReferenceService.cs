@@ -5,7 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Workbench.Aam.CrossReference;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using ZalveLia.Acf.Core.Authoring;

@@ -106,6 +106,9 @@ namespace ZalveLia.Acf.Control
         Module = 250,
         // 103's export: an I/O address variable is a directly represented one; a resource's own
         // variable (user system variables, interrupts) has no counterpart, so a value no other name has.
-        Resource = 251
+        Resource = 251,
+        // A variable kept out of the user's view (126's motion axis variables); no file gives its
+        // value, so a value no other name has.
+        Private = 252
     }
 }

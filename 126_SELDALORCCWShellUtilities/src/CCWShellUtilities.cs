@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using System.Reflection;
 using System.Diagnostics.CodeAnalysis;
-using ZalveLia.Acf.Core.TreeItem;
 using ZalveLia.Acf.Core.Authoring;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -13,8 +12,8 @@ using Microsoft.VisualStudio.OLE.Interop;
 using System.Windows.Forms;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using ZalveLia.Acf.VsxBase.Utility;
-using ZalveLia.ZalveLia5.Vsx;
-using ZalveLia.ZalveLia5.Aam;
+using ZalveLia.ObviFen.Vsx;
+using ZalveLia.ObviFen.Aam;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using SELDALOR.Logger;
 using ZalveLia.Acf.ProjectType;
@@ -142,7 +141,7 @@ namespace SELDALOR.CCWShellUtilities
             object pvar;
             // At the first level under a solution, only visible children are used, as they are
             // whenever visibleNodesOnly is set.
-            hr = hierarchy.GetProperty(itemid, (visibleNodesOnly || (hierIsSolution && recursionLevel == 1)) ? (int)__VSHPROPID2.VSHPROPID_FirstVisibleChild : (int)__VSHPROPID.VSHPROPID_FirstChild, out pvar);
+            hr = hierarchy.GetProperty(itemid, (visibleNodesOnly || (hierIsSolution && recursionLevel == 1)) ? (int)__VSHPROPID.VSHPROPID_FirstVisibleChild : (int)__VSHPROPID.VSHPROPID_FirstChild, out pvar);
             // A failing HRESULT throws here. A success code other than S_OK just skips the
             // children.
             ErrorHandler.ThrowOnFailure(hr);
@@ -162,7 +161,7 @@ namespace SELDALOR.CCWShellUtilities
                     {
                         break;
                     }
-                    hr = hierarchy.GetProperty(currentItemid, (visibleNodesOnly || (hierIsSolution && recursionLevel == 1)) ? (int)__VSHPROPID2.VSHPROPID_NextVisibleSibling : (int)__VSHPROPID.VSHPROPID_NextSibling, out pvar);
+                    hr = hierarchy.GetProperty(currentItemid, (visibleNodesOnly || (hierIsSolution && recursionLevel == 1)) ? (int)__VSHPROPID.VSHPROPID_NextVisibleSibling : (int)__VSHPROPID.VSHPROPID_NextSibling, out pvar);
                     if (hr == VSConstants.S_OK)
                     {
                         currentItemid = GetItemId(pvar);

@@ -35,9 +35,9 @@ namespace SELDALOR.CCWShellUtilities
        {
            switch (Type)
            {
-               case MessageType.BUILD_ERROR:
+               case MessageType.Error:
                    return CCWBuildErrorType.Error;
-               case MessageType.BUILD_WARNING:
+               case MessageType.Warning:
                    return CCWBuildErrorType.Warning;
                default:
                    return CCWBuildErrorType.Message;

@@ -24,15 +24,13 @@ namespace SELDALOR.CCWShellUtilities
     using ZalveLia.JALRITO.ClientBase.Rmdd;
     using ZalveLia.JALRITO.RMD.Vsx;
     using ZalveLia.DataUploadDownload.Api;
-    using ZalveLia.DataUploadDownload.Data;
-    using ZalveLia.ZalveLia5;
-    using ZalveLia.ZalveLia5.Control;
-    using ZalveLia.ZalveLia5.Control.Iec61131;
-    using ZalveLia.ZalveLia5.Core.Authoring;
-    using ZalveLia.ZalveLia5.DeviceManagement;
-    using ZalveLia.ZalveLia5.Internal.Control;
-    using ZalveLia.ZalveLia5.Internal.DeviceManagement;
-    using ZalveLia.ZalveLia5.Workbench.LCDDisplay.Aam;
+    using ZalveLia.ObviFen;
+    using ZalveLia.ObviFen.Control;
+    using ZalveLia.ObviFen.Control.Iec61131;
+    using ZalveLia.ObviFen.Core.Authoring;
+    using ZalveLia.ObviFen.DeviceManagement;
+    using ZalveLia.ObviFen.Internal.Control;
+    using ZalveLia.ObviFen.Workbench.LCDDisplay.Aam;
     using ZalveLia.Workbench.Internal.LogicalValues;
     using SELDALOR.Framework.AutoRenamePackage;
     using SELDALOR.Framework.Types;
@@ -440,7 +438,7 @@ namespace SELDALOR.CCWShellUtilities
         {
             if (pouInstance == null)
             {
-                return Isa5Language.Invalid;
+                return Isa5Language.None;
             }
 
             IIsa5Pou isaPouInstance = pouInstance as IIsa5Pou;
@@ -450,7 +448,7 @@ namespace SELDALOR.CCWShellUtilities
                 return isaPouInstance.Language;
             }
 
-            return Isa5Language.Invalid;
+            return Isa5Language.None;
         }
 
         /// <summary>
@@ -483,7 +481,7 @@ namespace SELDALOR.CCWShellUtilities
                 return;
             }
 
-            bool isStFunction = Micro800Utility.GetAcfPouLanguage(pouInstance) == Isa5Language.Structured;
+            bool isStFunction = Micro800Utility.GetAcfPouLanguage(pouInstance) == Isa5Language.ST;
 
             // The cursor is placed in the first language container of the POU.
             pouWindow.Show(pouInstance.LangageContainers[0], stfLineRow, stfLineColumn, isStFunction);
@@ -614,7 +612,7 @@ namespace SELDALOR.CCWShellUtilities
         /// <param name="variable">The variable name to evaluate.</param>
         /// <param name="parent">The parent IAcfVariable name of the variable (optional).</param>
         /// <returns>Returns the IAcfVariable representing the root type of the variable</returns>
-        public static IAcfVariable GetRootIAcfVariable(string variable, string parent)
+        public static IAcfVariable GetRootIAcfVariable(string variable, string parent = null)
         {
             return VariableUtility.GetRootIAcfVariable(Micro800Utility.GetMicro800Resource(), variable, parent);
         }
@@ -766,9 +764,7 @@ namespace SELDALOR.CCWShellUtilities
         /// </returns>
         public static ZalveLia_RESULT GetVariableAccessRights(string varName, out ZalveLia_VariableReadWriteAccess accessRights)
         {
-            // Set to the default first because the helper takes it by ref.
-            accessRights = default(ZalveLia_VariableReadWriteAccess);
-            return VariableUtility.GetVariableAccessRights(GetMicro800Resource() as IIsa5Resource, varName, ref accessRights);
+            return VariableUtility.GetVariableAccessRights(GetMicro800Resource() as IIsa5Resource, varName, out accessRights);
         }
 
         /// <summary>
@@ -1154,7 +1150,7 @@ namespace SELDALOR.CCWShellUtilities
             var bridgeManager = CCWSingleton.Instance.GetCCWBridgeManager();
             if (bridgeManager != null)
             {
-                bridgeManager.Commit(CCWBridgeManagerConstants.RecipeCompileStatus, isPassed ? CompileStatus.Success : CompileStatus.Fail);
+                bridgeManager.Commit(CCWBridgeManagerConstants.RecipeCompileStatus, isPassed ? CompileStatus.UpToDate : CompileStatus.NotUpToDate);
             }
         }
         
@@ -1163,7 +1159,7 @@ namespace SELDALOR.CCWShellUtilities
             var bridgeManager = CCWSingleton.Instance.GetCCWBridgeManager();
             if (bridgeManager != null)
             {
-                bridgeManager.Commit(CCWBridgeManagerConstants.DatalogCompileStatus, isPassed ? CompileStatus.Success : CompileStatus.Fail);
+                bridgeManager.Commit(CCWBridgeManagerConstants.DatalogCompileStatus, isPassed ? CompileStatus.UpToDate : CompileStatus.NotUpToDate);
             }
         }
         
@@ -1172,7 +1168,7 @@ namespace SELDALOR.CCWShellUtilities
             var bridgeManager = CCWSingleton.Instance.GetCCWBridgeManager();
             if (bridgeManager != null)
             {
-                bridgeManager.Commit(CCWBridgeManagerConstants.ModbusCompileStatus, isPassed ? CompileStatus.Success : CompileStatus.Fail);
+                bridgeManager.Commit(CCWBridgeManagerConstants.ModbusCompileStatus, isPassed ? CompileStatus.UpToDate : CompileStatus.NotUpToDate);
             }
         }
 
@@ -1194,19 +1190,19 @@ namespace SELDALOR.CCWShellUtilities
             // Null statuses mean that feature never reported a result and do not block; any status
             // other than Success makes compilation out of date before the resource is checked.
             Object buildResultsRaw = bridgeManager.GetValue(CCWBridgeManagerConstants.ModbusCompileStatus);
-            if ( buildResultsRaw != null && (CompileStatus)buildResultsRaw != CompileStatus.Success)
+            if ( buildResultsRaw != null && (CompileStatus)buildResultsRaw != CompileStatus.UpToDate)
             {
                 return false;
             }
 
             buildResultsRaw = bridgeManager.GetValue(CCWBridgeManagerConstants.DatalogCompileStatus);
-            if (buildResultsRaw != null && (CompileStatus)buildResultsRaw != CompileStatus.Success)
+            if (buildResultsRaw != null && (CompileStatus)buildResultsRaw != CompileStatus.UpToDate)
             {
                 return false;
             }
 
             buildResultsRaw = bridgeManager.GetValue(CCWBridgeManagerConstants.RecipeCompileStatus);
-            if (buildResultsRaw != null && (CompileStatus)buildResultsRaw != CompileStatus.Success)
+            if (buildResultsRaw != null && (CompileStatus)buildResultsRaw != CompileStatus.UpToDate)
             {
                 return false;
             }
@@ -1665,7 +1661,7 @@ namespace SELDALOR.CCWShellUtilities
                           where c.Id.ToInt64() == intEntry.PouNumber
                           select c;
 
-                var intVar = from c in isa5Resource.Interrupt.TargetInterrupts
+                var intVar = from c in ZalveLia.ObviFen.Utilities.Interrupts.GetDeviceInterrupts(resource)
                              where c.Number == intEntry.InterruptInstance
                              select c;
 
@@ -1677,7 +1673,7 @@ namespace SELDALOR.CCWShellUtilities
 
                     (program as Isa5Pou).IsInterrupt = true;
 
-                    (isa5Resource.Interrupts.Add(intVar.First())).Program = program;
+                    ZalveLia.ObviFen.Utilities.Interrupts.AddInterruptToResource(program, intVar.First(), isa5Resource);
                 }
                 else if (pou.Count() <= 0)
                 {
@@ -1690,6 +1686,26 @@ namespace SELDALOR.CCWShellUtilities
                     Micro800Utility.logger_.Fatal(msg);
                 }
             });
+        }
+
+        /// <summary>
+        /// Lists the interrupt types that the resource's controller offers, by number and name;
+        /// none where the resource is on no device.
+        /// </summary>
+        /// <param name="resource">the resource.</param>
+        /// <param name="intData">int data.</param>
+        public static void GetAamInterruptTypeInfo(IAcfResource resource, Micro800InterruptData intData)
+        {
+            var interrupts = ZalveLia.ObviFen.Utilities.Interrupts.GetDeviceInterrupts(resource);
+            if (interrupts == null)
+            {
+                return;
+            }
+
+            foreach (IIsa5TargetInterrupt interrupt in interrupts)
+            {
+                intData.InterruptTypes.Add(new Micro800InterruptData.InterruptType { Number = interrupt.Number, Name = interrupt.Name });
+            }
         }
 
         /// <summary>
@@ -1769,9 +1785,9 @@ namespace SELDALOR.CCWShellUtilities
                                             exposedByPackageGuid,
                                             "Support for Data Value Upload/Download"));
 
-                                // Enabling grants Read access and disabling sets Invalid; the
+                                // Enabling grants read-only access and disabling sets no access; the
                                 // feature is tied to the package guid and this local module guid.
-                                permission.FeaturePermissionAccess = enabled ? AcfFeaturePermissionAccess.Read : AcfFeaturePermissionAccess.Invalid;
+                                permission.FeaturePermissionAccess = enabled ? AcfFeaturePermissionAccess.ReadOnly : AcfFeaturePermissionAccess.NoAccess;
                             }
                         }
                     }
@@ -1945,7 +1961,7 @@ namespace SELDALOR.CCWShellUtilities
         {
             // The help topic depends on the controller family, chosen by the isMicro810 flag.
             var helpTopic = isMicro810 ? Micro800Utility.LCDVariablesHelpTopic810 : Micro800Utility.LCDVariablesHelpTopic820;
-            Micro800Utility.ShowVariableWindow(ToolWindowKind.LCDDisplay, helpTopic, bShowCommunicationAccessColumn, bShowLCDColumn);
+            Micro800Utility.ShowVariableWindow(ToolWindowKind.LCDDisplayWindow, helpTopic, bShowCommunicationAccessColumn, bShowLCDColumn);
         }
 
         /// <summary>
@@ -1956,7 +1972,7 @@ namespace SELDALOR.CCWShellUtilities
         public static void ShowCommunicationAccessWindow(bool bShowCommunicationAccessColumn, bool bShowLCDColumn)
         {
             var helpTopic = Micro800Utility.CommunicationAccessHelpTopic;
-            Micro800Utility.ShowVariableWindow(ToolWindowKind.CommunicationAccess, helpTopic, bShowCommunicationAccessColumn, bShowLCDColumn);
+            Micro800Utility.ShowVariableWindow(ToolWindowKind.CommunicationAccessWindow, helpTopic, bShowCommunicationAccessColumn, bShowLCDColumn);
         }
 
         /// <summary>
@@ -2021,11 +2037,11 @@ namespace SELDALOR.CCWShellUtilities
             {
                 // A missing resource is reported as INVALID_ARGUMENT, while a missing data value
                 // manager ends in NOT_OK.
-                return ZalveLia_RESULT.ZALVELIA_RESULT_INVALID_ARGUMENT;
+                return ZalveLia_RESULT.INVALID_ARGUMENT;
             }
 
             return !operationSucceeded ?
-                ZalveLia_RESULT.ZALVELIA_RESULT_NOT_OK : ZalveLia_RESULT.ZALVELIA_RESULT_OK;
+                ZalveLia_RESULT.FAIL : ZalveLia_RESULT.SUCCESS;
         }
 
         public static object SaveLogicalValue()
@@ -2163,7 +2179,7 @@ namespace SELDALOR.CCWShellUtilities
                 throw;
             }
 
-            return ZalveLia_RESULT.ZALVELIA_RESULT_OK;
+            return ZalveLia_RESULT.SUCCESS;
         }
 
         /// <summary>
@@ -2190,7 +2206,7 @@ namespace SELDALOR.CCWShellUtilities
                     errorStr = "Invalid DataType!";
                     // Validation problems return OK together with an error message; NOT_OK is
                     // reserved for a missing variable resource, so callers must check errorStr.
-                    return ZalveLia_RESULT.ZALVELIA_RESULT_OK;
+                    return ZalveLia_RESULT.SUCCESS;
                 }
 
                 IAcfDataType dataT =
@@ -2201,7 +2217,7 @@ namespace SELDALOR.CCWShellUtilities
                 {
                     Micro800Utility.logger_.Error("ValidateVariableCreation has invalid name " + varName);
                     errorStr = "Variable name cannot be a DataType!";
-                    return ZalveLia_RESULT.ZALVELIA_RESULT_OK;
+                    return ZalveLia_RESULT.SUCCESS;
                 }
 
                 IAcfVariableCollectionProvider resourceAsIAcfVariableCollectionProvider =
@@ -2228,14 +2244,14 @@ namespace SELDALOR.CCWShellUtilities
 
                         errorStr = errors;
 
-                        return ZalveLia_RESULT.ZALVELIA_RESULT_OK;
+                        return ZalveLia_RESULT.SUCCESS;
                     }
                 }
                 else
                 {
                     Micro800Utility.logger_.Error("ValidateVariableCreation has no variable resource!");
                     errorStr = "No variable resource!";
-                    return ZalveLia_RESULT.ZALVELIA_RESULT_NOT_OK;
+                    return ZalveLia_RESULT.FAIL;
                 }
             }
             catch (Exception e)
@@ -2244,7 +2260,7 @@ namespace SELDALOR.CCWShellUtilities
                 throw;
             }
 
-            return ZalveLia_RESULT.ZALVELIA_RESULT_OK;
+            return ZalveLia_RESULT.SUCCESS;
         }
 
         /// <summary>
@@ -2278,7 +2294,7 @@ namespace SELDALOR.CCWShellUtilities
             IAcfCamProject cam = AcfUtil.GetSelectedCamProject();
             if (cam == null)
             {
-                return DeviceContext.Invalid;
+                return DeviceContext.Unknown;
             }
 
             IAcfProject proj = AcfUtil.GetCurrentSelectedProject();
@@ -2294,19 +2310,19 @@ namespace SELDALOR.CCWShellUtilities
             if (selectedProject.Equals("PVc Project", StringComparison.OrdinalIgnoreCase) ||
                 selectedProject.Equals("SELDALOR.PVC.vsx.PvcLibrary", StringComparison.OrdinalIgnoreCase))
             {
-                return DeviceContext.Ranger;
+                return DeviceContext.PVc;
             }
             if (selectedProject.Equals("UDCProject", StringComparison.OrdinalIgnoreCase) ||
                 selectedProject.Equals("SELDALOR.DeviceManager.IdfCamLibrary", StringComparison.OrdinalIgnoreCase))
             {
-                return DeviceContext.Sensor;
+                return DeviceContext.UDC;
             }
             if (selectedProject.Equals("440C_CR30", StringComparison.OrdinalIgnoreCase) ||
                 selectedProject.Equals("TORLELIX.Vsx.GSRLibrary", StringComparison.OrdinalIgnoreCase))
             {
-                return DeviceContext.Safe;
+                return DeviceContext.GSR;
             }
-            return DeviceContext.Invalid;
+            return DeviceContext.Unknown;
         }
 
         /// <summary>
@@ -2455,7 +2471,7 @@ namespace SELDALOR.CCWShellUtilities
         /// <returns>returns Ok if succeeded</returns>
         public static ZalveLia_RESULT ResetDownloadMode()
         {
-            ZalveLia_RESULT result = ZalveLia_RESULT.ZALVELIA_RESULT_NOT_OK;
+            ZalveLia_RESULT result = ZalveLia_RESULT.FAIL;
 
             try
             {
@@ -2471,7 +2487,7 @@ namespace SELDALOR.CCWShellUtilities
                         // Command 27 goes to the resource through the custom command writer; any
                         // exception is logged and reported as NOT_OK.
                         customCommandWriter.WriteCustomCommand(27, (IAcfSymbolicElement)Micro800Utility.GetMicro800Resource());
-                        result = ZalveLia_RESULT.ZALVELIA_RESULT_OK;
+                        result = ZalveLia_RESULT.SUCCESS;
                     }
                 }
             }

@@ -142,7 +142,7 @@ namespace SELDALOR.CCWShellUtilities
             SetAxisVariableAccessRight(iv);
             // The variable is added to the collection only after it is fully set up.
             var.Variables.Add(iv);
-            return ZalveLia_RESULT.OK;
+            return ZalveLia_RESULT.SUCCESS;
         }
 
         /// <summary>
@@ -294,7 +294,7 @@ namespace SELDALOR.CCWShellUtilities
 
                     var.Variables.Add(motionEngineDiag);
 
-                    return ZalveLia_RESULT.OK;
+                    return ZalveLia_RESULT.SUCCESS;
                 }
 
                 Logger.Error("CreateMotionEngineDiagVariable cannot get variable collection!");
@@ -347,7 +347,7 @@ namespace SELDALOR.CCWShellUtilities
                 Logger.Error("ChangeAxisVariableName Exception: " + ex.Message);
                 throw;
             }
-            return ZalveLia_RESULT.OK;
+            return ZalveLia_RESULT.SUCCESS;
         }
 
         /// <summary>
@@ -367,7 +367,7 @@ namespace SELDALOR.CCWShellUtilities
                 }
 
                 variable.Name = newName;
-                return ZalveLia_RESULT.OK;
+                return ZalveLia_RESULT.SUCCESS;
             }
             catch(Exception)
             {

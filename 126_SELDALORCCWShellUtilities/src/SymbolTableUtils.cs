@@ -6,7 +6,7 @@ using System.Linq;
 using HabProImport;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.ZalveLia5.Control;
+using ZalveLia.ObviFen.Control;
 
 namespace SELDALOR.CCWShellUtilities
 {
@@ -107,14 +107,14 @@ namespace SELDALOR.CCWShellUtilities
         public TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.VAResolverErrorFlag VAResolverBegin()
         {
             TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.VAResolverErrorFlag errorFlag =
-                TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.VAResolverErrorFlag.None;
+                TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.VAResolverErrorFlag.NO_ERROR;
 
             string prjPath = Micro800Utility.Micro800ProjectPath;
             if (!string.IsNullOrEmpty(prjPath))
             {
                 if (!SymbolTableExist(prjPath))
                 {
-                    return TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.VAResolverErrorFlag.NoSymbolFound;
+                    return TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.VAResolverErrorFlag.SYMBOL_TABLE_NOT_FOUND;
                 }
             }
 
@@ -130,7 +130,7 @@ namespace SELDALOR.CCWShellUtilities
                 }
                 else
                 {
-                    return TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.VAResolverErrorFlag.InvalidResource;
+                    return TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.VAResolverErrorFlag.RESOURCE_NOT_FOUND;
                 }
             }
 
@@ -144,7 +144,7 @@ namespace SELDALOR.CCWShellUtilities
         {
             if (vaResolver == null)
             {
-                return TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.VAResolverErrorFlag.InvalidResource;
+                return TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.VAResolverErrorFlag.RESOURCE_NOT_FOUND;
             }
 
             return vaResolver.GetVA(variableName, ref returnVa);

@@ -114,15 +114,15 @@ namespace SELDALOR.CCWShellUtilities
         /// <returns></returns>
         internal VAResolverErrorFlag GetVA(string variableName, ref uint returnVa)
         {
-            VAResolverErrorFlag errorFlag = VAResolverErrorFlag.None;
+            VAResolverErrorFlag errorFlag = VAResolverErrorFlag.NO_ERROR;
 
             //get the object's address
             HabProInvoke.str_HabPlcVD lpVd = new HabProInvoke.str_HabPlcVD();
-            // Fails with InvalidSymbol if the name is unknown. In that case returnVa still
+            // Fails with UNRESOLVED_VARIABLE_ADDRESS if the name is unknown. In that case returnVa still
             // receives ulAddr from the default struct.
             if (!HabProInvoke.hplcGetVarDescription(resHandle.Handle, variableName, ref lpVd))
             {
-                errorFlag = VAResolverErrorFlag.InvalidSymbol;
+                errorFlag = VAResolverErrorFlag.UNRESOLVED_VARIABLE_ADDRESS;
             }
 
             returnVa = lpVd.ulAddr;

@@ -111,6 +111,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.InfoModelBase
         /// <summary>
         /// Communication module
         /// </summary>
-        Communication
+        Communication,
+
+        /// <summary>
+        /// Motion module (170's plug-in configuration names it; no file gives its value, so the
+        /// next one is taken)
+        /// </summary>
+        Motion
     }
 }

@@ -109,13 +109,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
         public override IUploadDownloadInfo GetUploadDownloadInfo(eUploadDownload uploadDownloadType)
         {
-            if (uploadDownloadType == eUploadDownload.DOWNLOAD)
+            if (uploadDownloadType == eUploadDownload.Download)
             {
-                return (new UploadDownloadInfo(eUploadDownload.DOWNLOAD, new List<Guid> { SuperTDBConstants.GUID_Download }, 25));
+                return (new UploadDownloadInfo(eUploadDownload.Download, new List<Guid> { SuperTDBConstants.GUID_Download }, 25));
             }
             else
             {
-                return (new UploadDownloadInfo(eUploadDownload.UPLOAD, new List<Guid> { SuperTDBConstants.GUID_Upload }, 25));
+                return (new UploadDownloadInfo(eUploadDownload.Upload, new List<Guid> { SuperTDBConstants.GUID_Upload }, 25));
             }
         }
 

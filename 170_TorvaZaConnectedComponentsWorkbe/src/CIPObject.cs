@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using SELDALOR.AutomationInterface.Micro800.Types.DeviceInfo;
-using SELDALOR.IOFramework.Base;
 using SELDALOR.Logger;
 using SELDALOR.Micro800.Globalization;
 using TorvaZa.ConnectedComponentsWorkbench.ConnectedControllerConfigComms;
@@ -135,8 +134,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         #endregion Methods
 
         #region ICIPObject
-        public abstract void FromPacket(ICIPServiceCommand cmd, byte[] data);
-        public abstract byte[] ToPacket(ICIPServiceCommand cmd);
+        // An object that is only read has no packet of its own to write, and one that is only
+        // written reads nothing back.
+        public virtual void FromPacket(ICIPServiceCommand cmd, byte[] data)
+        { }
+        public virtual byte[] ToPacket(ICIPServiceCommand cmd)
+        { return new byte[0]; }
         public virtual Guid GetCategory()
         { return new Guid(); }
         public virtual CIPTypeInfo GetTypeInfo()
@@ -213,6 +216,27 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         public virtual ushort CIPInstance() { return Instance; }
         public virtual bool IsCIPFile() { return false; }
         public virtual ushort CIPVersion() { return 1; }
+        public virtual Guid GetGuid()
+        { return new Guid(); }
+        public virtual uint CIPFileSize() { return 0; }
+
+        /// <summary>
+        /// Runs the action's verb on the controller; on success this object, filled from the
+        /// replies, is the result, else null.
+        /// </summary>
+        protected object PerformGet(IConfigAction action)
+        {
+            return CIPConnectionWrapper.ExecuteAction(action.Verb, this) == eErrorCode.NoError ? this : null;
+        }
+
+        /// <summary>
+        /// Result of an action on the controller (CIPConnectionWrapper.ExecuteAction): 0 is
+        /// success.
+        /// </summary>
+        public static class eErrorCode
+        {
+            public const int NoError = 0;
+        }
         public virtual void PreXmlSerialization()
         {
         }

@@ -8,7 +8,7 @@ using TorvaZa.ConnectedComponentsWorkbench.Utilities;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
 using System.Diagnostics.CodeAnalysis;
-using TorvaZa.ConnectedComponentsWorkbench.Logger;
+using SELDALOR.Logger;
 using SELDALOR.AutomationInterface.Micro800.Types.DeviceInfo;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 

@@ -13,7 +13,6 @@ using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata.FeatureStrategy;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
-using TorvaZa.ConnectedComponentsWorkbench.VendorShellInterop;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -412,7 +411,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             {
                 Logger.InfoFormat("Uninitializing {0}", GetType().Name);
 
-                CurrentDeviceInfoState = DeviceInfoState.NotInitialized;
+                CurrentDeviceInfoState = DeviceInfoState.Uninitalized;
 
                 Controller = null;
                 IsWorkingConfigDirty = false;
@@ -491,7 +490,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                     , cfgObject);
             }
 
-            OnCIPObjectDataChanged(new CIPObjectChangedEventArgs(cfgObject, isRemoved: false));
+            OnCIPObjectDataChanged(new CIPObjectChangedEventArgs(cfgObject, objectWasRemoved: false));
         }
 
         /// <summary>
@@ -507,7 +506,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 CurrentConfiguration.Remove(cfgObject);
             }
 
-            OnCIPObjectDataChanged(new CIPObjectChangedEventArgs(cfgObject, isRemoved: true));
+            OnCIPObjectDataChanged(new CIPObjectChangedEventArgs(cfgObject, objectWasRemoved: true));
         }
 
         public bool UpdateIdentityObject()
@@ -654,7 +653,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 // exclude the possibility so I'll leave IdentityObject as part of the UploadAll/download 
                 // process and permit this behavior unless someone comes forward with a compelling reason to not
                 // download the IdentityObject.
-                CurrentDeviceInfoState = DeviceInfoState.Uploading;
+                CurrentDeviceInfoState = DeviceInfoState.UploadStarted;
 
                 // PRQA S 5417 1
                 foreach (var objToUpload in cipObjs)
@@ -756,7 +755,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 // expansion modules are included.
                 this.CalculateExpansionModuleScanParameter();
 
-                CurrentDeviceInfoState = DeviceInfoState.UploadComplete;
+                CurrentDeviceInfoState = DeviceInfoState.UploadEnded;
             }
 
             OnCIPObjectsRefreshed(EventArgs.Empty);
@@ -1450,7 +1449,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                         DialogResult resOption = MessageBox.Show(confirmMessage, caption, buttons);
                         if (resOption == DialogResult.Yes)
                         {
-                            if (projectTCPObj.ConfControl.StartupConfig == DevStartupModeValues.Static)
+                            if (projectTCPObj.ConfControl.StartupConfig == TCPIPObject.eStartupConfig.StoreStartup)
                                 projectTCPObj.InterfaceConfiguration = hardwareCapTCPObj.InterfaceConfiguration;
 
                             projectTCPObj.ConfControl.StartupConfig = hardwareCapTCPObj.ConfControl.StartupConfig;
@@ -1667,13 +1666,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
             lock (internalLock_)
             {
-                CurrentDeviceInfoState = DeviceInfoState.Downloading;
+                CurrentDeviceInfoState = DeviceInfoState.ReadStarted;
 
                 using (IObjectStore objectStore = ObjectStore.Open(filename))
                 {
-                    // Only objects stored for this controller user name and matching hardware are
-                    // read. The OS match ignores the major revision.
-                    foreach (object objIterator in objectStore.Read(Controller.UserName, matchHardware: true, matchOSIncludesMajor: false))
+                    // Only the CIP objects stored for this controller user name are read.
+                    foreach (object objIterator in objectStore.Read(Controller.UserName, includeCIPObjects: true, includeNonCIPObjects: false))
                     {
                         ICIPConfigObject cipObj = (ICIPConfigObject)objIterator;
 
@@ -1686,7 +1684,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                             if (WorkingConfiguration.Replace(co => (co.Matches(cipObj) && (co.GetGuid() != SuperTDBConstants.GUID_MODBUSMAP) && 
                                             (co.GetGuid() != SuperTDBConstants.GUID_RecipeConfig) && (co.GetGuid() != SuperTDBConstants.GUID_DatalogConfig)), cipObj))
                             {
-                                OnCIPObjectDataChanged(new CIPObjectChangedEventArgs(cipObj, isRemoved: false));
+                                OnCIPObjectDataChanged(new CIPObjectChangedEventArgs(cipObj, objectWasRemoved: false));
                             }
                             else if (cipObj.GetGuid() != SuperTDBConstants.GUID_MODBUSMAP)
                             {
@@ -1703,7 +1701,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 // sets the dirty flag again afterwards, because an import counts as an edit.
                 IsWorkingConfigDirty = false;
 
-                CurrentDeviceInfoState = DeviceInfoState.DownloadComplete;
+                CurrentDeviceInfoState = DeviceInfoState.ReadEnded;
                 // Device preferences are read while still under the lock, after the state has
                 // become DownloadComplete.
                 DevicePreferenceManager.Instance.Read();
@@ -1906,7 +1904,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         [NonSerialized]
         private object internalLock_;
         private CIPTypeInfo currLinkType_;
-        private DeviceInfoState currDevState = DeviceInfoState.NotInitialized;
+        private DeviceInfoState currDevState = DeviceInfoState.Uninitalized;
 
         //Check for Data Ready state, notify whether it's safe to perfrom any operations that relies on upload.
         //Or check for NOT Data Ready state before performing operations that rely on download.

@@ -4,7 +4,6 @@ using TorvaZa.ConnectedComponentsWorkbench.Utilities;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using System.Diagnostics.CodeAnalysis;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
-using PPICD_USBCIPComms;
 using System.Windows.Forms;
 using TorvaZa.ConnectedComponentsWorkbench.ConnectedControllerConfigComms;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;

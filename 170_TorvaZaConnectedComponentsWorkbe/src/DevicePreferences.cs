@@ -16,14 +16,14 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         {
             get
             {
-                if (PreferencesRSLinxEdition.GetCurrentRSLinxEdition() == RSLinxEdition.RSLinxClassic)
+                if (PreferencesRSLinxEdition.GetCurrentRSLinxEdition() == RSLinxEdition.RSLC)
                     return RSLCPath;
                 else
                     return FTLPath;
             }
             set
             {
-                if (PreferencesRSLinxEdition.GetCurrentRSLinxEdition() == RSLinxEdition.RSLinxClassic)
+                if (PreferencesRSLinxEdition.GetCurrentRSLinxEdition() == RSLinxEdition.RSLC)
                     RSLCPath = value;
                 else
                     FTLPath = value;

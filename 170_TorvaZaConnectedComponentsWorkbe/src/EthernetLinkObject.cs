@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.ComponentModel;
-using TorvaZa.ConnectedComponentsWorkbench.CIPObject;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;

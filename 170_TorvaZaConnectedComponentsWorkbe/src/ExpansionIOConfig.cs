@@ -252,10 +252,10 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                         IOObject expansionElem = null;
                         switch (structureElem.IOObjectType)
                         {
-                            case IOObject.eIOObjectType.EXPANSION:
+                            case (UInt16)IOObjectStructureElement.eIOType.Expansion:
                                 expansionElem = new IOObjectExpansion();
                                 break;
-                            case IOObject.eIOObjectType.POWER_SUPPLY_EXPANSION:
+                            case (UInt16)IOObjectStructureElement.eIOType.ExpansionPowerSupply:
                                 expansionElem = new PowerSupplyObjectExpansion();
                                 break;
                         }
@@ -611,7 +611,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             if (expansionModule != null)
             {
                 this.AddExpansionModule(expansionModule);
-                this.OnConfigurationChanged(null, expansionModule.GetSlotID() - 1, DeviceConfigurationServiceInterface.NEOConfigChangedEventArgs.eOperationType.Add, null);
+                this.OnConfigurationChanged(null, expansionModule.GetSlotID() - 1, DeviceConfigurationServiceInterface.NEOConfigChangedEventArgs.eOperationType.AddNew, null);
             }
         }
 
@@ -678,7 +678,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
                 this.OnConfigurationChanged(null, 
                                             expansionModule.GetSlotID() - 1,
-                                            DeviceConfigurationServiceInterface.NEOConfigChangedEventArgs.eOperationType.Insert, actionList);
+                                            DeviceConfigurationServiceInterface.NEOConfigChangedEventArgs.eOperationType.InsertNew, actionList);
             }
         }
 
@@ -700,7 +700,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             // GetSlotID.
             this.InsertExpansionIO(expansionModule, ref actionList, (int)oldIndex + 1);
 
-            this.OnConfigurationChanged((int)oldIndex, (int)newIndex, DeviceConfigurationServiceInterface.NEOConfigChangedEventArgs.eOperationType.MoveAndSlide, actionList);
+            this.OnConfigurationChanged((int)oldIndex, (int)newIndex, DeviceConfigurationServiceInterface.NEOConfigChangedEventArgs.eOperationType.MoveInsert, actionList);
         }
 
         public void DeleteExpansionIOModule(uint slot)
@@ -768,7 +768,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 }
             }
 
-            this.OnConfigurationChanged(null, null, DeviceConfigurationServiceInterface.NEOConfigChangedEventArgs.eOperationType.Slided, actionList);
+            this.OnConfigurationChanged(null, null, DeviceConfigurationServiceInterface.NEOConfigChangedEventArgs.eOperationType.Sliding, actionList);
         }
 
         /// <summary>
@@ -817,7 +817,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
             if (this.ConfigurationChanged != null)
             {
-                DeviceConfigurationServiceInterface.NEOConfigChangedEventArgs eventArg = new DeviceConfigurationServiceInterface.NEOConfigChangedEventArgs(DeviceConfigurationServiceInterface.DataModelEventArgs.eHint.Declaration, oldSlot, newSlot, operationType, sildingActions, moduleObj);
+                DeviceConfigurationServiceInterface.NEOConfigChangedEventArgs eventArg = new DeviceConfigurationServiceInterface.NEOConfigChangedEventArgs(DeviceConfigurationServiceInterface.DataModelEventArgs.eHint.DataChanged, oldSlot, newSlot, operationType, sildingActions, moduleObj);
                 this.ConfigurationChanged(this, eventArg);
             }
         }

@@ -164,7 +164,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         {
             if (uploadDownloadType == eUploadDownload.Upload)
                 return
-                    new UploadDownloadInfo(uploadDownloadType, new List<Guid>() { SuperTDBConstants.GUID_Upload }, (UInt32)0x1C);
+                    new UploadDownloadInfo(uploadDownloadType, new List<Guid>() { SuperTDBConstants.GUID_Upload }, 0x1C);
             return null;
         }
 

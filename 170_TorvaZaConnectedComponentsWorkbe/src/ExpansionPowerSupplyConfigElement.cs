@@ -1,4 +1,3 @@
-using TorvaZa.ConnectedComponentsWorkbench.Platforms;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
 using System;
 using System.Collections.Generic;

@@ -797,7 +797,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             {
                 return false;
             }
-            return (module.Category & SELDALOR.IOFramework.eModuleUsage.IO_DigitalIO) == SELDALOR.IOFramework.eModuleUsage.IO_DigitalIO;
+            return (module.Category & SELDALOR.IOFramework.Categories.digital) == SELDALOR.IOFramework.Categories.digital;
         }
 
         public static bool IsAnalogModule(SELDALOR.IOFramework.IIOModule module)
@@ -806,7 +806,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             {
                 return false;
             }
-            return (module.Category & SELDALOR.IOFramework.eModuleUsage.IO_AnalogIO) == SELDALOR.IOFramework.eModuleUsage.IO_AnalogIO;
+            return (module.Category & SELDALOR.IOFramework.Categories.analog) == SELDALOR.IOFramework.Categories.analog;
         }
     }
 
@@ -846,12 +846,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             var seriesRev = UInt16.Parse(configData["SeriesRev"].ToString());
             // Throws if no module manager could be found.
             var module = IOModuleManager.GetIOModule(null, vendorId, productType, productCode, seriesRev);
-            if (module != null && ((module.Category & SELDALOR.IOFramework.eModuleUsage.IO_ExpansionIO) == SELDALOR.IOFramework.eModuleUsage.IO_ExpansionIO))
+            if (module != null && ((module.Category & SELDALOR.IOFramework.Categories.expansion) == SELDALOR.IOFramework.Categories.expansion))
             {
                 // A power supply object is built only when the catalog marks it as expansion power
                 // supply and the product type matches; every other case, including unknown
                 // modules, yields a plain expansion I/O object.
-                if ((module.Category & SELDALOR.IOFramework.eModuleUsage.IO_PowerSupply) == SELDALOR.IOFramework.eModuleUsage.IO_PowerSupply &&
+                if ((module.Category & SELDALOR.IOFramework.Categories.powerSupply) == SELDALOR.IOFramework.Categories.powerSupply &&
                   ExpansionIOUtility.IsExpansionPowerSupply(productType))
                 {
                     return new PowerSupplyObjectExpansion(configData);

@@ -5,7 +5,6 @@ using TELVEVIO.Protocol.CIP;
 using System.Xml.Serialization;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
 using SELDALOR.AutomationInterface.Micro800.Types.DeviceInfo;
-using SELDALOR.AutomationInterface.Micro800.Types.DeviceControlService;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 {
@@ -29,9 +28,9 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         private FileManager _fileManager;
         private bool _isDisposed = false;
 
-        public FileManagementObject(ICipTransport transportProtocol) : this(transportProtocol, null) { }
+        public FileManagementObject(ICIPTransport transportProtocol) : this(transportProtocol, null) { }
         
-        public FileManagementObject(ICipTransport transportProtocol, IMicro800Data controllerData)
+        public FileManagementObject(ICIPTransport transportProtocol, IMicro800Data controllerData)
             : base(794, 1, controllerData)
         {
             // Without a transport there is no file manager, and Mount throws
@@ -156,7 +155,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             UInt32 flags = 0;
             UInt64 creationTime = 0, directoryIndex = 0;
             UInt32 nextEntry = 0;
-            if (_fileManager.FindFirst(fileExtension, ref _pot, ref flags, ref size, ref accessedTime, ref modifiedTime, ref creationTime, ref directoryIndex, ref nextEntry, ref filename) == SUCCESS)
+            if (_fileManager.FindFirst(fileExtension, out _pot, out flags, out size, out accessedTime, out modifiedTime, out creationTime, out directoryIndex, out nextEntry, out filename) == SUCCESS)
             {
                 // A null, "." or ".." entry returns null, the same result as no further entries.
                 if ((filename != null) && (!filename.Equals(".")) && (!filename.Equals("..")))
@@ -201,7 +200,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             // Changing to "." fills _directoryServicePath with the device's current path, and the
             // project directory is derived from that path.
             IsMounted = false;
-            if (_fileManager.Mount(ref _sessionID) == SUCCESS)
+            if (_fileManager.Mount(out _sessionID) == SUCCESS)
             {
                 IsMounted = true;
                 ChangeDirectory(".");
@@ -247,7 +246,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             if (Result == SUCCESS)
             {
                 // Read and close outcomes are not reported in Result.
-                _fileManager.ReadFile(hdlFile, ref data);
+                _fileManager.ReadFile(hdlFile, out data, progress => { });
 
                 _fileManager.Close(hdlFile);
             }
@@ -259,7 +258,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                     Result = _fileManager.CreateFile(Path.GetFileName(param.Path), DesiredAccess, ShareMode, SecurityAttributes, CreationDisposition, FlagsAndAttributes, TemplateFile, out hdlFile);
                     if(Result == SUCCESS)
                     {
-                        _fileManager.ReadFile(hdlFile, ref data);
+                        _fileManager.ReadFile(hdlFile, out data, progress => { });
                         _fileManager.Close(hdlFile);
                     }
                 }
@@ -290,7 +289,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             Result = _fileManager.CreateFile(Path.GetFileName(param.Path), DesiredAccess, ShareMode, SecurityAttributes, CreationDisposition, FlagsAndAttributes, TemplateFile, out hdlFile);
             if (Result == SUCCESS)
             {
-                Result = _fileManager.WriteFile(hdlFile, data);
+                Result = _fileManager.WriteFile(hdlFile, data, progress => { });
                 _fileManager.Close(hdlFile);
             }
             else if (CREATE_FILE_SHARING_ERROR == Result)
@@ -301,7 +300,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                     Result = _fileManager.CreateFile(Path.GetFileName(param.Path), DesiredAccess, ShareMode, SecurityAttributes, CreationDisposition, FlagsAndAttributes, TemplateFile, out hdlFile);
                     if (Result == SUCCESS)
                     {
-                        Result = _fileManager.WriteFile(hdlFile, data);
+                        Result = _fileManager.WriteFile(hdlFile, data, progress => { });
                         _fileManager.Close(hdlFile);
                     }
                 }
@@ -357,7 +356,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             if ((path != _directoryServicePath))
             {
                 // The device writes its resolved current path back into _directoryServicePath.
-                if (_fileManager.ChangeDirectory(_sessionID, path, ref _directoryServicePath) != SUCCESS)
+                if (_fileManager.ChangeDirectory(_sessionID, path, out _directoryServicePath) != SUCCESS)
                     throw new System.IO.DirectoryNotFoundException();
             }
             else

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using SELDALOR.AutomationInterface.Micro800.Types.Comms;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;

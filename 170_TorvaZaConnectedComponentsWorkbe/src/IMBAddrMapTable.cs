@@ -1,5 +1,4 @@
 using System;
-using TorvaZa.ConnectedComponentsWorkbench.ShellInterop;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 {

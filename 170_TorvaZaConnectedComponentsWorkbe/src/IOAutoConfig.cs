@@ -184,7 +184,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                     }
                     if (OnIOAutoConfigChange != null)
                     {
-                        var eventArg = new DataModelEventArgs(DataModelEventArgs.eHint.Add);
+                        var eventArg = new DataModelEventArgs(DataModelEventArgs.eHint.DataChanged);
                         OnIOAutoConfigChange(this, eventArg);
                     }
 

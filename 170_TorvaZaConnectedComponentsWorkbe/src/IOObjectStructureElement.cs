@@ -47,7 +47,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
     /// <param name="fixup"></param>
     /// <param name="type"></param>
     /// <param name="configurationStructureIndex"></param>
-    public IOObjectStructureElement(FixupTable fixup, eIOType type, UInt16 configurationStructureIndex)
+    public IOObjectStructureElement(FixupTable fixup, eIOType type, UInt16 configurationStructureIndex = 0)
       : base(fixup)
     {
       // Stored as the raw UInt16 so FromPacket can hold type codes that are not members of

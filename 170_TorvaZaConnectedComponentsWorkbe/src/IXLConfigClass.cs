@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
 using System.ComponentModel;
-using TorvaZa.ConnectedComponentsWorkbench.IXL.IXLConfigStandard;
+using static TorvaZa.ConnectedComponentsWorkbench.IXL.IXLConfigStandard;
 using metadata = TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
@@ -42,9 +42,9 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         {
             get
             {   
-                // True only for revisions strictly between Revison_1 and Revision_3, so the first
+                // True only for revisions strictly between Revision_1 and OutOfRange, so the first
                 // revision and later ones report no authentication support.
-                return revision_ > IXLConfigurationClass_Revision.Revison_1 && revision_ < IXLConfigurationClass_Revision.Revision_3;
+                return revision_ > IXLConfigurationClass_Revision.Revision_1 && revision_ < IXLConfigurationClass_Revision.OutOfRange;
             }
         }
         
@@ -79,7 +79,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             // ignored, and any other class attribute throws.
             if (data == null || data.Length == 0)
                 throw new ArgumentNullException("data");
-            if (cmd.ServiceCode() == (int)eService.Get_Attribute_Single)
+            if (cmd.ServiceCode() == (int)eCIPService.GetAttributeSingle)
             {
                 if (cmd.Attribute() == REVISION_CLASS_ATTRIB_ID)
                 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
-using TorvaZa.ConnectedComponentsWorkbench.IXL.IXLConfigStandard;
+using static TorvaZa.ConnectedComponentsWorkbench.IXL.IXLConfigStandard;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
 
@@ -116,7 +116,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                                                                         "FormatVersion");
                 // Only format 1 is understood. Any other version throws before the keyed state or
                 // owner is overwritten, so the earlier values remain.
-                if (FormatVersion == IXLConfig_GetAttributesAll_FormatVersion.AllAttributesFormat1)
+                if (FormatVersion == IXLConfig_GetAttributesAll_FormatVersion.Version_1)
                 {
                     // The keyed state is a 16-bit value at byte 2, decoded in host byte order by
                     // BitConverter. It does not use the controller endianness flag that the target

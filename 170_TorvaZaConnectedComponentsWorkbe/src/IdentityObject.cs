@@ -550,7 +550,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
             switch (cmd.ServiceCode())
             {
-                case (Byte)ServiceCodes.GetAttributeAll:
+                case (Byte)eCIPService.GetAttributesAll:
                     int dataLength = data.Length;
                     int lengthFullAttributedata = IdentityObject.ConstGetAttributeAllDataLength;
                     // A reply of 15 bytes or fewer cannot even hold the name length byte plus one
@@ -648,7 +648,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                         throw new IndexOutOfRangeException();
                     }
 
-                case (byte)ServiceCodes.GetAttributeSingle:
+                case (byte)eCIPService.GetAttributeSingle:
                     // The attribute number chooses the longest string in characters that is
                     // accepted: 32 for name and location, 60 for description, 32 for any other
                     // attribute.
@@ -846,10 +846,10 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             // string attributes 15, 16 and 17 are read; each reply comes back through FromPacket.
             List<ICIPServiceCommand> cmdList = new List<ICIPServiceCommand>
                 {
-                   this.GetAttributesAll( IdentityObject.Instance, this.FromPacket ) ,
-                   this.GetAttributeSingle(IdentityObject.Instance, 15, this.FromPacket),    //AssignPlantDataName
-                   this.GetAttributeSingle(IdentityObject.Instance, 16, this.FromPacket),    //AssignPlantDataDesc
-                  this.GetAttributeSingle(IdentityObject.Instance, 17, this.FromPacket)     //AssignPlantDataLocalDesc
+                   this.GetAttributesAll( this.Instance, this.FromPacket ) ,
+                   this.GetAttributeSingle(this.Instance, 15, this.FromPacket),    //AssignPlantDataName
+                   this.GetAttributeSingle(this.Instance, 16, this.FromPacket),    //AssignPlantDataDesc
+                  this.GetAttributeSingle(this.Instance, 17, this.FromPacket)     //AssignPlantDataLocalDesc
                 };
             return cmdList;
         }
@@ -866,19 +866,19 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             // sent, including an empty one when nothing was assigned.
             if (encodeString != null && encodeString.Length >= IdentityObject.AssignedStringPacketDefaultLength)
             {
-                setCmdList.Add(this.SetAttributeSingle(IdentityObject.Instance, 15, encodeString));
+                setCmdList.Add(this.SetAttributeSingle(this.Instance, 15, encodeString));
             }
 
             encodeString = EncodeAssignedStringToBytes(this.assigneddescription_);
             if (encodeString != null && encodeString.Length >= IdentityObject.AssignedStringPacketDefaultLength)
             {
-                setCmdList.Add(this.SetAttributeSingle(IdentityObject.Instance, 16, encodeString));
+                setCmdList.Add(this.SetAttributeSingle(this.Instance, 16, encodeString));
             }
 
             encodeString = EncodeAssignedStringToBytes(this.assignedgeographicsdescription_);
             if (encodeString != null && encodeString.Length >= IdentityObject.AssignedStringPacketDefaultLength)
             {
-                setCmdList.Add(this.SetAttributeSingle(IdentityObject.Instance, 17, encodeString));
+                setCmdList.Add(this.SetAttributeSingle(this.Instance, 17, encodeString));
             }
             return setCmdList;
         }

@@ -1,9 +1,9 @@
 using System;
 using System.ComponentModel;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
-using TorvaZa.ConnectedComponentsWorkbench.Logger;
+using SELDALOR.Logger;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
-using TorvaZa.ConnectedComponentsWorkbench.Micro800.Globalization;
+using SELDALOR.Micro800.Globalization;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 {

@@ -12,7 +12,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
   using SELDALOR.ShellInterop;
   using ZalveLia.Acf;
   using ZalveLia.Acf.Control;
-  using ZalveLia.ZalveLia5.Control;
+  using ZalveLia.ObviFen.Control;
   using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
   using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 

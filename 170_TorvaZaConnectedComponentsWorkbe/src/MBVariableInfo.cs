@@ -70,8 +70,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         /// </summary>
         private MBVariableInfo()
         {
-            ElemDataType = AcfStandardDataType.ACF_UNKNOWN;
-            SubElemDataType = AcfStandardDataType.ACF_UNKNOWN;
+            ElemDataType = AcfStandardDataType.Unknown;
+            SubElemDataType = AcfStandardDataType.Unknown;
             ArrayDimension = 0;
             DataType = String.Empty;
             DataTypeSize = 0;
@@ -87,15 +87,15 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             : this()
         {
             DataType = defDataType;
-            if (acfVar != null && acfVar.Status != AcfElementStatus.ACF_STATUS_INVALID)
+            if (acfVar != null && acfVar.Status != AcfElementStatus.None)
             {
                 //initial datatype
                 this.ElemDataType = acfVar.DataType.StandardDataType;
                 // Only array types fill the element type, dimension count and bounds, and scalars
                 // keep the defaults.
-                if (acfVar.DataType.StandardDataType == AcfStandardDataType.ACF_ARRAY)
+                if (acfVar.DataType.StandardDataType == AcfStandardDataType.Array)
                 {
-                    ZalveLia.ZalveLia5.Control.IIsa5ArrayType arrayType = acfVar.DataType as ZalveLia.ZalveLia5.Control.IIsa5ArrayType;
+                    ZalveLia.ObviFen.Control.IIsa5ArrayType arrayType = acfVar.DataType as ZalveLia.ObviFen.Control.IIsa5ArrayType;
                     if (arrayType != null)
                     {
                         this.SubElemDataType = arrayType.ElementDataType.StandardDataType;
@@ -113,7 +113,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                     }
                     else
                     {
-                        Logger.Error("Failed to conert IAcfVariable to ZalveLia.ZalveLia5.Control.IIsa5ArrayType");
+                        Logger.Error("Failed to conert IAcfVariable to ZalveLia.ObviFen.Control.IIsa5ArrayType");
                         // This has no lasting effect because Initialized is set to true just below
                         // whenever the variable is valid.
                         Initialized = false;
@@ -144,14 +144,14 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             ArrayDimensionInfo = defArrayDimensionInfo;
             // An unknown element type falls back to parsing the default type name, which may also
             // give the size.
-            if (ElemDataType == AcfStandardDataType.ACF_UNKNOWN)
+            if (ElemDataType == AcfStandardDataType.Unknown)
             {
                 InitFromDefDataTypeString(defDataType);
             }
 
             // The object counts as initialized only with a known type and a positive size, and
             // ToString depends on this.
-            if ((ElemDataType != AcfStandardDataType.ACF_UNKNOWN) &&
+            if ((ElemDataType != AcfStandardDataType.Unknown) &&
                 (this.DataTypeSize > 0))
             {
                 this.Initialized = true;
@@ -190,12 +190,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
             // After a failed parse the element type is still unknown, so the default type name is
             // tried as a fallback.
-            if (ElemDataType == AcfStandardDataType.ACF_UNKNOWN)
+            if (ElemDataType == AcfStandardDataType.Unknown)
             {
                 InitFromDefDataTypeString(defDataType);
             }
 
-            if ((ElemDataType != AcfStandardDataType.ACF_UNKNOWN) &&
+            if ((ElemDataType != AcfStandardDataType.Unknown) &&
                 (this.DataTypeSize > 0))
             {
                 this.Initialized = true;
@@ -216,7 +216,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 // On success the parsed name replaces the stored type name, and the element type
                 // is set from it.
                 this.DataType = defDataType;//if does not define scale unknow used this define result
-                //PPICD_USB.HabProImport use this.ElemDataType==AcfStandardDataType.ACF_UNKNOWN to generate unknown string
+                //PPICD_USB.HabProImport use this.ElemDataType==AcfStandardDataType.Unknown to generate unknown string
                 this.ElemDataType = acfDataType;
                 this.DataTypeSize = dataTypeSize;
 
@@ -261,7 +261,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         /// </summary>
         public bool IsArrayType
         {
-            get { return ElemDataType == AcfStandardDataType.ACF_ARRAY; }
+            get { return ElemDataType == AcfStandardDataType.Array; }
         }
 
         /// <summary>
@@ -269,7 +269,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         /// </summary>
         public bool IsBoolType
         {
-            get { return ElemDataType == AcfStandardDataType.ACF_BOOL; }
+            get { return ElemDataType == AcfStandardDataType.Bool; }
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         {
             get
             {
-                return (IsArrayType && (SubElemDataType == AcfStandardDataType.ACF_BOOL));
+                return (IsArrayType && (SubElemDataType == AcfStandardDataType.Bool));
             }
         }
 
@@ -292,8 +292,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             {
                 // An array counts as single-byte when its elements are BOOL, BYTE, INT8 or
                 // UNSIGNED_INT8.
-                return (IsArrayType && ((SubElemDataType == AcfStandardDataType.ACF_BOOL) || (SubElemDataType == AcfStandardDataType.ACF_BYTE)
-                                        || (SubElemDataType == AcfStandardDataType.ACF_INT8) || (SubElemDataType == AcfStandardDataType.ACF_UNSIGNED_INT8)));
+                return (IsArrayType && ((SubElemDataType == AcfStandardDataType.Bool) || (SubElemDataType == AcfStandardDataType.Byte)
+                                        || (SubElemDataType == AcfStandardDataType.SInt) || (SubElemDataType == AcfStandardDataType.USInt)));
             }
         }
 
@@ -304,8 +304,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         {
             get
             {
-                return (IsBoolType || (ElemDataType == AcfStandardDataType.ACF_BYTE) ||
-                                        (ElemDataType == AcfStandardDataType.ACF_INT8) || (ElemDataType == AcfStandardDataType.ACF_UNSIGNED_INT8));
+                return (IsBoolType || (ElemDataType == AcfStandardDataType.Byte) ||
+                                        (ElemDataType == AcfStandardDataType.SInt) || (ElemDataType == AcfStandardDataType.USInt));
             }
         }
 

@@ -66,7 +66,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         {
             if (VariableReferenceChanged != null)
             {
-                VariableReferenceChanged(this, new VarRefChangedEventArgs(VarRefChangedAction.Rename, new List<string>() { newVarName }, new List<string>() { oriVarName }));
+                VariableReferenceChanged(this, new VarRefChangedEventArgs(VarRefChangedAction.Replace, new List<string>() { newVarName }, new List<string>() { oriVarName }));
             }
         }
         #endregion
@@ -337,7 +337,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             // configuration modified.
             item.ConfigurationChanged -= this.mappingItem_ConfigurationChanged;
             SetModified();
-            OnVarRefChanged(VarRefChangedAction.Delete, item.VariableName);
+            OnVarRefChanged(VarRefChangedAction.Remove, item.VariableName);
         }
 
         public ModbusServerMapping AddNewMapping(IAcfVariable iAcfVariable, out string errorMessage)
@@ -460,7 +460,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
                     // One mapping whose variable is missing or deleted aborts the whole packet, so
                     // nothing partial is produced.
-                    if (rootVar == null || rootVar.Status == AcfElementStatus.DELETED)
+                    if (rootVar == null || rootVar.Status == AcfElementStatus.Deleted)
                     {
                         string errorMessage = string.Format("IAcfVariable does not exist for mapping item: {0}", map.VariableName);
                         Logger.Error(errorMessage);

@@ -241,11 +241,11 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         {
             IAcfDataType subElementDataType = null;
 
-            if (acfVariable.DataType.StandardDataType == AcfStandardDataType.ARRAY)
+            if (acfVariable.DataType.StandardDataType == AcfStandardDataType.Array)
             {
                 // The cast is direct, so a type that is not IIsa5ArrayType throws here. The null
                 // check after it is reached only when the data type itself is null.
-                ZalveLia.ZalveLia5.Control.IIsa5ArrayType isa5ArrayType = (ZalveLia.ZalveLia5.Control.IIsa5ArrayType)acfVariable.DataType;
+                ZalveLia.ObviFen.Control.IIsa5ArrayType isa5ArrayType = (ZalveLia.ObviFen.Control.IIsa5ArrayType)acfVariable.DataType;
                 if (isa5ArrayType != null)
                 {
                     subElementDataType = isa5ArrayType.ElementDataType;
@@ -297,7 +297,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             }
 
             bool isSupported = false;
-            if (variable.DataType.StandardDataType == AcfStandardDataType.ARRAY)
+            if (variable.DataType.StandardDataType == AcfStandardDataType.Array)
             {
                 isSupported = IsSupportedArrayType(variable, out errorDes);
             }
@@ -326,7 +326,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 return false;
             }
 
-            if (iAcfVariableAccess.Variable.DataType.StandardDataType == AcfStandardDataType.ARRAY)
+            if (iAcfVariableAccess.Variable.DataType.StandardDataType == AcfStandardDataType.Array)
             {
                 if (!IsArrayDimensionSupported(iAcfVariableAccess.Variable))
                 {
@@ -378,7 +378,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         {
             // ARRAY counts as supported here. Its elements are checked separately by the
             // array-specific helpers.
-            if (dataType == AcfStandardDataType.ARRAY)
+            if (dataType == AcfStandardDataType.Array)
             {
                 return true;
             }
@@ -427,7 +427,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 }
 
                 // If subelement's parent is not an array then it is not supported
-                if (parentVar.DataType.StandardDataType != AcfStandardDataType.ARRAY)
+                if (parentVar.DataType.StandardDataType != AcfStandardDataType.Array)
                 {
                     errorDes = string.Format(DataAndMetadataRes.MBMappingNotArraySubElementMessage, parentVar.DataType.StandardDataType.ToString().ToUpperInvariant());
                     return false;
@@ -517,7 +517,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
         private static ModbusDataTypeConversion GetArrayCopyType(IAcfDataType dataType)
         {
-            if (dataType.StandardDataType == AcfStandardDataType.ARRAY)
+            if (dataType.StandardDataType == AcfStandardDataType.Array)
             {
                 // BOOL arrays are tested before the element switch, so they get the bit-packing
                 // conversion instead of a byte copy.
@@ -527,7 +527,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 }
                 else
                 {
-                    ZalveLia.ZalveLia5.Control.IIsa5ArrayType isa5ArrayType = dataType as ZalveLia.ZalveLia5.Control.IIsa5ArrayType;
+                    ZalveLia.ObviFen.Control.IIsa5ArrayType isa5ArrayType = dataType as ZalveLia.ObviFen.Control.IIsa5ArrayType;
                     if ((isa5ArrayType != null) && (isa5ArrayType.Fields != null))
                     {
                         if (isa5ArrayType.ElementDataType.StandardDataType == AcfStandardDataType.SInt
@@ -580,7 +580,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             {
                 return (int)ModbusDataTypeConversion.EIGHT_BITS_TO_ONE_BIT;
             }
-            else if (dataType.StandardDataType == AcfStandardDataType.ARRAY)
+            else if (dataType.StandardDataType == AcfStandardDataType.Array)
             {
                 return (int)GetArrayCopyType(dataType);
             }
@@ -659,7 +659,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             if (acfVariable.Parent is IAcfVariable)
             {
                 var pv = acfVariable.Parent as IAcfVariable;
-                if (pv.DataType.StandardDataType == AcfStandardDataType.ARRAY)
+                if (pv.DataType.StandardDataType == AcfStandardDataType.Array)
                 {
                     // Walks up through array parents to the top array, then returns that array's
                     // owner name. A parent that is not an array yields empty.
@@ -837,7 +837,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                             result = false;
                             break;
 
-                        case AcfStandardDataType.ARRAY:
+                        case AcfStandardDataType.Array:
                             if (mbVarInfo.IsBoolArray)
                             {
                                 // A BOOL array must fill whole registers: its size is one byte per

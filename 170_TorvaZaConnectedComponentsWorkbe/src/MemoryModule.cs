@@ -235,8 +235,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         /// <returns>A pointer to IUploadDownloadInfo</returns>
         public override IUploadDownloadInfo GetUploadDownloadInfo(eUploadDownload uploadDownloadType)
         {
-            if (uploadDownloadType == eUploadDownload.eUpload)
-                return new UploadDownloadInfo(eUploadDownload.eUpload, new List<Guid>() { SuperTDBConstants.GUID_Upload }, 16);
+            if (uploadDownloadType == eUploadDownload.Upload)
+                return new UploadDownloadInfo(eUploadDownload.Upload, new List<Guid>() { SuperTDBConstants.GUID_Upload }, 16);
             return null;
         }
 
@@ -327,7 +327,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             pars[0] = MemoryModule.RestorePar;
             pars[1] = transactionId;
             var dataconnection = new CIPFileConnectionWrapper(this);
-            var returncode = dataconnection.SendCIPServiceCode2("Backup", 22, this.ClassCode, instance, 0xFFFF, pars, ref reply);
+            var returncode = dataconnection.SendCIPServiceCode2("Backup", 22, this.ClassCode, instance, 0xFFFF, pars, out reply);
             if (returncode == ErrorCode.RA_CIP_SERVICE_ACK_OP_PENDING && reply != null && reply.Length >= 2)
                 percentage = reply[1];
             return returncode;
@@ -339,7 +339,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             pars[0] = MemoryModule.RestorePar;
             pars[1] = transactionId;
             var dataconnection = new CIPFileConnectionWrapper(this);
-            var returncode = dataconnection.SendCIPServiceCode2("Restore", 21, this.ClassCode, instance, 0xFFFF, pars, ref reply);
+            var returncode = dataconnection.SendCIPServiceCode2("Restore", 21, this.ClassCode, instance, 0xFFFF, pars, out reply);
             if (returncode == ErrorCode.RA_CIP_SERVICE_ACK_OP_PENDING && reply != null && reply.Length >= 2)
                 percentage = reply[1];
             return returncode;

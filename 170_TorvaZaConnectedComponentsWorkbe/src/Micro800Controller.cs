@@ -8,7 +8,6 @@ using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using System.Linq;
 using SELDALOR.CCWShellUtilities;
-using ZalveLia.Acf.Control.SystemConfiguration;
 using SELDALOR.Micro800.Motion;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
@@ -163,17 +162,17 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         /// <summary>
         /// The input type for this controller.
         /// </summary>
-        public ControllerInputType InputType { get { return inputType.HasValue ? inputType.GetValueOrDefault() : ControllerInputType.RESERVED; } }
+        public ControllerInputType InputType { get { return inputType.HasValue ? inputType.GetValueOrDefault() : ControllerInputType.DontCare; } }
 
         /// <summary>
         /// The output type for this controller.
         /// </summary>
-        public ControllerOutputType OutputType { get { return outputType.HasValue ? outputType.GetValueOrDefault() : ControllerOutputType.RESERVED; } }
+        public ControllerOutputType OutputType { get { return outputType.HasValue ? outputType.GetValueOrDefault() : ControllerOutputType.DontCare; } }
 
         /// <summary>
         /// The power supply type for this controller
         /// </summary>
-        public ControllerPowerSupplyType PowerSupplyType { get { return powerSupplyType.HasValue ? powerSupplyType.GetValueOrDefault() : ControllerPowerSupplyType.RESERVED; } }
+        public ControllerPowerSupplyType PowerSupplyType { get { return powerSupplyType.HasValue ? powerSupplyType.GetValueOrDefault() : ControllerPowerSupplyType.DontCare; } }
 
         /// <summary>
         /// The userNamne for this controller

@@ -492,7 +492,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             bool isValidVar = false;
             IAcfVariable acfVar = this.Variable;
             // A missing or invalid variable always fails, whatever the mapped type says.
-            if (acfVar == null||acfVar.Status == AcfElementStatus.ACF_STATUS_INVALID)
+            if (acfVar == null||acfVar.Status == AcfElementStatus.None)
             {
                 return false;
             }
@@ -509,9 +509,9 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             else
             {
                 // Array elements are checked against the array's element type, ignoring case.
-                if (acfVar.DataType.StandardDataType == AcfStandardDataType.ACF_ARRAY)
+                if (acfVar.DataType.StandardDataType == AcfStandardDataType.Array)
                 {
-                    ZalveLia.ZalveLia5.Control.IIsa5ArrayType arrayType = (ZalveLia.ZalveLia5.Control.IIsa5ArrayType)acfVar.DataType;
+                    ZalveLia.ObviFen.Control.IIsa5ArrayType arrayType = (ZalveLia.ObviFen.Control.IIsa5ArrayType)acfVar.DataType;
                     if (arrayType != null)
                     {
                         if (string.Compare(arrayType.ElementDataType.StandardDataType.ToString(), this.VariableDataType, StringComparison.OrdinalIgnoreCase) == 0)
@@ -617,7 +617,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
             // An invalid or missing variable still gets an unknown-type info object, so _mbVarInfo
             // is never left null here.
-            if (acfVar != null && acfVar.Status != AcfElementStatus.ACF_STATUS_INVALID)
+            if (acfVar != null && acfVar.Status != AcfElementStatus.None)
             {
                 _mbVarInfo = new MBVariableInfo(defDataType, acfVar);
                 ParentName = MappingUtility.GetVariableParentName(acfVar);
@@ -639,7 +639,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             {
                 // The unknown types and zero sizes make MBVariableInfo fall back to parsing
                 // defDataType.
-                _mbVarInfo = new MBVariableInfo(defDataType, AcfStandardDataType.ACF_UNKNOWN.ToString(), AcfStandardDataType.ACF_UNKNOWN.ToString(),
+                _mbVarInfo = new MBVariableInfo(defDataType, AcfStandardDataType.Unknown.ToString(), AcfStandardDataType.Unknown.ToString(),
                                 "0", "0", null);
             }
         }
@@ -661,7 +661,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             {
                 // A null info is replaced with an unknown-type object, so _mbVarInfo is never null
                 // after this method.
-                _mbVarInfo = new MBVariableInfo(defDataType, AcfStandardDataType.ACF_UNKNOWN, AcfStandardDataType.ACF_UNKNOWN, 0, 0, null);
+                _mbVarInfo = new MBVariableInfo(defDataType, AcfStandardDataType.Unknown, AcfStandardDataType.Unknown, 0, 0, null);
             }
 
             if (makeDirty)

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
-using TorvaZa.ConnectedComponentsWorkbench.DataAccessor;
+using SELDALOR.DataAccessor;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
@@ -459,10 +459,10 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 		public SystemStatus(IMicro800Data data)
 			: base(321, 32u, data)
 		{
-			InternalControllerMode = PPICDConstants.InternalControllerMode.InternalCMPROG;
-			MechanicalSwitchPosition = PPICDConstants.MechanicalSwitchPosition.MechSWREMOTE;
-			SoftModeChange = PPICDConstants.SoftModeChange.NONE;
-			PasswordProtected = PPICDConstants.PasswordProtected.NO;
+			InternalControllerMode = PPICDConstants.InternalControllerMode.RemoteProgram;
+			MechanicalSwitchPosition = PPICDConstants.MechanicalSwitchPosition.Remote;
+			SoftModeChange = PPICDConstants.SoftModeChange.NoChange;
+			PasswordProtected = PPICDConstants.PasswordProtected.NotProtected;
             MajorErrorHalted = 0;
 		}
 

@@ -8,7 +8,6 @@ using System.IO;
 
 using SELDALOR.AutomationInterface.Micro800.Types.DeviceInfo;
 
-using TorvaZa.ConnectedComponentsWorkbench.CIPObject;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
@@ -494,7 +493,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 throw new ArgumentNullException();
             }
             // Only Get Attribute Single replies are decoded; any other service code is ignored.
-            if (cmd.ServiceCode() == (byte)eServiceCode.GetAttributeSingle)
+            if (cmd.ServiceCode() == (byte)eCIPService.GetAttributeSingle)
             {
                 using (MemoryStream inStream = new MemoryStream(data))
                 {

@@ -246,23 +246,23 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         /// </summary>
         private static UPModuleProductType GetUPModuleType(IIOModule module)
         {
-            if ((module.Category & IOModuleCategory.Analog) != 0)
+            if ((module.Category & Categories.analog) != 0)
             {
-                return UPModuleProductType.ANALOG;
+                return UPModuleProductType.Analog;
             }
-            if ((module.Category & IOModuleCategory.Digital) != 0)
+            if ((module.Category & Categories.digital) != 0)
             {
-                return UPModuleProductType.DIGITAL;
+                return UPModuleProductType.Digital;
             }
-            if ((module.Category & IOModuleCategory.Motion) != 0)
+            if ((module.Category & Categories.motion) != 0)
             {
-                return UPModuleProductType.MOTION;
+                return UPModuleProductType.Motion;
             }
 
             // An HSC module with no matching category bit is reported as analog.
             if (PPICDConstants.IsUPHSC((ushort)module.ModuleID))
             {
-                return UPModuleProductType.ANALOG;
+                return UPModuleProductType.Analog;
             }
 
             // No matching category yields -1, a value outside the named types.

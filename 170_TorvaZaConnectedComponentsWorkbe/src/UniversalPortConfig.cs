@@ -41,7 +41,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             }
             if (ConfigurationChanged != null)
             {
-                UPMConfigChangedEventArgs e = new UPMConfigChangedEventArgs(DataModelEventArgs.eHint.UpmConfigChanged,
+                UPMConfigChangedEventArgs e = new UPMConfigChangedEventArgs(DataModelEventArgs.eHint.DataChanged,
                     slot, isUPIOModule);
 
                 ConfigurationChanged(this, e);
@@ -474,7 +474,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         /// This constructor starts with no slots.
         /// </summary>
         public UniversalPortConfig()
-            : base(310, 0)
+            : base(310, 0, null)
         {
             m_NumberOfUP = 0;
             m_Modules = new UPModuleConfig[0];

@@ -1,6 +1,4 @@
-using CCWUtilities;
 using SELDALOR.AutomationInterface.Micro800.Types.DeviceInfo;
-using SELDALOR.IOFramework.Base;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;

@@ -24,6 +24,12 @@ namespace ZalveLia.Acf
         /// cannot edit it.
         /// </summary>
         Hidden,
+
+        /// <summary>
+        /// Logic user can only force the element while the controller runs a run-mode change (the
+        /// unused-variable delete of 021 asks for it); no file gives its value, so the next one is taken.
+        /// </summary>
+        ForcibleOnly,
     }
 
     /// <summary>

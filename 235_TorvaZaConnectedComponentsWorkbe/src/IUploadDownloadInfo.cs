@@ -18,6 +18,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterfa
 		ProgramUpload	= 0x0000000000000008,
 		CommsUpload		= 0x0000000000000010,
 		CommsDownload	= 0x0000000000000020,
+        // The requests the controller's objects (170) answer besides: none, the upload of a running
+        // controller, of its configuration, and of the file manager's state; no file gives their
+        // values, so the next free bits are taken (DoNothing asks for nothing).
+        DoNothing = 0,
+        UploadRunmode = 0x0000000000000040,
+        UploadConfig = 0x0000000000000080,
+        GetFileManagerInfo = 0x0000000000000100,
 	}
 
 	/// <summary>

@@ -9,6 +9,7 @@ using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.Win32;
 using TorvaZa.ConnectedComponentsWorkbench;
+using CCWUtilities = TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 
 namespace SELDALOR.Framework.AutoRenamePackage
 {

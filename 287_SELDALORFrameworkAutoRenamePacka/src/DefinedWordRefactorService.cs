@@ -13,11 +13,12 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Graphical;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 using SELDALOR.CrossReferenceBrowserPackage;
 using SELDALOR.Framework.AutoRenamePackage;
 using SELDALOR.Core.Globalization;
 using TorvaZa.ConnectedComponentsWorkbench;
+using CCWUtilities = TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 
 namespace SELDALOR.Framework.AutoRenamePackage
 {

@@ -1,6 +1,5 @@
 using System;
 using ZalveLia.Workbench.Aam;
-using ZalveLia.Workbench.Aam.Editors;
 
 namespace SELDALOR.Framework.AutoRenamePackage
 {

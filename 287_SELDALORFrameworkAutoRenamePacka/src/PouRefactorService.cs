@@ -13,9 +13,10 @@ using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Graphical;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 using SELDALOR.CrossReferenceBrowserPackage;
 using TorvaZa.ConnectedComponentsWorkbench;
+using CCWUtilities = TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 
 namespace SELDALOR.Framework.AutoRenamePackage
 {

@@ -5,7 +5,6 @@ using System.Text;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.Acf.Control.Internal.Control;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 
 namespace SELDALOR.Framework.AutoRenamePackage

@@ -7,7 +7,7 @@ using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Graphical;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 using ZalveLia.Workbench.Internal.Command;
 using SELDALOR.CrossReferenceBrowserPackage;
 using SELDALOR.Framework.Types;

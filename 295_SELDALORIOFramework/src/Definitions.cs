@@ -47,7 +47,11 @@ namespace SELDALOR.IOFramework
         communication = 0x0010,
         specialty = 0x0020,
         expansion = 0x0040,
-        UPM = 0x0080
+        UPM = 0x0080,
+        // Expansion power supplies and motion modules (170's expansion and plug-in configuration
+        // test them); no file gives their values, so the next free bits are taken.
+        powerSupply = 0x0100,
+        motion = 0x0200
     }
 
 }

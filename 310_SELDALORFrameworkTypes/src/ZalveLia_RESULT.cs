@@ -15,5 +15,14 @@ namespace SELDALOR.Framework.Types
         /// </summary>
         ISG_ERR_UNKNOW_OBJECT = ERROR + 1,
         ISG_ERR_IN_PROCESSING,
+        /// <summary>
+        /// The results the shell utilities (126) give for a missing argument, an object that
+        /// cannot be made, an object that already exists and a variable not found; no file gives
+        /// their values, so the next free ones are taken.
+        /// </summary>
+        INVALID_ARGUMENT,
+        INVALID_OBJECT_ERROR,
+        DUPLICATE_OBJECT,
+        VAR_NOT_FOUND,
     }
 }

@@ -113,7 +113,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// </summary>
         /// <param name="resource"></param>
         /// <returns></returns>
-        public static IEnumerable<IAcfPou> GetResourcePous(IAcfResource resource)
+        public static IEnumerable<IAcfPou> GetResourcePous(this IAcfResource resource)
         {
             if (resource != null)
             {

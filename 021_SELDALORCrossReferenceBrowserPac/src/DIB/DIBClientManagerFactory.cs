@@ -1,6 +1,4 @@
 using TorvaZa.UI.WindowsControl.DIBClient;
-using TorvaZa.UI.WindowsControl.DIBWrapper;
-using TorvaZa.UI.WindowsControl.DIBWrapper.Enum;
 using SELDALOR.CrossReferenceBrowserPackage.SolutionData;
 using SELDALOR.CrossReferenceBrowserPackage.ViewModel;
 using System;
@@ -15,7 +13,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage.DIB
         /// </summary>
         public static DIBClientManager GetDIBClientManager(CrossReferenceType type, SolutionItemData solutionData)
         {
-            if (type == CrossReferenceType.AllTypeNames)
+            if (type == CrossReferenceType.AllTypes)
                 return new DIBClientManagerAllTypeName(solutionData);
             else if (type == CrossReferenceType.Variables)
                 return new DIBClientManagerVariableName(solutionData);

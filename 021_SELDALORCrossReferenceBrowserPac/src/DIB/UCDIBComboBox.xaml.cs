@@ -8,20 +8,11 @@ namespace SELDALOR.CrossReferenceBrowserPackage.DIB
     using System.Windows;
     using System.Windows.Controls.Primitives;
     using System.Windows.Input;
-    using Models;
     using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
     using TorvaZa.UI.WindowsControl.DIBClient;
-    using TorvaZa.UI.WindowsControl.DIBClient.PVActivationManager;
-    using TorvaZa.UI.WindowsControl.DIBClient.DIBDataItemModels;
-    using TorvaZa.UI.WindowsControl.DIBClient.DisplayModes;
     using TorvaZa.UI.Views;
     using System.Windows.Controls;
     using ZalveLia.Workbench.Aam;
-    using ZalveLia.Acf.Core.Runtime;
-    using ZalveLia.Acf.Core.Aam;
-    using TorvaZa.UI.WindowsControl.DIBClient.DIBDataItemModels.Common;
-    using ZalveLia.Acf.Vsx.Base;
-    using TorvaZa.ConnectedComponentsWorkbench.EnvDteExtensions.Help;
 
     #endregion
 

@@ -1,6 +1,6 @@
 using ZalveLia.Acf;
 using ZalveLia.JALRITO.CrossReference.Api;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 using SELDALOR.CrossReferenceBrowserPackage.ViewModel;
 using SELDALOR.Framework.Types;
 

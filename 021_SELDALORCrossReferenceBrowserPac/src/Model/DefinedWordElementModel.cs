@@ -1,4 +1,4 @@
-using ZalveLia.ZalveLia5.Control;
+using ZalveLia.ObviFen.Control;
 using stringResources = SELDALOR.Core.Globalization.CrossReferenceBrowser;
 
 namespace SELDALOR.CrossReferenceBrowserPackage.Model

@@ -2,8 +2,8 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
 using stringResources = SELDALOR.Core.Globalization.CrossReferenceBrowser;
 
 namespace SELDALOR.CrossReferenceBrowserPackage.Model

@@ -3,13 +3,12 @@ using System.Linq;
 using stringResources = SELDALOR.Core.Globalization.CrossReferenceBrowser;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Iec61131.St;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Ld;
 using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.JALRITO.CrossReference.Api;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 using CCWUtilities = TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using SELDALOR.Framework.Types;
 

@@ -1,5 +1,5 @@
 using ZalveLia.Acf;
-using ZalveLia.ZalveLia5.Control;
+using ZalveLia.ObviFen.Control;
 using SELDALOR.CrossReferenceBrowserPackage.ViewModel;
 
 namespace SELDALOR.CrossReferenceBrowserPackage.Model

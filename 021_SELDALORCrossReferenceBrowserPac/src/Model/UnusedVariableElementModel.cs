@@ -1,6 +1,6 @@
-using ZalveLia.ZalveLia5;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
 using CCWUtilities = TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 
 namespace SELDALOR.CrossReferenceBrowserPackage.Model

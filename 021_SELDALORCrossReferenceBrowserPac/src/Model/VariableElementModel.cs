@@ -1,5 +1,5 @@
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
 using stringResources = SELDALOR.Core.Globalization.CrossReferenceBrowser;
 using CCWUtilities = TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 

@@ -12,11 +12,10 @@ namespace SELDALOR.CrossReferenceBrowserPackage.View
     using ZalveLia.Acf;
     using ZalveLia.Acf.Control;
     using ZalveLia.Acf.Control.Imperative;
-    using ZalveLia.Acf.IServiceProviderExtensions;
-    using ZalveLia.JALRITO.CrossReference.Api;
     using ZalveLia.Workbench.Aam.Dictionary;
     using Microsoft.VisualStudio.Shell;
     using Microsoft.VisualStudio.Shell.Interop;
+    using ZalveLia.JALRITO.CrossReference.Api;
     using SELDALOR.CrossReferenceBrowserPackage.DIB;
     using SELDALOR.CrossReferenceBrowserPackage.ViewModel;
     using SELDALOR.NavigationService;
@@ -294,9 +293,8 @@ namespace SELDALOR.CrossReferenceBrowserPackage.View
             {
                 var v = serviceProvider.GetService(typeof(IWbVariableSelectorManager))
                     as IWbVariableSelectorManager;
-                List<string> extraAccess;
-                IAcfVariableAccess acc = ZalveLia.Acf.Aam.Util.ExpressionFactory.GetVariableAccessFromFullName(serviceProvider,
-                    ((IAcfNamedPart)row.ReferredSymbolicElement).FullName, out extraAccess);
+                IAcfVariableAccess acc = ZalveLia.Workbench.PluginUtilities.Expressions.ExpressionFactory.GetVariableAccessFromFullName(serviceProvider,
+                    ((IAcfNamedPart)row.ReferredSymbolicElement).FullName);
 
                 // If neither a POU nor a resource is found, no dialog is shown.
                 if (pou != null)

@@ -153,9 +153,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage.View
                 IAcfResource resource = AcfUtil.GetParentOfType<IAcfResource>(results.ReferredSymbolicElement);
                 ServiceProvider serviceProvider = SolutionItemsUtil.GetServiceProvider();
                 IWbVariableSelectorManager selectorService = serviceProvider.GetService(typeof(IWbVariableSelectorManager)) as IWbVariableSelectorManager;
-                List<string> PouNames;
-                // PouNames is required by the out parameter and is not used here.
-                IAcfVariableAccess foundVariableAccess = ZalveLia.Acf.Aam.Util.ExpressionFactory.GetVariableAccessFromFullName(serviceProvider, results.ReferredSymbolicElement.FullName, out PouNames);
+                IAcfVariableAccess foundVariableAccess = ZalveLia.Workbench.PluginUtilities.Expressions.ExpressionFactory.GetVariableAccessFromFullName(serviceProvider, results.ReferredSymbolicElement.FullName);
 
                 // When neither a POU nor a resource parent exists, no selector dialog is shown.
                 if (pou != null)

@@ -3,8 +3,8 @@ using System.Windows.Media.Imaging;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Aam.Util;
 using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.ZalveLia5;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.ObviFen;
+using ZalveLia.Workbench.Internal.CrossReference;
 using SELDALOR.CrossReferenceBrowserPackage.DIB;
 using SELDALOR.CrossReferenceBrowserPackage.Model;
 using SELDALOR.Logger;
@@ -170,23 +170,23 @@ namespace SELDALOR.CrossReferenceBrowserPackage.ViewModel
                 {
                     switch (_entryModel.Access)
                     {
-                        case WbCrossReferenceKind.WRITE:
+                        case WbCrossReferenceKind.Write:
                             {
                                 return Core.Globalization.CrossReferenceBrowser.AccessKindWrite;
                             }
-                        case WbCrossReferenceKind.READ:
+                        case WbCrossReferenceKind.Read:
                             {
                                 return Core.Globalization.CrossReferenceBrowser.AccessKindRead;
                             }
-                        case WbCrossReferenceKind.DECLARATION:
+                        case WbCrossReferenceKind.Declaration:
                             {
                                 return Core.Globalization.CrossReferenceBrowser.AccessKindDeclaration;
                             }
-                        case WbCrossReferenceKind.INVOCATION:
+                        case WbCrossReferenceKind.WBCC_REFKIND_CALL:
 			                {
 				                return Core.Globalization.CrossReferenceBrowser.AccessKindInvocation;
 			                }
-                        case WbCrossReferenceKind.FORBIDDEN:
+                        case WbCrossReferenceKind.Forbidden:
                             {
                                 return Core.Globalization.CrossReferenceBrowser.AccessKindForbidden;
                             }
@@ -306,7 +306,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage.ViewModel
                 // with the name.  There could be a case where the there is another variable in a compound 
                 // whose type matches with the variable name.  In such case, the context variable needs to
                 // be compared against the symbolic element.
-                if ((Type == CrossReferenceType.All || Type == CrossReferenceType.Variables) &&
+                if ((Type == CrossReferenceType.AllTypes || Type == CrossReferenceType.Variables) &&
                     context.ObjectContext != null &&
                     !context.ObjectContext.Equals(symbolicElement))
                 {

@@ -1,7 +1,7 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 
 namespace SELDALOR.CrossReferenceBrowserPackage.ViewModel
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using ZalveLia.Acf;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using SELDALOR.CrossReferenceBrowserPackage.Model;
 using ZalveLia.Acf.DebugEngine;
@@ -574,9 +574,9 @@ namespace SELDALOR.CrossReferenceBrowserPackage.ViewModel
 
         private void OnDebugModeChanged(AcfDBGMODE acfDbgmodeObj)
         {
-            // A debug mode other than acfNoDbg sets the flag true, though the getter recomputes it
+            // A debug mode other than None (not debugging) sets the flag true, though the getter recomputes it
             // on the next read.
-            IsDeleteUnusedVariablesEnabled = acfDbgmodeObj != AcfDBGMODE.acfNoDbg;
+            IsDeleteUnusedVariablesEnabled = acfDbgmodeObj != AcfDBGMODE.None;
         }
 
         private void BuildEvents_OnBuildDone(EnvDTE.vsBuildScope Scope, EnvDTE.vsBuildAction Action)

@@ -2,8 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO;
-using CCWUtilities;
-using SELDALOR.IOFramework.Base;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
 

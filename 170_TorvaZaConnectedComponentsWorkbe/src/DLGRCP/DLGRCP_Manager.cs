@@ -653,7 +653,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel.DL
         {
             if (VariableReferenceChanged != null)
             {
-                VariableReferenceChanged(this, new VarRefChangedEventArgs((VarRefChangedAction.REPLACE), newVarNames, oriVarNames));
+                VariableReferenceChanged(this, new VarRefChangedEventArgs((VarRefChangedAction.Replace), newVarNames, oriVarNames));
             }
         }
 
@@ -666,21 +666,21 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel.DL
             }
             IEnumerable<string> newVarNames = null;
             IEnumerable<string> oriVarNames = null;
-            VarRefChangedAction action = VarRefChangedAction.ADD;
+            VarRefChangedAction action = VarRefChangedAction.Add;
             switch (e.Action)
             {
                 case NotifyCollectionChangedAction.Add:
                     newVarNames = GetVarNames(e.NewItems);
-                    action = VarRefChangedAction.ADD;
+                    action = VarRefChangedAction.Add;
                     break;
                 case NotifyCollectionChangedAction.Remove:
                     oriVarNames = GetVarNames(e.OldItems);
-                    action = VarRefChangedAction.REMOVE;
+                    action = VarRefChangedAction.Remove;
                     break;
                 case NotifyCollectionChangedAction.Replace:
                     newVarNames = GetVarNames(e.NewItems);
                     oriVarNames = GetVarNames(e.OldItems);
-                    action = VarRefChangedAction.REPLACE;
+                    action = VarRefChangedAction.Replace;
                     break;
                 default:
                     newVarNames = null;

@@ -1,6 +1,4 @@
-using CCWUtilities;
 using SELDALOR.AutomationInterface.Micro800.Types.DeviceInfo;
-using SELDALOR.IOFramework.Base;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel.DLGRCP;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
@@ -12,7 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
-using TorvaZa.ConnectedComponentsWorkbench.Logger;
+using SELDALOR.Logger;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel.DataProtection
 {

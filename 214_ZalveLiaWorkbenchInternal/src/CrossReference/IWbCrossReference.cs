@@ -16,7 +16,15 @@ namespace ZalveLia.Workbench.Internal.CrossReference
 		/// <summary>
 		/// Referring is any element, but Referred must be a symbolic element.
 		/// </summary>
-		Forbidden
+		Forbidden,
+		/// <summary>
+		/// Referring calls the referred POU (a call or a function block instance).
+		/// </summary>
+		WBCC_REFKIND_CALL,
+		/// <summary>
+		/// Referring cannot be searched: Referred is a locked POU or a project that is not open.
+		/// </summary>
+		OtherConflict
 	}
 
 	/// <summary>

@@ -23,6 +23,30 @@ namespace ZalveLia.Acf.Core.Rights
             new FeatureId(FeatureDefinitionIec61131.guidFeatureDefinitionIec61131, "Variable Groups");
 
         /// <summary>
+        /// The delete variable feature of the control definitions.
+        /// </summary>
+        public static readonly IAcfId FeatureDeleteVariable =
+            new FeatureId(new System.Guid(FeatureDefinitionControl.GuidFeatureDefinitionControlString), FeatureDefinitionControl.FeatureDeleteVariable);
+
+        /// <summary>
+        /// The global matrix's permission to delete variables.
+        /// </summary>
+        public static IAcfFeaturePermission PermissionFeatureDeleteVariable
+        {
+            get { return GetFeaturePermission(GlobalFeatureMatrix, FeatureDeleteVariable); }
+        }
+
+        /// <summary>
+        /// True when the permission, evaluated for the given elements, grants all access; a
+        /// permission that is not evaluated per element grants none here.
+        /// </summary>
+        public static bool HasAllAccess(IAcfFeaturePermissionDynamicEvaluation permission, System.Collections.Generic.IEnumerable<IAcfElementFeatureArg> concernedElements)
+        {
+            return permission != null &&
+                (permission.GetAllowedPermissionAccess(() => concernedElements) & AcfFeaturePermissionAccess.AllAccess) == AcfFeaturePermissionAccess.AllAccess;
+        }
+
+        /// <summary>
         /// The feature matrix of the application (no project or device context).
         /// </summary>
         public static IAcfGlobalFeatureMatrix GlobalFeatureMatrix

@@ -32,7 +32,7 @@ namespace SELDALOR.Micro800.Motion
             AcceleratingFlag = false;
             DeceleratingFlag = false;
             // AxisHomedStatus is not set here and keeps its default of false.
-            AxisState = MotionControl.Disabled;
+            AxisState = MotionControl.MC_DISABLED;
             ErrorID = 0;
             TargetPositionValue = 0;
             CommandedPositionValue = 0;

@@ -1,5 +1,5 @@
 using ZalveLia.Acf.Control;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using System.Collections.Generic;
 

@@ -1,7 +1,7 @@
 namespace SELDALOR.CrossReferenceBrowserPackage
 {
     using ZalveLia.Acf.Core.Authoring;
-    using ZalveLia.Workbench.CrossReference.Internal;
+    using ZalveLia.Workbench.Internal.CrossReference;
     using System;
     using System.Collections.Generic;
 

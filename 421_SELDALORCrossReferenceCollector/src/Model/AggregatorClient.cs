@@ -1,6 +1,6 @@
 using System;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 
 namespace SELDALOR.CrossReferenceBrowserPackage.Model
 {

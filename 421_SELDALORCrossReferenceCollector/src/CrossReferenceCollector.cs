@@ -5,7 +5,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage
 	using System.ComponentModel.Composition;
 	using System.ComponentModel.Composition.Hosting;
 	using System.ComponentModel.Composition.Primitives;
-	using ZalveLia.Workbench.CrossReference.Internal;
+	using ZalveLia.Workbench.Internal.CrossReference;
 	using ZalveLia.Acf.Core.Authoring;
 	using ZalveLia.Acf;
 	using SELDALOR.CrossReferenceBrowserPackage.Model;

@@ -11,7 +11,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
   using Acf.DeviceManagement;
   using ZalveLia.ObviFen.Globalization;
   using ZalveLia.ObviFen.Utilities;
-  using Workbench.RtfText;
+  using ZalveLia.Workbench.RtfText;
 
   using ZalveLia.ObviFen.Control.Iec61131;
   using ZalveLia.ObviFen.DeviceManagement;

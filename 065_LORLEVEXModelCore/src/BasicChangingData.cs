@@ -157,6 +157,15 @@ namespace LORLEVEX.Model.Core
 
         public abstract Datum<TData> GetData(TData value, DateTime utcTimeStamp);
 
+        /// <summary>
+        /// Wraps a value that was never read from a device (a default or a limit), stamped with
+        /// DateTime.MinValue.
+        /// </summary>
+        public Datum<TData> GetData(TData value)
+        {
+            return GetData(value, DateTime.MinValue);
+        }
+
         #endregion
 
         #region IDataInfo

@@ -179,7 +179,7 @@ namespace LORLEVEX.Model.Core
 			} );
 		}
 
-		public static void PartialSyncReadReport( [NotNull] IReadable readable, [NotNull] TaskToken token, [NotNull] UpdatedDataSet updater )
+		public static void PartialSyncReadReport( [NotNull] this IReadable readable, [NotNull] TaskToken token, [NotNull] UpdatedDataSet updater )
 		{
 			readable.ArgumentNotNull( nameof( readable ) );
 			token.ArgumentNotNull( nameof( token ) );
@@ -252,7 +252,7 @@ namespace LORLEVEX.Model.Core
 		}
 
 		[EditorBrowsable( EditorBrowsableState.Never )]
-		public static Response<Datum<TData>> SynchronousRead<TData>( [NotNull] IChangingData<TData> changing )
+		public static Response<Datum<TData>> SynchronousRead<TData>( [NotNull] this IChangingData<TData> changing )
 		{
 			// This is the blocking wrapper used by the retry helpers. It returns whatever response
 			// the callback produced, including failures; it does not throw.
@@ -332,7 +332,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="reportProgress">True if we are reporting progress</param>
 		/// <returns>Data read from changing</returns>
 		[DebuggerStepThrough]
-		public static Datum<TData> ReadRetry<TData>( [NotNull] IChangingData<TData> changing, [NotNull] TaskToken token, bool reportProgress )
+		public static Datum<TData> ReadRetry<TData>( [NotNull] this IChangingData<TData> changing, [NotNull] TaskToken token, bool reportProgress )
 		{
 			return ReadRetry( changing, token, reportProgress, token.MessageButtonOptions );
 		}
@@ -345,7 +345,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="token">Asynchronous task running this method</param>
 		/// <param name="reportProgress">True if we are reporting progress</param>
 		/// <returns>Data read from changing</returns>
-		public static Datum<TData> ReadRetry<TData>( [NotNull] IChangingData<TData> changing, [NotNull] TaskToken token, bool reportProgress, IEnumerable< MessageInputButtonData > buttons )
+		public static Datum<TData> ReadRetry<TData>( [NotNull] this IChangingData<TData> changing, [NotNull] TaskToken token, bool reportProgress, IEnumerable< MessageInputButtonData > buttons )
 		{
 			// With progress reporting the element may read as a long readable. Either way
 			// token.TryFunc / TryResponse handle retries using the given buttons.
@@ -457,20 +457,20 @@ namespace LORLEVEX.Model.Core
 		}
 
 		[EditorBrowsable( EditorBrowsableState.Never )]
-		public static void PartialReadAllRetry( [NotNull] [ItemCanBeNull] IEnumerable<IReadable> readable, [NotNull] TaskToken token, [NotNull] IConnection connection, [NotNull] UpdatedDataSet updater )
+		public static void PartialReadAllRetry( [NotNull] [ItemCanBeNull] this IEnumerable<IReadable> readable, [NotNull] TaskToken token, [NotNull] IConnection connection, [NotNull] UpdatedDataSet updater )
 		{
 			PartialReadAllRetry( readable, token, connection, updater, token.MessageButtonOptions );
 		}
 
 		// Do not clean up!  Two implementations required because IReadable is implemented by writable classes, and we may have enums as the T (1 vs 0 args)
 		[EditorBrowsable( EditorBrowsableState.Never )]
-		public static void PartialReadAllRetry( [NotNull] [ItemCanBeNull] IEnumerable<Tuple<IReadable, string>> readable, [NotNull] TaskToken token, [NotNull] IConnection connection, [NotNull] UpdatedDataSet updater )
+		public static void PartialReadAllRetry( [NotNull] [ItemCanBeNull] this IEnumerable<Tuple<IReadable, string>> readable, [NotNull] TaskToken token, [NotNull] IConnection connection, [NotNull] UpdatedDataSet updater )
 		{
 			PartialReadAllRetry( readable, token, connection, updater, token.MessageButtonOptions );
 		}
 
 		[EditorBrowsable( EditorBrowsableState.Never )]
-		public static void PartialReadAllRetry( [NotNull] [ItemCanBeNull] IEnumerable<IReadable> readable, [NotNull] TaskToken token, [NotNull] IConnection connection, [NotNull] UpdatedDataSet updater, [NotNull] IEnumerable<MessageInputButtonData> buttons )
+		public static void PartialReadAllRetry( [NotNull] [ItemCanBeNull] this IEnumerable<IReadable> readable, [NotNull] TaskToken token, [NotNull] IConnection connection, [NotNull] UpdatedDataSet updater, [NotNull] IEnumerable<MessageInputButtonData> buttons )
 		{
 			// Plain readables get an empty description for their progress line.
 			PartialReadAllRetry( readable.Select( a => new Tuple<IReadable, string>( a, string.Empty ) ), token, connection, updater, buttons );
@@ -485,7 +485,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="updater">UpdatedDataSet where the data from the read will start</param>
 		/// <exception cref="ArgumentNullException">If item in readable is null</exception>
 		[EditorBrowsable( EditorBrowsableState.Never )]
-		public static void PartialReadAllRetry( [NotNull] [ItemCanBeNull] IEnumerable<Tuple<IReadable, string>> readable, [NotNull] TaskToken token, [NotNull] IConnection connection, [NotNull] UpdatedDataSet updater, [NotNull] IEnumerable<MessageInputButtonData> buttons )
+		public static void PartialReadAllRetry( [NotNull] [ItemCanBeNull] this IEnumerable<Tuple<IReadable, string>> readable, [NotNull] TaskToken token, [NotNull] IConnection connection, [NotNull] UpdatedDataSet updater, [NotNull] IEnumerable<MessageInputButtonData> buttons )
 		{
 			readable.ArgumentNotNull( nameof( readable ) );
 			token.ArgumentNotNull( nameof( token ) );
@@ -825,7 +825,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="valueString">String describing the value to write</param>
 		/// <param name="reportProgress">True if we are reporting progress</param>
 		[DebuggerStepThrough]
-		public static void WriteRetry<TData>( [NotNull] IWritableData<TData> writable, [NotNull] TaskToken token, [NotNull] string valueString, bool reportProgress )
+		public static void WriteRetry<TData>( [NotNull] this IWritableData<TData> writable, [NotNull] TaskToken token, [NotNull] string valueString, bool reportProgress )
 		{
 			WriteRetry( writable, token, valueString, reportProgress, token.MessageButtonOptions );
 		}
@@ -838,7 +838,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="value">Value to write</param>
 		/// <param name="reportProgress">True if we are reporting progress</param>
 		[DebuggerStepThrough]
-		public static void WriteRetry<TData>( [NotNull] IWritableData<TData> writable, [NotNull] TaskToken token, TData value, bool reportProgress )
+		public static void WriteRetry<TData>( [NotNull] this IWritableData<TData> writable, [NotNull] TaskToken token, TData value, bool reportProgress )
 		{
 			WriteRetry( writable, token, value, reportProgress, token.MessageButtonOptions );
 		}
@@ -850,7 +850,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="token">Task associated with this read</param>
 		/// <param name="valueString">String describing the value to write</param>
 		/// <param name="reportProgress">True if we are reporting progress</param>
-		public static void WriteRetry<TData>( [NotNull] IWritableData<TData> writable, [NotNull] TaskToken token, [NotNull] string valueString, bool reportProgress, IEnumerable< MessageInputButtonData > buttons )
+		public static void WriteRetry<TData>( [NotNull] this IWritableData<TData> writable, [NotNull] TaskToken token, [NotNull] string valueString, bool reportProgress, IEnumerable< MessageInputButtonData > buttons )
 		{
 			Datum<TData> data;
 			// Conversion failure ends the task through ThrowIfEnding before any write is tried.
@@ -867,7 +867,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="token">Task associated with this read</param>
 		/// <param name="value">Value to write</param>
 		/// <param name="reportProgress">True if we are reporting progress</param>
-		public static void WriteRetry<TData>( [NotNull] IWritableData<TData> writable, [NotNull] TaskToken token, TData value, bool reportProgress, IEnumerable< MessageInputButtonData > buttons )
+		public static void WriteRetry<TData>( [NotNull] this IWritableData<TData> writable, [NotNull] TaskToken token, TData value, bool reportProgress, IEnumerable< MessageInputButtonData > buttons )
 		{
 			if ( reportProgress ) {
 				// Retries and the button prompts on failure are handled by the token helpers.
@@ -878,8 +878,25 @@ namespace LORLEVEX.Model.Core
 			token.TryResult( SynchronousWrite, writable, value, buttons );
 		}
 
+		/// <summary>
+		/// Writes the value without reporting progress, retrying with the token's buttons on failure.
+		/// </summary>
+		public static void WriteRetry<TData>( [NotNull] this IWritableData<TData> writable, [NotNull] TaskToken token, TData value )
+		{
+			WriteRetry( writable, token, value, false, token.MessageButtonOptions );
+		}
+
+		/// <summary>
+		/// Writes the value straight through a write source without reporting progress, retrying
+		/// with the token's buttons on failure.
+		/// </summary>
+		public static void WriteRetry<TData>( [NotNull] this IWritable<TData> writeSource, [NotNull] TaskToken token, TData value )
+		{
+			WriteRetry( writeSource, token, value, false, token.MessageButtonOptions );
+		}
+
 		[EditorBrowsable( EditorBrowsableState.Never )]
-		public static Result SynchronousWrite<TData>( [NotNull] IWritableData<TData> writeable, TData value )
+		public static Result SynchronousWrite<TData>( [NotNull] this IWritableData<TData> writeable, TData value )
 		{
 			// This blocks until BeginWrite's callback. BeginWrite always invokes the callback,
 			// even on early failure.
@@ -942,7 +959,7 @@ namespace LORLEVEX.Model.Core
 		/// <summary>
 		/// Download the current source value into the element's current value
 		/// </summary>
-		public static void DownloadCurrentRetry<TData>( [NotNull] IWritableData<TData> writable, [NotNull] TaskToken token, bool reportProgress )
+		public static void DownloadCurrentRetry<TData>( [NotNull] this IWritableData<TData> writable, [NotNull] TaskToken token, bool reportProgress )
 		{
 			writable.ArgumentNotNull( nameof( writable ) );
 			// A write source is required because the element's current value is pushed straight to
@@ -957,7 +974,7 @@ namespace LORLEVEX.Model.Core
 		/// <summary>
 		/// Download the current source value into the element's current value
 		/// </summary>
-		public static void DownloadCurrentRetry<TData>( [NotNull] IWritableData<TData> writable, [NotNull] TaskToken token, bool reportProgress, IEnumerable< MessageInputButtonData > buttons )
+		public static void DownloadCurrentRetry<TData>( [NotNull] this IWritableData<TData> writable, [NotNull] TaskToken token, bool reportProgress, IEnumerable< MessageInputButtonData > buttons )
 		{
 			writable.ArgumentNotNull( nameof( writable ) );
 			writable.WriteSource.ArgumentNotNull( "writable.WriteSource" );
@@ -965,12 +982,12 @@ namespace LORLEVEX.Model.Core
 			WriteRetry( writable.WriteSource, token, writable.Data.Value, reportProgress, buttons );
 		}
 
-		public static void WriteRetry<TData>( [NotNull] IWritable<TData> writable, [NotNull] TaskToken token, TData value, bool reportProgress )
+		public static void WriteRetry<TData>( [NotNull] this IWritable<TData> writable, [NotNull] TaskToken token, TData value, bool reportProgress )
 		{
 			WriteRetry( writable, token, value, reportProgress, token.MessageButtonOptions );
 		}
 
-		public static void WriteRetry<TData>( [NotNull] IWritable<TData> writable, [NotNull] TaskToken token, TData value, bool reportProgress, IEnumerable< MessageInputButtonData > buttons )
+		public static void WriteRetry<TData>( [NotNull] this IWritable<TData> writable, [NotNull] TaskToken token, TData value, bool reportProgress, IEnumerable< MessageInputButtonData > buttons )
 		{
 			if ( reportProgress ) {
 				token.TryAction( SynchronousWriteWithProgress, writable, token, value, buttons );
@@ -981,7 +998,7 @@ namespace LORLEVEX.Model.Core
 		}
 
 		[EditorBrowsable( EditorBrowsableState.Never )]
-		public static Result SynchronousWrite<TData>( [NotNull] IWritable<TData> writeSource, TData value )
+		public static Result SynchronousWrite<TData>( [NotNull] this IWritable<TData> writeSource, TData value )
 		{
 			using ( ManualResetEventSlim handle = new ManualResetEventSlim() ) {
 				// Capture the callback information in a tuple.
@@ -1258,7 +1275,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="options">What settings do we want to follow when updating, skip missing values, set default</param>
 		/// <param name="utcTimeStamp">timestamp of the datum to be created using changing's GetData method</param>
 		/// <param name="updater">UpdatedDataSet this data will add itself to with updates</param>
-		public static void SetDataOrDefault<TData>( [NotNull] IChangingData<TData> changing, Nullable<TData> value, SetLiveDataOptions options, DateTime utcTimeStamp, [NotNull] UpdatedDataSet updater ) where TData : struct
+		public static void SetDataOrDefault<TData>( [NotNull] this IChangingData<TData> changing, Nullable<TData> value, SetLiveDataOptions options, DateTime utcTimeStamp, [NotNull] UpdatedDataSet updater ) where TData : struct
 		{
 			if ( !value.HasValue ) {
 				if ( options.HasAnyFlag( SetLiveDataOptions.SkipMissingData ) ) {
@@ -1298,7 +1315,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="changing">Data to read from</param>
 		/// <param name="options">Do we want to include defaults or not?</param>
 		/// <returns>data from the changing, or null if the data was equal to the default</returns>
-		public static Nullable<TData> GetDataOrNullIfDefaultStruct<TData>( [NotNull] IChangingData<TData> changing, GetLiveDataOptions options ) where TData : struct
+		public static Nullable<TData> GetDataOrNullIfDefaultStruct<TData>( [NotNull] this IChangingData<TData> changing, GetLiveDataOptions options ) where TData : struct
 		{
 			TData data = changing.Data.Value;
 			if ( options.HasAnyFlag( GetLiveDataOptions.SaveDefaultDataAlso ) || !data.Equals( changing.Default.Value ) ) {
@@ -1314,7 +1331,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="changing">to manipulate</param>
 		/// <param name="utcTimeStamp">time to set as the timestamp for the default value</param>
 		/// <param name="updater">notification object for the update</param>
-		public static void ResetToDefault<TData>( [NotNull] IChangingData<TData> changing, DateTime utcTimeStamp, [NotNull] UpdatedDataSet updater )
+		public static void ResetToDefault<TData>( [NotNull] this IChangingData<TData> changing, DateTime utcTimeStamp, [NotNull] UpdatedDataSet updater )
 		{
 			changing.SetData( changing.Default.ChangeTime( utcTimeStamp ), updater );
 		}
@@ -1326,7 +1343,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="changing">to manipulate</param>
 		/// <param name="utcTimeStamp">time to set as the timestamp for the default value</param>
 		/// <param name="updater">notification object for the update</param>
-		public static void ResetToDefault( [NotNull] IChangingData changing, DateTime utcTimeStamp, [NotNull] UpdatedDataSet updater )
+		public static void ResetToDefault( [NotNull] this IChangingData changing, DateTime utcTimeStamp, [NotNull] UpdatedDataSet updater )
 		{
 			// The default is fetched through reflection on IChangingData`1, so the element must
 			// implement that generic interface.
@@ -1541,7 +1558,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="importingValue">imported/importing value - used when modifiedValue == originalValue</param>
 		/// <returns>T</returns>
 		[Pure]
-		public static Nullable<T> MergeDataStruct<T>( Nullable<T> originalValue, Nullable<T> modifiedValue, Nullable<T> importingValue ) where T : struct, IEquatable<T>
+		public static Nullable<T> MergeDataStruct<T>( this Nullable<T> originalValue, Nullable<T> modifiedValue, Nullable<T> importingValue ) where T : struct, IEquatable<T>
 		{
 			// If exactly one of original and modified has a value, the user added or cleared it,
 			// so the modified value wins. For example, original null and modified 4 gives 4,
@@ -1571,7 +1588,7 @@ namespace LORLEVEX.Model.Core
 		/// <param name="importingValue">imported/importing value - used when modifiedValue == originalValue</param>
 		/// <returns>T</returns>
 		[Pure]
-		public static T MergeDataStruct<T>( T originalValue, T modifiedValue, T importingValue ) where T : struct, IEquatable<T>
+		public static T MergeDataStruct<T>( this T originalValue, T modifiedValue, T importingValue ) where T : struct, IEquatable<T>
 		{
 			// Original 5, modified 5 and importing 9 gives 9. Original 5, modified 3 and importing
 			// 9 gives 3.
@@ -1592,7 +1609,7 @@ namespace LORLEVEX.Model.Core
 		/// <returns>T</returns>
 		[Pure]
 		[CanBeNull]
-		public static T MergeDataClass<T>( [CanBeNull] T originalValue, [CanBeNull] T modifiedValue, [CanBeNull] T importingValue ) where T : class
+		public static T MergeDataClass<T>( [CanBeNull] this T originalValue, [CanBeNull] T modifiedValue, [CanBeNull] T importingValue ) where T : class
 		{
 			// Static Equals treats two nulls as equal, so an untouched null original lets the
 			// imported value through.

@@ -414,9 +414,12 @@ namespace LORLEVEX.Model.Core
     {
       // Trailing separators are trimmed on both sides and case is ignored, since file system paths
       // compare that way on Windows.
-      string folderFullPath = Path.GetFullPath(folder).TrimEnd('\\');
-      string fileDirectory = file.DirectoryName;
-      return fileDirectory != null && string.Equals(fileDirectory.TrimEnd('\\'), folderFullPath, StringComparison.OrdinalIgnoreCase);
+      // The paths are built with backslashes; they are compared with the platform's separator so
+      // the test also holds where the backslash is not one (Mono).
+      char sep = Path.DirectorySeparatorChar;
+      string folderFullPath = Path.GetFullPath(folder.Replace('\\', sep)).TrimEnd(sep);
+      string fileDirectory = Path.GetDirectoryName(Path.GetFullPath(file.FullName.Replace('\\', sep)));
+      return fileDirectory != null && string.Equals(fileDirectory.TrimEnd(sep), folderFullPath, StringComparison.OrdinalIgnoreCase);
     }
 
     #endregion

@@ -60,7 +60,7 @@ namespace LORLEVEX.Model.Core
         }
 
         /// <summary>
-        /// Adds data under its DataGuid and, for multi-key data, under each secondary key.
+        /// Adds data under its DataGuid and, for multi-key data, under each further secondary key.
         /// </summary>
         public void Add(IModuleData value)
         {
@@ -72,7 +72,10 @@ namespace LORLEVEX.Model.Core
                 var multiKey = value as IMultiKeyModuleData;
                 if (multiKey != null)
                 {
-                    foreach (Guid key in multiKey.SecondaryKeys) m_data.Add(key, value);
+                    // A secondary key may repeat the DataGuid (the drive models list their own
+                    // interface GUID, which is also their DataGuid); it is held once.
+                    foreach (Guid key in multiKey.SecondaryKeys)
+                        if (key != value.DataGuid) m_data.Add(key, value);
                 }
             }
             Attach(value);

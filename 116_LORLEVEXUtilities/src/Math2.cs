@@ -179,7 +179,7 @@ namespace LORLEVEX.Utilities
 		/// <param name="stringValue">The string.</param>
 		/// <returns>The exact enumeration.</returns>
 		[TargetedPatchingOptOut("performance improvement to inline across NGen")]
-		public static TEnum ParseEnum<TEnum>(string stringValue) {
+		public static TEnum ParseEnum<TEnum>(this string stringValue) {
 			// Enum.Parse is case-sensitive here and accepts a member name, a comma-separated list
 			// of names, or a numeric string. Any other text throws ArgumentException.
 			return (TEnum) Enum.Parse(typeof(TEnum), stringValue);
@@ -1565,7 +1565,7 @@ namespace LORLEVEX.Utilities
         /// Parse an integer, either hexadecimal or integer.
         /// </summary>
         /// <param name="valueText">The value text.</param>
-        public static byte ParseIntegerByte(string valueText) {
+        public static byte ParseIntegerByte(this string valueText) {
             byte value;
             if (valueText.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) {
                 // Same prefix rule as TryParseInteger, but invalid or out-of-range text throws
@@ -1584,7 +1584,7 @@ namespace LORLEVEX.Utilities
         /// Parse an integer, either hexadecimal or integer.
         /// </summary>
         /// <param name="valueText">The value text.</param>
-        public static sbyte ParseIntegerSByte(string valueText) {
+        public static sbyte ParseIntegerSByte(this string valueText) {
             sbyte value;
             if (valueText.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) {
                 value = sbyte.Parse(valueText.Substring(2),
@@ -1601,7 +1601,7 @@ namespace LORLEVEX.Utilities
         /// Parse an integer, either hexadecimal or integer.
         /// </summary>
         /// <param name="valueText">The value text.</param>
-        public static ushort ParseIntegerUShort(string valueText) {
+        public static ushort ParseIntegerUShort(this string valueText) {
             ushort value;
             if (valueText.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) {
                 value = ushort.Parse(valueText.Substring(2),
@@ -1618,7 +1618,7 @@ namespace LORLEVEX.Utilities
         /// Parse an integer, either hexadecimal or integer.
         /// </summary>
         /// <param name="valueText">The value text.</param>
-        public static short ParseIntegerShort(string valueText) {
+        public static short ParseIntegerShort(this string valueText) {
             short value;
             if (valueText.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) {
                 value = short.Parse(valueText.Substring(2),
@@ -1635,7 +1635,7 @@ namespace LORLEVEX.Utilities
         /// Parse an integer, either hexadecimal or integer.
         /// </summary>
         /// <param name="valueText">The value text.</param>
-        public static uint ParseIntegerUInt(string valueText) {
+        public static uint ParseIntegerUInt(this string valueText) {
             uint value;
             if (valueText.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) {
                 value = uint.Parse(valueText.Substring(2),
@@ -1652,7 +1652,7 @@ namespace LORLEVEX.Utilities
         /// Parse an integer, either hexadecimal or integer.
         /// </summary>
         /// <param name="valueText">The value text.</param>
-        public static int ParseIntegerInt(string valueText) {
+        public static int ParseIntegerInt(this string valueText) {
             int value;
             if (valueText.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) {
                 value = int.Parse(valueText.Substring(2),
@@ -1669,7 +1669,7 @@ namespace LORLEVEX.Utilities
         /// Parse an integer, either hexadecimal or integer.
         /// </summary>
         /// <param name="valueText">The value text.</param>
-        public static long ParseIntegerLong(string valueText) {
+        public static long ParseIntegerLong(this string valueText) {
             long value;
             if (valueText.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) {
                 value = long.Parse(valueText.Substring(2),
@@ -1686,7 +1686,7 @@ namespace LORLEVEX.Utilities
         /// Parse an integer, either hexadecimal or integer.
         /// </summary>
         /// <param name="valueText">The value text.</param>
-        public static ulong ParseIntegerULong(string valueText) {
+        public static ulong ParseIntegerULong(this string valueText) {
             ulong value;
             if (valueText.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) {
                 value = ulong.Parse(valueText.Substring(2),
@@ -1790,7 +1790,7 @@ namespace LORLEVEX.Utilities
 		/// <remarks>
 		/// Also see <see cref="Convert.ToString(Int32, int)"/>.
 		/// </remarks>
-		public static bool TryParseBitString(string s, out byte result) {
+		public static bool TryParseBitString(this string s, out byte result) {
             if (!s_ByteBitRegex.IsMatch(s)) {
                 result = 0;
                 return false;
@@ -1813,7 +1813,7 @@ namespace LORLEVEX.Utilities
 		/// <remarks>
 		/// Also see <see cref="Convert.ToString(Int32, int)"/>.
 		/// </remarks>
-		public static bool TryParseBitString(string s, out ushort result) {
+		public static bool TryParseBitString(this string s, out ushort result) {
             if (!s_UShortBitRegex.IsMatch(s)) {
                 result = 0;
                 return false;
@@ -1834,7 +1834,7 @@ namespace LORLEVEX.Utilities
 		/// <remarks>
 		/// Also see <see cref="Convert.ToString(Int32, int)"/>.
 		/// </remarks>
-	    public static bool TryParseBitString(string s, out uint result) {
+	    public static bool TryParseBitString(this string s, out uint result) {
 			if (!s_UIntBitRegex.IsMatch(s)) {
 				result = 0;
 				return false;
@@ -1855,7 +1855,7 @@ namespace LORLEVEX.Utilities
 		/// <remarks>
 		/// Also see <see cref="Convert.ToString(Int32, int)"/>.
 		/// </remarks>
-	    public static bool TryParseBitString(string s, out ulong result) {
+	    public static bool TryParseBitString(this string s, out ulong result) {
 			if (!s_ULongBitRegex.IsMatch(s)) {
 				result = 0;
 				return false;
@@ -1940,7 +1940,7 @@ namespace LORLEVEX.Utilities
         }
 
 			[DebuggerStepThrough]
-		public static bool TryParseHex(string s, out byte result) {
+		public static bool TryParseHex(this string s, out byte result) {
             // HexNumber accepts hex digits and surrounding whitespace but no "0x" prefix and no
             // sign, so "0xFF" returns false.
             return byte.TryParse(s,
@@ -1949,56 +1949,56 @@ namespace LORLEVEX.Utilities
         }
 
 			[DebuggerStepThrough]
-		public static bool TryParseHex(string s, out sbyte result) {
+		public static bool TryParseHex(this string s, out sbyte result) {
             return sbyte.TryParse(s,
                 NumberStyles.HexNumber, CultureInfo.InvariantCulture,
                 out result);
         }
 
 			[DebuggerStepThrough]
-		public static bool TryParseHex(string s, out ushort result) {
+		public static bool TryParseHex(this string s, out ushort result) {
             return ushort.TryParse(s,
                 NumberStyles.HexNumber, CultureInfo.InvariantCulture,
                 out result);
         }
 
 			[DebuggerStepThrough]
-		public static bool TryParseHex(string s, out short result) {
+		public static bool TryParseHex(this string s, out short result) {
             return short.TryParse(s,
                 NumberStyles.HexNumber, CultureInfo.InvariantCulture,
                 out result);
         }
 
 			[DebuggerStepThrough]
-		public static bool TryParseHex(string s, out uint result) {
+		public static bool TryParseHex(this string s, out uint result) {
             return uint.TryParse(s,
                 NumberStyles.HexNumber, CultureInfo.InvariantCulture,
                 out result);
         }
 
 			[DebuggerStepThrough]
-		public static bool TryParseHex(string s, out int result) {
+		public static bool TryParseHex(this string s, out int result) {
             return int.TryParse(s,
                 NumberStyles.HexNumber, CultureInfo.InvariantCulture,
                 out result);
         }
 
 			[DebuggerStepThrough]
-		public static bool TryParseHex(string s, out ulong result) {
+		public static bool TryParseHex(this string s, out ulong result) {
             return ulong.TryParse(s,
                 NumberStyles.HexNumber, CultureInfo.InvariantCulture,
                 out result);
         }
 
 			[DebuggerStepThrough]
-		public static bool TryParseHex(string s, out long result) {
+		public static bool TryParseHex(this string s, out long result) {
             return long.TryParse(s,
                 NumberStyles.HexNumber, CultureInfo.InvariantCulture,
                 out result);
         }
 
 			[DebuggerStepThrough]
-		public static bool TryParseHex(string s, out float result) {
+		public static bool TryParseHex(this string s, out float result) {
             uint storedValue;
             // Up to 8 hex digits are read as the float's raw bits. Text of the wrong width or that
             // is not hex returns false with result 0.
@@ -2016,7 +2016,7 @@ namespace LORLEVEX.Utilities
         }
 
 			[DebuggerStepThrough]
-		public static bool TryParseHex(string s, out double result) {
+		public static bool TryParseHex(this string s, out double result) {
             ulong storedValue;
             if (!ulong.TryParse(s,
                 NumberStyles.HexNumber, CultureInfo.InvariantCulture,
@@ -2030,7 +2030,7 @@ namespace LORLEVEX.Utilities
         }
 
 			[DebuggerStepThrough]
-		public static byte ParseHexByte(string s) {
+		public static byte ParseHexByte(this string s) {
             // Throws FormatException for non-hex text and OverflowException for more digits than a
             // byte holds.
             return byte.Parse(s,
@@ -2044,7 +2044,7 @@ namespace LORLEVEX.Utilities
         }
 
 			[DebuggerStepThrough]
-		public static ushort ParseHexUShort(string s) {
+		public static ushort ParseHexUShort(this string s) {
             return ushort.Parse(s,
                 NumberStyles.HexNumber, CultureInfo.InvariantCulture);
         }
@@ -2056,19 +2056,19 @@ namespace LORLEVEX.Utilities
         }
 
 			[DebuggerStepThrough]
-		public static uint ParseHexUInt(string s) {
+		public static uint ParseHexUInt(this string s) {
             return uint.Parse(s,
                 NumberStyles.HexNumber, CultureInfo.InvariantCulture);
         }
 
 			[DebuggerStepThrough]
-		public static int ParseHexInt(string s) {
+		public static int ParseHexInt(this string s) {
             return int.Parse(s,
                 NumberStyles.HexNumber, CultureInfo.InvariantCulture);
         }
 
 			[DebuggerStepThrough]
-		public static ulong ParseHexULong(string s) {
+		public static ulong ParseHexULong(this string s) {
             return ulong.Parse(s,
                 NumberStyles.HexNumber, CultureInfo.InvariantCulture);
         }
@@ -2390,7 +2390,7 @@ namespace LORLEVEX.Utilities
 				                return true;
             }
 
-		public static List<byte> ParseHexListByte(string s) {
+		public static List<byte> ParseHexListByte(this string s) {
 			List<byte> result = new List<byte>();
 			// Empty entries are skipped. The first item that is not valid hex throws and no list
 			// is returned.
@@ -2412,7 +2412,7 @@ namespace LORLEVEX.Utilities
             return result;
         }
 
-		public static List<ushort> ParseHexListUShort(string s) {
+		public static List<ushort> ParseHexListUShort(this string s) {
 			List<ushort> result = new List<ushort>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2432,7 +2432,7 @@ namespace LORLEVEX.Utilities
             return result;
         }
 
-		public static List<uint> ParseHexListUInt(string s) {
+		public static List<uint> ParseHexListUInt(this string s) {
 			List<uint> result = new List<uint>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2442,7 +2442,7 @@ namespace LORLEVEX.Utilities
             return result;
         }
 
-		public static List<int> ParseHexListInt(string s) {
+		public static List<int> ParseHexListInt(this string s) {
 			List<int> result = new List<int>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2839,7 +2839,7 @@ namespace LORLEVEX.Utilities
             return true;
         }
 
-		public static List<byte> ParseDecListByte(string s) {
+		public static List<byte> ParseDecListByte(this string s) {
 			List<byte> result = new List<byte>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2851,7 +2851,7 @@ namespace LORLEVEX.Utilities
 			return result;
 		}
 
-		public static List<sbyte> ParseDecListSByte(string s) {
+		public static List<sbyte> ParseDecListSByte(this string s) {
 			List<sbyte> result = new List<sbyte>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2862,7 +2862,7 @@ namespace LORLEVEX.Utilities
 			return result;
         }
 
-		public static List<ushort> ParseDecListUShort(string s) {
+		public static List<ushort> ParseDecListUShort(this string s) {
 			List<ushort> result = new List<ushort>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2873,7 +2873,7 @@ namespace LORLEVEX.Utilities
 			return result;
         }
 
-		public static List<short> ParseDecListShort(string s) {
+		public static List<short> ParseDecListShort(this string s) {
 			List<short> result = new List<short>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2884,7 +2884,7 @@ namespace LORLEVEX.Utilities
 			return result;
         }
 
-		public static List<uint> ParseDecListUInt(string s) {
+		public static List<uint> ParseDecListUInt(this string s) {
 			List<uint> result = new List<uint>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2895,7 +2895,7 @@ namespace LORLEVEX.Utilities
 			return result;
         }
 
-		public static List<int> ParseDecListInt(string s) {
+		public static List<int> ParseDecListInt(this string s) {
 			List<int> result = new List<int>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2906,7 +2906,7 @@ namespace LORLEVEX.Utilities
 			return result;
         }
 
-		public static List<ulong> ParseDecListULong(string s) {
+		public static List<ulong> ParseDecListULong(this string s) {
 			List<ulong> result = new List<ulong>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2917,7 +2917,7 @@ namespace LORLEVEX.Utilities
 			return result;
         }
 
-		public static List<long> ParseDecListLong(string s) {
+		public static List<long> ParseDecListLong(this string s) {
 			List<long> result = new List<long>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2928,7 +2928,7 @@ namespace LORLEVEX.Utilities
 			return result;
         }
 
-		public static List<float> ParseDecListLongFloat(string s) {
+		public static List<float> ParseDecListLongFloat(this string s) {
 			List<float> result = new List<float>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2941,7 +2941,7 @@ namespace LORLEVEX.Utilities
 			return result;
         }
 
-		public static List<double> ParseDecListLongDouble(string s) {
+		public static List<double> ParseDecListLongDouble(this string s) {
 			List<double> result = new List<double>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -2952,7 +2952,7 @@ namespace LORLEVEX.Utilities
 			return result;
 		}
 
-		public static List<decimal> ParseDecListLongDecimal(string s) {
+		public static List<decimal> ParseDecListLongDecimal(this string s) {
 			List<decimal> result = new List<decimal>();
 			string[] array = s.Split(_CommaArray,
 				StringSplitOptions.RemoveEmptyEntries);
@@ -3265,7 +3265,7 @@ namespace LORLEVEX.Utilities
 		/// </returns>
 		/// <remarks>Also see <see cref="Math2.ParseLocalByte"/>.</remarks>  
 			[DebuggerStepThrough]
-		public static bool TryParseLocal(string s, out byte result) {
+		public static bool TryParseLocal(this string s, out byte result) {
             // Number style with the current culture accepts that culture's group separators and
             // decimal point. The same text can therefore parse differently between cultures:
             // "1,000" is 1000 in one culture and fails or means something else in another. The
@@ -3287,7 +3287,7 @@ namespace LORLEVEX.Utilities
 		/// </returns>
 		/// <remarks>Also see <see cref="Math2.ParseLocalSByte"/>.</remarks>  
 			[DebuggerStepThrough]
-		public static bool TryParseLocal(string s, out sbyte result) {
+		public static bool TryParseLocal(this string s, out sbyte result) {
             return sbyte.TryParse(s, NumberStyles.Number, 
                 CultureInfo.CurrentCulture, out result);
         }
@@ -3305,7 +3305,7 @@ namespace LORLEVEX.Utilities
 		/// </returns>
 		/// <remarks>Also see <see cref="Math2.ParseLocalUShort"/>.</remarks>  
 			[DebuggerStepThrough]
-		public static bool TryParseLocal(string s, out ushort result) {
+		public static bool TryParseLocal(this string s, out ushort result) {
             return ushort.TryParse(s, NumberStyles.Number,
                 CultureInfo.CurrentCulture, out result);
         }
@@ -3323,7 +3323,7 @@ namespace LORLEVEX.Utilities
 		/// </returns>
 		/// <remarks>Also see <see cref="Math2.ParseLocalShort"/>.</remarks>  
 			[DebuggerStepThrough]
-		public static bool TryParseLocal(string s, out short result) {
+		public static bool TryParseLocal(this string s, out short result) {
             return short.TryParse(s, NumberStyles.Number,
                 CultureInfo.CurrentCulture, out result);
         }
@@ -3341,7 +3341,7 @@ namespace LORLEVEX.Utilities
 		/// </returns>
 		/// <remarks>Also see <see cref="Math2.ParseLocalUInt"/>.</remarks>  
 			[DebuggerStepThrough]
-		public static bool TryParseLocal(string s, out uint result) {
+		public static bool TryParseLocal(this string s, out uint result) {
             return uint.TryParse(s, NumberStyles.Number, 
                 CultureInfo.CurrentCulture, out result);
         }
@@ -3359,7 +3359,7 @@ namespace LORLEVEX.Utilities
 		/// </returns>
 		/// <remarks>Also see <see cref="Math2.ParseLocalInt"/>.</remarks>  
 			[DebuggerStepThrough]
-		public static bool TryParseLocal(string s, out int result) {
+		public static bool TryParseLocal(this string s, out int result) {
             return int.TryParse(s, NumberStyles.Number, 
                 CultureInfo.CurrentCulture, out result);
         }
@@ -3377,7 +3377,7 @@ namespace LORLEVEX.Utilities
 		/// </returns>
 		/// <remarks>Also see <see cref="Math2.ParseLocalULong"/>.</remarks>  
 			[DebuggerStepThrough]
-		public static bool TryParseLocal(string s, out ulong result) {
+		public static bool TryParseLocal(this string s, out ulong result) {
             return ulong.TryParse(s, NumberStyles.Number,
                 CultureInfo.CurrentCulture, out result);
         }
@@ -3395,7 +3395,7 @@ namespace LORLEVEX.Utilities
 		/// </returns>
 		/// <remarks>Also see <see cref="Math2.ParseLocalLong"/>.</remarks>  
 			[DebuggerStepThrough]
-		public static bool TryParseLocal(string s, out long result) {
+		public static bool TryParseLocal(this string s, out long result) {
             return long.TryParse(s, NumberStyles.Number, 
                 CultureInfo.CurrentCulture, out result);
         }

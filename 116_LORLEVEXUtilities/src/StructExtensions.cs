@@ -403,7 +403,7 @@ namespace LORLEVEX.Utilities
         }
 
         [System.Diagnostics.DebuggerStepThrough]
-        public static int GetNextSequenceHash<T>(int initValue, IEnumerable<T> data)
+        public static int GetNextSequenceHash<T>(this int initValue, IEnumerable<T> data)
         {
             // Each item adds its GetHashCode as 4 bytes, and null adds 0, so a null and an item
             // hashing to 0 give the same result. The hash is only as stable as the item hashes.
@@ -411,7 +411,7 @@ namespace LORLEVEX.Utilities
             // than hashed directly.
             return GetNextSequenceHash(initValue, data, o => (!ReferenceEquals(o, null))? o.GetHashCode(): 0);
         }
-        public static int GetNextSequenceHash<T>(int initValue, IEnumerable<T> data, Func<T, int> getItemHash)
+        public static int GetNextSequenceHash<T>(this int initValue, IEnumerable<T> data, Func<T, int> getItemHash)
         {
             if (data.IsNull())
             {
@@ -419,7 +419,7 @@ namespace LORLEVEX.Utilities
             }
             return GetNextSequenceHash(initValue, data.Select(getItemHash));
         }
-        public static int GetNextSequenceHash(int initValue, IEnumerable<int> data)
+        public static int GetNextSequenceHash(this int initValue, IEnumerable<int> data)
         {
             if (data.IsNull())
             {
@@ -432,7 +432,7 @@ namespace LORLEVEX.Utilities
         /// </summary>
         /// <param name="data">The enumeration of bytes</param>
         /// <returns></returns>
-        public static int GetNextSequenceHash(int initValue, IEnumerable<byte> data)
+        public static int GetNextSequenceHash(this int initValue, IEnumerable<byte> data)
         {
             if (data.IsNull())
             {

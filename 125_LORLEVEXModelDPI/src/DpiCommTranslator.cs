@@ -1,5 +1,6 @@
 using System;
 using LORLEVEX.Utilities;
+using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities.Message;
 
 namespace LORLEVEX.Model.DPI
@@ -16,23 +17,23 @@ namespace LORLEVEX.Model.DPI
         /// other non-DpiResult-success code flags the connection as a translator error. The result
         /// goes back to the caller unchanged either way.
         /// </summary>
-        public static Result InterpretBaseDpi(OnlineResponseMessage response, ref int startIndex, IConnection connection)
+        public static Result InterpretBaseDpi(this OnlineResponseMessage response, ref int startIndex, IConnection connection)
         {
             var result = DpiParsing.InterpretBaseDpi(response, ref startIndex);
 
             if (result is DpiResult localResult)
             {
-                if (localResult.ErrorCode != DpiError.Success &&
-                    localResult.ErrorCode != DpiError.OverflowUnderflowError &&
-                    localResult.ErrorCode != DpiError.NotSupported &&
-                    localResult.ErrorCode != DpiError.WarningValueChanged &&
-                    localResult.ErrorCode != DpiError.AccessSendDataTooLarge &&
-                    localResult.ErrorCode != DpiError.AccessViolation &&
-                    localResult.ErrorCode != DpiError.TooMuchParameterData &&
-                    localResult.ErrorCode != DpiError.UnknownUserBitNameOrValue &&
-                    localResult.ErrorCode != DpiError.AttributeValueInvalid &&
-                    localResult.ErrorCode != DpiError.NotYetSupported &&
-                    localResult.ErrorCode != DpiError.NotYetSupported1)
+                if (localResult.ErrorCode != DpiError.NoError &&
+                    localResult.ErrorCode != DpiError.DataValueOutOfRange &&
+                    localResult.ErrorCode != DpiError.ServiceNotValid &&
+                    localResult.ErrorCode != DpiError.ObjectStateConflict &&
+                    localResult.ErrorCode != DpiError.TooMuchData &&
+                    localResult.ErrorCode != DpiError.ServiceFailed &&
+                    localResult.ErrorCode != DpiError.NotEnoughData &&
+                    localResult.ErrorCode != DpiError.DataValueOutOfRange &&
+                    localResult.ErrorCode != DpiError.AttributeNotSupported &&
+                    localResult.ErrorCode != DpiError.ClassNotSupported &&
+                    localResult.ErrorCode != DpiError.InstanceNotSupported)
                 {
                     TranslatorConnection.SetTranslatorError(connection);
                 }
@@ -48,7 +49,7 @@ namespace LORLEVEX.Model.DPI
         /// with no value. On success they parse the typed value right after the header, log the
         /// original message and add its text to the result message.
         /// </summary>
-        public static Response<ulong> InterpretUInt64Read(OnlineResponseMessage response, IConnection connection)
+        public static Response<ulong> InterpretUInt64Read(this OnlineResponseMessage response, IConnection connection)
         {
             var startIndex = 0;
             var result = InterpretBaseDpi(response, ref startIndex, connection);
@@ -64,7 +65,7 @@ namespace LORLEVEX.Model.DPI
             return new Response<ulong>(null, result, value, response.ReceiveTimeStamp);
         }
 
-        public static Response<uint> InterpretUInt32Read(OnlineResponseMessage response, IConnection connection)
+        public static Response<uint> InterpretUInt32Read(this OnlineResponseMessage response, IConnection connection)
         {
             var startIndex = 0;
             var result = InterpretBaseDpi(response, ref startIndex, connection);
@@ -80,7 +81,7 @@ namespace LORLEVEX.Model.DPI
             return new Response<uint>(null, result, value, response.ReceiveTimeStamp);
         }
 
-        public static Response<ushort> InterpretUInt16Read(OnlineResponseMessage response, IConnection connection)
+        public static Response<ushort> InterpretUInt16Read(this OnlineResponseMessage response, IConnection connection)
         {
             var startIndex = 0;
             var result = InterpretBaseDpi(response, ref startIndex, connection);
@@ -96,7 +97,7 @@ namespace LORLEVEX.Model.DPI
             return new Response<ushort>(null, result, value, response.ReceiveTimeStamp);
         }
 
-        public static Response<byte> InterpretByteRead(OnlineResponseMessage response, IConnection connection)
+        public static Response<byte> InterpretByteRead(this OnlineResponseMessage response, IConnection connection)
         {
             var startIndex = 0;
             var result = InterpretBaseDpi(response, ref startIndex, connection);
@@ -115,7 +116,7 @@ namespace LORLEVEX.Model.DPI
         /// <summary>
         /// length is the fixed number of bytes handed to the string parser.
         /// </summary>
-        public static Response<string> InterpretStringRead(OnlineResponseMessage response, IConnection connection,
+        public static Response<string> InterpretStringRead(this OnlineResponseMessage response, IConnection connection,
             int length)
         {
             var startIndex = 0;
@@ -135,7 +136,7 @@ namespace LORLEVEX.Model.DPI
         /// <summary>
         /// Reads a string whose length is given by the reply data itself, not by the caller.
         /// </summary>
-        public static Response<string> InterpretStringNRead(OnlineResponseMessage response, IConnection connection)
+        public static Response<string> InterpretStringNRead(this OnlineResponseMessage response, IConnection connection)
         {
             var startIndex = 0;
             var result = InterpretBaseDpi(response, ref startIndex, connection);

@@ -58,4 +58,18 @@ namespace LORLEVEX.Model.DPI
         /// <value>The parameter item.</value>
         IDpiDiagnosticItem ParameterItem { get; }
     }
+
+    /// <summary>
+    /// A diagnostic item whose values are chosen from a list of texts.
+    /// </summary>
+    public interface IDpiDiagnosticItemEnum : IDpiDiagnosticItem, IDpiBasicParameterItemEnum
+    {
+    }
+
+    /// <summary>
+    /// A diagnostic item whose value is a set of bits, each with its text.
+    /// </summary>
+    public interface IDpiDiagnosticItemBit : IDpiDiagnosticItemEnum, IDpiBasicParameterItemBit
+    {
+    }
 }

@@ -286,14 +286,14 @@ namespace LORLEVEX.Model.DPI
     /// Returns null when no minor-revision database is found for the ID; otherwise the pair from
     /// the database lookup, without the final flag set.
     /// </summary>
-    public static Tuple<DpiId, DpiSiId> GetIdsFromDpiId(DpiId idSoFar, DpiId hostId)
+    public static Tuple<DpiId, DpiSiId> GetIdsFromDpiId(this DpiId idSoFar, DpiId hostId)
     {
       DatabaseV2Searcher databaseForId;
       if (!DpiId.TryGetMinorRevLevelForId(DatabasesV2.DefaultSearcher, idSoFar, out databaseForId))
       {
         return null;
       }
-      return DpiId.GetDatabaseInMinorRev(databaseForId, hostId, idSoFar, DpiIdType.CurrentPartId, false);
+      return DpiId.GetDatabaseInMinorRev(databaseForId, hostId, idSoFar, DpiIdType.Unspecified, false);
     }
 
     /// <summary>
@@ -332,7 +332,7 @@ namespace LORLEVEX.Model.DPI
         {
           return new Response<FullPortArrangement>(new Result("No database found for specified ID", DPI.Properties.Resources.IdMissingDb_Header, String.Format(System.Globalization.CultureInfo.CurrentCulture, DPI.Properties.Resources.IdMissingDb_Message, kvPair.Key)));
         }
-        var ids = DpiId.GetDatabaseInMinorRev(database, hostId, (DpiId)kvPair.Value, DpiIdType.CurrentPartId, true);
+        var ids = DpiId.GetDatabaseInMinorRev(database, hostId, (DpiId)kvPair.Value, DpiIdType.Unspecified, true);
         if (ids.IsNull())
         {
           return new Response<FullPortArrangement>(new Result("No database found for specified ID", DPI.Properties.Resources.IdMissingDb_Header, String.Format(System.Globalization.CultureInfo.CurrentCulture, DPI.Properties.Resources.IdMissingDb_Message, kvPair.Key)));
@@ -383,6 +383,14 @@ namespace LORLEVEX.Model.DPI
     }
 
     /// <summary>
+    /// Formats a single precision value the way the drive's 7-segment display would.
+    /// </summary>
+    public static string DpiToString(this float value, System.IFormatProvider formatProvider, ushort significantDigits, ushort maxPastDecimalPoint)
+    {
+      return DpiToString((double)value, formatProvider, significantDigits, maxPastDecimalPoint);
+    }
+
+    /// <summary>
     /// Converts the numeric value of this instance to its equivalent string representation, emulating the drive's 7-segment display formatting by rounding the value to a useful number of digits.
     /// </summary>
     /// <param name="value">The value to format as a string.</param>
@@ -390,7 +398,7 @@ namespace LORLEVEX.Model.DPI
     /// <param name="significantDigits">The number of significant digits to preserve; 7-segment displays typically hold 4 significant digits.</param>
     /// <param name="maxPastDecimalPoint">The maximum number of digits to display past the decimal point. If this number is 0 and the value has much larger digits, this will force the number to display without digits after the decimal point. Note that this probably does not match the number of digits the actual 7-segment display in a drive will show. Pass 0 to disable.</param>
     /// <returns>A copy of value, emulating the way a drive's 7-segment display would have formatted it.</returns>
-    public static string DpiToString(double value, System.IFormatProvider formatProvider, ushort significantDigits, ushort maxPastDecimalPoint)
+    public static string DpiToString(this double value, System.IFormatProvider formatProvider, ushort significantDigits, ushort maxPastDecimalPoint)
     {
       // NaN and infinities are formatted directly because Log10 below gives no usable digit count
       // for them.

@@ -16,7 +16,7 @@ namespace LORLEVEX.Model.DPI
     {
       // Relies on the enum order: every difference up to and including hardware compatibility,
       // revision and firmware allows a direct jump.
-      return diff <= DpiPortDifference.HardwareCompatibilityRevisionAndFirmware;
+      return diff <= DpiPortDifference.Revision;
     }
 
     /// <summary>

@@ -268,7 +268,7 @@ namespace LORLEVEX.Model.StdDrive
         /// Reverses ToLocalString by matching the text against the localized resource names,
         /// ignoring case. On failure the out value is still English, so check the return value.
         /// </summary>
-        public static bool TryParseLocalLanguage(string langaugeString, out StdDriveLanguage language)
+        public static bool TryParseLocalLanguage(this string langaugeString, out StdDriveLanguage language)
         {
 
             // Compares under the process-wide default UI culture when one is set, otherwise under
@@ -641,6 +641,15 @@ namespace LORLEVEX.Model.StdDrive
             }
         }
 
+
+        /// <summary>
+        /// The CIP product code of a drive: its config code in the high byte and its family code in
+        /// the low byte, as in the drive's identity key. The node's utility is not needed for that.
+        /// </summary>
+        public static ushort GetProductCode(this DraroVioId id, Node.IStdDriveNodeUtility utility)
+        {
+            return (ushort)((id.ConfigCode << 8) + id.FamilyCode);
+        }
 
         [DebuggerStepThrough]
         public static string GetLanguageFileName(StdDriveLanguage language)

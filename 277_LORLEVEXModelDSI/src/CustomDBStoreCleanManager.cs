@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
-using LORLEVEX.Model.DSI.Iuxml.Database;
 using LORLEVEX.Model.StdDrive;
 
 namespace LORLEVEX.Model.DSI
@@ -50,7 +49,7 @@ namespace LORLEVEX.Model.DSI
             if (!Adapters.TryGetValue(dataId, out IDefinitionIuxmlAdapter iuxmlAdapter))
                 return;
 
-            Store.SetData(moduleData.GetType(), moduleData.Owner.ModuleId, moduleData.DataGuid, iuxmlAdapter, data, RecordTypes.CustomDb);
+            Store.SetData(moduleData.GetType(), moduleData.Owner.ModuleId, moduleData.DataGuid, iuxmlAdapter, data, RecordTypes.CustomDatabase);
         }
 
         /// <summary>
@@ -66,7 +65,7 @@ namespace LORLEVEX.Model.DSI
                 return false;
             }
 
-            if (!Store.TryGetModuleData(dataId, RecordTypes.CustomDb, iuxmlAdapter, out var header, out data))
+            if (!Store.TryGetModuleData(dataId, RecordTypes.CustomDatabase, iuxmlAdapter, out var header, out data))
             {
                 data = null;
                 return false;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
-using LORLEVEX.Model.DSI.Iuxml.Database;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities;
 
@@ -95,7 +94,7 @@ namespace LORLEVEX.Model.DSI
             if (!Adapters.TryGetValue(dataId, out IDefinitionIuxmlAdapter iuxmlAdapter))
                 return;
 
-            Store.SetData( moduleData.GetType(), moduleData.Owner.ModuleId, moduleData.DataGuid, iuxmlAdapter, data, RecordTypes.CustomDb );
+            Store.SetData( moduleData.GetType(), moduleData.Owner.ModuleId, moduleData.DataGuid, iuxmlAdapter, data, RecordTypes.CustomDatabase );
         }
 
         /// <summary>

@@ -34,21 +34,16 @@ namespace LORLEVEX.Model.DSI
                 {
                         // The error codes listed here are left to the caller as ordinary failures
                         // and do not mark the connection.
-                        case DpiError.RG_ASM_NO_EXIST:
-                        case DpiError.RG_ASM_INVALID:
-                        case DpiError.RG_ASY_DATA_INVALID:
-                        case DpiError.RG_INCOMPLETE_CMD_SET:
-                        case DpiError.RG_ASM_STATE_INVALID:
-                        case DpiError.RG_CMD_QUEUE_FULL:
-                        case DpiError.RG_CPS_VERSION:
-                        case DpiError.RG_CPS_RESPONSE:
-                        case DpiError.RG_ASM_DATA_SIZE:
-                        case DpiError.RG_CMD_INVALID:
-                        case DpiError.RG_ASM_BUSY:
-                        case DpiError.RG_ACCESS_DENIED:
-                        case DpiError.RG_TIMEOUT:
-                       case DpiError.RG_NO_CREDENTIALS:
-                       case DpiError.RG_DEF_NOT_LOADED:
+                        case DpiError.InstanceNotSupported:
+                        case DpiError.DataValueOutOfRange:
+                        case DpiError.NotEnoughData:
+                        case DpiError.ObjectStateConflict:
+                        case DpiError.ResourceUnavailable:
+                        case DpiError.RouterMessageError:
+                        case DpiError.TooMuchData:
+                        case DpiError.ServiceNotValid:
+                        case DpiError.ServiceFailed:
+                        case DpiError.TransportError:
                            break;
                         // Any other failure code, including one added to DpiError later, sets the
                         // translator error on the connection; add a code above to keep it out of

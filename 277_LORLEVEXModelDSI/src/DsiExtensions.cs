@@ -3,7 +3,6 @@ using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.CIP.ConnectionManager;
 using LORLEVEX.Utilities.Message;
 
 namespace LORLEVEX.Model.DSI

@@ -8,6 +8,7 @@ using LORLEVEX.Model.StdDrive.ControlIo;
 using LORLEVEX.Model.StdDrive.DeviceInfo;
 using LORLEVEX.Model.StdDrive.DisplayLanguage;
 using LORLEVEX.Model.StdDrive.Parameters;
+using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Utilities;
 using ControlIo = LORLEVEX.Model.DSI.ControlIo;
 using DeviceInfo = LORLEVEX.Model.DSI.DeviceInfo;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.DSI.Definitions;
 using LORLEVEX.Model.DSI.Node;
 using LORLEVEX.Model.StdDrive;
-using LORLEVEX.Model.StdDrive.Definitions;
 using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Utilities;
 using LORLEVEX.Model.DSI.Properties;
@@ -18,7 +16,7 @@ namespace LORLEVEX.Model.DSI
         /// </summary>
         public static Response<DsiId> GetIdWithDatabase( DsiId baseId, bool keepConfigCode, IEnumerable<int> validMajorRevs )
         {
-            return GetIdWithDatabase( baseId, keepConfigCode, validMajorRevs, StdDriveLanguage.UDC_Unspecified );
+            return GetIdWithDatabase( baseId, keepConfigCode, validMajorRevs, StdDriveLanguage.NextAvailable_Invalid );
         }
         /// <summary>
         /// Returns the first candidate from GetIdsWithDatabase, so the exact id wins when it has a
@@ -59,7 +57,7 @@ namespace LORLEVEX.Model.DSI
                 {
                     // Unspecified skips the language check only for the base id; the later loop
                     // still filters by the language as given.
-                    if (language == StdDriveLanguage.UDC_Unspecified || StdDriveHelper.GetLanguagesWithDatabases(baseId).Contains(language))
+                    if (language == StdDriveLanguage.NextAvailable_Invalid || StdDriveHelper.GetLanguagesWithDatabases(baseId).Contains(language))
                     {
                         yield return baseId;
                     }

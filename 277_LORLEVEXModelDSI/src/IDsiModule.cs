@@ -8,13 +8,10 @@ using LORLEVEX.Model.DSI.DisplayLanguage;
 using LORLEVEX.Model.DSI.DpiExtensions;
 using LORLEVEX.Model.DSI.Faults;
 using LORLEVEX.Model.DSI.FileGroups;
-using LORLEVEX.Model.DSI.Hardware;
 using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Model.DSI.Router;
 using LORLEVEX.Model.StdDrive;
-using LORLEVEX.Model.StdDrive.Hardware;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.Container;
 
 namespace LORLEVEX.Model.DSI
 {

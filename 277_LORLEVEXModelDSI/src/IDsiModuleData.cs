@@ -1,11 +1,9 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DSI.DeviceInfo;
-using LORLEVEX.Model.DSI.FaultInfo;
 using LORLEVEX.Model.DSI.Node;
 using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.Container;
 
 namespace LORLEVEX.Model.DSI
 {

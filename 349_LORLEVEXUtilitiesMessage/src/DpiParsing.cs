@@ -67,7 +67,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the index of first element to be checked</param>
         /// <param name="minimumSize">the minimum number of bytes that needs to exist in the array for parsing to occur</param>
         /// <returns>a response that has the indexed value or a default value (if there was an error)</returns>
-        public static Result VerifyMinSize(byte[] data, int startIndex, int minimumSize)
+        public static Result VerifyMinSize(this byte[] data, int startIndex, int minimumSize)
         {
             // The check is inclusive, so an array that ends exactly at startIndex + minimumSize
             // passes; a minimumSize of zero always passes when startIndex is within the array
@@ -88,7 +88,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="minimumSize">the minimum number of bytes that needs to exist in the array for parsing to occur</param>
         /// <param name="maximumSize">the maximum number of bytes that may exist in the array for parsing to occur</param>
         /// <returns>a response that has the indexed value or a default value (if there was an error)</returns>
-        public static Result VerifyMinMaxSize(byte[] data, int startIndex, int minimumSize, int maximumSize)
+        public static Result VerifyMinMaxSize(this byte[] data, int startIndex, int minimumSize, int maximumSize)
         {
             if (data.Length < startIndex + minimumSize)
             { return new Result("verify min size failed.  data didn't have enough bytes: " + minimumSize.ToDecString(), string.Empty, Properties.Resources.ResponseTooSmall_Message); }
@@ -150,7 +150,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the location in the buffer where we want to start getting the data</param>
         /// <param name="stringData">the reference to the string where the data should be stored</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetString(byte[] byteData, int length, ref int startIndex, out string stringData)
+        public static Result TryGetString(this byte[] byteData, int length, ref int startIndex, out string stringData)
         {
             if (byteData == null)
             { throw new ArgumentNullException("byteData"); }
@@ -176,7 +176,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the location in the buffer where we want to start getting the data</param>
         /// <param name="parsedData">the byte where the extracted data will be placed</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetByte(byte[] byteData, ref int startIndex, out byte parsedData)
+        public static Result TryGetByte(this byte[] byteData, ref int startIndex, out byte parsedData)
         {
             Guard.ArgumentNotNull(byteData, "byteData");
 
@@ -195,7 +195,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the location in the buffer where we want to start getting the data</param>
         /// <param name="parsedData">the ushort where the extracted data will be placed</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetUInt16(byte[] byteData, ref int startIndex, out ushort parsedData)
+        public static Result TryGetUInt16(this byte[] byteData, ref int startIndex, out ushort parsedData)
         {
             Guard.ArgumentNotNull(byteData, "byteData");
 
@@ -216,7 +216,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the location in the buffer where we want to start getting the data</param>
         /// <param name="parsedData">the ushort where the extracted data will be placed</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetUInt32(byte[] byteData, ref int startIndex, out uint parsedData)
+        public static Result TryGetUInt32(this byte[] byteData, ref int startIndex, out uint parsedData)
         {
             Guard.ArgumentNotNull(byteData, "byteData");
 
@@ -235,7 +235,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the location in the buffer where we want to start getting the data</param>
         /// <param name="parsedData">the ushort where the extracted data will be placed</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetUInt64(byte[] byteData, ref int startIndex, out ulong parsedData)
+        public static Result TryGetUInt64(this byte[] byteData, ref int startIndex, out ulong parsedData)
         {
             Guard.ArgumentNotNull(byteData, "byteData");
 
@@ -254,7 +254,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the location in the buffer where we want to start getting the data</param>
         /// <param name="parsedData">the sbyte where the extracted data will be placed</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetSByte(byte[] byteData, ref int startIndex, out sbyte parsedData)
+        public static Result TryGetSByte(this byte[] byteData, ref int startIndex, out sbyte parsedData)
         {
             Guard.ArgumentNotNull(byteData, "byteData");
 
@@ -274,7 +274,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the location in the buffer where we want to start getting the data</param>
         /// <param name="parsedData">the short where the extracted data will be placed</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetInt16(byte[] byteData, ref int startIndex, out short parsedData)
+        public static Result TryGetInt16(this byte[] byteData, ref int startIndex, out short parsedData)
         {
             Guard.ArgumentNotNull(byteData, "byteData");
 
@@ -293,7 +293,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the location in the buffer where we want to start getting the data</param>
         /// <param name="parsedData">the int where the extracted data will be placed</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetInt32(byte[] byteData, ref int startIndex, out int parsedData)
+        public static Result TryGetInt32(this byte[] byteData, ref int startIndex, out int parsedData)
         {
             Guard.ArgumentNotNull(byteData, "byteData");
 
@@ -312,7 +312,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the location in the buffer where we want to start getting the data</param>
         /// <param name="parsedData">the long where the extracted data will be placed</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetInt64(byte[] byteData, ref int startIndex, out long parsedData)
+        public static Result TryGetInt64(this byte[] byteData, ref int startIndex, out long parsedData)
         {
             Guard.ArgumentNotNull(byteData, "byteData");
 
@@ -331,7 +331,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the location in the buffer where we want to start getting the data</param>
         /// <param name="parsedData">the float where the extracted data will be placed</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetSingle(byte[] byteData, ref int startIndex, out float parsedData)
+        public static Result TryGetSingle(this byte[] byteData, ref int startIndex, out float parsedData)
         {
             Guard.ArgumentNotNull(byteData, "byteData");
 
@@ -351,7 +351,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the location in the buffer where we want to start getting the data</param>
         /// <param name="parsedData">the double where the extracted data will be placed</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetDouble(byte[] byteData, ref int startIndex, out double parsedData)
+        public static Result TryGetDouble(this byte[] byteData, ref int startIndex, out double parsedData)
         {
             Guard.ArgumentNotNull(byteData, "byteData");
 
@@ -393,7 +393,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the index in the buffer where we want to start getting the data</param>
         /// <param name="stringData">the reference to the string where the extracted data will be placed</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetShortString(byte[] byteData, ref int startIndex, out string stringData)
+        public static Result TryGetShortString(this byte[] byteData, ref int startIndex, out string stringData)
         {
             if (byteData == null)
             { throw new ArgumentNullException("byteData"); }
@@ -573,7 +573,7 @@ namespace LORLEVEX.Utilities.Message
         /// <param name="startIndex">the index in the buffer where we want to start getting the data</param>
         /// <param name="stringData">the reference to the string where the extracted data will be placed</param>
         /// <returns>a response stating if the conversion was a success or a failure</returns>
-        public static Result TryGetStringN(byte[] byteData, ref int startIndex, out string stringData)
+        public static Result TryGetStringN(this byte[] byteData, ref int startIndex, out string stringData)
         {
             if (byteData == null)
             { throw new ArgumentNullException("byteData"); }
@@ -678,7 +678,7 @@ namespace LORLEVEX.Utilities.Message
         /// node or DPI object list</param>
         /// <returns>true if the path array was correct for parsing as a DPI path segment, 
         /// false if shorter than two bytes or not a known segment code</returns>
-        public static bool TryParseDpiPathSegment(byte[] pathSegment, out PathSegmentType pathSegmentType, out bool lastSegment, out byte segmentAddress)
+        public static bool TryParseDpiPathSegment(this byte[] pathSegment, out PathSegmentType pathSegmentType, out bool lastSegment, out byte segmentAddress)
         {
             // These defaults are what the out parameters hold whenever the method returns false.
             pathSegmentType = PathSegmentType.Dpi;

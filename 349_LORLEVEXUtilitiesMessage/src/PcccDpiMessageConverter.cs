@@ -8,7 +8,7 @@ namespace LORLEVEX.Utilities.Message
 	/// </summary>
 	public static class PcccDpiMessageConverter
 	{
-		public static PcccMessage ConvertDpiToPccc(DpiMessage message)
+		public static PcccMessage ConvertDpiToPccc(this DpiMessage message)
 		{
 			List<byte> list = new List<byte>();
 			// Marker byte checked by TryConvertPcccToDpi; byte 1 is the length of everything after
@@ -151,7 +151,7 @@ namespace LORLEVEX.Utilities.Message
 		/// A non-zero status in byte 1 replaces the successful result with a DpiResult carrying the
 		/// error code from byte 3.
 		/// </summary>
-		public static void InterpretDpiHeader(OnlineResponseMessage response)
+		public static void InterpretDpiHeader(this OnlineResponseMessage response)
 		{
 			if (!response.Result.IsSuccess())
 			{

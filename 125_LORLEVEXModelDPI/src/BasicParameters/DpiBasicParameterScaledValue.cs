@@ -134,7 +134,7 @@ namespace LORLEVEX.Model.DPI.BasicParameters
                     // A scaled write is first converted to the internal value. The real write then
                     // always goes through the internal value's writer.
                     Result result = Owner.ParameterItem.TryConvertScaledToInternal(Owner.GetData(value, DateTime.MinValue), MMDVType.Value, out Datum<DpiParameterData> unscaledValue);
-                    if (result.IsNotSuccess())
+                    if (!result.IsSuccess())
                     {
                         // Conversion failures go back through the callback asynchronously, not as
                         // exceptions.
@@ -167,7 +167,7 @@ namespace LORLEVEX.Model.DPI.BasicParameters
             // Range and format checks on the scaled value run first, and the manager's validation
             // is reached only if they succeed.
             ValidateResponse<DpiParameterData> response = ParameterItem.InstanceValidateScaled(GetData(value, DateTime.MinValue), out Datum<DpiParameterData> unscaledValue);
-            if (response.Result.IsNotSuccess())
+            if (!response.Result.IsSuccess())
             {
                 return response;
             }
@@ -185,7 +185,7 @@ namespace LORLEVEX.Model.DPI.BasicParameters
             {
                 // The item's own write permission is checked before the manager's.
                 Result result = ParameterItem.InstanceValueCanWrite;
-                if (result.IsNotSuccess())
+                if (!result.IsSuccess())
                 {
                     return result;
                 }

@@ -83,7 +83,7 @@ namespace LORLEVEX.Model.DPI.BasicParameters
 
 		public DatumVariantType DataUsage
 		{
-			get { return DatumVariantType.BOOL; }
+			get { return DatumVariantType.StringOnly; }
 		}
 
 		public Datum Minimum

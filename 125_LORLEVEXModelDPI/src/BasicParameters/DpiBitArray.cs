@@ -149,7 +149,7 @@ namespace LORLEVEX.Model.DPI.BasicParameters
             return (Int16)Value.Data;
         }
 
-        public override LORLEVEX.Utilities.DatumVariantType DataUsage => LORLEVEX.Utilities.DatumVariantType.Integer;
+        public override LORLEVEX.Utilities.DatumVariantType DataUsage => LORLEVEX.Utilities.DatumVariantType.Int_64;
 
         public override LORLEVEX.Utilities.DatumVariant TrendData
         {

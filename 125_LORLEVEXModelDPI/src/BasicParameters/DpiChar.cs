@@ -97,7 +97,7 @@ namespace LORLEVEX.Model.DPI.BasicParameters
             return (Int16)Value;
         }
 
-        public override LORLEVEX.Utilities.DatumVariantType DataUsage => LORLEVEX.Utilities.DatumVariantType.UnsignedInteger;
+        public override LORLEVEX.Utilities.DatumVariantType DataUsage => LORLEVEX.Utilities.DatumVariantType.UInt_64;
 
         public override LORLEVEX.Utilities.DatumVariant TrendData => new LORLEVEX.Utilities.DatumVariant((ulong)Value);
 

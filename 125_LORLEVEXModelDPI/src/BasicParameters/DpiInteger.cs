@@ -628,7 +628,7 @@ namespace LORLEVEX.Model.DPI.BasicParameters
                 // Otherwise it is trended as a double.
                 if (m_value.Exponent == 0)
                 {
-                    return DatumVariantType.Int64;
+                    return DatumVariantType.Int_64;
                 }
 
                 return DatumVariantType.Double;

@@ -82,7 +82,7 @@ namespace LORLEVEX.Model.DPI.BasicParameters
         {
             get
             {
-                return DatumVariantType.Invalid;
+                return DatumVariantType.None;
             }
         }
 

@@ -178,7 +178,7 @@ namespace LORLEVEX.Model.DPI.BasicParameters
         {
             DpiParameterType parameterType = descriptor.ParameterType();
 
-            // Int64Double lets the bit-array and char cases take LowerUInt32 from the same double
+            // Int64Double lets the bit-array and char cases take LowerInt32 from the same double
             // value.
             Int64Double temp = new Int64Double
             {
@@ -193,7 +193,7 @@ namespace LORLEVEX.Model.DPI.BasicParameters
                 case DpiParameterType.Bool_8:
                 case DpiParameterType.Bool_16:
                 case DpiParameterType.Bool_32:
-                    return new DpiBitArray(temp.LowerUInt32, parameterType,
+                    return new DpiBitArray((uint)temp.LowerInt32, parameterType,
                                            false);
 
                 case DpiParameterType.Byte:
@@ -205,7 +205,7 @@ namespace LORLEVEX.Model.DPI.BasicParameters
                     return new DpiInteger(value, descriptor);
 
                 case DpiParameterType.Char:
-                    return new DpiChar((char)temp.LowerUInt32, false);
+                    return new DpiChar((char)temp.LowerInt32, false);
 
                 case DpiParameterType.Single:
                     return new DpiReal((float)value, false);

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using LORLEVEX.Utilities;
 using LORLEVEX.Model.StdDrive.Parameters;
-using LORLEVEX.Model.DPI.StorageTypes;
 
 namespace LORLEVEX.Model.DPI.BasicParameters
 {

@@ -2,7 +2,6 @@ using System;
 using LORLEVEX.Utilities;
 using LORLEVEX.Model.StdDrive.Parameters;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Utilities.Xml;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.Parameters;
 

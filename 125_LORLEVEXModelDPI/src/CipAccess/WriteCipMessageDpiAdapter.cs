@@ -119,7 +119,7 @@ namespace LORLEVEX.Model.DPI.CipAccess
             // attribute 3 reads a response fragment.
             return new DpiMessage
             {
-                ServiceType = DpiService.Write,
+                ServiceType = DpiService.DpiSet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 46,
                 InstanceNumber = GetInstanceForConnectedPort(connectedPort),
@@ -154,7 +154,7 @@ namespace LORLEVEX.Model.DPI.CipAccess
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.Read,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 46,
                 InstanceNumber = GetInstanceForConnectedPort(connectedPort),
@@ -265,7 +265,7 @@ namespace LORLEVEX.Model.DPI.CipAccess
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.Read,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 46,
                 InstanceNumber = GetInstanceForConnectedPort(connectedPort),

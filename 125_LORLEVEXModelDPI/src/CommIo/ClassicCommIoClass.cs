@@ -18,7 +18,7 @@ using LORLEVEX.Utilities.Message;
 
 namespace LORLEVEX.Model.DPI.CommIo
 {
-    internal class ClassicCommIoClass : DpiModuleData, IDpiCommIoDLEnableClass
+    internal class ClassicCommIoClass : DpiModuleData, IDpiCommIoDLEnableClass, IDpiCommIoEnabledSetClass
     {
         /// <summary>
         /// Registers catalog, download, live and utility adapters once per type, before any
@@ -456,10 +456,10 @@ namespace LORLEVEX.Model.DPI.CommIo
             }
 
             Node.PrimaryModule.DisplayLanguage.LanguageDataAccess.TryGetStore(
-                StdDriveLanguage.English.GetLanguageFileName(), out storeImport);
+                StdDriveHelper.GetLanguageFileName(StdDriveLanguage.English), out storeImport);
             // When the English store is not found, storeImport stays null, info keeps the
             // definition record, and the language type test below fails instead.
-            storeImport?.TryGetModuleData(Parameters.DataGuid, RecordTypes.ParameterLanguage, StdDriveAdapters.IudxLangAdapters[Parameters.DataGuid],
+            storeImport?.TryGetModuleData(Parameters.DataGuid, RecordTypes.Database, StdDriveAdapters.IudxLangAdapters[Parameters.DataGuid],
                 out headerImport, out info);
 
             languageData = info as ParameterLanguageData;
@@ -600,31 +600,31 @@ namespace LORLEVEX.Model.DPI.CommIo
             {
                 if (datalink.Data.Value == 0)
                 {
-                    return new StdDrive.CommIo.StdDriveCommIoTag(undefinedName, true, CipDataType.Dint, datalink);
+                    return new StdDrive.CommIo.StdDriveCommIoTag(undefinedName, true, CipDataType.DINT, datalink);
                 }
                 switch (type)
                 {
                     case DpiParameterType.Bool_8:
                     case DpiParameterType.Bool_16:
                     case DpiParameterType.Bool_32:
-                        return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.Dword, datalink, Series750CommIoClass.GetEnumText(maximum, bitEnumerations));
+                        return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.DWORD, datalink, Series750CommIoClass.GetEnumText(maximum, bitEnumerations));
                     case DpiParameterType.Single:
-                        return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.Real, datalink);
+                        return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.REAL, datalink);
                     default:
-                        return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.Dint, datalink);
+                        return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.DINT, datalink);
                 }
             }
 
             if (datalink.Data.Value == 0)
             {
-                return new StdDrive.CommIo.StdDriveCommIoTag(undefinedName, true, CipDataType.Int, datalink);
+                return new StdDrive.CommIo.StdDriveCommIoTag(undefinedName, true, CipDataType.INT, datalink);
             }
 
             switch (type)
             {
                 case DpiParameterType.Bool_8:
                 case DpiParameterType.Bool_16:
-                    return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.Word, datalink, Series750CommIoClass.GetEnumText(maximum, bitEnumerations));
+                    return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.WORD, datalink, Series750CommIoClass.GetEnumText(maximum, bitEnumerations));
                 case DpiParameterType.Bool_32:
                     // With 2-byte links a 32-bit parameter in the first link of a group fills both
                     // links of that group, so skipNext tells the caller not to emit a tag for the
@@ -632,29 +632,29 @@ namespace LORLEVEX.Model.DPI.CommIo
                     if (isFirstInLetterGroup)
                     {
                         skipNext = true;
-                        return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.Dword, datalink, Series750CommIoClass.GetEnumText(maximum, bitEnumerations));
+                        return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.DWORD, datalink, Series750CommIoClass.GetEnumText(maximum, bitEnumerations));
                     }
                     // A 32-bit type in the second link has no partner to span into, so only a
                     // 16-bit Word tag is produced.
-                    return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.Word, datalink, Series750CommIoClass.GetEnumText(maximum, bitEnumerations));
+                    return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.WORD, datalink, Series750CommIoClass.GetEnumText(maximum, bitEnumerations));
                 case DpiParameterType.Single:
                     if (isFirstInLetterGroup)
                     {
                         skipNext = true;
-                        return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.Real, datalink);
+                        return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.REAL, datalink);
                     }
                     // A Single in the second link cannot be carried whole in 16 bits; the tag
                     // falls back to Int.
-                    return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.Int, datalink);
+                    return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.INT, datalink);
                 case DpiParameterType.Int32:
                     if (isFirstInLetterGroup)
                     {
                         skipNext = true;
-                        return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.Dint, datalink);
+                        return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.DINT, datalink);
                     }
-                    return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.Int, datalink);
+                    return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.INT, datalink);
                 default:
-                    return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.Int, datalink);
+                    return new StdDrive.CommIo.StdDriveCommIoTag(name, false, CipDataType.INT, datalink);
             }
         }
 
@@ -752,9 +752,9 @@ namespace LORLEVEX.Model.DPI.CommIo
 
         public void SetLiveData(CommIoLiveData data, SetLiveDataOptions options, DateTime utcTimeStamp, UpdatedDataSet updater)
         {
-            var loadConfigs = data.RecordType.HasFlag(RecordTypes.ConfigParameterValue);
-            var loadOfflines = data.RecordType.HasFlag(RecordTypes.LiveOfflineValue);
-            var loadFactoryDefaults = options.HasAnyFlag(SetLiveDataOptions.FactoryDefaults);
+            var loadConfigs = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
+            var loadOfflines = data.RecordType.HasFlag(RecordTypes.VolatileData);
+            var loadFactoryDefaults = options.HasAnyFlag(SetLiveDataOptions.None);
 
             foreach (IDpiParameterItem param in GetCommIoParametersForThisPort(m_blockingSet))
             {
@@ -787,9 +787,9 @@ namespace LORLEVEX.Model.DPI.CommIo
 
         public CommIoLiveData GetLiveData(RecordTypes loadTypes, GetLiveDataOptions options)
         {
-            var loadConfigs = loadTypes.HasFlag(RecordTypes.ConfigParameterValue);
-            var loadOfflines = loadTypes.HasFlag(RecordTypes.LiveOfflineValue);
-            var loadFactoryDefaults = options.HasAnyFlag(GetLiveDataOptions.FactoryDefaults);
+            var loadConfigs = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            var loadOfflines = loadTypes.HasFlag(RecordTypes.VolatileData);
+            var loadFactoryDefaults = options.HasAnyFlag(GetLiveDataOptions.None);
 
             var hostClass = m_hostClass;
             var ioParams = GetCommIoParametersForThisPort(m_blockingSet);
@@ -835,7 +835,7 @@ namespace LORLEVEX.Model.DPI.CommIo
             var outputParameters = new HashSet<IDpiBasicParameterItem>();
 
             // Only the ConfigAndStart flags add parameters; any other set gives an empty list.
-            if (type.HasAnyFlag(StdDrive.CommIo.IoParameterSetType.ConfigAndStart))
+            if (type.HasAnyFlag(StdDrive.CommIo.IoParameterSetType.Controller))
             {
                 // add in the Io configuration values.
                 outputParameters.Add(ControllerIoActual.ControllerIOParameter);

@@ -39,7 +39,7 @@ namespace LORLEVEX.Model.DPI.CommIo
         {
             // Asking for empty data rather than null means a missing record still gets filtered
             // and compared.
-            options |= GetLiveDataOptions.EmptyIfNotExists;
+            options |= GetLiveDataOptions.SaveDefaultDataAlso;
 
             var data = (ParameterLiveData)BaseAdapter?.GetData(loadTypes, options);
 
@@ -126,7 +126,7 @@ namespace LORLEVEX.Model.DPI.CommIo
 
             // Live data is always merged, so a partial record never wipes values that it does not
             // mention.
-            options |= SetLiveDataOptions.Merge;
+            options |= SetLiveDataOptions.SkipMissingData;
 
             Manager.SetLiveData(data, options, utcTimeStamp, updater);
         }
@@ -144,7 +144,7 @@ namespace LORLEVEX.Model.DPI.CommIo
                 return null;
             }
 
-            options |= GetLiveDataOptions.EmptyIfNotExists;
+            options |= GetLiveDataOptions.SaveDefaultDataAlso;
 
             return Manager.GetLiveData(loadTypes, options);
         }

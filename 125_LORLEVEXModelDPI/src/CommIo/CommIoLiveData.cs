@@ -59,7 +59,7 @@ namespace LORLEVEX.Model.DPI.CommIo
             if (other.IsNull())
                 return false;
             var areEqual = true;
-            if (recordType.HasFlag(RecordTypes.DataRecord))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 areEqual &= m_parameterValues.DictionaryEqual(other.m_parameterValues);
             }

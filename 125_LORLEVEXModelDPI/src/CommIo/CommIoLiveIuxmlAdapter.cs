@@ -37,7 +37,7 @@ namespace LORLEVEX.Model.DPI.CommIo
 
             // Only the Standard record type carries parameter values, so other record types write
             // nothing.
-            if (data.RecordType.HasFlag(RecordTypes.Standard))
+            if (data.RecordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 WriteParameters(data.ParameterValues, writer);
             }

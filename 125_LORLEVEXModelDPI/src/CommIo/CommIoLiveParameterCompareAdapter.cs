@@ -1,6 +1,7 @@
 using System;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.Parameters;
+using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.StdDrive.CommIo;
 using LORLEVEX.Utilities;
 
@@ -70,7 +71,7 @@ namespace LORLEVEX.Model.DPI.CommIo
         public RecordInfo GetData(RecordTypes loadTypes, GetLiveDataOptions options)
         {
             // Limit host write values to only loding LiveData that has changed...
-            options |= GetLiveDataOptions.OnlyChanged;
+            options |= GetLiveDataOptions.None;
             // The hard cast assumes the base adapter returns ParameterLiveData, and it throws
             // InvalidCastException for any other record type.
             ParameterLiveData liveData =

@@ -21,7 +21,7 @@ namespace LORLEVEX.Model.DPI.CommIo
 
         public RecordInfo MergeData(RecordInfo originalValue, RecordInfo modifiedValue, RecordInfo importingValue)
         {
-            return ((CommIoLiveData)originalValue.MergeDataClass(modifiedValue, importingValue)).CloneUnfrozen();
+            return (RecordInfo)((CommIoLiveData)originalValue.MergeDataClass(modifiedValue, importingValue)).CloneUnfrozen();
         }
 
         /// <summary>

@@ -37,9 +37,9 @@ namespace LORLEVEX.Model.DPI.CommIo
                 return value;
             }
 
-            if (recordTypes.HasFlag(RecordTypes.Standard))
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
-                var data = Manager.GetLiveData(recordTypes, GetLiveDataOptions.EmptyIfNotExists);
+                var data = Manager.GetLiveData(recordTypes, GetLiveDataOptions.SaveDefaultDataAlso);
                 value += (uint)(data.ParameterValues.Count);
             }
 
@@ -65,7 +65,7 @@ namespace LORLEVEX.Model.DPI.CommIo
 
             List<IChangingData> toRead = new List<IChangingData>();
 
-            var newData = Manager.GetLiveData(recordTypes, GetLiveDataOptions.EmptyIfNotExists);
+            var newData = Manager.GetLiveData(recordTypes, GetLiveDataOptions.SaveDefaultDataAlso);
 
             if (newData.IsNull())
             {
@@ -106,7 +106,7 @@ namespace LORLEVEX.Model.DPI.CommIo
         #region IDownloadExtraAdapter
         public uint? GetDownloadExtraLoadRatio(bool includeDefaultData)
         {
-            return GetUploadLoadRatio(null, RecordTypes.Standard | RecordTypes.Diagnostic, false);
+            return GetUploadLoadRatio(null, RecordTypes.ConfigNvsData | RecordTypes.VolatileData, false);
         }
 
         public void DownloadExtraConfigData(bool includeDefaultData, TaskToken token)
@@ -117,11 +117,11 @@ namespace LORLEVEX.Model.DPI.CommIo
 
             if (includeDefaultData)
             {
-                options |= GetLiveDataOptions.EmptyIfNotExists;
+                options |= GetLiveDataOptions.SaveDefaultDataAlso;
             }
 
 
-            var data = Manager.GetLiveData(RecordTypes.Standard, options);
+            var data = Manager.GetLiveData(RecordTypes.ConfigNvsData, options);
 
             Download(token, Manager, data);
         }

@@ -76,7 +76,7 @@ namespace LORLEVEX.Model.DPI.CommIo
             {
                 // AsResult turns the task's outcome into a Result, so a failure reaches the
                 // callback instead of being thrown.
-                Result result = await LongTask.StartAction<UpdatedDataSet>(Read, token, updater).AsResult();
+                Result result = await LongTask.StartAction<UpdatedDataSet>(Read, token, updater).AsResult(false);
 
                 callback(new Response<UpdatedDataSet>(userToken, result, updater, DateTime.UtcNow));
             }

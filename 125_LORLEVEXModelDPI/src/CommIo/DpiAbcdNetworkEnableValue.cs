@@ -179,7 +179,7 @@ namespace LORLEVEX.Model.DPI.CommIo
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.UInt_Enumeration; }
+            get { return DatumVariantType.UInt_64; }
         }
 
         public Datum Minimum

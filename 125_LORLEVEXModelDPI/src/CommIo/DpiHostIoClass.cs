@@ -394,9 +394,9 @@ namespace LORLEVEX.Model.DPI.CommIo
         /// <param name="updater">The updater.</param>
         public void SetLiveData(CommIoLiveData data, SetLiveDataOptions options, DateTime utcTimeStamp, UpdatedDataSet updater)
         {
-            bool needConfigParam = data.RecordType.HasFlag(RecordTypes.Configuration);
-            bool needCommandCtrl = data.RecordType.HasFlag(RecordTypes.CommandControl);
-            bool ignoreInvalidParameters = options.HasAnyFlag(SetLiveDataOptions.IgnoreInvalid);
+            bool needConfigParam = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool needCommandCtrl = data.RecordType.HasFlag(RecordTypes.VolatileData);
+            bool ignoreInvalidParameters = options.HasAnyFlag(SetLiveDataOptions.SkipMissingData);
 
             // With no safety class flag set, no parameters are returned and this method and
             // GetLiveData do nothing per parameter.
@@ -436,9 +436,9 @@ namespace LORLEVEX.Model.DPI.CommIo
         /// <returns>IDpiLiveDataCommon.</returns>
         public CommIoLiveData GetLiveData(RecordTypes loadTypes, GetLiveDataOptions options)
         {
-            bool needConfigParam = loadTypes.HasFlag(RecordTypes.Configuration);
-            bool needCommandCtrl = loadTypes.HasFlag(RecordTypes.CommandControl);
-            bool omitDefaults = options.HasAnyFlag(GetLiveDataOptions.OmitDefaults);
+            bool needConfigParam = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool needCommandCtrl = loadTypes.HasFlag(RecordTypes.VolatileData);
+            bool omitDefaults = options.HasAnyFlag(GetLiveDataOptions.None);
 
             // The record type and version are set only on the supported path; an unsupported
             // module gives null instead of an empty record.
@@ -490,7 +490,7 @@ namespace LORLEVEX.Model.DPI.CommIo
             HashSet<IDpiBasicParameterItem> parameter = new HashSet<IDpiBasicParameterItem>();
             IDpiParametersClass Parameters = Owner.Parameters;
 
-            if (type.HasAnyFlag(IoParameterSetType.SafetyClass))
+            if (type.HasAnyFlag(IoParameterSetType.Controller))
             {
                 for (ushort i = 0; i < 8; i++)
                 {
@@ -601,7 +601,7 @@ namespace LORLEVEX.Model.DPI.CommIo
 
                 // Same parameters as GetCommIoParameters but kept in to-device, to-network pairs,
                 // with duplicates left in; a new list is built on every read.
-                if (m_blockingSet.HasAnyFlag(IoParameterSetType.SafetyClass))
+                if (m_blockingSet.HasAnyFlag(IoParameterSetType.Controller))
                 {
                     for (ushort i = 0; i < 8; i++)
                     {

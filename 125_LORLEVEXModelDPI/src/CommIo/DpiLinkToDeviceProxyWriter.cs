@@ -67,7 +67,7 @@ namespace LORLEVEX.Model.DPI.CommIo
             {
                 if (parameterNumberToWriteTo != instance)
                 {
-                    ((IDpiModuleData)m_datalinkValue.Manager).Parameters.Items[instance].Link.WriteSource.WriteRetry(userToken, 0, true);
+                    ((IDpiModuleData)m_datalinkValue.Manager).Parameters.Items[instance].Link.WriteSource.WriteRetry(userToken, (ushort)0, true);
                 }
             }
             IDpiParameterItem pi;

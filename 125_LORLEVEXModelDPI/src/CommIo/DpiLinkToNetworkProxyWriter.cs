@@ -91,7 +91,7 @@ namespace LORLEVEX.Model.DPI.CommIo
                     resetParameter = m_datalinkValue.RealParameter;
                 }
                 resetParameter.Link.WriteSource.WriteRetry(userToken, value, true);
-                writeResetParameter.Link.WriteSource.WriteRetry(userToken, 0, true);
+                writeResetParameter.Link.WriteSource.WriteRetry(userToken, (ushort)0, true);
             }
             // The bit update for the type parameter matches DpiLinkToDeviceProxyWriter: bit
             // DatalinkIndex is set for real data and cleared for integer data.

@@ -35,7 +35,7 @@ namespace LORLEVEX.Model.DPI.CommIo
         /// <summary>
         /// The datalink parameters managed to create this class
         /// </summary>
-        IReadOnlyCollection<IDpiBasicParameterItem> ᎠatalinkParameters { get; }
+        IReadOnlyCollection<IDpiBasicParameterItem> DatalinkParameters { get; }
         /// <summary>
         /// blocks / unblocks this class from being evaluated
         /// </summary>

@@ -134,9 +134,9 @@ namespace LORLEVEX.Model.DPI.CommIo
 
             this.m_toNetworkDatalinks.AddRange(this.PopulateParameters(this.CatalogData.FirstToNetworkDatalinkInt, this.CatalogData.FirstToNetworkDatalinkReal, Properties.Resources.ToNetworkDatalink_Description, s_ToNetworkPathPrefix, false));
 
-            // The read-only view is only assigned here, so ᎠatalinkParameters stays null until
+            // The read-only view is only assigned here, so DatalinkParameters stays null until
             // initialization has run, and ValidateLink depends on it.
-            this.ᎠatalinkParameters = this.m_datalinkParameters.AsReadOnly();
+            this.DatalinkParameters = this.m_datalinkParameters.AsReadOnly();
         }
 
         /// <summary>
@@ -234,7 +234,7 @@ namespace LORLEVEX.Model.DPI.CommIo
 
             switch (m_blockingSet)
             {
-                case IoParameterSetType.Null:
+                case IoParameterSetType.None:
                     break;
                 // Any blocking type other than Null turns on validation of port changes and links.
                 default:        // else is > any set then NULL, assign a validate even handler so we can allow or not allow certain parameters (null := nothing)
@@ -302,7 +302,7 @@ namespace LORLEVEX.Model.DPI.CommIo
         /// <returns></returns>
         public List<IDpiBasicParameterItem> GetCommIoParameters(IoParameterSetType type)
         {
-            if (type == IoParameterSetType.All)
+            if (type == IoParameterSetType.Controller)
             {
                 return BlockedIoItems.Union(BlockedIoLinks).ToList();
             }
@@ -320,9 +320,9 @@ namespace LORLEVEX.Model.DPI.CommIo
         /// <param name="updater">The updated data set to be updated.</param>
         public void SetLiveData(CommIoLiveData data, SetLiveDataOptions options, DateTime utcTimeStamp, UpdatedDataSet updater)
         {
-            bool loadConfig = data.RecordType.HasFlag(RecordTypes.Config);
-            bool loadRuntime = data.RecordType.HasFlag(RecordTypes.Runtime);
-            bool ignoreMissingParameters = options.HasAnyFlag(SetLiveDataOptions.IgnoreMissingData);
+            bool loadConfig = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool loadRuntime = data.RecordType.HasFlag(RecordTypes.VolatileData);
+            bool ignoreMissingParameters = options.HasAnyFlag(SetLiveDataOptions.SkipMissingData);
 
             #region Load Link Values
             if (loadConfig)
@@ -384,9 +384,9 @@ namespace LORLEVEX.Model.DPI.CommIo
         /// <returns>The data that is to be written to be driver</returns>
         public CommIoLiveData GetLiveData(RecordTypes loadTypes, GetLiveDataOptions options)
         {
-            bool loadConfig = loadTypes.HasFlag(RecordTypes.Config);
-            bool loadRuntime = loadTypes.HasFlag(RecordTypes.Runtime);
-            bool loadNotAtDefault = options.HasAnyFlag(GetLiveDataOptions.LoadValuesNotAtDefault);
+            bool loadConfig = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool loadRuntime = loadTypes.HasFlag(RecordTypes.VolatileData);
+            bool loadNotAtDefault = options.HasAnyFlag(GetLiveDataOptions.SaveDefaultDataAlso);
 
             // Returns null, not empty data, when no parameter in the class is supported.
             if (!this.IsSupported)
@@ -578,7 +578,7 @@ namespace LORLEVEX.Model.DPI.CommIo
             }
 
             // Datalinks Parameters are not allowed to be linked via parameter list
-            ISet<ushort> datalinkIds = new HashSet<ushort>(ᎠatalinkParameters.Select(a => a.Instance));
+            ISet<ushort> datalinkIds = new HashSet<ushort>(DatalinkParameters.Select(a => a.Instance));
 
             foreach (var validationResponse in e.ToValidate)
             {
@@ -595,7 +595,7 @@ namespace LORLEVEX.Model.DPI.CommIo
         /// <summary>
         /// Gets a read only list of all datalink parameters on the object
         /// </summary>
-        public IReadOnlyCollection<IDpiBasicParameterItem> ᎠatalinkParameters { get; private set; }
+        public IReadOnlyCollection<IDpiBasicParameterItem> DatalinkParameters { get; private set; }
         #endregion IO parameter and link validation
 
         #region Testing Write Access

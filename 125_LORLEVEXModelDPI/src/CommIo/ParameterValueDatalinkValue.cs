@@ -361,7 +361,7 @@ namespace LORLEVEX.Model.DPI.CommIo
          }
       }
 
-      public DatumVariantType DataUsage { [System.Diagnostics.DebuggerStepThrough] get { return DatumVariantType.UInt_32; } }
+      public DatumVariantType DataUsage { [System.Diagnostics.DebuggerStepThrough] get { return DatumVariantType.UInt_64; } }
 
       public Datum Minimum { get { return GetData(m_parameter.MinimumInternalData.Default.Value.GetUIntToWrite(), DateTime.MinValue); } }
       public Datum Maximum { get { return GetData(m_parameter.MaximumInternalData.Default.Value.GetUIntToWrite(), DateTime.MinValue); } }

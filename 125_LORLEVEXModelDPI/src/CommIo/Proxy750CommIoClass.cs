@@ -77,7 +77,7 @@ namespace LORLEVEX.Model.DPI.CommIo
         public IoParameterSetType CurrentBlockType
         {
             [DebuggerStepThrough]
-            get { return ProxiedCommIoClass?.CurrentBlockType ?? IoParameterSetType.NotAssociated; }
+            get { return ProxiedCommIoClass?.CurrentBlockType ?? IoParameterSetType.None; }
         }
 
         #region Constructors/Destructor
@@ -194,7 +194,7 @@ namespace LORLEVEX.Model.DPI.CommIo
 
         public IoParameterSetType CompareClassNotParameters
         {
-            get { return ProxiedCommIoClass?.CompareClassNotParameters ?? IoParameterSetType.NotAssociated; }
+            get { return ProxiedCommIoClass?.CompareClassNotParameters ?? IoParameterSetType.None; }
             set
             {
                 // Without a handler the value is discarded, and the getter goes on returning

@@ -186,7 +186,7 @@ namespace LORLEVEX.Model.DPI.CommIo
             // they point at, so a port change can find every datalink that refers to that port.
             foreach (var d in this.ToDeviceDatalinks.Concat(this.ToNetworkDatalinks).Cast<Series750DatalinkValue>())
             {
-                var data = new DpiIndirect(null, d.Data.Value);
+                var data = new DpiIndirect(null, d.Data.Value, false, String.Empty);
                 if (!data.IsDisabled)
                 {
                     List<Series750DatalinkValue> resultList;
@@ -257,7 +257,7 @@ namespace LORLEVEX.Model.DPI.CommIo
                     }
                     foreach (var datalink in resultList)
                     {
-                        var dpiIndirect = new DpiIndirect(null,datalink.Data.Value);
+                        var dpiIndirect = new DpiIndirect(null, datalink.Data.Value, false, String.Empty);
                         // Only datalinks whose parameter number is not in the new device's
                         // database are reset to their default; the rest keep their value.
                         if (supportedParameters.BinarySearch(dpiIndirect.Parameter) < 0)
@@ -361,7 +361,7 @@ namespace LORLEVEX.Model.DPI.CommIo
         {
             m_blockingSet = blockType;
             m_blockingResult = blockResult;
-            if (blockType == IoParameterSetType.Datalinks
+            if (blockType == IoParameterSetType.Controller
                 && !blockResult.IsSuccess())
             {
                 // Removing before adding keeps exactly one subscription when BlockParameters is
@@ -409,7 +409,7 @@ namespace LORLEVEX.Model.DPI.CommIo
         {
             var commIoParameterSet = new HashSet<IDpiBasicParameterItem>();
 
-            if (type.HasAnyFlag(IoParameterSetType.Datalinks))
+            if (type.HasAnyFlag(IoParameterSetType.Controller))
             {
                 commIoParameterSet.AddRange(this.CatalogData.ToDeviceDatalinks.Select(a => this.Parameters.Items[a]));
                 commIoParameterSet.AddRange(this.CatalogData.ToNetworkDatalinks.Select(a => this.Parameters.Items[a]));
@@ -636,9 +636,9 @@ namespace LORLEVEX.Model.DPI.CommIo
             // rather than an unnamed tag.
             switch (type)
             {
-                case DpiParameterType.BitField:
-                case DpiParameterType.BitField16:
-                case DpiParameterType.BitField32:
+                case DpiParameterType.Bool_8:
+                case DpiParameterType.Bool_16:
+                case DpiParameterType.Bool_32:
                     if (bitEnumerations.IsNull())
                     {
                         return new Result("Missing bit enumerations for bit parameter");
@@ -667,9 +667,9 @@ namespace LORLEVEX.Model.DPI.CommIo
             {
                 switch (type)
                 {
-                    case DpiParameterType.BitField:
-                    case DpiParameterType.BitField16:
-                    case DpiParameterType.BitField32:
+                    case DpiParameterType.Bool_8:
+                    case DpiParameterType.Bool_16:
+                    case DpiParameterType.Bool_32:
                         tag = new StdDriveCommIoTag(
                             name, false, CipDataType.DWORD, currentDatalink,
                             GetEnumText(offlineMaximum, bitEnumerations));
@@ -735,7 +735,7 @@ namespace LORLEVEX.Model.DPI.CommIo
                 RecordInfo checkLanguage = null;
                 // A missing language store leaves checkLanguage null and ends in the English
                 // database failure below.
-                languageFile?.TryGetModuleData(dpiClassGuid, RecordTypes.Language,
+                languageFile?.TryGetModuleData(dpiClassGuid, RecordTypes.Database,
                    StdDriveAdapters.IudxLangAdapters[dpiClassGuid], out storeHeader, out checkLanguage);
 
                 languageRecord = checkLanguage as TLanguage;
@@ -768,9 +768,9 @@ namespace LORLEVEX.Model.DPI.CommIo
             var paramType = param.InternalValue.Data.Value.ParameterType;
             switch (paramType)
             {
-                case DpiParameterType.BitField:
-                case DpiParameterType.BitField16:
-                case DpiParameterType.BitField32:
+                case DpiParameterType.Bool_8:
+                case DpiParameterType.Bool_16:
+                case DpiParameterType.Bool_32:
                     return new StdDriveCommIoTag(
                         param.Name.Default.Value, false, CipDataType.DWORD, datalink,
                         GetEnumText((IDpiParameterItemEnum)param));
@@ -870,8 +870,8 @@ namespace LORLEVEX.Model.DPI.CommIo
         public void SetLiveData(CommIoLiveData data, SetLiveDataOptions options, DateTime utcTimeStamp, UpdatedDataSet updater)
         {
             var loadConfig = data.RecordType.HasFlag(RecordTypes.Database);
-            var loadOnline = data.RecordType.HasFlag(RecordTypes.Information);
-            var onlyWriteChangedValues = options.HasAnyFlag(SetLiveDataOptions.OnlyWriteChangedValues);
+            var loadOnline = data.RecordType.HasFlag(RecordTypes.VolatileData);
+            var onlyWriteChangedValues = options.HasAnyFlag(SetLiveDataOptions.None);
 
             var commIoParameters = this.GetCommIoParameters(m_blockingSet);
             foreach (IDpiParameterItem value in commIoParameters)
@@ -906,8 +906,8 @@ namespace LORLEVEX.Model.DPI.CommIo
             GetLiveDataOptions options)
         {
             var loadConfig = loadTypes.HasFlag(RecordTypes.Database);
-            var loadOnline = loadTypes.HasFlag(RecordTypes.Information);
-            var onlyWriteChangedValues = options.HasAnyFlag(GetLiveDataOptions.OnlyWriteChangedValues);
+            var loadOnline = loadTypes.HasFlag(RecordTypes.VolatileData);
+            var onlyWriteChangedValues = options.HasAnyFlag(GetLiveDataOptions.None);
 
             var commIoParameters = this.GetCommIoParameters(m_blockingSet);
             if (!this.IsSupported || commIoParameters.Count == 0)

@@ -364,7 +364,7 @@ namespace LORLEVEX.Model.DPI.CommIo
                                           Description,
                                           item.Description,
                                           data.String));
-                        return new ValidateResponse<uint>(value, result, ValidationErrorType.InvalidEntry);
+                        return new ValidateResponse<uint>(value, result, ValidationErrorType.BlockingValidation);
                     }
                 }
             }
@@ -383,7 +383,7 @@ namespace LORLEVEX.Model.DPI.CommIo
         public DatumVariantType DataUsage
         {
             [DebuggerStepThrough]
-            get { return DatumVariantType.UInt32; }
+            get { return DatumVariantType.UInt_64; }
         }
 
         public Datum Minimum

@@ -19,12 +19,12 @@ namespace LORLEVEX.Model.DPI.Config
     {
       var message = new DpiMessage()
       {
-        ServiceType = DpiService.GetData,
+        ServiceType = DpiService.DpiGet,
         Path = GetMessagePath(portNumber, virtualPort),
         ClassNumber = 30,
         InstanceNumber = 0x00,
         AttributeNumber = 5,
-        Priority = MessagePriority.ProgrammingPriority,
+        Priority = MessagePriority.High,
       };
       return message;
     }
@@ -36,8 +36,8 @@ namespace LORLEVEX.Model.DPI.Config
     public static DpiMessage GetWriteMessage(byte portNumber, bool virtualPort, DpiConfigCommands value)
     {
       var message = GetReadMessage(portNumber, virtualPort);
-      message.Priority = MessagePriority.Programming;
-      message.ServiceType = DpiService.GetOrSetData;
+      message.Priority = MessagePriority.High;
+      message.ServiceType = DpiService.DpiSet;
       message.ServiceData = new byte[]
       {
         (byte)value,
@@ -50,7 +50,7 @@ namespace LORLEVEX.Model.DPI.Config
     {
       // On a failed size check, value stays NOP and startIndex does not move.
       value = DpiConfigCommands.NOP;
-      Result result = VerifyMinSize(data, startIndex, 1);
+      Result result = DpiParsing.VerifyMinSize(data, startIndex, 1);
       if (result.IsSuccess())
       {
         value = (DpiConfigCommands)data[startIndex];

@@ -208,13 +208,13 @@ namespace LORLEVEX.Model.DPI.Config
             // service data as 2 bytes.
             DpiMessage message = new DpiMessage
                                  {
-                                     ServiceType = DpiService.ReadBlock,
+                                     ServiceType = DpiService.DpiGet,
                                      Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                                      ClassNumber = 30,
                                      InstanceNumber = instance,
                                      AttributeNumber = 5,
                                      ServiceData = BitConverter.GetBytes(block),
-                                     Priority = MessagePriority.LowPrioritized
+                                     Priority = MessagePriority.Low
                                  };
             return message;
         }
@@ -234,8 +234,8 @@ namespace LORLEVEX.Model.DPI.Config
             // the payload.
             DpiMessage message = MessageReadConfigBlock(portNumber, virtualPort, instance, 0);
             // Writes get the highest priority, while reads use low priority.
-            message.Priority = MessagePriority.HighestPrioritized;
-            message.ServiceType = DpiService.WriteBlock;
+            message.Priority = MessagePriority.Critical;
+            message.ServiceType = DpiService.DpiSet;
             message.ServiceData = GetConfigBlockBytesToWrite(data);
             return message;
         }
@@ -268,12 +268,12 @@ namespace LORLEVEX.Model.DPI.Config
             // Same class as block reads but attribute 3, with no service data.
             DpiMessage message = new DpiMessage
                                  {
-                                     ServiceType = DpiService.ReadBlock,
+                                     ServiceType = DpiService.DpiGet,
                                      Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                                      ClassNumber = 30,
                                      InstanceNumber = instance,
                                      AttributeNumber = 3,
-                                     Priority = MessagePriority.LowPrioritized
+                                     Priority = MessagePriority.Low
                                  };
             return message;
         }
@@ -306,12 +306,12 @@ namespace LORLEVEX.Model.DPI.Config
             // download.
             DpiMessage message = new DpiMessage
                                  {
-                                     ServiceType = DpiService.ReadBlock,
+                                     ServiceType = DpiService.DpiGet,
                                      Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                                      ClassNumber = 30,
                                      InstanceNumber = instance,
                                      AttributeNumber = 4,
-                                     Priority = MessagePriority.LowPrioritized
+                                     Priority = MessagePriority.Low
                                  };
             return message;
         }

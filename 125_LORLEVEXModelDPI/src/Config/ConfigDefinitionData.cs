@@ -57,7 +57,7 @@ namespace LORLEVEX.Model.DPI.Config
             }
 
             bool result = true;
-            if (recordType.HasFlag(RecordTypes.XmlFull))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 result &= m_descriptor == data.m_descriptor
                     && m_instance1Descriptor == data.m_instance1Descriptor

@@ -6,7 +6,6 @@ using LORLEVEX.Utilities.DeviceLogix;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.UseComm;
-using LORLEVEX.Model.Core.AddIns.Device;
 
 namespace LORLEVEX.Model.DPI.Config
 {
@@ -112,7 +111,7 @@ namespace LORLEVEX.Model.DPI.Config
         {
             DpiMessage message = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 30,
                 InstanceNumber = 0,
@@ -155,7 +154,7 @@ namespace LORLEVEX.Model.DPI.Config
         {
             DpiMessage message = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 30,
                 InstanceNumber = 0,

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.CodingStandard;
+using System.Diagnostics.Contracts;
 
 namespace LORLEVEX.Model.DPI.Config
 {
@@ -265,7 +265,7 @@ namespace LORLEVEX.Model.DPI.Config
             Guard.ArgumentNotNull(updater, nameof(updater));
             // When the options say so, missing live data leaves the current items untouched
             // instead of clearing them.
-            if (!liveData.HasData && options.HasAnyFlag(SetLiveDataOptions.RetainLiveDataWhenLiveDataMissing))
+            if (!liveData.HasData && options.HasAnyFlag(SetLiveDataOptions.SkipMissingData))
             {
                 return;
             }

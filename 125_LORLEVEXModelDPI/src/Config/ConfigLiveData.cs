@@ -48,7 +48,7 @@ namespace LORLEVEX.Model.DPI.Config
             }
 
             bool result = true;
-            if (recordType.HasFlag(RecordTypes.XmlFull))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 result &= m_itemData.SequenceEqual2(data.m_itemData);
             }

@@ -5,7 +5,7 @@ using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.Properties;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.CodingStandard;
+using System.Diagnostics.Contracts;
 
 namespace LORLEVEX.Model.DPI.Config
 {
@@ -60,7 +60,7 @@ namespace LORLEVEX.Model.DPI.Config
         {
             get
             {
-                return GetData(DpiConfigCommands.NoneOrSetDefaults, DateTime.MinValue);
+                return GetData(DpiConfigCommands.NOP, DateTime.MinValue);
             }
         }
 
@@ -83,7 +83,7 @@ namespace LORLEVEX.Model.DPI.Config
             var errorResult = new Result("unable to parse string as enum or byte", this.InvalidValueHeader(), string.Format(CultureInfo.CurrentCulture, Resources.ErrorParseConfigCommand_Message, valueString));
             // On failure the value is NoneOrSetDefaults, so callers must check the result rather
             // than the value.
-            return new ValidateResponse<DpiConfigCommands>(DpiConfigCommands.NoneOrSetDefaults, errorResult);
+            return new ValidateResponse<DpiConfigCommands>(DpiConfigCommands.NOP, errorResult);
         }
 
         public IWritable<DpiConfigCommands> WriteSource { get; set; }
@@ -130,7 +130,7 @@ namespace LORLEVEX.Model.DPI.Config
         {
             get
             {
-                return GetData(DpiConfigCommands.NoneOrSetDefaults, DateTime.MinValue);
+                return GetData(DpiConfigCommands.NOP, DateTime.MinValue);
             }
         }
 

@@ -4,6 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
 using LORLEVEX.Model.DPI.DeviceInfo;
+using LORLEVEX.Model.DPI.RatingTable;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
@@ -107,7 +108,7 @@ namespace LORLEVEX.Model.DPI.Config
 
             using (UpdatedDataSet updater = new UpdatedDataSet(Node))
             {
-                m_instances.SetLiveData(new ConfigLiveData(), SetLiveDataOptions.NoFlags, DateTime.MinValue, updater);
+                m_instances.SetLiveData(new ConfigLiveData(), SetLiveDataOptions.None, DateTime.MinValue, updater);
             }
 
             if (!IsSupported)
@@ -139,7 +140,7 @@ namespace LORLEVEX.Model.DPI.Config
                 {
                     m_configCommand.WriteSource = srcFac.GetCommandReaderWriter(ConfigCommand);
                     // The command value reads and writes through the same reader-writer.
-                    m_configCommand.ReadSource = m_configCommand.WriteSource;
+                    m_configCommand.ReadSource = (IReadable)m_configCommand.WriteSource;
                     ItemsReadSource = srcFac.GetInstanceSetReader(this);
                 }
             }
@@ -320,7 +321,7 @@ namespace LORLEVEX.Model.DPI.Config
             }
             ConfigLiveData data = m_instances.GetLiveData();
 
-            data.RecordType = RecordTypes.Config;
+            data.RecordType = RecordTypes.ConfigNvsData;
             data.Version = ObjectVersion;
             return data;
         }

@@ -52,7 +52,7 @@ namespace LORLEVEX.Model.DPI.Config
             AttributeNumber = Location.AttributeNumber,
             Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
             ServiceData = Data.ToArray(),
-            ServiceType = DpiService.SetAttributeSingle
+            ServiceType = DpiService.DpiSet
         };
 
         /// <summary>

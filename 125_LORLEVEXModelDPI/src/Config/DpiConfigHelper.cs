@@ -191,7 +191,7 @@ namespace LORLEVEX.Model.DPI.Config
 
                             var buttons = new List<MessageInputButtonData>()
                             {
-                                new MessageInputButtonData(MessageInputButtons.Continue),
+                                new MessageInputButtonData(MessageInputButtons.OK),
                                 new MessageInputButtonData(MessageInputButtons.Cancel){IsDefault = true, IsCancel = true}
                             };
 
@@ -202,7 +202,7 @@ namespace LORLEVEX.Model.DPI.Config
                             }
                             else
                             {
-                                if (errMessage.Response != MessageInputButtons.Continue)
+                                if (errMessage.Response != MessageInputButtons.OK)
                                 {
                                     return new Response<DpiConfigBlockData>(Result.GetCancelResult());
                                 }
@@ -741,7 +741,7 @@ namespace LORLEVEX.Model.DPI.Config
                     foreach (var upload in uploads)
                     {
                         // most of the current upload/download messing with {NV|RAM|ROM|OTHER} doesn't matter -- we don't revert the device to nothing if there is a problem...
-                        upload.Upload(task, RecordTypes.NV, data, utcTimeStamp, updater);
+                        upload.Upload(task, RecordTypes.ConfigNvsData, data, utcTimeStamp, updater);
                     }
                 }
             }
@@ -761,13 +761,13 @@ namespace LORLEVEX.Model.DPI.Config
         {
             // The reset-to-defaults location is taken from the NVS write message for port 0,
             // non-virtual, so only the location is compared, not the port.
-            var defaultId = (DpiConfigId)ParametersNvsCommandDpiAdapter.GetWriteMessage(0, false, NVSWriteCommand.ResetDefaults);
+            var defaultId = (DpiConfigId)ParametersNvsCommandDpiAdapter.GetWriteMessage(0, false, NVSWriteCommand.LoadDefaults);
             return id.Equals(defaultId);
         }
 
         public static bool HasResetToDefaults(DpiConfigParsedData parsedData)
         {
-            var defaultId = (DpiConfigId)ParametersNvsCommandDpiAdapter.GetWriteMessage(0, false, NVSWriteCommand.ResetDefaults);
+            var defaultId = (DpiConfigId)ParametersNvsCommandDpiAdapter.GetWriteMessage(0, false, NVSWriteCommand.LoadDefaults);
             return parsedData.Contains(defaultId);
         }
 

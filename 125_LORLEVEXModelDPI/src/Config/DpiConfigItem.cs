@@ -38,7 +38,7 @@ namespace LORLEVEX.Model.DPI.Config
             // Reads and writes for this item go through one config block reader-writer from the
             // factory.
             m_configLoad.WriteSource = readSourceFactory.GetConfigBlockReaderWriter(ConfigLoad);
-            m_configLoad.ReadSource = ConfigLoad.WriteSource;
+            m_configLoad.ReadSource = (IReadable)ConfigLoad.WriteSource;
         }
         
         public bool TryGetChangingData(string pathId, out IChangingData changingData)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.CodingStandard;
+using System.Diagnostics.Contracts;
 using LORLEVEX.Utilities.Message;
 
 namespace LORLEVEX.Model.DPI.Config
@@ -50,7 +50,7 @@ namespace LORLEVEX.Model.DPI.Config
                                  default(object)));
             }
             var responses = m_connection.SendMultipleMessages(token, messages);
-            var originalData = m_owner.GetLiveData(RecordTypes.OnlineValues, GetLiveDataOptions.None);
+            var originalData = m_owner.GetLiveData(RecordTypes.AllLiveData, GetLiveDataOptions.None);
             var newLiveData = new ConfigLiveData();
             // Assumes the current live data already holds at least one item; with an empty list
             // this indexer throws.
@@ -78,7 +78,7 @@ namespace LORLEVEX.Model.DPI.Config
                 newLiveData.ItemData.Add(data);
                 i++;
             }
-            newLiveData.RecordType = RecordTypes.OnlineValues;
+            newLiveData.RecordType = RecordTypes.AllLiveData;
             newLiveData.Version = DpiModuleData.Version1;
             m_owner.SetLiveData(newLiveData, SetLiveDataOptions.None, DateTime.UtcNow, updater);
         }
@@ -120,7 +120,7 @@ namespace LORLEVEX.Model.DPI.Config
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAllManyInstanceAttributes,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 30,
                 InstanceNumber = 0,
@@ -140,7 +140,7 @@ namespace LORLEVEX.Model.DPI.Config
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAllManyInstanceAttributes,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 30,
                 InstanceNumber = instance,
@@ -164,7 +164,7 @@ namespace LORLEVEX.Model.DPI.Config
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAllManyInstanceAttributes,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 30,
                 InstanceNumber = instance,

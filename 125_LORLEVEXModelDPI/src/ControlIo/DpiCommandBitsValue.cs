@@ -40,7 +40,7 @@ namespace LORLEVEX.Model.DPI.ControlIo
       /// Trends store the 32-bit value in a 64-bit unsigned slot; TryGetData truncates it back to
       /// uint.
       /// </summary>
-      public DatumVariantType DataUsage => DatumVariantType.The64BitUInt;
+      public DatumVariantType DataUsage => DatumVariantType.UInt_64;
       public Datum Minimum => GetData(uint.MinValue, DateTime.MinValue);
       public Datum Maximum => GetData(uint.MaxValue, DateTime.MinValue);
       public Result TryGetData(DatumVariant trendValue, DateTime utcTimeStamp, out Datum data)

@@ -8,8 +8,6 @@ using LORLEVEX.Model.DPI.PeripheralPorts;
 using LORLEVEX.Model.DPI.Properties;
 using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.CIP.LIB.Connections;
-using LORLEVEX.Utilities.DeviceLogix.Packaging;
 using Math2 = LORLEVEX.Utilities.Math2;
 
 

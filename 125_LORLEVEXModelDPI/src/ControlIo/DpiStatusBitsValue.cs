@@ -30,7 +30,7 @@ namespace LORLEVEX.Model.DPI.ControlIo
       public override string Description => Resources.CommandBitsDescription;
       public override Data Default => GetData(0, DateTime.MinValue);
 
-      public DatumVariantType DataUsage => DatumVariantType.The64BitUInt;
+      public DatumVariantType DataUsage => DatumVariantType.UInt_64;
       public Datum Minimum => GetData(uint.MinValue, DateTime.MinValue);
       public Datum Maximum => GetData(uint.MaxValue, DateTime.MinValue);
       public Result TryGetData(DatumVariant trendValue, DateTime utcTimeStamp, out Datum data)

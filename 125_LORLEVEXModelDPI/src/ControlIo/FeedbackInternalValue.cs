@@ -98,8 +98,8 @@ namespace LORLEVEX.Model.DPI.ControlIo
                 // Single parameter reports Double whatever Item2 holds.
                 var parameterType = this.Manager.ReferenceFeedback.Data.Value.FeedbackInternalParameterType;
                 if (parameterType.Item1 == BasicParameters.DpiParameterType.Single) { return DatumVariantType.Double; }
-                if (parameterType.Item2) { return DatumVariantType.UInt32; }
-                return DatumVariantType.Int32;
+                if (parameterType.Item2) { return DatumVariantType.UInt_64; }
+                return DatumVariantType.Int_64;
             }
         }
 

@@ -110,8 +110,8 @@ namespace LORLEVEX.Model.DPI.ControlIo
                 
                 // A Single parameter reports Double whatever Item2 holds.
                 if (parameterType.Item1 == BasicParameters.DpiParameterType.Single) { return DatumVariantType.Double; }
-                if (parameterType.Item2) { return DatumVariantType.UInt32; }
-                return DatumVariantType.Int32;
+                if (parameterType.Item2) { return DatumVariantType.UInt_64; }
+                return DatumVariantType.Int_64;
             }
         }
 
@@ -385,7 +385,7 @@ namespace LORLEVEX.Model.DPI.ControlIo
         /// <summary>
         /// The parameter values data usage.
         /// </summary>
-        public DatumVariantType DataUsage { get { return DatumVariantType.String; } }
+        public DatumVariantType DataUsage { get { return DatumVariantType.StringOnly; } }
 
         /// <summary>
         /// Get the minimum value for this drive.

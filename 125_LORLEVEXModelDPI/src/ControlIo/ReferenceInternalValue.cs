@@ -6,7 +6,6 @@ using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.ControlIo;
 using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.DPI.Node;
-using LORLEVEX.Model.DPI.TrendData;
 
 namespace LORLEVEX.Model.DPI.ControlIo
 {
@@ -20,7 +19,7 @@ namespace LORLEVEX.Model.DPI.ControlIo
         readonly IStdDriveReferenceItem m_owner;
         SingleSync m_sync;
 
-        public ReferenceInternalValue(IStdDriveReferenceItem owner, String pathIdPrefix) : base(owner.Manager, pathIdPrefix + PathNameSuffix)
+        public ReferenceInternalValue(IStdDriveReferenceItem owner, String pathIdPrefix) : base((IDpiControlIoClass)owner.Manager, pathIdPrefix + PathNameSuffix)
         {
             m_owner = owner;
             // Subscribes to command reference changes so a reference read from the drive flows
@@ -51,15 +50,15 @@ namespace LORLEVEX.Model.DPI.ControlIo
                 Tuple<DpiParameterType, Boolean> p = Manager.ReferenceFeedback.Data.Value.ReferenceInternalParameterType;
                 if (p.Item1 == DpiParameterType.Single)
                 {
-                    return DatumVariantType.Float;
+                    return DatumVariantType.Double;
                 }
                 else if (p.Item2)
                 {
-                    return DatumVariantType.Int32;
+                    return DatumVariantType.Int_64;
                 }
                 else
                 {
-                    return DatumVariantType.UInt32;
+                    return DatumVariantType.UInt_64;
                 }
             }
         }
@@ -112,19 +111,19 @@ namespace LORLEVEX.Model.DPI.ControlIo
             Boolean? beyondMax = null;
             switch (DataUsage)
             {
-                case DatumVariantType.Float:
+                case DatumVariantType.Double:
                     if (value.Float < fInfo.ReferenceMinimum.Float)
                         beyondMax = false;
                     else if (value.Float > fInfo.ReferenceMaximum.Float)
                         beyondMax = true;
                     break;
-                case DatumVariantType.Int32:
+                case DatumVariantType.Int_64:
                     if (value.Int32 < fInfo.ReferenceMinimum.Int32)
                         beyondMax = false;
                     else if (value.Int32 > fInfo.ReferenceMaximum.Int32)
                         beyondMax = true;
                     break;
-                case DatumVariantType.UInt32:
+                case DatumVariantType.UInt_64:
                     if (value.UInt32 < fInfo.ReferenceMinimum.UInt32)
                         beyondMax = false;
                     else if (value.UInt32 > fInfo.ReferenceMaximum.UInt32)

@@ -4,7 +4,6 @@ using LORLEVEX.Model.Core;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.ControlIo;
 using LORLEVEX.Model.DPI.Node;
-using LORLEVEX.Model.DPI.TrendData;
 
 namespace LORLEVEX.Model.DPI.ControlIo
 {
@@ -17,7 +16,7 @@ namespace LORLEVEX.Model.DPI.ControlIo
         public const string PathNameSuffix = "ScaledValue";
         readonly IStdDriveReferenceItem m_owner;
 
-        public ReferenceScaledValue(IStdDriveReferenceItem owner, String pathIdPrefix) : base(owner.Manager, pathIdPrefix + PathNameSuffix)
+        public ReferenceScaledValue(IStdDriveReferenceItem owner, String pathIdPrefix) : base((IDpiControlIoClass)owner.Manager, pathIdPrefix + PathNameSuffix)
         {
             m_owner = owner;
             if (Manager.Node.CommandReference.WriteSource != null)
@@ -69,7 +68,7 @@ namespace LORLEVEX.Model.DPI.ControlIo
             Datum<Int32Float> internalData;
             // If the scaled value cannot be converted back to an internal value, the internal
             // value is left unchanged while this value still takes the new data.
-            if (updater.HasBeenUpdatedLess(m_owner.InternalValue, this) && Manager.ReferenceFeedback.Data.Value.TryGetReferenceInternal(scaledData, out internalData).IsSuccess)
+            if (updater.HasBeenUpdatedLess(m_owner.InternalValue, this) && Manager.ReferenceFeedback.Data.Value.TryGetReferenceInternal(scaledData, out internalData).IsSuccess())
             {
                 m_owner.InternalValue.SetData(internalData, updater);
             }
@@ -90,7 +89,7 @@ namespace LORLEVEX.Model.DPI.ControlIo
         }
         public IStdDriveRefFdbkItem Item { get { return m_owner; } }
         IStdDriveControlIoClass IStdDriveRefFdbkDataValue<Double>.Manager { get { return Manager; } }
-        public DatumVariantType DataUsage { get { return DatumVariantType.Float; } }
+        public DatumVariantType DataUsage { get { return DatumVariantType.Double; } }
         /// <summary>
         /// Derived from the internal minimum, so the scaled limits follow any change to the
         /// internal limits or the scaling.

@@ -31,12 +31,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             var msg = new DpiMessage();
 
-            msg.ServiceType = DpiService.GetAttributeSingle;
+            msg.ServiceType = DpiService.DpiGet;
             msg.Path = DpiParsing.GetMessagePath(portNumber, isVirtual);
             msg.ClassNumber = 0x01;
             msg.InstanceNumber = 0;
             msg.AttributeNumber = 0x26;
-            msg.Priority = MessagePriority.LowOrNormal;
+            msg.Priority = MessagePriority.Low;
 
             return msg;
         }
@@ -82,7 +82,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             // A write reuses the read addressing and changes only the service, priority and
             // payload, so both target the same attribute.
             DpiMessage msg = GetReadMessage((IStdDriveAdcConfigSignatureValue)Owner);
-            msg.ServiceType = DpiService.SetAttributeSingle;
+            msg.ServiceType = DpiService.DpiSet;
             msg.Priority = MessagePriority.High;
             msg.ServiceData = GetBytes(value.Value);
 

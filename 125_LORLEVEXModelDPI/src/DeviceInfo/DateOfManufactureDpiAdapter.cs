@@ -36,11 +36,11 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             var msg = new DpiMessage();
             msg.Path = path;
-            msg.ServiceType = DpiService.GetAttributeSingle;
+            msg.ServiceType = DpiService.DpiGet;
             msg.ClassNumber = 0x01; // device
             msg.InstanceNumber = 0;
             msg.AttributeNumber = 0x10;
-            msg.Priority = MessagePriority.LowOrNormal;
+            msg.Priority = MessagePriority.Low;
 
             return msg;
         }

@@ -7,7 +7,6 @@ using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.DeviceInfo;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Utilities.Message.DeviceInfo;
 
 namespace LORLEVEX.Model.DPI.DeviceInfo
 {
@@ -105,7 +104,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             // A true flag maps only to the extended string size option, so callers using this
             // overload never get the subminor build read.
             return GetDeviceDetails(token, connection, path, isUnicode
-                                                                 ? DpiProductExtendedSupportOptions.ExtendedProductStringSize
+                                                                 ? DpiProductExtendedSupportOptions.InternationalStrings
                                                                  : DpiProductExtendedSupportOptions.None);
         }
         #region Summary
@@ -366,7 +365,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             DpiMessage message = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
                 ClassNumber = 1,
                 InstanceNumber = 0,
@@ -374,7 +373,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             };
             // This message sets an explicit priority, while the other message builders here leave
             // the default in place.
-            message.Priority = MessagePriority.Default;
+            message.Priority = MessagePriority.Normal;
             return message;
         }
 
@@ -425,7 +424,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             {
                 return result;
             }
-            DpiParsing.TryGetUInt32(data, ref startIndex, ref value);
+            DpiParsing.TryGetUInt32(data, ref startIndex, out value);
             // Success is returned without checking the result of the UInt32 read; the size check
             // above is what guards it.
             return Result.GetSuccessResult();
@@ -442,7 +441,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
                 ClassNumber = 1,
                 InstanceNumber = 0,
@@ -498,7 +497,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
                 ClassNumber = 1,
                 InstanceNumber = 0,
@@ -592,7 +591,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             if (isUnicode)
             {
                 // In unicode mode the reply carries its own length, so no fixed size is passed.
-                result = DpiParsing.TryGetStringN(data, ref startIndex, ref value);
+                result = DpiParsing.TryGetStringN(data, ref startIndex, out value);
                 if (!result.IsSuccess())
                 {
                     return result;
@@ -601,7 +600,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             else
             {
                 // In non-unicode mode the name occupies a fixed 32-byte field.
-                result = DpiParsing.TryGetString(data, 32, ref startIndex, ref value);
+                result = DpiParsing.TryGetString(data, 32, ref startIndex, out value);
                 if (!result.IsSuccess())
                 {
                     return result;
@@ -626,7 +625,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
                 ClassNumber = 1,
                 InstanceNumber = componentInstance,
@@ -699,7 +698,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
                 ClassNumber = 1,
                 InstanceNumber = componentInstance,
@@ -749,7 +748,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
                 ClassNumber = 1,
                 InstanceNumber = componentInstance,
@@ -856,7 +855,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
                 ClassNumber = 1,
                 InstanceNumber = componentInstance,
@@ -897,7 +896,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
                 ClassNumber = 1,
                 InstanceNumber = componentInstance,
@@ -984,7 +983,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             Result result;
             if (isUnicode)
             {
-                result = DpiParsing.TryGetStringN(data, ref startIndex, ref value);
+                result = DpiParsing.TryGetStringN(data, ref startIndex, out value);
                 if (!result.IsSuccess())
                 {
                     return result;
@@ -993,7 +992,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             else
             {
                 // Non-unicode flash names use the same fixed 32-byte field as component names.
-                result = DpiParsing.TryGetString(data, 32, ref startIndex, ref value);
+                result = DpiParsing.TryGetString(data, 32, ref startIndex, out value);
                 if (!result.IsSuccess())
                 {
                     return result;
@@ -1014,7 +1013,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
                 ClassNumber = 21,
                 InstanceNumber = flashInstance,
@@ -1086,7 +1085,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
                 ClassNumber = 21,
                 InstanceNumber = flashInstance,
@@ -1135,7 +1134,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
                 ClassNumber = 21,
                 InstanceNumber = flashInstance,
@@ -1187,7 +1186,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
                 ClassNumber = 21,
                 InstanceNumber = flashInstance,

@@ -200,15 +200,15 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
                     // parts are left unchanged.
                     if (part.Count == 4)
                     {
-                        part.Add(new ObjectCatalogIdPart('C'));
+                        part.Add(new ObjectCatalogIdPart('C', 0));
                     }
                     if (part.Count == 5)
                     {
-                        part.Add(new ObjectCatalogIdPart('G'));
+                        part.Add(new ObjectCatalogIdPart('G', 0));
                     }
                     if (part.Count == 6)
                     {
-                        part.Add(new ObjectCatalogIdPart('R'));
+                        part.Add(new ObjectCatalogIdPart('R', 0));
                     }
                     if (part.Count == 7)
                     {

@@ -227,7 +227,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
       var isEqual = true;
       // Every field here is code defined, so when the mask lacks CodeDefinedMask the result stays
       // true whatever the field values are.
-      if (recordType.HasFlag(RecordTypes.CodeDefinedMask))
+      if (recordType.HasFlag(RecordTypes.Database))
       {
         isEqual &= this.m_familyText == other.m_familyText &&
           this.m_customizationText == other.m_customizationText &&

@@ -188,12 +188,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.PassThrough,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = DpiClassNumbers.IdentityObject,
+				ClassNumber = 0x01,
 				InstanceNumber = 0,
-				AttributeNumber = (byte)IdentityClassAttributes.Product_Name,
-				Priority = MessagePriority.MatchingPollCommunication
+				AttributeNumber = 0x07,
+				Priority = MessagePriority.Normal
 			};
 		}
 
@@ -250,24 +250,24 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 			{
 				return new DpiMessage
 				{
-					ServiceType = DpiService.PassThrough,
+					ServiceType = DpiService.DpiGet,
 					Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-					ClassNumber = DpiClassNumbers.IdentityObject,
+					ClassNumber = 0x01,
 					InstanceNumber = 0,
-					AttributeNumber = (byte)IdentityClassAttributes.Customization_Stringname,
-					Priority = MessagePriority.MatchingPollCommunication
+					AttributeNumber = 0x28,
+					Priority = MessagePriority.Normal
 				};
 			}
 			else
 			{
 				return new DpiMessage
 				{
-					ServiceType = DpiService.PassThrough,
+					ServiceType = DpiService.DpiGet,
 					Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-					ClassNumber = DpiClassNumbers.IdentityObject,
+					ClassNumber = 0x01,
 					InstanceNumber = 0,
-					AttributeNumber = (byte)IdentityClassAttributes.Customization_String,
-					Priority = MessagePriority.MatchingPollCommunication
+					AttributeNumber = 0x1D,
+					Priority = MessagePriority.Normal
 				};
 			}
 		}
@@ -296,12 +296,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.PassThrough,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = DpiClassNumbers.IdentityObject,
+				ClassNumber = 0x01,
 				InstanceNumber = 0,
-				AttributeNumber = (byte)IdentityClassAttributes.Configuration_String,
-				Priority = MessagePriority.MatchingPollCommunication
+				AttributeNumber = 0x1E,
+				Priority = MessagePriority.Normal
 			};
 		}
 
@@ -336,12 +336,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.PassThrough,
+				ServiceType = DpiService.DpiGet,
 				Path = path,
-				ClassNumber = DpiClassNumbers.IdentityObject,
+				ClassNumber = 0x01,
 				InstanceNumber = 0,
-				AttributeNumber = (byte)IdentityClassAttributes.ProductSeries_Number,
-				Priority = MessagePriority.MatchingPollCommunication
+				AttributeNumber = 0x0E,
+				Priority = MessagePriority.Normal
 			};
 		}
 
@@ -370,7 +370,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 			// Clearing CustomizedDevice here makes InitCustomizationText skip its read.
 			if (info.Owner.CatalogData.BadTimeObject)
 			{
-				options &= ~(DpiProductSupportOptions.TimeObject);
+				options &= ~(DpiProductSupportOptions.TimeObj);
 
 				options &= ~(DpiProductSupportOptions.CustomizedDevice);
 			}
@@ -384,7 +384,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 
 		public static Response<DpiProductSupportOptions> ReadSupportBits(IConnection connection, byte portNumber, bool virtualPort)
 		{
-			return connection.BasicSyncRead(
+			return connection.BasicSyncRead<DpiProductSupportOptions>(
 				SupportBitsDpiAdapter.GetReadMessage(portNumber, virtualPort), SupportBitsDpiAdapter.TryParseData);
 		}
 
@@ -406,7 +406,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 			////some items we want to turn off for CDN files
 			if (info.Owner.CatalogData.BadRatingTable)
 			{
-				info.Data.ExtendedSupportBits &= ~(DpiProductExtendedSupportOptions.RateModule);
+				info.Data.ExtendedSupportBits &= ~(DpiProductExtendedSupportOptions.RatingTableObj);
 			}
 
 			// Set on every pass that gets this far, because InitInfo is new for each upgrade and
@@ -416,7 +416,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 
 		public static Response<DpiProductExtendedSupportOptions> ReadExtendedSupportBits(IConnection connection, byte portNumber, bool virtualPort)
 		{
-			return connection.BasicSyncRead(
+			return connection.BasicSyncRead<DpiProductExtendedSupportOptions>(
 				ExtendedSupportBitsDpiAdapter.GetReadMessage(portNumber, virtualPort), ExtendedSupportBitsDpiAdapter.TryParseData);
 		}
 
@@ -493,12 +493,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.PassThrough,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = DpiClassNumbers.IdentityObject,
+				ClassNumber = 0x01,
 				InstanceNumber = 0,
-				AttributeNumber = (byte)IdentityClassAttributes.Compatible_Family_Code_List,
-				Priority = MessagePriority.MatchingPollCommunication
+				AttributeNumber = 0x27,
+				Priority = MessagePriority.Normal
 			};
 		}
 
@@ -567,12 +567,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.PassThrough,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = DpiClassNumbers.IdentityObject,
+				ClassNumber = 0x01,
 				InstanceNumber = 0,
-				AttributeNumber = (byte)IdentityClassAttributes.Supported_Virt_Com_Ports,
-				Priority = MessagePriority.MatchingPollCommunication
+				AttributeNumber = 0x22,
+				Priority = MessagePriority.Normal
 			};
 		}
 
@@ -605,12 +605,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.PassThrough,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = DpiClassNumbers.IdentityObject,
+				ClassNumber = 0x01,
 				InstanceNumber = 0,
-				AttributeNumber = (byte)IdentityClassAttributes.SiLgcCmd_Par_Index,
-				Priority = MessagePriority.MatchingPollCommunication
+				AttributeNumber = 0x2B,
+				Priority = MessagePriority.Normal
 			};
 		}
 
@@ -641,12 +641,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.PassThrough,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = DpiClassNumbers.IdentityObject,
+				ClassNumber = 0x01,
 				InstanceNumber = 0,
-				AttributeNumber = (byte)IdentityClassAttributes.SiLgcSts_Par_Index,
-				Priority = MessagePriority.MatchingPollCommunication
+				AttributeNumber = 0x2C,
+				Priority = MessagePriority.Normal
 			};
 		}
 
@@ -686,12 +686,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.PassThrough,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = DpiClassNumbers.IdentityObject,
+				ClassNumber = 0x01,
 				InstanceNumber = 0,
-				AttributeNumber = (byte)IdentityClassAttributes.SiDriverCode,
-				Priority = MessagePriority.MatchingPollCommunication
+				AttributeNumber = 0x2D,
+				Priority = MessagePriority.Normal
 			};
 		}
 	}

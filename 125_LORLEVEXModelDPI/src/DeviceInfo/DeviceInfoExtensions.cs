@@ -1,6 +1,6 @@
 using System.Text;
+using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.AddIns;
-using LORLEVEX.Model.DPI.DeviceProfile;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;

@@ -111,14 +111,14 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 
       // The user label and the drive-reported values are compared only under their own mask flags,
       // so one can be compared without the other.
-      if (recordType.HasFlag(RecordTypes.UserTextMask))
+      if (recordType.HasFlag(RecordTypes.ConfigMetadata))
       {
         isEqual &= string.Equals(this.UserText, other.UserText);
       }
 
       // A checksum and its validity flag are compared together, so the same CRC with a different
       // validity still differs.
-      if (recordType.HasFlag(RecordTypes.DriveDefinedMask))
+      if (recordType.HasFlag(RecordTypes.ConfigNvsData))
       {
         isEqual &= this.NvsCrc.Equals(other.NvsCrc);
         isEqual &= this.NvsCrcIsValid.Equals(other.NvsCrcIsValid);

@@ -80,20 +80,20 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             // number, so only DeviceConfiguration adds weight and ApplicationData adds nothing.
             if (!Manager.IsSupported)
             {
-                if (recordTypes.HasFlag(RecordTypes.DeviceConfiguration))
+                if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
                 {
                     progress += 15;
                 }
             }
             else
             {
-                if (recordTypes.HasFlag(RecordTypes.ApplicationData))
+                if (recordTypes.HasFlag(RecordTypes.ConfigMetadata))
                 {
                     // User Text BW
                     progress++;
                 }
 
-                if (recordTypes.HasFlag(RecordTypes.DeviceConfiguration))
+                if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
                 {
                     // User Text, .4
                     // Support Bits, .5 (+.1)
@@ -135,7 +135,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             // Collects values taken from already-parsed config blocks; it is only pushed to the
             // manager if something was actually filled in.
             var live = new DeviceInfoLiveData();
-            live.RecordType = RecordTypes.ApplicationData;
+            live.RecordType = RecordTypes.ConfigMetadata;
 
             // Each entry pairs a readable source with the progress line shown while it is read.
             var toRead = new List<Tuple<IReadable, string>>();
@@ -143,7 +143,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             // check if we are a device that didn't support the device configuration service
             if (!Manager.IsSupported)
             {
-                if (recordTypes.HasFlag(RecordTypes.DeviceConfiguration))
+                if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
                 {
                     // spoof the read
                     AddToRead(Manager.StatusText, toRead);
@@ -161,14 +161,14 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             else
             {
                 // allow partial nvs reads 
-                if (recordTypes.HasFlag(RecordTypes.ApplicationData))
+                if (recordTypes.HasFlag(RecordTypes.ConfigMetadata))
                 {
                     // User text comes from the supplied config blocks when present, and is queued
                     // for a drive read only when those blocks lack it.
                     PrepUserText(data, live, toRead);
                 }
 
-                if (recordTypes.HasFlag(RecordTypes.DeviceConfiguration))
+                if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
                 {
                     AddToRead(Manager.SupportBits, toRead);
 
@@ -219,7 +219,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             }
 
             // if we have new data, set it
-            if (recordTypes.HasFlag(RecordTypes.ApplicationData) && (!live.Equals(new DeviceInfoLiveData())))
+            if (recordTypes.HasFlag(RecordTypes.ConfigMetadata) && (!live.Equals(new DeviceInfoLiveData())))
             {
                 // Comparing against a fresh instance skips the update when no user text was parsed
                 // from the blocks.

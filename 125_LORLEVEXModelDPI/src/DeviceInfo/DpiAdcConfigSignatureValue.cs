@@ -1,6 +1,5 @@
 using System;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.DPI.Connect;
 using LORLEVEX.Model.DPI.Properties;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.DeviceInfo;
@@ -207,7 +206,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 			}
 		}
 
-		public DatumVariantType DataUsage => DatumVariantType.String;
+		public DatumVariantType DataUsage => DatumVariantType.StringOnly;
 
 		public Datum Minimum
 		{

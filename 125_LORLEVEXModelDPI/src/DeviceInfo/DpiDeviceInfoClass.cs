@@ -10,6 +10,8 @@ using LORLEVEX.Model.Core.AddIns;
 using LORLEVEX.Model.Core.Iuxml;
 using LORLEVEX.Model.DPI.DisplayLanguage;
 using LORLEVEX.Model.DPI.Node;
+using LORLEVEX.Model.StdDrive.Node;
+using LORLEVEX.Model.StdDrive.DeviceInfo.ClassTypes;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.DeviceInfo;
@@ -361,7 +363,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             IBaseIuxmlAdapter moduleDataDefinitionAdapter = IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid];
             bool success = moduleDb.TryGetModuleData(
                 guid,
-                RecordTypes.Definition,
+                RecordTypes.Database,
                 moduleDataDefinitionAdapter,
                 out header,
                 out info);
@@ -423,7 +425,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         /// </summary>
         public void ConfigValueChanged(UpdatedDataSet updater, DateTime utcTimeStamp)
         {
-            if (base.InitResult.InitAmount != InitializedAmount.All)
+            if (base.InitResult.InitAmount != InitializedAmount.Succeeded)
                 return;
             // Locks are taken in the order instance, NvsCrc, then AdcConfigSignature; other code
             // taking these locks must keep the same order to avoid deadlock.
@@ -548,11 +550,11 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             // Each record type flag controls which fields are applied: nonvolatile sets the user
             // text, configured sets the checksum and signature.
-            if (data.RecordType.HasFlag(RecordTypes.Nonvolatile))
+            if (data.RecordType.HasFlag(RecordTypes.ConfigMetadata))
             {
                 UserText.SetDataOrDefault(data.UserText, options, utcTimeStamp, updater);
             }
-            if (data.RecordType.HasFlag(RecordTypes.Configured))
+            if (data.RecordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 NvsCrc.SetData(new CrcValue(data.NvsCrc, data.NvsCrcIsValid), utcTimeStamp, updater);
                 AdcConfigSignature.SetData(new AdcConfigSigValue(data.AdcConfigSignature, data.AdcConfigSignatureIsValid), utcTimeStamp, updater);
@@ -577,12 +579,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             liveData.RecordType = loadTypes;
             liveData.Version = ObjectVersion;            
             bool hasData = false;
-            if (loadTypes.HasFlag(RecordTypes.Nonvolatile))
+            if (loadTypes.HasFlag(RecordTypes.ConfigMetadata))
             {
                 liveData.UserText = UserText.Data.Value;
                 hasData = true;
             }
-            if (loadTypes.HasFlag(RecordTypes.Configured))
+            if (loadTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 var data = NvsCrc.Data;
                 liveData.NvsCrc = data.Value.Value;

@@ -219,7 +219,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
             // one; an invalid saved signature always forces a full download.
             if (realOriginalSig.IsValid && realOriginalSig.Value == realDeviceInfo.AdcConfigSignature.Data.Value.Value) {
                 if (Logger.Instance.IsDebugEnabled) {
-                    Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Signatures Match -- skipping download on port {0}", Manager.PortNumber);
+                    Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Signatures Match -- skipping download on port {0}", new object[] { Manager.PortNumber });
                 }
                 token.Progress.Report(1);
                 // Marking the signature valid on the skip path keeps both sides consistent with
@@ -232,11 +232,11 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
             }
             if (Logger.Instance.IsDebugEnabled) {
                 if (!realOriginalSig.IsValid) {
-                    Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Offline port {0} has an INVALID signature", Manager.PortNumber);
+                    Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Offline port {0} has an INVALID signature", new object[] { Manager.PortNumber });
                 } else if (!realDeviceInfo.AdcConfigSignature.Data.Value.IsValid) {
-                    Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Online port {0} has a INVALID signature", Manager.PortNumber);
+                    Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Online port {0} has a INVALID signature", new object[] { Manager.PortNumber });
                 } else {
-                    Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Online and Offline port {0} have valid signatures, but they do not match", Manager.PortNumber);
+                    Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Online and Offline port {0} have valid signatures, but they do not match", new object[] { Manager.PortNumber });
                 }
             }
             ICipConnectedMessaging connectedMessaging = null;
@@ -304,7 +304,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
                         UnlockSemaphore(token, Manager.Connection, (byte)Manager.PortNumber);
                     }
                     if (Logger.Instance.IsDebugEnabled) {
-                        Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Disconnecting CIP Messaging connection to port {0}", Manager.PortNumber);
+                        Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Disconnecting CIP Messaging connection to port {0}", new object[] { Manager.PortNumber });
                     }
                     connectedMessaging.DisconnectAsync().Wait();
                     connectedMessaging = null;
@@ -318,13 +318,13 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
         #region Public Static Methods
         public static void SetSignatureToValid(IStdDriveDeviceInfoClass deviceInfo) {
             using (var updateSet = new UpdatedDataSet(deviceInfo.Node)) {
-                deviceInfo.AdcConfigSignature.UpdateIsValid(true, timestamp: DateTime.UtcNow, updateSet: updateSet);
+                deviceInfo.AdcConfigSignature.UpdateIsValid(true, DateTime.UtcNow, updateSet);
             }
         }
         private static void ReadNvsCrcAndSetToValid(IDpiDeviceInfoClass deviceInfo) {
             if (deviceInfo.NvsCrc.IsSupported && deviceInfo.NvsCrc.SynchronousRead().Result.IsSuccess()) {
                 using (var updateSet = new UpdatedDataSet(deviceInfo.Node)) {
-                    deviceInfo.NvsCrc.UpdateIsValid(true, timestamp: DateTime.UtcNow, updateSet: updateSet);
+                    deviceInfo.NvsCrc.UpdateIsValid(true, DateTime.UtcNow, updateSet);
                 }
             }
         }
@@ -336,15 +336,15 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
         public static void SetAdcSignature(TaskToken token, IConnection commConnection, byte port, AdcConfigSigValue configSignature) {
             var ioClass = new CipMessage();
             ioClass.IOI = CipMessage.CreateIoi(146, 0, 38, true);
-            ioClass.ServiceNumber = (byte)CipServices.SetAttributeSingle;
+            ioClass.ServiceNumber = CipCommonServices.SetAttributeSingle;
             if (configSignature.IsValid) {
                 if (Logger.Instance.IsDebugEnabled) {
-                    Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Offline Port {0} has a valid signature for download", port);
+                    Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Offline Port {0} has a valid signature for download", new object[] { port });
                 }
                 ioClass.ServiceData = configSignature.Value.ToByteArray();
             } else {
                 if (Logger.Instance.IsDebugEnabled) {
-                    Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Offline Port {0} has an INVALID signature, making one for download", port);
+                    Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Offline Port {0} has an INVALID signature, making one for download", new object[] { port });
                 }
                 // A new time-based GUID becomes the signature when the saved one is invalid.
                 ioClass.ServiceData = Math2.GetV1Guid().GetBytes();
@@ -366,7 +366,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
                         }
                     } else {
                         if (Logger.Instance.IsDebugEnabled) {
-                            Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Succeeded downloading signature to port {0} on try #{1}", port, counter);
+                            Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Succeeded downloading signature to port {0} on try #{1}", new object[] { port, counter });
                         }
                         break;
                     }
@@ -403,7 +403,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
             const uint serialNumber = 123456;
             const Action<Response<ConnectionStatus>> statusUpdateCallback = null;
             if (Logger.Instance.IsDebugEnabled) {
-                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Making CIP messaging connection to port {0}", portNumber);
+                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Making CIP messaging connection to port {0}", new object[] { portNumber });
             }
             result = connectedMessaging.ConnectAsync(ioi, timeoutMultiplier, rpiInMicroseconds, timeoutInMicroseconds, serialNumber, statusUpdateCallback).Result;
             if (result.IsError()) {
@@ -413,7 +413,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
                     Logger.Instance.Debug(result);
                 }
             } else if (Logger.Instance.IsDebugEnabled) {
-                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Made CIP messaging connection for download on port {0}", portNumber);
+                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Made CIP messaging connection for download on port {0}", new object[] { portNumber });
             }
             return new Response<ICipConnectedMessaging> { Data = connectedMessaging, Result = result };
         }
@@ -445,7 +445,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
             // accepts.
             msg.ServiceData = timeout.GetBytes();
             if (Logger.Instance.IsDebugEnabled) {
-                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Sending lock semaphore message to port {0}", portNumber);
+                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Sending lock semaphore message to port {0}", new object[] { portNumber });
             }
             var response = commConnection.SendSyncIfValid(msg);
             if (response.Result.IsError()) {
@@ -460,7 +460,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
                 return false;
             }
             if (Logger.Instance.IsDebugEnabled) {
-                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Lock semaphore message to port {0} succeeded", portNumber);
+                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Lock semaphore message to port {0} succeeded", new object[] { portNumber });
             }
             return true;
         }
@@ -473,7 +473,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
             msg.IOI = CipMessage.CreateIoi(146, 0, true);
             msg.ServiceNumber = 76;
             if (Logger.Instance.IsDebugEnabled) {
-                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Sending unlock semaphore message to port {0}", portNumber);
+                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Sending unlock semaphore message to port {0}", new object[] { portNumber });
             }
             var response = commConnection.SendSyncIfValid(msg);
             if (response.Result.IsError()) {
@@ -488,7 +488,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
                 return;
             }
             if (Logger.Instance.IsDebugEnabled) {
-                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Unlock semaphore message to port {0} succeeded", portNumber);
+                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Unlock semaphore message to port {0} succeeded", new object[] { portNumber });
             }
         }
 
@@ -507,13 +507,13 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
                     return; //success
                 } else {//error
                     if (Logger.Instance.IsDebugEnabled) {
-                        Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Read Signature Failed #{0} -- {1}", i, result.Result.Message);
+                        Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Read Signature Failed #{0} -- {1}", new object[] { i, result.Result.Message });
                     }
                 }
                 Thread.Sleep(500);
             }
             if (Logger.Instance.IsDebugEnabled) {
-                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Abandoning reading signature for port {0}", deviceInfo.PortNumber);
+                Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Abandoning reading signature for port {0}", new object[] { deviceInfo.PortNumber });
             }
         }
         #endregion Public Static Methods

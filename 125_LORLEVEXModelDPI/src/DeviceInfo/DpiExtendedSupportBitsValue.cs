@@ -83,7 +83,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 
 		public DatumVariantType DataUsage
 		{
-			get { return DatumVariantType.UInt64; }
+			get { return DatumVariantType.UInt_64; }
 		}
 
 		public Datum Minimum

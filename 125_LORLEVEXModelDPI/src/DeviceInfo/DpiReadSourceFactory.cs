@@ -1,5 +1,4 @@
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.DPI.Connect;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.DeviceInfo;
 

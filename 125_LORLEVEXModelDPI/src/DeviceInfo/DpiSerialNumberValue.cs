@@ -49,7 +49,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 
 		public DatumVariantType DataUsage
 		{
-			get { return DatumVariantType.Int64; }
+			get { return DatumVariantType.Int_64; }
 		}
 
 		public Datum Maximum

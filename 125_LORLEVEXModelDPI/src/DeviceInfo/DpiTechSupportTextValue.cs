@@ -129,7 +129,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         public DatumVariantType DataUsage
         {
             [DebuggerStepThrough]
-            get { return DatumVariantType.String; }
+            get { return DatumVariantType.StringOnly; }
         }
 
         public Datum Maximum

@@ -128,7 +128,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 		{
 			// The updater argument is not used; PerformUpload builds its own data set. Only
 			// non-adapter records are requested and the read is never piecemeal.
-			UploadData uploadData = new UploadData { Token = token, RecordTypes = RecordTypes.NonAdapter };
+			UploadData uploadData = new UploadData { Token = token, RecordTypes = RecordTypes.AllLiveData };
 			PerformUpload(uploadData);
 		}
 
@@ -162,7 +162,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 				// The Read error goes into the result instead of being thrown, so the callback
 				// still runs after a failure; the token is disposed only after the callback
 				// returns.
-				var result = await LongTask.AsResult(LongTask.StartAction(Read, token, updater)).ConfigureAwait(false);
+				var result = await LongTask.AsResultTask(LongTask.StartAction(Read, token, updater)).ConfigureAwait(false);
 				callback(new Response<UpdatedDataSet>(userToken, result, updater));
 			}
 		}
@@ -291,7 +291,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 				if (startingDeviceCrc == endingDeviceCrc &&
 					startingAdc == endingAdc &&
 					!uploadData.Token.WasErrorIgnored && // Ignored Errors result in incorrect device state!
-					uploadData.RecordTypes.HasFlag(RecordTypes.NonAdapter)) // They should have been set AS their data was written/setup!
+					uploadData.RecordTypes.HasFlag(RecordTypes.AllLiveData)) // They should have been set AS their data was written/setup!
 				{
 					// Validity flags go into a separate data set that is committed only when the
 					// before and after checksums match.

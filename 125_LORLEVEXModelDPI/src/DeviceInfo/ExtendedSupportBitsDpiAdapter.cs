@@ -32,11 +32,11 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             var request = new DpiMessage
             {
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ServiceType = DpiService.GetAttributeSingle,
-                ClassNumber = (byte)DpiClass.Identity,
+                ServiceType = DpiService.DpiGet,
+                ClassNumber = 0x01,
                 InstanceNumber = 0,
-                AttributeNumber = (byte)DpiClassAttribute.ExtendedSupportBitsOfProduct,
-                Priority = MessagePriority.BackgroundSlave
+                AttributeNumber = 0x24,
+                Priority = MessagePriority.Normal
             };
             return request;
         }
@@ -68,7 +68,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         protected override OnlineMessage InitRead(out object translatorToken)
         {
             translatorToken = null;
-            var manager = Owner.Manager;
+            var manager = (IDpiModuleData)Owner.Manager;
             var request = GetReadMessage(manager.Port.Number, manager.IsVirtualDevice);
             return request;
         }

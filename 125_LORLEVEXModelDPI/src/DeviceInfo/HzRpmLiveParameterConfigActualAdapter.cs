@@ -40,13 +40,13 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 					Version = ((IModuleData)Manager).ConfigDataVersion
 				};
 			}
-			if (loadTypes.HasFlag(RecordTypes.DeviceConfig))
+			if (loadTypes.HasFlag(RecordTypes.ConfigNvsData))
 			{
 				ParameterLiveItemData parameterLiveItemData = new ParameterLiveItemData();
 				parameterLiveItemData.Value = Manager.Items[m_configParameter].InternalValue.Data.Value.GetUIntToWrite();
 				parameterLiveData.Parameters[m_configParameter] = parameterLiveItemData;
 			}
-			if (loadTypes.HasFlag(RecordTypes.DeviceActual))
+			if (loadTypes.HasFlag(RecordTypes.VolatileData))
 			{
 				ParameterLiveItemData parameterLiveItemData2 = new ParameterLiveItemData();
 				parameterLiveItemData2.Value = Manager.Items[m_actualParameter].InternalValue.Data.Value.GetUIntToWrite();
@@ -60,7 +60,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 			ParameterLiveData recordData2 = (ParameterLiveData)(object)recordData;
 			// Config parameters are always included so the configured parameter in the record is
 			// applied, not just the actuals.
-			options |= SetLiveDataOptions.IncludeConfigParameters;
+			options |= SetLiveDataOptions.None;
 			Manager.SetLiveData(recordData2, options, utcTimeStamp, updater);
 		}
 
@@ -96,13 +96,13 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 				{
 					Version = record.Version
 				};
-				if (parameterLiveData2.RecordType.HasFlag(RecordTypes.DeviceConfig))
+				if (parameterLiveData2.RecordType.HasFlag(RecordTypes.ConfigNvsData))
 				{
-					parameterLiveData.RecordType |= RecordTypes.DeviceActual;
+					parameterLiveData.RecordType |= RecordTypes.VolatileData;
 				}
-				if (parameterLiveData2.RecordType.HasFlag(RecordTypes.DeviceActual))
+				if (parameterLiveData2.RecordType.HasFlag(RecordTypes.VolatileData))
 				{
-					parameterLiveData.RecordType |= RecordTypes.DeviceConfig;
+					parameterLiveData.RecordType |= RecordTypes.ConfigNvsData;
 				}
 			}
 			ParameterLiveItemData parameterLiveItemData = parameterLiveData2.Parameters.TryGetValueOrDefault(m_configParameter);

@@ -1,7 +1,6 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Utilities.Message.DeviceLogixMessages;
 
 namespace LORLEVEX.Model.DPI.DeviceInfo
 {
@@ -27,12 +26,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             var request = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ClassNumber = (byte)DpiClass.Identity,
+                ClassNumber = 0x01,
                 InstanceNumber = 0,
-                AttributeNumber = (byte)DpiClassAttribute.LegacyStatusRedefinition,
-                Priority = MessagePriority.BackgroundSlave
+                AttributeNumber = 0x25,
+                Priority = MessagePriority.Normal
             };
             return request;
         }
@@ -71,7 +70,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             var owner = Owner;
             translatorToken = null;
-            var request = GetReadMessage(owner);
+            var request = GetReadMessage((IDpiLgcStsRedefinitionValue)owner);
             return request;
         }
 

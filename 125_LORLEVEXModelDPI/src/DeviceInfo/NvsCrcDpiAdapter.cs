@@ -34,14 +34,14 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             var msg = new DpiMessage();
 
-            msg.ServiceType = DpiService.GetAttributeSingle;
+            msg.ServiceType = DpiService.DpiGet;
             msg.Path = DpiParsing.GetMessagePath(portNumber, isVirtual);
             msg.ClassNumber = 0x01;
             msg.InstanceNumber = 0;
             // The CRC width selects the attribute, so a wrong Is32Bit flag reads the other
             // checksum.
             msg.AttributeNumber = is32Bit ? (byte)0x23 : (byte)0x0B;
-            msg.Priority = MessagePriority.LowOrNormal;
+            msg.Priority = MessagePriority.Low;
 
             return msg;
         }

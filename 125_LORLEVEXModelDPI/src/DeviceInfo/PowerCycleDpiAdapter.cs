@@ -24,14 +24,14 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         public static DpiMessage GetWriteMessage(byte portNumber, bool virtualPort)
         {
             var result = new DpiMessage();
-            result.ServiceType = DpiService.SetAttributeSingle;
+            result.ServiceType = DpiService.DpiSet;
             result.Path = DpiParsing.GetMessagePath(portNumber, virtualPort);
-            result.ClassNumber = (byte)DpiClass.ElectronicKeying;
+            result.ClassNumber = 0x01;
             result.InstanceNumber = 0;
             result.AttributeNumber = 3;
             result.ServiceData = new byte[] { 0x03 };
             // Master priority, where the identity reads use BackgroundSlave.
-            result.Priority = MessagePriority.BackgroundMaster;
+            result.Priority = MessagePriority.High;
             return result;
         }
 

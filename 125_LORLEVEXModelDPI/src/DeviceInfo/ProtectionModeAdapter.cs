@@ -20,12 +20,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             var request = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DpiClass.Identity,
+                ClassNumber = 0x01,
                 InstanceNumber = 0,
-                AttributeNumber = (byte)DpiClassAttribute.StoGuardStatus,
-                Priority = MessagePriority.BackgroundSlave
+                AttributeNumber = 0x29,
+                Priority = MessagePriority.Normal
             };
             return request;
         }
@@ -36,7 +36,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             var owner = Owner;
             translatorToken = null;
-            var request = GetReadMessage(owner.Manager.Port.Number, owner.Manager.IsVirtualDevice);
+            var request = GetReadMessage(((IDpiModuleData)owner.Manager).Port.Number, ((IDpiModuleData)owner.Manager).IsVirtualDevice);
             return request;
         }
 

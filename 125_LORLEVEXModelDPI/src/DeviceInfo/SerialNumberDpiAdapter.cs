@@ -35,12 +35,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             var request = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = path,
-                ClassNumber = (byte)DpiClass.Identity,
+                ClassNumber = 0x01,
                 InstanceNumber = 0,
-                AttributeNumber = (byte)DpiClassAttribute.SerialNumber,
-                Priority = MessagePriority.BackgroundSlave,
+                AttributeNumber = 0x0C,
+                Priority = MessagePriority.Normal,
             };
             return request;
         }
@@ -70,7 +70,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         protected override OnlineMessage InitRead(out object translatorToken)
         {
             translatorToken = null;
-            var request = GetReadMessage(Owner);
+            var request = GetReadMessage((IDpiSerialNumberValue)Owner);
             return request;
         }
 

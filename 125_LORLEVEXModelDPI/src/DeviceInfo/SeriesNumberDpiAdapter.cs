@@ -52,7 +52,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 
         protected override OnlineMessage InitRead(out object translatorToken)
         {
-            var request = GetReadMessage(Owner);
+            var request = GetReadMessage((IStdDriveSeriesNumber)Owner);
             translatorToken = null;
             return request;
         }

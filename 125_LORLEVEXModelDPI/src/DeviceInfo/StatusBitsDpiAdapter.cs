@@ -26,12 +26,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             var request = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ClassNumber = (byte)DpiClass.Identity,
+                ClassNumber = 0x01,
                 InstanceNumber = 0,
-                AttributeNumber = (byte)DpiClassAttribute.StatusBits,
-                Priority = MessagePriority.BackgroundSlave
+                AttributeNumber = 0x08,
+                Priority = MessagePriority.Normal
             };
             return request;
         }
@@ -60,7 +60,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         protected override OnlineMessage InitRead(out object translatorToken)
         {
             translatorToken = null;
-            var request = GetReadMessage(Owner);
+            var request = GetReadMessage((IDpiStatusBitsValue)Owner);
             return request;
         }
 

@@ -1,7 +1,6 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Utilities.Message.CipProtocolMessages;
 
 namespace LORLEVEX.Model.DPI.DeviceInfo
 {
@@ -39,17 +38,17 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             var retVal = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ClassNumber = (byte)DpiClass.Identity,
+                ClassNumber = 0x01,
                 InstanceNumber = 0,
             };
             // A Unicode device uses the DeviceText attribute; otherwise the legacy attribute is
             // read.
             retVal.AttributeNumber = (byte)(isUnicode
-                ? (int)DpiClassAttribute.DeviceText
-                : (int)DpiClassAttribute.DeviceTextDitpLegacy);
-            retVal.Priority = MessagePriority.BackgroundSlave;
+                ? (int)0x20
+                : (int)0x0F);
+            retVal.Priority = MessagePriority.Normal;
             return retVal;
         }
 
@@ -91,7 +90,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         protected override OnlineMessage InitRead(out object translatorToken)
         {
             bool value;
-            var request = GetReadMessage(Owner, out value);
+            var request = GetReadMessage((IDpiStatusTextValue)Owner, out value);
             // The flag is stored as the token because the reply alone does not show which
             // attribute or encoding was asked for.
             translatorToken = value;

@@ -2,7 +2,6 @@ using System;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Utilities.Message.DeviceLogixMessages;
 
 namespace LORLEVEX.Model.DPI.DeviceInfo
 {
@@ -28,11 +27,11 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
             var request = new DpiMessage
             {
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ServiceType = DpiService.GetAttributeSingle,
-                ClassNumber = (byte)DpiClass.Identity,
+                ServiceType = DpiService.DpiGet,
+                ClassNumber = 0x01,
                 InstanceNumber = 0,
-                AttributeNumber = (byte)DpiClassAttribute.SupportBitsOfProduct,
-                Priority = MessagePriority.BackgroundSlave
+                AttributeNumber = 0x0D,
+                Priority = MessagePriority.Normal
             };
             return request;
         }
@@ -62,7 +61,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         protected override OnlineMessage InitRead(out object translatorToken)
         {
             translatorToken = null;
-            var manager = Owner.Manager;
+            var manager = (IDpiModuleData)Owner.Manager;
             var request = GetReadMessage(manager.Port.Number, manager.IsVirtualDevice);
             return request;
         }

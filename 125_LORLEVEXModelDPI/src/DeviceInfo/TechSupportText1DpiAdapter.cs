@@ -26,12 +26,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             var request = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ClassNumber = (byte)DpiClass.Identity,
+                ClassNumber = 0x01,
                 InstanceNumber = 0,
-                AttributeNumber = (byte)DpiClassAttribute.ScratchPad2,
-                Priority = MessagePriority.BackgroundSlave
+                AttributeNumber = 0x13,
+                Priority = MessagePriority.Normal
             };
             return request;
         }
@@ -63,7 +63,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 
         protected override OnlineMessage InitRead(out object translatorToken)
         {
-            var request = GetReadMessage(Owner);
+            var request = GetReadMessage((IDpiTechSupportTextValue)Owner);
             translatorToken = null;
             return request;
         }
@@ -75,9 +75,9 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         protected override OnlineMessage InitWrite(string value, out object translatorToken)
         {
             translatorToken = null;
-            var request = GetReadMessage(Owner);
-            request.ServiceType = DpiService.SetAttributeSingle;
-            request.Priority = MessagePriority.BackgroundMaster;
+            var request = GetReadMessage((IDpiTechSupportTextValue)Owner);
+            request.ServiceType = DpiService.DpiSet;
+            request.Priority = MessagePriority.High;
             request.ServiceData = GetBytes(value);
             return request;
         }

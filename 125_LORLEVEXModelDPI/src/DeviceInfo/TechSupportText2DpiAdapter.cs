@@ -26,12 +26,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         {
             var request = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ClassNumber = (byte)DpiClass.Identity,
+                ClassNumber = 0x01,
                 InstanceNumber = 0,
-                AttributeNumber = (byte)DpiClassAttribute.ScratchPad3,
-                Priority = MessagePriority.BackgroundSlave
+                AttributeNumber = 0x14,
+                Priority = MessagePriority.Normal
             };
             return request;
         }
@@ -67,7 +67,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 
         protected override OnlineMessage InitRead(out object translatorToken)
         {
-            var request = GetReadMessage(Owner);
+            var request = GetReadMessage((IDpiTechSupportTextValue)Owner);
             translatorToken = null;
             return request;
         }
@@ -79,9 +79,9 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
         protected override OnlineMessage InitWrite(string value, out object translatorToken)
         {
             translatorToken = null;
-            var request = GetReadMessage(Owner);
-            request.ServiceType = DpiService.SetAttributeSingle;
-            request.Priority = MessagePriority.BackgroundMaster;
+            var request = GetReadMessage((IDpiTechSupportTextValue)Owner);
+            request.ServiceType = DpiService.DpiSet;
+            request.Priority = MessagePriority.High;
             request.ServiceData = GetBytes(value);
             return request;
         }

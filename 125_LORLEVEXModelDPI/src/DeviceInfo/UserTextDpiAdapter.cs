@@ -1,4 +1,3 @@
-using LORLEVEX.Model.DPI.Connect;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
 
@@ -27,12 +26,12 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.GetAttributeSingle,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
 				ClassNumber = 1,
 				InstanceNumber = 0,
 				AttributeNumber = (byte)(isUnicode ? 31 : 5),
-				Priority = MessagePriority.Medium
+				Priority = MessagePriority.Normal
 			};
 		}
 
@@ -42,7 +41,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 			Result result;
 			if (isUnicode)
 			{
-				result = DpiParsing.TryGetStringN(data, ref startIndex, ref value);
+				result = DpiParsing.TryGetStringN(data, ref startIndex, out value);
 			}
 			else
 			{
@@ -106,7 +105,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 			// A write reuses the read message's path and attribute. Only the service, priority and
 			// payload change.
 			DpiMessage readMessage = GetReadMessage((IDpiUserTextValue)(object)base.Owner, out bool isUnicode);
-			readMessage.ServiceType = DpiService.SetAttributeSingle;
+			readMessage.ServiceType = DpiService.DpiSet;
 			readMessage.Priority = MessagePriority.High;
 			readMessage.ServiceData = GetBytes(value, isUnicode);
 			translatorToken = isUnicode;

@@ -123,7 +123,7 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
 
             // A device that rejects the attribute has no supported list, so the stored list is
             // kept as it is and nothing is marked as updated.
-            if (response.Result is DpiResult dpiResult && dpiResult.ErrorCode == DpiError.InvalidAttribute) { return; }
+            if (response.Result is DpiResult dpiResult && dpiResult.ErrorCode == DpiError.AttributeNotSupported) { return; }
 
             // Any other failure, or a token that is ending, stops here before the stored list is
             // cleared.

@@ -72,7 +72,7 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
 
                 if (childName == s_XmlSupportedLanguages)
                 {
-                    Byte[] values = reader.ReadElementContentAsString().ParseHexListByte();
+                    Byte[] values = reader.ReadElementContentAsString().ParseHexListByte().ToArray();
                     foreach (Byte value in values)
                     {
                         DeviceLanguageDefinitionSupportedLanguageData languageData = new DeviceLanguageDefinitionSupportedLanguageData();

@@ -37,12 +37,12 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
         {
             DpiMessage message = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x1, // Device language class number
                 InstanceNumber = 0x0, // Instance 0 always provides common attributes.
                 AttributeNumber = 0x2, // Language attribute 2
-                Priority = MessagePriority.HighReliable,
+                Priority = MessagePriority.High,
             };
             return message;
         }
@@ -66,8 +66,8 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
             // Writing reuses the read path and only swaps the service, the priority and the
             // payload, so both always address the same attribute.
             DpiMessage outgoing = GetReadMessage((IDpiLanguageValue)Owner);
-            outgoing.ServiceType = DpiService.SetAttributeSingle;
-            outgoing.Priority = MessagePriority.HighUrgent;
+            outgoing.ServiceType = DpiService.DpiSet;
+            outgoing.Priority = MessagePriority.High;
             outgoing.ServiceData = GetBytes(value);
             return outgoing;
         }

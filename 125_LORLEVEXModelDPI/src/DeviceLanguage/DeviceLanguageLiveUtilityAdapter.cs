@@ -1,9 +1,6 @@
 using System;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.Unit;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.Unit;
-using LORLEVEX.Model.DPI.Unit;
 using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.StdDrive;
 

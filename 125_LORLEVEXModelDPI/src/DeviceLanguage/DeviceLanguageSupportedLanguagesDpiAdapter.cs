@@ -46,12 +46,12 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
         {
             DpiMessage message = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x1, // Device language class number
                 InstanceNumber = 0x0, // Instance 0 always provides common attributes
                 AttributeNumber = 0xF, // SupportedLanguages
-                Priority = MessagePriority.HighReliable,
+                Priority = MessagePriority.High,
             };
             return message;
         }
@@ -74,7 +74,7 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
             value = null;
 
             // At least one byte is needed for the count prefix.
-            Result result = VerifyMinSize(data, startIndex, 1);
+            Result result = DpiParsing.VerifyMinSize(data, startIndex, 1);
 
             if (!result.IsSuccess()) { return result; }
 
@@ -85,7 +85,7 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
 
             // The remaining data must hold at least as many bytes as the count. A count of zero
             // gives an empty collection.
-            result = VerifyMinMaxSize(data, startIndex, sequenceSize, sequenceSize);
+            result = DpiParsing.VerifyMinMaxSize(data, startIndex, sequenceSize, sequenceSize);
             if (!result.IsSuccess()) { return result; }
 
             List<StdDriveLanguage> item = new List<StdDriveLanguage>(sequenceSize);
@@ -93,7 +93,7 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
             Byte temp = default(Byte);
             for (int len = 0; len < sequenceSize; len++)
             {
-                result = TryGetByte(data, ref startIndex, ref temp);
+                result = DpiParsing.TryGetByte(data, ref startIndex, out temp);
                 if (!result.IsSuccess()) { return result; }
                 item.Add((StdDriveLanguage)temp);
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using LORLEVEX.Utilities;
 using LORLEVEX.Model.Core;
@@ -44,12 +45,12 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
 
             uint ratio = 0;
 
-            if (recordTypes.HasFlag(RecordTypes.Live))
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 if (!blocksWillBeProvided) { ratio++; }
             }
 
-            if (recordTypes.HasFlag(RecordTypes.File))
+            if (recordTypes.HasFlag(RecordTypes.Database))
             {
                 ratio++;
             }
@@ -62,15 +63,15 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
             if (!Manager.IsSupported) { return; }
 
             DeviceLanguageLiveData liveData = new DeviceLanguageLiveData();
-            liveData.RecordType = RecordTypes.Live;
+            liveData.RecordType = RecordTypes.ConfigNvsData;
 
             List<Tuple<IReadable, string>> toRead = new List<Tuple<IReadable, string>>();
 
-            if (recordTypes.HasFlag(RecordTypes.Live)) { PrepLanguage(data, liveData, toRead); }
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData)) { PrepLanguage(data, liveData, toRead); }
 
             // The data is stored only if parsing set something beyond the defaults. RecordType was
             // set above, so the comparison depends on how Equals treats that field.
-            if (recordTypes.HasFlag(RecordTypes.Live) && (!liveData.Equals(new DeviceLanguageLiveData())))
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData) && (!liveData.Equals(new DeviceLanguageLiveData())))
             {
                 Manager.SetLiveData(liveData, SetLiveDataOptions.None, utcTimeStamp, updater);
             }
@@ -160,7 +161,7 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
             // A null language means the value matched the source and was removed, so nothing is
             // written.
             if (deviceLanguageValue.Language.HasValue)
-            { manager.Language.WriteSource.WriteRetry(token, deviceLanguageValue.Language.Value, allowSkip: false); }
+            { manager.Language.WriteSource.WriteRetry(token, deviceLanguageValue.Language.Value, false); }
         }
         #endregion
         #endregion

@@ -10,20 +10,13 @@ using LORLEVEX.Utilities.DeviceLogix;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Utilities.CIP;
 using LORLEVEX.Model.Core.Iuxml;
-using LORLEVEX.Utilities.Iuxml;
-using LORLEVEX.Utilities.CommonModule;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.StdDrive.DeviceLanguage;
-using LORLEVEX.Model.DPI.Parameter;
 #endregion
 
 namespace LORLEVEX.Model.DPI.DeviceLanguage
 {
-    interface IDpiDeviceLanguageClass : IDpiModuleData, IStdDriveDeviceLanguageClass
-    {
-    }
-
     class DpiDeviceLanguageClass : DpiModuleData, IDpiDeviceLanguageClass, IMultiKeyModuleData
     {
         internal const string IDpiDeviceLanguageGuid = "DCAFE153-943C-4BA9-91C8-52073041F1AA";
@@ -242,7 +235,7 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
             UpdatedDataSet updater
             )
         {
-            if (data.RecordType.HasFlag(RecordTypes.Configuration)
+            if (data.RecordType.HasFlag(RecordTypes.ConfigNvsData)
              && Language.SupportsLanguageChange
              && Language.Parameter.IsNull())
             {
@@ -256,7 +249,7 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
         /// </summary>
         public DeviceLanguageLiveData GetLiveData(RecordTypes loadTypes, GetLiveDataOptions options)
         {
-            if (loadTypes.HasFlag(RecordTypes.Configuration)
+            if (loadTypes.HasFlag(RecordTypes.ConfigNvsData)
              && Language.SupportsLanguageChange
              && Language.Parameter.IsNull())
             {

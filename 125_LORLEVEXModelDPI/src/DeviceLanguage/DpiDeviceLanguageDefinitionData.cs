@@ -91,7 +91,7 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
 
             bool result = true;
 
-            if (recordType.HasFlag(RecordTypes.Configuration))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 // Nullable Equals: two nulls are equal, and null never equals a set language.
                 result &=
@@ -146,7 +146,7 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
 
             bool result = true;
 
-            if (recordType.HasFlag(RecordTypes.Definition))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 result &=
                     Languages.SequenceEqual(right.Languages);

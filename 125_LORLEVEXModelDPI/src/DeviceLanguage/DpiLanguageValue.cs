@@ -279,7 +279,7 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.ULongType; }
+            get { return DatumVariantType.UInt_64; }
         }
 
         public Datum Minimum

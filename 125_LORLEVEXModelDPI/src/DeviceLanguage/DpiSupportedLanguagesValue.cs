@@ -65,7 +65,7 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.WireString; }
+            get { return DatumVariantType.StringOnly; }
         }
 
         /// <summary>

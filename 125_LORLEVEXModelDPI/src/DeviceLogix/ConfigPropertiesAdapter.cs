@@ -4,6 +4,7 @@ using LORLEVEX.Model.DPI.DeviceInfo;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.DeviceLogix;
+using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.Core;
 
 namespace LORLEVEX.Model.DPI.DeviceLogix

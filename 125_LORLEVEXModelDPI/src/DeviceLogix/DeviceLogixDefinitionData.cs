@@ -60,7 +60,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
 
             // Currently we can only get the data, so if we are not asked to compare
             // the data, don't bother to do it.
-            if (recordType.HasFlag(RecordTypes.Data))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 // Element-by-element comparison of the capability bytes, so the same bytes in a
                 // different order are not equal.

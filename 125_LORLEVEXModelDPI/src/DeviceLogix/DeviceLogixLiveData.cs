@@ -83,7 +83,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
             // Both the help bytes and the software JSON are compared only when Values is
             // requested; with any other record types, two live data records always compare equal.
             bool eqResult = true;
-            if (recordType.HasFlag(RecordTypes.Values))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 eqResult &= DlxHlpData.SequenceEqual2(record.DlxHlpData);
                 // Uses the SoftwareJson type's own Equals, so what counts as equal here is up to

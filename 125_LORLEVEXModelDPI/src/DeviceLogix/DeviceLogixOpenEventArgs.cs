@@ -1,7 +1,7 @@
 namespace LORLEVEX.Model.DPI.DeviceLogix
 {
     using System;
-    using Annotations;
+    using JetBrains.Annotations;
 
     /// <summary>
     /// Contains information about the open state change of the device logix editor.

@@ -50,7 +50,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
             // An unsupported device or a request without Configuration adds no ticks, so the ratio
             // may be 0 even after the upload test passes.
             if (m_manager.IsSupported
-                && recordTypes.HasFlag(RecordTypes.Configuration))
+                && recordTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 // Upload reports exactly one progress tick for the DLX read, but claims 250 here;
                 // the number is only a relative weight against the other adapters.
@@ -71,7 +71,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
         {
             // A single object read always includes Configuration, so the full connection and
             // program test is run rather than skipped.
-            if (!TestDlxUpload(token, manager, RecordTypes.Configuration | RecordTypes.GlobalData))
+            if (!TestDlxUpload(token, manager, RecordTypes.ConfigNvsData | RecordTypes.ConfigMetadata))
             {
                 GiveMessageForUnableToUploadDLX(token);
                 return false;
@@ -92,7 +92,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
             RecordTypes recordTypes)
         {
             // skip this check if we aren't uploading DLX
-            if (!recordTypes.HasFlag(RecordTypes.Configuration))
+            if (!recordTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 return true;
             }
@@ -121,7 +121,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
             IDpiStatusBitsValue statusBits = manager.DeviceInfo.StatusBits;
             if (statusBits.IsSupported)
             {
-                DataItem<StatusBits> statusBitsData = statusBits.OpeningRead(token);
+                Datum<StatusBits> statusBitsData = statusBits.OpeningRead(token);
                 StatusBits value = statusBitsData.Value;
 
                 // if there is no DLX program, then we can always (or at least
@@ -154,7 +154,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
             List<MessageInputButtonData> buttons =
                 new List<MessageInputButtonData>
                     {
-                        new MessageInputButtonData(MessageInputButtons.Continue, Resources.Button_Continue)
+                        new MessageInputButtonData(MessageInputButtons.OK, Resources.Button_Continue)
                             {
                                 IsDefault = true
                             },
@@ -173,7 +173,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
                 token.ThrowIfEnding(r);
             }
 
-            if (message.Response == MessageInputButtons.Continue)
+            if (message.Response == MessageInputButtons.OK)
             {
                 token.WasErrorIgnored = true;
             }
@@ -204,7 +204,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
             {
                 return;
             }
-            if (recordTypes.HasFlag(RecordTypes.Configuration))
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 this.m_manager.HlpData.ReadRetry(token, true);
             }
@@ -280,7 +280,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
             List<MessageInputButtonData> buttons =
                 new List<MessageInputButtonData>
                     {
-                        new MessageInputButtonData(MessageInputButtons.Continue, Resources.Button_Continue)
+                        new MessageInputButtonData(MessageInputButtons.OK, Resources.Button_Continue)
                             {
                                 IsDefault = true
                             },
@@ -296,7 +296,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
                 token.ThrowIfEnding(r);
             }
 
-            if (message.Response == MessageInputButtons.Continue)
+            if (message.Response == MessageInputButtons.OK)
             {
                 token.WasErrorIgnored = true;
             }
@@ -350,7 +350,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
             }
 
             // write the raw device logix data outside of the config blocks
-            m_manager.HlpData.DownloadCurrentRetry(token, globalDownload: true);
+            m_manager.HlpData.DownloadCurrentRetry(token, true);
             token.Progress.Report(1, string.Empty);
         }
 

@@ -13,7 +13,7 @@ using System.Threading;
 
 namespace LORLEVEX.Model.DPI.DeviceLogix
 {
-    internal class DpiDeviceLogixClass : DpiModuleData, IDpiDeviceLogixClass
+    internal class DpiDeviceLogixClass : DpiModuleData, IDpiDeviceLogixClass, IDpiDeviceLogixClient
     {
         #region Internal variables
 
@@ -172,13 +172,13 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
             if (pA is IDpiDeviceLogixReadSourceFactory pSource)
             {
                 m_hlpData.WriteSource = pSource.GetHlpReaderWriter(HlpData, m_dlxAccess);
-                m_hlpData.ReadSource = m_hlpData.WriteSource;
+                m_hlpData.ReadSource = (IReadable)m_hlpData.WriteSource;
 
                 m_logicEnable.WriteSource = pSource.GetLogicEnableReaderWriter(LogicEnable, m_dlxAccess);
-                m_logicEnable.ReadSource = m_logicEnable.WriteSource;
+                m_logicEnable.ReadSource = (IReadable)m_logicEnable.WriteSource;
 
                 m_configProperties.WriteSource = pSource.GetConfigPropertiesReaderWriter(ConfigProperties, m_dlxAccess);
-                m_configProperties.ReadSource = m_configProperties.WriteSource;
+                m_configProperties.ReadSource = (IReadable)m_configProperties.WriteSource;
             }
 
             return DefinitionData.Version;
@@ -193,7 +193,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
 
             if (this.DeviceLogixCapabilities != null)
             {
-                var response = m_dlxAccess.GetDeviceLogixHlpData(IsDefault: false);
+                var response = m_dlxAccess.GetDeviceLogixHlpData(false);
 
                 if (response.Result.IsSuccess())
                 {
@@ -232,13 +232,13 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
 
         public DeviceLogixEditorState GetDeviceLogixEditorState(TaskToken token)
         {
-            DeviceLogixEditorState state = DeviceLogixEditorState.NotConnected;
+            DeviceLogixEditorState state = DeviceLogixEditorState.Offline;
             // When offline the state is always NotConnected. Online, the device program is read
             // with retries and compared with the local copy; only an exact logic match reports
             // CommunicatingLogic.
             if (this.Connection.IsOffline() == false)
             {
-                state = DeviceLogixEditorState.CommunicatingUnknownLogic;
+                state = DeviceLogixEditorState.OnlineEdit;
                 var hlpData = HlpData.ReadRetry(token, true);
 
                 var response = CompareToTarget(hlpData.Value.ToArray());
@@ -247,7 +247,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
                     LORLEVEX.Utilities.DeviceLogix.CompareResult result = response.Data;
                     if (result.isLogicSame.Equals(1))
                     {
-                        state = DeviceLogixEditorState.CommunicatingLogic;
+                        state = DeviceLogixEditorState.OnlineAnimate;
                     }
                 }
             }
@@ -299,7 +299,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
 
         public Response<byte[]> GetCurrentHlpFromEditor()
         {
-            return m_dlxAccess.GetDeviceLogixHlpData(IsDefault: false);
+            return m_dlxAccess.GetDeviceLogixHlpData(false);
         }
 
         private void UpdateForEditorClosed()
@@ -308,7 +308,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
             // is recorded as a pending write so the new logic is sent to the device.
             if (m_clientSite.UserProgramDirty == true)
             {
-                var response = m_dlxAccess.GetDeviceLogixHlpData(IsDefault: false);
+                var response = m_dlxAccess.GetDeviceLogixHlpData(false);
 
                 if (response.Result.IsSuccess())
                 {
@@ -375,7 +375,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
         {
             if (!IsSupported) { return; }
 
-            if (data.RecordType.HasFlag(RecordTypes.DeviceLogix))
+            if (data.RecordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 ReadOnlyList<byte> userProgram = null;
                 // An empty incoming program becomes null, which sets the default program instead.
@@ -398,11 +398,11 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
             result.RecordType = loadTypes;
             result.Version = this.ObjectVersion;
 
-            if (loadTypes.HasFlag(RecordTypes.DeviceLogix))
+            if (loadTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 // The program is saved only when it differs from the default unless AlwaysSave is
                 // requested, so records of default logic carry an empty program.
-                if (options.HasFlag(GetLiveDataOptions.AlwaysSave) ||
+                if (options.HasFlag(GetLiveDataOptions.SaveDefaultDataAlso) ||
                     !HlpData.Data.Value.SequenceEqual2(HlpData.Default.Value))
                 {
                     result.DlxHlpData.AddRange(HlpData.Data.Value);
@@ -701,11 +701,12 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
                 ushort configAndFamilyKey = (ushort)(Owner.ModuleId.ConfigCode << 8);
                 configAndFamilyKey += Owner.ModuleId.FamilyCode;
 
+                // Drives have the CIP device type of an AC drive, 0x02.
                 return new AsaKey((ushort)Owner.ModuleId.BrandCode,
-                              StdDriveClass.AsaGroupCode,
+                              0x02,
                               configAndFamilyKey,
-                              Owner.ModuleId.Version.Major,
-                              Owner.ModuleId.Version.Minor);
+                              (byte)Owner.ModuleId.Version.Major,
+                              (byte)Owner.ModuleId.Version.Minor);
             }
         }
 

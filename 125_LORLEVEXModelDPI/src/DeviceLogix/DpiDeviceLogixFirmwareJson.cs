@@ -12,7 +12,7 @@ using LORLEVEX.Model.DPI.Properties;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.DeviceLogix;
 
-using static LORLEVEX.Utilities.DeviceLogix.DeviceLogixConstants;
+//TMPX using static LORLEVEX.Utilities.DeviceLogix.DeviceLogixConstants;
 
 namespace LORLEVEX.Model.DPI.DeviceLogix
 {

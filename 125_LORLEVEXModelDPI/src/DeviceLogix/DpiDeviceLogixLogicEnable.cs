@@ -5,7 +5,6 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
     using LORLEVEX.Model.Core;
     using LORLEVEX.Model.StdDrive;
     using LORLEVEX.Model.DPI.Parameters;
-    using LORLEVEX.Model.Core.Interfaces;
     using LORLEVEX.Utilities;
     using LORLEVEX.Model.DPI;
     using Properties;
@@ -76,15 +75,15 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
                 return new ValidateResponse<LogicEnabledStatus>(value, new Result("Cannot set unknown status"));
             }
 
-            return this.Validate(Manager, value);
+            return Manager.Validate(this, value);
         }
 
         public ICollection<LogicEnabledStatus> GetLegalValues()
         {
             return new List<LogicEnabledStatus>
             {
-                LogicEnabledStatus.Enabled,
-                LogicEnabledStatus.Disabled,
+                LogicEnabledStatus.LogicEnabled_Status,
+                LogicEnabledStatus.LogicDisabled_Status,
             };
         }
     }

@@ -7,12 +7,10 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
     using LORLEVEX.Model.StdDrive;
     using LORLEVEX.Model.StdDrive.Node;
     using LORLEVEX.Model.DPI.Parameters;
-    using LORLEVEX.Model.Core.Interfaces;
     using LORLEVEX.Utilities;
     using LORLEVEX.Model.DPI;
     using Properties;
     using Utilities.Message;
-    using Model.DPI.ConfiguredDevice;
     using BasicParameters;
     using Utilities.DeviceLogix;
 
@@ -98,7 +96,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
                 return new ValidateResponse<SoftwareDlxJson>(value, new Result("Cannot have null data"));
             }
 
-            return this.Validate(Manager, value);
+            return Manager.Validate(this, value);
         }
 
         public Result CanWrite

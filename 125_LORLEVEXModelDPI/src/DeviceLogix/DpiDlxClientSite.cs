@@ -4,17 +4,13 @@ using System.Linq;
 using System.Text;
 using System.IO.Compression;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.Entity;
-using LORLEVEX.Model.Core.Interface;
-using LORLEVEX.Model.StdDrive.Attribute;
-using LORLEVEX.Model.StdDrive.Base;
-using LORLEVEX.Model.StdDrive.TypedValue;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.CIP;
 using LORLEVEX.Utilities.ComMfc;
 using LORLEVEX.Utilities.DeviceLogix;
 using System.IO;
 using LORLEVEX.Model.DPI.Node;
+using LORLEVEX.Model.DPI.BasicParameters;
 using System.Globalization;
 using System.Xml.Serialization;
 using LORLEVEX.Utilities.Message;
@@ -98,7 +94,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
 
 		public HResult GetConfigParamData(out uint length, IntPtr configParamData)
 		{
-			Code.UnusedParam(configParamData);
+			_ = configParamData;
 			length = 0;
             return HResult.Ok;
 		}
@@ -146,7 +142,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
 
 		public HResult PromptForReadOnly(IntPtr parentHwnd)
 		{
-			Code.UnusedParam(parentHwnd);
+			_ = parentHwnd;
             //Apparently not supported in PI
             return HResult.NotImplemented;
 		}
@@ -223,7 +219,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
         public HResult EditorExitAnimationMode(ReasonForExitingAnimationMode reason, out EditorOperation editorOperation)
         {
-            Code.UnusedParam(reason);
+            _ = reason;
             //This has to do with clearing the force flags on a device.
             //DPI may not support this, but we can return that.
             editorOperation = default(EditorOperation);
@@ -311,6 +307,61 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
             {
                 owner.DeviceLogixClass.SoftwareJson.SetData(newFirmwareJson, DateTime.UtcNow, updater);
             }
+            return HResult.Ok;
+        }
+
+        /// <summary>
+        /// Gives the editor the name, data type and access of the tag at the index of the software
+        /// JSON file: the parameter (or its bit) that the tag refers to on this node. The flag is
+        /// 1 when the parameter can be written.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+        public HResult GetTagInfo(uint tagIndexInJSONFile, out string tagName, out CipDataType dataType, out byte readWriteFlag)
+        {
+            tagName = string.Empty;
+            dataType = CipDataType.DINT;
+            readWriteFlag = 0;
+
+            IDpiDeviceLogixClient owner;
+            if (!m_owner.TryGetTarget(out owner))
+            {
+                return HResult.ReferencedObjectDisposed;
+            }
+
+            var items = owner.DeviceLogixClass.SoftwareJson.Data.Value.Items;
+            if (tagIndexInJSONFile >= items.Count)
+            {
+                return HResult.E_UNEXPECTED;
+            }
+
+            var path = items[(int)tagIndexInJSONFile].Path;
+            var indirect = path.GetIndirect(((IDpiModuleData)owner.DeviceLogixClass).Node);
+            var parameter = indirect.ParameterItem as IDpiBasicParameterItem;
+            if (parameter.IsNull())
+            {
+                return HResult.E_UNEXPECTED;
+            }
+
+            tagName = indirect.ToString();
+            if (path.BitCount != 0)
+            {
+                dataType = CipDataType.BOOL;
+            }
+            else
+            {
+                switch (parameter.Descriptor.ParameterType())
+                {
+                    case DpiParameterType.Single: dataType = CipDataType.REAL; break;
+                    case DpiParameterType.Int16: dataType = CipDataType.INT; break;
+                    case DpiParameterType.Byte:
+                    case DpiParameterType.Char: dataType = CipDataType.SINT; break;
+                    case DpiParameterType.Bool_8: dataType = CipDataType.BYTE; break;
+                    case DpiParameterType.Bool_16: dataType = CipDataType.WORD; break;
+                    case DpiParameterType.Bool_32: dataType = CipDataType.DWORD; break;
+                    default: dataType = CipDataType.DINT; break;
+                }
+            }
+            readWriteFlag = (byte)(parameter.InstanceValueCanWrite.IsSuccess() ? 1 : 0);
             return HResult.Ok;
         }
 

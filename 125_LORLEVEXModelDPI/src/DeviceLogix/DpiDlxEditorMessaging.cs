@@ -12,7 +12,6 @@ using LORLEVEX.Utilities.ComMfc;
 using LORLEVEX.Utilities.DeviceLogix;
 using LORLEVEX.Utilities.Logging;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Utilities.Options;
 using LORLEVEX.Model.Core.UseComm;
 
 namespace LORLEVEX.Model.DPI.DeviceLogix
@@ -263,9 +262,9 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
                     {
                         Logger.Instance.DebugFormat(
                             CultureInfo.InvariantCulture,
-                            "CipResult - General Status = 0x{0}, Additional Status = 0x{1}",
+                            "CipResult - General Status = 0x{0}, Additional Status = 0x{1}", new object[] {
                             Math2.ToHexString(cipRes.GeneralStatus),
-                            Math2.ToHexString(additionalStatus));
+                            Math2.ToHexString(additionalStatus) });
                     }
 
                     // Create MessageResponse message

@@ -12,7 +12,7 @@ using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.DeviceLogix;
 using LORLEVEX.Utilities.Message;
 
-using static LORLEVEX.Utilities.DeviceLogix.DeviceLogixConstants;
+//TMPX using static LORLEVEX.Utilities.DeviceLogix.DeviceLogixConstants;
 
 namespace LORLEVEX.Model.DPI.DeviceLogix
 {

@@ -1,53 +1,42 @@
-using LORLEVEX.Model.Core;
+using System;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.CIP;
 using LORLEVEX.Utilities.DeviceLogix;
 using LORLEVEX.Utilities.Message;
-using System;
 
 namespace LORLEVEX.Model.DPI.DeviceLogix
 {
-  /// <summary>
-  /// Internal view of a logic module used by the editor plugin to send messages and report changes.
-  /// </summary>
-  internal interface IDpiDeviceLogixClient : IDeviceLogixClientInfo
-  {
-    DeviceLogixPlugin DlxPlugin { get; }
-
-    IDpiDeviceLogixClass DeviceLogixClass { get; }
-
     /// <summary>
-    /// Asynchronous send; the callback receives the reply bytes or the error.
+    /// The device side that the DeviceLogix editor's client site, progress dialog and messaging
+    /// talk to: the device's DeviceLogix class, its identity and its message path.
     /// </summary>
-    void SendDlxMessage(CipMessage message, UInt32 messageId, Action<Response<Byte[]>> callback);
-
-    /// <summary>
-    /// Set once this client's own editor has closed.
-    /// </summary>
-    Boolean MyEditorWasClosed { get; set; }
-
-    String Description { get; }
-
-    AsaKey Key { get; }
-
-    /// <summary>
-    /// Called when the logic configuration changes so dependent data can refresh.
-    /// </summary>
-    void DlxConfigurationChanged();
-
-    Byte[] DeviceLogixCapabilities
+    internal interface IDpiDeviceLogixClient : IDeviceLogixClientInfo
     {
-      get;
-    }
+        DeviceLogixPlugin DlxPlugin { get; }
 
-    Boolean IsAnyEditorOpen
-    {
-      get;
-    }
+        IDpiDeviceLogixClass DeviceLogixClass { get; }
 
-    Boolean CanSendNativeCipMessages
-    {
-      get;
+        /// <summary>
+        /// Sends a message of the editor to the device; the answer comes back through the callback.
+        /// </summary>
+        void SendDlxMessage(CipMessage message, UInt32 messageId, Action<Response<Byte[]>> callback);
+
+        bool CanSendNativeCipMessages { get; }
+
+        /// <summary>
+        /// Set when the editor of this device was closed, so the next launch starts anew.
+        /// </summary>
+        bool MyEditorWasClosed { get; set; }
+
+        /// <summary>
+        /// The device's name as the editor shows it.
+        /// </summary>
+        String Description { get; }
+
+        AsaKey Key { get; }
+
+        byte[] DeviceLogixCapabilities { get; }
+
+        void DlxConfigurationChanged();
     }
-  }
 }

@@ -10,7 +10,7 @@ using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.DeviceLogix;
 
-using static LORLEVEX.Utilities.DeviceLogix.DeviceLogixConstants;
+//TMPX using static LORLEVEX.Utilities.DeviceLogix.DeviceLogixConstants;
 
 namespace LORLEVEX.Model.DPI.DeviceLogix
 {

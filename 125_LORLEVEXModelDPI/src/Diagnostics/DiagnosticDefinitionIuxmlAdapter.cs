@@ -5,7 +5,6 @@ using System.Xml;
 using LORLEVEX.Model.Core;
 using System.Xml.Schema;
 using LORLEVEX.Model.DPI.Parameters;
-using LORLEVEX.Model.Core.UnitConversion;
 using LORLEVEX.Model.Core.Iuxml;
 using LORLEVEX.Utilities;
 

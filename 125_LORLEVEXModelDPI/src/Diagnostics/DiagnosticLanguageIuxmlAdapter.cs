@@ -276,7 +276,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
         }
         else
         {
-          ILogger L = Logger.Instance;
+          var L = Logger.Instance;
           L.Error("Saving diagnostic item definition data.  Data is an unknown type, but saving as default type.  " + itemDataType.ToString());
 
           iAdapter = InstanceAdapter.s_normalAdapter;
@@ -334,7 +334,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
             iAdapter = InstanceAdapter.s_bitAdapter;
             break;
           default:
-            ILogger L = Logger.Instance;
+            var L = Logger.Instance;
             L.Error("Found Param of unknown type, treating as normal value.  " + diagType);
 
             iAdapter = InstanceAdapter.s_normalAdapter;

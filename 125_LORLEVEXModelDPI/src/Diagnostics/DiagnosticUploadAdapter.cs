@@ -41,7 +41,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
 
             // Load is counted per diagnostic item, matching the one full read per item done by
             // Upload.
-            if (recordTypes.HasFlag(RecordTypes.OnlineCommTableDataLanguage))
+            if (recordTypes.HasFlag(RecordTypes.Database))
             {
                 return (uint)m_diagnostics.Items.Count;
             }
@@ -70,7 +70,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
             }
 
             var readables = new List<Tuple<IReadable, string>>();
-            if (recordTypes.HasFlag(RecordTypes.OnlineCommTableDataLanguage))
+            if (recordTypes.HasFlag(RecordTypes.Database))
             {
                 foreach (var items in this.m_diagnostics.Items.Values)
                 {

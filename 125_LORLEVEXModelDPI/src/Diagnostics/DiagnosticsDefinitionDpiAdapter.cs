@@ -18,26 +18,26 @@ namespace LORLEVEX.Model.DPI.Diagnostics
     {
       DpiMessage msg = new DpiMessage
       {
-        ServiceType = DpiService.Instance_Attribute_Royal_Alarm_Get,
+        ServiceType = DpiService.DpiGet,
         Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-        ClassNumber = DpiClassCode.Diagnostics,
-        InstanceNumber = DpiInstance.None,
-        AttributeNumber = DpiAttribute.NUMBER_INSTANCES,
+        ClassNumber = 33,
+        InstanceNumber = 0,
+        AttributeNumber = 2,
       };
-      msg.Priority = MessagePriority.Connected;
+      msg.Priority = MessagePriority.Normal;
       return msg;
     }
     public static DpiMessage MessageReadNumberOfInstances(byte portNumber, bool virtualPort)
     {
       DpiMessage msg = new DpiMessage
       {
-        ServiceType = DpiService.Instance_Attribute_Royal_Alarm_Get,
+        ServiceType = DpiService.DpiGet,
         Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-        ClassNumber = DpiClassCode.Diagnostics,
-        InstanceNumber = DpiInstance.None,
-        AttributeNumber = DpiAttribute.NUMBER_INSTANCES,
+        ClassNumber = 33,
+        InstanceNumber = 0,
+        AttributeNumber = 2,
       };
-      msg.Priority = MessagePriority.Connected;
+      msg.Priority = MessagePriority.Normal;
       return msg;
     }
 
@@ -209,8 +209,8 @@ namespace LORLEVEX.Model.DPI.Diagnostics
         // Types above BOOL up to and including DWORD are marked "Bit"; BOOL itself is not
         // included.
         bool diagIsBit =
-          (((DpiParameterDescriptor)binfo.DpiDiagnosticDescriptor).ParameterType() > DpiParameterBasicType.BOOL) &&
-          (((DpiParameterDescriptor)binfo.DpiDiagnosticDescriptor).ParameterType() <= DpiParameterBasicType.DWORD);
+          (((DpiParameterDescriptor)binfo.DpiDiagnosticDescriptor).ParameterType() >= DpiParameterType.Bool_8) &&
+          (((DpiParameterDescriptor)binfo.DpiDiagnosticDescriptor).ParameterType() <= DpiParameterType.Bool_32);
         info.DefinitionData.Diagnostics.Add(
           diagNum,
           new DiagnosticDefinitionItemData

@@ -27,7 +27,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 33,
                 InstanceNumber = 0,
@@ -50,7 +50,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 33,
                 InstanceNumber = instance,

@@ -27,12 +27,12 @@ namespace LORLEVEX.Model.DPI.Diagnostics
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetInstanceAttributeAll,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 33,
                 InstanceNumber = diagnosticItem,
                 AttributeNumber = isUnicode ? (byte)3 : (byte)0,
-                Priority = MessagePriority.LowPriority,
+                Priority = MessagePriority.Low,
             };
         }
 
@@ -79,13 +79,13 @@ namespace LORLEVEX.Model.DPI.Diagnostics
                 startIndex += 4;
                 value.DpiDiagnosticExtendedDescriptor = (DpiDiagnosticExtendedDescriptor)BitConverter.ToUInt32(data, startIndex);
                 startIndex += 4;
-                result = DpiParsing.TryGetStringN(data, ref startIndex, ref readString);
+                result = DpiParsing.TryGetStringN(data, ref startIndex, out readString);
                 // The name is assigned before the result is checked, so a failed read still leaves
                 // whatever TryGetStringN produced in DiagnosticName.
                 value.DiagnosticName = readString.TrimEndNullWhite();
                 if (!result.IsSuccess())
                     return result;
-                result = DpiParsing.TryGetStringN(data, ref startIndex, ref readString);
+                result = DpiParsing.TryGetStringN(data, ref startIndex, out readString);
                 // The Units read's result is returned as is, so a failure here is reported after
                 // the name has already been filled in.
                 value.Units = readString.TrimEndNullWhite();

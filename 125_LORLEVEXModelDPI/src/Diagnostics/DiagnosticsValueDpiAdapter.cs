@@ -29,12 +29,12 @@ namespace LORLEVEX.Model.DPI.Diagnostics
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetInstanceAttributeAll,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 33,
                 InstanceNumber = instance,
                 AttributeNumber = 1,
-                Priority = MessagePriority.LowPriority,
+                Priority = MessagePriority.Low,
             };
         }
 
@@ -46,13 +46,13 @@ namespace LORLEVEX.Model.DPI.Diagnostics
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.SetInstanceAttributeSingle,
+                ServiceType = DpiService.DpiSet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 33,
                 InstanceNumber = instance,
                 AttributeNumber = 1,
                 ServiceData = data.GetBytesToWrite(),
-                Priority = MessagePriority.HighPriority,
+                Priority = MessagePriority.High,
             };
         }
 

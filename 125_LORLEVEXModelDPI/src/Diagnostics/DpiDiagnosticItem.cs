@@ -106,28 +106,28 @@ namespace LORLEVEX.Model.DPI.Diagnostics
       // Internal limits are writable and use the raw definition values as this item's descriptor
       // reads them.
       this.m_InternalMinimum = new DpiDiagnosticMinMaxDflt(
-        parent: this,
-        canWrite: true,
-        parmData: MMDVType.Minimum,
-        id: pathIdPrefix + s_InternalMin,
-        desc: string.Format(CultureInfo.CurrentCulture, resString, itemNumber),
-        data: DpiParameterData.Create(definitionData.Minimum, (DpiParameterDescriptor)this.Descriptor));
+        owner: this,
+        isInternal: true,
+        mmdType: MMDVType.Minimum,
+        pathID: pathIdPrefix + s_InternalMin,
+        description: string.Format(CultureInfo.CurrentCulture, resString, itemNumber),
+        parameterData: DpiParameterData.Create(definitionData.Minimum, (DpiParameterDescriptor)this.Descriptor));
       resString = (isHost ? Properties.Resources.Desc_DiagHostInternalMax : Properties.Resources.Desc_DiagInternalMax);
       this.m_InternalMaximum = new DpiDiagnosticMinMaxDflt(
-        parent: this,
-        canWrite: true,
-        parmData: MMDVType.Maximum,
-        id: pathIdPrefix + s_InternalMax,
-        desc: string.Format(CultureInfo.CurrentCulture, resString, itemNumber),
-        data: DpiParameterData.Create(definitionData.Maximum, (DpiParameterDescriptor)this.Descriptor));
+        owner: this,
+        isInternal: true,
+        mmdType: MMDVType.Maximum,
+        pathID: pathIdPrefix + s_InternalMax,
+        description: string.Format(CultureInfo.CurrentCulture, resString, itemNumber),
+        parameterData: DpiParameterData.Create(definitionData.Maximum, (DpiParameterDescriptor)this.Descriptor));
       resString = (isHost ? Properties.Resources.Desc_DiagHostInternalDflt : Properties.Resources.Desc_DiagInternalDflt);
       this.m_InternalDefault = new DpiDiagnosticMinMaxDflt(
-        parent: this,
-        canWrite: true,
-        parmData: MMDVType.Default,
-        id: pathIdPrefix + s_InternalDefault,
-        desc: string.Format(CultureInfo.CurrentCulture, resString, itemNumber),
-        data: DpiParameterData.Create(definitionData.Default, (DpiParameterDescriptor)this.Descriptor));
+        owner: this,
+        isInternal: true,
+        mmdType: MMDVType.Default,
+        pathID: pathIdPrefix + s_InternalDefault,
+        description: string.Format(CultureInfo.CurrentCulture, resString, itemNumber),
+        parameterData: DpiParameterData.Create(definitionData.Default, (DpiParameterDescriptor)this.Descriptor));
 
       resString = (isHost ? Properties.Resources.Desc_DiagHostMultiplier : Properties.Resources.Desc_DiagMultiplier);
       // Multiplier, Base and Divisor are unsigned 16-bit scale items; Offset below is the signed
@@ -146,28 +146,28 @@ namespace LORLEVEX.Model.DPI.Diagnostics
       // is an abstract member implemented by the derived class and runs here during base
       // construction.
       this.m_ScaledMinimum = new DpiDiagnosticMinMaxDflt(
-        parent: this,
-        canWrite: false,
-        parmData: MMDVType.Minimum,
-        id: pathIdPrefix + s_ScaledMin,
-        desc: string.Format(CultureInfo.CurrentCulture, resString, itemNumber),
-        data: this.ConvertInternalToScaled(this.m_InternalMinimum.Data, MMDVType.Minimum).Value);
+        owner: this,
+        isInternal: false,
+        mmdType: MMDVType.Minimum,
+        pathID: pathIdPrefix + s_ScaledMin,
+        description: string.Format(CultureInfo.CurrentCulture, resString, itemNumber),
+        parameterData: this.ConvertInternalToScaled(this.m_InternalMinimum.Data, MMDVType.Minimum).Value);
       resString = (isHost ? Properties.Resources.Desc_DiagHostScaledMax : Properties.Resources.Desc_DiagScaledMax);
       this.m_ScaledMaximum = new DpiDiagnosticMinMaxDflt(
-        parent: this,
-        canWrite: false,
-        parmData: MMDVType.Maximum,
-        id: pathIdPrefix + s_ScaledMax,
-        desc: string.Format(CultureInfo.CurrentCulture, resString, itemNumber),
-        data: this.ConvertInternalToScaled(this.m_InternalMaximum.Data, MMDVType.Maximum).Value);
+        owner: this,
+        isInternal: false,
+        mmdType: MMDVType.Maximum,
+        pathID: pathIdPrefix + s_ScaledMax,
+        description: string.Format(CultureInfo.CurrentCulture, resString, itemNumber),
+        parameterData: this.ConvertInternalToScaled(this.m_InternalMaximum.Data, MMDVType.Maximum).Value);
       resString = (isHost ? Properties.Resources.Desc_DiagHostScaledDflt : Properties.Resources.Desc_DiagScaledDflt);
       this.m_ScaledDefault = new DpiDiagnosticMinMaxDflt(
-        parent: this,
-        canWrite: false,
-        parmData: MMDVType.Default,
-        id: pathIdPrefix + s_ScaledDflt,
-        desc: string.Format(CultureInfo.CurrentCulture, resString, itemNumber),
-        data: this.ConvertInternalToScaled(this.m_InternalDefault.Data, MMDVType.Default).Value);
+        owner: this,
+        isInternal: false,
+        mmdType: MMDVType.Default,
+        pathID: pathIdPrefix + s_ScaledDflt,
+        description: string.Format(CultureInfo.CurrentCulture, resString, itemNumber),
+        parameterData: this.ConvertInternalToScaled(this.m_InternalDefault.Data, MMDVType.Default).Value);
 
       this.m_InternalValue = new DpiBasicParameterInternalValue(this, pathIdPrefix + s_InternalValue);
       // The scaled value's data usage is taken from the default internal value scaled with the
@@ -175,7 +175,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
       // m_InternalDefault must already exist here.
       this.m_ScaledValue = new DpiBasicParameterScaledValue(this, pathIdPrefix + s_ScaledValue,
         DefaultInternalData.Default.Value
-        .ScaleValue(Base.Default.Value, Multiplier.Default.Value, Divisor.Default.Value, Offset.Default.Value)
+        .ScaleValue(Base.Default.Value, Multiplier.Default.Value, Divisor.Default.Value, Offset.Default.Value, Descriptor.GetDecimalPlaces())
         .DataUsage);
     }
     #endregion // Constructors
@@ -502,7 +502,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
           IDpiControlIoClass comm = ((IDpiModuleData)this.Manager).Owner.ControlIo;
           // When control I/O is not supported the running state cannot be read, and the write is
           // allowed.
-          if (comm.IsSupported && comm.CommonStatus.Data.Value.HasFlag(StdDriveCommonStatuses.Running))
+          if (comm.IsSupported && comm.CommonStatus.Data.Value.HasFlag(StdDriveCommonStatuses.Active))
           {
             return new Result("Cannot write to run-read-only while device is active");
           }

@@ -8,7 +8,6 @@ using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.DPI.Diagnostics;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Parameters;
-using LORLEVEX.Model.StdDrive.Storage;
 using LORLEVEX.Utilities;
 
 namespace LORLEVEX.Model.DPI.Diagnostics

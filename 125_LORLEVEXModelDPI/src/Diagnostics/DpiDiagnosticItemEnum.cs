@@ -71,7 +71,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
 			{
 				if (String.Compare(scaledString, EnumValues.Values[idx], StringComparison.OrdinalIgnoreCase) == 0)
 				{
-					scaledData = GetFullScaledData(DpiParameterData.CreateScaled(new DatumVariant((long)EnumValues.Keys[idx]), Descriptor), MMDVType.Value, 
+					scaledData = GetFullScaledData(DpiParameterData.CreateScaled(new DatumVariant((long)EnumValues.Keys[idx]), (DpiParameterDescriptor)Descriptor), MMDVType.Value, 
                         utcTimeStamp);
 					return Result.GetSuccessResult();
 				}

@@ -34,7 +34,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
             {
                 // The error header is built from the scaled value even when raw text is being
                 // parsed, so both parse paths report under the same heading.
-                result.Header = InvalidValueHeader(ScaledValue);
+                result.Header = ScaledValue.InvalidValueHeader();
                 return result;
             }
 
@@ -55,7 +55,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
 
             if (!result.IsSuccess())
             {
-                result.Header = InvalidValueHeader(ScaledValue);
+                result.Header = ScaledValue.InvalidValueHeader();
                 return result;
             }
 
@@ -75,7 +75,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
             if (value.ParameterType != Descriptor.ParameterType())
             {
                 return new ValidateResponse<BasicParameters.DpiParameterData>(value,
-                    new Result("specified value is not a float.", InvalidValueHeader(ScaledValue),
+                    new Result("specified value is not a float.", ScaledValue.InvalidValueHeader(),
                         string.Format(CultureInfo.CurrentCulture, Properties.Resources.NotInteger, value.ToString())));
             }
 
@@ -87,13 +87,13 @@ namespace LORLEVEX.Model.DPI.Diagnostics
                 if (value > m_InternalMaximum.Data.Value)
                 {
                     return new ValidateResponse<BasicParameters.DpiParameterData>(value,
-                        new Result("value is too big - past max", InvalidValueHeader(ScaledValue),
+                        new Result("value is too big - past max", ScaledValue.InvalidValueHeader(),
                             (string.Format(CultureInfo.CurrentCulture, Properties.Resources.BeyondMax, value.ToString(), m_InternalMaximum.Data.Value.ToString()))));
                 }
                 if (value < m_InternalMinimum.Data.Value)
                 {
                     return new ValidateResponse<BasicParameters.DpiParameterData>(value,
-                        new Result("value is too small - past min", InvalidValueHeader(ScaledValue),
+                        new Result("value is too small - past min", ScaledValue.InvalidValueHeader(),
                             (string.Format(CultureInfo.CurrentCulture, Properties.Resources.BeyondMin, value.ToString(), m_InternalMinimum.Data.Value.ToString()))));
                 }
             }
@@ -111,7 +111,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
 
             if (value.Value.ParameterType != Descriptor.ParameterType())
             {
-                return new ValidateResponse<BasicParameters.DpiParameterData>(value.Value, new Result("specified value is not a float.", InvalidValueHeader(ScaledValue),
+                return new ValidateResponse<BasicParameters.DpiParameterData>(value.Value, new Result("specified value is not a float.", ScaledValue.InvalidValueHeader(),
                     string.Format(CultureInfo.CurrentCulture, Properties.Resources.NotInteger, value.ToString())));
             }
 
@@ -120,13 +120,13 @@ namespace LORLEVEX.Model.DPI.Diagnostics
                 if (value.Value > m_ScaledMaximum.Data.Value)
                 {
                     return new ValidateResponse<BasicParameters.DpiParameterData>(value.Value,
-                        new Result("value is too big - past max", InvalidValueHeader(ScaledValue),
+                        new Result("value is too big - past max", ScaledValue.InvalidValueHeader(),
                             string.Format(CultureInfo.CurrentCulture, Properties.Resources.BeyondMax, value.ToString(), m_ScaledMaximum.Data.Value.ToString())));
                 }
                 if (value.Value < m_ScaledMinimum.Data.Value)
                 {
                     return new ValidateResponse<BasicParameters.DpiParameterData>(value.Value,
-                        new Result("value is too small - past min", InvalidValueHeader(ScaledValue),
+                        new Result("value is too small - past min", ScaledValue.InvalidValueHeader(),
                             string.Format(
                                 CultureInfo.CurrentCulture,
                                 Properties.Resources.BeyondMin,
@@ -208,13 +208,13 @@ namespace LORLEVEX.Model.DPI.Diagnostics
         {
             // The cast assumes a DpiReal; callers check the type first, so other kinds are not
             // expected here.
-            return new Datum<BasicParameters.DpiParameterData>(internalValue, ((BasicParameters.DpiReal)internalValue).Value.ToString(CultureInfo.CurrentCulture, Descriptor.GetDecimalPlaces(), ExtendedDescriptor.GetFPMaxDecimals()), internalValue.GetValueAsDouble(), utcTime);
+            return new Datum<BasicParameters.DpiParameterData>(internalValue, ((BasicParameters.DpiReal)internalValue).Value.DpiToString(CultureInfo.CurrentCulture, Descriptor.GetDecimalPlaces(), ExtendedDescriptor.GetFPMaxDecimals()), internalValue.GetValueAsDouble(), utcTime);
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", Justification = "tested it is not null")]
         public override Datum<BasicParameters.DpiParameterData> GetFullScaledData(BasicParameters.DpiParameterData scaledValue, BasicParameters.MMDVType mmdType, DateTime utcTime)
         {
-            return new Datum<BasicParameters.DpiParameterData>(scaledValue, ((BasicParameters.DpiReal)scaledValue).Value.ToString(CultureInfo.CurrentCulture, Descriptor.GetDecimalPlaces(), ExtendedDescriptor.GetFPMaxDecimals()), scaledValue.GetValueAsDouble(), utcTime);
+            return new Datum<BasicParameters.DpiParameterData>(scaledValue, ((BasicParameters.DpiReal)scaledValue).Value.DpiToString(CultureInfo.CurrentCulture, Descriptor.GetDecimalPlaces(), ExtendedDescriptor.GetFPMaxDecimals()), scaledValue.GetValueAsDouble(), utcTime);
         }
     }
 }

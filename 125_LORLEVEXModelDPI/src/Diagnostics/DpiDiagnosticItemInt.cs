@@ -32,7 +32,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
 
             if (!result.IsSuccess())
             {
-                result.Header = InvalidValueHeader(ScaledValue);
+                result.Header = ScaledValue.InvalidValueHeader();
                 return result;
             }
 
@@ -49,7 +49,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
 
             if (!result.IsSuccess())
             {
-                result.Header = InvalidValueHeader(ScaledValue);
+                result.Header = ScaledValue.InvalidValueHeader();
                 return result;
             }
 
@@ -74,7 +74,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
             if (value.ParameterType != Descriptor.ParameterType())
             {
                 return new ValidateResponse<BasicParameters.DpiParameterData>(value,
-                    new Result("value's data type doesn't match parameter's type", InvalidValueHeader(ScaledValue),
+                    new Result("value's data type doesn't match parameter's type", ScaledValue.InvalidValueHeader(),
                         string.Format(CultureInfo.CurrentCulture, Properties.Resources.NotInteger, value.ToString())));
             }
 
@@ -85,13 +85,13 @@ namespace LORLEVEX.Model.DPI.Diagnostics
                 if (value > m_InternalMaximum.Data.Value)
                 {
                     return new ValidateResponse<BasicParameters.DpiParameterData>(value,
-                        new Result("value is beyond maximum", InvalidValueHeader(ScaledValue),
+                        new Result("value is beyond maximum", ScaledValue.InvalidValueHeader(),
                             (string.Format(CultureInfo.CurrentCulture, Properties.Resources.BeyondMax, value.ToString(), m_InternalMaximum.Data.Value.ToString()))));
                 }
                 if (value < m_InternalMinimum.Data.Value)
                 {
                     return new ValidateResponse<BasicParameters.DpiParameterData>(value,
-                        new Result("value is beyond minimum", InvalidValueHeader(ScaledValue),
+                        new Result("value is beyond minimum", ScaledValue.InvalidValueHeader(),
                             (string.Format(CultureInfo.CurrentCulture, Properties.Resources.BeyondMin, value.ToString(), m_InternalMinimum.Data.Value.ToString()))));
                 }
             }
@@ -109,7 +109,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
             // before using it.
             if (value.Value.ParameterType != Descriptor.ParameterType())
             {
-                return new ValidateResponse<BasicParameters.DpiParameterData>(value.Value, new Result("value's data type doesn't match parameter's type", InvalidValueHeader(ScaledValue),
+                return new ValidateResponse<BasicParameters.DpiParameterData>(value.Value, new Result("value's data type doesn't match parameter's type", ScaledValue.InvalidValueHeader(),
                     string.Format(CultureInfo.CurrentCulture, Properties.Resources.NotInteger, value.ToString())));
             }
 
@@ -118,13 +118,13 @@ namespace LORLEVEX.Model.DPI.Diagnostics
                 if (value.Value > m_ScaledMaximum.Data.Value)
                 {
                     return new ValidateResponse<BasicParameters.DpiParameterData>(value.Value,
-                        new Result("value is beyond maximum", InvalidValueHeader(ScaledValue),
+                        new Result("value is beyond maximum", ScaledValue.InvalidValueHeader(),
                             string.Format(CultureInfo.CurrentCulture, Properties.Resources.BeyondMax, value.ToString(), m_ScaledMaximum.Data.Value.ToString())));
                 }
                 if (value.Value < m_ScaledMinimum.Data.Value)
                 {
                     return new ValidateResponse<BasicParameters.DpiParameterData>(value.Value,
-                        new Result("value is beyond minimum", InvalidValueHeader(ScaledValue),
+                        new Result("value is beyond minimum", ScaledValue.InvalidValueHeader(),
                             string.Format(
                                 CultureInfo.CurrentCulture,
                                 Properties.Resources.BeyondMin,
@@ -200,13 +200,13 @@ namespace LORLEVEX.Model.DPI.Diagnostics
         {
             // The cast to DpiInteger throws for any other data kind; the numeric field takes the
             // integer value directly, where the float path uses GetValueAsDouble.
-            return new Datum<BasicParameters.DpiParameterData>(internalValue, internalValue.ToString(), ((BasicParameters.DpiInteger)internalValue).Value, utcTime);
+            return new Datum<BasicParameters.DpiParameterData>(internalValue, internalValue.ToString(), internalValue.TrendData, utcTime);
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", Justification = "tested it is not null")]
         public override Datum<BasicParameters.DpiParameterData> GetFullScaledData(BasicParameters.DpiParameterData scaledValue, BasicParameters.MMDVType mmdType, DateTime utcTime)
         {
-            return new Datum<BasicParameters.DpiParameterData>(scaledValue, scaledValue.ToString(), ((BasicParameters.DpiInteger)scaledValue).Value, utcTime);
+            return new Datum<BasicParameters.DpiParameterData>(scaledValue, scaledValue.ToString(), scaledValue.TrendData, utcTime);
         }
     }
 }

@@ -244,9 +244,9 @@ namespace LORLEVEX.Model.DPI.Diagnostics
             ParameterLiveData result = new ParameterLiveData();
             result.RecordType = loadTypes;
             result.Version = ObjectVersion;
-            bool loadConfigParameters = loadTypes.HasFlag(RecordTypes.ConfigParameters);
-            bool loadUserParameters = loadTypes.HasFlag(RecordTypes.UserParameters);
-            bool loadAll = options.HasAnyFlag(GetLiveDataOptions.LoadAllParameters);
+            bool loadConfigParameters = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool loadUserParameters = loadTypes.HasFlag(RecordTypes.VolatileData);
+            bool loadAll = options.HasAnyFlag(GetLiveDataOptions.SaveDefaultDataAlso);
             foreach (IDpiDiagnosticItem item in Items.Values)
             {
                 UInt32 livevalue;

@@ -25,7 +25,7 @@ namespace LORLEVEX.Model.DPI.DisplayLanguage
         //Object to represent common lock to access data offline and for file system.
         private object m_lockObject = new object();
 
-        private StdDriveLanguage m_stdDrvLanguage = StdDriveLanguage.Default;
+        private StdDriveLanguage m_stdDrvLanguage = StdDriveLanguage.NextAvailable_Invalid;
 
         /// <summary>
         /// This is used to maintain the language dictionary path of LanguageData,
@@ -262,7 +262,7 @@ namespace LORLEVEX.Model.DPI.DisplayLanguage
             {
                 if (((IModuleNode)Owner).Data.TryGetValue_NoInitialize(iudxAdapter.Key, out IModuleData iudx))
                 {
-                    if (!store.TryGetModuleData(iudxAdapter.Key, RecordTypes.Local, iudxAdapter.Value, out _, out RecordInfo ri))
+                    if (!store.TryGetModuleData(iudxAdapter.Key, RecordTypes.Database, iudxAdapter.Value, out _, out RecordInfo ri))
                     {
                         ri = iudxAdapter.Value.CreateEmptyData();
                     }
@@ -286,7 +286,7 @@ namespace LORLEVEX.Model.DPI.DisplayLanguage
         {
             IList<StdDriveLanguage> availableLanguages = AvailableLanguages;
 
-            if (desiredLanguage != StdDriveLanguage.Default && availableLanguages.Contains(desiredLanguage))
+            if (desiredLanguage != StdDriveLanguage.NextAvailable_Invalid && availableLanguages.Contains(desiredLanguage))
                 return desiredLanguage;
 
             if (TryGetLanguage(CultureInfo.CurrentUICulture.LCID, out StdDriveLanguage computerLanguage) && availableLanguages.Contains(computerLanguage))
@@ -304,7 +304,7 @@ namespace LORLEVEX.Model.DPI.DisplayLanguage
 
                 return availableLanguages[0];
 
-            return StdDriveLanguage.Default;
+            return StdDriveLanguage.NextAvailable_Invalid;
         }
 
         /// <summary>

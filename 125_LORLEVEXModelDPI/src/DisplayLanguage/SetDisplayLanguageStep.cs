@@ -21,7 +21,7 @@ namespace LORLEVEX.Model.DPI.DisplayLanguage
             {
                 // Passing Default skips the "desired language" branch, so the choice starts from
                 // the OS UI language. A failed load leaves the current language as it was.
-                displayLanguageClass.CurrentLanguage = displayLanguageClass.GetBestLanguage(StdDriveLanguage.Default);
+                displayLanguageClass.CurrentLanguage = displayLanguageClass.GetBestLanguage(StdDrive.StdDriveLanguage.NextAvailable_Invalid);
             }
         }
     }

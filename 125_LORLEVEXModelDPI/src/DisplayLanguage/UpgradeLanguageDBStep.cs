@@ -4,9 +4,7 @@ using System.Linq;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.StdDrive.DisplayLanguage;
 using LORLEVEX.Utilities;
-using LORLEVEX.Model.Core.UnitConversion;
-using LORLEVEX.Model.Core.DefaultImplementation;
-using LORLEVEX.Model.StdDrive.StdDriveAdapters;
+using static LORLEVEX.Model.StdDrive.StdDriveAdapters;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.DeviceLanguage;
 using LORLEVEX.Model.DPI.DeviceLanguage;
@@ -127,7 +125,7 @@ namespace LORLEVEX.Model.DPI.DisplayLanguage
             {
                 // A failed write does not throw; modules that still report another language are
                 // then skipped in AddPortItems.
-                deviceLangClass.Language.WriteRetry(token, language, throwIfWriteFailure: false);
+                deviceLangClass.Language.SynchronousWrite(language);
             }
 
             // A set, so a store is saved once even if many modules were queued against it.
@@ -172,12 +170,13 @@ namespace LORLEVEX.Model.DPI.DisplayLanguage
             IDpiDeviceLanguageClass deviceLangClass = module.DeviceLanguage;
             var displayLangClass = (IDpiDisplayLanguageClass)deviceLangClass.DeviceDisplayLanguage;
 
-            if (deviceLangClass.Language.ReadRetry(cancellationToken, throwIfReadFailure: false).Value != desiredLanguage)
+            var languageRead = deviceLangClass.Language.SynchronousRead();
+            if (!languageRead.Result.IsSuccess() || languageRead.Data.Value != desiredLanguage)
             {
                 return;
             }
-            if (!deviceLangClass.SupportedLanguages.ReadRetry(
-                cancellationToken, throwIfReadFailure: false).Value.Contains(desiredLanguage))
+            var supportedRead = deviceLangClass.SupportedLanguages.SynchronousRead();
+            if (!supportedRead.Result.IsSuccess() || !supportedRead.Data.Value.Contains(desiredLanguage))
             {
                 return;
             }

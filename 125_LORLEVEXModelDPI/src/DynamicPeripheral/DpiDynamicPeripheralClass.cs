@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
-using LORLEVEX.Model.Core.JavaScriptIuxmlAdapters;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities;
@@ -361,7 +360,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
         internal DynamicPeripheralLiveItemData GetLiveData(RecordTypes loadTypes)
         {
             var record = new DynamicPeripheralLiveItemData();
-            if (loadTypes.HasFlag(RecordTypes.Configuration))
+            if (loadTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 record.FirstSelectionParameterValue = Manager.Parameters.Items.TryGetValueOrDefault(FirstParameterNumber)?.InternalValue.Data.Value.GetUIntToWrite();
                 record.SecondSelectionParameterValue = Manager.Parameters.Items.TryGetValueOrDefault(SecondParameterNumber)?.InternalValue.Data.Value.GetUIntToWrite();
@@ -370,7 +369,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
             
             // When both flags are set, the actual selector value overwrites the configuration
             // selector value read above.
-            if(loadTypes.HasFlag(RecordTypes.Actual))
+            if(loadTypes.HasFlag(RecordTypes.VolatileData))
             {
                 record.FirstSelectionParameterValueActual = Manager.Parameters.Items.TryGetValueOrDefault(FirstActualParameterNumber)?.InternalValue.Data.Value.GetUIntToWrite();
                 record.SecondSelectionParameterValueActual = Manager.Parameters.Items.TryGetValueOrDefault(SecondActualParameterNumber)?.InternalValue.Data.Value.GetUIntToWrite();

@@ -37,7 +37,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
             var same = true;
 
             // Only the definition part is compared; other record types always count as equal.
-            if (recordType.HasAnyFlag(RecordTypes.Definition))
+            if (recordType.HasAnyFlag(RecordTypes.Database))
             {
                 same &= Items.SequenceEqual(other.Items);
             }

@@ -268,7 +268,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
     {
       return new DpiMessage
       {
-        ServiceType = DpiService.Read,
+        ServiceType = DpiService.DpiGet,
         Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
         ClassNumber = 0x37,
         InstanceNumber = 0,
@@ -287,7 +287,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
     {
       return new DpiMessage
       {
-        ServiceType = DpiService.Read,
+        ServiceType = DpiService.DpiGet,
         Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
         ClassNumber = 0x37,
         InstanceNumber = instance,
@@ -308,7 +308,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
     {
       return new DpiMessage
       {
-        ServiceType = DpiService.Read,
+        ServiceType = DpiService.DpiGet,
         Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
         ClassNumber = 0x37,
         InstanceNumber = instance,
@@ -329,7 +329,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
     {
       return new DpiMessage
       {
-        ServiceType = DpiService.Read,
+        ServiceType = DpiService.DpiGet,
         Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
         ClassNumber = 0x37,
         InstanceNumber = instance,
@@ -348,7 +348,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
     {
       return new DpiMessage
       {
-        ServiceType = DpiService.Read,
+        ServiceType = DpiService.DpiGet,
         Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
         ClassNumber = 0x37,
         InstanceNumber = instance,
@@ -371,7 +371,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
     {
       return new DpiMessage
       {
-        ServiceType = DpiService.Read,
+        ServiceType = DpiService.DpiGet,
         Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
         ClassNumber = 0x37,
         InstanceNumber = instance,
@@ -428,7 +428,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
     {
       return new DpiMessage
       {
-        ServiceType = DpiService.Read,
+        ServiceType = DpiService.DpiGet,
         Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
         ClassNumber = 0x37,
         InstanceNumber = instance,
@@ -449,7 +449,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
     {
       return new DpiMessage
       {
-        ServiceType = DpiService.Read,
+        ServiceType = DpiService.DpiGet,
         Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
         ClassNumber = 0x37,
         InstanceNumber = instance,
@@ -470,7 +470,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
     {
       return new DpiMessage
       {
-        ServiceType = DpiService.Read,
+        ServiceType = DpiService.DpiGet,
         Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
         ClassNumber = 0x37,
         InstanceNumber = instance,

@@ -23,7 +23,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
             DynamicPeripheralLiveData data = (DynamicPeripheralLiveData)recordData;
             // The CompareClass flag is added to whatever options the caller passed, never
             // replacing them.
-            options = options | SetLiveDataOptions.CompareClass;
+            options = options | SetLiveDataOptions.None;
             this.Manager.SetLiveData(data, options, utcTimeStamp, updater);
         }
 
@@ -32,7 +32,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
             // Returns null unless the manager compares by class rather than by parameters.
             if (!this.Manager.CompareClassNotParameters)
                 return null;
-            options = options | GetLiveDataOptions.CompareClass;
+            options = options | GetLiveDataOptions.None;
             return this.Manager.GetLiveData(loadTypes, options);
         }
 

@@ -130,14 +130,14 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
 
             // The Actual and Config flags trade places so that the record type still describes
             // what each value field now holds. Nvs is carried over unchanged.
-            if (old.RecordType.HasFlag(RecordTypes.Actual))
-                ndata.RecordType |= RecordTypes.Config;
+            if (old.RecordType.HasFlag(RecordTypes.VolatileData))
+                ndata.RecordType |= RecordTypes.ConfigNvsData;
 
-            if (old.RecordType.HasFlag(RecordTypes.Config))
-                ndata.RecordType |= RecordTypes.Actual;
+            if (old.RecordType.HasFlag(RecordTypes.ConfigNvsData))
+                ndata.RecordType |= RecordTypes.VolatileData;
 
-            if (old.RecordType.HasFlag(RecordTypes.Nvs))
-                ndata.RecordType |= RecordTypes.Nvs;
+            if (old.RecordType.HasFlag(RecordTypes.ConfigNvsData))
+                ndata.RecordType |= RecordTypes.ConfigNvsData;
 
             foreach (var port in old.Items)
             {

@@ -110,7 +110,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
 
             bool result = true;
 
-            if (recordTypes.HasFlag(RecordTypes.Live))
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 // Lifted nullable comparison: null equals null, but null never equals 0.
                 result &= FirstSelectionParameterValue  == other.FirstSelectionParameterValue;
@@ -118,7 +118,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
                 result &= SelectorParameterValue        == other.SelectorParameterValue;
             }
 
-            if (recordTypes.HasFlag(RecordTypes.Verify))
+            if (recordTypes.HasFlag(RecordTypes.VolatileData))
             {
                 result &= FirstSelectionParameterValueActual  == other.FirstSelectionParameterValueActual;
                 result &= SecondSelectionParameterValueActual == other.SecondSelectionParameterValueActual;
@@ -150,7 +150,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
                 return false;
 
             // Full equality checks both Live and Verify values.
-            return Equals(other, RecordTypes.All);
+            return Equals(other, RecordTypes.AllData);
         }
 
         #endregion Equality

@@ -30,7 +30,7 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
         {
             // Forcing this flag keeps the base load to the parameter records only, so the
             // filtering below sees just the parameters it can strip.
-            options |= GetLiveDataOptions.DontLoadExtraRecords;
+            options |= GetLiveDataOptions.None;
             var recordData = (Parameters.ParameterLiveData)BaseAdapter?.GetData(loadTypes, options);
 
             // A missing base adapter leaves recordData null, so this returns null instead of

@@ -85,8 +85,8 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
             if (!this.Manager.IsSupported)
                 return 0;
 
-            bool wantConfig = recordTypes.HasFlag(RecordTypes.Config);
-            bool wantActuals = recordTypes.HasFlag(RecordTypes.Actual);
+            bool wantConfig = recordTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool wantActuals = recordTypes.HasFlag(RecordTypes.VolatileData);
 
             HashSet<ushort> paramsToRead = new HashSet<ushort>();
 
@@ -119,8 +119,8 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
             if (!this.Manager.IsSupported)
                 return;
 
-            bool wantConfig = recordTypes.HasFlag(RecordTypes.Config);
-            bool wantActuals = recordTypes.HasFlag(RecordTypes.Actual);
+            bool wantConfig = recordTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool wantActuals = recordTypes.HasFlag(RecordTypes.VolatileData);
 
             HashSet<ushort> paramsToRead = new HashSet<ushort>();
 

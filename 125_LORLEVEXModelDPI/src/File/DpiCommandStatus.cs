@@ -45,27 +45,25 @@ namespace LORLEVEX.Model.DPI.File
         public override Datum<FileCommandStatus> Default
         {
             // A MinValue timestamp marks the default as never read from the device.
-            get { return GetData(FileCommandStatus.None, DateTime.MinValue); }
+            get { return GetData(FileCommandStatus.Neutral, DateTime.MinValue); }
         }
 
         //====================================================================
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.UInt8; }
+            get { return DatumVariantType.UInt_64; }
         }
 
         //====================================================================
         public Datum Minimum
         {
-            get { return GetData(FileCommandStatus.None, DateTime.MinValue); }
+            get { return GetData(FileCommandStatus.Neutral, DateTime.MinValue); }
         }
 
         //====================================================================
         public Datum Maximum
         {
-            // The upper bound is NoConnection even though Failed, Busy and RestartRequired have
-            // larger values.
-            get { return GetData(FileCommandStatus.NoConnection, DateTime.MinValue); }
+            get { return GetData(FileCommandStatus.Completed, DateTime.MinValue); }
         }
 
         //====================================================================

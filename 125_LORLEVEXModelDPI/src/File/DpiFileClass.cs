@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.Interop;
-using LORLEVEX.Model.Core.SideBySide;
 using LORLEVEX.Model.DPI.Properties;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
+using Iuxml = LORLEVEX.Model.Core.Iuxml;
 
 namespace LORLEVEX.Model.DPI.File
 {

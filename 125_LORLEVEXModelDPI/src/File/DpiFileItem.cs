@@ -127,7 +127,7 @@ namespace LORLEVEX.Model.DPI.File {
             while (requestGather)
             {
                 //read the command status
-                Response<FileCommandStatus> statusResponse = this.CommandStatus.ReadRetry(tokens[1], true, MessageInputButtonData.GetRetryCancel());
+                Datum<FileCommandStatus> statusResponse = this.CommandStatus.ReadRetry(tokens[1], true, MessageInputButtonData.GetRetryCancel());
 
                 //check for completion of the task
                 if (statusResponse.Value == FileCommandStatus.Completed)
@@ -141,7 +141,7 @@ namespace LORLEVEX.Model.DPI.File {
             tokens[0].Progress.Report(1);
             tokens[1].Progress.Report(1);
 
-            Response<ReadOnlyStream> stream = this.FileCompressedData.ReadRetry(tokens[2], true);
+            Datum<ReadOnlyStream> stream = this.FileCompressedData.ReadRetry(tokens[2], true);
 
             return new Response<Stream>(stream.Value, DateTime.UtcNow);
         }

@@ -39,7 +39,7 @@ namespace LORLEVEX.Model.DPI.File
         /// <value>The data.</value>
         public override Datum<FileWriteCommand> Default
         {
-            get { return GetData(FileWriteCommand.None, DateTime.MinValue); }
+            get { return GetData(FileWriteCommand.Stop, DateTime.MinValue); }
         }
 
         //====================================================================

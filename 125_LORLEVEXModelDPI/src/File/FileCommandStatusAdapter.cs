@@ -47,12 +47,12 @@ namespace LORLEVEX.Model.DPI.File
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 0x36, 
                 InstanceNumber = instanceNumber, 
                 AttributeNumber = 0x03, 
-                Priority = MessagePriority.Medium
+                Priority = MessagePriority.Normal
             };
         }
         #endregion

@@ -50,7 +50,7 @@ namespace LORLEVEX.Model.DPI.File
                                          unchecked((ushort)i));
                 String progressReport = String.Format(
                                                        System.Globalization.CultureInfo.CurrentCulture,
-                                                       Resources.ReadingFileDataBlock,
+                                                       LORLEVEX.Model.DPI.Properties.Resources.ReadingFileDataBlock,
                                                        i + 1);
                 messages.Add(new Tuple<OnlineMessage, string, object>(message, progressReport, i));
             }

@@ -57,7 +57,7 @@ namespace LORLEVEX.Model.DPI.File {
 
             // Fields are compared only for definition comparisons; other record types always count
             // as equal.
-            if (recordType.HasFlag(RecordTypes.Definition))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 // Stream.Equals compares references, so two separately filled manifests are not
                 // equal.

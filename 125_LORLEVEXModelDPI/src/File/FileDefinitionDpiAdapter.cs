@@ -114,7 +114,7 @@ namespace LORLEVEX.Model.DPI.File
 
             // Progress weights 1:1:99 for support bits, manifest and file contents, so nearly all
             // reported progress comes from reading the per-instance data.
-            List<TaskToken> subTokens = initInfo.Token.Split(1, 1, 99);
+            List<TaskToken> subTokens = initInfo.Token.Split(new uint[] { 1, 1, 99 });
 
             this.InitializeOptionSupportBits(initInfo);
             subTokens[0].Progress.Report(1D);
@@ -132,7 +132,7 @@ namespace LORLEVEX.Model.DPI.File
                 // Items.Add must run before the support bits and data are stored, since both index
                 // Items by instance; a duplicate instance in the manifest makes Add throw.
                 this.InitializeInstance(initInfo, fileInstance.Instance);
-                var instanceTokens = instances[progress].Split(1, 99);
+                var instanceTokens = instances[progress].Split(new uint[] { 1, 99 });
                 this.InitializeInstanceSupportBits(initInfo, fileInstance.Instance, instanceTokens[0]);
                 InitializeData(initInfo, fileInstance.Instance, instanceTokens[1]);
                 instanceTokens[1].Progress.Report(1D);
@@ -201,12 +201,12 @@ namespace LORLEVEX.Model.DPI.File
         public static DpiMessage MessageReadOptionSupportBits(byte portNumber, bool virtualPort)
             => new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = FileDefinitionClass,
                 InstanceNumber = FileDefinitionInstanceZero,
                 AttributeNumber = FileDefinitionOptionSupportBitsAttribute,
-                Priority = MessagePriority.Five,
+                Priority = MessagePriority.Normal,
             };
 
         public static Response<ushort> ReadNumberOfInstances(InitializationInformation info)
@@ -218,12 +218,12 @@ namespace LORLEVEX.Model.DPI.File
         public static DpiMessage MessageReadNumberOfInstances(byte portNumber, bool virtualPort)
             => new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = FileDefinitionClass,
                 InstanceNumber = FileDefinitionInstanceZero,
                 AttributeNumber = FileDefinitionNumberOfInstancesAttribute,
-                Priority = MessagePriority.Five,
+                Priority = MessagePriority.Normal,
             };
 
         public static Response<FileItemSupportBits> ReadInstanceSupportBits(InitializationInformation info, ushort instance)
@@ -235,12 +235,12 @@ namespace LORLEVEX.Model.DPI.File
         public static DpiMessage MessageReadInstanceSupportBits(byte portNumber, bool virtualPort, ushort instance)
             => new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = FileDefinitionClass,
                 InstanceNumber = instance,
                 AttributeNumber = FileDefinitionInstanceSupportBitsAttribute,
-                Priority = MessagePriority.Five,
+                Priority = MessagePriority.Normal,
             };
 
         public static Response<uint> ReadDataCompressedSize(IConnection connection, byte portNumber, bool isVirtual, ushort instance)
@@ -252,12 +252,12 @@ namespace LORLEVEX.Model.DPI.File
         public static DpiMessage MessageReadCompressedDataSize(byte portNumber, bool isVirtual, ushort instance)
             => new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = FileDefinitionClass,
                 InstanceNumber = instance,
                 AttributeNumber = FileDefinitionCompressedDataSize,
-                Priority = MessagePriority.Five,
+                Priority = MessagePriority.Normal,
             };
 
         private List<byte[]> ReadData(InitializationInformation initInfo, TaskToken token, UInt16 instance)
@@ -291,12 +291,12 @@ namespace LORLEVEX.Model.DPI.File
         public static DpiMessage MessageReadData(byte portNumber, bool isVirtual, ushort instance, ushort index)
             => new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = FileDefinitionClass,
                 InstanceNumber = instance,
                 AttributeNumber = FileDefinitionDataCompressedDataAttribute,
-                Priority = MessagePriority.Five,
+                Priority = MessagePriority.Normal,
                 ServiceData = BitConverter.GetBytes(index),
             };
 

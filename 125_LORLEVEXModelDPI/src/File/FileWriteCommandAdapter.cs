@@ -55,7 +55,7 @@ namespace LORLEVEX.Model.DPI.File
         {
             return new DpiMessage
                    {
-                       ServiceType = DpiService.SetAttributeSingle,
+                       ServiceType = DpiService.DpiSet,
                        Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                        ClassNumber = 0x36, 
                        InstanceNumber = instanceNumber, 

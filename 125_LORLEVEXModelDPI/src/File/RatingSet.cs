@@ -14,8 +14,6 @@ namespace LORLEVEX.Model.DPI.File
 
         public RatingSet(int optionValue, IReadOnlyList<int> parameterSet)
         {
-            optionValue.ArgumentNotNull(nameof(optionValue));
-
             OptionValue = optionValue;
             ParameterSets = parameterSet;
         }

@@ -53,7 +53,7 @@ namespace LORLEVEX.Model.DPI.FileGroups
 			bool result = true;
 			// Only the Definition flag compares content; any other record type matches any
 			// FileGroupsDefinitionData, including one with different files.
-			if (recordType.HasFlag(RecordTypes.Definition))
+			if (recordType.HasFlag(RecordTypes.Database))
 			{
 				result &= m_files.SequenceEqual2(fileGroupsDefinitionData.m_files);
 			}

@@ -174,11 +174,11 @@ namespace LORLEVEX.Model.DPI.FileGroups
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.GetAttributeSingle,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = (byte)DpiClassCode.FileGroupsBase,
+				ClassNumber = 0x11,
 				InstanceNumber = 0,
-				AttributeNumber = (byte)FileGroupsAttribute.FileCount
+				AttributeNumber = 2
 			};
 		}
 
@@ -236,11 +236,11 @@ namespace LORLEVEX.Model.DPI.FileGroups
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.GetAttributeSingle,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = (byte)DpiClassCode.FileGroupsBase,
+				ClassNumber = 0x11,
 				InstanceNumber = (ushort)((fileNumber * 256) + groupNumber),
-				AttributeNumber = (byte)FileGroupsAttribute.NumberElements
+				AttributeNumber = 3
 			};
 		}
 
@@ -251,11 +251,11 @@ namespace LORLEVEX.Model.DPI.FileGroups
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.GetAttributeSingle,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = (byte)DpiClassCode.FileGroupsBase,
+				ClassNumber = 0x11,
 				InstanceNumber = (ushort)((fileNumber * 256) + groupNumber),
-				AttributeNumber = (byte)FileGroupsAttribute.GroupDescriptor
+				AttributeNumber = 4
 			};
 		}
 
@@ -332,11 +332,11 @@ namespace LORLEVEX.Model.DPI.FileGroups
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.GetAttributeSingle,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = (byte)DpiClassCode.FileGroupsBase,
+				ClassNumber = 0x11,
 				InstanceNumber = (ushort)((fileNumber * 256) + groupNumber),
-				AttributeNumber = (byte)((byte)FileGroupsAttribute.ParameterInstanceFirst + elementNumber)
+				AttributeNumber = (byte)((byte)5 + elementNumber)
 			};
 		}
 	}

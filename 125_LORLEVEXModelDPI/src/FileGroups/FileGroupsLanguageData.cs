@@ -48,7 +48,7 @@ namespace LORLEVEX.Model.DPI.FileGroups
 			bool flag = true;
 			// Content is compared only under the LangDefinition flag; for other record types any
 			// FileGroupsLanguageData matches.
-			if (recordType.HasFlag(RecordTypes.LangDefinition))
+			if (recordType.HasFlag(RecordTypes.Database))
 			{
 				flag &= m_files.SequenceEqual2(fileGroupsLanguageData.m_files);
 			}

@@ -181,11 +181,11 @@ namespace LORLEVEX.Model.DPI.FileGroups
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.GetAttributeSingle,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = isUnicode ? (byte)DpiClassCode.FileGroupsNName : (byte)DpiClassCode.FileGroupsBase ,
+				ClassNumber = isUnicode ? (byte)0x2A : (byte)0x11 ,
 				InstanceNumber = (ushort)((fileNumber * 256) + groupNumber),
-				AttributeNumber = (byte)FileGroupsAttribute.FileNameText
+				AttributeNumber = 1
 			};
 		}
 	}

@@ -25,7 +25,7 @@ namespace LORLEVEX.Model.DPI.HighSpeedTrend
         {
             DpiMessage readMessage = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeList, // 98  0x62
+                ServiceType = DpiService.DpiGet, // 98  0x62
                 Path = DpiParsing.GetMessagePath(owner.Manager.Port.Number, owner.Manager.IsVirtualDevice),
                 ClassNumber = 0x33,
                 InstanceNumber = 0x00,
@@ -43,8 +43,8 @@ namespace LORLEVEX.Model.DPI.HighSpeedTrend
             // The write reuses the read message so class, instance and attribute stay identical,
             // changing only service, priority and data.
             DpiMessage writeMessage = GetReadMessage((IDpiActiveModeValue)this.Owner);
-            writeMessage.ServiceType = DpiService.SetAttributeSingle; // 99  0x63
-            writeMessage.Priority = MessagePriority.Medium;
+            writeMessage.ServiceType = DpiService.DpiSet; // 99  0x63
+            writeMessage.Priority = MessagePriority.Normal;
             writeMessage.ServiceData = value.GetBytes();
 
             translatorToken = null;

@@ -4,7 +4,6 @@ using LORLEVEX.Utilities;
 using LORLEVEX.Model.DPI.DeviceInfo;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
-using LORLEVEX.Model.Core.UseComm.Iuxml;
 
 namespace LORLEVEX.Model.DPI.HighSpeedTrend
 {

@@ -34,14 +34,14 @@ namespace LORLEVEX.Model.DPI.HighSpeedTrend
         {
             DpiMessage writeMessage = new DpiMessage
             {
-                ServiceType = DpiService.SetAttributeSingle, // 99  0x63
+                ServiceType = DpiService.DpiSet, // 99  0x63
                 Path = DpiParsing.GetMessagePath(owner.Manager.Port.Number, owner.Manager.IsVirtualDevice),
                 ClassNumber = 0x33,
                 InstanceNumber = 0x00,
                 AttributeNumber = 0x0A
             };
 
-            writeMessage.Priority = MessagePriority.Medium;
+            writeMessage.Priority = MessagePriority.Normal;
 
             return writeMessage;
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
+using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.DeviceInfo;
 
 namespace LORLEVEX.Model.DPI.Node
@@ -93,7 +94,7 @@ namespace LORLEVEX.Model.DPI.Node
                 IDpiPort port = m_owner.Ports[i];
 
                 IDpiModule[] modules = new IDpiModule[] { port.Real, port.Virtual };
-                if (((IDpiModuleData)port.DefaultModule).Data.GetValueOrDefault<IDpiDeviceInfoClass>()?.CatalogData.DownloadOptions.HasFlag(DpiXmlLoadOptions.VirtualSideFirst) == true)
+                if (((IModuleNode)port.DefaultModule).Data.GetValueOrDefault<IDpiDeviceInfoClass>()?.CatalogData.DownloadOptions.HasFlag(DpiXmlLoadOptions.VirtualSideFirst) == true)
                 {
                     // The catalog of the default module can ask for the virtual side to be written
                     // first.
@@ -118,7 +119,7 @@ namespace LORLEVEX.Model.DPI.Node
         private static void DownloadHalfPort(TaskToken token, IDpiModule module, DpiDownloadOptions options)
         {
             IDpiDeviceInfoClass deviceInfo;
-            if (!((IDpiModuleData)module).Data.TryGetValue(out deviceInfo) ||
+            if (!((IModuleNode)module).Data.TryGetValue(out deviceInfo) ||
                 DpiInterpreter.IsInBootMode(deviceInfo.SupportBits.Data.Value))
             {
                 // Modules without device info or in boot mode are skipped but still report

@@ -86,10 +86,10 @@ namespace LORLEVEX.Model.DPI.Node {
         public Response<INode> CreateMe(Action<INode> nodeInitialized) {
             IEnumerable<DpiId> allDbIds;
             if (m_isConfigLevelDrive) {
-                allDbIds = DpiId.GetAllDatabasesInConfigForId(Model.Core.DatabasesV2.DefaultSearcher, null, m_realId, DpiIdType.Family).Select(a => a.Item1);
+                allDbIds = DpiId.GetAllDatabasesInConfigForId(Model.Core.DatabasesV2.DefaultSearcher, null, m_realId, DpiIdType.Real).Select(a => a.Item1);
             }
             else {
-                allDbIds = DpiId.GetAllDatabasesInCustomForId(Model.Core.DatabasesV2.DefaultSearcher, null, m_realId, DpiIdType.Family).Select(a => a.Item1);
+                allDbIds = DpiId.GetAllDatabasesInCustomForId(Model.Core.DatabasesV2.DefaultSearcher, null, m_realId, DpiIdType.Real).Select(a => a.Item1);
             }
             // With no database for the family there is no node to create, so an error is returned.
             if (allDbIds.IsNullOrEmpty()) {

@@ -2,16 +2,11 @@ using System;
 using System.Collections.Generic;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.CIP.FileObject.Parameter;
-using LORLEVEX.Utilities.CIP.FileObject.Parameter.Specialized;
-using LORLEVEX.Utilities.CIP.FileObject.Parameter.UDC;
 using LORLEVEX.Utilities.DeviceLogix;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Model.DPI.NVPointers;
 using LORLEVEX.Model.DPI.Router;
 using LORLEVEX.Model.StdDrive;
 using System.Linq;
-using LORLEVEX.Model.DPI.SpeedRef;
 using LORLEVEX.Model.Core.AddIns;
 using LORLEVEX.Model.StdDrive.DisplayLanguage;
 using LORLEVEX.Model.DPI.DeviceInfo;
@@ -22,6 +17,7 @@ using LORLEVEX.Model.DPI.DeviceLanguage;
 using LORLEVEX.Utilities.CIP;
 using LORLEVEX.Model.StdDrive.Router;
 using LORLEVEX.Model.StdDrive.Node;
+using CompareResult = LORLEVEX.Model.StdDrive.Node.CompareResult;
 using LORLEVEX.Model.DPI.RatingTable;
 using LORLEVEX.Model.DPI.Properties;
 
@@ -459,7 +455,7 @@ namespace LORLEVEX.Model.DPI.Node
                 var ptWrite = (DpiPortManagement)this.PortManagement;
                 ptWrite.WriteSource = rwf.GetPortManagementReaderWriter(this.PortManagement);
                 // Port management reads and writes through the same source.
-                ptWrite.ReadSource = ptWrite.WriteSource;
+                ptWrite.ReadSource = (IReadable)ptWrite.WriteSource;
 
                 this.m_statusFeedback.ReadSource = rwf.GetStatusFeedbackRead(this.StatusFeedback);
                 this.m_commandReference.WriteSource = rwf.GetCommandReferenceWriter(this.m_commandReference);
@@ -670,7 +666,7 @@ namespace LORLEVEX.Model.DPI.Node
                                 continue;
                             }
 
-                            var someDrive = DpiId.GetAllDatabasesAtConfigLevel(foundConfig.Item2, null, foundConfig.Item1).FirstOrDefault();
+                            var someDrive = DpiId.GetAllDatabasesAtConfigLevel(foundConfig.Item2, null, foundConfig.Item1, DpiIdType.Unspecified).FirstOrDefault();
                             if (someDrive.IsNull())
                             {
                                 continue;
@@ -694,7 +690,7 @@ namespace LORLEVEX.Model.DPI.Node
                     }
                     else
                     {
-                        var someDrive = DpiId.GetAllDatabasesAtCustomLevel(foundFamily.Item2, null, foundFamily.Item1).FirstOrDefault();
+                        var someDrive = DpiId.GetAllDatabasesAtCustomLevel(foundFamily.Item2, null, foundFamily.Item1, DpiIdType.Unspecified).FirstOrDefault();
                         if (someDrive.IsNull())
                         {
                             continue;
@@ -758,9 +754,9 @@ namespace LORLEVEX.Model.DPI.Node
                 DatabaseV2Searcher configLevelSearcher = default(DatabaseV2Searcher);
                 foreach (var typeId in info.CompatibleTypes)
                 {
-                    if (DpiId.TryGetConfigLevelForId(DatabasesV2.DefaultSearcher, typeId, ref configLevelSearcher))
+                    if (DpiId.TryGetConfigLevelForId(DatabasesV2.DefaultSearcher, typeId, out configLevelSearcher))
                     {
-                        var found = DpiId.GetAllDatabasesAtConfigLevel(configLevelSearcher, null, typeId).FirstOrDefault();
+                        var found = DpiId.GetAllDatabasesAtConfigLevel(configLevelSearcher, null, typeId, DpiIdType.Unspecified).FirstOrDefault();
                         if (found.IsNotNull())
                         {
                             foundDb = found.Item1;
@@ -959,11 +955,11 @@ namespace LORLEVEX.Model.DPI.Node
                     NetworkType network = deviceIf.Network;
                     switch (network)
                     {
-                        case NetworkType.Ethernet:
+                        case NetworkType.EthernetIP:
                             IPv4Address ipAddress = deviceIf.Ipv4.IPAddressConfig.Data.Value;
                             addresses.Add(new NodeAddress(NodeAddress.EthernetIPNodeTypeGuid, ipAddress));
                             break;
-                        case NetworkType.ControlNetPrimary:
+                        case NetworkType.ControlNet:
                             byte addressControl = deviceIf.SingleByte.SingleByteAddressConfig.Data.Value;
                             addresses.Add(new NodeAddress(NodeAddress.ControlNetNodeTypeGuid, addressControl));
                             break;
@@ -987,7 +983,7 @@ namespace LORLEVEX.Model.DPI.Node
             {
                 // With AllLanguages, the loop returns right away on the first port with an empty
                 // list. A node with no ports ends with the same empty list.
-                if (langs == DbLanguagesToCreate.AllLanguages)
+                if (langs == DbLanguagesToCreate.All)
                 {
                     return ourLanguages.Select(l => StdDriveHelper.ToLocalString(l)).ToList();
                 }
@@ -1011,7 +1007,7 @@ namespace LORLEVEX.Model.DPI.Node
                 // With UnsupportedLanguages, the result collects English, the device's current
                 // language and the current UI language whenever the display database lacks them.
                 // The set is shared across all ports, so duplicates are merged.
-                if (langs == DbLanguagesToCreate.UnsupportedLanguages)
+                if (langs == DbLanguagesToCreate.Software)
                 {
                     if (!displayLang.AvailableLanguages.Contains(StdDriveLanguage.English))
                     {
@@ -1034,7 +1030,7 @@ namespace LORLEVEX.Model.DPI.Node
                 }
                 // With OnlyDeviceSupportedLanguages, the set is replaced for each port, so only
                 // the last port's supported languages are returned, minus its current language.
-                if (langs == DbLanguagesToCreate.OnlyDeviceSupportedLanguages)
+                if (langs == DbLanguagesToCreate.Current)
                 {
                     ourLanguages = new HashSet<StdDriveLanguage>(devLangClass.SupportedLanguages.Data.Value);
                     ourLanguages.Remove(supportedLanguage);
@@ -1142,7 +1138,7 @@ namespace LORLEVEX.Model.DPI.Node
             {
                 // Comparing with a node that is not DPI is always incompatible, and the difference
                 // is reported as the drive type.
-                compareDifferences.Add(CompareAttribute.Node, new Tuple<string, string>(((DraroVioId)((IModuleNode)this.PrimaryModule).ModuleId).RaStandardDriveType.GetLocalizedDescription(), nodeToCompare.PrimaryModule.ModuleId.RaStandardDriveType.GetLocalizedDescription()));
+                compareDifferences.Add(CompareAttribute.Type, new Tuple<string, string>(((DraroVioId)((IModuleNode)this.PrimaryModule).ModuleId).RaStandardDriveType.GetLocalizedDescription(), nodeToCompare.PrimaryModule.ModuleId.RaStandardDriveType.GetLocalizedDescription()));
                 return new CompareResult(compareDifferences, false);
             }
 
@@ -1153,7 +1149,7 @@ namespace LORLEVEX.Model.DPI.Node
             // names.
             if (this.LegalBrand != nodeToCompare.LegalBrand)
             {
-                compareDifferences.Add(CompareAttribute.Node, new Tuple<string, string>(this.LegalBrand.GetVendorName(), nodeToCompare.LegalBrand.GetVendorName()));
+                compareDifferences.Add(CompareAttribute.Type, new Tuple<string, string>(this.LegalBrand.GetVendorName(), nodeToCompare.LegalBrand.GetVendorName()));
                 return new CompareResult(compareDifferences, false);
             }
 
@@ -1162,7 +1158,7 @@ namespace LORLEVEX.Model.DPI.Node
             {
                 IDpiDeviceInfoClass devInfo1 = module1.DeviceInfo;
                 IDpiDeviceInfoClass devInfo2 = module2.DeviceInfo;
-                compareDifferences.Add(CompareAttribute.Node, new Tuple<string, string>(devInfo1.GetConfigTextString(), devInfo2.GetConfigTextString()));
+                compareDifferences.Add(CompareAttribute.Type, new Tuple<string, string>(devInfo1.GetConfigTextString(), devInfo2.GetConfigTextString()));
                 return new CompareResult(compareDifferences, false);
             }
 
@@ -1188,7 +1184,7 @@ namespace LORLEVEX.Model.DPI.Node
 
                 if (id1.Version != id2.Version)
                 {
-                    differenceDetails.Add(CompareAttribute.ModuleVersion, new Tuple<string, string>(id1.Version.ToStdDriveString(), id2.Version.ToStdDriveString()));
+                    differenceDetails.Add(CompareAttribute.Revision, new Tuple<string, string>(id1.Version.ToStdDriveString(), id2.Version.ToStdDriveString()));
                 }
 
                 if (id1.FamilyCode != id2.FamilyCode || id1.ConfigCode != id2.ConfigCode)
@@ -1202,11 +1198,11 @@ namespace LORLEVEX.Model.DPI.Node
                         string deviceName1 = module1.DeviceInfo.FamilyText;
                         string deviceName2 = module2.DeviceInfo.FamilyText;
 
-                        differenceDetails.Add(CompareAttribute.Device, new Tuple<string, string>(deviceName1, deviceName2));
+                        differenceDetails.Add(CompareAttribute.Type, new Tuple<string, string>(deviceName1, deviceName2));
                     }
                     else if (!ratingTable1.IsSupported && !ratingTable2.IsSupported)
                     {
-                        differenceDetails.Add(CompareAttribute.Config, new Tuple<string, string>(module1.DeviceInfo.ConfigText, module2.DeviceInfo.ConfigText));
+                        differenceDetails.Add(CompareAttribute.Rating, new Tuple<string, string>(module1.DeviceInfo.ConfigText, module2.DeviceInfo.ConfigText));
                     }
                 }
                 CompareRatingTables(differenceDetails, ratingTable1, ratingTable2);
@@ -1224,7 +1220,7 @@ namespace LORLEVEX.Model.DPI.Node
                 // Rating data is compared only when both sides support a rating table.
                 if (ratingTable1.RatingManagement.Data.Value != ratingTable2.RatingManagement.Data.Value)
                 {
-                    compareDifferences.Add(CompareAttribute.Config, new Tuple<string, string>(ratingTable1.ActiveRatingText.Data.String, ratingTable2.ActiveRatingText.Data.String));
+                    compareDifferences.Add(CompareAttribute.Rating, new Tuple<string, string>(ratingTable1.ActiveRatingText.Data.String, ratingTable2.ActiveRatingText.Data.String));
                 }
             }
         }
@@ -1416,12 +1412,12 @@ namespace LORLEVEX.Model.DPI.Node
                                     var pathToOldData = oldModule.GetPathToIChangingData((valueMigrate as IChangingData));
 
                                     IChangingData newData = null;
-                                    if (!newPort.DefaultModule.TryGetIChangingData(pathToOldData, ref newData))
+                                    if (!newPort.DefaultModule.TryGetIChangingData(pathToOldData, out newData))
                                     {
                                         // If the default module has no data at the same path, the
                                         // virtual module of a dual port is tried next. When
                                         // neither has it, the property is discarded.
-                                        if (!(newPort.IsDual && newPort.Virtual.TryGetIChangingData(pathToOldData, ref newData)))
+                                        if (!(newPort.IsDual && newPort.Virtual.TryGetIChangingData(pathToOldData, out newData)))
                                         {
                                             this.m_owner.AttachedNodeProperties.RemoveAllProperties(valueMigrate);
                                             continue;
@@ -1503,7 +1499,7 @@ namespace LORLEVEX.Model.DPI.Node
             {
                 // Keys are narrowed to byte. Sub-element keys are expected to fit into port
                 // numbers 0 to 255.
-                return this.m_node.SubElements.Select(a => new KeyValuePair<byte, IDpiPort>((byte)a.Key, new DpiPort((ModuleSet)a.Value))).GetEnumerator();
+                return this.m_node.SubElements.Keys.Select(k => new KeyValuePair<byte, IDpiPort>((byte)k, new DpiPort((ModuleSet)this.m_node.SubElements[k]))).ToList().GetEnumerator();
             }
 
             [System.Diagnostics.DebuggerStepThrough]

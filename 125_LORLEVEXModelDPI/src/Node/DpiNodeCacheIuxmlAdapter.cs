@@ -43,7 +43,7 @@ namespace LORLEVEX.Model.DPI.Node
             // Port data is written only for records flagged with all information; other record
             // types get no port elements at all.
             NodeLiveData data = (NodeLiveData) databaseData ;
-            if (databaseData.RecordType.HasFlag(RecordTypes.AllInformation))
+            if (databaseData.RecordType.HasFlag(RecordTypes.AllConfig))
             {
                 writer.WriteStartElement(XmlPorts) ;
                 foreach (KeyValuePair<Int32, Tuple<Int32, Int32>> Port in data.Ports)
@@ -225,7 +225,7 @@ namespace LORLEVEX.Model.DPI.Node
                     // Only fully initialized device info is trusted for boot mode; partial or
                     // missing data leaves the port out of the boot-mode list.
                     if (dpiPort.Real.Data.TryGetValue_NoInitialize(out deviceInfoClass) 
-                        && deviceInfoClass.InitResult.InitAmount == InitializedAmount.Complete
+                        && deviceInfoClass.InitResult.InitAmount == InitializedAmount.Succeeded
                         && deviceInfoClass.SupportBits.Data.Value.IsInBootMode())
                     {
                         databaseData.BootModePorts.Add(portNumber) ;
@@ -238,7 +238,7 @@ namespace LORLEVEX.Model.DPI.Node
                     IDpiDeviceInfoClass deviceInfoClass ;
 
                     if (dpiPort.Virtual.Data.TryGetValue_NoInitialize(out deviceInfoClass)
-                        && deviceInfoClass.InitResult.InitAmount == InitializedAmount.Complete
+                        && deviceInfoClass.InitResult.InitAmount == InitializedAmount.Succeeded
                         && deviceInfoClass.SupportBits.Data.Value.IsInBootMode())
                     {
                         databaseData.BootModePorts.Add(portNumber) ;

@@ -14,8 +14,6 @@ using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Model.StdDrive.Properties;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Utilities.Message.Commands;
-using LORLEVEX.Utilities.Reporting;
 
 namespace LORLEVEX.Model.DPI.Node
 {
@@ -63,11 +61,11 @@ namespace LORLEVEX.Model.DPI.Node
             // config.
             if (this.IdHasMultipleConfigCodes(id))
             {
-                ids = DpiId.GetAllDatabasesInCustomForId(DatabasesV2.DefaultSearcher, null, dpiId);
+                ids = DpiId.GetAllDatabasesInCustomForId(DatabasesV2.DefaultSearcher, null, dpiId, DpiIdType.Unspecified);
             }
             else
             {
-                ids = DpiId.GetAllDatabasesInConfigForId(DatabasesV2.DefaultSearcher, null, dpiId);
+                ids = DpiId.GetAllDatabasesInConfigForId(DatabasesV2.DefaultSearcher, null, dpiId, DpiIdType.Unspecified);
             }
             // The first candidate the searcher returns is taken; no ranking is done here.
             Tuple<DpiId, DpiSiId> possibility = ids.FirstOrDefault();
@@ -160,7 +158,7 @@ namespace LORLEVEX.Model.DPI.Node
             RecordInfo info;
             // Any failure to open the store or read the definition leaves configText null and
             // returns false.
-            if (!store.TryGetModuleData(typeof(IDpiDeviceInfoClass).GUID, RecordTypes.DeviceInfo_Definition, new DeviceInfoDefinitionIuxmlAdapter(), out header, out info))
+            if (!store.TryGetModuleData(typeof(IDpiDeviceInfoClass).GUID, RecordTypes.Database, new DeviceInfoDefinitionIuxmlAdapter(), out header, out info))
             {
                 return false;
             }

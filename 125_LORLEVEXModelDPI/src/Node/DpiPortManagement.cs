@@ -183,15 +183,15 @@ namespace LORLEVEX.Model.DPI.Node
 					if ((kvp.NewPort != null) && (kvp.NewId != kvp.OriginalId))
 					{
 						originalModules[kvp.NewPort.Value] = new Tuple<ModuleRecordInfo, ModuleRecordInfo>(
-							port.Real.IsNotNull() ? ModuleCacheAdapter.Instance.GetData(port.Real.Data, RecordTypes.LiveData, GetLiveDataOptions.Default).Data : null,
-							port.Virtual.IsNotNull() ? ModuleCacheAdapter.Instance.GetData(port.Virtual.Data, RecordTypes.LiveData, GetLiveDataOptions.Default).Data : null);
+							port.Real.IsNotNull() ? ModuleCacheAdapter.Instance.GetData(port.Real.Data, RecordTypes.AllLiveData, GetLiveDataOptions.None) : null,
+							port.Virtual.IsNotNull() ? ModuleCacheAdapter.Instance.GetData(port.Virtual.Data, RecordTypes.AllLiveData, GetLiveDataOptions.None) : null);
 					}
 				}
 			}
 			// Exact ids can also name ports that are not in the change list. When such a port's
 			// virtual id changes to a compatible one, its live data is saved as well so it is
 			// carried across.
-			foreach (KeyValuePair<byte, Tuple<StdDriveId, DpiSiId>> kvp in exactData.Value.ExactIds)
+			foreach (KeyValuePair<byte, Tuple<DpiId, DpiSiId>> kvp in exactData.Value.ExactIds)
 			{
 				if (!originalModules.ContainsKey(kvp.Key))
 				{
@@ -216,8 +216,8 @@ namespace LORLEVEX.Model.DPI.Node
 							if ((port.VirtualId.IsNotNull()) && (port.VirtualId != kvp.Value.Item2) && (Manager.Utility.AreIdsCompatible(port.VirtualId, kvp.Value.Item2)))
 							{
 								originalModules[kvp.Key] = new Tuple<ModuleRecordInfo, ModuleRecordInfo>(
-									port.Real.IsNotNull() ? ModuleCacheAdapter.Instance.GetData(port.Real.Data, RecordTypes.LiveData, GetLiveDataOptions.Default).Data : null,
-									port.Virtual.IsNotNull() ? ModuleCacheAdapter.Instance.GetData(port.Virtual.Data, RecordTypes.LiveData, GetLiveDataOptions.Default).Data : null);
+									port.Real.IsNotNull() ? ModuleCacheAdapter.Instance.GetData(port.Real.Data, RecordTypes.AllLiveData, GetLiveDataOptions.None) : null,
+									port.Virtual.IsNotNull() ? ModuleCacheAdapter.Instance.GetData(port.Virtual.Data, RecordTypes.AllLiveData, GetLiveDataOptions.None) : null);
 							}
 						}
 					}
@@ -808,7 +808,7 @@ namespace LORLEVEX.Model.DPI.Node
 				}
 
 				IList<byte> familyCodes = new List<byte>();
-				if (portInfo.DefaultModule.ModuleData.TryGetValue<IDpiDeviceInfoClass>(out var deviceInfo))
+				if (portInfo.DefaultModule.Data.TryGetValue<IDpiDeviceInfoClass>(out var deviceInfo))
 				{
 					familyCodes = deviceInfo.CompatibleFamilyCodes;
 				}
@@ -946,7 +946,7 @@ namespace LORLEVEX.Model.DPI.Node
 			IEnumerable<Tuple<DpiId, DpiSiId>> possibleIds = Enumerable.Empty<Tuple<DpiId, DpiSiId>>();
 			if (!Manager.Utility.IdHasMultipleConfigCodes(startId))
 			{
-				possibleIds = DpiId.GetAllDatabasesInConfigForId(DatabasesV2.DefaultSearcher, hostId, startId);
+				possibleIds = DpiId.GetAllDatabasesInConfigForId(DatabasesV2.DefaultSearcher, hostId, startId, DpiIdType.Unspecified);
 			}
 			else if ((compatibleFamilies.IsNotNull()) && (compatibleFamilies.Count > 0))
 			{
@@ -957,13 +957,13 @@ namespace LORLEVEX.Model.DPI.Node
 					newStartId = new DpiId(startId.Version, startId.BrandCode, family, startId.ConfigCode,
 						startId.CustomCode, startId.CustomVersion);
 					possibles.Add(
-						DpiId.GetAllDatabasesInCustomForId(DatabasesV2.DefaultSearcher, hostId, newStartId));
+						DpiId.GetAllDatabasesInCustomForId(DatabasesV2.DefaultSearcher, hostId, newStartId, DpiIdType.Unspecified));
 				}
 				possibleIds = possibles.SelectMany(a => a);
 			}
 			else
 			{
-				possibleIds = DpiId.GetAllDatabasesInCustomForId(DatabasesV2.DefaultSearcher, hostId, startId);
+				possibleIds = DpiId.GetAllDatabasesInCustomForId(DatabasesV2.DefaultSearcher, hostId, startId, DpiIdType.Unspecified);
 			}
 			foreach (var id in possibleIds)
 			{
@@ -1020,7 +1020,7 @@ namespace LORLEVEX.Model.DPI.Node
 				}
 				startId = portInfo.BasicId;
 				IList<byte> familyCodes = new List<byte>();
-				if (portInfo.DefaultModule.ModuleData.TryGetValue<IDpiDeviceInfoClass>(out var deviceInfo))
+				if (portInfo.DefaultModule.Data.TryGetValue<IDpiDeviceInfoClass>(out var deviceInfo))
 				{
 					familyCodes = deviceInfo.CompatibleFamilyCodes;
 				}
@@ -1083,7 +1083,7 @@ namespace LORLEVEX.Model.DPI.Node
 			try
 			{
 				var ret = new List<byte>();
-				m_node.PrimaryModule.ModuleData.TryGetValue(out IDpiPeripheralPortsClass peripheral);
+				m_node.PrimaryModule.Data.TryGetValue(out IDpiPeripheralPortsClass peripheral);
 				if (peripheral == null)
 				{
 					return new Response<List<byte>>(new Result(@"Primary Module doesn't have PeripheralPort class", Resources.CantGetRequiredPortInfo_Header, Resources.CantGetPeripheralPortsObject_Message));
@@ -1412,7 +1412,7 @@ namespace LORLEVEX.Model.DPI.Node
 		{
 			bestId = null;
 			var versions = DpiId.GetAllDatabasesAtConfigLevel(configSearcher.Item2,
-				hostId, configSearcher.Item1);
+				hostId, configSearcher.Item1, DpiIdType.Unspecified);
 			if (versions.FirstOrDefault().IsNull())
 			{
 				return false;
@@ -1675,7 +1675,7 @@ namespace LORLEVEX.Model.DPI.Node
 				return new Response<FullPortArrangement>(new Result(@"replacement isn't compatible with original port", Resources.CantReplace_Header));
 			}
 			var nodeInfoResponse = NodeInfo.Create(m_node);
-			if (!nodeInfoResponse.Success)
+			if (!nodeInfoResponse.Result.IsSuccess())
 			{
 				return new Response<FullPortArrangement>(nodeInfoResponse);
 			}

@@ -78,10 +78,10 @@ namespace LORLEVEX.Model.DPI.Node
             IList<TaskToken> tokens = uploadData.Token.Split(tokenWorkerLoad);
 
             // Input records are always read; NonConfig ones only when asked for.
-            RecordTypes recordTypes = RecordTypes.Input;
+            RecordTypes recordTypes = RecordTypes.AllConfig;
             if (uploadData.Options.HasFlag(DpiUploadOptions.IncludeNonConfig))
             {
-                recordTypes |= RecordTypes.NonConfig;
+                recordTypes |= RecordTypes.VolatileData;
             }
 
             int count = 0;

@@ -177,7 +177,7 @@ namespace LORLEVEX.Model.DPI.Node
             }
 
             bool inBootMode;
-            FullPort connectedFullPort = this.Manager.GetPort(this.Manager.ConnectedModule, out inBootMode);
+            IDpiPort connectedFullPort = this.Manager.GetPort(this.Manager.ConnectedModule, out inBootMode);
             int connectedPortIndex = connectedFullPort.Number;
             // Port 0 is checked against bit 15 of the mask, so port 0 and port 15 share one bit.
             if (connectedPortIndex == 0)

@@ -10,8 +10,6 @@ using LORLEVEX.Utilities;
 
 namespace LORLEVEX.Model.DPI.Node
 {
-	using LORLEVEX.Model.StdDrive.FaultAlarm;
-	using LORLEVEX.Model.StdDrive.Node.Port;
 
 	/// <summary>
 	/// Represents the object that allows to configure how the ports are arranged in the DPI device.

@@ -65,7 +65,7 @@ namespace LORLEVEX.Model.DPI.Node
             }
 
             var answer = true;
-            if (recordTypes.HasFlag(Ra.RecordTypes.Properties))
+            if (recordTypes.HasFlag(Ra.RecordTypes.ConfigNvsData))
             {
                 answer &= other.PrimaryPort == this.PrimaryPort;
                 answer &= other.ConnectedPort == this.ConnectedPort;

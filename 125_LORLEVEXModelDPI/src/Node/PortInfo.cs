@@ -88,7 +88,7 @@ namespace LORLEVEX.Model.DPI.Node
         {
             IDpiDeviceInfoClass deviceInfo = module.DeviceInfo;
             // Falls back to the database when device info is not fully read from the device.
-            if (((ICacheableObject)deviceInfo).InitResult.InitAmount != InitializedAmount.All)
+            if (((ICacheableObject)deviceInfo).InitResult.InitAmount != InitializedAmount.Succeeded)
             {
                 return GetSiDriverCode(module.ModuleId);
             }

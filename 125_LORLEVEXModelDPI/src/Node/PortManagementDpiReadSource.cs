@@ -319,7 +319,7 @@ namespace LORLEVEX.Model.DPI.Node
             {
                 // A SymbolNotFound reply is not a failure here; the version is reported as the
                 // zero version instead.
-                if( (result as DpiResult).IsNotNull() && ((DpiResult)result).ErrorCode == DpiError.SymbolNotFound )
+                if( (result as DpiResult).IsNotNull() && ((DpiResult)result).ErrorCode == DpiError.AttributeNotSupported )
                 {
                     majorMinor = Math2.Version0;
                 }
@@ -418,7 +418,7 @@ namespace LORLEVEX.Model.DPI.Node
             var id = GetId(token, connection, null, portNumber, virtualPort);
             if( id.IsNull() )
             {
-                token.ThrowIfEnding(new DpiResult((byte)DpiError.SymbolNotFound));
+                token.ThrowIfEnding(new DpiResult((byte)DpiError.AttributeNotSupported));
             }
             return id;
         }
@@ -531,7 +531,7 @@ namespace LORLEVEX.Model.DPI.Node
                     }
                 }
                 var buttons = new List<MessageInputButtonData>();
-                buttons.Add(new MessageInputButtonData(MessageInputButtons.Continue, Resources.Button_Continue) { IsDefault = true });
+                buttons.Add(new MessageInputButtonData(MessageInputButtons.OK, Resources.Button_Continue) { IsDefault = true });
                 buttons.Add(new MessageInputButtonData(MessageInputButtons.Cancel) { IsCancel = true });
                 var urus = new ImageStringMessage(
                     string.Format(CultureInfo.CurrentCulture, Resources.NoLoadDevInfo_Header, portNumber),
@@ -541,7 +541,7 @@ namespace LORLEVEX.Model.DPI.Node
                 {
                     token.ThrowIfEnding(brandCode.Result);
                 }
-                if( urus.Response == MessageInputButtons.Continue )
+                if( urus.Response == MessageInputButtons.OK )
                 {
                     // Continue drops this virtual port from the layout but marks the task as
                     // having ignored an error.
@@ -736,7 +736,7 @@ namespace LORLEVEX.Model.DPI.Node
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetMemberSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(port, virtualPort),
                 ClassNumber = 0x01,
                 InstanceNumber = 0x00,
@@ -748,7 +748,7 @@ namespace LORLEVEX.Model.DPI.Node
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetMemberSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(port, virtualPort),
                 ClassNumber = 0x01,
                 InstanceNumber = 0x00,
@@ -760,7 +760,7 @@ namespace LORLEVEX.Model.DPI.Node
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetMemberSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(port, virtualPort),
                 ClassNumber = 0x01,
                 InstanceNumber = 0x00,
@@ -772,7 +772,7 @@ namespace LORLEVEX.Model.DPI.Node
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetMemberSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(port, virtualPort),
                 ClassNumber = 0x01,
                 InstanceNumber = 0x00,
@@ -784,7 +784,7 @@ namespace LORLEVEX.Model.DPI.Node
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetMemberSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(port, virtualPort),
                 ClassNumber = 0x01,
                 InstanceNumber = 0x00,
@@ -796,7 +796,7 @@ namespace LORLEVEX.Model.DPI.Node
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetMemberSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(port, virtualPort),
                 ClassNumber = 0x01,
                 InstanceNumber = 0x00,
@@ -809,7 +809,7 @@ namespace LORLEVEX.Model.DPI.Node
             return new DpiMessage()
             {
                 Path = DpiParsing.GetMessagePath(port, virtualPort),
-                ServiceType = DpiService.GetMemberSingle,
+                ServiceType = DpiService.DpiGet,
                 ClassNumber = 0x01,
                 InstanceNumber = 0x00,
                 AttributeNumber = 0x22
@@ -821,7 +821,7 @@ namespace LORLEVEX.Model.DPI.Node
             return new DpiMessage()
             {
                 Path = DpiParsing.GetMessagePath(port, virtualPort),
-                ServiceType = DpiService.GetMemberSingle,
+                ServiceType = DpiService.DpiGet,
                 ClassNumber = 0x01,
                 InstanceNumber = 0x00,
                 AttributeNumber = 0x20

@@ -80,7 +80,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 
         public ValidateResponse<LinkCommand> Validate(LinkCommand value)
         {
-            return this.Validate(base.Manager, value);
+            return base.Manager.Validate(this, value);
         }
 
         public Result CanWrite

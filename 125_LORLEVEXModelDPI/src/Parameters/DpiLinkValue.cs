@@ -226,7 +226,7 @@ namespace LORLEVEX.Model.DPI.Parameters
             }
         }
 
-        public DatumVariantType DataUsage { get { return DatumVariantType.UInt_16; } }
+        public DatumVariantType DataUsage { get { return DatumVariantType.UInt_64; } }
         public Datum Minimum { get { return GetData(0, DateTime.MinValue); } }
         /// <summary>
         /// The highest instance number in Keys, which is read by index, so the last key is the
@@ -265,7 +265,7 @@ namespace LORLEVEX.Model.DPI.Parameters
             bool isDataLink = false;
             if (hostIo.IsNotNull())
             {
-                isDataLink = hostIo.ᎠatalinkParameters.Contains(this.ParameterItem);
+                isDataLink = hostIo.DatalinkParameters.Contains(this.ParameterItem);
             }
             foreach (IDpiParameterItem par in this.Manager.Items.Values)
             {
@@ -278,7 +278,7 @@ namespace LORLEVEX.Model.DPI.Parameters
                     {
                         allParameters.Add(par);
                     }
-                    else if (hostIo.IsNotNull() && hostIo.ᎠatalinkParameters.Contains(par))           // ... or that parameter supports DataLinks.
+                    else if (hostIo.IsNotNull() && hostIo.DatalinkParameters.Contains(par))           // ... or that parameter supports DataLinks.
                     {
                         allParameters.Add(par);
                     }

@@ -99,7 +99,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 
         public ValidateResponse<NVSWriteCommand> Validate(NVSWriteCommand value)
         {
-            return this.Validate(base.Manager, value);
+            return base.Manager.Validate(this, value);
         }
 
         public Result CanWrite

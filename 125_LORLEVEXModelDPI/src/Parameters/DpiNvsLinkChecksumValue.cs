@@ -41,7 +41,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.UInt64 /*UInt16 isn't in the types, but it can handle it*/; }
+            get { return DatumVariantType.UInt_64 /*UInt16 isn't in the types, but it can handle it*/; }
         }
 
         public Datum Maximum

@@ -18,7 +18,7 @@ namespace LORLEVEX.Model.DPI.Parameters
         private static DpiOnlineFull m_defaultValue =
             new DpiOnlineFull()
             {
-                DpiDescriptor = DpiParameterDescriptor.None,
+                DpiDescriptor = (DpiParameterDescriptor)0,
                 DpiLink = 0,
                 NextParameter = 0,
                 Base = 0x0000001,
@@ -32,7 +32,7 @@ namespace LORLEVEX.Model.DPI.Parameters
                 ParameterName = string.Empty,
                 ParameterValue = 0x00000000,
                 PreviousParameter = 0,
-                DpiExtendedDescriptor = DpiParameterExtendedDescriptor.None,
+                DpiExtendedDescriptor = (DpiParameterExtendedDescriptor)0,
             };
 
         public static DpiOnlineFull DefaultValue { get { return m_defaultValue; } }

@@ -5,7 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.BasicParameters;
-using LORLEVEX.Model.DPI.Description;
 using LORLEVEX.Model.DPI.Properties;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Parameters;
@@ -243,7 +242,7 @@ namespace LORLEVEX.Model.DPI.Parameters
             var writableOnly = ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.WritableReferencedParam);
             foreach (var node in nodesToParse)
             {
-                var parameters = node.Parameters;
+                IDpiBasicParametersClass parameters = node.Parameters;
                 retVal.AddRange(GetParameters(parameters, writableOnly));
 
                 // get diagnostics...

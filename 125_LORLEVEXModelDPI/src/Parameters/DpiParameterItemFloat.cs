@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.BasicParameters;
-using LORLEVEX.Model.DPI.Description;
 using LORLEVEX.Model.DPI.Properties;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities;

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Linq;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.BasicParameters;
-using LORLEVEX.Model.DPI.Data;
 using LORLEVEX.Model.DPI.Properties;
 using LORLEVEX.Utilities;
 using LORLEVEX.Model.StdDrive;

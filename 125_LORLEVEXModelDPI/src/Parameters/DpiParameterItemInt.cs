@@ -155,7 +155,7 @@ namespace LORLEVEX.Model.DPI.Parameters
          ushort linPtNum;
          ushort intercept;
          short slope;
-         GetScales(out linRtuNum, out linPtNum, out intercept, out slope);
+         GetScales_2(out linRtuNum, out linPtNum, out intercept, out slope);
          
          // Scaling uses the parameter's decimal places, so the scaled result may hold fractional
          // digits that the raw integer lacks.
@@ -174,7 +174,7 @@ namespace LORLEVEX.Model.DPI.Parameters
          ushort linPtNum;
          ushort intercept;
          short slope;
-         GetScales(out linRtuNum, out linPtNum, out intercept, out slope);
+         GetScales_2(out linRtuNum, out linPtNum, out intercept, out slope);
          
          DpiParameterData unscaledValue;
          // Unscaling returns a Result rather than throwing, since a scaled value may have no

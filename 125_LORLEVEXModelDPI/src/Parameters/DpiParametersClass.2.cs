@@ -49,7 +49,7 @@ namespace LORLEVEX.Model.DPI.Parameters
                         // The stored value is decoded as an indirect reference to work out which
                         // slot, parameter and bit it points at.
                         var value = param.InternalValue.Data.Value.GetUIntToWrite();
-                        var indirect = new DpiIndirect(Node, value, param.IsDigitalIndirect);
+                        var indirect = new DpiIndirect(Node, value, param.IsDigitalIndirect, String.Empty);
                         // disabled?
                         if (indirect.IsDisabled)
                             continue;
@@ -82,7 +82,7 @@ namespace LORLEVEX.Model.DPI.Parameters
                             byte? bit = indirect.BitValueIsUsed ? (byte?)indirect.Bit : null;
                             // A null node is passed because only the encoded value is needed, not
                             // a lookup of the target parameter.
-                            var newIndirect = new DpiIndirect(null, id, parameter, bit);
+                            var newIndirect = new DpiIndirect(null, id, parameter, bit, String.Empty);
                             data = newIndirect.InternalValue;
                         }
                         param.InternalValue.SetData(data, updater);
@@ -176,7 +176,7 @@ namespace LORLEVEX.Model.DPI.Parameters
             
             // The cached live data (from the database) tells which parameters actually have values
             // online.
-            var compareData = (ParameterLiveData)((IModuleNode)Owner).CompareCacheAdapters[DataGuid].GetData(RecordTypes.Minimum, GetLiveDataOptions.ReadFromDatabase);
+            var compareData = (ParameterLiveData)((IModuleNode)Owner).CompareCacheAdapters[DataGuid].GetData(RecordTypes.AllLiveData, GetLiveDataOptions.None);
 
             ValidateParameterReferences(e, compareData);
             ValidateParameterLinks(e, compareData);
@@ -201,7 +201,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 
                 // Only indirect-type parameters with IndirectMode set are decoded as digital
                 // references.
-                var indirect = new DpiIndirect(null, param.InternalValue.Data.Value.GetUIntToWrite(), param is IDpiParameterItemIndirect && param.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IndirectMode));
+                var indirect = new DpiIndirect(null, param.InternalValue.Data.Value.GetUIntToWrite(), param is IDpiParameterItemIndirect && param.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IndirectMode), String.Empty);
                 if (indirect.IsDisabled)
                     continue;
 
@@ -229,7 +229,7 @@ namespace LORLEVEX.Model.DPI.Parameters
                     continue;
                 oldid = (DpiId)id;
 
-                if (!full.Data.TryGetNewIdForOldPort(Port.Number, ref id))
+                if (!full.Data.TryGetNewIdForOldPort(Port.Number, out id))
                 {
                     Logger.Instance.Warn("ID change detected by parameters that doesn't exist?");
                     continue;
@@ -302,7 +302,7 @@ namespace LORLEVEX.Model.DPI.Parameters
                                 continue;
 
                             var value = refParam.InternalValue.Data.Value.GetUIntToWrite();
-                            var indirect = new DpiIndirect(null, value, refParam.IsDigitalIndirect);
+                            var indirect = new DpiIndirect(null, value, refParam.IsDigitalIndirect, String.Empty);
 
                             //if the referenced parameter does not exist, reset to default
                             if (validSlotInstances.BinarySearch(indirect.Parameter) < 0)

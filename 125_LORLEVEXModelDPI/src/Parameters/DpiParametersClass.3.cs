@@ -36,7 +36,7 @@ namespace LORLEVEX.Model.DPI.Parameters
         /// </summary>
         public void ResetToDefaultsWithRating(DateTime timestamp, UpdatedDataSet updater, SetLiveDataOptions options)
         {
-            bool flag = options.HasFlag(SetLiveDataOptions.RestoreNetDefaults);
+            bool flag = options.HasFlag(SetLiveDataOptions.SkipMissingIfSelfDefault);
             var data = new PropagateData(timestamp, updater);
             PropagateData data2;
             BasePropagateVisitor visitor= new ResetToDefaultsPropagationVisitor(data, this);

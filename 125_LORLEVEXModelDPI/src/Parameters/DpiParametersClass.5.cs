@@ -11,8 +11,6 @@ using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Parameters;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.CIP;
-using EngUnitsObj = LORLEVEX.Model.DPI.BasicParameters.EngUnitsObj;
-using LORLEVEX.Model.StdDrive.Parameters.ParameterEditor;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Utilities.DeviceLogix;
 

@@ -5,8 +5,6 @@ namespace LORLEVEX.Model.DPI.Parameters
     using LORLEVEX.Model.Core.AddIns;
     using LORLEVEX.Model.Core.UseComm;
     using LORLEVEX.Model.DPI.BasicParameters;
-    using LORLEVEX.Model.DPI.BasicParameters.ScaledParameters;
-    using LORLEVEX.Model.DPI.Services.ParameterAccess;
     using LORLEVEX.Model.StdDrive.Parameters;
     using LORLEVEX.Utilities;
     using System;

@@ -278,6 +278,19 @@ namespace LORLEVEX.Model.DPI.Parameters
                 propagateAction(parameterItem);
             }
             #endregion
+#region Scaling and scaled value propagation
+            // The derived visitors (offline, online, rating, reset to defaults) override these to
+            // queue what depends on a changed scaled value or scaling field; the base queues nothing.
+            public virtual void PropagateScaledValue(IDpiParameterItem parameterItem) { }
+            public virtual void PropagateBaseScalingValue(IDpiParameterItem parameterItem) { }
+            public virtual void PropagateMultScalingValue(IDpiParameterItem parameterItem) { }
+            public virtual void PropagateDivScalingValue(IDpiParameterItem parameterItem) { }
+            public virtual void PropagateOffsetScalingValue(IDpiParameterItem parameterItem) { }
+            public virtual void PropagateBaseScalingOfflineActive(IDpiParameterItem parameterItem) { }
+            public virtual void PropagateMultScalingOfflineActive(IDpiParameterItem parameterItem) { }
+            public virtual void PropagateDivScalingOfflineActive(IDpiParameterItem parameterItem) { }
+            public virtual void PropagateOffsetScalingOfflineActive(IDpiParameterItem parameterItem) { }
+#endregion
 #region Overriden functions
             /// <summary>
             /// Update Name from OnlineFull

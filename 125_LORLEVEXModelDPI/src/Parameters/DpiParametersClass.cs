@@ -230,7 +230,7 @@ namespace LORLEVEX.Model.DPI.Parameters
             // stored value still hold a consistent value before any live data arrives.
             using (var update = new UpdatedDataSet(Node))
             {
-                ResetToDefaultsWithRating(DateTime.MinValue, update, SetLiveDataOptions.Clear);
+                ResetToDefaultsWithRating(DateTime.MinValue, update, SetLiveDataOptions.None);
             }
 
 
@@ -262,7 +262,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 
                 //  A similar assignment logic exists in DPIM, but it uses WriteSource always and 
                 //  that's a problem when the live data comes back in.
-                m_password.ReadSource = m_password.WriteSource;
+                m_password.ReadSource = (IReadable)m_password.WriteSource;
 
 
 
@@ -368,13 +368,13 @@ namespace LORLEVEX.Model.DPI.Parameters
 
         public void SetLiveData(ParameterLiveData data, SetLiveDataOptions options, DateTime utcTimeStamp, UpdatedDataSet updater)
         {
-            bool isConfig = data.RecordType.HasFlag(RecordTypes.Configurable);
-            bool isRuntime = data.RecordType.HasFlag(RecordTypes.Runtime);
+            bool isConfig = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool isRuntime = data.RecordType.HasFlag(RecordTypes.VolatileData);
 
             lock (SyncRoot)
             {
                 // if it's a clear
-                if (!options.HasAnyFlag(SetLiveDataOptions.IsPartial))
+                if (!options.HasAnyFlag(SetLiveDataOptions.SkipMissingData))
                 {
                     // this will also encompass a rating change prior to our update
                     ResetToDefaultsWithRating(utcTimeStamp, updater, options);
@@ -465,11 +465,11 @@ namespace LORLEVEX.Model.DPI.Parameters
             data.RecordType = loadTypes;
             data.Version = ObjectVersion;
 
-            bool isConfig = loadTypes.HasFlag(RecordTypes.Configurable);
-            bool isRuntime = loadTypes.HasFlag(RecordTypes.Runtime);
+            bool isConfig = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool isRuntime = loadTypes.HasFlag(RecordTypes.VolatileData);
             // A reset request writes every link and value, not just those that differ from their
             // defaults.
-            bool getAll = options.HasAnyFlag(GetLiveDataOptions.IsReset);
+            bool getAll = options.HasAnyFlag(GetLiveDataOptions.SaveDefaultDataAlso);
 
             foreach (var par in Items.Values)
             {

@@ -111,7 +111,7 @@ namespace LORLEVEX.Model.DPI.Parameters
                             value.ToString(CultureInfo.CurrentCulture),
                             Manager.MaximumPasswordValue.ToString(CultureInfo.CurrentCulture))));
 
-            return this.Validate(Manager, value);
+            return Manager.Validate(this, value);
         }
 
         public Result CanWrite
@@ -138,7 +138,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.UInt64 /*UInt16 isn't in the types, but it can handle it*/; }
+            get { return DatumVariantType.UInt_64 /*UInt16 isn't in the types, but it can handle it*/; }
         }
 
         public Datum Minimum

@@ -3,7 +3,6 @@ using LORLEVEX.Model.DPI.BasicParameters;
 
 namespace LORLEVEX.Model.DPI.Parameters
 {
-	using LORLEVEX.Model.Core.Alarm;
 	using LORLEVEX.Utilities;
 
 	/// <summary>

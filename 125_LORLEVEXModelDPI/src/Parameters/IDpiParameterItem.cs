@@ -100,6 +100,13 @@ namespace LORLEVEX.Model.DPI.Parameters
 	}
 
 	/// <summary>
+	/// Defines the drive's parameter item whose values are chosen from a list of texts.
+	/// </summary>
+	public interface IDpiParameterItemEnum : IDpiParameterItem, IDpiBasicParameterItemEnum
+	{
+	}
+
+	/// <summary>
 	/// Defines the interface for drive's parameter that has value type ENUM.
 	/// </summary>
 	public interface IDpiParameterItemBit : IDpiParameterItemEnum, IDpiBasicParameterItemBit
@@ -137,34 +144,6 @@ namespace LORLEVEX.Model.DPI.Parameters
 		/// Gets a value indicating whether the indirect parameter is a digital that is a selector for displaying text.
 		/// </summary>
 		bool IsDigitalIndirect { get; }
-	}
-
-	/// <summary>
-	/// Defines the hand-made drive's parameter item that referes to some other parameter through indirects.
-	/// </summary>
-	public interface IDpiParameterItemIndirect : IDpiParameterItemParRef
-	{
-		/// <summary>
-		/// Gets the collection of the intergers that make the selector list for an indirect parameter.
-		/// Notes: This list is for all of the parameters other than Digital indirects.
-		/// </summary>
-		System.Collections.ObjectModel.ReadOnlyCollection<ushort> SelectorList { get; }
-
-		/// <summary>
-		/// Gets internal value for indirect parameter.
-		/// </summary>
-		/// <param name="referencedItem">Referenced item.</param>
-		/// <param name="bit">This is not relevant for the indirect but used for the external one.</param>
-		/// <returns>Indirect internal value.</returns>
-		Datum<DpiParameterData> GetInternalValue(IDpiBasicParameterItem referencedItem, byte bit);
-
-		/// <summary>
-		/// Gets scaled value for indirect parameter.
-		/// </summary>
-		/// <param name="referencedItem">Referenced item.</param>
-		/// <param name="bit">This is not relevant for the indirect but used for the external one.</param>
-		/// <returns>Indirect scaled value.</returns>
-		Datum<DpiParameterData> GetScaledValue(IDpiBasicParameterItem referencedItem, byte bit);
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ using System;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
 using System.Collections.Generic;
-using LORLEVEX.Model.Core.Adapters;
+using static LORLEVEX.Model.Core.Adapters;
 using System.Linq;
 
 namespace LORLEVEX.Model.DPI.Parameters
@@ -39,7 +39,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 
         // LoadSomeDefaults resets instances only; every other command uses the full reset.
         if (value == NVSWriteCommand.LoadSomeDefaults)
-          options = SetLiveDataOptions.InstancesOnly;
+          options = SetLiveDataOptions.None;
 
 
         foreach (IModuleData data in setdatacol)
@@ -51,7 +51,7 @@ namespace LORLEVEX.Model.DPI.Parameters
           {
             // An empty Live record is used as the default state that gets pushed into each cache.
             RecordInfo record = adapterUtil.CreateEmptyData();
-            record.RecordType = RecordTypes.Live;
+            record.RecordType = RecordTypes.ConfigNvsData;
             adapterCache.SetData(record,
                                  options,
                                  utcNow,
@@ -77,7 +77,7 @@ namespace LORLEVEX.Model.DPI.Parameters
                     port.Virtual.RecordCacheAdapters.TryGetValue(data.DataGuid, out adapterCache))
                 {
                   RecordInfo record = adapterUtil.CreateEmptyData();
-                  record.RecordType = RecordTypes.Live;
+                  record.RecordType = RecordTypes.ConfigNvsData;
                   adapterCache.SetData(record,
                                        options,
                                        utcNow,

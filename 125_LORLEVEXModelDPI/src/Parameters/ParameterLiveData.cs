@@ -37,7 +37,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 
             // Only the Live record type compares any content; for any other flag set, two
             // instances of this type always compare equal.
-            if (recordType.HasFlag(RecordTypes.Live))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 rvalue &= Password.Equals(other.Password);
                 rvalue &= Parameters.DictionaryEqual(other.Parameters);

@@ -37,14 +37,14 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             DpiMessage message = new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x03,
                 InstanceNumber = 0,
                 AttributeNumber = 0x12,
                 ServiceData = BitConverter.GetBytes(blockIndex),
             };
-            message.Priority = MessagePriority.Cyclic;
+            message.Priority = MessagePriority.Normal;
             return message;
         }
 

@@ -7,13 +7,10 @@ using System.Text;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.DPI.Properties;
-using LORLEVEX.Model.DPI.PropertyTypes;
-using LORLEVEX.Model.DPI.Remote;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.DeviceLogix;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Utilities.Message.ConcreteMessages;
 using Tuple = System.Tuple;
 
 namespace LORLEVEX.Model.DPI.Parameters
@@ -246,10 +243,10 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DpiClasses.Parameter,
-                InstanceNumber = ParameterInstances.Instance0,
+                ClassNumber = 0x03,
+                InstanceNumber = 0,
                 AttributeNumber = (byte)11,
             };
         }
@@ -287,10 +284,10 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DpiClasses.Parameter,
-                InstanceNumber = ParameterInstances.Instance0,
+                ClassNumber = 0x03,
+                InstanceNumber = 0,
                 AttributeNumber = (byte)16,
             };
         }
@@ -305,10 +302,10 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DpiClasses.Parameter,
-                InstanceNumber = ParameterInstances.Instance0,
+                ClassNumber = 0x03,
+                InstanceNumber = 0,
                 AttributeNumber = (byte)0,
             };
         }
@@ -335,20 +332,20 @@ namespace LORLEVEX.Model.DPI.Parameters
             // create all tokens
             var instances = new List<DpiIndirectTypeSpecificInstances>
             {
-                DpiIndirectTypeSpecificInstances.BitOperatorSelectors,
-                DpiIndirectTypeSpecificInstances.DirectionRotationIndirections,
-                DpiIndirectTypeSpecificInstances.DirectionSelectors,
-                DpiIndirectTypeSpecificInstances.IntegerOperatorSelectors,
-                DpiIndirectTypeSpecificInstances.IntegerReferenceSelectors,
-                DpiIndirectTypeSpecificInstances.OptionalFunctionSwitches,
-                DpiIndirectTypeSpecificInstances.OptionalOnOffDriveSwitches,
-                DpiIndirectTypeSpecificInstances.OptionalYesNoDriveSwitches,
-                DpiIndirectTypeSpecificInstances.ReferenceScalerSelectors,
-                DpiIndirectTypeSpecificInstances.ReferenceStrings,
-                DpiIndirectTypeSpecificInstances.RunRotationSelectors,
-                DpiIndirectTypeSpecificInstances.ServiFaultSelectors,
-                DpiIndirectTypeSpecificInstances.ServiceSelectors,
-                DpiIndirectTypeSpecificInstances.SpeedSelectors,
+                DpiIndirectTypeSpecificInstances.AnalogInputList,
+                DpiIndirectTypeSpecificInstances.DigitalInputList,
+                DpiIndirectTypeSpecificInstances.FeedBackList,
+                DpiIndirectTypeSpecificInstances.AnalogOutputList,
+                DpiIndirectTypeSpecificInstances.DigitalOutputList,
+                DpiIndirectTypeSpecificInstances.UndefinedType5,
+                DpiIndirectTypeSpecificInstances.UndefinedType6,
+                DpiIndirectTypeSpecificInstances.UndefinedType7,
+                DpiIndirectTypeSpecificInstances.UndefinedType8,
+                DpiIndirectTypeSpecificInstances.UndefinedType9,
+                DpiIndirectTypeSpecificInstances.UndefinedType10,
+                DpiIndirectTypeSpecificInstances.UndefinedType11,
+                DpiIndirectTypeSpecificInstances.UndefinedType12,
+                DpiIndirectTypeSpecificInstances.UndefinedType13,
             };
 
             // Progress is split evenly across the 14 selector instances, one token for each list.
@@ -460,9 +457,9 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DpiClasses.IndirectSelectors,
+                ClassNumber = 0x03,
                 InstanceNumber = instance,
             };
         }
@@ -519,9 +516,9 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DpiClasses.Parameter,
+                ClassNumber = 0x03,
                 InstanceNumber = instance,
                 AttributeNumber = (byte)8,
             };
@@ -562,9 +559,9 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DpiClasses.Parameter,
+                ClassNumber = 0x03,
                 InstanceNumber = instance,
                 AttributeNumber = (byte)21,
             };
@@ -684,9 +681,9 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DpiClasses.Parameter,
+                ClassNumber = 0x03,
                 InstanceNumber = instance,
                 AttributeNumber = (byte)6,
             };
@@ -793,12 +790,12 @@ namespace LORLEVEX.Model.DPI.Parameters
             Result result;
             var text = string.Empty;
 
-            result = DpiParsing.TryGetStringN(data, ref startIndex, ref text);
+            result = DpiParsing.TryGetStringN(data, ref startIndex, out text);
             if (!result.IsSuccess())
                 return result;
             offlineFull.ParameterName = text.TrimEndNullWhite().ReplaceBadCharacters();
 
-            result = DpiParsing.TryGetStringN(data, ref startIndex, ref text);
+            result = DpiParsing.TryGetStringN(data, ref startIndex, out text);
             if (!result.IsSuccess())
                 return result;
             offlineFull.Units = text.TrimEndNullWhite().ReplaceBadCharacters();
@@ -828,7 +825,7 @@ namespace LORLEVEX.Model.DPI.Parameters
             if (!response.Result.IsSuccess())
             {
                 var dpiError = response.Result as DpiResult;
-                if (dpiError.IsNotNull() && (dpiError.ErrorCode == DpiError.InvalidAttributeValueSeenByTarget))
+                if (dpiError.IsNotNull() && (dpiError.ErrorCode == DpiError.AttributeNotSupported))
                     return;
 
             }
@@ -850,9 +847,9 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DpiClasses.Parameter,
+                ClassNumber = 0x03,
                 InstanceNumber = instance,
                 AttributeNumber = (byte)17,
             };
@@ -870,9 +867,9 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DpiClasses.Parameter,
+                ClassNumber = 0x03,
                 InstanceNumber = instance,
                 AttributeNumber = (byte)22,
             };
@@ -905,9 +902,9 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DpiClasses.Parameter,
+                ClassNumber = 0x03,
                 InstanceNumber = instance,
                 AttributeNumber = (byte)23,
             };

@@ -141,7 +141,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 
 			// The disabled text is read synchronously, ahead of the batch, and only when at least
 			// one parameter is indirect or an extended reference.
-			info.Data.DisabledText = info.Connection.BasicSyncRead(MessageReadDisabledText(info.Port, info.IsVirtual), DpiParsing.TryGetStringN).GetIfValid(info.Token);
+			info.Data.DisabledText = info.Connection.BasicSyncRead<string>(MessageReadDisabledText(info.Port, info.IsVirtual), DpiParsing.TryGetStringN).GetIfValid(info.Token);
 			info.UpdatedDataFromConnection = true;
 		}
 
@@ -149,7 +149,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.ParameterCharacteristicsRead,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
 				ClassNumber = 3,
 				InstanceNumber = 0,
@@ -236,7 +236,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.ParameterCharacteristicsRead,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
 				ClassNumber = 3,
 				InstanceNumber = instance,
@@ -280,7 +280,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.ParameterCharacteristicsRead,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
 				ClassNumber = 3,
 				InstanceNumber = instance,
@@ -400,7 +400,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.SymbolicTranslation,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
 				ClassNumber = 5,
 				InstanceNumber = parameter,
@@ -412,7 +412,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.SymbolicTranslation,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
 				ClassNumber = 0x29,
 				InstanceNumber = parameter,

@@ -29,14 +29,14 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             DpiMessage message = new DpiMessage()
             {
-                ServiceType = DpiService.SetAttributeSingle,
+                ServiceType = DpiService.DpiSet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x03,
                 InstanceNumber = 0,
                 AttributeNumber = 0x09,
                 ServiceData = GetBytes(value)
             };
-            message.Priority = MessagePriority.Acyclic;
+            message.Priority = MessagePriority.Normal;
 
             return message;
         }

@@ -25,8 +25,8 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             translatorToken = null;
             DpiMessage dpiMessage = GetReadMessage(((IDpiLinkValue)Owner).ParameterItem);
-            dpiMessage.Priority = MessagePriority.ScheduledRead;
-            dpiMessage.ServiceType = DpiService.SetAttributeSingle;
+            dpiMessage.Priority = MessagePriority.Normal;
+            dpiMessage.ServiceType = DpiService.DpiSet;
             dpiMessage.ServiceData = GetBytes(value);
 
             return dpiMessage;
@@ -61,13 +61,13 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             DpiMessage dpiMessage = new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ClassNumber = (Byte)Model.CipSpecConstants.ClassEnum.DPI_Parameter,
+                ClassNumber = 0x03,
                 InstanceNumber = parameterNumber,
-                AttributeNumber = (Byte)Model.CipSpecConstants.ParameterAttributeEnum.DpiParameterLink
+                AttributeNumber = 0x0B
             };
-            dpiMessage.Priority = MessagePriority.ExplicitUnconnected;
+            dpiMessage.Priority = MessagePriority.Normal;
             return dpiMessage;
         }
         /// <summary>

@@ -31,7 +31,7 @@ namespace LORLEVEX.Model.DPI.Parameters
       
       // Only records flagged Live write any content; for other record types the element stays
       // empty.
-      if (data.RecordType.HasFlag(Core.RecordTypes.Live))
+      if (data.RecordType.HasFlag(Core.RecordTypes.ConfigNvsData))
       {
         // The password is stored as hex text in an element of its own and is omitted when it has
         // no value.

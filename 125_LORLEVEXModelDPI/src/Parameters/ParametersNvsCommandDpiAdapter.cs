@@ -55,14 +55,14 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             DpiMessage dpiMessage = new DpiMessage()
             {
-                ServiceType = DpiService.SetAttributeSingle,
+                ServiceType = DpiService.DpiSet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ClassNumber = (Byte)Model.CipSpecConstants.ClassEnum.DPI_Parameter,
+                ClassNumber = 0x03,
                 InstanceNumber = 0,
-                AttributeNumber = (Byte)Model.CipSpecConstants.ParameterAttributeEnum.NonVolatileParameterStorageCommand,
+                AttributeNumber = 0x03,
                 ServiceData = GetBytes(data)
             };
-            dpiMessage.Priority = MessagePriority.ScheduledRead;
+            dpiMessage.Priority = MessagePriority.Normal;
             return dpiMessage;
         }
 

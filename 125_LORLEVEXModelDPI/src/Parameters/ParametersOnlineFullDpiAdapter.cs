@@ -56,13 +56,13 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             DpiMessage dpiMessage = new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ClassNumber = (Byte)Model.CipSpecConstants.ClassEnum.DPI_Parameter,
+                ClassNumber = 0x03,
                 InstanceNumber = parameterNumber,
                 AttributeNumber = isUnicode ? (byte)0x14 : (byte)0x7
             };
-            dpiMessage.Priority = MessagePriority.ExplicitUnconnected;
+            dpiMessage.Priority = MessagePriority.Normal;
             return dpiMessage;
         }
 
@@ -114,13 +114,13 @@ namespace LORLEVEX.Model.DPI.Parameters
                 string tmpString = null;
                 // TryGetStringN advances startIndex past each string, so the name must be read
                 // before the units.
-                result = DpiParsing.TryGetStringN(data, ref startIndex, ref tmpString);
+                result = DpiParsing.TryGetStringN(data, ref startIndex, out tmpString);
                 if (!result.IsSuccess()) { return result; }
                 // Trailing nulls and whitespace are trimmed, so the stored name and units never
                 // carry padding.
                 value.ParameterName = tmpString.TrimNullWhite();
 
-                result = DpiParsing.TryGetStringN(data, ref startIndex, ref tmpString);
+                result = DpiParsing.TryGetStringN(data, ref startIndex, out tmpString);
                 if (!result.IsSuccess()) { return result; }
                 value.Units = tmpString.TrimNullWhite();
             }

@@ -49,13 +49,13 @@ namespace LORLEVEX.Model.DPI.Parameters
             // checksum attribute lives.
             DpiMessage dpiMessage = new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ClassNumber = (Byte)Model.CipSpecConstants.ClassEnum.DPI_Parameter,
+                ClassNumber = 0x03,
                 InstanceNumber = 0,
-                AttributeNumber = (Byte)Model.CipSpecConstants.ParameterAttributeEnum.NonVolatileParameterStorageChecksum
+                AttributeNumber = 0x05
             };
-            dpiMessage.Priority = MessagePriority.ExplicitUnconnected;
+            dpiMessage.Priority = MessagePriority.Normal;
             return dpiMessage;
         }
         /// <summary>

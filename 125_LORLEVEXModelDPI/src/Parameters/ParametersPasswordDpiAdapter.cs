@@ -37,8 +37,8 @@ namespace LORLEVEX.Model.DPI.Parameters
         protected override OnlineMessage InitWrite(UInt16 value, out Object translatorToken)
         {
             DpiMessage dpiMessage = GetReadMessage((IDpiWriteProtectPasswordValue)Owner);
-            dpiMessage.ServiceType = DpiService.SetAttributeSingle;
-            dpiMessage.Priority = MessagePriority.ScheduledRead;
+            dpiMessage.ServiceType = DpiService.DpiSet;
+            dpiMessage.Priority = MessagePriority.Normal;
             dpiMessage.ServiceData = GetBytes(value);
             translatorToken = null;
             return dpiMessage;
@@ -59,13 +59,13 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             DpiMessage dpiMessage = new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ClassNumber = (Byte)Model.CipSpecConstants.ClassEnum.DPI_Parameter,
+                ClassNumber = 0x03,
                 InstanceNumber = 0,
-                AttributeNumber = (Byte)Model.CipSpecConstants.ParameterAttributeEnum.WriteProtectPassword
+                AttributeNumber = 0x02
             };
-            dpiMessage.Priority = MessagePriority.ExplicitUnconnected;
+            dpiMessage.Priority = MessagePriority.Normal;
             return dpiMessage;
         }
         /// <summary>

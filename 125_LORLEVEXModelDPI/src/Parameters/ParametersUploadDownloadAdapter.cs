@@ -175,8 +175,8 @@ namespace LORLEVEX.Model.DPI.Parameters
 
             // When blocks will be provided, configuration values come from them rather than from
             // one-by-one reads, so they add no effort here.
-            bool willUploadFromConfig = !blocksWillBeProvided && recordTypes.HasFlag(RecordTypes.ConfigurationRecord);
-            bool willUploadNormally = recordTypes.HasFlag(RecordTypes.NormalRecord);
+            bool willUploadFromConfig = !blocksWillBeProvided && recordTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool willUploadNormally = recordTypes.HasFlag(RecordTypes.VolatileData);
 
             if (Manager.Password.IsSupported) total++;
 
@@ -204,11 +204,11 @@ namespace LORLEVEX.Model.DPI.Parameters
             }
 
             ParameterLiveData liveData = new ParameterLiveData();
-            liveData.RecordType = RecordTypes.ConfigurationRecord;
+            liveData.RecordType = RecordTypes.ConfigNvsData;
 
             var toRead = new List<Tuple<IReadable, string>>();
 
-            if (recordTypes.HasFlag(RecordTypes.ConfigurationRecord))
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 PrepPasswordUpload(data, liveData, toRead);
             }
@@ -220,17 +220,17 @@ namespace LORLEVEX.Model.DPI.Parameters
                 UpdateParametersLiveDataFromBlocks(data, liveData);
                 // Configuration data already came from the blocks, so only normal records are
                 // still read one by one.
-                remainingData &= ~RecordTypes.ConfigurationRecord;
+                remainingData &= ~RecordTypes.ConfigNvsData;
             }
 
-            if ((remainingData & (RecordTypes.ConfigurationRecord | RecordTypes.NormalRecord)) != 0)
+            if ((remainingData & (RecordTypes.ConfigNvsData | RecordTypes.VolatileData)) != 0)
             {
                 UpdateParametersPiecemeal(remainingData, toRead);
             }
 
             // An empty live data object means nothing was found in the blocks, so the manager is
             // left unchanged.
-            if (recordTypes.HasFlag(RecordTypes.ConfigurationRecord) && !liveData.Equals(new ParameterLiveData()))
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData) && !liveData.Equals(new ParameterLiveData()))
             {
                 Manager.SetLiveData(liveData, SetLiveDataOptions.None, utcTimeStamp, updater);
             }
@@ -385,8 +385,8 @@ namespace LORLEVEX.Model.DPI.Parameters
 
         private void UpdateParametersPiecemeal(RecordTypes recordTypes, List<Tuple<IReadable, string>> toRead)
         {
-            var uploadNormal = recordTypes.HasFlag(RecordTypes.NormalRecord);
-            var uploadConfig = recordTypes.HasFlag(RecordTypes.ConfigurationRecord);
+            var uploadNormal = recordTypes.HasFlag(RecordTypes.VolatileData);
+            var uploadConfig = recordTypes.HasFlag(RecordTypes.ConfigNvsData);
 
             foreach (var item in Manager.Items.Values)
             {

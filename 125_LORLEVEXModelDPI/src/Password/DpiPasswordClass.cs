@@ -221,7 +221,7 @@ namespace LORLEVEX.Model.DPI.Password
                 }
                 else
                 {
-                    Items[ii].Value.SetDataOrDefault(null, options, utcTimeStamp, updater);
+                    Items[ii].Value.SetDataOrDefault((ushort?)null, options, utcTimeStamp, updater);
                 }
             }
         }
@@ -240,7 +240,7 @@ namespace LORLEVEX.Model.DPI.Password
             var liveData = new PasswordLiveData();
             liveData.RecordType = loadTypes;
             liveData.Version = ObjectVersion;
-            if (loadTypes.HasFlag(RecordTypes.Parameters))
+            if (loadTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 foreach (IDpiPasswordItem item in Items)
                 {

@@ -83,7 +83,7 @@ namespace LORLEVEX.Model.DPI.Password
          }
 
          bool isEqual = true;
-         if (recordType.HasFlag(RecordTypes.Definition))
+         if (recordType.HasFlag(RecordTypes.Database))
          {
             // Fields are compared only when the Definition flag is set. Without that flag any two
             // instances of this type are equal.

@@ -80,7 +80,7 @@ namespace LORLEVEX.Model.DPI.Password
 		{
 			DpiMessage message = new DpiMessage();
 
-			message.ServiceType = DpiService.GetAttributeSingle;
+			message.ServiceType = DpiService.DpiGet;
 			message.Path = DpiParsing.GetMessagePath(portNumber, virtualPort);
 			message.ClassNumber = 0x12; // Password Class
 			// Instance 0 addresses class attributes; instance count and access type are read
@@ -102,7 +102,7 @@ namespace LORLEVEX.Model.DPI.Password
 		{
 			DpiMessage message = new DpiMessage();
 
-			message.ServiceType = DpiService.GetAttributeSingle;
+			message.ServiceType = DpiService.DpiGet;
 			message.Path = DpiParsing.GetMessagePath(portNumber, virtualPort);
 			message.ClassNumber = 0x12; // Password Class
 			message.InstanceNumber = 0; // the class itself
@@ -125,7 +125,7 @@ namespace LORLEVEX.Model.DPI.Password
 		{
 			DpiMessage message = new DpiMessage();
 
-			message.ServiceType = DpiService.GetAttributeSingle;
+			message.ServiceType = DpiService.DpiGet;
 			message.Path = DpiParsing.GetMessagePath(portNumber, virtualPort);
 			message.ClassNumber = 0x12; // Password Class
 			message.InstanceNumber = instance;

@@ -190,7 +190,7 @@ namespace LORLEVEX.Model.DPI.Password
       {
          DpiMessage message = new DpiMessage()
          {
-            ServiceType = DpiService.GetAllAttribute,
+            ServiceType = DpiService.DpiGet,
             Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
             ClassNumber = ClassId,
             InstanceNumber = instance

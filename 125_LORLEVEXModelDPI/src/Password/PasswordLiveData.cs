@@ -54,7 +54,7 @@ namespace LORLEVEX.Model.DPI.Password
          bool isEqual = true;
          // Passwords are compared only when the Live flag is set. Otherwise any two instances of
          // this type are equal.
-         if (recordType.HasFlag(RecordTypes.Live))
+         if (recordType.HasFlag(RecordTypes.ConfigNvsData))
          {
             isEqual &= Passwords.SequenceEqual(other.Passwords);
          }

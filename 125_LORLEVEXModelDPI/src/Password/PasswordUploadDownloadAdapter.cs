@@ -11,7 +11,7 @@ namespace LORLEVEX.Model.DPI.Password
    /// <summary>
    /// An adapter for Uploading and Downloading datum of the password add-in.
    /// </summary>
-   internal class PasswordUploadDownloadAdapter : IUploadAdapter, IDownloadAdapter
+   internal class PasswordUploadDownloadAdapter : IUploadAdapter, IDownloadAdapter, ILiveDownloadAdapter
    {
       /// <summary>
       /// Gets the manager.
@@ -61,17 +61,17 @@ namespace LORLEVEX.Model.DPI.Password
          }
          // The record is marked Live before items are added, because only live data is prepared
          // below.
-         PasswordLiveData value = new PasswordLiveData() { RecordType = RecordTypes.Live };
+         PasswordLiveData value = new PasswordLiveData() { RecordType = RecordTypes.ConfigNvsData };
          List<Tuple<IReadable, string>> toRead = new List<Tuple<IReadable, string>>();
 
-         if (recordTypes.HasFlag(RecordTypes.Live))
+         if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
          {
             PrepPasswords(data, value, toRead);
          }
 
          // An empty record is not pushed to the manager. Passwords that still need reading are
          // read afterwards.
-         if (recordTypes.HasFlag(RecordTypes.Live) && (!value.Equals(new PasswordLiveData())))
+         if (recordTypes.HasFlag(RecordTypes.ConfigNvsData) && (!value.Equals(new PasswordLiveData())))
          {
             Manager.SetLiveData(value, SetLiveDataOptions.None, utcTimeStamp, updater);
          }

@@ -15,7 +15,7 @@ namespace LORLEVEX.Model.DPI.Password
 		{
 			DpiMessage message = new DpiMessage();
 
-			message.ServiceType = DpiService.GetAttributeSingle;
+			message.ServiceType = DpiService.DpiGet;
 			message.Path = DpiParsing.GetMessagePath(portNumber, virtualPort);
 			// The read and write messages target the same class, instance and attribute, differing
 			// only in service and priority.
@@ -31,7 +31,7 @@ namespace LORLEVEX.Model.DPI.Password
 		{
 			DpiMessage message = new DpiMessage();
 
-			message.ServiceType = DpiService.SetAttributeSingle;
+			message.ServiceType = DpiService.DpiSet;
 			message.Path = DpiParsing.GetMessagePath(portNumber, virtualPort);
 			message.ClassNumber = 0x12; // Password Class
 			message.InstanceNumber = instance;

@@ -31,12 +31,12 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x02,
                 InstanceNumber = 0,
                 AttributeNumber = 0x0B,
-                Priority = MessagePriority.Scheduled
+                Priority = MessagePriority.Normal
             };
         }
         #endregion

@@ -164,7 +164,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
 
 		public DatumVariantType DataUsage
 		{
-			get { return DatumVariantType.Byte; }
+			get { return DatumVariantType.UInt_64; }
 		}
 
 		public Datum Minimum

@@ -7,7 +7,7 @@ using System.IO;
 using System.Xml;
 
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.Adapters;
+using static LORLEVEX.Model.Core.Adapters;
 using LORLEVEX.Model.Core.Iuxml;
 using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.DPI.Parameters;
@@ -222,15 +222,15 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
 				m_writeMaskActive.WriteSource =
 					sourceFactory.GetActiveWriteMaskReaderWriter( m_writeMaskActive );
 				// The mask values read through the same adapter that writes them.
-				m_writeMaskActive.ReadSource = m_writeMaskActive.WriteSource;
+				m_writeMaskActive.ReadSource = (IReadable)m_writeMaskActive.WriteSource;
 
 				m_portMaskActive.WriteSource =
 					sourceFactory.GetActivePortMaskReaderWriter( m_portMaskActive );
-				m_portMaskActive.ReadSource = m_portMaskActive.WriteSource;
+				m_portMaskActive.ReadSource = (IReadable)m_portMaskActive.WriteSource;
 
 				m_logicMaskActive.WriteSource =
 					sourceFactory.GetActiveLogicMaskReaderWriter( m_logicMaskActive );
-				m_logicMaskActive.ReadSource = m_logicMaskActive.WriteSource;
+				m_logicMaskActive.ReadSource = (IReadable)m_logicMaskActive.WriteSource;
 
 				m_referenceAndFeedbackInfo.ReadSource =
 					sourceFactory.GetClassReferenceFeedbackAdapter( m_referenceAndFeedbackInfo );

@@ -41,7 +41,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(src.Manager.Port.Number, src.Manager.IsVirtualDevice),
                 ClassNumber = 0x02,
                 InstanceNumber = src.Owner.PortInstance,
@@ -52,7 +52,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         protected override OnlineMessage InitWrite(byte value, out object translatorToken)
         {
             DpiMessage message = GetReadMessage((IDpiAccessLevelValue)Owner);
-            message.ServiceType = DpiService.SetAttributeSingle;
+            message.ServiceType = DpiService.DpiSet;
             message.Priority = MessagePriority.High;
             // The write payload is the raw access-level byte with no key or padding.
             message.ServiceData = new byte[] { value };

@@ -14,12 +14,12 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
 		{
 			return new DpiMessage()
 			{
-				ServiceType = DpiService.GetAttributeSingle,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(0, false),
 				ClassNumber = 2,
 				InstanceNumber = instanceNumber,
 				AttributeNumber = 0,
-				Priority = MessagePriority.Low2
+				Priority = MessagePriority.Low
 			};
 		}
 
@@ -30,8 +30,8 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
 			byte deviceCode = 0;
 			// Both reads always run, because the non-short-circuit | combines their results; the
 			// value is built only if both succeed.
-			var result = DpiParsing.TryGetByte(data, ref startIndex, ref allocationType) |
-						 DpiParsing.TryGetByte(data, ref startIndex, ref deviceCode);
+			var result = DpiParsing.TryGetByte(data, ref startIndex, out allocationType) |
+						 DpiParsing.TryGetByte(data, ref startIndex, out deviceCode);
 			if (result.IsSuccess())
 			{
 				value = new PortAllocationRead()

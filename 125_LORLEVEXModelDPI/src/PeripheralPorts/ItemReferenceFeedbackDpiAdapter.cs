@@ -20,12 +20,12 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(0, false),
                 ClassNumber = 0x02,
                 InstanceNumber = instanceNumber,
                 AttributeNumber = 0x03,
-                Priority = MessagePriority.Scheduled
+                Priority = MessagePriority.Normal
             };
         }
         #endregion

@@ -26,12 +26,12 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 0x02,
                 InstanceNumber = 0,
                 AttributeNumber = 0x10,
-                Priority = MessagePriority.Scheduled
+                Priority = MessagePriority.Normal
             };
         }
         #endregion

@@ -32,7 +32,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
 
         /// <summary>
         /// The wire form is a UInt16 mask followed by one byte that is read and discarded. Both
-        /// reads run because the operator is the non-short-circuit &amp;.
+        /// reads run because the operator is the non-short-circuit | (first failure wins).
         /// </summary>
         public static Result TryParseData(byte[] data, ref int startIndex, out PortMaskFlags value)
         {
@@ -40,7 +40,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
             ushort mask;
             byte reserved;
 
-            Result result = DpiParsing.TryGetUInt16(data, ref startIndex, out mask) &
+            Result result = DpiParsing.TryGetUInt16(data, ref startIndex, out mask) |
                 DpiParsing.TryGetByte(data, ref startIndex, out reserved);
 
             if (result.IsSuccess())
@@ -62,7 +62,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
 
             // The write reuses the read address and changes only the service, priority and
             // payload, so read and write always target the same attribute.
-            message.ServiceType = DpiService.SetAttributeSingle;
+            message.ServiceType = DpiService.DpiSet;
             message.Priority = MessagePriority.High;
             message.ServiceData = MaskActiveDpiAdapter.GetBytesToWrite(value);
             return message;

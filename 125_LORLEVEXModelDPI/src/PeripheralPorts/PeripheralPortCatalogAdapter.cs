@@ -107,7 +107,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         private PortBitFlags ParseXmlPeriphPortList(XmlNode item)
         {
             var values = item.InnerText.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            var portBits = PortBitFlags.None;
+            var portBits = (PortBitFlags)0;
 
             foreach (string s in values)
             {

@@ -6,7 +6,6 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts {
     using Core;
     using Model.Core;
     using Model.StdDrive;
-    using Model.Core.StdTypes;
     using Utilities;
 
     /**************************************************************

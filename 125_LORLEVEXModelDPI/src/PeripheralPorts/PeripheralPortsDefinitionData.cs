@@ -110,7 +110,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
                 return false;
             }
             var result = true;
-            if (recordType.HasFlag(RecordTypes.PeripheralPortsDefinitionData))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 // Lists are compared in order, so the same values in a different order count as
                 // different.

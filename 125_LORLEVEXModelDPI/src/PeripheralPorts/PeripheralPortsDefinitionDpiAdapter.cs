@@ -154,7 +154,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x02,
                 InstanceNumber = 0x0000,
@@ -203,7 +203,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x02,
                 InstanceNumber = 0x0000,
@@ -284,7 +284,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x02,
                 InstanceNumber = 0x0000,
@@ -320,7 +320,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x02,
                 InstanceNumber = 0x0000,
@@ -358,7 +358,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x02,
                 InstanceNumber = 0x0000,
@@ -394,7 +394,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x02,
                 InstanceNumber = 0x0000,
@@ -428,7 +428,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x02,
                 InstanceNumber = 0x0000,
@@ -465,7 +465,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x02,
                 InstanceNumber = 0x0000,
@@ -514,7 +514,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
                 // An InvalidAttr error on the choice count is taken as "no choices" and yields an
                 // empty, successful list instead of an error.
                 if (count.Result is DpiResult 
-                        && ((DpiResult)count.Result).ErrorCode == DpiError.InvalidAttr)
+                        && ((DpiResult)count.Result).ErrorCode == DpiError.AttributeNotSupported)
                 {
                     return new Response<SortedList<ushort, string>>(new SortedList<ushort, string>(), DateTime.UtcNow);
                 }
@@ -551,7 +551,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
             {
                 return new DpiMessage
                 {
-                    ServiceType = DpiService.GetAttributeSingle,
+                    ServiceType = DpiService.DpiGet,
                     Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                     ClassNumber = 0x2B,
                     InstanceNumber = (ushort)selectionInstance,
@@ -561,7 +561,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
 
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x1A,
                 InstanceNumber = (ushort)selectionInstance,
@@ -575,7 +575,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
             {
                 return new DpiMessage
                 {
-                    ServiceType = DpiService.GetAttributeSingle,
+                    ServiceType = DpiService.DpiGet,
                     Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                     ClassNumber = 0x2B,
                     InstanceNumber = (ushort)instance,
@@ -585,7 +585,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
 
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x1A,
                 InstanceNumber = (ushort)instance,
@@ -749,7 +749,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x02,
                 InstanceNumber = instance,
@@ -761,7 +761,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x02,
                 InstanceNumber = instance,

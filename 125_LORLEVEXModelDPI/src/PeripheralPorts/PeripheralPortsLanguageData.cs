@@ -36,7 +36,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
                 return false;
             }
             var result = true;
-            if (recordType.HasFlag(RecordTypes.PeripheralPortsLanguageData))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 // Comparison is order-sensitive, so the string order must match the order of the
                 // selections.

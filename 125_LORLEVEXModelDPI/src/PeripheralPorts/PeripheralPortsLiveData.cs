@@ -31,7 +31,7 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
                 return false;
             }
             var result = true;
-            if (recordType.HasFlag(RecordTypes.Values))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 // SequenceEqual compares key/value pairs in key order. Both sides are sorted, so
                 // equal contents compare equal.

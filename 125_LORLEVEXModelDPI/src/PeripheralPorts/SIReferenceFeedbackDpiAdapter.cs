@@ -21,12 +21,12 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(0, false),
                 ClassNumber = 0x02,
                 InstanceNumber = 0,
                 AttributeNumber = 0x13,
-                Priority = MessagePriority.Scheduled
+                Priority = MessagePriority.Normal
             };
         }
         #endregion

@@ -20,9 +20,9 @@ namespace LORLEVEX.Model.DPI.PortVerification
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = DpiClassNames.PortVerification,
+                ClassNumber = 0x2E,
                 InstanceNumber = 0x00,
                 AttributeNumber = 0x03
             };

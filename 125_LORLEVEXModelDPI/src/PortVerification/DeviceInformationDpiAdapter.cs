@@ -39,9 +39,9 @@ namespace LORLEVEX.Model.DPI.PortVerification
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = DpiClassNames.PortVerification,
+                ClassNumber = 0x2E,
                 InstanceNumber = instance,
                 AttributeNumber = 0x01
             };

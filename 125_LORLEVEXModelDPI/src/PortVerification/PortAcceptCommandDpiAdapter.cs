@@ -26,13 +26,13 @@ namespace LORLEVEX.Model.DPI.PortVerification
 		{
 			return new DpiMessage()
 			{
-				ServiceType = DpiService.SetAttributeSingle,
+				ServiceType = DpiService.DpiSet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
 				ClassNumber = 48,
 				InstanceNumber = 0,
 				AttributeNumber = 4,
 				ServiceData = BitConverter.GetBytes((ushort)data),
-				Priority = MessagePriority.Low1
+				Priority = MessagePriority.Low
 			};
 		}
 

@@ -37,7 +37,7 @@ namespace LORLEVEX.Model.DPI.PortVerification
 
 			// Only the ModuleDefinition record type compares the slot count; any other type counts
 			// as equal whenever both objects are of this class.
-			if (recordType.HasFlag(RecordTypes.ModuleDefinition))
+			if (recordType.HasFlag(RecordTypes.Database))
 			{
 				super &= MaxInstanceNumber == data.MaxInstanceNumber;
 			}

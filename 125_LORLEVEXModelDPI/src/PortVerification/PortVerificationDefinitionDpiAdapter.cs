@@ -125,7 +125,7 @@ namespace LORLEVEX.Model.DPI.PortVerification
 		{
 			return new DpiMessage
 				   {
-					   ServiceType = DpiService.GetAttributeSingle,
+					   ServiceType = DpiService.DpiGet,
 					   Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
 					   ClassNumber = 48,
 					   InstanceNumber = 0,

@@ -4,8 +4,8 @@ namespace LORLEVEX.Model.DPI.PortVerification {
     using System.Runtime.InteropServices;
     using Utilities;
     /* UDC References */
-    using UDC.Model.Core;
-    using UDC.Model.DPI.PeripheralPorts;
+    using LORLEVEX.Model.Core;
+    using LORLEVEX.Model.DPI.PeripheralPorts;
     using Core;
     using StdDrive;
 

@@ -6,11 +6,6 @@ using System.Globalization;
 
 namespace LORLEVEX.Model.DPI.ProcessDisplay
 {
-    public interface ICustomTextString : IChangingData<string>, ITrendData
-    {
-        new IDpiProcessDisplayItem Owner { get; }
-    }
-
     internal class DpiCustomTextString : BasicChangingData<string, IDpiProcessDisplayClass>, ICustomTextString
     {
         private IDpiProcessDisplayItem m_owner;
@@ -50,7 +45,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
         #endregion Inherited Methods
 
         #region ITrendData Implemented Methods/Properties
-        public DatumVariantType DataUsage { get { return DatumVariantType.String; } }
+        public DatumVariantType DataUsage { get { return DatumVariantType.StringOnly; } }
 
         /// <summary>
         /// Text has no range, so minimum and maximum are both empty.

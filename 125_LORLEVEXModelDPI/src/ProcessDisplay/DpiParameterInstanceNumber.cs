@@ -6,11 +6,6 @@ using System.Globalization;
 
 namespace LORLEVEX.Model.DPI.ProcessDisplay
 {
-    public interface IParameterInstanceNumber : IChangingData<ushort>, ITrendData
-    {
-        new IDpiProcessDisplayItem Owner { get; }
-    }
-
     internal class DpiParameterInstanceNumber : BasicChangingData<ushort, IDpiProcessDisplayClass>, IParameterInstanceNumber
     {
         private IDpiProcessDisplayItem m_owner;
@@ -50,7 +45,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
         #endregion Inherited Methods
 
         #region ITrendData Implemented Methods/Properties
-        public DatumVariantType DataUsage { get { return DatumVariantType.UnsignedLong; } }
+        public DatumVariantType DataUsage { get { return DatumVariantType.UInt_64; } }
 
         public Datum Minimum { get { return GetData(UInt16.MinValue, DateTime.MinValue); } }
 

@@ -6,14 +6,6 @@ using System.Globalization;
 
 namespace LORLEVEX.Model.DPI.ProcessDisplay
 {
-    public interface IDpiProcessCommand : IWritableData<DpiProcessDisplayProcessCommand>
-    {
-        /// <summary>
-        /// Indicates whether the end user has permission to write this item.
-        /// </summary>
-        Result CanWrite { get; }
-    }
-
     internal class DpiProcessCommand : BasicChangingData<DpiProcessDisplayProcessCommand, IDpiProcessDisplayClass>, IDpiProcessCommand
     {
         public DpiProcessCommand(IDpiProcessDisplayClass owner)

@@ -37,7 +37,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
         static DpiProcessDisplayClass()
         {
             Guid key = Guid.Parse(IDpiProcessDisplayGuid);
-            DataToConnectionId dataSourceKey = new DataToConnectionId(key, typeof(UDC.Utilities.Message.DpiMessage).GUID);
+            DataToConnectionId dataSourceKey = new DataToConnectionId(key, typeof(LORLEVEX.Utilities.Message.DpiMessage).GUID);
 
             ((IDictionary<DataToConnectionId, object>)Adapters.ChangingDataToSourceAdapterFactories)[dataSourceKey] = new ProcessDisplayDpiLiveAdapterFactory();
             Adapters.DefinitionConnectionAdapters[dataSourceKey] = new ProcessDisplayDefinitionDpiAdapter();
@@ -105,7 +105,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
             return DefinitionData.Version;
         }
 
-        protected override UDC.Model.Core.CacheableObject CloneWithoutData()
+        protected override LORLEVEX.Model.Core.CacheableObject CloneWithoutData()
         {
             return new DpiProcessDisplayClass();
         }
@@ -113,7 +113,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
         public override Result CanWrite(IChangingData writable)
         {
             if (!IsSupported)
-                return new UDC.Utilities.Result(@"Not supported");
+                return new LORLEVEX.Utilities.Result(@"Not supported");
 
             return base.CanWrite(writable);
         }
@@ -133,7 +133,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
 
                 // Only a full initialization that yields no slots counts as unsupported, so a
                 // partial initialization with no slots still reports support.
-                if (InitResult.InitAmount == InitializedAmount.Full && ProcessDisplays.Count == 0)
+                if (InitResult.InitAmount == InitializedAmount.Succeeded && ProcessDisplays.Count == 0)
                     return false;
 
                 return true;
@@ -463,7 +463,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.Int64; }
+            get { return DatumVariantType.Int_64; }
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
             // any single process display.
             DpiMessage sendData = new DpiMessage
             {
-                ServiceType = DpiService.SetAttributeList,
+                ServiceType = DpiService.DpiSet,
                 Path = GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 6,
                 InstanceNumber = 0,

@@ -73,7 +73,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
             bool rc = true;
             // Only compared when the Definition flag is set; otherwise any two instances count as
             // equal.
-            if (recordType.HasFlag(RecordTypes.Definition))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 rc &= this.ScaleFactorLimits == other.ScaleFactorLimits;
                 // Order matters: the same displays in a different order are not equal.
@@ -225,7 +225,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
 
             bool rc = true;
             // Only compared when the Live flag is set; otherwise any two instances count as equal.
-            if (recordType.HasFlag(RecordTypes.Live))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 rc &= this.ProcessDisplays.SequenceEqual(other.ProcessDisplays);
             }

@@ -137,7 +137,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
         {
             DpiMessage sendData = new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeList,
+                ServiceType = DpiService.DpiGet,
                 Path = GetMessagePath(port, isVirtual),
                 ClassNumber = 6,
                 InstanceNumber = 0,
@@ -176,7 +176,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
         {
             DpiMessage sendData = new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeList,
+                ServiceType = DpiService.DpiGet,
                 Path = GetMessagePath(port, isVirtual),
                 ClassNumber = 6,
                 InstanceNumber = 0,

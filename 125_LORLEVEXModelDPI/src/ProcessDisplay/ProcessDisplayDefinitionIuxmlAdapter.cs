@@ -48,7 +48,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
             var definitionData = (ProcessDisplayDefinitionData)databaseData;
 
             // Numbers are written as hex text, and LoadData parses them back as hex.
-            writer.WriteElementString(s_XmlScaleFactorLimits, ToHexString(definitionData.ScaleFactorLimits));
+            writer.WriteElementString(s_XmlScaleFactorLimits, Math2.ToHexString(definitionData.ScaleFactorLimits));
 
             // With no displays the ProcessDisplays element is left out entirely, and loading then
             // yields an empty list.
@@ -58,8 +58,8 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
                 foreach (ProcessDisplayItemDefinitionData procDisp in definitionData.ProcessDisplays)
                 {
                     writer.WriteStartElement(s_XmlProcDisp);
-                    writer.WriteElementString(s_XmlDfltParInst, ToHexString(procDisp.DefaultParameterInstanceNumber));
-                    writer.WriteElementString(s_XmlDfltSclFctr, ToHexString(procDisp.DefaultScalingFactorValue));
+                    writer.WriteElementString(s_XmlDfltParInst, Math2.ToHexString(procDisp.DefaultParameterInstanceNumber));
+                    writer.WriteElementString(s_XmlDfltSclFctr, Math2.ToHexString(procDisp.DefaultScalingFactorValue));
                     writer.WriteElementString(s_XmlDfltCustomText, procDisp.DefaultCustomTextString);
                     writer.WriteEndElement();
                 }
@@ -78,7 +78,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
                 {
                     case s_XmlScaleFactorLimits:
                         {
-                            definitionData.ScaleFactorLimits = ParseHexUShort(reader.ReadElementContentAsString());
+                            definitionData.ScaleFactorLimits = Math2.ParseHexUShort(reader.ReadElementContentAsString());
                             break;
                         }
                     case s_XmlProcessDisplays:
@@ -111,7 +111,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
                     if (!reader.ReadToDescendant(s_XmlDfltParInst))
                         throw new Exception("Parameter Instance not usable for Process Display from DB");
                     
-                    defaultParameterInstance = ParseHexUShort(reader.ReadElementContentAsString());
+                    defaultParameterInstance = Math2.ParseHexUShort(reader.ReadElementContentAsString());
 
                     if (reader.Name != s_XmlDfltSclFctr)
                         throw new Exception("Scale Factor not usable for Process Display from DB");

@@ -45,7 +45,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
         {
             DpiMessage sendData = new DpiMessage()
             {
-                ServiceType = DpiService.GetAttributeList,
+                ServiceType = DpiService.DpiGet,
                 Path = GetMessagePath(port, isVirtual),
                 ClassNumber = 6,
                 InstanceNumber = instance,
@@ -75,7 +75,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
             {
                 // The Unicode layout is a 2-byte parameter instance, a 2-byte scaling factor, then
                 // a length-prefixed string, so only the fixed 4 bytes can be checked up front.
-                result = VerifyMinSize(data, startIndex, 4);
+                result = DpiParsing.VerifyMinSize(data, startIndex, 4);
                 if (!result.IsSuccess())
                 {
                     return result;
@@ -88,7 +88,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
                 startIndex = startIndex + 4;
 
                 string customText = "";
-                result = TryGetStringN(data, ref startIndex, ref customText);
+                result = DpiParsing.TryGetStringN(data, ref startIndex, out customText);
                 if (!result.IsSuccess())
                 {
                     return result;
@@ -101,7 +101,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
             {
                 // The non-Unicode layout is fixed at 12 bytes: 2 for the parameter instance, 2 for
                 // the scaling factor and 8 of text.
-                result = VerifyMinSize(data, startIndex, 12);
+                result = DpiParsing.VerifyMinSize(data, startIndex, 12);
                 if (!result.IsSuccess())
                 {
                     return result;
@@ -200,7 +200,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
             //Build up the read message
             DpiMessage sendData = GetReadMessage((IDpiProcessDisplayReadFull)Owner, out isUnicode);
             sendData.Priority = MessagePriority.Normal;
-            sendData.ServiceType = DpiService.SetAttributeList;
+            sendData.ServiceType = DpiService.DpiSet;
             sendData.ServiceData = GetBytes(isUnicode, value);
             translatorToken = null;
             return sendData;

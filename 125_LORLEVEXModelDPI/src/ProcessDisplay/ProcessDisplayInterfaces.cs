@@ -4,7 +4,6 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay {
     using System.Runtime.InteropServices;
     using Model.Core;
     using Model.StdDrive;
-    using Model.Core.StdTypes;
     using Utilities;
 
     /**************************************************************

@@ -55,7 +55,7 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
                 return 0;
             }
             uint ratio = 0;
-            if (recordTypes.HasFlag(RecordTypes.Live))
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 ratio += (uint)Manager.ProcessDisplays.Count;
             }            
@@ -71,16 +71,16 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
             if (!Manager.IsSupported) { return; }
 
             var liveData = new ProcessDisplayLiveData();
-            liveData.RecordType = RecordTypes.Live;
+            liveData.RecordType = RecordTypes.ConfigNvsData;
             var toRead = new List<Tuple<IReadable, string>>();
-            if (recordTypes.HasFlag(RecordTypes.Live))
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 PrepAllProcessDisplay(data, liveData, toRead);
             }
 
             // An all-empty record is not stored, so a device where no piece was found leaves the
             // existing live data untouched.
-            if (recordTypes.HasFlag(RecordTypes.Live) && !liveData.Equals(new ProcessDisplayLiveData()))
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData) && !liveData.Equals(new ProcessDisplayLiveData()))
             {
                 Manager.SetLiveData(liveData, SetLiveDataOptions.None, utcTimeStamp, updater);
             }

@@ -55,7 +55,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
       {
          get
          {
-            return DatumVariantType.String;
+            return DatumVariantType.StringOnly;
          }
       }
 

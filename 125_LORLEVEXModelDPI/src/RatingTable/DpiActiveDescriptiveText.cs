@@ -6,21 +6,6 @@ using LORLEVEX.Utilities;
 
 namespace LORLEVEX.Model.DPI.RatingTable
 {
-    #region Interfaces
-    /// <summary>Defines authority for <see cref="DpiActiveDescriptiveText">local active descriptive text.</see></summary>
-    public interface IDpiActiveDescriptiveText : IChangingData<string>
-    {
-        #region Public Properties
-        /// <summary>
-        ///     <para>Read authority.</para>
-        ///     <para>Write authority should be restricted.</para>
-        /// </summary>
-        /// <value>Active descriptive text.</value>
-        Datum<string> Default { get; }
-        #endregion
-    }
-    #endregion
-
     /// <summary>Describes local active descriptive text.</summary>
     internal class DpiActiveDescriptiveText : BasicChangingData<string, IDpiRatingTableClass>, IDpiActiveDescriptiveText
     {
@@ -75,7 +60,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
         /// <value>Single data.</value>
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.String; }
+            get { return DatumVariantType.StringOnly; }
         }
         /// <summary><see cref="ITrendData">Trend Profile</see></summary>
         /// <value>Single data.</value>

@@ -6,21 +6,6 @@ using LORLEVEX.Utilities;
 
 namespace LORLEVEX.Model.DPI.RatingTable
 {
-    #region Interfaces
-    /// <summary>Defines authority for <see cref="DpiActiveRatingText">local active rating text.</see></summary>
-    public interface IDpiActiveRatingText : IChangingData<string>
-    {
-        #region Public Properties
-        /// <summary>
-        ///     <para>Read authority.</para>
-        ///     <para>Write authority should be restricted.</para>
-        /// </summary>
-        /// <value>Active code text.</value>
-        Datum<string> Default { get; }
-        #endregion
-    }
-    #endregion
-
     /// <summary>Describes local active rating text.</summary>
     internal class DpiActiveRatingText : BasicChangingData<string, IDpiRatingTableClass>, IDpiActiveRatingText
     {
@@ -85,7 +70,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
         /// <value>Single data.</value>
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.String; }
+            get { return DatumVariantType.StringOnly; }
         }
         /// <summary><see cref="ITrendData">Trend Profile</see></summary>
         /// <value>Single data.</value>

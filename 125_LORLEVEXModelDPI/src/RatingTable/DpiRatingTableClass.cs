@@ -6,7 +6,7 @@ using System.Linq;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.DPI.Properties;
-using LORLEVEX.Model.Core.Adapters;
+using static LORLEVEX.Model.Core.Adapters;
 using LORLEVEX.Model.Core.Iuxml;
 using LORLEVEX.Model.DPI.PeripheralPorts;
 using LORLEVEX.Utilities;
@@ -270,7 +270,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
             InitializeActiveRating(token);
 
             //Initialize Parameter Sync
-            if (this.Owner.Data.GetValue_NoInitialize<IDpiParametersClass>().InitResult.InitAmount == InitializedAmount.DeviceError)
+            if (this.Owner.Data.GetValue_NoInitialize<IDpiParametersClass>().InitResult.InitAmount == InitializedAmount.Failed)
                 InitParamSync();
             else
                 this.Owner.AllModuleDataInitialized += (object o, EventArgs e) => { InitParamSync(); };
@@ -296,7 +296,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
         void AllModuleDataInitialized(object sender, EventArgs args)
         {
             Owner.CompareCacheAdapters.AddOrUpdate(typeof(IDpiParametersClass).GUID,
-                new RatingTableLiveParameterCompareAdapter(this),
+                new RatingTableLiveParameterCompareAdapter(this, null),
                 (guid, oldAdapter) => { return new RatingTableLiveParameterCompareAdapter(this, oldAdapter); });
         }
 
@@ -320,7 +320,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
                     var language = this.DeviceLanguage.Language.Data.Value;
                     // An unset language falls back to language index 0 so the text lookups still
                     // find an entry.
-                    if (language == StdDriveLanguage.NotSet) language = 0;
+                    if (language == StdDriveLanguage.NextAvailable_Invalid) language = 0;
                     var ratingOption = ratingInfo.RatingOptions.Values.First();//gets first rating option for device (not voltage/duty)
                     // The configured and actual ratings both start from the same first option, and
                     // the timestamp is the minimum value to mark it as a default rather than a
@@ -378,7 +378,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
 
             // An unset language falls back to index 0, the same as in InitializeActiveRating.
             var language = this.DeviceLanguage.Language.Data.Value;
-            if (language == StdDriveLanguage.NotSet) language = 0;
+            if (language == StdDriveLanguage.NextAvailable_Invalid) language = 0;
             // All three texts take the rating data's timestamp so they match the rating they
             // describe.
             this.ActiveCatalogNumberText.SetData(
@@ -513,7 +513,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
 
             // Missing fields in the incoming record keep the current configured values; a
             // combination that fails validation falls back to the default rating.
-            if (data.RecordType.HasFlag(RecordTypes.Configured))
+            if (data.RecordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 var crtValue = this.m_dpiRatingManagement.Data.Value;
 
@@ -527,7 +527,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
                 }
                 RatingManagement.SetData(fullData, utcTimeStamp, updater);
             }
-            if (data.RecordType.HasFlag(RecordTypes.Actual))
+            if (data.RecordType.HasFlag(RecordTypes.VolatileData))
             {
                 FullRatingData value = null;
                 // Both the code and the actual options must be present, or a null value is passed
@@ -556,13 +556,13 @@ namespace LORLEVEX.Model.DPI.RatingTable
             // Returns null when the module is unsupported, so callers must check for null.
             inst.Version = ObjectVersion;
 
-            if (loadTypes.HasFlag(RecordTypes.Configured))
+            if (loadTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 FullRatingData data = this.RatingManagement.Data.Value;
                 inst.RatingOptions = data.RatingOptions;
                 inst.RatingCode = data.RatingCode;
             }
-            if (loadTypes.HasFlag(RecordTypes.Actual))
+            if (loadTypes.HasFlag(RecordTypes.VolatileData))
             {
                 FullRatingData actualData = this.RatingManagementActual.Data.Value;
                 inst.RatingOptionsActual = actualData.RatingOptions;

@@ -101,7 +101,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 0x2F,
                 InstanceNumber = 0,
@@ -131,7 +131,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 0x2F,
                 InstanceNumber = 0,

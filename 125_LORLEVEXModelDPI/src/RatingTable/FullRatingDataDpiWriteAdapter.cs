@@ -29,8 +29,8 @@ namespace LORLEVEX.Model.DPI.RatingTable
             // the same as the read of the options.
             DpiMessage message = FullRatingDataDpiReadAdapter.GetReadRatingOptionsMessage(dpiProperties.Port.Number, dpiProperties.IsVirtualDevice);
             // Raised to Medium so the write is not queued behind Low-priority reads.
-            message.Priority = MessagePriority.Medium;
-            message.ServiceType = DpiService.SetAttributeSingle;
+            message.Priority = MessagePriority.Normal;
+            message.ServiceType = DpiService.DpiSet;
             message.ServiceData = new byte[] { value.RatingOptions };
             return message;
         }

@@ -53,7 +53,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
 
          bool result = true;
 
-         if (recordType.HasFlag(RecordTypes.Variable))
+         if (recordType.HasFlag(RecordTypes.Database))
          {
             result &= RatingOptionBitMask == castObj.RatingOptionBitMask;
             // Streams are compared with Equals, not by content.

@@ -116,7 +116,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x2F,
                 InstanceNumber = 0,
@@ -135,7 +135,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x2F,
                 InstanceNumber = instance,
@@ -195,7 +195,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 0x2F,
                 InstanceNumber = instance,

@@ -1,3 +1,4 @@
+using LORLEVEX.Utilities;
 using LORLEVEX.Model.Core;
 using System;
 

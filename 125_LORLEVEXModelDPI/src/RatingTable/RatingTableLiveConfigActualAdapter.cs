@@ -106,9 +106,9 @@ namespace LORLEVEX.Model.DPI.RatingTable
 
             // Each flag is tested against the source record, so a record that has both Actual and
             // Config keeps both.
-            if (nRec.RecordType.HasFlag(RecordTypes.Actual)) ret.RecordType |= RecordTypes.Config;
-            if (nRec.RecordType.HasFlag(RecordTypes.Config)) ret.RecordType |= RecordTypes.Actual;
-            if (nRec.RecordType.HasFlag(RecordTypes.File)) ret.RecordType |= RecordTypes.File;
+            if (nRec.RecordType.HasFlag(RecordTypes.VolatileData)) ret.RecordType |= RecordTypes.ConfigNvsData;
+            if (nRec.RecordType.HasFlag(RecordTypes.ConfigNvsData)) ret.RecordType |= RecordTypes.VolatileData;
+            if (nRec.RecordType.HasFlag(RecordTypes.Database)) ret.RecordType |= RecordTypes.Database;
 
             ret.RatingCode = nRec.RatingCode;
             ret.RatingOptions = nRec.RatingOptionsActual;

@@ -56,13 +56,13 @@ namespace LORLEVEX.Model.DPI.RatingTable
 
          // Configured values are compared only for parameter data records, the actual options only
          // for parameter value records; with neither flag any two instances are equal.
-         if (recordType.HasFlag(RecordTypes.ParameterData))
+         if (recordType.HasFlag(RecordTypes.ConfigNvsData))
          {
             result &= RatingOptions.Equals(castObj.RatingOptions);
             result &= RatingCode.Equals(castObj.RatingCode);
          }
 
-         if (recordType.HasFlag(RecordTypes.ParameterValue))
+         if (recordType.HasFlag(RecordTypes.VolatileData))
          {
             result &= RatingOptionsActual.Equals(castObj.RatingOptionsActual);
          }

@@ -41,7 +41,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
         public RecordInfo GetData(RecordTypes loadTypes, GetLiveDataOptions options)
         {
             // Read live parameters, both compare and parameter are nice to have.
-            options |= GetLiveDataOptions.GetCompare;
+            options |= GetLiveDataOptions.None;
             ParameterLiveData data = (ParameterLiveData) BaseAdapter?.GetData(loadTypes, options);
             if (data.IsNull())
             {

@@ -79,17 +79,17 @@ namespace LORLEVEX.Model.DPI.RatingTable
             // An empty table is still returned; the problem is only logged.
             if (ret.VoltageModeTexts.Count == 0)
             {
-                Logger.Instance.WarnIfEnabled("No voltage mode texts specified in XML file");
+                Logger.Instance.Warn("No voltage mode texts specified in XML file");
             }
 
             if (ret.DutyModeTexts.Count == 0)
             {
-                Logger.Instance.WarnIfEnabled("No duty mode texts specified in XML file");
+                Logger.Instance.Warn("No duty mode texts specified in XML file");
             }
 
             if (ret.RatingInfos.Count == 0)
             {
-                Logger.Instance.WarnIfEnabled("No ratings found");
+                Logger.Instance.Warn("No ratings found");
             }
 
             return ret;
@@ -108,7 +108,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
                     string bitString = optionTextsNode.GetAttribute(s_BitString);
                     if (bitString == null)
                     {
-                        Logger.Instance.WarnIfEnabled("No Bit number for Option");
+                        Logger.Instance.Warn("No Bit number for Option");
                         continue;
                     }
                     // A non-numeric or out-of-range Bit throws instead of being skipped.
@@ -142,7 +142,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
                         case s_LowTextString: mode = VoltageMode.LowVoltage; break;
                         case s_HighTextString: mode = VoltageMode.HighVoltage; break;
                         default:
-                            Logger.Instance.WarnIfEnabled("Invalid Option child tag name");
+                            Logger.Instance.Warn("Invalid Option child tag name");
                             // An unexpected child stops all further parsing of this section, not
                             // just that child.
                             return;
@@ -168,7 +168,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
                         // and "Text". For example, "Volts1Text" has length 10.
                         if (text.Length < 10)
                         {
-                            Logger.Instance.WarnIfEnabled("Invalid VoltsNText tag name");
+                            Logger.Instance.Warn("Invalid VoltsNText tag name");
                             return;
                         }
                         // The digits between the prefix and the suffix become the mode. For
@@ -199,7 +199,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
                         case s_LowTextString: mode = DutyMode.NormalDuty; break;
                         case s_HighTextString: mode = DutyMode.HeavyDuty; break;
                         default:
-                            Logger.Instance.WarnIfEnabled("Invalid Option child tag name");
+                            Logger.Instance.Warn("Invalid Option child tag name");
                             return;
                     }
 
@@ -222,7 +222,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
                         // "Duty1Text" has length 9 and is the shortest name that holds a digit.
                         if (text.Length < 9)
                         {
-                            Logger.Instance.WarnIfEnabled("Invalid DutyNText tag name");
+                            Logger.Instance.Warn("Invalid DutyNText tag name");
                             return;
                         }
                         // For example, "Duty3Text" gives Substring(4, 1), which is "3".
@@ -249,7 +249,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
 
             if (languageString == null)
             {
-                Logger.Instance.WarnIfEnabled("No Language Code for localized text");
+                Logger.Instance.Warn("No Language Code for localized text");
                 return null;
             }
 
@@ -300,7 +300,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
             string portString = driversXml.GetAttribute(s_PortString);
             if (portString == null)
             {
-                Logger.Instance.WarnIfEnabled("No Port number for Compatible Driver");
+                Logger.Instance.Warn("No Port number for Compatible Driver");
                 return;
             }
             ushort port = ushort.Parse(portString, CultureInfo.InvariantCulture);

@@ -50,7 +50,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
             uint result = 0;
             // The extra 2 of load applies only when identity data is requested and its blocks must
             // be fetched here rather than supplied.
-            if (recordTypes.HasFlag(RecordTypes.IdentityTag) && !blocksWillBeProvided)
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData) && !blocksWillBeProvided)
             {
                 result += 2;
             }
@@ -72,13 +72,13 @@ namespace LORLEVEX.Model.DPI.RatingTable
             liveData.RecordType = recordTypes;
             List<Tuple<IReadable, string>> toRead = new List<Tuple<IReadable, string>>();
 
-            if (recordTypes.HasFlag(RecordTypes.IdentityTag))
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 PrepRatingData(data, liveData, toRead);
             }
 
             // Set the record on the module.
-            if (recordTypes.HasFlag(RecordTypes.IdentityTag) && !liveData.Equals(new RatingTableLiveData()))
+            if (recordTypes.HasFlag(RecordTypes.ConfigNvsData) && !liveData.Equals(new RatingTableLiveData()))
             {
                 Manager.SetLiveData(liveData, default(SetLiveDataOptions), utcTimeStamp, updater);
             }
@@ -110,7 +110,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
                 somethingNotFound = true;
             }
 
-            DpiConfigId ratingOptionsMsg = FullRatingDataDpiReadAdapter.GetReadRatingOptionsMessage(Manager.PortNumber, Manager.IsVirtualDevice);
+            DpiConfigId ratingOptionsMsg = (DpiConfigId)FullRatingDataDpiReadAdapter.GetReadRatingOptionsMessage(Manager.PortNumber, Manager.IsVirtualDevice);
             DpiConfigDataPiece piece;
             if (data.TryGetDataPiece(ratingOptionsMsg, out piece))
             {
@@ -170,7 +170,7 @@ namespace LORLEVEX.Model.DPI.RatingTable
         {
             var manager = Manager.RatingManagement;
             Datum<FullRatingData> self = manager.Data;
-            DpiConfigId optionsMsg = FullRatingDataDpiReadAdapter.GetReadRatingOptionsMessage(Manager.PortNumber, Manager.IsVirtualDevice);
+            DpiConfigId optionsMsg = (DpiConfigId)FullRatingDataDpiReadAdapter.GetReadRatingOptionsMessage(Manager.PortNumber, Manager.IsVirtualDevice);
             // There is no data in the configuration at all, so don't send it.
             if (!includeDefaultData && !requiredData.TryGetDataPiece(optionsMsg, out _) && self == Manager.RatingManagement.Default)
             {

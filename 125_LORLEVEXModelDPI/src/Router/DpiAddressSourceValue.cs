@@ -170,7 +170,7 @@ namespace LORLEVEX.Model.DPI.Router
         public DatumVariantType DataUsage
         {
             [DebuggerStepThrough]
-            get { return DatumVariantType.Long; }
+            get { return DatumVariantType.Int_64; }
         }
 
         #endregion
@@ -187,7 +187,7 @@ namespace LORLEVEX.Model.DPI.Router
                 // Without a parameter, Config is the fallback default.
                 if (this.m_parameterItem.IsNull())
                 {
-                    return this.GetData(AddressSource.Config, DateTime.MinValue);
+                    return this.GetData(AddressSource.Parameters, DateTime.MinValue);
                 }
 
                 AddressSource parsedValue;
@@ -195,7 +195,7 @@ namespace LORLEVEX.Model.DPI.Router
                 {
                     // A default the map cannot translate is reported as Invalid and logged, not
                     // thrown.
-                    parsedValue = AddressSource.Invalid;
+                    parsedValue = (AddressSource)(-1);
                     Logger.Instance.Info(new Result("parameter value does not correspond to known DHCP selection"));
                 }
                 
@@ -234,7 +234,7 @@ namespace LORLEVEX.Model.DPI.Router
         public Datum Maximum
         {
             [DebuggerStepThrough]
-            get { return this.GetData(AddressSource.Dpi, DateTime.MinValue) ; }
+            get { return this.GetData(AddressSource.Parameters, DateTime.MinValue) ; }
         }
 
         /// <summary>

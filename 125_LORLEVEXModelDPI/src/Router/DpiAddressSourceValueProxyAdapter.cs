@@ -2,7 +2,6 @@ using System;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.DPI.Config;
-using LORLEVEX.Model.DPI.KeyValuePairs;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Router;
@@ -35,7 +34,7 @@ namespace LORLEVEX.Model.DPI.Router
             // a diagnostics message addressed by port and instance.
             if (p.Manager is IDpiParametersClass) { msg = ParametersValueDpiAdapter.GetReadMessage(p); }
             else { msg = Diagnostics.DiagnosticsValueDpiAdapter.GetReadMessage(((IStdDriveModuleData)m_owner.Manager).PortNumber, ((IDpiModuleData)m_owner.Manager).IsVirtualDevice, p.Instance); }
-            UInt32 parValue = token.TryResponse(DpiExtensions.BasicSyncRead<UInt32>, m_owner.Manager.Connection, msg, ParametersValueDpiAdapter.TryParseData);
+            UInt32 parValue = token.TryResponse<IConnection, DpiMessage, DpiExtensions.TryParseDel<UInt32>, UInt32>(DpiExtensions.BasicSyncRead<UInt32>, m_owner.Manager.Connection, msg, ParametersValueDpiAdapter.TryParseData);
             AddressSource result;
             // An unmapped raw value leaves result at default(AddressSource) rather than throwing.
             // The raw value is cut to 16 bits, so upper bits are dropped.

@@ -166,7 +166,7 @@ namespace LORLEVEX.Model.DPI.Router
         {
             get
             {
-                return DatumVariantType.UInt_8;
+                return DatumVariantType.UInt_64;
             }
         }
 

@@ -204,8 +204,7 @@ namespace LORLEVEX.Model.DPI.Router
                     Result.GetSuccessResult());
             else
                 return new ValidateResponse<IPv4Address>(default(IPv4Address),
-                    new Result("unable to parse address",
-                               ErrorCode.UpdateValueBadData));
+                    new Result("unable to parse address"));
         }
         #endregion
 
@@ -243,7 +242,7 @@ namespace LORLEVEX.Model.DPI.Router
         /// <summary>
         /// Trended as a 32-bit unsigned value, from 0 up to 0xFFFFFFFF.
         /// </summary>
-        public DatumVariantType DataUsage { get { return DatumVariantType.UInt_32; } }
+        public DatumVariantType DataUsage { get { return DatumVariantType.UInt_64; } }
         public Datum Minimum { get { return GetData(new IPv4Address(0), DateTime.MinValue); } }
         public Datum Maximum { get { return GetData(new IPv4Address(0xFFFFFFFF), DateTime.MinValue); } }
         public Result TryGetData(DatumVariant trendValue,

@@ -4,7 +4,6 @@ using System.Linq;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.DPI.Config;
-using LORLEVEX.Model.DPI.KeyValuePairs;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Router;
@@ -51,7 +50,7 @@ namespace LORLEVEX.Model.DPI.Router
                 if (param.Manager is IDpiParametersClass) { msg = ParametersValueDpiAdapter.GetReadMessage(param); }
                 else { msg = Diagnostics.DiagnosticsValueDpiAdapter.GetReadMessage(((IStdDriveModuleData)m_owner.Manager).PortNumber, ((IDpiModuleData)m_owner.Manager).IsVirtualDevice, param.Instance); }
                 // Only the low byte of each reading is kept, so 300 becomes 44.
-                Byte value = (Byte)token.TryResponse(DpiExtensions.BasicSyncRead<UInt32>, m_owner.Manager.Connection, msg, ParametersValueDpiAdapter.TryParseData);
+                Byte value = (Byte)token.TryResponse<IConnection, DpiMessage, DpiExtensions.TryParseDel<UInt32>, UInt32>(DpiExtensions.BasicSyncRead<UInt32>, m_owner.Manager.Connection, msg, ParametersValueDpiAdapter.TryParseData);
                 address.Add(value);
             }
             return new IPv4Address(address);

@@ -133,9 +133,9 @@ namespace LORLEVEX.Model.DPI.Router
             UpdatedDataSet updater)
         {
             // A record can carry config, actual, or both, and each flag is handled on its own.
-            bool settingConfig = data.RecordType.HasFlag(RecordTypes.Config);
-            bool settingActual = data.RecordType.HasFlag(RecordTypes.Actual);
-            bool forcingAll = options.HasAnyFlag(SetLiveDataOptions.Absolute);
+            bool settingConfig = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool settingActual = data.RecordType.HasFlag(RecordTypes.VolatileData);
+            bool forcingAll = options.HasAnyFlag(SetLiveDataOptions.None);
 
             if (settingConfig)
             {
@@ -173,8 +173,8 @@ namespace LORLEVEX.Model.DPI.Router
             RecordTypes loadTypes,
             GetLiveDataOptions options)
         {
-            bool gettingConfig = loadTypes.HasFlag(RecordTypes.Config);
-            bool gettingActual = loadTypes.HasFlag(RecordTypes.Actual);
+            bool gettingConfig = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool gettingActual = loadTypes.HasFlag(RecordTypes.VolatileData);
 
             if (gettingConfig)
             {

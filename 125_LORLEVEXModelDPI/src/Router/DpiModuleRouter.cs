@@ -96,7 +96,7 @@ namespace LORLEVEX.Model.DPI.Router
             // Configured values are written only for records carrying the Config flag, and device
             // readings only for the Device flag; a record with both flags writes both groups. Null
             // values are omitted, and LoadData leaves them null.
-            if (data.RecordType.HasFlag(RecordTypes.Config))
+            if (data.RecordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 if (data.ConfigSingleByteAddress.HasValue)
                 {
@@ -127,7 +127,7 @@ namespace LORLEVEX.Model.DPI.Router
 
             #region Device
 
-            if (data.RecordType.HasFlag(RecordTypes.Device))
+            if (data.RecordType.HasFlag(RecordTypes.VolatileData))
             {
                 if (data.NetworkStatus.HasValue)
                 {
@@ -225,7 +225,7 @@ namespace LORLEVEX.Model.DPI.Router
         {
             // Forces the device to be treated as offline when computing dirty state, so the base
             // adapter reports differences even without a live connection.
-            options |= GetLiveDataOptions.ConsiderDeviceOfflineForDirty;
+            options |= GetLiveDataOptions.None;
 
             // The base result is cast without a check, so a base adapter returning any other
             // record type throws here; a null base adapter or result yields null.

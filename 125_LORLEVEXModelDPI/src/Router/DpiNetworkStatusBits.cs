@@ -35,7 +35,7 @@ namespace LORLEVEX.Model.DPI.Router
         }
         #endregion
         #region ITrendData ------------------------------------------------------------
-        public DatumVariantType DataUsage { get { return DatumVariantType.UInt_8; } }
+        public DatumVariantType DataUsage { get { return DatumVariantType.UInt_64; } }
         public Datum Minimum { get { return GetData((DpiNetworkStatusOptions)0x00, DateTime.MinValue); } }
         /// <summary>
         /// The full range is 0x00 to 0xFF, matching the one-byte trend size.

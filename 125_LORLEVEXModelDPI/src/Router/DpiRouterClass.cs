@@ -174,12 +174,12 @@ namespace LORLEVEX.Model.DPI.Router
 
             // Only one of Ipv4 or SingleByte is created; the other stays null, so callers must
             // branch on Network the same way.
-            if (Network == NetworkType.Ipv4)
+            if (Network == NetworkType.EthernetIP)
             {
                 Ipv4 = new DpiIpv4(this, CatalogData);
             }
-            else if (Network == NetworkType.SingleByteNetwork
-                || Network == NetworkType.ManualAssignment)
+            else if (Network == NetworkType.DeviceNet
+                || Network == NetworkType.ControlNet)
             {
                 SingleByte = new DpiSingleByte(this, CatalogData);
             }
@@ -410,15 +410,15 @@ namespace LORLEVEX.Model.DPI.Router
         private ISet<ushort> GetRouterParameters()
         {
             ISet<ushort> set = new BlockingSet<ushort>();
-            if (Network == NetworkType.Ipv4)
+            if (Network == NetworkType.EthernetIP)
             {
                 set.AddRange(CatalogData.IPAddressParameters.Parameters);
                 set.AddRange(CatalogData.GatewayAddressParameters.Parameters);
                 set.AddRange(CatalogData.SubnetAddressParameters.Parameters);
                 set.AddRange(CatalogData.AddressSourceConfigParameterNumber.Parameters);
             }
-            else if (Network == NetworkType.SingleByteNetwork
-                || Network == NetworkType.ManualAssignment)
+            else if (Network == NetworkType.DeviceNet
+                || Network == NetworkType.ControlNet)
             {
                 set.AddRange(CatalogData.ConfigSingleByteParameter.Parameters);
                 set.AddRange(CatalogData.AddressSourceConfigParameterNumber.Parameters);
@@ -479,24 +479,24 @@ namespace LORLEVEX.Model.DPI.Router
             {
                 return;
             }
-            if (Network == NetworkType.Ipv4)
+            if (Network == NetworkType.EthernetIP)
             {
                 ((DpiIpv4)Ipv4).SetLiveData(data, options, utcTimeStamp, updater);
             }
-            else if (Network == NetworkType.SingleByteNetwork
-                || Network == NetworkType.ManualAssignment)
+            else if (Network == NetworkType.DeviceNet
+                || Network == NetworkType.ControlNet)
             {
                 ((DpiSingleByte)SingleByte).SetLiveData(data, options, utcTimeStamp, updater);
             }
 
-            bool hasConfig = data.RecordType.HasFlag(RecordTypes.Configuration);
-            bool hasActual = data.RecordType.HasFlag(RecordTypes.Actual);
+            bool hasConfig = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool hasActual = data.RecordType.HasFlag(RecordTypes.VolatileData);
 
             if(hasConfig)
             {
                 // When clearing stale status, an absent config address source is skipped so the
                 // stored value is kept rather than reset to default.
-                if((!options.HasAnyFlag(SetLiveDataOptions.ClearStaleStatus)) || data.ConfigAddressSource.HasValue)
+                if((!options.HasAnyFlag(SetLiveDataOptions.None)) || data.ConfigAddressSource.HasValue)
                 {
                     AddressSourceConfig.SetDataOrDefault(data.ConfigAddressSource, options, utcTimeStamp, updater);
                 }
@@ -522,16 +522,16 @@ namespace LORLEVEX.Model.DPI.Router
             retVal.RecordType = loadTypes;
             retVal.Version = ObjectVersion;
 
-            bool hasConfig = loadTypes.HasFlag(RecordTypes.Configuration);
-            bool hasActual = loadTypes.HasFlag(RecordTypes.Actual);
+            bool hasConfig = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool hasActual = loadTypes.HasFlag(RecordTypes.VolatileData);
 
             
-            if (Network == NetworkType.Ipv4)
+            if (Network == NetworkType.EthernetIP)
             {
                 ((DpiIpv4)Ipv4).GetLiveData(retVal, loadTypes, options);
             }
-            else if (Network == NetworkType.SingleByteNetwork
-                || Network == NetworkType.ManualAssignment)
+            else if (Network == NetworkType.DeviceNet
+                || Network == NetworkType.ControlNet)
             {
                 ((DpiSingleByte)SingleByte).GetLiveData(retVal, loadTypes, options);
             }

@@ -91,9 +91,9 @@ namespace LORLEVEX.Model.DPI.Router
             DateTime utcTimeStamp,
             UpdatedDataSet updater)
         {
-            bool settingConfig = data.RecordType.HasFlag(RecordTypes.Config);
-            bool settingActual = data.RecordType.HasFlag(RecordTypes.Actual);
-            bool forcingAll = options.HasAnyFlag(SetLiveDataOptions.Absolute);
+            bool settingConfig = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool settingActual = data.RecordType.HasFlag(RecordTypes.VolatileData);
+            bool forcingAll = options.HasAnyFlag(SetLiveDataOptions.None);
 
             if (settingConfig)
             {
@@ -122,8 +122,8 @@ namespace LORLEVEX.Model.DPI.Router
             RecordTypes loadTypes,
             GetLiveDataOptions options)
         {
-            bool gettingConfig = loadTypes.HasFlag(RecordTypes.Config);
-            bool gettingActual = loadTypes.HasFlag(RecordTypes.Actual);
+            bool gettingConfig = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool gettingActual = loadTypes.HasFlag(RecordTypes.VolatileData);
 
             if (gettingConfig)
             {

@@ -19,7 +19,7 @@ namespace LORLEVEX.Model.DPI.Router
             // with a single Get.
             var message = new DpiMessage()
         {
-            ServiceType = DpiService.GetAttributeSingle,
+            ServiceType = DpiService.DpiGet,
 
             Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
             ClassNumber = 23,

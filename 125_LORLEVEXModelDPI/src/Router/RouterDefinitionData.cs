@@ -30,7 +30,7 @@ namespace LORLEVEX.Model.DPI.Router
                 return false;
             }
             var retVal = true;
-            if (recordType.HasFlag(RecordTypes.Definition))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 // Address bounds are compared element by element, so two lists with the same bytes
                 // are equal even if they are different list instances.

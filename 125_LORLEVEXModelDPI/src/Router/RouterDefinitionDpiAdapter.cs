@@ -206,12 +206,12 @@ namespace LORLEVEX.Model.DPI.Router
         {
             DpiMessage msg = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (Byte)DpiClass.Router,
+                ClassNumber = 23,
                 InstanceNumber = 0x0000,
-                AttributeNumber = (Byte)RouterAttributes.NumInstances,
-                Priority = MessagePriority.Scheduled
+                AttributeNumber = 2,
+                Priority = MessagePriority.Normal
             };
             return msg;
         }
@@ -228,12 +228,12 @@ namespace LORLEVEX.Model.DPI.Router
         {
             DpiMessage msg = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (Byte)DpiClass.Router,
+                ClassNumber = 23,
                 InstanceNumber = 0x0000,
-                AttributeNumber = (Byte)RouterAttributes.NetworkText,
-                Priority = MessagePriority.Scheduled
+                AttributeNumber = 3,
+                Priority = MessagePriority.Normal
             };
             return msg;
         }
@@ -248,12 +248,12 @@ namespace LORLEVEX.Model.DPI.Router
         {
             DpiMessage msg = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (Byte)DpiClass.Router,
+                ClassNumber = 23,
                 InstanceNumber = 0x0000,
-                AttributeNumber = (Byte)RouterAttributes.SizeOfNetAddr,
-                Priority = MessagePriority.Scheduled
+                AttributeNumber = 4,
+                Priority = MessagePriority.Normal
             };
             return msg;
         }
@@ -273,12 +273,12 @@ namespace LORLEVEX.Model.DPI.Router
         {
             DpiMessage msg = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (Byte)DpiClass.Router,
+                ClassNumber = 23,
                 InstanceNumber = 0x0000,
-                AttributeNumber = (Byte)RouterAttributes.NetworkMinNodeAddress,
-                Priority = MessagePriority.Scheduled
+                AttributeNumber = 5,
+                Priority = MessagePriority.Normal
             };
             return msg;
         }
@@ -293,7 +293,7 @@ namespace LORLEVEX.Model.DPI.Router
 
             switch (networkType)
             {
-                case NetworkType.EtherNetIP:
+                case NetworkType.EthernetIP:
                     tryParseResult = ParseDpiIPv4Address(data, ref startIndex, out value);
                     break;
                 case NetworkType.DeviceNet:
@@ -313,7 +313,7 @@ namespace LORLEVEX.Model.DPI.Router
             // Checks that one byte is available before it is read; on failure value stays null and
             // startIndex is not moved.
             Result parseResult = DpiParsing.VerifyMinSize(data, startIndex, 1);
-            if(parseResult.IsSuccess)
+            if(parseResult.IsSuccess())
             {
                 value = new Byte[] { data[startIndex] };
                 startIndex += 1;
@@ -328,7 +328,7 @@ namespace LORLEVEX.Model.DPI.Router
             // least 6 bytes long.
             Result parseResult = DpiParsing.VerifyMinSize(data, startIndex, 4);
 
-            if (parseResult.IsSuccess)
+            if (parseResult.IsSuccess())
             {
                 value = new Byte[4];
                 Array.Copy(data, startIndex, value, 0, 4);
@@ -351,12 +351,12 @@ namespace LORLEVEX.Model.DPI.Router
         {
             DpiMessage msg = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (Byte)DpiClass.Router,
+                ClassNumber = 23,
                 InstanceNumber = 0x0000,
-                AttributeNumber = (Byte)RouterAttributes.NetworkMaxNodeAddress,
-                Priority = MessagePriority.Scheduled
+                AttributeNumber = 6,
+                Priority = MessagePriority.Normal
             };
             return msg;
         }
@@ -374,7 +374,7 @@ namespace LORLEVEX.Model.DPI.Router
             // The descriptor is an 8-byte bit field; BitConverter reads it in the machine's byte
             // order.
             Result tryParseResult = DpiParsing.VerifyMinSize(data, startIndex, sizeof(UInt64));
-            if (tryParseResult.IsSuccess)
+            if (tryParseResult.IsSuccess())
                 value = (DpiNetworkDescriptorOptions)BitConverter.ToUInt64(data, startIndex);
             return tryParseResult;
         }
@@ -382,12 +382,12 @@ namespace LORLEVEX.Model.DPI.Router
         {
             DpiMessage msg = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (Byte)DpiClass.Router,
+                ClassNumber = 23,
                 InstanceNumber = 0x0000,
-                AttributeNumber = (Byte)RouterAttributes.NetworkDescriptorBits,
-                Priority = MessagePriority.Scheduled
+                AttributeNumber = 7,
+                Priority = MessagePriority.Normal
             };
             return msg;
         }

@@ -1,6 +1,7 @@
 namespace LORLEVEX.Model.DPI.Router {
     using System;
     using System.Runtime.InteropServices;
+    using LORLEVEX.Model.Core;
 
     /***************************************************************
      *
@@ -9,7 +10,7 @@ namespace LORLEVEX.Model.DPI.Router {
      ***************************************************************/
 
     [GuidAttribute("87845762-FB32-44dd-8335-DAC850329735")]
-    public interface IDpiRouterClass : IDpiModuleData, UDC.Model.StdDrive.Router.IStdDriveRouterClass {
+    public interface IDpiRouterClass : IDpiModuleData, LORLEVEX.Model.StdDrive.Router.IStdDriveRouterClass {
         /// <summary>
         /// Trendable status byte made of the DpiNetworkStatusOptions flags.
         /// </summary>

@@ -27,7 +27,7 @@ namespace LORLEVEX.Model.DPI.Router
             RouterLiveData data = (RouterLiveData)recordData;
             // Partial writes are always allowed, so fields the router does not support are skipped
             // rather than failing the write.
-            options |= SetLiveDataOptions.AllowPartialData;
+            options |= SetLiveDataOptions.SkipMissingData;
             Manager.SetLiveData(data, options, utcTimeStamp, updater);
         }
 
@@ -45,7 +45,7 @@ namespace LORLEVEX.Model.DPI.Router
                 return null;
             // Partial data is allowed so a router that answers only some fields still gives a
             // record to compare.
-            options |= GetLiveDataOptions.AllowPartialData;
+            options |= GetLiveDataOptions.None;
             return Manager.GetLiveData(loadTypes, options);
         }
     }

@@ -26,15 +26,15 @@ namespace LORLEVEX.Model.DPI.Router
         {
             // Partial data is always allowed, so a router that answers only some fields still
             // gives a record instead of failing the whole read.
-            options |= GetLiveDataOptions.AllowPartialData;
+            options |= GetLiveDataOptions.None;
             RouterLiveData data = Manager.GetLiveData(loadTypes, options);
             if (data.IsNull())
                 return null;
             // A router that reports no address source in use gives no record at all, even when
             // only the configuration was asked for.
-            if (data.ActualAddressSource == StdDrive.Router.AddressSource.None)
+            if (data.ActualAddressSource == (StdDrive.Router.AddressSource)(-1))
                 return null;
-            if (loadTypes.HasFlag(RecordTypes.Configuration))
+            if (loadTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 // A null configured source leaves the address fields as read, since nothing says
                 // which of them are unused.
@@ -43,7 +43,7 @@ namespace LORLEVEX.Model.DPI.Router
                     // The address fields only hold meaning when the source is the single byte
                     // setting; for any other source they are cleared so a compare sees no
                     // difference in unused fields.
-                    if (data.ConfigAddressSource != StdDrive.Router.AddressSource.UseSingleByte)
+                    if (data.ConfigAddressSource != StdDrive.Router.AddressSource.Switches)
                     {
                         data.ConfigSingleByteAddress = null;
                         data.ConfigIpAddress = null;
@@ -53,11 +53,11 @@ namespace LORLEVEX.Model.DPI.Router
                 }
             }
 
-            if (loadTypes.HasFlag(RecordTypes.Actual))
+            if (loadTypes.HasFlag(RecordTypes.VolatileData))
             {
                 if (data.ActualAddressSource != null)
                 {
-                    if (data.ActualAddressSource != StdDrive.Router.AddressSource.UseSingleByte)
+                    if (data.ActualAddressSource != StdDrive.Router.AddressSource.Switches)
                     {
                         data.ActualSingleByteAddress = null;
                         data.ActualIpAddress = null;
@@ -88,7 +88,7 @@ namespace LORLEVEX.Model.DPI.Router
             RouterLiveData data = (RouterLiveData)recordData;
             // Partial writes are always allowed, so fields the router does not support are skipped
             // rather than failing the write.
-            options |= SetLiveDataOptions.AllowPartialData;
+            options |= SetLiveDataOptions.SkipMissingData;
             Manager.SetLiveData(data, options, utcTimeStamp, updater);
         }
 
@@ -105,11 +105,11 @@ namespace LORLEVEX.Model.DPI.Router
 
             // Ethernet counts 4 units of work, BAC and LON count 1 and any other network counts 0;
             // e.g. an Ethernet router adds 4.
-            if (Manager.Network == StdDrive.Router.NetworkType.Ethernet)
+            if (Manager.Network == StdDrive.Router.NetworkType.EthernetIP)
             {
                 uploadRatio += 4;
             }
-            else if (Manager.Network == StdDrive.Router.NetworkType.BAC || Manager.Network == StdDrive.Router.NetworkType.LON)
+            else if (Manager.Network == StdDrive.Router.NetworkType.DeviceNet || Manager.Network == StdDrive.Router.NetworkType.ControlNet)
             {
                 uploadRatio += 1;
             }
@@ -205,10 +205,10 @@ namespace LORLEVEX.Model.DPI.Router
             swapData.Version = data.Version;
             // Record types are swapped along with the values, so a configuration-only record
             // becomes an actual-only record.
-            if (data.RecordType.HasFlag(RecordTypes.Configuration))
-                swapData.RecordType |= RecordTypes.Actual;
-            if (data.RecordType.HasFlag(RecordTypes.Actual))
-                swapData.RecordType |= RecordTypes.Configuration;
+            if (data.RecordType.HasFlag(RecordTypes.ConfigNvsData))
+                swapData.RecordType |= RecordTypes.VolatileData;
+            if (data.RecordType.HasFlag(RecordTypes.VolatileData))
+                swapData.RecordType |= RecordTypes.ConfigNvsData;
 
             swapData.ActualAddressSource = data.ConfigAddressSource;
             swapData.ConfigAddressSource = data.ActualAddressSource;

@@ -161,7 +161,7 @@ namespace LORLEVEX.Model.DPI.Router
 
             var retVal = true;
 
-            if (recordType.HasFlag(RecordTypes.ParameterConfig))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 // Nullable comparisons treat two nulls as equal and a null against any value as
                 // unequal.
@@ -171,7 +171,7 @@ namespace LORLEVEX.Model.DPI.Router
                 retVal &= ConfigSubnetMask == otherData.ConfigSubnetMask;
                 retVal &= ConfigAddressSource == otherData.ConfigAddressSource;
             }
-            if (recordType.HasFlag(RecordTypes.ParameterStatus))
+            if (recordType.HasFlag(RecordTypes.VolatileData))
             {
                 retVal &= NetworkStatus == otherData.NetworkStatus;
                 retVal &= ActualSingleByteAddress == otherData.ActualSingleByteAddress;

@@ -57,7 +57,7 @@ namespace LORLEVEX.Model.DPI.Router
 
             // The source manager's network type decides which address fields are compared; the IP
             // fields are cleared only on EtherNet/IP.
-            if(sourceRouterManager.Network == NetworkType.EtherNetIP)
+            if(sourceRouterManager.Network == NetworkType.EthernetIP)
             {
                 if (dataToUpdate.ConfigIpAddress == sourceData.ConfigIpAddress)
                     dataToUpdate.ConfigIpAddress = null;

@@ -5,6 +5,7 @@ using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Router;
 using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.Message;
 using System;
 using System.Collections.Generic;
 
@@ -46,7 +47,7 @@ namespace LORLEVEX.Model.DPI.Router
 
                     // The read message for the parameter instance serves as the identifier of the
                     // download piece, tying the bytes to that parameter.
-                    List<byte> readAddrRequest = ParametersValueDpiAdapter.GetReadMessage(0, false, addressSourceConfig.Parameter.Instance);
+                    DpiMessage readAddrRequest = ParametersValueDpiAdapter.GetReadMessage(0, false, addressSourceConfig.Parameter.Instance);
                     retVal.Add(new DpiConfigDataPieceDownload(
                         (DpiConfigId)readAddrRequest,
                         data,
@@ -58,7 +59,7 @@ namespace LORLEVEX.Model.DPI.Router
 
             // Only EtherNet/IP carries the IP address, subnet mask and gateway; any other network
             // type outside DeviceNet and ProfiBus adds nothing beyond the address source.
-            if (Manager.Network == NetworkType.ETHERNET_IP)
+            if (Manager.Network == NetworkType.EthernetIP)
             {
                 IStdDriveIpv4 ipv4 = Manager.Ipv4;
                 IStdDriveIpAddressValue ipv4Addr_IpAddressConfig = ipv4.IPAddressConfig;
@@ -88,7 +89,7 @@ namespace LORLEVEX.Model.DPI.Router
                 }
             }
             else if (Manager.Network == NetworkType.DeviceNet ||
-                Manager.Network == NetworkType.ProfiBus)
+                Manager.Network == NetworkType.ControlNet)
             {
                 IStdDriveByteAddressValue singleByteValue = Manager.SingleByte.SingleByteAddressConfig;
 
@@ -100,7 +101,7 @@ namespace LORLEVEX.Model.DPI.Router
 
                 if (includeDefaultData || data != ipv4Addr_Param.InternalValue.Default.Value)
                 {
-                    List<byte> readAddrRequest = ParametersValueDpiAdapter.GetReadMessage(0, false, ipv4Addr_Param.Instance);
+                    DpiMessage readAddrRequest = ParametersValueDpiAdapter.GetReadMessage(0, false, ipv4Addr_Param.Instance);
                     retVal.Add(new DpiConfigDataPieceDownload(
                         (DpiConfigId)readAddrRequest,
                         data.GetBytesToWrite(),
@@ -125,17 +126,17 @@ namespace LORLEVEX.Model.DPI.Router
             if (!Manager.IsSupported) return 0;
 
             uint loadRatio = 0;
-            bool hasStored = recordTypes.HasFlag(RecordTypes.StandardValues);
-            bool hasLive = recordTypes.HasFlag(RecordTypes.LiveValues);
+            bool hasStored = recordTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool hasLive = recordTypes.HasFlag(RecordTypes.VolatileData);
 
             if (hasStored)
             {
-                if (Manager.Network == NetworkType.ETHERNET_IP)
+                if (Manager.Network == NetworkType.EthernetIP)
                 {
                     loadRatio += 4;
                 }
                 else if (Manager.Network == NetworkType.DeviceNet ||
-                    Manager.Network == NetworkType.ProfiBus)
+                    Manager.Network == NetworkType.ControlNet)
                 {
                     loadRatio += 1;
                 }
@@ -145,12 +146,12 @@ namespace LORLEVEX.Model.DPI.Router
             {
                 // Counts the network status read, which is always issued for live values.
                 loadRatio += 1;
-                if (Manager.Network == NetworkType.ETHERNET_IP)
+                if (Manager.Network == NetworkType.EthernetIP)
                 {
                     loadRatio += 4;
                 }
                 else if (Manager.Network == NetworkType.DeviceNet ||
-                    Manager.Network == NetworkType.ProfiBus)
+                    Manager.Network == NetworkType.ControlNet)
                 {
                     loadRatio += 1;
                 }
@@ -167,8 +168,8 @@ namespace LORLEVEX.Model.DPI.Router
         {
             if (!Manager.IsSupported) return;
 
-            bool hasStored = recordTypes.HasFlag(RecordTypes.StandardValues);
-            bool hasLive = recordTypes.HasFlag(RecordTypes.LiveValues);
+            bool hasStored = recordTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool hasLive = recordTypes.HasFlag(RecordTypes.VolatileData);
 
             List<Tuple<IReadable, string>> requests = new List<Tuple<IReadable, string>>();
 
@@ -180,7 +181,7 @@ namespace LORLEVEX.Model.DPI.Router
                       Manager.AddressSourceConfig.ReadSource, Manager.AddressSourceConfig.UploadingLine()));
                 }
 
-                if (Manager.Network == NetworkType.ETHERNET_IP)
+                if (Manager.Network == NetworkType.EthernetIP)
                 {
                     IStdDriveIpv4 ipv4 = Manager.Ipv4;
                     requests.Add(new Tuple<IReadable, string>(
@@ -193,7 +194,7 @@ namespace LORLEVEX.Model.DPI.Router
                       ipv4.GatewayAddressConfig.ReadSource, ipv4.GatewayAddressConfig.UploadingLine()));
                 }
                 else if (Manager.Network == NetworkType.DeviceNet ||
-                    Manager.Network == NetworkType.ProfiBus)
+                    Manager.Network == NetworkType.ControlNet)
                 {
                     IStdDriveSingleByte single = Manager.SingleByte;
                     requests.Add(new Tuple<IReadable, string>(
@@ -214,7 +215,7 @@ namespace LORLEVEX.Model.DPI.Router
                       Manager.AddressSourceActual.ReadSource, Manager.AddressSourceActual.UploadingLine()));
                 }
 
-                if (Manager.Network == NetworkType.ETHERNET_IP)
+                if (Manager.Network == NetworkType.EthernetIP)
                 {
                     IStdDriveIpv4 ipv4 = Manager.Ipv4;
                     requests.Add(new Tuple<IReadable, string>(
@@ -227,7 +228,7 @@ namespace LORLEVEX.Model.DPI.Router
                       ipv4.GatewayAddressActual.ReadSource, ipv4.GatewayAddressActual.UploadingLine()));
                 }
                 else if (Manager.Network == NetworkType.DeviceNet ||
-                    Manager.Network == NetworkType.ProfiBus)
+                    Manager.Network == NetworkType.ControlNet)
                 {
                     IStdDriveSingleByte single = Manager.SingleByte;
                     requests.Add(new Tuple<IReadable, string>(
@@ -257,12 +258,12 @@ namespace LORLEVEX.Model.DPI.Router
             RouterLiveData typeData = (RouterLiveData)data;
             if (typeTarget.IsSupported)
             {
-                if (typeTarget.Network == NetworkType.ETHERNET_IP)
+                if (typeTarget.Network == NetworkType.EthernetIP)
                 {
                     return 10;
                 }
                 else if (typeTarget.Network == NetworkType.DeviceNet ||
-                     typeTarget.Network == NetworkType.ProfiBus)
+                     typeTarget.Network == NetworkType.ControlNet)
                 {
                     return 1;
                 }
@@ -276,12 +277,12 @@ namespace LORLEVEX.Model.DPI.Router
 
             if (typeTarget.IsSupported)
             {
-                if (typeTarget.Network == NetworkType.ETHERNET_IP)
+                if (typeTarget.Network == NetworkType.EthernetIP)
                 {
                     DownloadIPv4(token, typeTarget, typeData);
                 }
                 if (typeTarget.Network == NetworkType.DeviceNet ||
-                     typeTarget.Network == NetworkType.ProfiBus)
+                     typeTarget.Network == NetworkType.ControlNet)
                 {
                     DownloadSingleByte(token, typeTarget, typeData);
                 }

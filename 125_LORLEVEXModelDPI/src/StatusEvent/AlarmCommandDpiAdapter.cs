@@ -32,13 +32,13 @@ namespace LORLEVEX.Model.DPI.StatusEvent
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.SetAttributeSingle,
+                ServiceType = DpiService.DpiSet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DPIClasses.EventLog,
+                ClassNumber = 20,
                 InstanceNumber = 0,
                 AttributeNumber = 3,
                 ServiceData = GetBytes(data),
-                Priority = MessagePriority.Online_TimeSensitive
+                Priority = MessagePriority.High
             };
         }
 

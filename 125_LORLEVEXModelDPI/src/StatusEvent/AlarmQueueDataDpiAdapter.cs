@@ -93,7 +93,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 				// the overall result even though the entry itself was valid.
 				if (DpiInterpreter.IsUnicode(hardware.ExtendedSupportBits.Data.Value))
 				{
-					var textRes = m_connection.BasicSyncRead(GetReadUnicodeTextMessage(m_owner.Manager.PortNumber, m_owner.Manager.IsVirtualDevice, (ushort)(m_owner.Index + 1)), DpiParsing.TryGetStringN);
+					var textRes = m_connection.BasicSyncRead<string>(GetReadUnicodeTextMessage(m_owner.Manager.PortNumber, m_owner.Manager.IsVirtualDevice, (ushort)(m_owner.Index + 1)), DpiParsing.TryGetStringN);
 
 					result = textRes.Result;
 					if (textRes.Result.IsSuccess())
@@ -118,12 +118,12 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 		{
 			return new DpiMessage()
 			{
-				ServiceType = DpiService.GetAttributeSingle,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-				ClassNumber = (byte)DPIClasses.EventLog,
+				ClassNumber = 20,
 				InstanceNumber = instanceNumber,
 				AttributeNumber = 0x00,
-				Priority = MessagePriority.Online_NoTimeSensitive,
+				Priority = MessagePriority.Normal,
 			};
 		}
 
@@ -134,12 +134,12 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 		{
 			return new DpiMessage()
 			{
-				ServiceType = DpiService.GetAttributeSingle,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-				ClassNumber = (byte)DPIClasses.EventLog,
+				ClassNumber = 20,
 				InstanceNumber = instanceNumber,
 				AttributeNumber = 0x02,
-				Priority = MessagePriority.Online_NoTimeSensitive,
+				Priority = MessagePriority.Normal,
 			};
 		}
 

@@ -41,7 +41,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 			if (RefEqualityExtensions.RefEquals(other, null)) return false;
 
 			bool isTheSame = true;
-			if (recordType.HasFlag(RecordTypes.Data))
+			if (recordType.HasFlag(RecordTypes.Database))
 			{
 				isTheSame &= NumberOfAlarms == other.NumberOfAlarms;
 				// The list is compared in order, so the same alarms in a different order are not

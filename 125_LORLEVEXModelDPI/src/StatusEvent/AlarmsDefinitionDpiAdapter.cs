@@ -163,7 +163,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 		public static Response<ushort> ReadNumberOfAlarms(IConnection connection, byte portNumber, bool isVirtual)
 		{
 			DpiMessage msg = MessageReadNumberOfAlarms(portNumber, isVirtual);
-			Response<byte[]> response = connection.SendSyncIfValid(msg);
+			OnlineResponseMessage response = connection.SendSyncIfValid(msg);
 			return DpiCommTranslator.InterpretUInt16Read(response, connection);
 		}
 
@@ -174,12 +174,12 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 		{
 			DpiMessage msg = new DpiMessage()
 			{
-				ServiceType = DpiService.GetAttributeSingle,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(port, isVirtual),
-				ClassNumber = (byte) DPIClasses.EventLog,
+				ClassNumber = 20,
 				InstanceNumber = 0x0000,
 				AttributeNumber = 0x02,
-				Priority = MessagePriority.Online_NoTimeSensitive,
+				Priority = MessagePriority.Normal,
 			};
 
 			return msg;
@@ -231,7 +231,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 		private Response<List<ushort>> ReadAlarmDataList(InitializationInformation initInfo)
 		{
 			var message = MessageReadAlarmDataList(initInfo);
-			return initInfo.Connection.BasicSyncRead(message, ParseAlarmList);
+			return initInfo.Connection.BasicSyncRead<List<ushort>>(message, ParseAlarmList);
 		}
 
 		/// <summary>
@@ -282,12 +282,12 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 		{
 			DpiMessage msg = new DpiMessage()
 			{
-				ServiceType = DpiService.GetAttributeSingle,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(initInfo.Port, initInfo.IsVirtual),
-				ClassNumber = (byte)DPIClasses.EventLog,
+				ClassNumber = 20,
 				InstanceNumber = 0x0000,
 				AttributeNumber = 0x04,
-				Priority = MessagePriority.Online_NoTimeSensitive,
+				Priority = MessagePriority.Normal,
 			};
 
 			return msg;

@@ -6,6 +6,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
     using SD = LORLEVEX.Model.StdDrive;
     using Properties = LORLEVEX.Model.DPI.Properties;
     using LORLEVEX.Utilities;
+    using LORLEVEX.Model.Core;
 
     /// <summary>
     /// One queue slot of an event item; the value is an event code plus its text.
@@ -37,7 +38,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
                 //
                 String text = EventQueueDataDpiAdapter.TryGetString(this, 0);
 
-                return this.GetData(new EventInfo(0, text, EventSeverity.NotApplicable, new LORLEVEX.Model.DPI.Time.TimerData(), new System.Collections.Generic.List<System.Tuple<ushort, uint>>()));
+                return this.GetData(new EventInfo(0, text, EventSeverity.Informative, new LORLEVEX.Model.DPI.Time.TimerData(), new System.Collections.Generic.List<System.Tuple<ushort, uint>>()));
             }
         }
 
@@ -77,7 +78,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
                 //
                 String minText = EventQueueDataDpiAdapter.TryGetString(this, 0);
 
-                return this.GetData(new EventInfo(0, minText, EventSeverity.NotApplicable, new LORLEVEX.Model.DPI.Time.TimerData(), new System.Collections.Generic.List<System.Tuple<ushort, uint>>()));
+                return this.GetData(new EventInfo(0, minText, EventSeverity.Informative, new LORLEVEX.Model.DPI.Time.TimerData(), new System.Collections.Generic.List<System.Tuple<ushort, uint>>()));
             }
         }
 
@@ -93,7 +94,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
                 //
                 String maxText = EventQueueDataDpiAdapter.TryGetString(this, maxValue);
 
-                return this.GetData(new EventInfo(maxValue, maxText, EventSeverity.NotApplicable, new LORLEVEX.Model.DPI.Time.TimerData(), new System.Collections.Generic.List<System.Tuple<ushort, uint>>()));
+                return this.GetData(new EventInfo(maxValue, maxText, EventSeverity.Informative, new LORLEVEX.Model.DPI.Time.TimerData(), new System.Collections.Generic.List<System.Tuple<ushort, uint>>()));
             }
         }
 
@@ -120,7 +121,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
             //
             String minText = EventQueueDataDpiAdapter.TryGetString(this, majorNumber);
 
-            data = this.GetData(new EventInfo(majorNumber, minText, EventSeverity.NotApplicable, new LORLEVEX.Model.DPI.Time.TimerData(), new System.Collections.Generic.List<System.Tuple<ushort, uint>>()), utcTimeStamp);
+            data = this.GetData(new EventInfo(majorNumber, minText, EventSeverity.Informative, new LORLEVEX.Model.DPI.Time.TimerData(), new System.Collections.Generic.List<System.Tuple<ushort, uint>>()), utcTimeStamp);
             
             return Result.GetSuccessResult();
         }

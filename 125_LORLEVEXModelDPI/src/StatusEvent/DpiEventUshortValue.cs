@@ -55,7 +55,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 
 		public DatumVariantType DataUsage
 		{
-			get { return DatumVariantType.UInt16; }
+			get { return DatumVariantType.UInt_64; }
 		}
 
 		public Datum Minimum

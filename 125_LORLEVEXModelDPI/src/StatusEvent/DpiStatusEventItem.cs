@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.BasicParameters;
-using LORLEVEX.Model.DPI.Definition;
 using LORLEVEX.Model.DPI.Properties;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities;

@@ -71,7 +71,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 
 		public DatumVariantType DataUsage
 		{
-			get { return DatumVariantType.UInt16; }
+			get { return DatumVariantType.UInt_64; }
 		}
 		public override Datum<StatusInfo> Default
 		{

@@ -34,13 +34,13 @@ namespace LORLEVEX.Model.DPI.StatusEvent
         {
             return new DpiMessage()
             {
-                ServiceType = DpiService.SetAttributeSingle,
+                ServiceType = DpiService.DpiSet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-                ClassNumber = (byte)DPIClasses.Fault_PreFault,
+                ClassNumber = 19,
                 InstanceNumber = instanceNumber,
                 AttributeNumber = 7,
                 ServiceData = GetBytes(data),
-                Priority = MessagePriority.Online_TimeSensitive
+                Priority = MessagePriority.High
             };
         }
 

@@ -31,12 +31,12 @@ namespace LORLEVEX.Model.DPI.StatusEvent
         {
             var message = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeAll,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 53,
                 InstanceNumber = instanceNumber,
                 AttributeNumber = 6,
-                Priority = LORLEVEX.Utilities.Message.MessagePriority.Scheduled,
+                Priority = LORLEVEX.Utilities.Message.MessagePriority.Normal,
                 ServiceData = BitConverter.GetBytes(indexNumber)
             };
             return message;

@@ -29,7 +29,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
         {
             var message = new DpiMessage
             {
-                ServiceType = DpiService.SetAttribute,
+                ServiceType = DpiService.DpiSet,
                 Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
                 ClassNumber = 19,
                 InstanceNumber = 0,
@@ -37,7 +37,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
                 ServiceData = GetBytes(data)
             };
             // User priority, unlike the scheduled priority of the reads.
-            message.Priority = LORLEVEX.Utilities.Message.MessagePriority.User;
+            message.Priority = LORLEVEX.Utilities.Message.MessagePriority.Normal;
             return message;
         }
 

@@ -148,7 +148,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
                 DpiInterpreter.IsUnicode(support.ExtendedSupportBits.Data.Value))
             {
                 Response<string> textResponse =
-                    DpiExtensions.BasicSyncRead(
+                    DpiExtensions.BasicSyncRead<string>(
                         m_connection,
                         GetReadUnicodeTextMessage(
                             m_owner.Manager.PortNumber,
@@ -178,12 +178,12 @@ namespace LORLEVEX.Model.DPI.StatusEvent
         {
             var message = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeAll,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 19,
                 InstanceNumber = instanceNumber,
                 AttributeNumber = 0
-                , Priority = LORLEVEX.Utilities.Message.MessagePriority.Scheduled
+                , Priority = LORLEVEX.Utilities.Message.MessagePriority.Normal
             };
             return message;
         }
@@ -195,12 +195,12 @@ namespace LORLEVEX.Model.DPI.StatusEvent
         {
             var message = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeAll,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 19,
                 InstanceNumber = instanceNumber,
                 AttributeNumber = 2
-                , Priority = LORLEVEX.Utilities.Message.MessagePriority.Scheduled
+                , Priority = LORLEVEX.Utilities.Message.MessagePriority.Normal
             };
             return message;
         }

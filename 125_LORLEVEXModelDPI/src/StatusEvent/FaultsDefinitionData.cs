@@ -41,7 +41,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 			if (RefEqualityExtensions.RefEquals(other, null)) return false;
 
 			bool isTheSame = true;
-			if (recordType.HasFlag(RecordTypes.Data))
+			if (recordType.HasFlag(RecordTypes.Database))
 			{
 				isTheSame &= NumberOfFaults == other.NumberOfFaults && FaultDataList.SequenceEqual(other.FaultDataList);
 			}

@@ -162,12 +162,12 @@ namespace LORLEVEX.Model.DPI.StatusEvent
          // selects the device's overall fault capacity.
          DpiMessage message = new DpiMessage
          {
-            ServiceType = DpiService.GetAttributeList,
+            ServiceType = DpiService.DpiGet,
             Path = DpiParsing.GetMessagePath(port, isVirtual),
-            ClassNumber = (byte)DpiClassCode.FaultsErrors,
+            ClassNumber = 19,
             InstanceNumber = 0,
-            AttributeNumber = (byte)FaultsDpiAttribute.TotalNumberOfFaults,
-            Priority = MessagePriority.AsynchronousHigh
+            AttributeNumber = 2,
+            Priority = MessagePriority.High
          };
          // Only builds the message; ReadNumberOfInstances does the sending.
          return message;
@@ -284,12 +284,12 @@ namespace LORLEVEX.Model.DPI.StatusEvent
          // list.
          DpiMessage message = new DpiMessage
                               {
-                                 ServiceType = DpiService.GetAttributeList,
+                                 ServiceType = DpiService.DpiGet,
                                  Path = DpiParsing.GetMessagePath(initInfo.Port, initInfo.IsVirtual),
-                                 ClassNumber = (byte)DpiClassCode.FaultsErrors,
+                                 ClassNumber = 19,
                                  InstanceNumber = 0,
-                                 AttributeNumber = (byte)FaultsDpiAttribute.FaultDataList,
-                                 Priority = MessagePriority.AsynchronousHigh
+                                 AttributeNumber = 4,
+                                 Priority = MessagePriority.High
                               };
          // Only builds the message; ReadFaultDataList does the sending.
          return message;

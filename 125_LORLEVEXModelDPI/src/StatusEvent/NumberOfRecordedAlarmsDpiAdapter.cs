@@ -21,12 +21,12 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 		{
 			return new DpiMessage()
 			{
-				ServiceType = DpiService.GetAttributeSingle,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-				ClassNumber = (byte)DPIClasses.EventLog,
+				ClassNumber = 20,
 				InstanceNumber = (ushort)0,
                 AttributeNumber = (byte)5,
-				Priority = MessagePriority.Online_NoTimeSensitive,
+				Priority = MessagePriority.Normal,
 			};
 		}
 

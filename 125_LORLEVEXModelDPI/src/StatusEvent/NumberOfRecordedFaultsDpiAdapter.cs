@@ -32,12 +32,12 @@ namespace LORLEVEX.Model.DPI.StatusEvent
          // so the reply is a two byte count.
          DpiMessage message = new DpiMessage
          {
-            ServiceType = DpiService.GetAttributeList,
+            ServiceType = DpiService.DpiGet,
             Path = DpiParsing.GetMessagePath(portNumber, virtualPort),
-            ClassNumber = (byte)DpiClassCode.FaultsErrors,
+            ClassNumber = 19,
             InstanceNumber = 0,
-            AttributeNumber = (byte)FaultsDpiAttribute.NumberOfRecordedFaults,
-            Priority = MessagePriority.AsynchronousHigh
+            AttributeNumber = 5,
+            Priority = MessagePriority.High
          };
          // The message is only built here; sending it and matching the reply are left to the
          // translator base or the caller.

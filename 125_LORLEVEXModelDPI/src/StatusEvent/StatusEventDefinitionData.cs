@@ -24,7 +24,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 			var other = (StatusEventDefinitionData)obj;
 
 			bool isTheSame = true;
-			if (recordType.HasFlag(RecordTypes.Data))
+			if (recordType.HasFlag(RecordTypes.Database))
 			{
 				isTheSame = isTheSame && Items.SequenceEqual(other.Items);
 			}

@@ -128,13 +128,13 @@ namespace LORLEVEX.Model.DPI.StatusEvent
       {
          var message = new DpiMessage
                        {
-                          ServiceType = DpiService.GetAttributeSingle,
+                          ServiceType = DpiService.DpiGet,
                           Path = DpiParsing.GetMessagePath(port, isVirtual),
-                          ClassNumber = (byte)DpiClassNumber.ClassStatusEvent,
+                          ClassNumber = 53,
                           InstanceNumber = 0,
-                          AttributeNumber = (byte)DpiClassAttributeNumber.NumberOfInstances,
+                          AttributeNumber = 2,
                        };
-         message.Priority = MessagePriority.ScheduledLow;
+         message.Priority = MessagePriority.Low;
          return message;
       }
 
@@ -162,13 +162,13 @@ namespace LORLEVEX.Model.DPI.StatusEvent
       {
          var message = new DpiMessage
                        {
-                          ServiceType = DpiService.GetAttributeSingle,
+                          ServiceType = DpiService.DpiGet,
                           Path = DpiParsing.GetMessagePath(port, isVirtual),
-                          ClassNumber = (byte)DpiClassNumber.ClassStatusEvent,
+                          ClassNumber = 53,
                           InstanceNumber = instance,
-                          AttributeNumber = (byte)DpiClassAttributeNumber.SupportBit,
+                          AttributeNumber = 3,
                        };
-         message.Priority = MessagePriority.ScheduledLow;
+         message.Priority = MessagePriority.Low;
          return message;
       }
 
@@ -195,13 +195,13 @@ namespace LORLEVEX.Model.DPI.StatusEvent
       {
          var message = new DpiMessage
                        {
-                          ServiceType = DpiService.GetAttributeSingle,
+                          ServiceType = DpiService.DpiGet,
                           Path = DpiParsing.GetMessagePath(port, isVirtual),
-                          ClassNumber = (byte)DpiClassNumber.ClassStatusEvent,
+                          ClassNumber = 53,
                           InstanceNumber = instance,
-                          AttributeNumber = (byte)DpiClassAttributeNumber.DepthOfQueue,
+                          AttributeNumber = 7,
                        };
-         message.Priority = MessagePriority.ScheduledLow;
+         message.Priority = MessagePriority.Low;
          return message;
       }
 
@@ -233,7 +233,8 @@ namespace LORLEVEX.Model.DPI.StatusEvent
          var message = MessageReadParameterList(portNumber, isVirtual, instance);
          var response = connection.SendSyncIfValid(message);
 
-         Result result = DpiCommTranslator.InterpretBaseDpi(response, out var dpiStatusSize, connection);
+         int dpiStatusSize = 0;
+         Result result = DpiCommTranslator.InterpretBaseDpi(response, ref dpiStatusSize, connection);
          if (!result.IsSuccess())
          {
             return new Response<List<ushort>>(result);
@@ -266,13 +267,13 @@ namespace LORLEVEX.Model.DPI.StatusEvent
       {
          var message = new DpiMessage
                        {
-                          ServiceType = DpiService.GetAttributeSingle,
+                          ServiceType = DpiService.DpiGet,
                           Path = DpiParsing.GetMessagePath(port, isVirtual),
-                          ClassNumber = (byte)DpiClassNumber.ClassStatusEvent,
+                          ClassNumber = 53,
                           InstanceNumber = instance,
-                          AttributeNumber = (byte)DpiClassAttributeNumber.Parameters,
+                          AttributeNumber = 8,
                        };
-         message.Priority = MessagePriority.ScheduledLow;
+         message.Priority = MessagePriority.Low;
          return message;
       }
 
@@ -300,13 +301,13 @@ namespace LORLEVEX.Model.DPI.StatusEvent
       {
          var message = new DpiMessage
                        {
-                          ServiceType = DpiService.GetAttributeSingle,
+                          ServiceType = DpiService.DpiGet,
                           Path = DpiParsing.GetMessagePath(port, isVirtual),
-                          ClassNumber = (byte)DpiClassNumber.ClassStatusEvent,
+                          ClassNumber = 53,
                           InstanceNumber = instance,
-                          AttributeNumber = (byte)DpiClassAttributeNumber.CodesSupportedCount,
+                          AttributeNumber = 10,
                        };
-         message.Priority = MessagePriority.ScheduledLow;
+         message.Priority = MessagePriority.Low;
          return message;
       }
 
@@ -344,7 +345,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
             int responseIndexCount = Math.Min(eventCount - (i * valuesPerInterval), valuesPerInterval);
 
             int dpiSkip = 0;
-            DpiCommTranslator.InterpretBaseDpi(response, out dpiSkip, initInfo.Connection).ThrowIfEnding(token);
+            DpiCommTranslator.InterpretBaseDpi(response, ref dpiSkip, initInfo.Connection).ThrowIfEnding(token);
 
             // A reply shorter than its expected codes ends the task rather than giving a partial
             // list.
@@ -370,13 +371,13 @@ namespace LORLEVEX.Model.DPI.StatusEvent
       {
          var message = new DpiMessage
                        {
-                          ServiceType = DpiService.GetAttributeSingle,
+                          ServiceType = DpiService.DpiGet,
                           Path = DpiParsing.GetMessagePath(port, isVirtual),
-                          ClassNumber = (byte)DpiClassNumber.ClassStatusEvent,
+                          ClassNumber = 53,
                           InstanceNumber = instance,
-                          AttributeNumber = (byte)DpiClassAttributeNumber.CodeSuppeortedCountDividedByThree,
+                          AttributeNumber = 11,
                        };
-         message.Priority = MessagePriority.ScheduledLow;
+         message.Priority = MessagePriority.Low;
          return message;
       }
 
@@ -384,13 +385,13 @@ namespace LORLEVEX.Model.DPI.StatusEvent
       {
          var message = new DpiMessage
                        {
-                          ServiceType = DpiService.GetAttributeSingle,
+                          ServiceType = DpiService.DpiGet,
                           Path = DpiParsing.GetMessagePath(port, isVirtual),
-                          ClassNumber = (byte)DpiClassNumber.ClassStatusEvent,
+                          ClassNumber = 53,
                           InstanceNumber = instance,
-                          AttributeNumber = (byte)DpiClassAttributeNumber.CodesSupportedList,
+                          AttributeNumber = 13,
                        };
-         message.Priority = MessagePriority.ScheduledLow;
+         message.Priority = MessagePriority.Low;
 
          // The segment index, not the code index, is sent as service data.
          message.ServiceData = index.GetBytes();

@@ -30,7 +30,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
             StatusEventLanguageData other = (StatusEventLanguageData)obj;
 
             Boolean eq = true;
-            if (recordType.HasFlag(RecordTypes.Text))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 eq &= this.Items.SequenceEqual(other.Items);
             }

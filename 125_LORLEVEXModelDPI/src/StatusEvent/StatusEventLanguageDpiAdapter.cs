@@ -184,9 +184,9 @@ namespace LORLEVEX.Model.DPI.StatusEvent
         {
             DpiMessage msg = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(port, isVirtual),
-                ClassNumber = (byte)DpiClassId.StatusEventObject,
+                ClassNumber = 53,
                 InstanceNumber = instance,
                 AttributeNumber = 1,
             };
@@ -235,9 +235,9 @@ namespace LORLEVEX.Model.DPI.StatusEvent
         {
             DpiMessage msg = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(port, isVirtual),
-                ClassNumber = (byte)DpiClassId.StatusEventObject,
+                ClassNumber = 53,
                 InstanceNumber = instance,
                 AttributeNumber = 9,
                 ServiceData = index.GetBytes(),
@@ -294,9 +294,9 @@ namespace LORLEVEX.Model.DPI.StatusEvent
         {
             DpiMessage msg = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(port, isVirtual),
-                ClassNumber = (byte)DpiClassId.StatusEventObject,
+                ClassNumber = 53,
                 InstanceNumber = instance,
                 AttributeNumber = 0x0D, //13
                 ServiceData = index.GetBytes(),

@@ -22,12 +22,12 @@ namespace LORLEVEX.Model.DPI.StatusEvent
         {
             var message = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeAll,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 53,
                 InstanceNumber = instanceNumber,
                 AttributeNumber = 12
-                , Priority = LORLEVEX.Utilities.Message.MessagePriority.Scheduled
+                , Priority = LORLEVEX.Utilities.Message.MessagePriority.Normal
             };
             return message;
         }

@@ -41,12 +41,12 @@ namespace LORLEVEX.Model.DPI.Time
         {
             var request = new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 24,
                 InstanceNumber = 0,
                 AttributeNumber = 9,
-                Priority = MessagePriority.MediumPriority
+                Priority = MessagePriority.Normal
             };
             return request;
         }
@@ -104,8 +104,8 @@ namespace LORLEVEX.Model.DPI.Time
         {
             translatorToken = null;
             var request = GetReadMessage((IDpiCustomTimeZoneDataValue) this.Owner);
-            request.ServiceType = DpiService.SetAttributeSingle;
-            request.Priority = MessagePriority.HighPriority;
+            request.ServiceType = DpiService.DpiSet;
+            request.Priority = MessagePriority.High;
             request.ServiceData = GetBytes(value);
             return request;
         }

@@ -133,7 +133,7 @@ namespace LORLEVEX.Model.DPI.Time
 
         public Datum Maximum
         {
-            get { return GetData(DpiClockOptionsEnableOptions.All, DateTime.MinValue); }
+            get { return GetData(DpiClockOptionsEnableOptions.EnablePTPSlave | DpiClockOptionsEnableOptions.EnablePTPMaster | DpiClockOptionsEnableOptions.EnableNTPSlave, DateTime.MinValue); }
         }
 
         public Result TryGetData(DatumVariant trendValue, DateTime utcTimeStamp, out Datum data)

@@ -58,7 +58,7 @@ namespace LORLEVEX.Model.DPI.Time
     {
       get
       {
-        return DatumVariantType.BitField;
+        return DatumVariantType.UInt_64;
       }
     }
 

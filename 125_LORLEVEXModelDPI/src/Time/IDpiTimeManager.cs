@@ -7,7 +7,7 @@ namespace LORLEVEX.Model.DPI.Time
     /// Device-level time manager; per-value readers and writers come from ReadSourceFactory.
     /// </summary>
     public interface IDpiTimeManager :
-        IDeviceManagerData
+        IDataManager
     {
 
         IReadSourceFactory ReadSourceFactory { get; }

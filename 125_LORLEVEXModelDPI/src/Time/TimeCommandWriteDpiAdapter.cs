@@ -42,12 +42,12 @@ namespace LORLEVEX.Model.DPI.Time
         {
             var request = new DpiMessage
             {
-                ServiceType = DpiService.SetAttributeSingle,
+                ServiceType = DpiService.DpiSet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                 ClassNumber = 24,
                 InstanceNumber = 0,
                 AttributeNumber = 4,
-                Priority = MessagePriority.HighPriority,
+                Priority = MessagePriority.High,
                 ServiceData = GetBytes(data)
             };
             return request;

@@ -34,7 +34,7 @@ namespace LORLEVEX.Model.DPI.Time
             Boolean result = true;
             // Fields are compared only for a Configuration comparison; otherwise any two instances
             // are equal.
-            if (recordType.HasFlag(RecordTypes.Configuration))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 result &= this.FirstDeviceSpecificTimer == other.FirstDeviceSpecificTimer;
                 result &= this.Timers.SequenceEqual(other.Timers);

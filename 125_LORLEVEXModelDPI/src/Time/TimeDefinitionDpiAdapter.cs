@@ -353,7 +353,7 @@ namespace LORLEVEX.Model.DPI.Time
             // attributes.
             var messageRead                   = new DpiMessage()
                                                 {
-                                                    ServiceType        = DpiService.GetInstanceAttributeList,
+                                                    ServiceType        = DpiService.DpiGet,
                                                     Path               = DpiParsing.GetMessagePath(portNumber, isVirtual),
                                                     ClassNumber        = 0x18,                          //stdUint8 - timeClassBase String: Time Zone Database
                                                     InstanceNumber     = 0,                             //stdUint16 - Instance must be 0
@@ -361,7 +361,7 @@ namespace LORLEVEX.Model.DPI.Time
                                                 };
 
             // Reads are sent at scan poll priority.
-            messageRead.Priority               = MessagePriority.ScanPollPriority;                              //stdUint8 - priority
+            messageRead.Priority               = MessagePriority.Normal;                              //stdUint8 - priority
 
             return messageRead;
         }
@@ -404,14 +404,14 @@ namespace LORLEVEX.Model.DPI.Time
         {
             var messageRead                   = new DpiMessage()
                                                 {
-                                                    ServiceType        = DpiService.GetInstanceAttributeList,
+                                                    ServiceType        = DpiService.DpiGet,
                                                     Path               = DpiParsing.GetMessagePath(portNumber, isVirtual),
                                                     ClassNumber        = 0x18,                          //stdUint8 - timeClassBase String: Time Zone Database
                                                     InstanceNumber     = 0,                             //stdUint16 - Instance must be 0
                                                     AttributeNumber    = 3                              //First device specific timer
                                                 };
 
-            messageRead.Priority               = MessagePriority.ScanPollPriority;                              //stdUint8 - priority
+            messageRead.Priority               = MessagePriority.Normal;                              //stdUint8 - priority
 
             return messageRead;
         }
@@ -452,14 +452,14 @@ namespace LORLEVEX.Model.DPI.Time
         {
             var messageRead                   = new DpiMessage()
                                                 {
-                                                    ServiceType        = DpiService.GetInstanceAttributeList,
+                                                    ServiceType        = DpiService.DpiGet,
                                                     Path               = DpiParsing.GetMessagePath(portNumber, isVirtual),
                                                     ClassNumber        = 0x18,                          //stdUint8 - timeClassBase String: Time Zone Database
                                                     InstanceNumber     = 0,                             //stdUint16 - Instance must be 0
                                                     AttributeNumber    = 5                              //Number of supported time zones
                                                 };
 
-            messageRead.Priority               = MessagePriority.ScanPollPriority;                              //stdUint8 - priority
+            messageRead.Priority               = MessagePriority.Normal;                              //stdUint8 - priority
 
             return messageRead;
         }
@@ -540,11 +540,11 @@ namespace LORLEVEX.Model.DPI.Time
             if (result.IsSuccess())
             {
                 ushort id = 0;
-                result = data.TryGetUInt16(ref startIndex, ref id);
+                result = data.TryGetUInt16(ref startIndex, out id);
                 if (result.IsSuccess())
                 {
                     string name = null;
-                    result = data.TryGetStringN (ref startIndex, ref name);
+                    result = data.TryGetStringN (ref startIndex, out name);
                     if (result.IsSuccess())
                     {
                         // value stays null unless both the ID and the name parse.
@@ -570,7 +570,7 @@ namespace LORLEVEX.Model.DPI.Time
         {
             var messageRead                   = new DpiMessage()
                                                 {
-                                                    ServiceType        = DpiService.GetInstanceAttributeList,
+                                                    ServiceType        = DpiService.DpiGet,
                                                     Path               = DpiParsing.GetMessagePath(portNumber, isVirtual),
                                                     ClassNumber        = 0x18,                          //stdUint8 - timeClassBase String: Time Zone Database
                                                     InstanceNumber     = 0,                             //stdUint16 - Instance must be 0
@@ -578,7 +578,7 @@ namespace LORLEVEX.Model.DPI.Time
 
                                                 };
 
-            messageRead.Priority               = MessagePriority.ScanPollPriority;                              //stdUint8 - priority
+            messageRead.Priority               = MessagePriority.Normal;                              //stdUint8 - priority
 
             // The block index is sent as two little-endian bytes, as BitConverter gives on
             // little-endian hosts; index 3 is sent as 03 00.
@@ -632,7 +632,7 @@ namespace LORLEVEX.Model.DPI.Time
             //Second - Prepare the message that changes the active time zone
             //
             DpiMessage messageSet        = ActiveTimeZoneIDDpiAdapter.GetReadMessage(portNumber, isVirtual);
-            messageSet.ServiceType       = DpiService.Set;
+            messageSet.ServiceType       = DpiService.DpiSet;
 
             // The device gives data only for its active zone. Each zone is therefore made active
             // in turn and then read through this one message.
@@ -705,13 +705,13 @@ namespace LORLEVEX.Model.DPI.Time
             var messageRead                              = new DpiMessage()
                                                            {
                                                                Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                                                               ServiceType                     = DpiService.GetInstanceAttributeList,
+                                                               ServiceType                     = DpiService.DpiGet,
                                                                ClassNumber                     = 0x18,                          //stdUint8 - timeClassBase String: Time Zone Database
                                                                InstanceNumber                  = 0,                             //stdUint16 - Instance must be 0
                                                                AttributeNumber                 = 8                              //Active time zone data
                                                            };
 
-            messageRead.Priority               = MessagePriority.ScanPollPriority;                              //stdUint8 - priority
+            messageRead.Priority               = MessagePriority.Normal;                              //stdUint8 - priority
             return messageRead;
         }
 #endregion
@@ -802,14 +802,14 @@ namespace LORLEVEX.Model.DPI.Time
         {
             var messageRead            = new DpiMessage()
                                          {
-                                             ServiceType        = DpiService.GetInstanceAttributeList,
+                                             ServiceType        = DpiService.DpiGet,
                                              Path               = DpiParsing.GetMessagePath(portNumber, isVirtual),
                                              ClassNumber        = 0x18,                          //stdUint8 - timeClassBase String: Time Zone Database
                                              InstanceNumber     = instance,                      //stdUint16 - Instance
                                              AttributeNumber    = 3                              //Timer descriptor
                                          };
 
-            messageRead.Priority       = MessagePriority.ScanPollPriority;                              //stdUint8 - priority
+            messageRead.Priority       = MessagePriority.Normal;                              //stdUint8 - priority
             return messageRead;
         }
 #endregion
@@ -865,7 +865,7 @@ namespace LORLEVEX.Model.DPI.Time
             int result = 0;
             // The 4-byte value is cast to DpiClockOptions even when the read fails, in which case
             // it is 0.
-            Result goodFlag = data.TryGetInt32(ref startIndex, ref result);
+            Result goodFlag = data.TryGetInt32(ref startIndex, out result);
             value = (DpiClockOptions)result;
             return goodFlag;
         }
@@ -884,14 +884,14 @@ namespace LORLEVEX.Model.DPI.Time
             // This is attribute 9 of the given timer instance.
             var messageRead        = new DpiMessage()
                                      {
-                                         ServiceType                    = DpiService.GetInstanceAttributeList,
+                                         ServiceType                    = DpiService.DpiGet,
                                          Path                           = DpiParsing.GetMessagePath(portNumber, isVirtual),
                                          ClassNumber                    = 0x18,                          //stdUint8 - timeClassBase String: Time Zone Database
                                          InstanceNumber                 = instance,                      //stdUint16 - Instance
                                          AttributeNumber                = 9                              //Timer clock rate base
                                      };
 
-            messageRead.Priority       = MessagePriority.ScanPollPriority;                                          //stdUint8 - priority
+            messageRead.Priority       = MessagePriority.Normal;                                          //stdUint8 - priority
             return messageRead;
         }
 #endregion
@@ -1036,7 +1036,7 @@ namespace LORLEVEX.Model.DPI.Time
                 var result = ex.GetAsResult() as DpiResult;
                 // ResourceNotAvailable ends the step without marking a change, so the version
                 // still advances but zones keep no data.
-                if (result.IsNotNull() && result.ErrorCode == DpiError.ResourceNotAvailable)
+                if (result.IsNotNull() && result.ErrorCode == DpiError.ResourceUnavailable)
                 {
                     return;
                 }

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Xml;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.AddIns;
-using LORLEVEX.Model.Core.Arm1;
 using LORLEVEX.Model.Core.Iuxml;
 using LORLEVEX.Model.Core.Properties;
 using LORLEVEX.Utilities;

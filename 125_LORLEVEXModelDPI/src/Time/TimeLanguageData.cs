@@ -30,7 +30,7 @@ namespace LORLEVEX.Model.DPI.Time
             Boolean result = true;
             // Fields are compared only for a Language comparison; otherwise any two instances are
             // equal.
-            if (recordType.HasFlag(RecordTypes.Language))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 result &= this.Timers.SequenceEqual(other.Timers);
                 result &= this.TimeZones.SequenceEqual(other.TimeZones);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.Arm1;
 using LORLEVEX.Model.DPI.Properties;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
@@ -156,12 +155,12 @@ namespace LORLEVEX.Model.DPI.Time
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ClassNumber = DpiClass.Timer,
+                ClassNumber = 24,
                 InstanceNumber = instance,
-                AttributeNumber = TimerAttribute.TimerText,
-                Priority = MessagePriority.Medium
+                AttributeNumber = 1,
+                Priority = MessagePriority.Normal
             };
         }
 
@@ -212,12 +211,12 @@ namespace LORLEVEX.Model.DPI.Time
         {
             return new DpiMessage
             {
-                ServiceType = DpiService.GetAttributeSingle,
+                ServiceType = DpiService.DpiGet,
                 Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
-                ClassNumber = DpiClass.Timer,
+                ClassNumber = 24,
                 InstanceNumber = instance,
-                AttributeNumber = TimerAttribute.InternationalTimerText,
-                Priority = MessagePriority.Medium
+                AttributeNumber = 8,
+                Priority = MessagePriority.Normal
             };
         }
 

@@ -53,7 +53,7 @@ namespace LORLEVEX.Model.DPI.Time
 
             // Only a Primary comparison looks at any field; other record types compare as equal
             // for any two instances.
-            if (recordType.HasFlag(RecordTypes.Primary))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 result &= this.ActiveTimeZoneID == other.ActiveTimeZoneID;
 

@@ -106,7 +106,7 @@ namespace LORLEVEX.Model.DPI.Time
                         // A Zero option value is left out entirely. On load a missing attribute
                         // leaves ClockOptionsEnable as the TimeLiveTimerData default, so Zero and
                         // unset are stored the same way.
-                        if (timer.ClockOptionsEnable.Value != DpiClockOptionsEnableOptions.Zero)
+                        if (timer.ClockOptionsEnable.Value != DpiClockOptionsEnableOptions.None)
                         {
                             writer.WriteAttributeString(s_XmlTimerClockOptionsEnable, Math2.ToHexString((int)timer.ClockOptionsEnable.Value));
                         }

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.Arm1;
 using LORLEVEX.Model.Core.Iuxml;
 using LORLEVEX.Utilities;
 

@@ -27,12 +27,12 @@ namespace LORLEVEX.Model.DPI.Time
         {
             var msg = new DpiMessage()
                           {
-                              ServiceType = DpiService.GetAttributeSingle,
+                              ServiceType = DpiService.DpiGet,
                               Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                               ClassNumber = 24,
                               InstanceNumber = instance,
                               AttributeNumber = 10,
-                              Priority = MessagePriority.Med
+                              Priority = MessagePriority.Normal
                           };
             return msg;
         }
@@ -57,7 +57,7 @@ namespace LORLEVEX.Model.DPI.Time
         protected override OnlineMessage InitRead(out object translatorToken)
         {
             translatorToken = null;
-            return GetReadMessage(Owner);
+            return GetReadMessage((IDpiClockOptionsEnableBits)Owner);
         }
 
         /// <summary>
@@ -67,8 +67,8 @@ namespace LORLEVEX.Model.DPI.Time
         protected override OnlineMessage InitWrite(DpiClockOptionsEnableOptions value, out object translatorToken)
         {
             translatorToken = null;
-            var msg = GetReadMessage(Owner);
-            msg.ServiceType = DpiService.SetAttributeSingle;
+            var msg = GetReadMessage((IDpiClockOptionsEnableBits)Owner);
+            msg.ServiceType = DpiService.DpiSet;
             msg.Priority = MessagePriority.High;
             // The payload is the raw bytes of the enum value, so its width follows the enum's
             // underlying type.

@@ -27,12 +27,12 @@ namespace LORLEVEX.Model.DPI.Time
         {
             var msg = new DpiMessage()
                           {
-                              ServiceType = DpiService.GetAttributeSingle,
+                              ServiceType = DpiService.DpiGet,
                               Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                               ClassNumber = 24,
                               InstanceNumber = instance,
                               AttributeNumber = 6,
-                              Priority = MessagePriority.Med
+                              Priority = MessagePriority.Normal
                           };
             return msg;
         }
@@ -50,7 +50,7 @@ namespace LORLEVEX.Model.DPI.Time
         protected override OnlineMessage InitRead(out object translatorToken)
         {
             translatorToken = null;
-            return GetReadMessage(Owner);
+            return GetReadMessage((IDpiClockStatusBits)Owner);
         }
 
         protected override Result TryParseData(byte[] data, object translatorToken, ref int startIndex, out DpiClockStatusOptions value)

@@ -63,12 +63,12 @@ namespace LORLEVEX.Model.DPI.Time
         {
             var msg = new DpiMessage()
                           {
-                              ServiceType = DpiService.GetAttributeSingle,
+                              ServiceType = DpiService.DpiGet,
                               Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                               ClassNumber = 24,
                               InstanceNumber = instance,
                               AttributeNumber = 0,
-                              Priority = MessagePriority.Med
+                              Priority = MessagePriority.Normal
                           };
             return msg;
         }

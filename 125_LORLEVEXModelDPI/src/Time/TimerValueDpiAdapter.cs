@@ -29,12 +29,12 @@ namespace LORLEVEX.Model.DPI.Time
         {
             var msg = new DpiMessage()
                           {
-                              ServiceType = DpiService.GetAttributeSingle,
+                              ServiceType = DpiService.DpiGet,
                               Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
                               ClassNumber = 24,
                               InstanceNumber = instance,
                               AttributeNumber = 2,
-                              Priority = MessagePriority.Med
+                              Priority = MessagePriority.Normal
                           };
             return msg;
         }
@@ -49,14 +49,14 @@ namespace LORLEVEX.Model.DPI.Time
         protected override OnlineMessage InitRead(out object translatorToken)
         {
             translatorToken = null;
-            return GetReadMessage(Owner);
+            return GetReadMessage((IDpiTimerValue)Owner);
         }
 
         protected override OnlineMessage InitWrite(TimerData value, out object translatorToken)
         {
             translatorToken = null;
-            var msg = GetReadMessage(Owner);
-            msg.ServiceType = DpiService.SetAttributeSingle;
+            var msg = GetReadMessage((IDpiTimerValue)Owner);
+            msg.ServiceType = DpiService.DpiSet;
             msg.Priority = MessagePriority.High;
             msg.ServiceData = GetBytes(value);
             return msg;
@@ -77,7 +77,7 @@ namespace LORLEVEX.Model.DPI.Time
             startIndex += 8;
             // The reply has no options, so they are filled with the defaults for the owner's timer
             // type.
-            DpiTimerDescriptorOptions options = TimerData.GetDefaultOptions(Owner.Owner.TimerType);
+            DpiTimerDescriptorOptions options = TimerData.GetDefaultOptions(((IDpiTimerValue)Owner).Owner.TimerType);
             value = new TimerData(elapsed, options);
             return Result.GetSuccessResult();
         }

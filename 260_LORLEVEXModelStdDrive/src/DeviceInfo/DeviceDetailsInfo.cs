@@ -24,6 +24,14 @@ namespace LORLEVEX.Model.StdDrive.DeviceInfo
         public IReadOnlyList<DeviceDetailsInfo> Children { get; private set; }
 
         /// <summary>
+        /// A detail line with no children.
+        /// </summary>
+        public DeviceDetailsInfo(string text)
+            : this(text, null)
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="DeviceDetailsInfo"/> class.
         /// </summary>
         /// <param name="text">The text.</param>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.StdDrive.CommIo;
-using LORLEVEX.Model.StdDrive.Iuxml;
 using LORLEVEX.Model.StdDrive.Parameters;
 using LORLEVEX.Utilities;
 using LORLEVEX.Model.DSI.Parameters;
@@ -44,7 +43,7 @@ namespace LORLEVEX.Model.DSI.CommIo
         public RecordInfo GetData(RecordTypes loadTypes, GetLiveDataOptions options)
         {
             // Live data is always requested as writable, whatever the caller passed.
-            options |= GetLiveDataOptions.AsWritable;
+            options |= GetLiveDataOptions.None;
 
             // With no base adapter the cast gives null and the method returns null.
             var externalData = (ParametersLiveData)BaseAdapter?.GetData(loadTypes, options);

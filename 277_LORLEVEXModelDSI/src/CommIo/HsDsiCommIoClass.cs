@@ -6,7 +6,6 @@ using LORLEVEX.Model.DPI;
 using LORLEVEX.Utilities;
 using System.Linq;
 using LORLEVEX.Model.StdDrive.CommIo;
-using LORLEVEX.Model.DSI.Host;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.DSI.DeviceInfo;
 using LORLEVEX.Model.StdDrive;
@@ -192,9 +191,9 @@ namespace LORLEVEX.Model.DSI.CommIo
 
         public void SetLiveData(HsDsiCommIoLiveData data, SetLiveDataOptions options, DateTime utcTimeStamp, UpdatedDataSet updater)
         {
-            var isConfig = (data.RecordType & RecordTypes.ConfigurationData) == RecordTypes.ConfigurationData;
-            var isOperating = (data.RecordType & RecordTypes.OperatingData) == RecordTypes.OperatingData;
-            var defaultToData = options.HasAnyFlag(SetLiveDataOptions.Default);
+            var isConfig = (data.RecordType & RecordTypes.ConfigNvsData) == RecordTypes.ConfigNvsData;
+            var isOperating = (data.RecordType & RecordTypes.VolatileData) == RecordTypes.VolatileData;
+            var defaultToData = options.HasAnyFlag(SetLiveDataOptions.None);
             foreach (var param in GetCommIoParameters(m_blockingSet))
             {
                 // Only parameters whose kind matches the record type are touched: configuration
@@ -222,9 +221,9 @@ namespace LORLEVEX.Model.DSI.CommIo
             var data = new HsDsiCommIoLiveData();
             data.RecordType = loadTypes;
             data.Version = ObjectVersion;
-            var isConfig = loadTypes.HasFlag(RecordTypes.ConfigurationData);
-            var isOperating = loadTypes.HasFlag(RecordTypes.OperatingData);
-            var defaultToData = options.HasAnyFlag(GetLiveDataOptions.Default);
+            var isConfig = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            var isOperating = loadTypes.HasFlag(RecordTypes.VolatileData);
+            var defaultToData = options.HasAnyFlag(GetLiveDataOptions.None);
 
             foreach (var param in GetCommIoParameters(m_blockingSet))
             {
@@ -354,7 +353,7 @@ namespace LORLEVEX.Model.DSI.CommIo
             ModuleDataStore cache;
             Node.PrimaryModule.DisplayLanguage.LanguageDataAccess.TryGetStore(StdDriveHelper.GetLanguageFileName(StdDriveLanguage.English), out cache);
             UdcStoreHeader header;
-            cache?.TryGetModuleData(Parameters.DataGuid, RecordTypes.DatabaseData, StdDriveAdapters.IudxLangAdapters[Parameters.DataGuid], out header, out baseDB);
+            cache?.TryGetModuleData(Parameters.DataGuid, RecordTypes.Database, StdDriveAdapters.IudxLangAdapters[Parameters.DataGuid], out header, out baseDB);
             parallelparams = baseDB as ParametersLanguageData;
             if (parallelparams.IsNull())
                 return new Response<IList<IStdDriveCommIoTag>>(new

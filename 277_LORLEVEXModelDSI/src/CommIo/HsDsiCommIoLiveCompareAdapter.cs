@@ -1,7 +1,6 @@
 using System;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.StdDrive.CommIo;
-using LORLEVEX.Model.StdDrive.Iuxml;
 using LORLEVEX.Model.StdDrive.Parameters;
 using LORLEVEX.Utilities;
 
@@ -23,14 +22,14 @@ namespace LORLEVEX.Model.DSI.CommIo
         {
             // The cast throws if the record is not comm IO live data.
             var data = (HsDsiCommIoLiveData)recordData;
-            options |= SetLiveDataOptions.AsWritable;
+            options |= SetLiveDataOptions.None;
 
             Manager.SetLiveData(data, options, utcTimeStamp, updater);
         }
 
         public RecordInfo GetData(RecordTypes loadTypes, GetLiveDataOptions options)
         {
-            options |= GetLiveDataOptions.AsWritable;
+            options |= GetLiveDataOptions.None;
             return Manager.GetLiveData(loadTypes, options);
         }
     }

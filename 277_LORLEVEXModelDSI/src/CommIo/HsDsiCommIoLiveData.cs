@@ -47,7 +47,7 @@ namespace LORLEVEX.Model.DSI.CommIo
             }
             bool retVal = true;
             
-            if (recordType.HasFlag(RecordTypes.CompareRecord))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 retVal &= m_parameterValues.DictionaryEqual(castObj.m_parameterValues);
             }

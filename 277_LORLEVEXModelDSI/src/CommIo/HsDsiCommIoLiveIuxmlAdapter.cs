@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
-using LORLEVEX.Model.StdDrive.Iuxml;
 using LORLEVEX.Utilities;
 using System.Xml;
 
@@ -30,7 +29,7 @@ namespace LORLEVEX.Model.DSI.CommIo
             var data = (HsDsiCommIoLiveData)databaseData; 
             // Only settings records write their parameter map; other record types produce no
             // element.
-            if (data.RecordType.HasFlag(RecordTypes.Settings))
+            if (data.RecordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 WriteDatalinks(s_XmlToParameterSet, data.ParameterValues, writer);
             }

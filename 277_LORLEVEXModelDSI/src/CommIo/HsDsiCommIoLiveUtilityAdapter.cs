@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.StdDrive.Iuxml;
 using LORLEVEX.Utilities;
 
 namespace LORLEVEX.Model.DSI.CommIo

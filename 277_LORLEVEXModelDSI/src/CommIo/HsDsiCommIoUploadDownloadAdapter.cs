@@ -4,11 +4,9 @@ using System.Linq;
 using System.Text;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.Config;
-using LORLEVEX.Model.DPI.Datalink;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Model.StdDrive.CommIo;
-using LORLEVEX.Model.StdDrive.IoData;
 using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Model.StdDrive.Parameters;
 using LORLEVEX.Utilities;
@@ -31,7 +29,7 @@ namespace LORLEVEX.Model.DSI.CommIo
         public uint? GetUploadPiecemealLoadRatio(RecordTypes recordType)
         {
             uint ratio = 0;
-            if (recordType.HasFlag(RecordTypes.Settings))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 // Each datalink going to the device adds a weight of 2; no settings means null,
                 // not zero.
@@ -52,11 +50,11 @@ namespace LORLEVEX.Model.DSI.CommIo
         /// </summary>
         public void UploadPiecemeal(TaskToken token, RecordTypes recordType)
         {
-            bool selectAll = recordType.HasFlag(RecordTypes.Settings);
+            bool selectAll = recordType.HasFlag(RecordTypes.ConfigNvsData);
             
             //update only the datalink values.
             var changingData = new List<IChangingData>();
-            var liveData = Manager.GetLiveData(recordType, GetLiveDataOptions.AsWritable);
+            var liveData = Manager.GetLiveData(recordType, GetLiveDataOptions.None);
             if (selectAll)
             {
                 foreach (ushort param in liveData.ParameterValues.Keys)
@@ -76,7 +74,7 @@ namespace LORLEVEX.Model.DSI.CommIo
         /// </summary>
         public List<DpiConfigDataPieceDownload> GetDownloadData(bool includeDefaultData)
         {
-            var liveData = Manager.GetLiveData(RecordTypes.Settings, includeDefaultData ? GetLiveDataOptions.IncludeDefault : GetLiveDataOptions.Default);
+            var liveData = Manager.GetLiveData(RecordTypes.ConfigNvsData, includeDefaultData ? GetLiveDataOptions.SaveDefaultDataAlso : GetLiveDataOptions.None);
 
             var dataDownloads = new List<DpiConfigDataPieceDownload>();
             foreach (var param in liveData.ParameterValues)

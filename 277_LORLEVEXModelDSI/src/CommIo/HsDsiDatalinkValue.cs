@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.AddIns.Im;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.CommIo;
 using LORLEVEX.Model.StdDrive.Parameters;
@@ -164,7 +163,7 @@ namespace LORLEVEX.Model.DSI.CommIo
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.UInt_16; }
+            get { return DatumVariantType.UInt_64; }
         }
 
         public Datum Minimum
@@ -291,7 +290,7 @@ namespace LORLEVEX.Model.DSI.CommIo
 
             // A datalink may not target one of the datalink parameters on this port, because that
             // would chain one link to another.
-            if (Manager.GetCommIoParameters(IoParameterSetType.DataLinkParamGroup, ((IStdDriveModuleData)Manager).PortNumber).Contains(foundParameter))
+            if (Manager.GetCommIoParameters(IoParameterSetType.Controller, ((IStdDriveModuleData)Manager).PortNumber).Contains(foundParameter))
             {
                 return new ValidateResponse<uint>(value, new Result("cannot have one datalink reference another datalink", DescriptionHelper.InvalidValueHeader(this),
                     String.Format(CultureInfo.CurrentCulture, Resources.DlToDlError_Message, foundParameter.Name)));

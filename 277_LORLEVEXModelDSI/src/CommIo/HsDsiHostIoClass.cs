@@ -324,7 +324,7 @@ namespace LORLEVEX.Model.DSI.CommIo
 			IDsiDpiExtensionsClass extensions = Owner.DpiExtensions;
 			IDsiParametersClass parameters = Owner.Parameters;
 
-			if (type.HasAnyFlag(IoParameterSetType.IoParameters))
+			if (type.HasAnyFlag(IoParameterSetType.Controller))
 			{
 				// On a multi-drive node no datalink parameters are added; only the command/status
 				// select parameter can be.

@@ -58,7 +58,7 @@ namespace LORLEVEX.Model.DSI.ControlIo
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.UInteger32; }
+            get { return DatumVariantType.UInt_64; }
         }
         public Datum Minimum
         {

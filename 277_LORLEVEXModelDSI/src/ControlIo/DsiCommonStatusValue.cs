@@ -137,7 +137,7 @@ namespace LORLEVEX.Model.DSI.ControlIo
                 ret |= StdDriveCommonStatuses.Ready;
 
             if (dpiCommonStatus.HasFlag(DsiCommonStatuses.Faulted))
-                ret |= StdDriveCommonStatuses.Faulted;
+                ret |= StdDriveCommonStatuses.Fault;
 
             if (dpiCommonStatus.HasFlag(DsiCommonStatuses.CommandForward))
                 ret |= StdDriveCommonStatuses.CommandForward;

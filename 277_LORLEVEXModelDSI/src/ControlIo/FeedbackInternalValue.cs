@@ -54,7 +54,7 @@ namespace LORLEVEX.Model.DSI.ControlIo
     /// <summary>
     /// This is trended as UInt32, matching the unsigned 16-bit status word that fills it.
     /// </summary>
-    public DatumVariantType DataUsage { get { return DatumVariantType.UInt32; } }
+    public DatumVariantType DataUsage { get { return DatumVariantType.UInt_64; } }
 
     public Datum Minimum 
     { 

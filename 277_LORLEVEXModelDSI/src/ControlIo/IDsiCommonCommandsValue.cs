@@ -1,7 +1,6 @@
 namespace LORLEVEX.Model.DSI.ControlIo
 {
     using Core;
-    using Node.Commands;
 
     /// <summary>
     /// Value object that knows how to load and save

@@ -1,7 +1,6 @@
 namespace LORLEVEX.Model.DSI.ControlIo
 {
     using Core;
-    using Node.Status;
 
     /// <summary>
     /// Value object that knows how to load DSI common statuses

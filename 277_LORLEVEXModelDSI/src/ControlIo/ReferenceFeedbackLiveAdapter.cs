@@ -149,10 +149,9 @@ namespace LORLEVEX.Model.DSI.ControlIo
         {
             switch (descriptor.ParameterType())
             {
-                case DpiParameterType.Signed16Bit:
-                case DpiParameterType.Unsigned16Bit:
+                case DpiParameterType.Int16:
                     {
-                        if (descriptor.HasFlag(DpiParameterDescriptor.SignedType))
+                        if (descriptor.HasFlag(DpiParameterDescriptor.SignType))
                         {
                             return DsiParameterType.SignedShort;
                         }

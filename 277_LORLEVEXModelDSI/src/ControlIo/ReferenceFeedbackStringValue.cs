@@ -53,7 +53,7 @@ namespace LORLEVEX.Model.DSI.ControlIo
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.String; }
+            get { return DatumVariantType.StringOnly; }
         }
 
         /// <summary>

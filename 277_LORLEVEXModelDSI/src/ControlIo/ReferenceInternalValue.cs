@@ -119,7 +119,7 @@ namespace LORLEVEX.Model.DSI.ControlIo
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.Int32Float; }
+            get { return DatumVariantType.Double; }
         }
 
         /// <summary>

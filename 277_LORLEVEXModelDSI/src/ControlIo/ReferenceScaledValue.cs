@@ -3,7 +3,6 @@ using System.Globalization;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.ControlIo;
-using LORLEVEX.Model.StdDrive.IoData;
 using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Model.StdDrive.Parameters;
 using LORLEVEX.Model.DSI.Parameters;
@@ -154,7 +153,7 @@ namespace LORLEVEX.Model.DSI.ControlIo
         public DatumVariantType DataUsage
         {
             [System.Diagnostics.DebuggerStepThrough()]
-            get { return DatumVariantType.Min; }
+            get { return DatumVariantType.None; }
         }
 
         public Datum Minimum

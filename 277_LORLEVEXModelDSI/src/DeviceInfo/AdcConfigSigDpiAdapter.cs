@@ -67,8 +67,8 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
 		protected override OnlineMessage InitWrite(AdcConfigSigValue value, out object translatorToken)
 		{
 			var result = GetReadMessage((IStdDriveAdcConfigSignatureValue)Owner);
-			result.ServiceType = DpiService.WriteGroupA;
-			result.Priority = MessagePriority.Medium;
+			result.ServiceType = DpiService.DpiSet;
+			result.Priority = MessagePriority.Normal;
 			result.ServiceData = AdcConfigSigDpiAdapter.GetBytes(value.Value);
 
 			translatorToken = null;

@@ -264,11 +264,11 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
             DpiMessage retVal = new DpiMessage()
             {
                 Path = path,
-                ServiceType = DpiService.Read,
+                ServiceType = DpiService.DpiGet,
                 ClassNumber = 21,
                 InstanceNumber = 1,
                 AttributeNumber = 4,
-                Priority = MessagePriority.ScheduledPlannedMaintenance
+                Priority = MessagePriority.Low
             };
 
             return retVal;
@@ -339,11 +339,11 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
             DpiMessage retVal = new DpiMessage()
             {
                 Path = path,
-                ServiceType = DpiService.Read,
+                ServiceType = DpiService.DpiGet,
                 ClassNumber = 21,
                 InstanceNumber = 1,
                 AttributeNumber = (isUnicode) ? (byte)5 : (byte)1,
-                Priority = MessagePriority.ScheduledPlannedMaintenance
+                Priority = MessagePriority.Low
             };
 
             return retVal;
@@ -390,11 +390,11 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
             DpiMessage retVal = new DpiMessage()
             {
                 Path = path,
-                ServiceType = DpiService.Read,
+                ServiceType = DpiService.DpiGet,
                 ClassNumber = 21,
                 InstanceNumber = 1,
                 AttributeNumber = 3,
-                Priority = MessagePriority.ScheduledPlannedMaintenance
+                Priority = MessagePriority.Low
             };
 
             return retVal;

@@ -138,7 +138,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
       // as equal without comparing any field.
       var toRet = true;
 
-      if(recordType.HasFlag(RecordTypes.DeviceInfoDefinitionData))
+      if(recordType.HasFlag(RecordTypes.Database))
       {
         toRet &= m_familyText == that.m_familyText && 
                  m_configText == that.m_configText &&
@@ -168,8 +168,8 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
     /// A new record starts at series 1, not 0.
     /// </summary>
     private byte m_productSeriesNumber = 1;
-    private DsiSupportBits m_supportBits = DsiSupportBits.None;
-    private DsiExtendedSupportBits m_extendedSupportBits = DsiExtendedSupportBits.None;
+    private DsiSupportBits m_supportBits = (DsiSupportBits)0;
+    private DsiExtendedSupportBits m_extendedSupportBits = (DsiExtendedSupportBits)0;
     #endregion
 
     #region RecordInfo Members

@@ -192,7 +192,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.String; }
+            get { return DatumVariantType.StringOnly; }
         }
 
         /// <summary>

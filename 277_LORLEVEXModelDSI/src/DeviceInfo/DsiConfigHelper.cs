@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using LORLEVEX.Model.DPI.Config;
-using LORLEVEX.Model.StdDrive.Config;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.DPI.Parameters;
@@ -107,7 +106,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
 
         private static DpiConfigDataPieceDownload GetResetToDefaults()
         {
-            return new DpiConfigDataPieceDownload(ParametersNvsCommandDpiAdapter.GetWriteMessage(0, false, NVSWriteCommand.ResetToDefaults), ParametersNvsCommandDpiAdapter.GetBytes(NVSWriteCommand.ResetToDefaults), string.Empty, string.Empty, string.Empty);
+            return new DpiConfigDataPieceDownload(ParametersNvsCommandDpiAdapter.GetWriteMessage(0, false, NVSWriteCommand.LoadDefaults), ParametersNvsCommandDpiAdapter.GetBytes(NVSWriteCommand.LoadDefaults), string.Empty, string.Empty, string.Empty);
         }
     }
 }

@@ -449,7 +449,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         {
             // Only cached (offline) inits react; loading during a normal init must not invalidate
             // the checksums.
-            if (InitResult.InitAmount != InitializedAmount.Cached)
+            if (InitResult.InitAmount != InitializedAmount.Succeeded)
             {
                 // do nothing during the normal init process.
                 // we only do the datachanges on normal offline edits

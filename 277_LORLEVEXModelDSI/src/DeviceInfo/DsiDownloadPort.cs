@@ -8,7 +8,6 @@ using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.Config;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.DeviceInfo;
-using LORLEVEX.Model.StdDrive.Formatting;
 using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
@@ -205,7 +204,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
                   Path = DpiParsing.GetMessagePath(Manager.PortNumber),
                   Priority = MessagePriority.Low,
                   ServiceData = data.Data.ToArray(),
-                  ServiceType = DpiService.SetAttributeSingle
+                  ServiceType = DpiService.DpiSet
                 };
 
       return msg;

@@ -81,7 +81,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.UInt; }
+            get { return DatumVariantType.UInt_64; }
         }
 
         public Datum Minimum

@@ -128,10 +128,10 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
                         if (m_owner.Manager.Owner.RecordCacheAdapters.TryGetValue(ii.DataGuid, out recordCacheAdapter))
                         {
                             var reInit = nvsCommandAdapter.CreateEmptyData();
-                            reInit.RecordType = RecordTypes.OfflineRead;
+                            reInit.RecordType = RecordTypes.ConfigNvsData;
                             // ClearAllRecords drops earlier values so the reset data is the only
                             // record left.
-                            recordCacheAdapter.SetData(reInit, SetLiveDataOptions.ClearAllRecords, utcTimeStamp, updater);
+                            recordCacheAdapter.SetData(reInit, SetLiveDataOptions.None, utcTimeStamp, updater);
                         }
                     }
                 }

@@ -55,7 +55,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.UInt64; }
+            get { return DatumVariantType.UInt_64; }
         }
 
         public Datum Minimum

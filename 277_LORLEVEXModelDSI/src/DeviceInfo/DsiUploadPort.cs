@@ -152,7 +152,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
                 
         // Marks values valid only for a parameter upload with no ignored errors where nothing
         // changed on the drive between the two reads.
-        if(uploadData.RecordTypes.HasFlag(RecordTypes.Parameters) && !uploadData.Token.WasErrorIgnored && crc == crcEnd && adc == adcEnd)
+        if(uploadData.RecordTypes.HasFlag(RecordTypes.ConfigNvsData) && !uploadData.Token.WasErrorIgnored && crc == crcEnd && adc == adcEnd)
         {
           var currentTime = DateTime.UtcNow;
           using(var updater = new UpdatedDataSet(Manager.Node))
@@ -195,7 +195,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
 
     public void Read(TaskToken token, UpdatedDataSet updater)
     {
-      var uploadData = new UploadData {Token = token, RecordTypes = RecordTypes.Configuration | RecordTypes.Parameters};
+      var uploadData = new UploadData {Token = token, RecordTypes = RecordTypes.ConfigNvsData | RecordTypes.ConfigNvsData};
 
       PerformUpload(uploadData);
     }

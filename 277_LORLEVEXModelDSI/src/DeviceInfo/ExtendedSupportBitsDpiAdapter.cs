@@ -34,10 +34,10 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
             // rather than being wrapped.
             if (!result.IsSuccess()) return result;
 
-            if (dpiSupportBits.HasFlag(DpiProductExtendedSupportOptions.IsDsiHsDevice)) value |= DsiExtendedSupportBits.IsHsDsiDevice;
-            if (dpiSupportBits.HasFlag(DpiProductExtendedSupportOptions.SupportsADCConfigSignature)) value |= DsiExtendedSupportBits.AdcConfigSignature;
-            if (dpiSupportBits.HasFlag(DpiProductExtendedSupportOptions.SupportsAdcNetworkInterface)) value |= DsiExtendedSupportBits.AdcSupportedNetworkInterface;
-            if (dpiSupportBits.HasFlag(DpiProductExtendedSupportOptions.SupportsConfigCrc)) value |= DsiExtendedSupportBits.ConfigurationCRC;
+            if (dpiSupportBits.HasFlag(DpiProductExtendedSupportOptions.IsHsDsiDevice)) value |= DsiExtendedSupportBits.IsHsDsiDevice;
+            if (dpiSupportBits.HasFlag(DpiProductExtendedSupportOptions.AdcConfigSignature)) value |= DsiExtendedSupportBits.AdcConfigSignature;
+            if (dpiSupportBits.HasFlag(DpiProductExtendedSupportOptions.SupportsADC)) value |= DsiExtendedSupportBits.AdcSupportedNetworkInterface;
+            if (dpiSupportBits.HasFlag(DpiProductExtendedSupportOptions.NvsCrc)) value |= DsiExtendedSupportBits.ConfigurationCRC;
 
             return Result.GetSuccessResult();
         }

@@ -1,7 +1,6 @@
 namespace LORLEVEX.Model.DSI.DeviceInfo
 {
     using Core;
-    using Node.Status;
 
     /// <summary>
     /// Value object that knows how to load and notify registered parties

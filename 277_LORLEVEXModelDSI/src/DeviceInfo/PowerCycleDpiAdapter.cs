@@ -89,23 +89,17 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
             if (dpiResult.IsNotNull()) switch (dpiResult.ErrorCode)
                 {
                     //These errors mean the change was rejected
-                    case DpiError.ServiceNotSupported:
                     case DpiError.ServiceNotValid:
-                    case DpiError.IllegalDataValue:
-                    case DpiError.WriteToReadOnly:
-                    case DpiError.AccessDenied:
+                    case DpiError.DataValueOutOfRange:
+                    case DpiError.AttributeNotSupported:
+                    case DpiError.ServiceFailed:
                     case DpiError.ObjectStateConflict:
                     case DpiError.NotEnoughData:
                     case DpiError.TooMuchData:
-                    case DpiError.InvalidInstance:
-                    case DpiError.ValueOutOfRange:
-                    case DpiError.DeviceBusy:
-                    case DpiError.VendorSpecific:
-                    case DpiError.ObjectSpecific:
+                    case DpiError.InstanceNotSupported:
                         break;
                     //Any other error, such as a required restart, means the change was accepted
-                    case DpiError.RestartRequired:
-                    case DpiError.UnknownError:
+                    case DpiError.Unknown:
                     default:
                         return Result.GetSuccessResult();
                 }

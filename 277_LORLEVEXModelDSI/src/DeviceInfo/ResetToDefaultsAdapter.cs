@@ -28,7 +28,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         {
             translatorToken = null;
             IDsiResetToDefaults owner = (IDsiResetToDefaults)Owner;
-            return ParametersNvsCommandDpiAdapter.GetWriteMessage(owner.Manager.PortNumber, false, NVSWriteCommand.ResetToDefaultParameters);
+            return ParametersNvsCommandDpiAdapter.GetWriteMessage(owner.Manager.PortNumber, false, NVSWriteCommand.LoadDefaults);
         }
 
         protected override OnlineMessage InitRead(out object translatorToken)

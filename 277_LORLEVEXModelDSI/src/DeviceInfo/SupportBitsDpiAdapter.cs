@@ -92,12 +92,12 @@ Justification = "Int used to remind user that it is a parameter for reading.")]
             DsiSupportBits dsiV2SupportBits = 0;
             Result result;
 
-            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.SupportsBootMode)) dsiV2SupportBits |= DsiSupportBits.BootMode;
-            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.SupportsDiagnostics)) dsiV2SupportBits |= DsiSupportBits.Diagnostics;
-            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.SupportsFlash)) dsiV2SupportBits |= DsiSupportBits.Flash;
-            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.SupportsResetToDefaults)) dsiV2SupportBits |= DsiSupportBits.Reset;
-            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.SupportsRouting)) dsiV2SupportBits |= DsiSupportBits.Routing;
-            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.SupportsExtSupportBits)) dsiV2SupportBits |= DsiSupportBits.ExtendedSupportBits;
+            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.DeviceInBootMode)) dsiV2SupportBits |= DsiSupportBits.BootMode;
+            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.DiagnosticObj)) dsiV2SupportBits |= DsiSupportBits.Diagnostics;
+            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.FlashObj)) dsiV2SupportBits |= DsiSupportBits.Flash;
+            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.Reset)) dsiV2SupportBits |= DsiSupportBits.Reset;
+            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.RouterObj_Routing)) dsiV2SupportBits |= DsiSupportBits.Routing;
+            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.ExtendedProductOptions)) dsiV2SupportBits |= DsiSupportBits.ExtendedSupportBits;
 
             // The password read doubles as a feature probe. NoReceive marks a missing reply as an
             // expected error for this message.
@@ -122,7 +122,7 @@ Justification = "Int used to remind user that it is a parameter for reading.")]
                 // AccessDenied still means the parameter exists, so it counts as not having the
                 // Password flag and is not a failure. Any other error aborts the whole read and
                 // drops the flags gathered so far.
-                if (dpiResult.IsNull() || dpiResult.ErrorCode != DpiError.AccessDenied)
+                if (dpiResult.IsNull() || dpiResult.ErrorCode != DpiError.ServiceFailed)
                 {
                     result.AppendOriginalMessageToLog(message);
                     return new Response<DsiSupportBits>(result);
@@ -136,7 +136,7 @@ Justification = "Int used to remind user that it is a parameter for reading.")]
 
             // Unicode is known only from the extended bits. Without SupportsExtSupportBits the
             // flag is never set.
-            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.SupportsExtSupportBits))
+            if (dpiSupportBits.HasFlag(DpiProductSupportOptions.ExtendedProductOptions))
             {
                 message = DpiExtendedSupportBitsDpiAdapter.GetReadMessage(portNumber, false);
                 response = connection.SendSyncIfValid(message);
@@ -151,7 +151,7 @@ Justification = "Int used to remind user that it is a parameter for reading.")]
                     // The original message is logged on success as well as on failure.
                     result.AppendOriginalMessageToLog(response.OriginalMessage);
 
-                    if (dpiExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.SupportsUnicode))
+                    if (dpiExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.InternationalStrings))
                         dsiV2SupportBits |= DsiSupportBits.Unicode;
                 }
             }

@@ -102,7 +102,7 @@ namespace LORLEVEX.Model.DSI.DeviceLanguage
 			// Fetched without initializing it. If parameters are already done, it is notified now
 			// as well as after all module data, so ParametersInitialized may run twice.
 			IDsiParametersClass parameters = Owner.Data.GetValue_NoInitialize<IDsiParametersClass>();
-			if (parameters.InitResult.InitAmount == InitializedAmount.Initialized)
+			if (parameters.InitResult.InitAmount == InitializedAmount.Succeeded)
 			{
 				m_language.ParametersInitialized();
 			}

@@ -169,7 +169,7 @@ namespace LORLEVEX.Model.DSI.DeviceLanguage
         {
             get
             {
-                return DatumVariantType.TrendValue;
+                return DatumVariantType.Double;
             }
         }
 

@@ -4,8 +4,8 @@ namespace LORLEVEX.Model.DSI.DeviceOtherInfo
     using LORLEVEX.Model.Core;
     using LORLEVEX.Model.DSI.Parameters;
     using LORLEVEX.Model.StdDrive.Node;
+    using LORLEVEX.Model.StdDrive;
     using LORLEVEX.Utilities;
-    using UDC.Model.StdDrive;
 
     /// <summary>
     /// Base port select.
@@ -100,7 +100,7 @@ namespace LORLEVEX.Model.DSI.DeviceOtherInfo
         /// </summary>
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.BooleanNumeric; }
+            get { return DatumVariantType.Boolean; }
         }
 
         /// <summary>

@@ -4,8 +4,8 @@ namespace LORLEVEX.Model.DSI.DeviceOtherInfo
     using LORLEVEX.Model.Core;
     using LORLEVEX.Model.DSI.CommIo;
     using LORLEVEX.Model.DSI.Parameters;
+    using LORLEVEX.Model.StdDrive;
     using LORLEVEX.Utilities;
-    using UDC.Model.StdDrive;
 
     /// <summary>
     /// Port select

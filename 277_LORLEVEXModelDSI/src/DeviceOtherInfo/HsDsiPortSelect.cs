@@ -4,9 +4,9 @@ namespace LORLEVEX.Model.DSI.DeviceOtherInfo
     using LORLEVEX.Model.Core;
     using LORLEVEX.Model.DSI.CommIo;
     using LORLEVEX.Model.DSI.Parameters;
+    using LORLEVEX.Model.StdDrive;
     using LORLEVEX.Utilities;
     using LORLEVEX.Model.StdDrive.Node;
-    using UDC.Model.StdDrive;
 
     /// <summary>
     /// hSDSI port select

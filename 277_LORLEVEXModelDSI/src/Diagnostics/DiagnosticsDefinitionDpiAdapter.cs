@@ -14,7 +14,7 @@ namespace LORLEVEX.Model.DSI.Diagnostics
     /// Diagnostic-item variant of the parameter definition adapter; it reuses the parameter flow
     /// with diagnostic read messages.
     /// </summary>
-    public class DiagnosticsDefinitionDpiAdapter : ParametersDefinitionDpiAdapter
+    public class DiagnosticsDefinitionDpiAdapter : LORLEVEX.Model.DSI.Parameters.ParametersDefinitionDpiAdapter
     {
         public override uint? GetLoadRatio( IDataManager owner, RecordInfo definitionData )
         {

@@ -112,7 +112,7 @@ namespace LORLEVEX.Model.DSI.Diagnostics
             // When the drive reports that its instance count changed, the count is read again and
             // the item request is resent once before the reply is interpreted.
             if ( errorResult.IsNotNull() &&
-                 errorResult.ErrorCode == DpiError.NumberOfInstancesChanged )
+                 errorResult.ErrorCode == DpiError.ObjectStateConflict )
             {
                 var parameterOnlineReader = (IDsiOnlineReadFull)Owner;
                 Result result = Connection.BasicSyncRead<UInt16>(

@@ -88,10 +88,10 @@ namespace LORLEVEX.Model.DSI.Diagnostics
                 owner.Manager.PortNumber, false, owner.ParameterItem.Instance);
 
             // Higher priority than data in browse screen
-            message.Priority = MessagePriority.ActOnParameter;
+            message.Priority = MessagePriority.High;
 
             // Convert the int value to little-endian bytes.
-            message.ServiceType = DpiService.ChangeState;
+            message.ServiceType = DpiService.DpiSet;
             // Two bytes of payload, whatever the parameter type, because of the ushort cast in
             // GetBytes.
             message.ServiceData = GetBytes(value);
@@ -129,7 +129,7 @@ namespace LORLEVEX.Model.DSI.Diagnostics
             // 1. Not connected to drive
             // 2. When reprogramming firmware, the drive is transitioning offline.
             // So we won't reread.  Otherwise try the handshake over again for stability.
-            if( result.IsNotNull() && result.ErrorCode == DpiError.IllegalOperationCode )
+            if( result.IsNotNull() && result.ErrorCode == DpiError.ServiceNotValid )
             {
                 // The cast assumes the owner also implements IDsiOnlineReadFull. An owner that
                 // does not would throw here.

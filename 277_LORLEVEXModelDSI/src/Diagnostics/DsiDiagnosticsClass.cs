@@ -100,7 +100,7 @@ namespace LORLEVEX.Model.DSI.Diagnostics
         public override ParametersLiveData GetLiveData(RecordTypes loadTypes, GetLiveDataOptions options)
         {
             // Without the IntnlDiag flag, no live data is produced for this module.
-            if (!loadTypes.HasAnyFlag(RecordTypes.IntnlDiag))
+            if (!loadTypes.HasAnyFlag(RecordTypes.VolatileData))
             {
                 return null;
             }

@@ -156,7 +156,7 @@ namespace LORLEVEX.Model.DSI.DisplayLanguage
 
                 RecordInfo translationInfo;
                 UdcStoreHeader header;
-                if ( !store.TryGetModuleData( adapter.Key, RecordTypes.ModuleData, adapter.Value, out header, out translationInfo ) )
+                if ( !store.TryGetModuleData( adapter.Key, RecordTypes.Database, adapter.Value, out header, out translationInfo ) )
                 {
                     // A language file without a record for this adapter still gets an empty
                     // definition applied, so text from the previous language is not left behind.
@@ -181,7 +181,7 @@ namespace LORLEVEX.Model.DSI.DisplayLanguage
             IList<StdDriveLanguage> availableLangs = AvailableLanguages;
 
             //If the desired language is available, select it.
-            if ( desiredLanguage != StdDriveLanguage.NoLanguage &&
+            if ( desiredLanguage != StdDriveLanguage.NextAvailable_Invalid &&
                  availableLangs.Contains( desiredLanguage ) )
             {
                 return desiredLanguage;
@@ -223,7 +223,7 @@ namespace LORLEVEX.Model.DSI.DisplayLanguage
             }
             else
             {
-                return StdDriveLanguage.NoLanguage;
+                return StdDriveLanguage.NextAvailable_Invalid;
             }
         }
 
@@ -414,7 +414,7 @@ namespace LORLEVEX.Model.DSI.DisplayLanguage
             {
                 // NoLanguage as the requested language makes the choice start from the computer's
                 // UI language.
-                languageClass.CurrentLanguage = languageClass.GetBestLanguage( StdDriveLanguage.NoLanguage );
+                languageClass.CurrentLanguage = languageClass.GetBestLanguage( StdDriveLanguage.NextAvailable_Invalid );
             }
         }
     }

@@ -86,12 +86,12 @@ namespace LORLEVEX.Model.DSI.DpiExtensions
 
             bool result = true;
 
-            if (recordType.HasFlag(RecordTypes.UserInfo))
+            if (recordType.HasFlag(RecordTypes.ConfigMetadata))
             {
                 // Null and empty text are not equal here.
                 result &= string.Equals(this.UserText, info.UserText);
             }
-            if (recordType.HasFlag(RecordTypes.CrcAndConfigSig))
+            if (recordType.HasFlag(RecordTypes.ConfigMetadata))
             {
                 result &= NvsCrc.Equals(info.NvsCrc);
                 result &= NvsCrcIsValid.Equals(info.NvsCrcIsValid);

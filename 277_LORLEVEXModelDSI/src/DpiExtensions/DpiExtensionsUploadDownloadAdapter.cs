@@ -30,7 +30,7 @@ namespace LORLEVEX.Model.DSI.DpiExtensions
         public uint? GetUploadPiecemealLoadRatio(RecordTypes recordType)
         {
             uint ratio = 0;
-            if (recordType.HasFlag(RecordTypes.Live))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 ratio++;
             }
@@ -40,7 +40,7 @@ namespace LORLEVEX.Model.DSI.DpiExtensions
 
         public void UploadPiecemeal(TaskToken token, RecordTypes recordType)
         {
-            bool doUploadOnline = recordType.HasFlag(RecordTypes.Live);
+            bool doUploadOnline = recordType.HasFlag(RecordTypes.ConfigNvsData);
 
             // Read only when the module is supported and the current link supports the user text
             // item.
@@ -78,7 +78,7 @@ namespace LORLEVEX.Model.DSI.DpiExtensions
 
             // With no user text piece in the upload, a live record with unset text is still
             // stored.
-            temp.RecordType = RecordTypes.Live;
+            temp.RecordType = RecordTypes.ConfigNvsData;
             Manager.SetLiveData(temp, SetLiveDataOptions.None, utcTimeStamp, updater);
         }
 

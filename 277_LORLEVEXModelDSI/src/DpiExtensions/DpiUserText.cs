@@ -115,7 +115,7 @@ namespace LORLEVEX.Model.DSI.DpiExtensions
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.String; }
+            get { return DatumVariantType.StringOnly; }
         }
 
         public Datum Minimum

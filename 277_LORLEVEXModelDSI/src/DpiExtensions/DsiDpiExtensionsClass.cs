@@ -194,14 +194,14 @@ namespace LORLEVEX.Model.DSI.DpiExtensions
         public void SetLiveData(DpiExtensionsLiveData data, SetLiveDataOptions options, DateTime utcTimeStamp, UpdatedDataSet updater)
         {
             //GetData data
-            if (data.RecordType.HasFlag(RecordTypes.UserInfo))
+            if (data.RecordType.HasFlag(RecordTypes.ConfigMetadata))
             {
                 // Only the record types flagged in the data are applied; other values stay as they
                 // are.
                 UserText.SetDataOrDefault(data.UserText, options, utcTimeStamp, updater);
             }
 
-            if (data.RecordType.HasFlag(RecordTypes.CrcAndConfigSig))
+            if (data.RecordType.HasFlag(RecordTypes.ConfigMetadata))
             {
                 DeviceInfo.NVSCRC.SetData(new CrcValue(data.NvsCrc, data.NvsCrcIsValid), utcTimeStamp, updater);
                 DeviceInfo.AdcConfigSignature.SetData(new AdcConfigSigValue(data.AdcConfigSignature, data.AdcConfigSignatureIsValid), utcTimeStamp, updater);
@@ -215,20 +215,20 @@ namespace LORLEVEX.Model.DSI.DpiExtensions
             dpiExtInfo.RecordType = loadTypes;
             dpiExtInfo.Version = ObjectVersion;
 
-            bool onlyNonDefault = options.HasAnyFlag(GetLiveDataOptions.NonDefaultsOnly);
+            bool onlyNonDefault = options.HasAnyFlag(GetLiveDataOptions.None);
             // Stays false when no requested type contributed, so an empty request returns null
             // rather than an empty record. User text is included even when unsupported; checksum
             // and signature only when supported.
             bool isBlankPacket = false;
             //fill in data
-            if (loadTypes.HasFlag(RecordTypes.UserInfo))
+            if (loadTypes.HasFlag(RecordTypes.ConfigMetadata))
             {
                 // This can be null when only non-default values are asked for.
                 dpiExtInfo.UserText = UserText.GetDataOrNullIfDefaultClass(options);
                 isBlankPacket = true;
             }
 
-            if (loadTypes.HasFlag(RecordTypes.CrcAndConfigSig) && IsSupported)
+            if (loadTypes.HasFlag(RecordTypes.ConfigMetadata) && IsSupported)
             {
                 Datum<CrcValue> crc = DeviceInfo.NVSCRC.Data;
                 dpiExtInfo.NvsCrc = crc.Value.Value;

@@ -51,7 +51,7 @@ namespace LORLEVEX.Model.DSI.Faults
         {
             get
             {
-                return GetData(new DsiFaultData(DsiFaultCode.NoError, ((ushort)0).ToString(CultureInfo.CurrentCulture)), DateTime.MinValue);
+                return GetData(new DsiFaultData(DsiFaultCode.NoFault, ((ushort)0).ToString(CultureInfo.CurrentCulture)), DateTime.MinValue);
             }
         }
 
@@ -72,7 +72,7 @@ namespace LORLEVEX.Model.DSI.Faults
             get
             {
                 // Remember that DsiFaultCode is casted to ushort when we get the data.
-                return GetData(new DsiFaultData(DsiFaultCode.NoError, ((ushort)0).ToString(CultureInfo.CurrentCulture)), DateTime.MinValue);
+                return GetData(new DsiFaultData(DsiFaultCode.NoFault, ((ushort)0).ToString(CultureInfo.CurrentCulture)), DateTime.MinValue);
             }
         }
 
@@ -81,7 +81,7 @@ namespace LORLEVEX.Model.DSI.Faults
             get
             {
                 // Remember that DsiFaultCode is casted to ushort when we get the data.
-                return GetData(new DsiFaultData(DsiFaultCode.Unknown, ((ushort)UInt16.MaxValue).ToString(CultureInfo.CurrentCulture)), DateTime.MinValue);
+                return GetData(new DsiFaultData((DsiFaultCode)UInt16.MaxValue, ((ushort)UInt16.MaxValue).ToString(CultureInfo.CurrentCulture)), DateTime.MinValue);
             }
         }
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
-using LORLEVEX.Model.Core.Path;
 using LORLEVEX.Model.DSI.DeviceInfo;
 using LORLEVEX.Model.DSI.Faults;
 using LORLEVEX.Model.DSI.Properties;

@@ -30,15 +30,15 @@ namespace LORLEVEX.Model.DSI.Faults
         {
             var message = new DpiMessage
             {
-                Path = DpiParsing.GetDpiPathSegment(PathSegmentType.PortNumber, true, portNumber),
+                Path = DpiParsing.GetDpiPathSegment(PathSegmentType.Dpi, true, portNumber),
                 ClassNumber = 0x13,
                 InstanceNumber = 0x0,
                 AttributeNumber = 0x3,
                 ServiceData = GetBytes(serviceData),
-                ServiceType = DpiService.WriteAttribute1
+                ServiceType = DpiService.DpiSet
             };
             // Given periodic-response priority so the command is sent like routine traffic.
-            message.Priority = MessagePriority.PeriodicResponse;
+            message.Priority = MessagePriority.Normal;
             return message;
         }
 
@@ -67,20 +67,11 @@ namespace LORLEVEX.Model.DSI.Faults
                 {
                     // These codes still count as failures for a reset; any other DPI error code is
                     // turned into success.
-                    case DpiError.AttributeNotSettable:
-                    case DpiError.AttributeValueInvalid:
-                    case DpiError.BufferOverflow:
+                    case DpiError.AttributeNotSupported:
+                    case DpiError.TooMuchData:
                     case DpiError.ObjectStateConflict:
-                    case DpiError.ObjectAlreadyExists:
                     case DpiError.NotEnoughData:
-                    case DpiError.RequestTooLarge:
-                    case DpiError.PrivilegeViolation:
-                    case DpiError.DeviceStateConflict:
-                    case DpiError.NonvolatileMemoryFailure:
-                    case DpiError.DeviceSpecificError:
-                    case DpiError.InternalFailure:
-                    case DpiError.VendorSpecificError:
-                    case DpiError.ManufacturerSpecificError:
+                    case DpiError.ServiceFailed:
                         // Indicates that the error represents a true failure and needs to be returned to the caller.
                         break;
                     default:

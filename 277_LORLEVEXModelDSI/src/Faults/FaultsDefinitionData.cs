@@ -1,6 +1,5 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
-using LORLEVEX.Model.Core.ItemFilter;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
 using RecordInfo = LORLEVEX.Model.Core.RecordInfo;
@@ -36,7 +35,7 @@ namespace LORLEVEX.Model.DSI.Faults
 
             // The buffer size is compared only when the definition flag is requested; for other
             // record types any two instances are equal.
-            if (recordType.HasFlag(RecordTypes.Definition))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 rc &= SizeOfFaultBuffer == temp.SizeOfFaultBuffer;
             }

@@ -135,11 +135,11 @@ namespace LORLEVEX.Model.DSI.Faults
         {
             return new DpiMessage
                        {
-                           Path = DpiParsing.GetDpiPathSegment(PathSegmentType.PortNumber, true, portNumber),
+                           Path = DpiParsing.GetDpiPathSegment(PathSegmentType.Dpi, true, portNumber),
                            ClassNumber = 0x13,
                            InstanceNumber = 0x0,
                            AttributeNumber = 0x2,
-                           ServiceType = DpiService.ReadAttributeNon
+                           ServiceType = DpiService.DpiGet
                        };
         }
 

@@ -1,6 +1,5 @@
 namespace LORLEVEX.Model.DSI.Faults
 {
-    using DpiCore = Model.DPI.Core;
     using DpiFileGroups = Model.DPI.FileGroups;
     using Core;
 

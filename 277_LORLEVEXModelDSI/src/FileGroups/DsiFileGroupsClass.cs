@@ -271,7 +271,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
                 {
                     // Only editable groups carry live values. Fixed groups keep whatever the
                     // definition gives them.
-                    if (!groupItem.Value.Descriptor.HasFlag(DpiFileGroupDescriptor.Editable))
+                    if (!groupItem.Value.Descriptor.HasFlag(DpiFileGroupDescriptor.Writable))
                     {
                         // if not editable
                         continue;
@@ -315,7 +315,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
         {
             // Null means there is nothing to record. This happens when the device is in boot mode
             // or no file has an editable group.
-            if (!IsSupported || !Files.Values.Any(x => x.Groups.Values.Any(y => y.Descriptor.HasAnyFlag(DpiFileGroupDescriptor.Editable))))
+            if (!IsSupported || !Files.Values.Any(x => x.Groups.Values.Any(y => y.Descriptor.HasAnyFlag(DpiFileGroupDescriptor.Writable))))
             {
                 // if unsupported  or no Editable groups
                 return null;
@@ -326,7 +326,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
             FileGroupsLiveData ret = new FileGroupsLiveData();
             ret.RecordType = loadTypes;
             ret.Version = ObjectVersion;
-            if (!loadTypes.HasFlag(RecordTypes.Value))
+            if (!loadTypes.HasFlag(RecordTypes.ConfigNvsData))
             {
                 // if no data requested
                 return ret;
@@ -339,7 +339,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
                     // foreach Editable group
 
                     // if not editable
-                    if (!groupItem.Value.Descriptor.HasFlag(DpiFileGroupDescriptor.Editable))
+                    if (!groupItem.Value.Descriptor.HasFlag(DpiFileGroupDescriptor.Writable))
                     {
                         continue;
                     }
@@ -363,7 +363,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
                     string name = groupItem.Value.GroupName.Data.Value;
 
                     // if loading full
-                    if (options.HasAnyFlag(GetLiveDataOptions.Full) || name != groupItem.Value.GroupName.Default.Value)
+                    if (options.HasAnyFlag(GetLiveDataOptions.SaveDefaultDataAlso) || name != groupItem.Value.GroupName.Default.Value)
                     {
                         groupData.Name = name;
                     }
@@ -371,7 +371,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
                     var value = groupItem.Value.CustomElements.Data.Value;
 
                     // if loading full or changed
-                    if (options.HasAnyFlag(GetLiveDataOptions.Full) || !value.SequenceEqual2(groupItem.Value.CustomElements.Default.Value))
+                    if (options.HasAnyFlag(GetLiveDataOptions.SaveDefaultDataAlso) || !value.SequenceEqual2(groupItem.Value.CustomElements.Default.Value))
                     {
                         groupData.Elements = value;
                     }

@@ -203,7 +203,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
 		{
 			get
 			{
-				if (!this.Group.Descriptor.HasFlag(DpiFileGroupDescriptor.UserDataAccess))
+				if (!this.Group.Descriptor.HasFlag(DpiFileGroupDescriptor.AccessLevelBit0))
 				{
 					Result result = new Result("group isn't writable", Properties.Resources.UnableToWrite, Properties.Resources.WriteROGroup);
 					return result;

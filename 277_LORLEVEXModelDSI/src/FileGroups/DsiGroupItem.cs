@@ -63,7 +63,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
 		internal void UpdateReadSources(IFileGroupsLiveAdapterFactory readSourceFactory)
 		{
 			// name -- only useful if user editable
-			if (!Descriptor.HasFlag(DpiFileGroupDescriptor.UserDataAccess))
+			if (!Descriptor.HasFlag(DpiFileGroupDescriptor.AccessLevelBit0))
 			{
 				return;
 			}

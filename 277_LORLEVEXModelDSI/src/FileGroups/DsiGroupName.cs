@@ -156,7 +156,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
 		{
 			get
 			{
-				if (!this.Group.Descriptor.HasFlag(DpiFileGroupDescriptor.UserDataAccess))
+				if (!this.Group.Descriptor.HasFlag(DpiFileGroupDescriptor.AccessLevelBit0))
 				{
 					return new Result("group is not editable", Properties.Resources.UnableToWrite, Properties.Resources.WriteROGroup);
 				}
@@ -169,7 +169,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
 		}
 		#endregion
 		#region ITrendData
-		public DatumVariantType DataUsage { get { return DatumVariantType.String; } }
+		public DatumVariantType DataUsage { get { return DatumVariantType.StringOnly; } }
 
 		/// <summary>
 		/// Both bounds are empty strings because strings have no numeric range for trending.

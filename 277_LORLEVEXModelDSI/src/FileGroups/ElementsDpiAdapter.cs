@@ -9,10 +9,8 @@ using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.UseComm;
 using LORLEVEX.Model.DPI.FileGroups;
-using LORLEVEX.Utilities.Message.DeviceProfile;
 
 using LORLEVEX.Model.DSI.FileGroups;
-using LORLEVEX.Model.DSI.HwParam;
 using System.Collections.ObjectModel;
 
 namespace LORLEVEX.Model.DSI.FileGroups {
@@ -111,7 +109,7 @@ namespace LORLEVEX.Model.DSI.FileGroups {
             UInt16 groupDpi = Owner.Group.Instance;
             // create dpi write service messsage
             DpiMessage message = FileGroupsDefinitionDpiAdapter.MessageReadElementData(portDpi, false, fileDpi, groupDpi, 0);
-            message.ServiceType = DpiService.DpiWriteService;
+            message.ServiceType = DpiService.DpiSet;
             message.Priority = MessagePriority.Low;
             // One buffer is reused for every element. Only bytes 0-1 are overwritten each pass;
             // bytes 2-3 stay zero.

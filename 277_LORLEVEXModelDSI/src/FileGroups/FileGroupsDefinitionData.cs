@@ -78,7 +78,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
             }
 
             bool flag = true;
-            if (recordType.HasFlag(RecordTypes.Definition))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 // Definition content takes part in equality only when Definition is among the
                 // requested record types. Otherwise any two instances of this type compare equal.
@@ -122,7 +122,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
 
         private IList<FileGroupsDefinitionGroupData> m_groups = new List<FileGroupsDefinitionGroupData>();
 
-        private DpiFileGroupDescriptor m_descriptor = DpiFileGroupDescriptor.None;
+        private DpiFileGroupDescriptor m_descriptor = (DpiFileGroupDescriptor)0;
         #endregion
 
         #region Constructors/Finalizers
@@ -236,7 +236,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
         /// </summary>
         private IList<FileGroupsDefinitionParameterData> m_elements = new List<FileGroupsDefinitionParameterData>();
 
-        private DpiFileGroupDescriptor m_descriptor = DpiFileGroupDescriptor.None;
+        private DpiFileGroupDescriptor m_descriptor = (DpiFileGroupDescriptor)0;
         #endregion
 
         #region Constructors/Finalizers

@@ -73,7 +73,7 @@ public class FileGroupsDefinitionDpiAdapter : IConnectionDefinitionAdapter
 
 		// Only this error ends the upgrade early; any other failure is thrown below through
 		// ThrowIfEnding.
-		if (numberOfFilesResults.Result is DpiResult && ((DpiResult)numberOfFilesResults.Result).ErrorCode == DpiError.ErrClassAttrInvalid)
+		if (numberOfFilesResults.Result is DpiResult && ((DpiResult)numberOfFilesResults.Result).ErrorCode == DpiError.AttributeNotSupported)
 		{
 			//Invalid class attribute error is expected for 2 reasons. 
 			//PF4000 and PF5300 drives respond efor version1 so that variable

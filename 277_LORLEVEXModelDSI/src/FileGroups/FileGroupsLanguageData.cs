@@ -72,7 +72,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
 
             bool flag = true;
             // Language content is compared only when Language is among the requested record types.
-            if (recordType.HasFlag(RecordTypes.Language))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 flag &= m_files.SequenceEqual2(val.m_files);
             }

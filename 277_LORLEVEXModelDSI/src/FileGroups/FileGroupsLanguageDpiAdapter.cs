@@ -175,11 +175,11 @@ public class FileGroupsLanguageDpiAdapter : IConnectionDefinitionAdapter
 	{
 		//Unicode and ASCII file group text use same mechanism for global text
 		//Other than class # to get names.
-		if (descriptor.HasFlag(DpiFileGroupDescriptor.GlobalText))
+		if (descriptor.HasFlag(DpiFileGroupDescriptor.ApplicationGroup))
 		{
 			return new DpiMessage
 			{
-				ServiceType = DpiService.GetAttributesAllService,
+				ServiceType = DpiService.DpiGet,
 				Path = DpiParsing.GetMessagePath(portNumber),
 				ClassNumber = isUnicode ? (byte)0x2A : (byte)0x11,
 				InstanceNumber = (ushort)((256 * fileNumber) + groupNumber),

@@ -183,7 +183,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
             bool areEqual = true;
             // Only the live-data part is compared; any other record type requested leaves the
             // result true.
-            if(recordType.HasFlag(RecordTypes.LiveData))
+            if(recordType.HasFlag(RecordTypes.AllLiveData))
             {
                 areEqual &= m_fileData.DictionaryEqual(self.m_fileData);
             }

@@ -29,13 +29,13 @@ namespace LORLEVEX.Model.DSI.FileGroups
         public uint? GetUploadPiecemealLoadRatio(RecordTypes recordType)
         {
             uint count = 0;
-            if (recordType.HasFlag(RecordTypes.Parameters))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 foreach (var file in Manager.Files.Values)
                 {
                     foreach (var group in file.Groups.Values)
                     {
-                        if (group.Descriptor.HasFlag(DPI.FileGroups.DpiFileGroupDescriptor.IsUploadable))
+                        if (group.Descriptor.HasFlag(DPI.FileGroups.DpiFileGroupDescriptor.Writable))
                         {
                             // Counts one unit for the name plus one for each default element, so
                             // that progress matches the reads.
@@ -52,7 +52,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
             // Загружать только разрешенные для загрузки параметры
             List<IChangingData> tasks = new List<IChangingData>();
 
-            if (recordType.HasFlag(RecordTypes.Parameters))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 foreach (var file in Manager.Files.Values)
                 {
@@ -60,7 +60,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
                     {
                         // Groups the connected link cannot read are skipped, so their reads are
                         // never queued.
-                        if (group.Descriptor.HasFlag(DPI.FileGroups.DpiFileGroupDescriptor.IsUploadable) && group.GroupName.ConnectedCommSupports)
+                        if (group.Descriptor.HasFlag(DPI.FileGroups.DpiFileGroupDescriptor.Writable) && group.GroupName.ConnectedCommSupports)
                         {
                             tasks.Add(group.GroupName);
                             tasks.Add(group.CustomElements);
@@ -76,7 +76,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
         public void SetDataFromUpload(DpiConfigParsedData data, DateTime utcTimeStamp, UpdatedDataSet updater)
         {
             FileGroupsLiveData liveData = new FileGroupsLiveData();
-            liveData.RecordType = RecordTypes.Parameters;
+            liveData.RecordType = RecordTypes.ConfigNvsData;
 
             // List of extra Element data
             var elementData = new Dictionary<ushort, List<ushort>>();
@@ -251,7 +251,7 @@ namespace LORLEVEX.Model.DSI.FileGroups
                 {
                     if (manager.Files.ContainsKey(fileDatum.Key) &&
                         manager.Files[fileDatum.Key].Groups.ContainsKey(groupDatum.Key) &&
-                        (manager.Files[fileDatum.Key].Groups[groupDatum.Key].Descriptor == DPI.FileGroups.DpiFileGroupDescriptor.IsUploadable))
+                        (manager.Files[fileDatum.Key].Groups[groupDatum.Key].Descriptor == DPI.FileGroups.DpiFileGroupDescriptor.Writable))
                     {
                         manager.Files[fileDatum.Key].Groups[groupDatum.Key].GroupName.WriteSource.WriteRetry(subTokens[subTokenNumber], liveData.FileData[fileDatum.Key].GroupData[groupDatum.Key].Name, false);
 

@@ -2,11 +2,9 @@ using System;
 using System.Text;
 
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.Message.DeviceProfile;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.FileGroups;
-using LORLEVEX.Model.DSI.HwParam;
 using LORLEVEX.Model.StdDrive.DeviceInfo;
 using LORLEVEX.Model.DSI.FileGroups;
 
@@ -77,7 +75,7 @@ namespace LORLEVEX.Model.DSI.FileGroups {
             // directions address the same file, group and encoding.
             DpiMessage result = FileGroupsLanguageDpiAdapter.MessageReadFileGroupText(name.Manager.PortNumber, false, name.Group.File.Instance, name.Group.Instance, isUnicode);
             result.Priority = MessagePriority.Low;
-            result.ServiceType = DpiService.DpiWriteService;
+            result.ServiceType = DpiService.DpiSet;
             result.ServiceData = GetBytes(value, isUnicode);
             return result;
         }

@@ -5,8 +5,6 @@ using LORLEVEX.Utilities.Message;
 using System.Collections.Generic;
 using System.Linq;
 using LORLEVEX.Model.DPI.Config;
-using LORLEVEX.Model.DSI.Drive;
-using LORLEVEX.Model.DSI.Modbus;
 using LORLEVEX.Model.StdDrive;
 
 namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
@@ -88,7 +86,7 @@ namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
                 Path = DpiParsing.GetMessagePath(port),
                 Priority = MessagePriority.Low,
                 ServiceData = data.Data.ToArray(),
-                ServiceType = DpiService.SetAttributeSingle
+                ServiceType = DpiService.DpiSet
             };
             return message;
         }

@@ -1,9 +1,7 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
-using LORLEVEX.Model.DSI.Drive;
 using System;
 using System.Linq;
-using LORLEVEX.Model.DSI.Modbus;
 using LORLEVEX.Model.StdDrive;
 
 namespace LORLEVEX.Model.DSI.MultiDrive_Modbus

@@ -48,7 +48,7 @@ namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
 			Boolean ret = true;
 
 			// Without the Data flag, any two CommModbusLiveData instances count as equal.
-			if (recordType.HasFlag(RecordTypes.Data))
+			if (recordType.HasFlag(RecordTypes.Database))
 			{
 				ret &= CommNodes.SequenceEqual(equalsee.CommNodes);
 				ret &= SlaveData.SequenceEqual(equalsee.SlaveData);

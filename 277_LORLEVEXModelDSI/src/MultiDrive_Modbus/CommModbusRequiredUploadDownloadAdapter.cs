@@ -3,9 +3,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.Config;
-using LORLEVEX.Model.DSI.CIPCommunication_Classes;
 using LORLEVEX.Model.DSI.Parameters;
-using LORLEVEX.Model.ExplicitMessages;
 using LORLEVEX.Model.StdDrive;
 using System.Collections;
 using LORLEVEX.Utilities;
@@ -15,13 +13,6 @@ using LORLEVEX.Model.DPI;
 using LORLEVEX.Utilities.Message;
 using System.Xml.Schema;
 using LORLEVEX.Model.DSI;
-using LORLEVEX.Model.DSI.Parameters.Params_V3;
-using LORLEVEX.Model.DPI.Alarming;
-using LORLEVEX.Model.DPI.History;
-using LORLEVEX.Model.DPI.Trending;
-using LORLEVEX.Utilities.Units;
-using LORLEVEX.Model.Comm;
-using LORLEVEX.Model.DPI.Diag;
 
 namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
 {

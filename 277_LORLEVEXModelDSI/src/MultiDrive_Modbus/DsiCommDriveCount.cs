@@ -5,8 +5,6 @@ using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Utilities;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Model.Comm;
-using LORLEVEX.Model.DSI.DpiComm;
 
 namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
 {
@@ -208,7 +206,7 @@ namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
 
 		public DatumVariantType DataUsage
 		{
-			get { return DatumVariantType.UInt64; }
+			get { return DatumVariantType.UInt_64; }
 		}
 
 		public Datum Minimum
@@ -333,7 +331,7 @@ namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
 		{
 			// A zero value resets the parameter to its default, except when loading a legacy
 			// configuration.
-			if (data == 0 && !options.HasFlag(LoadConfigOptions.Legacy))
+			if (data == 0 && !options.HasFlag(LoadConfigOptions.None))
 			{
 				Parameter.InternalValue.ResetToDefault(utcTimeStamp, updater);
 				return;

@@ -2,12 +2,9 @@ using LORLEVEX.Model.Core;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Model.DSI;
-using LORLEVEX.Model.DSI.Catalogs;
 using LORLEVEX.Model.DSI.DeviceInfo;
-using LORLEVEX.Model.DSI.ModuleFunctions;
 using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Model.DSI.Properties;
-using LORLEVEX.Model.StdDrive.DsiWRapper;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.CIP;
 using LORLEVEX.Utilities.Message;
@@ -134,7 +131,7 @@ namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
         {
             if (IsDisposed) return;
             // Port changes that arrive before full initialization are ignored.
-            if (InitResult.InitAmount != InitializedAmount.AllChildren)
+            if (InitResult.InitAmount != InitializedAmount.Succeeded)
             {
                 return;
             }

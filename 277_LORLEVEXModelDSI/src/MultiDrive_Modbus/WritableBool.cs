@@ -1,6 +1,5 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DSI.DeviceInfo;
-using LORLEVEX.Model.DSI.ModuleFunctions;
 using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Model.DSI.Properties;
 using LORLEVEX.Model.StdDrive;

@@ -1,5 +1,4 @@
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.DSI.ModuleFunctions;
 using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Model.DSI.Properties;
 using LORLEVEX.Model.StdDrive;
@@ -138,7 +137,7 @@ namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
 
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.Integer08; }
+            get { return DatumVariantType.Int_64; }
         }
 
         public Datum Minimum

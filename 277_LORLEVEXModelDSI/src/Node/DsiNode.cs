@@ -738,7 +738,7 @@ namespace LORLEVEX.Model.DSI.Node
                 {
                     switch (routerData.Network)
                     {
-                        case NetworkType.EthernetIp:
+                        case NetworkType.EthernetIP:
                             IPv4Address ipAddress = routerData.Ipv4.IPAddressConfig.Data.Value;
                             addresses.Add(new NodeAddress(NodeAddress.EthernetIPNodeTypeGuid, ipAddress));
                             break;
@@ -768,7 +768,7 @@ namespace LORLEVEX.Model.DSI.Node
             {
                 // With None, the first port returns an empty list. When there are no ports at all,
                 // the loop never runs and the list is also empty.
-                if (langs == DbLanguagesToCreate.None)
+                if (langs == DbLanguagesToCreate.Current)
                 {
                     return missingLanguages.Select(l => l.ToLocalString()).ToList();
                 }
@@ -787,13 +787,13 @@ namespace LORLEVEX.Model.DSI.Node
                     throw new Exception(Resources.CannotCreateDatabases, new Exception(Resources.FailedToAccessLanguageData));
                 }
                 var deviceLanguageSetting = deviceLanguage.Language.Data.Value;
-                if (langs == DbLanguagesToCreate.AllDeviceLanguages)
+                if (langs == DbLanguagesToCreate.Software)
                 {
                     //Fix for S661, databse is created with English and musta languages in all cases, even if English/Must
                     //aren't supported languages
-                    if (!displayLanguage.AvailableLanguages.Contains(StdDriveLanguage.Default))
+                    if (!displayLanguage.AvailableLanguages.Contains(StdDriveLanguage.English))
                     {
-                        missingLanguages.Add(StdDriveLanguage.Default);
+                        missingLanguages.Add(StdDriveLanguage.English);
                     }
 
                     //create the database for the Device Language setting
@@ -955,7 +955,7 @@ namespace LORLEVEX.Model.DSI.Node
             var otherNode = nodeToCompare as IDsiNode;
             if (otherNode.IsNull())
             {
-                compareDifferences.Add(CompareAttribute.DeviceType,
+                compareDifferences.Add(CompareAttribute.Type,
                     new Tuple<string, string>(((DraroVioId)PrimaryModule.ModuleId).RaStandardDriveType.GetLocalizedDescription(),
                     nodeToCompare.PrimaryModule.ModuleId.RaStandardDriveType.GetLocalizedDescription()));
 
@@ -966,7 +966,7 @@ namespace LORLEVEX.Model.DSI.Node
             var otherPortModule = otherNode.Ports[otherNodePort];
             if (!(LegalBrand == nodeToCompare.LegalBrand))
             {
-                compareDifferences.Add(CompareAttribute.DeviceType,
+                compareDifferences.Add(CompareAttribute.Type,
                     new Tuple<string, string>(LegalBrand.GetVendorName(),
                         otherNode.LegalBrand.GetVendorName()));
                 return new CompareResult(compareDifferences, false);
@@ -974,7 +974,7 @@ namespace LORLEVEX.Model.DSI.Node
 
             else if (!AreModulesCompatible(Ports[thisPort], otherNode.Ports[otherNodePort]))
             {
-                compareDifferences.Add(CompareAttribute.DeviceType, new Tuple<string, string>(thisPortModule.DeviceInfo.FamilyText,
+                compareDifferences.Add(CompareAttribute.Type, new Tuple<string, string>(thisPortModule.DeviceInfo.FamilyText,
                     otherPortModule.DeviceInfo.FamilyText));
                 return new CompareResult(compareDifferences, false);
             }
@@ -1012,14 +1012,14 @@ namespace LORLEVEX.Model.DSI.Node
 
                 if (thisDsiModuleId.Version != otherModuleId.Version)
                 {
-                    compareDifferences.Add(CompareAttribute.VersionCode,
+                    compareDifferences.Add(CompareAttribute.Revision,
                         new Tuple<string, string>(thisDsiModuleId.Version.ToStdDriveString(), otherModuleId.Version.ToStdDriveString()));
                 }
                 // Under multiple config codes, family-only compatibility lets differing config
                 // codes reach this point, where they are reported as a difference.
                 if (thisDsiModuleId.ConfigCode != otherModuleId.ConfigCode)
                 {
-                    compareDifferences.Add(CompareAttribute.ConfigCode,
+                    compareDifferences.Add(CompareAttribute.Rating,
                         new Tuple<string, string>(thisDsiModule.DeviceInfo.ConfigText, otherDsiModule.DeviceInfo.ConfigText));
                 }
                 return new CompareResult(compareDifferences, true);

@@ -136,7 +136,7 @@ namespace LORLEVEX.Model.DSI.Node
             }
             UdcStoreHeader storeHeader;
             RecordInfo data;
-            bool hasSetting = databaseStore.TryGetModuleData(typeof(IDsiDeviceInfoClass).GUID, RecordTypes.Setting, new DeviceInfoDefinitionIuxmlAdapter(), out storeHeader, out data);
+            bool hasSetting = databaseStore.TryGetModuleData(typeof(IDsiDeviceInfoClass).GUID, RecordTypes.ConfigNvsData, new DeviceInfoDefinitionIuxmlAdapter(), out storeHeader, out data);
             if (!hasSetting)
             {
                 return String.Empty;
@@ -350,7 +350,7 @@ namespace LORLEVEX.Model.DSI.Node
 				{
 					UdcStoreHeader storeHeader;
 					RecordInfo data;
-					if (moduleStore.TryGetModuleData(commAuxIgx, RecordTypes.Setting, adapter, out storeHeader, out data))
+					if (moduleStore.TryGetModuleData(commAuxIgx, RecordTypes.ConfigNvsData, adapter, out storeHeader, out data))
 					{
                         newDevice.Name = ((DeviceInfoDefinitionData)data).FamilyText;
 					}

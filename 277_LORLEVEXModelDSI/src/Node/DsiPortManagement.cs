@@ -804,7 +804,7 @@ namespace LORLEVEX.Model.DSI.Node
 
 				UdcStoreHeader header;
 				RecordInfo recordInfo;
-				bool result = otherConfigInfo.TryGetModuleData (typeof (IDsiDeviceInfoClass).GUID, RecordTypes.DeviceInfoRecord, new DeviceInfoDefinitionIuxmlAdapter (), out header, out recordInfo);
+				bool result = otherConfigInfo.TryGetModuleData (typeof (IDsiDeviceInfoClass).GUID, RecordTypes.ConfigNvsData, new DeviceInfoDefinitionIuxmlAdapter (), out header, out recordInfo);
 				if (!result)
 				{
 					continue;
@@ -1038,7 +1038,7 @@ namespace LORLEVEX.Model.DSI.Node
 						continue;
 					}
 
-					previousModuleInfos [change.NewPort.Value] = ModuleCacheAdapter.Instance.GetData (tester.Data, RecordTypes.ModuleInformationRecord);
+					previousModuleInfos [change.NewPort.Value] = ModuleCacheAdapter.Instance.GetData (tester.Data, RecordTypes.ConfigMetadata);
 				}
 				#endregion
 				// Stored data drops the old-side information, while the undo entry carries the

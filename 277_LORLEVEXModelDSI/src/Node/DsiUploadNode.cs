@@ -59,11 +59,11 @@ namespace LORLEVEX.Model.DSI.Node
             // type stays 0.
             if (dsiUploadDataOptions.HasFlag(DsiUploadDataOptions.ConfigData))
             {
-                recordType |= (RecordTypes.ConfigData | RecordTypes.OnlineCopyData);
+                recordType |= (RecordTypes.ConfigNvsData | RecordTypes.AllLiveData);
             }
             if (dsiUploadDataOptions.HasFlag(DsiUploadDataOptions.NonConfigData))
             {
-                recordType |= RecordTypes.NonConfigData;
+                recordType |= RecordTypes.VolatileData;
             }
 
             for (int i = 0; i < ports.Count; i++)

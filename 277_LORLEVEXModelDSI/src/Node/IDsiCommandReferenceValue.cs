@@ -1,7 +1,6 @@
 namespace LORLEVEX.Model.DSI.Node
 {
     using Core;
-    using Commands;
 
     /// <summary>
     /// Value object that knows how to load / save

@@ -78,7 +78,7 @@ namespace LORLEVEX.Model.DSI.Node
 
             // Only the Basic record type compares ports; other record types alone compare as
             // equal.
-            if (recordType.HasFlag(RecordTypes.Basic))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 flag = flag && nodeLiveData.PrimaryPort == PrimaryPort && nodeLiveData.ConnectedPort == ConnectedPort && nodeLiveData.Ports.DictionaryEqual(Ports);
             }

@@ -43,7 +43,7 @@ namespace LORLEVEX.Model.DSI.Node
         {
             PcccMessage msg = new PcccMessage();
             msg.MakeTypedReadNFileMessage("N41:0", s_SizeToReadPerDriveCount[0]);
-            msg.Priority = MessagePriority.Idle;
+            msg.Priority = MessagePriority.Low;
             return msg;
         }
 
@@ -57,7 +57,7 @@ namespace LORLEVEX.Model.DSI.Node
             PcccMessage msg = new PcccMessage();
             // The port must be 0 to 4, the size of the lookup tables.
             msg.MakeTypedReadNFileMessage("N44:0", s_SizeToReadPerDriveCount[lastDrivePort]);
-            msg.Priority = MessagePriority.Idle;
+            msg.Priority = MessagePriority.Low;
             return msg;
         }
 

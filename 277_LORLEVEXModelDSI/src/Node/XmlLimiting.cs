@@ -238,7 +238,7 @@ namespace LORLEVEX.Model.DSI.Node
 
         #region Private
 
-        private DraroVioBrandCode m_brand = DraroVioBrandCode.None;
+        private DraroVioBrandCode m_brand = (DraroVioBrandCode)0;
 
         private ModuleIdRangeSet m_accessoryModules = new ModuleIdRangeSet();
 
@@ -340,7 +340,7 @@ namespace LORLEVEX.Model.DSI.Node
         /// </summary>
         private ValueRange m_familyCode = new ValueRange(255, 0);
 
-        private DraroVioBrandCode m_brand = DraroVioBrandCode.None;
+        private DraroVioBrandCode m_brand = (DraroVioBrandCode)0;
 
         #endregion
     }

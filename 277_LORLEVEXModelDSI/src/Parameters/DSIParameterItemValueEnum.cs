@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.DSI.Commands;
 using LORLEVEX.Utilities;
-using LORLEVEX.Model.StdDrive.Commands;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.StdDrive.Parameters;
 

@@ -181,13 +181,13 @@ namespace LORLEVEX.Model.DSI.Parameters
                     case DsiParameterType.UnsignedShort:
                     case DsiParameterType.SignedShort:
                     case DsiParameterType.ValueEnum:
-                        return DatumVariantType.Long;
+                        return DatumVariantType.Int_64;
                     case DsiParameterType.BitEnum:
                     case DsiParameterType.Boolean:
-                        return DatumVariantType.Ulong;
+                        return DatumVariantType.UInt_64;
                 }
 
-                return DatumVariantType.Long;
+                return DatumVariantType.Int_64;
             }
         }
 

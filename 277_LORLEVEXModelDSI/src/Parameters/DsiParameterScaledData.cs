@@ -1,6 +1,5 @@
 using System;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.DSI.Commands;
 using LORLEVEX.Utilities;
 
 namespace LORLEVEX.Model.DSI.Parameters

@@ -7,7 +7,6 @@ using System.Threading;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DSI.ControlIo;
 using LORLEVEX.Model.DSI.DeviceInfo;
-using LORLEVEX.Model.DSI.Parameters.Uploads;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Parameters;
 using LORLEVEX.Utilities;
@@ -257,7 +256,7 @@ namespace LORLEVEX.Model.DSI.Parameters
         {
             var hasConfigs = data.RecordType.HasFlag(CoreTypes.Configuration);
             var hasDiags = data.RecordType.HasFlag(CoreTypes.Diagnostics);
-            var skipMissing = options.HasAnyFlag(SetLiveDataOptions.SkipMissingFromLiveData);
+            var skipMissing = options.HasAnyFlag(SetLiveDataOptions.SkipMissingData);
             foreach (var par in Items.Values)
             {
                 ushort value;
@@ -295,7 +294,7 @@ namespace LORLEVEX.Model.DSI.Parameters
             liveData.Version = ObjectVersion;
             var hasConfigs = loadTypes.HasFlag(CoreTypes.Configuration);
             var hasDiags = loadTypes.HasFlag(CoreTypes.Diagnostics);
-            var loadAll = options.HasAnyFlag(GetLiveDataOptions.IncludeAllPars);
+            var loadAll = options.HasAnyFlag(GetLiveDataOptions.SaveDefaultDataAlso);
 
             foreach (var par in Items.Values)
             {
@@ -590,14 +589,14 @@ namespace LORLEVEX.Model.DSI.Parameters
                     case DsiParameterType.UnsignedShort:
                     case DsiParameterType.SignedShort:
                     case DsiParameterType.ValueEnum:
-                        return DatumVariantType.Int;
+                        return DatumVariantType.Int_64;
 
                     case DsiParameterType.BitEnum:
                     case DsiParameterType.Boolean:
-                        return DatumVariantType.Bit;
+                        return DatumVariantType.Boolean;
 
                     default:
-                        return DatumVariantType.Int;
+                        return DatumVariantType.Int_64;
                 }
             }
         }

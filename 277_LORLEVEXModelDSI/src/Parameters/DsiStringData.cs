@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.DSI.Commands;
 using LORLEVEX.Model.StdDrive.Parameters;
 using LORLEVEX.Utilities;
 
@@ -77,7 +76,7 @@ namespace LORLEVEX.Model.DSI.Parameters
         {
             get
             {
-                return DatumVariantType.String;
+                return DatumVariantType.StringOnly;
             }
         }
 

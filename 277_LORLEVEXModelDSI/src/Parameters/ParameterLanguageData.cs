@@ -41,7 +41,7 @@ namespace LORLEVEX.Model.DSI.Parameters
             bool isEqual = true;
             // Parameter texts count only for the changed comparison; under other record types two
             // instances compare equal whatever they hold.
-            if (recordType.HasFlag(RecordTypes.WhenChanged))
+            if (recordType.HasFlag(RecordTypes.Database))
                 isEqual &= m_parameters.DictionaryEqual(other.m_parameters);
             return isEqual;
         }

@@ -29,7 +29,7 @@ namespace LORLEVEX.Model.DSI.Parameters
             bool isEqual = true;
             // Live values count only for the added comparison; other record types always report
             // equal.
-            if (recordType.HasFlag(RecordTypes.WhenAdded))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 isEqual &= this.Parameters.DictionaryEqual(other.Parameters);
             }

@@ -38,7 +38,7 @@ namespace LORLEVEX.Model.DSI.Parameters
                 return false;
             }
             bool match = true;
-            if (recordType.HasFlag(RecordTypes.ParameterDefinitions))
+            if (recordType.HasFlag(RecordTypes.Database))
             {
                 // Parameters are compared only when the requested record types include parameter
                 // definitions; otherwise any two instances of this type are equal.

@@ -5,7 +5,6 @@ using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.DSI.DeviceInfo;
-using LORLEVEX.Model.DSI.VaporApp.Nodes;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.DeviceInfo;
 using LORLEVEX.Utilities;

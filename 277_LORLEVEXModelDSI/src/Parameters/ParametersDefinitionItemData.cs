@@ -1,5 +1,4 @@
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.DSI.Commands;
 using LORLEVEX.Utilities;
 using System;
 using System.Diagnostics;

@@ -1,7 +1,6 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.Parameters;
-using LORLEVEX.Model.StdDrive.VaporApp.Nodes;
 
 namespace LORLEVEX.Model.DSI.Parameters
 {

@@ -24,7 +24,7 @@ namespace LORLEVEX.Model.DSI.Parameters
         {
             ParametersLiveData data = (ParametersLiveData)databaseData;
             // Only settings records are written; a status-only record produces no XML.
-            if (data.RecordType.HasFlag(RecordTypes.Settings))
+            if (data.RecordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 // An empty set writes no Parameters element at all.
                 if (data.Parameters.Count > 0)

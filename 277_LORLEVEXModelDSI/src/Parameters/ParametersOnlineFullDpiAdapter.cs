@@ -7,7 +7,6 @@ namespace LORLEVEX.Model.DSI.Parameters
     using LORLEVEX.Model.DSI.Properties;
     using LORLEVEX.Utilities;
     using LORLEVEX.Utilities.Message;
-    using LORLEVEX.Model.StdDrive.Messages;
 
     /// <summary>
     /// Reads a parameter's full definition and value in one request and converts it to a
@@ -72,8 +71,7 @@ namespace LORLEVEX.Model.DSI.Parameters
             DpiParameterType paramType = dpiFullData.DpiDescriptor.ParameterType();
             switch (paramType)
             {
-                case DpiParameterType.Boolean:
-                case DpiParameterType.BitEnum:
+                case DpiParameterType.Bool_16:
                     // The Enum flag decides between BitEnum and Boolean, whichever DPI type of the
                     // two was reported.
                     if (dpiFullData.DpiDescriptor.HasFlag(DpiParameterDescriptor.Enum))
@@ -86,8 +84,7 @@ namespace LORLEVEX.Model.DSI.Parameters
                     }
                     break;
 
-                case DpiParameterType.SignedByteAsShort:
-                case DpiParameterType.UnsignedByteAsShort:
+                case DpiParameterType.Byte:
                     if (dpiFullData.DpiDescriptor.HasFlag(DpiParameterDescriptor.Enum))
                     {
                         descriptor.ParameterType = DsiParameterType.ValueEnum;
@@ -96,7 +93,7 @@ namespace LORLEVEX.Model.DSI.Parameters
                     {
                         // Without Enum, the Signed flag picks the short type. SignedByteAsShort
                         // without the flag still maps to UnsignedShort.
-                        if (dpiFullData.DpiDescriptor.HasFlag(DpiParameterDescriptor.Signed))
+                        if (dpiFullData.DpiDescriptor.HasFlag(DpiParameterDescriptor.SignType))
                         {
                             descriptor.ParameterType = DsiParameterType.SignedShort;
                         }
@@ -107,8 +104,8 @@ namespace LORLEVEX.Model.DSI.Parameters
                     }
                     break;
 
-                case DpiParameterType.NotApplicable:
-                case DpiParameterType.Long:
+                case DpiParameterType.Invalid:
+                case DpiParameterType.Int32:
                 default:
                     return new Response<DsiParameterDescriptor>(new Result(
                         "DSI doesn't support this descriptor: " + paramType.ToString(),
@@ -154,14 +151,14 @@ namespace LORLEVEX.Model.DSI.Parameters
 
             // ReadOnly is set when the DPI ReadOnly flag is absent, or when the type is
             // NotApplicable.
-            descriptor.ReadOnly = !dpiFullData.DpiDescriptor.HasFlag(DpiParameterDescriptor.ReadOnly)
-                                  || paramType == DpiParameterType.NotApplicable;
-            descriptor.ReadOnlyIfRunning = dpiFullData.DpiDescriptor.HasFlag(DpiParameterDescriptor.ReadOnlyRunning);
+            descriptor.ReadOnly = !dpiFullData.DpiDescriptor.HasFlag(DpiParameterDescriptor.Writable)
+                                  || paramType == DpiParameterType.Invalid;
+            descriptor.ReadOnlyIfRunning = dpiFullData.DpiDescriptor.HasFlag(DpiParameterDescriptor.NotWritableWhenEnabled);
             descriptor.Hidden = dpiFullData.DpiDescriptor.HasFlag(DpiParameterDescriptor.Hidden)
-                                || paramType == DpiParameterType.NotApplicable;
-            descriptor.NotDatalinkIn = dpiFullData.DpiExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Option)
-                                || paramType == DpiParameterType.NotApplicable;
-            descriptor.RamOnly = dpiFullData.DpiDescriptor.HasFlag(DpiParameterDescriptor.Volatile);
+                                || paramType == DpiParameterType.Invalid;
+            descriptor.NotDatalinkIn = dpiFullData.DpiExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.DatalinkIn)
+                                || paramType == DpiParameterType.Invalid;
+            descriptor.RamOnly = dpiFullData.DpiDescriptor.HasFlag(DpiParameterDescriptor.NotRecallable);
             
             descriptor.ScaleMultiplier = dpiFullData.Multiplier;
             descriptor.ScaleBase = dpiFullData.Base;

@@ -30,11 +30,11 @@ namespace LORLEVEX.Model.DSI.Parameters
         public uint? GetUploadPiecemealLoadRatio(RecordTypes recordType)
         {
             uint result = 0;
-            if (recordType.HasFlag(RecordTypes.Settings))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 result += 100;
             }
-            if (recordType.HasFlag(RecordTypes.Status))
+            if (recordType.HasFlag(RecordTypes.VolatileData))
             {
                 result += 100;
             }
@@ -43,8 +43,8 @@ namespace LORLEVEX.Model.DSI.Parameters
 
         public void UploadPiecemeal(TaskToken token, RecordTypes recordType)
         {
-            bool settingRequested = recordType.HasFlag(RecordTypes.Settings);
-            bool statusRequested = recordType.HasFlag(RecordTypes.Status);
+            bool settingRequested = recordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool statusRequested = recordType.HasFlag(RecordTypes.VolatileData);
             List<IChangingData> assembly = new List<IChangingData>();
             foreach (IDsiParameterItem item in Manager.Items.Values)
             {
@@ -68,7 +68,7 @@ namespace LORLEVEX.Model.DSI.Parameters
             DpiConfigId configId = (DpiConfigId)LORLEVEX.Model.DPI.Parameters.ParametersValueDpiAdapter.GetReadMessage(Manager.PortNumber, false, 1);
             IEnumerable<DpiConfigDataPiece> itemData = data.GetAllNormalData(configId.ClassNumber);
             ParametersLiveData liveData = new ParametersLiveData();
-            liveData.RecordType = RecordTypes.Settings;
+            liveData.RecordType = RecordTypes.ConfigNvsData;
             foreach (DpiConfigDataPiece adat in itemData)
             {
                 // the parameter list is only mapped to instance numbers, not all possible parameters

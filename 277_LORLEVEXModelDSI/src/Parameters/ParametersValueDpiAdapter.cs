@@ -6,7 +6,6 @@ namespace LORLEVEX.Model.DSI.Parameters
     using LORLEVEX.Model.Core;
     using LORLEVEX.Utilities;
     using LORLEVEX.Utilities.Message;
-    using LORLEVEX.Model.StdDrive.Messages;
 
     /// <summary>
     /// Reads and writes a parameter's raw 16-bit internal value.
@@ -78,8 +77,8 @@ namespace LORLEVEX.Model.DSI.Parameters
             DpiMessage message = LORLEVEX.Model.DPI.Parameters.ParametersValueDpiAdapter.GetReadMessage(((IDsiParameterData<DsiInternalValue>)this.Owner).Manager.PortNumber, false, 
                     ((IDsiParameterData<DsiInternalValue>)this.Owner).ParameterItem.Instance);
 
-            message.Priority = MessagePriority.Realtime;
-            message.ServiceType = DpiService.OptionSet;
+            message.Priority = MessagePriority.Critical;
+            message.ServiceType = DpiService.DpiSet;
             message.ServiceData = ParametersValueDpiAdapter.GetBytes(value);
             return message;
         }

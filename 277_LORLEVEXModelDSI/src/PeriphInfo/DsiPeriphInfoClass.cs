@@ -7,7 +7,6 @@ namespace LORLEVEX.Model.DSI.PeriphInfo
     using LORLEVEX.Model.DSI.Properties;
     using LORLEVEX.Utilities;
     using LORLEVEX.Utilities.Message;
-    using LORLEVEX.Model.StdDrive.Messages;
     using System.Diagnostics;
 
     /// <summary>

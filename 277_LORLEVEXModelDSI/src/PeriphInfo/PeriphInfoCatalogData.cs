@@ -14,7 +14,7 @@ namespace LORLEVEX.Model.DSI.PeriphInfo
         /// <summary>
         /// The defaults describe an entry whose catalog has no Info node.
         /// </summary>
-        private DsiDriverCode m_driverCode = DsiDriverCode.Null;
+        private DsiDriverCode m_driverCode = (DsiDriverCode)0;
         private String m_category = String.Empty;
         #endregion
 

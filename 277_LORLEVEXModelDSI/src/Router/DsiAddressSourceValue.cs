@@ -134,7 +134,7 @@ namespace LORLEVEX.Model.DSI.Router
     public DatumVariantType DataUsage
     {
       [DebuggerStepThrough]
-      get { return DatumVariantType.FElement; }
+      get { return DatumVariantType.Double; }
     }
 
     public override Datum<AddressSource> Default
@@ -149,14 +149,14 @@ namespace LORLEVEX.Model.DSI.Router
       {
         if (m_parameterItem.IsNull())
         {
-          return GetData( AddressSource.Config, DateTime.MinValue );
+          return GetData( AddressSource.Parameters, DateTime.MinValue );
         }
 
         // An unmapped factory default falls back to Factory and is logged at Info level instead of
         // throwing.
         if ( !ParameterValueToSource.TryGetValue( (ushort)m_parameterItem.DefaultInternalData.Data.Value.Value, out AddressSource enumValue) )
         {
-          enumValue = AddressSource.Factory;
+          enumValue = AddressSource.Switches;
           Logger.Instance.Info(new Result("parameter value does not correspond to known DHCP selection"));
         }
         return GetData( enumValue, DateTime.MinValue);
@@ -188,7 +188,7 @@ namespace LORLEVEX.Model.DSI.Router
     public new Datum Maximum
     {
       [DebuggerStepThrough]
-      get { return GetData( AddressSource.UserCal, DateTime.MinValue ); }
+      get { return GetData( AddressSource.Parameters, DateTime.MinValue ); }
     }
 
     public new Datum Minimum

@@ -179,7 +179,7 @@ namespace LORLEVEX.Model.DSI.Router
         #region IValidateData<DatumVariant>
         public DatumVariantType DataUsage
         {
-            get { return DatumVariantType.SpecificValue; }
+            get { return DatumVariantType.None; }
         }
 
         public Datum Minimum

@@ -231,7 +231,7 @@ namespace LORLEVEX.Model.DSI.Router
 
     public DatumVariantType DataUsage
     {
-      get { return DatumVariantType.FElement; }
+      get { return DatumVariantType.Double; }
     }
 
     public new Datum Minimum

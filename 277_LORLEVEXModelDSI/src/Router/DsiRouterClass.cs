@@ -6,22 +6,12 @@ using LORLEVEX.Model.Core.AddIns;
 using LORLEVEX.Model.DSI;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
-using LORLEVEX.Model.DPI.Adapters;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Model.DSI.ParametricCatalog;
 using LORLEVEX.Model.DSI.Properties;
-using LORLEVEX.Model.DSI.ParametricCatalog.Catalog;
-using LORLEVEX.Model.DSI.ParametricCatalog.CatalogHelpers.SupergulpCells.Router;
-using LORLEVEX.Model.DPI.Messages;
-using LORLEVEX.Model.DSI.Message;
 using LORLEVEX.Model.DSI.Parameters;
-using LORLEVEX.Model.DSI.Adapter;
 using LORLEVEX.Model.StdDrive;
-using LORLEVEX.Model.StdDrive.Adapters;
 using LORLEVEX.Model.StdDrive.Parameters;
 using LORLEVEX.Model.StdDrive.Router;
-using LORLEVEX.Model.StdDrive.Xml;
-using LORLEVEX.Model.DSI.Adapter.SignalConfig;
 using LORLEVEX.Model.DSI.DeviceInfo;
 
 namespace LORLEVEX.Model.DSI.Router
@@ -99,11 +89,11 @@ namespace LORLEVEX.Model.DSI.Router
             DeviceInfo.DownloadPort.AllDownloadAdapters[typeof(IStdDriveRouterClass).GUID] = adapter;
 
             // Create Dsi Values --------------------------
-            if (Network == NetworkType.Ipv4)
+            if (Network == NetworkType.EthernetIP)
             {
                 Ipv4 = new DsiIpv4(this, CatalogData);
             }
-            else if (Network == NetworkType.SingleByte || Network == NetworkType.Gateway)
+            else if (Network == NetworkType.DeviceNet || Network == NetworkType.ControlNet)
             {
                 SingleByte = new DsiSingleByte(this, CatalogData);
             }
@@ -229,12 +219,12 @@ namespace LORLEVEX.Model.DSI.Router
                 return;
 
             // This RecordTypes State
-            bool isConfig = data.RecordType.HasFlag(RecordTypes.Config);
-            bool isActual = data.RecordType.HasFlag(RecordTypes.Actual);
+            bool isConfig = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool isActual = data.RecordType.HasFlag(RecordTypes.VolatileData);
 
             // Set Config Data
 
-            if (isConfig && (!options.HasAnyFlag(SetLiveDataOptions.OnlyIfPresent) || data.ConfigAddressSource.HasValue))
+            if (isConfig && (!options.HasAnyFlag(SetLiveDataOptions.SkipMissingData) || data.ConfigAddressSource.HasValue))
             {
                 AddressSourceConfig.SetDataOrDefault(data.ConfigAddressSource, options, utcTimeStamp, updater);
             }
@@ -246,11 +236,11 @@ namespace LORLEVEX.Model.DSI.Router
             }
 
             // The cast matches the concrete type created in Initialize for the same network type.
-            if (Network == NetworkType.Ipv4)
+            if (Network == NetworkType.EthernetIP)
             {
                 ((DsiIpv4)Ipv4).SetLiveData(data, options, utcTimeStamp, updater);
             }
-            else if (Network == NetworkType.SingleByte || Network == NetworkType.Gateway)
+            else if (Network == NetworkType.DeviceNet || Network == NetworkType.ControlNet)
             {
                 ((DsiSingleByte)SingleByte).SetLiveData(data, options, utcTimeStamp, updater);
             }
@@ -268,14 +258,14 @@ namespace LORLEVEX.Model.DSI.Router
 
             data.RecordType = loadTypes;
             data.Version = ObjectVersion;
-            bool config = loadTypes.HasFlag(RecordTypes.Config);
-            bool actual = loadTypes.HasFlag(RecordTypes.Actual);
+            bool config = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool actual = loadTypes.HasFlag(RecordTypes.VolatileData);
 
-            if (Network == NetworkType.Ipv4)
+            if (Network == NetworkType.EthernetIP)
             {
                 ((DsiIpv4)Ipv4).GetLiveData(data, loadTypes, options);
             }
-            else if (Network == NetworkType.SingleByte || Network == NetworkType.Gateway)
+            else if (Network == NetworkType.DeviceNet || Network == NetworkType.ControlNet)
             {
                 ((DsiSingleByte)SingleByte).GetLiveData(data, loadTypes, options);
             }
@@ -295,7 +285,7 @@ namespace LORLEVEX.Model.DSI.Router
 
                 // An actual address source of None makes the whole record null, even when config
                 // data was also requested and filled in above.
-                if (data.ActualAddressSource == AddressSource.None)
+                if (data.ActualAddressSource == (AddressSource)(-1))
                     return null;
             }
 
@@ -410,14 +400,14 @@ namespace LORLEVEX.Model.DSI.Router
             {
                 ISet<ushort> parameters = new BlockingSet<ushort>();
 
-                if (Network == NetworkType.Ipv4)
+                if (Network == NetworkType.EthernetIP)
                 {
                     parameters.AddRange(CatalogData.IPAddressParameters.Parameters);
                     parameters.AddRange(CatalogData.GatewayAddressParameters.Parameters);
                     parameters.AddRange(CatalogData.SubnetAddressParameters.Parameters);
                     parameters.AddRange(CatalogData.AddressSourceConfigParameterNumber.Parameters);
                 }
-                else if (Network == NetworkType.SingleByte || Network == NetworkType.Gateway)
+                else if (Network == NetworkType.DeviceNet || Network == NetworkType.ControlNet)
                 {
                     parameters.AddRange(CatalogData.ConfigSingleByteParameter.Parameters);
                     parameters.AddRange(CatalogData.AddressSourceConfigParameterNumber.Parameters);
@@ -591,7 +581,7 @@ namespace LORLEVEX.Model.DSI.Router
         /// None until the catalog sets it; with None, Initialize creates neither Ipv4 nor
         /// SingleByte.
         /// </summary>
-        private NetworkType m_network = NetworkType.None;
+        private NetworkType m_network = NetworkType.Unknown;
     }
     #endregion
 

@@ -1,6 +1,5 @@
 using System;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.Classes;
 using LORLEVEX.Model.StdDrive.Router;
 using LORLEVEX.Utilities;
 using LORLEVEX.Model.DSI.Properties;
@@ -13,7 +12,7 @@ namespace LORLEVEX.Model.DSI.Router
         {
             Manager = manager;
             // DH RIO node addresses range from 1 to 99; all other networks use 0 to 63.
-            if (Manager.Network == NetworkType.DHRIO)
+            if (Manager.Network == NetworkType.ControlNet)
             {
                 MinNodeAddress = 1;
                 MaxNodeAddress = 99;
@@ -45,10 +44,10 @@ namespace LORLEVEX.Model.DSI.Router
 
         internal void SetLiveData(RouterLiveData data, SetLiveDataOptions options, DateTime utcTimeStamp, UpdatedDataSet updater)
         {
-            var hasConfigLoaded = data.RecordType.HasFlag(RecordTypes.Config);
-            var hasActualLoaded = data.RecordType.HasFlag(RecordTypes.Actual);
+            var hasConfigLoaded = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
+            var hasActualLoaded = data.RecordType.HasFlag(RecordTypes.VolatileData);
 
-            var restoreConfig = options.HasAnyFlag(SetLiveDataOptions.RestoreEEPROM);
+            var restoreConfig = options.HasAnyFlag(SetLiveDataOptions.None);
 
             // During an EEPROM restore the config address is applied only when the record carries
             // an address source; otherwise the device's current value is left alone.
@@ -65,8 +64,8 @@ namespace LORLEVEX.Model.DSI.Router
 
         internal void GetLiveData(RouterLiveData data, RecordTypes loadTypes, GetLiveDataOptions options)
         {
-            var hasConfigLoaded = loadTypes.HasFlag(RecordTypes.Config);
-            var hasActualLoaded = loadTypes.HasFlag(RecordTypes.Actual);
+            var hasConfigLoaded = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            var hasActualLoaded = loadTypes.HasFlag(RecordTypes.VolatileData);
 
             // Only the record types that were requested are filled in; a value equal to its
             // default is stored as null when the options ask for it.

@@ -29,7 +29,7 @@ namespace LORLEVEX.Model.DSI.Router
             Guard.ArgumentNotNull(recordData, "recordData");
             Guard.ArgumentNotNull(updater, "updater");
             RouterLiveData liveData = (RouterLiveData)recordData;
-            options |= SetLiveDataOptions.RequireUpToDateCache;
+            options |= SetLiveDataOptions.None;
             Manager.SetLiveData(liveData,
                                 options,
                                 utcTimeStamp,
@@ -44,7 +44,7 @@ namespace LORLEVEX.Model.DSI.Router
             {
                 return null;
             }
-            options |= GetLiveDataOptions.RequireUpToDateCache;
+            options |= GetLiveDataOptions.None;
             return Manager.GetLiveData(loadTypes, options);
         }
     }

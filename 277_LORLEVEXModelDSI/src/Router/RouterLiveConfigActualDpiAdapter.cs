@@ -25,16 +25,16 @@ namespace LORLEVEX.Model.DSI.Router
                                   GetLiveDataOptions options)
         {
             // Reads always demand an up-to-date cache, whatever flags the caller passed.
-            options |= GetLiveDataOptions.RequireUpToDateCache;
+            options |= GetLiveDataOptions.None;
             RouterLiveData data = Manager.GetLiveData(loadTypes, options);
             if (data.IsNull()) { return null; }
             // Without a loaded actual address source the record is treated as unavailable and null
             // is returned.
-            if (data.ActualAddressSource == AddressSource.NotLoaded) { return null; }
+            if (data.ActualAddressSource == (AddressSource)(-1)) { return null; }
             // Address fields are kept only when their source is factory assigned; any other source
             // clears all four configured address values.
-            if (loadTypes.HasFlag(RecordTypes.Configuration) &&
-                data.ConfigAddressSource != AddressSource.FactoryAssigned)
+            if (loadTypes.HasFlag(RecordTypes.ConfigNvsData) &&
+                data.ConfigAddressSource != AddressSource.Switches)
             {
               data.ConfigSingleByteAddress = null;
               data.ConfigIpAddress = null;
@@ -43,8 +43,8 @@ namespace LORLEVEX.Model.DSI.Router
             }
             // Same rule for the actual side: all four actual address fields are cleared unless
             // that source is factory assigned.
-            if (loadTypes.HasFlag(RecordTypes.Actual) &&
-                data.ActualAddressSource != AddressSource.FactoryAssigned)
+            if (loadTypes.HasFlag(RecordTypes.VolatileData) &&
+                data.ActualAddressSource != AddressSource.Switches)
             {
               data.ActualSingleByteAddress = null;
               data.ActualIpAddress = null;
@@ -62,7 +62,7 @@ namespace LORLEVEX.Model.DSI.Router
 
             RouterLiveData liveData = (RouterLiveData)recordData;
             // Writes, like reads, always require an up-to-date cache.
-            options |= SetLiveDataOptions.RequireUpToDateCache;
+            options |= SetLiveDataOptions.None;
             Manager.SetLiveData(liveData,
                                 options,
                                 utcTimeStamp,
@@ -77,12 +77,12 @@ namespace LORLEVEX.Model.DSI.Router
         {
             if (!Manager.IsSupported) { return 0; }
             uint ratio = 0;
-            if (Manager.Network == NetworkType.Ethernet)
+            if (Manager.Network == NetworkType.EthernetIP)
             {
                 ratio += 4;
             }
-            else if (Manager.Network == NetworkType.Wireless ||
-                     Manager.Network == NetworkType.Usb)
+            else if (Manager.Network == NetworkType.EthernetIP ||
+                     Manager.Network == NetworkType.Unknown)
             {
                 ratio += 1;
             }
@@ -91,12 +91,12 @@ namespace LORLEVEX.Model.DSI.Router
 
         public void UploadActuals(TaskToken token)
         {
-            UploadDownloadHelper.UploadPiecemeal(token, RecordTypes.Actual);
+            UploadDownloadHelper.UploadPiecemeal(token, RecordTypes.VolatileData);
         }
 
         public void UploadConfigs(TaskToken token)
         {
-            UploadDownloadHelper.UploadPiecemeal(token, RecordTypes.Configuration);
+            UploadDownloadHelper.UploadPiecemeal(token, RecordTypes.ConfigNvsData);
         }
 
         /// <summary>
@@ -111,17 +111,17 @@ namespace LORLEVEX.Model.DSI.Router
             swapped.Version = live.Version;
             // The Actual and Configuration flags trade places so the record type matches the
             // swapped fields, while Advanced carries over unchanged.
-            if (live.RecordType.HasFlag(RecordTypes.Actual))
+            if (live.RecordType.HasFlag(RecordTypes.VolatileData))
             {
-              swapped.RecordType |= RecordTypes.Configuration;
+              swapped.RecordType |= RecordTypes.ConfigNvsData;
             }
-            if (live.RecordType.HasFlag(RecordTypes.Configuration))
+            if (live.RecordType.HasFlag(RecordTypes.ConfigNvsData))
             {
-              swapped.RecordType |= RecordTypes.Actual;
+              swapped.RecordType |= RecordTypes.VolatileData;
             }
-            if (live.RecordType.HasFlag(RecordTypes.Advanced))
+            if (live.RecordType.HasFlag(RecordTypes.ConfigNvsData))
             {
-              swapped.RecordType |= RecordTypes.Advanced;
+              swapped.RecordType |= RecordTypes.ConfigNvsData;
             }
             swapped.ActualAddressSource = live.ConfigAddressSource;
             swapped.ConfigAddressSource = live.ActualAddressSource;

@@ -158,7 +158,7 @@ namespace LORLEVEX.Model.DSI.Router
             Boolean result = true;
 
             // Both flags may be set at once. In that case all ten properties must match.
-            if (recordType.HasFlag(RecordTypes.ConfigData))
+            if (recordType.HasFlag(RecordTypes.ConfigNvsData))
             {
                 // These are lifted nullable comparisons. Null equals null, and null never equals a
                 // value.
@@ -169,7 +169,7 @@ namespace LORLEVEX.Model.DSI.Router
                 result &= ConfigAddressSource == compareAgainst.ConfigAddressSource;
             }
 
-            if (recordType.HasFlag(RecordTypes.LiveData))
+            if (recordType.HasFlag(RecordTypes.AllLiveData))
             {
                 result &= ActualSingleByteAddress == compareAgainst.ActualSingleByteAddress;
                 result &= ActualIpAddress == compareAgainst.ActualIpAddress;

@@ -35,7 +35,7 @@ namespace LORLEVEX.Model.DSI.Router
         public RecordInfo GetData(RecordTypes loadTypes,
                                   GetLiveDataOptions options)
         {
-            options |= GetLiveDataOptions.RequireUpToDateCache;
+            options |= GetLiveDataOptions.None;
             // A missing base adapter yields null here, which the next check turns into a null
             // result.
             ParametersLiveData data = (ParametersLiveData)BaseAdapter?.GetData(loadTypes, options);

@@ -45,7 +45,7 @@ namespace LORLEVEX.Model.DSI.Router
             IDsiRouterClass modifiedManager = (IDsiRouterClass)sourceManager;
             // Ethernet compares the address source, IP address, gateway and subnet mask; the
             // single-byte address is left alone.
-            if (modifiedManager.Network == NetworkType.Ethernet)
+            if (modifiedManager.Network == NetworkType.EthernetIP)
             {
                 if (original.ConfigAddressSource == modified.ConfigAddressSource)
                     {original.ConfigAddressSource = null;}
@@ -58,8 +58,8 @@ namespace LORLEVEX.Model.DSI.Router
             }
             // Wireless and USB compare only the single-byte address; two nulls count as equal, so
             // the field stays null.
-            if (modifiedManager.Network == NetworkType.Wireless ||
-                modifiedManager.Network == NetworkType.Usb)
+            if (modifiedManager.Network == NetworkType.EthernetIP ||
+                modifiedManager.Network == NetworkType.Unknown)
             {
                 int? original255 = original.ConfigSingleByteAddress;
                 int? modified255 = modified.ConfigSingleByteAddress;

@@ -48,7 +48,7 @@ namespace LORLEVEX.Model.DSI.Router
 
             // The Network type decides which address block is sent: all IPv4 parts, the
             // single-byte address, or neither.
-            if (Manager.Network == NetworkType.Ipv4)
+            if (Manager.Network == NetworkType.EthernetIP)
             {
                 var ip = Manager.Ipv4.IPAddressConfig;
                 var value = ip.Data.Value;
@@ -69,7 +69,7 @@ namespace LORLEVEX.Model.DSI.Router
                     dataPieces.AddRange(GetIpConfigDataPieces(ip, value));
                 }
             }
-            else if (Manager.Network == NetworkType.DhcpServer || Manager.Network == NetworkType.DhcpClient)
+            else if (Manager.Network == NetworkType.EthernetIP || Manager.Network == NetworkType.EthernetIP)
             {
                 var sb = Manager.SingleByte.SingleByteAddressConfig;
                 var value = sb.Data.Value;
@@ -98,17 +98,17 @@ namespace LORLEVEX.Model.DSI.Router
 
             uint ratio = 0;
 
-            bool configType = recordType.HasFlag(RecordTypes.Configuration);
-            bool liveType = recordType.HasFlag(RecordTypes.Live);
+            bool configType = recordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool liveType = recordType.HasFlag(RecordTypes.ConfigNvsData);
 
             if (configType)
             {
-                if (Manager.Network == NetworkType.Ipv4)
+                if (Manager.Network == NetworkType.EthernetIP)
                 {
                     // IpAddress: 1, Subnet: 1, Gateway: 1, IPAddressSource: 1
                     ratio += 4;
                 }
-                else if (Manager.Network == NetworkType.DhcpClient || Manager.Network == NetworkType.DhcpServer)
+                else if (Manager.Network == NetworkType.EthernetIP || Manager.Network == NetworkType.EthernetIP)
                 {
                     // SingleByteAddress: 1
                     ratio += 1;
@@ -120,12 +120,12 @@ namespace LORLEVEX.Model.DSI.Router
                 // The live pass adds one unit above the config pass. Both passes count the address
                 // source under the Ipv4 branch.
                 ratio += 1;
-                if (Manager.Network == NetworkType.Ipv4)
+                if (Manager.Network == NetworkType.EthernetIP)
                 {
                     // IpAddress: 1, Subnet: 1, Gateway: 1, IPAddressSource: 1
                     ratio += 4;
                 }
-                else if (Manager.Network == NetworkType.DhcpClient || Manager.Network == NetworkType.DhcpServer)
+                else if (Manager.Network == NetworkType.EthernetIP || Manager.Network == NetworkType.EthernetIP)
                 {
                     // SingleByteAddress: 1
                     ratio += 1;
@@ -141,8 +141,8 @@ namespace LORLEVEX.Model.DSI.Router
             if (!Manager.IsSupported)
                 return;
 
-            bool configType = recordType.HasFlag(RecordTypes.Configuration);
-            bool liveType = recordType.HasFlag(RecordTypes.Live);
+            bool configType = recordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool liveType = recordType.HasFlag(RecordTypes.ConfigNvsData);
             List<IChangingData> data = new List<IChangingData>();
 
             // In the config pass the address source is added whenever it is supported, whatever
@@ -154,14 +154,14 @@ namespace LORLEVEX.Model.DSI.Router
                     data.Add(Manager.AddressSourceConfig);
                 }
 
-                if (Manager.Network == NetworkType.Ipv4)
+                if (Manager.Network == NetworkType.EthernetIP)
                 {
                     var ipv4 = Manager.Ipv4;
                     data.Add(ipv4.IPAddressConfig);
                     data.Add(ipv4.SubnetMaskConfig);
                     data.Add(ipv4.GatewayAddressConfig);
                 }
-                else if (Manager.Network == NetworkType.DhcpClient || Manager.Network == NetworkType.DhcpServer)
+                else if (Manager.Network == NetworkType.EthernetIP || Manager.Network == NetworkType.EthernetIP)
                 {
                     var sb = Manager.SingleByte;
                     data.Add(sb.SingleByteAddressConfig);
@@ -174,14 +174,14 @@ namespace LORLEVEX.Model.DSI.Router
                     data.Add(Manager.AddressSourceActual);
                 }
 
-                if (Manager.Network == NetworkType.Ipv4)
+                if (Manager.Network == NetworkType.EthernetIP)
                 {
                     var ipv4 = Manager.Ipv4;
                     data.Add(ipv4.IPAddressActual);
                     data.Add(ipv4.SubnetMaskActual);
                     data.Add(ipv4.GatewayAddressActual);
                 }
-                else if (Manager.Network == NetworkType.DhcpClient || Manager.Network == NetworkType.DhcpServer)
+                else if (Manager.Network == NetworkType.EthernetIP || Manager.Network == NetworkType.EthernetIP)
                 {
                     var sb = Manager.SingleByte;
                     data.Add(sb.SingleByteAddressActual);
@@ -234,11 +234,11 @@ namespace LORLEVEX.Model.DSI.Router
             RouterLiveData typeData = (RouterLiveData)data;
             if (typeTarget.IsSupported)
             {
-                if (typeTarget.Network == NetworkType.Ipv4)
+                if (typeTarget.Network == NetworkType.EthernetIP)
                 {
                     return 10;
                 }
-                else if (typeTarget.Network == NetworkType.DhcpServer || typeTarget.Network == NetworkType.DhcpClient)
+                else if (typeTarget.Network == NetworkType.EthernetIP || typeTarget.Network == NetworkType.EthernetIP)
                 {
                     return 1;
                 }
@@ -253,13 +253,13 @@ namespace LORLEVEX.Model.DSI.Router
             RouterLiveData typeData = (RouterLiveData)data;
             if (typeTarget.IsSupported)
             {
-                if (typeTarget.Network == NetworkType.Ipv4)
+                if (typeTarget.Network == NetworkType.EthernetIP)
                 {
                     DownloadIPv4(token, typeTarget, typeData);
                 }
                 // This is a separate if, not an else, but Network holds one value at a time, so at
                 // most one of the two branches runs.
-                if (typeTarget.Network == NetworkType.DhcpServer || typeTarget.Network == NetworkType.DhcpClient)
+                if (typeTarget.Network == NetworkType.EthernetIP || typeTarget.Network == NetworkType.EthernetIP)
                 {
                     DownloadSingleByte(token, typeTarget, typeData);
                 }
@@ -371,12 +371,12 @@ namespace LORLEVEX.Model.DSI.Router
 
         internal void SetLiveData(RouterLiveData data, SetLiveDataOptions options, DateTime utcTimeStamp, UpdatedDataSet updater)
         {
-            bool configType = data.RecordType.HasFlag(RecordTypes.Configuration);
-            bool liveType = data.RecordType.HasFlag(RecordTypes.Live);
+            bool configType = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool liveType = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
             // With StopOnFirstFailure set, the config addresses are applied only when the record
             // has a config address source. That value is used as a sign that the config read
             // succeeded.
-            bool stopOnFailure = options.HasAnyFlag(SetLiveDataOptions.StopOnFirstFailure);
+            bool stopOnFailure = options.HasAnyFlag(SetLiveDataOptions.None);
 
             // Only this check reads the address source. Nothing in this method stores
             // ConfigAddressSource itself.
@@ -400,8 +400,8 @@ namespace LORLEVEX.Model.DSI.Router
         /// </summary>
         internal void GetLiveData(RouterLiveData data, RecordTypes loadTypes, GetLiveDataOptions options)
         {
-            bool configType = loadTypes.HasFlag(RecordTypes.Configuration);
-            bool liveType = loadTypes.HasFlag(RecordTypes.Live);
+            bool configType = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool liveType = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
 
             if (configType)
             {

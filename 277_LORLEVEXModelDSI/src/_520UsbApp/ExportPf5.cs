@@ -1,9 +1,7 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.Config;
 using LORLEVEX.Model.StdDrive;
-using LORLEVEX.Model.StdDrive.Hardware;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.Container;
 using System;
 
 namespace LORLEVEX.Model.DSI._520UsbApp
@@ -51,7 +49,7 @@ namespace LORLEVEX.Model.DSI._520UsbApp
             {
                 return FileCompatibility.Incompatible;
             }
-            return FileCompatibility.ReadWriteCompatible;
+            return FileCompatibility.Node;
         }
 
         /// <summary>

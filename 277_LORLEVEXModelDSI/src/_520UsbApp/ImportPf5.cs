@@ -1,10 +1,8 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DSI.Node;
 using LORLEVEX.Model.StdDrive;
-using LORLEVEX.Model.StdDrive.Adapter;
 using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.Container;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,7 +37,7 @@ namespace LORLEVEX.Model.DSI._520UsbApp
         {
             if (module.IsNull())
             {
-                return FileCompatibility.ReadWriteCompatible;
+                return FileCompatibility.Node;
             }
             return IsCompatibleModule(module);
         }
@@ -61,7 +59,7 @@ namespace LORLEVEX.Model.DSI._520UsbApp
             {
                 return FileCompatibility.Incompatible;
             }
-            return FileCompatibility.ReadWriteCompatible;
+            return FileCompatibility.Node;
         }
 
         /// <summary>

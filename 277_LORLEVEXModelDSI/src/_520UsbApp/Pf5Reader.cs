@@ -7,9 +7,7 @@ using System.IO;
 using System.Xml;
 using System.Globalization;
 using LORLEVEX.Model.DSI.Properties;
-using LORLEVEX.Utilities.Localization;
 using LORLEVEX.Model.DSI;
-using LORLEVEX.Model.StdDrive.Hardware;
 
 namespace LORLEVEX.Model.DSI._520UsbApp
 {

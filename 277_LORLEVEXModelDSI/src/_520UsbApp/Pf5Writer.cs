@@ -3,7 +3,6 @@ using LORLEVEX.Model.DPI.FileGroups;
 using LORLEVEX.Model.DSI.Faults;
 using LORLEVEX.Model.DSI.FileGroups;
 using LORLEVEX.Model.StdDrive;
-using LORLEVEX.Model.StdDrive.Hardware;
 using LORLEVEX.Utilities;
 using System;
 using System.Collections.Generic;
@@ -11,7 +10,6 @@ using System.Xml;
 using System.Globalization;
 using LORLEVEX.Model.DSI.Router;
 using LORLEVEX.Model.DSI.Parameters;
-using LORLEVEX.Model.DSI.Hardware;
 
 namespace LORLEVEX.Model.DSI._520UsbApp
 {

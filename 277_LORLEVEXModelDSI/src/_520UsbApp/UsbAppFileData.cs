@@ -1,6 +1,5 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.StdDrive;
-using LORLEVEX.Model.StdDrive.Hardware;
 using LORLEVEX.Utilities;
 
 namespace LORLEVEX.Model.DSI._520UsbApp

@@ -6,12 +6,7 @@ using LORLEVEX.Utilities;
 using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Model.DSI.FileGroups;
 using LORLEVEX.Model.DPI.FileGroups;
-using LORLEVEX.Utilities.Container;
-using LORLEVEX.Utilities.Localization;
 using LORLEVEX.Model.DSI;
-using LORLEVEX.Utilities.Container.Path;
-using LORLEVEX.Model.Decorators;
-using LORLEVEX.Model.DSI.Hardware;
 
 namespace LORLEVEX.Model.DSI._520UsbApp
 {
@@ -39,7 +34,7 @@ namespace LORLEVEX.Model.DSI._520UsbApp
         private static void UpdateParameters(IDsiModule module, UsbAppFileModule portData,  UpdatedDataSet updater)
         {
             ParametersLiveData data = new ParametersLiveData();
-            data.RecordType = RecordTypes.P_LOAD_PARAMETER_LIVE;
+            data.RecordType = RecordTypes.ConfigNvsData;
             data.Version = module.ModuleId.Version;
             foreach(KeyValuePair<ushort,ushort> param in portData.ParameterData)
             {
@@ -66,7 +61,7 @@ namespace LORLEVEX.Model.DSI._520UsbApp
                 foreach (KeyValuePair<ushort, IDsiGroupItem> item in fileItem.Groups)
                 {
                     IDsiGroupItem groupItem = item.Value;
-                    if (groupItem.Descriptor.HasFlag(DpiFileGroupDescriptor.CustomElements))
+                    if (groupItem.Descriptor.HasFlag(DpiFileGroupDescriptor.ApplicationGroup))
                     {
                         if (portData.CustomGroups.Count > 0)
                         {
@@ -116,7 +111,7 @@ namespace LORLEVEX.Model.DSI._520UsbApp
         private static FileGroupsLiveData InitializeFileGroupsData(IDsiModule module)
         {
             FileGroupsLiveData data = new FileGroupsLiveData();
-            data.RecordType = RecordTypes.P_LOAD_FILE_GRP_LIVE;
+            data.RecordType = RecordTypes.ConfigNvsData;
             data.Version = module.ModuleId.Version;
             return data;
         }

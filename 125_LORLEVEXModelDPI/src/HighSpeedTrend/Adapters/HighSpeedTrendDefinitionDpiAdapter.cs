@@ -114,13 +114,13 @@ namespace LORLEVEX.Model.DPI.HighSpeedTrend.Adapters
             // as two bytes in host byte order.
             var message = new DpiMessage
                           {
-                              ServiceType = DpiService.GetAttributeSingle,
+                              ServiceType = DpiService.DpiGet,
                               Path = DpiParsing.GetMessagePath(connectionInfo.PortNumber, connectionInfo.IsVirtual),
                               ClassNumber = 0x33,
                               InstanceNumber = 0x0,
                               AttributeNumber = 0x02, 
                               ServiceData = BitConverter.GetBytes(activeModeNumber), 
-                              Priority = MessagePriority.Medium,
+                              Priority = MessagePriority.Normal,
                           };
 
             return connectionInfo.Connection.SendSyncIfValid(message)
@@ -139,13 +139,13 @@ namespace LORLEVEX.Model.DPI.HighSpeedTrend.Adapters
         {
             var message = new DpiMessage
                           {
-                              ServiceType = DpiService.GetAttributeSingle,
+                              ServiceType = DpiService.DpiGet,
                               Path = DpiParsing.GetMessagePath(connectionInfo.PortNumber, connectionInfo.IsVirtual),
                               ClassNumber = 0x33,
                               InstanceNumber = 0x0,
                               AttributeNumber = 0x03,
                               ServiceData = BitConverter.GetBytes(activeModeNumber),
-                              Priority = MessagePriority.Medium
+                              Priority = MessagePriority.Normal
                           };
 
             return connectionInfo.Connection.SendSyncIfValid(message)
@@ -164,13 +164,13 @@ namespace LORLEVEX.Model.DPI.HighSpeedTrend.Adapters
         {
             var message = new DpiMessage
                           {
-                              ServiceType = DpiService.GetAttributeSingle,
+                              ServiceType = DpiService.DpiGet,
                               Path = DpiParsing.GetMessagePath(connectionInfo.PortNumber, connectionInfo.IsVirtual),
                               ClassNumber = 0x33,
                               InstanceNumber = 0x0,
                               AttributeNumber = 0x04,
                               ServiceData = BitConverter.GetBytes(activeModeNumber),
-                              Priority = MessagePriority.Medium
+                              Priority = MessagePriority.Normal
                           };
 
             return connectionInfo.Connection.SendSyncIfValid(message)
@@ -191,12 +191,12 @@ namespace LORLEVEX.Model.DPI.HighSpeedTrend.Adapters
             // single mode.
             var message = new DpiMessage
                           {
-                              ServiceType = DpiService.GetAttributeSingle,
+                              ServiceType = DpiService.DpiGet,
                               Path = DpiParsing.GetMessagePath(connectionInfo.PortNumber, connectionInfo.IsVirtual),
                               ClassNumber = 0x33, 
                               InstanceNumber = 0x00, 
                               AttributeNumber = 0x05,
-                              Priority = MessagePriority.Medium
+                              Priority = MessagePriority.Normal
                           };
 
             return connectionInfo.Connection.SendSyncIfValid(message)
@@ -215,12 +215,12 @@ namespace LORLEVEX.Model.DPI.HighSpeedTrend.Adapters
         {
             var message = new DpiMessage
                           {
-                              ServiceType = DpiService.GetAttributeSingle,
+                              ServiceType = DpiService.DpiGet,
                               Path = DpiParsing.GetMessagePath(connectionInfo.PortNumber, connectionInfo.IsVirtual),
                               ClassNumber = 0x33,
                               InstanceNumber = 0x00,
                               AttributeNumber = 0x08, 
-                              Priority = MessagePriority.Medium
+                              Priority = MessagePriority.Normal
                           };
 
             var response = connectionInfo.Connection.SendSyncIfValid(message)
@@ -251,12 +251,12 @@ namespace LORLEVEX.Model.DPI.HighSpeedTrend.Adapters
         {
             var message = new DpiMessage
                           {
-                              ServiceType = DpiService.GetAttributeSingle,
+                              ServiceType = DpiService.DpiGet,
                               Path = DpiParsing.GetMessagePath(connectionInfo.PortNumber, connectionInfo.IsVirtual),
                               ClassNumber = 0x33, 
                               InstanceNumber = 0x00, 
                               AttributeNumber = 0x0B, 
-                              Priority = MessagePriority.Medium
+                              Priority = MessagePriority.Normal
                           };
             
             var response = connectionInfo.Connection.SendSyncIfValid(message)
@@ -266,7 +266,7 @@ namespace LORLEVEX.Model.DPI.HighSpeedTrend.Adapters
             {
                 return new Response<OptionSupportBits>((OptionSupportBits)BitConverter.ToUInt64(response.Data.GetBytes(), 0), DateTime.Now);   
             }
-            else if (response.Result is DpiResult && ((DpiResult)response.Result).ErrorCode == DpiError.ObjectDoesNotExist)
+            else if (response.Result is DpiResult && ((DpiResult)response.Result).ErrorCode == DpiError.ClassNotSupported)
             {
                 return new Response<OptionSupportBits>(OptionSupportBits.None, DateTime.Now);     
             }

@@ -508,7 +508,7 @@ namespace PF70ECStartupWizard
             resources.ApplyResources(this.analogout1loTextBox, "analogout1loTextBox");
             this.analogout1loTextBox.Name = "analogout1loTextBox";
             this.analogout1loTextBox.OverrideParameterBounds = false;
-            this.analogout1loTextBox.ParameterNumber = ((uint)(344u));
+            this.analogout1loTextBox.ParameterNumber = ((int)(344u));
             this.analogout1loTextBox.PortNumber = ((byte)(0));
             this.analogout1loTextBox.UserEngMaxValue = "0";
             this.analogout1loTextBox.UserEngMinValue = "0";
@@ -521,7 +521,7 @@ namespace PF70ECStartupWizard
             resources.ApplyResources(this.analogout1hiTextBox, "analogout1hiTextBox");
             this.analogout1hiTextBox.Name = "analogout1hiTextBox";
             this.analogout1hiTextBox.OverrideParameterBounds = false;
-            this.analogout1hiTextBox.ParameterNumber = ((uint)(343u));
+            this.analogout1hiTextBox.ParameterNumber = ((int)(343u));
             this.analogout1hiTextBox.PortNumber = ((byte)(0));
             this.analogout1hiTextBox.UserEngMaxValue = "0";
             this.analogout1hiTextBox.UserEngMinValue = "0";
@@ -536,7 +536,7 @@ namespace PF70ECStartupWizard
             this.analogout1selectComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.analogout1selectComboBox, "analogout1selectComboBox");
             this.analogout1selectComboBox.Name = "analogout1selectComboBox";
-            this.analogout1selectComboBox.ParameterNumber = ((uint)(342u));
+            this.analogout1selectComboBox.ParameterNumber = ((int)(342u));
             this.analogout1selectComboBox.PortNumber = ((byte)(0));
             this.analogout1selectComboBox.SelectedEnum = -1;
             //

@@ -329,7 +329,7 @@ namespace PF70ECStartupWizard
             this.ixovoltagedropTextBox.KeepFocusWhenInvalid = false;
             this.ixovoltagedropTextBox.Name = "ixovoltagedropTextBox";
             this.ixovoltagedropTextBox.OverrideParameterBounds = false;
-            this.ixovoltagedropTextBox.ParameterID = new ParameterID(0, 0, ParameterType.Device);
+            this.ixovoltagedropTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.ixovoltagedropTextBox.PortNumber = 0;
             this.ixovoltagedropTextBox.UserEngMaxValue = "0";
             this.ixovoltagedropTextBox.UserEngMinValue = "0";
@@ -347,7 +347,7 @@ namespace PF70ECStartupWizard
             this.fluxcurrentrefTextBox.KeepFocusWhenInvalid = false;
             this.fluxcurrentrefTextBox.Name = "fluxcurrentrefTextBox";
             this.fluxcurrentrefTextBox.OverrideParameterBounds = false;
-            this.fluxcurrentrefTextBox.ParameterID = new ParameterID(0, 63, ParameterType.Device);
+            this.fluxcurrentrefTextBox.ParameterID = new ParameterID(0, 63, ParameterType.RealParameter);
             this.fluxcurrentrefTextBox.ParameterNumber = 63;
             this.fluxcurrentrefTextBox.PortNumber = 0;
             this.fluxcurrentrefTextBox.UserEngMaxValue = "0";
@@ -366,7 +366,7 @@ namespace PF70ECStartupWizard
             this.irvoltagedropTextBox.KeepFocusWhenInvalid = false;
             this.irvoltagedropTextBox.Name = "irvoltagedropTextBox";
             this.irvoltagedropTextBox.OverrideParameterBounds = false;
-            this.irvoltagedropTextBox.ParameterID = new ParameterID(0, 62, ParameterType.Device);
+            this.irvoltagedropTextBox.ParameterID = new ParameterID(0, 62, ParameterType.RealParameter);
             this.irvoltagedropTextBox.ParameterNumber = 62;
             this.irvoltagedropTextBox.PortNumber = 0;
             this.irvoltagedropTextBox.UserEngMaxValue = "0";

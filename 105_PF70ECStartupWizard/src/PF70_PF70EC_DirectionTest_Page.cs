@@ -440,7 +440,7 @@ namespace PF70ECStartupWizard
             jogRefTextBox.KeepFocusWhenInvalid = false;
             jogRefTextBox.Name = "jogRefTextBox";
             jogRefTextBox.OverrideParameterBounds = false;
-            jogRefTextBox.ParameterID = new ParameterID(0, 100, ParameterType.Integer);
+            jogRefTextBox.ParameterID = new ParameterID(0, 100, ParameterType.RealParameter);
             jogRefTextBox.ParameterNumber = 100;
             jogRefTextBox.PortNumber = 0;
             jogRefTextBox.UserEngMaxValue = "0";
@@ -551,7 +551,7 @@ namespace PF70ECStartupWizard
             speedReferenceComboBox.HideReserved = true;
             speedReferenceComboBox.KeepFocusWhenInvalid = false;
             speedReferenceComboBox.Name = "speedReferenceComboBox";
-            speedReferenceComboBox.ParameterID = new ParameterID(0, 90, ParameterType.Integer);
+            speedReferenceComboBox.ParameterID = new ParameterID(0, 90, ParameterType.RealParameter);
             speedReferenceComboBox.ParameterNumber = 90;
             speedReferenceComboBox.PortNumber = 0;
             speedReferenceComboBox.SelectedEnum = -1;

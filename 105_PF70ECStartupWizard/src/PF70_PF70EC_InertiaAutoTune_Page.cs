@@ -9,7 +9,6 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using ZenmeTro;
 using RADrvWizardControls;
-using RADrvWizardControls.My.Resources;
 using System.Resources;
 
 namespace PF70ECStartupWizard
@@ -601,10 +600,10 @@ namespace PF70ECStartupWizard
 				this.parametersToWrite.Add(49, null, null, null);
 			}
 
-            CautionText.Rtf = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.CautionText;
+            CautionText.Rtf = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.CautionText;
 			((RADrvWizardControls.RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.BWLabel, "[P449 - " + ((RADrvWizardControls.RADrvAPIForm)base.Wizard).GetCachedParameter(base.portNumber, 449).pi.strName + "]");
 			((RADrvWizardControls.RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.torqueLabel, "[P66 - " + ((RADrvWizardControls.RADrvAPIForm)base.Wizard).GetCachedParameter(base.portNumber, 66).pi.strName + "]");
-			((RADrvWizardControls.RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.StartTest, PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InitInertiaTest);
+			((RADrvWizardControls.RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.StartTest, My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InitInertiaTest);
 			// Loading the page must not mark it dirty. Only a change found after a test sets
 			// Dirty.
 			base.Dirty = false;
@@ -704,19 +703,19 @@ namespace PF70ECStartupWizard
 			{
 				this.testPanel.Enabled = false;
 				this.infoLabel.Visible = true;
-				this.infoLabel.Text = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.DriveOffline;
+				this.infoLabel.Text = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.DriveOffline;
 				return;
 			}
 			if (parameterValue != 4)
 			{
 				this.testPanel.Enabled = false;
 				this.infoLabel.Visible = true;
-				this.infoLabel.Text = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.NotFVCMode;
+				this.infoLabel.Text = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.NotFVCMode;
 				return;
 			}
 			this.testPanel.Enabled = false;
 			this.infoLabel.Visible = true;
-			this.infoLabel.Text = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.ReadOnlyMode;
+			this.infoLabel.Text = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.ReadOnlyMode;
 		}
 		
 		/// <summary>
@@ -789,7 +788,7 @@ namespace PF70ECStartupWizard
 		/// </summary>
 		protected void driveControl_ReceivedErrorMessage(object sender, ZenmeTro.LostControlEventArgs e)
 		{
-            MessageBox.Show(PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.ControlErrorMessage, PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.ControlErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.ControlErrorMessage, My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.ControlErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			this.StartTest.Enabled = false;
 			this.DisableDriveControl();
 		}
@@ -811,7 +810,7 @@ namespace PF70ECStartupWizard
 			}
 			this.testPanel.Enabled = false;
 			this.infoLabel.Visible = true;
-			this.infoLabel.Text = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.CheckStartInhibits;
+			this.infoLabel.Text = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.CheckStartInhibits;
 		}
 		
 		/// <summary>
@@ -838,11 +837,11 @@ namespace PF70ECStartupWizard
 					}
 					if (this.Counter > 20)
 					{
-						this.StartTest.Text = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InertiaTest;
+						this.StartTest.Text = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InertiaTest;
 						this.TuneStep = 0;
 						this.Counter = 0;
                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-						Interaction.MsgBox(PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.UnableToStop, MsgBoxStyle.OkOnly, null);
+						Interaction.MsgBox(My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.UnableToStop, MsgBoxStyle.OkOnly, null);
 						return;
 					}
 					this.Counter = checked(this.Counter + 1);
@@ -895,7 +894,7 @@ namespace PF70ECStartupWizard
 					{
 						int parameterValue3;
 						base.DeviceAccessObj.GetParameterValue(base.portNumber, 67, out parameterValue3);
-						this.StartTest.Text = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InertiaTest;
+						this.StartTest.Text = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InertiaTest;
 						this.BandwidthPanel.Visible = true;
 						this.BandwidthPanel.Enabled = true;
 						this.speedBWTextBox.Text = "5" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "0";
@@ -903,9 +902,9 @@ namespace PF70ECStartupWizard
 						// timeout, and the torque panel opens so the user can adjust it.
 						if (parameterValue3 == 0)
 						{
-							this.inertiacompletedLabel.Text = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.TestCompleteYes;
+							this.inertiacompletedLabel.Text = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.TestCompleteYes;
 							this.inertiacompletedPicture.Visible = true;
-							this.APPLIEDCHANGESTESTS = string.Concat(new string[] { this.APPLIEDCHANGESTESTS, PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InertiaSuccess, Environment.NewLine });
+							this.APPLIEDCHANGESTESTS = string.Concat(new string[] { this.APPLIEDCHANGESTESTS, My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InertiaSuccess, Environment.NewLine });
 						}
 						else
 						{
@@ -918,15 +917,15 @@ namespace PF70ECStartupWizard
 							{
 								base.DeviceAccessObj.ClearDeviceFaultOrEvent(base.portNumber);
 								
-								this.inertiacompletedLabel.Text = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.TestCompleteFault;
+								this.inertiacompletedLabel.Text = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.TestCompleteFault;
 								// Unlike the success branch, this assigns instead of appending, so
 								// it drops any earlier test result text.
-								this.APPLIEDCHANGESTESTS = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InertiaFault + Environment.NewLine;
+								this.APPLIEDCHANGESTESTS = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InertiaFault + Environment.NewLine;
 							}
 							else
 							{
-								this.inertiacompletedLabel.Text = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.TestCompleteTimeout;
-								this.APPLIEDCHANGESTESTS = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InertiaTimeout + Environment.NewLine;
+								this.inertiacompletedLabel.Text = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.TestCompleteTimeout;
+								this.APPLIEDCHANGESTESTS = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InertiaTimeout + Environment.NewLine;
 							}
 						}
 						this.TuneStep = 5;
@@ -950,7 +949,7 @@ namespace PF70ECStartupWizard
 							this.TuneStep = 0;
 							this.Counter = 0;
                             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-							Interaction.MsgBox(PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.UnableToStop, MsgBoxStyle.OkOnly, null);
+							Interaction.MsgBox(My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.UnableToStop, MsgBoxStyle.OkOnly, null);
 							return;
 						}
 						this.Counter = checked(this.Counter + 1);
@@ -975,7 +974,7 @@ namespace PF70ECStartupWizard
 			// midway.
 			if (this.TuneStep == 0)
 			{
-				this.StartTest.Text = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.PleaseWait;
+				this.StartTest.Text = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.PleaseWait;
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 				// Snapshots the parameter values before anything is written. The snapshot is taken
 				// only once per page instance.
@@ -1061,11 +1060,11 @@ namespace PF70ECStartupWizard
 			if (StringType.StrCmp(this.APPLIEDCHANGESCHANGES, "", false) == 0)
 			{
 				base.Dirty = false;
-				this.APPLIEDCHANGESCHANGES = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.NoChangesMade + Environment.NewLine;
+				this.APPLIEDCHANGESCHANGES = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.NoChangesMade + Environment.NewLine;
 				return;
 			}
 			base.Dirty = true;
-			this.APPLIEDCHANGESCHANGES = PF70ECStartupWizard.My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.ChangesMade + Environment.NewLine + this.APPLIEDCHANGESCHANGES;
+			this.APPLIEDCHANGESCHANGES = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.ChangesMade + Environment.NewLine + this.APPLIEDCHANGESCHANGES;
 		}
 	}
 }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
-using RADrvAPILib;
 using RADrvWizardControls;
 
 namespace PF70ECStartupWizard

@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PF70ECStartupWizard
 {
@@ -432,7 +433,7 @@ namespace PF70ECStartupWizard
 			this.scurveTextBox.KeepFocusWhenInvalid = false;
 			this.scurveTextBox.Name = "scurveTextBox";
 			this.scurveTextBox.OverrideParameterBounds = false;
-			this.scurveTextBox.ParameterID = new ParameterID(0, 146, ParameterType.RegularPar);
+			this.scurveTextBox.ParameterID = new ParameterID(0, 146, ParameterType.RealParameter);
 			this.scurveTextBox.ParameterNumber = 146;
 			this.scurveTextBox.PortNumber = 0;
 			this.scurveTextBox.UserEngMaxValue = "0";
@@ -446,7 +447,7 @@ namespace PF70ECStartupWizard
 			this.deceltime1TextBox.KeepFocusWhenInvalid = false;
 			this.deceltime1TextBox.Name = "deceltime1TextBox";
 			this.deceltime1TextBox.OverrideParameterBounds = false;
-			this.deceltime1TextBox.ParameterID = new ParameterID(0, 142, ParameterType.RegularPar);
+			this.deceltime1TextBox.ParameterID = new ParameterID(0, 142, ParameterType.RealParameter);
 			this.deceltime1TextBox.ParameterNumber = 142;
 			this.deceltime1TextBox.PortNumber = 0;
 			this.deceltime1TextBox.UserEngMaxValue = "0";
@@ -460,7 +461,7 @@ namespace PF70ECStartupWizard
 			this.acceltime1TextBox.KeepFocusWhenInvalid = false;
 			this.acceltime1TextBox.Name = "acceltime1TextBox";
 			this.acceltime1TextBox.OverrideParameterBounds = false;
-			this.acceltime1TextBox.ParameterID = new ParameterID(0, 140, ParameterType.RegularPar);
+			this.acceltime1TextBox.ParameterID = new ParameterID(0, 140, ParameterType.RealParameter);
 			this.acceltime1TextBox.ParameterNumber = 140;
 			this.acceltime1TextBox.PortNumber = 0;
 			this.acceltime1TextBox.UserEngMaxValue = "0";
@@ -503,7 +504,7 @@ namespace PF70ECStartupWizard
 			this.minspeedTextBox.KeepFocusWhenInvalid = false;
 			this.minspeedTextBox.Name = "minspeedTextBox";
 			this.minspeedTextBox.OverrideParameterBounds = false;
-			this.minspeedTextBox.ParameterID = new ParameterID(0, 81, ParameterType.RegularPar);
+			this.minspeedTextBox.ParameterID = new ParameterID(0, 81, ParameterType.RealParameter);
 			this.minspeedTextBox.ParameterNumber = 81;
 			this.minspeedTextBox.PortNumber = 0;
 			this.minspeedTextBox.UserEngMaxValue = "0";
@@ -517,7 +518,7 @@ namespace PF70ECStartupWizard
 			this.maxspeedTextBox.KeepFocusWhenInvalid = false;
 			this.maxspeedTextBox.Name = "maxspeedTextBox";
 			this.maxspeedTextBox.OverrideParameterBounds = false;
-			this.maxspeedTextBox.ParameterID = new ParameterID(0, 82, ParameterType.RegularPar);
+			this.maxspeedTextBox.ParameterID = new ParameterID(0, 82, ParameterType.RealParameter);
 			this.maxspeedTextBox.ParameterNumber = 82;
 			this.maxspeedTextBox.PortNumber = 0;
 			this.maxspeedTextBox.UserEngMaxValue = "0";
@@ -552,7 +553,7 @@ namespace PF70ECStartupWizard
 			this.revspeedTextBox.KeepFocusWhenInvalid = false;
 			this.revspeedTextBox.Name = "revspeedTextBox";
 			this.revspeedTextBox.OverrideParameterBounds = false;
-			this.revspeedTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RegularPar);
+			this.revspeedTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.revspeedTextBox.PortNumber = 0;
 			this.revspeedTextBox.UserEngMaxValue = "0";
 			this.revspeedTextBox.UserEngMinValue = "0";

@@ -5,7 +5,7 @@ namespace PF70ECStartupWizard
 		[System.Diagnostics.DebuggerStepThrough]
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PF70ECStartupWizard.PF70_PF70EC_SpeedTorqueControl_Page));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PF70_PF70EC_SpeedTorqueControl_Page));
 			this.titleLabel = new System.Windows.Forms.Label();
 			this.speedcontrolComboBox = new RADrvWizardControls.ParameterComboBox();
 			this.speedcontrolLabel = new System.Windows.Forms.Label();

@@ -28,13 +28,13 @@ namespace PF70ECStartupWizard
 
 			if (iFamilyCode == 50)
 			{
-                titleLabel.Text = PF70ECStartupWizard.My.Resources.PF70_PF70EC_SpeedTorqueControl_Page2.SpeedTorqueControlTitle;
-                TreeItemText = PF70ECStartupWizard.My.Resources.PF70_PF70EC_SpeedTorqueControl_Page2.SpeedTorqueControlTitle;
+                titleLabel.Text = My.Resources.PF70_PF70EC_SpeedTorqueControl_Page2.SpeedTorqueControlTitle;
+                TreeItemText = My.Resources.PF70_PF70EC_SpeedTorqueControl_Page2.SpeedTorqueControlTitle;
 			}
 			else
 			{
-                titleLabel.Text = PF70ECStartupWizard.My.Resources.PF70_PF70EC_SpeedTorqueControl_Page2.SpeedControlTitle;
-                TreeItemText = PF70ECStartupWizard.My.Resources.PF70_PF70EC_SpeedTorqueControl_Page2.SpeedControlTitle;
+                titleLabel.Text = My.Resources.PF70_PF70EC_SpeedTorqueControl_Page2.SpeedControlTitle;
+                TreeItemText = My.Resources.PF70_PF70EC_SpeedTorqueControl_Page2.SpeedControlTitle;
 			}
 			
 			
@@ -439,19 +439,19 @@ namespace PF70ECStartupWizard
 		/// cache, then stores the bounds for validation. Boxes with no parameter number (0) are
 		/// skipped.
 		/// </summary>
-		protected void SetMinMax(ref ParameterTextBox myTextBox, string newMax, string newMin)
+		protected void SetMinMax(ParameterTextBox myTextBox, string newMax, string newMin)
 		{
 			if (myTextBox.ParameterNumber > 0)
 			{
                 if (Convert.ToDouble(Wizard.GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue) > Convert.ToDouble(newMax))
 				{
-                    Wizard.WizardInfoProvider.SetError(myTextBox, string.Format(PF70ECStartupWizard.My.Resources.PF70_PF70EC_SpeedTorqueControl_Page2.NewMaxChange, Wizard.GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMax));
+                    Wizard.WizardInfoProvider.SetError(myTextBox, string.Format(My.Resources.PF70_PF70EC_SpeedTorqueControl_Page2.NewMaxChange, Wizard.GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMax));
                     myTextBox.Text = newMax;
                     Wizard.SetCachedParameter(portNumber, myTextBox.ParameterNumber, newMax);
 				}
                 else if (Convert.ToDouble(Wizard.GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue) < Convert.ToDouble(newMin))
 				{
-                    Wizard.WizardInfoProvider.SetError(myTextBox, string.Format(PF70ECStartupWizard.My.Resources.PF70_PF70EC_SpeedTorqueControl_Page2.NewMinChange, Wizard.GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMin));
+                    Wizard.WizardInfoProvider.SetError(myTextBox, string.Format(My.Resources.PF70_PF70EC_SpeedTorqueControl_Page2.NewMinChange, Wizard.GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMin));
                     myTextBox.Text = newMin;
                     Wizard.SetCachedParameter(portNumber, myTextBox.ParameterNumber, newMin);
 				}
@@ -471,20 +471,20 @@ namespace PF70ECStartupWizard
 			int iFamilyCode;
 			
 			//'SpeedControlLimit
-            SetMinMax(ref speedrefahiTextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
-            SetMinMax(ref speedrefaloTextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
+            SetMinMax(speedrefahiTextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
+            SetMinMax(speedrefaloTextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
 			
 			//'AccelDecelControl
-            SetMinMax(ref moprateTextBox, Wizard.GetCachedParameter(portNumber, 55).piEng.strEngValue, "0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "2");
+            SetMinMax(moprateTextBox, Wizard.GetCachedParameter(portNumber, 55).piEng.strEngValue, "0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "2");
 			
 			//'PresetSpeeds
-            SetMinMax(ref presetspeed1TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
-            SetMinMax(ref presetspeed2TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
-            SetMinMax(ref presetspeed3TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
-            SetMinMax(ref presetspeed4TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
-            SetMinMax(ref presetspeed5TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
-            SetMinMax(ref presetspeed6TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
-            SetMinMax(ref presetspeed7TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
+            SetMinMax(presetspeed1TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
+            SetMinMax(presetspeed2TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
+            SetMinMax(presetspeed3TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
+            SetMinMax(presetspeed4TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
+            SetMinMax(presetspeed5TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
+            SetMinMax(presetspeed6TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
+            SetMinMax(presetspeed7TextBox, Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue, "-" + Wizard.GetCachedParameter(portNumber, 82).piEng.strEngValue);
 			
 			//'AnalogInput
             DeviceAccessObj.GetFamilyCode(portNumber, out iFamilyCode);
@@ -494,8 +494,8 @@ namespace PF70ECStartupWizard
 			if (signaltype1ComboBox.SelectedIndex == 0)
 			{
 				//'0-10V
-				SetMinMax(ref analogln1hiTextBox, "10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "-10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
-				SetMinMax(ref analogln1loTextBox, "10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "-10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
+				SetMinMax(analogln1hiTextBox, "10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "-10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
+				SetMinMax(analogln1loTextBox, "10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "-10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
 			}
 			else
 			{
@@ -503,36 +503,36 @@ namespace PF70ECStartupWizard
                 if (iFamilyCode == 48)
 				{
 					//'4-20mA
-					SetMinMax(ref analogln1hiTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "4" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
-					SetMinMax(ref analogln1loTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "4" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
+					SetMinMax(analogln1hiTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "4" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
+					SetMinMax(analogln1loTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "4" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
 				}
                 else if (iFamilyCode == 50)
 				{
 					//'P70EC
-					SetMinMax(ref analogln1hiTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
-					SetMinMax(ref analogln1loTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
+					SetMinMax(analogln1hiTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
+					SetMinMax(analogln1loTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
 				}
 			}
 
 			if (signaltype2ComboBox.SelectedIndex == 0)
 			{
 				//'0-10V
-				SetMinMax(ref analogln2hiTextBox, "10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "-10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
-				SetMinMax(ref analogln2loTextBox, "10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "-10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
+				SetMinMax(analogln2hiTextBox, "10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "-10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
+				SetMinMax(analogln2loTextBox, "10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "-10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
 			}
 			else
 			{
                 if (iFamilyCode == 48)
 				{
 					//'4-20mA
-					SetMinMax(ref analogln2hiTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "4" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
-					SetMinMax(ref analogln2loTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "4" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
+					SetMinMax(analogln2hiTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "4" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
+					SetMinMax(analogln2loTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "4" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
 				}
                 else if (iFamilyCode == 50)
 				{
 					//'P70ec
-					SetMinMax(ref analogln2hiTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
-					SetMinMax(ref analogln2loTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
+					SetMinMax(analogln2hiTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
+					SetMinMax(analogln2loTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
 				}
 			}
 

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using RADrv;
-using RADrv.Util;
 using RADrvWizardControls;
 using Microsoft.VisualBasic;
 

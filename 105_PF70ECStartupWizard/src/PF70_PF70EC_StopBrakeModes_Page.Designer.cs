@@ -329,14 +329,14 @@ namespace PF70ECStartupWizard
                 if (System.Convert.ToDouble(this.Wizard.GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue) > System.Convert.ToDouble(newMax))
                 {
                     // Current value more than max, change
-                    this.Wizard.WizardInfoProvider.SetError(myTextBox, string.Format(PF70ECStartupWizard.My.Resources.PF70_PF70EC_StopBrakeModes_Page2.NewMaxChange, this.Wizard.GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMax));
+                    this.Wizard.WizardInfoProvider.SetError(myTextBox, string.Format(My.Resources.PF70_PF70EC_StopBrakeModes_Page2.NewMaxChange, this.Wizard.GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMax));
                     myTextBox.Text = newMax;
                     this.Wizard.SetCachedParameter(portNumber, myTextBox.ParameterNumber, newMax);
                 }
                 else if (System.Convert.ToDouble(this.Wizard.GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue) < System.Convert.ToDouble(newMin))
                 {
                     // Current value less than min, change
-                    this.Wizard.WizardInfoProvider.SetError(myTextBox, string.Format(PF70ECStartupWizard.My.Resources.PF70_PF70EC_StopBrakeModes_Page2.NewMinChange, this.Wizard.GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMin));
+                    this.Wizard.WizardInfoProvider.SetError(myTextBox, string.Format(My.Resources.PF70_PF70EC_StopBrakeModes_Page2.NewMinChange, this.Wizard.GetCachedParameter(portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMin));
                     myTextBox.Text = newMin;
                     this.Wizard.SetCachedParameter(portNumber, myTextBox.ParameterNumber, newMin);
                 }

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic.CompilerServices;
+using ZenmeTro;
 namespace PF70ECStartupWizard
 {
 	 /// <summary>
@@ -461,7 +462,7 @@ namespace PF70ECStartupWizard
             this.motorcontrolComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.motorcontrolComboBox, "motorcontrolComboBox");
             this.motorcontrolComboBox.Name = "motorcontrolComboBox";
-            this.motorcontrolComboBox.ParameterID = new ParameterID(((short)(0)), 53, ParameterType.NUMERIC);
+            this.motorcontrolComboBox.ParameterID = new ParameterID(((short)(0)), 53, ParameterType.RealParameter);
             this.motorcontrolComboBox.ParameterNumber = ((short)(53));
             this.motorcontrolComboBox.PortNumber = ((short)(0));
             this.motorcontrolComboBox.SelectedEnum = (-1);
@@ -474,7 +475,7 @@ namespace PF70ECStartupWizard
             this.slipcompComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.slipcompComboBox, "slipcompComboBox");
             this.slipcompComboBox.Name = "slipcompComboBox";
-            this.slipcompComboBox.ParameterID = new ParameterID(((short)(0)), 80, ParameterType.NUMERIC);
+            this.slipcompComboBox.ParameterID = new ParameterID(((short)(0)), 80, ParameterType.RealParameter);
             this.slipcompComboBox.ParameterNumber = ((short)(80));
             this.slipcompComboBox.PortNumber = ((short)(0));
             this.slipcompComboBox.SelectedEnum = (-1);
@@ -500,7 +501,7 @@ namespace PF70ECStartupWizard
             resources.ApplyResources(this.runboostTextBox, "runboostTextBox");
             this.runboostTextBox.Name = "runboostTextBox";
             this.runboostTextBox.OverrideParameterBounds = false;
-            this.runboostTextBox.ParameterID = new ParameterID(((short)(0)), 70, ParameterType.NUMERIC);
+            this.runboostTextBox.ParameterID = new ParameterID(((short)(0)), 70, ParameterType.RealParameter);
             this.runboostTextBox.ParameterNumber = ((short)(70));
             this.runboostTextBox.PortNumber = ((short)(0));
             this.runboostTextBox.UserEngMaxValue = "0";
@@ -514,7 +515,7 @@ namespace PF70ECStartupWizard
             resources.ApplyResources(this.startboostTextBox, "startboostTextBox");
             this.startboostTextBox.Name = "startboostTextBox";
             this.startboostTextBox.OverrideParameterBounds = false;
-            this.startboostTextBox.ParameterID = new ParameterID(((short)(0)), 69, ParameterType.NUMERIC);
+            this.startboostTextBox.ParameterID = new ParameterID(((short)(0)), 69, ParameterType.RealParameter);
             this.startboostTextBox.ParameterNumber = ((short)(69));
             this.startboostTextBox.PortNumber = ((short)(0));
             this.startboostTextBox.UserEngMaxValue = "0";
@@ -528,7 +529,7 @@ namespace PF70ECStartupWizard
             resources.ApplyResources(this.breakvoltageTextBox, "breakvoltageTextBox");
             this.breakvoltageTextBox.Name = "breakvoltageTextBox";
             this.breakvoltageTextBox.OverrideParameterBounds = false;
-            this.breakvoltageTextBox.ParameterID = new ParameterID(((short)(0)), 71, ParameterType.NUMERIC);
+            this.breakvoltageTextBox.ParameterID = new ParameterID(((short)(0)), 71, ParameterType.RealParameter);
             this.breakvoltageTextBox.ParameterNumber = ((short)(71));
             this.breakvoltageTextBox.PortNumber = ((short)(0));
             this.breakvoltageTextBox.UserEngMaxValue = "0";
@@ -542,7 +543,7 @@ namespace PF70ECStartupWizard
             resources.ApplyResources(this.breakfrequencyTextBox, "breakfrequencyTextBox");
             this.breakfrequencyTextBox.Name = "breakfrequencyTextBox";
             this.breakfrequencyTextBox.OverrideParameterBounds = false;
-            this.breakfrequencyTextBox.ParameterID = new ParameterID(((short)(0)), 72, ParameterType.NUMERIC);
+            this.breakfrequencyTextBox.ParameterID = new ParameterID(((short)(0)), 72, ParameterType.RealParameter);
             this.breakfrequencyTextBox.ParameterNumber = ((short)(72));
             this.breakfrequencyTextBox.PortNumber = ((short)(0));
             this.breakfrequencyTextBox.UserEngMaxValue = "0";
@@ -556,7 +557,7 @@ namespace PF70ECStartupWizard
             resources.ApplyResources(this.maxvoltageTextBox, "maxvoltageTextBox");
             this.maxvoltageTextBox.Name = "maxvoltageTextBox";
             this.maxvoltageTextBox.OverrideParameterBounds = false;
-            this.maxvoltageTextBox.ParameterID = new ParameterID(((short)(0)), 54, ParameterType.NUMERIC);
+            this.maxvoltageTextBox.ParameterID = new ParameterID(((short)(0)), 54, ParameterType.RealParameter);
             this.maxvoltageTextBox.ParameterNumber = ((short)(54));
             this.maxvoltageTextBox.PortNumber = ((short)(0));
             this.maxvoltageTextBox.UserEngMaxValue = "0";
@@ -611,7 +612,7 @@ namespace PF70ECStartupWizard
             this.regulationComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.regulationComboBox, "regulationComboBox");
             this.regulationComboBox.Name = "regulationComboBox";
-            this.regulationComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.NUMERIC);
+            this.regulationComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.regulationComboBox.PortNumber = ((short)(0));
             this.regulationComboBox.SelectedEnum = (-1);
             // 
@@ -659,7 +660,7 @@ namespace PF70ECStartupWizard
             this.motorfeedbackComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.motorfeedbackComboBox, "motorfeedbackComboBox");
             this.motorfeedbackComboBox.Name = "motorfeedbackComboBox";
-            this.motorfeedbackComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.NUMERIC);
+            this.motorfeedbackComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.motorfeedbackComboBox.PortNumber = ((short)(0));
             this.motorfeedbackComboBox.SelectedEnum = (-1);
             // 
@@ -679,7 +680,7 @@ namespace PF70ECStartupWizard
             resources.ApplyResources(this.encoderPPRTextBox, "encoderPPRTextBox");
             this.encoderPPRTextBox.Name = "encoderPPRTextBox";
             this.encoderPPRTextBox.OverrideParameterBounds = false;
-            this.encoderPPRTextBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.NUMERIC);
+            this.encoderPPRTextBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.encoderPPRTextBox.PortNumber = ((short)(0));
             this.encoderPPRTextBox.UserEngMaxValue = "0";
             this.encoderPPRTextBox.UserEngMinValue = "0";

@@ -3,6 +3,7 @@ using System.Data.OleDb;
 using System.ComponentModel;
 using System.Windows.Forms;
 using RADrvWizardControls;
+using ZenmeTro;
 
 
 namespace PF525StepLogicWizard
@@ -91,7 +92,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.txtEncoderPPR, "txtEncoderPPR");
             this.txtEncoderPPR.Name = "txtEncoderPPR";
             this.txtEncoderPPR.OverrideParameterBounds = false;
-            this.txtEncoderPPR.ParameterID = new ParameterID((ushort)(0U), (ushort)(536U), ParameterType.DriveParamType);
+            this.txtEncoderPPR.ParameterID = new ParameterID((ushort)(0U), (ushort)(536U), ParameterType.RealParameter);
             this.txtEncoderPPR.ParameterNumber = ((System.UInt16)(536));
             this.txtEncoderPPR.PortNumber = ((ushort)(0));
             this.txtEncoderPPR.UserEngMaxValue = "0";
@@ -105,7 +106,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.txtMotorNPPoles, "txtMotorNPPoles");
             this.txtMotorNPPoles.Name = "txtMotorNPPoles";
             this.txtMotorNPPoles.OverrideParameterBounds = false;
-            this.txtMotorNPPoles.ParameterID = new ParameterID((ushort)(0U), (ushort)(35U), ParameterType.DriveParamType);
+            this.txtMotorNPPoles.ParameterID = new ParameterID((ushort)(0U), (ushort)(35U), ParameterType.RealParameter);
             this.txtMotorNPPoles.ParameterNumber = ((System.UInt16)(35));
             this.txtMotorNPPoles.PortNumber = ((ushort)(0));
             this.txtMotorNPPoles.UserEngMaxValue = "0";
@@ -144,7 +145,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.txtFindHomeFreq, "txtFindHomeFreq");
             this.txtFindHomeFreq.Name = "txtFindHomeFreq";
             this.txtFindHomeFreq.OverrideParameterBounds = false;
-            this.txtFindHomeFreq.ParameterID = new ParameterID((ushort)(0U), (ushort)(562U), ParameterType.DriveParamType);
+            this.txtFindHomeFreq.ParameterID = new ParameterID((ushort)(0U), (ushort)(562U), ParameterType.RealParameter);
             this.txtFindHomeFreq.ParameterNumber = ((System.UInt16)(562));
             this.txtFindHomeFreq.PortNumber = ((ushort)(0));
             this.txtFindHomeFreq.UserEngMaxValue = "0";
@@ -168,7 +169,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.txtCountsPerUnit, "txtCountsPerUnit");
             this.txtCountsPerUnit.Name = "txtCountsPerUnit";
             this.txtCountsPerUnit.OverrideParameterBounds = false;
-            this.txtCountsPerUnit.ParameterID = new ParameterID((ushort)(0U), (ushort)(559U), ParameterType.DriveParamType);
+            this.txtCountsPerUnit.ParameterID = new ParameterID((ushort)(0U), (ushort)(559U), ParameterType.RealParameter);
             this.txtCountsPerUnit.ParameterNumber = ((System.UInt16)(559));
             this.txtCountsPerUnit.PortNumber = ((ushort)(0));
             this.txtCountsPerUnit.UserEngMaxValue = "0";
@@ -184,7 +185,7 @@ namespace PF525StepLogicWizard
             this.m_PosModeComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.m_PosModeComboBox, "m_PosModeComboBox");
             this.m_PosModeComboBox.Name = "m_PosModeComboBox";
-            this.m_PosModeComboBox.ParameterID = new ParameterID((ushort)(0U), (ushort)(558U), ParameterType.DriveParamType);
+            this.m_PosModeComboBox.ParameterID = new ParameterID((ushort)(0U), (ushort)(558U), ParameterType.RealParameter);
             this.m_PosModeComboBox.ParameterNumber = ((System.UInt16)(558));
             this.m_PosModeComboBox.PortNumber = ((ushort)(0));
             this.m_PosModeComboBox.SelectedEnum = -1;
@@ -197,7 +198,7 @@ namespace PF525StepLogicWizard
             this.cmbFindHomeDir.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.cmbFindHomeDir, "cmbFindHomeDir");
             this.cmbFindHomeDir.Name = "cmbFindHomeDir";
-            this.cmbFindHomeDir.ParameterID = new ParameterID((ushort)(0U), (ushort)(563U), ParameterType.DriveParamType);
+            this.cmbFindHomeDir.ParameterID = new ParameterID((ushort)(0U), (ushort)(563U), ParameterType.RealParameter);
             this.cmbFindHomeDir.ParameterNumber = ((System.UInt16)(563));
             this.cmbFindHomeDir.PortNumber = ((ushort)(0));
             this.cmbFindHomeDir.SelectedEnum = -1;
@@ -214,7 +215,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.m_GainTextBox, "m_GainTextBox");
             this.m_GainTextBox.Name = "m_GainTextBox";
             this.m_GainTextBox.OverrideParameterBounds = false;
-            this.m_GainTextBox.ParameterID = new ParameterID((ushort)(0U), (ushort)(566U), ParameterType.DriveParamType);
+            this.m_GainTextBox.ParameterID = new ParameterID((ushort)(0U), (ushort)(566U), ParameterType.RealParameter);
             this.m_GainTextBox.ParameterNumber = ((System.UInt16)(566));
             this.m_GainTextBox.PortNumber = ((ushort)(0));
             this.m_GainTextBox.UserEngMaxValue = "0";
@@ -238,7 +239,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.m_FilterTextBox, "m_FilterTextBox");
             this.m_FilterTextBox.Name = "m_FilterTextBox";
             this.m_FilterTextBox.OverrideParameterBounds = false;
-            this.m_FilterTextBox.ParameterID = new ParameterID((ushort)(0U), (ushort)(565U), ParameterType.DriveParamType);
+            this.m_FilterTextBox.ParameterID = new ParameterID((ushort)(0U), (ushort)(565U), ParameterType.RealParameter);
             this.m_FilterTextBox.ParameterNumber = ((System.UInt16)(565));
             this.m_FilterTextBox.PortNumber = ((ushort)(0));
             this.m_FilterTextBox.UserEngMaxValue = "0";
@@ -267,7 +268,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.m_KiTextBox, "m_KiTextBox");
             this.m_KiTextBox.Name = "m_KiTextBox";
             this.m_KiTextBox.OverrideParameterBounds = false;
-            this.m_KiTextBox.ParameterID = new ParameterID((ushort)(0U), (ushort)(538U), ParameterType.DriveParamType);
+            this.m_KiTextBox.ParameterID = new ParameterID((ushort)(0U), (ushort)(538U), ParameterType.RealParameter);
             this.m_KiTextBox.ParameterNumber = ((System.UInt16)(538));
             this.m_KiTextBox.PortNumber = ((ushort)(0));
             this.m_KiTextBox.UserEngMaxValue = "0";
@@ -286,7 +287,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.m_KpTextBox, "m_KpTextBox");
             this.m_KpTextBox.Name = "m_KpTextBox";
             this.m_KpTextBox.OverrideParameterBounds = false;
-            this.m_KpTextBox.ParameterID = new ParameterID((ushort)(0U), (ushort)(539U), ParameterType.DriveParamType);
+            this.m_KpTextBox.ParameterID = new ParameterID((ushort)(0U), (ushort)(539U), ParameterType.RealParameter);
             this.m_KpTextBox.ParameterNumber = ((System.UInt16)(539));
             this.m_KpTextBox.PortNumber = ((ushort)(0));
             this.m_KpTextBox.UserEngMaxValue = "0";

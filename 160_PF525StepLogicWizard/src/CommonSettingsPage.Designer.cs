@@ -1,3 +1,4 @@
+using ZenmeTro;
 using RADrvWizardControls;
 using System;
 using System.Windows.Forms;
@@ -177,7 +178,7 @@ namespace PF525StepLogicWizard
             this.OptoOut2ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.OptoOut2ComboBox, "OptoOut2ComboBox");
             this.OptoOut2ComboBox.Name = "OptoOut2ComboBox";
-            this.OptoOut2ComboBox.ParameterID = new ParameterID(((ushort)(0)), 72, RADrvWizardControls.ParameterType.Word);
+            this.OptoOut2ComboBox.ParameterID = new ParameterID(((ushort)(0)), 72, ParameterType.RealParameter);
             this.OptoOut2ComboBox.ParameterNumber = ((ushort)(72));
             this.OptoOut2ComboBox.PortNumber = ((ushort)(0));
             this.OptoOut2ComboBox.SelectedEnum = -1;
@@ -200,7 +201,7 @@ namespace PF525StepLogicWizard
             this.DigitalIn8ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DigitalIn8ComboBox, "DigitalIn8ComboBox");
             this.DigitalIn8ComboBox.Name = "DigitalIn8ComboBox";
-            this.DigitalIn8ComboBox.ParameterID = new ParameterID(((ushort)(0)), 68, RADrvWizardControls.ParameterType.Word);
+            this.DigitalIn8ComboBox.ParameterID = new ParameterID(((ushort)(0)), 68, ParameterType.RealParameter);
             this.DigitalIn8ComboBox.ParameterNumber = ((ushort)(68));
             this.DigitalIn8ComboBox.PortNumber = ((ushort)(0));
             this.DigitalIn8ComboBox.SelectedEnum = -1;
@@ -219,7 +220,7 @@ namespace PF525StepLogicWizard
             this.DigitalIn7ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DigitalIn7ComboBox, "DigitalIn7ComboBox");
             this.DigitalIn7ComboBox.Name = "DigitalIn7ComboBox";
-            this.DigitalIn7ComboBox.ParameterID = new ParameterID(((ushort)(0)), 67, RADrvWizardControls.ParameterType.Word);
+            this.DigitalIn7ComboBox.ParameterID = new ParameterID(((ushort)(0)), 67, ParameterType.RealParameter);
             this.DigitalIn7ComboBox.ParameterNumber = ((ushort)(67));
             this.DigitalIn7ComboBox.PortNumber = ((ushort)(0));
             this.DigitalIn7ComboBox.SelectedEnum = -1;
@@ -243,7 +244,7 @@ namespace PF525StepLogicWizard
             this.OptoOut1ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.OptoOut1ComboBox, "OptoOut1ComboBox");
             this.OptoOut1ComboBox.Name = "OptoOut1ComboBox";
-            this.OptoOut1ComboBox.ParameterID = new ParameterID(((ushort)(0)), 69, RADrvWizardControls.ParameterType.Word);
+            this.OptoOut1ComboBox.ParameterID = new ParameterID(((ushort)(0)), 69, ParameterType.RealParameter);
             this.OptoOut1ComboBox.ParameterNumber = ((ushort)(69));
             this.OptoOut1ComboBox.PortNumber = ((ushort)(0));
             this.OptoOut1ComboBox.SelectedEnum = -1;
@@ -256,7 +257,7 @@ namespace PF525StepLogicWizard
             this.RelayOut1ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.RelayOut1ComboBox, "RelayOut1ComboBox");
             this.RelayOut1ComboBox.Name = "RelayOut1ComboBox";
-            this.RelayOut1ComboBox.ParameterID = new ParameterID(((ushort)(0)), 76, RADrvWizardControls.ParameterType.Word);
+            this.RelayOut1ComboBox.ParameterID = new ParameterID(((ushort)(0)), 76, ParameterType.RealParameter);
             this.RelayOut1ComboBox.ParameterNumber = ((ushort)(76));
             this.RelayOut1ComboBox.PortNumber = ((ushort)(0));
             this.RelayOut1ComboBox.SelectedEnum = -1;
@@ -269,7 +270,7 @@ namespace PF525StepLogicWizard
             this.RelayOut2ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.RelayOut2ComboBox, "RelayOut2ComboBox");
             this.RelayOut2ComboBox.Name = "RelayOut2ComboBox";
-            this.RelayOut2ComboBox.ParameterID = new ParameterID(((ushort)(0)), 81, RADrvWizardControls.ParameterType.Word);
+            this.RelayOut2ComboBox.ParameterID = new ParameterID(((ushort)(0)), 81, ParameterType.RealParameter);
             this.RelayOut2ComboBox.ParameterNumber = ((ushort)(81));
             this.RelayOut2ComboBox.PortNumber = ((ushort)(0));
             this.RelayOut2ComboBox.SelectedEnum = -1;
@@ -285,7 +286,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.Accel1TextBox, "Accel1TextBox");
             this.Accel1TextBox.Name = "Accel1TextBox";
             this.Accel1TextBox.OverrideParameterBounds = false;
-            this.Accel1TextBox.ParameterID = new ParameterID(((ushort)(0)), 41, RADrvWizardControls.ParameterType.Word);
+            this.Accel1TextBox.ParameterID = new ParameterID(((ushort)(0)), 41, ParameterType.RealParameter);
             this.Accel1TextBox.ParameterNumber = ((ushort)(41));
             this.Accel1TextBox.PortNumber = ((ushort)(0));
             this.Accel1TextBox.UserEngMaxValue = "0";
@@ -313,7 +314,7 @@ namespace PF525StepLogicWizard
             this.DigitalIn3ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DigitalIn3ComboBox, "DigitalIn3ComboBox");
             this.DigitalIn3ComboBox.Name = "DigitalIn3ComboBox";
-            this.DigitalIn3ComboBox.ParameterID = new ParameterID(((ushort)(0)), 63, RADrvWizardControls.ParameterType.Word);
+            this.DigitalIn3ComboBox.ParameterID = new ParameterID(((ushort)(0)), 63, ParameterType.RealParameter);
             this.DigitalIn3ComboBox.ParameterNumber = ((ushort)(63));
             this.DigitalIn3ComboBox.PortNumber = ((ushort)(0));
             this.DigitalIn3ComboBox.SelectedEnum = -1;
@@ -327,7 +328,7 @@ namespace PF525StepLogicWizard
             this.DigitalIn2ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DigitalIn2ComboBox, "DigitalIn2ComboBox");
             this.DigitalIn2ComboBox.Name = "DigitalIn2ComboBox";
-            this.DigitalIn2ComboBox.ParameterID = new ParameterID(((ushort)(0)), 62, RADrvWizardControls.ParameterType.Word);
+            this.DigitalIn2ComboBox.ParameterID = new ParameterID(((ushort)(0)), 62, ParameterType.RealParameter);
             this.DigitalIn2ComboBox.ParameterNumber = ((ushort)(62));
             this.DigitalIn2ComboBox.PortNumber = ((ushort)(0));
             this.DigitalIn2ComboBox.SelectedEnum = -1;
@@ -366,7 +367,7 @@ namespace PF525StepLogicWizard
             this.SpeedRefComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.SpeedRefComboBox, "SpeedRefComboBox");
             this.SpeedRefComboBox.Name = "SpeedRefComboBox";
-            this.SpeedRefComboBox.ParameterID = new ParameterID(((ushort)(0)), 47, RADrvWizardControls.ParameterType.Word);
+            this.SpeedRefComboBox.ParameterID = new ParameterID(((ushort)(0)), 47, ParameterType.RealParameter);
             this.SpeedRefComboBox.ParameterNumber = ((ushort)(47));
             this.SpeedRefComboBox.PortNumber = ((ushort)(0));
             this.SpeedRefComboBox.SelectedEnum = -1;
@@ -388,7 +389,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.MaxFreqTextBox, "MaxFreqTextBox");
             this.MaxFreqTextBox.Name = "MaxFreqTextBox";
             this.MaxFreqTextBox.OverrideParameterBounds = false;
-            this.MaxFreqTextBox.ParameterID = new ParameterID(((ushort)(0)), 44, RADrvWizardControls.ParameterType.Word);
+            this.MaxFreqTextBox.ParameterID = new ParameterID(((ushort)(0)), 44, ParameterType.RealParameter);
             this.MaxFreqTextBox.ParameterNumber = ((ushort)(44));
             this.MaxFreqTextBox.PortNumber = ((ushort)(0));
             this.MaxFreqTextBox.UserEngMaxValue = "0";
@@ -408,7 +409,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.Decel2TextBox, "Decel2TextBox");
             this.Decel2TextBox.Name = "Decel2TextBox";
             this.Decel2TextBox.OverrideParameterBounds = false;
-            this.Decel2TextBox.ParameterID = new ParameterID(((ushort)(0)), 443, RADrvWizardControls.ParameterType.Word);
+            this.Decel2TextBox.ParameterID = new ParameterID(((ushort)(0)), 443, ParameterType.RealParameter);
             this.Decel2TextBox.ParameterNumber = ((ushort)(443));
             this.Decel2TextBox.PortNumber = ((ushort)(0));
             this.Decel2TextBox.UserEngMaxValue = "0";
@@ -422,7 +423,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.Decel1TextBox, "Decel1TextBox");
             this.Decel1TextBox.Name = "Decel1TextBox";
             this.Decel1TextBox.OverrideParameterBounds = false;
-            this.Decel1TextBox.ParameterID = new ParameterID(((ushort)(0)), 42, RADrvWizardControls.ParameterType.Word);
+            this.Decel1TextBox.ParameterID = new ParameterID(((ushort)(0)), 42, ParameterType.RealParameter);
             this.Decel1TextBox.ParameterNumber = ((ushort)(42));
             this.Decel1TextBox.PortNumber = ((ushort)(0));
             this.Decel1TextBox.UserEngMaxValue = "0";
@@ -436,7 +437,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.Accel2TextBox, "Accel2TextBox");
             this.Accel2TextBox.Name = "Accel2TextBox";
             this.Accel2TextBox.OverrideParameterBounds = false;
-            this.Accel2TextBox.ParameterID = new ParameterID(((ushort)(0)), 442, RADrvWizardControls.ParameterType.Word);
+            this.Accel2TextBox.ParameterID = new ParameterID(((ushort)(0)), 442, ParameterType.RealParameter);
             this.Accel2TextBox.ParameterNumber = ((ushort)(442));
             this.Accel2TextBox.PortNumber = ((ushort)(0));
             this.Accel2TextBox.UserEngMaxValue = "0";
@@ -472,7 +473,7 @@ namespace PF525StepLogicWizard
             this.DigitalIn6ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DigitalIn6ComboBox, "DigitalIn6ComboBox");
             this.DigitalIn6ComboBox.Name = "DigitalIn6ComboBox";
-            this.DigitalIn6ComboBox.ParameterID = new ParameterID(((ushort)(0)), 66, RADrvWizardControls.ParameterType.Word);
+            this.DigitalIn6ComboBox.ParameterID = new ParameterID(((ushort)(0)), 66, ParameterType.RealParameter);
             this.DigitalIn6ComboBox.ParameterNumber = ((ushort)(66));
             this.DigitalIn6ComboBox.PortNumber = ((ushort)(0));
             this.DigitalIn6ComboBox.SelectedEnum = -1;
@@ -486,7 +487,7 @@ namespace PF525StepLogicWizard
             this.DigitalIn5ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DigitalIn5ComboBox, "DigitalIn5ComboBox");
             this.DigitalIn5ComboBox.Name = "DigitalIn5ComboBox";
-            this.DigitalIn5ComboBox.ParameterID = new ParameterID(((ushort)(0)), 65, RADrvWizardControls.ParameterType.Word);
+            this.DigitalIn5ComboBox.ParameterID = new ParameterID(((ushort)(0)), 65, ParameterType.RealParameter);
             this.DigitalIn5ComboBox.ParameterNumber = ((ushort)(65));
             this.DigitalIn5ComboBox.PortNumber = ((ushort)(0));
             this.DigitalIn5ComboBox.SelectedEnum = -1;
@@ -542,7 +543,7 @@ namespace PF525StepLogicWizard
             this.m_MotorFdbkComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.m_MotorFdbkComboBox, "m_MotorFdbkComboBox");
             this.m_MotorFdbkComboBox.Name = "m_MotorFdbkComboBox";
-            this.m_MotorFdbkComboBox.ParameterID = new ParameterID(((ushort)(0)), 535, RADrvWizardControls.ParameterType.Word);
+            this.m_MotorFdbkComboBox.ParameterID = new ParameterID(((ushort)(0)), 535, ParameterType.RealParameter);
             this.m_MotorFdbkComboBox.ParameterNumber = ((ushort)(535));
             this.m_MotorFdbkComboBox.PortNumber = ((ushort)(0));
             this.m_MotorFdbkComboBox.SelectedEnum = -1;
@@ -560,7 +561,7 @@ namespace PF525StepLogicWizard
             this.RevDisableComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.RevDisableComboBox, "RevDisableComboBox");
             this.RevDisableComboBox.Name = "RevDisableComboBox";
-            this.RevDisableComboBox.ParameterID = new ParameterID(((ushort)(0)), 544, RADrvWizardControls.ParameterType.Word);
+            this.RevDisableComboBox.ParameterID = new ParameterID(((ushort)(0)), 544, ParameterType.RealParameter);
             this.RevDisableComboBox.ParameterNumber = ((ushort)(544));
             this.RevDisableComboBox.PortNumber = ((ushort)(0));
             this.RevDisableComboBox.SelectedEnum = -1;
@@ -588,7 +589,7 @@ namespace PF525StepLogicWizard
             this.SpeedRef3ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.SpeedRef3ComboBox, "SpeedRef3ComboBox");
             this.SpeedRef3ComboBox.Name = "SpeedRef3ComboBox";
-            this.SpeedRef3ComboBox.ParameterID = new ParameterID(((ushort)(0)), 51, RADrvWizardControls.ParameterType.Word);
+            this.SpeedRef3ComboBox.ParameterID = new ParameterID(((ushort)(0)), 51, ParameterType.RealParameter);
             this.SpeedRef3ComboBox.ParameterNumber = ((ushort)(51));
             this.SpeedRef3ComboBox.PortNumber = ((ushort)(0));
             this.SpeedRef3ComboBox.SelectedEnum = -1;
@@ -607,7 +608,7 @@ namespace PF525StepLogicWizard
             this.SpeedRef2ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.SpeedRef2ComboBox, "SpeedRef2ComboBox");
             this.SpeedRef2ComboBox.Name = "SpeedRef2ComboBox";
-            this.SpeedRef2ComboBox.ParameterID = new ParameterID(((ushort)(0)), 49, RADrvWizardControls.ParameterType.Word);
+            this.SpeedRef2ComboBox.ParameterID = new ParameterID(((ushort)(0)), 49, ParameterType.RealParameter);
             this.SpeedRef2ComboBox.ParameterNumber = ((ushort)(49));
             this.SpeedRef2ComboBox.PortNumber = ((ushort)(0));
             this.SpeedRef2ComboBox.SelectedEnum = -1;

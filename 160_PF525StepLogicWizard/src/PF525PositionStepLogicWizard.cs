@@ -57,6 +57,12 @@ namespace PF525StepLogicWizard
 			}
 		}
 
+		// The ramp times of the common settings, for the step pages.
+		public double Accel1 { get { return m_accel1; } set { m_accel1 = value; } }
+		public double Decel1 { get { return m_decel1; } set { m_decel1 = value; } }
+		public double Accel2 { get { return m_accel2; } set { m_accel2 = value; } }
+		public double Decel2 { get { return m_decel2; } set { m_decel2 = value; } }
+
 		public double MaxPosition 
 		{
 			get { return m_MaxPos; }
@@ -173,7 +179,7 @@ namespace PF525StepLogicWizard
 			// 
 			// wizNavTreeViewImageList
 			// 
-			this.wizNavTreeViewImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")));
+			this.wizNavTreeViewImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream"))) ?? this.wizNavTreeViewImageList.ImageStream;
 			this.wizNavTreeViewImageList.Images.SetKeyName(0, "");
 			this.wizNavTreeViewImageList.Images.SetKeyName(1, "");
 			this.wizNavTreeViewImageList.Images.SetKeyName(2, "");

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PF700S_StartupWizard
 {
@@ -94,7 +95,7 @@ namespace PF700S_StartupWizard
             resources.ApplyResources(this.anInScaleTextBox, "anInScaleTextBox");
             this.anInScaleTextBox.Name = "anInScaleTextBox";
             this.anInScaleTextBox.OverrideParameterBounds = false;
-            this.anInScaleTextBox.ParameterID = new ParameterID(0, 802, ParameterType.Rw);
+            this.anInScaleTextBox.ParameterID = new ParameterID(0, 802, ParameterType.RealParameter);
             this.anInScaleTextBox.ParameterNumber = 802;
             this.anInScaleTextBox.PortNumber = 0;
             this.anInScaleTextBox.UserEngMaxValue = "0";
@@ -108,7 +109,7 @@ namespace PF700S_StartupWizard
             resources.ApplyResources(this.anInOffsetTextBox, "anInOffsetTextBox");
             this.anInOffsetTextBox.Name = "anInOffsetTextBox";
             this.anInOffsetTextBox.OverrideParameterBounds = false;
-            this.anInOffsetTextBox.ParameterID = new ParameterID(0, 803, ParameterType.Rw);
+            this.anInOffsetTextBox.ParameterID = new ParameterID(0, 803, ParameterType.RealParameter);
             this.anInOffsetTextBox.ParameterNumber = 803;
             this.anInOffsetTextBox.PortNumber = 0;
             this.anInOffsetTextBox.UserEngMaxValue = "0";
@@ -122,7 +123,7 @@ namespace PF700S_StartupWizard
             resources.ApplyResources(this.anInGainTextBox, "anInGainTextBox");
             this.anInGainTextBox.Name = "anInGainTextBox";
             this.anInGainTextBox.OverrideParameterBounds = false;
-            this.anInGainTextBox.ParameterID = new ParameterID(0, 804, ParameterType.Rw);
+            this.anInGainTextBox.ParameterID = new ParameterID(0, 804, ParameterType.RealParameter);
             this.anInGainTextBox.ParameterNumber = 804;
             this.anInGainTextBox.PortNumber = 0;
             this.anInGainTextBox.UserEngMaxValue = "0";
@@ -136,7 +137,7 @@ namespace PF700S_StartupWizard
             resources.ApplyResources(this.anInFilterTextBox, "anInFilterTextBox");
             this.anInFilterTextBox.Name = "anInFilterTextBox";
             this.anInFilterTextBox.OverrideParameterBounds = false;
-            this.anInFilterTextBox.ParameterID = new ParameterID(0, 805, ParameterType.Rw);
+            this.anInFilterTextBox.ParameterID = new ParameterID(0, 805, ParameterType.RealParameter);
             this.anInFilterTextBox.ParameterNumber = 805;
             this.anInFilterTextBox.PortNumber = 0;
             this.anInFilterTextBox.UserEngMaxValue = "0";
@@ -149,7 +150,7 @@ namespace PF700S_StartupWizard
             resources.ApplyResources(this.anInModeRadioButton, "anInModeRadioButton");
             this.anInModeRadioButton.KeepFocusWhenInvalid = false;
             this.anInModeRadioButton.Name = "anInModeRadioButton";
-            this.anInModeRadioButton.ParameterID = new ParameterID(0, 821, ParameterType.Rw);
+            this.anInModeRadioButton.ParameterID = new ParameterID(0, 821, ParameterType.RealParameter);
             this.anInModeRadioButton.ParameterNumber = 821;
             this.anInModeRadioButton.BitStateChanged += new System.EventHandler(this.anInModeRadioButton_BitStateChanged);
             // 

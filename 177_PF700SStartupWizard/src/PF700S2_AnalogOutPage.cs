@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PF700S_StartupWizard
 {
@@ -104,7 +105,7 @@ namespace PF700S_StartupWizard
             this.analogOutputComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.analogOutputComboBox, "analogOutputComboBox");
             this.analogOutputComboBox.Name = "analogOutputComboBox";
-            this.analogOutputComboBox.ParameterID = new ParameterID(0, 831, ParameterType.Rw);
+            this.analogOutputComboBox.ParameterID = new ParameterID(0, 831, ParameterType.RealParameter);
             this.analogOutputComboBox.ParameterNumber = 831;
             this.analogOutputComboBox.PortNumber = 0;
             this.analogOutputComboBox.SelectedEnum = -1;
@@ -122,7 +123,7 @@ namespace PF700S_StartupWizard
             resources.ApplyResources(this.analogOutputModeRadioButton, "analogOutputModeRadioButton");
             this.analogOutputModeRadioButton.KeepFocusWhenInvalid = false;
             this.analogOutputModeRadioButton.Name = "analogOutputModeRadioButton";
-            this.analogOutputModeRadioButton.ParameterID = new ParameterID(0, 821, ParameterType.Rw);
+            this.analogOutputModeRadioButton.ParameterID = new ParameterID(0, 821, ParameterType.RealParameter);
             this.analogOutputModeRadioButton.ParameterNumber = 821;
             this.analogOutputModeRadioButton.BitStateChanged += new System.EventHandler(this.analogOutputModeRadioButton_BitStateChanged);
             // 
@@ -153,7 +154,7 @@ namespace PF700S_StartupWizard
             resources.ApplyResources(this.analogOutputOffsetTextBox, "analogOutputOffsetTextBox");
             this.analogOutputOffsetTextBox.Name = "analogOutputOffsetTextBox";
             this.analogOutputOffsetTextBox.OverrideParameterBounds = false;
-            this.analogOutputOffsetTextBox.ParameterID = new ParameterID(0, 834, ParameterType.Rw);
+            this.analogOutputOffsetTextBox.ParameterID = new ParameterID(0, 834, ParameterType.RealParameter);
             this.analogOutputOffsetTextBox.ParameterNumber = 834;
             this.analogOutputOffsetTextBox.PortNumber = 0;
             this.analogOutputOffsetTextBox.UserEngMaxValue = "0";
@@ -177,7 +178,7 @@ namespace PF700S_StartupWizard
             resources.ApplyResources(this.analogOutputScaleTextBox, "analogOutputScaleTextBox");
             this.analogOutputScaleTextBox.Name = "analogOutputScaleTextBox";
             this.analogOutputScaleTextBox.OverrideParameterBounds = false;
-            this.analogOutputScaleTextBox.ParameterID = new ParameterID(0, 835, ParameterType.Rw);
+            this.analogOutputScaleTextBox.ParameterID = new ParameterID(0, 835, ParameterType.RealParameter);
             this.analogOutputScaleTextBox.ParameterNumber = 835;
             this.analogOutputScaleTextBox.PortNumber = 0;
             this.analogOutputScaleTextBox.UserEngMaxValue = "0";
@@ -196,7 +197,7 @@ namespace PF700S_StartupWizard
             resources.ApplyResources(this.analogOutputZeroTextBox, "analogOutputZeroTextBox");
             this.analogOutputZeroTextBox.Name = "analogOutputZeroTextBox";
             this.analogOutputZeroTextBox.OverrideParameterBounds = false;
-            this.analogOutputZeroTextBox.ParameterID = new ParameterID(0, 836, ParameterType.Rw);
+            this.analogOutputZeroTextBox.ParameterID = new ParameterID(0, 836, ParameterType.RealParameter);
             this.analogOutputZeroTextBox.ParameterNumber = 836;
             this.analogOutputZeroTextBox.PortNumber = 0;
             this.analogOutputZeroTextBox.UserEngMaxValue = "0";

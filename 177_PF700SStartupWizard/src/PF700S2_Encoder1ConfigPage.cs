@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;using RADrvWizardControls;
 using PF700S_StartupWizard.My.Resources;
+using ZenmeTro;
 namespace PF700S_StartupWizard
 {
 	/// <summary>
@@ -69,7 +70,7 @@ namespace PF700S_StartupWizard
 			resources.ApplyResources(this.encoder1SamplingModeParameterRadioButton, "encoder1SamplingModeParameterRadioButton");
 			this.encoder1SamplingModeParameterRadioButton.KeepFocusWhenInvalid = false;
 			this.encoder1SamplingModeParameterRadioButton.Name = "encoder1SamplingModeParameterRadioButton";
-			this.encoder1SamplingModeParameterRadioButton.ParameterID = new ParameterID(0, 233, ParameterType.RAPARM_TYPE_PDISCRETE);
+			this.encoder1SamplingModeParameterRadioButton.ParameterID = new ParameterID(0, 233, ParameterType.RealParameter);
 			this.encoder1SamplingModeParameterRadioButton.ParameterNumber = 233;
 			//
 			//encoder1SamplingModeLabel
@@ -116,7 +117,7 @@ namespace PF700S_StartupWizard
 			resources.ApplyResources(this.encoder1PPRParameterTextBox, "encoder1PPRParameterTextBox");
 			this.encoder1PPRParameterTextBox.Name = "encoder1PPRParameterTextBox";
 			this.encoder1PPRParameterTextBox.OverrideParameterBounds = false;
-			this.encoder1PPRParameterTextBox.ParameterID = new ParameterID(0, 242, ParameterType.RAPARM_TYPE_PDISCRETE);
+			this.encoder1PPRParameterTextBox.ParameterID = new ParameterID(0, 242, ParameterType.RealParameter);
 			this.encoder1PPRParameterTextBox.ParameterNumber = 242;
 			this.encoder1PPRParameterTextBox.PortNumber = 0;
 			this.encoder1PPRParameterTextBox.UserEngMaxValue = "0";

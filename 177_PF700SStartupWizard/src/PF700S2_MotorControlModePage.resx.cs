@@ -83,7 +83,7 @@ namespace PF700S_StartupWizard
             this.p485ComboBox.HideReserved = true;
             this.p485ComboBox.KeepFocusWhenInvalid = false;
             this.p485ComboBox.Name = "p485ComboBox";
-            this.p485ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 485, ZenmeTro.ParameterType.ENUM);
+            this.p485ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 485, ZenmeTro.ParameterType.RealParameter);
             this.p485ComboBox.ParameterNumber = ((short)(485));
             this.p485ComboBox.PortNumber = ((byte)(0));
             this.p485ComboBox.SelectedEnum = -1;
@@ -136,7 +136,7 @@ namespace PF700S_StartupWizard
             this.p147Bit11CheckBox.Font = null;
             this.p147Bit11CheckBox.KeepFocusWhenInvalid = false;
             this.p147Bit11CheckBox.Name = "p147Bit11CheckBox";
-            this.p147Bit11CheckBox.ParameterID = new ZenmeTro.ParameterID(0, 147, ZenmeTro.ParameterType.ENUM);
+            this.p147Bit11CheckBox.ParameterID = new ZenmeTro.ParameterID(0, 147, ZenmeTro.ParameterType.RealParameter);
             this.p147Bit11CheckBox.ParameterNumber = ((short)(147));
             // 
             // requiresFlashCheckBox
@@ -149,7 +149,7 @@ namespace PF700S_StartupWizard
             this.requiresFlashCheckBox.Font = null;
             this.requiresFlashCheckBox.KeepFocusWhenInvalid = false;
             this.requiresFlashCheckBox.Name = "requiresFlashCheckBox";
-            this.requiresFlashCheckBox.ParameterID = new ZenmeTro.ParameterID(0, 156, ZenmeTro.ParameterType.ENUM);
+            this.requiresFlashCheckBox.ParameterID = new ZenmeTro.ParameterID(0, 156, ZenmeTro.ParameterType.RealParameter);
             this.requiresFlashCheckBox.ParameterNumber = ((short)(156));
             // 
             // PF700S2_MotorControlModePage

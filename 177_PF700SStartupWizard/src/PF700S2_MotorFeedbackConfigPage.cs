@@ -100,7 +100,7 @@ namespace PF700S_StartupWizard
             motorFeedbackLossConfigPrimaryComboBox.HideReserved = true;
             motorFeedbackLossConfigPrimaryComboBox.KeepFocusWhenInvalid = false;
             motorFeedbackLossConfigPrimaryComboBox.Name = "motorFeedbackLossConfigPrimaryComboBox";
-            motorFeedbackLossConfigPrimaryComboBox.ParameterID = new ParameterID(0, 365, ParameterType.glbPrm);
+            motorFeedbackLossConfigPrimaryComboBox.ParameterID = new ParameterID(0, 365, ParameterType.RealParameter);
             motorFeedbackLossConfigPrimaryComboBox.ParameterNumber = 365;
             motorFeedbackLossConfigPrimaryComboBox.PortNumber = 0;
             motorFeedbackLossConfigPrimaryComboBox.SelectedEnum = -1;
@@ -118,7 +118,7 @@ namespace PF700S_StartupWizard
             motorFeedbackSelectPrimaryComboBox.HideReserved = false;
             motorFeedbackSelectPrimaryComboBox.KeepFocusWhenInvalid = false;
             motorFeedbackSelectPrimaryComboBox.Name = "motorFeedbackSelectPrimaryComboBox";
-            motorFeedbackSelectPrimaryComboBox.ParameterID = new ParameterID(0, 222, ParameterType.glbPrm);
+            motorFeedbackSelectPrimaryComboBox.ParameterID = new ParameterID(0, 222, ParameterType.RealParameter);
             motorFeedbackSelectPrimaryComboBox.ParameterNumber = 222;
             motorFeedbackSelectPrimaryComboBox.PortNumber = 0;
             motorFeedbackSelectPrimaryComboBox.SelectedEnum = -1;
@@ -135,7 +135,7 @@ namespace PF700S_StartupWizard
             fullPF700SCheckBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(fullPF700SCheckBox, "fullPF700SCheckBox");
             fullPF700SCheckBox.Name = "fullPF700SCheckBox";
-            fullPF700SCheckBox.ParameterID = new ParameterID(0, 147, ParameterType.glbPrm);
+            fullPF700SCheckBox.ParameterID = new ParameterID(0, 147, ParameterType.RealParameter);
             fullPF700SCheckBox.ParameterNumber = 147;
             // 
             // alternateFeedbackDeviceRadioButton
@@ -144,7 +144,7 @@ namespace PF700S_StartupWizard
             alternateFeedbackDeviceRadioButton.BitNumber = 16;
             alternateFeedbackDeviceRadioButton.KeepFocusWhenInvalid = false;
             alternateFeedbackDeviceRadioButton.Name = "alternateFeedbackDeviceRadioButton";
-            alternateFeedbackDeviceRadioButton.ParameterID = new ParameterID(0, 153, ParameterType.glbPrm);
+            alternateFeedbackDeviceRadioButton.ParameterID = new ParameterID(0, 153, ParameterType.RealParameter);
             alternateFeedbackDeviceRadioButton.ParameterNumber = 153;
             alternateFeedbackDeviceRadioButton.BitStateChanged += alternateFeedbackDeviceRadioButton_BitStateChanged;
             // 
@@ -161,7 +161,7 @@ namespace PF700S_StartupWizard
             motorFeedbackSelectSecondaryComboBox.HideReserved = false;
             motorFeedbackSelectSecondaryComboBox.KeepFocusWhenInvalid = false;
             motorFeedbackSelectSecondaryComboBox.Name = "motorFeedbackSelectSecondaryComboBox";
-            motorFeedbackSelectSecondaryComboBox.ParameterID = new ParameterID(0, 223, ParameterType.glbPrm);
+            motorFeedbackSelectSecondaryComboBox.ParameterID = new ParameterID(0, 223, ParameterType.RealParameter);
             motorFeedbackSelectSecondaryComboBox.ParameterNumber = 223;
             motorFeedbackSelectSecondaryComboBox.PortNumber = 0;
             motorFeedbackSelectSecondaryComboBox.SelectedEnum = -1;
@@ -180,7 +180,7 @@ namespace PF700S_StartupWizard
             motorFeedbackLossConfigSecondaryComboBox.HideReserved = true;
             motorFeedbackLossConfigSecondaryComboBox.KeepFocusWhenInvalid = false;
             motorFeedbackLossConfigSecondaryComboBox.Name = "motorFeedbackLossConfigSecondaryComboBox";
-            motorFeedbackLossConfigSecondaryComboBox.ParameterID = new ParameterID(0, 366, ParameterType.glbPrm);
+            motorFeedbackLossConfigSecondaryComboBox.ParameterID = new ParameterID(0, 366, ParameterType.RealParameter);
             motorFeedbackLossConfigSecondaryComboBox.ParameterNumber = 366;
             motorFeedbackLossConfigSecondaryComboBox.PortNumber = 0;
             motorFeedbackLossConfigSecondaryComboBox.SelectedEnum = -1;

@@ -3,6 +3,7 @@ using System.Threading;
 using System.Windows.Forms;
 using PF700S_StartupWizard.My;
 using RADrvWizardControls;
+using ZenmeTro;
 namespace PF700S_StartupWizard;
 
 public partial class PF700S2_ResetDefaultsPage : WizardPage
@@ -80,7 +81,7 @@ public partial class PF700S2_ResetDefaultsPage : WizardPage
             explanationLabel.Text = My.Resources.PF700S2_ResetDefaultsPage2.OfflineExplanation;
             return;
         }
-        else if ((DeviceAccessObj.ClientAppType == eClientApp.DriveExecutive || DeviceAccessObj.ClientAppType == eClientApp.Invalid))
+        else if ((DeviceAccessObj.ClientAppType == eClientApp.DriveExecutive || DeviceAccessObj.ClientAppType == eClientApp.Undefined))
         {
 
             {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ZenmeTro;
+using PF755_StartupWizard;
 using RADrvWizardControls;
 using System.Windows.Forms;
 namespace PF753_StartupWizard
@@ -61,9 +62,9 @@ namespace PF753_StartupWizard
 
         protected Dictionary<ParameterID, StoredValue> m_ChangedParamValues = new Dictionary<ParameterID, StoredValue>(64);
 
-        protected ParamIDDValNeedwrite StoredMaxFwdSpeed = new ParamIDDValNeedwrite(new ParameterID(0, 520, ParameterType.Word), 0, false);
+        protected ParamIDDValNeedwrite StoredMaxFwdSpeed = new ParamIDDValNeedwrite(new ParameterID(0, 520, ParameterType.RealParameter), 0, false);
 
-        protected ParamIDValNeedwrite P_LogicMask = new ParamIDValNeedwrite(new ParameterID(0, 324, ParameterType.Word), 0, false);
+        protected ParamIDValNeedwrite P_LogicMask = new ParamIDValNeedwrite(new ParameterID(0, 324, ParameterType.RealParameter), 0, false);
 
         protected StructReferenceOrFeedBackInfo referenceAndFeedbackInfo = new StructReferenceOrFeedBackInfo();
         protected bool m_IsOnline;
@@ -364,9 +365,9 @@ namespace PF753_StartupWizard
             this.ixovoltagedropTextBox.KeepFocusWhenInvalid = false;
             this.ixovoltagedropTextBox.Name = "ixovoltagedropTextBox";
             this.ixovoltagedropTextBox.OverrideParameterBounds = false;
-            this.ixovoltagedropTextBox.ParameterID = new ParameterID(0, 74, ParameterType.Word);
-            this.ixovoltagedropTextBox.ParameterNumber = ((uint)(74u));
-            this.ixovoltagedropTextBox.PortNumber = ((uint)(0u));
+            this.ixovoltagedropTextBox.ParameterID = new ParameterID(0, 74, ParameterType.RealParameter);
+            this.ixovoltagedropTextBox.ParameterNumber = 74;
+            this.ixovoltagedropTextBox.PortNumber = 0;
             this.ixovoltagedropTextBox.UserEngMaxValue = "0";
             this.ixovoltagedropTextBox.UserEngMinValue = "0";
             this.ixovoltagedropTextBox.UserInternalMaxValue = ((long)(0));
@@ -392,9 +393,9 @@ namespace PF753_StartupWizard
             this.fluxcurrentrefTextBox.KeepFocusWhenInvalid = false;
             this.fluxcurrentrefTextBox.Name = "fluxcurrentrefTextBox";
             this.fluxcurrentrefTextBox.OverrideParameterBounds = false;
-            this.fluxcurrentrefTextBox.ParameterID = new ParameterID(0, 75, ParameterType.Word);
-            this.fluxcurrentrefTextBox.ParameterNumber = ((uint)(75u));
-            this.fluxcurrentrefTextBox.PortNumber = ((uint)(0u));
+            this.fluxcurrentrefTextBox.ParameterID = new ParameterID(0, 75, ParameterType.RealParameter);
+            this.fluxcurrentrefTextBox.ParameterNumber = 75;
+            this.fluxcurrentrefTextBox.PortNumber = 0;
             this.fluxcurrentrefTextBox.UserEngMaxValue = "0";
             this.fluxcurrentrefTextBox.UserEngMinValue = "0";
             this.fluxcurrentrefTextBox.UserInternalMaxValue = ((long)(0));
@@ -421,9 +422,9 @@ namespace PF753_StartupWizard
             this.irvoltagedropTextBox.KeepFocusWhenInvalid = false;
             this.irvoltagedropTextBox.Name = "irvoltagedropTextBox";
             this.irvoltagedropTextBox.OverrideParameterBounds = false;
-            this.irvoltagedropTextBox.ParameterID = new ParameterID(0, 73, ParameterType.Word);
-            this.irvoltagedropTextBox.ParameterNumber = ((uint)(73u));
-            this.irvoltagedropTextBox.PortNumber = ((uint)(0u));
+            this.irvoltagedropTextBox.ParameterID = new ParameterID(0, 73, ParameterType.RealParameter);
+            this.irvoltagedropTextBox.ParameterNumber = 73;
+            this.irvoltagedropTextBox.PortNumber = 0;
             this.irvoltagedropTextBox.UserEngMaxValue = "0";
             this.irvoltagedropTextBox.UserEngMinValue = "0";
             this.irvoltagedropTextBox.UserInternalMaxValue = ((long)(0));
@@ -460,9 +461,9 @@ namespace PF753_StartupWizard
             this.torqueTextBox.KeepFocusWhenInvalid = false;
             this.torqueTextBox.Name = "torqueTextBox";
             this.torqueTextBox.OverrideParameterBounds = false;
-            this.torqueTextBox.ParameterID = new ParameterID(0, 71, ParameterType.Word);
-            this.torqueTextBox.ParameterNumber = ((uint)(71u));
-            this.torqueTextBox.PortNumber = ((uint)(0u));
+            this.torqueTextBox.ParameterID = new ParameterID(0, 71, ParameterType.RealParameter);
+            this.torqueTextBox.ParameterNumber = 71;
+            this.torqueTextBox.PortNumber = 0;
             this.torqueTextBox.UserEngMaxValue = "0";
             this.torqueTextBox.UserEngMinValue = "0";
             this.torqueTextBox.UserInternalMaxValue = ((long)(0));

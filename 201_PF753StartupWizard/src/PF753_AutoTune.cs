@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ZenmeTro;
+using PF755_StartupWizard;
 using RADrvWizardControls;
 using System.Collections;
 using System.Globalization;
@@ -51,10 +52,10 @@ namespace PF753_StartupWizard
             TuneStep = 0;
             parametersToWrite.Clear();
             STOREDVALUES.Clear();
-            StoredMaxFwdSpeed = new ParamIDDValNeedwrite(new ParameterID(0, 520, ParameterType.Word), 0, false);
+            StoredMaxFwdSpeed = new ParamIDDValNeedwrite(new ParameterID(0, 520, ParameterType.RealParameter), 0, false);
 
             infoLabel.Visible = false;
-            CachedParameter cparam = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 35, ParameterType.Word));
+            CachedParameter cparam = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 35, ParameterType.RealParameter));
             bool IsDriveReadOnly = false;
             IsDriveReadOnly = DeviceAccessObj.ReadOnlyMode;
             // When offline, the page returns before subscribing to drive events or starting drive
@@ -110,23 +111,23 @@ namespace PF753_StartupWizard
                     {
                         // Only parameters whose cached value differs from the drive value are
                         // queued. These are the ones rewritten to the drive before a tune.
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 35, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 309, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 60, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 61, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 62, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 63, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 36, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 125, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 135, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 30, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 29, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 26, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 25, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 27, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 28, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 413, ParameterType.Word));
-                        AddToParametersToWriteIfChanged(new ParameterID(0, 31, ParameterType.Word));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 35, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 309, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 60, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 61, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 62, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 63, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 36, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 125, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 135, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 30, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 29, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 26, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 25, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 27, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 28, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 413, ParameterType.RealParameter));
+                        AddToParametersToWriteIfChanged(new ParameterID(0, 31, ParameterType.RealParameter));
 
                         cparam = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 125, false, false));
                         if (cparam.InternalValue > 10000)
@@ -280,7 +281,7 @@ namespace PF753_StartupWizard
             {
                 // This step waits for bit value 2 of parameter 935 to clear before any test
                 // parameters are written.
-                DeviceAccessObj.GetParameterValue((new ParameterID(0, 935, ParameterType.Word)), out statusword1);
+                DeviceAccessObj.GetParameterValue((new ParameterID(0, 935, ParameterType.RealParameter)), out statusword1);
                 if ((statusword1 & 2) == 0)
                 {
                     TuneStep = 2;
@@ -343,7 +344,7 @@ namespace PF753_StartupWizard
             {
                 int tune_cmd = (int)TuneType;
                 DeviceAccessObj.GetParameterValue(portNumber, 70, out tune_cmd);
-                DeviceAccessObj.GetParameterValue((new ParameterID(0, 935, ParameterType.Word)), out statusword1);
+                DeviceAccessObj.GetParameterValue((new ParameterID(0, 935, ParameterType.RealParameter)), out statusword1);
 
                 // The tune counts as running while parameter 70 still holds the requested type,
                 // fewer than about 1000 status messages have arrived, and bit value 128 of
@@ -361,7 +362,7 @@ namespace PF753_StartupWizard
             {
                 int tune_cmd = 0;
                 DeviceAccessObj.GetParameterValue(portNumber, 70, out tune_cmd);
-                DeviceAccessObj.GetParameterValue((new ParameterID(0, 935, ParameterType.Word)), out statusword1);
+                DeviceAccessObj.GetParameterValue((new ParameterID(0, 935, ParameterType.RealParameter)), out statusword1);
 
                 // Success needs parameter 70 back at Ready with bit value 128 clear. Parameter 70
                 // at Calculate is reported as a failure. Anything else is reported as a fault when
@@ -520,18 +521,18 @@ namespace PF753_StartupWizard
             StoredMaxFwdSpeed.NeedToWrite = false;
             // The choice between the two motor speed parameters uses the original value of
             // parameter 300, not a pending edit.
-            bool motor1use = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 300, ParameterType.Word)).OriginalInternalValue == 0;
+            bool motor1use = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 300, ParameterType.RealParameter)).OriginalInternalValue == 0;
 
             double newMaxFwdSpd = 0;
             double maxFwdSpd = 0;
             // If parsing fails, the value stays 0. A 0 limit always counts as below 70% of a
             // positive motor speed.
-            double.TryParse(((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 520, ParameterType.Word)).DriveEngineeringValue, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out maxFwdSpd);
+            double.TryParse(((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 520, ParameterType.RealParameter)).DriveEngineeringValue, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out maxFwdSpd);
 
             if (motor1use)
             {
                 double motor1spd;
-                double.TryParse(((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 27, ParameterType.Word)).DriveEngineeringValue, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out motor1spd);
+                double.TryParse(((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 27, ParameterType.RealParameter)).DriveEngineeringValue, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out motor1spd);
                 // This raises the limit only when it is below 70% of the motor speed. A limit
                 // already at or above 70% is left as it is.
                 if (maxFwdSpd < .7 * motor1spd)
@@ -543,7 +544,7 @@ namespace PF753_StartupWizard
             else
             {
                 double motor2spd;
-                double.TryParse(((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 28, ParameterType.Word)).DriveEngineeringValue, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out motor2spd);
+                double.TryParse(((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 28, ParameterType.RealParameter)).DriveEngineeringValue, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out motor2spd);
                 if (maxFwdSpd < .7 * motor2spd)
                 {
                     warnConditionExists = true;
@@ -580,7 +581,7 @@ namespace PF753_StartupWizard
         {
             faultPanel.Visible = false;
             int statusword2;
-            DeviceAccessObj.GetParameterValue((new ParameterID(0, 933, ParameterType.Word)), out statusword2);
+            DeviceAccessObj.GetParameterValue((new ParameterID(0, 933, ParameterType.RealParameter)), out statusword2);
             // Any nonzero value of parameter 933 disables the test panel and shows the
             // start-inhibit message.
             if (statusword2 == 0)

@@ -13,6 +13,7 @@ namespace PF753_StartupWizard
 
     using RADrvWizardControls;
     using ZenmeTro;
+    using PF755_StartupWizard;
 
     /// <summary>
     /// Wizard page for the motor direction test. While shown and online with write access, it
@@ -57,21 +58,21 @@ namespace PF753_StartupWizard
         /// whether this page overwrote it. RestoreParam writes the value back only when the flag is
         /// set.
         /// </summary>
-        ParamIDValNeedwrite P_MtrCtlMode = new ParamIDValNeedwrite(new ParameterID(0, 35, ParameterType.Config), 0, false);
-        ParamIDValNeedwrite P_PriVelFdbkSel = new ParamIDValNeedwrite(new ParameterID(0, 125, ParameterType.Config), 0, false);
-        ParamIDValNeedwrite P_AuxVelFdbkSel = new ParamIDValNeedwrite(new ParameterID(0, 132, ParameterType.Config), 0, false);
-        ParamIDValNeedwrite P_LogicMask = new ParamIDValNeedwrite(new ParameterID(0, 324, ParameterType.Config), 0, false);
-        ParamIDValNeedwrite P_AutoMask = new ParamIDValNeedwrite(new ParameterID(0, 325, ParameterType.Config), 0, false);
-        ParamIDValNeedwrite P_ManCmdMask = new ParamIDValNeedwrite(new ParameterID(0, 326, ParameterType.Config), 0, false);
-        ParamIDValNeedwrite P_ManRefMask = new ParamIDValNeedwrite(new ParameterID(0, 327, ParameterType.Config), 0, false);
-        ParamIDValNeedwrite P_SpeedRefSel = new ParamIDValNeedwrite(new ParameterID(0, 545, ParameterType.Config), 0, false);
-        ParamIDValNeedwrite P_AccellTime1 = new ParamIDValNeedwrite(new ParameterID(0, 535, ParameterType.Config), 0, false);
+        ParamIDValNeedwrite P_MtrCtlMode = new ParamIDValNeedwrite(new ParameterID(0, 35, ParameterType.RealParameter), 0, false);
+        ParamIDValNeedwrite P_PriVelFdbkSel = new ParamIDValNeedwrite(new ParameterID(0, 125, ParameterType.RealParameter), 0, false);
+        ParamIDValNeedwrite P_AuxVelFdbkSel = new ParamIDValNeedwrite(new ParameterID(0, 132, ParameterType.RealParameter), 0, false);
+        ParamIDValNeedwrite P_LogicMask = new ParamIDValNeedwrite(new ParameterID(0, 324, ParameterType.RealParameter), 0, false);
+        ParamIDValNeedwrite P_AutoMask = new ParamIDValNeedwrite(new ParameterID(0, 325, ParameterType.RealParameter), 0, false);
+        ParamIDValNeedwrite P_ManCmdMask = new ParamIDValNeedwrite(new ParameterID(0, 326, ParameterType.RealParameter), 0, false);
+        ParamIDValNeedwrite P_ManRefMask = new ParamIDValNeedwrite(new ParameterID(0, 327, ParameterType.RealParameter), 0, false);
+        ParamIDValNeedwrite P_SpeedRefSel = new ParamIDValNeedwrite(new ParameterID(0, 545, ParameterType.RealParameter), 0, false);
+        ParamIDValNeedwrite P_AccellTime1 = new ParamIDValNeedwrite(new ParameterID(0, 535, ParameterType.RealParameter), 0, false);
 
         protected List<ParameterID> parametersToWrite = new List<ParameterID>(20);
         protected Dictionary<ParameterID, RADrvWizardControls.StoredValue> m_ChangedParamValues = new Dictionary<ParameterID, StoredValue>(64);
 
-        protected ParameterID PID_AuxVelFdbk = new ParameterID(0, 134, ParameterType.Config);
-        UpdatePriority m_UpdatePriority = UpdatePriority.Low;
+        protected ParameterID PID_AuxVelFdbk = new ParameterID(0, 134, ParameterType.RealParameter);
+        UpdatePriority m_UpdatePriority = UpdatePriority.UpdateAllAtRate;
 
         #region Construction
 
@@ -197,24 +198,24 @@ namespace PF753_StartupWizard
                     // Pending wizard edits for motor data, feedback selection and loop settings go
                     // to the drive before the run, so the test uses what the user entered. Only
                     // values that differ from the drive are queued.
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 35, ParameterType.Config)); //MtrCtrlMode
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 309, ParameterType.Config)); //MtrSCRKitID
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 65, ParameterType.Config)); //MtrTypeSel
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 60, ParameterType.Config)); //MtrKitRated_Volts
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 61, ParameterType.Config)); //MtrKitRated_Amps
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 62, ParameterType.Config)); //MtrKitRated_kW
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 63, ParameterType.Config)); //MtrKitRated_Hz
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 36, ParameterType.Config)); //MtrRatedSpeed
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 125, ParameterType.Config)); //PriVelFdbkSel
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 135, ParameterType.Config)); //PriVelFdbkResource
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 30, ParameterType.Config)); //LoopAKp
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 29, ParameterType.Config)); //LoopAuxRes 
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 26, ParameterType.Config)); //LoopAIntegratorLim
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 25, ParameterType.Config)); //LoopAIntegratorRes
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 27, ParameterType.Config)); //LoopAPositiveClamp 
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 28, ParameterType.Config)); //LoopANegativeClamp 
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 413, ParameterType.Config)); //VelRipCompGain
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 31, ParameterType.Config)); //LoopAINScale 
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 35, ParameterType.RealParameter)); //MtrCtrlMode
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 309, ParameterType.RealParameter)); //MtrSCRKitID
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 65, ParameterType.RealParameter)); //MtrTypeSel
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 60, ParameterType.RealParameter)); //MtrKitRated_Volts
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 61, ParameterType.RealParameter)); //MtrKitRated_Amps
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 62, ParameterType.RealParameter)); //MtrKitRated_kW
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 63, ParameterType.RealParameter)); //MtrKitRated_Hz
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 36, ParameterType.RealParameter)); //MtrRatedSpeed
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 125, ParameterType.RealParameter)); //PriVelFdbkSel
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 135, ParameterType.RealParameter)); //PriVelFdbkResource
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 30, ParameterType.RealParameter)); //LoopAKp
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 29, ParameterType.RealParameter)); //LoopAuxRes 
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 26, ParameterType.RealParameter)); //LoopAIntegratorLim
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 25, ParameterType.RealParameter)); //LoopAIntegratorRes
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 27, ParameterType.RealParameter)); //LoopAPositiveClamp 
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 28, ParameterType.RealParameter)); //LoopANegativeClamp 
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 413, ParameterType.RealParameter)); //VelRipCompGain
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 31, ParameterType.RealParameter)); //LoopAINScale 
                     // This must run after the list above is built. The pending edits are written
                     // first, and only then are the values to be temporarily overridden read back
                     // from the drive, so the saved originals already include the user's edits.
@@ -282,11 +283,11 @@ namespace PF753_StartupWizard
                 // Waits while bit 1 (0x2) of parameter 935 is set. It polls every 500 ms for at
                 // most 120 tries, which is about 60 s. A failed read ends the wait at once.
                 int i = 0, DriveLogicCommand = 0;
-                DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.Config), out DriveLogicCommand);
+                DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out DriveLogicCommand);
                 while (((DriveLogicCommand & 0x2) == 2) && i < 120)
                 {
                     System.Threading.Thread.Sleep(500);
-                    if (DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.Config), out DriveLogicCommand) != 0)
+                    if (DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out DriveLogicCommand) != 0)
                     {
                         i = 120;
                     }
@@ -513,7 +514,7 @@ namespace PF753_StartupWizard
 
             DialogResult button;
             int DriveLogicCommand = 0;
-            DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.Config), out DriveLogicCommand);
+            DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out DriveLogicCommand);
             // A running drive (bit 0x2 of parameter 935) gets a different prompt. Answering Yes
             // stops it before the bit is written.
             if ((DriveLogicCommand & 0x2) == 2)
@@ -524,7 +525,7 @@ namespace PF753_StartupWizard
                 {
                     driveControlUI1.Stop();
                     int i = 0;
-                    DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.Config), out DriveLogicCommand);
+                    DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out DriveLogicCommand);
                     // Waits on the status reported by the drive control, not on parameter 935. It
                     // polls up to 120 times at 500 ms. Refresh keeps the page painted while the UI
                     // thread sleeps.
@@ -532,7 +533,7 @@ namespace PF753_StartupWizard
                     {
                         System.Threading.Thread.Sleep(500);
                         Refresh();
-                        if (DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.Config), out DriveLogicCommand) != 0)
+                        if (DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out DriveLogicCommand) != 0)
                         {
                             i = 120;
                         }
@@ -594,7 +595,7 @@ namespace PF753_StartupWizard
 
             DialogResult button;
             int DriveLogicCommand = 0;
-            DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.Config), out DriveLogicCommand);
+            DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out DriveLogicCommand);
             if ((DriveLogicCommand & 0x2) == 2)
             {
                 button = MessageBox.Show(string.Format(PF753_DirectionTestResources.PF753_DirectionTest_Page2.AskReverseEncoderStop, Environment.NewLine + Environment.NewLine),
@@ -603,12 +604,12 @@ namespace PF753_StartupWizard
                 {
                     driveControlUI1.Stop();
                     int i = 0;
-                    DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.Config), out DriveLogicCommand);
+                    DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out DriveLogicCommand);
                     while (((driveControlUI1.DriveLogicStatus & 0x2) == 2) && i < 120)
                     {
                         System.Threading.Thread.Sleep(500);
                         Refresh();
-                        if (DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.Config), out DriveLogicCommand) != 0)
+                        if (DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out DriveLogicCommand) != 0)
                         {
                             i = 120;
                         }
@@ -946,7 +947,7 @@ namespace PF753_StartupWizard
                     m_AcqUpdate.ParametersUpdate += new Parameters_ValIDEventHandler(m_AcqUpdate_ParametersUpdate);
                 }
                 m_AcqUpdate.Parameters.AddUpdate(temp);
-                m_UpdatePriority = UpdatePriority.Low;
+                m_UpdatePriority = UpdatePriority.UpdateAllAtRate;
                 string value = "";
                 DeviceAccessObj.GetParameterEngineerValueString(PID_AuxVelFdbk, out value);
                 encoderFeedback.Text = value;
@@ -1019,10 +1020,10 @@ namespace PF753_StartupWizard
 
             // For some reason, none of the updates seem to run again after the normal one 
             // works, so force this onto the denominator
-            if (m_UpdatePriority == UpdatePriority.Low)
+            if (m_UpdatePriority == UpdatePriority.UpdateAllAtRate)
             {
                 m_AcqUpdate.Parameters.StopUpdates();
-                m_UpdatePriority = UpdatePriority.Denominator;
+                m_UpdatePriority = UpdatePriority.UpdateAllAtRate;
                 m_AcqUpdate.Parameters.StartUpdates(m_UpdateMS, m_UpdatePriority);
             }
         }
@@ -1040,7 +1041,7 @@ namespace PF753_StartupWizard
                 msg = "ParamID = " + PID_AuxVelFdbk.ToString();
             }
 
-            if (e.CommLossType == CommLostTypes.CommLoss)
+            if (e.CommLossType == CommLostTypes.CommLost)
             {
                 m_totalUpdates += 1;
                 m_commLossSinceLastGood += 1;
@@ -1124,7 +1125,7 @@ namespace PF753_StartupWizard
             this.driveControlUI1.DriveJogReferenceText = "0";
             this.driveControlUI1.DriveLogicCommand = 0;
             this.driveControlUI1.Font = null;
-            this.driveControlUI1.JogParameterID = new ZenmeTro.ParameterID(0, 556, ZenmeTro.ParameterType.Config);
+            this.driveControlUI1.JogParameterID = new ZenmeTro.ParameterID(0, 556, ZenmeTro.ParameterType.RealParameter);
             this.driveControlUI1.Name = "driveControlUI1";
             this.driveControlUI1.BeforeJogPressed += new System.ComponentModel.CancelEventHandler(this.driveControlUI1_BeforeJogPressed);
             this.driveControlUI1.BeforeJogReleased += new System.ComponentModel.CancelEventHandler(this.driveControlUI1_BeforeJogReleased);
@@ -1245,7 +1246,7 @@ namespace PF753_StartupWizard
             this.motorLeadReverseCheckBox.Font = null;
             this.motorLeadReverseCheckBox.KeepFocusWhenInvalid = false;
             this.motorLeadReverseCheckBox.Name = "motorLeadReverseCheckBox";
-            this.motorLeadReverseCheckBox.ParameterID = new ZenmeTro.ParameterID(0, 40, ZenmeTro.ParameterType.Config);
+            this.motorLeadReverseCheckBox.ParameterID = new ZenmeTro.ParameterID(0, 40, ZenmeTro.ParameterType.RealParameter);
             this.motorLeadReverseCheckBox.ParameterNumber = 40;
             this.motorLeadReverseCheckBox.UseVisualStyleBackColor = true;
             // 
@@ -1299,7 +1300,7 @@ namespace PF753_StartupWizard
             this.EncoderLeadReverseCheckBox.Font = null;
             this.EncoderLeadReverseCheckBox.KeepFocusWhenInvalid = false;
             this.EncoderLeadReverseCheckBox.Name = "EncoderLeadReverseCheckBox";
-            this.EncoderLeadReverseCheckBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Config);
+            this.EncoderLeadReverseCheckBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.EncoderLeadReverseCheckBox.UseVisualStyleBackColor = true;
             // 
             // PF753_DirectionTest

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PF753_StartupWizard.StartupWizardResources;
 using PF753_StartupWizard.PF753_AutoTuneResources;
 using ZenmeTro;
+using PF755_StartupWizard;
 using RADrvWizardControls;
 
 namespace PF753_StartupWizard
@@ -77,8 +77,8 @@ namespace PF753_StartupWizard
 
             infoLabel.Visible = false;
 
-            CachedParameter cachedParameterMotorControlMode = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 35, ParameterType.UnsignedInt));
-            CachedParameter cachedParameterESTMTRPOLES = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 125, ParameterType.UnsignedInt));
+            CachedParameter cachedParameterMotorControlMode = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 35, ParameterType.RealParameter));
+            CachedParameter cachedParameterESTMTRPOLES = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 125, ParameterType.RealParameter));
 
             bool isReadOnlyMode = false;
             isReadOnlyMode = DeviceAccessObj.ReadOnlyMode;
@@ -131,23 +131,23 @@ namespace PF753_StartupWizard
                 {
                     // Only in the allowed modes are these parameters queued, so that their values
                     // are backed up before the tune and restored at step 2.
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 35, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 309, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 60, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 61, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 62, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 63, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 36, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 125, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 135, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 30, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 29, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 26, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 25, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 27, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 28, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 413, ParameterType.UnsignedInt));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 31, ParameterType.UnsignedInt));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 35, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 309, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 60, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 61, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 62, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 63, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 36, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 125, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 135, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 30, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 29, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 26, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 25, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 27, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 28, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 413, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 31, ParameterType.RealParameter));
                     CachedParameter feedbackOption = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 125, false, false));
                     // Values of 10000 or less are not split into a port and parameter, so no
                     // encoder page is added.
@@ -158,7 +158,7 @@ namespace PF753_StartupWizard
                         // encoder page are then queued as well.
                         ParameterID encoderPID = new ParameterID(feedbackOption.InternalValue / 10000, (feedbackOption.InternalValue % 10000), false, true);
 
-                        WizardPage encoderPage = (myparent as StartupWizard.PF753_StartupWizard).GetExistingEncoderPage(encoderPID);
+                        WizardPage encoderPage = (myparent as PF753_StartupWizard).GetExistingEncoderPage(encoderPID);
 
                         AddToParametersToWriteIfChanged(encoderPage);
                     }
@@ -306,7 +306,7 @@ namespace PF753_StartupWizard
             if (TuneStep == 1)
             {
                 // check for ready
-                DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.UnsignedInt), out temp);
+                DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out temp);
                 // A clear 0x02 bit in parameter 935 moves the tune on to step 2. Counter counts
                 // status messages, so the timeout fires after more than 200 messages without the
                 // bit clearing, and the state machine then resets to idle.
@@ -385,7 +385,7 @@ namespace PF753_StartupWizard
                 DeviceAccessObj.GetParameterValue(portNumber, 70, out temp);
 
                 // check for fault / event
-                DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.UnsignedInt), out itemp);
+                DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out itemp);
 
                 // The tune keeps running only while parameter 70 on the port still reads the
                 // requested tune type, bit 128 of parameter 935 is clear, and Counter is at most
@@ -406,7 +406,7 @@ namespace PF753_StartupWizard
             if (TuneStep == 4)
             {
                 DeviceAccessObj.GetParameterValue(portNumber, 70, out temp); // check to see if it has changed back to normal operation
-                DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.UnsignedInt), out itemp);
+                DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out itemp);
 
                 InertiaTuneButton.Text = PF753_InertiaAutoTuneResources.PF753_InertiaAutoTune_page2.InertiaTest;
 
@@ -504,7 +504,7 @@ namespace PF753_StartupWizard
         {
             int temp;
 
-            DeviceAccessObj.GetParameterValue(new ParameterID(0, 933, ParameterType.UnsignedInt), out temp);
+            DeviceAccessObj.GetParameterValue(new ParameterID(0, 933, ParameterType.RealParameter), out temp);
 
             if (temp == 0)
             {
@@ -627,7 +627,7 @@ namespace PF753_StartupWizard
         protected List<ParameterID> parametersToWrite = new List<ParameterID>();
         protected Dictionary<ParameterID, StoredValue> m_ChangedParamValues = new Dictionary<ParameterID, StoredValue>(64);
 
-        protected ParamIDValNeedwrite P_LogicMask = new ParamIDValNeedwrite(new ParameterID(0, 324, ParameterType.UnsignedInt),
+        protected ParamIDValNeedwrite P_LogicMask = new ParamIDValNeedwrite(new ParameterID(0, 324, ParameterType.RealParameter),
                                                          0,
                                                          false);
 
@@ -850,7 +850,7 @@ namespace PF753_StartupWizard
             this.PsnRegKpTB.KeepFocusWhenInvalid = false;
             this.PsnRegKpTB.Name = "PsnRegKpTB";
             this.PsnRegKpTB.OverrideParameterBounds = false;
-            this.PsnRegKpTB.ParameterID = new ZenmeTro.ParameterID(0, 839, ZenmeTro.ParameterType.UnsignedInt);
+            this.PsnRegKpTB.ParameterID = new ZenmeTro.ParameterID(0, 839, ZenmeTro.ParameterType.RealParameter);
             this.PsnRegKpTB.ParameterNumber = 839;
             this.PsnRegKpTB.PortNumber = (ushort)(0);
             this.PsnRegKpTB.UserEngMaxValue = "0";
@@ -878,7 +878,7 @@ namespace PF753_StartupWizard
             this.speedBWTextBox.KeepFocusWhenInvalid = false;
             this.speedBWTextBox.Name = "speedBWTextBox";
             this.speedBWTextBox.OverrideParameterBounds = false;
-            this.speedBWTextBox.ParameterID = new ZenmeTro.ParameterID(0, 636, ZenmeTro.ParameterType.UnsignedInt);
+            this.speedBWTextBox.ParameterID = new ZenmeTro.ParameterID(0, 636, ZenmeTro.ParameterType.RealParameter);
             this.speedBWTextBox.ParameterNumber = 636;
             this.speedBWTextBox.PortNumber = (ushort)(0);
             this.speedBWTextBox.UserEngMaxValue = "0";
@@ -925,7 +925,7 @@ namespace PF753_StartupWizard
             this.torqueTextBox.KeepFocusWhenInvalid = false;
             this.torqueTextBox.Name = "torqueTextBox";
             this.torqueTextBox.OverrideParameterBounds = false;
-            this.torqueTextBox.ParameterID = new ZenmeTro.ParameterID(0, 71, ZenmeTro.ParameterType.UnsignedInt);
+            this.torqueTextBox.ParameterID = new ZenmeTro.ParameterID(0, 71, ZenmeTro.ParameterType.RealParameter);
             this.torqueTextBox.ParameterNumber = 71;
             this.torqueTextBox.PortNumber = (ushort)(0);
             this.torqueTextBox.UserEngMaxValue = "0";

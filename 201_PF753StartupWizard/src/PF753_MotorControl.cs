@@ -456,7 +456,7 @@ namespace PF753_StartupWizard
             this.spdTrqPosModeCB.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.spdTrqPosModeCB, "spdTrqPosModeCB");
             this.spdTrqPosModeCB.Name = "spdTrqPosModeCB";
-            this.spdTrqPosModeCB.ParameterID = new ZenmeTro.ParameterID(0, 309, ZenmeTro.ParameterType.Device);
+            this.spdTrqPosModeCB.ParameterID = new ZenmeTro.ParameterID(0, 309, ZenmeTro.ParameterType.RealParameter);
             this.spdTrqPosModeCB.ParameterNumber = ((short)(309));
             this.spdTrqPosModeCB.PortNumber = ((short)(0));
             this.spdTrqPosModeCB.SelectedEnum = -1;
@@ -470,7 +470,7 @@ namespace PF753_StartupWizard
             this.motorControlModeParamCB.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.motorControlModeParamCB, "motorControlModeParamCB");
             this.motorControlModeParamCB.Name = "motorControlModeParamCB";
-            this.motorControlModeParamCB.ParameterID = new ZenmeTro.ParameterID(0, 35, ZenmeTro.ParameterType.Device);
+            this.motorControlModeParamCB.ParameterID = new ZenmeTro.ParameterID(0, 35, ZenmeTro.ParameterType.RealParameter);
             this.motorControlModeParamCB.ParameterNumber = ((short)(35));
             this.motorControlModeParamCB.PortNumber = ((short)(0));
             this.motorControlModeParamCB.SelectedEnum = -1;
@@ -483,7 +483,7 @@ namespace PF753_StartupWizard
             resources.ApplyResources(this.runBoostTB, "runBoostTB");
             this.runBoostTB.Name = "runBoostTB";
             this.runBoostTB.OverrideParameterBounds = false;
-            this.runBoostTB.ParameterID = new ZenmeTro.ParameterID(0, 61, ZenmeTro.ParameterType.Device);
+            this.runBoostTB.ParameterID = new ZenmeTro.ParameterID(0, 61, ZenmeTro.ParameterType.RealParameter);
             this.runBoostTB.ParameterNumber = ((short)(61));
             this.runBoostTB.PortNumber = ((short)(0));
             this.runBoostTB.UserEngMaxValue = "0";
@@ -497,7 +497,7 @@ namespace PF753_StartupWizard
             resources.ApplyResources(this.startAccelBoostTB, "startAccelBoostTB");
             this.startAccelBoostTB.Name = "startAccelBoostTB";
             this.startAccelBoostTB.OverrideParameterBounds = false;
-            this.startAccelBoostTB.ParameterID = new ZenmeTro.ParameterID(0, 60, ZenmeTro.ParameterType.Device);
+            this.startAccelBoostTB.ParameterID = new ZenmeTro.ParameterID(0, 60, ZenmeTro.ParameterType.RealParameter);
             this.startAccelBoostTB.ParameterNumber = ((short)(60));
             this.startAccelBoostTB.PortNumber = ((short)(0));
             this.startAccelBoostTB.UserEngMaxValue = "0";
@@ -511,7 +511,7 @@ namespace PF753_StartupWizard
             resources.ApplyResources(this.breakVoltageTB, "breakVoltageTB");
             this.breakVoltageTB.Name = "breakVoltageTB";
             this.breakVoltageTB.OverrideParameterBounds = false;
-            this.breakVoltageTB.ParameterID = new ZenmeTro.ParameterID(0, 62, ZenmeTro.ParameterType.Device);
+            this.breakVoltageTB.ParameterID = new ZenmeTro.ParameterID(0, 62, ZenmeTro.ParameterType.RealParameter);
             this.breakVoltageTB.ParameterNumber = ((short)(62));
             this.breakVoltageTB.PortNumber = ((short)(0));
             this.breakVoltageTB.UserEngMaxValue = "0";
@@ -525,7 +525,7 @@ namespace PF753_StartupWizard
             resources.ApplyResources(this.breakFrequencyTB, "breakFrequencyTB");
             this.breakFrequencyTB.Name = "breakFrequencyTB";
             this.breakFrequencyTB.OverrideParameterBounds = false;
-            this.breakFrequencyTB.ParameterID = new ZenmeTro.ParameterID(0, 63, ZenmeTro.ParameterType.Device);
+            this.breakFrequencyTB.ParameterID = new ZenmeTro.ParameterID(0, 63, ZenmeTro.ParameterType.RealParameter);
             this.breakFrequencyTB.ParameterNumber = ((short)(63));
             this.breakFrequencyTB.PortNumber = ((short)(0));
             this.breakFrequencyTB.UserEngMaxValue = "0";
@@ -539,7 +539,7 @@ namespace PF753_StartupWizard
             resources.ApplyResources(this.maxVoltageTB, "maxVoltageTB");
             this.maxVoltageTB.Name = "maxVoltageTB";
             this.maxVoltageTB.OverrideParameterBounds = false;
-            this.maxVoltageTB.ParameterID = new ZenmeTro.ParameterID(0, 36, ZenmeTro.ParameterType.Device);
+            this.maxVoltageTB.ParameterID = new ZenmeTro.ParameterID(0, 36, ZenmeTro.ParameterType.RealParameter);
             this.maxVoltageTB.ParameterNumber = ((short)(36));
             this.maxVoltageTB.PortNumber = ((short)(0));
             this.maxVoltageTB.UserEngMaxValue = "0";
@@ -578,7 +578,7 @@ namespace PF753_StartupWizard
             this.primarySpeedFeedbackIC.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.primarySpeedFeedbackIC, "primarySpeedFeedbackIC");
             this.primarySpeedFeedbackIC.Name = "primarySpeedFeedbackIC";
-            this.primarySpeedFeedbackIC.ParameterID = new ZenmeTro.ParameterID(0, 125, ZenmeTro.ParameterType.Device);
+            this.primarySpeedFeedbackIC.ParameterID = new ZenmeTro.ParameterID(0, 125, ZenmeTro.ParameterType.RealParameter);
             // 
             // positionFeedbackIC
             // 
@@ -586,7 +586,7 @@ namespace PF753_StartupWizard
             this.positionFeedbackIC.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.positionFeedbackIC, "positionFeedbackIC");
             this.positionFeedbackIC.Name = "positionFeedbackIC";
-            this.positionFeedbackIC.ParameterID = new ZenmeTro.ParameterID(0, 135, ZenmeTro.ParameterType.Device);
+            this.positionFeedbackIC.ParameterID = new ZenmeTro.ParameterID(0, 135, ZenmeTro.ParameterType.RealParameter);
             // 
             // positionFeedbackHolder
             // 
@@ -605,14 +605,14 @@ namespace PF753_StartupWizard
             this.parameterDescUnits1.Controls.Add(this.positionFeedbackHolder);
             resources.ApplyResources(this.parameterDescUnits1, "parameterDescUnits1");
             this.parameterDescUnits1.Name = "parameterDescUnits1";
-            this.parameterDescUnits1.ParameterID = new ZenmeTro.ParameterID(0, 135, ZenmeTro.ParameterType.Device);
+            this.parameterDescUnits1.ParameterID = new ZenmeTro.ParameterID(0, 135, ZenmeTro.ParameterType.RealParameter);
             // 
             // parameterDescUnits2
             // 
             this.parameterDescUnits2.Controls.Add(this.primarySpeedFeedbackHolder);
             resources.ApplyResources(this.parameterDescUnits2, "parameterDescUnits2");
             this.parameterDescUnits2.Name = "parameterDescUnits2";
-            this.parameterDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 125, ZenmeTro.ParameterType.Device);
+            this.parameterDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 125, ZenmeTro.ParameterType.RealParameter);
             // 
             // VHzCurveCB
             // 
@@ -623,7 +623,7 @@ namespace PF753_StartupWizard
             this.VHzCurveCB.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.VHzCurveCB, "VHzCurveCB");
             this.VHzCurveCB.Name = "VHzCurveCB";
-            this.VHzCurveCB.ParameterID = new ZenmeTro.ParameterID(0, 65, ZenmeTro.ParameterType.Device);
+            this.VHzCurveCB.ParameterID = new ZenmeTro.ParameterID(0, 65, ZenmeTro.ParameterType.RealParameter);
             this.VHzCurveCB.ParameterNumber = ((short)(65));
             this.VHzCurveCB.PortNumber = ((short)(0));
             this.VHzCurveCB.SelectedEnum = -1;
@@ -673,7 +673,7 @@ namespace PF753_StartupWizard
             this.P_1SpeedUnitsCB.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P_1SpeedUnitsCB, "P_1SpeedUnitsCB");
             this.P_1SpeedUnitsCB.Name = "P_1SpeedUnitsCB";
-            this.P_1SpeedUnitsCB.ParameterID = new ZenmeTro.ParameterID(0, 300, ZenmeTro.ParameterType.Device);
+            this.P_1SpeedUnitsCB.ParameterID = new ZenmeTro.ParameterID(0, 300, ZenmeTro.ParameterType.RealParameter);
             this.P_1SpeedUnitsCB.ParameterNumber = ((short)(300));
             this.P_1SpeedUnitsCB.PortNumber = ((short)(0));
             this.P_1SpeedUnitsCB.SelectedEnum = -1;

@@ -98,7 +98,7 @@ namespace PF753_StartupWizard
 				motorPolesUnitsLabel.Text = ((RADrvAPIForm)base.Wizard).GetCachedParameter(parameterID).pi.strUnit;
 				// Parameter 35 on port 0; its change event re-runs UpdateTorqueEnableDelay for as
 				// long as the page lives.
-				cpMotorControlMode = ((RADrvAPIForm)base.Wizard).GetCachedParameter(new ParameterID(0, 35, isParamChecked: false, isSpecial: false));
+				cpMotorControlMode = ((RADrvAPIForm)base.Wizard).GetCachedParameter(new ParameterID(0, 35, false, false));
 				cpMotorControlMode.ParameterValue_IDChangeEvent += motorControlMode_ParameterValue_IDChangeEvent;
 				((ComboBox)powerUnitsCB).SelectedIndexChanged += powerUnitsCB_SelectedIndexChanged;
 				// Run once at load so the page reflects the current control mode before any change
@@ -209,7 +209,7 @@ namespace PF753_StartupWizard
 			powerUnitsCB.HideReserved = true;
 			powerUnitsCB.KeepFocusWhenInvalid = false;
 			((System.Windows.Forms.Control)powerUnitsCB).Name = "powerUnitsCB";
-			powerUnitsCB.ParameterID = new ZenmeTro.ParameterID(0, 29, ZenmeTro.ParameterType.REAL4_T);
+			powerUnitsCB.ParameterID = new ZenmeTro.ParameterID(0, 29, ZenmeTro.ParameterType.RealParameter);
 			powerUnitsCB.ParameterNumber = 29;
 			powerUnitsCB.PortNumber = 0;
 			powerUnitsCB.SelectedEnum = -1;
@@ -265,7 +265,7 @@ namespace PF753_StartupWizard
 			motorNPFLATB.KeepFocusWhenInvalid = false;
 			((System.Windows.Forms.Control)motorNPFLATB).Name = "motorNPFLATB";
 			motorNPFLATB.OverrideParameterBounds = false;
-			motorNPFLATB.ParameterID = new ZenmeTro.ParameterID(0, 26, ZenmeTro.ParameterType.REAL4_T);
+			motorNPFLATB.ParameterID = new ZenmeTro.ParameterID(0, 26, ZenmeTro.ParameterType.RealParameter);
 			motorNPFLATB.ParameterNumber = 26;
 			motorNPFLATB.PortNumber = 0;
 			motorNPFLATB.UserEngMaxValue = "0";
@@ -280,7 +280,7 @@ namespace PF753_StartupWizard
 			motorNPVoltsTB.KeepFocusWhenInvalid = false;
 			((System.Windows.Forms.Control)motorNPVoltsTB).Name = "motorNPVoltsTB";
 			motorNPVoltsTB.OverrideParameterBounds = false;
-			motorNPVoltsTB.ParameterID = new ZenmeTro.ParameterID(0, 25, ZenmeTro.ParameterType.REAL4_T);
+			motorNPVoltsTB.ParameterID = new ZenmeTro.ParameterID(0, 25, ZenmeTro.ParameterType.RealParameter);
 			motorNPVoltsTB.ParameterNumber = 25;
 			motorNPVoltsTB.PortNumber = 0;
 			motorNPVoltsTB.UserEngMaxValue = "0";
@@ -295,7 +295,7 @@ namespace PF753_StartupWizard
 			motorNPHertzTB.KeepFocusWhenInvalid = false;
 			((System.Windows.Forms.Control)motorNPHertzTB).Name = "motorNPHertzTB";
 			motorNPHertzTB.OverrideParameterBounds = false;
-			motorNPHertzTB.ParameterID = new ZenmeTro.ParameterID(0, 27, ZenmeTro.ParameterType.REAL4_T);
+			motorNPHertzTB.ParameterID = new ZenmeTro.ParameterID(0, 27, ZenmeTro.ParameterType.RealParameter);
 			motorNPHertzTB.ParameterNumber = 27;
 			motorNPHertzTB.PortNumber = 0;
 			motorNPHertzTB.UserEngMaxValue = "0";
@@ -310,7 +310,7 @@ namespace PF753_StartupWizard
 			motorNPRPMTB.KeepFocusWhenInvalid = false;
 			((System.Windows.Forms.Control)motorNPRPMTB).Name = "motorNPRPMTB";
 			motorNPRPMTB.OverrideParameterBounds = false;
-			motorNPRPMTB.ParameterID = new ZenmeTro.ParameterID(0, 28, ZenmeTro.ParameterType.REAL4_T);
+			motorNPRPMTB.ParameterID = new ZenmeTro.ParameterID(0, 28, ZenmeTro.ParameterType.RealParameter);
 			motorNPRPMTB.ParameterNumber = 28;
 			motorNPRPMTB.PortNumber = 0;
 			motorNPRPMTB.UserEngMaxValue = "0";
@@ -325,7 +325,7 @@ namespace PF753_StartupWizard
 			motorOLFactorTB.KeepFocusWhenInvalid = false;
 			((System.Windows.Forms.Control)motorOLFactorTB).Name = "motorOLFactorTB";
 			motorOLFactorTB.OverrideParameterBounds = false;
-			motorOLFactorTB.ParameterID = new ZenmeTro.ParameterID(0, 413, ZenmeTro.ParameterType.REAL4_T);
+			motorOLFactorTB.ParameterID = new ZenmeTro.ParameterID(0, 413, ZenmeTro.ParameterType.RealParameter);
 			motorOLFactorTB.ParameterNumber = 413;
 			motorOLFactorTB.PortNumber = 0;
 			motorOLFactorTB.UserEngMaxValue = "0";
@@ -340,7 +340,7 @@ namespace PF753_StartupWizard
 			motorNPPowerTB.KeepFocusWhenInvalid = false;
 			((System.Windows.Forms.Control)motorNPPowerTB).Name = "motorNPPowerTB";
 			motorNPPowerTB.OverrideParameterBounds = false;
-			motorNPPowerTB.ParameterID = new ZenmeTro.ParameterID(0, 30, ZenmeTro.ParameterType.REAL4_T);
+			motorNPPowerTB.ParameterID = new ZenmeTro.ParameterID(0, 30, ZenmeTro.ParameterType.RealParameter);
 			motorNPPowerTB.ParameterNumber = 30;
 			motorNPPowerTB.PortNumber = 0;
 			motorNPPowerTB.UserEngMaxValue = "0";
@@ -380,7 +380,7 @@ namespace PF753_StartupWizard
 			motorPolesTB.KeepFocusWhenInvalid = false;
 			((System.Windows.Forms.Control)motorPolesTB).Name = "motorPolesTB";
 			motorPolesTB.OverrideParameterBounds = false;
-			motorPolesTB.ParameterID = new ZenmeTro.ParameterID(0, 31, ZenmeTro.ParameterType.REAL4_T);
+			motorPolesTB.ParameterID = new ZenmeTro.ParameterID(0, 31, ZenmeTro.ParameterType.RealParameter);
 			motorPolesTB.ParameterNumber = 31;
 			motorPolesTB.PortNumber = 0;
 			motorPolesTB.UserEngMaxValue = "0";

@@ -1,10 +1,8 @@
 using System;
 using System.Drawing;
-using System.Windows;
 using System.Windows.Forms;
 using RADrvWizardControls;
 using ZenmeTro;
-using StartupWizardAPI;
 using System.Collections;
 
 namespace PF753_StartupWizard {
@@ -65,14 +63,14 @@ namespace PF753_StartupWizard {
             explanationLabel.Rtf = My.Resources.PF753_ResetParameters_Page2.ResetExplanation;
 
             // Populate line voltage
-            CachedParameter cpVoltageClass = ((RADrvAPIForm)Wizard).GetCachedParameter(0, (int)NavX_Parameters.P305_VOLTAGE_CLASS);
-            CachedParameter cpDutyRating = ((RADrvAPIForm)Wizard).GetCachedParameter(0, (int)NavX_Parameters.P306_DUTY_RATING);
+            CachedParameter cpVoltageClass = ((RADrvAPIForm)Wizard).GetCachedParameter(0, 305);
+            CachedParameter cpDutyRating = ((RADrvAPIForm)Wizard).GetCachedParameter(0, 306);
             string voltageString;
 			// Only values that convert successfully are added. A combo index is therefore a
 			// position among the converted values, and the current drive value becomes the
 			// selection when it is reached.
 			for (int i = cpVoltageClass.pi.nMinValue; i <= cpVoltageClass.pi.nMaxValue; i++) {
-                if (((RADrvAPIForm)Wizard).DeviceAccessObj.ConvertParameterInternalValueToEngineer(0, (int)NavX_Parameters.P305_VOLTAGE_CLASS, i, out voltageString) == DRV_RETURN_VALUES.STAT_SUCCESS) {
+                if (((RADrvAPIForm)Wizard).DeviceAccessObj.ConvertParameterInternalValueToEngineer(0, 305, i, out voltageString) == 0) {
                     this.voltageclassComboBox.Items.Add((object)voltageString);
 					if (i == cpVoltageClass.pi.nValue)
                         this.voltageclassComboBox.SelectedIndex = this.voltageclassComboBox.Items.Count - 1;
@@ -81,7 +79,7 @@ namespace PF753_StartupWizard {
 
             for (int i = cpDutyRating.pi.nMinValue; i <= cpDutyRating.pi.nMaxValue; i++)
             {
-                if (((RADrvAPIForm)Wizard).DeviceAccessObj.ConvertParameterInternalValueToEngineer(0, (int)NavX_Parameters.P306_DUTY_RATING, i, out voltageString) == DRV_RETURN_VALUES.STAT_SUCCESS)
+                if (((RADrvAPIForm)Wizard).DeviceAccessObj.ConvertParameterInternalValueToEngineer(0, 306, i, out voltageString) == 0)
                 {
                     this.DutyRatingComboBox.Items.Add((object)voltageString);
                     if (i == cpDutyRating.pi.nValue)
@@ -89,8 +87,8 @@ namespace PF753_StartupWizard {
                 }
             }
 
-            ((RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(voltageclassLabel, "[P305 - " + ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, (int)NavX_Parameters.P305_VOLTAGE_CLASS).pi.strName + "]");
-            ((RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(DutyRatingComboBox, "[P306 - " + ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, (int)NavX_Parameters.P306_DUTY_RATING).pi.strName + "]");
+            ((RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(voltageclassLabel, "[P305 - " + ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 305).pi.strName + "]");
+            ((RADrvAPIForm)Wizard).WizardToolTip.SetToolTip(DutyRatingComboBox, "[P306 - " + ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 306).pi.strName + "]");
             // Filling the lists and setting the selections counts as load, not as a user edit.
             Dirty = false;
 
@@ -376,9 +374,9 @@ namespace PF753_StartupWizard {
 
 			bool status = true;
 
-            if (!((RADrvAPIForm)Wizard).IsParameterInternalValueLegal(this.voltageclassComboBox.SelectedIndex, (int)NavX_Parameters.P305_VOLTAGE_CLASS, portNumber))
+            if (!((RADrvAPIForm)Wizard).IsParameterInternalValueLegal(this.voltageclassComboBox.SelectedIndex, 305, portNumber))
                 status = false;
-            if (!((RADrvAPIForm)Wizard).IsParameterInternalValueLegal(this.DutyRatingComboBox.SelectedIndex, (int)NavX_Parameters.P306_DUTY_RATING, portNumber))
+            if (!((RADrvAPIForm)Wizard).IsParameterInternalValueLegal(this.DutyRatingComboBox.SelectedIndex, 306, portNumber))
                 status = false;
             return status;
 		}
@@ -393,8 +391,8 @@ namespace PF753_StartupWizard {
 				return result;
 
             // The combo index is written as the internal value.
-            result += ((RADrvAPIForm)Wizard).WriteInternalValueToParameter(this.voltageclassComboBox.SelectedIndex, (int)NavX_Parameters.P305_VOLTAGE_CLASS, portNumber, false);
-            result += ((RADrvAPIForm)Wizard).WriteInternalValueToParameter(this.DutyRatingComboBox.SelectedIndex, (int)NavX_Parameters.P306_DUTY_RATING, portNumber, false);
+            result += ((RADrvAPIForm)Wizard).WriteInternalValueToParameter(this.voltageclassComboBox.SelectedIndex, 305, portNumber, false);
+            result += ((RADrvAPIForm)Wizard).WriteInternalValueToParameter(this.DutyRatingComboBox.SelectedIndex, 306, portNumber, false);
 
 			return result;
 
@@ -415,16 +413,16 @@ namespace PF753_StartupWizard {
 					ret.Add((object)My.Resources.PF753_ResetParameters_Page2.ParametersResetHostAll);
             }
 
-            ret.AddRange(((RADrvAPIForm)Wizard).GetAppliedChangesForParameter((int)NavX_Parameters.P305_VOLTAGE_CLASS, portNumber));
-            ret.AddRange(((RADrvAPIForm)Wizard).GetAppliedChangesForParameter((int)NavX_Parameters.P306_DUTY_RATING, portNumber));
+            ret.AddRange(((RADrvAPIForm)Wizard).GetAppliedChangesForParameter(305, portNumber));
+            ret.AddRange(((RADrvAPIForm)Wizard).GetAppliedChangesForParameter(306, portNumber));
 			return ret;
         }
         public override void InitializePageParameters() {
 			base.InitializePageParameters();
             // Resyncs the combos from the cache. The index changes raise SelectedIndexChanged,
             // which marks the page dirty once it is loaded.
-            this.voltageclassComboBox.SelectedIndex = ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, (int)NavX_Parameters.P305_VOLTAGE_CLASS).InternalValue;
-            this.DutyRatingComboBox.SelectedIndex = ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, (int)NavX_Parameters.P306_DUTY_RATING).InternalValue;
+            this.voltageclassComboBox.SelectedIndex = ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 305).InternalValue;
+            this.DutyRatingComboBox.SelectedIndex = ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 306).InternalValue;
         }
 
 		/// <summary>
@@ -490,10 +488,10 @@ namespace PF753_StartupWizard {
 
                 Cursor.Current = Cursors.WaitCursor;
                 // Write new voltage class and duty rating
-                ((RADrvAPIForm)Wizard).WriteInternalValueToParameter(this.voltageclassComboBox.SelectedIndex, (int)NavX_Parameters.P305_VOLTAGE_CLASS, portNumber, false);
-                ((RADrvAPIForm)Wizard).RefreshAndGetCachedParameter(portNumber, (int)NavX_Parameters.P305_VOLTAGE_CLASS);
-                ((RADrvAPIForm)Wizard).WriteInternalValueToParameter(this.DutyRatingComboBox.SelectedIndex, (int)NavX_Parameters.P306_DUTY_RATING, portNumber, false);
-                ((RADrvAPIForm)Wizard).RefreshAndGetCachedParameter(portNumber, (int)NavX_Parameters.P306_DUTY_RATING);
+                ((RADrvAPIForm)Wizard).WriteInternalValueToParameter(this.voltageclassComboBox.SelectedIndex, 305, portNumber, false);
+                ((RADrvAPIForm)Wizard).RefreshAndGetCachedParameter(portNumber, 305);
+                ((RADrvAPIForm)Wizard).WriteInternalValueToParameter(this.DutyRatingComboBox.SelectedIndex, 306, portNumber, false);
+                ((RADrvAPIForm)Wizard).RefreshAndGetCachedParameter(portNumber, 306);
 
                 // Cleared before the restore command is sent. If the send fails or times out,
                 // GetAppliedChanges then lists no reset, even when an earlier reset succeeded.
@@ -506,7 +504,7 @@ namespace PF753_StartupWizard {
                 m_dataIO[0] = (byte)this.m_nResetType;
                 int m_dataLength = 1;
                 if (DeviceAccessObj.SendGeneric(portNumber, 1, 3,
-                                                                        0, 2, ref m_dataIO, ref m_dataLength) != DRV_RETURN_VALUES.STAT_SUCCESS)
+                                                                        0, 2, ref m_dataIO, ref m_dataLength) != 0)
                 {
 					Cursor.Current = Cursors.Default;
                     MessageBox.Show(My.Resources.PF753_ResetParameters_Page2.CannotReset);
@@ -523,7 +521,7 @@ namespace PF753_StartupWizard {
                 for (iJ = 0; ((v & 0x80) != 0x80) && (iJ < 20); iJ++)
                 {
                     System.Threading.Thread.Sleep(500);
-                    DeviceAccessObj.GetParameterValue(portNumber, (int)NavX_Parameters.P935_CONT_STATUS_REG_H, out v);
+                    DeviceAccessObj.GetParameterValue(portNumber, 935, out v);
                 }
                 // iJ below 20 means the done bit was seen before the limit was reached. Any other
                 // result is reported as a failed reset, and completion is not recorded.
@@ -559,7 +557,7 @@ namespace PF753_StartupWizard {
                 // Only after load, so filling the combo in OnLoad neither marks the page dirty nor
                 // writes the cache. Each later change updates the cached parameter at once.
                 Dirty = true;
-                ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, (int)NavX_Parameters.P305_VOLTAGE_CLASS).SetInternalValue(this.voltageclassComboBox.SelectedIndex);
+                ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 305).SetInternalValue(this.voltageclassComboBox.SelectedIndex);
             }
 		}
 		private void DutyRatingComboBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -567,7 +565,7 @@ namespace PF753_StartupWizard {
             if (WizardPageLoaded)
             {
 				Dirty = true;
-                ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, (int)NavX_Parameters.P306_DUTY_RATING).SetInternalValue(this.DutyRatingComboBox.SelectedIndex);
+                ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 306).SetInternalValue(this.DutyRatingComboBox.SelectedIndex);
             }
 		}
 		#endregion
@@ -585,19 +583,19 @@ namespace PF753_StartupWizard {
             byte[] m_dataIO = new byte[256];
             int m_dataLength = 256;
             int connectedPortAccessLevel = -1;
-            if (DeviceAccessObj.GetAccessMode() == AccessModes.DRIVER_CONTROL && DeviceAccessObj.ClientAppType == eClientApp.eClientAppHyper &&
-                 DeviceAccessObj.GetProtocol(out protocol) == DRV_RETURN_VALUES.STAT_SUCCESS && protocol == ProtocolFlags.NAVX_PROTOCOL_NJB &&
-                 DeviceAccessObj.IsDeviceOnline(out bOnline) == DRV_RETURN_VALUES.STAT_SUCCESS && bOnline)
+            if (DeviceAccessObj.GetAccessMode() == AccessModes.MIModule && DeviceAccessObj.ClientAppType == eClientApp.PortalDPI &&
+                 DeviceAccessObj.GetProtocol(out protocol) == 0 && protocol == ProtocolFlags.ENIP &&
+                 DeviceAccessObj.IsDeviceOnline(out bOnline) == 0 && bOnline)
             {
                 m_dataLength = 0;
-                if (DeviceAccessObj.SendGeneric(0, false, 0x00, 0x02, 0x00, 0x0D, ref m_dataIO, ref m_dataLength) == DRV_RETURN_VALUES.STAT_SUCCESS && m_dataLength >= 2)
+                if (DeviceAccessObj.SendGeneric(0, false, 0x00, 0x02, 0x00, 0x0D, ref m_dataIO, ref m_dataLength) == 0 && m_dataLength >= 2)
                 {
                     // The service number from the first reply is used to address every
                     // access-level query that follows.
                     int nService = BitConverter.ToUInt16(m_dataIO, 0);
                     m_dataLength = 0;
 
-                    if (DeviceAccessObj.SendGeneric(0, 0, 0x1A, nService, 0x01, ref m_dataIO, ref m_dataLength) == DRV_RETURN_VALUES.STAT_SUCCESS && m_dataLength >= 2)
+                    if (DeviceAccessObj.SendGeneric(0, 0, 0x1A, nService, 0x01, ref m_dataIO, ref m_dataLength) == 0 && m_dataLength >= 2)
                     {
                         int nNumLevels, nLevel;
                         int nMaxLevel = 0;
@@ -609,7 +607,7 @@ namespace PF753_StartupWizard {
                             // Each level record must be at least 18 bytes, because its level
                             // number is read from offset 16. A short or failed reply aborts with
                             // -1, leaving the level untouched.
-                            if (DeviceAccessObj.SendGeneric(0, 0, 0x1A, nService, 0x02 + i, ref m_dataIO, ref m_dataLength) != DRV_RETURN_VALUES.STAT_SUCCESS || m_dataLength < 18)
+                            if (DeviceAccessObj.SendGeneric(0, 0, 0x1A, nService, 0x02 + i, ref m_dataIO, ref m_dataLength) != 0 || m_dataLength < 18)
                                 return connectedPortAccessLevel;
 
                             nLevel = BitConverter.ToUInt16(m_dataIO, 16);
@@ -624,11 +622,11 @@ namespace PF753_StartupWizard {
                         int nConnectedPort;
                         // Only ports 1 to 15 are handled. Any other port value leaves the level
                         // unchanged.
-                        if (DeviceAccessObj.GetConnectedPortValue(out nConnectedPort) == DRV_RETURN_VALUES.STAT_SUCCESS && nConnectedPort > 0 && nConnectedPort <= 15)
+                        if (DeviceAccessObj.GetConnectedPortValue(out nConnectedPort) == 0 && nConnectedPort > 0 && nConnectedPort <= 15)
                         {
                             int nAccessLevel = 0;
                             m_dataLength = 0; //retreive current access level
-                            if (DeviceAccessObj.SendGeneric(0, 0, 0x02, nConnectedPort, 0x01, ref m_dataIO, ref m_dataLength) == DRV_RETURN_VALUES.STAT_SUCCESS && m_dataLength >= 1)
+                            if (DeviceAccessObj.SendGeneric(0, 0, 0x02, nConnectedPort, 0x01, ref m_dataIO, ref m_dataLength) == 0 && m_dataLength >= 1)
                             {
                                 nAccessLevel = m_dataIO[0];
 

@@ -122,17 +122,17 @@ namespace PF753_StartupWizard
                     switch (configCode)
                     {
                         case 1:
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 10, ParameterType.UNSIGNED_32), true, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 20, ParameterType.UNSIGNED_32), true, 1));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 10, ParameterType.RealParameter), true, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 20, ParameterType.RealParameter), true, 1));
                             break;
                         case 2:
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 10, ParameterType.UNSIGNED_32), true, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 20, ParameterType.UNSIGNED_32), true, 1));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 10, ParameterType.RealParameter), true, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 20, ParameterType.RealParameter), true, 1));
                             break;
                         case 3:
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 10, ParameterType.UNSIGNED_32), true, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 20, ParameterType.UNSIGNED_32), false, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 30, ParameterType.UNSIGNED_32), false, 1));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 10, ParameterType.RealParameter), true, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 20, ParameterType.RealParameter), false, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 30, ParameterType.RealParameter), false, 1));
                             break;
                         // Config 4 has no digital output pages.
                         case 4:
@@ -140,21 +140,21 @@ namespace PF753_StartupWizard
                         case 5:
                         case 37:
                         case 41:
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 10, ParameterType.UNSIGNED_32), true, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 20, ParameterType.UNSIGNED_32), true, 1));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 10, ParameterType.RealParameter), true, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 20, ParameterType.RealParameter), true, 1));
                             break;
                         case 6:
                         case 38:
                         case 42:
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 10, ParameterType.UNSIGNED_32), true, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 20, ParameterType.UNSIGNED_32), true, 1));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 10, ParameterType.RealParameter), true, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 20, ParameterType.RealParameter), true, 1));
                             break;
                         case 7:
                         case 39:
                         case 43:
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 10, ParameterType.UNSIGNED_32), true, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 20, ParameterType.UNSIGNED_32), false, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 30, ParameterType.UNSIGNED_32), false, 1));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 10, ParameterType.RealParameter), true, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 20, ParameterType.RealParameter), false, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(port, 30, ParameterType.RealParameter), false, 1));
                             break;
                         default:
                             break;
@@ -184,38 +184,38 @@ namespace PF753_StartupWizard
                 {
                     // Parameters 70 and 71 of the port are passed to every analog output page of
                     // that port. Only the third parameter differs between outputs.
-                    ParameterID commandedValue = new ParameterID(port, 70, ParameterType.UNSIGNED_32);
-                    ParameterID auxSpeed = new ParameterID(port, 71, ParameterType.UNSIGNED_32);
+                    ParameterID commandedValue = new ParameterID(port, 70, ParameterType.RealParameter);
+                    ParameterID auxSpeed = new ParameterID(port, 71, ParameterType.RealParameter);
                     switch (configCode)
                     {
                         case 1:
-                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 75, ParameterType.UNSIGNED_32), 0));
-                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 85, ParameterType.UNSIGNED_32), 1));
+                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 75, ParameterType.RealParameter), 0));
+                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 85, ParameterType.RealParameter), 1));
                             break;
                         case 2:
-                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 75, ParameterType.UNSIGNED_32), 0));
-                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 85, ParameterType.UNSIGNED_32), 1));
+                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 75, ParameterType.RealParameter), 0));
+                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 85, ParameterType.RealParameter), 1));
                             break;
                         case 3:
-                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 75, ParameterType.UNSIGNED_32), 0));
-                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 85, ParameterType.UNSIGNED_32), 1));
+                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 75, ParameterType.RealParameter), 0));
+                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 85, ParameterType.RealParameter), 1));
                             break;
                         case 4:
                             break;
                         case 5:
                         case 37:
                         case 41:
-                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 75, ParameterType.UNSIGNED_32), 0));
+                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 75, ParameterType.RealParameter), 0));
                             break;
                         case 6:
                         case 38:
                         case 42:
-                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 75, ParameterType.UNSIGNED_32), 0));
+                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 75, ParameterType.RealParameter), 0));
                             break;
                         case 7:
                         case 39:
                         case 43:
-                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 75, ParameterType.UNSIGNED_32), 0));
+                            AddPage(new PF755_AnalogOutputs(this, commandedValue, auxSpeed, new ParameterID(port, 75, ParameterType.RealParameter), 0));
                             break;
                         default:
                             break;
@@ -515,8 +515,7 @@ namespace PF753_StartupWizard
             // 
             // wizNavTreeViewImageList
             // 
-            this.wizNavTreeViewImageList.ImageStream =
-                ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")));
+            this.wizNavTreeViewImageList.ImageStream = (System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")) ?? this.wizNavTreeViewImageList.ImageStream;
             this.wizNavTreeViewImageList.Images.SetKeyName(0, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(1, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(2, "");

@@ -166,17 +166,17 @@ namespace PF753_StartupWizard
                                 // Rebinding and restarting the live update is skipped when the
                                 // controls already point at this input, so repeated link events
                                 // don't register the same parameter for acquisition again.
-                                if (P6ActualValueTB.ParameterID != new ParameterID(nPort, nNumber, ParameterType.Engineer))
+                                if (P6ActualValueTB.ParameterID != new ParameterID(nPort, nNumber, ParameterType.RealParameter))
                                 {
-                                    P6ActualValueLabelDescUnits.ParameterID = P6ActualValueTB.ParameterID = new ParameterID(nPort, nNumber, ParameterType.Engineer);
+                                    P6ActualValueLabelDescUnits.ParameterID = P6ActualValueTB.ParameterID = new ParameterID(nPort, nNumber, ParameterType.RealParameter);
                                     // The analog input parameters sit next to each other: the
                                     // value at N, then input high at N+1, input low at N+2 and
                                     // loss action at N+3. For example, with N = 260 these are 261,
                                     // 262 and 263.
-                                    P6AnalogInHiDescUnits.ParameterID = P6AnalogInHiTB.ParameterID = new ParameterID(nPort, nNumber + 1, ParameterType.Engineer);
-                                    P6AnalogInLowDescUnits.ParameterID = P6AnalogInLowTB.ParameterID = new ParameterID(nPort, nNumber + 2, ParameterType.Engineer);
-                                    P6AnalogInLossActionDescUnits.ParameterID = P6AnalogInLossActionCB.ParameterID = new ParameterID(nPort, nNumber + 3, ParameterType.Engineer);
-                                    P6AnalogInSqrtDescUnits.ParameterID = P6AnalogInSqrtCheck.ParameterID = new ParameterID(nPort, 256, ParameterType.Engineer);
+                                    P6AnalogInHiDescUnits.ParameterID = P6AnalogInHiTB.ParameterID = new ParameterID(nPort, nNumber + 1, ParameterType.RealParameter);
+                                    P6AnalogInLowDescUnits.ParameterID = P6AnalogInLowTB.ParameterID = new ParameterID(nPort, nNumber + 2, ParameterType.RealParameter);
+                                    P6AnalogInLossActionDescUnits.ParameterID = P6AnalogInLossActionCB.ParameterID = new ParameterID(nPort, nNumber + 3, ParameterType.RealParameter);
+                                    P6AnalogInSqrtDescUnits.ParameterID = P6AnalogInSqrtCheck.ParameterID = new ParameterID(nPort, 256, ParameterType.RealParameter);
                                     PID_ActualVal = P6ActualValueTB.ParameterID;
 
                                     // PID_ActualVal has to be set before this call, because
@@ -203,7 +203,7 @@ namespace PF753_StartupWizard
                                 P6AnalogInSqrtDescUnits.DeviceContextSet();
                                 P6AnalogInSqrtCheck.DeviceContextSet();
                                 string strUnits;
-                                CachedParameter cp = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(nPort, 255, ParameterType.Engineer));
+                                CachedParameter cp = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(nPort, 255, ParameterType.RealParameter));
                                 // Bit m_nP6AnalogNum of port parameter 255 selects current when it
                                 // is set and voltage when it is clear. The units and the X range
                                 // of the graph follow from this.
@@ -267,13 +267,13 @@ namespace PF753_StartupWizard
                         // On a port above 0 the input parameters are Program type, and the square
                         // root and type bits are read from parameters 46 and 45 instead of 256 and
                         // 255.
-                        if (P6ActualValueTB.ParameterID != new ParameterID(nPort, nNumber, ParameterType.Program))
+                        if (P6ActualValueTB.ParameterID != new ParameterID(nPort, nNumber, ParameterType.RealParameter))
                         {
-                            P6ActualValueLabelDescUnits.ParameterID = P6ActualValueTB.ParameterID = new ParameterID(nPort, nNumber, ParameterType.Program);
-                            P6AnalogInHiDescUnits.ParameterID = P6AnalogInHiTB.ParameterID = new ParameterID(nPort, nNumber + 1, ParameterType.Program);
-                            P6AnalogInLowDescUnits.ParameterID = P6AnalogInLowTB.ParameterID = new ParameterID(nPort, nNumber + 2, ParameterType.Program);
-                            P6AnalogInLossActionDescUnits.ParameterID = P6AnalogInLossActionCB.ParameterID = new ParameterID(nPort, nNumber + 3, ParameterType.Program);
-                            P6AnalogInSqrtDescUnits.ParameterID = P6AnalogInSqrtCheck.ParameterID = new ParameterID(nPort, 46, ParameterType.Program);
+                            P6ActualValueLabelDescUnits.ParameterID = P6ActualValueTB.ParameterID = new ParameterID(nPort, nNumber, ParameterType.RealParameter);
+                            P6AnalogInHiDescUnits.ParameterID = P6AnalogInHiTB.ParameterID = new ParameterID(nPort, nNumber + 1, ParameterType.RealParameter);
+                            P6AnalogInLowDescUnits.ParameterID = P6AnalogInLowTB.ParameterID = new ParameterID(nPort, nNumber + 2, ParameterType.RealParameter);
+                            P6AnalogInLossActionDescUnits.ParameterID = P6AnalogInLossActionCB.ParameterID = new ParameterID(nPort, nNumber + 3, ParameterType.RealParameter);
+                            P6AnalogInSqrtDescUnits.ParameterID = P6AnalogInSqrtCheck.ParameterID = new ParameterID(nPort, 46, ParameterType.RealParameter);
                             PID_ActualVal = P6ActualValueTB.ParameterID;
 
                             StartActualValUpdate();
@@ -312,7 +312,7 @@ namespace PF753_StartupWizard
                             P6AnalogInSqrtDescUnits.DeviceContextSet();
                             P6AnalogInSqrtCheck.DeviceContextSet();
                             string strUnits;
-                            CachedParameter cp = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(nPort, 45, ParameterType.Program));
+                            CachedParameter cp = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(nPort, 45, ParameterType.RealParameter));
                             if ((cp.InternalValue & (1 << m_nP6AnalogNum)) == (1 << m_nP6AnalogNum))
                             {
                                 P6AnalogTypeValLabel.Text = PF753_ReferencesResources.PF753_References_Page2.Current;
@@ -386,11 +386,11 @@ namespace PF753_StartupWizard
                         // matches the reads made in cp_ParameterValue_IDChangeEvent.
                         if (P_2TorqueRefParamIndir.ParameterLinkID.Port == 0)
                         {
-                            cpP6InSpeedRefALossAction = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(P6AnalogInSqrtCheck.ParameterID.Port, 255, ParameterType.Engineer));
+                            cpP6InSpeedRefALossAction = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(P6AnalogInSqrtCheck.ParameterID.Port, 255, ParameterType.RealParameter));
                         }
                         else
                         {
-                            cpP6InSpeedRefALossAction = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(P6AnalogInSqrtCheck.ParameterID.Port, 45, ParameterType.Program));
+                            cpP6InSpeedRefALossAction = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(P6AnalogInSqrtCheck.ParameterID.Port, 45, ParameterType.RealParameter));
                         }
                     }
                 }
@@ -648,10 +648,10 @@ namespace PF753_StartupWizard
 
             // Function fields.
             RADrvWizardControls.TreeWizardForm myparent;
-            protected RADrvWizardControls.ParameterID PID_ActualVal;
+            protected ZenmeTro.ParameterID PID_ActualVal;
             protected ZenmeTro.IRAAcquisitionUpdate m_AcqUpdate;
 
-            ZenmeTro.UpdatePriority m_UpdatePriority = ZenmeTro.UpdatePriority.High;
+            ZenmeTro.UpdatePriority m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
 
             /// <summary>
             /// This is the slow polling interval in milliseconds. Updates start at 501 ms, and the
@@ -728,11 +728,11 @@ namespace PF753_StartupWizard
                     {
                         // m_bIsOnline is read in OnLoad. Before OnLoad runs it is false, so
                         // updates start at low priority.
-                        m_UpdatePriority = ZenmeTro.UpdatePriority.High;
+                        m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
                     }
                     else
                     {
-                        m_UpdatePriority = ZenmeTro.UpdatePriority.Low;
+                        m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
                     }
 
                     string value = "";
@@ -813,10 +813,10 @@ namespace PF753_StartupWizard
                     }
                 }
 
-                if (m_UpdatePriority == ZenmeTro.UpdatePriority.High)
+                if (m_UpdatePriority == ZenmeTro.UpdatePriority.UpdateAllAtRate)
                 {
                     m_AcqUpdate.Parameters.StopUpdates();
-                    m_UpdatePriority = ZenmeTro.UpdatePriority.Low;
+                    m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
                     m_AcqUpdate.Parameters.StartUpdates(m_UpdateMS, m_UpdatePriority);
                 }
             }
@@ -833,7 +833,7 @@ namespace PF753_StartupWizard
                     updateType = "ParamID = " + PID_ActualVal.ToString();
                 }
 
-                if (e.CommLossType == ZenmeTro.CommLostTypes.CommLossOccurred)
+                if (e.CommLossType == ZenmeTro.CommLostTypes.CommLost)
                 {
                     m_totalUpdates++;
                     m_commLossSinceLastGood++;
@@ -948,7 +948,7 @@ namespace PF753_StartupWizard
                 this.P_2TorqueRefParamIndir.HideReserved = true;
                 this.P_2TorqueRefParamIndir.KeepFocusWhenInvalid = false;
                 this.P_2TorqueRefParamIndir.Name = "P_2TorqueRefParamIndir";
-                this.P_2TorqueRefParamIndir.ParameterID = new ParameterID(0, 675, ParameterType.Engineer);
+                this.P_2TorqueRefParamIndir.ParameterID = new ParameterID(0, 675, ParameterType.RealParameter);
                 this.P_2TorqueRefParamIndir.ParameterLinkChangeEvent += new RADrvWizardControls.ParameterLinkEventHandler(this.P_2TorqueRefParamIndir_ParameterLinkChangeEvent);
                 // 
                 // titleLabel
@@ -984,7 +984,7 @@ namespace PF753_StartupWizard
                 resources.ApplyResources(this.P6AnalogInSqrtCheck, "P6AnalogInSqrtCheck");
                 this.P6AnalogInSqrtCheck.KeepFocusWhenInvalid = false;
                 this.P6AnalogInSqrtCheck.Name = "P6AnalogInSqrtCheck";
-                this.P6AnalogInSqrtCheck.ParameterID = new ParameterID(0, 0, ParameterType.Engineer);
+                this.P6AnalogInSqrtCheck.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
                 this.P6AnalogInSqrtCheck.UseVisualStyleBackColor = true;
                 this.P6AnalogInSqrtCheck.CheckedChanged += new System.EventHandler(this.P6ParamChange_TextChanged);
                 // 
@@ -1008,7 +1008,7 @@ namespace PF753_StartupWizard
                 this.P6ActualValueTB.KeepFocusWhenInvalid = false;
                 this.P6ActualValueTB.Name = "P6ActualValueTB";
                 this.P6ActualValueTB.OverrideParameterBounds = false;
-                this.P6ActualValueTB.ParameterID = new ParameterID(0, 0, ParameterType.Engineer);
+                this.P6ActualValueTB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
                 this.P6ActualValueTB.PortNumber = 0;
                 this.P6ActualValueTB.ReadOnly = true;
                 this.P6ActualValueTB.TabStop = false;
@@ -1033,7 +1033,7 @@ namespace PF753_StartupWizard
                 this.P6AnalogInLossActionCB.HideReserved = true;
                 this.P6AnalogInLossActionCB.KeepFocusWhenInvalid = false;
                 this.P6AnalogInLossActionCB.Name = "P6AnalogInLossActionCB";
-                this.P6AnalogInLossActionCB.ParameterID = new ParameterID(0, 0, ParameterType.Engineer);
+                this.P6AnalogInLossActionCB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
                 this.P6AnalogInLossActionCB.PortNumber = 0;
                 this.P6AnalogInLossActionCB.SelectedEnum = -1;
                 // 
@@ -1064,7 +1064,7 @@ namespace PF753_StartupWizard
                 this.P6AnalogInLowTB.KeepFocusWhenInvalid = false;
                 this.P6AnalogInLowTB.Name = "P6AnalogInLowTB";
                 this.P6AnalogInLowTB.OverrideParameterBounds = false;
-                this.P6AnalogInLowTB.ParameterID = new ParameterID(0, 0, ParameterType.Engineer);
+                this.P6AnalogInLowTB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
                 this.P6AnalogInLowTB.PortNumber = 0;
                 this.P6AnalogInLowTB.UserEngMaxValue = "0";
                 this.P6AnalogInLowTB.UserEngMinValue = "0";
@@ -1085,7 +1085,7 @@ namespace PF753_StartupWizard
                 this.P6AnalogInHiTB.KeepFocusWhenInvalid = false;
                 this.P6AnalogInHiTB.Name = "P6AnalogInHiTB";
                 this.P6AnalogInHiTB.OverrideParameterBounds = false;
-                this.P6AnalogInHiTB.ParameterID = new ParameterID(0, 0, ParameterType.Engineer);
+                this.P6AnalogInHiTB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
                 this.P6AnalogInHiTB.PortNumber = 0;
                 this.P6AnalogInHiTB.UserEngMaxValue = "0";
                 this.P6AnalogInHiTB.UserEngMinValue = "0";
@@ -1106,7 +1106,7 @@ namespace PF753_StartupWizard
                 this.P6SpeedRefALowTB.KeepFocusWhenInvalid = false;
                 this.P6SpeedRefALowTB.Name = "P6SpeedRefALowTB";
                 this.P6SpeedRefALowTB.OverrideParameterBounds = false;
-                this.P6SpeedRefALowTB.ParameterID = new ParameterID(0, 678, ParameterType.Engineer);
+                this.P6SpeedRefALowTB.ParameterID = new ParameterID(0, 678, ParameterType.RealParameter);
                 this.P6SpeedRefALowTB.ParameterNumber = 678;
                 this.P6SpeedRefALowTB.PortNumber = 0;
                 this.P6SpeedRefALowTB.UserEngMaxValue = "0";
@@ -1139,7 +1139,7 @@ namespace PF753_StartupWizard
                 this.P6SpeedRefAHiTB.KeepFocusWhenInvalid = false;
                 this.P6SpeedRefAHiTB.Name = "P6SpeedRefAHiTB";
                 this.P6SpeedRefAHiTB.OverrideParameterBounds = false;
-                this.P6SpeedRefAHiTB.ParameterID = new ParameterID(0, 677, ParameterType.Engineer);
+                this.P6SpeedRefAHiTB.ParameterID = new ParameterID(0, 677, ParameterType.RealParameter);
                 this.P6SpeedRefAHiTB.ParameterNumber = 677;
                 this.P6SpeedRefAHiTB.PortNumber = 0;
                 this.P6SpeedRefAHiTB.UserEngMaxValue = "0";
@@ -1167,7 +1167,7 @@ namespace PF753_StartupWizard
                 this.P1TorqueRefASetpointTB.KeepFocusWhenInvalid = false;
                 this.P1TorqueRefASetpointTB.Name = "P1TorqueRefASetpointTB";
                 this.P1TorqueRefASetpointTB.OverrideParameterBounds = false;
-                this.P1TorqueRefASetpointTB.ParameterID = new ParameterID(0, 676, ParameterType.Engineer);
+                this.P1TorqueRefASetpointTB.ParameterID = new ParameterID(0, 676, ParameterType.RealParameter);
                 this.P1TorqueRefASetpointTB.ParameterNumber = 676;
                 this.P1TorqueRefASetpointTB.PortNumber = 0;
                 this.P1TorqueRefASetpointTB.UserEngMaxValue = "0";

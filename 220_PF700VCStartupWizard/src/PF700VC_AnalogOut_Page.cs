@@ -736,7 +736,7 @@ namespace PF700VCStartupWizard
             analogout1loTextBox.KeepFocusWhenInvalid = false;
             analogout1loTextBox.Name = "analogout1loTextBox";
             analogout1loTextBox.OverrideParameterBounds = false;
-            analogout1loTextBox.ParameterID = new ParameterID(0, 344, ParameterType.Normal);
+            analogout1loTextBox.ParameterID = new ParameterID(0, 344, ParameterType.RealParameter);
             analogout1loTextBox.ParameterNumber = 344;
             analogout1loTextBox.PortNumber = 0;
             analogout1loTextBox.UserEngMaxValue = "0";
@@ -754,7 +754,7 @@ namespace PF700VCStartupWizard
             analogout1hiTextBox.KeepFocusWhenInvalid = false;
             analogout1hiTextBox.Name = "analogout1hiTextBox";
             analogout1hiTextBox.OverrideParameterBounds = false;
-            analogout1hiTextBox.ParameterID = new ParameterID(0, 343, ParameterType.Normal);
+            analogout1hiTextBox.ParameterID = new ParameterID(0, 343, ParameterType.RealParameter);
             analogout1hiTextBox.ParameterNumber = 343;
             analogout1hiTextBox.PortNumber = 0;
             analogout1hiTextBox.UserEngMaxValue = "0";
@@ -774,7 +774,7 @@ namespace PF700VCStartupWizard
             analogout1selectComboBox.HideReserved = true;
             analogout1selectComboBox.KeepFocusWhenInvalid = false;
             analogout1selectComboBox.Name = "analogout1selectComboBox";
-            analogout1selectComboBox.ParameterID = new ParameterID(0, 342, ParameterType.Normal);
+            analogout1selectComboBox.ParameterID = new ParameterID(0, 342, ParameterType.RealParameter);
             analogout1selectComboBox.ParameterNumber = 342;
             analogout1selectComboBox.PortNumber = 0;
             analogout1selectComboBox.SelectedEnum = -1;
@@ -926,7 +926,7 @@ namespace PF700VCStartupWizard
             analogout1setpointTextBox.KeepFocusWhenInvalid = false;
             analogout1setpointTextBox.Name = "analogout1setpointTextBox";
             analogout1setpointTextBox.OverrideParameterBounds = false;
-            analogout1setpointTextBox.ParameterID = new ParameterID(0, 0, ParameterType.Normal);
+            analogout1setpointTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             analogout1setpointTextBox.PortNumber = 0;
             analogout1setpointTextBox.UserEngMaxValue = "0";
             analogout1setpointTextBox.UserEngMinValue = "0";
@@ -1031,7 +1031,7 @@ namespace PF700VCStartupWizard
             analogout2loTextBox.KeepFocusWhenInvalid = false;
             analogout2loTextBox.Name = "analogout2loTextBox";
             analogout2loTextBox.OverrideParameterBounds = false;
-            analogout2loTextBox.ParameterID = new ParameterID(0, 0, ParameterType.Normal);
+            analogout2loTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             analogout2loTextBox.PortNumber = 0;
             analogout2loTextBox.UserEngMaxValue = "0";
             analogout2loTextBox.UserEngMinValue = "0";
@@ -1048,7 +1048,7 @@ namespace PF700VCStartupWizard
             analogout2hiTextBox.KeepFocusWhenInvalid = false;
             analogout2hiTextBox.Name = "analogout2hiTextBox";
             analogout2hiTextBox.OverrideParameterBounds = false;
-            analogout2hiTextBox.ParameterID = new ParameterID(0, 0, ParameterType.Normal);
+            analogout2hiTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             analogout2hiTextBox.PortNumber = 0;
             analogout2hiTextBox.UserEngMaxValue = "0";
             analogout2hiTextBox.UserEngMinValue = "0";
@@ -1067,7 +1067,7 @@ namespace PF700VCStartupWizard
             analogout2selectComboBox.HideReserved = true;
             analogout2selectComboBox.KeepFocusWhenInvalid = false;
             analogout2selectComboBox.Name = "analogout2selectComboBox";
-            analogout2selectComboBox.ParameterID = new ParameterID(0, 0, ParameterType.Normal);
+            analogout2selectComboBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             analogout2selectComboBox.PortNumber = 0;
             analogout2selectComboBox.SelectedEnum = -1;
             //
@@ -1227,7 +1227,7 @@ namespace PF700VCStartupWizard
             analogout2setpointTextBox.KeepFocusWhenInvalid = false;
             analogout2setpointTextBox.Name = "analogout2setpointTextBox";
             analogout2setpointTextBox.OverrideParameterBounds = false;
-            analogout2setpointTextBox.ParameterID = new ParameterID(0, 0, ParameterType.Normal);
+            analogout2setpointTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             analogout2setpointTextBox.PortNumber = 0;
             analogout2setpointTextBox.UserEngMaxValue = "0";
             analogout2setpointTextBox.UserEngMinValue = "0";

@@ -1131,7 +1131,7 @@ namespace PF700VCStartupWizard
             this.digout2levelTextBox.KeepFocusWhenInvalid = false;
             this.digout2levelTextBox.Name = "digout2levelTextBox";
             this.digout2levelTextBox.OverrideParameterBounds = false;
-            this.digout2levelTextBox.ParameterID = new ParameterID(0, 0x181, ParameterType.IntegerType);
+            this.digout2levelTextBox.ParameterID = new ParameterID(0, 0x181, ParameterType.RealParameter);
             this.digout2levelTextBox.ParameterNumber = 0x181;
             this.digout2levelTextBox.PortNumber = 0;
             this.digout2levelTextBox.UserEngMaxValue = "0";
@@ -1146,7 +1146,7 @@ namespace PF700VCStartupWizard
             this.digout1levelTextBox.KeepFocusWhenInvalid = false;
             this.digout1levelTextBox.Name = "digout1levelTextBox";
             this.digout1levelTextBox.OverrideParameterBounds = false;
-            this.digout1levelTextBox.ParameterID = new ParameterID(0, 0x17d, ParameterType.IntegerType);
+            this.digout1levelTextBox.ParameterID = new ParameterID(0, 0x17d, ParameterType.RealParameter);
             this.digout1levelTextBox.ParameterNumber = 0x17d;
             this.digout1levelTextBox.PortNumber = 0;
             this.digout1levelTextBox.UserEngMaxValue = "0";
@@ -1163,7 +1163,7 @@ namespace PF700VCStartupWizard
             this.digout2ComboBox.HideReserved = true;
             this.digout2ComboBox.KeepFocusWhenInvalid = false;
             this.digout2ComboBox.Name = "digout2ComboBox";
-            this.digout2ComboBox.ParameterID = new ParameterID(0, 0x180, ParameterType.IntegerType);
+            this.digout2ComboBox.ParameterID = new ParameterID(0, 0x180, ParameterType.RealParameter);
             this.digout2ComboBox.ParameterNumber = 0x180;
             this.digout2ComboBox.PortNumber = 0;
             this.digout2ComboBox.SelectedEnum = -1;
@@ -1177,7 +1177,7 @@ namespace PF700VCStartupWizard
             this.digout1ComboBox.HideReserved = true;
             this.digout1ComboBox.KeepFocusWhenInvalid = false;
             this.digout1ComboBox.Name = "digout1ComboBox";
-            this.digout1ComboBox.ParameterID = new ParameterID(0, 380, ParameterType.IntegerType);
+            this.digout1ComboBox.ParameterID = new ParameterID(0, 380, ParameterType.RealParameter);
             this.digout1ComboBox.ParameterNumber = 380;
             this.digout1ComboBox.PortNumber = 0;
             this.digout1ComboBox.SelectedEnum = -1;
@@ -1309,7 +1309,7 @@ namespace PF700VCStartupWizard
             this.dig1ontimeTextBox.KeepFocusWhenInvalid = false;
             this.dig1ontimeTextBox.Name = "dig1ontimeTextBox";
             this.dig1ontimeTextBox.OverrideParameterBounds = false;
-            this.dig1ontimeTextBox.ParameterID = new ParameterID(0, 0x17e, ParameterType.IntegerType);
+            this.dig1ontimeTextBox.ParameterID = new ParameterID(0, 0x17e, ParameterType.RealParameter);
             this.dig1ontimeTextBox.ParameterNumber = 0x17e;
             this.dig1ontimeTextBox.PortNumber = 0;
             this.dig1ontimeTextBox.UserEngMaxValue = "0";
@@ -1324,7 +1324,7 @@ namespace PF700VCStartupWizard
             this.dig1offtimeTextBox.KeepFocusWhenInvalid = false;
             this.dig1offtimeTextBox.Name = "dig1offtimeTextBox";
             this.dig1offtimeTextBox.OverrideParameterBounds = false;
-            this.dig1offtimeTextBox.ParameterID = new ParameterID(0, 0x17f, ParameterType.IntegerType);
+            this.dig1offtimeTextBox.ParameterID = new ParameterID(0, 0x17f, ParameterType.RealParameter);
             this.dig1offtimeTextBox.ParameterNumber = 0x17f;
             this.dig1offtimeTextBox.PortNumber = 0;
             this.dig1offtimeTextBox.UserEngMaxValue = "0";
@@ -1339,7 +1339,7 @@ namespace PF700VCStartupWizard
             this.dig2ontimeTextBox.KeepFocusWhenInvalid = false;
             this.dig2ontimeTextBox.Name = "dig2ontimeTextBox";
             this.dig2ontimeTextBox.OverrideParameterBounds = false;
-            this.dig2ontimeTextBox.ParameterID = new ParameterID(0, 0x182, ParameterType.IntegerType);
+            this.dig2ontimeTextBox.ParameterID = new ParameterID(0, 0x182, ParameterType.RealParameter);
             this.dig2ontimeTextBox.ParameterNumber = 0x182;
             this.dig2ontimeTextBox.PortNumber = 0;
             this.dig2ontimeTextBox.UserEngMaxValue = "0";
@@ -1354,7 +1354,7 @@ namespace PF700VCStartupWizard
             this.dig2offtimeTextBox.KeepFocusWhenInvalid = false;
             this.dig2offtimeTextBox.Name = "dig2offtimeTextBox";
             this.dig2offtimeTextBox.OverrideParameterBounds = false;
-            this.dig2offtimeTextBox.ParameterID = new ParameterID(0, 0x183, ParameterType.IntegerType);
+            this.dig2offtimeTextBox.ParameterID = new ParameterID(0, 0x183, ParameterType.RealParameter);
             this.dig2offtimeTextBox.ParameterNumber = 0x183;
             this.dig2offtimeTextBox.PortNumber = 0;
             this.dig2offtimeTextBox.UserEngMaxValue = "0";
@@ -1551,7 +1551,7 @@ namespace PF700VCStartupWizard
             this.digout3levelTextBox.KeepFocusWhenInvalid = false;
             this.digout3levelTextBox.Name = "digout3levelTextBox";
             this.digout3levelTextBox.OverrideParameterBounds = false;
-            this.digout3levelTextBox.ParameterID = new ParameterID(0, 0, ParameterType.IntegerType);
+            this.digout3levelTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.digout3levelTextBox.PortNumber = 0;
             this.digout3levelTextBox.UserEngMaxValue = "0";
             this.digout3levelTextBox.UserEngMinValue = "0";
@@ -1567,7 +1567,7 @@ namespace PF700VCStartupWizard
             this.digout3ComboBox.HideReserved = true;
             this.digout3ComboBox.KeepFocusWhenInvalid = false;
             this.digout3ComboBox.Name = "digout3ComboBox";
-            this.digout3ComboBox.ParameterID = new ParameterID(0, 0, ParameterType.IntegerType);
+            this.digout3ComboBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.digout3ComboBox.PortNumber = 0;
             this.digout3ComboBox.SelectedEnum = -1;
             this.digout3levelLabel.AccessibleDescription = null;
@@ -1610,7 +1610,7 @@ namespace PF700VCStartupWizard
             this.dig3offtimeTextBox.KeepFocusWhenInvalid = false;
             this.dig3offtimeTextBox.Name = "dig3offtimeTextBox";
             this.dig3offtimeTextBox.OverrideParameterBounds = false;
-            this.dig3offtimeTextBox.ParameterID = new ParameterID(0, 0, ParameterType.IntegerType);
+            this.dig3offtimeTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.dig3offtimeTextBox.PortNumber = 0;
             this.dig3offtimeTextBox.UserEngMaxValue = "0";
             this.dig3offtimeTextBox.UserEngMinValue = "0";
@@ -1624,7 +1624,7 @@ namespace PF700VCStartupWizard
             this.dig3ontimeTextBox.KeepFocusWhenInvalid = false;
             this.dig3ontimeTextBox.Name = "dig3ontimeTextBox";
             this.dig3ontimeTextBox.OverrideParameterBounds = false;
-            this.dig3ontimeTextBox.ParameterID = new ParameterID(0, 0, ParameterType.IntegerType);
+            this.dig3ontimeTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.dig3ontimeTextBox.PortNumber = 0;
             this.dig3ontimeTextBox.UserEngMaxValue = "0";
             this.dig3ontimeTextBox.UserEngMinValue = "0";

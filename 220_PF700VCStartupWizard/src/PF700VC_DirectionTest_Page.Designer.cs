@@ -676,7 +676,7 @@ namespace PF700VCStartupWizard {
             ResourceManager.ApplyResources(jogRefTextBox, "jogRefTextBox");
             this.jogRefTextBox.Name = "jogRefTextBox";
             this.jogRefTextBox.OverrideParameterBounds = false;
-            this.jogRefTextBox.ParameterID = new ParameterID(0, 100, ParameterType.Dint);
+            this.jogRefTextBox.ParameterID = new ParameterID(0, 100, ParameterType.RealParameter);
             this.jogRefTextBox.ParameterNumber = (short)100;
             this.jogRefTextBox.PortNumber = (short)0;
             this.jogRefTextBox.UserEngMaxValue = "0";
@@ -741,7 +741,7 @@ namespace PF700VCStartupWizard {
             this.speedReferenceComboBox.HideReserved = true;
             this.speedReferenceComboBox.KeepFocusWhenInvalid = false;
             this.speedReferenceComboBox.Name = "speedReferenceComboBox";
-            this.speedReferenceComboBox.ParameterID = new ParameterID(0, 90, ParameterType.Dint);
+            this.speedReferenceComboBox.ParameterID = new ParameterID(0, 90, ParameterType.RealParameter);
             this.speedReferenceComboBox.ParameterNumber = (short)90;
             this.speedReferenceComboBox.PortNumber = (short)0;
             this.speedReferenceComboBox.SelectedEnum = -1;

@@ -431,7 +431,7 @@ namespace PF700VCStartupWizard
                 int counter = 0;
                 int output_bits;
                 //wait for speed to get down to 0 for max of 60s
-                DeviceAccessObj.GetParameterValue(new ParameterID(0, 209, ParameterType.Dint), out output_bits);
+                DeviceAccessObj.GetParameterValue(new ParameterID(0, 209, ParameterType.RealParameter), out output_bits);
                 // Poll while bit 2 of the logic status stays set, every 500 ms, for at most 120
                 // passes (about 60 s). A failed read of parameter 209 sets the counter to 120, and
                 // the loop exits after the increment.
@@ -439,7 +439,7 @@ namespace PF700VCStartupWizard
                        counter < 60 * 2)
                 {
                     Thread.Sleep(500);
-                    if (DeviceAccessObj.GetParameterValue(new ParameterID(0, 209, ParameterType.Dint), out output_bits) != 0)
+                    if (DeviceAccessObj.GetParameterValue(new ParameterID(0, 209, ParameterType.RealParameter), out output_bits) != 0)
                     {
                         counter = 60 * 2;
                     }

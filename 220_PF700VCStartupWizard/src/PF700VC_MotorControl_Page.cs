@@ -720,7 +720,7 @@ namespace PF700VCStartupWizard
 			this.motorcontrolComboBox.HideReserved = true;
 			this.motorcontrolComboBox.KeepFocusWhenInvalid = false;
 			this.motorcontrolComboBox.Name = "motorcontrolComboBox";
-			this.motorcontrolComboBox.ParameterID = new ParameterID(0, 53, ParameterType.Device);
+			this.motorcontrolComboBox.ParameterID = new ParameterID(0, 53, ParameterType.RealParameter);
 			this.motorcontrolComboBox.ParameterNumber = 53;
 			this.motorcontrolComboBox.PortNumber = 0;
 			this.motorcontrolComboBox.SelectedEnum = -1;
@@ -734,7 +734,7 @@ namespace PF700VCStartupWizard
 			this.slipcompComboBox.HideReserved = true;
 			this.slipcompComboBox.KeepFocusWhenInvalid = false;
 			this.slipcompComboBox.Name = "slipcompComboBox";
-			this.slipcompComboBox.ParameterID = new ParameterID(0, 80, ParameterType.Device);
+			this.slipcompComboBox.ParameterID = new ParameterID(0, 80, ParameterType.RealParameter);
 			this.slipcompComboBox.ParameterNumber = 80;
 			this.slipcompComboBox.PortNumber = 0;
 			this.slipcompComboBox.SelectedEnum = -1;
@@ -761,7 +761,7 @@ namespace PF700VCStartupWizard
 			this.runboostTextBox.KeepFocusWhenInvalid = false;
 			this.runboostTextBox.Name = "runboostTextBox";
 			this.runboostTextBox.OverrideParameterBounds = false;
-			this.runboostTextBox.ParameterID = new ParameterID(0, 70, ParameterType.Device);
+			this.runboostTextBox.ParameterID = new ParameterID(0, 70, ParameterType.RealParameter);
 			this.runboostTextBox.ParameterNumber = 70;
 			this.runboostTextBox.PortNumber = 0;
 			this.runboostTextBox.UserEngMaxValue = "0";
@@ -776,7 +776,7 @@ namespace PF700VCStartupWizard
 			this.startboostTextBox.KeepFocusWhenInvalid = false;
 			this.startboostTextBox.Name = "startboostTextBox";
 			this.startboostTextBox.OverrideParameterBounds = false;
-			this.startboostTextBox.ParameterID = new ParameterID(0, 69, ParameterType.Device);
+			this.startboostTextBox.ParameterID = new ParameterID(0, 69, ParameterType.RealParameter);
 			this.startboostTextBox.ParameterNumber = 69;
 			this.startboostTextBox.PortNumber = 0;
 			this.startboostTextBox.UserEngMaxValue = "0";
@@ -791,7 +791,7 @@ namespace PF700VCStartupWizard
 			this.breakvoltageTextBox.KeepFocusWhenInvalid = false;
 			this.breakvoltageTextBox.Name = "breakvoltageTextBox";
 			this.breakvoltageTextBox.OverrideParameterBounds = false;
-			this.breakvoltageTextBox.ParameterID = new ParameterID(0, 71, ParameterType.Device);
+			this.breakvoltageTextBox.ParameterID = new ParameterID(0, 71, ParameterType.RealParameter);
 			this.breakvoltageTextBox.ParameterNumber = 71;
 			this.breakvoltageTextBox.PortNumber = 0;
 			this.breakvoltageTextBox.UserEngMaxValue = "0";
@@ -806,7 +806,7 @@ namespace PF700VCStartupWizard
 			this.breakfrequencyTextBox.KeepFocusWhenInvalid = false;
 			this.breakfrequencyTextBox.Name = "breakfrequencyTextBox";
 			this.breakfrequencyTextBox.OverrideParameterBounds = false;
-			this.breakfrequencyTextBox.ParameterID = new ParameterID(0, 72, ParameterType.Device);
+			this.breakfrequencyTextBox.ParameterID = new ParameterID(0, 72, ParameterType.RealParameter);
 			this.breakfrequencyTextBox.ParameterNumber = 72;
 			this.breakfrequencyTextBox.PortNumber = 0;
 			this.breakfrequencyTextBox.UserEngMaxValue = "0";
@@ -821,7 +821,7 @@ namespace PF700VCStartupWizard
 			this.maxvoltageTextBox.KeepFocusWhenInvalid = false;
 			this.maxvoltageTextBox.Name = "maxvoltageTextBox";
 			this.maxvoltageTextBox.OverrideParameterBounds = false;
-			this.maxvoltageTextBox.ParameterID = new ParameterID(0, 54, ParameterType.Device);
+			this.maxvoltageTextBox.ParameterID = new ParameterID(0, 54, ParameterType.RealParameter);
 			this.maxvoltageTextBox.ParameterNumber = 54;
 			this.maxvoltageTextBox.PortNumber = 0;
 			this.maxvoltageTextBox.UserEngMaxValue = "0";
@@ -876,7 +876,7 @@ namespace PF700VCStartupWizard
 			this.regulationComboBox.HideReserved = true;
 			this.regulationComboBox.KeepFocusWhenInvalid = false;
 			this.regulationComboBox.Name = "regulationComboBox";
-			this.regulationComboBox.ParameterID = new ParameterID(0, 0, ParameterType.Device);
+			this.regulationComboBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.regulationComboBox.PortNumber = 0;
 			this.regulationComboBox.SelectedEnum = -1;
 			this.regulationLabel.AccessibleDescription = null;
@@ -926,7 +926,7 @@ namespace PF700VCStartupWizard
 			this.motorfeedbackComboBox.HideReserved = true;
 			this.motorfeedbackComboBox.KeepFocusWhenInvalid = false;
 			this.motorfeedbackComboBox.Name = "motorfeedbackComboBox";
-			this.motorfeedbackComboBox.ParameterID = new ParameterID(0, 0, ParameterType.Device);
+			this.motorfeedbackComboBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.motorfeedbackComboBox.PortNumber = 0;
 			this.motorfeedbackComboBox.SelectedEnum = -1;
 			this.motorfeedbackLabel.AccessibleDescription = null;
@@ -947,7 +947,7 @@ namespace PF700VCStartupWizard
 			this.encoderPPRTextBox.KeepFocusWhenInvalid = false;
 			this.encoderPPRTextBox.Name = "encoderPPRTextBox";
 			this.encoderPPRTextBox.OverrideParameterBounds = false;
-			this.encoderPPRTextBox.ParameterID = new ParameterID(0, 0, ParameterType.Device);
+			this.encoderPPRTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.encoderPPRTextBox.PortNumber = 0;
 			this.encoderPPRTextBox.UserEngMaxValue = "0";
 			this.encoderPPRTextBox.UserEngMinValue = "0";

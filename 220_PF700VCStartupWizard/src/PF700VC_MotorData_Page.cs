@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using RADrvWizardControls;
 using global::PF700VCStartupWizard.My.Resources;
+using ZenmeTro;
 
 namespace PF700VCStartupWizard
 {

@@ -109,7 +109,7 @@ namespace PF700VCStartupWizard
 			this.scurveTextBox.KeepFocusWhenInvalid = false;
 			this.scurveTextBox.Name = "scurveTextBox";
 			this.scurveTextBox.OverrideParameterBounds = false;
-			this.scurveTextBox.ParameterID = new ParameterID(0, 146, ParameterType.AsShort);
+			this.scurveTextBox.ParameterID = new ParameterID(0, 146, ParameterType.RealParameter);
 			this.scurveTextBox.ParameterNumber = 146;
 			this.scurveTextBox.PortNumber = 0;
 			this.scurveTextBox.UserEngMaxValue = "0";
@@ -127,7 +127,7 @@ namespace PF700VCStartupWizard
 			this.deceltime1TextBox.KeepFocusWhenInvalid = false;
 			this.deceltime1TextBox.Name = "deceltime1TextBox";
 			this.deceltime1TextBox.OverrideParameterBounds = false;
-			this.deceltime1TextBox.ParameterID = new ParameterID(0, 142, ParameterType.AsShort);
+			this.deceltime1TextBox.ParameterID = new ParameterID(0, 142, ParameterType.RealParameter);
 			this.deceltime1TextBox.ParameterNumber = 142;
 			this.deceltime1TextBox.PortNumber = 0;
 			this.deceltime1TextBox.UserEngMaxValue = "0";
@@ -145,7 +145,7 @@ namespace PF700VCStartupWizard
 			this.acceltime1TextBox.KeepFocusWhenInvalid = false;
 			this.acceltime1TextBox.Name = "acceltime1TextBox";
 			this.acceltime1TextBox.OverrideParameterBounds = false;
-			this.acceltime1TextBox.ParameterID = new ParameterID(0, 140, ParameterType.AsShort);
+			this.acceltime1TextBox.ParameterID = new ParameterID(0, 140, ParameterType.RealParameter);
 			this.acceltime1TextBox.ParameterNumber = 140;
 			this.acceltime1TextBox.PortNumber = 0;
 			this.acceltime1TextBox.UserEngMaxValue = "0";
@@ -207,7 +207,7 @@ namespace PF700VCStartupWizard
 			this.minspeedTextBox.KeepFocusWhenInvalid = false;
 			this.minspeedTextBox.Name = "minspeedTextBox";
 			this.minspeedTextBox.OverrideParameterBounds = false;
-			this.minspeedTextBox.ParameterID = new ParameterID(0, 81, ParameterType.AsShort);
+			this.minspeedTextBox.ParameterID = new ParameterID(0, 81, ParameterType.RealParameter);
 			this.minspeedTextBox.ParameterNumber = 81;
 			this.minspeedTextBox.PortNumber = 0;
 			this.minspeedTextBox.UserEngMaxValue = "0";
@@ -225,7 +225,7 @@ namespace PF700VCStartupWizard
 			this.maxspeedTextBox.KeepFocusWhenInvalid = false;
 			this.maxspeedTextBox.Name = "maxspeedTextBox";
 			this.maxspeedTextBox.OverrideParameterBounds = false;
-			this.maxspeedTextBox.ParameterID = new ParameterID(0, 82, ParameterType.AsShort);
+			this.maxspeedTextBox.ParameterID = new ParameterID(0, 82, ParameterType.RealParameter);
 			this.maxspeedTextBox.ParameterNumber = 82;
 			this.maxspeedTextBox.PortNumber = 0;
 			this.maxspeedTextBox.UserEngMaxValue = "0";
@@ -276,7 +276,7 @@ namespace PF700VCStartupWizard
 			this.revspeedTextBox.KeepFocusWhenInvalid = false;
 			this.revspeedTextBox.Name = "revspeedTextBox";
 			this.revspeedTextBox.OverrideParameterBounds = false;
-			this.revspeedTextBox.ParameterID = new ParameterID(0, 0, ParameterType.AsShort);
+			this.revspeedTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.revspeedTextBox.PortNumber = 0;
 			this.revspeedTextBox.UserEngMaxValue = "0";
 			this.revspeedTextBox.UserEngMinValue = "0";
@@ -1278,7 +1278,7 @@ namespace PF700VCStartupWizard
 				if (!CheckedUnitsParam)
 				{
 					// Whether P79 exists is looked up once per page and then cached.
-					this.Wizard.DeviceAccessObj.GetDoesParameterExists(new ParameterID(0, 79, ParameterType.AsShort), out UnitsParamExists);
+					this.Wizard.DeviceAccessObj.GetDoesParameterExists(new ParameterID(0, 79, ParameterType.RealParameter), out UnitsParamExists);
 
 					CheckedUnitsParam = true;
 				}

@@ -298,7 +298,7 @@ namespace PF700VCStartupWizard
                 bool flag2 = this.GetSpeedControlComboBox_SelIndex() >= 0;
                 if (flag2)
                 {
-                    bool flag3 = Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(this.GetSpeedControlComboBox_SelItem(), null, "EnumValue", new object[0], null, null, null), PF700VC_SpeedTorqueControl_Page.ANALOG1INDEX, false);
+                    bool flag3 = Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(this.GetSpeedControlComboBox_SelItem(), null, "EnumValue", new object[0], null, null, null), this.ANALOG1INDEX, false);
                     if (flag3)
                     {
                         bool flag4 = checked(unchecked(unchecked(base.DeviceAccessObj.GetParameterEngineerValueString(this.portNumber, 16, out text))) == 0);
@@ -321,7 +321,7 @@ namespace PF700VCStartupWizard
                     }
                     else
                     {
-                        flag3 = Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(this.GetSpeedControlComboBox_SelItem(), null, "EnumValue", new object[0], null, null, null), PF700VC_SpeedTorqueControl_Page.ANALOG2INDEX, false);
+                        flag3 = Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(this.GetSpeedControlComboBox_SelItem(), null, "EnumValue", new object[0], null, null, null), this.ANALOG2INDEX, false);
                         bool flag6 = flag3;
                         if (flag6)
                         {
@@ -486,7 +486,7 @@ namespace PF700VCStartupWizard
         {
             this.StartUpdateThread();
             bool flag;
-            (base.Wizard as RADrvAPIForm).DeviceAccessObj.GetDoesParameterExists(new ParameterID(0, 79, ParameterType.DataTypeUint16), out flag);
+            (base.Wizard as RADrvAPIForm).DeviceAccessObj.GetDoesParameterExists(new ParameterID(0, 79, ParameterType.RealParameter), out flag);
             bool flag2 = flag;
             if (flag2)
             {
@@ -735,7 +735,7 @@ namespace PF700VCStartupWizard
             {
                 // The SelectedIndex >= 0 test comes first so that the late-bound EnumValue lookup
                 // is never made on a null SelectedItem.
-                bool flag = this.speedcontrolComboBox.SelectedIndex >= 0 && Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(this.speedcontrolComboBox.SelectedItem, null, "EnumValue", new object[0], null, null, null), PF700VC_SpeedTorqueControl_Page.MOPINDEX, false);
+                bool flag = this.speedcontrolComboBox.SelectedIndex >= 0 && Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(this.speedcontrolComboBox.SelectedItem, null, "EnumValue", new object[0], null, null, null), this.MOPINDEX, false);
                 if (flag)
                 {
                     bool flag2 = this.savestopComboBox.SelectedIndex == 1;

@@ -1,3 +1,4 @@
+using ZenmeTro;
 namespace PF700VCStartupWizard
 {
 	/// <summary>
@@ -169,8 +170,8 @@ namespace PF700VCStartupWizard
 			this.speedcontrolComboBox.HideReserved = true;
 			this.speedcontrolComboBox.KeepFocusWhenInvalid = false;
 			this.speedcontrolComboBox.Name = "speedcontrolComboBox";
-			this.speedcontrolComboBox.ParameterID = new ZenmeTro.ParameterID(0, 90, ZenmeTro.ParameterType.ENUM);
-			this.speedcontrolComboBox.ParameterNumber = ((uint)(90u));
+			this.speedcontrolComboBox.ParameterID = new ZenmeTro.ParameterID(0, 90, ZenmeTro.ParameterType.RealParameter);
+			this.speedcontrolComboBox.ParameterNumber = ((int)(90u));
 			this.speedcontrolComboBox.PortNumber = ((byte)(0));
 			this.speedcontrolComboBox.SelectedEnum = -1;
 			// 
@@ -248,8 +249,8 @@ namespace PF700VCStartupWizard
 			this.presetspeed1TextBox.KeepFocusWhenInvalid = false;
 			this.presetspeed1TextBox.Name = "presetspeed1TextBox";
 			this.presetspeed1TextBox.OverrideParameterBounds = false;
-			this.presetspeed1TextBox.ParameterID = new ZenmeTro.ParameterID(0, 101, ZenmeTro.ParameterType.ENUM);
-			this.presetspeed1TextBox.ParameterNumber = ((uint)(101u));
+			this.presetspeed1TextBox.ParameterID = new ZenmeTro.ParameterID(0, 101, ZenmeTro.ParameterType.RealParameter);
+			this.presetspeed1TextBox.ParameterNumber = ((int)(101u));
 			this.presetspeed1TextBox.PortNumber = ((byte)(0));
 			this.presetspeed1TextBox.UserEngMaxValue = "0";
 			this.presetspeed1TextBox.UserEngMinValue = "0";
@@ -266,8 +267,8 @@ namespace PF700VCStartupWizard
 			this.presetspeed2TextBox.KeepFocusWhenInvalid = false;
 			this.presetspeed2TextBox.Name = "presetspeed2TextBox";
 			this.presetspeed2TextBox.OverrideParameterBounds = false;
-			this.presetspeed2TextBox.ParameterID = new ZenmeTro.ParameterID(0, 102, ZenmeTro.ParameterType.ENUM);
-			this.presetspeed2TextBox.ParameterNumber = ((uint)(102u));
+			this.presetspeed2TextBox.ParameterID = new ZenmeTro.ParameterID(0, 102, ZenmeTro.ParameterType.RealParameter);
+			this.presetspeed2TextBox.ParameterNumber = ((int)(102u));
 			this.presetspeed2TextBox.PortNumber = ((byte)(0));
 			this.presetspeed2TextBox.UserEngMaxValue = "0";
 			this.presetspeed2TextBox.UserEngMinValue = "0";
@@ -284,8 +285,8 @@ namespace PF700VCStartupWizard
 			this.presetspeed3TextBox.KeepFocusWhenInvalid = false;
 			this.presetspeed3TextBox.Name = "presetspeed3TextBox";
 			this.presetspeed3TextBox.OverrideParameterBounds = false;
-			this.presetspeed3TextBox.ParameterID = new ZenmeTro.ParameterID(0, 103, ZenmeTro.ParameterType.ENUM);
-			this.presetspeed3TextBox.ParameterNumber = ((uint)(103u));
+			this.presetspeed3TextBox.ParameterID = new ZenmeTro.ParameterID(0, 103, ZenmeTro.ParameterType.RealParameter);
+			this.presetspeed3TextBox.ParameterNumber = ((int)(103u));
 			this.presetspeed3TextBox.PortNumber = ((byte)(0));
 			this.presetspeed3TextBox.UserEngMaxValue = "0";
 			this.presetspeed3TextBox.UserEngMinValue = "0";
@@ -302,8 +303,8 @@ namespace PF700VCStartupWizard
 			this.presetspeed4TextBox.KeepFocusWhenInvalid = false;
 			this.presetspeed4TextBox.Name = "presetspeed4TextBox";
 			this.presetspeed4TextBox.OverrideParameterBounds = false;
-			this.presetspeed4TextBox.ParameterID = new ZenmeTro.ParameterID(0, 104, ZenmeTro.ParameterType.ENUM);
-			this.presetspeed4TextBox.ParameterNumber = ((uint)(104u));
+			this.presetspeed4TextBox.ParameterID = new ZenmeTro.ParameterID(0, 104, ZenmeTro.ParameterType.RealParameter);
+			this.presetspeed4TextBox.ParameterNumber = ((int)(104u));
 			this.presetspeed4TextBox.PortNumber = ((byte)(0));
 			this.presetspeed4TextBox.UserEngMaxValue = "0";
 			this.presetspeed4TextBox.UserEngMinValue = "0";
@@ -320,8 +321,8 @@ namespace PF700VCStartupWizard
 			this.presetspeed5TextBox.KeepFocusWhenInvalid = false;
 			this.presetspeed5TextBox.Name = "presetspeed5TextBox";
 			this.presetspeed5TextBox.OverrideParameterBounds = false;
-			this.presetspeed5TextBox.ParameterID = new ZenmeTro.ParameterID(0, 105, ZenmeTro.ParameterType.ENUM);
-			this.presetspeed5TextBox.ParameterNumber = ((uint)(105u));
+			this.presetspeed5TextBox.ParameterID = new ZenmeTro.ParameterID(0, 105, ZenmeTro.ParameterType.RealParameter);
+			this.presetspeed5TextBox.ParameterNumber = ((int)(105u));
 			this.presetspeed5TextBox.PortNumber = ((byte)(0));
 			this.presetspeed5TextBox.UserEngMaxValue = "0";
 			this.presetspeed5TextBox.UserEngMinValue = "0";
@@ -338,8 +339,8 @@ namespace PF700VCStartupWizard
 			this.presetspeed6TextBox.KeepFocusWhenInvalid = false;
 			this.presetspeed6TextBox.Name = "presetspeed6TextBox";
 			this.presetspeed6TextBox.OverrideParameterBounds = false;
-			this.presetspeed6TextBox.ParameterID = new ZenmeTro.ParameterID(0, 106, ZenmeTro.ParameterType.ENUM);
-			this.presetspeed6TextBox.ParameterNumber = ((uint)(106u));
+			this.presetspeed6TextBox.ParameterID = new ZenmeTro.ParameterID(0, 106, ZenmeTro.ParameterType.RealParameter);
+			this.presetspeed6TextBox.ParameterNumber = ((int)(106u));
 			this.presetspeed6TextBox.PortNumber = ((byte)(0));
 			this.presetspeed6TextBox.UserEngMaxValue = "0";
 			this.presetspeed6TextBox.UserEngMinValue = "0";
@@ -356,8 +357,8 @@ namespace PF700VCStartupWizard
 			this.presetspeed7TextBox.KeepFocusWhenInvalid = false;
 			this.presetspeed7TextBox.Name = "presetspeed7TextBox";
 			this.presetspeed7TextBox.OverrideParameterBounds = false;
-			this.presetspeed7TextBox.ParameterID = new ZenmeTro.ParameterID(0, 107, ZenmeTro.ParameterType.ENUM);
-			this.presetspeed7TextBox.ParameterNumber = ((uint)(107u));
+			this.presetspeed7TextBox.ParameterID = new ZenmeTro.ParameterID(0, 107, ZenmeTro.ParameterType.RealParameter);
+			this.presetspeed7TextBox.ParameterNumber = ((int)(107u));
 			this.presetspeed7TextBox.PortNumber = ((byte)(0));
 			this.presetspeed7TextBox.UserEngMaxValue = "0";
 			this.presetspeed7TextBox.UserEngMinValue = "0";
@@ -424,8 +425,8 @@ namespace PF700VCStartupWizard
 			this.moprateTextBox.KeepFocusWhenInvalid = false;
 			this.moprateTextBox.Name = "moprateTextBox";
 			this.moprateTextBox.OverrideParameterBounds = false;
-			this.moprateTextBox.ParameterID = new ZenmeTro.ParameterID(0, 195, ZenmeTro.ParameterType.ENUM);
-			this.moprateTextBox.ParameterNumber = ((uint)(195u));
+			this.moprateTextBox.ParameterID = new ZenmeTro.ParameterID(0, 195, ZenmeTro.ParameterType.RealParameter);
+			this.moprateTextBox.ParameterNumber = ((int)(195u));
 			this.moprateTextBox.PortNumber = ((byte)(0));
 			this.moprateTextBox.UserEngMaxValue = "0";
 			this.moprateTextBox.UserEngMinValue = "0";
@@ -471,8 +472,8 @@ namespace PF700VCStartupWizard
 			this.analogln1hiTextBox.KeepFocusWhenInvalid = false;
 			this.analogln1hiTextBox.Name = "analogln1hiTextBox";
 			this.analogln1hiTextBox.OverrideParameterBounds = false;
-			this.analogln1hiTextBox.ParameterID = new ZenmeTro.ParameterID(0, 322, ZenmeTro.ParameterType.ENUM);
-			this.analogln1hiTextBox.ParameterNumber = ((uint)(322u));
+			this.analogln1hiTextBox.ParameterID = new ZenmeTro.ParameterID(0, 322, ZenmeTro.ParameterType.RealParameter);
+			this.analogln1hiTextBox.ParameterNumber = ((int)(322u));
 			this.analogln1hiTextBox.PortNumber = ((byte)(0));
 			this.analogln1hiTextBox.UserEngMaxValue = "0";
 			this.analogln1hiTextBox.UserEngMinValue = "0";
@@ -489,8 +490,8 @@ namespace PF700VCStartupWizard
 			this.analogln1loTextBox.KeepFocusWhenInvalid = false;
 			this.analogln1loTextBox.Name = "analogln1loTextBox";
 			this.analogln1loTextBox.OverrideParameterBounds = false;
-			this.analogln1loTextBox.ParameterID = new ZenmeTro.ParameterID(0, 323, ZenmeTro.ParameterType.ENUM);
-			this.analogln1loTextBox.ParameterNumber = ((uint)(323u));
+			this.analogln1loTextBox.ParameterID = new ZenmeTro.ParameterID(0, 323, ZenmeTro.ParameterType.RealParameter);
+			this.analogln1loTextBox.ParameterNumber = ((int)(323u));
 			this.analogln1loTextBox.PortNumber = ((byte)(0));
 			this.analogln1loTextBox.UserEngMaxValue = "0";
 			this.analogln1loTextBox.UserEngMinValue = "0";
@@ -507,8 +508,8 @@ namespace PF700VCStartupWizard
 			this.analogln2hiTextBox.KeepFocusWhenInvalid = false;
 			this.analogln2hiTextBox.Name = "analogln2hiTextBox";
 			this.analogln2hiTextBox.OverrideParameterBounds = false;
-			this.analogln2hiTextBox.ParameterID = new ZenmeTro.ParameterID(0, 325, ZenmeTro.ParameterType.ENUM);
-			this.analogln2hiTextBox.ParameterNumber = ((uint)(325u));
+			this.analogln2hiTextBox.ParameterID = new ZenmeTro.ParameterID(0, 325, ZenmeTro.ParameterType.RealParameter);
+			this.analogln2hiTextBox.ParameterNumber = ((int)(325u));
 			this.analogln2hiTextBox.PortNumber = ((byte)(0));
 			this.analogln2hiTextBox.UserEngMaxValue = "0";
 			this.analogln2hiTextBox.UserEngMinValue = "0";
@@ -525,8 +526,8 @@ namespace PF700VCStartupWizard
 			this.analogln2loTextBox.KeepFocusWhenInvalid = false;
 			this.analogln2loTextBox.Name = "analogln2loTextBox";
 			this.analogln2loTextBox.OverrideParameterBounds = false;
-			this.analogln2loTextBox.ParameterID = new ZenmeTro.ParameterID(0, 326, ZenmeTro.ParameterType.ENUM);
-			this.analogln2loTextBox.ParameterNumber = ((uint)(326u));
+			this.analogln2loTextBox.ParameterID = new ZenmeTro.ParameterID(0, 326, ZenmeTro.ParameterType.RealParameter);
+			this.analogln2loTextBox.ParameterNumber = ((int)(326u));
 			this.analogln2loTextBox.PortNumber = ((byte)(0));
 			this.analogln2loTextBox.UserEngMaxValue = "0";
 			this.analogln2loTextBox.UserEngMinValue = "0";
@@ -543,8 +544,8 @@ namespace PF700VCStartupWizard
 			this.speedrefahiTextBox.KeepFocusWhenInvalid = false;
 			this.speedrefahiTextBox.Name = "speedrefahiTextBox";
 			this.speedrefahiTextBox.OverrideParameterBounds = false;
-			this.speedrefahiTextBox.ParameterID = new ZenmeTro.ParameterID(0, 91, ZenmeTro.ParameterType.ENUM);
-			this.speedrefahiTextBox.ParameterNumber = ((uint)(91u));
+			this.speedrefahiTextBox.ParameterID = new ZenmeTro.ParameterID(0, 91, ZenmeTro.ParameterType.RealParameter);
+			this.speedrefahiTextBox.ParameterNumber = ((int)(91u));
 			this.speedrefahiTextBox.PortNumber = ((byte)(0));
 			this.speedrefahiTextBox.UserEngMaxValue = "0";
 			this.speedrefahiTextBox.UserEngMinValue = "0";
@@ -561,8 +562,8 @@ namespace PF700VCStartupWizard
 			this.speedrefaloTextBox.KeepFocusWhenInvalid = false;
 			this.speedrefaloTextBox.Name = "speedrefaloTextBox";
 			this.speedrefaloTextBox.OverrideParameterBounds = false;
-			this.speedrefaloTextBox.ParameterID = new ZenmeTro.ParameterID(0, 92, ZenmeTro.ParameterType.ENUM);
-			this.speedrefaloTextBox.ParameterNumber = ((uint)(92u));
+			this.speedrefaloTextBox.ParameterID = new ZenmeTro.ParameterID(0, 92, ZenmeTro.ParameterType.RealParameter);
+			this.speedrefaloTextBox.ParameterNumber = ((int)(92u));
 			this.speedrefaloTextBox.PortNumber = ((byte)(0));
 			this.speedrefaloTextBox.UserEngMaxValue = "0";
 			this.speedrefaloTextBox.UserEngMinValue = "0";
@@ -658,8 +659,8 @@ namespace PF700VCStartupWizard
 			this.loss1ComboBox.HideReserved = true;
 			this.loss1ComboBox.KeepFocusWhenInvalid = false;
 			this.loss1ComboBox.Name = "loss1ComboBox";
-			this.loss1ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 324, ZenmeTro.ParameterType.ENUM);
-			this.loss1ComboBox.ParameterNumber = ((uint)(324u));
+			this.loss1ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 324, ZenmeTro.ParameterType.RealParameter);
+			this.loss1ComboBox.ParameterNumber = ((int)(324u));
 			this.loss1ComboBox.PortNumber = ((byte)(0));
 			this.loss1ComboBox.SelectedEnum = -1;
 			// 
@@ -675,8 +676,8 @@ namespace PF700VCStartupWizard
 			this.loss2ComboBox.HideReserved = true;
 			this.loss2ComboBox.KeepFocusWhenInvalid = false;
 			this.loss2ComboBox.Name = "loss2ComboBox";
-			this.loss2ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 327, ZenmeTro.ParameterType.ENUM);
-			this.loss2ComboBox.ParameterNumber = ((uint)(327u));
+			this.loss2ComboBox.ParameterID = new ZenmeTro.ParameterID(0, 327, ZenmeTro.ParameterType.RealParameter);
+			this.loss2ComboBox.ParameterNumber = ((int)(327u));
 			this.loss2ComboBox.PortNumber = ((byte)(0));
 			this.loss2ComboBox.SelectedEnum = -1;
 			// 
@@ -1278,7 +1279,7 @@ namespace PF700VCStartupWizard
 			this.motorfeedbackComboBox.HideReserved = true;
 			this.motorfeedbackComboBox.KeepFocusWhenInvalid = false;
 			this.motorfeedbackComboBox.Name = "motorfeedbackComboBox";
-			this.motorfeedbackComboBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.ENUM);
+			this.motorfeedbackComboBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.motorfeedbackComboBox.PortNumber = ((byte)(0));
 			this.motorfeedbackComboBox.SelectedEnum = -1;
 			// 
@@ -1292,7 +1293,7 @@ namespace PF700VCStartupWizard
 			this.encoderpprTextBox.KeepFocusWhenInvalid = false;
 			this.encoderpprTextBox.Name = "encoderpprTextBox";
 			this.encoderpprTextBox.OverrideParameterBounds = false;
-			this.encoderpprTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.ENUM);
+			this.encoderpprTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.encoderpprTextBox.PortNumber = ((byte)(0));
 			this.encoderpprTextBox.UserEngMaxValue = "0";
 			this.encoderpprTextBox.UserEngMinValue = "0";

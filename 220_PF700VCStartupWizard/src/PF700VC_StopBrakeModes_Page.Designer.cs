@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using ZenmeTro;
 
 namespace PF700VCStartupWizard
 {
@@ -266,7 +267,7 @@ namespace PF700VCStartupWizard
 			this.dcbraketimeTextBox.KeepFocusWhenInvalid = false;
 			this.dcbraketimeTextBox.Name = "dcbraketimeTextBox";
 			this.dcbraketimeTextBox.OverrideParameterBounds = false;
-			this.dcbraketimeTextBox.ParameterID = new ParameterID(0, 159, ParameterType.Internal);
+			this.dcbraketimeTextBox.ParameterID = new ParameterID(0, 159, ParameterType.RealParameter);
 			this.dcbraketimeTextBox.ParameterNumber = 159;
 			this.dcbraketimeTextBox.PortNumber = 0;
 			this.dcbraketimeTextBox.UserEngMaxValue = "0";
@@ -286,7 +287,7 @@ namespace PF700VCStartupWizard
 			this.dbresistortypeComboBox.HideReserved = true;
 			this.dbresistortypeComboBox.KeepFocusWhenInvalid = false;
 			this.dbresistortypeComboBox.Name = "dbresistortypeComboBox";
-			this.dbresistortypeComboBox.ParameterID = new ParameterID(0, 163, ParameterType.Internal);
+			this.dbresistortypeComboBox.ParameterID = new ParameterID(0, 163, ParameterType.RealParameter);
 			this.dbresistortypeComboBox.ParameterNumber = 163;
 			this.dbresistortypeComboBox.PortNumber = 0;
 			this.dbresistortypeComboBox.SelectedEnum = -1;
@@ -301,7 +302,7 @@ namespace PF700VCStartupWizard
 			this.dcbrakelevelTextBox.KeepFocusWhenInvalid = false;
 			this.dcbrakelevelTextBox.Name = "dcbrakelevelTextBox";
 			this.dcbrakelevelTextBox.OverrideParameterBounds = false;
-			this.dcbrakelevelTextBox.ParameterID = new ParameterID(0, 158, ParameterType.Internal);
+			this.dcbrakelevelTextBox.ParameterID = new ParameterID(0, 158, ParameterType.RealParameter);
 			this.dcbrakelevelTextBox.ParameterNumber = 158;
 			this.dcbrakelevelTextBox.PortNumber = 0;
 			this.dcbrakelevelTextBox.UserEngMaxValue = "0";
@@ -321,7 +322,7 @@ namespace PF700VCStartupWizard
 			this.stopmodeComboBox.HideReserved = true;
 			this.stopmodeComboBox.KeepFocusWhenInvalid = false;
 			this.stopmodeComboBox.Name = "stopmodeComboBox";
-			this.stopmodeComboBox.ParameterID = new ParameterID(0, 155, ParameterType.Internal);
+			this.stopmodeComboBox.ParameterID = new ParameterID(0, 155, ParameterType.RealParameter);
 			this.stopmodeComboBox.ParameterNumber = 155;
 			this.stopmodeComboBox.PortNumber = 0;
 			this.stopmodeComboBox.SelectedEnum = -1;
@@ -370,7 +371,7 @@ namespace PF700VCStartupWizard
 			this.busRegModeComboBox.HideReserved = true;
 			this.busRegModeComboBox.KeepFocusWhenInvalid = false;
 			this.busRegModeComboBox.Name = "busRegModeComboBox";
-			this.busRegModeComboBox.ParameterID = new ParameterID(0, 161, ParameterType.Internal);
+			this.busRegModeComboBox.ParameterID = new ParameterID(0, 161, ParameterType.RealParameter);
 			this.busRegModeComboBox.ParameterNumber = 161;
 			this.busRegModeComboBox.PortNumber = 0;
 			this.busRegModeComboBox.SelectedEnum = -1;
@@ -385,7 +386,7 @@ namespace PF700VCStartupWizard
 			this.regenPowerLimitTextBox.KeepFocusWhenInvalid = false;
 			this.regenPowerLimitTextBox.Name = "regenPowerLimitTextBox";
 			this.regenPowerLimitTextBox.OverrideParameterBounds = false;
-			this.regenPowerLimitTextBox.ParameterID = new ParameterID(0, 0, ParameterType.Internal);
+			this.regenPowerLimitTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.regenPowerLimitTextBox.PortNumber = 0;
 			this.regenPowerLimitTextBox.UserEngMaxValue = "0";
 			this.regenPowerLimitTextBox.UserEngMinValue = "0";

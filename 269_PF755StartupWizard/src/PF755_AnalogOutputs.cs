@@ -59,7 +59,7 @@ namespace PF755_StartupWizard
 
     #region Form Private Variables
 
-    private ZenmeTro.UpdatePriority m_UpdatePriority = ZenmeTro.UpdatePriority.UPDATE_EVERY_CYCLE;  //Performance - add for auto update speed
+    private ZenmeTro.UpdatePriority m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;  //Performance - add for auto update speed
     private bool m_bActualValUpdateStarted = false;
     private bool m_bIsOnline = false;
     /// <summary>
@@ -231,7 +231,7 @@ namespace PF755_StartupWizard
       this.SelectParamIndir.KeepFocusWhenInvalid = false;
       resources.ApplyResources(this.SelectParamIndir, "SelectParamIndir");
       this.SelectParamIndir.Name = "SelectParamIndir";
-      this.SelectParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Device);
+      this.SelectParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
       this.SelectParamIndir.ParameterLinkChangeEvent += new RADrvWizardControls.ParameterLinkEventHandler(this.SelectParamIndir_ParameterLinkChangeEvent);
       // 
       // ActualDescUnits
@@ -247,7 +247,7 @@ namespace PF755_StartupWizard
       resources.ApplyResources(this.ActualValueTB, "ActualValueTB");
       this.ActualValueTB.Name = "ActualValueTB";
       this.ActualValueTB.OverrideParameterBounds = false;
-      this.ActualValueTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Device);
+      this.ActualValueTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
       this.ActualValueTB.PortNumber = 0;
       this.ActualValueTB.ReadOnly = true;
       this.ActualValueTB.TabStop = false;
@@ -284,7 +284,7 @@ namespace PF755_StartupWizard
       resources.ApplyResources(this.RangeLowTB, "RangeLowTB");
       this.RangeLowTB.Name = "RangeLowTB";
       this.RangeLowTB.OverrideParameterBounds = false;
-      this.RangeLowTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Device);
+      this.RangeLowTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
       this.RangeLowTB.PortNumber = 0;
       this.RangeLowTB.UserEngMaxValue = "0";
       this.RangeLowTB.UserEngMinValue = "0";
@@ -305,7 +305,7 @@ namespace PF755_StartupWizard
       resources.ApplyResources(this.RangeHiTB, "RangeHiTB");
       this.RangeHiTB.Name = "RangeHiTB";
       this.RangeHiTB.OverrideParameterBounds = false;
-      this.RangeHiTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Device);
+      this.RangeHiTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
       this.RangeHiTB.PortNumber = 0;
       this.RangeHiTB.UserEngMaxValue = "0";
       this.RangeHiTB.UserEngMinValue = "0";
@@ -326,7 +326,7 @@ namespace PF755_StartupWizard
       resources.ApplyResources(this.ValueLowTB, "ValueLowTB");
       this.ValueLowTB.Name = "ValueLowTB";
       this.ValueLowTB.OverrideParameterBounds = false;
-      this.ValueLowTB.ParameterID = new ZenmeTro.ParameterID(0, 548, ZenmeTro.ParameterType.Device);
+      this.ValueLowTB.ParameterID = new ZenmeTro.ParameterID(0, 548, ZenmeTro.ParameterType.RealParameter);
       this.ValueLowTB.ParameterNumber = 548;
       this.ValueLowTB.PortNumber = 0;
       this.ValueLowTB.UserEngMaxValue = "0";
@@ -348,7 +348,7 @@ namespace PF755_StartupWizard
       resources.ApplyResources(this.ValueHiTB, "ValueHiTB");
       this.ValueHiTB.Name = "ValueHiTB";
       this.ValueHiTB.OverrideParameterBounds = false;
-      this.ValueHiTB.ParameterID = new ZenmeTro.ParameterID(0, 547, ZenmeTro.ParameterType.Device);
+      this.ValueHiTB.ParameterID = new ZenmeTro.ParameterID(0, 547, ZenmeTro.ParameterType.RealParameter);
       this.ValueHiTB.ParameterNumber = 547;
       this.ValueHiTB.PortNumber = 0;
       this.ValueHiTB.UserEngMaxValue = "0";
@@ -367,7 +367,7 @@ namespace PF755_StartupWizard
       resources.ApplyResources(this.AbsoluteCheck, "AbsoluteCheck");
       this.AbsoluteCheck.KeepFocusWhenInvalid = false;
       this.AbsoluteCheck.Name = "AbsoluteCheck";
-      this.AbsoluteCheck.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Device);
+      this.AbsoluteCheck.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
       this.AbsoluteCheck.UseVisualStyleBackColor = true;
       // 
       // AbsoluteDescUnits
@@ -401,7 +401,7 @@ namespace PF755_StartupWizard
       resources.ApplyResources(this.SetpointTB, "SetpointTB");
       this.SetpointTB.Name = "SetpointTB";
       this.SetpointTB.OverrideParameterBounds = false;
-      this.SetpointTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Device);
+      this.SetpointTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
       this.SetpointTB.PortNumber = 0;
       this.SetpointTB.UserEngMaxValue = "0";
       this.SetpointTB.UserEngMinValue = "0";
@@ -425,7 +425,7 @@ namespace PF755_StartupWizard
       resources.ApplyResources(this.TypeRadio, "TypeRadio");
       this.TypeRadio.KeepFocusWhenInvalid = false;
       this.TypeRadio.Name = "TypeRadio";
-      this.TypeRadio.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Device);
+      this.TypeRadio.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
       this.TypeRadio.BitStateChanged += new System.EventHandler(this.TypeRadio_BitStateChanged);
       // 
       // PF755_AnalogOutputs
@@ -784,11 +784,11 @@ namespace PF755_StartupWizard
 
         if (m_bIsOnline == true)
         {
-          m_UpdatePriority = ZenmeTro.UpdatePriority.UPDATE_EVERY_CYCLE;
+          m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
         }
         else
         {
-          m_UpdatePriority = ZenmeTro.UpdatePriority.UPDATE_OFFLINE;
+          m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
         }
 
         string updateValue = "";
@@ -864,10 +864,10 @@ namespace PF755_StartupWizard
       // are then restarted at the slower m_UpdateMS rate with offline priority, so only the first
       // read is fast. After the switch m_UpdatePriority no longer equals UPDATE_EVERY_CYCLE, so
       // this restart runs once per start.
-      if (m_UpdatePriority == ZenmeTro.UpdatePriority.UPDATE_EVERY_CYCLE)
+      if (m_UpdatePriority == ZenmeTro.UpdatePriority.UpdateAllAtRate)
       {
         m_AcqUpdate.Parameters.StopUpdates();        
-        m_UpdatePriority = ZenmeTro.UpdatePriority.UPDATE_OFFLINE;       
+        m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;       
         m_AcqUpdate.Parameters.StartUpdates(m_UpdateMS, m_UpdatePriority);
       }
     }
@@ -882,7 +882,7 @@ namespace PF755_StartupWizard
 
       // Loss events raise the counter of consecutive losses. Any other event type resets it after
       // tracing. Both kinds count toward the total.
-      if (e.CommLossType == CommLostTypes.CommLoss)
+      if (e.CommLossType == CommLostTypes.CommLost)
       {
         m_totalUpdates++;
         m_commLossSinceLastGood++;

@@ -5,7 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ZenmeTro;
-using TorvaZa.RADrvWizFrmWork;
+using RADrvWizardControls;
 
 
 using System.Globalization;
@@ -106,12 +106,12 @@ namespace PF755_StartupWizard
 		/// Value holds the internal value to restore on OnPageUnshow, not the engineering value
 		/// written during the test (see CheckMaxFwdSpdSet).
 		/// </summary>
-		protected ParamIDDValNeedwrite StoredMaxFwdSpeed = new ParamIDDValNeedwrite(new ParameterID(0, 520, ParameterType.Float), 0, false);
+		protected ParamIDDValNeedwrite StoredMaxFwdSpeed = new ParamIDDValNeedwrite(new ParameterID(0, 520, ParameterType.RealParameter), 0, false);
         /// <summary>
         /// NeedToWrite is true only when this page set the connected port's bit itself.
         /// OnPageUnshow then writes back the original mask.
         /// </summary>
-        protected ParamIDValNeedwrite P_LogicMask = new ParamIDValNeedwrite(new ParameterID(0, 324, ParameterType.Float), 0, false);
+        protected ParamIDValNeedwrite P_LogicMask = new ParamIDValNeedwrite(new ParameterID(0, 324, ParameterType.RealParameter), 0, false);
 
         protected StructReferenceOrFeedBackInfo referenceAndFeedbackInfo;
         #endregion
@@ -170,12 +170,12 @@ namespace PF755_StartupWizard
 
 			// A new instance drops a pending restore left from an earlier showing, so OnPageUnshow
 			// only restores what this showing changed.
-			StoredMaxFwdSpeed = new ParamIDDValNeedwrite(new ParameterID(0, 520, ParameterType.Float), 0, false);
+			StoredMaxFwdSpeed = new ParamIDDValNeedwrite(new ParameterID(0, 520, ParameterType.RealParameter), 0, false);
 
 			infoLabel.Visible = false;
 			// Parameter 35 is read from the wizard's cache, so it reflects values edited on
 			// earlier pages, not only what the drive holds.
-			CachedParameter cp = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 35, ParameterType.Float));
+			CachedParameter cp = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 35, ParameterType.RealParameter));
 
             bool ReadOnly = false;
 
@@ -244,7 +244,7 @@ namespace PF755_StartupWizard
 
                     staticcompletedLabel.Text = PF755_AutoTuneResources.PF755_AutoTune_Page2.MotorControlModeNotSensitiveStatic;
 
-                    ParamIDValNeedwrite temppi = new ParamIDValNeedwrite(new ParameterID(0, 35, ParameterType.Float), 0, false);
+                    ParamIDValNeedwrite temppi = new ParamIDValNeedwrite(new ParameterID(0, 35, ParameterType.RealParameter), 0, false);
                     DeviceAccessObj.SetParameterValue(temppi.PID, 10);
                 }
                 else if (cp.pi.nValue == 3)
@@ -292,24 +292,24 @@ namespace PF755_StartupWizard
                 // restored after it.
                 if (calulatePanelValues)
                 {
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 35, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 309, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 60, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 61, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 62, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 63, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 36, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 125, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 135, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 80, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 30, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 29, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 26, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 25, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 27, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 28, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 413, ParameterType.Float));
-                    AddToParametersToWriteIfChanged(new ParameterID(0, 31, ParameterType.Float));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 35, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 309, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 60, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 61, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 62, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 63, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 36, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 125, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 135, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 80, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 30, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 29, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 26, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 25, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 27, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 28, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 413, ParameterType.RealParameter));
+                    AddToParametersToWriteIfChanged(new ParameterID(0, 31, ParameterType.RealParameter));
 
                     cp = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 125, false, false));
                     // A value above 10000 packs a port and a parameter number. For example, 50012
@@ -564,7 +564,7 @@ namespace PF755_StartupWizard
         /// </summary>
         public void UpdateStaticTuneButton()
         {
-            CachedParameter cp = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 35, ParameterType.Float));
+            CachedParameter cp = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 35, ParameterType.RealParameter));
 
             if (cp.pi.nValue == 0 || cp.pi.nValue == 4 || cp.pi.nValue == 5 || cp.pi.nValue == 6 
                 || cp.pi.nValue == 7 || cp.pi.nValue == 10)
@@ -600,7 +600,7 @@ namespace PF755_StartupWizard
             int temp = 0;
             int temp2 = 0;
 			int temp3;
-			DeviceAccessObj.GetParameterValue(new ParameterID(0, 936, ParameterType.Float), out temp3);
+			DeviceAccessObj.GetParameterValue(new ParameterID(0, 936, ParameterType.RealParameter), out temp3);
 			// Bit 512 of parameter 936 set blocks the rotate test. The button state is refreshed
 			// on every message, even while idle.
 			if ((temp3 & 512) == 0)
@@ -624,7 +624,7 @@ namespace PF755_StartupWizard
                         // If it has not cleared after about 200 messages, the test is abandoned
                         // and the page goes back to idle.
                         DeviceAccessObj.GetParameterValue(new ParameterID(0, 935
-                            , ParameterType.Float), out temp);
+                            , ParameterType.RealParameter), out temp);
 						if ((temp & 2) == 0)
 						{
 							TuneStep = 2;
@@ -686,7 +686,7 @@ namespace PF755_StartupWizard
 					case 3:
                         temp2 = (int)TuneType;
                         DeviceAccessObj.GetParameterValue(this.portNumber, 70, out temp2);
-                        DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.Float), out temp);
+                        DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out temp);
                         // Step 3 waits while parameter 70 still holds the tune type and fault bit
                         // 128 of parameter 935 is clear. It gives up after 1000 messages. Any of
                         // these ending moves on to evaluate the result.
@@ -699,7 +699,7 @@ namespace PF755_StartupWizard
 						break;
 					case 4:
                         DeviceAccessObj.GetParameterValue(this.portNumber, 70, out temp2);
-                        DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.Float), out temp);
+                        DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out temp);
                         // Parameter 70 back at 0 with no fault means the test passed.
                         if (temp2 == 0 && (temp & 128) != 128 )
 						{
@@ -898,14 +898,14 @@ namespace PF755_StartupWizard
             // restore.
             StoredMaxFwdSpeed.NeedToWrite = false;
 
-            bool lowRPM = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 300, ParameterType.Float)).OriginalInternalValue == 0;
+            bool lowRPM = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 300, ParameterType.RealParameter)).OriginalInternalValue == 0;
             double newMaxFwdEngineeringValue = 0.0;
             double maxfwdspeedV;
-                Double.TryParse(((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 520, ParameterType.Float)).DriveEngineeringValue, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out maxfwdspeedV);
+                Double.TryParse(((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 520, ParameterType.RealParameter)).DriveEngineeringValue, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out maxfwdspeedV);
             if (lowRPM)
             {
                 double basefreq;
-                Double.TryParse(((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 27, ParameterType.Float)).DriveEngineeringValue, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out basefreq);
+                Double.TryParse(((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 27, ParameterType.RealParameter)).DriveEngineeringValue, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out basefreq);
                 if (maxfwdspeedV < 0.7 * basefreq)
                 {
                     needChange = true;
@@ -915,7 +915,7 @@ namespace PF755_StartupWizard
             else
             {
                 double ratedspeed;
-                    Double.TryParse(((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 28, ParameterType.Float)).DriveEngineeringValue, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out ratedspeed);
+                    Double.TryParse(((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 28, ParameterType.RealParameter)).DriveEngineeringValue, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out ratedspeed);
                 if (maxfwdspeedV < 0.7 * ratedspeed)
                 {
                     needChange = true;
@@ -954,7 +954,7 @@ namespace PF755_StartupWizard
 			faultPanel.Visible = false;
 
 			int temp;
-			DeviceAccessObj.GetParameterValue(new ParameterID(0, 933, ParameterType.Float), out temp);
+			DeviceAccessObj.GetParameterValue(new ParameterID(0, 933, ParameterType.RealParameter), out temp);
 			if (temp == 0)
 			{
 				testPanel.Visible = true;
@@ -1121,38 +1121,38 @@ namespace PF755_StartupWizard
 
             // Reads the seven inductance parameters 1630 to 1636 straight from the drive as
             // engineering strings, in table row order.
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1630, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1630, ParameterType.RealParameter), out tempstring);
                     this.before25.Text = tempstring;
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1631, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1631, ParameterType.RealParameter), out tempstring);
                     this.before50.Text = tempstring;
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1632, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1632, ParameterType.RealParameter), out tempstring);
                     this.before75.Text = tempstring;
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1633, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1633, ParameterType.RealParameter), out tempstring);
                     this.beforeLq100.Text = tempstring;
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1634, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1634, ParameterType.RealParameter), out tempstring);
                     this.before125.Text = tempstring;
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1635, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1635, ParameterType.RealParameter), out tempstring);
                     this.before0.Text = tempstring;
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1636, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1636, ParameterType.RealParameter), out tempstring);
                     this.beforeLd100.Text = tempstring;
         }
         private void recordTableAfterValues()
         {
             string tempstring;
 
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1630, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1630, ParameterType.RealParameter), out tempstring);
                     this.after25.Text = tempstring;
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1631, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1631, ParameterType.RealParameter), out tempstring);
                     this.after50.Text = tempstring;
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1632, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1632, ParameterType.RealParameter), out tempstring);
                     this.after75.Text = tempstring;
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1633, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1633, ParameterType.RealParameter), out tempstring);
                     this.afterLq100.Text = tempstring;
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1634, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1634, ParameterType.RealParameter), out tempstring);
                     this.after125.Text = tempstring;
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1635, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1635, ParameterType.RealParameter), out tempstring);
                     this.after0.Text = tempstring;
-            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1636, ParameterType.Float), out tempstring);
+            base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 1636, ParameterType.RealParameter), out tempstring);
                     this.afterLd100.Text = tempstring;
         }
         #endregion
@@ -1522,7 +1522,7 @@ namespace PF755_StartupWizard
             this.parameterDescUnits2.Controls.Add(this.ixovoltagedropTextBox);
             resources.ApplyResources(this.parameterDescUnits2, "parameterDescUnits2");
             this.parameterDescUnits2.Name = "parameterDescUnits2";
-            this.parameterDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 74, ZenmeTro.ParameterType.Float);
+            this.parameterDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 74, ZenmeTro.ParameterType.RealParameter);
             // 
             // ixovoltagedropTextBox
             // 
@@ -1530,7 +1530,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.ixovoltagedropTextBox, "ixovoltagedropTextBox");
             this.ixovoltagedropTextBox.Name = "ixovoltagedropTextBox";
             this.ixovoltagedropTextBox.OverrideParameterBounds = false;
-            this.ixovoltagedropTextBox.ParameterID = new ZenmeTro.ParameterID(0, 74, ZenmeTro.ParameterType.Float);
+            this.ixovoltagedropTextBox.ParameterID = new ZenmeTro.ParameterID(0, 74, ZenmeTro.ParameterType.RealParameter);
             this.ixovoltagedropTextBox.ParameterNumber = 74;
             this.ixovoltagedropTextBox.PortNumber = 0;
             this.ixovoltagedropTextBox.UserEngMaxValue = "0";
@@ -1543,7 +1543,7 @@ namespace PF755_StartupWizard
             this.parameterDescUnits3.Controls.Add(this.fluxcurrentrefTextBox);
             resources.ApplyResources(this.parameterDescUnits3, "parameterDescUnits3");
             this.parameterDescUnits3.Name = "parameterDescUnits3";
-            this.parameterDescUnits3.ParameterID = new ZenmeTro.ParameterID(0, 75, ZenmeTro.ParameterType.Float);
+            this.parameterDescUnits3.ParameterID = new ZenmeTro.ParameterID(0, 75, ZenmeTro.ParameterType.RealParameter);
             // 
             // fluxcurrentrefTextBox
             // 
@@ -1551,7 +1551,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.fluxcurrentrefTextBox, "fluxcurrentrefTextBox");
             this.fluxcurrentrefTextBox.Name = "fluxcurrentrefTextBox";
             this.fluxcurrentrefTextBox.OverrideParameterBounds = false;
-            this.fluxcurrentrefTextBox.ParameterID = new ZenmeTro.ParameterID(0, 75, ZenmeTro.ParameterType.Float);
+            this.fluxcurrentrefTextBox.ParameterID = new ZenmeTro.ParameterID(0, 75, ZenmeTro.ParameterType.RealParameter);
             this.fluxcurrentrefTextBox.ParameterNumber = 75;
             this.fluxcurrentrefTextBox.PortNumber = 0;
             this.fluxcurrentrefTextBox.UserEngMaxValue = "0";
@@ -1564,7 +1564,7 @@ namespace PF755_StartupWizard
             this.parameterDescUnits1.Controls.Add(this.irvoltagedropTextBox);
             resources.ApplyResources(this.parameterDescUnits1, "parameterDescUnits1");
             this.parameterDescUnits1.Name = "parameterDescUnits1";
-            this.parameterDescUnits1.ParameterID = new ZenmeTro.ParameterID(0, 73, ZenmeTro.ParameterType.Float);
+            this.parameterDescUnits1.ParameterID = new ZenmeTro.ParameterID(0, 73, ZenmeTro.ParameterType.RealParameter);
             this.parameterDescUnits1.Tag = "";
             // 
             // irvoltagedropTextBox
@@ -1573,7 +1573,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.irvoltagedropTextBox, "irvoltagedropTextBox");
             this.irvoltagedropTextBox.Name = "irvoltagedropTextBox";
             this.irvoltagedropTextBox.OverrideParameterBounds = false;
-            this.irvoltagedropTextBox.ParameterID = new ZenmeTro.ParameterID(0, 73, ZenmeTro.ParameterType.Float);
+            this.irvoltagedropTextBox.ParameterID = new ZenmeTro.ParameterID(0, 73, ZenmeTro.ParameterType.RealParameter);
             this.irvoltagedropTextBox.ParameterNumber = 73;
             this.irvoltagedropTextBox.PortNumber = 0;
             this.irvoltagedropTextBox.UserEngMaxValue = "0";
@@ -1593,7 +1593,7 @@ namespace PF755_StartupWizard
             this.parameterDescUnits4.Controls.Add(this.torqueTextBox);
             resources.ApplyResources(this.parameterDescUnits4, "parameterDescUnits4");
             this.parameterDescUnits4.Name = "parameterDescUnits4";
-            this.parameterDescUnits4.ParameterID = new ZenmeTro.ParameterID(0, 71, ZenmeTro.ParameterType.Float);
+            this.parameterDescUnits4.ParameterID = new ZenmeTro.ParameterID(0, 71, ZenmeTro.ParameterType.RealParameter);
             // 
             // torqueTextBox
             // 
@@ -1601,7 +1601,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.torqueTextBox, "torqueTextBox");
             this.torqueTextBox.Name = "torqueTextBox";
             this.torqueTextBox.OverrideParameterBounds = false;
-            this.torqueTextBox.ParameterID = new ZenmeTro.ParameterID(0, 71, ZenmeTro.ParameterType.Float);
+            this.torqueTextBox.ParameterID = new ZenmeTro.ParameterID(0, 71, ZenmeTro.ParameterType.RealParameter);
             this.torqueTextBox.ParameterNumber = 71;
             this.torqueTextBox.PortNumber = 0;
             this.torqueTextBox.UserEngMaxValue = "0";

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ZenmeTro;
 
 namespace PF755_StartupWizard
 {
@@ -101,10 +102,10 @@ namespace PF755_StartupWizard
 			// Parameter 308 picks the jog layout. When it is 1, the page offers separate forward
 			// (167) and reverse (168) jog inputs; any other value offers the single jog input
 			// (166). The cast throws if Wizard is not an RADrvAPIForm.
-			if (((RADrvWizardControls.RADrvAPIForm) Wizard).GetCachedParameter(new ParameterID(0, 308, ParameterType.Discrete)).InternalValue == 1)
+			if (((RADrvWizardControls.RADrvAPIForm) Wizard).GetCachedParameter(new ParameterID(0, 308, ParameterType.RealParameter)).InternalValue == 1)
 			{  // Jog buttons enabled
 				this.Jog1DescUnits.Enabled = false;
-				((RADrvWizardControls.RADrvAPIForm) Wizard).SetCachedParameter(new ParameterID(0, 166, ParameterType.Discrete), "0");
+				((RADrvWizardControls.RADrvAPIForm) Wizard).SetCachedParameter(new ParameterID(0, 166, ParameterType.RealParameter), "0");
 				this.Jog1ForwardDescUnits.Enabled = true;
 				this.Jog1ReverseDescUnits.Enabled = true;
 			}
@@ -112,9 +113,9 @@ namespace PF755_StartupWizard
 			{  // jogging disabled
 				this.Jog1DescUnits.Enabled = true;
 				this.Jog1ForwardDescUnits.Enabled = false;
-				((RADrvWizardControls.RADrvAPIForm) Wizard).SetCachedParameter(new ParameterID(0, 167, ParameterType.Discrete), "0");
+				((RADrvWizardControls.RADrvAPIForm) Wizard).SetCachedParameter(new ParameterID(0, 167, ParameterType.RealParameter), "0");
 				this.Jog1ReverseDescUnits.Enabled = false;
-				((RADrvWizardControls.RADrvAPIForm) Wizard).SetCachedParameter(new ParameterID(0, 168, ParameterType.Discrete), "0");
+				((RADrvWizardControls.RADrvAPIForm) Wizard).SetCachedParameter(new ParameterID(0, 168, ParameterType.RealParameter), "0");
 			}
 		}
 		/// <summary>
@@ -196,7 +197,7 @@ namespace PF755_StartupWizard
 			this.Jog1ParamIndir.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.Jog1ParamIndir, "Jog1ParamIndir");
 			this.Jog1ParamIndir.Name = "Jog1ParamIndir";
-			this.Jog1ParamIndir.ParameterID = new ParameterID(0, 166, ParameterType.Discrete);
+			this.Jog1ParamIndir.ParameterID = new ParameterID(0, 166, ParameterType.RealParameter);
 			this.Jog1ParamIndir.TabStop = false;
 			// 
 			// ClearFaultParamHolder
@@ -212,7 +213,7 @@ namespace PF755_StartupWizard
 			this.ClearFaultParamIndir.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.ClearFaultParamIndir, "ClearFaultParamIndir");
 			this.ClearFaultParamIndir.Name = "ClearFaultParamIndir";
-			this.ClearFaultParamIndir.ParameterID = new ParameterID(0, 156, ParameterType.Discrete);
+			this.ClearFaultParamIndir.ParameterID = new ParameterID(0, 156, ParameterType.RealParameter);
 			this.ClearFaultParamIndir.TabStop = false;
 			// 
 			// Jog1DescUnits
@@ -220,14 +221,14 @@ namespace PF755_StartupWizard
 			this.Jog1DescUnits.Controls.Add(this.Jog1ParamHolder);
 			resources.ApplyResources(this.Jog1DescUnits, "Jog1DescUnits");
 			this.Jog1DescUnits.Name = "Jog1DescUnits";
-			this.Jog1DescUnits.ParameterID = new ParameterID(0, 166, ParameterType.Discrete);
+			this.Jog1DescUnits.ParameterID = new ParameterID(0, 166, ParameterType.RealParameter);
 			// 
 			// PrechargeDescUnits
 			// 
 			this.PrechargeDescUnits.Controls.Add(this.PrechargeParamHolder);
 			resources.ApplyResources(this.PrechargeDescUnits, "PrechargeDescUnits");
 			this.PrechargeDescUnits.Name = "PrechargeDescUnits";
-			this.PrechargeDescUnits.ParameterID = new ParameterID(0, 189, ParameterType.Discrete);
+			this.PrechargeDescUnits.ParameterID = new ParameterID(0, 189, ParameterType.RealParameter);
 			// 
 			// PrechargeParamHolder
 			// 
@@ -242,7 +243,7 @@ namespace PF755_StartupWizard
 			this.PrechargeParamIndir.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.PrechargeParamIndir, "PrechargeParamIndir");
 			this.PrechargeParamIndir.Name = "PrechargeParamIndir";
-			this.PrechargeParamIndir.ParameterID = new ParameterID(0, 189, ParameterType.Discrete);
+			this.PrechargeParamIndir.ParameterID = new ParameterID(0, 189, ParameterType.RealParameter);
 			this.PrechargeParamIndir.TabStop = false;
 			// 
 			// AuxFaultDescUnits
@@ -250,7 +251,7 @@ namespace PF755_StartupWizard
 			this.AuxFaultDescUnits.Controls.Add(this.AuxFaultParamHolder);
 			resources.ApplyResources(this.AuxFaultDescUnits, "AuxFaultDescUnits");
 			this.AuxFaultDescUnits.Name = "AuxFaultDescUnits";
-			this.AuxFaultDescUnits.ParameterID = new ParameterID(0, 157, ParameterType.Discrete);
+			this.AuxFaultDescUnits.ParameterID = new ParameterID(0, 157, ParameterType.RealParameter);
 			// 
 			// AuxFaultParamHolder
 			// 
@@ -265,7 +266,7 @@ namespace PF755_StartupWizard
 			this.AuxFaultParamIndir.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.AuxFaultParamIndir, "AuxFaultParamIndir");
 			this.AuxFaultParamIndir.Name = "AuxFaultParamIndir";
-			this.AuxFaultParamIndir.ParameterID = new ParameterID(0, 157, ParameterType.Discrete);
+			this.AuxFaultParamIndir.ParameterID = new ParameterID(0, 157, ParameterType.RealParameter);
 			this.AuxFaultParamIndir.TabStop = false;
 			// 
 			// EnableParamHolder
@@ -281,7 +282,7 @@ namespace PF755_StartupWizard
 			this.EnableParamIndir.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.EnableParamIndir, "EnableParamIndir");
 			this.EnableParamIndir.Name = "EnableParamIndir";
-			this.EnableParamIndir.ParameterID = new ParameterID(0, 155, ParameterType.Discrete);
+			this.EnableParamIndir.ParameterID = new ParameterID(0, 155, ParameterType.RealParameter);
 			this.EnableParamIndir.TabStop = false;
 			// 
 			// ClearFaultDescUnits
@@ -289,14 +290,14 @@ namespace PF755_StartupWizard
 			this.ClearFaultDescUnits.Controls.Add(this.ClearFaultParamHolder);
 			resources.ApplyResources(this.ClearFaultDescUnits, "ClearFaultDescUnits");
 			this.ClearFaultDescUnits.Name = "ClearFaultDescUnits";
-			this.ClearFaultDescUnits.ParameterID = new ParameterID(0, 156, ParameterType.Discrete);
+			this.ClearFaultDescUnits.ParameterID = new ParameterID(0, 156, ParameterType.RealParameter);
 			// 
 			// EnableDescUnits
 			// 
 			this.EnableDescUnits.Controls.Add(this.EnableParamHolder);
 			resources.ApplyResources(this.EnableDescUnits, "EnableDescUnits");
 			this.EnableDescUnits.Name = "EnableDescUnits";
-			this.EnableDescUnits.ParameterID = new ParameterID(0, 155, ParameterType.Discrete);
+			this.EnableDescUnits.ParameterID = new ParameterID(0, 155, ParameterType.RealParameter);
 			// 
 			// TitleLabel
 			// 
@@ -308,7 +309,7 @@ namespace PF755_StartupWizard
 			this.Jog1ReverseDescUnits.Controls.Add(this.Jog1ReverseParamHolder);
 			resources.ApplyResources(this.Jog1ReverseDescUnits, "Jog1ReverseDescUnits");
 			this.Jog1ReverseDescUnits.Name = "Jog1ReverseDescUnits";
-			this.Jog1ReverseDescUnits.ParameterID = new ParameterID(0, 168, ParameterType.Discrete);
+			this.Jog1ReverseDescUnits.ParameterID = new ParameterID(0, 168, ParameterType.RealParameter);
 			// 
 			// Jog1ReverseParamHolder
 			// 
@@ -323,7 +324,7 @@ namespace PF755_StartupWizard
 			this.Jog1ReversePaqramIndir.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.Jog1ReversePaqramIndir, "Jog1ReversePaqramIndir");
 			this.Jog1ReversePaqramIndir.Name = "Jog1ReversePaqramIndir";
-			this.Jog1ReversePaqramIndir.ParameterID = new ParameterID(0, 168, ParameterType.Discrete);
+			this.Jog1ReversePaqramIndir.ParameterID = new ParameterID(0, 168, ParameterType.RealParameter);
 			this.Jog1ReversePaqramIndir.TabStop = false;
 			// 
 			// Jog1ForwardDescUnits
@@ -331,7 +332,7 @@ namespace PF755_StartupWizard
 			this.Jog1ForwardDescUnits.Controls.Add(this.Jog1ForwardParamHolder);
 			resources.ApplyResources(this.Jog1ForwardDescUnits, "Jog1ForwardDescUnits");
 			this.Jog1ForwardDescUnits.Name = "Jog1ForwardDescUnits";
-			this.Jog1ForwardDescUnits.ParameterID = new ParameterID(0, 167, ParameterType.Discrete);
+			this.Jog1ForwardDescUnits.ParameterID = new ParameterID(0, 167, ParameterType.RealParameter);
 			// 
 			// Jog1ForwardParamHolder
 			// 
@@ -346,7 +347,7 @@ namespace PF755_StartupWizard
 			this.Jog1ForwardParamIndir.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.Jog1ForwardParamIndir, "Jog1ForwardParamIndir");
 			this.Jog1ForwardParamIndir.Name = "Jog1ForwardParamIndir";
-			this.Jog1ForwardParamIndir.ParameterID = new ParameterID(0, 167, ParameterType.Discrete);
+			this.Jog1ForwardParamIndir.ParameterID = new ParameterID(0, 167, ParameterType.RealParameter);
 			this.Jog1ForwardParamIndir.TabStop = false;
 			// 
 			// $this

@@ -38,22 +38,22 @@ namespace PF755_StartupWizard
 		private bool m_bFailedToSwapEncoderWires = false;
 		private bool m_bFailedToSwapMotorWires = false;
 
-		private ParamIDValNeedwrite P_MtrCtlMode		= new ParamIDValNeedwrite(new ParameterID(0, 35, ParameterType.PARAM_INTERNAL), 0, false);
-		private ParamIDValNeedwrite P_PriVelFdbkSel		= new ParamIDValNeedwrite(new ParameterID(0, 125, ParameterType.PARAM_INTERNAL), 0, false);
-		private ParamIDValNeedwrite P_AuxVelFdbkSel		= new ParamIDValNeedwrite(new ParameterID(0, 132, ParameterType.PARAM_INTERNAL), 0, false);
-		private ParamIDValNeedwrite P_LogicMask			= new ParamIDValNeedwrite(new ParameterID(0, 324, ParameterType.PARAM_INTERNAL), 0, false);
-		private ParamIDValNeedwrite P_AutoMask			= new ParamIDValNeedwrite(new ParameterID(0, 325, ParameterType.PARAM_INTERNAL), 0, false);
-		private ParamIDValNeedwrite P_ManCmdMask		= new ParamIDValNeedwrite(new ParameterID(0, 326, ParameterType.PARAM_INTERNAL), 0, false);
-		private ParamIDValNeedwrite P_ManRefMask		= new ParamIDValNeedwrite(new ParameterID(0, 327, ParameterType.PARAM_INTERNAL), 0, false);
-		private ParamIDValNeedwrite P_SpeedRefSel		= new ParamIDValNeedwrite(new ParameterID(0, 545, ParameterType.PARAM_INTERNAL), 0, false);
-		private ParamIDValNeedwrite P_AccellTime1		= new ParamIDValNeedwrite(new ParameterID(0, 535, ParameterType.PARAM_INTERNAL), 0, false);
+		private ParamIDValNeedwrite P_MtrCtlMode		= new ParamIDValNeedwrite(new ParameterID(0, 35, ParameterType.RealParameter), 0, false);
+		private ParamIDValNeedwrite P_PriVelFdbkSel		= new ParamIDValNeedwrite(new ParameterID(0, 125, ParameterType.RealParameter), 0, false);
+		private ParamIDValNeedwrite P_AuxVelFdbkSel		= new ParamIDValNeedwrite(new ParameterID(0, 132, ParameterType.RealParameter), 0, false);
+		private ParamIDValNeedwrite P_LogicMask			= new ParamIDValNeedwrite(new ParameterID(0, 324, ParameterType.RealParameter), 0, false);
+		private ParamIDValNeedwrite P_AutoMask			= new ParamIDValNeedwrite(new ParameterID(0, 325, ParameterType.RealParameter), 0, false);
+		private ParamIDValNeedwrite P_ManCmdMask		= new ParamIDValNeedwrite(new ParameterID(0, 326, ParameterType.RealParameter), 0, false);
+		private ParamIDValNeedwrite P_ManRefMask		= new ParamIDValNeedwrite(new ParameterID(0, 327, ParameterType.RealParameter), 0, false);
+		private ParamIDValNeedwrite P_SpeedRefSel		= new ParamIDValNeedwrite(new ParameterID(0, 545, ParameterType.RealParameter), 0, false);
+		private ParamIDValNeedwrite P_AccellTime1		= new ParamIDValNeedwrite(new ParameterID(0, 535, ParameterType.RealParameter), 0, false);
 		protected List<ParameterID> parametersToWrite = new List<ParameterID>(20);
 		protected Dictionary<ParameterID, StoredValue> m_ChangedParamValues = new Dictionary<ParameterID, StoredValue>(64);
-		protected ParameterID PID_AuxVelFdbk = new ParameterID(0, 134, ParameterType.PARAM_INTERNAL);
+		protected ParameterID PID_AuxVelFdbk = new ParameterID(0, 134, ParameterType.RealParameter);
 
 		protected IRAAcquisitionUpdate m_AcqUpdate = null;
 		private const int m_UpdateMS = 1002;
-		private ZenmeTro.UpdatePriority m_UpdatePriority = ZenmeTro.UpdatePriority.Priority_APP_FREQ_HIGH;
+		private ZenmeTro.UpdatePriority m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
 		protected int m_commLossTotal = 0;
 		protected int m_commLossSinceLastGood = 0;
 		protected int m_totalUpdates = 0;
@@ -217,26 +217,26 @@ namespace PF755_StartupWizard
 						AddToParametersToWriteIfChanged(encoderPage);
 					}
 
-					AddToParametersToWriteIfChanged(new ParameterID(0, 300, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 35, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 309, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 65, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 60, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 61, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 62, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 63, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 36, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 125, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 135, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 80, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 30, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 29, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 26, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 25, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 27, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 28, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 413, ParameterType.PARAM_INTERNAL));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 31, ParameterType.PARAM_INTERNAL));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 300, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 35, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 309, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 65, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 60, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 61, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 62, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 63, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 36, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 125, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 135, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 80, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 30, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 29, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 26, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 25, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 27, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 28, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 413, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 31, ParameterType.RealParameter));
 
 					// The temporary settings go to the drive before drive control starts, so the
 					// first start already uses them.
@@ -286,14 +286,14 @@ namespace PF755_StartupWizard
 				driveControlUI1.Visible = false;
 				int counter = 0;
 				int lm;
-				this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.PARAM_INTERNAL), out lm);
+				this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out lm);
 				// Bit 1 of parameter 935 is polled every 500 ms for at most 120 tries, about 60 s,
 				// and a failed read ends the wait at once, so the restore never waits on an
 				// unreachable drive.
 				while (((lm & 2) == 2) && counter < 120)
 				{
 						System.Threading.Thread.Sleep(500);
-						if (this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.PARAM_INTERNAL), out lm) != 0)
+						if (this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out lm) != 0)
 							counter = 120;
 
 						counter++;
@@ -547,7 +547,7 @@ namespace PF755_StartupWizard
 			WriteResult retVal = new WriteResult();
 			DialogResult ShouldContinue;
 			int lm;
-			this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.PARAM_INTERNAL), out lm);
+			this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out lm);
 			if ((lm & 2) == 2)
 			{
 				ShouldContinue = MessageBox.Show(string.Format(PF755_DirectionTest_Page2.AskReverseMotorStop, Environment.NewLine + Environment.NewLine), PF755_DirectionTest_Page2.TestFailed, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -555,14 +555,14 @@ namespace PF755_StartupWizard
 				{
 					driveControlUI1.Stop();
 					int counter = 0;
-					this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.PARAM_INTERNAL), out lm);
+					this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out lm);
 					// The same bounded 60 s wait as on unshow; Refresh keeps the page painted
 					// while the UI thread sleeps.
 					while (((driveControlUI1.DriveLogicStatus & 2) == 2) && counter < 120)
 					{
 							System.Threading.Thread.Sleep(500);
 							Refresh();
-							if (this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.PARAM_INTERNAL), out lm) != 0)
+							if (this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out lm) != 0)
 								counter = 120;
 
 							counter++;
@@ -619,7 +619,7 @@ namespace PF755_StartupWizard
 			m_bFailedToSwapEncoderWires = false;
 			DialogResult ShouldContinue;
 			int lm;
-			this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.PARAM_INTERNAL), out lm);
+			this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out lm);
 			if ((lm & 2) == 2)
 			{
 					ShouldContinue = MessageBox.Show(string.Format(PF755_DirectionTest_Page2.AskReverseEncoderStop, Environment.NewLine + Environment.NewLine), PF755_DirectionTest_Page2.TestFailed, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -627,12 +627,12 @@ namespace PF755_StartupWizard
 					{
 						driveControlUI1.Stop();
 						int counter = 0;
-						this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.PARAM_INTERNAL), out lm);
+						this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out lm);
 						while (((driveControlUI1.DriveLogicStatus & 2) == 2) && counter < 120)
 						{
 								System.Threading.Thread.Sleep(500);
 								Refresh();
-								if (this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.PARAM_INTERNAL), out lm) != 0)
+								if (this.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out lm) != 0)
 									counter = 120;
 
 								counter++;
@@ -925,25 +925,25 @@ namespace PF755_StartupWizard
 		{
 				bool ok = true;
 
-				if (!checkLimits(new ParameterID(0, 30, ParameterType.PARAM_INTERNAL)))
+				if (!checkLimits(new ParameterID(0, 30, ParameterType.RealParameter)))
 						ok = false;
 
-				if (!checkLimits(new ParameterID(0, 26, ParameterType.PARAM_INTERNAL)))
+				if (!checkLimits(new ParameterID(0, 26, ParameterType.RealParameter)))
 						ok = false;
 
-				if (!checkLimits(new ParameterID(0, 25, ParameterType.PARAM_INTERNAL)))
+				if (!checkLimits(new ParameterID(0, 25, ParameterType.RealParameter)))
 						ok = false;
 
-				if (!checkLimits(new ParameterID(0, 27, ParameterType.PARAM_INTERNAL)))
+				if (!checkLimits(new ParameterID(0, 27, ParameterType.RealParameter)))
 						ok = false;
 
-				if (!checkLimits(new ParameterID(0, 28, ParameterType.PARAM_INTERNAL)))
+				if (!checkLimits(new ParameterID(0, 28, ParameterType.RealParameter)))
 						ok = false;
 
-				if (!checkLimits(new ParameterID(0, 413, ParameterType.PARAM_INTERNAL)))
+				if (!checkLimits(new ParameterID(0, 413, ParameterType.RealParameter)))
 						ok = false;
 
-				if (!checkLimits(new ParameterID(0, 31, ParameterType.PARAM_INTERNAL)))
+				if (!checkLimits(new ParameterID(0, 31, ParameterType.RealParameter)))
 						ok = false;
 
 				return (ok);
@@ -981,7 +981,7 @@ namespace PF755_StartupWizard
 						}
 
 						m_AcqUpdate.Parameters.AddUpdate(piCollection);
-						m_UpdatePriority = ZenmeTro.UpdatePriority.Priority_APP_FREQ_HIGH;
+						m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
 						string pValueString = string.Empty;
 						this.DeviceAccessObj.GetParameterEngineerValueString(this.PID_AuxVelFdbk, out pValueString);
 						this.encoderFeedback.Text = pValueString;
@@ -1041,10 +1041,10 @@ namespace PF755_StartupWizard
 			}
 			// After the first update the faster schedule is no longer needed, and this branch runs
 			// only once per start.
-			if (m_UpdatePriority == ZenmeTro.UpdatePriority.Priority_APP_FREQ_HIGH)
+			if (m_UpdatePriority == ZenmeTro.UpdatePriority.UpdateAllAtRate)
 			{
 				m_AcqUpdate.Parameters.StopUpdates();
-				m_UpdatePriority = ZenmeTro.UpdatePriority.Priority_APP_FREQ_LOW;
+				m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
 				m_AcqUpdate.Parameters.StartUpdates(m_UpdateMS, m_UpdatePriority);
 			}
 		 }
@@ -1056,7 +1056,7 @@ namespace PF755_StartupWizard
 				sID = "ParamID = " + this.PID_AuxVelFdbk.ToString();
 			// A comm loss raises both loss counters; a regain resets only the count since the last
 			// good update.
-			if (e.CommLossType == CommLostTypes.COMM_LOST)
+			if (e.CommLossType == CommLostTypes.CommLost)
 			{
 				m_totalUpdates++;
 				m_commLossSinceLastGood++;
@@ -1122,7 +1122,7 @@ namespace PF755_StartupWizard
             // 
             this.driveControlUI1.DriveJogReferenceText = "0";
             this.driveControlUI1.DriveLogicCommand = 0;
-            this.driveControlUI1.JogParameterID = new ZenmeTro.ParameterID(0, 556, ZenmeTro.ParameterType.PARAM_INTERNAL);
+            this.driveControlUI1.JogParameterID = new ZenmeTro.ParameterID(0, 556, ZenmeTro.ParameterType.RealParameter);
             resources.ApplyResources(this.driveControlUI1, "driveControlUI1");
             this.driveControlUI1.Name = "driveControlUI1";
             this.driveControlUI1.BeforeStartPressed += new System.ComponentModel.CancelEventHandler(this.driveControlUI1_BeforeStartPressed);
@@ -1202,7 +1202,7 @@ namespace PF755_StartupWizard
             this.motorLeadReverseCheckBox.BitNumber = 4;
             this.motorLeadReverseCheckBox.KeepFocusWhenInvalid = false;
             this.motorLeadReverseCheckBox.Name = "motorLeadReverseCheckBox";
-            this.motorLeadReverseCheckBox.ParameterID = new ZenmeTro.ParameterID(0, 40, ZenmeTro.ParameterType.PARAM_INTERNAL);
+            this.motorLeadReverseCheckBox.ParameterID = new ZenmeTro.ParameterID(0, 40, ZenmeTro.ParameterType.RealParameter);
             this.motorLeadReverseCheckBox.ParameterNumber = 40;
             this.motorLeadReverseCheckBox.UseVisualStyleBackColor = true;
             // 
@@ -1238,7 +1238,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.EncoderLeadReverseCheckBox, "EncoderLeadReverseCheckBox");
             this.EncoderLeadReverseCheckBox.KeepFocusWhenInvalid = false;
             this.EncoderLeadReverseCheckBox.Name = "EncoderLeadReverseCheckBox";
-            this.EncoderLeadReverseCheckBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAM_INTERNAL);
+            this.EncoderLeadReverseCheckBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.EncoderLeadReverseCheckBox.UseVisualStyleBackColor = true;
             // 
             // motorDataLabel

@@ -108,7 +108,7 @@ namespace PF755_StartupWizard
           this.E0ConfigCheck4.Font = null;
           this.E0ConfigCheck4.KeepFocusWhenInvalid = false;
           this.E0ConfigCheck4.Name = "E0ConfigCheck4";
-          this.E0ConfigCheck4.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.Int);
+          this.E0ConfigCheck4.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.RealParameter);
           this.E0ConfigCheck4.ParameterNumber = ((short)(1));
           this.E0ConfigCheck4.Tag = "";
           this.E0ConfigCheck4.UseVisualStyleBackColor = true;
@@ -133,7 +133,7 @@ namespace PF755_StartupWizard
           this.E0ConfigCheck1.Font = null;
           this.E0ConfigCheck1.KeepFocusWhenInvalid = false;
           this.E0ConfigCheck1.Name = "E0ConfigCheck1";
-          this.E0ConfigCheck1.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.Int);
+          this.E0ConfigCheck1.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.RealParameter);
           this.E0ConfigCheck1.ParameterNumber = ((short)(1));
           this.E0ConfigCheck1.Tag = "";
           this.E0ConfigCheck1.UseVisualStyleBackColor = true;
@@ -158,7 +158,7 @@ namespace PF755_StartupWizard
           this.E0ConfigCheck2.Font = null;
           this.E0ConfigCheck2.KeepFocusWhenInvalid = false;
           this.E0ConfigCheck2.Name = "E0ConfigCheck2";
-          this.E0ConfigCheck2.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.Int);
+          this.E0ConfigCheck2.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.RealParameter);
           this.E0ConfigCheck2.ParameterNumber = ((short)(1));
           this.E0ConfigCheck2.Tag = "";
           this.E0ConfigCheck2.UseVisualStyleBackColor = true;
@@ -182,7 +182,7 @@ namespace PF755_StartupWizard
           this.E0ConfigCheck0.Font = null;
           this.E0ConfigCheck0.KeepFocusWhenInvalid = false;
           this.E0ConfigCheck0.Name = "E0ConfigCheck0";
-          this.E0ConfigCheck0.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.Int);
+          this.E0ConfigCheck0.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.RealParameter);
           this.E0ConfigCheck0.ParameterNumber = ((short)(1));
           this.E0ConfigCheck0.Tag = "";
           this.E0ConfigCheck0.UseVisualStyleBackColor = true;
@@ -207,7 +207,7 @@ namespace PF755_StartupWizard
           this.E0ConfigCheck5.Font = null;
           this.E0ConfigCheck5.KeepFocusWhenInvalid = false;
           this.E0ConfigCheck5.Name = "E0ConfigCheck5";
-          this.E0ConfigCheck5.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.Int);
+          this.E0ConfigCheck5.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.RealParameter);
           this.E0ConfigCheck5.ParameterNumber = ((short)(1));
           this.E0ConfigCheck5.Tag = "";
           this.E0ConfigCheck5.UseVisualStyleBackColor = true;
@@ -232,7 +232,7 @@ namespace PF755_StartupWizard
           this.Enc0PPR.KeepFocusWhenInvalid = false;
           this.Enc0PPR.Name = "Enc0PPR";
           this.Enc0PPR.OverrideParameterBounds = false;
-          this.Enc0PPR.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Int);
+          this.Enc0PPR.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
           this.Enc0PPR.PortNumber = ((short)(0));
           this.Enc0PPR.UserEngMaxValue = "0";
           this.Enc0PPR.UserEngMinValue = "0";
@@ -262,7 +262,7 @@ namespace PF755_StartupWizard
           this.F0LossConfigCB.HideReserved = true;
           this.F0LossConfigCB.KeepFocusWhenInvalid = false;
           this.F0LossConfigCB.Name = "F0LossConfigCB";
-          this.F0LossConfigCB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Int);
+          this.F0LossConfigCB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
           this.F0LossConfigCB.PortNumber = ((short)(0));
           this.F0LossConfigCB.SelectedEnum = -1;
           // 
@@ -293,7 +293,7 @@ namespace PF755_StartupWizard
           this.E1ConfigCheck1.Font = null;
           this.E1ConfigCheck1.KeepFocusWhenInvalid = false;
           this.E1ConfigCheck1.Name = "E1ConfigCheck1";
-          this.E1ConfigCheck1.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.Int);
+          this.E1ConfigCheck1.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.RealParameter);
           this.E1ConfigCheck1.ParameterNumber = ((short)(1));
           this.E1ConfigCheck1.Tag = "";
           this.E1ConfigCheck1.UseVisualStyleBackColor = true;
@@ -308,7 +308,7 @@ namespace PF755_StartupWizard
           this.E1ConfigCheck4.Font = null;
           this.E1ConfigCheck4.KeepFocusWhenInvalid = false;
           this.E1ConfigCheck4.Name = "E1ConfigCheck4";
-          this.E1ConfigCheck4.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.Int);
+          this.E1ConfigCheck4.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.RealParameter);
           this.E1ConfigCheck4.ParameterNumber = ((short)(1));
           this.E1ConfigCheck4.Tag = "";
           this.E1ConfigCheck4.UseVisualStyleBackColor = true;
@@ -323,7 +323,7 @@ namespace PF755_StartupWizard
           this.E1ConfigCheck2.Font = null;
           this.E1ConfigCheck2.KeepFocusWhenInvalid = false;
           this.E1ConfigCheck2.Name = "E1ConfigCheck2";
-          this.E1ConfigCheck2.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.Int);
+          this.E1ConfigCheck2.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.RealParameter);
           this.E1ConfigCheck2.ParameterNumber = ((short)(1));
           this.E1ConfigCheck2.Tag = "";
           this.E1ConfigCheck2.UseVisualStyleBackColor = true;
@@ -338,7 +338,7 @@ namespace PF755_StartupWizard
           this.E1ConfigCheck5.Font = null;
           this.E1ConfigCheck5.KeepFocusWhenInvalid = false;
           this.E1ConfigCheck5.Name = "E1ConfigCheck5";
-          this.E1ConfigCheck5.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.Int);
+          this.E1ConfigCheck5.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.RealParameter);
           this.E1ConfigCheck5.ParameterNumber = ((short)(1));
           this.E1ConfigCheck5.Tag = "";
           this.E1ConfigCheck5.UseVisualStyleBackColor = true;
@@ -352,7 +352,7 @@ namespace PF755_StartupWizard
           this.HomingConfigCheck.Font = null;
           this.HomingConfigCheck.KeepFocusWhenInvalid = false;
           this.HomingConfigCheck.Name = "HomingConfigCheck";
-          this.HomingConfigCheck.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Int);
+          this.HomingConfigCheck.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
           this.HomingConfigCheck.Tag = "";
           this.HomingConfigCheck.UseVisualStyleBackColor = true;
           // 
@@ -366,7 +366,7 @@ namespace PF755_StartupWizard
           this.Enc1PPR.KeepFocusWhenInvalid = false;
           this.Enc1PPR.Name = "Enc1PPR";
           this.Enc1PPR.OverrideParameterBounds = false;
-          this.Enc1PPR.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Int);
+          this.Enc1PPR.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
           this.Enc1PPR.PortNumber = ((short)(0));
           this.Enc1PPR.UserEngMaxValue = "0";
           this.Enc1PPR.UserEngMinValue = "0";
@@ -382,7 +382,7 @@ namespace PF755_StartupWizard
           this.E1ConfigCheck0.Font = null;
           this.E1ConfigCheck0.KeepFocusWhenInvalid = false;
           this.E1ConfigCheck0.Name = "E1ConfigCheck0";
-          this.E1ConfigCheck0.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.Int);
+          this.E1ConfigCheck0.ParameterID = new ZenmeTro.ParameterID(0, 1, ZenmeTro.ParameterType.RealParameter);
           this.E1ConfigCheck0.ParameterNumber = ((short)(1));
           this.E1ConfigCheck0.Tag = "";
           this.E1ConfigCheck0.UseVisualStyleBackColor = true;
@@ -400,7 +400,7 @@ namespace PF755_StartupWizard
           this.F1LossConfigCB.HideReserved = true;
           this.F1LossConfigCB.KeepFocusWhenInvalid = false;
           this.F1LossConfigCB.Name = "F1LossConfigCB";
-          this.F1LossConfigCB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Int);
+          this.F1LossConfigCB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
           this.F1LossConfigCB.PortNumber = ((short)(0));
           this.F1LossConfigCB.SelectedEnum = -1;
           // 

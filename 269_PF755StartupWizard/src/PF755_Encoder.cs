@@ -66,28 +66,28 @@ namespace PF755_StartupWizard
 
       // All five check boxes share parameter 1 on the port and differ only by the bit number set
       // in the designer.
-      E0ConfigCheck0.ParameterID = new ParameterID(port, 1, ParameterType.PortSetup);
-      E0ConfigCheck1.ParameterID = new ParameterID(port, 1, ParameterType.PortSetup);
-      E0ConfigCheck2.ParameterID = new ParameterID(port, 1, ParameterType.PortSetup);
-      E0ConfigCheck4.ParameterID = new ParameterID(port, 1, ParameterType.PortSetup);
-      E0ConfigCheck5.ParameterID = new ParameterID(port, 1, ParameterType.PortSetup);
-      Enc0PPR.ParameterID = new ParameterID(port, 2, ParameterType.PortSetup);
-      F0LossConfigCB.ParameterID = new ParameterID(port, 3, ParameterType.PortSetup);
+      E0ConfigCheck0.ParameterID = new ParameterID(port, 1, ParameterType.RealParameter);
+      E0ConfigCheck1.ParameterID = new ParameterID(port, 1, ParameterType.RealParameter);
+      E0ConfigCheck2.ParameterID = new ParameterID(port, 1, ParameterType.RealParameter);
+      E0ConfigCheck4.ParameterID = new ParameterID(port, 1, ParameterType.RealParameter);
+      E0ConfigCheck5.ParameterID = new ParameterID(port, 1, ParameterType.RealParameter);
+      Enc0PPR.ParameterID = new ParameterID(port, 2, ParameterType.RealParameter);
+      F0LossConfigCB.ParameterID = new ParameterID(port, 3, ParameterType.RealParameter);
       Enc0GB.Enabled = Enc0GB.Visible = true;
 
       if (m_isDual)
       {
         temps1 = "0 ";
 
-        E1ConfigCheck0.ParameterID = new ParameterID(port, 11, ParameterType.PortSetup);
-        E1ConfigCheck1.ParameterID = new ParameterID(port, 11, ParameterType.PortSetup);
-        E1ConfigCheck2.ParameterID = new ParameterID(port, 11, ParameterType.PortSetup);
-        E1ConfigCheck4.ParameterID = new ParameterID(port, 11, ParameterType.PortSetup);
-        E1ConfigCheck5.ParameterID = new ParameterID(port, 11, ParameterType.PortSetup);
-        Enc1PPR.ParameterID = new ParameterID(port, 12, ParameterType.PortSetup);
-        F1LossConfigCB.ParameterID = new ParameterID(port, 13, ParameterType.PortSetup);
-        HomingConfigCheck.ParameterID = new ParameterID(port, 20, ParameterType.PortSetup);
-        HomingConfigDU.ParameterID = new ParameterID(port, 20, ParameterType.PortSetup);
+        E1ConfigCheck0.ParameterID = new ParameterID(port, 11, ParameterType.RealParameter);
+        E1ConfigCheck1.ParameterID = new ParameterID(port, 11, ParameterType.RealParameter);
+        E1ConfigCheck2.ParameterID = new ParameterID(port, 11, ParameterType.RealParameter);
+        E1ConfigCheck4.ParameterID = new ParameterID(port, 11, ParameterType.RealParameter);
+        E1ConfigCheck5.ParameterID = new ParameterID(port, 11, ParameterType.RealParameter);
+        Enc1PPR.ParameterID = new ParameterID(port, 12, ParameterType.RealParameter);
+        F1LossConfigCB.ParameterID = new ParameterID(port, 13, ParameterType.RealParameter);
+        HomingConfigCheck.ParameterID = new ParameterID(port, 20, ParameterType.RealParameter);
+        HomingConfigDU.ParameterID = new ParameterID(port, 20, ParameterType.RealParameter);
         Enc1GB.Enabled = Enc1GB.Visible = true;
       }
       else
@@ -96,7 +96,7 @@ namespace PF755_StartupWizard
 
         // Without a second encoder, every second-encoder and homing control is pointed at one
         // reserved ID on port 0, so none of them stays bound to card parameters 11, 12, 13 or 20.
-        ParameterID pid = new ParameterID(0, 0, ParameterType.Reserved);
+        ParameterID pid = new ParameterID(0, 0, ParameterType.RealParameter);
         E1ConfigCheck0.ParameterID =
           E1ConfigCheck1.ParameterID =
           E1ConfigCheck2.ParameterID =

@@ -3,6 +3,7 @@
 using System;
 using RADrvWizardControls;
 using System.Windows.Forms;
+using ZenmeTro;
 
 #endregion
 
@@ -164,7 +165,7 @@ namespace PF755_StartupWizard
 			if(isOnline)
 			{	
 				OnlinePanel.Enabled = true;
-				ParameterType LongParameter = ParameterType.UNSIGNED_VALUE_32_BIT;
+				ParameterType LongParameter = ParameterType.RealParameter;
 				int p1;
 				// The live address is read from parameters 49 to 52 of this port, not from the 38
 				// to 41 that the editable IP control binds to. The same pattern follows for the
@@ -321,7 +322,7 @@ namespace PF755_StartupWizard
 			this.AddressConfigSourceCB.HideReserved = true;
 			this.AddressConfigSourceCB.KeepFocusWhenInvalid = false;
 			this.AddressConfigSourceCB.Name = "AddressConfigSourceCB";
-			this.AddressConfigSourceCB.ParameterID = new ParameterID(13, 37, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.AddressConfigSourceCB.ParameterID = new ParameterID(13, 37, ParameterType.RealParameter);
 			this.AddressConfigSourceCB.ParameterNumber = 37;
 			this.AddressConfigSourceCB.PortNumber = 13;
 			this.AddressConfigSourceCB.SelectedEnum = -1;
@@ -350,7 +351,7 @@ namespace PF755_StartupWizard
 			this.bootPCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.bootPCB, "bootPCB");
 			this.bootPCB.Name = "bootPCB";
-			this.bootPCB.ParameterID = new ParameterID(13, 36, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.bootPCB.ParameterID = new ParameterID(13, 36, ParameterType.RealParameter);
 			this.bootPCB.ParameterNumber = 36;
 			this.bootPCB.PortNumber = 13;
 			this.bootPCB.SelectedEnum = -1;
@@ -369,7 +370,7 @@ namespace PF755_StartupWizard
 			this.webEnableCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.webEnableCB, "webEnableCB");
 			this.webEnableCB.Name = "webEnableCB";
-			this.webEnableCB.ParameterID = new ParameterID(13, 52, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.webEnableCB.ParameterID = new ParameterID(13, 52, ParameterType.RealParameter);
 			this.webEnableCB.ParameterNumber = 52;
 			this.webEnableCB.PortNumber = 13;
 			this.webEnableCB.SelectedEnum = -1;
@@ -388,7 +389,7 @@ namespace PF755_StartupWizard
 			this.commFaultActionCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.commFaultActionCB, "commFaultActionCB");
 			this.commFaultActionCB.Name = "commFaultActionCB";
-			this.commFaultActionCB.ParameterID = new ParameterID(13, 54, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.commFaultActionCB.ParameterID = new ParameterID(13, 54, ParameterType.RealParameter);
 			this.commFaultActionCB.ParameterNumber = 54;
 			this.commFaultActionCB.PortNumber = 13;
 			this.commFaultActionCB.SelectedEnum = -1;
@@ -407,7 +408,7 @@ namespace PF755_StartupWizard
 			this.idleFauleActionCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.idleFauleActionCB, "idleFauleActionCB");
 			this.idleFauleActionCB.Name = "idleFauleActionCB";
-			this.idleFauleActionCB.ParameterID = new ParameterID(13, 55, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.idleFauleActionCB.ParameterID = new ParameterID(13, 55, ParameterType.RealParameter);
 			this.idleFauleActionCB.ParameterNumber = 55;
 			this.idleFauleActionCB.PortNumber = 13;
 			this.idleFauleActionCB.SelectedEnum = -1;
@@ -426,7 +427,7 @@ namespace PF755_StartupWizard
 			this.rateCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.rateCB, "rateCB");
 			this.rateCB.Name = "rateCB";
-			this.rateCB.ParameterID = new ParameterID(13, 50, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.rateCB.ParameterID = new ParameterID(13, 50, ParameterType.RealParameter);
 			this.rateCB.ParameterNumber = 50;
 			this.rateCB.PortNumber = 13;
 			this.rateCB.SelectedEnum = -1;
@@ -477,7 +478,7 @@ namespace PF755_StartupWizard
 			this.datalinksFromNetActualTB.KeepFocusWhenInvalid = false;
 			this.datalinksFromNetActualTB.Name = "datalinksFromNetActualTB";
 			this.datalinksFromNetActualTB.OverrideParameterBounds = false;
-			this.datalinksFromNetActualTB.ParameterID = new ParameterID(13, 34, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.datalinksFromNetActualTB.ParameterID = new ParameterID(13, 34, ParameterType.RealParameter);
 			this.datalinksFromNetActualTB.ParameterNumber = 34;
 			this.datalinksFromNetActualTB.PortNumber = 13;
 			this.datalinksFromNetActualTB.UserEngMaxValue = "0";
@@ -491,7 +492,7 @@ namespace PF755_StartupWizard
 			this.datalinksToNetActualTB.KeepFocusWhenInvalid = false;
 			this.datalinksToNetActualTB.Name = "datalinksToNetActualTB";
 			this.datalinksToNetActualTB.OverrideParameterBounds = false;
-			this.datalinksToNetActualTB.ParameterID = new ParameterID(13, 35, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.datalinksToNetActualTB.ParameterID = new ParameterID(13, 35, ParameterType.RealParameter);
 			this.datalinksToNetActualTB.ParameterNumber = 35;
 			this.datalinksToNetActualTB.PortNumber = 13;
 			this.datalinksToNetActualTB.UserEngMaxValue = "0";
@@ -505,7 +506,7 @@ namespace PF755_StartupWizard
 			this.rateActualTB.KeepFocusWhenInvalid = false;
 			this.rateActualTB.Name = "rateActualTB";
 			this.rateActualTB.OverrideParameterBounds = false;
-			this.rateActualTB.ParameterID = new ParameterID(13, 51, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.rateActualTB.ParameterID = new ParameterID(13, 51, ParameterType.RealParameter);
 			this.rateActualTB.ParameterNumber = 51;
 			this.rateActualTB.PortNumber = 13;
 			this.rateActualTB.UserEngMaxValue = "0";
@@ -573,7 +574,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.webFeaturesCkB, "webFeaturesCkB");
 			this.webFeaturesCkB.KeepFocusWhenInvalid = false;
 			this.webFeaturesCkB.Name = "webFeaturesCkB";
-			this.webFeaturesCkB.ParameterID = new ParameterID(13, 53, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.webFeaturesCkB.ParameterID = new ParameterID(13, 53, ParameterType.RealParameter);
 			this.webFeaturesCkB.ParameterNumber = 53;
 			this.webFeaturesCkB.PortNumber = 13;
 			this.webFeaturesCkB.UseParameterBitText = true;
@@ -583,7 +584,7 @@ namespace PF755_StartupWizard
 			// 
 			this.parameterIPControl1.BackColor = System.Drawing.SystemColors.Window;
 			this.parameterIPControl1.BorderStyle = BorderStyle.Fixed3D;
-			this.parameterIPControl1.FirstParameterID = new ParameterID(13, 38, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.parameterIPControl1.FirstParameterID = new ParameterID(13, 38, ParameterType.RealParameter);
 			this.parameterIPControl1.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.parameterIPControl1, "parameterIPControl1");
 			this.parameterIPControl1.Name = "parameterIPControl1";
@@ -593,7 +594,7 @@ namespace PF755_StartupWizard
 			// 
 			this.parameterIPControl2.BackColor = System.Drawing.SystemColors.Window;
 			this.parameterIPControl2.BorderStyle = BorderStyle.Fixed3D;
-			this.parameterIPControl2.FirstParameterID = new ParameterID(13, 42, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.parameterIPControl2.FirstParameterID = new ParameterID(13, 42, ParameterType.RealParameter);
 			this.parameterIPControl2.KeepFocusWhenInvalid = true;
 			resources.ApplyResources(this.parameterIPControl2, "parameterIPControl2");
 			this.parameterIPControl2.Name = "parameterIPControl2";
@@ -603,7 +604,7 @@ namespace PF755_StartupWizard
 			// 
 			this.parameterIPControl3.BackColor = System.Drawing.SystemColors.Window;
 			this.parameterIPControl3.BorderStyle = BorderStyle.Fixed3D;
-			this.parameterIPControl3.FirstParameterID = new ParameterID(13, 46, ParameterType.UNSIGNED_VALUE_16_BIT);
+			this.parameterIPControl3.FirstParameterID = new ParameterID(13, 46, ParameterType.RealParameter);
 			this.parameterIPControl3.KeepFocusWhenInvalid = true;
 			resources.ApplyResources(this.parameterIPControl3, "parameterIPControl3");
 			this.parameterIPControl3.Name = "parameterIPControl3";

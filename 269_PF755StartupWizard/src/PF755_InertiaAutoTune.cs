@@ -60,7 +60,7 @@ namespace PF755_StartupWizard
 		private List<StoredValue> STOREDVALUES = new List<StoredValue>();
 		protected List<ParameterID> parametersToWrite = new List<ParameterID>();
 		protected Dictionary<ParameterID, StoredValue> m_ChangedParamValues = new Dictionary<ParameterID, StoredValue>(64);
-		protected ParamIDValNeedwrite P_LogicMask = new ParamIDValNeedwrite(new ParameterID(0, 324, ParameterType.UINT16), 0, false);
+		protected ParamIDValNeedwrite P_LogicMask = new ParamIDValNeedwrite(new ParameterID(0, 324, ParameterType.RealParameter), 0, false);
 
 		public enum Tune_Type
 		{
@@ -122,8 +122,8 @@ namespace PF755_StartupWizard
 			parametersToWrite.Clear();
 			STOREDVALUES.Clear();
 			this.infoLabel.Visible = false;
-			CachedParameter cpMotorControlMode = Wizard.GetCachedParameter(new ParameterID(0, 35, ParameterType.UINT16));
-			CachedParameter cpMotorFeedbackType = Wizard.GetCachedParameter(new ParameterID(0, 125, ParameterType.UINT16));
+			CachedParameter cpMotorControlMode = Wizard.GetCachedParameter(new ParameterID(0, 35, ParameterType.RealParameter));
+			CachedParameter cpMotorFeedbackType = Wizard.GetCachedParameter(new ParameterID(0, 125, ParameterType.RealParameter));
 			bool ReadOnlyMode = false;
 			ReadOnlyMode = base.DeviceAccessObj.ReadOnlyMode;
 			// When offline, the page returns before the drive-control events are hooked up.
@@ -179,24 +179,24 @@ namespace PF755_StartupWizard
 				{
 					// Records which wizard settings differ from the drive; their original values
 					// are captured when the test starts and written back to the drive in step 2.
-					AddToParametersToWriteIfChanged(new ParameterID(0, 35, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 309, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 60, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 61, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 62, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 63, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 36, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 125, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 135, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 80, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 30, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 29, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 26, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 25, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 27, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 28, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 413, ParameterType.UINT16));
-					AddToParametersToWriteIfChanged(new ParameterID(0, 31, ParameterType.UINT16));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 35, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 309, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 60, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 61, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 62, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 63, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 36, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 125, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 135, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 80, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 30, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 29, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 26, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 25, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 27, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 28, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 413, ParameterType.RealParameter));
+					AddToParametersToWriteIfChanged(new ParameterID(0, 31, ParameterType.RealParameter));
 					CachedParameter feedbackID = Wizard.GetCachedParameter(new ParameterID(0, 125, false, false));
 					// A feedback selection above 10000 encodes a port and a parameter. For
 					// example, 20003 gives port 2, parameter 3, and the matching encoder page's
@@ -326,7 +326,7 @@ namespace PF755_StartupWizard
 			}
 			else if (TuneStep == 1)
 			{
-				base.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.UINT16), out status);
+				base.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out status);
 				// Bit 0x0002 of parameter 935 is read as "still running"; once it clears the drive
 				// counts as stopped. After more than 200 polls without that, the attempt is
 				// dropped and the user is told the drive could not be stopped.
@@ -379,7 +379,7 @@ namespace PF755_StartupWizard
 			{
 				autotuneResult = (int)TuneType;
 				base.DeviceAccessObj.GetParameterValue(portNumber, 70, out autotuneResult);
-				base.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.UINT16), out status);
+				base.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out status);
 				// Keeps waiting while parameter 70 still holds the tune type, fewer than about
 				// 1000 polls have passed, and fault bit 0x0080 of parameter 935 is clear. Any one
 				// of these changing moves on to evaluation.
@@ -395,7 +395,7 @@ namespace PF755_StartupWizard
 			else if (TuneStep == 4)
 			{
 				base.DeviceAccessObj.GetParameterValue(portNumber, 70, out autotuneResult);
-				base.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.UINT16), out status);
+				base.DeviceAccessObj.GetParameterValue(new ParameterID(0, 935, ParameterType.RealParameter), out status);
 				InertiaTuneButton.Text = PF755_InertiaAutoTune_page2.InertiaTest;
 				this.BandwidthPanel.Visible = true;
 				this.BandwidthPanel.Enabled = true;
@@ -455,7 +455,7 @@ namespace PF755_StartupWizard
 				// began.
 				CreatePendingChanges(false);
 				String LabelVal;
-				base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 76, ParameterType.UINT16), out LabelVal);
+				base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 76, ParameterType.RealParameter), out LabelVal);
 				afterTuneLabel.Text = LabelVal;
 				InertiaTuneButton.Text = ButtonText_InertiaTune;
 				InertiaTuneButton.Enabled = true;
@@ -469,7 +469,7 @@ namespace PF755_StartupWizard
 		protected void CheckStartInhibit()
 		{
 			int startInhibit = 0;
-			base.DeviceAccessObj.GetParameterValue(new ParameterID(0, 933, ParameterType.UINT16), out startInhibit);
+			base.DeviceAccessObj.GetParameterValue(new ParameterID(0, 933, ParameterType.RealParameter), out startInhibit);
 			if (startInhibit == 0)
 			{
 				this.testPanel.Visible = true;
@@ -490,7 +490,7 @@ namespace PF755_StartupWizard
 			{
 				TuneType = Tune_Type.Inertia;
 				String LabelVal;
-				base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 76, ParameterType.UINT16), out LabelVal);
+				base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 76, ParameterType.RealParameter), out LabelVal);
 				InertiaTuneButton.Text = PF755_AutoTune_Page2.PleaseWait;
 				InertiaTuneButton.Refresh();
 				InertiaTuneButton.Enabled = false;
@@ -579,7 +579,7 @@ namespace PF755_StartupWizard
 		private void abortTuneButton_Click(object sender, EventArgs e)
 		{
 			string LabelVal;
-			base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 76, ParameterType.UINT16), out LabelVal);
+			base.DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(0, 76, ParameterType.RealParameter), out LabelVal);
 			afterTuneLabel.Text = LabelVal;
 			StopDrive();
 			abortTuneButton.Enabled = false;
@@ -774,7 +774,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.PsnRegKpTB, "PsnRegKpTB");
 			this.PsnRegKpTB.Name = "PsnRegKpTB";
 			this.PsnRegKpTB.OverrideParameterBounds = false;
-			this.PsnRegKpTB.ParameterID = new ZenmeTro.ParameterID(0, 839, ZenmeTro.ParameterType.UINT16);
+			this.PsnRegKpTB.ParameterID = new ZenmeTro.ParameterID(0, 839, ZenmeTro.ParameterType.RealParameter);
 			this.PsnRegKpTB.ParameterNumber = ((ushort)(839));
 			this.PsnRegKpTB.PortNumber = ((ushort)(0));
 			this.PsnRegKpTB.UserEngMaxValue = "0";
@@ -787,7 +787,7 @@ namespace PF755_StartupWizard
 			this.parameterDescUnits1.Controls.Add(this.speedBWTextBox);
 			resources.ApplyResources(this.parameterDescUnits1, "parameterDescUnits1");
 			this.parameterDescUnits1.Name = "parameterDescUnits1";
-			this.parameterDescUnits1.ParameterID = new ZenmeTro.ParameterID(0, 636, ZenmeTro.ParameterType.UINT16);
+			this.parameterDescUnits1.ParameterID = new ZenmeTro.ParameterID(0, 636, ZenmeTro.ParameterType.RealParameter);
 			// 
 			// speedBWTextBox
 			// 
@@ -795,7 +795,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.speedBWTextBox, "speedBWTextBox");
 			this.speedBWTextBox.Name = "speedBWTextBox";
 			this.speedBWTextBox.OverrideParameterBounds = false;
-			this.speedBWTextBox.ParameterID = new ZenmeTro.ParameterID(0, 636, ZenmeTro.ParameterType.UINT16);
+			this.speedBWTextBox.ParameterID = new ZenmeTro.ParameterID(0, 636, ZenmeTro.ParameterType.RealParameter);
 			this.speedBWTextBox.ParameterNumber = ((ushort)(636));
 			this.speedBWTextBox.PortNumber = ((ushort)(0));
 			this.speedBWTextBox.UserEngMaxValue = "0";
@@ -857,7 +857,7 @@ namespace PF755_StartupWizard
 			this.parameterDescUnits2.Controls.Add(this.torqueTextBox);
 			resources.ApplyResources(this.parameterDescUnits2, "parameterDescUnits2");
 			this.parameterDescUnits2.Name = "parameterDescUnits2";
-			this.parameterDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 71, ZenmeTro.ParameterType.UINT16);
+			this.parameterDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 71, ZenmeTro.ParameterType.RealParameter);
 			// 
 			// torqueTextBox
 			// 
@@ -865,7 +865,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.torqueTextBox, "torqueTextBox");
 			this.torqueTextBox.Name = "torqueTextBox";
 			this.torqueTextBox.OverrideParameterBounds = false;
-			this.torqueTextBox.ParameterID = new ZenmeTro.ParameterID(0, 71, ZenmeTro.ParameterType.UINT16);
+			this.torqueTextBox.ParameterID = new ZenmeTro.ParameterID(0, 71, ZenmeTro.ParameterType.RealParameter);
 			this.torqueTextBox.ParameterNumber = ((ushort)(71));
 			this.torqueTextBox.PortNumber = ((ushort)(0));
 			this.torqueTextBox.UserEngMaxValue = "0";

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using RA.DrvAPI;
+using ZenmeTro;
 using RADrvWizardControls;
 
 namespace PF755_StartupWizard
@@ -175,9 +175,9 @@ namespace PF755_StartupWizard
 					{
 						ParameterID pid;
 						if(this.primarySpeedFeedbackIC.ParameterLinkID.Number == 5)
-							pid = new ParameterID(this.primarySpeedFeedbackIC.ParameterLinkID.Port, 6, ParameterType.Int);
+							pid = new ParameterID(this.primarySpeedFeedbackIC.ParameterLinkID.Port, 6, ParameterType.RealParameter);
 						else
-							pid = new ParameterID(this.primarySpeedFeedbackIC.ParameterLinkID.Port, 36, ParameterType.Int);
+							pid = new ParameterID(this.primarySpeedFeedbackIC.ParameterLinkID.Port, 36, ParameterType.RealParameter);
 						
 						Wizard.GetCachedParameter(pid).ParameterValueChangeEvent += new RADrvWizardControls.ParameterValueEventHandler(this.motorControlMode_ParameterChange);
 					}
@@ -262,9 +262,9 @@ namespace PF755_StartupWizard
 						{
 							int value;
 							if(this.primarySpeedFeedbackIC.ParameterLinkID.Number == 5)
-								value = Wizard.GetCachedParameter(new ParameterID(this.primarySpeedFeedbackIC.ParameterLinkID.Port, 6, ParameterType.Int)).InternalValue;
+								value = Wizard.GetCachedParameter(new ParameterID(this.primarySpeedFeedbackIC.ParameterLinkID.Port, 6, ParameterType.RealParameter)).InternalValue;
 							else
-								value = Wizard.GetCachedParameter(new ParameterID(this.primarySpeedFeedbackIC.ParameterLinkID.Port, 36, ParameterType.Int)).InternalValue;
+								value = Wizard.GetCachedParameter(new ParameterID(this.primarySpeedFeedbackIC.ParameterLinkID.Port, 36, ParameterType.RealParameter)).InternalValue;
 							
 							// Zero gives bits 2 and 5 (0x24) for mode 10, or bits 1, 2 and 3
 							// (0x0E) otherwise. Values 11 to 13 match the 32/36 case, values 1 to
@@ -615,9 +615,9 @@ namespace PF755_StartupWizard
 						{
 							ParameterID pid;
 							if(this.m_pidOldPrimarySpeedFdbkLinked.Number == 5)
-								pid = new ParameterID(this.m_pidOldPrimarySpeedFdbkLinked.Port, 6, ParameterType.Int);
+								pid = new ParameterID(this.m_pidOldPrimarySpeedFdbkLinked.Port, 6, ParameterType.RealParameter);
 							else
-								pid = new ParameterID(this.m_pidOldPrimarySpeedFdbkLinked.Port, 36, ParameterType.Int);
+								pid = new ParameterID(this.m_pidOldPrimarySpeedFdbkLinked.Port, 36, ParameterType.RealParameter);
 							
 							// Unsubscribes the handler that OnLoad or an earlier link change
 							// attached for a device with config code 33. Without this, switching
@@ -646,9 +646,9 @@ namespace PF755_StartupWizard
 						{
 							ParameterID pid;
 							if(this.primarySpeedFeedbackIC.ParameterLinkID.Number == 5)
-								pid = new ParameterID(this.primarySpeedFeedbackIC.ParameterLinkID.Port, 6, ParameterType.Int);
+								pid = new ParameterID(this.primarySpeedFeedbackIC.ParameterLinkID.Port, 6, ParameterType.RealParameter);
 							else
-								pid = new ParameterID(this.primarySpeedFeedbackIC.ParameterLinkID.Port, 36, ParameterType.Int);
+								pid = new ParameterID(this.primarySpeedFeedbackIC.ParameterLinkID.Port, 36, ParameterType.RealParameter);
 							
 							// Subscribes to the new device's parameter so that a change on it
 							// re-evaluates the PM configuration bits. It must use the same number
@@ -802,7 +802,7 @@ namespace PF755_StartupWizard
 			this.spdTrqPosModeCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.spdTrqPosModeCB, "spdTrqPosModeCB");
 			this.spdTrqPosModeCB.Name = "spdTrqPosModeCB";
-			this.spdTrqPosModeCB.ParameterID = new RA.DrvAPI.ParameterID(0, 309, RA.DrvAPI.ParameterType.None);
+			this.spdTrqPosModeCB.ParameterID = new ZenmeTro.ParameterID(0, 309, ZenmeTro.ParameterType.RealParameter);
 			this.spdTrqPosModeCB.ParameterNumber = 309;
 			this.spdTrqPosModeCB.PortNumber = 0;
 			this.spdTrqPosModeCB.SelectedEnum = -1;
@@ -816,7 +816,7 @@ namespace PF755_StartupWizard
 			this.motorControlModeParamCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.motorControlModeParamCB, "motorControlModeParamCB");
 			this.motorControlModeParamCB.Name = "motorControlModeParamCB";
-			this.motorControlModeParamCB.ParameterID = new RA.DrvAPI.ParameterID(0, 35, RA.DrvAPI.ParameterType.None);
+			this.motorControlModeParamCB.ParameterID = new ZenmeTro.ParameterID(0, 35, ZenmeTro.ParameterType.RealParameter);
 			this.motorControlModeParamCB.ParameterNumber = 35;
 			this.motorControlModeParamCB.PortNumber = 0;
 			this.motorControlModeParamCB.SelectedEnum = -1;
@@ -829,7 +829,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.runBoostTB, "runBoostTB");
 			this.runBoostTB.Name = "runBoostTB";
 			this.runBoostTB.OverrideParameterBounds = false;
-			this.runBoostTB.ParameterID = new RA.DrvAPI.ParameterID(0, 61, RA.DrvAPI.ParameterType.None);
+			this.runBoostTB.ParameterID = new ZenmeTro.ParameterID(0, 61, ZenmeTro.ParameterType.RealParameter);
 			this.runBoostTB.ParameterNumber = 61;
 			this.runBoostTB.PortNumber = 0;
 			this.runBoostTB.UserEngMaxValue = "0";
@@ -843,7 +843,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.startAccelBoostTB, "startAccelBoostTB");
 			this.startAccelBoostTB.Name = "startAccelBoostTB";
 			this.startAccelBoostTB.OverrideParameterBounds = false;
-			this.startAccelBoostTB.ParameterID = new RA.DrvAPI.ParameterID(0, 60, RA.DrvAPI.ParameterType.None);
+			this.startAccelBoostTB.ParameterID = new ZenmeTro.ParameterID(0, 60, ZenmeTro.ParameterType.RealParameter);
 			this.startAccelBoostTB.ParameterNumber = 60;
 			this.startAccelBoostTB.PortNumber = 0;
 			this.startAccelBoostTB.UserEngMaxValue = "0";
@@ -857,7 +857,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.breakVoltageTB, "breakVoltageTB");
 			this.breakVoltageTB.Name = "breakVoltageTB";
 			this.breakVoltageTB.OverrideParameterBounds = false;
-			this.breakVoltageTB.ParameterID = new RA.DrvAPI.ParameterID(0, 62, RA.DrvAPI.ParameterType.None);
+			this.breakVoltageTB.ParameterID = new ZenmeTro.ParameterID(0, 62, ZenmeTro.ParameterType.RealParameter);
 			this.breakVoltageTB.ParameterNumber = 62;
 			this.breakVoltageTB.PortNumber = 0;
 			this.breakVoltageTB.UserEngMaxValue = "0";
@@ -871,7 +871,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.breakFrequencyTB, "breakFrequencyTB");
 			this.breakFrequencyTB.Name = "breakFrequencyTB";
 			this.breakFrequencyTB.OverrideParameterBounds = false;
-			this.breakFrequencyTB.ParameterID = new RA.DrvAPI.ParameterID(0, 63, RA.DrvAPI.ParameterType.None);
+			this.breakFrequencyTB.ParameterID = new ZenmeTro.ParameterID(0, 63, ZenmeTro.ParameterType.RealParameter);
 			this.breakFrequencyTB.ParameterNumber = 63;
 			this.breakFrequencyTB.PortNumber = 0;
 			this.breakFrequencyTB.UserEngMaxValue = "0";
@@ -885,7 +885,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.maxVoltageTB, "maxVoltageTB");
 			this.maxVoltageTB.Name = "maxVoltageTB";
 			this.maxVoltageTB.OverrideParameterBounds = false;
-			this.maxVoltageTB.ParameterID = new RA.DrvAPI.ParameterID(0, 36, RA.DrvAPI.ParameterType.None);
+			this.maxVoltageTB.ParameterID = new ZenmeTro.ParameterID(0, 36, ZenmeTro.ParameterType.RealParameter);
 			this.maxVoltageTB.ParameterNumber = 36;
 			this.maxVoltageTB.PortNumber = 0;
 			this.maxVoltageTB.UserEngMaxValue = "0";
@@ -924,7 +924,7 @@ namespace PF755_StartupWizard
 			this.primarySpeedFeedbackIC.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.primarySpeedFeedbackIC, "primarySpeedFeedbackIC");
 			this.primarySpeedFeedbackIC.Name = "primarySpeedFeedbackIC";
-			this.primarySpeedFeedbackIC.ParameterID = new RA.DrvAPI.ParameterID(0, 125, RA.DrvAPI.ParameterType.None);
+			this.primarySpeedFeedbackIC.ParameterID = new ZenmeTro.ParameterID(0, 125, ZenmeTro.ParameterType.RealParameter);
 			// 
 			// positionFeedbackIC
 			// 
@@ -932,7 +932,7 @@ namespace PF755_StartupWizard
 			this.positionFeedbackIC.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.positionFeedbackIC, "positionFeedbackIC");
 			this.positionFeedbackIC.Name = "positionFeedbackIC";
-			this.positionFeedbackIC.ParameterID = new RA.DrvAPI.ParameterID(0, 135, RA.DrvAPI.ParameterType.None);
+			this.positionFeedbackIC.ParameterID = new ZenmeTro.ParameterID(0, 135, ZenmeTro.ParameterType.RealParameter);
 			// 
 			// positionFeedbackHolder
 			// 
@@ -953,14 +953,14 @@ namespace PF755_StartupWizard
 			this.parameterDescUnits1.Controls.Add(this.positionFeedbackHolder);
 			resources.ApplyResources(this.parameterDescUnits1, "parameterDescUnits1");
 			this.parameterDescUnits1.Name = "parameterDescUnits1";
-			this.parameterDescUnits1.ParameterID = new RA.DrvAPI.ParameterID(0, 135, RA.DrvAPI.ParameterType.None);
+			this.parameterDescUnits1.ParameterID = new ZenmeTro.ParameterID(0, 135, ZenmeTro.ParameterType.RealParameter);
 			// 
 			// parameterDescUnits2
 			// 
 			this.parameterDescUnits2.Controls.Add(this.primarySpeedFeedbackHolder);
 			resources.ApplyResources(this.parameterDescUnits2, "parameterDescUnits2");
 			this.parameterDescUnits2.Name = "parameterDescUnits2";
-			this.parameterDescUnits2.ParameterID = new RA.DrvAPI.ParameterID(0, 125, RA.DrvAPI.ParameterType.None);
+			this.parameterDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 125, ZenmeTro.ParameterType.RealParameter);
 			// 
 			// VHzCurveCB
 			// 
@@ -971,7 +971,7 @@ namespace PF755_StartupWizard
 			this.VHzCurveCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.VHzCurveCB, "VHzCurveCB");
 			this.VHzCurveCB.Name = "VHzCurveCB";
-			this.VHzCurveCB.ParameterID = new RA.DrvAPI.ParameterID(0, 65, RA.DrvAPI.ParameterType.None);
+			this.VHzCurveCB.ParameterID = new ZenmeTro.ParameterID(0, 65, ZenmeTro.ParameterType.RealParameter);
 			this.VHzCurveCB.ParameterNumber = 65;
 			this.VHzCurveCB.PortNumber = 0;
 			this.VHzCurveCB.SelectedEnum = -1;
@@ -987,7 +987,7 @@ namespace PF755_StartupWizard
 			this.P_1SpeedUnitsDU.Controls.Add(this.P_1SpeedUnitsCB);
 			resources.ApplyResources(this.P_1SpeedUnitsDU, "P_1SpeedUnitsDU");
 			this.P_1SpeedUnitsDU.Name = "P_1SpeedUnitsDU";
-			this.P_1SpeedUnitsDU.ParameterID = new RA.DrvAPI.ParameterID(0, 300, RA.DrvAPI.ParameterType.None);
+			this.P_1SpeedUnitsDU.ParameterID = new ZenmeTro.ParameterID(0, 300, ZenmeTro.ParameterType.RealParameter);
 			// 
 			// P_1SpeedUnitsCB
 			// 
@@ -998,7 +998,7 @@ namespace PF755_StartupWizard
 			this.P_1SpeedUnitsCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.P_1SpeedUnitsCB, "P_1SpeedUnitsCB");
 			this.P_1SpeedUnitsCB.Name = "P_1SpeedUnitsCB";
-			this.P_1SpeedUnitsCB.ParameterID = new RA.DrvAPI.ParameterID(0, 300, RA.DrvAPI.ParameterType.None);
+			this.P_1SpeedUnitsCB.ParameterID = new ZenmeTro.ParameterID(0, 300, ZenmeTro.ParameterType.RealParameter);
 			this.P_1SpeedUnitsCB.ParameterNumber = 300;
 			this.P_1SpeedUnitsCB.PortNumber = 0;
 			this.P_1SpeedUnitsCB.SelectedEnum = -1;
@@ -1023,7 +1023,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.PMConfig0CheckBox, "PMConfig0CheckBox");
 			this.PMConfig0CheckBox.KeepFocusWhenInvalid = false;
 			this.PMConfig0CheckBox.Name = "PMConfig0CheckBox";
-			this.PMConfig0CheckBox.ParameterID = new RA.DrvAPI.ParameterID(0, 80, RA.DrvAPI.ParameterType.None);
+			this.PMConfig0CheckBox.ParameterID = new ZenmeTro.ParameterID(0, 80, ZenmeTro.ParameterType.RealParameter);
 			this.PMConfig0CheckBox.ParameterNumber = 80;
 			this.PMConfig0CheckBox.UseVisualStyleBackColor = true;
 			// 
@@ -1033,7 +1033,7 @@ namespace PF755_StartupWizard
 			this.PMConfig1CheckBox.BitNumber = 1;
 			this.PMConfig1CheckBox.KeepFocusWhenInvalid = false;
 			this.PMConfig1CheckBox.Name = "PMConfig1CheckBox";
-			this.PMConfig1CheckBox.ParameterID = new RA.DrvAPI.ParameterID(0, 80, RA.DrvAPI.ParameterType.None);
+			this.PMConfig1CheckBox.ParameterID = new ZenmeTro.ParameterID(0, 80, ZenmeTro.ParameterType.RealParameter);
 			this.PMConfig1CheckBox.ParameterNumber = 80;
 			this.PMConfig1CheckBox.UseVisualStyleBackColor = true;
 			// 
@@ -1043,7 +1043,7 @@ namespace PF755_StartupWizard
 			this.PMConfig2CheckBox.BitNumber = 2;
 			this.PMConfig2CheckBox.KeepFocusWhenInvalid = false;
 			this.PMConfig2CheckBox.Name = "PMConfig2CheckBox";
-			this.PMConfig2CheckBox.ParameterID = new RA.DrvAPI.ParameterID(0, 80, RA.DrvAPI.ParameterType.None);
+			this.PMConfig2CheckBox.ParameterID = new ZenmeTro.ParameterID(0, 80, ZenmeTro.ParameterType.RealParameter);
 			this.PMConfig2CheckBox.ParameterNumber = 80;
 			this.PMConfig2CheckBox.UseVisualStyleBackColor = true;
 			// 
@@ -1053,7 +1053,7 @@ namespace PF755_StartupWizard
 			this.PMConfig3CheckBox.BitNumber = 3;
 			this.PMConfig3CheckBox.KeepFocusWhenInvalid = false;
 			this.PMConfig3CheckBox.Name = "PMConfig3CheckBox";
-			this.PMConfig3CheckBox.ParameterID = new RA.DrvAPI.ParameterID(0, 80, RA.DrvAPI.ParameterType.None);
+			this.PMConfig3CheckBox.ParameterID = new ZenmeTro.ParameterID(0, 80, ZenmeTro.ParameterType.RealParameter);
 			this.PMConfig3CheckBox.ParameterNumber = 80;
 			this.PMConfig3CheckBox.UseVisualStyleBackColor = true;
 			// 
@@ -1063,7 +1063,7 @@ namespace PF755_StartupWizard
 			this.PMConfig4CheckBox.BitNumber = 4;
 			this.PMConfig4CheckBox.KeepFocusWhenInvalid = false;
 			this.PMConfig4CheckBox.Name = "PMConfig4CheckBox";
-			this.PMConfig4CheckBox.ParameterID = new RA.DrvAPI.ParameterID(0, 80, RA.DrvAPI.ParameterType.None);
+			this.PMConfig4CheckBox.ParameterID = new ZenmeTro.ParameterID(0, 80, ZenmeTro.ParameterType.RealParameter);
 			this.PMConfig4CheckBox.ParameterNumber = 80;
 			this.PMConfig4CheckBox.UseVisualStyleBackColor = true;
 			// 
@@ -1073,7 +1073,7 @@ namespace PF755_StartupWizard
 			this.PMConfig5CheckBox.BitNumber = 5;
 			this.PMConfig5CheckBox.KeepFocusWhenInvalid = false;
 			this.PMConfig5CheckBox.Name = "PMConfig5CheckBox";
-			this.PMConfig5CheckBox.ParameterID = new RA.DrvAPI.ParameterID(0, 80, RA.DrvAPI.ParameterType.None);
+			this.PMConfig5CheckBox.ParameterID = new ZenmeTro.ParameterID(0, 80, ZenmeTro.ParameterType.RealParameter);
 			this.PMConfig5CheckBox.ParameterNumber = 80;
 			this.PMConfig5CheckBox.UseVisualStyleBackColor = true;
 			// 

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using LanviNixWizardControls;
+using RADrvWizardControls;
 using ZenmeTro;
 
 namespace PF755_StartupWizard
@@ -275,7 +275,7 @@ namespace PF755_StartupWizard
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PF755_MotorData));
-            this.powerUnitsCB = new LanviNixWizardControls.ParameterComboBox();
+            this.powerUnitsCB = new RADrvWizardControls.ParameterComboBox();
             this.motorNPHertzLabel = new System.Windows.Forms.Label();
             this.motorNPFLALabel = new System.Windows.Forms.Label();
             this.motorNPVoltsLabel = new System.Windows.Forms.Label();
@@ -285,18 +285,18 @@ namespace PF755_StartupWizard
             this.powerUnitsLabel = new System.Windows.Forms.Label();
             this.titleLabel = new System.Windows.Forms.Label();
             this.motorPolesLabel = new System.Windows.Forms.Label();
-            this.motorNPFLATB = new LanviNixWizardControls.ParameterTextBox();
-            this.motorNPVoltsTB = new LanviNixWizardControls.ParameterTextBox();
-            this.motorNPHertzTB = new LanviNixWizardControls.ParameterTextBox();
-            this.motorNPRPMTB = new LanviNixWizardControls.ParameterTextBox();
-            this.motorOLFactorTB = new LanviNixWizardControls.ParameterTextBox();
-            this.motorNPPowerTB = new LanviNixWizardControls.ParameterTextBox();
+            this.motorNPFLATB = new RADrvWizardControls.ParameterTextBox();
+            this.motorNPVoltsTB = new RADrvWizardControls.ParameterTextBox();
+            this.motorNPHertzTB = new RADrvWizardControls.ParameterTextBox();
+            this.motorNPRPMTB = new RADrvWizardControls.ParameterTextBox();
+            this.motorOLFactorTB = new RADrvWizardControls.ParameterTextBox();
+            this.motorNPPowerTB = new RADrvWizardControls.ParameterTextBox();
             this.motorNPPowerUnitsLabel = new System.Windows.Forms.Label();
             this.motorNPFLAUnitsLabel = new System.Windows.Forms.Label();
             this.motorNPVoltsUnitsLabel = new System.Windows.Forms.Label();
             this.motorNPHertzUnitsLabel = new System.Windows.Forms.Label();
             this.motorNPRPMUnitsLabel = new System.Windows.Forms.Label();
-            this.motorPolesTB = new LanviNixWizardControls.ParameterTextBox();
+            this.motorPolesTB = new RADrvWizardControls.ParameterTextBox();
             this.motorPolesUnitsLabel = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
@@ -309,7 +309,7 @@ namespace PF755_StartupWizard
             this.powerUnitsCB.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.powerUnitsCB, "powerUnitsCB");
             this.powerUnitsCB.Name = "powerUnitsCB";
-            this.powerUnitsCB.ParameterID = new ZenmeTro.ParameterID(0, 29, ZenmeTro.ParameterType.PT_INT);
+            this.powerUnitsCB.ParameterID = new ZenmeTro.ParameterID(0, 29, ZenmeTro.ParameterType.RealParameter);
             this.powerUnitsCB.ParameterNumber = 29;
             this.powerUnitsCB.PortNumber = 0;
             this.powerUnitsCB.SelectedEnum = -1;
@@ -365,7 +365,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorNPFLATB, "motorNPFLATB");
             this.motorNPFLATB.Name = "motorNPFLATB";
             this.motorNPFLATB.OverrideParameterBounds = false;
-            this.motorNPFLATB.ParameterID = new ZenmeTro.ParameterID(0, 26, ZenmeTro.ParameterType.PT_INT);
+            this.motorNPFLATB.ParameterID = new ZenmeTro.ParameterID(0, 26, ZenmeTro.ParameterType.RealParameter);
             this.motorNPFLATB.ParameterNumber = 26;
             this.motorNPFLATB.PortNumber = 0;
             this.motorNPFLATB.UserEngMaxValue = "0";
@@ -379,7 +379,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorNPVoltsTB, "motorNPVoltsTB");
             this.motorNPVoltsTB.Name = "motorNPVoltsTB";
             this.motorNPVoltsTB.OverrideParameterBounds = false;
-            this.motorNPVoltsTB.ParameterID = new ZenmeTro.ParameterID(0, 25, ZenmeTro.ParameterType.PT_INT);
+            this.motorNPVoltsTB.ParameterID = new ZenmeTro.ParameterID(0, 25, ZenmeTro.ParameterType.RealParameter);
             this.motorNPVoltsTB.ParameterNumber = 25;
             this.motorNPVoltsTB.PortNumber = 0;
             this.motorNPVoltsTB.UserEngMaxValue = "0";
@@ -393,7 +393,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorNPHertzTB, "motorNPHertzTB");
             this.motorNPHertzTB.Name = "motorNPHertzTB";
             this.motorNPHertzTB.OverrideParameterBounds = false;
-            this.motorNPHertzTB.ParameterID = new ZenmeTro.ParameterID(0, 27, ZenmeTro.ParameterType.PT_INT);
+            this.motorNPHertzTB.ParameterID = new ZenmeTro.ParameterID(0, 27, ZenmeTro.ParameterType.RealParameter);
             this.motorNPHertzTB.ParameterNumber = 27;
             this.motorNPHertzTB.PortNumber = 0;
             this.motorNPHertzTB.UserEngMaxValue = "0";
@@ -407,7 +407,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorNPRPMTB, "motorNPRPMTB");
             this.motorNPRPMTB.Name = "motorNPRPMTB";
             this.motorNPRPMTB.OverrideParameterBounds = false;
-            this.motorNPRPMTB.ParameterID = new ZenmeTro.ParameterID(0, 28, ZenmeTro.ParameterType.PT_INT);
+            this.motorNPRPMTB.ParameterID = new ZenmeTro.ParameterID(0, 28, ZenmeTro.ParameterType.RealParameter);
             this.motorNPRPMTB.ParameterNumber = 28;
             this.motorNPRPMTB.PortNumber = 0;
             this.motorNPRPMTB.UserEngMaxValue = "0";
@@ -421,7 +421,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorOLFactorTB, "motorOLFactorTB");
             this.motorOLFactorTB.Name = "motorOLFactorTB";
             this.motorOLFactorTB.OverrideParameterBounds = false;
-            this.motorOLFactorTB.ParameterID = new ZenmeTro.ParameterID(0, 413, ZenmeTro.ParameterType.PT_INT);
+            this.motorOLFactorTB.ParameterID = new ZenmeTro.ParameterID(0, 413, ZenmeTro.ParameterType.RealParameter);
             this.motorOLFactorTB.ParameterNumber = 413;
             this.motorOLFactorTB.PortNumber = 0;
             this.motorOLFactorTB.UserEngMaxValue = "0";
@@ -435,7 +435,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorNPPowerTB, "motorNPPowerTB");
             this.motorNPPowerTB.Name = "motorNPPowerTB";
             this.motorNPPowerTB.OverrideParameterBounds = false;
-            this.motorNPPowerTB.ParameterID = new ZenmeTro.ParameterID(0, 30, ZenmeTro.ParameterType.PT_INT);
+            this.motorNPPowerTB.ParameterID = new ZenmeTro.ParameterID(0, 30, ZenmeTro.ParameterType.RealParameter);
             this.motorNPPowerTB.ParameterNumber = 30;
             this.motorNPPowerTB.PortNumber = 0;
             this.motorNPPowerTB.UserEngMaxValue = "0";
@@ -474,7 +474,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.motorPolesTB, "motorPolesTB");
             this.motorPolesTB.Name = "motorPolesTB";
             this.motorPolesTB.OverrideParameterBounds = false;
-            this.motorPolesTB.ParameterID = new ZenmeTro.ParameterID(0, 31, ZenmeTro.ParameterType.PT_INT);
+            this.motorPolesTB.ParameterID = new ZenmeTro.ParameterID(0, 31, ZenmeTro.ParameterType.RealParameter);
             this.motorPolesTB.ParameterNumber = 31;
             this.motorPolesTB.PortNumber = 0;
             this.motorPolesTB.UserEngMaxValue = "0";
@@ -523,7 +523,7 @@ namespace PF755_StartupWizard
 
         #endregion
 
-        private LanviNixWizardControls.ParameterComboBox powerUnitsCB;
+        private RADrvWizardControls.ParameterComboBox powerUnitsCB;
         private System.Windows.Forms.Label motorNPHertzLabel;
         private System.Windows.Forms.Label motorNPFLALabel;
         private System.Windows.Forms.Label motorNPVoltsLabel;
@@ -533,18 +533,18 @@ namespace PF755_StartupWizard
         private System.Windows.Forms.Label powerUnitsLabel;
         protected System.Windows.Forms.Label titleLabel;
         private System.Windows.Forms.Label motorPolesLabel;
-        private LanviNixWizardControls.ParameterTextBox motorNPFLATB;
-        public LanviNixWizardControls.ParameterTextBox motorNPVoltsTB;
-        private LanviNixWizardControls.ParameterTextBox motorNPHertzTB;
-        private LanviNixWizardControls.ParameterTextBox motorNPRPMTB;
-        private LanviNixWizardControls.ParameterTextBox motorOLFactorTB;
-        private LanviNixWizardControls.ParameterTextBox motorNPPowerTB;
+        private RADrvWizardControls.ParameterTextBox motorNPFLATB;
+        public RADrvWizardControls.ParameterTextBox motorNPVoltsTB;
+        private RADrvWizardControls.ParameterTextBox motorNPHertzTB;
+        private RADrvWizardControls.ParameterTextBox motorNPRPMTB;
+        private RADrvWizardControls.ParameterTextBox motorOLFactorTB;
+        private RADrvWizardControls.ParameterTextBox motorNPPowerTB;
         private System.Windows.Forms.Label motorNPPowerUnitsLabel;
         private System.Windows.Forms.Label motorNPFLAUnitsLabel;
         private System.Windows.Forms.Label motorNPVoltsUnitsLabel;
         private System.Windows.Forms.Label motorNPHertzUnitsLabel;
         private System.Windows.Forms.Label motorNPRPMUnitsLabel;
-        private LanviNixWizardControls.ParameterTextBox motorPolesTB;
+        private RADrvWizardControls.ParameterTextBox motorPolesTB;
         private System.Windows.Forms.Label motorPolesUnitsLabel;
     }
 }

@@ -1,5 +1,6 @@
 using System;
-using LanviNixWizardControls;
+using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PF755_StartupWizard
 {
@@ -21,16 +22,16 @@ namespace PF755_StartupWizard
         private System.ComponentModel.IContainer components;
         protected System.Windows.Forms.Label titleLabel;
         protected System.Windows.Forms.Label maxFwdSpeedLabel1;
-        protected LanviNixWizardControls.ParameterTextBox maxFwdSpeedTextBox;
+        protected RADrvWizardControls.ParameterTextBox maxFwdSpeedTextBox;
         protected System.Windows.Forms.Label maxFwdSpeedLabel;
         protected System.Windows.Forms.Label minFwdSpeedLabel1;
-        protected LanviNixWizardControls.ParameterTextBox minFwdSpeedTextBox;
+        protected RADrvWizardControls.ParameterTextBox minFwdSpeedTextBox;
         protected System.Windows.Forms.Label minFwdSpeedLabel;
         protected System.Windows.Forms.Label minRevSpeedLabel1;
-        protected LanviNixWizardControls.ParameterTextBox minRevSpeedTextBox;
+        protected RADrvWizardControls.ParameterTextBox minRevSpeedTextBox;
         protected System.Windows.Forms.Label minRevSpeedLabel;
         protected System.Windows.Forms.Label maxRevSpeedLabel1;
-        protected LanviNixWizardControls.ParameterTextBox maxRevSpeedTextBox;
+        protected RADrvWizardControls.ParameterTextBox maxRevSpeedTextBox;
         protected System.Windows.Forms.Label maxRevSpeedLabel;
         protected System.Windows.Forms.Label decelScurveLabel;
         protected System.Windows.Forms.Label deceltime2Label;
@@ -46,17 +47,17 @@ namespace PF755_StartupWizard
         protected System.Windows.Forms.Label acceltime1Label;
         protected System.Windows.Forms.Label acceltime1Label2;
         protected System.Windows.Forms.Label deceltime1Label2;
-        protected LanviNixWizardControls.ParameterTextBox deceltime1TextBox;
-        protected LanviNixWizardControls.ParameterTextBox acceltime1TextBox;
+        protected RADrvWizardControls.ParameterTextBox deceltime1TextBox;
+        protected RADrvWizardControls.ParameterTextBox acceltime1TextBox;
         protected System.Windows.Forms.Label label6;
         protected System.Windows.Forms.Label label7;
-        private LanviNixWizardControls.ParameterTextBox decelScurveTextBox;
-        private LanviNixWizardControls.ParameterTextBox accelScurveTextBox;
-        private LanviNixWizardControls.ParameterComboBox directionModeComboBox;
+        private RADrvWizardControls.ParameterTextBox decelScurveTextBox;
+        private RADrvWizardControls.ParameterTextBox accelScurveTextBox;
+        private RADrvWizardControls.ParameterComboBox directionModeComboBox;
         protected System.Windows.Forms.GroupBox GroupBox2;
         private System.Windows.Forms.PictureBox rampRatesImageTop;
         private System.Windows.Forms.PictureBox rampRatesImageBottom;
-        private LanviNixWizardControls.ParameterDescUnits parameterDescUnits1;
+        private RADrvWizardControls.ParameterDescUnits parameterDescUnits1;
 
         #endregion
 
@@ -177,14 +178,14 @@ namespace PF755_StartupWizard
         /// </summary>
         protected void ModifyMinMax()
         {
-            bool isInRPM = this.Wizard.GetCachedParameter(new ParameterID(0, 300, ParameterType.Raw)).InternalValue == 1;            
+            bool isInRPM = this.Wizard.GetCachedParameter(new ParameterID(0, 300, ParameterType.RealParameter)).InternalValue == 1;            
             string unitsLabel, maxFwdRef;
             string minFwdRef;
             string maxRevRef;
             string minRevRef;
             string minValue;
             string maxValue;
-            int poles = this.Wizard.GetCachedParameter(new ParameterID(0, 31, ParameterType.Raw)).InternalValue;
+            int poles = this.Wizard.GetCachedParameter(new ParameterID(0, 31, ParameterType.RealParameter)).InternalValue;
             if (isInRPM)
             {
                 unitsLabel = PF755_StartupWizardResources.PF755_StartupWizard2.RPM;
@@ -311,7 +312,7 @@ namespace PF755_StartupWizard
         /// counts as 1.0 s for the time and 0 % for the S-curve. The result uses the S-curve
         /// parameter's number of decimal digits.
         /// </summary>
-        protected void UpdateAct_DefTime(System.Windows.Forms.TextBox Actual, LanviNixWizardControls.ParameterTextBox Defined, LanviNixWizardControls.ParameterTextBox SCurve)
+        protected void UpdateAct_DefTime(System.Windows.Forms.TextBox Actual, RADrvWizardControls.ParameterTextBox Defined, RADrvWizardControls.ParameterTextBox SCurve)
         {
             double localActual;
             double localDefined;
@@ -325,7 +326,7 @@ namespace PF755_StartupWizard
                 localSCurve = 0.0;
             }
             localActual = (1.0 + (localSCurve / 100.0)) * localDefined;
-            global::structParameterDescriptorAttributes sp;
+            ZenmeTro.structParameterDescriptorAttributes sp;
             this.Wizard.GetCachedParameter(SCurve.ParameterID).GetDescriptorAttributes(out sp);
             Actual.Text = localActual.ToString("F" + sp.nParameterDecimalDigits.ToString());
         }
@@ -414,16 +415,16 @@ namespace PF755_StartupWizard
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PF755_RampSpeedLimits));
             this.titleLabel = new System.Windows.Forms.Label();
             this.maxFwdSpeedLabel1 = new System.Windows.Forms.Label();
-            this.maxFwdSpeedTextBox = new LanviNixWizardControls.ParameterTextBox();
+            this.maxFwdSpeedTextBox = new RADrvWizardControls.ParameterTextBox();
             this.maxFwdSpeedLabel = new System.Windows.Forms.Label();
             this.minFwdSpeedLabel1 = new System.Windows.Forms.Label();
-            this.minFwdSpeedTextBox = new LanviNixWizardControls.ParameterTextBox();
+            this.minFwdSpeedTextBox = new RADrvWizardControls.ParameterTextBox();
             this.minFwdSpeedLabel = new System.Windows.Forms.Label();
             this.minRevSpeedLabel1 = new System.Windows.Forms.Label();
-            this.minRevSpeedTextBox = new LanviNixWizardControls.ParameterTextBox();
+            this.minRevSpeedTextBox = new RADrvWizardControls.ParameterTextBox();
             this.minRevSpeedLabel = new System.Windows.Forms.Label();
             this.maxRevSpeedLabel1 = new System.Windows.Forms.Label();
-            this.maxRevSpeedTextBox = new LanviNixWizardControls.ParameterTextBox();
+            this.maxRevSpeedTextBox = new RADrvWizardControls.ParameterTextBox();
             this.maxRevSpeedLabel = new System.Windows.Forms.Label();
             this.decelScurveLabel = new System.Windows.Forms.Label();
             this.deceltime2Label = new System.Windows.Forms.Label();
@@ -439,17 +440,17 @@ namespace PF755_StartupWizard
             this.acceltime1Label = new System.Windows.Forms.Label();
             this.acceltime1Label2 = new System.Windows.Forms.Label();
             this.deceltime1Label2 = new System.Windows.Forms.Label();
-            this.deceltime1TextBox = new LanviNixWizardControls.ParameterTextBox();
-            this.acceltime1TextBox = new LanviNixWizardControls.ParameterTextBox();
+            this.deceltime1TextBox = new RADrvWizardControls.ParameterTextBox();
+            this.acceltime1TextBox = new RADrvWizardControls.ParameterTextBox();
             this.label6 = new System.Windows.Forms.Label();
             this.label7 = new System.Windows.Forms.Label();
-            this.decelScurveTextBox = new LanviNixWizardControls.ParameterTextBox();
-            this.accelScurveTextBox = new LanviNixWizardControls.ParameterTextBox();
-            this.directionModeComboBox = new LanviNixWizardControls.ParameterComboBox();
+            this.decelScurveTextBox = new RADrvWizardControls.ParameterTextBox();
+            this.accelScurveTextBox = new RADrvWizardControls.ParameterTextBox();
+            this.directionModeComboBox = new RADrvWizardControls.ParameterComboBox();
             this.GroupBox2 = new System.Windows.Forms.GroupBox();
             this.rampRatesImageTop = new System.Windows.Forms.PictureBox();
             this.rampRatesImageBottom = new System.Windows.Forms.PictureBox();
-            this.parameterDescUnits1 = new LanviNixWizardControls.ParameterDescUnits();
+            this.parameterDescUnits1 = new RADrvWizardControls.ParameterDescUnits();
             ((System.ComponentModel.ISupportInitialize)(this.rampRatesImageTop)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.rampRatesImageBottom)).BeginInit();
             this.parameterDescUnits1.SuspendLayout();
@@ -481,7 +482,7 @@ namespace PF755_StartupWizard
             this.maxFwdSpeedTextBox.KeepFocusWhenInvalid = false;
             this.maxFwdSpeedTextBox.Name = "maxFwdSpeedTextBox";
             this.maxFwdSpeedTextBox.OverrideParameterBounds = false;
-            this.maxFwdSpeedTextBox.ParameterID = new ParameterID(0, 520, ParameterType.Raw);
+            this.maxFwdSpeedTextBox.ParameterID = new ParameterID(0, 520, ParameterType.RealParameter);
             this.maxFwdSpeedTextBox.ParameterNumber = ((ushort)(520));
             this.maxFwdSpeedTextBox.PortNumber = ((ushort)(0));
             this.maxFwdSpeedTextBox.UserEngMaxValue = "0";
@@ -516,7 +517,7 @@ namespace PF755_StartupWizard
             this.minFwdSpeedTextBox.KeepFocusWhenInvalid = false;
             this.minFwdSpeedTextBox.Name = "minFwdSpeedTextBox";
             this.minFwdSpeedTextBox.OverrideParameterBounds = false;
-            this.minFwdSpeedTextBox.ParameterID = new ParameterID(0, 522, ParameterType.Raw);
+            this.minFwdSpeedTextBox.ParameterID = new ParameterID(0, 522, ParameterType.RealParameter);
             this.minFwdSpeedTextBox.ParameterNumber = ((ushort)(522));
             this.minFwdSpeedTextBox.PortNumber = ((ushort)(0));
             this.minFwdSpeedTextBox.UserEngMaxValue = "0";
@@ -550,7 +551,7 @@ namespace PF755_StartupWizard
             this.minRevSpeedTextBox.KeepFocusWhenInvalid = false;
             this.minRevSpeedTextBox.Name = "minRevSpeedTextBox";
             this.minRevSpeedTextBox.OverrideParameterBounds = false;
-            this.minRevSpeedTextBox.ParameterID = new ParameterID(0, 523, ParameterType.Raw);
+            this.minRevSpeedTextBox.ParameterID = new ParameterID(0, 523, ParameterType.RealParameter);
             this.minRevSpeedTextBox.ParameterNumber = ((ushort)(523));
             this.minRevSpeedTextBox.PortNumber = ((ushort)(0));
             this.minRevSpeedTextBox.UserEngMaxValue = "0";
@@ -585,7 +586,7 @@ namespace PF755_StartupWizard
             this.maxRevSpeedTextBox.KeepFocusWhenInvalid = false;
             this.maxRevSpeedTextBox.Name = "maxRevSpeedTextBox";
             this.maxRevSpeedTextBox.OverrideParameterBounds = false;
-            this.maxRevSpeedTextBox.ParameterID = new ParameterID(0, 521, ParameterType.Raw);
+            this.maxRevSpeedTextBox.ParameterID = new ParameterID(0, 521, ParameterType.RealParameter);
             this.maxRevSpeedTextBox.ParameterNumber = ((ushort)(521));
             this.maxRevSpeedTextBox.PortNumber = ((ushort)(0));
             this.maxRevSpeedTextBox.UserEngMaxValue = "0";
@@ -742,7 +743,7 @@ namespace PF755_StartupWizard
             this.deceltime1TextBox.KeepFocusWhenInvalid = false;
             this.deceltime1TextBox.Name = "deceltime1TextBox";
             this.deceltime1TextBox.OverrideParameterBounds = false;
-            this.deceltime1TextBox.ParameterID = new ParameterID(0, 537, ParameterType.Raw);
+            this.deceltime1TextBox.ParameterID = new ParameterID(0, 537, ParameterType.RealParameter);
             this.deceltime1TextBox.ParameterNumber = ((ushort)(537));
             this.deceltime1TextBox.PortNumber = ((ushort)(0));
             this.deceltime1TextBox.UserEngMaxValue = "0";
@@ -761,7 +762,7 @@ namespace PF755_StartupWizard
             this.acceltime1TextBox.KeepFocusWhenInvalid = false;
             this.acceltime1TextBox.Name = "acceltime1TextBox";
             this.acceltime1TextBox.OverrideParameterBounds = false;
-            this.acceltime1TextBox.ParameterID = new ParameterID(0, 535, ParameterType.Raw);
+            this.acceltime1TextBox.ParameterID = new ParameterID(0, 535, ParameterType.RealParameter);
             this.acceltime1TextBox.ParameterNumber = ((ushort)(535));
             this.acceltime1TextBox.PortNumber = ((ushort)(0));
             this.acceltime1TextBox.UserEngMaxValue = "0";
@@ -800,7 +801,7 @@ namespace PF755_StartupWizard
             this.decelScurveTextBox.KeepFocusWhenInvalid = false;
             this.decelScurveTextBox.Name = "decelScurveTextBox";
             this.decelScurveTextBox.OverrideParameterBounds = false;
-            this.decelScurveTextBox.ParameterID = new ParameterID(0, 541, ParameterType.Raw);
+            this.decelScurveTextBox.ParameterID = new ParameterID(0, 541, ParameterType.RealParameter);
             this.decelScurveTextBox.ParameterNumber = ((ushort)(541));
             this.decelScurveTextBox.PortNumber = ((ushort)(0));
             this.decelScurveTextBox.UserEngMaxValue = "0";
@@ -819,7 +820,7 @@ namespace PF755_StartupWizard
             this.accelScurveTextBox.KeepFocusWhenInvalid = false;
             this.accelScurveTextBox.Name = "accelScurveTextBox";
             this.accelScurveTextBox.OverrideParameterBounds = false;
-            this.accelScurveTextBox.ParameterID = new ParameterID(0, 540, ParameterType.Raw);
+            this.accelScurveTextBox.ParameterID = new ParameterID(0, 540, ParameterType.RealParameter);
             this.accelScurveTextBox.ParameterNumber = ((ushort)(540));
             this.accelScurveTextBox.PortNumber = ((ushort)(0));
             this.accelScurveTextBox.UserEngMaxValue = "0";
@@ -841,7 +842,7 @@ namespace PF755_StartupWizard
             this.directionModeComboBox.HideReserved = true;
             this.directionModeComboBox.KeepFocusWhenInvalid = false;
             this.directionModeComboBox.Name = "directionModeComboBox";
-            this.directionModeComboBox.ParameterID = new ParameterID(0, 308, ParameterType.Raw);
+            this.directionModeComboBox.ParameterID = new ParameterID(0, 308, ParameterType.RealParameter);
             this.directionModeComboBox.ParameterNumber = ((ushort)(308));
             this.directionModeComboBox.PortNumber = ((ushort)(0));
             this.directionModeComboBox.SelectedEnum = -1;

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.Resources;
 
 using RADrvWizardControls;
-using RADrvStdRAAPI;
+using ZenmeTro;
 using ZenmeTro;
 
 namespace PF755_StartupWizard
@@ -26,7 +26,7 @@ namespace PF755_StartupWizard
         //Just for actual speed so far.
         protected ParameterID PID_ActualVal;
         protected ZenmeTro.IRAAcquisitionUpdate m_AcqUpdate = null;
-        ZenmeTro.UpdatePriority m_UpdatePriority = ZenmeTro.UpdatePriority.HIGHEST;
+        ZenmeTro.UpdatePriority m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
         private const int m_UpdateMS = 1002;
         protected int m_commLossTotal = 0;
         protected int m_commLossSinceLastGood = 0;
@@ -211,7 +211,7 @@ namespace PF755_StartupWizard
 
             ParameterBus = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 31, false, false));//31 motor poles
             ParameterBus.ParameterValue_IDChangeEvent += new ParameterValue_IDChangeEventHandler(poles_Value_IDChangeEvent);
-            ParameterBus = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 300, ParameterType.Bit));//Hz or RPM selector
+            ParameterBus = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 300, ParameterType.RealParameter));//Hz or RPM selector
             ParameterBus.ParameterValue_IDChangeEvent += new ParameterValue_IDChangeEventHandler(hertz_ParameterValue_IDChangeEvent);
             // The units parameter stores 0 for Hz and 1 for RPM.
             m_isRPM = ParameterBus.InternalValue == RPM_ID_VALUE;
@@ -281,7 +281,7 @@ namespace PF755_StartupWizard
 
         private string GetDescriptionUnit()
         {
-            CachedParameter cachedParameter = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 300, ParameterType.Bit));
+            CachedParameter cachedParameter = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 300, ParameterType.RealParameter));
             if (cachedParameter.InternalValue == RPM_ID_VALUE)
                 return PF755_StartupWizardResources.PF755_StartupWizard2.RPM;
             else
@@ -294,14 +294,14 @@ namespace PF755_StartupWizard
         protected void ModifyMinMax()
         {
             //if Hz range changes, set int min int max accordingly with new int min max.
-            bool isRPM = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 300, ParameterType.Bit)).InternalValue == 1;
+            bool isRPM = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 300, ParameterType.RealParameter)).InternalValue == 1;
 
             string units;
             string strEngMin;
             string strEngMax;
             string strIntMin;
             string strIntMax;
-            int iPoles = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 31, ParameterType.Bit)).InternalValue;
+            int iPoles = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 31, ParameterType.RealParameter)).InternalValue;
 
             double RPMmax;
 
@@ -511,24 +511,24 @@ namespace PF755_StartupWizard
                     EnableBottomPanel(this.P6_AnalogIOPanel);//enable this panel
                     // The input parameters are rebound only when the linked input changes, so the
                     // live value poll is not restarted for the same input.
-                    if (this.P6ActualValueTB.ParameterID != new ParameterID(port, pidNum, ParameterType.Double))
+                    if (this.P6ActualValueTB.ParameterID != new ParameterID(port, pidNum, ParameterType.RealParameter))
                     {
                         // The analog input block is laid out as value, hi, low and loss action at
                         // consecutive numbers after the linked parameter.
                         this.P6ActualValueLabelDescUnits.ParameterID =
-                        this.P6ActualValueTB.ParameterID = new ParameterID(port, pidNum, ParameterType.Double);
+                        this.P6ActualValueTB.ParameterID = new ParameterID(port, pidNum, ParameterType.RealParameter);
                         this.P6AnalogInHiDescUnits.ParameterID =
-                        this.P6AnalogInHiTB.ParameterID = new ParameterID(port, pidNum + 1, ParameterType.Double);
+                        this.P6AnalogInHiTB.ParameterID = new ParameterID(port, pidNum + 1, ParameterType.RealParameter);
 
                         this.P6AnalogInLowDescUnits.ParameterID =
-                        this.P6AnalogInLowTB.ParameterID = new ParameterID(port, pidNum + 2, ParameterType.Double);
+                        this.P6AnalogInLowTB.ParameterID = new ParameterID(port, pidNum + 2, ParameterType.RealParameter);
 
                         this.P6AnalogInLossActionDescUnits.ParameterID =
-                        this.P6AnalogInLossActionCB.ParameterID = new ParameterID(port, pidNum + 3, ParameterType.Double);
+                        this.P6AnalogInLossActionCB.ParameterID = new ParameterID(port, pidNum + 3, ParameterType.RealParameter);
 
                         //square root
                         this.P6AnalogInSqrtDescUnits.ParameterID =
-                        this.P6AnalogInSqrtCheck.ParameterID = new ParameterID(port, 46, ParameterType.Double);
+                        this.P6AnalogInSqrtCheck.ParameterID = new ParameterID(port, 46, ParameterType.RealParameter);
 
 
                         this.PID_ActualVal = P6ActualValueTB.ParameterID;
@@ -570,7 +570,7 @@ namespace PF755_StartupWizard
                         P6AnalogInSqrtCheck.DeviceContextSet();
                         //end of sqrt control
                         string units;
-                        CachedParameter UsingcachedParameter = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(port, 45, ParameterType.Double));
+                        CachedParameter UsingcachedParameter = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(port, 45, ParameterType.RealParameter));
 
                         // Parameter 45 on the port holds one bit per input; a set bit means a
                         // current input, a clear bit a voltage input.
@@ -634,7 +634,7 @@ namespace PF755_StartupWizard
                 cpSpeedRefALo = ((RADrvAPIForm)Wizard).GetCachedParameter(this.P6SpeedRefALowTB.ParameterID);
 
                 cpAnalogSqrt = ((RADrvAPIForm)Wizard).GetCachedParameter(this.P6AnalogInSqrtCheck.ParameterID);
-                ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(this.P6AnalogInSqrtCheck.ParameterID.Port, 45, ParameterType.Double));
+                ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(this.P6AnalogInSqrtCheck.ParameterID.Port, 45, ParameterType.RealParameter));
             }
             catch (Exception)
             {
@@ -904,9 +904,9 @@ namespace PF755_StartupWizard
 
                 //give it priority 
                 if(m_bIsOnline)
-                    m_UpdatePriority = ZenmeTro.UpdatePriority.HIGHEST;
+                    m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
                 else
-                    m_UpdatePriority = ZenmeTro.UpdatePriority.LOWEST;
+                    m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
 
                 string strTemp = "";
                 // Seeds the shown value once so the box is filled before the first poll arrives.
@@ -978,10 +978,10 @@ namespace PF755_StartupWizard
             }
 
             //go back to slow polling
-            if (m_UpdatePriority == UpdatePriority.HIGHEST)
+            if (m_UpdatePriority == UpdatePriority.UpdateAllAtRate)
             {
                 m_AcqUpdate.Parameters.StopUpdates();
-                m_UpdatePriority = ZenmeTro.UpdatePriority.LOWEST;
+                m_UpdatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
                 m_AcqUpdate.Parameters.StartUpdates(m_UpdateMS, m_UpdatePriority);
             }
         }
@@ -995,7 +995,7 @@ namespace PF755_StartupWizard
             {
                 sTesterError = "ParamID = " + PID_ActualVal.ToString();
             }
-            if (e.CommLossType == CommLostTypes.LOST)
+            if (e.CommLossType == CommLostTypes.CommLost)
             {
                 m_totalUpdates++;
                 m_commLossSinceLastGood++;
@@ -1165,7 +1165,7 @@ namespace PF755_StartupWizard
             this.P_1SpeedUnitsCB.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P_1SpeedUnitsCB, "P_1SpeedUnitsCB");
             this.P_1SpeedUnitsCB.Name = "P_1SpeedUnitsCB";
-            this.P_1SpeedUnitsCB.ParameterID = new ZenmeTro.ParameterID(0, 300, ZenmeTro.ParameterType.Bit);
+            this.P_1SpeedUnitsCB.ParameterID = new ZenmeTro.ParameterID(0, 300, ZenmeTro.ParameterType.RealParameter);
             this.P_1SpeedUnitsCB.ParameterNumber = 300;
             this.P_1SpeedUnitsCB.PortNumber = 0;
             this.P_1SpeedUnitsCB.SelectedEnum = -1;
@@ -1183,7 +1183,7 @@ namespace PF755_StartupWizard
             this.P_1SpeedRefParamIndir.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P_1SpeedRefParamIndir, "P_1SpeedRefParamIndir");
             this.P_1SpeedRefParamIndir.Name = "P_1SpeedRefParamIndir";
-            this.P_1SpeedRefParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 545, ZenmeTro.ParameterType.Bit);
+            this.P_1SpeedRefParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 545, ZenmeTro.ParameterType.RealParameter);
             this.P_1SpeedRefParamIndir.ParameterLinkChangeEvent += new RADrvWizardControls.ParameterLinkEventHandler(this.P_1SpeedRefParamIndir_ParameterLinkChangeEvent);
             // 
             // P_1_Speed
@@ -1198,7 +1198,7 @@ namespace PF755_StartupWizard
             this.P_1SpeedReferenceDU.Controls.Add(this.P_1SpeedRefParamHolder);
             resources.ApplyResources(this.P_1SpeedReferenceDU, "P_1SpeedReferenceDU");
             this.P_1SpeedReferenceDU.Name = "P_1SpeedReferenceDU";
-            this.P_1SpeedReferenceDU.ParameterID = new ZenmeTro.ParameterID(0, 545, ZenmeTro.ParameterType.Bit);
+            this.P_1SpeedReferenceDU.ParameterID = new ZenmeTro.ParameterID(0, 545, ZenmeTro.ParameterType.RealParameter);
             // 
             // P_1SpeedUnitsDU
             // 
@@ -1243,7 +1243,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P1DIPresetSpeed7TB, "P1DIPresetSpeed7TB");
             this.P1DIPresetSpeed7TB.Name = "P1DIPresetSpeed7TB";
             this.P1DIPresetSpeed7TB.OverrideParameterBounds = false;
-            this.P1DIPresetSpeed7TB.ParameterID = new ZenmeTro.ParameterID(0, 577, ZenmeTro.ParameterType.Bit);
+            this.P1DIPresetSpeed7TB.ParameterID = new ZenmeTro.ParameterID(0, 577, ZenmeTro.ParameterType.RealParameter);
             this.P1DIPresetSpeed7TB.ParameterNumber = 577;
             this.P1DIPresetSpeed7TB.PortNumber = 0;
             this.P1DIPresetSpeed7TB.UserEngMaxValue = "0";
@@ -1264,7 +1264,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P1DIPresetSpeed6TB, "P1DIPresetSpeed6TB");
             this.P1DIPresetSpeed6TB.Name = "P1DIPresetSpeed6TB";
             this.P1DIPresetSpeed6TB.OverrideParameterBounds = false;
-            this.P1DIPresetSpeed6TB.ParameterID = new ZenmeTro.ParameterID(0, 576, ZenmeTro.ParameterType.Bit);
+            this.P1DIPresetSpeed6TB.ParameterID = new ZenmeTro.ParameterID(0, 576, ZenmeTro.ParameterType.RealParameter);
             this.P1DIPresetSpeed6TB.ParameterNumber = 576;
             this.P1DIPresetSpeed6TB.PortNumber = 0;
             this.P1DIPresetSpeed6TB.UserEngMaxValue = "0";
@@ -1285,7 +1285,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P1DIPresetSpeed5TB, "P1DIPresetSpeed5TB");
             this.P1DIPresetSpeed5TB.Name = "P1DIPresetSpeed5TB";
             this.P1DIPresetSpeed5TB.OverrideParameterBounds = false;
-            this.P1DIPresetSpeed5TB.ParameterID = new ZenmeTro.ParameterID(0, 575, ZenmeTro.ParameterType.Bit);
+            this.P1DIPresetSpeed5TB.ParameterID = new ZenmeTro.ParameterID(0, 575, ZenmeTro.ParameterType.RealParameter);
             this.P1DIPresetSpeed5TB.ParameterNumber = 575;
             this.P1DIPresetSpeed5TB.PortNumber = 0;
             this.P1DIPresetSpeed5TB.UserEngMaxValue = "0";
@@ -1306,7 +1306,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P1DIPresetSpeed4TB, "P1DIPresetSpeed4TB");
             this.P1DIPresetSpeed4TB.Name = "P1DIPresetSpeed4TB";
             this.P1DIPresetSpeed4TB.OverrideParameterBounds = false;
-            this.P1DIPresetSpeed4TB.ParameterID = new ZenmeTro.ParameterID(0, 574, ZenmeTro.ParameterType.Bit);
+            this.P1DIPresetSpeed4TB.ParameterID = new ZenmeTro.ParameterID(0, 574, ZenmeTro.ParameterType.RealParameter);
             this.P1DIPresetSpeed4TB.ParameterNumber = 574;
             this.P1DIPresetSpeed4TB.PortNumber = 0;
             this.P1DIPresetSpeed4TB.UserEngMaxValue = "0";
@@ -1327,7 +1327,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P1DIPresetSpeed3TB, "P1DIPresetSpeed3TB");
             this.P1DIPresetSpeed3TB.Name = "P1DIPresetSpeed3TB";
             this.P1DIPresetSpeed3TB.OverrideParameterBounds = false;
-            this.P1DIPresetSpeed3TB.ParameterID = new ZenmeTro.ParameterID(0, 573, ZenmeTro.ParameterType.Bit);
+            this.P1DIPresetSpeed3TB.ParameterID = new ZenmeTro.ParameterID(0, 573, ZenmeTro.ParameterType.RealParameter);
             this.P1DIPresetSpeed3TB.ParameterNumber = 573;
             this.P1DIPresetSpeed3TB.PortNumber = 0;
             this.P1DIPresetSpeed3TB.UserEngMaxValue = "0";
@@ -1348,7 +1348,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P1DIPresetSpeed2TB, "P1DIPresetSpeed2TB");
             this.P1DIPresetSpeed2TB.Name = "P1DIPresetSpeed2TB";
             this.P1DIPresetSpeed2TB.OverrideParameterBounds = false;
-            this.P1DIPresetSpeed2TB.ParameterID = new ZenmeTro.ParameterID(0, 572, ZenmeTro.ParameterType.Bit);
+            this.P1DIPresetSpeed2TB.ParameterID = new ZenmeTro.ParameterID(0, 572, ZenmeTro.ParameterType.RealParameter);
             this.P1DIPresetSpeed2TB.ParameterNumber = 572;
             this.P1DIPresetSpeed2TB.PortNumber = 0;
             this.P1DIPresetSpeed2TB.UserEngMaxValue = "0";
@@ -1369,7 +1369,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P1DIPresetSpeed1TB, "P1DIPresetSpeed1TB");
             this.P1DIPresetSpeed1TB.Name = "P1DIPresetSpeed1TB";
             this.P1DIPresetSpeed1TB.OverrideParameterBounds = false;
-            this.P1DIPresetSpeed1TB.ParameterID = new ZenmeTro.ParameterID(0, 571, ZenmeTro.ParameterType.Bit);
+            this.P1DIPresetSpeed1TB.ParameterID = new ZenmeTro.ParameterID(0, 571, ZenmeTro.ParameterType.RealParameter);
             this.P1DIPresetSpeed1TB.ParameterNumber = 571;
             this.P1DIPresetSpeed1TB.PortNumber = 0;
             this.P1DIPresetSpeed1TB.UserEngMaxValue = "0";
@@ -1396,7 +1396,7 @@ namespace PF755_StartupWizard
             this.P1DISpeedSelect2IndirParam.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P1DISpeedSelect2IndirParam, "P1DISpeedSelect2IndirParam");
             this.P1DISpeedSelect2IndirParam.Name = "P1DISpeedSelect2IndirParam";
-            this.P1DISpeedSelect2IndirParam.ParameterID = new ZenmeTro.ParameterID(0, 175, ZenmeTro.ParameterType.Bit);
+            this.P1DISpeedSelect2IndirParam.ParameterID = new ZenmeTro.ParameterID(0, 175, ZenmeTro.ParameterType.RealParameter);
             // 
             // P1DISpeedSelect1Label
             // 
@@ -1417,7 +1417,7 @@ namespace PF755_StartupWizard
             this.P1DISpeedSelect1IndirParam.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P1DISpeedSelect1IndirParam, "P1DISpeedSelect1IndirParam");
             this.P1DISpeedSelect1IndirParam.Name = "P1DISpeedSelect1IndirParam";
-            this.P1DISpeedSelect1IndirParam.ParameterID = new ZenmeTro.ParameterID(0, 174, ZenmeTro.ParameterType.Bit);
+            this.P1DISpeedSelect1IndirParam.ParameterID = new ZenmeTro.ParameterID(0, 174, ZenmeTro.ParameterType.RealParameter);
             // 
             // P1DISpeedSelect0Label
             // 
@@ -1438,7 +1438,7 @@ namespace PF755_StartupWizard
             this.P1DISpeedSelect0IndirParam.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P1DISpeedSelect0IndirParam, "P1DISpeedSelect0IndirParam");
             this.P1DISpeedSelect0IndirParam.Name = "P1DISpeedSelect0IndirParam";
-            this.P1DISpeedSelect0IndirParam.ParameterID = new ZenmeTro.ParameterID(0, 173, ZenmeTro.ParameterType.Bit);
+            this.P1DISpeedSelect0IndirParam.ParameterID = new ZenmeTro.ParameterID(0, 173, ZenmeTro.ParameterType.RealParameter);
             // 
             // P3_MOPPanel
             // 
@@ -1457,7 +1457,7 @@ namespace PF755_StartupWizard
             this.P3SaveMOPRefb1CB.BitNumber = 1;
             this.P3SaveMOPRefb1CB.KeepFocusWhenInvalid = false;
             this.P3SaveMOPRefb1CB.Name = "P3SaveMOPRefb1CB";
-            this.P3SaveMOPRefb1CB.ParameterID = new ZenmeTro.ParameterID(0, 559, ZenmeTro.ParameterType.Bit);
+            this.P3SaveMOPRefb1CB.ParameterID = new ZenmeTro.ParameterID(0, 559, ZenmeTro.ParameterType.RealParameter);
             this.P3SaveMOPRefb1CB.ParameterNumber = 559;
             this.P3SaveMOPRefb1CB.UseVisualStyleBackColor = true;
             // 
@@ -1466,7 +1466,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P3SaveMOPRefb0CB, "P3SaveMOPRefb0CB");
             this.P3SaveMOPRefb0CB.KeepFocusWhenInvalid = false;
             this.P3SaveMOPRefb0CB.Name = "P3SaveMOPRefb0CB";
-            this.P3SaveMOPRefb0CB.ParameterID = new ZenmeTro.ParameterID(0, 559, ZenmeTro.ParameterType.Bit);
+            this.P3SaveMOPRefb0CB.ParameterID = new ZenmeTro.ParameterID(0, 559, ZenmeTro.ParameterType.RealParameter);
             this.P3SaveMOPRefb0CB.ParameterNumber = 559;
             this.P3SaveMOPRefb0CB.UseVisualStyleBackColor = true;
             // 
@@ -1489,7 +1489,7 @@ namespace PF755_StartupWizard
             this.P3DIMOPDecParamIndir.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P3DIMOPDecParamIndir, "P3DIMOPDecParamIndir");
             this.P3DIMOPDecParamIndir.Name = "P3DIMOPDecParamIndir";
-            this.P3DIMOPDecParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 178, ZenmeTro.ParameterType.Bit);
+            this.P3DIMOPDecParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 178, ZenmeTro.ParameterType.RealParameter);
             // 
             // P3DIMOPIncDescUnits
             // 
@@ -1510,7 +1510,7 @@ namespace PF755_StartupWizard
             this.P3DIMOPIncParamIndir.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P3DIMOPIncParamIndir, "P3DIMOPIncParamIndir");
             this.P3DIMOPIncParamIndir.Name = "P3DIMOPIncParamIndir";
-            this.P3DIMOPIncParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 177, ZenmeTro.ParameterType.Bit);
+            this.P3DIMOPIncParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 177, ZenmeTro.ParameterType.RealParameter);
             // 
             // P3MOPRateDescUnits
             // 
@@ -1525,7 +1525,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P3MOPRateTB, "P3MOPRateTB");
             this.P3MOPRateTB.Name = "P3MOPRateTB";
             this.P3MOPRateTB.OverrideParameterBounds = false;
-            this.P3MOPRateTB.ParameterID = new ZenmeTro.ParameterID(0, 560, ZenmeTro.ParameterType.Bit);
+            this.P3MOPRateTB.ParameterID = new ZenmeTro.ParameterID(0, 560, ZenmeTro.ParameterType.RealParameter);
             this.P3MOPRateTB.ParameterNumber = 560;
             this.P3MOPRateTB.PortNumber = 0;
             this.P3MOPRateTB.UserEngMaxValue = "0";
@@ -1546,7 +1546,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P3MOPRefTB, "P3MOPRefTB");
             this.P3MOPRefTB.Name = "P3MOPRefTB";
             this.P3MOPRefTB.OverrideParameterBounds = false;
-            this.P3MOPRefTB.ParameterID = new ZenmeTro.ParameterID(0, 558, ZenmeTro.ParameterType.Bit);
+            this.P3MOPRefTB.ParameterID = new ZenmeTro.ParameterID(0, 558, ZenmeTro.ParameterType.RealParameter);
             this.P3MOPRefTB.ParameterNumber = 558;
             this.P3MOPRefTB.PortNumber = 0;
             this.P3MOPRefTB.ReadOnly = true;
@@ -1585,7 +1585,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.parameterTextBox4, "parameterTextBox4");
             this.parameterTextBox4.Name = "parameterTextBox4";
             this.parameterTextBox4.OverrideParameterBounds = false;
-            this.parameterTextBox4.ParameterID = new ZenmeTro.ParameterID(0, 571, ZenmeTro.ParameterType.Bit);
+            this.parameterTextBox4.ParameterID = new ZenmeTro.ParameterID(0, 571, ZenmeTro.ParameterType.RealParameter);
             this.parameterTextBox4.ParameterNumber = 571;
             this.parameterTextBox4.PortNumber = 0;
             this.parameterTextBox4.UserEngMaxValue = "0";
@@ -1612,7 +1612,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P4SpeedRefAStptTB, "P4SpeedRefAStptTB");
             this.P4SpeedRefAStptTB.Name = "P4SpeedRefAStptTB";
             this.P4SpeedRefAStptTB.OverrideParameterBounds = false;
-            this.P4SpeedRefAStptTB.ParameterID = new ZenmeTro.ParameterID(0, 546, ZenmeTro.ParameterType.Bit);
+            this.P4SpeedRefAStptTB.ParameterID = new ZenmeTro.ParameterID(0, 546, ZenmeTro.ParameterType.RealParameter);
             this.P4SpeedRefAStptTB.ParameterNumber = 546;
             this.P4SpeedRefAStptTB.PortNumber = 0;
             this.P4SpeedRefAStptTB.UserEngMaxValue = "0";
@@ -1647,7 +1647,7 @@ namespace PF755_StartupWizard
             this.P5AuxVelFdbkSelParamIndir.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P5AuxVelFdbkSelParamIndir, "P5AuxVelFdbkSelParamIndir");
             this.P5AuxVelFdbkSelParamIndir.Name = "P5AuxVelFdbkSelParamIndir";
-            this.P5AuxVelFdbkSelParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 132, ZenmeTro.ParameterType.Bit);
+            this.P5AuxVelFdbkSelParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 132, ZenmeTro.ParameterType.RealParameter);
             // 
             // P5AuxVelFdbkDescUnits
             // 
@@ -1662,7 +1662,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P5AuxVelFdbkTB, "P5AuxVelFdbkTB");
             this.P5AuxVelFdbkTB.Name = "P5AuxVelFdbkTB";
             this.P5AuxVelFdbkTB.OverrideParameterBounds = false;
-            this.P5AuxVelFdbkTB.ParameterID = new ZenmeTro.ParameterID(0, 134, ZenmeTro.ParameterType.Bit);
+            this.P5AuxVelFdbkTB.ParameterID = new ZenmeTro.ParameterID(0, 134, ZenmeTro.ParameterType.RealParameter);
             this.P5AuxVelFdbkTB.ParameterNumber = 134;
             this.P5AuxVelFdbkTB.PortNumber = 0;
             this.P5AuxVelFdbkTB.ReadOnly = true;
@@ -1699,7 +1699,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P6AnalogInSqrtCheck, "P6AnalogInSqrtCheck");
             this.P6AnalogInSqrtCheck.KeepFocusWhenInvalid = false;
             this.P6AnalogInSqrtCheck.Name = "P6AnalogInSqrtCheck";
-            this.P6AnalogInSqrtCheck.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Bit);
+            this.P6AnalogInSqrtCheck.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.P6AnalogInSqrtCheck.UseVisualStyleBackColor = true;
             this.P6AnalogInSqrtCheck.CheckStateChanged += new System.EventHandler(this.P6ParamChange_TextChanged);
             // 
@@ -1716,7 +1716,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P6ActualValueTB, "P6ActualValueTB");
             this.P6ActualValueTB.Name = "P6ActualValueTB";
             this.P6ActualValueTB.OverrideParameterBounds = false;
-            this.P6ActualValueTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Bit);
+            this.P6ActualValueTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.P6ActualValueTB.PortNumber = 0;
             this.P6ActualValueTB.ReadOnly = true;
             this.P6ActualValueTB.TabStop = false;
@@ -1741,7 +1741,7 @@ namespace PF755_StartupWizard
             this.P6AnalogInLossActionCB.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P6AnalogInLossActionCB, "P6AnalogInLossActionCB");
             this.P6AnalogInLossActionCB.Name = "P6AnalogInLossActionCB";
-            this.P6AnalogInLossActionCB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Bit);
+            this.P6AnalogInLossActionCB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.P6AnalogInLossActionCB.PortNumber = 0;
             this.P6AnalogInLossActionCB.SelectedEnum = -1;
             // 
@@ -1773,7 +1773,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P6AnalogInLowTB, "P6AnalogInLowTB");
             this.P6AnalogInLowTB.Name = "P6AnalogInLowTB";
             this.P6AnalogInLowTB.OverrideParameterBounds = false;
-            this.P6AnalogInLowTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Bit);
+            this.P6AnalogInLowTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.P6AnalogInLowTB.PortNumber = 0;
             this.P6AnalogInLowTB.UserEngMaxValue = "0";
             this.P6AnalogInLowTB.UserEngMinValue = "0";
@@ -1794,7 +1794,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P6AnalogInHiTB, "P6AnalogInHiTB");
             this.P6AnalogInHiTB.Name = "P6AnalogInHiTB";
             this.P6AnalogInHiTB.OverrideParameterBounds = false;
-            this.P6AnalogInHiTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Bit);
+            this.P6AnalogInHiTB.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.P6AnalogInHiTB.PortNumber = 0;
             this.P6AnalogInHiTB.UserEngMaxValue = "0";
             this.P6AnalogInHiTB.UserEngMinValue = "0";
@@ -1815,7 +1815,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P6SpeedRefALowTB, "P6SpeedRefALowTB");
             this.P6SpeedRefALowTB.Name = "P6SpeedRefALowTB";
             this.P6SpeedRefALowTB.OverrideParameterBounds = false;
-            this.P6SpeedRefALowTB.ParameterID = new ZenmeTro.ParameterID(0, 548, ZenmeTro.ParameterType.Bit);
+            this.P6SpeedRefALowTB.ParameterID = new ZenmeTro.ParameterID(0, 548, ZenmeTro.ParameterType.RealParameter);
             this.P6SpeedRefALowTB.ParameterNumber = 548;
             this.P6SpeedRefALowTB.PortNumber = 0;
             this.P6SpeedRefALowTB.UserEngMaxValue = "0";
@@ -1854,7 +1854,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P6SpeedRefAHiTB, "P6SpeedRefAHiTB");
             this.P6SpeedRefAHiTB.Name = "P6SpeedRefAHiTB";
             this.P6SpeedRefAHiTB.OverrideParameterBounds = false;
-            this.P6SpeedRefAHiTB.ParameterID = new ZenmeTro.ParameterID(0, 547, ZenmeTro.ParameterType.Bit);
+            this.P6SpeedRefAHiTB.ParameterID = new ZenmeTro.ParameterID(0, 547, ZenmeTro.ParameterType.RealParameter);
             this.P6SpeedRefAHiTB.ParameterNumber = 547;
             this.P6SpeedRefAHiTB.PortNumber = 0;
             this.P6SpeedRefAHiTB.UserEngMaxValue = "0";

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using RADrvWizardControls;
+using ZenmeTro;
 
 
 namespace PF755_StartupWizard
@@ -150,7 +151,7 @@ namespace PF755_StartupWizard
             this.StartDescUnits.Controls.Add(this.StartParamHolder);
             resources.ApplyResources(this.StartDescUnits, "StartDescUnits");
             this.StartDescUnits.Name = "StartDescUnits";
-            this.StartDescUnits.ParameterID = new ICD.ParameterID(((uint)(0u)), ((uint)(161u)), ((ICD.ParameterType)(1)));
+            this.StartDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 161, ((ZenmeTro.ParameterType)(1)));
             this.StartDescUnits.Width = 500;
             // 
             // StartParamHolder
@@ -166,14 +167,14 @@ namespace PF755_StartupWizard
             this.StartParamIndir.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.StartParamIndir, "StartParamIndir");
             this.StartParamIndir.Name = "StartParamIndir";
-            this.StartParamIndir.ParameterID = new ICD.ParameterID(((uint)(0u)), ((uint)(161u)), ((ICD.ParameterType)(1)));
+            this.StartParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 161, ((ZenmeTro.ParameterType)(1)));
             // 
             // StopDescUnits
             // 
             this.StopDescUnits.Controls.Add(this.StopParamHolder);
             resources.ApplyResources(this.StopDescUnits, "StopDescUnits");
             this.StopDescUnits.Name = "StopDescUnits";
-            this.StopDescUnits.ParameterID = new ICD.ParameterID(((uint)(0u)), ((uint)(158u)), ((ICD.ParameterType)(1)));
+            this.StopDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 158, ((ZenmeTro.ParameterType)(1)));
             this.StopDescUnits.Width = 500;
             // 
             // StopParamHolder
@@ -189,14 +190,14 @@ namespace PF755_StartupWizard
             this.StopParamIndir.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.StopParamIndir, "StopParamIndir");
             this.StopParamIndir.Name = "StopParamIndir";
-            this.StopParamIndir.ParameterID = new ICD.ParameterID(((uint)(0u)), ((uint)(158u)), ((ICD.ParameterType)(1)));
+            this.StopParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 158, ((ZenmeTro.ParameterType)(1)));
             // 
             // ForwardReverseDescUnits
             // 
             this.ForwardReverseDescUnits.Controls.Add(this.ForwardReverseParamHolder);
             resources.ApplyResources(this.ForwardReverseDescUnits, "ForwardReverseDescUnits");
             this.ForwardReverseDescUnits.Name = "ForwardReverseDescUnits";
-            this.ForwardReverseDescUnits.ParameterID = new ICD.ParameterID(((uint)(0u)), ((uint)(162u)), ((ICD.ParameterType)(1)));
+            this.ForwardReverseDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 162, ((ZenmeTro.ParameterType)(1)));
             this.ForwardReverseDescUnits.Width = 500;
             // 
             // ForwardReverseParamHolder
@@ -212,14 +213,14 @@ namespace PF755_StartupWizard
             this.ForwardReverseParamIndir.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.ForwardReverseParamIndir, "ForwardReverseParamIndir");
             this.ForwardReverseParamIndir.Name = "ForwardReverseParamIndir";
-            this.ForwardReverseParamIndir.ParameterID = new ICD.ParameterID(((uint)(0u)), ((uint)(162u)), ((ICD.ParameterType)(1)));
+            this.ForwardReverseParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 162, ((ZenmeTro.ParameterType)(1)));
             // 
             // RunForwardDescUnits
             // 
             this.RunForwardDescUnits.Controls.Add(this.RunForwardParamHolder);
             resources.ApplyResources(this.RunForwardDescUnits, "RunForwardDescUnits");
             this.RunForwardDescUnits.Name = "RunForwardDescUnits";
-            this.RunForwardDescUnits.ParameterID = new ICD.ParameterID(((uint)(0u)), ((uint)(164u)), ((ICD.ParameterType)(1)));
+            this.RunForwardDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 164, ((ZenmeTro.ParameterType)(1)));
             this.RunForwardDescUnits.Width = 500;
             // 
             // RunForwardParamHolder
@@ -235,14 +236,14 @@ namespace PF755_StartupWizard
             this.RunForwardParamIndir.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.RunForwardParamIndir, "RunForwardParamIndir");
             this.RunForwardParamIndir.Name = "RunForwardParamIndir";
-            this.RunForwardParamIndir.ParameterID = new ICD.ParameterID(((uint)(0u)), ((uint)(164u)), ((ICD.ParameterType)(1)));
+            this.RunForwardParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 164, ((ZenmeTro.ParameterType)(1)));
             // 
             // RunReverseDescUnits
             // 
             this.RunReverseDescUnits.Controls.Add(this.RunReverseParamHolder);
             resources.ApplyResources(this.RunReverseDescUnits, "RunReverseDescUnits");
             this.RunReverseDescUnits.Name = "RunReverseDescUnits";
-            this.RunReverseDescUnits.ParameterID = new ICD.ParameterID(((uint)(0u)), ((uint)(165u)), ((ICD.ParameterType)(1)));
+            this.RunReverseDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 165, ((ZenmeTro.ParameterType)(1)));
             this.RunReverseDescUnits.Width = 500;
             // 
             // RunReverseParamHolder
@@ -258,14 +259,14 @@ namespace PF755_StartupWizard
             this.RunReverseParamIndir.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.RunReverseParamIndir, "RunReverseParamIndir");
             this.RunReverseParamIndir.Name = "RunReverseParamIndir";
-            this.RunReverseParamIndir.ParameterID = new ICD.ParameterID(((uint)(0u)), ((uint)(165u)), ((ICD.ParameterType)(1)));
+            this.RunReverseParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 165, ((ZenmeTro.ParameterType)(1)));
             // 
             // parameterDescUnits5
             // 
             this.parameterDescUnits5.Controls.Add(this.RunParamHolder);
             resources.ApplyResources(this.parameterDescUnits5, "parameterDescUnits5");
             this.parameterDescUnits5.Name = "parameterDescUnits5";
-            this.parameterDescUnits5.ParameterID = new ICD.ParameterID(((uint)(0u)), ((uint)(163u)), ((ICD.ParameterType)(1)));
+            this.parameterDescUnits5.ParameterID = new ZenmeTro.ParameterID(0, 163, ((ZenmeTro.ParameterType)(1)));
             this.parameterDescUnits5.Width = 500;
             // 
             // RunParamHolder
@@ -281,7 +282,7 @@ namespace PF755_StartupWizard
             this.RunParamIndir.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.RunParamIndir, "RunParamIndir");
             this.RunParamIndir.Name = "RunParamIndir";
-            this.RunParamIndir.ParameterID = new ICD.ParameterID(((uint)(0u)), ((uint)(163u)), ((ICD.ParameterType)(1)));
+            this.RunParamIndir.ParameterID = new ZenmeTro.ParameterID(0, 163, ((ZenmeTro.ParameterType)(1)));
             // 
             // label2
             // 

@@ -123,7 +123,7 @@ namespace PF755_StartupWizard
             // 
             // wizNavTreeViewImageList
             // 
-            this.wizNavTreeViewImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")));
+            this.wizNavTreeViewImageList.ImageStream = (System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")) ?? this.wizNavTreeViewImageList.ImageStream;
             this.wizNavTreeViewImageList.Images.SetKeyName(0, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(1, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(2, "");
@@ -279,38 +279,38 @@ namespace PF755_StartupWizard
                     switch (config)
                     {
                         case 1:
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 10, ZenmeTro.ParameterType.SetupData), true, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 20, ZenmeTro.ParameterType.SetupData), true, 1));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 10, ZenmeTro.ParameterType.RealParameter), true, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 20, ZenmeTro.ParameterType.RealParameter), true, 1));
                             break;
                         case 2:
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 10, ZenmeTro.ParameterType.SetupData), true, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 20, ZenmeTro.ParameterType.SetupData), true, 1));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 10, ZenmeTro.ParameterType.RealParameter), true, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 20, ZenmeTro.ParameterType.RealParameter), true, 1));
                             break;
                         // Three-page configs pass true only for the first page; the two later
                         // pages pass false with indexes 0 and 1.
                         case 3:
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 10, ZenmeTro.ParameterType.SetupData), true, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 20, ZenmeTro.ParameterType.SetupData), false, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 30, ZenmeTro.ParameterType.SetupData), false, 1));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 10, ZenmeTro.ParameterType.RealParameter), true, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 20, ZenmeTro.ParameterType.RealParameter), false, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 30, ZenmeTro.ParameterType.RealParameter), false, 1));
                             break;
                         case 5:
                         case 37:
                         case 41:
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 10, ZenmeTro.ParameterType.SetupData), true, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 20, ZenmeTro.ParameterType.SetupData), true, 1));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 10, ZenmeTro.ParameterType.RealParameter), true, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 20, ZenmeTro.ParameterType.RealParameter), true, 1));
                             break;
                         case 6:
                         case 38:
                         case 42:
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 10, ZenmeTro.ParameterType.SetupData), true, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 20, ZenmeTro.ParameterType.SetupData), true, 1));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 10, ZenmeTro.ParameterType.RealParameter), true, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 20, ZenmeTro.ParameterType.RealParameter), true, 1));
                             break;
                         case 7:
                         case 39:
                         case 43:
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 10, ZenmeTro.ParameterType.SetupData), true, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 20, ZenmeTro.ParameterType.SetupData), false, 0));
-                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 30, ZenmeTro.ParameterType.SetupData), false, 1));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 10, ZenmeTro.ParameterType.RealParameter), true, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 20, ZenmeTro.ParameterType.RealParameter), false, 0));
+                            AddPage(new PF755_DigitalOutputs(this, new ParameterID(i, 30, ZenmeTro.ParameterType.RealParameter), false, 1));
                             break;
                     }
                 }
@@ -337,8 +337,8 @@ namespace PF755_StartupWizard
                 base.DeviceAccessObj.GetPortDeviceInfo(i, out devSN, out family, out config, out safe, out description, out userPN);
                 if (family == 160)
                 {
-                    ParameterID Selected_Parameter_ = new ParameterID(i, 70, ZenmeTro.ParameterType.SetupData);
-                    ParameterID Output__Port__Analog_Output__ = new ParameterID(i, 71, ZenmeTro.ParameterType.SetupData);
+                    ParameterID Selected_Parameter_ = new ParameterID(i, 70, ZenmeTro.ParameterType.RealParameter);
+                    ParameterID Output__Port__Analog_Output__ = new ParameterID(i, 71, ZenmeTro.ParameterType.RealParameter);
 
                     switch (config)
                     {
@@ -346,31 +346,31 @@ namespace PF755_StartupWizard
                             AddPage(new PF755_AnalogOutputs(this,
                                 Selected_Parameter_,
                                 Output__Port__Analog_Output__,
-                                new ParameterID(i, 75, ZenmeTro.ParameterType.SetupData), 0));
+                                new ParameterID(i, 75, ZenmeTro.ParameterType.RealParameter), 0));
                             AddPage(new PF755_AnalogOutputs(this,
                                 Selected_Parameter_,
                                 Output__Port__Analog_Output__,
-                                new ParameterID(i, 85, ZenmeTro.ParameterType.SetupData), 1));
+                                new ParameterID(i, 85, ZenmeTro.ParameterType.RealParameter), 1));
                             break;
                         case 2:
                             AddPage(new PF755_AnalogOutputs(this,
                                 Selected_Parameter_,
                                 Output__Port__Analog_Output__,
-                                new ParameterID(i, 75, ZenmeTro.ParameterType.SetupData), 0));
+                                new ParameterID(i, 75, ZenmeTro.ParameterType.RealParameter), 0));
                             AddPage(new PF755_AnalogOutputs(this, 
                                 Selected_Parameter_,
                                 Output__Port__Analog_Output__, 
-                                new ParameterID(i, 85, ZenmeTro.ParameterType.SetupData), 1));
+                                new ParameterID(i, 85, ZenmeTro.ParameterType.RealParameter), 1));
                             break;
                         case 3:
                             AddPage(new PF755_AnalogOutputs(this,
                                 Selected_Parameter_,
                                 Output__Port__Analog_Output__,
-                                new ParameterID(i, 75, ZenmeTro.ParameterType.SetupData), 0));
+                                new ParameterID(i, 75, ZenmeTro.ParameterType.RealParameter), 0));
                             AddPage(new PF755_AnalogOutputs(this,
                                 Selected_Parameter_,
                                 Output__Port__Analog_Output__,
-                                new ParameterID(i, 85, ZenmeTro.ParameterType.SetupData), 1));
+                                new ParameterID(i, 85, ZenmeTro.ParameterType.RealParameter), 1));
                             break;
                         // These config codes get a single analog output page, index 0 only.
                         case 5:
@@ -379,7 +379,7 @@ namespace PF755_StartupWizard
                             AddPage(new PF755_AnalogOutputs(this,
                                 Selected_Parameter_,
                                 Output__Port__Analog_Output__,
-                                new ParameterID(i, 75, ZenmeTro.ParameterType.SetupData), 0));
+                                new ParameterID(i, 75, ZenmeTro.ParameterType.RealParameter), 0));
                             break;
                         case 6:
                         case 38:
@@ -387,7 +387,7 @@ namespace PF755_StartupWizard
                             AddPage(new PF755_AnalogOutputs(this, 
                                 Selected_Parameter_,
                                 Output__Port__Analog_Output__,
-                                new ParameterID(i, 75, ZenmeTro.ParameterType.SetupData), 0));
+                                new ParameterID(i, 75, ZenmeTro.ParameterType.RealParameter), 0));
                             break;
                         case 7:
                         case 39:
@@ -395,7 +395,7 @@ namespace PF755_StartupWizard
                             AddPage(new PF755_AnalogOutputs(this, 
                                 Selected_Parameter_,
                                 Output__Port__Analog_Output__,
-                                new ParameterID(i, 75, ZenmeTro.ParameterType.SetupData), 0));
+                                new ParameterID(i, 75, ZenmeTro.ParameterType.RealParameter), 0));
                             break;
                     }
                 }

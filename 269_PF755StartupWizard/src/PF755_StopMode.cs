@@ -291,7 +291,7 @@ namespace PF755_StartupWizard
             this.busRegulatorModeCB.HideReserved = true;
             this.busRegulatorModeCB.KeepFocusWhenInvalid = false;
             this.busRegulatorModeCB.Name = "busRegulatorModeCB";
-            this.busRegulatorModeCB.ParameterID = new ParameterID(0, 372, ParameterType.Device);
+            this.busRegulatorModeCB.ParameterID = new ParameterID(0, 372, ParameterType.RealParameter);
             this.busRegulatorModeCB.ParameterNumber = 372;
             this.busRegulatorModeCB.PortNumber = 0;
             this.busRegulatorModeCB.SelectedEnum = -1;
@@ -307,7 +307,7 @@ namespace PF755_StartupWizard
             this.dbExtWattsTB.KeepFocusWhenInvalid = false;
             this.dbExtWattsTB.Name = "dbExtWattsTB";
             this.dbExtWattsTB.OverrideParameterBounds = false;
-            this.dbExtWattsTB.ParameterID = new ParameterID(0, 384, ParameterType.Device);
+            this.dbExtWattsTB.ParameterID = new ParameterID(0, 384, ParameterType.RealParameter);
             this.dbExtWattsTB.ParameterNumber = 384;
             this.dbExtWattsTB.PortNumber = 0;
             this.dbExtWattsTB.UserEngMaxValue = "0";
@@ -325,7 +325,7 @@ namespace PF755_StartupWizard
             this.dbExtResistanceTB.KeepFocusWhenInvalid = false;
             this.dbExtResistanceTB.Name = "dbExtResistanceTB";
             this.dbExtResistanceTB.OverrideParameterBounds = false;
-            this.dbExtResistanceTB.ParameterID = new ParameterID(0, 383, ParameterType.Device);
+            this.dbExtResistanceTB.ParameterID = new ParameterID(0, 383, ParameterType.RealParameter);
             this.dbExtResistanceTB.ParameterNumber = 383;
             this.dbExtResistanceTB.PortNumber = 0;
             this.dbExtResistanceTB.UserEngMaxValue = "0";
@@ -343,7 +343,7 @@ namespace PF755_StartupWizard
             this.dbExtPulseWattsTB.KeepFocusWhenInvalid = false;
             this.dbExtPulseWattsTB.Name = "dbExtPulseWattsTB";
             this.dbExtPulseWattsTB.OverrideParameterBounds = false;
-            this.dbExtPulseWattsTB.ParameterID = new ParameterID(0, 385, ParameterType.Device);
+            this.dbExtPulseWattsTB.ParameterID = new ParameterID(0, 385, ParameterType.RealParameter);
             this.dbExtPulseWattsTB.ParameterNumber = 385;
             this.dbExtPulseWattsTB.PortNumber = 0;
             this.dbExtPulseWattsTB.UserEngMaxValue = "0";
@@ -361,7 +361,7 @@ namespace PF755_StartupWizard
             this.dcBrakeTimeTB.KeepFocusWhenInvalid = false;
             this.dcBrakeTimeTB.Name = "dcBrakeTimeTB";
             this.dcBrakeTimeTB.OverrideParameterBounds = false;
-            this.dcBrakeTimeTB.ParameterID = new ParameterID(0, 395, ParameterType.Device);
+            this.dcBrakeTimeTB.ParameterID = new ParameterID(0, 395, ParameterType.RealParameter);
             this.dcBrakeTimeTB.ParameterNumber = 395;
             this.dcBrakeTimeTB.PortNumber = 0;
             this.dcBrakeTimeTB.UserEngMaxValue = "0";
@@ -390,7 +390,7 @@ namespace PF755_StartupWizard
             this.stopBrakeModeCB.HideReserved = true;
             this.stopBrakeModeCB.KeepFocusWhenInvalid = false;
             this.stopBrakeModeCB.Name = "stopBrakeModeCB";
-            this.stopBrakeModeCB.ParameterID = new ParameterID(0, 370, ParameterType.Device);
+            this.stopBrakeModeCB.ParameterID = new ParameterID(0, 370, ParameterType.RealParameter);
             this.stopBrakeModeCB.ParameterNumber = 370;
             this.stopBrakeModeCB.PortNumber = 0;
             this.stopBrakeModeCB.SelectedEnum = -1;
@@ -469,7 +469,7 @@ namespace PF755_StartupWizard
             this.dcBrakeLevelTB.KeepFocusWhenInvalid = false;
             this.dcBrakeLevelTB.Name = "dcBrakeLevelTB";
             this.dcBrakeLevelTB.OverrideParameterBounds = false;
-            this.dcBrakeLevelTB.ParameterID = new ParameterID(0, 394, ParameterType.Device);
+            this.dcBrakeLevelTB.ParameterID = new ParameterID(0, 394, ParameterType.RealParameter);
             this.dcBrakeLevelTB.ParameterNumber = 394;
             this.dcBrakeLevelTB.PortNumber = 0;
             this.dcBrakeLevelTB.UserEngMaxValue = "0";
@@ -490,7 +490,7 @@ namespace PF755_StartupWizard
             this.dbResistorTypeCB.HideReserved = true;
             this.dbResistorTypeCB.KeepFocusWhenInvalid = false;
             this.dbResistorTypeCB.Name = "dbResistorTypeCB";
-            this.dbResistorTypeCB.ParameterID = new ParameterID(0, 382, ParameterType.Device);
+            this.dbResistorTypeCB.ParameterID = new ParameterID(0, 382, ParameterType.RealParameter);
             this.dbResistorTypeCB.ParameterNumber = 382;
             this.dbResistorTypeCB.PortNumber = 0;
             this.dbResistorTypeCB.SelectedEnum = -1;
@@ -546,7 +546,7 @@ namespace PF755_StartupWizard
             this.regenPowerLimitTB.KeepFocusWhenInvalid = false;
             this.regenPowerLimitTB.Name = "regenPowerLimitTB";
             this.regenPowerLimitTB.OverrideParameterBounds = false;
-            this.regenPowerLimitTB.ParameterID = new ParameterID(0, 426, ParameterType.Device);
+            this.regenPowerLimitTB.ParameterID = new ParameterID(0, 426, ParameterType.RealParameter);
             this.regenPowerLimitTB.ParameterNumber = 426;
             this.regenPowerLimitTB.PortNumber = 0;
             this.regenPowerLimitTB.UserEngMaxValue = "0";

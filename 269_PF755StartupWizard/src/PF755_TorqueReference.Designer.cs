@@ -90,7 +90,7 @@ namespace PF755_StartupWizard
             this.P_2TorqueRefDescUnits.Controls.Add(this.P_2TorqueRefParamHolder);
             resources.ApplyResources(this.P_2TorqueRefDescUnits, "P_2TorqueRefDescUnits");
             this.P_2TorqueRefDescUnits.Name = "P_2TorqueRefDescUnits";
-            this.P_2TorqueRefDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.Word);
+            this.P_2TorqueRefDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             // 
             // P_2TorqueRefParamHolder
             // 
@@ -105,7 +105,7 @@ namespace PF755_StartupWizard
             this.P_2TorqueRefParamIndir.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P_2TorqueRefParamIndir, "P_2TorqueRefParamIndir");
             this.P_2TorqueRefParamIndir.Name = "P_2TorqueRefParamIndir";
-            this.P_2TorqueRefParamIndir.ParameterID = new ParameterID(0, 675, ParameterType.Word);
+            this.P_2TorqueRefParamIndir.ParameterID = new ParameterID(0, 675, ParameterType.RealParameter);
             this.P_2TorqueRefParamIndir.ParameterLinkChangeEvent += new RADrvWizardControls.ParameterLinkEventHandler(this.P_2TorqueRefParamIndir_ParameterLinkChangeEvent);
             // 
             // titleLabel
@@ -134,7 +134,7 @@ namespace PF755_StartupWizard
             this.P6AnalogInSqrtDescUnits.Controls.Add(this.P6AnalogInSqrtCheck);
             resources.ApplyResources(this.P6AnalogInSqrtDescUnits, "P6AnalogInSqrtDescUnits");
             this.P6AnalogInSqrtDescUnits.Name = "P6AnalogInSqrtDescUnits";
-            this.P6AnalogInSqrtDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.Word);
+            this.P6AnalogInSqrtDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInSqrtDescUnits.Tag = "";
             // 
             // P6AnalogInSqrtCheck
@@ -142,7 +142,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P6AnalogInSqrtCheck, "P6AnalogInSqrtCheck");
             this.P6AnalogInSqrtCheck.KeepFocusWhenInvalid = false;
             this.P6AnalogInSqrtCheck.Name = "P6AnalogInSqrtCheck";
-            this.P6AnalogInSqrtCheck.ParameterID = new ParameterID(0, 0, ParameterType.Word);
+            this.P6AnalogInSqrtCheck.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInSqrtCheck.UseVisualStyleBackColor = true;
             this.P6AnalogInSqrtCheck.CheckedChanged += new System.EventHandler(this.P6ParamChange_TextChanged);
             // 
@@ -157,7 +157,7 @@ namespace PF755_StartupWizard
             this.P6ActualValueLabelDescUnits.Controls.Add(this.P6ActualValueTB);
             resources.ApplyResources(this.P6ActualValueLabelDescUnits, "P6ActualValueLabelDescUnits");
             this.P6ActualValueLabelDescUnits.Name = "P6ActualValueLabelDescUnits";
-            this.P6ActualValueLabelDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.Word);
+            this.P6ActualValueLabelDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6ActualValueLabelDescUnits.Tag = "";
             // 
             // P6ActualValueTB
@@ -166,7 +166,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P6ActualValueTB, "P6ActualValueTB");
             this.P6ActualValueTB.Name = "P6ActualValueTB";
             this.P6ActualValueTB.OverrideParameterBounds = false;
-            this.P6ActualValueTB.ParameterID = new ParameterID(0, 0, ParameterType.Word);
+            this.P6ActualValueTB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6ActualValueTB.PortNumber = 0;
             this.P6ActualValueTB.ReadOnly = true;
             this.P6ActualValueTB.TabStop = false;
@@ -180,7 +180,7 @@ namespace PF755_StartupWizard
             this.P6AnalogInLossActionDescUnits.Controls.Add(this.P6AnalogInLossActionCB);
             resources.ApplyResources(this.P6AnalogInLossActionDescUnits, "P6AnalogInLossActionDescUnits");
             this.P6AnalogInLossActionDescUnits.Name = "P6AnalogInLossActionDescUnits";
-            this.P6AnalogInLossActionDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.Word);
+            this.P6AnalogInLossActionDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInLossActionDescUnits.Tag = "";
             // 
             // P6AnalogInLossActionCB
@@ -192,7 +192,7 @@ namespace PF755_StartupWizard
             this.P6AnalogInLossActionCB.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P6AnalogInLossActionCB, "P6AnalogInLossActionCB");
             this.P6AnalogInLossActionCB.Name = "P6AnalogInLossActionCB";
-            this.P6AnalogInLossActionCB.ParameterID = new ParameterID(0, 0, ParameterType.Word);
+            this.P6AnalogInLossActionCB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInLossActionCB.PortNumber = 0;
             this.P6AnalogInLossActionCB.SelectedEnum = -1;
             // 
@@ -215,7 +215,7 @@ namespace PF755_StartupWizard
             this.P6AnalogInLowDescUnits.Controls.Add(this.P6AnalogInLowTB);
             resources.ApplyResources(this.P6AnalogInLowDescUnits, "P6AnalogInLowDescUnits");
             this.P6AnalogInLowDescUnits.Name = "P6AnalogInLowDescUnits";
-            this.P6AnalogInLowDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.Word);
+            this.P6AnalogInLowDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInLowDescUnits.Tag = "";
             // 
             // P6AnalogInLowTB
@@ -224,7 +224,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P6AnalogInLowTB, "P6AnalogInLowTB");
             this.P6AnalogInLowTB.Name = "P6AnalogInLowTB";
             this.P6AnalogInLowTB.OverrideParameterBounds = false;
-            this.P6AnalogInLowTB.ParameterID = new ParameterID(0, 0, ParameterType.Word);
+            this.P6AnalogInLowTB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInLowTB.PortNumber = 0;
             this.P6AnalogInLowTB.UserEngMaxValue = "0";
             this.P6AnalogInLowTB.UserEngMinValue = "0";
@@ -237,7 +237,7 @@ namespace PF755_StartupWizard
             this.P6AnalogInHiDescUnits.Controls.Add(this.P6AnalogInHiTB);
             resources.ApplyResources(this.P6AnalogInHiDescUnits, "P6AnalogInHiDescUnits");
             this.P6AnalogInHiDescUnits.Name = "P6AnalogInHiDescUnits";
-            this.P6AnalogInHiDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.Word);
+            this.P6AnalogInHiDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInHiDescUnits.Tag = "";
             // 
             // P6AnalogInHiTB
@@ -246,7 +246,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P6AnalogInHiTB, "P6AnalogInHiTB");
             this.P6AnalogInHiTB.Name = "P6AnalogInHiTB";
             this.P6AnalogInHiTB.OverrideParameterBounds = false;
-            this.P6AnalogInHiTB.ParameterID = new ParameterID(0, 0, ParameterType.Word);
+            this.P6AnalogInHiTB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInHiTB.PortNumber = 0;
             this.P6AnalogInHiTB.UserEngMaxValue = "0";
             this.P6AnalogInHiTB.UserEngMinValue = "0";
@@ -259,7 +259,7 @@ namespace PF755_StartupWizard
             this.P6SpeedRefALowDescUnits.Controls.Add(this.P6SpeedRefALowTB);
             resources.ApplyResources(this.P6SpeedRefALowDescUnits, "P6SpeedRefALowDescUnits");
             this.P6SpeedRefALowDescUnits.Name = "P6SpeedRefALowDescUnits";
-            this.P6SpeedRefALowDescUnits.ParameterID = new ParameterID(0, 678, ParameterType.Word);
+            this.P6SpeedRefALowDescUnits.ParameterID = new ParameterID(0, 678, ParameterType.RealParameter);
             this.P6SpeedRefALowDescUnits.Tag = "";
             // 
             // P6SpeedRefALowTB
@@ -268,7 +268,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P6SpeedRefALowTB, "P6SpeedRefALowTB");
             this.P6SpeedRefALowTB.Name = "P6SpeedRefALowTB";
             this.P6SpeedRefALowTB.OverrideParameterBounds = false;
-            this.P6SpeedRefALowTB.ParameterID = new ParameterID(0, 678, ParameterType.Word);
+            this.P6SpeedRefALowTB.ParameterID = new ParameterID(0, 678, ParameterType.RealParameter);
             this.P6SpeedRefALowTB.ParameterNumber = 678;
             this.P6SpeedRefALowTB.PortNumber = 0;
             this.P6SpeedRefALowTB.UserEngMaxValue = "0";
@@ -293,7 +293,7 @@ namespace PF755_StartupWizard
             this.P6SpeedRefAHiDescUnits.Controls.Add(this.P6SpeedRefAHiTB);
             resources.ApplyResources(this.P6SpeedRefAHiDescUnits, "P6SpeedRefAHiDescUnits");
             this.P6SpeedRefAHiDescUnits.Name = "P6SpeedRefAHiDescUnits";
-            this.P6SpeedRefAHiDescUnits.ParameterID = new ParameterID(0, 677, ParameterType.Word);
+            this.P6SpeedRefAHiDescUnits.ParameterID = new ParameterID(0, 677, ParameterType.RealParameter);
             this.P6SpeedRefAHiDescUnits.Tag = "";
             // 
             // P6SpeedRefAHiTB
@@ -302,7 +302,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P6SpeedRefAHiTB, "P6SpeedRefAHiTB");
             this.P6SpeedRefAHiTB.Name = "P6SpeedRefAHiTB";
             this.P6SpeedRefAHiTB.OverrideParameterBounds = false;
-            this.P6SpeedRefAHiTB.ParameterID = new ParameterID(0, 677, ParameterType.Word);
+            this.P6SpeedRefAHiTB.ParameterID = new ParameterID(0, 677, ParameterType.RealParameter);
             this.P6SpeedRefAHiTB.ParameterNumber = 677;
             this.P6SpeedRefAHiTB.PortNumber = 0;
             this.P6SpeedRefAHiTB.UserEngMaxValue = "0";
@@ -322,7 +322,7 @@ namespace PF755_StartupWizard
             this.P1TorqueRefASetpointDU.Controls.Add(this.P1TorqueRefASetpointTB);
             resources.ApplyResources(this.P1TorqueRefASetpointDU, "P1TorqueRefASetpointDU");
             this.P1TorqueRefASetpointDU.Name = "P1TorqueRefASetpointDU";
-            this.P1TorqueRefASetpointDU.ParameterID = new ParameterID(0, 676, ParameterType.Word);
+            this.P1TorqueRefASetpointDU.ParameterID = new ParameterID(0, 676, ParameterType.RealParameter);
             this.P1TorqueRefASetpointDU.Tag = "";
             // 
             // P1TorqueRefASetpointTB
@@ -331,7 +331,7 @@ namespace PF755_StartupWizard
             resources.ApplyResources(this.P1TorqueRefASetpointTB, "P1TorqueRefASetpointTB");
             this.P1TorqueRefASetpointTB.Name = "P1TorqueRefASetpointTB";
             this.P1TorqueRefASetpointTB.OverrideParameterBounds = false;
-            this.P1TorqueRefASetpointTB.ParameterID = new ParameterID(0, 676, ParameterType.Word);
+            this.P1TorqueRefASetpointTB.ParameterID = new ParameterID(0, 676, ParameterType.RealParameter);
             this.P1TorqueRefASetpointTB.ParameterNumber = 676;
             this.P1TorqueRefASetpointTB.PortNumber = 0;
             this.P1TorqueRefASetpointTB.UserEngMaxValue = "0";

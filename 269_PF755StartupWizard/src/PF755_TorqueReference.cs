@@ -19,7 +19,7 @@ namespace PF755_StartupWizard
 
         //update periods in ms
         private const int m_UpdateMS = 1002;
-        private UpdatePriority m_UpdatePriority = UpdatePriority.High;
+        private UpdatePriority m_UpdatePriority = UpdatePriority.UpdateAllAtRate;
 
         protected int m_commLossTotal = 0;
         protected int m_commLossSinceLastGood = 0;
@@ -253,30 +253,30 @@ namespace PF755_StartupWizard
                     // The controls are rebound, and polling restarted, only when the selected
                     // input actually changes. Reselecting the same input keeps the running
                     // acquisition.
-                    if (P6ActualValueTB.ParameterID != new ParameterID(port, prmnum, ParameterType.Long))
+                    if (P6ActualValueTB.ParameterID != new ParameterID(port, prmnum, ParameterType.RealParameter))
                     {
                         // The input's value, high, low and loss action are read as consecutive
                         // parameters starting at the selected number. The square-root option is a
                         // single parameter 46 on the same port, with one bit for each input.
                         P6ActualValueLabelDescUnits.ParameterID =
                             P6ActualValueTB.ParameterID
-                            = new ParameterID(port, prmnum, ParameterType.Long); // Input[0]
+                            = new ParameterID(port, prmnum, ParameterType.RealParameter); // Input[0]
 
                         P6AnalogInHiDescUnits.ParameterID =
                             P6AnalogInHiTB.ParameterID
-                            = new ParameterID(port, prmnum + 1, ParameterType.Long); // Hi[1]
+                            = new ParameterID(port, prmnum + 1, ParameterType.RealParameter); // Hi[1]
 
                         P6AnalogInLowDescUnits.ParameterID =
                             P6AnalogInLowTB.ParameterID
-                            = new ParameterID(port, prmnum + 2, ParameterType.Long); // Low[2]
+                            = new ParameterID(port, prmnum + 2, ParameterType.RealParameter); // Low[2]
 
                         P6AnalogInLossActionDescUnits.ParameterID =
                             P6AnalogInLossActionCB.ParameterID
-                            = new ParameterID(port, prmnum + 3, ParameterType.Long); // Loss Action[3]
+                            = new ParameterID(port, prmnum + 3, ParameterType.RealParameter); // Loss Action[3]
 
                         P6AnalogInSqrtDescUnits.ParameterID =
                             P6AnalogInSqrtCheck.ParameterID
-                            = new ParameterID(port, 46, ParameterType.Long); // Square Root[46]
+                            = new ParameterID(port, 46, ParameterType.RealParameter); // Square Root[46]
 
 
                         PID_ActualVal = P6ActualValueTB.ParameterID;
@@ -324,7 +324,7 @@ namespace PF755_StartupWizard
                         P6AnalogInSqrtDescUnits.DeviceContextSet();
                         P6AnalogInSqrtCheck.DeviceContextSet();
 
-                        int a = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(port, 45, ParameterType.Long)).InternalValue;
+                        int a = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(port, 45, ParameterType.RealParameter)).InternalValue;
                         // Parameter 45 holds one signal-type bit for each input. For input 2 the
                         // mask is 1 << 2 = 4, and a set bit means current (mA) rather than
                         // voltage.
@@ -401,7 +401,7 @@ namespace PF755_StartupWizard
 
                 sqrtbit = ((RADrvAPIForm)Wizard).GetCachedParameter(P6AnalogInSqrtCheck.ParameterID);
                 // Current or Voltage
-                analogType = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(P6AnalogInSqrtCheck.ParameterID.Port, 45, ParameterType.Long));
+                analogType = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(P6AnalogInSqrtCheck.ParameterID.Port, 45, ParameterType.RealParameter));
             }
             catch (Exception)
             {
@@ -684,11 +684,11 @@ namespace PF755_StartupWizard
                 // The first update then drops polling to the slower period.
                 if (m_bIsOnline)
                 {
-                    m_UpdatePriority = UpdatePriority.High;
+                    m_UpdatePriority = UpdatePriority.UpdateAllAtRate;
                 }
                 else
                 {
-                    m_UpdatePriority = UpdatePriority.Low;
+                    m_UpdatePriority = UpdatePriority.UpdateAllAtRate;
                 }
 
                 // Update for power on solid state if no polling update has occured
@@ -777,10 +777,10 @@ namespace PF755_StartupWizard
 
             // always start on 100 ms poll to provide quick updates
             // on first display when parameter is not marked as reserved
-            if (m_UpdatePriority == UpdatePriority.High)
+            if (m_UpdatePriority == UpdatePriority.UpdateAllAtRate)
             {
                 m_AcqUpdate.Parameters.StopUpdates();
-                m_UpdatePriority = UpdatePriority.Low;
+                m_UpdatePriority = UpdatePriority.UpdateAllAtRate;
                 m_AcqUpdate.Parameters.StartUpdates(m_UpdateMS, m_UpdatePriority);
             }
 
@@ -803,7 +803,7 @@ namespace PF755_StartupWizard
 
             // Every loss event bumps the consecutive-loss and total-loss counters. A regain event
             // resets the consecutive counter after it has been logged.
-            if (e.CommLossType == CommLostTypes.LostCommunications)
+            if (e.CommLossType == CommLostTypes.CommLost)
             {
                 m_totalUpdates++;
                 m_commLossSinceLastGood++;

@@ -103,55 +103,55 @@ namespace PF755_StartupWizard
 			switch (index)
 			{
 			case 0:
-				FSelectCB.ParameterID			= new ParameterID(linkedPID.Port, 6, ParameterType.NodeAttribute);
+				FSelectCB.ParameterID			= new ParameterID(linkedPID.Port, 6, ParameterType.RealParameter);
 				// All four config check boxes point at the same parameter. Each one edits a single
 				// bit, chosen by the BitNumber set in InitializeComponent (0 by default, then 1, 2
 				// and 3).
-				FConfigCheck0.ParameterID		= new ParameterID(linkedPID.Port, 8, ParameterType.NodeAttribute);
-				FConfigCheck1.ParameterID		= new ParameterID(linkedPID.Port, 8, ParameterType.NodeAttribute);
-				FConfigCheck2.ParameterID		= new ParameterID(linkedPID.Port, 8, ParameterType.NodeAttribute);
-				FConfigCheck3.ParameterID		= new ParameterID(linkedPID.Port, 8, ParameterType.NodeAttribute);
-				FLossConfigCB.ParameterID		= new ParameterID(linkedPID.Port, 9, ParameterType.NodeAttribute);
-				FIncSCPPRTB.ParameterID			= new ParameterID(linkedPID.Port, 15, ParameterType.NodeAttribute);
+				FConfigCheck0.ParameterID		= new ParameterID(linkedPID.Port, 8, ParameterType.RealParameter);
+				FConfigCheck1.ParameterID		= new ParameterID(linkedPID.Port, 8, ParameterType.RealParameter);
+				FConfigCheck2.ParameterID		= new ParameterID(linkedPID.Port, 8, ParameterType.RealParameter);
+				FConfigCheck3.ParameterID		= new ParameterID(linkedPID.Port, 8, ParameterType.RealParameter);
+				FLossConfigCB.ParameterID		= new ParameterID(linkedPID.Port, 9, ParameterType.RealParameter);
+				FIncSCPPRTB.ParameterID			= new ParameterID(linkedPID.Port, 15, ParameterType.RealParameter);
 				// These four share one parameter and edit bits 0, 1, 2 and 4. Bit 3 has no control
 				// on this page.
-				FIncConfigCheck0.ParameterID	= new ParameterID(linkedPID.Port, 16, ParameterType.NodeAttribute);
-				FIncConfigCheck1.ParameterID	= new ParameterID(linkedPID.Port, 16, ParameterType.NodeAttribute);
-				FIncConfigCheck2.ParameterID	= new ParameterID(linkedPID.Port, 16, ParameterType.NodeAttribute);
-				FIncConfigCheck4.ParameterID	= new ParameterID(linkedPID.Port, 16, ParameterType.NodeAttribute);
+				FIncConfigCheck0.ParameterID	= new ParameterID(linkedPID.Port, 16, ParameterType.RealParameter);
+				FIncConfigCheck1.ParameterID	= new ParameterID(linkedPID.Port, 16, ParameterType.RealParameter);
+				FIncConfigCheck2.ParameterID	= new ParameterID(linkedPID.Port, 16, ParameterType.RealParameter);
+				FIncConfigCheck4.ParameterID	= new ParameterID(linkedPID.Port, 16, ParameterType.RealParameter);
 				// These four share one parameter and edit bits 0, 2, 3 and 4. Bit 1 has no control
 				// on this page.
-				FSSIConfigCheck0.ParameterID	= new ParameterID(linkedPID.Port, 20, ParameterType.NodeAttribute);
-				FSSIConfigCheck2.ParameterID	= new ParameterID(linkedPID.Port, 20, ParameterType.NodeAttribute);
-				FSSIConfigCheck3.ParameterID	= new ParameterID(linkedPID.Port, 20, ParameterType.NodeAttribute);
-				FSSIConfigCheck4.ParameterID	= new ParameterID(linkedPID.Port, 20, ParameterType.NodeAttribute);
-				FSSIResolutionTB.ParameterID	= new ParameterID(linkedPID.Port, 21, ParameterType.NodeAttribute);
-				FSSITurnsTB.ParameterID			= new ParameterID(linkedPID.Port, 22, ParameterType.NodeAttribute);
-				FLinearCPRTB.ParameterID		= new ParameterID(linkedPID.Port, 25, ParameterType.NodeAttribute);
-				FLinearUpdRateCB.ParameterID	= new ParameterID(linkedPID.Port, 26, ParameterType.NodeAttribute);
+				FSSIConfigCheck0.ParameterID	= new ParameterID(linkedPID.Port, 20, ParameterType.RealParameter);
+				FSSIConfigCheck2.ParameterID	= new ParameterID(linkedPID.Port, 20, ParameterType.RealParameter);
+				FSSIConfigCheck3.ParameterID	= new ParameterID(linkedPID.Port, 20, ParameterType.RealParameter);
+				FSSIConfigCheck4.ParameterID	= new ParameterID(linkedPID.Port, 20, ParameterType.RealParameter);
+				FSSIResolutionTB.ParameterID	= new ParameterID(linkedPID.Port, 21, ParameterType.RealParameter);
+				FSSITurnsTB.ParameterID			= new ParameterID(linkedPID.Port, 22, ParameterType.RealParameter);
+				FLinearCPRTB.ParameterID		= new ParameterID(linkedPID.Port, 25, ParameterType.RealParameter);
+				FLinearUpdRateCB.ParameterID	= new ParameterID(linkedPID.Port, 26, ParameterType.RealParameter);
 				break;
 			// Each channel 1 parameter is its channel 0 counterpart plus 30, so 6 becomes 36, 8
 			// becomes 38 and 26 becomes 56. Keep both cases in step when adding a field.
 			case 1:
-				FSelectCB.ParameterID			= new ParameterID(linkedPID.Port, 36, ParameterType.NodeAttribute);
-				FConfigCheck0.ParameterID		= new ParameterID(linkedPID.Port, 38, ParameterType.NodeAttribute);
-				FConfigCheck1.ParameterID		= new ParameterID(linkedPID.Port, 38, ParameterType.NodeAttribute);
-				FConfigCheck2.ParameterID		= new ParameterID(linkedPID.Port, 38, ParameterType.NodeAttribute);
-				FConfigCheck3.ParameterID		= new ParameterID(linkedPID.Port, 38, ParameterType.NodeAttribute);
-				FLossConfigCB.ParameterID		= new ParameterID(linkedPID.Port, 39, ParameterType.NodeAttribute);
-				FIncSCPPRTB.ParameterID			= new ParameterID(linkedPID.Port, 45, ParameterType.NodeAttribute);
-				FIncConfigCheck0.ParameterID	= new ParameterID(linkedPID.Port, 46, ParameterType.NodeAttribute);
-				FIncConfigCheck1.ParameterID	= new ParameterID(linkedPID.Port, 46, ParameterType.NodeAttribute);
-				FIncConfigCheck2.ParameterID	= new ParameterID(linkedPID.Port, 46, ParameterType.NodeAttribute);
-				FIncConfigCheck4.ParameterID	= new ParameterID(linkedPID.Port, 46, ParameterType.NodeAttribute);
-				FSSIConfigCheck0.ParameterID	= new ParameterID(linkedPID.Port, 50, ParameterType.NodeAttribute);
-				FSSIConfigCheck2.ParameterID	= new ParameterID(linkedPID.Port, 50, ParameterType.NodeAttribute);
-				FSSIConfigCheck3.ParameterID	= new ParameterID(linkedPID.Port, 50, ParameterType.NodeAttribute);
-				FSSIConfigCheck4.ParameterID	= new ParameterID(linkedPID.Port, 50, ParameterType.NodeAttribute);
-				FSSIResolutionTB.ParameterID	= new ParameterID(linkedPID.Port, 51, ParameterType.NodeAttribute);
-				FSSITurnsTB.ParameterID			= new ParameterID(linkedPID.Port, 52, ParameterType.NodeAttribute);
-				FLinearCPRTB.ParameterID		= new ParameterID(linkedPID.Port, 55, ParameterType.NodeAttribute);
-				FLinearUpdRateCB.ParameterID	= new ParameterID(linkedPID.Port, 56, ParameterType.NodeAttribute);
+				FSelectCB.ParameterID			= new ParameterID(linkedPID.Port, 36, ParameterType.RealParameter);
+				FConfigCheck0.ParameterID		= new ParameterID(linkedPID.Port, 38, ParameterType.RealParameter);
+				FConfigCheck1.ParameterID		= new ParameterID(linkedPID.Port, 38, ParameterType.RealParameter);
+				FConfigCheck2.ParameterID		= new ParameterID(linkedPID.Port, 38, ParameterType.RealParameter);
+				FConfigCheck3.ParameterID		= new ParameterID(linkedPID.Port, 38, ParameterType.RealParameter);
+				FLossConfigCB.ParameterID		= new ParameterID(linkedPID.Port, 39, ParameterType.RealParameter);
+				FIncSCPPRTB.ParameterID			= new ParameterID(linkedPID.Port, 45, ParameterType.RealParameter);
+				FIncConfigCheck0.ParameterID	= new ParameterID(linkedPID.Port, 46, ParameterType.RealParameter);
+				FIncConfigCheck1.ParameterID	= new ParameterID(linkedPID.Port, 46, ParameterType.RealParameter);
+				FIncConfigCheck2.ParameterID	= new ParameterID(linkedPID.Port, 46, ParameterType.RealParameter);
+				FIncConfigCheck4.ParameterID	= new ParameterID(linkedPID.Port, 46, ParameterType.RealParameter);
+				FSSIConfigCheck0.ParameterID	= new ParameterID(linkedPID.Port, 50, ParameterType.RealParameter);
+				FSSIConfigCheck2.ParameterID	= new ParameterID(linkedPID.Port, 50, ParameterType.RealParameter);
+				FSSIConfigCheck3.ParameterID	= new ParameterID(linkedPID.Port, 50, ParameterType.RealParameter);
+				FSSIConfigCheck4.ParameterID	= new ParameterID(linkedPID.Port, 50, ParameterType.RealParameter);
+				FSSIResolutionTB.ParameterID	= new ParameterID(linkedPID.Port, 51, ParameterType.RealParameter);
+				FSSITurnsTB.ParameterID			= new ParameterID(linkedPID.Port, 52, ParameterType.RealParameter);
+				FLinearCPRTB.ParameterID		= new ParameterID(linkedPID.Port, 55, ParameterType.RealParameter);
+				FLinearUpdRateCB.ParameterID	= new ParameterID(linkedPID.Port, 56, ParameterType.RealParameter);
 				break;
 			}
 
@@ -175,11 +175,11 @@ namespace PF755_StartupWizard
 
 			// Encoder output parameters use the same numbers for both channels, so they are set
 			// outside the switch.
-			EncOutSelCB.ParameterID = new ParameterID(linkedPID.Port, 80, ParameterType.NodeAttribute);
-			EncOutModeCB.ParameterID = new ParameterID(linkedPID.Port, 81, ParameterType.NodeAttribute);
-			EncOutFDPPRCB.ParameterID = new ParameterID(linkedPID.Port, 82, ParameterType.NodeAttribute);
-			EncOutZOffsetTB.ParameterID = new ParameterID(linkedPID.Port, 83, ParameterType.NodeAttribute);
-			EncOutZPPRCB.ParameterID = new ParameterID(linkedPID.Port, 84, ParameterType.NodeAttribute);
+			EncOutSelCB.ParameterID = new ParameterID(linkedPID.Port, 80, ParameterType.RealParameter);
+			EncOutModeCB.ParameterID = new ParameterID(linkedPID.Port, 81, ParameterType.RealParameter);
+			EncOutFDPPRCB.ParameterID = new ParameterID(linkedPID.Port, 82, ParameterType.RealParameter);
+			EncOutZOffsetTB.ParameterID = new ParameterID(linkedPID.Port, 83, ParameterType.RealParameter);
+			EncOutZPPRCB.ParameterID = new ParameterID(linkedPID.Port, 84, ParameterType.RealParameter);
 			
 		
 			// Runs the check-box handler once so the enable state matches the check box's initial
@@ -501,7 +501,7 @@ namespace PF755_StartupWizard
 			this.FSelectCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.FSelectCB, "FSelectCB");
 			this.FSelectCB.Name = "FSelectCB";
-			this.FSelectCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FSelectCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FSelectCB.PortNumber = ((byte)(0));
 			this.FSelectCB.SelectedEnum = -1;
 			this.FSelectCB.SelectedIndexChanged += new System.EventHandler(this.FSelectCB_SelectedIndexChanged);
@@ -517,7 +517,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FConfigCheck0, "FConfigCheck0");
 			this.FConfigCheck0.KeepFocusWhenInvalid = false;
 			this.FConfigCheck0.Name = "FConfigCheck0";
-			this.FConfigCheck0.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FConfigCheck0.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FConfigCheck0.Tag = "";
 			this.FConfigCheck0.UseVisualStyleBackColor = true;
 			// 
@@ -533,7 +533,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FConfigCheck1, "FConfigCheck1");
 			this.FConfigCheck1.KeepFocusWhenInvalid = false;
 			this.FConfigCheck1.Name = "FConfigCheck1";
-			this.FConfigCheck1.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FConfigCheck1.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FConfigCheck1.Tag = "";
 			this.FConfigCheck1.UseVisualStyleBackColor = true;
 			// 
@@ -549,7 +549,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FConfigCheck2, "FConfigCheck2");
 			this.FConfigCheck2.KeepFocusWhenInvalid = false;
 			this.FConfigCheck2.Name = "FConfigCheck2";
-			this.FConfigCheck2.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FConfigCheck2.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FConfigCheck2.Tag = "";
 			this.FConfigCheck2.UseVisualStyleBackColor = true;
 			// 
@@ -565,7 +565,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FConfigCheck3, "FConfigCheck3");
 			this.FConfigCheck3.KeepFocusWhenInvalid = false;
 			this.FConfigCheck3.Name = "FConfigCheck3";
-			this.FConfigCheck3.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FConfigCheck3.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FConfigCheck3.Tag = "";
 			this.FConfigCheck3.UseVisualStyleBackColor = true;
 			// 
@@ -578,7 +578,7 @@ namespace PF755_StartupWizard
 			this.FLossConfigCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.FLossConfigCB, "FLossConfigCB");
 			this.FLossConfigCB.Name = "FLossConfigCB";
-			this.FLossConfigCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FLossConfigCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FLossConfigCB.PortNumber = ((byte)(0));
 			this.FLossConfigCB.SelectedEnum = -1;
 			// 
@@ -600,7 +600,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FIncSCPPRTB, "FIncSCPPRTB");
 			this.FIncSCPPRTB.Name = "FIncSCPPRTB";
 			this.FIncSCPPRTB.OverrideParameterBounds = false;
-			this.FIncSCPPRTB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FIncSCPPRTB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FIncSCPPRTB.PortNumber = ((byte)(0));
 			this.FIncSCPPRTB.UserEngMaxValue = "0";
 			this.FIncSCPPRTB.UserEngMinValue = "0";
@@ -619,7 +619,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FIncConfigCheck4, "FIncConfigCheck4");
 			this.FIncConfigCheck4.KeepFocusWhenInvalid = false;
 			this.FIncConfigCheck4.Name = "FIncConfigCheck4";
-			this.FIncConfigCheck4.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FIncConfigCheck4.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FIncConfigCheck4.Tag = "";
 			this.FIncConfigCheck4.UseVisualStyleBackColor = true;
 			// 
@@ -635,7 +635,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FIncConfigCheck2, "FIncConfigCheck2");
 			this.FIncConfigCheck2.KeepFocusWhenInvalid = false;
 			this.FIncConfigCheck2.Name = "FIncConfigCheck2";
-			this.FIncConfigCheck2.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FIncConfigCheck2.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FIncConfigCheck2.Tag = "";
 			this.FIncConfigCheck2.UseVisualStyleBackColor = true;
 			// 
@@ -651,7 +651,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FIncConfigCheck1, "FIncConfigCheck1");
 			this.FIncConfigCheck1.KeepFocusWhenInvalid = false;
 			this.FIncConfigCheck1.Name = "FIncConfigCheck1";
-			this.FIncConfigCheck1.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FIncConfigCheck1.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FIncConfigCheck1.Tag = "";
 			this.FIncConfigCheck1.UseVisualStyleBackColor = true;
 			// 
@@ -666,7 +666,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FIncConfigCheck0, "FIncConfigCheck0");
 			this.FIncConfigCheck0.KeepFocusWhenInvalid = false;
 			this.FIncConfigCheck0.Name = "FIncConfigCheck0";
-			this.FIncConfigCheck0.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FIncConfigCheck0.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FIncConfigCheck0.Tag = "";
 			this.FIncConfigCheck0.UseVisualStyleBackColor = true;
 			// 
@@ -682,7 +682,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FSSIConfigCheck4, "FSSIConfigCheck4");
 			this.FSSIConfigCheck4.KeepFocusWhenInvalid = false;
 			this.FSSIConfigCheck4.Name = "FSSIConfigCheck4";
-			this.FSSIConfigCheck4.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FSSIConfigCheck4.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FSSIConfigCheck4.Tag = "";
 			this.FSSIConfigCheck4.UseVisualStyleBackColor = true;
 			// 
@@ -698,7 +698,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FSSIConfigCheck3, "FSSIConfigCheck3");
 			this.FSSIConfigCheck3.KeepFocusWhenInvalid = false;
 			this.FSSIConfigCheck3.Name = "FSSIConfigCheck3";
-			this.FSSIConfigCheck3.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FSSIConfigCheck3.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FSSIConfigCheck3.Tag = "";
 			this.FSSIConfigCheck3.UseVisualStyleBackColor = true;
 			// 
@@ -714,7 +714,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FSSIConfigCheck2, "FSSIConfigCheck2");
 			this.FSSIConfigCheck2.KeepFocusWhenInvalid = false;
 			this.FSSIConfigCheck2.Name = "FSSIConfigCheck2";
-			this.FSSIConfigCheck2.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FSSIConfigCheck2.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FSSIConfigCheck2.Tag = "";
 			this.FSSIConfigCheck2.UseVisualStyleBackColor = true;
 			// 
@@ -729,7 +729,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FSSIConfigCheck0, "FSSIConfigCheck0");
 			this.FSSIConfigCheck0.KeepFocusWhenInvalid = false;
 			this.FSSIConfigCheck0.Name = "FSSIConfigCheck0";
-			this.FSSIConfigCheck0.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FSSIConfigCheck0.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FSSIConfigCheck0.Tag = "";
 			this.FSSIConfigCheck0.UseVisualStyleBackColor = true;
 			// 
@@ -748,7 +748,7 @@ namespace PF755_StartupWizard
 			this.FLinearUpdRateCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.FLinearUpdRateCB, "FLinearUpdRateCB");
 			this.FLinearUpdRateCB.Name = "FLinearUpdRateCB";
-			this.FLinearUpdRateCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FLinearUpdRateCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FLinearUpdRateCB.PortNumber = ((byte)(0));
 			this.FLinearUpdRateCB.SelectedEnum = -1;
 			// 
@@ -764,7 +764,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FSSITurnsTB, "FSSITurnsTB");
 			this.FSSITurnsTB.Name = "FSSITurnsTB";
 			this.FSSITurnsTB.OverrideParameterBounds = false;
-			this.FSSITurnsTB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FSSITurnsTB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FSSITurnsTB.PortNumber = ((byte)(0));
 			this.FSSITurnsTB.UserEngMaxValue = "0";
 			this.FSSITurnsTB.UserEngMinValue = "0";
@@ -783,7 +783,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FLinearCPRTB, "FLinearCPRTB");
 			this.FLinearCPRTB.Name = "FLinearCPRTB";
 			this.FLinearCPRTB.OverrideParameterBounds = false;
-			this.FLinearCPRTB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FLinearCPRTB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FLinearCPRTB.PortNumber = ((byte)(0));
 			this.FLinearCPRTB.UserEngMaxValue = "0";
 			this.FLinearCPRTB.UserEngMinValue = "0";
@@ -802,7 +802,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.FSSIResolutionTB, "FSSIResolutionTB");
 			this.FSSIResolutionTB.Name = "FSSIResolutionTB";
 			this.FSSIResolutionTB.OverrideParameterBounds = false;
-			this.FSSIResolutionTB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.FSSIResolutionTB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.FSSIResolutionTB.PortNumber = ((byte)(0));
 			this.FSSIResolutionTB.UserEngMaxValue = "0";
 			this.FSSIResolutionTB.UserEngMinValue = "0";
@@ -836,7 +836,7 @@ namespace PF755_StartupWizard
 			this.EncOutSelCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.EncOutSelCB, "EncOutSelCB");
 			this.EncOutSelCB.Name = "EncOutSelCB";
-			this.EncOutSelCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.EncOutSelCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.EncOutSelCB.PortNumber = ((byte)(0));
 			this.EncOutSelCB.SelectedEnum = -1;
 			// 
@@ -855,7 +855,7 @@ namespace PF755_StartupWizard
 			this.EncOutModeCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.EncOutModeCB, "EncOutModeCB");
 			this.EncOutModeCB.Name = "EncOutModeCB";
-			this.EncOutModeCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.EncOutModeCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.EncOutModeCB.PortNumber = ((byte)(0));
 			this.EncOutModeCB.SelectedEnum = -1;
 			// 
@@ -874,7 +874,7 @@ namespace PF755_StartupWizard
 			this.EncOutFDPPRCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.EncOutFDPPRCB, "EncOutFDPPRCB");
 			this.EncOutFDPPRCB.Name = "EncOutFDPPRCB";
-			this.EncOutFDPPRCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.EncOutFDPPRCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.EncOutFDPPRCB.PortNumber = ((byte)(0));
 			this.EncOutFDPPRCB.SelectedEnum = -1;
 			// 
@@ -893,7 +893,7 @@ namespace PF755_StartupWizard
 			this.EncOutZPPRCB.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.EncOutZPPRCB, "EncOutZPPRCB");
 			this.EncOutZPPRCB.Name = "EncOutZPPRCB";
-			this.EncOutZPPRCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.EncOutZPPRCB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.EncOutZPPRCB.PortNumber = ((byte)(0));
 			this.EncOutZPPRCB.SelectedEnum = -1;
 			// 
@@ -909,7 +909,7 @@ namespace PF755_StartupWizard
 			resources.ApplyResources(this.EncOutZOffsetTB, "EncOutZOffsetTB");
 			this.EncOutZOffsetTB.Name = "EncOutZOffsetTB";
 			this.EncOutZOffsetTB.OverrideParameterBounds = false;
-			this.EncOutZOffsetTB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.Setup);
+			this.EncOutZOffsetTB.ParameterID = new ZenmeTro.ParameterID(((byte)(0)), 0, ZenmeTro.ParameterType.RealParameter);
 			this.EncOutZOffsetTB.PortNumber = ((byte)(0));
 			this.EncOutZOffsetTB.UserEngMaxValue = "0";
 			this.EncOutZOffsetTB.UserEngMinValue = "0";

@@ -1,4 +1,4 @@
-using TorvaZa.ParameterID;
+using ZenmeTro;
 
 namespace PF755_StartupWizard
 {

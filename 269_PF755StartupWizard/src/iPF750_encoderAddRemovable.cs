@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using RADrvLib;
+using ZenmeTro;
 
 namespace PF755_StartupWizard
 {

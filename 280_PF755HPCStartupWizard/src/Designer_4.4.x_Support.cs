@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Resources;
+using ZenmeTro;
 
 namespace PF755HPC_StartupWizard
 {
@@ -178,7 +179,7 @@ namespace PF755HPC_StartupWizard
             this.ParameterUnitsTorque.Controls.Add(this.ParameterATTorque);
             resources.ApplyResources(this.ParameterUnitsTorque, "ParameterUnitsTorque");
             this.ParameterUnitsTorque.Name = "ParameterUnitsTorque";
-            this.ParameterUnitsTorque.ParameterID = new ZenmeTro.ParameterID(10, 913, ZenmeTro.ParameterType.UINT16);
+            this.ParameterUnitsTorque.ParameterID = new ZenmeTro.ParameterID(10, 913, ZenmeTro.ParameterType.RealParameter);
             this.ParameterUnitsTorque.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // ParameterATTorque
@@ -187,7 +188,7 @@ namespace PF755HPC_StartupWizard
             this.ParameterATTorque.KeepFocusWhenInvalid = false;
             this.ParameterATTorque.Name = "ParameterATTorque";
             this.ParameterATTorque.OverrideParameterBounds = false;
-            this.ParameterATTorque.ParameterID = new ZenmeTro.ParameterID(10, 913, ZenmeTro.ParameterType.UINT16);
+            this.ParameterATTorque.ParameterID = new ZenmeTro.ParameterID(10, 913, ZenmeTro.ParameterType.RealParameter);
             this.ParameterATTorque.ParameterNumber = 913;
             this.ParameterATTorque.PortNumber = 10;
             this.ParameterATTorque.UserEngMaxValue = "0";

@@ -7,6 +7,7 @@ using System;
 using System.Windows.Forms;
 using RADrvWizardControls;
 using PF755HPC_StartupWizard.Resources;
+using ZenmeTro;
 
 namespace PF755HPC_StartupWizard
 {
@@ -67,7 +68,7 @@ namespace PF755HPC_StartupWizard
             
             // This parameter is read once, when the page loads. OnPageUnshow uses the same cached
             // value, so a later change to the mode does not rebuild this page.
-            m_controlMode = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 65, ParameterType.ParameterType_Long));
+            m_controlMode = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 65, ParameterType.RealParameter));
             
             #region Volts/Hz Option
             RADrvWizardControls.CachedParameter vHzOption = null; 
@@ -77,11 +78,11 @@ namespace PF755HPC_StartupWizard
             // before reading it.
             if (m_controlMode.pi.nValue == 1)
             {
-                StartAccelBox.ParameterID          = new ParameterID(10, 480, ParameterType.ParameterType_Uint16);  // StartBoostTime
-                RunBoostBox.ParameterID            = new ParameterID(10, 481, ParameterType.ParameterType_Uint16);  // RunBoost
-                BreakVoltageBox.ParameterID        = new ParameterID(10, 483, ParameterType.ParameterType_Uint16);
-                BreakFreqBox.ParameterID           = new ParameterID(10, 484, ParameterType.ParameterType_Uint16);
-                VHzCombo.ParameterID               = new ParameterID(10, 486, ParameterType.ParameterType_Uint16);  // VHzCurve
+                StartAccelBox.ParameterID          = new ParameterID(10, 480, ParameterType.RealParameter);  // StartBoostTime
+                RunBoostBox.ParameterID            = new ParameterID(10, 481, ParameterType.RealParameter);  // RunBoost
+                BreakVoltageBox.ParameterID        = new ParameterID(10, 483, ParameterType.RealParameter);
+                BreakFreqBox.ParameterID           = new ParameterID(10, 484, ParameterType.RealParameter);
+                VHzCombo.ParameterID               = new ParameterID(10, 486, ParameterType.RealParameter);  // VHzCurve
                 vHzOption                          = ((RADrvAPIForm)Wizard).GetCachedParameter(VHzCombo.ParameterID);
             }
             #endregion
@@ -118,8 +119,8 @@ namespace PF755HPC_StartupWizard
                     RealControlModeLabel.Text            = Resources.PF755HPC_ControlModePage.InductFVText;
                     // Both the description control and the combo are bound to the same parameter,
                     // so the label and the selection describe one value.
-                    SpdTrqRefDescUnits.ParameterID       = new ParameterID(10, 30, ParameterType.ParameterType_Uint16);
-                    SpdTrqRefBox.ParameterID             = new ParameterID(10, 30, ParameterType.ParameterType_Uint16);
+                    SpdTrqRefDescUnits.ParameterID       = new ParameterID(10, 30, ParameterType.RealParameter);
+                    SpdTrqRefBox.ParameterID             = new ParameterID(10, 30, ParameterType.RealParameter);
                     SpdTrqRefDescUnits.Visible           = true;
                     SpdTrqRefDescUnits.AuxEnabled        = true;
                     break;
@@ -311,7 +312,7 @@ namespace PF755HPC_StartupWizard
             this.MaxVoltageDescUnits.Controls.Add(this.MaxVoltageBox);
             resources.ApplyResources(this.MaxVoltageDescUnits, "MaxVoltageDescUnits");
             this.MaxVoltageDescUnits.Name = "MaxVoltageDescUnits";
-            this.MaxVoltageDescUnits.ParameterID = new ParameterID(10, 421, ParameterType.ParameterType_Uint16);
+            this.MaxVoltageDescUnits.ParameterID = new ParameterID(10, 421, ParameterType.RealParameter);
             this.MaxVoltageDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // MaxVoltageBox
@@ -320,7 +321,7 @@ namespace PF755HPC_StartupWizard
             this.MaxVoltageBox.KeepFocusWhenInvalid = false;
             this.MaxVoltageBox.Name = "MaxVoltageBox";
             this.MaxVoltageBox.OverrideParameterBounds = false;
-            this.MaxVoltageBox.ParameterID = new ParameterID(10, 421, ParameterType.ParameterType_Uint16);
+            this.MaxVoltageBox.ParameterID = new ParameterID(10, 421, ParameterType.RealParameter);
             this.MaxVoltageBox.ParameterNumber = ((ushort)(421));
             this.MaxVoltageBox.PortNumber = ((ushort)(10));
             this.MaxVoltageBox.UserEngMaxValue = "0";
@@ -333,7 +334,7 @@ namespace PF755HPC_StartupWizard
             this.BreakFreqDescUnits.Controls.Add(this.BreakFreqBox);
             resources.ApplyResources(this.BreakFreqDescUnits, "BreakFreqDescUnits");
             this.BreakFreqDescUnits.Name = "BreakFreqDescUnits";
-            this.BreakFreqDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.ParameterType_Long);
+            this.BreakFreqDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.BreakFreqDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // BreakFreqBox
@@ -342,7 +343,7 @@ namespace PF755HPC_StartupWizard
             this.BreakFreqBox.KeepFocusWhenInvalid = false;
             this.BreakFreqBox.Name = "BreakFreqBox";
             this.BreakFreqBox.OverrideParameterBounds = false;
-            this.BreakFreqBox.ParameterID = new ParameterID(10, 0, ParameterType.ParameterType_Uint16);
+            this.BreakFreqBox.ParameterID = new ParameterID(10, 0, ParameterType.RealParameter);
             this.BreakFreqBox.PortNumber = ((ushort)(10));
             this.BreakFreqBox.UserEngMaxValue = "0";
             this.BreakFreqBox.UserEngMinValue = "0";
@@ -354,7 +355,7 @@ namespace PF755HPC_StartupWizard
             this.StartAccelDescUnits.Controls.Add(this.StartAccelBox);
             resources.ApplyResources(this.StartAccelDescUnits, "StartAccelDescUnits");
             this.StartAccelDescUnits.Name = "StartAccelDescUnits";
-            this.StartAccelDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.ParameterType_Long);
+            this.StartAccelDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.StartAccelDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // StartAccelBox
@@ -363,7 +364,7 @@ namespace PF755HPC_StartupWizard
             this.StartAccelBox.KeepFocusWhenInvalid = false;
             this.StartAccelBox.Name = "StartAccelBox";
             this.StartAccelBox.OverrideParameterBounds = false;
-            this.StartAccelBox.ParameterID = new ParameterID(10, 0, ParameterType.ParameterType_Uint16);
+            this.StartAccelBox.ParameterID = new ParameterID(10, 0, ParameterType.RealParameter);
             this.StartAccelBox.PortNumber = ((ushort)(10));
             this.StartAccelBox.UserEngMaxValue = "0";
             this.StartAccelBox.UserEngMinValue = "0";
@@ -376,7 +377,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.VHzCurveDescUnits, "VHzCurveDescUnits");
             this.VHzCurveDescUnits.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.VHzCurveDescUnits.Name = "VHzCurveDescUnits";
-            this.VHzCurveDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.ParameterType_Long);
+            this.VHzCurveDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.VHzCurveDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // VHzCombo
@@ -388,7 +389,7 @@ namespace PF755HPC_StartupWizard
             this.VHzCombo.HideReserved = true;
             this.VHzCombo.KeepFocusWhenInvalid = false;
             this.VHzCombo.Name = "VHzCombo";
-            this.VHzCombo.ParameterID = new ParameterID(10, 0, ParameterType.ParameterType_Uint16);
+            this.VHzCombo.ParameterID = new ParameterID(10, 0, ParameterType.RealParameter);
             this.VHzCombo.PortNumber = ((ushort)(10));
             this.VHzCombo.SelectedEnum = -1;
             this.VHzCombo.SelectedIndexChanged += new System.EventHandler(this.VHzCombo_SelectedIndexChanged);
@@ -398,7 +399,7 @@ namespace PF755HPC_StartupWizard
             this.BreakVoltageDescUnits.Controls.Add(this.BreakVoltageBox);
             resources.ApplyResources(this.BreakVoltageDescUnits, "BreakVoltageDescUnits");
             this.BreakVoltageDescUnits.Name = "BreakVoltageDescUnits";
-            this.BreakVoltageDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.ParameterType_Long);
+            this.BreakVoltageDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.BreakVoltageDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // BreakVoltageBox
@@ -407,7 +408,7 @@ namespace PF755HPC_StartupWizard
             this.BreakVoltageBox.KeepFocusWhenInvalid = false;
             this.BreakVoltageBox.Name = "BreakVoltageBox";
             this.BreakVoltageBox.OverrideParameterBounds = false;
-            this.BreakVoltageBox.ParameterID = new ParameterID(10, 0, ParameterType.ParameterType_Uint16);
+            this.BreakVoltageBox.ParameterID = new ParameterID(10, 0, ParameterType.RealParameter);
             this.BreakVoltageBox.PortNumber = ((ushort)(10));
             this.BreakVoltageBox.UserEngMaxValue = "0";
             this.BreakVoltageBox.UserEngMinValue = "0";
@@ -419,7 +420,7 @@ namespace PF755HPC_StartupWizard
             this.RunBoostDescUnits.Controls.Add(this.RunBoostBox);
             resources.ApplyResources(this.RunBoostDescUnits, "RunBoostDescUnits");
             this.RunBoostDescUnits.Name = "RunBoostDescUnits";
-            this.RunBoostDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.ParameterType_Long);
+            this.RunBoostDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.RunBoostDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // RunBoostBox
@@ -428,7 +429,7 @@ namespace PF755HPC_StartupWizard
             this.RunBoostBox.KeepFocusWhenInvalid = false;
             this.RunBoostBox.Name = "RunBoostBox";
             this.RunBoostBox.OverrideParameterBounds = false;
-            this.RunBoostBox.ParameterID = new ParameterID(10, 0, ParameterType.ParameterType_Uint16);
+            this.RunBoostBox.ParameterID = new ParameterID(10, 0, ParameterType.RealParameter);
             this.RunBoostBox.PortNumber = ((ushort)(10));
             this.RunBoostBox.UserEngMaxValue = "0";
             this.RunBoostBox.UserEngMinValue = "0";
@@ -447,7 +448,7 @@ namespace PF755HPC_StartupWizard
             this.SpdTrqRefDescUnits.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F);
             this.SpdTrqRefDescUnits.ForeColor = System.Drawing.SystemColors.ControlText;
             this.SpdTrqRefDescUnits.Name = "SpdTrqRefDescUnits";
-            this.SpdTrqRefDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.ParameterType_Long);
+            this.SpdTrqRefDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.SpdTrqRefDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.25F);
             // 
             // SpdTrqRefBox
@@ -475,7 +476,7 @@ namespace PF755HPC_StartupWizard
             resources.GetString("SpdTrqRefBox.Items2")});
             this.SpdTrqRefBox.KeepFocusWhenInvalid = false;
             this.SpdTrqRefBox.Name = "SpdTrqRefBox";
-            this.SpdTrqRefBox.ParameterID = new ParameterID(0, 0, ParameterType.ParameterType_Uint16);
+            this.SpdTrqRefBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.SpdTrqRefBox.PortNumber = ((ushort)(0));
             this.SpdTrqRefBox.SelectedEnum = -1;
             // 

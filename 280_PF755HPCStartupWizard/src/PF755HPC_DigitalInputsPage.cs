@@ -70,11 +70,11 @@ namespace PF755HPC_StartupWizard
 			// Only an internal value of exactly 1 for this cached parameter locks jog. The jog
 			// assignment is then cleared in the cache, not only greyed out, so a leftover
 			// assignment cannot stay in effect while the control is locked.
-			if (((RADrvAPIForm)base.Wizard).GetCachedParameter(new ParameterID(10, 930, ParameterType.Current_Value)).InternalValue == 1)
+			if (((RADrvAPIForm)base.Wizard).GetCachedParameter(new ParameterID(10, 930, ParameterType.RealParameter)).InternalValue == 1)
 			{
 				this.Jog1DescUnits.AuxEnabled = false;
 				// 将JOG使能功能设置为0
-				((RADrvAPIForm)(base.Wizard)).SetCachedParameter(new ParameterID(0, 124, ParameterType.Reset_Value), "0");
+				((RADrvAPIForm)(base.Wizard)).SetCachedParameter(new ParameterID(0, 124, ParameterType.RealParameter), "0");
 			}
 			else
 			{
@@ -147,7 +147,7 @@ namespace PF755HPC_StartupWizard
 			componentResourceManager.ApplyResources(this.Jog1DescUnits, "Jog1DescUnits");
 			this.Jog1DescUnits.DescriptionFont = new Font("Segoe UI", 10f);
 			this.Jog1DescUnits.Name = "Jog1DescUnits";
-			this.Jog1DescUnits.ParameterID = new ParameterID(0, 124, ParameterType.Reset_Value);
+			this.Jog1DescUnits.ParameterID = new ParameterID(0, 124, ParameterType.RealParameter);
 			this.Jog1ParamHolder.AutoValidate = AutoValidate.EnableAllowFocusChange;
 			this.Jog1ParamHolder.CollapsibleControl = this.Jog1ParamIndir;
 			componentResourceManager.ApplyResources(this.Jog1ParamHolder, "Jog1ParamHolder");
@@ -156,12 +156,12 @@ namespace PF755HPC_StartupWizard
 			this.Jog1ParamIndir.KeepFocusWhenInvalid = false;
 			componentResourceManager.ApplyResources(this.Jog1ParamIndir, "Jog1ParamIndir");
 			this.Jog1ParamIndir.Name = "Jog1ParamIndir";
-			this.Jog1ParamIndir.ParameterID = new ParameterID(0, 124, ParameterType.Reset_Value);
+			this.Jog1ParamIndir.ParameterID = new ParameterID(0, 124, ParameterType.RealParameter);
 			this.PrechargeDescUnits.Controls.Add(this.PrechargeParamHolder);
 			componentResourceManager.ApplyResources(this.PrechargeDescUnits, "PrechargeDescUnits");
 			this.PrechargeDescUnits.DescriptionFont = new Font("Segoe UI", 10f);
 			this.PrechargeDescUnits.Name = "PrechargeDescUnits";
-			this.PrechargeDescUnits.ParameterID = new ParameterID(0, 190, ParameterType.Reset_Value);
+			this.PrechargeDescUnits.ParameterID = new ParameterID(0, 190, ParameterType.RealParameter);
 			this.PrechargeParamHolder.AutoValidate = AutoValidate.EnableAllowFocusChange;
 			this.PrechargeParamHolder.CollapsibleControl = this.PrechargeParamIndir;
 			componentResourceManager.ApplyResources(this.PrechargeParamHolder, "PrechargeParamHolder");
@@ -170,12 +170,12 @@ namespace PF755HPC_StartupWizard
 			this.PrechargeParamIndir.KeepFocusWhenInvalid = false;
 			componentResourceManager.ApplyResources(this.PrechargeParamIndir, "PrechargeParamIndir");
 			this.PrechargeParamIndir.Name = "PrechargeParamIndir";
-			this.PrechargeParamIndir.ParameterID = new ParameterID(0, 190, ParameterType.Reset_Value);
+			this.PrechargeParamIndir.ParameterID = new ParameterID(0, 190, ParameterType.RealParameter);
 			this.AuxFaultDescUnits.Controls.Add(this.AuxFaultParamHolder);
 			componentResourceManager.ApplyResources(this.AuxFaultDescUnits, "AuxFaultDescUnits");
 			this.AuxFaultDescUnits.DescriptionFont = new Font("Segoe UI", 10f);
 			this.AuxFaultDescUnits.Name = "AuxFaultDescUnits";
-			this.AuxFaultDescUnits.ParameterID = new ParameterID(0, 115, ParameterType.Reset_Value);
+			this.AuxFaultDescUnits.ParameterID = new ParameterID(0, 115, ParameterType.RealParameter);
 			this.AuxFaultParamHolder.AutoValidate = AutoValidate.EnableAllowFocusChange;
 			this.AuxFaultParamHolder.CollapsibleControl = this.AuxFaultParamIndir;
 			componentResourceManager.ApplyResources(this.AuxFaultParamHolder, "AuxFaultParamHolder");
@@ -184,12 +184,12 @@ namespace PF755HPC_StartupWizard
 			this.AuxFaultParamIndir.KeepFocusWhenInvalid = false;
 			componentResourceManager.ApplyResources(this.AuxFaultParamIndir, "AuxFaultParamIndir");
 			this.AuxFaultParamIndir.Name = "AuxFaultParamIndir";
-			this.AuxFaultParamIndir.ParameterID = new ParameterID(0, 115, ParameterType.Reset_Value);
+			this.AuxFaultParamIndir.ParameterID = new ParameterID(0, 115, ParameterType.RealParameter);
 			this.ClearFaultDescUnits.Controls.Add(this.ClearFaultParamHolder);
 			componentResourceManager.ApplyResources(this.ClearFaultDescUnits, "ClearFaultDescUnits");
 			this.ClearFaultDescUnits.DescriptionFont = new Font("Segoe UI", 10f);
 			this.ClearFaultDescUnits.Name = "ClearFaultDescUnits";
-			this.ClearFaultDescUnits.ParameterID = new ParameterID(0, 114, ParameterType.Reset_Value);
+			this.ClearFaultDescUnits.ParameterID = new ParameterID(0, 114, ParameterType.RealParameter);
 			this.ClearFaultParamHolder.AutoValidate = AutoValidate.EnableAllowFocusChange;
 			this.ClearFaultParamHolder.CollapsibleControl = this.ClearFaultParamIndir;
 			componentResourceManager.ApplyResources(this.ClearFaultParamHolder, "ClearFaultParamHolder");
@@ -198,12 +198,12 @@ namespace PF755HPC_StartupWizard
 			this.ClearFaultParamIndir.KeepFocusWhenInvalid = false;
 			componentResourceManager.ApplyResources(this.ClearFaultParamIndir, "ClearFaultParamIndir");
 			this.ClearFaultParamIndir.Name = "ClearFaultParamIndir";
-			this.ClearFaultParamIndir.ParameterID = new ParameterID(0, 114, ParameterType.Reset_Value);
+			this.ClearFaultParamIndir.ParameterID = new ParameterID(0, 114, ParameterType.RealParameter);
 			this.EnableDescUnits.Controls.Add(this.EnableParamHolder);
 			componentResourceManager.ApplyResources(this.EnableDescUnits, "EnableDescUnits");
 			this.EnableDescUnits.DescriptionFont = new Font("Segoe UI", 10f);
 			this.EnableDescUnits.Name = "EnableDescUnits";
-			this.EnableDescUnits.ParameterID = new ParameterID(0, 103, ParameterType.Reset_Value);
+			this.EnableDescUnits.ParameterID = new ParameterID(0, 103, ParameterType.RealParameter);
 			this.EnableParamHolder.AutoValidate = AutoValidate.EnableAllowFocusChange;
 			this.EnableParamHolder.CollapsibleControl = this.EnableParamIndir;
 			componentResourceManager.ApplyResources(this.EnableParamHolder, "EnableParamHolder");
@@ -213,7 +213,7 @@ namespace PF755HPC_StartupWizard
 			this.EnableParamIndir.KeepFocusWhenInvalid = false;
 			componentResourceManager.ApplyResources(this.EnableParamIndir, "EnableParamIndir");
 			this.EnableParamIndir.Name = "EnableParamIndir";
-			this.EnableParamIndir.ParameterID = new ParameterID(0, 103, ParameterType.Reset_Value);
+			this.EnableParamIndir.ParameterID = new ParameterID(0, 103, ParameterType.RealParameter);
 			componentResourceManager.ApplyResources(this.LabelHeader, "LabelHeader");
 			this.LabelHeader.ForeColor = Color.FromArgb(0, 51, 153);
 			this.LabelHeader.Name = "LabelHeader";

@@ -43,7 +43,7 @@ namespace PF755HPC_StartupWizard
 		/// <summary>
 		/// The Parameter ID for the Motor forward parameter.
 		/// </summary>
-		private ParameterID	m_paramReverse = new ParameterID(10,420, ParameterType.UINT16);
+		private ParameterID	m_paramReverse = new ParameterID(10,420, ParameterType.RealParameter);
 
 		/// <summary>
 		/// The Parameter ID for the Reverse Feedback Polarity parameter.
@@ -174,8 +174,8 @@ namespace PF755HPC_StartupWizard
 			
 			Int32 selection, port, iCommControl;
 			
-			DeviceAccessObj.GetParameterValue(new ParameterID(10, 1000, ParameterType.UINT16), out selection);
-			DeviceAccessObj.GetParameterValue(new ParameterID(0, 65, ParameterType.INT16), out iCommControl);
+			DeviceAccessObj.GetParameterValue(new ParameterID(10, 1000, ParameterType.RealParameter), out selection);
+			DeviceAccessObj.GetParameterValue(new ParameterID(0, 65, ParameterType.RealParameter), out iCommControl);
 			
 
 			this.LabelEncoderFeedback.Visible = false;
@@ -195,7 +195,7 @@ namespace PF755HPC_StartupWizard
 				if ((port != 1048 && port !=1050) || board !=10)//don't select No Feedback or None
 				{
 							
-					m_paramAuxVelFdbk = new ParameterID(10, 1040, ParameterType.UINT16);
+					m_paramAuxVelFdbk = new ParameterID(10, 1040, ParameterType.RealParameter);
 					this.LabelEncoderFeedback.Visible = true;
 					this.LabelEFValue.Visible = true;
 					this.LabelEFUnits.Visible = true;
@@ -207,7 +207,7 @@ namespace PF755HPC_StartupWizard
 			//get ready condition
 			m_tuneType = Tune_Type.Ready;
 			//send value to SST
-			DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.UINT16), 0);
+			DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), 0);
 			driveControl.StartDriveControl(DeviceAccessObj, 5);
 
 			StructReferenceOrFeedBackInfo	ri;
@@ -217,7 +217,7 @@ namespace PF755HPC_StartupWizard
 
 			Int32	iUnits;
 
-			DeviceAccessObj.GetParameterValue(new ParameterID(0, 46, ParameterType.INT16), out iUnits);
+			DeviceAccessObj.GetParameterValue(new ParameterID(0, 46, ParameterType.RealParameter), out iUnits);
 
 			// A units value of 1 selects RPM; any other value selects Hz.
 			SpeedUnitsLabel2.Text = iUnits == 1 ? Resources.PF755HPC_MotorTestsPage.RPMText : Resources.PF755HPC_MotorTestsPage.HZText;
@@ -243,7 +243,7 @@ namespace PF755HPC_StartupWizard
 			driveControl.StopDriveControl();
 			//get ready condition
 			//send value to SST
-			DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.UINT16), 0);
+			DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), 0);
 			
 			if (m_acqUpdate != null)
 			{			
@@ -283,7 +283,7 @@ namespace PF755HPC_StartupWizard
 			m_tuneType = Tune_Type.Direction;
 
 			// Now start the test.
-			DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.UINT16), (Int32)m_tuneType);
+			DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), (Int32)m_tuneType);
 
 			System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 			
@@ -296,7 +296,7 @@ namespace PF755HPC_StartupWizard
 				//wait for 1/2 second
 				System.Threading.Thread.Sleep(500);
 				//check status
-				DeviceAccessObj.GetParameterValue(new ParameterID(10, 910, ParameterType.UINT16), out status);
+				DeviceAccessObj.GetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), out status);
 
 				// Polls every 500 ms until parameter 910 echoes the Direction value, or until 10
 				// reads (about 5 seconds) have passed. The motor is started after the loop either
@@ -330,7 +330,7 @@ namespace PF755HPC_StartupWizard
 		{
 			// Clears the test selection in 910 before the motor is stopped, the same reset
 			// OnPageShow and OnPageUnshow perform.
-			DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.UINT16), 0);
+			DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), 0);
 			m_tuneType = Tune_Type.Ready;
 
 			//stop the motor
@@ -394,7 +394,7 @@ namespace PF755HPC_StartupWizard
 					
 				m_acqUpdate.Parameters.AddUpdate(paramList);
 				// Updates arrive every 501 ms at low priority.
-				m_acqUpdate.Parameters.StartUpdates(501, UpdatePriority.Low);
+				m_acqUpdate.Parameters.StartUpdates(501, UpdatePriority.UpdateAllAtRate);
 			}
 		}
 
@@ -444,12 +444,12 @@ namespace PF755HPC_StartupWizard
 				switch (port)
 				{
 					case 5: //Motor Encoder XCNCT
-						m_paramReverseFeedback = new ParameterID(board, 8, ParameterType.UINT16);
+						m_paramReverseFeedback = new ParameterID(board, 8, ParameterType.RealParameter);
 						m_paramReverseFeedbackBit = 0; //Bit 0
 						break;
 
 					case 35://Aux Encoder XCNCT
-						m_paramReverseFeedback = new ParameterID(board, 38, ParameterType.UINT16);
+						m_paramReverseFeedback = new ParameterID(board, 38, ParameterType.RealParameter);
 						m_paramReverseFeedbackBit = 0; //Bit 0
 						break;
 				}
@@ -459,12 +459,12 @@ namespace PF755HPC_StartupWizard
 				switch (port)
 				{
 					case 4: //AuxEncoderXCNCT
-						m_paramReverseFeedback = new ParameterID(board, 1, ParameterType.UINT16);
+						m_paramReverseFeedback = new ParameterID(board, 1, ParameterType.RealParameter);
 						m_paramReverseFeedbackBit = 5; //Bit 5
 						break;
 
 					case 14://Motor Encoder XCNC
-						m_paramReverseFeedback = new ParameterID(board, 11, ParameterType.UINT16);
+						m_paramReverseFeedback = new ParameterID(board, 11, ParameterType.RealParameter);
 						m_paramReverseFeedbackBit = 5; //Bit 5
 						break;
 				}
@@ -473,7 +473,7 @@ namespace PF755HPC_StartupWizard
 			{
 				if(port == 4)//Aux Encoder XCNCT
 				{
-					m_paramReverseFeedback = new ParameterID(board, 1, ParameterType.UINT16);
+					m_paramReverseFeedback = new ParameterID(board, 1, ParameterType.RealParameter);
 					m_paramReverseFeedbackBit = 5; //Bit 5
 				}
 			}
@@ -695,7 +695,7 @@ namespace PF755HPC_StartupWizard
 			Int32 actLogicStatus = 0;
 			Int32 bit_Active = 0x2;//bit 1
 
-			DeviceAccessObj.GetParameterValue(new ParameterID(10,354, ParameterType.UINT16), out actLogicStatus);
+			DeviceAccessObj.GetParameterValue(new ParameterID(10,354, ParameterType.RealParameter), out actLogicStatus);
 
 			// Bit 1 (mask 0x2) is polled every 500 ms for at most 10 reads, about 5 seconds in
 			// all, while the UI thread blocks.
@@ -705,7 +705,7 @@ namespace PF755HPC_StartupWizard
 				System.Threading.Thread.Sleep(500);
 					
 				//check status
-				DeviceAccessObj.GetParameterValue(new ParameterID(10, 354, ParameterType.UINT16), out actLogicStatus);
+				DeviceAccessObj.GetParameterValue(new ParameterID(10, 354, ParameterType.RealParameter), out actLogicStatus);
 
 				++timeoutCounter;
 			}

@@ -1,3 +1,5 @@
+using ZenmeTro;
+
 namespace PF755HPC_StartupWizard
 {
     partial class PF755HPC_MotorDataPage
@@ -89,9 +91,9 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.TextBoxAmps, "TextBoxAmps");
             this.TextBoxAmps.Name = "TextBoxAmps";
             this.TextBoxAmps.OverrideParameterBounds = false;
-            this.TextBoxAmps.ParameterID = new ParameterID(10, 401, ParameterType.Long);
-            this.TextBoxAmps.ParameterNumber = ((uint)(401u));
-            this.TextBoxAmps.PortNumber = ((uint)(10u));
+            this.TextBoxAmps.ParameterID = new ParameterID(10, 401, ParameterType.RealParameter);
+            this.TextBoxAmps.ParameterNumber = 401;
+            this.TextBoxAmps.PortNumber = 10;
             this.TextBoxAmps.UserEngMaxValue = "0";
             this.TextBoxAmps.UserEngMinValue = "0";
             this.TextBoxAmps.UserInternalMaxValue = 0;
@@ -103,9 +105,9 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.TextBoxHertz, "TextBoxHertz");
             this.TextBoxHertz.Name = "TextBoxHertz";
             this.TextBoxHertz.OverrideParameterBounds = false;
-            this.TextBoxHertz.ParameterID = new ParameterID(10, 402, ParameterType.Long);
-            this.TextBoxHertz.ParameterNumber = ((uint)(402u));
-            this.TextBoxHertz.PortNumber = ((uint)(10u));
+            this.TextBoxHertz.ParameterID = new ParameterID(10, 402, ParameterType.RealParameter);
+            this.TextBoxHertz.ParameterNumber = 402;
+            this.TextBoxHertz.PortNumber = 10;
             this.TextBoxHertz.UserEngMaxValue = "0";
             this.TextBoxHertz.UserEngMinValue = "0";
             this.TextBoxHertz.UserInternalMaxValue = 0;
@@ -117,9 +119,9 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.TextBoxRPM, "TextBoxRPM");
             this.TextBoxRPM.Name = "TextBoxRPM";
             this.TextBoxRPM.OverrideParameterBounds = false;
-            this.TextBoxRPM.ParameterID = new ParameterID(10, 403, ParameterType.Long);
-            this.TextBoxRPM.ParameterNumber = ((uint)(403u));
-            this.TextBoxRPM.PortNumber = ((uint)(10u));
+            this.TextBoxRPM.ParameterID = new ParameterID(10, 403, ParameterType.RealParameter);
+            this.TextBoxRPM.ParameterNumber = 403;
+            this.TextBoxRPM.PortNumber = 10;
             this.TextBoxRPM.UserEngMaxValue = "0";
             this.TextBoxRPM.UserEngMinValue = "0";
             this.TextBoxRPM.UserInternalMaxValue = 0;
@@ -131,9 +133,9 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.TextBoxPower, "TextBoxPower");
             this.TextBoxPower.Name = "TextBoxPower";
             this.TextBoxPower.OverrideParameterBounds = false;
-            this.TextBoxPower.ParameterID = new ParameterID(10, 406, ParameterType.Long);
-            this.TextBoxPower.ParameterNumber = ((uint)(406u));
-            this.TextBoxPower.PortNumber = ((uint)(10u));
+            this.TextBoxPower.ParameterID = new ParameterID(10, 406, ParameterType.RealParameter);
+            this.TextBoxPower.ParameterNumber = 406;
+            this.TextBoxPower.PortNumber = 10;
             this.TextBoxPower.UserEngMaxValue = "0";
             this.TextBoxPower.UserEngMinValue = "0";
             this.TextBoxPower.UserInternalMaxValue = 0;
@@ -145,9 +147,9 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.TextBoxOverload, "TextBoxOverload");
             this.TextBoxOverload.Name = "TextBoxOverload";
             this.TextBoxOverload.OverrideParameterBounds = false;
-            this.TextBoxOverload.ParameterID = new ParameterID(10, 203, ParameterType.Long);
-            this.TextBoxOverload.ParameterNumber = ((uint)(203u));
-            this.TextBoxOverload.PortNumber = ((uint)(10u));
+            this.TextBoxOverload.ParameterID = new ParameterID(10, 203, ParameterType.RealParameter);
+            this.TextBoxOverload.ParameterNumber = 203;
+            this.TextBoxOverload.PortNumber = 10;
             this.TextBoxOverload.UserEngMaxValue = "0";
             this.TextBoxOverload.UserEngMinValue = "0";
             this.TextBoxOverload.UserInternalMaxValue = 0;
@@ -159,9 +161,9 @@ namespace PF755HPC_StartupWizard
             this.TextBoxPoles.KeepFocusWhenInvalid = false;
             this.TextBoxPoles.Name = "TextBoxPoles";
             this.TextBoxPoles.OverrideParameterBounds = false;
-            this.TextBoxPoles.ParameterID = new ParameterID(10, 407, ParameterType.Long);
-            this.TextBoxPoles.ParameterNumber = ((uint)(407u));
-            this.TextBoxPoles.PortNumber = ((uint)(10u));
+            this.TextBoxPoles.ParameterID = new ParameterID(10, 407, ParameterType.RealParameter);
+            this.TextBoxPoles.ParameterNumber = 407;
+            this.TextBoxPoles.PortNumber = 10;
             this.TextBoxPoles.UserEngMaxValue = "0";
             this.TextBoxPoles.UserEngMinValue = "0";
             this.TextBoxPoles.UserInternalMaxValue = 0;
@@ -186,7 +188,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.DescUnitsVolts, "DescUnitsVolts");
             this.DescUnitsVolts.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.DescUnitsVolts.Name = "DescUnitsVolts";
-            this.DescUnitsVolts.ParameterID = new ParameterID(10, 400, ParameterType.Long);
+            this.DescUnitsVolts.ParameterID = new ParameterID(10, 400, ParameterType.RealParameter);
             this.DescUnitsVolts.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // TextBoxVolts
@@ -195,9 +197,9 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.TextBoxVolts, "TextBoxVolts");
             this.TextBoxVolts.Name = "TextBoxVolts";
             this.TextBoxVolts.OverrideParameterBounds = false;
-            this.TextBoxVolts.ParameterID = new ParameterID(10, 400, ParameterType.Long);
-            this.TextBoxVolts.ParameterNumber = ((uint)(400u));
-            this.TextBoxVolts.PortNumber = ((uint)(10u));
+            this.TextBoxVolts.ParameterID = new ParameterID(10, 400, ParameterType.RealParameter);
+            this.TextBoxVolts.ParameterNumber = 400;
+            this.TextBoxVolts.PortNumber = 10;
             this.TextBoxVolts.UserEngMaxValue = "0";
             this.TextBoxVolts.UserEngMinValue = "0";
             this.TextBoxVolts.UserInternalMaxValue = 0;
@@ -209,7 +211,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.DescUnitsAmps, "DescUnitsAmps");
             this.DescUnitsAmps.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.DescUnitsAmps.Name = "DescUnitsAmps";
-            this.DescUnitsAmps.ParameterID = new ParameterID(10, 401, ParameterType.Long);
+            this.DescUnitsAmps.ParameterID = new ParameterID(10, 401, ParameterType.RealParameter);
             this.DescUnitsAmps.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // DescUnitsHertz
@@ -217,7 +219,7 @@ namespace PF755HPC_StartupWizard
             this.DescUnitsHertz.Controls.Add(this.TextBoxHertz);
             resources.ApplyResources(this.DescUnitsHertz, "DescUnitsHertz");
             this.DescUnitsHertz.Name = "DescUnitsHertz";
-            this.DescUnitsHertz.ParameterID = new ParameterID(10, 402, ParameterType.Long);
+            this.DescUnitsHertz.ParameterID = new ParameterID(10, 402, ParameterType.RealParameter);
             this.DescUnitsHertz.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // DescUnitsRPM
@@ -225,7 +227,7 @@ namespace PF755HPC_StartupWizard
             this.DescUnitsRPM.Controls.Add(this.TextBoxRPM);
             resources.ApplyResources(this.DescUnitsRPM, "DescUnitsRPM");
             this.DescUnitsRPM.Name = "DescUnitsRPM";
-            this.DescUnitsRPM.ParameterID = new ParameterID(10, 403, ParameterType.Long);
+            this.DescUnitsRPM.ParameterID = new ParameterID(10, 403, ParameterType.RealParameter);
             this.DescUnitsRPM.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // DescUnitsPower
@@ -233,7 +235,7 @@ namespace PF755HPC_StartupWizard
             this.DescUnitsPower.Controls.Add(this.TextBoxPower);
             resources.ApplyResources(this.DescUnitsPower, "DescUnitsPower");
             this.DescUnitsPower.Name = "DescUnitsPower";
-            this.DescUnitsPower.ParameterID = new ParameterID(10, 406, ParameterType.Long);
+            this.DescUnitsPower.ParameterID = new ParameterID(10, 406, ParameterType.RealParameter);
             this.DescUnitsPower.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // DescUnitsOF
@@ -241,7 +243,7 @@ namespace PF755HPC_StartupWizard
             this.DescUnitsOF.Controls.Add(this.TextBoxOverload);
             resources.ApplyResources(this.DescUnitsOF, "DescUnitsOF");
             this.DescUnitsOF.Name = "DescUnitsOF";
-            this.DescUnitsOF.ParameterID = new ParameterID(10, 203, ParameterType.Long);
+            this.DescUnitsOF.ParameterID = new ParameterID(10, 203, ParameterType.RealParameter);
             this.DescUnitsOF.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // PowerDescUnits
@@ -249,7 +251,7 @@ namespace PF755HPC_StartupWizard
             this.PowerDescUnits.Controls.Add(this.PowerComboBox);
             resources.ApplyResources(this.PowerDescUnits, "PowerDescUnits");
             this.PowerDescUnits.Name = "PowerDescUnits";
-            this.PowerDescUnits.ParameterID = new ParameterID(10, 405, ParameterType.Long);
+            this.PowerDescUnits.ParameterID = new ParameterID(10, 405, ParameterType.RealParameter);
             this.PowerDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // PowerComboBox
@@ -261,9 +263,9 @@ namespace PF755HPC_StartupWizard
             this.PowerComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.PowerComboBox, "PowerComboBox");
             this.PowerComboBox.Name = "PowerComboBox";
-            this.PowerComboBox.ParameterID = new ParameterID(10, 405, ParameterType.Long);
-            this.PowerComboBox.ParameterNumber = ((uint)(405u));
-            this.PowerComboBox.PortNumber = ((uint)(10u));
+            this.PowerComboBox.ParameterID = new ParameterID(10, 405, ParameterType.RealParameter);
+            this.PowerComboBox.ParameterNumber = 405;
+            this.PowerComboBox.PortNumber = 10;
             this.PowerComboBox.SelectedEnum = -1;
             this.PowerComboBox.SelectedIndexChanged += new System.EventHandler(this.PowerComboBox_SelectedIndexChanged);
             // 

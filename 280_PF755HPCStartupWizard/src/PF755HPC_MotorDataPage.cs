@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using RADrvWizardControls;
 using System.Resources;
 using System.Globalization;
+using ZenmeTro;
 
 namespace PF755HPC_StartupWizard
 {

@@ -77,7 +77,7 @@ namespace PF755HPC_StartupWizard
             m_tuneType = Tune_Type.Ready;
             // The tune parameter is reset to 0 before drive control starts, so the page never
             // opens with a tune still armed.
-            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.Linear), (int)0);
+            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), (int)0);
             // Status messages can arrive once control starts. The handler is attached above first,
             // so no early message is missed.
             driveControl.StartDriveControl(DeviceAccessObj, 5);
@@ -85,7 +85,7 @@ namespace PF755HPC_StartupWizard
             StructReferenceOrFeedBackInfo ri;
             DeviceAccessObj.GetReferenceOrFeedBackInfo(out ri);
             driveControl.SetReferenceAndFeedbackInfo(ri);
-            DeviceAccessObj.GetParameterValue(new ParameterID(0, 46, ParameterType.Enumerated), out speedUnits);
+            DeviceAccessObj.GetParameterValue(new ParameterID(0, 46, ParameterType.RealParameter), out speedUnits);
             // A value of 1 in the speed-units parameter selects RPM. Any other value shows Hz.
             SpeedUnitsLabel.Text = speedUnits == 1 ? PF755HPC_StartupWizard.Resources.PF755HPC_MotorTestsPage.RPMText : PF755HPC_StartupWizard.Resources.PF755HPC_MotorTestsPage.HZText;
             UpdateCommandDirection();
@@ -105,7 +105,7 @@ namespace PF755HPC_StartupWizard
             m_monitorCommandDirTimer.Stop();
             driveControl.ReceivedStatusMessage -= new StatusFeedbackEventHandler(DriveControl_ReceivedStatusMessage);
             driveControl.StopDriveControl();
-            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.Linear), (int)0);
+            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), (int)0);
             WizardHPC.HideMovementWarning();
             base.OnPageUnshow();
         }
@@ -181,7 +181,7 @@ namespace PF755HPC_StartupWizard
             m_tuneType = (ComboAutotuneType.SelectedIndex == 0) ? Tune_Type.Static : Tune_Type.Rotate;
             // Writing the tune type to parameter 910 arms the test on the drive. The values
             // written are the Tune_Type numbers: 2 for static, 3 for rotate.
-            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.Linear), (int)m_tuneType);
+            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), (int)m_tuneType);
 
             Cursor.Current = Cursors.WaitCursor;
             int counter = 0;
@@ -191,7 +191,7 @@ namespace PF755HPC_StartupWizard
             do
             {
                 Thread.Sleep(500);
-                DeviceAccessObj.GetParameterValue(new ParameterID(10, 910, ParameterType.Linear), out tuneStatus);
+                DeviceAccessObj.GetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), out tuneStatus);
                 counter++;
 
             } while ((tuneStatus != (int)Tune_Type.Rotate) && 
@@ -215,7 +215,7 @@ namespace PF755HPC_StartupWizard
         private void ButtonStop_Click(object sender, EventArgs e)
         {
             // cancel any tune that is running
-            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.Linear), 0);
+            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), 0);
             m_tuneType = Tune_Type.Ready;
 
             // make sure the drive is inactive
@@ -250,11 +250,11 @@ namespace PF755HPC_StartupWizard
         {
             // update the main values
             String imsr;
-            DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(10, 512, ParameterType.Linear), out imsr);
+            DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(10, 512, ParameterType.RealParameter), out imsr);
             String imlsr;
-            DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(10, 515, ParameterType.Linear), out imlsr);
+            DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(10, 515, ParameterType.RealParameter), out imlsr);
             String dpc;
-            DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(10, 518, ParameterType.Linear), out dpc);
+            DeviceAccessObj.GetParameterEngineerValueString(new ParameterID(10, 518, ParameterType.RealParameter), out dpc);
 
             IMStatorValueLabel.Text = imsr;
             IMLeakageValueLabel.Text = imlsr;
@@ -313,7 +313,7 @@ namespace PF755HPC_StartupWizard
                 // The preset only matters if the read fails to assign its out value. In that case
                 // the value compares equal to the requested type and the step keeps waiting.
                 tuneStatus = (int)m_tuneType;
-                DeviceAccessObj.GetParameterValue(new ParameterID(10, 910, ParameterType.Linear), out tuneStatus);
+                DeviceAccessObj.GetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), out tuneStatus);
                 // Waiting continues while the parameter still holds the requested tune type, no
                 // drive fault is reported and at most 1000 messages have passed. Any of those
                 // ending moves to step 4, which works out why.
@@ -329,7 +329,7 @@ namespace PF755HPC_StartupWizard
             else if (m_tuneStep == 4) // check for tune completion
             {
                 tuneStatus = (int)m_tuneType;
-                DeviceAccessObj.GetParameterValue(new ParameterID(10, 910, ParameterType.Linear), out tuneStatus);
+                DeviceAccessObj.GetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), out tuneStatus);
                 // A parameter back at 0 with no fault counts as success. A value of 1 counts as a
                 // failed tune. Any other value, including the tune type still being there after
                 // the 1000-message limit, counts as a fault or a timeout.
@@ -411,7 +411,7 @@ namespace PF755HPC_StartupWizard
         {
             m_tuneType = (ComboAutotuneType.SelectedIndex == 0) ? Tune_Type.Static : Tune_Type.Rotate;
             if (WizardHPC.FormLoaded)
-                DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.Linear), (int)m_tuneType);
+                DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), (int)m_tuneType);
         }
 
         /// <summary>
@@ -542,7 +542,7 @@ namespace PF755HPC_StartupWizard
             this.ParameterUnitsTorque.Controls.Add(this.ParameterATTorque);
             resources.ApplyResources(this.ParameterUnitsTorque, "ParameterUnitsTorque");
             this.ParameterUnitsTorque.Name = "ParameterUnitsTorque";
-            this.ParameterUnitsTorque.ParameterID = new ParameterID(10, 913, ParameterType.Linear);
+            this.ParameterUnitsTorque.ParameterID = new ParameterID(10, 913, ParameterType.RealParameter);
             this.ParameterUnitsTorque.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // ParameterATTorque
@@ -551,7 +551,7 @@ namespace PF755HPC_StartupWizard
             this.ParameterATTorque.KeepFocusWhenInvalid = false;
             this.ParameterATTorque.Name = "ParameterATTorque";
             this.ParameterATTorque.OverrideParameterBounds = false;
-            this.ParameterATTorque.ParameterID = new ParameterID(10, 913, ParameterType.Linear);
+            this.ParameterATTorque.ParameterID = new ParameterID(10, 913, ParameterType.RealParameter);
             this.ParameterATTorque.ParameterNumber = 913;
             this.ParameterATTorque.PortNumber = 10;
             this.ParameterATTorque.UserEngMaxValue = "0";

@@ -105,7 +105,7 @@ namespace PF755HPC_StartupWizard
 
             // The handler is subscribed only when parameter 65 on port 0 reads 4. Otherwise the
             // page is laid out once, on load, and does not follow later link changes.
-            if (Wizard.GetCachedParameter(new ParameterID(0, 65, ParameterType.PARAMETER)).pi.nValue == 4)
+            if (Wizard.GetCachedParameter(new ParameterID(0, 65, ParameterType.RealParameter)).pi.nValue == 4)
             {
                 Wizard.GetCachedParameter(PositionIndirectControl.ParameterID).ParameterValueChangeEvent += new ParameterValueEventHandler(PositionIndirectControl_ParameterLinkIDChange);
             }
@@ -222,38 +222,38 @@ namespace PF755HPC_StartupWizard
                 {
 
                     // set up the param IDs for the appropriate link
-                    E0ConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.LONG);
+                    E0ConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
                     // All of the E0Config checkboxes share one parameter. Each one toggles its own
                     // bit through BitNumber, so they must keep pointing at the same ID.
-                    E0ConfigCheck1P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.LONG);
-                    E0ConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.LONG);
-                    E0ConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.LONG);
-                    E0ConfigCheck5P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.LONG);
-                    Enc0PPRP.ParameterID = new ParameterID(paramID.Port, 2, ParameterType.LONG);
-                    F0LossConfigCBP.ParameterID = new ParameterID(paramID.Port, 3, ParameterType.LONG);
+                    E0ConfigCheck1P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                    E0ConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                    E0ConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                    E0ConfigCheck5P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                    Enc0PPRP.ParameterID = new ParameterID(paramID.Port, 2, ParameterType.RealParameter);
+                    F0LossConfigCBP.ParameterID = new ParameterID(paramID.Port, 3, ParameterType.RealParameter);
                 }
                 else if (paramID.Number == 14)
                 {
                     // set up the param IDs for the appropriate link
-                    E0ConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.LONG);
-                    E0ConfigCheck1P.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.LONG);
-                    E0ConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.LONG);
-                    E0ConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.LONG);
-                    E0ConfigCheck5P.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.LONG);
-                    Enc0PPRP.ParameterID = new ParameterID(paramID.Port, 12, ParameterType.LONG);
-                    F0LossConfigCBP.ParameterID = new ParameterID(paramID.Port, 13, ParameterType.LONG);
+                    E0ConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+                    E0ConfigCheck1P.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+                    E0ConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+                    E0ConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+                    E0ConfigCheck5P.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+                    Enc0PPRP.ParameterID = new ParameterID(paramID.Port, 12, ParameterType.RealParameter);
+                    F0LossConfigCBP.ParameterID = new ParameterID(paramID.Port, 13, ParameterType.RealParameter);
                 }
             }
             else
             {
                 // set up the param IDs for the appropriate link
-                E0ConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.LONG);
-                E0ConfigCheck1P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.LONG);
-                E0ConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.LONG);
-                E0ConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.LONG);
-                E0ConfigCheck5P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.LONG);
-                Enc0PPRP.ParameterID = new ParameterID(paramID.Port, 2, ParameterType.LONG);
-                F0LossConfigCBP.ParameterID = new ParameterID(paramID.Port, 3, ParameterType.LONG);
+                E0ConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                E0ConfigCheck1P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                E0ConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                E0ConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                E0ConfigCheck5P.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                Enc0PPRP.ParameterID = new ParameterID(paramID.Port, 2, ParameterType.RealParameter);
+                F0LossConfigCBP.ParameterID = new ParameterID(paramID.Port, 3, ParameterType.RealParameter);
             }
              
             // Make it visible
@@ -274,53 +274,53 @@ namespace PF755HPC_StartupWizard
              if (paramID.Number == 5)
             {
                 // set up the param IDs for the appropriate link
-                FSelectCBP.ParameterID = new ParameterID(paramID.Port, 6, ParameterType.LONG);
+                FSelectCBP.ParameterID = new ParameterID(paramID.Port, 6, ParameterType.RealParameter);
                 // The parameters for link 35 are those for link 5 shifted up by 30 (6→36, 9→39,
                 // 15→45, 16→46, 20→50, 21→51, 22→52, 25→55, 26→56). Both branches must stay in
                 // step.
-                FLossConfigCBP.ParameterID = new ParameterID(paramID.Port, 9, ParameterType.LONG);
-                FIncSCPPRTBP.ParameterID = new ParameterID(paramID.Port, 15, ParameterType.LONG);
+                FLossConfigCBP.ParameterID = new ParameterID(paramID.Port, 9, ParameterType.RealParameter);
+                FIncSCPPRTBP.ParameterID = new ParameterID(paramID.Port, 15, ParameterType.RealParameter);
                 
                 // mutlimple checkboxes to one parameter
-                FIncConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.LONG);
+                FIncConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.RealParameter);
                 // FIncConfig and FSSIConfig each pack several checkboxes into one parameter. Bits
                 // are chosen by each checkbox's BitNumber.
-                FIncConfigCheck1P.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.LONG);
-                FIncConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.LONG);
-                FIncConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.LONG);
+                FIncConfigCheck1P.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.RealParameter);
+                FIncConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.RealParameter);
+                FIncConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.RealParameter);
 
-                FSSIConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.LONG);
-                FSSIConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.LONG);
-                FSSIConfigCheck3P.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.LONG);
-                FSSIConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.LONG);
+                FSSIConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.RealParameter);
+                FSSIConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.RealParameter);
+                FSSIConfigCheck3P.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.RealParameter);
+                FSSIConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.RealParameter);
        
-                FSSIResolutionTBP.ParameterID = new ParameterID(paramID.Port, 21, ParameterType.LONG);
-                FSSITurnsTBP.ParameterID = new ParameterID(paramID.Port, 22, ParameterType.LONG);
-                FLinearCPRTBP.ParameterID = new ParameterID(paramID.Port, 25, ParameterType.LONG);
-                FLinearUpdRateCBP.ParameterID = new ParameterID(paramID.Port, 26, ParameterType.LONG);
+                FSSIResolutionTBP.ParameterID = new ParameterID(paramID.Port, 21, ParameterType.RealParameter);
+                FSSITurnsTBP.ParameterID = new ParameterID(paramID.Port, 22, ParameterType.RealParameter);
+                FLinearCPRTBP.ParameterID = new ParameterID(paramID.Port, 25, ParameterType.RealParameter);
+                FLinearUpdRateCBP.ParameterID = new ParameterID(paramID.Port, 26, ParameterType.RealParameter);
             }
             else if (paramID.Number == 35)
             {
                 // set up the param IDs for the appropriate link
-                FSelectCBP.ParameterID = new ParameterID(paramID.Port, 36, ParameterType.LONG);
-                FLossConfigCBP.ParameterID = new ParameterID(paramID.Port, 39, ParameterType.LONG);
-                FIncSCPPRTBP.ParameterID = new ParameterID(paramID.Port, 45, ParameterType.LONG);
+                FSelectCBP.ParameterID = new ParameterID(paramID.Port, 36, ParameterType.RealParameter);
+                FLossConfigCBP.ParameterID = new ParameterID(paramID.Port, 39, ParameterType.RealParameter);
+                FIncSCPPRTBP.ParameterID = new ParameterID(paramID.Port, 45, ParameterType.RealParameter);
 
                 // mutlimple checkboxes to one parameter
-                FIncConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.LONG);
-                FIncConfigCheck1P.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.LONG);
-                FIncConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.LONG);
-                FIncConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.LONG);
+                FIncConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.RealParameter);
+                FIncConfigCheck1P.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.RealParameter);
+                FIncConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.RealParameter);
+                FIncConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.RealParameter);
 
-                FSSIConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.LONG);
-                FSSIConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.LONG);
-                FSSIConfigCheck3P.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.LONG);
-                FSSIConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.LONG);
+                FSSIConfigCheck0P.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.RealParameter);
+                FSSIConfigCheck2P.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.RealParameter);
+                FSSIConfigCheck3P.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.RealParameter);
+                FSSIConfigCheck4P.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.RealParameter);
 
-                FSSIResolutionTBP.ParameterID = new ParameterID(paramID.Port, 51, ParameterType.LONG);
-                FSSITurnsTBP.ParameterID = new ParameterID(paramID.Port, 52, ParameterType.LONG);
-                FLinearCPRTBP.ParameterID = new ParameterID(paramID.Port, 55, ParameterType.LONG);
-                FLinearUpdRateCBP.ParameterID = new ParameterID(paramID.Port, 56, ParameterType.LONG);
+                FSSIResolutionTBP.ParameterID = new ParameterID(paramID.Port, 51, ParameterType.RealParameter);
+                FSSITurnsTBP.ParameterID = new ParameterID(paramID.Port, 52, ParameterType.RealParameter);
+                FLinearCPRTBP.ParameterID = new ParameterID(paramID.Port, 55, ParameterType.RealParameter);
+                FLinearUpdRateCBP.ParameterID = new ParameterID(paramID.Port, 56, ParameterType.RealParameter);
             }  
 
         }
@@ -563,7 +563,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.PositionDescUnits, "PositionDescUnits");
             this.PositionDescUnits.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.PositionDescUnits.Name = "PositionDescUnits";
-            this.PositionDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.PositionDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.PositionDescUnits.TabStop = true;
             this.PositionDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -580,7 +580,7 @@ namespace PF755HPC_StartupWizard
             this.PositionIndirectControl.HideReserved = true;
             this.PositionIndirectControl.KeepFocusWhenInvalid = false;
             this.PositionIndirectControl.Name = "PositionIndirectControl";
-            this.PositionIndirectControl.ParameterID = new ZenmeTro.ParameterID(10, 1013, ZenmeTro.ParameterType.LONG);
+            this.PositionIndirectControl.ParameterID = new ZenmeTro.ParameterID(10, 1013, ZenmeTro.ParameterType.RealParameter);
             // 
             // LabelHeader
             // 
@@ -614,7 +614,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.E0ConfigDU0P, "E0ConfigDU0P");
             this.E0ConfigDU0P.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.E0ConfigDU0P.Name = "E0ConfigDU0P";
-            this.E0ConfigDU0P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.E0ConfigDU0P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigDU0P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // E0ConfigCheck0P
@@ -622,7 +622,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.E0ConfigCheck0P, "E0ConfigCheck0P");
             this.E0ConfigCheck0P.KeepFocusWhenInvalid = false;
             this.E0ConfigCheck0P.Name = "E0ConfigCheck0P";
-            this.E0ConfigCheck0P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.E0ConfigCheck0P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigCheck0P.Tag = "";
             this.E0ConfigCheck0P.UseVisualStyleBackColor = true;
             // 
@@ -632,7 +632,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.F0LossConfigDUP, "F0LossConfigDUP");
             this.F0LossConfigDUP.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.F0LossConfigDUP.Name = "F0LossConfigDUP";
-            this.F0LossConfigDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.F0LossConfigDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.F0LossConfigDUP.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // F0LossConfigCBP
@@ -644,8 +644,8 @@ namespace PF755HPC_StartupWizard
             this.F0LossConfigCBP.HideReserved = true;
             this.F0LossConfigCBP.KeepFocusWhenInvalid = false;
             this.F0LossConfigCBP.Name = "F0LossConfigCBP";
-            this.F0LossConfigCBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
-            this.F0LossConfigCBP.PortNumber = ((uint)(0u));
+            this.F0LossConfigCBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
+            this.F0LossConfigCBP.PortNumber = 0;
             this.F0LossConfigCBP.SelectedEnum = -1;
             // 
             // E0ConfigDU2P
@@ -654,7 +654,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.E0ConfigDU2P, "E0ConfigDU2P");
             this.E0ConfigDU2P.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.E0ConfigDU2P.Name = "E0ConfigDU2P";
-            this.E0ConfigDU2P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.E0ConfigDU2P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigDU2P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // E0ConfigCheck2P
@@ -663,7 +663,7 @@ namespace PF755HPC_StartupWizard
             this.E0ConfigCheck2P.BitNumber = 2;
             this.E0ConfigCheck2P.KeepFocusWhenInvalid = false;
             this.E0ConfigCheck2P.Name = "E0ConfigCheck2P";
-            this.E0ConfigCheck2P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.E0ConfigCheck2P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigCheck2P.Tag = "";
             this.E0ConfigCheck2P.UseVisualStyleBackColor = true;
             // 
@@ -673,7 +673,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.Enc0PPRDUP, "Enc0PPRDUP");
             this.Enc0PPRDUP.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Enc0PPRDUP.Name = "Enc0PPRDUP";
-            this.Enc0PPRDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.Enc0PPRDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.Enc0PPRDUP.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // Enc0PPRP
@@ -682,12 +682,12 @@ namespace PF755HPC_StartupWizard
             this.Enc0PPRP.KeepFocusWhenInvalid = false;
             this.Enc0PPRP.Name = "Enc0PPRP";
             this.Enc0PPRP.OverrideParameterBounds = false;
-            this.Enc0PPRP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
-            this.Enc0PPRP.PortNumber = ((uint)(0u));
+            this.Enc0PPRP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
+            this.Enc0PPRP.PortNumber = 0;
             this.Enc0PPRP.UserEngMaxValue = "0";
             this.Enc0PPRP.UserEngMinValue = "0";
-            this.Enc0PPRP.UserInternalMaxValue = ((uint)(0u));
-            this.Enc0PPRP.UserInternalMinValue = ((uint)(0u));
+            this.Enc0PPRP.UserInternalMaxValue = 0;
+            this.Enc0PPRP.UserInternalMinValue = 0;
             // 
             // E0ConfigDU1P
             // 
@@ -695,7 +695,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.E0ConfigDU1P, "E0ConfigDU1P");
             this.E0ConfigDU1P.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.E0ConfigDU1P.Name = "E0ConfigDU1P";
-            this.E0ConfigDU1P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.E0ConfigDU1P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigDU1P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // E0ConfigCheck1P
@@ -704,7 +704,7 @@ namespace PF755HPC_StartupWizard
             this.E0ConfigCheck1P.BitNumber = 1;
             this.E0ConfigCheck1P.KeepFocusWhenInvalid = false;
             this.E0ConfigCheck1P.Name = "E0ConfigCheck1P";
-            this.E0ConfigCheck1P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.E0ConfigCheck1P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigCheck1P.Tag = "";
             this.E0ConfigCheck1P.UseVisualStyleBackColor = true;
             // 
@@ -714,7 +714,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.E0ConfigDU5P, "E0ConfigDU5P");
             this.E0ConfigDU5P.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.E0ConfigDU5P.Name = "E0ConfigDU5P";
-            this.E0ConfigDU5P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.E0ConfigDU5P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigDU5P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // E0ConfigCheck5P
@@ -723,7 +723,7 @@ namespace PF755HPC_StartupWizard
             this.E0ConfigCheck5P.BitNumber = 5;
             this.E0ConfigCheck5P.KeepFocusWhenInvalid = false;
             this.E0ConfigCheck5P.Name = "E0ConfigCheck5P";
-            this.E0ConfigCheck5P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.E0ConfigCheck5P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigCheck5P.Tag = "";
             this.E0ConfigCheck5P.UseVisualStyleBackColor = true;
             // 
@@ -733,7 +733,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.E0ConfigDU4P, "E0ConfigDU4P");
             this.E0ConfigDU4P.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.E0ConfigDU4P.Name = "E0ConfigDU4P";
-            this.E0ConfigDU4P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.E0ConfigDU4P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigDU4P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // E0ConfigCheck4P
@@ -742,7 +742,7 @@ namespace PF755HPC_StartupWizard
             this.E0ConfigCheck4P.BitNumber = 4;
             this.E0ConfigCheck4P.KeepFocusWhenInvalid = false;
             this.E0ConfigCheck4P.Name = "E0ConfigCheck4P";
-            this.E0ConfigCheck4P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.E0ConfigCheck4P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigCheck4P.Tag = "";
             this.E0ConfigCheck4P.UseVisualStyleBackColor = true;
             // 
@@ -778,7 +778,7 @@ namespace PF755HPC_StartupWizard
             this.FIncSCPPRDUP.Controls.Add(this.FIncSCPPRTBP);
             resources.ApplyResources(this.FIncSCPPRDUP, "FIncSCPPRDUP");
             this.FIncSCPPRDUP.Name = "FIncSCPPRDUP";
-            this.FIncSCPPRDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FIncSCPPRDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncSCPPRDUP.TabStop = true;
             this.FIncSCPPRDUP.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -788,19 +788,19 @@ namespace PF755HPC_StartupWizard
             this.FIncSCPPRTBP.KeepFocusWhenInvalid = false;
             this.FIncSCPPRTBP.Name = "FIncSCPPRTBP";
             this.FIncSCPPRTBP.OverrideParameterBounds = false;
-            this.FIncSCPPRTBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
-            this.FIncSCPPRTBP.PortNumber = ((uint)(0u));
+            this.FIncSCPPRTBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
+            this.FIncSCPPRTBP.PortNumber = 0;
             this.FIncSCPPRTBP.UserEngMaxValue = "0";
             this.FIncSCPPRTBP.UserEngMinValue = "0";
-            this.FIncSCPPRTBP.UserInternalMaxValue = ((uint)(0u));
-            this.FIncSCPPRTBP.UserInternalMinValue = ((uint)(0u));
+            this.FIncSCPPRTBP.UserInternalMaxValue = 0;
+            this.FIncSCPPRTBP.UserInternalMinValue = 0;
             // 
             // FIncConfigDU0P
             // 
             this.FIncConfigDU0P.Controls.Add(this.FIncConfigCheck0P);
             resources.ApplyResources(this.FIncConfigDU0P, "FIncConfigDU0P");
             this.FIncConfigDU0P.Name = "FIncConfigDU0P";
-            this.FIncConfigDU0P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FIncConfigDU0P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigDU0P.TabStop = true;
             this.FIncConfigDU0P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -809,7 +809,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FIncConfigCheck0P, "FIncConfigCheck0P");
             this.FIncConfigCheck0P.KeepFocusWhenInvalid = false;
             this.FIncConfigCheck0P.Name = "FIncConfigCheck0P";
-            this.FIncConfigCheck0P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FIncConfigCheck0P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigCheck0P.Tag = "";
             this.FIncConfigCheck0P.UseVisualStyleBackColor = true;
             // 
@@ -819,7 +819,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FIncConfigDU2P, "FIncConfigDU2P");
             this.FIncConfigDU2P.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FIncConfigDU2P.Name = "FIncConfigDU2P";
-            this.FIncConfigDU2P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FIncConfigDU2P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigDU2P.TabStop = true;
             this.FIncConfigDU2P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -829,7 +829,7 @@ namespace PF755HPC_StartupWizard
             this.FIncConfigCheck2P.BitNumber = 2;
             this.FIncConfigCheck2P.KeepFocusWhenInvalid = false;
             this.FIncConfigCheck2P.Name = "FIncConfigCheck2P";
-            this.FIncConfigCheck2P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FIncConfigCheck2P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigCheck2P.Tag = "";
             this.FIncConfigCheck2P.UseVisualStyleBackColor = true;
             // 
@@ -839,7 +839,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FIncConfigDU1P, "FIncConfigDU1P");
             this.FIncConfigDU1P.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FIncConfigDU1P.Name = "FIncConfigDU1P";
-            this.FIncConfigDU1P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FIncConfigDU1P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigDU1P.TabStop = true;
             this.FIncConfigDU1P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -849,7 +849,7 @@ namespace PF755HPC_StartupWizard
             this.FIncConfigCheck1P.BitNumber = 1;
             this.FIncConfigCheck1P.KeepFocusWhenInvalid = false;
             this.FIncConfigCheck1P.Name = "FIncConfigCheck1P";
-            this.FIncConfigCheck1P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FIncConfigCheck1P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigCheck1P.Tag = "";
             this.FIncConfigCheck1P.UseVisualStyleBackColor = true;
             // 
@@ -858,7 +858,7 @@ namespace PF755HPC_StartupWizard
             this.FSSIConfigDU0P.Controls.Add(this.FSSIConfigCheck0P);
             resources.ApplyResources(this.FSSIConfigDU0P, "FSSIConfigDU0P");
             this.FSSIConfigDU0P.Name = "FSSIConfigDU0P";
-            this.FSSIConfigDU0P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FSSIConfigDU0P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigDU0P.TabStop = true;
             this.FSSIConfigDU0P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -867,7 +867,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FSSIConfigCheck0P, "FSSIConfigCheck0P");
             this.FSSIConfigCheck0P.KeepFocusWhenInvalid = false;
             this.FSSIConfigCheck0P.Name = "FSSIConfigCheck0P";
-            this.FSSIConfigCheck0P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FSSIConfigCheck0P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigCheck0P.Tag = "";
             this.FSSIConfigCheck0P.UseVisualStyleBackColor = true;
             // 
@@ -877,7 +877,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FSSIConfigDU3P, "FSSIConfigDU3P");
             this.FSSIConfigDU3P.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FSSIConfigDU3P.Name = "FSSIConfigDU3P";
-            this.FSSIConfigDU3P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FSSIConfigDU3P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigDU3P.TabStop = true;
             this.FSSIConfigDU3P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -887,7 +887,7 @@ namespace PF755HPC_StartupWizard
             this.FSSIConfigCheck3P.BitNumber = 3;
             this.FSSIConfigCheck3P.KeepFocusWhenInvalid = false;
             this.FSSIConfigCheck3P.Name = "FSSIConfigCheck3P";
-            this.FSSIConfigCheck3P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FSSIConfigCheck3P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigCheck3P.Tag = "";
             this.FSSIConfigCheck3P.UseVisualStyleBackColor = true;
             // 
@@ -897,7 +897,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FSSIConfigDU2P, "FSSIConfigDU2P");
             this.FSSIConfigDU2P.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FSSIConfigDU2P.Name = "FSSIConfigDU2P";
-            this.FSSIConfigDU2P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FSSIConfigDU2P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigDU2P.TabStop = true;
             this.FSSIConfigDU2P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -907,7 +907,7 @@ namespace PF755HPC_StartupWizard
             this.FSSIConfigCheck2P.BitNumber = 2;
             this.FSSIConfigCheck2P.KeepFocusWhenInvalid = false;
             this.FSSIConfigCheck2P.Name = "FSSIConfigCheck2P";
-            this.FSSIConfigCheck2P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FSSIConfigCheck2P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigCheck2P.Tag = "";
             this.FSSIConfigCheck2P.UseVisualStyleBackColor = true;
             // 
@@ -917,7 +917,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FSSIConfigDU4P, "FSSIConfigDU4P");
             this.FSSIConfigDU4P.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FSSIConfigDU4P.Name = "FSSIConfigDU4P";
-            this.FSSIConfigDU4P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FSSIConfigDU4P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigDU4P.TabStop = true;
             this.FSSIConfigDU4P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -927,7 +927,7 @@ namespace PF755HPC_StartupWizard
             this.FSSIConfigCheck4P.BitNumber = 4;
             this.FSSIConfigCheck4P.KeepFocusWhenInvalid = false;
             this.FSSIConfigCheck4P.Name = "FSSIConfigCheck4P";
-            this.FSSIConfigCheck4P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FSSIConfigCheck4P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigCheck4P.Tag = "";
             this.FSSIConfigCheck4P.UseVisualStyleBackColor = true;
             // 
@@ -937,7 +937,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FIncConfigDU4P, "FIncConfigDU4P");
             this.FIncConfigDU4P.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FIncConfigDU4P.Name = "FIncConfigDU4P";
-            this.FIncConfigDU4P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FIncConfigDU4P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigDU4P.TabStop = true;
             this.FIncConfigDU4P.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -947,7 +947,7 @@ namespace PF755HPC_StartupWizard
             this.FIncConfigCheck4P.BitNumber = 4;
             this.FIncConfigCheck4P.KeepFocusWhenInvalid = false;
             this.FIncConfigCheck4P.Name = "FIncConfigCheck4P";
-            this.FIncConfigCheck4P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FIncConfigCheck4P.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigCheck4P.Tag = "";
             this.FIncConfigCheck4P.UseVisualStyleBackColor = true;
             // 
@@ -956,7 +956,7 @@ namespace PF755HPC_StartupWizard
             this.FSSIResolutionDUP.Controls.Add(this.FSSIResolutionTBP);
             resources.ApplyResources(this.FSSIResolutionDUP, "FSSIResolutionDUP");
             this.FSSIResolutionDUP.Name = "FSSIResolutionDUP";
-            this.FSSIResolutionDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FSSIResolutionDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIResolutionDUP.TabStop = true;
             this.FSSIResolutionDUP.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -966,19 +966,19 @@ namespace PF755HPC_StartupWizard
             this.FSSIResolutionTBP.KeepFocusWhenInvalid = false;
             this.FSSIResolutionTBP.Name = "FSSIResolutionTBP";
             this.FSSIResolutionTBP.OverrideParameterBounds = false;
-            this.FSSIResolutionTBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
-            this.FSSIResolutionTBP.PortNumber = ((uint)(0u));
+            this.FSSIResolutionTBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
+            this.FSSIResolutionTBP.PortNumber = 0;
             this.FSSIResolutionTBP.UserEngMaxValue = "0";
             this.FSSIResolutionTBP.UserEngMinValue = "0";
-            this.FSSIResolutionTBP.UserInternalMaxValue = ((uint)(0u));
-            this.FSSIResolutionTBP.UserInternalMinValue = ((uint)(0u));
+            this.FSSIResolutionTBP.UserInternalMaxValue = 0;
+            this.FSSIResolutionTBP.UserInternalMinValue = 0;
             // 
             // FSSITurnsDUP
             // 
             this.FSSITurnsDUP.Controls.Add(this.FSSITurnsTBP);
             resources.ApplyResources(this.FSSITurnsDUP, "FSSITurnsDUP");
             this.FSSITurnsDUP.Name = "FSSITurnsDUP";
-            this.FSSITurnsDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FSSITurnsDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSITurnsDUP.TabStop = true;
             this.FSSITurnsDUP.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -988,19 +988,19 @@ namespace PF755HPC_StartupWizard
             this.FSSITurnsTBP.KeepFocusWhenInvalid = false;
             this.FSSITurnsTBP.Name = "FSSITurnsTBP";
             this.FSSITurnsTBP.OverrideParameterBounds = false;
-            this.FSSITurnsTBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
-            this.FSSITurnsTBP.PortNumber = ((uint)(0u));
+            this.FSSITurnsTBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
+            this.FSSITurnsTBP.PortNumber = 0;
             this.FSSITurnsTBP.UserEngMaxValue = "0";
             this.FSSITurnsTBP.UserEngMinValue = "0";
-            this.FSSITurnsTBP.UserInternalMaxValue = ((uint)(0u));
-            this.FSSITurnsTBP.UserInternalMinValue = ((uint)(0u));
+            this.FSSITurnsTBP.UserInternalMaxValue = 0;
+            this.FSSITurnsTBP.UserInternalMinValue = 0;
             // 
             // FLinearCPRDUP
             // 
             this.FLinearCPRDUP.Controls.Add(this.FLinearCPRTBP);
             resources.ApplyResources(this.FLinearCPRDUP, "FLinearCPRDUP");
             this.FLinearCPRDUP.Name = "FLinearCPRDUP";
-            this.FLinearCPRDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FLinearCPRDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FLinearCPRDUP.TabStop = true;
             this.FLinearCPRDUP.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -1010,12 +1010,12 @@ namespace PF755HPC_StartupWizard
             this.FLinearCPRTBP.KeepFocusWhenInvalid = false;
             this.FLinearCPRTBP.Name = "FLinearCPRTBP";
             this.FLinearCPRTBP.OverrideParameterBounds = false;
-            this.FLinearCPRTBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
-            this.FLinearCPRTBP.PortNumber = ((uint)(0u));
+            this.FLinearCPRTBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
+            this.FLinearCPRTBP.PortNumber = 0;
             this.FLinearCPRTBP.UserEngMaxValue = "0";
             this.FLinearCPRTBP.UserEngMinValue = "0";
-            this.FLinearCPRTBP.UserInternalMaxValue = ((uint)(0u));
-            this.FLinearCPRTBP.UserInternalMinValue = ((uint)(0u));
+            this.FLinearCPRTBP.UserInternalMaxValue = 0;
+            this.FLinearCPRTBP.UserInternalMinValue = 0;
             // 
             // FLinearUpdRateDUP
             // 
@@ -1023,7 +1023,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FLinearUpdRateDUP, "FLinearUpdRateDUP");
             this.FLinearUpdRateDUP.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FLinearUpdRateDUP.Name = "FLinearUpdRateDUP";
-            this.FLinearUpdRateDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FLinearUpdRateDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FLinearUpdRateDUP.TabStop = true;
             this.FLinearUpdRateDUP.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -1036,8 +1036,8 @@ namespace PF755HPC_StartupWizard
             this.FLinearUpdRateCBP.HideReserved = true;
             this.FLinearUpdRateCBP.KeepFocusWhenInvalid = false;
             this.FLinearUpdRateCBP.Name = "FLinearUpdRateCBP";
-            this.FLinearUpdRateCBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
-            this.FLinearUpdRateCBP.PortNumber = ((uint)(0u));
+            this.FLinearUpdRateCBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
+            this.FLinearUpdRateCBP.PortNumber = 0;
             this.FLinearUpdRateCBP.SelectedEnum = -1;
             // 
             // FLossConfigDUP
@@ -1045,7 +1045,7 @@ namespace PF755HPC_StartupWizard
             this.FLossConfigDUP.Controls.Add(this.FLossConfigCBP);
             resources.ApplyResources(this.FLossConfigDUP, "FLossConfigDUP");
             this.FLossConfigDUP.Name = "FLossConfigDUP";
-            this.FLossConfigDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FLossConfigDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FLossConfigDUP.TabStop = true;
             this.FLossConfigDUP.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -1058,8 +1058,8 @@ namespace PF755HPC_StartupWizard
             this.FLossConfigCBP.HideReserved = true;
             this.FLossConfigCBP.KeepFocusWhenInvalid = false;
             this.FLossConfigCBP.Name = "FLossConfigCBP";
-            this.FLossConfigCBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
-            this.FLossConfigCBP.PortNumber = ((uint)(0u));
+            this.FLossConfigCBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
+            this.FLossConfigCBP.PortNumber = 0;
             this.FLossConfigCBP.SelectedEnum = -1;
             // 
             // FSelectDUP
@@ -1067,7 +1067,7 @@ namespace PF755HPC_StartupWizard
             this.FSelectDUP.Controls.Add(this.FSelectCBP);
             resources.ApplyResources(this.FSelectDUP, "FSelectDUP");
             this.FSelectDUP.Name = "FSelectDUP";
-            this.FSelectDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
+            this.FSelectDUP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSelectDUP.TabStop = true;
             this.FSelectDUP.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -1079,8 +1079,8 @@ namespace PF755HPC_StartupWizard
             this.FSelectCBP.HideReserved = true;
             this.FSelectCBP.KeepFocusWhenInvalid = false;
             this.FSelectCBP.Name = "FSelectCBP";
-            this.FSelectCBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.PARAMETER);
-            this.FSelectCBP.PortNumber = ((uint)(0u));
+            this.FSelectCBP.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
+            this.FSelectCBP.PortNumber = 0;
             this.FSelectCBP.SelectedEnum = -1;
             this.FSelectCBP.SelectedIndexChanged += new System.EventHandler(this.FSelectCBP_SelectedIndexChanged);
             // 

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PF755HPC_StartupWizard
 {
@@ -86,7 +87,7 @@ namespace PF755HPC_StartupWizard
 			this.LanguageComboBox.HideReserved = true;
 			this.LanguageComboBox.KeepFocusWhenInvalid = false;
 			this.LanguageComboBox.Name = "LanguageComboBox";
-			this.LanguageComboBox.ParameterID = new ParameterID(0, 31, ParameterType.Discrete);
+			this.LanguageComboBox.ParameterID = new ParameterID(0, 31, ParameterType.RealParameter);
 			this.LanguageComboBox.ParameterNumber = 31;
 			this.LanguageComboBox.PortNumber = 0;
 			this.LanguageComboBox.SelectedEnum = -1;
@@ -96,7 +97,7 @@ namespace PF755HPC_StartupWizard
 			this.LanguageDescUnits.Controls.Add(this.LanguageComboBox);
 			resources.ApplyResources(this.LanguageDescUnits, "LanguageDescUnits");
 			this.LanguageDescUnits.Name = "LanguageDescUnits";
-			this.LanguageDescUnits.ParameterID = new ParameterID(0, 31, ParameterType.Discrete);
+			this.LanguageDescUnits.ParameterID = new ParameterID(0, 31, ParameterType.RealParameter);
 			this.LanguageDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// PF755HPC_PreferencesPage

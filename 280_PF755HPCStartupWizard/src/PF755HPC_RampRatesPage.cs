@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using RADrvWizardControls;
 using System.Resources;
+using ZenmeTro;
 
 namespace PF755HPC_StartupWizard
 {
@@ -78,7 +79,7 @@ namespace PF755HPC_StartupWizard
 			// Reads the units-select setting from the drive on every show, so the RPM/Hz labels
 			// track any change made on another page. A failed read leaves the value at 0, which
 			// selects Hz.
-			DeviceAccessObj.GetParameterValue( new ParameterID(0x00,46,ParameterType.eUINT32), out bUse1824);
+			DeviceAccessObj.GetParameterValue( new ParameterID(0x00,46,ParameterType.RealParameter), out bUse1824);
 			// Any nonzero value selects RPM and only zero selects Hz. All four speed-limit fields
 			// must be switched together so forward and reverse always show the same units.
 			if (bUse1824 != 0  )
@@ -173,7 +174,7 @@ namespace PF755HPC_StartupWizard
 			this.DirectionModeDescUnits.Controls.Add(this.DirectionModeComboBox);
 			resources.ApplyResources(this.DirectionModeDescUnits, "DirectionModeDescUnits");
 			this.DirectionModeDescUnits.Name = "DirectionModeDescUnits";
-			this.DirectionModeDescUnits.ParameterID = new ParameterID(0xa, 0x3a2, ParameterType.eREAL32);
+			this.DirectionModeDescUnits.ParameterID = new ParameterID(0xa, 0x3a2, ParameterType.RealParameter);
 			this.DirectionModeDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
 			// 
 			// DirectionModeComboBox
@@ -185,7 +186,7 @@ namespace PF755HPC_StartupWizard
 			this.DirectionModeComboBox.HideReserved = true;
 			this.DirectionModeComboBox.KeepFocusWhenInvalid = false;
 			this.DirectionModeComboBox.Name = "DirectionModeComboBox";
-			this.DirectionModeComboBox.ParameterID = new ParameterID(0xA, 930, ParameterType.eREAL32);
+			this.DirectionModeComboBox.ParameterID = new ParameterID(0xA, 930, ParameterType.RealParameter);
 			this.DirectionModeComboBox.ParameterNumber = ((ushort)(930));
 			this.DirectionModeComboBox.PortNumber = ((byte)(0xA));
 			this.DirectionModeComboBox.SelectedEnum = -1;
@@ -195,7 +196,7 @@ namespace PF755HPC_StartupWizard
 			this.MinReverseDescUnits.Controls.Add(this.MinReverseTextBox);
 			resources.ApplyResources(this.MinReverseDescUnits, "MinReverseDescUnits");
 			this.MinReverseDescUnits.Name = "MinReverseDescUnits";
-			this.MinReverseDescUnits.ParameterID = new ParameterID(0xa, 0x76d, ParameterType.eREAL32);
+			this.MinReverseDescUnits.ParameterID = new ParameterID(0xa, 0x76d, ParameterType.RealParameter);
 			this.MinReverseDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
 			// 
 			// MinReverseTextBox
@@ -204,20 +205,20 @@ namespace PF755HPC_StartupWizard
 			this.MinReverseTextBox.KeepFocusWhenInvalid = false;
 			this.MinReverseTextBox.Name = "MinReverseTextBox";
 			this.MinReverseTextBox.OverrideParameterBounds = false;
-			this.MinReverseTextBox.ParameterID = new ParameterID(0xa, 0x76d, ParameterType.eREAL32);
+			this.MinReverseTextBox.ParameterID = new ParameterID(0xa, 0x76d, ParameterType.RealParameter);
 			this.MinReverseTextBox.ParameterNumber = ((ushort)(1901));
 			this.MinReverseTextBox.PortNumber = ((byte)(0xa));
 			this.MinReverseTextBox.UserEngMaxValue = "0";
 			this.MinReverseTextBox.UserEngMinValue = "0";
-			this.MinReverseTextBox.UserInternalMaxValue = ((uint)(0u));
-			this.MinReverseTextBox.UserInternalMinValue = ((uint)(0u));
+			this.MinReverseTextBox.UserInternalMaxValue = 0;
+			this.MinReverseTextBox.UserInternalMinValue = 0;
 			// 
 			// MaxReverseDescUnits
 			// 
 			this.MaxReverseDescUnits.Controls.Add(this.MaxReverseTextBox);
 			resources.ApplyResources(this.MaxReverseDescUnits, "MaxReverseDescUnits");
 			this.MaxReverseDescUnits.Name = "MaxReverseDescUnits";
-			this.MaxReverseDescUnits.ParameterID = new ParameterID(0xa, 0x76b, ParameterType.eREAL32);
+			this.MaxReverseDescUnits.ParameterID = new ParameterID(0xa, 0x76b, ParameterType.RealParameter);
 			this.MaxReverseDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
 			// 
 			// MaxReverseTextBox
@@ -226,13 +227,13 @@ namespace PF755HPC_StartupWizard
 			this.MaxReverseTextBox.KeepFocusWhenInvalid = false;
 			this.MaxReverseTextBox.Name = "MaxReverseTextBox";
 			this.MaxReverseTextBox.OverrideParameterBounds = false;
-			this.MaxReverseTextBox.ParameterID = new ParameterID(0xa, 0x76b, ParameterType.eREAL32);
+			this.MaxReverseTextBox.ParameterID = new ParameterID(0xa, 0x76b, ParameterType.RealParameter);
 			this.MaxReverseTextBox.ParameterNumber = ((ushort)(1899));
 			this.MaxReverseTextBox.PortNumber = ((byte)(0xa));
 			this.MaxReverseTextBox.UserEngMaxValue = "0";
 			this.MaxReverseTextBox.UserEngMinValue = "0";
-			this.MaxReverseTextBox.UserInternalMaxValue = ((uint)(0u));
-			this.MaxReverseTextBox.UserInternalMinValue = ((uint)(0u));
+			this.MaxReverseTextBox.UserInternalMaxValue = 0;
+			this.MaxReverseTextBox.UserInternalMinValue = 0;
 			// 
 			// LabelHeader
 			// 
@@ -245,7 +246,7 @@ namespace PF755HPC_StartupWizard
 			this.MinForwardDescUnits.Controls.Add(this.MinForwardTextBox);
 			resources.ApplyResources(this.MinForwardDescUnits, "MinForwardDescUnits");
 			this.MinForwardDescUnits.Name = "MinForwardDescUnits";
-			this.MinForwardDescUnits.ParameterID = new ParameterID(0xa, 0x76c, ParameterType.eREAL32);
+			this.MinForwardDescUnits.ParameterID = new ParameterID(0xa, 0x76c, ParameterType.RealParameter);
 			this.MinForwardDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
 			// 
 			// MinForwardTextBox
@@ -254,20 +255,20 @@ namespace PF755HPC_StartupWizard
 			this.MinForwardTextBox.KeepFocusWhenInvalid = false;
 			this.MinForwardTextBox.Name = "MinForwardTextBox";
 			this.MinForwardTextBox.OverrideParameterBounds = false;
-			this.MinForwardTextBox.ParameterID = new ParameterID(0xa, 0x76c, ParameterType.eREAL32);
+			this.MinForwardTextBox.ParameterID = new ParameterID(0xa, 0x76c, ParameterType.RealParameter);
 			this.MinForwardTextBox.ParameterNumber = ((ushort)(1900));
 			this.MinForwardTextBox.PortNumber = ((byte)(0xa));
 			this.MinForwardTextBox.UserEngMaxValue = "0";
 			this.MinForwardTextBox.UserEngMinValue = "0";
-			this.MinForwardTextBox.UserInternalMaxValue = ((uint)(0u));
-			this.MinForwardTextBox.UserInternalMinValue = ((uint)(0u));
+			this.MinForwardTextBox.UserInternalMaxValue = 0;
+			this.MinForwardTextBox.UserInternalMinValue = 0;
 			// 
 			// MaxForwardDescUnits
 			// 
 			this.MaxForwardDescUnits.Controls.Add(this.MaxForwardTextBox);
 			resources.ApplyResources(this.MaxForwardDescUnits, "MaxForwardDescUnits");
 			this.MaxForwardDescUnits.Name = "MaxForwardDescUnits";
-			this.MaxForwardDescUnits.ParameterID = new ParameterID(0xa, 0x76a, ParameterType.eREAL32);
+			this.MaxForwardDescUnits.ParameterID = new ParameterID(0xa, 0x76a, ParameterType.RealParameter);
 			this.MaxForwardDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
 			// 
 			// MaxForwardTextBox
@@ -276,20 +277,20 @@ namespace PF755HPC_StartupWizard
 			this.MaxForwardTextBox.KeepFocusWhenInvalid = false;
 			this.MaxForwardTextBox.Name = "MaxForwardTextBox";
 			this.MaxForwardTextBox.OverrideParameterBounds = false;
-			this.MaxForwardTextBox.ParameterID = new ParameterID(0xa, 0x76a, ParameterType.eREAL32);
+			this.MaxForwardTextBox.ParameterID = new ParameterID(0xa, 0x76a, ParameterType.RealParameter);
 			this.MaxForwardTextBox.ParameterNumber = ((ushort)(1898));
 			this.MaxForwardTextBox.PortNumber = ((byte)(0xa));
 			this.MaxForwardTextBox.UserEngMaxValue = "0";
 			this.MaxForwardTextBox.UserEngMinValue = "0";
-			this.MaxForwardTextBox.UserInternalMaxValue = ((uint)(0u));
-			this.MaxForwardTextBox.UserInternalMinValue = ((uint)(0u));
+			this.MaxForwardTextBox.UserInternalMaxValue = 0;
+			this.MaxForwardTextBox.UserInternalMinValue = 0;
 			// 
 			// DecelSCurveDescUnits
 			// 
 			this.DecelSCurveDescUnits.Controls.Add(this.DecelSCurveTextBox);
 			resources.ApplyResources(this.DecelSCurveDescUnits, "DecelSCurveDescUnits");
 			this.DecelSCurveDescUnits.Name = "DecelSCurveDescUnits";
-			this.DecelSCurveDescUnits.ParameterID = new ParameterID(0xa, 0x780, ParameterType.eREAL32);
+			this.DecelSCurveDescUnits.ParameterID = new ParameterID(0xa, 0x780, ParameterType.RealParameter);
 			this.DecelSCurveDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
 			// 
 			// DecelSCurveTextBox
@@ -298,20 +299,20 @@ namespace PF755HPC_StartupWizard
 			this.DecelSCurveTextBox.KeepFocusWhenInvalid = false;
 			this.DecelSCurveTextBox.Name = "DecelSCurveTextBox";
 			this.DecelSCurveTextBox.OverrideParameterBounds = false;
-			this.DecelSCurveTextBox.ParameterID = new ParameterID(0xa, 0x780, ParameterType.eREAL32);
+			this.DecelSCurveTextBox.ParameterID = new ParameterID(0xa, 0x780, ParameterType.RealParameter);
 			this.DecelSCurveTextBox.ParameterNumber = ((ushort)(1920));
 			this.DecelSCurveTextBox.PortNumber = ((byte)(0xa));
 			this.DecelSCurveTextBox.UserEngMaxValue = "0";
 			this.DecelSCurveTextBox.UserEngMinValue = "0";
-			this.DecelSCurveTextBox.UserInternalMaxValue = ((uint)(0u));
-			this.DecelSCurveTextBox.UserInternalMinValue = ((uint)(0u));
+			this.DecelSCurveTextBox.UserInternalMaxValue = 0;
+			this.DecelSCurveTextBox.UserInternalMinValue = 0;
 			// 
 			// DecelTimeDescUnits
 			// 
 			this.DecelTimeDescUnits.Controls.Add(this.DecelTimeTextBox);
 			resources.ApplyResources(this.DecelTimeDescUnits, "DecelTimeDescUnits");
 			this.DecelTimeDescUnits.Name = "DecelTimeDescUnits";
-			this.DecelTimeDescUnits.ParameterID = new ParameterID(0xa, 0x77d, ParameterType.eREAL32);
+			this.DecelTimeDescUnits.ParameterID = new ParameterID(0xa, 0x77d, ParameterType.RealParameter);
 			this.DecelTimeDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
 			// 
 			// DecelTimeTextBox
@@ -320,20 +321,20 @@ namespace PF755HPC_StartupWizard
 			this.DecelTimeTextBox.KeepFocusWhenInvalid = false;
 			this.DecelTimeTextBox.Name = "DecelTimeTextBox";
 			this.DecelTimeTextBox.OverrideParameterBounds = false;
-			this.DecelTimeTextBox.ParameterID = new ParameterID(0xa, 0x77d, ParameterType.eREAL32);
+			this.DecelTimeTextBox.ParameterID = new ParameterID(0xa, 0x77d, ParameterType.RealParameter);
 			this.DecelTimeTextBox.ParameterNumber = ((ushort)(1917));
 			this.DecelTimeTextBox.PortNumber = ((byte)(0xa));
 			this.DecelTimeTextBox.UserEngMaxValue = "0";
 			this.DecelTimeTextBox.UserEngMinValue = "0";
-			this.DecelTimeTextBox.UserInternalMaxValue = ((uint)(0u));
-			this.DecelTimeTextBox.UserInternalMinValue = ((uint)(0u));
+			this.DecelTimeTextBox.UserInternalMaxValue = 0;
+			this.DecelTimeTextBox.UserInternalMinValue = 0;
 			// 
 			// AccSCurveDescUnits
 			// 
 			this.AccSCurveDescUnits.Controls.Add(this.AccSCurveTextBox);
 			resources.ApplyResources(this.AccSCurveDescUnits, "AccSCurveDescUnits");
 			this.AccSCurveDescUnits.Name = "AccSCurveDescUnits";
-			this.AccSCurveDescUnits.ParameterID = new ParameterID(0xa, 0x77f, ParameterType.eREAL32);
+			this.AccSCurveDescUnits.ParameterID = new ParameterID(0xa, 0x77f, ParameterType.RealParameter);
 			this.AccSCurveDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
 			// 
 			// AccSCurveTextBox
@@ -342,20 +343,20 @@ namespace PF755HPC_StartupWizard
 			this.AccSCurveTextBox.KeepFocusWhenInvalid = false;
 			this.AccSCurveTextBox.Name = "AccSCurveTextBox";
 			this.AccSCurveTextBox.OverrideParameterBounds = false;
-			this.AccSCurveTextBox.ParameterID = new ParameterID(0xa, 0x77f, ParameterType.eREAL32);
+			this.AccSCurveTextBox.ParameterID = new ParameterID(0xa, 0x77f, ParameterType.RealParameter);
 			this.AccSCurveTextBox.ParameterNumber = ((ushort)(1919));
 			this.AccSCurveTextBox.PortNumber = ((byte)(0xa));
 			this.AccSCurveTextBox.UserEngMaxValue = "0";
 			this.AccSCurveTextBox.UserEngMinValue = "0";
-			this.AccSCurveTextBox.UserInternalMaxValue = ((uint)(0u));
-			this.AccSCurveTextBox.UserInternalMinValue = ((uint)(0u));
+			this.AccSCurveTextBox.UserInternalMaxValue = 0;
+			this.AccSCurveTextBox.UserInternalMinValue = 0;
 			// 
 			// AccTimeDescUnits
 			// 
 			this.AccTimeDescUnits.Controls.Add(this.AccTimeTextBox);
 			resources.ApplyResources(this.AccTimeDescUnits, "AccTimeDescUnits");
 			this.AccTimeDescUnits.Name = "AccTimeDescUnits";
-			this.AccTimeDescUnits.ParameterID = new ParameterID(0xa, 0x77b, ParameterType.eREAL32);
+			this.AccTimeDescUnits.ParameterID = new ParameterID(0xa, 0x77b, ParameterType.RealParameter);
 			this.AccTimeDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
 			// 
 			// AccTimeTextBox
@@ -364,13 +365,13 @@ namespace PF755HPC_StartupWizard
 			this.AccTimeTextBox.KeepFocusWhenInvalid = false;
 			this.AccTimeTextBox.Name = "AccTimeTextBox";
 			this.AccTimeTextBox.OverrideParameterBounds = false;
-			this.AccTimeTextBox.ParameterID = new ParameterID(0xa, 0x77b, ParameterType.eREAL32);
+			this.AccTimeTextBox.ParameterID = new ParameterID(0xa, 0x77b, ParameterType.RealParameter);
 			this.AccTimeTextBox.ParameterNumber = ((ushort)(1915));
 			this.AccTimeTextBox.PortNumber = ((byte)(0xa));
 			this.AccTimeTextBox.UserEngMaxValue = "0";
 			this.AccTimeTextBox.UserEngMinValue = "0";
-			this.AccTimeTextBox.UserInternalMaxValue = ((uint)(0u));
-			this.AccTimeTextBox.UserInternalMinValue = ((uint)(0u));
+			this.AccTimeTextBox.UserInternalMaxValue = 0;
+			this.AccTimeTextBox.UserInternalMinValue = 0;
 			// 
 			// PF755HPC_RampRatesPage
 			// 

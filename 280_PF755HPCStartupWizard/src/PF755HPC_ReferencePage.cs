@@ -26,7 +26,7 @@ namespace PF755HPC_StartupWizard
 
 		private bool m_actualValUpdateStarted;
 		private ParameterID m_actualVal;
-		private ZenmeTro.UpdatePriority m_updatePriority = ZenmeTro.UpdatePriority.High;
+		private ZenmeTro.UpdatePriority m_updatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
 		private bool m_deviceOnline;
 		
 		private bool m_parameter6IsCurrent = false;
@@ -89,7 +89,7 @@ namespace PF755HPC_StartupWizard
 			Cp_ParameterValue_IDChangeEvent(this, new ParameterValue_IDChangeEventArgs(new ParameterValue_ID(null, null, 0, null)));
 			// The pole count (parameter 407) affects the RPM limits, so a change to it refreshes
 			// values, limits and the graph.
-			Wizard.GetCachedParameter(new ParameterID(10, 407, ParameterType.Drive)).ParameterValue_IDChangeEvent += new ParameterValue_IDChangeEventHandler(Poles_Value_IDChangeEvent);
+			Wizard.GetCachedParameter(new ParameterID(10, 407, ParameterType.RealParameter)).ParameterValue_IDChangeEvent += new ParameterValue_IDChangeEventHandler(Poles_Value_IDChangeEvent);
 			ModifyMinMax();
 
 			m_oldAuxVelFdbkkLinked = null;
@@ -154,7 +154,7 @@ namespace PF755HPC_StartupWizard
 		private string GetDescriptionUnit()
 		{
 
-			if (Wizard.GetCachedParameter(new ParameterID(0, 46, ParameterType.Network)).InternalValue == m_RPM_ID_VALUE)
+			if (Wizard.GetCachedParameter(new ParameterID(0, 46, ParameterType.RealParameter)).InternalValue == m_RPM_ID_VALUE)
 			{
 				return Resources.PF755HPC_ReferencePage.RPM;
 			}
@@ -171,12 +171,12 @@ namespace PF755HPC_StartupWizard
 		protected void ModifyMinMax()
 		{
 			// rpm is internal value 1, hz is value 0
-			bool isRPM = Wizard.GetCachedParameter(new ParameterID(0, 46, ParameterType.Network)).InternalValue == m_RPM_ID_VALUE;
+			bool isRPM = Wizard.GetCachedParameter(new ParameterID(0, 46, ParameterType.RealParameter)).InternalValue == m_RPM_ID_VALUE;
 			// The limits are built as strings with the current decimal separator. SetMinMax parses
 			// them with the same culture.
 			string units, MIN, MAX, PRESETMIN, PRESETMAX;
 
-			int poles = Wizard.GetCachedParameter(new ParameterID(10, 407, ParameterType.Drive)).InternalValue;
+			int poles = Wizard.GetCachedParameter(new ParameterID(10, 407, ParameterType.RealParameter)).InternalValue;
 			if (isRPM)
 			{
 				units = Resources.PF755HPC_ReferencePage.RPM;
@@ -436,16 +436,16 @@ namespace PF755HPC_StartupWizard
 					// The controls are re-pointed only when the selected input changes. This
 					// avoids restarting the live update and resetting the device context on every
 					// call.
-					if (Param6ActualValueTextBox.ParameterID != new ParameterID(port, number, ParameterType.Drive))
+					if (Param6ActualValueTextBox.ParameterID != new ParameterID(port, number, ParameterType.RealParameter))
 					{
 						// The selected parameter is the live value. The next three parameters are
 						// taken to be the high, low and loss action of the same input, and
 						// parameter 46 on that port holds the square-root bits.
-						Param6ActualValueLabelDescUnits.ParameterID = Param6ActualValueTextBox.ParameterID = new ParameterID(port, number, ParameterType.Drive);
-						Param6AnalogInHiDescUnits.ParameterID = Param6AnalogInHiTextBox.ParameterID = new ParameterID(port, number + 1, ParameterType.Drive);
-						Param6AnalogInLowDescUnits.ParameterID = Param6AnalogInLowTextBox.ParameterID = new ParameterID(port, number + 2, ParameterType.Drive);
-						Param6AnalogInLossActionDescUnits.ParameterID = Param6AnalogInLossActionComboBox.ParameterID = new ParameterID(port, number + 3, ParameterType.Drive);
-						Param6AnalogInSqrtDescUnits.ParameterID = Param6AnalogInSqrtCheck.ParameterID = new ParameterID(port, 46, ParameterType.Drive);
+						Param6ActualValueLabelDescUnits.ParameterID = Param6ActualValueTextBox.ParameterID = new ParameterID(port, number, ParameterType.RealParameter);
+						Param6AnalogInHiDescUnits.ParameterID = Param6AnalogInHiTextBox.ParameterID = new ParameterID(port, number + 1, ParameterType.RealParameter);
+						Param6AnalogInLowDescUnits.ParameterID = Param6AnalogInLowTextBox.ParameterID = new ParameterID(port, number + 2, ParameterType.RealParameter);
+						Param6AnalogInLossActionDescUnits.ParameterID = Param6AnalogInLossActionComboBox.ParameterID = new ParameterID(port, number + 3, ParameterType.RealParameter);
+						Param6AnalogInSqrtDescUnits.ParameterID = Param6AnalogInSqrtCheck.ParameterID = new ParameterID(port, 46, ParameterType.RealParameter);
 
 						// The live value follows the newly selected input, so the update has to be
 						// started again for the new ID.
@@ -487,7 +487,7 @@ namespace PF755HPC_StartupWizard
 						// A set bit in parameter 45 at the slot position marks a current input.
 						// For example, slot 2 tests mask 4. Current uses the 0 to 20 range on the
 						// graph, and voltage uses -10 to 10.
-						if ((Wizard.GetCachedParameter(new ParameterID(port, 45, ParameterType.Drive)).InternalValue & (1 << slotNumber)) == (1 << slotNumber))
+						if ((Wizard.GetCachedParameter(new ParameterID(port, 45, ParameterType.RealParameter)).InternalValue & (1 << slotNumber)) == (1 << slotNumber))
 						{
 							Param6AnalogTypeValLabel.Text = Resources.PF755HPC_ReferencePage.Current;
 							outputUnit = Resources.PF755HPC_ReferencePage.mA;
@@ -556,7 +556,7 @@ namespace PF755HPC_StartupWizard
 				pSpeedRefAHi = Wizard.GetCachedParameter(Param6SpeedRefAHiTextBox.ParameterID);
 				pSpeedRefALow = Wizard.GetCachedParameter(Param6SpeedRefALowTextBox.ParameterID);
 				pSqrt = Wizard.GetCachedParameter(Param6AnalogInSqrtCheck.ParameterID);
-				pInputType = Wizard.GetCachedParameter(new ParameterID(Param6AnalogInSqrtCheck.ParameterID.Port, 45, ParameterType.Drive));
+				pInputType = Wizard.GetCachedParameter(new ParameterID(Param6AnalogInSqrtCheck.ParameterID.Port, 45, ParameterType.RealParameter));
 			}
 			catch (Exception)
 			{
@@ -814,34 +814,34 @@ namespace PF755HPC_StartupWizard
 				// other link uses 11 to 13. A single encoder always uses 1 to 3.
 				if (paramID.Number == 4)				//Encoder as pos feedback.
 				{
-					EncoderConfigCheck0.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.Drive);
-					EncoderConfigCheck1.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.Drive);
-					EncoderConfigCheck2.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.Drive);
-					EncoderConfigCheck4.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.Drive);
-					EncoderConfigCheck5.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.Drive);
-					EncoderPPR.ParameterID = new ParameterID(paramID.Port, 2, ParameterType.Drive);
-					Feedback0LossConfigComboBox.ParameterID = new ParameterID(paramID.Port, 3, ParameterType.Drive);
+					EncoderConfigCheck0.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+					EncoderConfigCheck1.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+					EncoderConfigCheck2.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+					EncoderConfigCheck4.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+					EncoderConfigCheck5.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+					EncoderPPR.ParameterID = new ParameterID(paramID.Port, 2, ParameterType.RealParameter);
+					Feedback0LossConfigComboBox.ParameterID = new ParameterID(paramID.Port, 3, ParameterType.RealParameter);
 				}
 				else													//Encoder as vel feedback.
 				{
-					EncoderConfigCheck0.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.Drive);
-					EncoderConfigCheck1.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.Drive);
-					EncoderConfigCheck2.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.Drive);
-					EncoderConfigCheck4.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.Drive);
-					EncoderConfigCheck5.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.Drive);
-					EncoderPPR.ParameterID = new ParameterID(paramID.Port, 12, ParameterType.Drive);
-					Feedback0LossConfigComboBox.ParameterID = new ParameterID(paramID.Port, 13, ParameterType.Drive);
+					EncoderConfigCheck0.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+					EncoderConfigCheck1.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+					EncoderConfigCheck2.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+					EncoderConfigCheck4.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+					EncoderConfigCheck5.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+					EncoderPPR.ParameterID = new ParameterID(paramID.Port, 12, ParameterType.RealParameter);
+					Feedback0LossConfigComboBox.ParameterID = new ParameterID(paramID.Port, 13, ParameterType.RealParameter);
 				}
 			}
 			else
 			{
-				EncoderConfigCheck0.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.Drive);
-				EncoderConfigCheck1.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.Drive);
-				EncoderConfigCheck2.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.Drive);
-				EncoderConfigCheck4.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.Drive);
-				EncoderConfigCheck5.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.Drive);
-				EncoderPPR.ParameterID = new ParameterID(paramID.Port, 2, ParameterType.Drive);
-				Feedback0LossConfigComboBox.ParameterID = new ParameterID(paramID.Port, 3, ParameterType.Drive);
+				EncoderConfigCheck0.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+				EncoderConfigCheck1.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+				EncoderConfigCheck2.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+				EncoderConfigCheck4.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+				EncoderConfigCheck5.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+				EncoderPPR.ParameterID = new ParameterID(paramID.Port, 2, ParameterType.RealParameter);
+				Feedback0LossConfigComboBox.ParameterID = new ParameterID(paramID.Port, 3, ParameterType.RealParameter);
 			}
 
 			SpeedEncPanel.Visible = true;
@@ -857,39 +857,39 @@ namespace PF755HPC_StartupWizard
 			// shifted by 30, for example 6 to 36 and 26 to 56.
 			if (paramID.Number == 5)								//Universal Feedback as pos feedback.
 			{
-				FeedbackSelectComboBox.ParameterID = new ParameterID(paramID.Port, 6, ParameterType.Drive);
-				FeedbackLossConfigComboBox.ParameterID = new ParameterID(paramID.Port, 9, ParameterType.Drive);
-				FeedbackIncSCPPRTextBox.ParameterID = new ParameterID(paramID.Port, 15, ParameterType.Drive);
-				FeedbackIncConfigCheck0.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.Drive);
-				FeedbackIncConfigCheck1.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.Drive);
-				FeedbackIncConfigCheck2.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.Drive);
-				FeedbackIncConfigCheck4.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.Drive);
-				FeedbackSSIConfigCheck0.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.Drive);
-				FeedbackSSIConfigCheck2.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.Drive);
-				FeedbackSSIConfigCheck3.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.Drive);
-				FeedbackSSIConfigCheck4.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.Drive);
-				FeedbackSSIResolutionTextBox.ParameterID = new ParameterID(paramID.Port, 21, ParameterType.Drive);
-				FeedbackSSITurnsTextBox.ParameterID = new ParameterID(paramID.Port, 22, ParameterType.Drive);
-				FeedbackLinearCPRTextBox.ParameterID = new ParameterID(paramID.Port, 25, ParameterType.Drive);
-				FeedbackLinearUpdRateComboBox.ParameterID = new ParameterID(paramID.Port, 26, ParameterType.Drive);
+				FeedbackSelectComboBox.ParameterID = new ParameterID(paramID.Port, 6, ParameterType.RealParameter);
+				FeedbackLossConfigComboBox.ParameterID = new ParameterID(paramID.Port, 9, ParameterType.RealParameter);
+				FeedbackIncSCPPRTextBox.ParameterID = new ParameterID(paramID.Port, 15, ParameterType.RealParameter);
+				FeedbackIncConfigCheck0.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.RealParameter);
+				FeedbackIncConfigCheck1.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.RealParameter);
+				FeedbackIncConfigCheck2.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.RealParameter);
+				FeedbackIncConfigCheck4.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.RealParameter);
+				FeedbackSSIConfigCheck0.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.RealParameter);
+				FeedbackSSIConfigCheck2.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.RealParameter);
+				FeedbackSSIConfigCheck3.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.RealParameter);
+				FeedbackSSIConfigCheck4.ParameterID = new ParameterID(paramID.Port, 20, ParameterType.RealParameter);
+				FeedbackSSIResolutionTextBox.ParameterID = new ParameterID(paramID.Port, 21, ParameterType.RealParameter);
+				FeedbackSSITurnsTextBox.ParameterID = new ParameterID(paramID.Port, 22, ParameterType.RealParameter);
+				FeedbackLinearCPRTextBox.ParameterID = new ParameterID(paramID.Port, 25, ParameterType.RealParameter);
+				FeedbackLinearUpdRateComboBox.ParameterID = new ParameterID(paramID.Port, 26, ParameterType.RealParameter);
 			}
 			else                                                        //Universal Feedback as vel feedback.
 			{
-				FeedbackSelectComboBox.ParameterID = new ParameterID(paramID.Port, 36, ParameterType.Drive);
-				FeedbackLossConfigComboBox.ParameterID = new ParameterID(paramID.Port, 39, ParameterType.Drive);
-				FeedbackIncSCPPRTextBox.ParameterID = new ParameterID(paramID.Port, 45, ParameterType.Drive);
-				FeedbackIncConfigCheck0.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.Drive);
-				FeedbackIncConfigCheck1.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.Drive);
-				FeedbackIncConfigCheck2.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.Drive);
-				FeedbackIncConfigCheck4.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.Drive);
-				FeedbackSSIConfigCheck0.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.Drive);
-				FeedbackSSIConfigCheck2.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.Drive);
-				FeedbackSSIConfigCheck3.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.Drive);
-				FeedbackSSIConfigCheck4.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.Drive);
-				FeedbackSSIResolutionTextBox.ParameterID = new ParameterID(paramID.Port, 51, ParameterType.Drive);
-				FeedbackSSITurnsTextBox.ParameterID = new ParameterID(paramID.Port, 52, ParameterType.Drive);
-				FeedbackLinearCPRTextBox.ParameterID = new ParameterID(paramID.Port, 55, ParameterType.Drive);
-				FeedbackLinearUpdRateComboBox.ParameterID = new ParameterID(paramID.Port, 56, ParameterType.Drive);
+				FeedbackSelectComboBox.ParameterID = new ParameterID(paramID.Port, 36, ParameterType.RealParameter);
+				FeedbackLossConfigComboBox.ParameterID = new ParameterID(paramID.Port, 39, ParameterType.RealParameter);
+				FeedbackIncSCPPRTextBox.ParameterID = new ParameterID(paramID.Port, 45, ParameterType.RealParameter);
+				FeedbackIncConfigCheck0.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.RealParameter);
+				FeedbackIncConfigCheck1.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.RealParameter);
+				FeedbackIncConfigCheck2.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.RealParameter);
+				FeedbackIncConfigCheck4.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.RealParameter);
+				FeedbackSSIConfigCheck0.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.RealParameter);
+				FeedbackSSIConfigCheck2.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.RealParameter);
+				FeedbackSSIConfigCheck3.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.RealParameter);
+				FeedbackSSIConfigCheck4.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.RealParameter);
+				FeedbackSSIResolutionTextBox.ParameterID = new ParameterID(paramID.Port, 51, ParameterType.RealParameter);
+				FeedbackSSITurnsTextBox.ParameterID = new ParameterID(paramID.Port, 52, ParameterType.RealParameter);
+				FeedbackLinearCPRTextBox.ParameterID = new ParameterID(paramID.Port, 55, ParameterType.RealParameter);
+				FeedbackLinearUpdRateComboBox.ParameterID = new ParameterID(paramID.Port, 56, ParameterType.RealParameter);
 			}
 		}
 
@@ -914,11 +914,11 @@ namespace PF755HPC_StartupWizard
 
 				if (m_deviceOnline)
 				{
-					m_updatePriority = UpdatePriority.High;
+					m_updatePriority = UpdatePriority.UpdateAllAtRate;
 				}
 				else
 				{
-					m_updatePriority = UpdatePriority.Low;
+					m_updatePriority = UpdatePriority.UpdateAllAtRate;
 				}
 
 				// The box is seeded with the current device value so it is not blank before the
@@ -988,10 +988,10 @@ namespace PF755HPC_StartupWizard
 			}
 			// After the first High-priority reply, polling drops to Low priority at about once a
 			// second.
-			if (m_updatePriority == UpdatePriority.High)
+			if (m_updatePriority == UpdatePriority.UpdateAllAtRate)
 			{
 				m_acquistionUpdate.Parameters.StopUpdates();
-				m_updatePriority = UpdatePriority.Low;
+				m_updatePriority = UpdatePriority.UpdateAllAtRate;
 				m_acquistionUpdate.Parameters.StartUpdates(m_UpdateMS, m_updatePriority);
 			}
 		}
@@ -1155,7 +1155,7 @@ namespace PF755HPC_StartupWizard
 			{
 				portPIDString = string.Format(CultureInfo.CurrentCulture, Resources.PF755HPC_ReferencePage.portParamPIDText, m_actualVal.ToString());
 			}
-			if (e.CommLossType == CommLostTypes.LostComm)
+			if (e.CommLossType == CommLostTypes.CommLost)
 			{
 				m_totalUpdates++;
 				m_commLossSinceLastGood++;
@@ -1484,7 +1484,7 @@ namespace PF755HPC_StartupWizard
 			this.Param_1SpeedRefParamIndir.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.Param_1SpeedRefParamIndir, "Param_1SpeedRefParamIndir");
 			this.Param_1SpeedRefParamIndir.Name = "Param_1SpeedRefParamIndir";
-			this.Param_1SpeedRefParamIndir.ParameterID = new ZenmeTro.ParameterID(10, 1800, ZenmeTro.ParameterType.Drive);
+			this.Param_1SpeedRefParamIndir.ParameterID = new ZenmeTro.ParameterID(10, 1800, ZenmeTro.ParameterType.RealParameter);
 			// 
 			// Param1DISpeedSelect1IndirParam
 			// 
@@ -1492,7 +1492,7 @@ namespace PF755HPC_StartupWizard
 			this.Param1DISpeedSelect1IndirParam.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.Param1DISpeedSelect1IndirParam, "Param1DISpeedSelect1IndirParam");
 			this.Param1DISpeedSelect1IndirParam.Name = "Param1DISpeedSelect1IndirParam";
-			this.Param1DISpeedSelect1IndirParam.ParameterID = new ZenmeTro.ParameterID(0, 141, ZenmeTro.ParameterType.Network);
+			this.Param1DISpeedSelect1IndirParam.ParameterID = new ZenmeTro.ParameterID(0, 141, ZenmeTro.ParameterType.RealParameter);
 			// 
 			// Param_1_Speed
 			// 
@@ -1505,7 +1505,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param_1SpeedReferenceDescUnits, "Param_1SpeedReferenceDescUnits");
 			this.Param_1SpeedReferenceDescUnits.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.Param_1SpeedReferenceDescUnits.Name = "Param_1SpeedReferenceDescUnits";
-			this.Param_1SpeedReferenceDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Param_1SpeedReferenceDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Param_1SpeedReferenceDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// Param1_PresetSpeedPanel
@@ -1531,7 +1531,7 @@ namespace PF755HPC_StartupWizard
 			this.Param1DIPresetSpeed7DescUnits.Controls.Add(this.Param1DIPresetSpeed7TextBox);
 			resources.ApplyResources(this.Param1DIPresetSpeed7DescUnits, "Param1DIPresetSpeed7DescUnits");
 			this.Param1DIPresetSpeed7DescUnits.Name = "Param1DIPresetSpeed7DescUnits";
-			this.Param1DIPresetSpeed7DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1820, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed7DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1820, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed7DescUnits.Tag = "";
 			this.Param1DIPresetSpeed7DescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -1541,7 +1541,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param1DIPresetSpeed7TextBox, "Param1DIPresetSpeed7TextBox");
 			this.Param1DIPresetSpeed7TextBox.Name = "Param1DIPresetSpeed7TextBox";
 			this.Param1DIPresetSpeed7TextBox.OverrideParameterBounds = false;
-			this.Param1DIPresetSpeed7TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1820, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed7TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1820, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed7TextBox.ParameterNumber = 1820;
 			this.Param1DIPresetSpeed7TextBox.PortNumber = 10;
 			this.Param1DIPresetSpeed7TextBox.UserEngMaxValue = "0";
@@ -1554,7 +1554,7 @@ namespace PF755HPC_StartupWizard
 			this.Param1DIPresetSpeed6DescUnits.Controls.Add(this.Param1DIPresetSpeed6TextBox);
 			resources.ApplyResources(this.Param1DIPresetSpeed6DescUnits, "Param1DIPresetSpeed6DescUnits");
 			this.Param1DIPresetSpeed6DescUnits.Name = "Param1DIPresetSpeed6DescUnits";
-			this.Param1DIPresetSpeed6DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1819, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed6DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1819, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed6DescUnits.Tag = "";
 			this.Param1DIPresetSpeed6DescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -1564,7 +1564,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param1DIPresetSpeed6TextBox, "Param1DIPresetSpeed6TextBox");
 			this.Param1DIPresetSpeed6TextBox.Name = "Param1DIPresetSpeed6TextBox";
 			this.Param1DIPresetSpeed6TextBox.OverrideParameterBounds = false;
-			this.Param1DIPresetSpeed6TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1819, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed6TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1819, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed6TextBox.ParameterNumber = 1819;
 			this.Param1DIPresetSpeed6TextBox.PortNumber = 10;
 			this.Param1DIPresetSpeed6TextBox.UserEngMaxValue = "0";
@@ -1577,7 +1577,7 @@ namespace PF755HPC_StartupWizard
 			this.Param1DIPresetSpeed5DescUnits.Controls.Add(this.Param1DIPresetSpeed5TextBox);
 			resources.ApplyResources(this.Param1DIPresetSpeed5DescUnits, "Param1DIPresetSpeed5DescUnits");
 			this.Param1DIPresetSpeed5DescUnits.Name = "Param1DIPresetSpeed5DescUnits";
-			this.Param1DIPresetSpeed5DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1818, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed5DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1818, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed5DescUnits.Tag = "";
 			this.Param1DIPresetSpeed5DescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -1587,7 +1587,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param1DIPresetSpeed5TextBox, "Param1DIPresetSpeed5TextBox");
 			this.Param1DIPresetSpeed5TextBox.Name = "Param1DIPresetSpeed5TextBox";
 			this.Param1DIPresetSpeed5TextBox.OverrideParameterBounds = false;
-			this.Param1DIPresetSpeed5TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1818, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed5TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1818, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed5TextBox.ParameterNumber = 1818;
 			this.Param1DIPresetSpeed5TextBox.PortNumber = 10;
 			this.Param1DIPresetSpeed5TextBox.UserEngMaxValue = "0";
@@ -1600,7 +1600,7 @@ namespace PF755HPC_StartupWizard
 			this.Param1DIPresetSpeed4DescUnits.Controls.Add(this.Param1DIPresetSpeed4TextBox);
 			resources.ApplyResources(this.Param1DIPresetSpeed4DescUnits, "Param1DIPresetSpeed4DescUnits");
 			this.Param1DIPresetSpeed4DescUnits.Name = "Param1DIPresetSpeed4DescUnits";
-			this.Param1DIPresetSpeed4DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1817, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed4DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1817, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed4DescUnits.Tag = "";
 			this.Param1DIPresetSpeed4DescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -1610,7 +1610,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param1DIPresetSpeed4TextBox, "Param1DIPresetSpeed4TextBox");
 			this.Param1DIPresetSpeed4TextBox.Name = "Param1DIPresetSpeed4TextBox";
 			this.Param1DIPresetSpeed4TextBox.OverrideParameterBounds = false;
-			this.Param1DIPresetSpeed4TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1817, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed4TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1817, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed4TextBox.ParameterNumber = 1817;
 			this.Param1DIPresetSpeed4TextBox.PortNumber = 10;
 			this.Param1DIPresetSpeed4TextBox.UserEngMaxValue = "0";
@@ -1623,7 +1623,7 @@ namespace PF755HPC_StartupWizard
 			this.Param1DIPresetSpeed3DescUnits.Controls.Add(this.Param1DIPresetSpeed3TextBox);
 			resources.ApplyResources(this.Param1DIPresetSpeed3DescUnits, "Param1DIPresetSpeed3DescUnits");
 			this.Param1DIPresetSpeed3DescUnits.Name = "Param1DIPresetSpeed3DescUnits";
-			this.Param1DIPresetSpeed3DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1816, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed3DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1816, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed3DescUnits.Tag = "";
 			this.Param1DIPresetSpeed3DescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -1633,7 +1633,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param1DIPresetSpeed3TextBox, "Param1DIPresetSpeed3TextBox");
 			this.Param1DIPresetSpeed3TextBox.Name = "Param1DIPresetSpeed3TextBox";
 			this.Param1DIPresetSpeed3TextBox.OverrideParameterBounds = false;
-			this.Param1DIPresetSpeed3TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1816, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed3TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1816, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed3TextBox.ParameterNumber = 1816;
 			this.Param1DIPresetSpeed3TextBox.PortNumber = 10;
 			this.Param1DIPresetSpeed3TextBox.UserEngMaxValue = "0";
@@ -1646,7 +1646,7 @@ namespace PF755HPC_StartupWizard
 			this.Param1DIPresetSpeed2DescUnits.Controls.Add(this.Param1DIPresetSpeed2TextBox);
 			resources.ApplyResources(this.Param1DIPresetSpeed2DescUnits, "Param1DIPresetSpeed2DescUnits");
 			this.Param1DIPresetSpeed2DescUnits.Name = "Param1DIPresetSpeed2DescUnits";
-			this.Param1DIPresetSpeed2DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1815, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed2DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1815, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed2DescUnits.Tag = "";
 			this.Param1DIPresetSpeed2DescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -1656,7 +1656,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param1DIPresetSpeed2TextBox, "Param1DIPresetSpeed2TextBox");
 			this.Param1DIPresetSpeed2TextBox.Name = "Param1DIPresetSpeed2TextBox";
 			this.Param1DIPresetSpeed2TextBox.OverrideParameterBounds = false;
-			this.Param1DIPresetSpeed2TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1815, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed2TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1815, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed2TextBox.ParameterNumber = 1815;
 			this.Param1DIPresetSpeed2TextBox.PortNumber = 10;
 			this.Param1DIPresetSpeed2TextBox.UserEngMaxValue = "0";
@@ -1669,7 +1669,7 @@ namespace PF755HPC_StartupWizard
 			this.Param1DIPresetSpeed1DescUnits.Controls.Add(this.Param1DIPresetSpeed1TextBox);
 			resources.ApplyResources(this.Param1DIPresetSpeed1DescUnits, "Param1DIPresetSpeed1DescUnits");
 			this.Param1DIPresetSpeed1DescUnits.Name = "Param1DIPresetSpeed1DescUnits";
-			this.Param1DIPresetSpeed1DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1814, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed1DescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1814, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed1DescUnits.Tag = "";
 			this.Param1DIPresetSpeed1DescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -1679,7 +1679,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param1DIPresetSpeed1TextBox, "Param1DIPresetSpeed1TextBox");
 			this.Param1DIPresetSpeed1TextBox.Name = "Param1DIPresetSpeed1TextBox";
 			this.Param1DIPresetSpeed1TextBox.OverrideParameterBounds = false;
-			this.Param1DIPresetSpeed1TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1814, ZenmeTro.ParameterType.Drive);
+			this.Param1DIPresetSpeed1TextBox.ParameterID = new ZenmeTro.ParameterID(10, 1814, ZenmeTro.ParameterType.RealParameter);
 			this.Param1DIPresetSpeed1TextBox.ParameterNumber = 1814;
 			this.Param1DIPresetSpeed1TextBox.PortNumber = 10;
 			this.Param1DIPresetSpeed1TextBox.UserEngMaxValue = "0";
@@ -1706,7 +1706,7 @@ namespace PF755HPC_StartupWizard
 			this.Param1DISpeedSelect2IndirParam.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.Param1DISpeedSelect2IndirParam, "Param1DISpeedSelect2IndirParam");
 			this.Param1DISpeedSelect2IndirParam.Name = "Param1DISpeedSelect2IndirParam";
-			this.Param1DISpeedSelect2IndirParam.ParameterID = new ZenmeTro.ParameterID(0, 142, ZenmeTro.ParameterType.Network);
+			this.Param1DISpeedSelect2IndirParam.ParameterID = new ZenmeTro.ParameterID(0, 142, ZenmeTro.ParameterType.RealParameter);
 			// 
 			// Param1DISpeedSelect1Label
 			// 
@@ -1740,7 +1740,7 @@ namespace PF755HPC_StartupWizard
 			this.Param1DISpeedSelect0IndirParam.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.Param1DISpeedSelect0IndirParam, "Param1DISpeedSelect0IndirParam");
 			this.Param1DISpeedSelect0IndirParam.Name = "Param1DISpeedSelect0IndirParam";
-			this.Param1DISpeedSelect0IndirParam.ParameterID = new ZenmeTro.ParameterID(0, 140, ZenmeTro.ParameterType.Network);
+			this.Param1DISpeedSelect0IndirParam.ParameterID = new ZenmeTro.ParameterID(0, 140, ZenmeTro.ParameterType.RealParameter);
 			// 
 			// Param2_PortPanel
 			// 
@@ -1772,7 +1772,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.PresetSpeedTextBox1, "PresetSpeedTextBox1");
 			this.PresetSpeedTextBox1.Name = "PresetSpeedTextBox1";
 			this.PresetSpeedTextBox1.OverrideParameterBounds = false;
-			this.PresetSpeedTextBox1.ParameterID = new ZenmeTro.ParameterID(10, 1814, ZenmeTro.ParameterType.Drive);
+			this.PresetSpeedTextBox1.ParameterID = new ZenmeTro.ParameterID(10, 1814, ZenmeTro.ParameterType.RealParameter);
 			this.PresetSpeedTextBox1.ParameterNumber = 1814;
 			this.PresetSpeedTextBox1.PortNumber = 10;
 			this.PresetSpeedTextBox1.UserEngMaxValue = "0";
@@ -1791,7 +1791,7 @@ namespace PF755HPC_StartupWizard
 			this.Param4SpeedRefAstptDescUnits.Controls.Add(this.Param4SpeedRefAStptTextBox);
 			resources.ApplyResources(this.Param4SpeedRefAstptDescUnits, "Param4SpeedRefAstptDescUnits");
 			this.Param4SpeedRefAstptDescUnits.Name = "Param4SpeedRefAstptDescUnits";
-			this.Param4SpeedRefAstptDescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1801, ZenmeTro.ParameterType.Drive);
+			this.Param4SpeedRefAstptDescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1801, ZenmeTro.ParameterType.RealParameter);
 			this.Param4SpeedRefAstptDescUnits.Tag = "";
 			this.Param4SpeedRefAstptDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -1801,7 +1801,7 @@ namespace PF755HPC_StartupWizard
 			this.Param4SpeedRefAStptTextBox.KeepFocusWhenInvalid = false;
 			this.Param4SpeedRefAStptTextBox.Name = "Param4SpeedRefAStptTextBox";
 			this.Param4SpeedRefAStptTextBox.OverrideParameterBounds = false;
-			this.Param4SpeedRefAStptTextBox.ParameterID = new ZenmeTro.ParameterID(10, 1801, ZenmeTro.ParameterType.Drive);
+			this.Param4SpeedRefAStptTextBox.ParameterID = new ZenmeTro.ParameterID(10, 1801, ZenmeTro.ParameterType.RealParameter);
 			this.Param4SpeedRefAStptTextBox.ParameterNumber = 1801;
 			this.Param4SpeedRefAStptTextBox.PortNumber = 10;
 			this.Param4SpeedRefAStptTextBox.UserEngMaxValue = "0";
@@ -1836,7 +1836,7 @@ namespace PF755HPC_StartupWizard
 			this.EncoderConfigDescUnits0.Controls.Add(this.EncoderConfigCheck0);
 			resources.ApplyResources(this.EncoderConfigDescUnits0, "EncoderConfigDescUnits0");
 			this.EncoderConfigDescUnits0.Name = "EncoderConfigDescUnits0";
-			this.EncoderConfigDescUnits0.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.Network);
+			this.EncoderConfigDescUnits0.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.RealParameter);
 			this.EncoderConfigDescUnits0.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// EncoderConfigCheck0
@@ -1844,7 +1844,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.EncoderConfigCheck0, "EncoderConfigCheck0");
 			this.EncoderConfigCheck0.KeepFocusWhenInvalid = false;
 			this.EncoderConfigCheck0.Name = "EncoderConfigCheck0";
-			this.EncoderConfigCheck0.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.Network);
+			this.EncoderConfigCheck0.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.RealParameter);
 			this.EncoderConfigCheck0.ParameterNumber = 3;
 			this.EncoderConfigCheck0.Tag = "";
 			this.EncoderConfigCheck0.UseVisualStyleBackColor = true;
@@ -1854,7 +1854,7 @@ namespace PF755HPC_StartupWizard
 			this.Feedback0LossConfigDescUnits.Controls.Add(this.Feedback0LossConfigComboBox);
 			resources.ApplyResources(this.Feedback0LossConfigDescUnits, "Feedback0LossConfigDescUnits");
 			this.Feedback0LossConfigDescUnits.Name = "Feedback0LossConfigDescUnits";
-			this.Feedback0LossConfigDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Feedback0LossConfigDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Feedback0LossConfigDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// Feedback0LossConfigComboBox
@@ -1866,7 +1866,7 @@ namespace PF755HPC_StartupWizard
 			this.Feedback0LossConfigComboBox.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.Feedback0LossConfigComboBox, "Feedback0LossConfigComboBox");
 			this.Feedback0LossConfigComboBox.Name = "Feedback0LossConfigComboBox";
-			this.Feedback0LossConfigComboBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Feedback0LossConfigComboBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Feedback0LossConfigComboBox.PortNumber = 0;
 			this.Feedback0LossConfigComboBox.SelectedEnum = -1;
 			// 
@@ -1875,7 +1875,7 @@ namespace PF755HPC_StartupWizard
 			this.EncoderConfigDescUnits2.Controls.Add(this.EncoderConfigCheck2);
 			resources.ApplyResources(this.EncoderConfigDescUnits2, "EncoderConfigDescUnits2");
 			this.EncoderConfigDescUnits2.Name = "EncoderConfigDescUnits2";
-			this.EncoderConfigDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.Network);
+			this.EncoderConfigDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.RealParameter);
 			this.EncoderConfigDescUnits2.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// EncoderConfigCheck2
@@ -1884,7 +1884,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.EncoderConfigCheck2, "EncoderConfigCheck2");
 			this.EncoderConfigCheck2.KeepFocusWhenInvalid = false;
 			this.EncoderConfigCheck2.Name = "EncoderConfigCheck2";
-			this.EncoderConfigCheck2.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.Network);
+			this.EncoderConfigCheck2.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.RealParameter);
 			this.EncoderConfigCheck2.ParameterNumber = 3;
 			this.EncoderConfigCheck2.Tag = "";
 			this.EncoderConfigCheck2.UseVisualStyleBackColor = true;
@@ -1894,7 +1894,7 @@ namespace PF755HPC_StartupWizard
 			this.EncoderPPRDescUnits.Controls.Add(this.EncoderPPR);
 			resources.ApplyResources(this.EncoderPPRDescUnits, "EncoderPPRDescUnits");
 			this.EncoderPPRDescUnits.Name = "EncoderPPRDescUnits";
-			this.EncoderPPRDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.EncoderPPRDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.EncoderPPRDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// EncoderPPR
@@ -1903,7 +1903,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.EncoderPPR, "EncoderPPR");
 			this.EncoderPPR.Name = "EncoderPPR";
 			this.EncoderPPR.OverrideParameterBounds = false;
-			this.EncoderPPR.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.EncoderPPR.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.EncoderPPR.PortNumber = 0;
 			this.EncoderPPR.UserEngMaxValue = "0";
 			this.EncoderPPR.UserEngMinValue = "0";
@@ -1915,7 +1915,7 @@ namespace PF755HPC_StartupWizard
 			this.EncoderConfigDescUnits1.Controls.Add(this.EncoderConfigCheck1);
 			resources.ApplyResources(this.EncoderConfigDescUnits1, "EncoderConfigDescUnits1");
 			this.EncoderConfigDescUnits1.Name = "EncoderConfigDescUnits1";
-			this.EncoderConfigDescUnits1.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.Network);
+			this.EncoderConfigDescUnits1.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.RealParameter);
 			this.EncoderConfigDescUnits1.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// EncoderConfigCheck1
@@ -1924,7 +1924,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.EncoderConfigCheck1, "EncoderConfigCheck1");
 			this.EncoderConfigCheck1.KeepFocusWhenInvalid = false;
 			this.EncoderConfigCheck1.Name = "EncoderConfigCheck1";
-			this.EncoderConfigCheck1.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.Network);
+			this.EncoderConfigCheck1.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.RealParameter);
 			this.EncoderConfigCheck1.ParameterNumber = 3;
 			this.EncoderConfigCheck1.Tag = "";
 			this.EncoderConfigCheck1.UseVisualStyleBackColor = true;
@@ -1934,7 +1934,7 @@ namespace PF755HPC_StartupWizard
 			this.EncoderConfigDescUnits5.Controls.Add(this.EncoderConfigCheck5);
 			resources.ApplyResources(this.EncoderConfigDescUnits5, "EncoderConfigDescUnits5");
 			this.EncoderConfigDescUnits5.Name = "EncoderConfigDescUnits5";
-			this.EncoderConfigDescUnits5.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.Network);
+			this.EncoderConfigDescUnits5.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.RealParameter);
 			this.EncoderConfigDescUnits5.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// EncoderConfigCheck5
@@ -1943,7 +1943,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.EncoderConfigCheck5, "EncoderConfigCheck5");
 			this.EncoderConfigCheck5.KeepFocusWhenInvalid = false;
 			this.EncoderConfigCheck5.Name = "EncoderConfigCheck5";
-			this.EncoderConfigCheck5.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.Network);
+			this.EncoderConfigCheck5.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.RealParameter);
 			this.EncoderConfigCheck5.ParameterNumber = 3;
 			this.EncoderConfigCheck5.Tag = "";
 			this.EncoderConfigCheck5.UseVisualStyleBackColor = true;
@@ -1953,7 +1953,7 @@ namespace PF755HPC_StartupWizard
 			this.EncoderConfigDescUnits4.Controls.Add(this.EncoderConfigCheck4);
 			resources.ApplyResources(this.EncoderConfigDescUnits4, "EncoderConfigDescUnits4");
 			this.EncoderConfigDescUnits4.Name = "EncoderConfigDescUnits4";
-			this.EncoderConfigDescUnits4.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.Network);
+			this.EncoderConfigDescUnits4.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.RealParameter);
 			this.EncoderConfigDescUnits4.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// EncoderConfigCheck4
@@ -1962,7 +1962,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.EncoderConfigCheck4, "EncoderConfigCheck4");
 			this.EncoderConfigCheck4.KeepFocusWhenInvalid = false;
 			this.EncoderConfigCheck4.Name = "EncoderConfigCheck4";
-			this.EncoderConfigCheck4.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.Network);
+			this.EncoderConfigCheck4.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.RealParameter);
 			this.EncoderConfigCheck4.ParameterNumber = 3;
 			this.EncoderConfigCheck4.Tag = "";
 			this.EncoderConfigCheck4.UseVisualStyleBackColor = true;
@@ -1998,7 +1998,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackIncSCPPRDescUnits.Controls.Add(this.FeedbackIncSCPPRTextBox);
 			resources.ApplyResources(this.FeedbackIncSCPPRDescUnits, "FeedbackIncSCPPRDescUnits");
 			this.FeedbackIncSCPPRDescUnits.Name = "FeedbackIncSCPPRDescUnits";
-			this.FeedbackIncSCPPRDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackIncSCPPRDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackIncSCPPRDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackIncSCPPRTextBox
@@ -2007,7 +2007,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.FeedbackIncSCPPRTextBox, "FeedbackIncSCPPRTextBox");
 			this.FeedbackIncSCPPRTextBox.Name = "FeedbackIncSCPPRTextBox";
 			this.FeedbackIncSCPPRTextBox.OverrideParameterBounds = false;
-			this.FeedbackIncSCPPRTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackIncSCPPRTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackIncSCPPRTextBox.PortNumber = 0;
 			this.FeedbackIncSCPPRTextBox.UserEngMaxValue = "0";
 			this.FeedbackIncSCPPRTextBox.UserEngMinValue = "0";
@@ -2019,7 +2019,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackLinearUpdRateDescUunits.Controls.Add(this.FeedbackLinearUpdRateComboBox);
 			resources.ApplyResources(this.FeedbackLinearUpdRateDescUunits, "FeedbackLinearUpdRateDescUunits");
 			this.FeedbackLinearUpdRateDescUunits.Name = "FeedbackLinearUpdRateDescUunits";
-			this.FeedbackLinearUpdRateDescUunits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackLinearUpdRateDescUunits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackLinearUpdRateDescUunits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackLinearUpdRateComboBox
@@ -2031,7 +2031,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackLinearUpdRateComboBox.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.FeedbackLinearUpdRateComboBox, "FeedbackLinearUpdRateComboBox");
 			this.FeedbackLinearUpdRateComboBox.Name = "FeedbackLinearUpdRateComboBox";
-			this.FeedbackLinearUpdRateComboBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackLinearUpdRateComboBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackLinearUpdRateComboBox.PortNumber = 0;
 			this.FeedbackLinearUpdRateComboBox.SelectedEnum = -1;
 			// 
@@ -2040,7 +2040,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackSSITurnsDescUnits.Controls.Add(this.FeedbackSSITurnsTextBox);
 			resources.ApplyResources(this.FeedbackSSITurnsDescUnits, "FeedbackSSITurnsDescUnits");
 			this.FeedbackSSITurnsDescUnits.Name = "FeedbackSSITurnsDescUnits";
-			this.FeedbackSSITurnsDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSSITurnsDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSSITurnsDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackSSITurnsTextBox
@@ -2049,7 +2049,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.FeedbackSSITurnsTextBox, "FeedbackSSITurnsTextBox");
 			this.FeedbackSSITurnsTextBox.Name = "FeedbackSSITurnsTextBox";
 			this.FeedbackSSITurnsTextBox.OverrideParameterBounds = false;
-			this.FeedbackSSITurnsTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSSITurnsTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSSITurnsTextBox.PortNumber = 0;
 			this.FeedbackSSITurnsTextBox.UserEngMaxValue = "0";
 			this.FeedbackSSITurnsTextBox.UserEngMinValue = "0";
@@ -2061,7 +2061,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackLinearCPRDescUnits.Controls.Add(this.FeedbackLinearCPRTextBox);
 			resources.ApplyResources(this.FeedbackLinearCPRDescUnits, "FeedbackLinearCPRDescUnits");
 			this.FeedbackLinearCPRDescUnits.Name = "FeedbackLinearCPRDescUnits";
-			this.FeedbackLinearCPRDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackLinearCPRDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackLinearCPRDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackLinearCPRTextBox
@@ -2070,7 +2070,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.FeedbackLinearCPRTextBox, "FeedbackLinearCPRTextBox");
 			this.FeedbackLinearCPRTextBox.Name = "FeedbackLinearCPRTextBox";
 			this.FeedbackLinearCPRTextBox.OverrideParameterBounds = false;
-			this.FeedbackLinearCPRTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackLinearCPRTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackLinearCPRTextBox.PortNumber = 0;
 			this.FeedbackLinearCPRTextBox.UserEngMaxValue = "0";
 			this.FeedbackLinearCPRTextBox.UserEngMinValue = "0";
@@ -2082,7 +2082,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackSSIResolutionDescUnits.Controls.Add(this.FeedbackSSIResolutionTextBox);
 			resources.ApplyResources(this.FeedbackSSIResolutionDescUnits, "FeedbackSSIResolutionDescUnits");
 			this.FeedbackSSIResolutionDescUnits.Name = "FeedbackSSIResolutionDescUnits";
-			this.FeedbackSSIResolutionDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSSIResolutionDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSSIResolutionDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackSSIResolutionTextBox
@@ -2091,7 +2091,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.FeedbackSSIResolutionTextBox, "FeedbackSSIResolutionTextBox");
 			this.FeedbackSSIResolutionTextBox.Name = "FeedbackSSIResolutionTextBox";
 			this.FeedbackSSIResolutionTextBox.OverrideParameterBounds = false;
-			this.FeedbackSSIResolutionTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSSIResolutionTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSSIResolutionTextBox.PortNumber = 0;
 			this.FeedbackSSIResolutionTextBox.UserEngMaxValue = "0";
 			this.FeedbackSSIResolutionTextBox.UserEngMinValue = "0";
@@ -2103,7 +2103,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackSSIConfigDescUnits0.Controls.Add(this.FeedbackSSIConfigCheck0);
 			resources.ApplyResources(this.FeedbackSSIConfigDescUnits0, "FeedbackSSIConfigDescUnits0");
 			this.FeedbackSSIConfigDescUnits0.Name = "FeedbackSSIConfigDescUnits0";
-			this.FeedbackSSIConfigDescUnits0.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSSIConfigDescUnits0.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSSIConfigDescUnits0.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackSSIConfigCheck0
@@ -2111,7 +2111,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.FeedbackSSIConfigCheck0, "FeedbackSSIConfigCheck0");
 			this.FeedbackSSIConfigCheck0.KeepFocusWhenInvalid = false;
 			this.FeedbackSSIConfigCheck0.Name = "FeedbackSSIConfigCheck0";
-			this.FeedbackSSIConfigCheck0.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSSIConfigCheck0.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSSIConfigCheck0.Tag = "";
 			this.FeedbackSSIConfigCheck0.UseVisualStyleBackColor = true;
 			// 
@@ -2120,7 +2120,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackIncConfigDescUnits4.Controls.Add(this.FeedbackIncConfigCheck4);
 			resources.ApplyResources(this.FeedbackIncConfigDescUnits4, "FeedbackIncConfigDescUnits4");
 			this.FeedbackIncConfigDescUnits4.Name = "FeedbackIncConfigDescUnits4";
-			this.FeedbackIncConfigDescUnits4.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackIncConfigDescUnits4.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackIncConfigDescUnits4.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackIncConfigCheck4
@@ -2129,7 +2129,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.FeedbackIncConfigCheck4, "FeedbackIncConfigCheck4");
 			this.FeedbackIncConfigCheck4.KeepFocusWhenInvalid = false;
 			this.FeedbackIncConfigCheck4.Name = "FeedbackIncConfigCheck4";
-			this.FeedbackIncConfigCheck4.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackIncConfigCheck4.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackIncConfigCheck4.Tag = "";
 			this.FeedbackIncConfigCheck4.UseVisualStyleBackColor = true;
 			// 
@@ -2138,7 +2138,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackIncConfigDescUnits2.Controls.Add(this.FeedbackIncConfigCheck2);
 			resources.ApplyResources(this.FeedbackIncConfigDescUnits2, "FeedbackIncConfigDescUnits2");
 			this.FeedbackIncConfigDescUnits2.Name = "FeedbackIncConfigDescUnits2";
-			this.FeedbackIncConfigDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackIncConfigDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackIncConfigDescUnits2.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackIncConfigCheck2
@@ -2147,7 +2147,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.FeedbackIncConfigCheck2, "FeedbackIncConfigCheck2");
 			this.FeedbackIncConfigCheck2.KeepFocusWhenInvalid = false;
 			this.FeedbackIncConfigCheck2.Name = "FeedbackIncConfigCheck2";
-			this.FeedbackIncConfigCheck2.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackIncConfigCheck2.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackIncConfigCheck2.Tag = "";
 			this.FeedbackIncConfigCheck2.UseVisualStyleBackColor = true;
 			// 
@@ -2156,7 +2156,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackIncConfigDescUnits1.Controls.Add(this.FeedbackIncConfigCheck1);
 			resources.ApplyResources(this.FeedbackIncConfigDescUnits1, "FeedbackIncConfigDescUnits1");
 			this.FeedbackIncConfigDescUnits1.Name = "FeedbackIncConfigDescUnits1";
-			this.FeedbackIncConfigDescUnits1.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackIncConfigDescUnits1.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackIncConfigDescUnits1.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackIncConfigCheck1
@@ -2165,7 +2165,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.FeedbackIncConfigCheck1, "FeedbackIncConfigCheck1");
 			this.FeedbackIncConfigCheck1.KeepFocusWhenInvalid = false;
 			this.FeedbackIncConfigCheck1.Name = "FeedbackIncConfigCheck1";
-			this.FeedbackIncConfigCheck1.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackIncConfigCheck1.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackIncConfigCheck1.Tag = "";
 			this.FeedbackIncConfigCheck1.UseVisualStyleBackColor = true;
 			// 
@@ -2174,7 +2174,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackIncConfigDescUnits0.Controls.Add(this.FeedbackIncConfigCheck0);
 			resources.ApplyResources(this.FeedbackIncConfigDescUnits0, "FeedbackIncConfigDescUnits0");
 			this.FeedbackIncConfigDescUnits0.Name = "FeedbackIncConfigDescUnits0";
-			this.FeedbackIncConfigDescUnits0.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackIncConfigDescUnits0.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackIncConfigDescUnits0.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackIncConfigCheck0
@@ -2182,7 +2182,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.FeedbackIncConfigCheck0, "FeedbackIncConfigCheck0");
 			this.FeedbackIncConfigCheck0.KeepFocusWhenInvalid = false;
 			this.FeedbackIncConfigCheck0.Name = "FeedbackIncConfigCheck0";
-			this.FeedbackIncConfigCheck0.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackIncConfigCheck0.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackIncConfigCheck0.Tag = "";
 			this.FeedbackIncConfigCheck0.UseVisualStyleBackColor = true;
 			// 
@@ -2191,7 +2191,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackSSIConfigDescUnits3.Controls.Add(this.FeedbackSSIConfigCheck3);
 			resources.ApplyResources(this.FeedbackSSIConfigDescUnits3, "FeedbackSSIConfigDescUnits3");
 			this.FeedbackSSIConfigDescUnits3.Name = "FeedbackSSIConfigDescUnits3";
-			this.FeedbackSSIConfigDescUnits3.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSSIConfigDescUnits3.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSSIConfigDescUnits3.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackSSIConfigCheck3
@@ -2200,7 +2200,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.FeedbackSSIConfigCheck3, "FeedbackSSIConfigCheck3");
 			this.FeedbackSSIConfigCheck3.KeepFocusWhenInvalid = false;
 			this.FeedbackSSIConfigCheck3.Name = "FeedbackSSIConfigCheck3";
-			this.FeedbackSSIConfigCheck3.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSSIConfigCheck3.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSSIConfigCheck3.Tag = "";
 			this.FeedbackSSIConfigCheck3.UseVisualStyleBackColor = true;
 			// 
@@ -2209,7 +2209,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackSSIConfigDescUnits2.Controls.Add(this.FeedbackSSIConfigCheck2);
 			resources.ApplyResources(this.FeedbackSSIConfigDescUnits2, "FeedbackSSIConfigDescUnits2");
 			this.FeedbackSSIConfigDescUnits2.Name = "FeedbackSSIConfigDescUnits2";
-			this.FeedbackSSIConfigDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSSIConfigDescUnits2.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSSIConfigDescUnits2.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackSSIConfigCheck2
@@ -2218,7 +2218,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.FeedbackSSIConfigCheck2, "FeedbackSSIConfigCheck2");
 			this.FeedbackSSIConfigCheck2.KeepFocusWhenInvalid = false;
 			this.FeedbackSSIConfigCheck2.Name = "FeedbackSSIConfigCheck2";
-			this.FeedbackSSIConfigCheck2.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSSIConfigCheck2.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSSIConfigCheck2.Tag = "";
 			this.FeedbackSSIConfigCheck2.UseVisualStyleBackColor = true;
 			// 
@@ -2227,7 +2227,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackSSIConfigDescUnits4.Controls.Add(this.FeedbackSSIConfigCheck4);
 			resources.ApplyResources(this.FeedbackSSIConfigDescUnits4, "FeedbackSSIConfigDescUnits4");
 			this.FeedbackSSIConfigDescUnits4.Name = "FeedbackSSIConfigDescUnits4";
-			this.FeedbackSSIConfigDescUnits4.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSSIConfigDescUnits4.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSSIConfigDescUnits4.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackSSIConfigCheck4
@@ -2236,7 +2236,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.FeedbackSSIConfigCheck4, "FeedbackSSIConfigCheck4");
 			this.FeedbackSSIConfigCheck4.KeepFocusWhenInvalid = false;
 			this.FeedbackSSIConfigCheck4.Name = "FeedbackSSIConfigCheck4";
-			this.FeedbackSSIConfigCheck4.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSSIConfigCheck4.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSSIConfigCheck4.Tag = "";
 			this.FeedbackSSIConfigCheck4.UseVisualStyleBackColor = true;
 			// 
@@ -2245,7 +2245,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackLossConfigDescUnits.Controls.Add(this.FeedbackLossConfigComboBox);
 			resources.ApplyResources(this.FeedbackLossConfigDescUnits, "FeedbackLossConfigDescUnits");
 			this.FeedbackLossConfigDescUnits.Name = "FeedbackLossConfigDescUnits";
-			this.FeedbackLossConfigDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackLossConfigDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackLossConfigDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackLossConfigComboBox
@@ -2257,7 +2257,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackLossConfigComboBox.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.FeedbackLossConfigComboBox, "FeedbackLossConfigComboBox");
 			this.FeedbackLossConfigComboBox.Name = "FeedbackLossConfigComboBox";
-			this.FeedbackLossConfigComboBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackLossConfigComboBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackLossConfigComboBox.PortNumber = 0;
 			this.FeedbackLossConfigComboBox.SelectedEnum = -1;
 			// 
@@ -2266,7 +2266,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackSelectDescUnits.Controls.Add(this.FeedbackSelectComboBox);
 			resources.ApplyResources(this.FeedbackSelectDescUnits, "FeedbackSelectDescUnits");
 			this.FeedbackSelectDescUnits.Name = "FeedbackSelectDescUnits";
-			this.FeedbackSelectDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSelectDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSelectDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FeedbackSelectComboBox
@@ -2278,7 +2278,7 @@ namespace PF755HPC_StartupWizard
 			this.FeedbackSelectComboBox.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.FeedbackSelectComboBox, "FeedbackSelectComboBox");
 			this.FeedbackSelectComboBox.Name = "FeedbackSelectComboBox";
-			this.FeedbackSelectComboBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.FeedbackSelectComboBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.FeedbackSelectComboBox.PortNumber = 0;
 			this.FeedbackSelectComboBox.SelectedEnum = -1;
 			this.FeedbackSelectComboBox.SelectedIndexChanged += new System.EventHandler(this.FSelectCBS_SelectedIndexChanged);
@@ -2302,14 +2302,14 @@ namespace PF755HPC_StartupWizard
 			this.Param5AuxVelFdbkSelParamIndir.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.Param5AuxVelFdbkSelParamIndir, "Param5AuxVelFdbkSelParamIndir");
 			this.Param5AuxVelFdbkSelParamIndir.Name = "Param5AuxVelFdbkSelParamIndir";
-			this.Param5AuxVelFdbkSelParamIndir.ParameterID = new ZenmeTro.ParameterID(10, 1832, ZenmeTro.ParameterType.Drive);
+			this.Param5AuxVelFdbkSelParamIndir.ParameterID = new ZenmeTro.ParameterID(10, 1832, ZenmeTro.ParameterType.RealParameter);
 			// 
 			// Param5AuxVelFdbkDescUnits
 			// 
 			this.Param5AuxVelFdbkDescUnits.Controls.Add(this.Param5AuxVelFdbkTextBox);
 			resources.ApplyResources(this.Param5AuxVelFdbkDescUnits, "Param5AuxVelFdbkDescUnits");
 			this.Param5AuxVelFdbkDescUnits.Name = "Param5AuxVelFdbkDescUnits";
-			this.Param5AuxVelFdbkDescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1834, ZenmeTro.ParameterType.Drive);
+			this.Param5AuxVelFdbkDescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1834, ZenmeTro.ParameterType.RealParameter);
 			this.Param5AuxVelFdbkDescUnits.Tag = "";
 			this.Param5AuxVelFdbkDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -2320,7 +2320,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param5AuxVelFdbkTextBox, "Param5AuxVelFdbkTextBox");
 			this.Param5AuxVelFdbkTextBox.Name = "Param5AuxVelFdbkTextBox";
 			this.Param5AuxVelFdbkTextBox.OverrideParameterBounds = false;
-			this.Param5AuxVelFdbkTextBox.ParameterID = new ZenmeTro.ParameterID(10, 1834, ZenmeTro.ParameterType.Drive);
+			this.Param5AuxVelFdbkTextBox.ParameterID = new ZenmeTro.ParameterID(10, 1834, ZenmeTro.ParameterType.RealParameter);
 			this.Param5AuxVelFdbkTextBox.ParameterNumber = 1834;
 			this.Param5AuxVelFdbkTextBox.PortNumber = 10;
 			this.Param5AuxVelFdbkTextBox.ReadOnly = true;
@@ -2350,7 +2350,7 @@ namespace PF755HPC_StartupWizard
 			this.Param6AnalogInSqrtDescUnits.Controls.Add(this.Param6AnalogInSqrtCheck);
 			resources.ApplyResources(this.Param6AnalogInSqrtDescUnits, "Param6AnalogInSqrtDescUnits");
 			this.Param6AnalogInSqrtDescUnits.Name = "Param6AnalogInSqrtDescUnits";
-			this.Param6AnalogInSqrtDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Param6AnalogInSqrtDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Param6AnalogInSqrtDescUnits.Tag = "";
 			this.Param6AnalogInSqrtDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -2359,7 +2359,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param6AnalogInSqrtCheck, "Param6AnalogInSqrtCheck");
 			this.Param6AnalogInSqrtCheck.KeepFocusWhenInvalid = false;
 			this.Param6AnalogInSqrtCheck.Name = "Param6AnalogInSqrtCheck";
-			this.Param6AnalogInSqrtCheck.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Param6AnalogInSqrtCheck.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Param6AnalogInSqrtCheck.UseVisualStyleBackColor = true;
 			this.Param6AnalogInSqrtCheck.CheckedChanged += new System.EventHandler(this.P6ParamChange_TextChanged);
 			// 
@@ -2368,7 +2368,7 @@ namespace PF755HPC_StartupWizard
 			this.Param6ActualValueLabelDescUnits.Controls.Add(this.Param6ActualValueTextBox);
 			resources.ApplyResources(this.Param6ActualValueLabelDescUnits, "Param6ActualValueLabelDescUnits");
 			this.Param6ActualValueLabelDescUnits.Name = "Param6ActualValueLabelDescUnits";
-			this.Param6ActualValueLabelDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Param6ActualValueLabelDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Param6ActualValueLabelDescUnits.Tag = "";
 			this.Param6ActualValueLabelDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -2379,7 +2379,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param6ActualValueTextBox, "Param6ActualValueTextBox");
 			this.Param6ActualValueTextBox.Name = "Param6ActualValueTextBox";
 			this.Param6ActualValueTextBox.OverrideParameterBounds = false;
-			this.Param6ActualValueTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Param6ActualValueTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Param6ActualValueTextBox.PortNumber = 0;
 			this.Param6ActualValueTextBox.ReadOnly = true;
 			this.Param6ActualValueTextBox.TabStop = false;
@@ -2393,7 +2393,7 @@ namespace PF755HPC_StartupWizard
 			this.Param6AnalogInLossActionDescUnits.Controls.Add(this.Param6AnalogInLossActionComboBox);
 			resources.ApplyResources(this.Param6AnalogInLossActionDescUnits, "Param6AnalogInLossActionDescUnits");
 			this.Param6AnalogInLossActionDescUnits.Name = "Param6AnalogInLossActionDescUnits";
-			this.Param6AnalogInLossActionDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Param6AnalogInLossActionDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Param6AnalogInLossActionDescUnits.Tag = "";
 			this.Param6AnalogInLossActionDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -2406,7 +2406,7 @@ namespace PF755HPC_StartupWizard
 			this.Param6AnalogInLossActionComboBox.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.Param6AnalogInLossActionComboBox, "Param6AnalogInLossActionComboBox");
 			this.Param6AnalogInLossActionComboBox.Name = "Param6AnalogInLossActionComboBox";
-			this.Param6AnalogInLossActionComboBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Param6AnalogInLossActionComboBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Param6AnalogInLossActionComboBox.PortNumber = 0;
 			this.Param6AnalogInLossActionComboBox.SelectedEnum = -1;
 			// 
@@ -2430,7 +2430,7 @@ namespace PF755HPC_StartupWizard
 			this.Param6AnalogInLowDescUnits.Controls.Add(this.Param6AnalogInLowTextBox);
 			resources.ApplyResources(this.Param6AnalogInLowDescUnits, "Param6AnalogInLowDescUnits");
 			this.Param6AnalogInLowDescUnits.Name = "Param6AnalogInLowDescUnits";
-			this.Param6AnalogInLowDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Param6AnalogInLowDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Param6AnalogInLowDescUnits.Tag = "";
 			this.Param6AnalogInLowDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -2440,7 +2440,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param6AnalogInLowTextBox, "Param6AnalogInLowTextBox");
 			this.Param6AnalogInLowTextBox.Name = "Param6AnalogInLowTextBox";
 			this.Param6AnalogInLowTextBox.OverrideParameterBounds = false;
-			this.Param6AnalogInLowTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Param6AnalogInLowTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Param6AnalogInLowTextBox.PortNumber = 0;
 			this.Param6AnalogInLowTextBox.UserEngMaxValue = "0";
 			this.Param6AnalogInLowTextBox.UserEngMinValue = "0";
@@ -2453,7 +2453,7 @@ namespace PF755HPC_StartupWizard
 			this.Param6AnalogInHiDescUnits.Controls.Add(this.Param6AnalogInHiTextBox);
 			resources.ApplyResources(this.Param6AnalogInHiDescUnits, "Param6AnalogInHiDescUnits");
 			this.Param6AnalogInHiDescUnits.Name = "Param6AnalogInHiDescUnits";
-			this.Param6AnalogInHiDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Param6AnalogInHiDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Param6AnalogInHiDescUnits.Tag = "";
 			this.Param6AnalogInHiDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -2463,7 +2463,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param6AnalogInHiTextBox, "Param6AnalogInHiTextBox");
 			this.Param6AnalogInHiTextBox.Name = "Param6AnalogInHiTextBox";
 			this.Param6AnalogInHiTextBox.OverrideParameterBounds = false;
-			this.Param6AnalogInHiTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.Network);
+			this.Param6AnalogInHiTextBox.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
 			this.Param6AnalogInHiTextBox.PortNumber = 0;
 			this.Param6AnalogInHiTextBox.UserEngMaxValue = "0";
 			this.Param6AnalogInHiTextBox.UserEngMinValue = "0";
@@ -2476,7 +2476,7 @@ namespace PF755HPC_StartupWizard
 			this.Param6SpeedRefALowDescUnits.Controls.Add(this.Param6SpeedRefALowTextBox);
 			resources.ApplyResources(this.Param6SpeedRefALowDescUnits, "Param6SpeedRefALowDescUnits");
 			this.Param6SpeedRefALowDescUnits.Name = "Param6SpeedRefALowDescUnits";
-			this.Param6SpeedRefALowDescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1803, ZenmeTro.ParameterType.Drive);
+			this.Param6SpeedRefALowDescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1803, ZenmeTro.ParameterType.RealParameter);
 			this.Param6SpeedRefALowDescUnits.Tag = "";
 			this.Param6SpeedRefALowDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -2486,7 +2486,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param6SpeedRefALowTextBox, "Param6SpeedRefALowTextBox");
 			this.Param6SpeedRefALowTextBox.Name = "Param6SpeedRefALowTextBox";
 			this.Param6SpeedRefALowTextBox.OverrideParameterBounds = false;
-			this.Param6SpeedRefALowTextBox.ParameterID = new ZenmeTro.ParameterID(10, 1803, ZenmeTro.ParameterType.Drive);
+			this.Param6SpeedRefALowTextBox.ParameterID = new ZenmeTro.ParameterID(10, 1803, ZenmeTro.ParameterType.RealParameter);
 			this.Param6SpeedRefALowTextBox.ParameterNumber = 1803;
 			this.Param6SpeedRefALowTextBox.PortNumber = 10;
 			this.Param6SpeedRefALowTextBox.UserEngMaxValue = "0";
@@ -2517,7 +2517,7 @@ namespace PF755HPC_StartupWizard
 			this.Param6SpeedRefAHiDescUnits.Controls.Add(this.Param6SpeedRefAHiTextBox);
 			resources.ApplyResources(this.Param6SpeedRefAHiDescUnits, "Param6SpeedRefAHiDescUnits");
 			this.Param6SpeedRefAHiDescUnits.Name = "Param6SpeedRefAHiDescUnits";
-			this.Param6SpeedRefAHiDescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1802, ZenmeTro.ParameterType.Drive);
+			this.Param6SpeedRefAHiDescUnits.ParameterID = new ZenmeTro.ParameterID(10, 1802, ZenmeTro.ParameterType.RealParameter);
 			this.Param6SpeedRefAHiDescUnits.Tag = "";
 			this.Param6SpeedRefAHiDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
@@ -2527,7 +2527,7 @@ namespace PF755HPC_StartupWizard
 			resources.ApplyResources(this.Param6SpeedRefAHiTextBox, "Param6SpeedRefAHiTextBox");
 			this.Param6SpeedRefAHiTextBox.Name = "Param6SpeedRefAHiTextBox";
 			this.Param6SpeedRefAHiTextBox.OverrideParameterBounds = false;
-			this.Param6SpeedRefAHiTextBox.ParameterID = new ZenmeTro.ParameterID(10, 1802, ZenmeTro.ParameterType.Drive);
+			this.Param6SpeedRefAHiTextBox.ParameterID = new ZenmeTro.ParameterID(10, 1802, ZenmeTro.ParameterType.RealParameter);
 			this.Param6SpeedRefAHiTextBox.ParameterNumber = 1802;
 			this.Param6SpeedRefAHiTextBox.PortNumber = 10;
 			this.Param6SpeedRefAHiTextBox.UserEngMaxValue = "0";

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PF755HPC_StartupWizard
 {
@@ -56,7 +57,7 @@ namespace PF755HPC_StartupWizard
             // The change subscription is added only when the cached parameter (port 0, number 65)
             // reads 4. Otherwise the panels are set only once, by the call after base.OnLoad, and
             // never follow later link changes.
-            if (wiz.GetCachedParameter(new ParameterID(0, 65, ParameterType.UINT)).pi.nValue == 4)
+            if (wiz.GetCachedParameter(new ParameterID(0, 65, ParameterType.RealParameter)).pi.nValue == 4)
             {
                 // The subscription is made before base.OnLoad, so any value event raised during
                 // the base load already reaches the handler.
@@ -174,35 +175,35 @@ namespace PF755HPC_StartupWizard
             {
                 if (paramID.Number == 4)
                 {
-                    E0ConfigCheck0S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.DINT);
-                    E0ConfigCheck1S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.DINT);
-                    E0ConfigCheck2S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.DINT);
-                    E0ConfigCheck4S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.DINT);
-                    E0ConfigCheck5S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.DINT);
-                    Enc0PPRS.ParameterID = new ParameterID(paramID.Port, 2, ParameterType.DINT);
-                    F0LossConfigCBS.ParameterID = new ParameterID(paramID.Port, 3, ParameterType.DINT);
+                    E0ConfigCheck0S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                    E0ConfigCheck1S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                    E0ConfigCheck2S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                    E0ConfigCheck4S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                    E0ConfigCheck5S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                    Enc0PPRS.ParameterID = new ParameterID(paramID.Port, 2, ParameterType.RealParameter);
+                    F0LossConfigCBS.ParameterID = new ParameterID(paramID.Port, 3, ParameterType.RealParameter);
                 }
                 else
                 {
-                    E0ConfigCheck0S.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.DINT);
-                    E0ConfigCheck1S.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.DINT);
-                    E0ConfigCheck2S.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.DINT);
-                    E0ConfigCheck4S.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.DINT);
-                    E0ConfigCheck5S.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.DINT);
-                    Enc0PPRS.ParameterID = new ParameterID(paramID.Port, 12, ParameterType.DINT);
-                    F0LossConfigCBS.ParameterID = new ParameterID(paramID.Port, 13, ParameterType.DINT);
+                    E0ConfigCheck0S.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+                    E0ConfigCheck1S.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+                    E0ConfigCheck2S.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+                    E0ConfigCheck4S.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+                    E0ConfigCheck5S.ParameterID = new ParameterID(paramID.Port, 11, ParameterType.RealParameter);
+                    Enc0PPRS.ParameterID = new ParameterID(paramID.Port, 12, ParameterType.RealParameter);
+                    F0LossConfigCBS.ParameterID = new ParameterID(paramID.Port, 13, ParameterType.RealParameter);
                 }
 
             }
             else
             {
-                E0ConfigCheck0S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.DINT);
-                E0ConfigCheck1S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.DINT);
-                E0ConfigCheck2S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.DINT);
-                E0ConfigCheck4S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.DINT);
-                E0ConfigCheck5S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.DINT);
-                Enc0PPRS.ParameterID = new ParameterID(paramID.Port, 2, ParameterType.DINT);
-                F0LossConfigCBS.ParameterID = new ParameterID(paramID.Port, 3, ParameterType.DINT);
+                E0ConfigCheck0S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                E0ConfigCheck1S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                E0ConfigCheck2S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                E0ConfigCheck4S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                E0ConfigCheck5S.ParameterID = new ParameterID(paramID.Port, 1, ParameterType.RealParameter);
+                Enc0PPRS.ParameterID = new ParameterID(paramID.Port, 2, ParameterType.RealParameter);
+                F0LossConfigCBS.ParameterID = new ParameterID(paramID.Port, 3, ParameterType.RealParameter);
             }
             this.SpeedEncPanel.Visible = true;
             this.SpeedEncPanel.Enabled = true;
@@ -221,52 +222,52 @@ namespace PF755HPC_StartupWizard
             // Once this block returns, the number-35 block below is not reached.
             if (paramID.Number == 5)
             {
-                this.FSelectCBS.ParameterID       = new ParameterID(paramID.Port, 6, ParameterType.DINT);
-                this.FLossConfigCBS.ParameterID   = new ParameterID(paramID.Port, 9, ParameterType.DINT);
+                this.FSelectCBS.ParameterID       = new ParameterID(paramID.Port, 6, ParameterType.RealParameter);
+                this.FLossConfigCBS.ParameterID   = new ParameterID(paramID.Port, 9, ParameterType.RealParameter);
 
                 // Incremental
-                this.FIncSCPPRTBS.ParameterID      = new ParameterID(paramID.Port, 15, ParameterType.DINT);
-                this.FIncConfigCheck0S.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.DINT);
-                this.FIncConfigCheck1S.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.DINT);
-                this.FIncConfigCheck2S.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.DINT);
-                this.FIncConfigCheck4S.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.DINT);
+                this.FIncSCPPRTBS.ParameterID      = new ParameterID(paramID.Port, 15, ParameterType.RealParameter);
+                this.FIncConfigCheck0S.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.RealParameter);
+                this.FIncConfigCheck1S.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.RealParameter);
+                this.FIncConfigCheck2S.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.RealParameter);
+                this.FIncConfigCheck4S.ParameterID = new ParameterID(paramID.Port, 16, ParameterType.RealParameter);
 
                 // SSI
-                this.FSSIConfigCheck0S.ParameterID   = new ParameterID(paramID.Port, 20, ParameterType.DINT);
-                this.FSSIConfigCheck2S.ParameterID   = new ParameterID(paramID.Port, 20, ParameterType.DINT);
-                this.FSSIConfigCheck3S.ParameterID   = new ParameterID(paramID.Port, 20, ParameterType.DINT);
-                this.FSSIConfigCheck4S.ParameterID   = new ParameterID(paramID.Port, 20, ParameterType.DINT);
-                this.FSSIResolutionTBS.ParameterID   = new ParameterID(paramID.Port, 21, ParameterType.DINT);
-                this.FSSITurnsTBS.ParameterID        = new ParameterID(paramID.Port, 22, ParameterType.DINT);
+                this.FSSIConfigCheck0S.ParameterID   = new ParameterID(paramID.Port, 20, ParameterType.RealParameter);
+                this.FSSIConfigCheck2S.ParameterID   = new ParameterID(paramID.Port, 20, ParameterType.RealParameter);
+                this.FSSIConfigCheck3S.ParameterID   = new ParameterID(paramID.Port, 20, ParameterType.RealParameter);
+                this.FSSIConfigCheck4S.ParameterID   = new ParameterID(paramID.Port, 20, ParameterType.RealParameter);
+                this.FSSIResolutionTBS.ParameterID   = new ParameterID(paramID.Port, 21, ParameterType.RealParameter);
+                this.FSSITurnsTBS.ParameterID        = new ParameterID(paramID.Port, 22, ParameterType.RealParameter);
 
                 // Linear
-                this.FLinearCPRTBS.ParameterID     = new ParameterID(paramID.Port, 25, ParameterType.DINT);
-                this.FLinearUpdRateCBS.ParameterID = new ParameterID(paramID.Port, 26, ParameterType.DINT);
+                this.FLinearCPRTBS.ParameterID     = new ParameterID(paramID.Port, 25, ParameterType.RealParameter);
+                this.FLinearUpdRateCBS.ParameterID = new ParameterID(paramID.Port, 26, ParameterType.RealParameter);
                 return;
             }
             if (paramID.Number == 35)
             {
-                this.FSelectCBS.ParameterID = new ParameterID(paramID.Port, 36, ParameterType.DINT);
-                this.FLossConfigCBS.ParameterID = new ParameterID(paramID.Port, 39, ParameterType.DINT);
+                this.FSelectCBS.ParameterID = new ParameterID(paramID.Port, 36, ParameterType.RealParameter);
+                this.FLossConfigCBS.ParameterID = new ParameterID(paramID.Port, 39, ParameterType.RealParameter);
 
                 // Incremental
-                this.FIncSCPPRTBS.ParameterID = new ParameterID(paramID.Port, 45, ParameterType.DINT);
-                this.FIncConfigCheck0S.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.DINT);
-                this.FIncConfigCheck1S.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.DINT);
-                this.FIncConfigCheck2S.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.DINT);
-                this.FIncConfigCheck4S.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.DINT);
+                this.FIncSCPPRTBS.ParameterID = new ParameterID(paramID.Port, 45, ParameterType.RealParameter);
+                this.FIncConfigCheck0S.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.RealParameter);
+                this.FIncConfigCheck1S.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.RealParameter);
+                this.FIncConfigCheck2S.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.RealParameter);
+                this.FIncConfigCheck4S.ParameterID = new ParameterID(paramID.Port, 46, ParameterType.RealParameter);
 
                 // SSI
-                this.FSSIConfigCheck0S.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.DINT);
-                this.FSSIConfigCheck2S.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.DINT);
-                this.FSSIConfigCheck3S.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.DINT);
-                this.FSSIConfigCheck4S.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.DINT);
-                this.FSSIResolutionTBS.ParameterID = new ParameterID(paramID.Port, 51, ParameterType.DINT);
-                this.FSSITurnsTBS.ParameterID = new ParameterID(paramID.Port, 52, ParameterType.DINT);
+                this.FSSIConfigCheck0S.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.RealParameter);
+                this.FSSIConfigCheck2S.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.RealParameter);
+                this.FSSIConfigCheck3S.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.RealParameter);
+                this.FSSIConfigCheck4S.ParameterID = new ParameterID(paramID.Port, 50, ParameterType.RealParameter);
+                this.FSSIResolutionTBS.ParameterID = new ParameterID(paramID.Port, 51, ParameterType.RealParameter);
+                this.FSSITurnsTBS.ParameterID = new ParameterID(paramID.Port, 52, ParameterType.RealParameter);
 
                 // Linear
-                this.FLinearCPRTBS.ParameterID     = new ParameterID(paramID.Port, 55, ParameterType.DINT);
-                this.FLinearUpdRateCBS.ParameterID = new ParameterID(paramID.Port, 56, ParameterType.DINT);
+                this.FLinearCPRTBS.ParameterID     = new ParameterID(paramID.Port, 55, ParameterType.RealParameter);
+                this.FLinearUpdRateCBS.ParameterID = new ParameterID(paramID.Port, 56, ParameterType.RealParameter);
 
             }
         }
@@ -562,7 +563,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.SpeedDescUnits, "SpeedDescUnits");
             this.SpeedDescUnits.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.SpeedDescUnits.Name = "SpeedDescUnits";
-            this.SpeedDescUnits.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.SpeedDescUnits.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.SpeedDescUnits.TabStop = true;
             this.SpeedDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -579,7 +580,7 @@ namespace PF755HPC_StartupWizard
             this.SpeedIndirectControl.HideReserved = true;
             this.SpeedIndirectControl.KeepFocusWhenInvalid = false;
             this.SpeedIndirectControl.Name = "SpeedIndirectControl";
-            this.SpeedIndirectControl.ParameterID = new RADrvWizardControls.ParameterID(0xA, 0x3E8, RADrvWizardControls.ParameterType.DINT);
+            this.SpeedIndirectControl.ParameterID = new ZenmeTro.ParameterID(0xA, 0x3E8, ZenmeTro.ParameterType.RealParameter);
             // 
             // SpeedEncPanel
             // 
@@ -599,7 +600,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.E0ConfigDU0S, "E0ConfigDU0S");
             this.E0ConfigDU0S.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.E0ConfigDU0S.Name = "E0ConfigDU0S";
-            this.E0ConfigDU0S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.E0ConfigDU0S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigDU0S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // E0ConfigCheck0S
@@ -607,7 +608,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.E0ConfigCheck0S, "E0ConfigCheck0S");
             this.E0ConfigCheck0S.KeepFocusWhenInvalid = false;
             this.E0ConfigCheck0S.Name = "E0ConfigCheck0S";
-            this.E0ConfigCheck0S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.E0ConfigCheck0S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigCheck0S.Tag = "";
             this.E0ConfigCheck0S.UseVisualStyleBackColor = true;
             // 
@@ -617,7 +618,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.F0LossConfigDUS, "F0LossConfigDUS");
             this.F0LossConfigDUS.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.F0LossConfigDUS.Name = "F0LossConfigDUS";
-            this.F0LossConfigDUS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.F0LossConfigDUS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.F0LossConfigDUS.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // F0LossConfigCBS
@@ -629,7 +630,7 @@ namespace PF755HPC_StartupWizard
             this.F0LossConfigCBS.HideReserved = true;
             this.F0LossConfigCBS.KeepFocusWhenInvalid = false;
             this.F0LossConfigCBS.Name = "F0LossConfigCBS";
-            this.F0LossConfigCBS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.F0LossConfigCBS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.F0LossConfigCBS.PortNumber = 0;
             this.F0LossConfigCBS.SelectedEnum = -1;
             // 
@@ -639,7 +640,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.E0ConfigDU2S, "E0ConfigDU2S");
             this.E0ConfigDU2S.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.E0ConfigDU2S.Name = "E0ConfigDU2S";
-            this.E0ConfigDU2S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.E0ConfigDU2S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigDU2S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // E0ConfigCheck2S
@@ -648,7 +649,7 @@ namespace PF755HPC_StartupWizard
             this.E0ConfigCheck2S.BitNumber = 2;
             this.E0ConfigCheck2S.KeepFocusWhenInvalid = false;
             this.E0ConfigCheck2S.Name = "E0ConfigCheck2S";
-            this.E0ConfigCheck2S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.E0ConfigCheck2S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigCheck2S.Tag = "";
             this.E0ConfigCheck2S.UseVisualStyleBackColor = true;
             // 
@@ -658,7 +659,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.Enc0PPRDUS, "Enc0PPRDUS");
             this.Enc0PPRDUS.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Enc0PPRDUS.Name = "Enc0PPRDUS";
-            this.Enc0PPRDUS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.Enc0PPRDUS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.Enc0PPRDUS.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // Enc0PPRS
@@ -667,19 +668,19 @@ namespace PF755HPC_StartupWizard
             this.Enc0PPRS.KeepFocusWhenInvalid = false;
             this.Enc0PPRS.Name = "Enc0PPRS";
             this.Enc0PPRS.OverrideParameterBounds = false;
-            this.Enc0PPRS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.Enc0PPRS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.Enc0PPRS.PortNumber = 0;
             this.Enc0PPRS.UserEngMaxValue = "0";
             this.Enc0PPRS.UserEngMinValue = "0";
-            this.Enc0PPRS.UserInternalMaxValue = ((uint)(0u));
-            this.Enc0PPRS.UserInternalMinValue = ((uint)(0u));
+            this.Enc0PPRS.UserInternalMaxValue = 0;
+            this.Enc0PPRS.UserInternalMinValue = 0;
             // 
             // E0ConfigDU1S
             // 
             this.E0ConfigDU1S.Controls.Add(this.E0ConfigCheck1S);
             resources.ApplyResources(this.E0ConfigDU1S, "E0ConfigDU1S");
             this.E0ConfigDU1S.Name = "E0ConfigDU1S";
-            this.E0ConfigDU1S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.E0ConfigDU1S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigDU1S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // E0ConfigCheck1S
@@ -688,7 +689,7 @@ namespace PF755HPC_StartupWizard
             this.E0ConfigCheck1S.BitNumber = 1;
             this.E0ConfigCheck1S.KeepFocusWhenInvalid = false;
             this.E0ConfigCheck1S.Name = "E0ConfigCheck1S";
-            this.E0ConfigCheck1S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.E0ConfigCheck1S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigCheck1S.Tag = "";
             this.E0ConfigCheck1S.UseVisualStyleBackColor = true;
             // 
@@ -698,7 +699,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.E0ConfigDU5S, "E0ConfigDU5S");
             this.E0ConfigDU5S.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.E0ConfigDU5S.Name = "E0ConfigDU5S";
-            this.E0ConfigDU5S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.E0ConfigDU5S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigDU5S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // E0ConfigCheck5S
@@ -707,7 +708,7 @@ namespace PF755HPC_StartupWizard
             this.E0ConfigCheck5S.BitNumber = 5;
             this.E0ConfigCheck5S.KeepFocusWhenInvalid = false;
             this.E0ConfigCheck5S.Name = "E0ConfigCheck5S";
-            this.E0ConfigCheck5S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.E0ConfigCheck5S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigCheck5S.Tag = "";
             this.E0ConfigCheck5S.UseVisualStyleBackColor = true;
             // 
@@ -717,7 +718,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.E0ConfigDU4S, "E0ConfigDU4S");
             this.E0ConfigDU4S.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.E0ConfigDU4S.Name = "E0ConfigDU4S";
-            this.E0ConfigDU4S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.E0ConfigDU4S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigDU4S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // E0ConfigCheck4S
@@ -726,7 +727,7 @@ namespace PF755HPC_StartupWizard
             this.E0ConfigCheck4S.BitNumber = 4;
             this.E0ConfigCheck4S.KeepFocusWhenInvalid = false;
             this.E0ConfigCheck4S.Name = "E0ConfigCheck4S";
-            this.E0ConfigCheck4S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.E0ConfigCheck4S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.E0ConfigCheck4S.Tag = "";
             this.E0ConfigCheck4S.UseVisualStyleBackColor = true;
             // 
@@ -736,7 +737,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FSSIConfigDU3S, "FSSIConfigDU3S");
             this.FSSIConfigDU3S.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FSSIConfigDU3S.Name = "FSSIConfigDU3S";
-            this.FSSIConfigDU3S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSSIConfigDU3S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigDU3S.TabStop = true;
             this.FSSIConfigDU3S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -746,7 +747,7 @@ namespace PF755HPC_StartupWizard
             this.FSSIConfigCheck3S.BitNumber = 3;
             this.FSSIConfigCheck3S.KeepFocusWhenInvalid = false;
             this.FSSIConfigCheck3S.Name = "FSSIConfigCheck3S";
-            this.FSSIConfigCheck3S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSSIConfigCheck3S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigCheck3S.Tag = "";
             this.FSSIConfigCheck3S.UseVisualStyleBackColor = true;
             // 
@@ -782,7 +783,7 @@ namespace PF755HPC_StartupWizard
             this.FIncSCPPRDUS.Controls.Add(this.FIncSCPPRTBS);
             resources.ApplyResources(this.FIncSCPPRDUS, "FIncSCPPRDUS");
             this.FIncSCPPRDUS.Name = "FIncSCPPRDUS";
-            this.FIncSCPPRDUS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FIncSCPPRDUS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncSCPPRDUS.TabStop = true;
             this.FIncSCPPRDUS.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -792,19 +793,19 @@ namespace PF755HPC_StartupWizard
             this.FIncSCPPRTBS.KeepFocusWhenInvalid = false;
             this.FIncSCPPRTBS.Name = "FIncSCPPRTBS";
             this.FIncSCPPRTBS.OverrideParameterBounds = false;
-            this.FIncSCPPRTBS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FIncSCPPRTBS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncSCPPRTBS.PortNumber = 0;
             this.FIncSCPPRTBS.UserEngMaxValue = "0";
             this.FIncSCPPRTBS.UserEngMinValue = "0";
-            this.FIncSCPPRTBS.UserInternalMaxValue = ((uint)(0u));
-            this.FIncSCPPRTBS.UserInternalMinValue = ((uint)(0u));
+            this.FIncSCPPRTBS.UserInternalMaxValue = 0;
+            this.FIncSCPPRTBS.UserInternalMinValue = 0;
             // 
             // FIncConfigDU0S
             // 
             this.FIncConfigDU0S.Controls.Add(this.FIncConfigCheck0S);
             resources.ApplyResources(this.FIncConfigDU0S, "FIncConfigDU0S");
             this.FIncConfigDU0S.Name = "FIncConfigDU0S";
-            this.FIncConfigDU0S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FIncConfigDU0S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigDU0S.TabStop = true;
             this.FIncConfigDU0S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -813,7 +814,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FIncConfigCheck0S, "FIncConfigCheck0S");
             this.FIncConfigCheck0S.KeepFocusWhenInvalid = false;
             this.FIncConfigCheck0S.Name = "FIncConfigCheck0S";
-            this.FIncConfigCheck0S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FIncConfigCheck0S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigCheck0S.Tag = "";
             this.FIncConfigCheck0S.UseVisualStyleBackColor = true;
             // 
@@ -823,7 +824,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FIncConfigDU2S, "FIncConfigDU2S");
             this.FIncConfigDU2S.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FIncConfigDU2S.Name = "FIncConfigDU2S";
-            this.FIncConfigDU2S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FIncConfigDU2S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigDU2S.TabStop = true;
             this.FIncConfigDU2S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -833,7 +834,7 @@ namespace PF755HPC_StartupWizard
             this.FIncConfigCheck2S.BitNumber = 2;
             this.FIncConfigCheck2S.KeepFocusWhenInvalid = false;
             this.FIncConfigCheck2S.Name = "FIncConfigCheck2S";
-            this.FIncConfigCheck2S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FIncConfigCheck2S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigCheck2S.Tag = "";
             this.FIncConfigCheck2S.UseVisualStyleBackColor = true;
             // 
@@ -843,7 +844,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FIncConfigDU1S, "FIncConfigDU1S");
             this.FIncConfigDU1S.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FIncConfigDU1S.Name = "FIncConfigDU1S";
-            this.FIncConfigDU1S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FIncConfigDU1S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigDU1S.TabStop = true;
             this.FIncConfigDU1S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -853,7 +854,7 @@ namespace PF755HPC_StartupWizard
             this.FIncConfigCheck1S.BitNumber = 1;
             this.FIncConfigCheck1S.KeepFocusWhenInvalid = false;
             this.FIncConfigCheck1S.Name = "FIncConfigCheck1S";
-            this.FIncConfigCheck1S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FIncConfigCheck1S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigCheck1S.Tag = "";
             this.FIncConfigCheck1S.UseVisualStyleBackColor = true;
             // 
@@ -862,7 +863,7 @@ namespace PF755HPC_StartupWizard
             this.FSSIConfigDU0S.Controls.Add(this.FSSIConfigCheck0S);
             resources.ApplyResources(this.FSSIConfigDU0S, "FSSIConfigDU0S");
             this.FSSIConfigDU0S.Name = "FSSIConfigDU0S";
-            this.FSSIConfigDU0S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSSIConfigDU0S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigDU0S.TabStop = true;
             this.FSSIConfigDU0S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -871,7 +872,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FSSIConfigCheck0S, "FSSIConfigCheck0S");
             this.FSSIConfigCheck0S.KeepFocusWhenInvalid = false;
             this.FSSIConfigCheck0S.Name = "FSSIConfigCheck0S";
-            this.FSSIConfigCheck0S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSSIConfigCheck0S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigCheck0S.Tag = "";
             this.FSSIConfigCheck0S.UseVisualStyleBackColor = true;
             // 
@@ -881,7 +882,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FSSIConfigDU2S, "FSSIConfigDU2S");
             this.FSSIConfigDU2S.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FSSIConfigDU2S.Name = "FSSIConfigDU2S";
-            this.FSSIConfigDU2S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSSIConfigDU2S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigDU2S.TabStop = true;
             this.FSSIConfigDU2S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -891,7 +892,7 @@ namespace PF755HPC_StartupWizard
             this.FSSIConfigCheck2S.BitNumber = 2;
             this.FSSIConfigCheck2S.KeepFocusWhenInvalid = false;
             this.FSSIConfigCheck2S.Name = "FSSIConfigCheck2S";
-            this.FSSIConfigCheck2S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSSIConfigCheck2S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigCheck2S.Tag = "";
             this.FSSIConfigCheck2S.UseVisualStyleBackColor = true;
             // 
@@ -901,7 +902,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FSSIConfigDU4S, "FSSIConfigDU4S");
             this.FSSIConfigDU4S.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FSSIConfigDU4S.Name = "FSSIConfigDU4S";
-            this.FSSIConfigDU4S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSSIConfigDU4S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigDU4S.TabStop = true;
             this.FSSIConfigDU4S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -911,7 +912,7 @@ namespace PF755HPC_StartupWizard
             this.FSSIConfigCheck4S.BitNumber = 4;
             this.FSSIConfigCheck4S.KeepFocusWhenInvalid = false;
             this.FSSIConfigCheck4S.Name = "FSSIConfigCheck4S";
-            this.FSSIConfigCheck4S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSSIConfigCheck4S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIConfigCheck4S.Tag = "";
             this.FSSIConfigCheck4S.UseVisualStyleBackColor = true;
             // 
@@ -921,7 +922,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FIncConfigDU4S, "FIncConfigDU4S");
             this.FIncConfigDU4S.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FIncConfigDU4S.Name = "FIncConfigDU4S";
-            this.FIncConfigDU4S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FIncConfigDU4S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigDU4S.TabStop = true;
             this.FIncConfigDU4S.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -931,7 +932,7 @@ namespace PF755HPC_StartupWizard
             this.FIncConfigCheck4S.BitNumber = 4;
             this.FIncConfigCheck4S.KeepFocusWhenInvalid = false;
             this.FIncConfigCheck4S.Name = "FIncConfigCheck4S";
-            this.FIncConfigCheck4S.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FIncConfigCheck4S.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FIncConfigCheck4S.Tag = "";
             this.FIncConfigCheck4S.UseVisualStyleBackColor = true;
             // 
@@ -940,7 +941,7 @@ namespace PF755HPC_StartupWizard
             this.FSSIResolutionDUS.Controls.Add(this.FSSIResolutionTBS);
             resources.ApplyResources(this.FSSIResolutionDUS, "FSSIResolutionDUS");
             this.FSSIResolutionDUS.Name = "FSSIResolutionDUS";
-            this.FSSIResolutionDUS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSSIResolutionDUS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIResolutionDUS.TabStop = true;
             this.FSSIResolutionDUS.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -950,19 +951,19 @@ namespace PF755HPC_StartupWizard
             this.FSSIResolutionTBS.KeepFocusWhenInvalid = false;
             this.FSSIResolutionTBS.Name = "FSSIResolutionTBS";
             this.FSSIResolutionTBS.OverrideParameterBounds = false;
-            this.FSSIResolutionTBS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSSIResolutionTBS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSIResolutionTBS.PortNumber = 0;
             this.FSSIResolutionTBS.UserEngMaxValue = "0";
             this.FSSIResolutionTBS.UserEngMinValue = "0";
-            this.FSSIResolutionTBS.UserInternalMaxValue = ((uint)(0u));
-            this.FSSIResolutionTBS.UserInternalMinValue = ((uint)(0u));
+            this.FSSIResolutionTBS.UserInternalMaxValue = 0;
+            this.FSSIResolutionTBS.UserInternalMinValue = 0;
             // 
             // FSSITurnsDUS
             // 
             this.FSSITurnsDUS.Controls.Add(this.FSSITurnsTBS);
             resources.ApplyResources(this.FSSITurnsDUS, "FSSITurnsDUS");
             this.FSSITurnsDUS.Name = "FSSITurnsDUS";
-            this.FSSITurnsDUS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSSITurnsDUS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSITurnsDUS.TabStop = true;
             this.FSSITurnsDUS.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -972,19 +973,19 @@ namespace PF755HPC_StartupWizard
             this.FSSITurnsTBS.KeepFocusWhenInvalid = false;
             this.FSSITurnsTBS.Name = "FSSITurnsTBS";
             this.FSSITurnsTBS.OverrideParameterBounds = false;
-            this.FSSITurnsTBS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSSITurnsTBS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSSITurnsTBS.PortNumber = 0;
             this.FSSITurnsTBS.UserEngMaxValue = "0";
             this.FSSITurnsTBS.UserEngMinValue = "0";
-            this.FSSITurnsTBS.UserInternalMaxValue = ((uint)(0u));
-            this.FSSITurnsTBS.UserInternalMinValue = ((uint)(0u));
+            this.FSSITurnsTBS.UserInternalMaxValue = 0;
+            this.FSSITurnsTBS.UserInternalMinValue = 0;
             // 
             // FLinearCPRDUS
             // 
             this.FLinearCPRDUS.Controls.Add(this.FLinearCPRTBS);
             resources.ApplyResources(this.FLinearCPRDUS, "FLinearCPRDUS");
             this.FLinearCPRDUS.Name = "FLinearCPRDUS";
-            this.FLinearCPRDUS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FLinearCPRDUS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FLinearCPRDUS.TabStop = true;
             this.FLinearCPRDUS.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -994,12 +995,12 @@ namespace PF755HPC_StartupWizard
             this.FLinearCPRTBS.KeepFocusWhenInvalid = false;
             this.FLinearCPRTBS.Name = "FLinearCPRTBS";
             this.FLinearCPRTBS.OverrideParameterBounds = false;
-            this.FLinearCPRTBS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FLinearCPRTBS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FLinearCPRTBS.PortNumber = 0;
             this.FLinearCPRTBS.UserEngMaxValue = "0";
             this.FLinearCPRTBS.UserEngMinValue = "0";
-            this.FLinearCPRTBS.UserInternalMaxValue = ((uint)(0u));
-            this.FLinearCPRTBS.UserInternalMinValue = ((uint)(0u));
+            this.FLinearCPRTBS.UserInternalMaxValue = 0;
+            this.FLinearCPRTBS.UserInternalMinValue = 0;
             // 
             // FLinearUpdRateDUS
             // 
@@ -1007,7 +1008,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.FLinearUpdRateDUS, "FLinearUpdRateDUS");
             this.FLinearUpdRateDUS.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FLinearUpdRateDUS.Name = "FLinearUpdRateDUS";
-            this.FLinearUpdRateDUS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FLinearUpdRateDUS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FLinearUpdRateDUS.TabStop = true;
             this.FLinearUpdRateDUS.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -1020,7 +1021,7 @@ namespace PF755HPC_StartupWizard
             this.FLinearUpdRateCBS.HideReserved = true;
             this.FLinearUpdRateCBS.KeepFocusWhenInvalid = false;
             this.FLinearUpdRateCBS.Name = "FLinearUpdRateCBS";
-            this.FLinearUpdRateCBS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FLinearUpdRateCBS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FLinearUpdRateCBS.PortNumber = 0;
             this.FLinearUpdRateCBS.SelectedEnum = -1;
             // 
@@ -1029,7 +1030,7 @@ namespace PF755HPC_StartupWizard
             this.FLossConfigDUS.Controls.Add(this.FLossConfigCBS);
             resources.ApplyResources(this.FLossConfigDUS, "FLossConfigDUS");
             this.FLossConfigDUS.Name = "FLossConfigDUS";
-            this.FLossConfigDUS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FLossConfigDUS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FLossConfigDUS.TabStop = true;
             this.FLossConfigDUS.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -1042,7 +1043,7 @@ namespace PF755HPC_StartupWizard
             this.FLossConfigCBS.HideReserved = true;
             this.FLossConfigCBS.KeepFocusWhenInvalid = false;
             this.FLossConfigCBS.Name = "FLossConfigCBS";
-            this.FLossConfigCBS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FLossConfigCBS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FLossConfigCBS.PortNumber = 0;
             this.FLossConfigCBS.SelectedEnum = -1;
             // 
@@ -1051,7 +1052,7 @@ namespace PF755HPC_StartupWizard
             this.FSelectDUS.Controls.Add(this.FSelectCBS);
             resources.ApplyResources(this.FSelectDUS, "FSelectDUS");
             this.FSelectDUS.Name = "FSelectDUS";
-            this.FSelectDUS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSelectDUS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSelectDUS.TabStop = true;
             this.FSelectDUS.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -1063,7 +1064,7 @@ namespace PF755HPC_StartupWizard
             this.FSelectCBS.HideReserved = true;
             this.FSelectCBS.KeepFocusWhenInvalid = false;
             this.FSelectCBS.Name = "FSelectCBS";
-            this.FSelectCBS.ParameterID = new RADrvWizardControls.ParameterID(0, 0, RADrvWizardControls.ParameterType.UINT);
+            this.FSelectCBS.ParameterID = new ZenmeTro.ParameterID(0, 0, ZenmeTro.ParameterType.RealParameter);
             this.FSelectCBS.PortNumber = 0;
             this.FSelectCBS.SelectedEnum = -1;
             this.FSelectCBS.SelectedIndexChanged += new System.EventHandler(this.FSelectCBS_SelectedIndexChanged);

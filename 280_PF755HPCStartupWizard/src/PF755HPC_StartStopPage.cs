@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PF755HPC_StartupWizard
 {
@@ -213,7 +214,7 @@ namespace PF755HPC_StartupWizard
 			this.StopIndirectControl.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.StopIndirectControl, "StopIndirectControl");
 			this.StopIndirectControl.Name = "StopIndirectControl";
-			this.StopIndirectControl.ParameterID = new ParameterID(0, 108, ParameterType.Discrete);
+			this.StopIndirectControl.ParameterID = new ParameterID(0, 108, ParameterType.RealParameter);
 			// 
 			// RunFWIndirectControl
 			// 
@@ -221,7 +222,7 @@ namespace PF755HPC_StartupWizard
 			this.RunFWIndirectControl.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.RunFWIndirectControl, "RunFWIndirectControl");
 			this.RunFWIndirectControl.Name = "RunFWIndirectControl";
-			this.RunFWIndirectControl.ParameterID = new ParameterID(0, 124, ParameterType.Discrete);
+			this.RunFWIndirectControl.ParameterID = new ParameterID(0, 124, ParameterType.RealParameter);
 			// 
 			// RunRevIndirectControl
 			// 
@@ -229,7 +230,7 @@ namespace PF755HPC_StartupWizard
 			this.RunRevIndirectControl.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.RunRevIndirectControl, "RunRevIndirectControl");
 			this.RunRevIndirectControl.Name = "RunRevIndirectControl";
-			this.RunRevIndirectControl.ParameterID = new ParameterID(0, 127, ParameterType.Discrete);
+			this.RunRevIndirectControl.ParameterID = new ParameterID(0, 127, ParameterType.RealParameter);
 			// 
 			// FwRevIndirectControl
 			// 
@@ -237,7 +238,7 @@ namespace PF755HPC_StartupWizard
 			this.FwRevIndirectControl.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.FwRevIndirectControl, "FwRevIndirectControl");
 			this.FwRevIndirectControl.Name = "FwRevIndirectControl";
-			this.FwRevIndirectControl.ParameterID = new ParameterID(0, 130, ParameterType.Discrete);
+			this.FwRevIndirectControl.ParameterID = new ParameterID(0, 130, ParameterType.RealParameter);
 			// 
 			// StartIndirectControl
 			// 
@@ -245,7 +246,7 @@ namespace PF755HPC_StartupWizard
 			this.StartIndirectControl.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.StartIndirectControl, "StartIndirectControl");
 			this.StartIndirectControl.Name = "StartIndirectControl";
-			this.StartIndirectControl.ParameterID = new ParameterID(0, 117, ParameterType.Discrete);
+			this.StartIndirectControl.ParameterID = new ParameterID(0, 117, ParameterType.RealParameter);
 			// 
 			// FwdRevIndirectControl2
 			// 
@@ -253,7 +254,7 @@ namespace PF755HPC_StartupWizard
 			this.FwdRevIndirectControl2.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.FwdRevIndirectControl2, "FwdRevIndirectControl2");
 			this.FwdRevIndirectControl2.Name = "FwdRevIndirectControl2";
-			this.FwdRevIndirectControl2.ParameterID = new ParameterID(0, 130, ParameterType.Discrete);
+			this.FwdRevIndirectControl2.ParameterID = new ParameterID(0, 130, ParameterType.RealParameter);
 			// 
 			// RunDescUnits
 			// 
@@ -261,7 +262,7 @@ namespace PF755HPC_StartupWizard
 			this.RunDescUnits.BackColor = System.Drawing.SystemColors.Window;
 			this.RunDescUnits.Controls.Add(this.RunParameterHolder);
 			this.RunDescUnits.Name = "RunDescUnits";
-			this.RunDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.Discrete);
+			this.RunDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.RunDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// RunParameterHolder
@@ -277,7 +278,7 @@ namespace PF755HPC_StartupWizard
 			this.RunIndirectControl.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.RunIndirectControl, "RunIndirectControl");
 			this.RunIndirectControl.Name = "RunIndirectControl";
-			this.RunIndirectControl.ParameterID = new ParameterID(0, 120, ParameterType.Discrete);
+			this.RunIndirectControl.ParameterID = new ParameterID(0, 120, ParameterType.RealParameter);
 			// 
 			// RunRevDescUnits
 			// 
@@ -285,7 +286,7 @@ namespace PF755HPC_StartupWizard
 			this.RunRevDescUnits.BackColor = System.Drawing.SystemColors.Window;
 			this.RunRevDescUnits.Controls.Add(this.RunRevParameterHolder);
 			this.RunRevDescUnits.Name = "RunRevDescUnits";
-			this.RunRevDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.Discrete);
+			this.RunRevDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.RunRevDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// RunRevParameterHolder
@@ -301,7 +302,7 @@ namespace PF755HPC_StartupWizard
 			this.StopDescUnits.BackColor = System.Drawing.SystemColors.Window;
 			this.StopDescUnits.Controls.Add(this.StopParameterHolder);
 			this.StopDescUnits.Name = "StopDescUnits";
-			this.StopDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.Discrete);
+			this.StopDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.StopDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// StopParameterHolder
@@ -317,7 +318,7 @@ namespace PF755HPC_StartupWizard
 			this.StartDescUnits.BackColor = System.Drawing.SystemColors.Window;
 			this.StartDescUnits.Controls.Add(this.StartParameterHolder);
 			this.StartDescUnits.Name = "StartDescUnits";
-			this.StartDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.Discrete);
+			this.StartDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.StartDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// StartParameterHolder
@@ -333,7 +334,7 @@ namespace PF755HPC_StartupWizard
 			this.RunFWDescUnits.BackColor = System.Drawing.SystemColors.Window;
 			this.RunFWDescUnits.Controls.Add(this.RunFWParameterHolder);
 			this.RunFWDescUnits.Name = "RunFWDescUnits";
-			this.RunFWDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.Discrete);
+			this.RunFWDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.RunFWDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// RunFWParameterHolder
@@ -350,7 +351,7 @@ namespace PF755HPC_StartupWizard
 			this.FwRevDescUnits.Controls.Add(this.FwRevParamHolder);
 			this.FwRevDescUnits.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.FwRevDescUnits.Name = "FwRevDescUnits";
-			this.FwRevDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.Discrete);
+			this.FwRevDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.FwRevDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FwRevParamHolder
@@ -397,7 +398,7 @@ namespace PF755HPC_StartupWizard
 			this.FwdRevDescUnits2.Controls.Add(this.FwdReverseParamHolder2);
 			this.FwdRevDescUnits2.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.FwdRevDescUnits2.Name = "FwdRevDescUnits2";
-			this.FwdRevDescUnits2.ParameterID = new ParameterID(0, 0, ParameterType.Discrete);
+			this.FwdRevDescUnits2.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
 			this.FwdRevDescUnits2.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			// 
 			// FwdReverseParamHolder2

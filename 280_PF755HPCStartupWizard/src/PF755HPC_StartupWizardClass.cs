@@ -12,7 +12,7 @@ namespace PF755HPC_StartupWizard
     [SupportedProtocolsAttribute(ProtocolFlags.DPI)]
     [SupportedClientVersionAttribute("6.00,5.01,2.01,2.00")]
     [WizardDescTipAttribute("PF755HPC_StartupWizard.Properties.Resources", typeof(PF755HPC_StartupWizardClass))]
-    [WizardTypeAttribute(WizardTypes.Startup)]
+    [WizardType(WizardTypes.Startup)]
     public class PF755HPC_StartupWizardClass : TreeWizardFormHPC
     {
         private WizardPageHPC m_filteredSpeedFeedback;
@@ -46,7 +46,7 @@ namespace PF755HPC_StartupWizard
 
                 // Parameter 0x41 on port 0 is read once here and decides which pages the wizard
                 // holds; later mode changes go through FilterPagesTorqueMode instead.
-                DeviceAccessObj.GetParameterValue(new ParameterID(0, 0x41, ParameterType.ENUM_TYPE), out torqueMode);
+                DeviceAccessObj.GetParameterValue(new ParameterID(0, 0x41, ParameterType.RealParameter), out torqueMode);
                 // Feedback pages are added only when the mode value is 4 and at least one port in
                 // use reports config code 32, 33 or 36.
                 if (torqueMode == 4)
@@ -311,7 +311,7 @@ namespace PF755HPC_StartupWizard
             // 
             // wizNavTreeViewImageList
             // 
-            this.wizNavTreeViewImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")));
+            this.wizNavTreeViewImageList.ImageStream = (System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")) ?? this.wizNavTreeViewImageList.ImageStream;
             this.wizNavTreeViewImageList.Images.SetKeyName(0, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(1, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(2, "");

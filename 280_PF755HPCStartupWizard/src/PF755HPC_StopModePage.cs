@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using RADrvWizardControls;
 using PF755HPC_StartupWizard.Properties;
+using ZenmeTro;
 
 namespace PF755HPC_StartupWizard
 {
@@ -62,7 +63,7 @@ namespace PF755HPC_StartupWizard
 
         public override String HelpInfo()
         {
-            return Resources.StopModeRTF;
+            return Properties.Resources.StopModeRTF;
         }
 
         void ResistorType_ParameterValue_ChangeEvent(object sender, ParameterValue_IDChangeEventArgs e)
@@ -117,7 +118,7 @@ namespace PF755HPC_StartupWizard
             this.StopSetupDescUnits.Controls.Add(this.ParameterStopSetup);
             resources.ApplyResources(this.StopSetupDescUnits, "StopSetupDescUnits");
             this.StopSetupDescUnits.Name = "StopSetupDescUnits";
-            this.StopSetupDescUnits.ParameterID = new RADrvWizardControls.ParameterID(10, 110, ZenmeTro.ParameterType.Integer);
+            this.StopSetupDescUnits.ParameterID = new ZenmeTro.ParameterID(10, 110, ZenmeTro.ParameterType.RealParameter);
             this.StopSetupDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // ParameterStopSetup
@@ -129,7 +130,7 @@ namespace PF755HPC_StartupWizard
             this.ParameterStopSetup.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.ParameterStopSetup, "ParameterStopSetup");
             this.ParameterStopSetup.Name = "ParameterStopSetup";
-            this.ParameterStopSetup.ParameterID = new RADrvWizardControls.ParameterID(10, 110, ZenmeTro.ParameterType.Integer);
+            this.ParameterStopSetup.ParameterID = new ZenmeTro.ParameterID(10, 110, ZenmeTro.ParameterType.RealParameter);
             this.ParameterStopSetup.ParameterNumber = 110;
             this.ParameterStopSetup.PortNumber = 10;
             this.ParameterStopSetup.SelectedEnum = -1;
@@ -139,7 +140,7 @@ namespace PF755HPC_StartupWizard
             this.BusRegulatorDescUnits.Controls.Add(this.ParameterBusRegulator);
             resources.ApplyResources(this.BusRegulatorDescUnits, "BusRegulatorDescUnits");
             this.BusRegulatorDescUnits.Name = "BusRegulatorDescUnits";
-            this.BusRegulatorDescUnits.ParameterID = new RADrvWizardControls.ParameterID(10, 116, ZenmeTro.ParameterType.Integer);
+            this.BusRegulatorDescUnits.ParameterID = new ZenmeTro.ParameterID(10, 116, ZenmeTro.ParameterType.RealParameter);
             this.BusRegulatorDescUnits.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
             // ParameterBusRegulator
@@ -151,7 +152,7 @@ namespace PF755HPC_StartupWizard
             this.ParameterBusRegulator.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.ParameterBusRegulator, "ParameterBusRegulator");
             this.ParameterBusRegulator.Name = "ParameterBusRegulator";
-            this.ParameterBusRegulator.ParameterID = new RADrvWizardControls.ParameterID(10, 116, ZenmeTro.ParameterType.Integer);
+            this.ParameterBusRegulator.ParameterID = new ZenmeTro.ParameterID(10, 116, ZenmeTro.ParameterType.RealParameter);
             this.ParameterBusRegulator.ParameterNumber = 116;
             this.ParameterBusRegulator.PortNumber = 10;
             this.ParameterBusRegulator.SelectedEnum = -1;

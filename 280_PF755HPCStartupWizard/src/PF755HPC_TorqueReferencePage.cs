@@ -22,7 +22,7 @@ namespace PF755HPC_StartupWizard
         //
         // Polling variables
         //
-        private ZenmeTro.UpdatePriority m_updatePriority = ZenmeTro.UpdatePriority.Above_Normal_and_AsFast_AsPossible;
+        private ZenmeTro.UpdatePriority m_updatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
         /// <summary>
         /// The base poll interval in ms. The first poll uses half of this value.
         /// </summary>
@@ -72,7 +72,7 @@ namespace PF755HPC_StartupWizard
         protected override void OnLoad(EventArgs e)
         {
             // Torque reference cached parameter is also Parameter 65.
-            CachedParameter paramPort0 = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 65, ParameterType.eDescIndirect));
+            CachedParameter paramPort0 = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 65, ParameterType.RealParameter));
 
             // Only value 4 leads to the port-10 parameters. For any other value, the page's
             // reference controls are disabled.
@@ -80,10 +80,10 @@ namespace PF755HPC_StartupWizard
             {
                 // The reference parameters are port-10 parameters 2000 to 2003, read through port
                 // indirection.
-                TorqueRefIndirectControl.ParameterID = new ParameterID(10, 2000, ParameterType.ePortIndirect);
-                P1TorqueRefASetpointTB.ParameterID = new ParameterID(10, 2001, ParameterType.ePortIndirect);
-                P6SpeedRefAHiTB.ParameterID = new ParameterID(10, 2002, ParameterType.ePortIndirect);
-                P6SpeedRefALowTB.ParameterID = new ParameterID(10, 2003, ParameterType.ePortIndirect);
+                TorqueRefIndirectControl.ParameterID = new ParameterID(10, 2000, ParameterType.RealParameter);
+                P1TorqueRefASetpointTB.ParameterID = new ParameterID(10, 2001, ParameterType.RealParameter);
+                P6SpeedRefAHiTB.ParameterID = new ParameterID(10, 2002, ParameterType.RealParameter);
+                P6SpeedRefALowTB.ParameterID = new ParameterID(10, 2003, ParameterType.RealParameter);
 
                 // Need to respond to value change events since we have to deal with Parameter13 being communications and it is optional
                 ((RADrvAPIForm)Wizard).GetCachedParameter(TorqueRefIndirectControl.ParameterID).ParameterValue_IDChangeEvent += new RADrvWizardControls.ParameterValue_IDChangeEventHandler(CP_ParameterValue_IDChangeEvent);
@@ -250,23 +250,23 @@ namespace PF755HPC_StartupWizard
                             // The bound IDs are rebuilt only when the linked analog parameter
                             // changes, so polling is not restarted on every event for the same
                             // input.
-                            if (P6ActualValueTB.ParameterID != new ParameterID(port, paramId, ParameterType.ePortIndirect))
+                            if (P6ActualValueTB.ParameterID != new ParameterID(port, paramId, ParameterType.RealParameter))
                             {
                                 // The input parameters sit in a fixed order after the actual
                                 // value: +1 is high, +2 is low and +3 is loss action. With paramId
                                 // 50, those are 51, 52 and 53.
                                 P6ActualValueLabelDescUnits.ParameterID =
-                                    P6ActualValueTB.ParameterID = new ParameterID(port, paramId, ParameterType.ePortIndirect);
+                                    P6ActualValueTB.ParameterID = new ParameterID(port, paramId, ParameterType.RealParameter);
                                 P6AnalogInHiDescUnits.ParameterID =
-                                    P6AnalogInHiTB.ParameterID = new ParameterID(port, paramId + 1, ParameterType.ePortIndirect);
+                                    P6AnalogInHiTB.ParameterID = new ParameterID(port, paramId + 1, ParameterType.RealParameter);
                                 P6AnalogInLowDescUnits.ParameterID =
-                                    P6AnalogInLowTB.ParameterID = new ParameterID(port, paramId + 2, ParameterType.ePortIndirect);
+                                    P6AnalogInLowTB.ParameterID = new ParameterID(port, paramId + 2, ParameterType.RealParameter);
                                 P6AnalogInLossActionDescUnits.ParameterID =
-                                    P6AnalogInLossActionCB.ParameterID = new ParameterID(port, paramId + 3, ParameterType.ePortIndirect);
+                                    P6AnalogInLossActionCB.ParameterID = new ParameterID(port, paramId + 3, ParameterType.RealParameter);
                                 // The square-root setting is a single bitfield parameter per port,
                                 // and each input uses one bit of it, chosen by BitNumber below.
                                 P6AnalogInSqrtDescUnits.ParameterID =
-                                    P6AnalogInSqrtCheck.ParameterID = new ParameterID(port, 0x2E, ParameterType.ePortIndirect);
+                                    P6AnalogInSqrtCheck.ParameterID = new ParameterID(port, 0x2E, ParameterType.RealParameter);
 
                                 // Start polling
                                 m_pidActualVal = P6ActualValueTB.ParameterID;
@@ -315,7 +315,7 @@ namespace PF755HPC_StartupWizard
                                 // Port parameter 45 holds one bit per input, and a set bit means
                                 // the input is current. With index 2, the mask is 1 << 2 = 4.
                                 if ((((RADrvAPIForm)Wizard).GetCachedParameter(
-                                  new ParameterID(port, 45, ParameterType.ePortIndirect)).InternalValue &
+                                  new ParameterID(port, 45, ParameterType.RealParameter)).InternalValue &
                                   (1 << portParamIndex))
                                     == (1 << portParamIndex))
                                 {
@@ -620,9 +620,9 @@ namespace PF755HPC_StartupWizard
                 // Online starts at a higher priority. After the first update,
                 // AcqUpdate_ParametersUpdate drops it to the normal rate.
                 if (m_online)
-                    m_updatePriority = ZenmeTro.UpdatePriority.Above_Normal_and_AsFast_AsPossible;
+                    m_updatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
                 else
-                    m_updatePriority = ZenmeTro.UpdatePriority.AsFast_AsPossible;
+                    m_updatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
 
                 string engValue = String.Empty;
                 // The box is seeded with a one-time read so it shows a value before the first poll
@@ -697,10 +697,10 @@ namespace PF755HPC_StartupWizard
 
             // After the first update at the higher priority, polling restarts at the normal
             // priority and the full interval.
-            if (m_updatePriority == ZenmeTro.UpdatePriority.Above_Normal_and_AsFast_AsPossible)
+            if (m_updatePriority == ZenmeTro.UpdatePriority.UpdateAllAtRate)
             {
                 m_acqUpdate.Parameters.StopUpdates();
-                m_updatePriority = ZenmeTro.UpdatePriority.AsFast_AsPossible;
+                m_updatePriority = ZenmeTro.UpdatePriority.UpdateAllAtRate;
                 m_acqUpdate.Parameters.StartUpdates(m_MillisecondUpdate, m_updatePriority);
             }
         }
@@ -716,7 +716,7 @@ namespace PF755HPC_StartupWizard
                 strLostComm = string.Format(System.Globalization.CultureInfo.InvariantCulture, "Parameter ID = {0}", m_pidActualVal.ToString());
             }
 
-            if (e.CommLossType == CommLostTypes.Lost)
+            if (e.CommLossType == CommLostTypes.CommLost)
             {
                 m_totalUpdates++;
                 // m_commLossSinceLastGood counts losses in a row, and it resets on any good update
@@ -854,7 +854,7 @@ namespace PF755HPC_StartupWizard
             this.P6AnalogInSqrtDescUnits.Controls.Add(this.P6AnalogInSqrtCheck);
             resources.ApplyResources(this.P6AnalogInSqrtDescUnits, "P6AnalogInSqrtDescUnits");
             this.P6AnalogInSqrtDescUnits.Name = "P6AnalogInSqrtDescUnits";
-            this.P6AnalogInSqrtDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P6AnalogInSqrtDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInSqrtDescUnits.Tag = "";
             this.P6AnalogInSqrtDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
             // 
@@ -863,7 +863,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.P6AnalogInSqrtCheck, "P6AnalogInSqrtCheck");
             this.P6AnalogInSqrtCheck.KeepFocusWhenInvalid = false;
             this.P6AnalogInSqrtCheck.Name = "P6AnalogInSqrtCheck";
-            this.P6AnalogInSqrtCheck.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P6AnalogInSqrtCheck.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInSqrtCheck.UseVisualStyleBackColor = true;
             this.P6AnalogInSqrtCheck.CheckedChanged += new System.EventHandler(this.P6ParamChange_TextChanged);
             // 
@@ -878,7 +878,7 @@ namespace PF755HPC_StartupWizard
             this.P6ActualValueLabelDescUnits.Controls.Add(this.P6ActualValueTB);
             resources.ApplyResources(this.P6ActualValueLabelDescUnits, "P6ActualValueLabelDescUnits");
             this.P6ActualValueLabelDescUnits.Name = "P6ActualValueLabelDescUnits";
-            this.P6ActualValueLabelDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P6ActualValueLabelDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6ActualValueLabelDescUnits.Tag = "";
             this.P6ActualValueLabelDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
             // 
@@ -889,7 +889,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.P6ActualValueTB, "P6ActualValueTB");
             this.P6ActualValueTB.Name = "P6ActualValueTB";
             this.P6ActualValueTB.OverrideParameterBounds = false;
-            this.P6ActualValueTB.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P6ActualValueTB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6ActualValueTB.PortNumber = 0;
             this.P6ActualValueTB.ReadOnly = true;
             this.P6ActualValueTB.TabStop = false;
@@ -903,7 +903,7 @@ namespace PF755HPC_StartupWizard
             this.P6AnalogInLossActionDescUnits.Controls.Add(this.P6AnalogInLossActionCB);
             resources.ApplyResources(this.P6AnalogInLossActionDescUnits, "P6AnalogInLossActionDescUnits");
             this.P6AnalogInLossActionDescUnits.Name = "P6AnalogInLossActionDescUnits";
-            this.P6AnalogInLossActionDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P6AnalogInLossActionDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInLossActionDescUnits.Tag = "";
             this.P6AnalogInLossActionDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
             // 
@@ -916,7 +916,7 @@ namespace PF755HPC_StartupWizard
             this.P6AnalogInLossActionCB.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.P6AnalogInLossActionCB, "P6AnalogInLossActionCB");
             this.P6AnalogInLossActionCB.Name = "P6AnalogInLossActionCB";
-            this.P6AnalogInLossActionCB.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P6AnalogInLossActionCB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInLossActionCB.PortNumber = 0;
             this.P6AnalogInLossActionCB.SelectedEnum = -1;
             // 
@@ -925,7 +925,7 @@ namespace PF755HPC_StartupWizard
             this.P6AnalogInLowDescUnits.Controls.Add(this.P6AnalogInLowTB);
             resources.ApplyResources(this.P6AnalogInLowDescUnits, "P6AnalogInLowDescUnits");
             this.P6AnalogInLowDescUnits.Name = "P6AnalogInLowDescUnits";
-            this.P6AnalogInLowDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P6AnalogInLowDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInLowDescUnits.Tag = "";
             this.P6AnalogInLowDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
             // 
@@ -935,7 +935,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.P6AnalogInLowTB, "P6AnalogInLowTB");
             this.P6AnalogInLowTB.Name = "P6AnalogInLowTB";
             this.P6AnalogInLowTB.OverrideParameterBounds = false;
-            this.P6AnalogInLowTB.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P6AnalogInLowTB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInLowTB.PortNumber = 0;
             this.P6AnalogInLowTB.UserEngMaxValue = "0";
             this.P6AnalogInLowTB.UserEngMinValue = "0";
@@ -948,7 +948,7 @@ namespace PF755HPC_StartupWizard
             this.P6AnalogInHiDescUnits.Controls.Add(this.P6AnalogInHiTB);
             resources.ApplyResources(this.P6AnalogInHiDescUnits, "P6AnalogInHiDescUnits");
             this.P6AnalogInHiDescUnits.Name = "P6AnalogInHiDescUnits";
-            this.P6AnalogInHiDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P6AnalogInHiDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInHiDescUnits.Tag = "";
             this.P6AnalogInHiDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
             // 
@@ -958,7 +958,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.P6AnalogInHiTB, "P6AnalogInHiTB");
             this.P6AnalogInHiTB.Name = "P6AnalogInHiTB";
             this.P6AnalogInHiTB.OverrideParameterBounds = false;
-            this.P6AnalogInHiTB.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P6AnalogInHiTB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6AnalogInHiTB.PortNumber = 0;
             this.P6AnalogInHiTB.UserEngMaxValue = "0";
             this.P6AnalogInHiTB.UserEngMinValue = "0";
@@ -971,7 +971,7 @@ namespace PF755HPC_StartupWizard
             this.P6SpeedRefALowDescUnits.Controls.Add(this.P6SpeedRefALowTB);
             resources.ApplyResources(this.P6SpeedRefALowDescUnits, "P6SpeedRefALowDescUnits");
             this.P6SpeedRefALowDescUnits.Name = "P6SpeedRefALowDescUnits";
-            this.P6SpeedRefALowDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P6SpeedRefALowDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6SpeedRefALowDescUnits.Tag = "";
             this.P6SpeedRefALowDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
             // 
@@ -981,7 +981,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.P6SpeedRefALowTB, "P6SpeedRefALowTB");
             this.P6SpeedRefALowTB.Name = "P6SpeedRefALowTB";
             this.P6SpeedRefALowTB.OverrideParameterBounds = false;
-            this.P6SpeedRefALowTB.ParameterID = new ParameterID(10, 0, ParameterType.ePortIndirect);
+            this.P6SpeedRefALowTB.ParameterID = new ParameterID(10, 0, ParameterType.RealParameter);
             this.P6SpeedRefALowTB.PortNumber = 10;
             this.P6SpeedRefALowTB.UserEngMaxValue = "0";
             this.P6SpeedRefALowTB.UserEngMinValue = "0";
@@ -1005,7 +1005,7 @@ namespace PF755HPC_StartupWizard
             this.P6SpeedRefAHiDescUnits.Controls.Add(this.P6SpeedRefAHiTB);
             resources.ApplyResources(this.P6SpeedRefAHiDescUnits, "P6SpeedRefAHiDescUnits");
             this.P6SpeedRefAHiDescUnits.Name = "P6SpeedRefAHiDescUnits";
-            this.P6SpeedRefAHiDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P6SpeedRefAHiDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P6SpeedRefAHiDescUnits.Tag = "";
             this.P6SpeedRefAHiDescUnits.UnitsFont = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
             // 
@@ -1015,7 +1015,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.P6SpeedRefAHiTB, "P6SpeedRefAHiTB");
             this.P6SpeedRefAHiTB.Name = "P6SpeedRefAHiTB";
             this.P6SpeedRefAHiTB.OverrideParameterBounds = false;
-            this.P6SpeedRefAHiTB.ParameterID = new ParameterID(10, 0, ParameterType.ePortIndirect);
+            this.P6SpeedRefAHiTB.ParameterID = new ParameterID(10, 0, ParameterType.RealParameter);
             this.P6SpeedRefAHiTB.PortNumber = 10;
             this.P6SpeedRefAHiTB.UserEngMaxValue = "0";
             this.P6SpeedRefAHiTB.UserEngMinValue = "0";
@@ -1073,7 +1073,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.P_2TorqueRefDescUnits, "P_2TorqueRefDescUnits");
             this.P_2TorqueRefDescUnits.DescriptionFont = new System.Drawing.Font("Segoe UI", 9.75F);
             this.P_2TorqueRefDescUnits.Name = "P_2TorqueRefDescUnits";
-            this.P_2TorqueRefDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P_2TorqueRefDescUnits.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             // 
             // P_2TorqueRefParamHolder
             // 
@@ -1088,7 +1088,7 @@ namespace PF755HPC_StartupWizard
             this.TorqueRefIndirectControl.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.TorqueRefIndirectControl, "TorqueRefIndirectControl");
             this.TorqueRefIndirectControl.Name = "TorqueRefIndirectControl";
-            this.TorqueRefIndirectControl.ParameterID = new ParameterID(0, 0, ParameterType.ePortIndirect);
+            this.TorqueRefIndirectControl.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             // 
             // LabelHeader
             // 
@@ -1107,7 +1107,7 @@ namespace PF755HPC_StartupWizard
             this.P1TorqueRefASetpointDU.Controls.Add(this.P1TorqueRefASetpointTB);
             resources.ApplyResources(this.P1TorqueRefASetpointDU, "P1TorqueRefASetpointDU");
             this.P1TorqueRefASetpointDU.Name = "P1TorqueRefASetpointDU";
-            this.P1TorqueRefASetpointDU.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P1TorqueRefASetpointDU.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P1TorqueRefASetpointDU.Tag = "";
             this.P1TorqueRefASetpointDU.UnitsFont = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             // 
@@ -1117,7 +1117,7 @@ namespace PF755HPC_StartupWizard
             resources.ApplyResources(this.P1TorqueRefASetpointTB, "P1TorqueRefASetpointTB");
             this.P1TorqueRefASetpointTB.Name = "P1TorqueRefASetpointTB";
             this.P1TorqueRefASetpointTB.OverrideParameterBounds = false;
-            this.P1TorqueRefASetpointTB.ParameterID = new ParameterID(0, 0, ParameterType.eDescIndirect);
+            this.P1TorqueRefASetpointTB.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.P1TorqueRefASetpointTB.PortNumber = 0;
             this.P1TorqueRefASetpointTB.UserEngMaxValue = "0";
             this.P1TorqueRefASetpointTB.UserEngMinValue = "0";

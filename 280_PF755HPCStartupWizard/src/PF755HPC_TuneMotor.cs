@@ -30,7 +30,7 @@ namespace PF755HPC_StartupWizard
         /// <summary>
         /// Storage for feedback param value.
         /// </summary>
-        ParameterID m_feedbackParam = new ParameterID(10, 1800, ParameterType.PF755HPCEnum);
+        ParameterID m_feedbackParam = new ParameterID(10, 1800, ParameterType.RealParameter);
 
         /// <summary>
         /// Saved speed reference A select value.
@@ -40,7 +40,7 @@ namespace PF755HPC_StartupWizard
         /// <summary>
         /// Storage for extended parameter values used for autotune
         /// </summary>
-        ParameterID m_paramAuxVelFdbk = new ParameterID(10, 1834, ParameterType.PF755HPCEnum);
+        ParameterID m_paramAuxVelFdbk = new ParameterID(10, 1834, ParameterType.RealParameter);
 
         /// <summary>
         /// For test initiate.
@@ -162,7 +162,7 @@ namespace PF755HPC_StartupWizard
             m_tuneType = Tune_Type.Ready;
             // Writing 0 to parameter 910 before drive control starts means no test request is left
             // active from an earlier visit.
-            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.PF755HPCEnum), 0);        
+            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), 0);        
             driveControl.StartDriveControl(DeviceAccessObj, 5);
 
             // Grab the reference and feedback info from another page
@@ -176,7 +176,7 @@ namespace PF755HPC_StartupWizard
 
             // determine speed units to display
             int unitsMode;
-            DeviceAccessObj.GetParameterValue(new ParameterID(0, 46, ParameterType.PF755Enum), out unitsMode);
+            DeviceAccessObj.GetParameterValue(new ParameterID(0, 46, ParameterType.RealParameter), out unitsMode);
             // A units mode of 1 shows RPM; any other value shows Hz.
             SpeedUnitsLabel.Text = (unitsMode == 1 ? 
                 PF755HPC_StartupWizard.Resources.PF755HPC_MotorTestsPage.RPMText :
@@ -202,7 +202,7 @@ namespace PF755HPC_StartupWizard
             driveControl.StopDriveControl();
 
             // Stop test by setting PF755HPC_extended.ParameterATDescControl to 0
-            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.PF755HPCEnum), 0);
+            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), 0);
 
             // Hide the wizard's movement warning
             WizardHPC.HideMovementWarning();
@@ -256,7 +256,7 @@ namespace PF755HPC_StartupWizard
 
             // Parameter 910 takes the Tune_Type value (4 or 5). The state machine then drives the
             // sequence as status messages arrive.
-            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.PF755HPCEnum), (int)m_tuneType);
+            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), (int)m_tuneType);
 
             // Start stays disabled until step 6 finishes or Stop is pressed.
             ButtonStart.Enabled = false;         
@@ -270,7 +270,7 @@ namespace PF755HPC_StartupWizard
         private void ButtonStop_Click(object sender, EventArgs e)
         {
             // Stop test by setting PF755HPC_extended.ParameterATDescControl to 0
-            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.PF755HPCEnum), 0);
+            DeviceAccessObj.SetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), 0);
 
             // Set state to Ready
             m_tuneType = Tune_Type.Ready;
@@ -366,7 +366,7 @@ namespace PF755HPC_StartupWizard
                 // 3 = STEP_3 Velocity mode enabled, start test and wait for it to finish.
                 tempValue = (int)m_tuneType;
 
-                DeviceAccessObj.GetParameterValue(new ParameterID(10, 910, ParameterType.PF755HPCEnum), out tempValue);
+                DeviceAccessObj.GetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), out tempValue);
 
                 // Stays in step 3 while parameter 910 still holds the requested tune type, the
                 // count is at most 1000 and status bit 128 is clear. A change of 910 by the drive,
@@ -387,7 +387,7 @@ namespace PF755HPC_StartupWizard
                 // 4 = STEP_4 Test complete (or fault), turn motor control off.
                 tempValue = (int)m_tuneType;
 
-                DeviceAccessObj.GetParameterValue(new ParameterID(10, 910, ParameterType.PF755HPCEnum), out tempValue);
+                DeviceAccessObj.GetParameterValue(new ParameterID(10, 910, ParameterType.RealParameter), out tempValue);
 
                 if (tempValue != 0 || (e.DriveLogicStatus & 128) == 128)
                 {
@@ -646,7 +646,7 @@ namespace PF755HPC_StartupWizard
             this.TotalInertiaValue.Controls.Add(this.InertiaTextBox);
             resources.ApplyResources(this.TotalInertiaValue, "TotalInertiaValue");
             this.TotalInertiaValue.Name = "TotalInertiaValue";
-            this.TotalInertiaValue.ParameterID = new ParameterID(10, 900, ParameterType.PF755HPCEnum);
+            this.TotalInertiaValue.ParameterID = new ParameterID(10, 900, ParameterType.RealParameter);
             this.TotalInertiaValue.UnitsFont = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             // 
             // InertiaTextBox
@@ -657,7 +657,7 @@ namespace PF755HPC_StartupWizard
             this.InertiaTextBox.KeepFocusWhenInvalid = false;
             this.InertiaTextBox.Name = "InertiaTextBox";
             this.InertiaTextBox.OverrideParameterBounds = false;
-            this.InertiaTextBox.ParameterID = new ParameterID(10, 900, ParameterType.PF755HPCEnum);
+            this.InertiaTextBox.ParameterID = new ParameterID(10, 900, ParameterType.RealParameter);
             this.InertiaTextBox.ParameterNumber = 900;
             this.InertiaTextBox.PortNumber = 10;
             this.InertiaTextBox.ReadOnly = true;
@@ -680,7 +680,7 @@ namespace PF755HPC_StartupWizard
             this.ParameterATTorque.KeepFocusWhenInvalid = false;
             this.ParameterATTorque.Name = "ParameterATTorque";
             this.ParameterATTorque.OverrideParameterBounds = false;
-            this.ParameterATTorque.ParameterID = new ParameterID(10, 913, ParameterType.PF755HPCEnum);
+            this.ParameterATTorque.ParameterID = new ParameterID(10, 913, ParameterType.RealParameter);
             this.ParameterATTorque.ParameterNumber = 913;
             this.ParameterATTorque.PortNumber = 10;
             this.ParameterATTorque.UserEngMaxValue = "0";
@@ -694,7 +694,7 @@ namespace PF755HPC_StartupWizard
             this.ParameterUnitsTorque.Controls.Add(this.ParameterATTorque);
             resources.ApplyResources(this.ParameterUnitsTorque, "ParameterUnitsTorque");
             this.ParameterUnitsTorque.Name = "ParameterUnitsTorque";
-            this.ParameterUnitsTorque.ParameterID = new ParameterID(10, 913, ParameterType.PF755HPCEnum);
+            this.ParameterUnitsTorque.ParameterID = new ParameterID(10, 913, ParameterType.RealParameter);
             this.ParameterUnitsTorque.UnitsFont = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             // 
             // LoadRatioDescUnits
@@ -703,7 +703,7 @@ namespace PF755HPC_StartupWizard
             this.LoadRatioDescUnits.Controls.Add(this.LoadRatioTextBox);
             resources.ApplyResources(this.LoadRatioDescUnits, "LoadRatioDescUnits");
             this.LoadRatioDescUnits.Name = "LoadRatioDescUnits";
-            this.LoadRatioDescUnits.ParameterID = new ParameterID(10, 901, ParameterType.PF755HPCEnum);
+            this.LoadRatioDescUnits.ParameterID = new ParameterID(10, 901, ParameterType.RealParameter);
             this.LoadRatioDescUnits.UnitsFont = new Font("Segoe UI", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             // 
             // LoadRatioTextBox
@@ -714,7 +714,7 @@ namespace PF755HPC_StartupWizard
             this.LoadRatioTextBox.KeepFocusWhenInvalid = false;
             this.LoadRatioTextBox.Name = "LoadRatioTextBox";
             this.LoadRatioTextBox.OverrideParameterBounds = false;
-            this.LoadRatioTextBox.ParameterID = new ParameterID(10, 901, ParameterType.PF755HPCEnum);
+            this.LoadRatioTextBox.ParameterID = new ParameterID(10, 901, ParameterType.RealParameter);
             this.LoadRatioTextBox.ParameterNumber = 901;
             this.LoadRatioTextBox.PortNumber = 10;
             this.LoadRatioTextBox.ReadOnly = true;

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections.Generic;
 using RADrvWizardControls;
+using ZenmeTro;
 using CommonSetPage2 = PF525StepLogicWizard.My.Resources.CommonSetPage2;
 
 namespace PF525StepLogicWizard
@@ -302,7 +303,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.Decel2TextBox, "Decel2TextBox");
             this.Decel2TextBox.Name = "Decel2TextBox";
             this.Decel2TextBox.OverrideParameterBounds = false;
-            this.Decel2TextBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.Decel2TextBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.Decel2TextBox.PortNumber = ((short)(0));
             this.Decel2TextBox.UserEngMaxValue = "0";
             this.Decel2TextBox.UserEngMinValue = "0";
@@ -316,7 +317,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.Decel1TextBox, "Decel1TextBox");
             this.Decel1TextBox.Name = "Decel1TextBox";
             this.Decel1TextBox.OverrideParameterBounds = false;
-            this.Decel1TextBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.Decel1TextBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.Decel1TextBox.PortNumber = ((short)(0));
             this.Decel1TextBox.UserEngMaxValue = "0";
             this.Decel1TextBox.UserEngMinValue = "0";
@@ -330,7 +331,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.Accel2TextBox, "Accel2TextBox");
             this.Accel2TextBox.Name = "Accel2TextBox";
             this.Accel2TextBox.OverrideParameterBounds = false;
-            this.Accel2TextBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.Accel2TextBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.Accel2TextBox.PortNumber = ((short)(0));
             this.Accel2TextBox.UserEngMaxValue = "0";
             this.Accel2TextBox.UserEngMinValue = "0";
@@ -349,7 +350,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.MaxFreqTextBox, "MaxFreqTextBox");
             this.MaxFreqTextBox.Name = "MaxFreqTextBox";
             this.MaxFreqTextBox.OverrideParameterBounds = false;
-            this.MaxFreqTextBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.MaxFreqTextBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.MaxFreqTextBox.PortNumber = ((short)(0));
             this.MaxFreqTextBox.UserEngMaxValue = "0";
             this.MaxFreqTextBox.UserEngMinValue = "0";
@@ -375,7 +376,7 @@ namespace PF525StepLogicWizard
             this.SpeedRefComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.SpeedRefComboBox, "SpeedRefComboBox");
             this.SpeedRefComboBox.Name = "SpeedRefComboBox";
-            this.SpeedRefComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.SpeedRefComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.SpeedRefComboBox.PortNumber = ((short)(0));
             this.SpeedRefComboBox.SelectedEnum = -1;
             this.SpeedRefComboBox.SelectedIndexChanged += new System.EventHandler(this.SpeedRefComboBox_SelectionChangeCommitted);
@@ -414,7 +415,7 @@ namespace PF525StepLogicWizard
             this.RelayOut1ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.RelayOut1ComboBox, "RelayOut1ComboBox");
             this.RelayOut1ComboBox.Name = "RelayOut1ComboBox";
-            this.RelayOut1ComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.RelayOut1ComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.RelayOut1ComboBox.PortNumber = ((short)(0));
             this.RelayOut1ComboBox.SelectedEnum = -1;
             this.RelayOut1ComboBox.Enter += new System.EventHandler(this.RelayOutComboBox_Enter);
@@ -427,7 +428,7 @@ namespace PF525StepLogicWizard
             this.RelayOut2ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.RelayOut2ComboBox, "RelayOut2ComboBox");
             this.RelayOut2ComboBox.Name = "RelayOut2ComboBox";
-            this.RelayOut2ComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.RelayOut2ComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.RelayOut2ComboBox.PortNumber = ((short)(0));
             this.RelayOut2ComboBox.SelectedEnum = -1;
             this.RelayOut2ComboBox.Enter += new System.EventHandler(this.RelayOut2ComboBox_Enter);
@@ -445,7 +446,7 @@ namespace PF525StepLogicWizard
             this.OptoOut1ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.OptoOut1ComboBox, "OptoOut1ComboBox");
             this.OptoOut1ComboBox.Name = "OptoOut1ComboBox";
-            this.OptoOut1ComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.OptoOut1ComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.OptoOut1ComboBox.PortNumber = ((short)(0));
             this.OptoOut1ComboBox.SelectedEnum = -1;
             this.OptoOut1ComboBox.Enter += new System.EventHandler(this.OptoOut1ComboBox_Enter);
@@ -478,7 +479,7 @@ namespace PF525StepLogicWizard
             this.DigitalIn2ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DigitalIn2ComboBox, "DigitalIn2ComboBox");
             this.DigitalIn2ComboBox.Name = "DigitalIn2ComboBox";
-            this.DigitalIn2ComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.DigitalIn2ComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.DigitalIn2ComboBox.PortNumber = ((short)(0));
             this.DigitalIn2ComboBox.SelectedEnum = -1;
             this.DigitalIn2ComboBox.SelectedIndexChanged += new System.EventHandler(this.DigitalInComboBox_SelectedIndexChanged);
@@ -492,7 +493,7 @@ namespace PF525StepLogicWizard
             this.DigitalIn3ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DigitalIn3ComboBox, "DigitalIn3ComboBox");
             this.DigitalIn3ComboBox.Name = "DigitalIn3ComboBox";
-            this.DigitalIn3ComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.DigitalIn3ComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.DigitalIn3ComboBox.PortNumber = ((short)(0));
             this.DigitalIn3ComboBox.SelectedEnum = -1;
             this.DigitalIn3ComboBox.SelectedIndexChanged += new System.EventHandler(this.DigitalInComboBox_SelectedIndexChanged);
@@ -506,7 +507,7 @@ namespace PF525StepLogicWizard
             this.DigitalIn6ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DigitalIn6ComboBox, "DigitalIn6ComboBox");
             this.DigitalIn6ComboBox.Name = "DigitalIn6ComboBox";
-            this.DigitalIn6ComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.DigitalIn6ComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.DigitalIn6ComboBox.PortNumber = ((short)(0));
             this.DigitalIn6ComboBox.SelectedEnum = -1;
             this.DigitalIn6ComboBox.SelectedIndexChanged += new System.EventHandler(this.DigitalInComboBox_SelectedIndexChanged);
@@ -520,7 +521,7 @@ namespace PF525StepLogicWizard
             this.DigitalIn5ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DigitalIn5ComboBox, "DigitalIn5ComboBox");
             this.DigitalIn5ComboBox.Name = "DigitalIn5ComboBox";
-            this.DigitalIn5ComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.DigitalIn5ComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.DigitalIn5ComboBox.PortNumber = ((short)(0));
             this.DigitalIn5ComboBox.SelectedEnum = -1;
             this.DigitalIn5ComboBox.SelectedIndexChanged += new System.EventHandler(this.DigitalInComboBox_SelectedIndexChanged);
@@ -574,7 +575,7 @@ namespace PF525StepLogicWizard
             resources.ApplyResources(this.Accel1TextBox, "Accel1TextBox");
             this.Accel1TextBox.Name = "Accel1TextBox";
             this.Accel1TextBox.OverrideParameterBounds = false;
-            this.Accel1TextBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.Accel1TextBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.Accel1TextBox.PortNumber = ((short)(0));
             this.Accel1TextBox.UserEngMaxValue = "0";
             this.Accel1TextBox.UserEngMinValue = "0";
@@ -617,7 +618,7 @@ namespace PF525StepLogicWizard
             this.SpeedRef2ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.SpeedRef2ComboBox, "SpeedRef2ComboBox");
             this.SpeedRef2ComboBox.Name = "SpeedRef2ComboBox";
-            this.SpeedRef2ComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.SpeedRef2ComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.SpeedRef2ComboBox.PortNumber = ((short)(0));
             this.SpeedRef2ComboBox.SelectedEnum = -1;
             this.SpeedRef2ComboBox.SelectedIndexChanged += new System.EventHandler(this.SpeedRefComboBox_SelectionChangeCommitted);
@@ -635,7 +636,7 @@ namespace PF525StepLogicWizard
             this.SpeedRef3ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.SpeedRef3ComboBox, "SpeedRef3ComboBox");
             this.SpeedRef3ComboBox.Name = "SpeedRef3ComboBox";
-            this.SpeedRef3ComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.SpeedRef3ComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.SpeedRef3ComboBox.PortNumber = ((short)(0));
             this.SpeedRef3ComboBox.SelectedEnum = -1;
             this.SpeedRef3ComboBox.SelectedIndexChanged += new System.EventHandler(this.SpeedRefComboBox_SelectionChangeCommitted);
@@ -658,7 +659,7 @@ namespace PF525StepLogicWizard
             this.DigitalIn7ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DigitalIn7ComboBox, "DigitalIn7ComboBox");
             this.DigitalIn7ComboBox.Name = "DigitalIn7ComboBox";
-            this.DigitalIn7ComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.DigitalIn7ComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.DigitalIn7ComboBox.PortNumber = ((short)(0));
             this.DigitalIn7ComboBox.SelectedEnum = -1;
             this.DigitalIn7ComboBox.SelectedIndexChanged += new System.EventHandler(this.DigitalInComboBox_SelectedIndexChanged);
@@ -677,7 +678,7 @@ namespace PF525StepLogicWizard
             this.DigitalIn8ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DigitalIn8ComboBox, "DigitalIn8ComboBox");
             this.DigitalIn8ComboBox.Name = "DigitalIn8ComboBox";
-            this.DigitalIn8ComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.DigitalIn8ComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.DigitalIn8ComboBox.PortNumber = ((short)(0));
             this.DigitalIn8ComboBox.SelectedEnum = -1;
             this.DigitalIn8ComboBox.SelectedIndexChanged += new System.EventHandler(this.DigitalInComboBox_SelectedIndexChanged);
@@ -691,7 +692,7 @@ namespace PF525StepLogicWizard
             this.OptoOut2ComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.OptoOut2ComboBox, "OptoOut2ComboBox");
             this.OptoOut2ComboBox.Name = "OptoOut2ComboBox";
-            this.OptoOut2ComboBox.ParameterID = new ParameterID(((short)(0)), 0, RADrvWizardControls.ParameterType.Normal);
+            this.OptoOut2ComboBox.ParameterID = new ParameterID(((short)(0)), 0, ParameterType.RealParameter);
             this.OptoOut2ComboBox.PortNumber = ((short)(0));
             this.OptoOut2ComboBox.SelectedEnum = -1;
             this.OptoOut2ComboBox.Enter += new System.EventHandler(this.OptoOut2ComboBox_Enter);

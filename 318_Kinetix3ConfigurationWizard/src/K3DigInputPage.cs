@@ -5,7 +5,6 @@ using System.Resources;
 using Kinetix3_Configuration_Wizard.My.Resources;
 
 using RADrvWizardControls;
-using RADrvDllEnums;
 using Kinetix3_Configuration_Wizard;
 
 namespace Kinetix3_Configuration_Wizard

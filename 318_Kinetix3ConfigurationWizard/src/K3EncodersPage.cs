@@ -1,4 +1,3 @@
-using RADriveAPICLSWrap;
 using System;
 using System.Windows.Forms;
 using Kinetix3_Configuration_Wizard.My.Resources;

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using PCCfgWizardControls;
-using RAControls;
 using ZenmeTro;
-using RADrvFileDefinition;
 
 
 namespace Kinetix3_Configuration_Wizard

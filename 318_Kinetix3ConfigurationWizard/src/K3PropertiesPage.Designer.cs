@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Kinetix3_Configuration_Wizard.RADrvControls;
 using RADrvWizardControls;
 
 namespace Kinetix3_Configuration_Wizard

@@ -11,23 +11,48 @@ namespace RADrvWizardControls
         public string strEngMaxValue;
     }
 
+    /// <summary>A parameter's new value: its text, internal value, port and number.</summary>
     public class ParameterValueEventArgs : EventArgs
     {
-        public ParameterValueEventArgs(CachedParameter parameter)
+        public ParameterValueEventArgs(string value, int internalValue, int parameter, int port)
         {
+            Value = value;
+            InternalValue = internalValue;
+            Port = port;
             Parameter = parameter;
         }
 
-        public CachedParameter Parameter { get; private set; }
+        public ParameterValueEventArgs(CachedParameter parameter)
+            : this(parameter.Value, parameter.InternalValue, parameter.ParameterNumber, parameter.PortNumber)
+        {
+        }
+
+        /// <summary>The new value as engineering text.</summary>
+        public string Value { get; private set; }
 
         /// <summary>The parameter's new value.</summary>
-        public int InternalValue
-        {
-            get { return Parameter.InternalValue; }
-        }
+        public int InternalValue { get; private set; }
+
+        public int Port { get; private set; }
+
+        /// <summary>The parameter's number.</summary>
+        public int Parameter { get; private set; }
     }
 
     public delegate void ParameterValueEventHandler(object sender, ParameterValueEventArgs e);
+
+    /// <summary>A parameter's new value with its ID (ZenmeTro.ParameterValue_ID).</summary>
+    public class ParameterValue_IDChangeEventArgs : EventArgs
+    {
+        public ParameterValue_IDChangeEventArgs(ParameterValue_ID value)
+        {
+            ParameterValue_ID = value;
+        }
+
+        public ParameterValue_ID ParameterValue_ID { get; private set; }
+    }
+
+    public delegate void ParameterValue_IDChangeEventHandler(object sender, ParameterValue_IDChangeEventArgs e);
 
     /// <summary>
     /// The wizard's copy of one drive parameter. It is read once from the drive; edits change the
@@ -55,7 +80,7 @@ namespace RADrvWizardControls
         public int ParameterNumber { get; private set; }
 
         /// <summary>Value on the drive when last read or written.</summary>
-        public int DriveInternalValue { get; private set; }
+        public int DriveInternalValue { get; set; }
 
         /// <summary>Value first read from the drive.</summary>
         public int OriginalInternalValue { get; private set; }
@@ -92,7 +117,15 @@ namespace RADrvWizardControls
             get { return pi.nValue != DriveInternalValue; }
         }
 
+        public ParameterID ParameterID
+        {
+            get { return new ParameterID(PortNumber, ParameterNumber, ParameterType.RealParameter); }
+        }
+
         public event ParameterValueEventHandler ParameterValueChangeEvent;
+
+        /// <summary>Raised with ParameterValueChangeEvent, the value given with the parameter's ID.</summary>
+        public event ParameterValue_IDChangeEventHandler ParameterValue_IDChangeEvent;
 
         /// <summary>Reads the parameter again from the drive, dropping any edit.</summary>
         public void Refresh()
@@ -112,6 +145,17 @@ namespace RADrvWizardControls
             UpdateValue(info.nValue);
         }
 
+        /// <summary>Reads the value from the drive again (as Refresh).</summary>
+        public void RefreshValue()
+        {
+            Refresh();
+        }
+
+        public void GetDescriptorAttributes(out structParameterDescriptorAttributes attributes)
+        {
+            attributes = pi.descriptorAttributes;
+        }
+
         public string ToEng(int internalValue)
         {
             string eng;
@@ -126,9 +170,22 @@ namespace RADrvWizardControls
             return da.ConvertParameterEngineerValueStringToInternal(PortNumber, ParameterNumber, (eng ?? "").Trim(), out internalValue) == 0;
         }
 
+        /// <summary>A REAL parameter: its values are the bits of 32-bit floats.</summary>
+        public bool IsReal
+        {
+            get { return pi.descriptorAttributes.nParameterDataType == eRADrvDataType._DATATYPE_REAL_32; }
+        }
+
+        /// <summary>Compares two internal values as the parameter's type orders them.</summary>
+        public int CompareValues(int a, int b)
+        {
+            if (!IsReal) return a.CompareTo(b);
+            return BitConverter.ToSingle(BitConverter.GetBytes(a), 0).CompareTo(BitConverter.ToSingle(BitConverter.GetBytes(b), 0));
+        }
+
         public bool IsLegal(int internalValue)
         {
-            return internalValue >= pi.nMinValue && internalValue <= pi.nMaxValue;
+            return CompareValues(internalValue, pi.nMinValue) >= 0 && CompareValues(internalValue, pi.nMaxValue) <= 0;
         }
 
         /// <summary>Sets the edited value from an engineering text; false (and no change) when the
@@ -146,6 +203,7 @@ namespace RADrvWizardControls
             if (value == pi.nValue && piEng.strEngValue != null) return;
             UpdateValue(value);
             ParameterValueChangeEvent?.Invoke(this, new ParameterValueEventArgs(this));
+            ParameterValue_IDChangeEvent?.Invoke(this, new ParameterValue_IDChangeEventArgs(new ParameterValue_ID(ParameterID, Value, InternalValue, null)));
         }
 
         private void UpdateValue(int value)

@@ -33,11 +33,12 @@ namespace RADrvWizardControls
 
         private class VLine : Item
         {
-            public double X; public string Label; public Pen Pen;
+            public double X, Y0 = double.NaN, Height = double.NaN; public string Label; public Pen Pen;
             public override void Draw(CustomGraph g, Graphics gr)
             {
                 float x = g.ScreenX(X);
-                gr.DrawLine(Pen, x, g.ScreenY(g.YMax), x, g.ScreenY(g.YMin));
+                if (double.IsNaN(Y0)) gr.DrawLine(Pen, x, g.ScreenY(g.YMax), x, g.ScreenY(g.YMin));
+                else gr.DrawLine(Pen, x, g.ScreenY(Y0 + Height), x, g.ScreenY(Y0));
                 if (!string.IsNullOrEmpty(Label)) gr.DrawString(Label, g.Font, Brushes.Black, x + 2, g.ScreenY(g.YMax));
             }
         }
@@ -50,6 +51,30 @@ namespace RADrvWizardControls
                 if (Points.Length < 2) return;
                 PointF[] p = Array.ConvertAll(Points, g.Screen);
                 gr.DrawCurve(Pen, p, Tension);
+            }
+        }
+
+        private class EquationLine : Item
+        {
+            public double X0, X1; public EquationLineFunction Function; public Pen Pen;
+            public override void Draw(CustomGraph g, Graphics gr)
+            {
+                // Sampled at every other pixel; points where the function gives no number break the line.
+                List<PointF> run = new List<PointF>();
+                float left = g.ScreenX(X0), right = g.ScreenX(X1);
+                int steps = Math.Max(2, (int)((right - left) / 2));
+                for (int i = 0; i <= steps; i++)
+                {
+                    double x = X0 + (X1 - X0) * i / steps, y = Function(x);
+                    if (double.IsNaN(y) || double.IsInfinity(y))
+                    {
+                        if (run.Count > 1) gr.DrawLines(Pen, run.ToArray());
+                        run.Clear();
+                        continue;
+                    }
+                    run.Add(new PointF(g.ScreenX(x), g.ScreenY(Math.Max(g.YMin, Math.Min(g.YMax, y)))));
+                }
+                if (run.Count > 1) gr.DrawLines(Pen, run.ToArray());
             }
         }
 
@@ -126,6 +151,17 @@ namespace RADrvWizardControls
             XAxisColor = YAxisColor = Color.Black;
         }
 
+        /// <summary>The value of a line at x (NaN where it has none).</summary>
+        public delegate double EquationLineFunction(double x);
+
+        private string xAxisLabel, yAxisLabel;
+
+        /// <summary>Text at the end of the X axis (its units).</summary>
+        public string XAxisLabel { get { return xAxisLabel; } set { xAxisLabel = value; Invalidate(); } }
+
+        /// <summary>Text at the top of the Y axis (its units).</summary>
+        public string YAxisLabel { get { return yAxisLabel; } set { yAxisLabel = value; Invalidate(); } }
+
         public bool ShowGraph { get { return showGraph; } set { showGraph = value; Invalidate(); } }
         public bool ShowAxisNumbers { get { return showAxisNumbers; } set { showAxisNumbers = value; Invalidate(); } }
         public Color XAxisColor { get; set; }
@@ -185,6 +221,18 @@ namespace RADrvWizardControls
         public void AddVerticalLine(string name, double x, string label, Pen pen)
         {
             Put(name, new VLine { X = x, Label = label, Pen = pen });
+        }
+
+        /// <summary>A vertical line at x from y up by height (graph units).</summary>
+        public void AddVerticalLine(string name, double x, double y, double height, string label, Pen pen)
+        {
+            Put(name, new VLine { X = x, Y0 = y, Height = height, Label = label, Pen = pen });
+        }
+
+        /// <summary>The line y = function(x) between xMin and xMax.</summary>
+        public void AddEquationLine(string name, double xMin, double xMax, EquationLineFunction function, Pen pen)
+        {
+            Put(name, new EquationLine { X0 = xMin, X1 = xMax, Function = function, Pen = pen });
         }
 
         public void AddPointsCurve(string name, PointF[] points, float tension, Pen pen)
@@ -255,6 +303,8 @@ namespace RADrvWizardControls
                 g.DrawString(XMax.ToString("G4"), Font, Brushes.Black, ScreenX(XMax) - 20, ScreenY(0) + 2);
                 g.DrawString(YMax.ToString("G4"), Font, Brushes.Black, 0, ScreenY(YMax));
             }
+            if (!string.IsNullOrEmpty(xAxisLabel)) g.DrawString(xAxisLabel, Font, Brushes.Black, ScreenX(XMax) - 20, ScreenY(0) - Font.Height - 2);
+            if (!string.IsNullOrEmpty(yAxisLabel)) g.DrawString(yAxisLabel, Font, Brushes.Black, ScreenX(0) + 4, 2);
             foreach (string name in order)
                 if (!(items[name] is Shade)) items[name].Draw(this, g);
         }

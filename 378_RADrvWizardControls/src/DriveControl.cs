@@ -10,7 +10,7 @@ namespace RADrvWizardControls
     /// Runs a drive from a page (the direction test): while started, it sends the logic command
     /// and reference to the drive on a timer and reports the drive's logic status and feedback.
     /// </summary>
-    public class DriveControl : UserControl
+    public partial class DriveControl : UserControl
     {
         private readonly Timer timer = new Timer { Interval = 200 };
         private DeviceAccess da;

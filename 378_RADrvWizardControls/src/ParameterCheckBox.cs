@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ZenmeTro;
@@ -10,8 +12,22 @@ namespace RADrvWizardControls
     /// keeps the parameter within its limits goes into the wizard's cache and raises
     /// BitStateChanged; one that does not is undone and flagged.
     /// </summary>
-    public class ParameterCheckBox : CheckBox, IParameterControl
+    public class ParameterCheckBox : CheckBox, IParameterControl, IAuxiliaryError
     {
+        /// <summary>Shows the drive's name of the bit as the box's text.</summary>
+        [DefaultValue(false)]
+        public bool UseParameterBitText { get; set; }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            RADrvAPIForm form = ParameterControl.FindWizard(this);
+            string text;
+            if (UseParameterBitText && form != null && form.DeviceAccessObj != null && ParameterNumber > 0
+                && form.DeviceAccessObj.GetEnumText(PortNumber, ParameterNumber, BitNumber, out text) == 0 && !string.IsNullOrEmpty(text))
+                Text = text.Trim();
+        }
+
         private readonly ParameterBitBinding binding;
 
         public ParameterCheckBox()
@@ -43,9 +59,36 @@ namespace RADrvWizardControls
 
         public void LoadFromCache() { binding.Load(CachedParameter, BitNumber, v => Checked = v); }
 
+        public void DeviceContextSet() { LoadFromCache(); }
+
         public bool IsValid() { return true; }
 
         public WriteResult WriteToParameter() { return binding.Write(CachedParameter); }
+
+        public List<ParameterID> GetUsedParameterIDs()
+        {
+            return ParameterControl.Used(this);
+        }
+
+        public ArrayList GetPendingChanges()
+        {
+            return ParameterControl.Pending(this, CachedParameter);
+        }
+
+        public ArrayList GetAppliedChanges()
+        {
+            return ParameterControl.Applied(this, CachedParameter);
+        }
+
+        private string auxiliaryError;
+
+        /// <summary>An error the page sets beside the box (a warning about the choice).</summary>
+        [DefaultValue(null)]
+        public string AuxiliaryError
+        {
+            get { return auxiliaryError; }
+            set { auxiliaryError = value; ParameterControl.ShowError(this, ""); }
+        }
 
         protected override void OnCheckedChanged(EventArgs e)
         {
@@ -93,9 +136,26 @@ namespace RADrvWizardControls
 
         public void LoadFromCache() { binding.Load(CachedParameter, BitNumber, v => Checked = v); }
 
+        public void DeviceContextSet() { LoadFromCache(); }
+
         public bool IsValid() { return true; }
 
         public WriteResult WriteToParameter() { return binding.Write(CachedParameter); }
+
+        public List<ParameterID> GetUsedParameterIDs()
+        {
+            return ParameterControl.Used(this);
+        }
+
+        public ArrayList GetPendingChanges()
+        {
+            return ParameterControl.Pending(this, CachedParameter);
+        }
+
+        public ArrayList GetAppliedChanges()
+        {
+            return ParameterControl.Applied(this, CachedParameter);
+        }
 
         protected override void OnClick(EventArgs e)
         {

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ZenmeTro;
@@ -28,7 +30,7 @@ namespace RADrvWizardControls
     /// value from the parameter's minimum to its maximum. Choosing one puts its value in the
     /// wizard's cache.
     /// </summary>
-    public class ParameterComboBox : ComboBox, IParameterControl
+    public partial class ParameterComboBox : ComboBox, IParameterControl
     {
         private int port;
         private int number;
@@ -97,9 +99,12 @@ namespace RADrvWizardControls
             }
             set
             {
+                // Texts that a designer put in the list (before the drive's choices are read)
+                // hold no value.
                 for (int i = 0; i < Items.Count; i++)
                 {
-                    if (((EnumeratedParameterItem)Items[i]).EnumValue == value)
+                    EnumeratedParameterItem item = Items[i] as EnumeratedParameterItem;
+                    if (item != null && item.EnumValue == value)
                     {
                         SelectedIndex = i;
                         return;
@@ -146,10 +151,32 @@ namespace RADrvWizardControls
             Initialize();
         }
 
-        /// <summary>Fills the list again with all of the parameter's choices.</summary>
-        public void LoadParameterComboBox()
+        public void DeviceContextSet()
         {
             Initialize();
+        }
+
+        public List<ParameterID> GetUsedParameterIDs()
+        {
+            return ParameterControl.Used(this);
+        }
+
+        public ArrayList GetPendingChanges()
+        {
+            return ParameterControl.Pending(this, CachedParameter);
+        }
+
+        public ArrayList GetAppliedChanges()
+        {
+            return ParameterControl.Applied(this, CachedParameter);
+        }
+
+        /// <summary>Fills the list again with all of the parameter's choices; true when it holds
+        /// them.</summary>
+        public bool LoadParameterComboBox()
+        {
+            Initialize();
+            return Items.Count > 0;
         }
 
         /// <summary>Takes a choice out of the list.</summary>

@@ -21,9 +21,47 @@ namespace RADrvWizardControls
             Controls.Add(descLabel);
         }
 
+        /// <summary>The font of the description.</summary>
+        public System.Drawing.Font DescriptionFont
+        {
+            get { return descLabel.Font; }
+            set { descLabel.Font = value; }
+        }
+
+        /// <summary>The font of the units.</summary>
+        public System.Drawing.Font UnitsFont
+        {
+            get { return unitsLabel.Font; }
+            set { unitsLabel.Font = value; }
+        }
+
+        /// <summary>Room kept for an auxiliary error icon beside the units (set by the designer).</summary>
+        [DefaultValue(false)]
+        public bool AuxEnabled { get; set; }
+
         public string DescriptionText
         {
             get { return descLabel.Text; }
+        }
+
+        private string description;
+
+        /// <summary>The description shown; set, it replaces the parameter's name (empty: the name
+        /// again).</summary>
+        public string Description
+        {
+            get { return description ?? descLabel.Text; }
+            set
+            {
+                description = string.IsNullOrEmpty(value) ? null : value;
+                if (description != null) descLabel.Text = description;
+            }
+        }
+
+        /// <summary>Shows the parameter's units and name again (after they changed).</summary>
+        public void DeviceContextSet()
+        {
+            ShowUnits();
         }
 
         private ParameterID parameterID;
@@ -62,21 +100,35 @@ namespace RADrvWizardControls
 
         private IParameterControl ParameterControlInside()
         {
+            Control shown;
+            return ParameterControlInside(out shown);
+        }
+
+        /// <summary>The parameter control inside (one held by a PopupParameterHolder too) and the
+        /// control that shows it.</summary>
+        private IParameterControl ParameterControlInside(out Control shown)
+        {
             foreach (Control c in Controls)
+            {
+                shown = c;
                 if (c is IParameterControl) return (IParameterControl)c;
+                PopupParameterHolder holder = c as PopupParameterHolder;
+                if (holder != null && holder.CollapsibleControl is IParameterControl) return (IParameterControl)holder.CollapsibleControl;
+            }
+            shown = null;
             return null;
         }
 
         /// <summary>Shows the units of the parameter of the control inside.</summary>
         public void ShowUnits()
         {
-            IParameterControl pc = ParameterControlInside();
+            Control c;
+            IParameterControl pc = ParameterControlInside(out c);
             CachedParameter cp = pc == null ? null : pc.CachedParameter;
             if (cp == null) return;
-            Control c = (Control)pc;
             unitsLabel.Text = units ?? (cp.pi.strUnit ?? "").Trim();
             unitsLabel.Location = new Point(c.Right + 4, c.Top + 3);
-            descLabel.Text = c.Left > 40 ? (cp.pi.strName ?? "").Trim() : "";
+            descLabel.Text = c.Left > 40 ? description ?? (cp.pi.strName ?? "").Trim() : "";
             descLabel.SetBounds(0, c.Top + 3, Math.Max(c.Left - 5, 0), c.Height - 2);
             RADrvAPIForm form = ParameterControl.FindWizard(this);
             if (form != null) form.WizardToolTip.SetToolTip(c, string.Format("P{0} - {1}", cp.ParameterNumber, (cp.pi.strName ?? "").Trim()));

@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ZenmeTro;
@@ -74,6 +76,43 @@ namespace RADrvWizardControls
             if (ok)
                 for (int i = 0; i < 4; i++) octets[i].SetInternalValue(values[i]);
             return ok;
+        }
+
+        /// <summary>Checks the address and writes the four octets to the drive at once.</summary>
+        public WriteResult WriteToParameter()
+        {
+            RADrvAPIForm form = ParameterControl.FindWizard(this);
+            CachedParameter[] octets = Octets();
+            WriteResult result = new WriteResult();
+            if (octets == null) return result;
+            if (!IsValid())
+            {
+                result.MajorErrorCount = 1;
+                return result;
+            }
+            foreach (CachedParameter cp in octets) result += form.WriteCached(cp, true);
+            return result;
+        }
+
+        public List<ParameterID> GetUsedParameterIDs()
+        {
+            List<ParameterID> ids = new List<ParameterID>();
+            for (int i = 0; i < 4; i++) ids.Add(new ParameterID(first.Port, first.Number + i, ParameterType.RealParameter));
+            return ids;
+        }
+
+        public ArrayList GetPendingChanges()
+        {
+            ArrayList list = new ArrayList();
+            foreach (CachedParameter cp in Octets() ?? new CachedParameter[0]) list.AddRange(ParameterControl.Pending(this, cp));
+            return list;
+        }
+
+        public ArrayList GetAppliedChanges()
+        {
+            ArrayList list = new ArrayList();
+            foreach (CachedParameter cp in Octets() ?? new CachedParameter[0]) list.AddRange(ParameterControl.Applied(this, cp));
+            return list;
         }
 
         protected override void OnValidating(CancelEventArgs e)

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ZenmeTro;
@@ -13,6 +15,12 @@ namespace RADrvWizardControls
         CachedParameter CachedParameter { get; }
         void LoadFromCache();
         bool IsValid();
+        bool Focus();
+        WriteResult WriteToParameter();
+        /// <summary>The parameters the control reads and writes.</summary>
+        List<ParameterID> GetUsedParameterIDs();
+        ArrayList GetPendingChanges();
+        ArrayList GetAppliedChanges();
     }
 
     internal static class ParameterControl
@@ -37,11 +45,37 @@ namespace RADrvWizardControls
             return null;
         }
 
+        /// <summary>Shows the control's error; with none, its auxiliary error (if any).</summary>
         public static void ShowError(Control c, string message)
         {
             RADrvAPIForm form = FindWizard(c);
+            IAuxiliaryError aux = c as IAuxiliaryError;
+            if (string.IsNullOrEmpty(message) && aux != null) message = aux.AuxiliaryError ?? "";
             if (form != null) form.WizardErrorProvider.SetError(c, message);
         }
+
+        public static List<ParameterID> Used(IParameterControl pc)
+        {
+            return new List<ParameterID> { new ParameterID(pc.PortNumber, pc.ParameterNumber, ParameterType.RealParameter) };
+        }
+
+        public static ArrayList Pending(Control c, CachedParameter cp)
+        {
+            RADrvAPIForm form = FindWizard(c);
+            return form == null || cp == null ? new ArrayList() : form.GetPendingChangesForParameter(cp.ParameterNumber, cp.Value, cp.PortNumber);
+        }
+
+        public static ArrayList Applied(Control c, CachedParameter cp)
+        {
+            RADrvAPIForm form = FindWizard(c);
+            return form == null || cp == null ? new ArrayList() : form.GetAppliedChangesForParameter(cp.ParameterNumber, cp.PortNumber);
+        }
+    }
+
+    /// <summary>A control that shows, besides its own check, an error the page sets.</summary>
+    internal interface IAuxiliaryError
+    {
+        string AuxiliaryError { get; }
     }
 
     /// <summary>
@@ -50,7 +84,7 @@ namespace RADrvWizardControls
     /// is left or IsValid is called; a legal edit goes into the wizard's cache, an illegal one is
     /// flagged with the limits and not taken.
     /// </summary>
-    public class ParameterTextBox : TextBox, IParameterControl
+    public class ParameterTextBox : TextBox, IParameterControl, IAuxiliaryError
     {
         private int port;
         private int number;
@@ -86,6 +120,12 @@ namespace RADrvWizardControls
         public bool KeepFocusWhenInvalid { get; set; }
 
         [Browsable(false)]
+        public RADrvAPIForm SDKForm
+        {
+            get { return ParameterControl.FindWizard(this); }
+        }
+
+        [Browsable(false)]
         public WizardPage WizardPage
         {
             get { return ParameterControl.FindPage(this); }
@@ -104,6 +144,42 @@ namespace RADrvWizardControls
         public void Initialize()
         {
             LoadFromCache();
+        }
+
+        /// <summary>Reads the parameter again after its limits or units changed.</summary>
+        public void DeviceContextSet()
+        {
+            LoadFromCache();
+        }
+
+        private string auxiliaryError;
+
+        /// <summary>An error the page sets beside the box's own check; shown while the value is
+        /// legal.</summary>
+        [DefaultValue(null)]
+        public string AuxiliaryError
+        {
+            get { return auxiliaryError; }
+            set
+            {
+                auxiliaryError = value;
+                if (IsHandleCreated) IsValid();
+            }
+        }
+
+        public List<ParameterID> GetUsedParameterIDs()
+        {
+            return ParameterControl.Used(this);
+        }
+
+        public ArrayList GetPendingChanges()
+        {
+            return ParameterControl.Pending(this, CachedParameter);
+        }
+
+        public ArrayList GetAppliedChanges()
+        {
+            return ParameterControl.Applied(this, CachedParameter);
         }
 
         public void LoadFromCache()
@@ -140,7 +216,7 @@ namespace RADrvWizardControls
             if (cp == null || !cp.pi.Exists_Valid) return true;
             int value, min, max;
             GetLimits(cp, out min, out max);
-            if (!cp.TryToInternal(Text, out value) || value < min || value > max)
+            if (!cp.TryToInternal(Text, out value) || cp.CompareValues(value, min) < 0 || cp.CompareValues(value, max) > 0)
             {
                 ParameterControl.ShowError(this, string.Format("Enter a value from {0} to {1} {2}", cp.ToEng(min), cp.ToEng(max), (cp.pi.strUnit ?? "").Trim()).TrimEnd());
                 return false;

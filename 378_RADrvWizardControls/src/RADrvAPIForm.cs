@@ -11,7 +11,7 @@ namespace RADrvWizardControls
     /// Form over one drive: holds the DeviceAccess that the host hands in, the port of the drive
     /// and a cache of the drive's parameters, which the wizard's pages and controls edit.
     /// </summary>
-    public class RADrvAPIForm : Form
+    public partial class RADrvAPIForm : Form
     {
         private readonly Dictionary<long, CachedParameter> cache = new Dictionary<long, CachedParameter>();
         private readonly Dictionary<long, string> applied = new Dictionary<long, string>();
@@ -32,6 +32,22 @@ namespace RADrvWizardControls
             DeviceAccessObj = da;
             int port;
             if (da != null && da.GetPortValue(out port) == 0) PortNumber = port;
+        }
+
+        // The names the wizards built on the earlier form use for the same parts.
+        protected ToolTip wizardToolTip
+        {
+            get { return WizardToolTip; }
+        }
+
+        protected ErrorProvider wizardInfoProvider
+        {
+            get { return WizardInfoProvider; }
+        }
+
+        protected ErrorProvider wizardErrorProvider
+        {
+            get { return WizardErrorProvider; }
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -62,8 +78,30 @@ namespace RADrvWizardControls
             {
                 cp = new CachedParameter(DeviceAccessObj, port, number);
                 cache[Key(port, number)] = cp;
+                cp.ParameterValueChangeEvent += (s, e) => CheckWritesPending();
             }
             return cp;
+        }
+
+        private bool writesPending;
+
+        /// <summary>True while some cached parameter holds a value that is not written yet.</summary>
+        public bool CachedParameterWritesPending
+        {
+            get { return writesPending; }
+        }
+
+        /// <summary>Raised when CachedParameterWritesPending changes.</summary>
+        public event EventHandler CPWritesPendingChanged;
+
+        private void CheckWritesPending()
+        {
+            bool pending = false;
+            foreach (CachedParameter cp in cache.Values)
+                if (cp.IsChanged) pending = true;
+            if (pending == writesPending) return;
+            writesPending = pending;
+            CPWritesPendingChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public CachedParameter GetCachedParameter(ParameterID id)
@@ -82,6 +120,11 @@ namespace RADrvWizardControls
         public bool SetCachedParameter(int port, int number, string engValue)
         {
             return GetCachedParameter(port, number).SetValue(engValue);
+        }
+
+        public bool SetCachedParameter(ParameterID id, string engValue)
+        {
+            return SetCachedParameter(id.Port, id.Number, engValue);
         }
 
         public void SetCachedParameter(int port, int number, int internalValue)
@@ -116,6 +159,25 @@ namespace RADrvWizardControls
             return WriteInternalValueToParameter(value, number, PortNumber);
         }
 
+        public WriteResult WriteInternalValueToParameter(long value, ParameterID id)
+        {
+            return WriteInternalValueToParameter(value, id.Number, id.Port);
+        }
+
+        /// <summary>All parameter controls on a page or control, nested ones included.</summary>
+        public static void GetParameterControlsInControl(Control parent, out List<IParameterControl> controls)
+        {
+            controls = new List<IParameterControl>();
+            foreach (Control c in parent.Controls)
+            {
+                IParameterControl pc = c as IParameterControl;
+                if (pc != null) controls.Add(pc);
+                List<IParameterControl> inner;
+                GetParameterControlsInControl(c, out inner);
+                controls.AddRange(inner);
+            }
+        }
+
         /// <summary>Writes a value to the drive now, through the cache. The drive checks it; when
         /// the drive refuses it, the cache reads the drive's value back.</summary>
 
@@ -126,6 +188,16 @@ namespace RADrvWizardControls
             WriteResult result = WriteCached(cp, true);
             if (result.HasMajorErrors) cp.Refresh();
             return Report(result, showErrors);
+        }
+
+        public WriteResult WriteStringValueToParameter(string engValue, ParameterID id)
+        {
+            return WriteStringValueToParameter(engValue, id.Number, id.Port);
+        }
+
+        public WriteResult WriteInternalValueToParameter(long value, ParameterID id, bool showErrors)
+        {
+            return WriteInternalValueToParameter(value, id.Number, id.Port, showErrors);
         }
 
         public WriteResult WriteStringValueToParameter(string engValue, int number, int port, bool showErrors = false)
@@ -141,6 +213,7 @@ namespace RADrvWizardControls
         {
             string before = cp.DriveEngineeringValue;
             WriteResult r = cp.Write(force);
+            CheckWritesPending();
             if (r.WriteCount > 0 && !r.HasMajorErrors)
                 applied[Key(cp.PortNumber, cp.ParameterNumber)] = ChangeLine(cp, before, cp.piEng.strEngValue);
             return r;

@@ -34,7 +34,39 @@ namespace RADrvWizardControls
         /// local time of the given zone.</summary>
         public static DateTime UtcToTziTime(uint ticksHigh, uint ticksLow, RA_TIME_ZONE_DATA zone)
         {
-            DateTime utc = Epoch.AddMilliseconds(((ulong)ticksHigh << 32) | ticksLow);
+            return UtcToTziTime(Epoch.AddMilliseconds(((ulong)ticksHigh << 32) | ticksLow), zone);
+        }
+
+        /// <summary>Converts a UTC time, with nanoseconds beyond its whole seconds, to the zone's
+        /// local time.</summary>
+        public static DateTime UtcToTziTime(DateTime utc, uint nanoseconds, RA_TIME_ZONE_DATA zone)
+        {
+            DateTime whole = new DateTime(utc.Year, utc.Month, utc.Day, utc.Hour, utc.Minute, utc.Second, DateTimeKind.Utc);
+            return UtcToTziTime(whole.AddTicks(nanoseconds / 100), zone);
+        }
+
+        /// <summary>The zone's local time of a UTC time, and whether daylight time applies.</summary>
+        public static void TziTimeToDateTimeValues(out DateTime tziTime, DateTime utc, RA_TIME_ZONE_DATA zone, out bool isDaylight)
+        {
+            isDaylight = IsDaylightTime(utc, zone);
+            tziTime = UtcToTziTime(utc, zone);
+        }
+
+        /// <summary>The UTC time of a local time of the zone, read as daylight or standard time.</summary>
+        public static DateTime TziTimeToUtcTime(DateTime tziTime, RA_TIME_ZONE_DATA zone, bool isDaylight)
+        {
+            short bias = isDaylight && zone.DaylightMonth != 0 && zone.StandardMonth != 0 ? zone.DaylightBias : zone.StandardBias;
+            return DateTime.SpecifyKind(tziTime.AddMinutes(bias), DateTimeKind.Utc);
+        }
+
+        /// <summary>Whether the zone keeps daylight time at the given UTC time.</summary>
+        public static bool IsDaylightTime(DateTime utc, RA_TIME_ZONE_DATA zone)
+        {
+            return zone.DaylightMonth != 0 && zone.StandardMonth != 0 && UtcToTziTime(utc, zone) != DateTime.SpecifyKind(utc.AddMinutes(-zone.StandardBias), DateTimeKind.Unspecified);
+        }
+
+        private static DateTime UtcToTziTime(DateTime utc, RA_TIME_ZONE_DATA zone)
+        {
             DateTime standard = utc.AddMinutes(-zone.StandardBias);
             if (zone.DaylightMonth == 0 || zone.StandardMonth == 0) return DateTime.SpecifyKind(standard, DateTimeKind.Unspecified);
             DateTime daylight = utc.AddMinutes(-zone.DaylightBias);

@@ -7,13 +7,35 @@ using ZenmeTro;
 
 namespace RADrvWizardControls
 {
+    /// <summary>What happened to a page.</summary>
+    public enum PageChange
+    {
+        Shown,
+        Unshown,
+        Cancel
+    }
+
+    public class WizardPageEventArgs : EventArgs
+    {
+        public WizardPageEventArgs(WizardPage page, PageChange change)
+        {
+            Page = page;
+            Change = change;
+        }
+
+        public WizardPage Page { get; private set; }
+        public PageChange Change { get; private set; }
+    }
+
+    public delegate void WizardPageEventHandler(object sender, WizardPageEventArgs e);
+
     /// <summary>
     /// Wizard form: a tree of the pages on the left, the current page on the right and the
     /// Back / Next / Finish / Cancel / Apply buttons below. Pages appear in the order added.
     /// Finish applies the changes of every page to the drive and closes; Cancel closes without
     /// writing.
     /// </summary>
-    public class TreeWizardForm : RADrvAPIForm
+    public partial class TreeWizardForm : RADrvAPIForm
     {
         private readonly List<WizardPage> pages = new List<WizardPage>();
         private int current = -1;
@@ -81,22 +103,6 @@ namespace RADrvWizardControls
             WizardsplitContainer.SplitterDistance = 200;
         }
 
-        // The names the wizards built on the earlier form use for the same parts.
-        protected ToolTip wizardToolTip
-        {
-            get { return WizardToolTip; }
-        }
-
-        protected ErrorProvider wizardInfoProvider
-        {
-            get { return WizardInfoProvider; }
-        }
-
-        protected ErrorProvider wizardErrorProvider
-        {
-            get { return WizardErrorProvider; }
-        }
-
         private Button AddButton(string name, string text, EventHandler click)
         {
             Button b = new Button { Name = name, Text = text, Width = 80, Top = 8 };
@@ -104,6 +110,29 @@ namespace RADrvWizardControls
             if (click != null) b.Click += click;
             buttonPanel.Controls.Add(b);
             return b;
+        }
+
+        /// <summary>Raised when a page is shown or left, and for each shown page when the wizard is
+        /// cancelled.</summary>
+        public event WizardPageEventHandler WizardPageWasUpdated;
+
+        private void PageUpdated(WizardPage page, PageChange change)
+        {
+            WizardPageWasUpdated?.Invoke(this, new WizardPageEventArgs(page, change));
+        }
+
+        /// <summary>Shows or hides the Apply button.</summary>
+        public bool ShowApplyButton
+        {
+            get { return applyButton.Visible; }
+            set { applyButton.Visible = value; }
+        }
+
+        /// <summary>Shows the page's TreeItemText (changed since it was added) in the tree.</summary>
+        public void UpdateNavTreeItemTextForPage(WizardPage page)
+        {
+            int index = pages.IndexOf(page);
+            if (index >= 0) wizNavTreeView.Nodes[index].Text = page.PageTitle;
         }
 
         /// <summary>Shows or hides the tree of pages.</summary>
@@ -163,6 +192,23 @@ namespace RADrvWizardControls
             wizNavTreeView.Nodes.Insert(index, new TreeNode(page.PageTitle) { Tag = page });
         }
 
+        /// <summary>Inserts a page after another one (at the end when that one is not in the
+        /// wizard).</summary>
+        public void InsertPage(WizardPage page, WizardPage after)
+        {
+            InsertPage(page, after, false);
+        }
+
+        /// <summary>Inserts a page after another one, or before it: pages inserted before the
+        /// same page one after the other keep the order of the calls (as the PF700S wizard's
+        /// motor control page relies on). A page already in the wizard stays where it is.</summary>
+        public void InsertPage(WizardPage page, WizardPage reference, bool before)
+        {
+            if (pages.Contains(page)) return;
+            int index = pages.IndexOf(reference);
+            InsertPage(index < 0 ? pages.Count : before ? index : index + 1, page);
+        }
+
         public void RemovePage(WizardPage page)
         {
             int index = pages.IndexOf(page);
@@ -194,6 +240,10 @@ namespace RADrvWizardControls
             GoTo(index);
         }
 
+        /// <summary>When set, the wizard stays on the current page: Back, Next and the tree move
+        /// nowhere (Cancel still closes).</summary>
+        public bool LockWizardInCurrentPage { get; set; }
+
         /// <summary>When set, the tree moves forward one page at a time only, as Next does.</summary>
         public bool ForceSequentialPages { get; set; }
 
@@ -204,10 +254,14 @@ namespace RADrvWizardControls
         /// <summary>When set, Finish asks before finishing while some pages have not been shown.</summary>
         public bool WarnIfStepsNotCompleted { get; set; }
 
+        /// <summary>Raised once the form has loaded and shown its first page.</summary>
+        public event EventHandler OnLoadFinishedHandler;
+
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
             if (pages.Count > 0 && current < 0) GoTo(0);
+            OnLoadFinishedHandler?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -217,6 +271,7 @@ namespace RADrvWizardControls
         public bool GoTo(int index)
         {
             if (index < 0 || index >= pages.Count) return false;
+            if (LockWizardInCurrentPage && current >= 0 && index != current) return false;
             if (current >= 0 && index > current)
             {
                 for (int i = current; i < index; i++)
@@ -227,6 +282,7 @@ namespace RADrvWizardControls
             {
                 old.OnPageUnshow();
                 old.Visible = false;
+                PageUpdated(old, PageChange.Unshown);
             }
             current = index;
             WizardPage page = pages[index];
@@ -234,6 +290,7 @@ namespace RADrvWizardControls
             page.Visible = true;
             page.BringToFront();
             page.OnPageShow();
+            PageUpdated(page, PageChange.Shown);
             if (wizNavTreeView.SelectedNode != wizNavTreeView.Nodes[index]) wizNavTreeView.SelectedNode = wizNavTreeView.Nodes[index];
             SetActiveButtons();
             UpdateTitle();
@@ -247,7 +304,7 @@ namespace RADrvWizardControls
             nextButton.Enabled = current < pages.Count - 1;
         }
 
-        public void RefreshPages()
+        public virtual void RefreshPages()
         {
             foreach (WizardPage page in pages)
                 if (page.WizardPageLoaded) page.InitializePageParameters();
@@ -326,7 +383,11 @@ namespace RADrvWizardControls
         protected virtual void OnCancel()
         {
             foreach (WizardPage page in pages)
-                if (page.WizardPageLoaded) page.OnWizardCancel();
+                if (page.WizardPageLoaded)
+                {
+                    page.OnWizardCancel();
+                    PageUpdated(page, PageChange.Cancel);
+                }
             DialogResult = DialogResult.Cancel;
             Close();
         }

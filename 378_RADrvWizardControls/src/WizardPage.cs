@@ -12,7 +12,7 @@ namespace RADrvWizardControls
     /// wizard's cache when the page first loads, and the page writes the changed ones when the
     /// wizard applies its changes.
     /// </summary>
-    public class WizardPage : UserControl
+    public partial class WizardPage : UserControl
     {
         protected int portNumber;
         private TreeWizardForm wizard;
@@ -27,6 +27,19 @@ namespace RADrvWizardControls
                 wizard = value;
                 if (value != null && portNumber == 0) portNumber = value.PortNumber;
             }
+        }
+
+        /// <summary>The wizard form of the page (the pages' name for Wizard).</summary>
+        [Browsable(false)]
+        public RADrvAPIForm SDKForm
+        {
+            get { return wizard; }
+        }
+
+        /// <summary>Prints the page's content on a printed page; pages with something to print
+        /// override it.</summary>
+        public virtual void PrintDocumentPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+        {
         }
 
         /// <summary>The name the pages built on the earlier form use for Wizard.</summary>
@@ -125,7 +138,7 @@ namespace RADrvWizardControls
 
         /// <summary>Reads the page's parameters from the drive again and refills its controls;
         /// edits not yet written are dropped.</summary>
-        public void RefreshPageParameters()
+        public virtual void RefreshPageParameters()
         {
             foreach (CachedParameter cp in PageParameters()) cp.Refresh();
             InitializePageParameters();

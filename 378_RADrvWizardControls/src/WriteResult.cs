@@ -6,7 +6,7 @@ namespace RADrvWizardControls
     /// Outcome of writing one or more parameters to the drive. Results add up with +, so a page
     /// can gather the writes of all its controls.
     /// </summary>
-    public class WriteResult
+    public partial class WriteResult
     {
         /// <summary>Messages, one per failed write.</summary>
         public ArrayList Errors = new ArrayList();

@@ -11,6 +11,8 @@ namespace DriveStandIn
 {
     public class StandInParameter
     {
+        /// <summary>The port of the device that holds the parameter (0: the drive).</summary>
+        public int Port;
         public int Number;
         public string Name;
         public string Unit = "";
@@ -23,6 +25,12 @@ namespace DriveStandIn
         public string[] Choices;
         /// <summary>Above 0: a bit field, shown as this many binary digits.</summary>
         public int BinaryDigits;
+        /// <summary>An indirect (selector) parameter: the parameters it may point at (number 0:
+        /// none). Its value is port * 10000 + number of the one chosen, as the wizard library
+        /// reads it; its text is that parameter's name.</summary>
+        public ParameterID[] Links;
+        /// <summary>A REAL (32-bit float) parameter: value and limits hold the float's bits.</summary>
+        public bool Real;
     }
 
     public class StandInDrive : DeviceAccess
@@ -31,13 +39,36 @@ namespace DriveStandIn
         public const int GeneralError = 1;
         public const int OutOfRange = 3;
 
-        private readonly Dictionary<int, StandInParameter> parameters = new Dictionary<int, StandInParameter>();
+        private readonly Dictionary<long, StandInParameter> parameters = new Dictionary<long, StandInParameter>();
+
+        /// <summary>The devices on the drive's ports besides the drive (port 0): family and
+        /// configuration codes.</summary>
+        private readonly SortedDictionary<int, int[]> ports = new SortedDictionary<int, int[]>();
+
+        private static long Key(int port, int number)
+        {
+            return ((long)port << 32) | (uint)number;
+        }
+
+        /// <summary>Puts a device on a port (an option module, or a second control board).</summary>
+        public void AddPort(int port, int familyCode, int configCode)
+        {
+            ports[port] = new[] { familyCode, configCode };
+        }
 
         /// <summary>One line per write asked of the drive, accepted or refused.</summary>
         public readonly List<string> WriteLog = new List<string>();
 
         /// <summary>The drive's rating text, such as "480V 4.8A".</summary>
         public string ConfigurationText = "";
+
+        /// <summary>Family and configuration codes of the drive (port 0), as the wizards check
+        /// them; the stand-in has no other ports.</summary>
+        public int FamilyCode;
+        public int ConfigCode;
+
+        /// <summary>The drive's port through which the tool is connected (0: the drive itself).</summary>
+        public int ConnectedPort;
 
         public int LogicCommand { get; private set; }
         public int Reference { get; private set; }
@@ -49,20 +80,78 @@ namespace DriveStandIn
 
         public StandInParameter this[int number]
         {
-            get { return parameters[number]; }
+            get { return parameters[Key(0, number)]; }
+        }
+
+        /// <summary>Adds a REAL parameter; its value and limits are held as the float's bits, as a
+        /// drive reports them.</summary>
+        public StandInParameter AddReal(int number, string name, string unit, double value, double min, double max, int decimals)
+        {
+            StandInParameter p = Add(number, name, unit, Bits(value), Bits(min), Bits(max), decimals);
+            p.Real = true;
+            return p;
+        }
+
+        public static int Bits(double value)
+        {
+            return BitConverter.ToInt32(BitConverter.GetBytes((float)value), 0);
+        }
+
+        public static float Float(int bits)
+        {
+            return BitConverter.ToSingle(BitConverter.GetBytes(bits), 0);
+        }
+
+        private static bool OutsideLimits(StandInParameter p, int value)
+        {
+            if (p.Real) return Float(value) < Float(p.Min) || Float(value) > Float(p.Max);
+            return value < p.Min || value > p.Max;
+        }
+
+        /// <summary>Adds an indirect parameter pointing at one of the given parameters, each given
+        /// as port * 10000 + number (0: none).</summary>
+        public StandInParameter AddIndirect(int number, string name, int value, params int[] choices)
+        {
+            return AddIndirectAt(0, number, name, value, choices);
+        }
+
+        public StandInParameter AddIndirectAt(int port, int number, string name, int value, params int[] choices)
+        {
+            StandInParameter p = AddAt(port, number, name, "", value, 0, 999999);
+            p.Links = Array.ConvertAll(choices, n => new ParameterID(n / 10000, n % 10000, ParameterType.RealParameter));
+            return p;
+        }
+
+        private string LinkName(ParameterID link)
+        {
+            StandInParameter p;
+            if (link.Number == 0) return "Disabled";
+            return parameters.TryGetValue(Key(link.Port, link.Number), out p) ? p.Name : link.ToString();
         }
 
         public StandInParameter Add(int number, string name, string unit, int value, int min, int max, int decimals = 0, params string[] choices)
         {
-            StandInParameter p = new StandInParameter { Number = number, Name = name, Unit = unit, Value = value, Default = value, Min = min, Max = max, Decimals = decimals, Choices = choices.Length > 0 ? choices : null };
-            parameters[number] = p;
+            return AddAt(0, number, name, unit, value, min, max, decimals, choices);
+        }
+
+        /// <summary>Adds a parameter of the device on the given port.</summary>
+        public StandInParameter AddAt(int port, int number, string name, string unit, int value, int min, int max, int decimals = 0, params string[] choices)
+        {
+            StandInParameter p = new StandInParameter { Port = port, Number = number, Name = name, Unit = unit, Value = value, Default = value, Min = min, Max = max, Decimals = decimals, Choices = choices.Length > 0 ? choices : null };
+            parameters[Key(port, number)] = p;
             return p;
+        }
+
+        /// <summary>"P25" for the drive's parameter 25, "10:P910" for parameter 910 of port 10.</summary>
+        public static string Name(StandInParameter p)
+        {
+            return (p.Port == 0 ? "" : p.Port + ":") + "P" + p.Number;
         }
 
         private StandInParameter Find(int port, int number)
         {
             StandInParameter p;
-            return port == 0 && parameters.TryGetValue(number, out p) ? p : null;
+            return parameters.TryGetValue(Key(port, number), out p) ? p : null;
         }
 
         public override int GetParameterValue(int nPortValue, int nParameterNumber, out int nParameterValue)
@@ -82,13 +171,13 @@ namespace DriveStandIn
             }
             string text;
             ConvertParameterInternalValueToEngineer(nPortValue, nParameterNumber, nParameterValue, out text);
-            if (nParameterValue < p.Min || nParameterValue > p.Max)
+            if (OutsideLimits(p, nParameterValue))
             {
-                WriteLog.Add(string.Format("P{0} {1} = {2}: refused, outside limits", p.Number, p.Name, text));
+                WriteLog.Add(string.Format("{0} {1} = {2}: refused, outside limits", Name(p), p.Name, text));
                 return OutOfRange;
             }
             p.Value = nParameterValue;
-            WriteLog.Add(string.Format("P{0} {1} = {2}: written", p.Number, p.Name, text));
+            WriteLog.Add(string.Format("{0} {1} = {2}: written", Name(p), p.Name, text));
             return NoError;
         }
 
@@ -98,10 +187,14 @@ namespace DriveStandIn
             strParameterEngineerValue = null;
             if (p == null) return GeneralError;
             int index = nParameterValue - p.Min;
-            if (p.Choices != null && index >= 0 && index < p.Choices.Length)
+            if (p.Links != null)
+                strParameterEngineerValue = LinkName(new ParameterID(nParameterValue / 10000, nParameterValue % 10000, ParameterType.RealParameter));
+            else if (p.Choices != null && index >= 0 && index < p.Choices.Length)
                 strParameterEngineerValue = p.Choices[index];
             else if (p.BinaryDigits > 0)
                 strParameterEngineerValue = Convert.ToString(nParameterValue, 2).PadLeft(p.BinaryDigits, '0');
+            else if (p.Real)
+                strParameterEngineerValue = Float(nParameterValue).ToString("F" + p.Decimals, CultureInfo.CurrentCulture);
             else
                 strParameterEngineerValue = (nParameterValue / Math.Pow(10, p.Decimals)).ToString("F" + p.Decimals, CultureInfo.CurrentCulture);
             return NoError;
@@ -112,6 +205,15 @@ namespace DriveStandIn
             StandInParameter p = Find(nPortValue, nParameterNumber);
             nParameterValue = 0;
             if (p == null || strParameterEngineerValue == null) return GeneralError;
+            if (p.Links != null)
+            {
+                ParameterID link = Array.Find(p.Links, l => string.Equals(LinkName(l), strParameterEngineerValue.Trim(), StringComparison.OrdinalIgnoreCase));
+                if (link != null)
+                {
+                    nParameterValue = link.Port * 10000 + link.Number;
+                    return NoError;
+                }
+            }
             if (p.Choices != null)
             {
                 int i = Array.FindIndex(p.Choices, c => string.Equals(c, strParameterEngineerValue.Trim(), StringComparison.OrdinalIgnoreCase));
@@ -129,6 +231,11 @@ namespace DriveStandIn
             }
             double eng;
             if (!double.TryParse(strParameterEngineerValue, NumberStyles.Float, CultureInfo.CurrentCulture, out eng)) return GeneralError;
+            if (p.Real)
+            {
+                nParameterValue = Bits(eng);
+                return NoError;
+            }
             double raw = Math.Round(eng * Math.Pow(10, p.Decimals));
             if (raw < int.MinValue || raw > int.MaxValue) return OutOfRange;
             nParameterValue = (int)raw;
@@ -173,6 +280,7 @@ namespace DriveStandIn
             structFullParameter.descriptorAttributes.nParameterDecimalDigits = p.Decimals;
             structFullParameter.descriptorAttributes.bParameterWritableType = true;
             structFullParameter.descriptorAttributes.bParameterEnumTextType = p.Choices != null;
+            if (p.Real) structFullParameter.descriptorAttributes.nParameterDataType = eRADrvDataType._DATATYPE_REAL_32;
             structFullParameter.Exists_Valid = true;
             return NoError;
         }
@@ -183,6 +291,84 @@ namespace DriveStandIn
             int rc = GetFullParameterDescription(nPortValue, nParameterNumber, out info);
             DescriptorAttributes = info.descriptorAttributes;
             return rc;
+        }
+
+        public override int GetParametersForIndirects(int nPortValue, ParameterID indirectParameter, out ParameterName_ID[] parameterIDs)
+        {
+            StandInParameter p = Find(indirectParameter.Port, indirectParameter.Number);
+            parameterIDs = p == null || p.Links == null ? null : Array.ConvertAll(p.Links, l => new ParameterName_ID(l, LinkName(l)));
+            return parameterIDs == null ? GeneralError : NoError;
+        }
+
+        public override int GetParameterValue(ParameterID parameterID, out int nParameterValue)
+        {
+            return GetParameterValue(parameterID.Port, parameterID.Number, out nParameterValue);
+        }
+
+        public override int SetParameterValue(ParameterID parameterID, int nParameterValue)
+        {
+            return SetParameterValue(parameterID.Port, parameterID.Number, nParameterValue);
+        }
+
+        public override int GetParameterEngineerValueString(ParameterID parameterID, out string strParameterEngineerValue)
+        {
+            return GetParameterEngineerValueString(parameterID.Port, parameterID.Number, out strParameterEngineerValue);
+        }
+
+        public override int GetNonValueOnlineParameterInfo(ParameterID parameterID, out structFullParameterInfo structFullParameter)
+        {
+            return GetFullParameterDescription(parameterID.Port, parameterID.Number, out structFullParameter);
+        }
+
+        public override int GetDoesParameterExists(ParameterID parameterID, out bool bDoesExist)
+        {
+            bDoesExist = parameterID != null && Find(parameterID.Port, parameterID.Number) != null;
+            return NoError;
+        }
+
+        public override int GetLastParameterNumber(int nPortValue, out int nParameterNumber)
+        {
+            nParameterNumber = 0;
+            foreach (StandInParameter p in parameters.Values)
+                if (p.Port == nPortValue) nParameterNumber = Math.Max(nParameterNumber, p.Number);
+            return nParameterNumber > 0 ? NoError : GeneralError;
+        }
+
+        public override int GetPortsInUse(out int[] ArrayPorts)
+        {
+            List<int> inUse = new List<int> { 0 };
+            inUse.AddRange(ports.Keys);
+            ArrayPorts = inUse.ToArray();
+            return NoError;
+        }
+
+        public override int GetPortDeviceInfo(int nPortValue, out int nVendorCode, out int nFamilyCode, out int nConfigurationCode, out bool bCurrentNodeConnection, out string strFamilyText, out string strConfigurationText)
+        {
+            int[] device;
+            bool known = nPortValue == 0 || ports.TryGetValue(nPortValue, out device);
+            nVendorCode = 1;
+            GetFamilyCode(nPortValue, out nFamilyCode);
+            GetConfigCode(nPortValue, out nConfigurationCode);
+            bCurrentNodeConnection = nPortValue == 0;
+            strFamilyText = known ? (nPortValue == 0 ? "Drive" : "Port " + nPortValue + " device") : null;
+            strConfigurationText = nPortValue == 0 ? ConfigurationText : null;
+            return known ? NoError : GeneralError;
+        }
+
+        public override int GetFamilyCode(int nPortValue, out int nFamilyCode)
+        {
+            int[] device;
+            bool known = ports.TryGetValue(nPortValue, out device);
+            nFamilyCode = nPortValue == 0 ? FamilyCode : known ? device[0] : 0;
+            return nPortValue == 0 || known ? NoError : GeneralError;
+        }
+
+        public override int GetConfigCode(int nPortValue, out int nConfigCode)
+        {
+            int[] device;
+            bool known = ports.TryGetValue(nPortValue, out device);
+            nConfigCode = nPortValue == 0 ? ConfigCode : known ? device[1] : 0;
+            return nPortValue == 0 || known ? NoError : GeneralError;
         }
 
         public override IRAAcquisitionUpdate GetNewAcquisitionUpdate(CommLostEventHandler commLostEventHandler)
@@ -198,7 +384,7 @@ namespace DriveStandIn
 
         public override int GetConnectedPortValue(out int nConnectedPortValue)
         {
-            nConnectedPortValue = 0;
+            nConnectedPortValue = ConnectedPort;
             return NoError;
         }
 

@@ -17,14 +17,14 @@ using ZenmeTro;
 
 namespace WizardHostExample
 {
-    internal static class Program
+    internal static partial class Program
     {
         [STAThread]
         private static int Main(string[] args)
         {
             string dll = args.Length > 0 ? args[0] : "PF525StartupWizard.dll";
             string script = args.Length > 1 ? args[1] : null;
-            StandInDrive drive = dll.StartsWith("PF700H") ? CreatePowerFlex700H() : dll.StartsWith("PF40StepLogic") ? CreatePowerFlex40() : dll.StartsWith("MSR57") ? CreateMsr57() : dll.StartsWith("SafeSpeedMonitor") ? CreateSafeSpeedMonitor() : CreatePowerFlex525();
+            StandInDrive drive = DriveFor(dll) ?? PowerFlex750DriveFor(dll) ?? (dll.StartsWith("PF700H") ? CreatePowerFlex700H() : dll.StartsWith("PF40StepLogic") ? CreatePowerFlex40() : dll.StartsWith("MSR57") ? CreateMsr57() : dll.StartsWith("SafeSpeedMonitor") ? CreateSafeSpeedMonitor() : CreatePowerFlex525());
 
             Assembly plugin = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll));
             Type wizardType = plugin.GetTypes().First(t => typeof(Form).IsAssignableFrom(t) && t.IsDefined(typeof(WizardType), false));
@@ -37,9 +37,9 @@ namespace WizardHostExample
             foreach (StandInParameter p in drive.Parameters.Where(p => p.Value != p.Default))
             {
                 string from, to;
-                drive.ConvertParameterInternalValueToEngineer(0, p.Number, p.Default, out from);
-                drive.ConvertParameterInternalValueToEngineer(0, p.Number, p.Value, out to);
-                Console.WriteLine("  P{0} {1}: {2} -> {3} {4}", p.Number, p.Name, from, to, p.Unit);
+                drive.ConvertParameterInternalValueToEngineer(p.Port, p.Number, p.Default, out from);
+                drive.ConvertParameterInternalValueToEngineer(p.Port, p.Number, p.Value, out to);
+                Console.WriteLine("  {0} {1}: {2} -> {3} {4}", StandInDrive.Name(p), p.Name, from, to, p.Unit);
             }
             Console.WriteLine("Writes asked of the drive:");
             foreach (string line in drive.WriteLog) Console.WriteLine("  " + line);

@@ -117,7 +117,7 @@ namespace Kinetix3_Setup_Wizard
 			m_motorDataBase = new K3MotorDatabase();
 			if (!m_motorDataBase.OpenDatabase(ref strMessage))
 			{
-				MessageBox.Show(strMessage,Properties.Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				MessageBox.Show(strMessage,My.Resources.Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				this.Close();
 				return;
 			}
@@ -128,7 +128,7 @@ namespace Kinetix3_Setup_Wizard
 			//不支持直线电机自动配置
 			if (m_scaleUnitManager.MotorType == 1)
 			{
-				MessageBox.Show(Properties.Resources.NoSupportLinear,Properties.Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				MessageBox.Show(My.Resources.Resources.NoSupportLinear,My.Resources.Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				this.Close();
 				return;
 			}
@@ -140,7 +140,7 @@ namespace Kinetix3_Setup_Wizard
 			SetPasswordJogFlag();
 		
 			InitializeComponent();
-			Text = Properties.Resources.WizardDescription;
+			Text = My.Resources.Resources.WizardDescription;
 			//将使用向导的各个页面添加该向导的页面栈
 			AddWizardPages();
 		}
@@ -230,7 +230,7 @@ namespace Kinetix3_Setup_Wizard
 				return;
 			}
 			//发送命令数据失败
-			MessageBox.Show(Properties.Resources.ResetDriveFailed, Properties.Resources.MessageBoxTitle, 
+			MessageBox.Show(My.Resources.Resources.ResetDriveFailed, My.Resources.Resources.MessageBoxTitle, 
 							MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 		
@@ -458,7 +458,7 @@ namespace Kinetix3_Setup_Wizard
 			{
 				m_motorDataBase.Dispose();
 			}
-			if (m_isOnline && DialogResult.Yes == MessageBox.Show(Properties.Resources.ResetDriveEffect, Properties.Resources.MessageBoxTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+			if (m_isOnline && DialogResult.Yes == MessageBox.Show(My.Resources.Resources.ResetDriveEffect, My.Resources.Resources.MessageBoxTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
 			{
 				ResetK3Drive();
 			}
@@ -534,7 +534,7 @@ namespace Kinetix3_Setup_Wizard
 			// 
 			// wizNavTreeViewImageList
 			// 
-			this.wizNavTreeViewImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")));
+			this.wizNavTreeViewImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream"))) ?? this.wizNavTreeViewImageList.ImageStream;
 			this.wizNavTreeViewImageList.Images.SetKeyName(0, "");
 			this.wizNavTreeViewImageList.Images.SetKeyName(1, "");
 			this.wizNavTreeViewImageList.Images.SetKeyName(2, "");

@@ -83,7 +83,7 @@ namespace PFDCStartupWizard
 			// 
 			// wizNavTreeViewImageList
 			// 
-			this.wizNavTreeViewImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")));
+			this.wizNavTreeViewImageList.ImageStream = (System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")) ?? this.wizNavTreeViewImageList.ImageStream;
 			this.wizNavTreeViewImageList.Images.SetKeyName(0, "");
 			this.wizNavTreeViewImageList.Images.SetKeyName(1, "");
 			this.wizNavTreeViewImageList.Images.SetKeyName(2, "");

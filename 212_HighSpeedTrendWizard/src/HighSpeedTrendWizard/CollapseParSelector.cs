@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace HighSpeedTrendWizard
 {
@@ -223,7 +224,7 @@ namespace HighSpeedTrendWizard
 			{
 				ParameterID p = m_currentValue.ParameterID;
 				// An ID with number 0, port 0 and type WIZ is treated the same as no selection.
-				if((p == null) || (p.Number == 0 && p.Port == 0 && p.Type == ParameterType.WIZ) )
+				if((p == null) || (p.Number == 0 && p.Port == 0 && p.Type == ParameterType.RealParameter) )
 				{
 					if (m_errorOnNoSelect)
 						m_error = My.Resources.Resources.NeedToSelectParameter;

@@ -202,7 +202,7 @@ namespace HighSpeedTrendWizard
                 // A null, unnumbered or untyped parameter disables the reference instead of
                 // storing slot or parameter 0.
                 if ((value == null) || (value.Number < 1) ||
-                    (value.Type == ParameterType.None))
+                    (value.Type == ParameterType.RealParameter))
                 {
                     IsDisabled = true;
                     return;

@@ -155,6 +155,10 @@ namespace ZenmeTro {
     Undefined = 0,
     ReadWrite = 1,
     ReadOnly = 2,
+    /// <summary>
+    /// The device is reached as a module through another one (the PF755 reset page asks for it)
+    /// </summary>
+    MIModule = 3,
   }
 
   /// <summary>

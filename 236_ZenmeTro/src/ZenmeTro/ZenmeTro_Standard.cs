@@ -171,7 +171,27 @@ public enum eClientApp
   /// </summary>
   e_CCW,
   e_Studio5000,
-  e_RSLogix5000
+  e_RSLogix5000,
+  /// <summary>
+  /// PortalDPI, sWizards and eHHPConfigWiz hosts (the PF755 wizards reset their access level
+  /// through the first and hold back their data link pages for the others)
+  /// </summary>
+  PortalDPI,
+  sWizards,
+  eHHPConfigWiz,
+  /// <summary>
+  /// CopyCat and ConfigCat hosts (the PF700VC wizard's direction test page holds back its
+  /// checks for these)
+  /// </summary>
+  CopyCat,
+  ConfigCat,
+  /// <summary>
+  /// PFXDriveTools, IDPDriveTools and DriveExecutive hosts (the PF700S wizard offers other motor
+  /// control choices and reset steps for these)
+  /// </summary>
+  PFXDriveTools,
+  IDPDriveTools,
+  DriveExecutive
 }
 #endregion
 }

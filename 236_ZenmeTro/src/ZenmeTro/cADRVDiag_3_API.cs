@@ -46,7 +46,11 @@ namespace ZenmeTro
         /// Equals the OR of every flag above (1|2|4|8|16); a new protocol flag must also be added
         /// here or it is left out of All.
         /// </summary>
-        All = 31
+        All = 31,
+        /// <summary>
+        /// EtherNet/IP (a drive reached over the network; not one of the flags of All)
+        /// </summary>
+        ENIP = 32
     }
 
     /// <summary>

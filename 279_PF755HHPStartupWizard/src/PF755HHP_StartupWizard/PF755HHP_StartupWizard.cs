@@ -60,7 +60,7 @@ namespace PF755HHP_StartupWizard
 				AddDigitalOutputsPages();                             //PF755_DO_Relay Outputs
 				AddAnalogOutputsPages();                              //PF755_AO_Analog Outputs
 				// The data link pages are left out when the client is the HHP config wizard.
-				if(da.ClientAppType != ClientApp.eClientApp.eHHPConfigWiz)
+				if(da.ClientAppType != eClientApp.eHHPConfigWiz)
 				{
 					AddPage (new PF755_ENetDataLinksIn(this));			  //PF755_ENet Data In
 					AddPage (new PF755_ENetDataLinksOut(this));			  //PF755_Enet Data Out  
@@ -124,16 +124,16 @@ namespace PF755HHP_StartupWizard
 						case 6:
 						case 38:
 						case 42:
-							AddPage(new PF755_DigitalOutputs(this, new ParameterID(port,   10, ParameterType.Int), true, 0));
-							AddPage(new PF755_DigitalOutputs(this, new ParameterID(port,   20, ParameterType.Int), true, 1));
+							AddPage(new PF755_DigitalOutputs(this, new ParameterID(port,   10, ParameterType.RealParameter), true, 0));
+							AddPage(new PF755_DigitalOutputs(this, new ParameterID(port,   20, ParameterType.RealParameter), true, 1));
 							break;
 						case 3:
 						case 7:
 						case 39:
 						case 43:
-							AddPage(new PF755_DigitalOutputs(this, new ParameterID(port,   10, ParameterType.Int), true, 0));
-							AddPage(new PF755_DigitalOutputs(this, new ParameterID(port,   20, ParameterType.Int), false, 0));
-							AddPage(new PF755_DigitalOutputs(this, new ParameterID(port,   30, ParameterType.Int), false, 1));
+							AddPage(new PF755_DigitalOutputs(this, new ParameterID(port,   10, ParameterType.RealParameter), true, 0));
+							AddPage(new PF755_DigitalOutputs(this, new ParameterID(port,   20, ParameterType.RealParameter), false, 0));
+							AddPage(new PF755_DigitalOutputs(this, new ParameterID(port,   30, ParameterType.RealParameter), false, 1));
 							break;
 					}
 				}
@@ -157,8 +157,8 @@ namespace PF755HHP_StartupWizard
 				if (familyCode==160)
 				{
 					// Every analog output page on a port shares these two parameter IDs.
-					pidAIConfig   = new ParameterID(port,   70, ParameterType.Int);
-					pidAIDataType = new ParameterID(port,   71, ParameterType.Int);
+					pidAIConfig   = new ParameterID(port,   70, ParameterType.RealParameter);
+					pidAIDataType = new ParameterID(port,   71, ParameterType.RealParameter);
 					// Codes 1 to 3 get two pages (parameters 75 and 85). The other listed codes
 					// get one (75).
 					switch (configCode)
@@ -166,8 +166,8 @@ namespace PF755HHP_StartupWizard
 						case 1:
 						case 2:
 						case 3:
-							AddPage(new PF755_AnalogOutputs(this, pidAIConfig, pidAIDataType, new ParameterID(port, 75, ParameterType.Int), 0));
-							AddPage(new PF755_AnalogOutputs(this, pidAIConfig, pidAIDataType, new ParameterID(port, 85, ParameterType.Int), 1));
+							AddPage(new PF755_AnalogOutputs(this, pidAIConfig, pidAIDataType, new ParameterID(port, 75, ParameterType.RealParameter), 0));
+							AddPage(new PF755_AnalogOutputs(this, pidAIConfig, pidAIDataType, new ParameterID(port, 85, ParameterType.RealParameter), 1));
 							break;
 						case 5:
 						case 37:
@@ -178,7 +178,7 @@ namespace PF755HHP_StartupWizard
 						case 7:
 						case 39:
 						case 43:
-							AddPage(new PF755_AnalogOutputs(this, pidAIConfig, pidAIDataType, new ParameterID(port, 75, ParameterType.Int), 0));
+							AddPage(new PF755_AnalogOutputs(this, pidAIConfig, pidAIDataType, new ParameterID(port, 75, ParameterType.RealParameter), 0));
 							break;
 					}
 				}
@@ -445,7 +445,7 @@ namespace PF755HHP_StartupWizard
 			// 
 			// wizNavTreeViewImageList
 			// 
-			this.wizNavTreeViewImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")));
+			this.wizNavTreeViewImageList.ImageStream = (System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")) ?? this.wizNavTreeViewImageList.ImageStream;
 			this.wizNavTreeViewImageList.Images.SetKeyName(0, "");
 			this.wizNavTreeViewImageList.Images.SetKeyName(1, "");
 			this.wizNavTreeViewImageList.Images.SetKeyName(2, "");

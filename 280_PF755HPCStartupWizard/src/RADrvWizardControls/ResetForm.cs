@@ -173,7 +173,7 @@ namespace RADrvWizardControls
                     {                        
                         counter++;
                         System.Threading.Thread.Sleep(500);
-                        deviceAccessObj.GetParameterValue(new ParameterID(10, 354, ParameterType.uint8), out readOnlyStatus);
+                        deviceAccessObj.GetParameterValue(new ParameterID(10, 354, ParameterType.RealParameter), out readOnlyStatus);
                     }
                     System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                     // The counter stays below 20 only if the bit was seen before the last try. If

@@ -5,6 +5,7 @@ namespace PF755ProfileWizard
     using System.Collections.Generic;
     using System.ComponentModel;
 using System.Collections.ObjectModel;
+using ZenmeTro;
 
     /// <summary>
     /// Holds the 16 profile steps, works out their execution order from the starting step and
@@ -117,7 +118,7 @@ using System.Collections.ObjectModel;
 
         private int m_nEndcoderPPR = -1;
 
-        private ParameterID m_EncoderPPR_param = new ParameterID(0, 141, ParameterType.Rw);
+        private ParameterID m_EncoderPPR_param = new ParameterID(0, 141, ParameterType.RealParameter);
 
         private const int m_DirectionMode_param = 308; 
 
@@ -156,9 +157,9 @@ using System.Collections.ObjectModel;
             // before this call.
             HandleNextStepChanged(null, null);
 
-            ((RADrvAPIForm)m_Wizard).GetCachedParameter(new ParameterID(((RADrvAPIForm)m_Wizard).PortNumber, 125, ParameterType.Rw)).ParameterValue_IDChangeEvent += PositioningAvailable_ValueChanged;
+            ((RADrvAPIForm)m_Wizard).GetCachedParameter(new ParameterID(((RADrvAPIForm)m_Wizard).PortNumber, 125, ParameterType.RealParameter)).ParameterValue_IDChangeEvent += PositioningAvailable_ValueChanged;
 
-            ((RADrvAPIForm)m_Wizard).GetCachedParameter(new ParameterID(((RADrvAPIForm)m_Wizard).PortNumber, m_MotorCntrl_param, ParameterType.Rw)).ParameterValue_IDChangeEvent += PositioningAvailable_ValueChanged;
+            ((RADrvAPIForm)m_Wizard).GetCachedParameter(new ParameterID(((RADrvAPIForm)m_Wizard).PortNumber, m_MotorCntrl_param, ParameterType.RealParameter)).ParameterValue_IDChangeEvent += PositioningAvailable_ValueChanged;
             // Primes m_bPrev_PositioningAllowed, which starts as true. If positioning isn't
             // allowed, the change event fires here, before outside code can have subscribed.
             PositioningAvailable_ValueChanged(null, null);   //this initializes the default value of m_bPrev_PositioningAvaliable
@@ -169,11 +170,11 @@ using System.Collections.ObjectModel;
             // steps. Each one updates both the start step and any DigIn_Blend steps.
             for ( int i = 1239; i <= 1389; i += 10)
             {
-                CachedParameter cachedParam = ((RADrvAPIForm)m_Wizard).GetCachedParameter(new ParameterID(((RADrvAPIForm)m_Wizard).PortNumber, i, ParameterType.Rw));
+                CachedParameter cachedParam = ((RADrvAPIForm)m_Wizard).GetCachedParameter(new ParameterID(((RADrvAPIForm)m_Wizard).PortNumber, i, ParameterType.RealParameter));
                 cachedParam.ParameterValue_IDChangeEvent += StartStep_ValueChanged;    //updates the starting step combo box
                 cachedParam.ParameterValue_IDChangeEvent += DigIn_ValueChanged;
             }
-            ((RADrvAPIForm)m_Wizard).GetCachedParameter(new ParameterID(((RADrvAPIForm)m_Wizard).PortNumber, 1213, ParameterType.Rw)).ParameterValue_IDChangeEvent += StartStep_ValueChanged;       //updates the starting step combo box
+            ((RADrvAPIForm)m_Wizard).GetCachedParameter(new ParameterID(((RADrvAPIForm)m_Wizard).PortNumber, 1213, ParameterType.RealParameter)).ParameterValue_IDChangeEvent += StartStep_ValueChanged;       //updates the starting step combo box
         }
         #endregion Ctor
 
@@ -485,7 +486,7 @@ using System.Collections.ObjectModel;
         {
             get
             {
-                return new ParameterID(0, 125, ParameterType.Rw);
+                return new ParameterID(0, 125, ParameterType.RealParameter);
             }
         }
 

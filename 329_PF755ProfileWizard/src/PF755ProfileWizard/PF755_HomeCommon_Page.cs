@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections;
+using ZenmeTro;
+using StartupWizardControls;
 
 namespace PF755ProfileWizard
 {
@@ -789,32 +791,32 @@ namespace PF755ProfileWizard
                 default:
                     return ;
                 case 32:
-                    ZChannelEnableCheckBox.ParameterID = new ParameterID(pidRealCard.Port, 1, ParameterType.ParameterType_Digital);
+                    ZChannelEnableCheckBox.ParameterID = new ParameterID(pidRealCard.Port, 1, ParameterType.RealParameter);
                     ZChannelEnableCheckBox.BitNumber = 0;
                     break;
                 case 33:
                     if (pidRealCard.Number == 5)
                     {
-                        ZChannelEnableCheckBox.ParameterID = new ParameterID(pidRealCard.Port, 1, ParameterType.ParameterType_Digital);
+                        ZChannelEnableCheckBox.ParameterID = new ParameterID(pidRealCard.Port, 1, ParameterType.RealParameter);
                         ZChannelEnableCheckBox.BitNumber = 0;
                     }
                     else
                     {
-                        ZChannelEnableCheckBox.ParameterID = new ParameterID(pidRealCard.Port, 1, ParameterType.ParameterType_Digital);
+                        ZChannelEnableCheckBox.ParameterID = new ParameterID(pidRealCard.Port, 1, ParameterType.RealParameter);
                         ZChannelEnableCheckBox.BitNumber = 0;
                     }
                     break;
                 case 36:
                     if (pidRealCard.Number == 4)
                     {
-                        ZChannelEnableCheckBox.ParameterID = new ParameterID(pidRealCard.Port, 1, ParameterType.ParameterType_Digital);
+                        ZChannelEnableCheckBox.ParameterID = new ParameterID(pidRealCard.Port, 1, ParameterType.RealParameter);
                         ZChannelEnableCheckBox.BitNumber = 0;
                     }
                     else
                     {
                         // For config 36 with a card parameter other than 4, the Z channel bit is
                         // in parameter 11 instead of 1.
-                        ZChannelEnableCheckBox.ParameterID = new ParameterID(pidRealCard.Port, 11, ParameterType.ParameterType_Digital);
+                        ZChannelEnableCheckBox.ParameterID = new ParameterID(pidRealCard.Port, 11, ParameterType.RealParameter);
                         ZChannelEnableCheckBox.BitNumber = 0;
                     }
                     break;
@@ -869,19 +871,19 @@ namespace PF755ProfileWizard
                 default:
                     return ;
                 case 32:
-                    EncPPRTextBox.ParameterID = new ParameterID(pidRealCard.Port, 2, ParameterType.ParameterType_Digital);
+                    EncPPRTextBox.ParameterID = new ParameterID(pidRealCard.Port, 2, ParameterType.RealParameter);
                     break;
                 case 33:
                     if (pidRealCard.Number == 5)
-                    { EncPPRTextBox.ParameterID = new ParameterID(pidRealCard.Port, 15, ParameterType.ParameterType_Digital); }
+                    { EncPPRTextBox.ParameterID = new ParameterID(pidRealCard.Port, 15, ParameterType.RealParameter); }
                     else
-                    { EncPPRTextBox.ParameterID = new ParameterID(pidRealCard.Port, 45, ParameterType.ParameterType_Digital); }
+                    { EncPPRTextBox.ParameterID = new ParameterID(pidRealCard.Port, 45, ParameterType.RealParameter); }
                     break;
                 case 36:
                     if (pidRealCard.Number == 4)
-                    { EncPPRTextBox.ParameterID = new ParameterID(pidRealCard.Port, 2, ParameterType.ParameterType_Digital); }
+                    { EncPPRTextBox.ParameterID = new ParameterID(pidRealCard.Port, 2, ParameterType.RealParameter); }
                     else
-                    { EncPPRTextBox.ParameterID = new ParameterID(pidRealCard.Port, 12, ParameterType.ParameterType_Digital); }
+                    { EncPPRTextBox.ParameterID = new ParameterID(pidRealCard.Port, 12, ParameterType.RealParameter); }
                     break;
                 case 34:
                 case 35:
@@ -1162,7 +1164,7 @@ namespace PF755ProfileWizard
             // Do our own change comparison on 1.213
             if (ProfileControlsShown)
             {
-                ParameterID pid213 = new ParameterID(portNumber, m_nStartStepParam, ParameterType.ParameterType_Analog);
+                ParameterID pid213 = new ParameterID(portNumber, m_nStartStepParam, ParameterType.RealParameter);
                 RADrvWizardControls.CachedParameter cp213 = Wizard.GetCachedParameter(pid213);
                 // If changes to 1213 were already applied to the drive, compare against the drive
                 // value instead of the value first read, so an applied step is not reported again.
@@ -1369,7 +1371,7 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.FindHomeSpeedTextBox, "FindHomeSpeedTextBox");
             this.FindHomeSpeedTextBox.Name = "FindHomeSpeedTextBox";
             this.FindHomeSpeedTextBox.OverrideParameterBounds = false;
-            this.FindHomeSpeedTextBox.ParameterID = new ParameterID(0, 735, ParameterType.ParameterType_Analog);
+            this.FindHomeSpeedTextBox.ParameterID = new ParameterID(0, 735, ParameterType.RealParameter);
             this.FindHomeSpeedTextBox.ParameterNumber = 735;
             this.FindHomeSpeedTextBox.PortNumber = 0;
             this.FindHomeSpeedTextBox.UserEngMaxValue = "0";
@@ -1389,7 +1391,7 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.parameterTextBox1, "parameterTextBox1");
             this.parameterTextBox1.Name = "parameterTextBox1";
             this.parameterTextBox1.OverrideParameterBounds = false;
-            this.parameterTextBox1.ParameterID = new ParameterID(0, 736, ParameterType.ParameterType_Analog);
+            this.parameterTextBox1.ParameterID = new ParameterID(0, 736, ParameterType.RealParameter);
             this.parameterTextBox1.ParameterNumber = 736;
             this.parameterTextBox1.PortNumber = 0;
             this.parameterTextBox1.UserEngMaxValue = "0";
@@ -1410,7 +1412,7 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.UserHomePositionTextBox, "UserHomePositionTextBox");
             this.UserHomePositionTextBox.Name = "UserHomePositionTextBox";
             this.UserHomePositionTextBox.OverrideParameterBounds = false;
-            this.UserHomePositionTextBox.ParameterID = new ParameterID(0, 738, ParameterType.ParameterType_Analog);
+            this.UserHomePositionTextBox.ParameterID = new ParameterID(0, 738, ParameterType.RealParameter);
             this.UserHomePositionTextBox.ParameterNumber = 738;
             this.UserHomePositionTextBox.PortNumber = 0;
             this.UserHomePositionTextBox.UserEngMaxValue = "0";
@@ -1424,7 +1426,7 @@ namespace PF755ProfileWizard
             this.FeedbackSelectIC.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.FeedbackSelectIC, "FeedbackSelectIC");
             this.FeedbackSelectIC.Name = "FeedbackSelectIC";
-            this.FeedbackSelectIC.ParameterID = new ParameterID(0, 125, ParameterType.ParameterType_Analog);
+            this.FeedbackSelectIC.ParameterID = new ParameterID(0, 125, ParameterType.RealParameter);
             this.FeedbackSelectHolder.CollapsibleControl = this.FeedbackSelectIC;
             resources.ApplyResources(this.FeedbackSelectHolder, "FeedbackSelectHolder");
             this.FeedbackSelectHolder.Name = "FeedbackSelectHolder";
@@ -1434,7 +1436,7 @@ namespace PF755ProfileWizard
             this.FeedbackSelectDescUnits.Controls.Add(this.FeedbackSelectHolder);
             resources.ApplyResources(this.FeedbackSelectDescUnits, "FeedbackSelectDescUnits");
             this.FeedbackSelectDescUnits.Name = "FeedbackSelectDescUnits";
-            this.FeedbackSelectDescUnits.ParameterID = new ParameterID(0, 125, ParameterType.ParameterType_Analog);
+            this.FeedbackSelectDescUnits.ParameterID = new ParameterID(0, 125, ParameterType.RealParameter);
             // 
             // HomeDICheckBox
             // 
@@ -1442,7 +1444,7 @@ namespace PF755ProfileWizard
             this.HomeDICheckBox.BitNumber = 1;
             this.HomeDICheckBox.KeepFocusWhenInvalid = false;
             this.HomeDICheckBox.Name = "HomeDICheckBox";
-            this.HomeDICheckBox.ParameterID = new ParameterID(0, 731, ParameterType.ParameterType_Analog);
+            this.HomeDICheckBox.ParameterID = new ParameterID(0, 731, ParameterType.RealParameter);
             this.HomeDICheckBox.ParameterNumber = 731;
             this.HomeDICheckBox.UseVisualStyleBackColor = true;
             this.HomeDICheckBox.CheckedChanged += new System.EventHandler(this.HomeDIValueChangeEvent);
@@ -1453,7 +1455,7 @@ namespace PF755ProfileWizard
             this.HomeMarkerCheckBox.BitNumber = 2;
             this.HomeMarkerCheckBox.KeepFocusWhenInvalid = false;
             this.HomeMarkerCheckBox.Name = "HomeMarkerCheckBox";
-            this.HomeMarkerCheckBox.ParameterID = new ParameterID(0, 731, ParameterType.ParameterType_Analog);
+            this.HomeMarkerCheckBox.ParameterID = new ParameterID(0, 731, ParameterType.RealParameter);
             this.HomeMarkerCheckBox.ParameterNumber = 731;
             this.HomeMarkerCheckBox.UseVisualStyleBackColor = true;
             this.HomeMarkerCheckBox.CheckedChanged += new System.EventHandler(this.HomeMarkerValueChangeEvent);
@@ -1464,7 +1466,7 @@ namespace PF755ProfileWizard
             this.HomeDIInvCheckBox.BitNumber = 6;
             this.HomeDIInvCheckBox.KeepFocusWhenInvalid = false;
             this.HomeDIInvCheckBox.Name = "HomeDIInvCheckBox";
-            this.HomeDIInvCheckBox.ParameterID = new ParameterID(0, 731, ParameterType.ParameterType_Analog);
+            this.HomeDIInvCheckBox.ParameterID = new ParameterID(0, 731, ParameterType.RealParameter);
             this.HomeDIInvCheckBox.ParameterNumber = 731;
             this.HomeDIInvCheckBox.UseVisualStyleBackColor = true;
             // 
@@ -1473,7 +1475,7 @@ namespace PF755ProfileWizard
             this.DIFindHomeDescUnits.Controls.Add(this.popupParameterHolder1);
             resources.ApplyResources(this.DIFindHomeDescUnits, "DIFindHomeDescUnits");
             this.DIFindHomeDescUnits.Name = "DIFindHomeDescUnits";
-            this.DIFindHomeDescUnits.ParameterID = new ParameterID(0, 732, ParameterType.ParameterType_Analog);
+            this.DIFindHomeDescUnits.ParameterID = new ParameterID(0, 732, ParameterType.RealParameter);
             // 
             // popupParameterHolder1
             // 
@@ -1487,14 +1489,14 @@ namespace PF755ProfileWizard
             this.DIFindHomeIndirectControl.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DIFindHomeIndirectControl, "DIFindHomeIndirectControl");
             this.DIFindHomeIndirectControl.Name = "DIFindHomeIndirectControl";
-            this.DIFindHomeIndirectControl.ParameterID = new ParameterID(0, 732, ParameterType.ParameterType_Analog);
+            this.DIFindHomeIndirectControl.ParameterID = new ParameterID(0, 732, ParameterType.RealParameter);
             // 
             // DIOLHomeLimitDescUnits
             // 
             this.DIOLHomeLimitDescUnits.Controls.Add(this.DIOLHomeLimitHolder);
             resources.ApplyResources(this.DIOLHomeLimitDescUnits, "DIOLHomeLimitDescUnits");
             this.DIOLHomeLimitDescUnits.Name = "DIOLHomeLimitDescUnits";
-            this.DIOLHomeLimitDescUnits.ParameterID = new ParameterID(0, 734, ParameterType.ParameterType_Analog);
+            this.DIOLHomeLimitDescUnits.ParameterID = new ParameterID(0, 734, ParameterType.RealParameter);
             // 
             // DIOLHomeLimitHolder
             // 
@@ -1508,14 +1510,14 @@ namespace PF755ProfileWizard
             this.DIOLHomeLimitIndirectControl.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DIOLHomeLimitIndirectControl, "DIOLHomeLimitIndirectControl");
             this.DIOLHomeLimitIndirectControl.Name = "DIOLHomeLimitIndirectControl";
-            this.DIOLHomeLimitIndirectControl.ParameterID = new ParameterID(0, 734, ParameterType.ParameterType_Analog);
+            this.DIOLHomeLimitIndirectControl.ParameterID = new ParameterID(0, 734, ParameterType.RealParameter);
             // 
             // DIRedefinePositionDescUnits
             // 
             this.DIRedefinePositionDescUnits.Controls.Add(this.popupParameterHolder3);
             resources.ApplyResources(this.DIRedefinePositionDescUnits, "DIRedefinePositionDescUnits");
             this.DIRedefinePositionDescUnits.Name = "DIRedefinePositionDescUnits";
-            this.DIRedefinePositionDescUnits.ParameterID = new ParameterID(0, 733, ParameterType.ParameterType_Analog);
+            this.DIRedefinePositionDescUnits.ParameterID = new ParameterID(0, 733, ParameterType.RealParameter);
             // 
             // popupParameterHolder3
             // 
@@ -1529,7 +1531,7 @@ namespace PF755ProfileWizard
             this.DIRedefinePositionIndirectControl.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DIRedefinePositionIndirectControl, "DIRedefinePositionIndirectControl");
             this.DIRedefinePositionIndirectControl.Name = "DIRedefinePositionIndirectControl";
-            this.DIRedefinePositionIndirectControl.ParameterID = new ParameterID(0, 733, ParameterType.ParameterType_Analog);
+            this.DIRedefinePositionIndirectControl.ParameterID = new ParameterID(0, 733, ParameterType.RealParameter);
             // 
             // InputDetailsButton
             // 
@@ -1543,7 +1545,7 @@ namespace PF755ProfileWizard
             this.MotorPsnFdbkDescUnits.Controls.Add(this.MotorPsnFdbkHolder);
             resources.ApplyResources(this.MotorPsnFdbkDescUnits, "MotorPsnFdbkDescUnits");
             this.MotorPsnFdbkDescUnits.Name = "MotorPsnFdbkDescUnits";
-            this.MotorPsnFdbkDescUnits.ParameterID = new ParameterID(0, 135, ParameterType.ParameterType_Analog);
+            this.MotorPsnFdbkDescUnits.ParameterID = new ParameterID(0, 135, ParameterType.RealParameter);
             // 
             // MotorPsnFdbkHolder
             // 
@@ -1557,7 +1559,7 @@ namespace PF755ProfileWizard
             this.MotorPsnFdbkIndirectControl.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.MotorPsnFdbkIndirectControl, "MotorPsnFdbkIndirectControl");
             this.MotorPsnFdbkIndirectControl.Name = "MotorPsnFdbkIndirectControl";
-            this.MotorPsnFdbkIndirectControl.ParameterID = new ParameterID(0, 135, ParameterType.ParameterType_Analog);
+            this.MotorPsnFdbkIndirectControl.ParameterID = new ParameterID(0, 135, ParameterType.RealParameter);
             // 
             // HoldAtHomeCheckBox
             // 
@@ -1565,7 +1567,7 @@ namespace PF755ProfileWizard
             this.HoldAtHomeCheckBox.BitNumber = 7;
             this.HoldAtHomeCheckBox.KeepFocusWhenInvalid = false;
             this.HoldAtHomeCheckBox.Name = "HoldAtHomeCheckBox";
-            this.HoldAtHomeCheckBox.ParameterID = new ParameterID(0, 731, ParameterType.ParameterType_Analog);
+            this.HoldAtHomeCheckBox.ParameterID = new ParameterID(0, 731, ParameterType.RealParameter);
             this.HoldAtHomeCheckBox.ParameterNumber = 731;
             this.HoldAtHomeCheckBox.UseVisualStyleBackColor = true;
             this.HoldAtHomeCheckBox.CheckedChanged += new System.EventHandler(this.HomeCommonPageValueChangeEvents);
@@ -1576,7 +1578,7 @@ namespace PF755ProfileWizard
             this.HomingAlarmCheckBox.BitNumber = 5;
             this.HomingAlarmCheckBox.KeepFocusWhenInvalid = false;
             this.HomingAlarmCheckBox.Name = "HomingAlarmCheckBox";
-            this.HomingAlarmCheckBox.ParameterID = new ParameterID(0, 731, ParameterType.ParameterType_Analog);
+            this.HomingAlarmCheckBox.ParameterID = new ParameterID(0, 731, ParameterType.RealParameter);
             this.HomingAlarmCheckBox.ParameterNumber = 731;
             this.HomingAlarmCheckBox.UseVisualStyleBackColor = true;
             // 
@@ -1586,7 +1588,7 @@ namespace PF755ProfileWizard
             this.ZChannelEnableCheckBox.BitNumber = 2;
             this.ZChannelEnableCheckBox.KeepFocusWhenInvalid = false;
             this.ZChannelEnableCheckBox.Name = "ZChannelEnableCheckBox";
-            this.ZChannelEnableCheckBox.ParameterID = new ParameterID(0, 731, ParameterType.ParameterType_Analog);
+            this.ZChannelEnableCheckBox.ParameterID = new ParameterID(0, 731, ParameterType.RealParameter);
             this.ZChannelEnableCheckBox.ParameterNumber = 731;
             this.ZChannelEnableCheckBox.UseVisualStyleBackColor = true;
             this.ZChannelEnableCheckBox.CheckedChanged += new System.EventHandler(this.ZChannelEnableValueChangeEvent);
@@ -1602,7 +1604,7 @@ namespace PF755ProfileWizard
             this.ZeroPositionCheckBox.BitNumber = 4;
             this.ZeroPositionCheckBox.KeepFocusWhenInvalid = false;
             this.ZeroPositionCheckBox.Name = "ZeroPositionCheckBox";
-            this.ZeroPositionCheckBox.ParameterID = new ParameterID(0, 721, ParameterType.ParameterType_Analog);
+            this.ZeroPositionCheckBox.ParameterID = new ParameterID(0, 721, ParameterType.RealParameter);
             this.ZeroPositionCheckBox.ParameterNumber = 721;
             this.ZeroPositionCheckBox.UseVisualStyleBackColor = true;
             // 
@@ -1630,7 +1632,7 @@ namespace PF755ProfileWizard
             this.ProfileRunAlarmCheckBox.BitNumber = 12;
             this.ProfileRunAlarmCheckBox.KeepFocusWhenInvalid = false;
             this.ProfileRunAlarmCheckBox.Name = "ProfileRunAlarmCheckBox";
-            this.ProfileRunAlarmCheckBox.ParameterID = new ParameterID(0, m_nStartStepParam, ParameterType.ParameterType_Analog);
+            this.ProfileRunAlarmCheckBox.ParameterID = new ParameterID(0, m_nStartStepParam, ParameterType.RealParameter);
             this.ProfileRunAlarmCheckBox.ParameterNumber = m_nStartStepParam;
             this.ProfileRunAlarmCheckBox.UseVisualStyleBackColor = true;
             // 
@@ -1651,7 +1653,7 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.EncPPRTextBox, "EncPPRTextBox");
             this.EncPPRTextBox.Name = "EncPPRTextBox";
             this.EncPPRTextBox.OverrideParameterBounds = false;
-            this.EncPPRTextBox.ParameterID = new ParameterID(0, 141, ParameterType.ParameterType_Analog);
+            this.EncPPRTextBox.ParameterID = new ParameterID(0, 141, ParameterType.RealParameter);
             this.EncPPRTextBox.ParameterNumber = 141;
             this.EncPPRTextBox.PortNumber = 0;
             this.EncPPRTextBox.UserEngMaxValue = "0";
@@ -1678,7 +1680,7 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.CountsPerUnitTextBox, "CountsPerUnitTextBox");
             this.CountsPerUnitTextBox.Name = "CountsPerUnitTextBox";
             this.CountsPerUnitTextBox.OverrideParameterBounds = false;
-            this.CountsPerUnitTextBox.ParameterID = new ParameterID(0, 1215, ParameterType.ParameterType_Analog);
+            this.CountsPerUnitTextBox.ParameterID = new ParameterID(0, 1215, ParameterType.RealParameter);
             this.CountsPerUnitTextBox.ParameterNumber = 1215;
             this.CountsPerUnitTextBox.PortNumber = 0;
             this.CountsPerUnitTextBox.UserEngMaxValue = "0";
@@ -1698,7 +1700,7 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.NegativeTorqueLimitTextBox, "NegativeTorqueLimitTextBox");
             this.NegativeTorqueLimitTextBox.Name = "NegativeTorqueLimitTextBox";
             this.NegativeTorqueLimitTextBox.OverrideParameterBounds = false;
-            this.NegativeTorqueLimitTextBox.ParameterID = new ParameterID(0, 671, ParameterType.ParameterType_Analog);
+            this.NegativeTorqueLimitTextBox.ParameterID = new ParameterID(0, 671, ParameterType.RealParameter);
             this.NegativeTorqueLimitTextBox.ParameterNumber = 671;
             this.NegativeTorqueLimitTextBox.PortNumber = 0;
             this.NegativeTorqueLimitTextBox.UserEngMaxValue = "0";
@@ -1718,7 +1720,7 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.RegenPowerLimitTextBox, "RegenPowerLimitTextBox");
             this.RegenPowerLimitTextBox.Name = "RegenPowerLimitTextBox";
             this.RegenPowerLimitTextBox.OverrideParameterBounds = false;
-            this.RegenPowerLimitTextBox.ParameterID = new ParameterID(0, 426, ParameterType.ParameterType_Analog);
+            this.RegenPowerLimitTextBox.ParameterID = new ParameterID(0, 426, ParameterType.RealParameter);
             this.RegenPowerLimitTextBox.ParameterNumber = 426;
             this.RegenPowerLimitTextBox.PortNumber = 0;
             this.RegenPowerLimitTextBox.UserEngMaxValue = "0";
@@ -1741,7 +1743,7 @@ namespace PF755ProfileWizard
             this.DBResistorComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.DBResistorComboBox, "DBResistorComboBox");
             this.DBResistorComboBox.Name = "DBResistorComboBox";
-            this.DBResistorComboBox.ParameterID = new ParameterID(0, 382, ParameterType.ParameterType_Analog);
+            this.DBResistorComboBox.ParameterID = new ParameterID(0, 382, ParameterType.RealParameter);
             this.DBResistorComboBox.ParameterNumber = 382;
             this.DBResistorComboBox.PortNumber = 0;
             this.DBResistorComboBox.SelectedEnum = -1;
@@ -1761,7 +1763,7 @@ namespace PF755ProfileWizard
             this.BusRegulationModeAComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.BusRegulationModeAComboBox, "BusRegulationModeAComboBox");
             this.BusRegulationModeAComboBox.Name = "BusRegulationModeAComboBox";
-            this.BusRegulationModeAComboBox.ParameterID = new ParameterID(0, 372, ParameterType.ParameterType_Analog);
+            this.BusRegulationModeAComboBox.ParameterID = new ParameterID(0, 372, ParameterType.RealParameter);
             this.BusRegulationModeAComboBox.ParameterNumber = 372;
             this.BusRegulationModeAComboBox.PortNumber = 0;
             this.BusRegulationModeAComboBox.SelectedEnum = -1;
@@ -1795,7 +1797,7 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.EnableHomingRadioButton, "EnableHomingRadioButton");
             this.EnableHomingRadioButton.KeepFocusWhenInvalid = false;
             this.EnableHomingRadioButton.Name = "EnableHomingRadioButton";
-            this.EnableHomingRadioButton.ParameterID = new ParameterID(0, m_nStartStepParam, ParameterType.ParameterType_Analog);
+            this.EnableHomingRadioButton.ParameterID = new ParameterID(0, m_nStartStepParam, ParameterType.RealParameter);
             this.EnableHomingRadioButton.ParameterNumber = m_nStartStepParam;
             this.EnableHomingRadioButton.BitStateChanged += new System.EventHandler(this.EnableHomingValueChangeEvent);
             // 

@@ -104,14 +104,14 @@ namespace PF755ProfileWizard
             this.UnitsTraveledTextBox.KeepFocusWhenInvalid = false;
             this.UnitsTraveledTextBox.Name = "UnitsTraveledTextBox";
             this.UnitsTraveledTextBox.OverrideParameterBounds = false;
-            this.UnitsTraveledTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1212, ZenmeTro.ParameterType.INTEGER);
+            this.UnitsTraveledTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1212, ZenmeTro.ParameterType.RealParameter);
             this.UnitsTraveledTextBox.ParameterNumber = 1212;
             this.UnitsTraveledTextBox.PortNumber = 0;
             this.UnitsTraveledTextBox.ReadOnly = true;
             this.UnitsTraveledTextBox.UserEngMaxValue = "0";
             this.UnitsTraveledTextBox.UserEngMinValue = "0";
-            this.UnitsTraveledTextBox.UserInternalMaxValue = ((uint)(0u));
-            this.UnitsTraveledTextBox.UserInternalMinValue = ((uint)(0u));
+            this.UnitsTraveledTextBox.UserInternalMaxValue = 0;
+            this.UnitsTraveledTextBox.UserInternalMinValue = 0;
             // 
             // groupBox1
             // 
@@ -232,14 +232,14 @@ namespace PF755ProfileWizard
             this.SpeedFeedbackTextBox.KeepFocusWhenInvalid = false;
             this.SpeedFeedbackTextBox.Name = "SpeedFeedbackTextBox";
             this.SpeedFeedbackTextBox.OverrideParameterBounds = false;
-            this.SpeedFeedbackTextBox.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.INTEGER);
+            this.SpeedFeedbackTextBox.ParameterID = new ZenmeTro.ParameterID(0, 3, ZenmeTro.ParameterType.RealParameter);
             this.SpeedFeedbackTextBox.ParameterNumber = 3;
             this.SpeedFeedbackTextBox.PortNumber = 0;
             this.SpeedFeedbackTextBox.ReadOnly = true;
             this.SpeedFeedbackTextBox.UserEngMaxValue = "0";
             this.SpeedFeedbackTextBox.UserEngMinValue = "0";
-            this.SpeedFeedbackTextBox.UserInternalMaxValue = ((uint)(0u));
-            this.SpeedFeedbackTextBox.UserInternalMinValue = ((uint)(0u));
+            this.SpeedFeedbackTextBox.UserInternalMaxValue = 0;
+            this.SpeedFeedbackTextBox.UserInternalMinValue = 0;
             // 
             // sts20Indicator
             // 

@@ -62,10 +62,10 @@ namespace PF755ProfileWizard
             // start and stop it.
             m_AcqUpdate = DeviceAccessObj.GetNewAcquisitionUpdate(new CommLostEventHandler(LostCommEvent));
             List<ParameterID> ListParams = new List<ParameterID>();
-            ListParams.Add(new ParameterID(portNumber, 1210, ParameterType.INTEGER));
-            ListParams.Add(new ParameterID(portNumber, 1212, ParameterType.INTEGER));
-            ListParams.Add(new ParameterID(portNumber, 3, ParameterType.INTEGER));
-            ListParams.Add(new ParameterID(portNumber, 935, ParameterType.INTEGER));
+            ListParams.Add(new ParameterID(portNumber, 1210, ParameterType.RealParameter));
+            ListParams.Add(new ParameterID(portNumber, 1212, ParameterType.RealParameter));
+            ListParams.Add(new ParameterID(portNumber, 3, ParameterType.RealParameter));
+            ListParams.Add(new ParameterID(portNumber, 935, ParameterType.RealParameter));
             // Parameters 1210, 1212, 3 and 935 are polled together. 1210 and 935 feed the
             // indicator handler below, while 1212 and 3 go straight to the cached parameters that
             // the read-only distance and speed boxes display.
@@ -297,7 +297,7 @@ namespace PF755ProfileWizard
             }
             // Updates start only after the save prompt has been settled, so nothing refreshes
             // while the user decides or when the page is abandoned through Cancel.
-            m_AcqUpdate.Parameters.StartUpdates(500, UpdatePriority.High);
+            m_AcqUpdate.Parameters.StartUpdates(500, UpdatePriority.UpdateAllAtRate);
             base.OnPageShow();
         }
         public override void OnPageUnshow()

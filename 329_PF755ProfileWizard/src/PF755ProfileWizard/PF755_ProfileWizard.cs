@@ -5,16 +5,16 @@ using System.Drawing;
 using System.Text;
 using ZenmeTro;
 using RADrvWizardControls;
-using My.Resources;
+using PF755ProfileWizard.My.Resources;
 using System.Collections;
 using System.Configuration;
 using System.Reflection;
 namespace PF755ProfileWizard
 {
     [WizardDescTip("PF755ProfileWizard.Properties.Resources", typeof(PF755ProfileWizard.PF755_ProfileWizard))]
-    [WizardType(((ZenmeTro.WizardTypes.NonStandard)))]
-    [SupportedClientLevels(((ZenmeTro.ClientLevelFlags.Core | ZenmeTro.ClientLevelFlags.Advanced)))]
-    [SupportedProtocols(((ZenmeTro.ProtocolFlags.SimpleMotion)))]
+    [WizardType(((ZenmeTro.WizardTypes.Other)))]
+    [SupportedClientLevels(((ZenmeTro.ClientLevelFlags.All)))]
+    [SupportedProtocols(((ZenmeTro.ProtocolFlags.DPI)))]
     [SupportedClientVersion(("5.02,-1,-1,2.00"))]
     public class PF755_ProfileWizard : TreeWizardForm
     {
@@ -306,13 +306,13 @@ namespace PF755ProfileWizard
             this.StepsGraph.EditControl(-1, 1, "TextAlign", BindingFlags.SetProperty, new object[] { ContentAlignment.MiddleCenter });
         }
 
-        public override bool RefreshPages()
+        public override void RefreshPages()
         {
             // Make sure no invalid stepInformation is avaliable
             this.StepsInformation.InvalidateValues();
 
             this.UpdatePositioningAllowed();
-            return base.RefreshPages();
+            base.RefreshPages();
         }
 
         public void UpdatePositioningAllowed()
@@ -514,7 +514,7 @@ namespace PF755ProfileWizard
             //
             // wizNavTreeViewImageList
             //
-            this.wizNavTreeViewImageList.ImageStream = ((ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")));
+            this.wizNavTreeViewImageList.ImageStream = (System.Windows.Forms.ImageListStreamer)(resources.GetObject("wizNavTreeViewImageList.ImageStream")) ?? this.wizNavTreeViewImageList.ImageStream;
             this.wizNavTreeViewImageList.Images.SetKeyName(0, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(1, "");
             this.wizNavTreeViewImageList.Images.SetKeyName(2, "");

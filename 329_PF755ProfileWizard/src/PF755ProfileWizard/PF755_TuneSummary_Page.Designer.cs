@@ -145,13 +145,13 @@ namespace PF755ProfileWizard
             MotorControlTypes motorControlType = m_ProfileWizard.StepsInformation.MotorControl;
             if ((motorControlType == MotorControlTypes.Induction_FV) || (motorControlType == MotorControlTypes.PM_FV))
             {
-                this.KiSpeedLoopTextBox.ParameterID = new ParameterID(0, 647, ParameterType.eNumerical32bit);
-                this.KpSpeedLoopTextBox.ParameterID = new ParameterID(0, 645, ParameterType.eNumerical32bit);
+                this.KiSpeedLoopTextBox.ParameterID = new ParameterID(0, 647, ParameterType.RealParameter);
+                this.KpSpeedLoopTextBox.ParameterID = new ParameterID(0, 645, ParameterType.RealParameter);
             }
             else
             {
-                this.KiSpeedLoopTextBox.ParameterID = new ParameterID(0, 664, ParameterType.eNumerical32bit);
-                this.KpSpeedLoopTextBox.ParameterID = new ParameterID(0, 663, ParameterType.eNumerical32bit);
+                this.KiSpeedLoopTextBox.ParameterID = new ParameterID(0, 664, ParameterType.RealParameter);
+                this.KpSpeedLoopTextBox.ParameterID = new ParameterID(0, 663, ParameterType.RealParameter);
             }
 
             //Enumeration ParameterDescUnits is dependant on ParameterID
@@ -278,8 +278,8 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.SpeedDesiredBWTextBox, "SpeedDesiredBWTextBox");
             this.SpeedDesiredBWTextBox.Name = "SpeedDesiredBWTextBox";
             this.SpeedDesiredBWTextBox.OverrideParameterBounds = false;
-            this.SpeedDesiredBWTextBox.ParameterID = new ZenmeTro.ParameterID(0, 95, ZenmeTro.ParameterType.eNumerical32bit);
-            this.SpeedDesiredBWTextBox.ParameterNumber = ((uint)(95u));
+            this.SpeedDesiredBWTextBox.ParameterID = new ZenmeTro.ParameterID(0, 95, ZenmeTro.ParameterType.RealParameter);
+            this.SpeedDesiredBWTextBox.ParameterNumber = 95;
             this.SpeedDesiredBWTextBox.PortNumber = ((byte)(0));
             this.SpeedDesiredBWTextBox.ReadOnly = true;
             this.SpeedDesiredBWTextBox.UserEngMaxValue = "0";
@@ -293,8 +293,8 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.KpSpeedLoopTextBox, "KpSpeedLoopTextBox");
             this.KpSpeedLoopTextBox.Name = "KpSpeedLoopTextBox";
             this.KpSpeedLoopTextBox.OverrideParameterBounds = false;
-            this.KpSpeedLoopTextBox.ParameterID = new ZenmeTro.ParameterID(0, 645, ZenmeTro.ParameterType.eNumerical32bit);
-            this.KpSpeedLoopTextBox.ParameterNumber = ((uint)(645u));
+            this.KpSpeedLoopTextBox.ParameterID = new ZenmeTro.ParameterID(0, 645, ZenmeTro.ParameterType.RealParameter);
+            this.KpSpeedLoopTextBox.ParameterNumber = 645;
             this.KpSpeedLoopTextBox.PortNumber = ((byte)(0));
             this.KpSpeedLoopTextBox.ReadOnly = true;
             this.KpSpeedLoopTextBox.UserEngMaxValue = "0";
@@ -308,8 +308,8 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.KiSpeedLoopTextBox, "KiSpeedLoopTextBox");
             this.KiSpeedLoopTextBox.Name = "KiSpeedLoopTextBox";
             this.KiSpeedLoopTextBox.OverrideParameterBounds = false;
-            this.KiSpeedLoopTextBox.ParameterID = new ZenmeTro.ParameterID(0, 647, ZenmeTro.ParameterType.eNumerical32bit);
-            this.KiSpeedLoopTextBox.ParameterNumber = ((uint)(647u));
+            this.KiSpeedLoopTextBox.ParameterID = new ZenmeTro.ParameterID(0, 647, ZenmeTro.ParameterType.RealParameter);
+            this.KiSpeedLoopTextBox.ParameterNumber = 647;
             this.KiSpeedLoopTextBox.PortNumber = ((byte)(0));
             this.KiSpeedLoopTextBox.ReadOnly = true;
             this.KiSpeedLoopTextBox.UserEngMaxValue = "0";
@@ -323,8 +323,8 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.PosRegGainTextBox, "PosRegGainTextBox");
             this.PosRegGainTextBox.Name = "PosRegGainTextBox";
             this.PosRegGainTextBox.OverrideParameterBounds = false;
-            this.PosRegGainTextBox.ParameterID = new ZenmeTro.ParameterID(0, 839, ZenmeTro.ParameterType.eNumerical32bit);
-            this.PosRegGainTextBox.ParameterNumber = ((uint)(839u));
+            this.PosRegGainTextBox.ParameterID = new ZenmeTro.ParameterID(0, 839, ZenmeTro.ParameterType.RealParameter);
+            this.PosRegGainTextBox.ParameterNumber = 839;
             this.PosRegGainTextBox.PortNumber = ((byte)(0));
             this.PosRegGainTextBox.ReadOnly = true;
             this.PosRegGainTextBox.UserEngMaxValue = "0";
@@ -338,8 +338,8 @@ namespace PF755ProfileWizard
             resources.ApplyResources(this.EncPosTolTextBox, "EncPosTolTextBox");
             this.EncPosTolTextBox.Name = "EncPosTolTextBox";
             this.EncPosTolTextBox.OverrideParameterBounds = false;
-            this.EncPosTolTextBox.ParameterID = new ZenmeTro.ParameterID(0, 726, ZenmeTro.ParameterType.eNumerical32bit);
-            this.EncPosTolTextBox.ParameterNumber = ((uint)(726u));
+            this.EncPosTolTextBox.ParameterID = new ZenmeTro.ParameterID(0, 726, ZenmeTro.ParameterType.RealParameter);
+            this.EncPosTolTextBox.ParameterNumber = 726;
             this.EncPosTolTextBox.PortNumber = ((byte)(0));
             this.EncPosTolTextBox.ReadOnly = true;
             this.EncPosTolTextBox.UserEngMaxValue = "0";

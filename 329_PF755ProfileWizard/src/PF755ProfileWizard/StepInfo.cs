@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using RADrvWizardControls;
 using StartupWizardControls;
+using ZenmeTro;
 
 namespace PF755ProfileWizard
 {
@@ -144,17 +145,17 @@ namespace PF755ProfileWizard
 			{
 				ParameterID id =
 					new ParameterID(m_Wizard.PortNumber, FirstStepFirstParam + i + StepParamSeperation * (m_nStepNum - 1),
-						ParameterType.Internal);
+						ParameterType.RealParameter);
 
 				m_Wizard.GetCachedParameter(id).ParameterValue_IDChangeEvent += CP_StepValChangeEvent;
 			}
 
 			// External event changes
-			m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, 1215, ParameterType.Internal)).ParameterValue_IDChangeEvent +=
+			m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, 1215, ParameterType.RealParameter)).ParameterValue_IDChangeEvent +=
 				CP_StepValChangeEvent;
 
 			// WF/REV Profile Type
-			m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, 300, ParameterType.Internal))
+			m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, 300, ParameterType.RealParameter))
 				.ParameterValue_IDChangeEvent += CP_StepValChangeEvent;
 
 			// Initialize the point lists
@@ -831,7 +832,7 @@ namespace PF755ProfileWizard
 					return (m_DwellParamInfo);
 				}
 				m_DwellParam = curval;
-				m_Wizard.DeviceAccessObj.GetFullParameterDescription(new ParameterID(m_Wizard.PortNumber, m_DwellParam, ParameterType.Internal),out m_DwellParamInfo);
+				m_Wizard.DeviceAccessObj.GetFullParameterDescription(new ParameterID(m_Wizard.PortNumber, m_DwellParam, ParameterType.RealParameter),out m_DwellParamInfo);
 				return m_DwellParamInfo;
 			}
 		}

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace My.Resources {
+namespace Kinetix3_Setup_Wizard.My.Resources {
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -333,6 +333,77 @@ namespace My.Resources {
         internal static string WizardToolTips {
             get {
                 return ResourceManager.GetString("WizardToolTips", resourceCulture);
+            }
+        }
+            internal static string AnalogVelocityInput {
+            get {
+                return ResourceManager.GetString("AnalogVelocityInput", resourceCulture);
+            }
+        }
+
+        internal static string AnalogCurrentInput {
+            get {
+                return ResourceManager.GetString("AnalogCurrentInput", resourceCulture);
+            }
+        }
+
+        internal static string PresetVelocityOperation {
+            get {
+                return ResourceManager.GetString("PresetVelocityOperation", resourceCulture);
+            }
+        }
+
+        internal static string StepDirectionPos {
+            get {
+                return ResourceManager.GetString("StepDirectionPos", resourceCulture);
+            }
+        }
+
+        internal static string StepDirectionNeg {
+            get {
+                return ResourceManager.GetString("StepDirectionNeg", resourceCulture);
+            }
+        }
+
+        internal static string StepUpDownPos {
+            get {
+                return ResourceManager.GetString("StepUpDownPos", resourceCulture);
+            }
+        }
+
+        internal static string StepUpDownNeg {
+            get {
+                return ResourceManager.GetString("StepUpDownNeg", resourceCulture);
+            }
+        }
+
+        internal static string AuxiliaryEncoderInput {
+            get {
+                return ResourceManager.GetString("AuxiliaryEncoderInput", resourceCulture);
+            }
+        }
+
+        internal static string AccelerationText {
+            get {
+                return ResourceManager.GetString("AccelerationText", resourceCulture);
+            }
+        }
+
+        internal static string DecelerationText {
+            get {
+                return ResourceManager.GetString("DecelerationText", resourceCulture);
+            }
+        }
+
+        internal static string SCurveTimeText {
+            get {
+                return ResourceManager.GetString("SCurveTimeText", resourceCulture);
+            }
+        }
+
+        internal static string MillisecondText {
+            get {
+                return ResourceManager.GetString("MillisecondText", resourceCulture);
             }
         }
     }

@@ -1,4 +1,5 @@
 using System.Resources;
+using ZenmeTro;
 
 namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 {
@@ -82,7 +83,7 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			this.EnableYScaleSelectDescUnits.Controls.Add(this.EnableYScaleSelectHolder);
 			resources.ApplyResources(this.EnableYScaleSelectDescUnits, "EnableYScaleSelectDescUnits");
 			this.EnableYScaleSelectDescUnits.Name = "EnableYScaleSelectDescUnits";
-			this.EnableYScaleSelectDescUnits.ParameterID = new ParameterID(0, 1399, ParameterType.UINT);
+			this.EnableYScaleSelectDescUnits.ParameterID = new ParameterID(0, 1399, ParameterType.RealParameter);
 			// 
 			// EnableYScaleSelectHolder
 			// 
@@ -96,7 +97,7 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			this.EnableYScaleSelectIC.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.EnableYScaleSelectIC, "EnableYScaleSelectIC");
 			this.EnableYScaleSelectIC.Name = "EnableYScaleSelectIC";
-			this.EnableYScaleSelectIC.ParameterID = new ParameterID(0, 1399, ParameterType.UINT);
+			this.EnableYScaleSelectIC.ParameterID = new ParameterID(0, 1399, ParameterType.RealParameter);
 			// 
 			// YScaleDescUnits
 			// 
@@ -110,8 +111,8 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			resources.ApplyResources(this.YScaleTextBox, "YScaleTextBox");
 			this.YScaleTextBox.Name = "YScaleTextBox";
 			this.YScaleTextBox.OverrideParameterBounds = false;
-			this.YScaleTextBox.ParameterID = new ParameterID(0, 1400, ParameterType.UINT);
-			this.YScaleTextBox.ParameterNumber = ((uint)(1400u));
+			this.YScaleTextBox.ParameterID = new ParameterID(0, 1400, ParameterType.RealParameter);
+			this.YScaleTextBox.ParameterNumber = 1400;
 			this.YScaleTextBox.PortNumber = ((byte)(0));
 			this.YScaleTextBox.UserEngMaxValue = "0";
 			this.YScaleTextBox.UserEngMinValue = "0";
@@ -123,7 +124,7 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			this.EnableXAxisSelectDescUnits.Controls.Add(this.EnableXAxisSelectHolder);
 			resources.ApplyResources(this.EnableXAxisSelectDescUnits, "EnableXAxisSelectDescUnits");
 			this.EnableXAxisSelectDescUnits.Name = "EnableXAxisSelectDescUnits";
-			this.EnableXAxisSelectDescUnits.ParameterID = new ParameterID(0, 1392, ParameterType.UINT);
+			this.EnableXAxisSelectDescUnits.ParameterID = new ParameterID(0, 1392, ParameterType.RealParameter);
 			// 
 			// EnableXAxisSelectHolder
 			// 
@@ -137,7 +138,7 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			this.EnableXAxisSelectIC.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.EnableXAxisSelectIC, "EnableXAxisSelectIC");
 			this.EnableXAxisSelectIC.Name = "EnableXAxisSelectIC";
-			this.EnableXAxisSelectIC.ParameterID = new ParameterID(0, 1392, ParameterType.UINT);
+			this.EnableXAxisSelectIC.ParameterID = new ParameterID(0, 1392, ParameterType.RealParameter);
 			// 
 			// SetPointDescUnits
 			// 
@@ -151,8 +152,8 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			resources.ApplyResources(this.SetPointTextBox, "SetPointTextBox");
 			this.SetPointTextBox.Name = "SetPointTextBox";
 			this.SetPointTextBox.OverrideParameterBounds = false;
-			this.SetPointTextBox.ParameterID = new ParameterID(0, 1393, ParameterType.UINT);
-			this.SetPointTextBox.ParameterNumber = ((uint)(1393u));
+			this.SetPointTextBox.ParameterID = new ParameterID(0, 1393, ParameterType.RealParameter);
+			this.SetPointTextBox.ParameterNumber = 1393;
 			this.SetPointTextBox.PortNumber = ((byte)(0));
 			this.SetPointTextBox.UserEngMaxValue = "0";
 			this.SetPointTextBox.UserEngMinValue = "0";
@@ -164,7 +165,7 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			this.VelocityScaleSelectDescUnits.Controls.Add(this.VelocityScaleSelectHolder);
 			resources.ApplyResources(this.VelocityScaleSelectDescUnits, "VelocityScaleSelectDescUnits");
 			this.VelocityScaleSelectDescUnits.Name = "VelocityScaleSelectDescUnits";
-			this.VelocityScaleSelectDescUnits.ParameterID = new ParameterID(0, 1401, ParameterType.UINT);
+			this.VelocityScaleSelectDescUnits.ParameterID = new ParameterID(0, 1401, ParameterType.RealParameter);
 			// 
 			// VelocityScaleSelectHolder
 			// 
@@ -178,7 +179,7 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			this.VelocityScaleSelectIC.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.VelocityScaleSelectIC, "VelocityScaleSelectIC");
 			this.VelocityScaleSelectIC.Name = "VelocityScaleSelectIC";
-			this.VelocityScaleSelectIC.ParameterID = new ParameterID(0, 1401, ParameterType.UINT);
+			this.VelocityScaleSelectIC.ParameterID = new ParameterID(0, 1401, ParameterType.RealParameter);
 			// 
 			// CamVelocityDescUnits
 			// 
@@ -192,8 +193,8 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			resources.ApplyResources(this.CamVelocityTextBox, "CamVelocityTextBox");
 			this.CamVelocityTextBox.Name = "CamVelocityTextBox";
 			this.CamVelocityTextBox.OverrideParameterBounds = false;
-			this.CamVelocityTextBox.ParameterID = new ParameterID(0, 1402, ParameterType.UINT);
-			this.CamVelocityTextBox.ParameterNumber = ((uint)(1402u));
+			this.CamVelocityTextBox.ParameterID = new ParameterID(0, 1402, ParameterType.RealParameter);
+			this.CamVelocityTextBox.ParameterNumber = 1402;
 			this.CamVelocityTextBox.PortNumber = ((byte)(0));
 			this.CamVelocityTextBox.UserEngMaxValue = "0";
 			this.CamVelocityTextBox.UserEngMinValue = "0";
@@ -212,8 +213,8 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			resources.ApplyResources(this.SpanXAxisTextBox, "SpanXAxisTextBox");
 			this.SpanXAxisTextBox.Name = "SpanXAxisTextBox";
 			this.SpanXAxisTextBox.OverrideParameterBounds = false;
-			this.SpanXAxisTextBox.ParameterID = new ParameterID(0, 1396, ParameterType.UINT);
-			this.SpanXAxisTextBox.ParameterNumber = ((uint)(1396u));
+			this.SpanXAxisTextBox.ParameterID = new ParameterID(0, 1396, ParameterType.RealParameter);
+			this.SpanXAxisTextBox.ParameterNumber = 1396;
 			this.SpanXAxisTextBox.PortNumber = ((byte)(0));
 			this.SpanXAxisTextBox.UserEngMaxValue = "0";
 			this.SpanXAxisTextBox.UserEngMinValue = "0";
@@ -233,8 +234,8 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			resources.ApplyResources(this.SpanYAxisTextBox, "SpanYAxisTextBox");
 			this.SpanYAxisTextBox.Name = "SpanYAxisTextBox";
 			this.SpanYAxisTextBox.OverrideParameterBounds = false;
-			this.SpanYAxisTextBox.ParameterID = new ParameterID(0, 1398, ParameterType.UINT);
-			this.SpanYAxisTextBox.ParameterNumber = ((uint)(1398u));
+			this.SpanYAxisTextBox.ParameterID = new ParameterID(0, 1398, ParameterType.RealParameter);
+			this.SpanYAxisTextBox.ParameterNumber = 1398;
 			this.SpanYAxisTextBox.PortNumber = ((byte)(0));
 			this.SpanYAxisTextBox.UserEngMaxValue = "0";
 			this.SpanYAxisTextBox.UserEngMinValue = "0";
@@ -253,8 +254,8 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			resources.ApplyResources(this.XScaleTextBox, "XScaleTextBox");
 			this.XScaleTextBox.Name = "XScaleTextBox";
 			this.XScaleTextBox.OverrideParameterBounds = false;
-			this.XScaleTextBox.ParameterID = new ParameterID(0, 1397, ParameterType.UINT);
-			this.XScaleTextBox.ParameterNumber = ((uint)(1397u));
+			this.XScaleTextBox.ParameterID = new ParameterID(0, 1397, ParameterType.RealParameter);
+			this.XScaleTextBox.ParameterNumber = 1397;
 			this.XScaleTextBox.PortNumber = ((byte)(0));
 			this.XScaleTextBox.UserEngMaxValue = "0";
 			this.XScaleTextBox.UserEngMinValue = "0";
@@ -274,8 +275,8 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			resources.ApplyResources(this.OffsetPositionTextBox, "OffsetPositionTextBox");
 			this.OffsetPositionTextBox.Name = "OffsetPositionTextBox";
 			this.OffsetPositionTextBox.OverrideParameterBounds = false;
-			this.OffsetPositionTextBox.ParameterID = new ParameterID(0, 1394, ParameterType.UINT);
-			this.OffsetPositionTextBox.ParameterNumber = ((uint)(1394u));
+			this.OffsetPositionTextBox.ParameterID = new ParameterID(0, 1394, ParameterType.RealParameter);
+			this.OffsetPositionTextBox.ParameterNumber = 1394;
 			this.OffsetPositionTextBox.PortNumber = ((byte)(0));
 			this.OffsetPositionTextBox.UserEngMaxValue = "0";
 			this.OffsetPositionTextBox.UserEngMinValue = "0";
@@ -295,8 +296,8 @@ namespace PF755_PCAMWizard.PF755_AxisGeneralPage
 			resources.ApplyResources(this.OffsetCorrectionTextBox, "OffsetCorrectionTextBox");
 			this.OffsetCorrectionTextBox.Name = "OffsetCorrectionTextBox";
 			this.OffsetCorrectionTextBox.OverrideParameterBounds = false;
-			this.OffsetCorrectionTextBox.ParameterID = new ParameterID(0, 1395, ParameterType.UINT);
-			this.OffsetCorrectionTextBox.ParameterNumber = ((uint)(1395u));
+			this.OffsetCorrectionTextBox.ParameterID = new ParameterID(0, 1395, ParameterType.RealParameter);
+			this.OffsetCorrectionTextBox.ParameterNumber = 1395;
 			this.OffsetCorrectionTextBox.PortNumber = ((byte)(0));
 			this.OffsetCorrectionTextBox.UserEngMaxValue = "0";
 			this.OffsetCorrectionTextBox.UserEngMinValue = "0";

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using RADrvWizardControls;
 using RADrvWizardControls.Graph;
+using ZenmeTro;
 
 namespace PF755_PCAMWizard.PF755_CamPage
 {
@@ -2384,9 +2385,9 @@ namespace PF755_PCAMWizard.PF755_CamPage
             this.EndPointTextBox.KeepFocusWhenInvalid = false;
             this.EndPointTextBox.Name = "EndPointTextBox";
             this.EndPointTextBox.OverrideParameterBounds = false;
-            this.EndPointTextBox.ParameterID = new PortCtrl.ParameterID(0, 1405, PortCtrl.ParameterID.ParameterType.CurrentParameter);
-            this.EndPointTextBox.ParameterNumber = ((uint)(1405u));
-            this.EndPointTextBox.PortNumber = ((uint)(0u));
+            this.EndPointTextBox.ParameterID = new PortCtrl.ParameterID(0, 1405, PortCtrl.ParameterID.ParameterType.RealParameter);
+            this.EndPointTextBox.ParameterNumber = 1405;
+            this.EndPointTextBox.PortNumber = 0;
             this.EndPointTextBox.UserEngMaxValue = "0";
             this.EndPointTextBox.UserEngMinValue = "0";
             this.EndPointTextBox.UserInternalMaxValue = 0;
@@ -2404,9 +2405,9 @@ namespace PF755_PCAMWizard.PF755_CamPage
             this.BeginSlopeTextBox.KeepFocusWhenInvalid = false;
             this.BeginSlopeTextBox.Name = "BeginSlopeTextBox";
             this.BeginSlopeTextBox.OverrideParameterBounds = false;
-            this.BeginSlopeTextBox.ParameterID = new PortCtrl.ParameterID(0, 1403, PortCtrl.ParameterID.ParameterType.CurrentParameter);
-            this.BeginSlopeTextBox.ParameterNumber = ((uint)(1403u));
-            this.BeginSlopeTextBox.PortNumber = ((uint)(0u));
+            this.BeginSlopeTextBox.ParameterID = new PortCtrl.ParameterID(0, 1403, PortCtrl.ParameterID.ParameterType.RealParameter);
+            this.BeginSlopeTextBox.ParameterNumber = 1403;
+            this.BeginSlopeTextBox.PortNumber = 0;
             this.BeginSlopeTextBox.UserEngMaxValue = "0";
             this.BeginSlopeTextBox.UserEngMinValue = "0";
             this.BeginSlopeTextBox.UserInternalMaxValue = 0;
@@ -2424,9 +2425,9 @@ namespace PF755_PCAMWizard.PF755_CamPage
             this.EndSlopeTextBox.KeepFocusWhenInvalid = false;
             this.EndSlopeTextBox.Name = "EndSlopeTextBox";
             this.EndSlopeTextBox.OverrideParameterBounds = false;
-            this.EndSlopeTextBox.ParameterID = new PortCtrl.ParameterID(0, 1404, PortCtrl.ParameterID.ParameterType.CurrentParameter);
-            this.EndSlopeTextBox.ParameterNumber = ((uint)(1404u));
-            this.EndSlopeTextBox.PortNumber = ((uint)(0u));
+            this.EndSlopeTextBox.ParameterID = new PortCtrl.ParameterID(0, 1404, PortCtrl.ParameterID.ParameterType.RealParameter);
+            this.EndSlopeTextBox.ParameterNumber = 1404;
+            this.EndSlopeTextBox.PortNumber = 0;
             this.EndSlopeTextBox.UserEngMaxValue = "0";
             this.EndSlopeTextBox.UserEngMinValue = "0";
             this.EndSlopeTextBox.UserInternalMaxValue = 0;

@@ -57,7 +57,7 @@ namespace PF755_PCAMWizard.PF755_ControlSettingsPage
             this.parameterComboBox1.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.parameterComboBox1, "parameterComboBox1");
             this.parameterComboBox1.Name = "parameterComboBox1";
-            this.parameterComboBox1.ParameterID = new ParameterID(0, 1391, ParameterType.Read_Write);
+            this.parameterComboBox1.ParameterID = new ParameterID(0, 1391, ParameterType.RealParameter);
             this.parameterComboBox1.ParameterNumber = 1391;
             this.parameterComboBox1.PortNumber = 0;
             this.parameterComboBox1.SelectedEnum = -1;
@@ -73,7 +73,7 @@ namespace PF755_PCAMWizard.PF755_ControlSettingsPage
             this.ReverseCheckBox.BitNumber = 2;
             this.ReverseCheckBox.KeepFocusWhenInvalid = false;
             this.ReverseCheckBox.Name = "ReverseCheckBox";
-            this.ReverseCheckBox.ParameterID = new ParameterID(0, 1390, ParameterType.Read_Write);
+            this.ReverseCheckBox.ParameterID = new ParameterID(0, 1390, ParameterType.RealParameter);
             this.ReverseCheckBox.ParameterNumber = 1390;
             this.ReverseCheckBox.UseVisualStyleBackColor = true;
             // 
@@ -83,7 +83,7 @@ namespace PF755_PCAMWizard.PF755_ControlSettingsPage
             this.AltSlopeCheckBox.BitNumber = 4;
             this.AltSlopeCheckBox.KeepFocusWhenInvalid = false;
             this.AltSlopeCheckBox.Name = "AltSlopeCheckBox";
-            this.AltSlopeCheckBox.ParameterID = new ParameterID(0, 1390, ParameterType.Read_Write);
+            this.AltSlopeCheckBox.ParameterID = new ParameterID(0, 1390, ParameterType.RealParameter);
             this.AltSlopeCheckBox.ParameterNumber = 1390;
             this.AltSlopeCheckBox.UseVisualStyleBackColor = true;
             // 
@@ -93,7 +93,7 @@ namespace PF755_PCAMWizard.PF755_ControlSettingsPage
             this.OffsetEnCheckbox.BitNumber = 5;
             this.OffsetEnCheckbox.KeepFocusWhenInvalid = false;
             this.OffsetEnCheckbox.Name = "OffsetEnCheckbox";
-            this.OffsetEnCheckbox.ParameterID = new ParameterID(0, 1390, ParameterType.Read_Write);
+            this.OffsetEnCheckbox.ParameterID = new ParameterID(0, 1390, ParameterType.RealParameter);
             this.OffsetEnCheckbox.ParameterNumber = 1390;
             this.OffsetEnCheckbox.UseVisualStyleBackColor = true;
             // 
@@ -103,7 +103,7 @@ namespace PF755_PCAMWizard.PF755_ControlSettingsPage
             this.UnidirCheckBox.BitNumber = 7;
             this.UnidirCheckBox.KeepFocusWhenInvalid = false;
             this.UnidirCheckBox.Name = "UnidirCheckBox";
-            this.UnidirCheckBox.ParameterID = new ParameterID(0, 1390, ParameterType.Read_Write);
+            this.UnidirCheckBox.ParameterID = new ParameterID(0, 1390, ParameterType.RealParameter);
             this.UnidirCheckBox.ParameterNumber = 1390;
             this.UnidirCheckBox.UseVisualStyleBackColor = true;
             // 
@@ -113,7 +113,7 @@ namespace PF755_PCAMWizard.PF755_ControlSettingsPage
             this.PolarityCheckBox.BitNumber = 8;
             this.PolarityCheckBox.KeepFocusWhenInvalid = false;
             this.PolarityCheckBox.Name = "PolarityCheckBox";
-            this.PolarityCheckBox.ParameterID = new ParameterID(0, 1390, ParameterType.Read_Write);
+            this.PolarityCheckBox.ParameterID = new ParameterID(0, 1390, ParameterType.RealParameter);
             this.PolarityCheckBox.ParameterNumber = 1390;
             this.PolarityCheckBox.UseVisualStyleBackColor = true;
             // 

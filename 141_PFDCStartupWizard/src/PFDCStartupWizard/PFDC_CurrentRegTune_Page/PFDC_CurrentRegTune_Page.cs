@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PFDCStartupWizard.PFDC_CurrentRegTune_Page
 {
@@ -763,7 +764,7 @@ namespace PFDCStartupWizard.PFDC_CurrentRegTune_Page
             this.ArmResistanceTextBox.KeepFocusWhenInvalid = false;
             this.ArmResistanceTextBox.Name = "ArmResistanceTextBox";
             this.ArmResistanceTextBox.OverrideParameterBounds = false;
-            this.ArmResistanceTextBox.ParameterID = new ParameterID(0, 453, ParameterType.Long);
+            this.ArmResistanceTextBox.ParameterID = new ParameterID(0, 453, ParameterType.RealParameter);
             this.ArmResistanceTextBox.ParameterNumber = 453;
             this.ArmResistanceTextBox.PortNumber = 0;
             this.ArmResistanceTextBox.UserEngMaxValue = "0";
@@ -787,7 +788,7 @@ namespace PFDCStartupWizard.PFDC_CurrentRegTune_Page
             this.ArmInductanceTextBox.KeepFocusWhenInvalid = false;
             this.ArmInductanceTextBox.Name = "ArmInductanceTextBox";
             this.ArmInductanceTextBox.OverrideParameterBounds = false;
-            this.ArmInductanceTextBox.ParameterID = new ParameterID(0, 454, ParameterType.Long);
+            this.ArmInductanceTextBox.ParameterID = new ParameterID(0, 454, ParameterType.RealParameter);
             this.ArmInductanceTextBox.ParameterNumber = 454;
             this.ArmInductanceTextBox.PortNumber = 0;
             this.ArmInductanceTextBox.UserEngMaxValue = "0";
@@ -880,7 +881,7 @@ namespace PFDCStartupWizard.PFDC_CurrentRegTune_Page
             this.StartInhibitsListView.KeepFocusWhenInvalid = false;
             this.StartInhibitsListView.MultiSelect = false;
             this.StartInhibitsListView.Name = "StartInhibitsListView";
-            this.StartInhibitsListView.ParameterID = new ParameterID(0, 1403, ParameterType.Long);
+            this.StartInhibitsListView.ParameterID = new ParameterID(0, 1403, ParameterType.RealParameter);
             this.StartInhibitsListView.ParameterNumber = 1403;
             this.StartInhibitsListView.ReadOnly = true;
             this.StartInhibitsListView.UseCompatibleStateImageBehavior = false;

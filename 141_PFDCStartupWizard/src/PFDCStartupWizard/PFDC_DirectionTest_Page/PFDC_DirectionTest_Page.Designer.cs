@@ -1,4 +1,5 @@
 using RADrvWizardControls;
+using ZenmeTro;
 namespace PFDCStartupWizard.PFDC_DirectionTest_Page
 {
     partial class PFDC_DirectionTest_Page
@@ -254,7 +255,7 @@ namespace PFDCStartupWizard.PFDC_DirectionTest_Page
             resources.ApplyResources(this.EncoderSpeedTextBox, "EncoderSpeedTextBox");
             this.EncoderSpeedTextBox.Name = "EncoderSpeedTextBox";
             this.EncoderSpeedTextBox.OverrideParameterBounds = false;
-            this.EncoderSpeedTextBox.ParameterID = new PFDCStartupWizard.ParameterID(0, 420, PFDCStartupWizard.ParameterType.Float);
+            this.EncoderSpeedTextBox.ParameterID = new PFDCStartupWizard.ParameterID(0, 420, PFDCStartupWizard.ParameterType.RealParameter);
             this.EncoderSpeedTextBox.ParameterNumber = 420;
             this.EncoderSpeedTextBox.PortNumber = 0;
             this.EncoderSpeedTextBox.ReadOnly = true;
@@ -317,7 +318,7 @@ namespace PFDCStartupWizard.PFDC_DirectionTest_Page
             resources.ApplyResources(this.TachFeedbackTextBox, "TachFeedbackTextBox");
             this.TachFeedbackTextBox.Name = "TachFeedbackTextBox";
             this.TachFeedbackTextBox.OverrideParameterBounds = false;
-            this.TachFeedbackTextBox.ParameterID = new PFDCStartupWizard.ParameterID(0, 1408, PFDCStartupWizard.ParameterType.Float);
+            this.TachFeedbackTextBox.ParameterID = new PFDCStartupWizard.ParameterID(0, 1408, PFDCStartupWizard.ParameterType.RealParameter);
             this.TachFeedbackTextBox.ParameterNumber = 1408;
             this.TachFeedbackTextBox.PortNumber = 0;
             this.TachFeedbackTextBox.ReadOnly = true;
@@ -402,7 +403,7 @@ namespace PFDCStartupWizard.PFDC_DirectionTest_Page
             resources.ApplyResources(this.jogRefTextBox, "jogRefTextBox");
             this.jogRefTextBox.Name = "jogRefTextBox";
             this.jogRefTextBox.OverrideParameterBounds = false;
-            this.jogRefTextBox.ParameterID = new PFDCStartupWizard.ParameterID(0, 266, PFDCStartupWizard.ParameterType.Float);
+            this.jogRefTextBox.ParameterID = new PFDCStartupWizard.ParameterID(0, 266, PFDCStartupWizard.ParameterType.RealParameter);
             this.jogRefTextBox.ParameterNumber = 266;
             this.jogRefTextBox.PortNumber = 0;
             this.jogRefTextBox.UserEngMaxValue = "0";

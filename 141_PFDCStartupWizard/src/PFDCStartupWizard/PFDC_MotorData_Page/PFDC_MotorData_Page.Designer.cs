@@ -1,5 +1,6 @@
 using PFDCStartupWizard;
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PFDCStartupWizard.PFDC_MotorData_Page
 {
@@ -114,7 +115,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
             resources.ApplyResources(this.MotorFieldTextBox, "MotorFieldTextBox");
             this.MotorFieldTextBox.Name = "MotorFieldTextBox";
             this.MotorFieldTextBox.OverrideParameterBounds = false;
-            this.MotorFieldTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 280, RADrvWizardControls.ParameterType.LegacyEngMemeber);
+            this.MotorFieldTextBox.ParameterID = new ZenmeTro.ParameterID(0, 280, ZenmeTro.ParameterType.RealParameter);
             this.MotorFieldTextBox.ParameterNumber = 280;
             this.MotorFieldTextBox.PortNumber = 0;
             this.MotorFieldTextBox.UserEngMaxValue = "0";
@@ -141,7 +142,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
             this.FluxModeComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.FluxModeComboBox, "FluxModeComboBox");
             this.FluxModeComboBox.Name = "FluxModeComboBox";
-            this.FluxModeComboBox.ParameterID = new RADrvWizardControls.ParameterID(0, 469, RADrvWizardControls.ParameterType.LegacyEngMemeber);
+            this.FluxModeComboBox.ParameterID = new ZenmeTro.ParameterID(0, 469, ZenmeTro.ParameterType.RealParameter);
             this.FluxModeComboBox.ParameterNumber = 469;
             this.FluxModeComboBox.PortNumber = 0;
             this.FluxModeComboBox.SelectedEnum = -1;
@@ -168,7 +169,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
             resources.ApplyResources(this.ArmatureTextBox, "ArmatureTextBox");
             this.ArmatureTextBox.Name = "ArmatureTextBox";
             this.ArmatureTextBox.OverrideParameterBounds = false;
-            this.ArmatureTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 179, RADrvWizardControls.ParameterType.LegacyEngMemeber);
+            this.ArmatureTextBox.ParameterID = new ZenmeTro.ParameterID(0, 179, ZenmeTro.ParameterType.RealParameter);
             this.ArmatureTextBox.ParameterNumber = 179;
             this.ArmatureTextBox.PortNumber = 0;
             this.ArmatureTextBox.UserEngMaxValue = "0";
@@ -192,7 +193,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
             resources.ApplyResources(this.SpeedTextBox, "SpeedTextBox");
             this.SpeedTextBox.Name = "SpeedTextBox";
             this.SpeedTextBox.OverrideParameterBounds = false;
-            this.SpeedTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 162, RADrvWizardControls.ParameterType.LegacyEngMemeber);
+            this.SpeedTextBox.ParameterID = new ZenmeTro.ParameterID(0, 162, ZenmeTro.ParameterType.RealParameter);
             this.SpeedTextBox.ParameterNumber = 162;
             this.SpeedTextBox.PortNumber = 0;
             this.SpeedTextBox.UserEngMaxValue = "0";
@@ -216,7 +217,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
             resources.ApplyResources(this.MotorVoltsTextBox, "MotorVoltsTextBox");
             this.MotorVoltsTextBox.Name = "MotorVoltsTextBox";
             this.MotorVoltsTextBox.OverrideParameterBounds = false;
-            this.MotorVoltsTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 175, RADrvWizardControls.ParameterType.LegacyEngMemeber);
+            this.MotorVoltsTextBox.ParameterID = new ZenmeTro.ParameterID(0, 175, ZenmeTro.ParameterType.RealParameter);
             this.MotorVoltsTextBox.ParameterNumber = 175;
             this.MotorVoltsTextBox.PortNumber = 0;
             this.MotorVoltsTextBox.UserEngMaxValue = "0";
@@ -248,7 +249,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
             this.EconomyEnableComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.EconomyEnableComboBox, "EconomyEnableComboBox");
             this.EconomyEnableComboBox.Name = "EconomyEnableComboBox";
-            this.EconomyEnableComboBox.ParameterID = new RADrvWizardControls.ParameterID(0, 499, RADrvWizardControls.ParameterType.LegacyEngMemeber);
+            this.EconomyEnableComboBox.ParameterID = new ZenmeTro.ParameterID(0, 499, ZenmeTro.ParameterType.RealParameter);
             this.EconomyEnableComboBox.ParameterNumber = 499;
             this.EconomyEnableComboBox.PortNumber = 0;
             this.EconomyEnableComboBox.SelectedEnum = -1;
@@ -269,7 +270,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
             resources.ApplyResources(this.MotorSpeedTextBox, "MotorSpeedTextBox");
             this.MotorSpeedTextBox.Name = "MotorSpeedTextBox";
             this.MotorSpeedTextBox.OverrideParameterBounds = false;
-            this.MotorSpeedTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 45, RADrvWizardControls.ParameterType.LegacyEngMemeber);
+            this.MotorSpeedTextBox.ParameterID = new ZenmeTro.ParameterID(0, 45, ZenmeTro.ParameterType.RealParameter);
             this.MotorSpeedTextBox.ParameterNumber = 45;
             this.MotorSpeedTextBox.PortNumber = 0;
             this.MotorSpeedTextBox.UserEngMaxValue = "0";
@@ -283,7 +284,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
             resources.ApplyResources(this.WeakenSpeedTextBox, "WeakenSpeedTextBox");
             this.WeakenSpeedTextBox.Name = "WeakenSpeedTextBox";
             this.WeakenSpeedTextBox.OverrideParameterBounds = false;
-            this.WeakenSpeedTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 456, RADrvWizardControls.ParameterType.LegacyEngMemeber);
+            this.WeakenSpeedTextBox.ParameterID = new ZenmeTro.ParameterID(0, 456, ZenmeTro.ParameterType.RealParameter);
             this.WeakenSpeedTextBox.ParameterNumber = 456;
             this.WeakenSpeedTextBox.PortNumber = 0;
             this.WeakenSpeedTextBox.UserEngMaxValue = "0";
@@ -312,7 +313,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
             resources.ApplyResources(this.RatedFldCurComboBox, "RatedFldCurComboBox");
             this.RatedFldCurComboBox.Name = "RatedFldCurComboBox";
             this.RatedFldCurComboBox.OverrideParameterBounds = false;
-            this.RatedFldCurComboBox.ParameterID = new RADrvWizardControls.ParameterID(0, 374, RADrvWizardControls.ParameterType.LegacyEngMemeber);
+            this.RatedFldCurComboBox.ParameterID = new ZenmeTro.ParameterID(0, 374, ZenmeTro.ParameterType.RealParameter);
             this.RatedFldCurComboBox.ParameterNumber = 374;
             this.RatedFldCurComboBox.PortNumber = 0;
             this.RatedFldCurComboBox.UserEngMaxValue = "0";
@@ -335,7 +336,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
             this.FieldRegEnComboBox.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.FieldRegEnComboBox, "FieldRegEnComboBox");
             this.FieldRegEnComboBox.Name = "FieldRegEnComboBox";
-            this.FieldRegEnComboBox.ParameterID = new RADrvWizardControls.ParameterID(0, 497, RADrvWizardControls.ParameterType.LegacyEngMemeber);
+            this.FieldRegEnComboBox.ParameterID = new ZenmeTro.ParameterID(0, 497, ZenmeTro.ParameterType.RealParameter);
             this.FieldRegEnComboBox.ParameterNumber = 497;
             this.FieldRegEnComboBox.PortNumber = 0;
             this.FieldRegEnComboBox.SelectedEnum = -1;
@@ -357,7 +358,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
             resources.ApplyResources(this.FldEconDelayTextBox, "FldEconDelayTextBox");
             this.FldEconDelayTextBox.Name = "FldEconDelayTextBox";
             this.FldEconDelayTextBox.OverrideParameterBounds = false;
-            this.FldEconDelayTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 1407, RADrvWizardControls.ParameterType.LegacyEngMemeber);
+            this.FldEconDelayTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1407, ZenmeTro.ParameterType.RealParameter);
             this.FldEconDelayTextBox.ParameterNumber = 1407;
             this.FldEconDelayTextBox.PortNumber = 0;
             this.FldEconDelayTextBox.UserEngMaxValue = "0";
@@ -381,7 +382,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
             resources.ApplyResources(this.MinFldCurrPctTextBox, "MinFldCurrPctTextBox");
             this.MinFldCurrPctTextBox.Name = "MinFldCurrPctTextBox";
             this.MinFldCurrPctTextBox.OverrideParameterBounds = false;
-            this.MinFldCurrPctTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 468, RADrvWizardControls.ParameterType.LegacyEngMemeber);
+            this.MinFldCurrPctTextBox.ParameterID = new ZenmeTro.ParameterID(0, 468, ZenmeTro.ParameterType.RealParameter);
             this.MinFldCurrPctTextBox.ParameterNumber = 468;
             this.MinFldCurrPctTextBox.PortNumber = 0;
             this.MinFldCurrPctTextBox.UserEngMaxValue = "0";

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using PFDCStartupWizard;
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PFDCStartupWizard.PFDC_MotorData_Page
 {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PFDCStartupWizard.PFDC_RampRates_Page
 {

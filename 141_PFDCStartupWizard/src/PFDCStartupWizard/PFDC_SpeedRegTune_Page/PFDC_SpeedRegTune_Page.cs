@@ -211,7 +211,7 @@ namespace PFDCStartupWizard.PFDC_SpeedRegTune_Page
 			this.SelfTuneDirComboBox.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.SelfTuneDirComboBox, "SelfTuneDirComboBox");
 			this.SelfTuneDirComboBox.Name = "SelfTuneDirComboBox";
-			this.SelfTuneDirComboBox.ParameterID = new ZenmeTro.ParameterID(0, 1029, ZenmeTro.ParameterType.Integer);
+			this.SelfTuneDirComboBox.ParameterID = new ZenmeTro.ParameterID(0, 1029, ZenmeTro.ParameterType.RealParameter);
 			this.SelfTuneDirComboBox.ParameterNumber = 1029;
 			this.SelfTuneDirComboBox.PortNumber = 0;
 			this.SelfTuneDirComboBox.SelectedEnum = -1;
@@ -235,7 +235,7 @@ namespace PFDCStartupWizard.PFDC_SpeedRegTune_Page
 			resources.ApplyResources(this.SelfTuneCurrentTextBox, "SelfTuneCurrentTextBox");
 			this.SelfTuneCurrentTextBox.Name = "SelfTuneCurrentTextBox";
 			this.SelfTuneCurrentTextBox.OverrideParameterBounds = false;
-			this.SelfTuneCurrentTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1048, ZenmeTro.ParameterType.Integer);
+			this.SelfTuneCurrentTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1048, ZenmeTro.ParameterType.RealParameter);
 			this.SelfTuneCurrentTextBox.ParameterNumber = 1048;
 			this.SelfTuneCurrentTextBox.PortNumber = 0;
 			this.SelfTuneCurrentTextBox.UserEngMaxValue = "0";
@@ -294,7 +294,7 @@ namespace PFDCStartupWizard.PFDC_SpeedRegTune_Page
 			this.InertiaTextBox.KeepFocusWhenInvalid = false;
 			this.InertiaTextBox.Name = "InertiaTextBox";
 			this.InertiaTextBox.OverrideParameterBounds = false;
-			this.InertiaTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1014, ZenmeTro.ParameterType.Integer);
+			this.InertiaTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1014, ZenmeTro.ParameterType.RealParameter);
 			this.InertiaTextBox.ParameterNumber = 1014;
 			this.InertiaTextBox.PortNumber = 0;
 			this.InertiaTextBox.UserEngMaxValue = "0";
@@ -308,7 +308,7 @@ namespace PFDCStartupWizard.PFDC_SpeedRegTune_Page
 			this.FrictionTextBox.KeepFocusWhenInvalid = false;
 			this.FrictionTextBox.Name = "FrictionTextBox";
 			this.FrictionTextBox.OverrideParameterBounds = false;
-			this.FrictionTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1015, ZenmeTro.ParameterType.Integer);
+			this.FrictionTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1015, ZenmeTro.ParameterType.RealParameter);
 			this.FrictionTextBox.ParameterNumber = 1015;
 			this.FrictionTextBox.PortNumber = 0;
 			this.FrictionTextBox.UserEngMaxValue = "0";
@@ -322,7 +322,7 @@ namespace PFDCStartupWizard.PFDC_SpeedRegTune_Page
 			this.KpSpeedTextBox.KeepFocusWhenInvalid = false;
 			this.KpSpeedTextBox.Name = "KpSpeedTextBox";
 			this.KpSpeedTextBox.OverrideParameterBounds = false;
-			this.KpSpeedTextBox.ParameterID = new ZenmeTro.ParameterID(0, 87, ZenmeTro.ParameterType.Integer);
+			this.KpSpeedTextBox.ParameterID = new ZenmeTro.ParameterID(0, 87, ZenmeTro.ParameterType.RealParameter);
 			this.KpSpeedTextBox.ParameterNumber = 87;
 			this.KpSpeedTextBox.PortNumber = 0;
 			this.KpSpeedTextBox.UserEngMaxValue = "0";
@@ -336,7 +336,7 @@ namespace PFDCStartupWizard.PFDC_SpeedRegTune_Page
 			this.KiSpeedTextBox.KeepFocusWhenInvalid = false;
 			this.KiSpeedTextBox.Name = "KiSpeedTextBox";
 			this.KiSpeedTextBox.OverrideParameterBounds = false;
-			this.KiSpeedTextBox.ParameterID = new ZenmeTro.ParameterID(0, 88, ZenmeTro.ParameterType.Integer);
+			this.KiSpeedTextBox.ParameterID = new ZenmeTro.ParameterID(0, 88, ZenmeTro.ParameterType.RealParameter);
 			this.KiSpeedTextBox.ParameterNumber = 88;
 			this.KiSpeedTextBox.PortNumber = 0;
 			this.KiSpeedTextBox.UserEngMaxValue = "0";
@@ -428,7 +428,7 @@ namespace PFDCStartupWizard.PFDC_SpeedRegTune_Page
 			this.StartInhibitsListView.KeepFocusWhenInvalid = false;
 			this.StartInhibitsListView.MultiSelect = false;
 			this.StartInhibitsListView.Name = "StartInhibitsListView";
-			this.StartInhibitsListView.ParameterID = new ZenmeTro.ParameterID(0, 1403, ZenmeTro.ParameterType.Integer);
+			this.StartInhibitsListView.ParameterID = new ZenmeTro.ParameterID(0, 1403, ZenmeTro.ParameterType.RealParameter);
 			this.StartInhibitsListView.ParameterNumber = 1403;
 			this.StartInhibitsListView.ReadOnly = true;
 			this.StartInhibitsListView.UseCompatibleStateImageBehavior = false;

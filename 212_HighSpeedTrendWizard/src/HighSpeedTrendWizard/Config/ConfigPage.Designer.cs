@@ -320,7 +320,7 @@ namespace HighSpeedTrendWizard.Config
             this.triggerIndirectSelector.HideReserved = true;
             this.triggerIndirectSelector.KeepFocusWhenInvalid = false;
             this.triggerIndirectSelector.Name = "triggerIndirectSelector";
-            this.triggerIndirectSelector.ParameterID = new ParameterID(0, 0, ParameterType.Standard);
+            this.triggerIndirectSelector.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.triggerIndirectSelector.ParameterLinkChangeEvent += new RADrvWizardControls.ParameterLinkEventHandler(this.triggerIndirectSelector_ParameterLinkChangeEvent);
             // 
             // triggerParRefHolder
@@ -336,7 +336,7 @@ namespace HighSpeedTrendWizard.Config
             this.triggerParRefSelector.KeepFocusWhenInvalid = false;
             resources.ApplyResources(this.triggerParRefSelector, "triggerParRefSelector");
             this.triggerParRefSelector.Name = "triggerParRefSelector";
-            this.triggerParRefSelector.ParameterID = new ParameterID(0, 0, ParameterType.Standard);
+            this.triggerParRefSelector.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.triggerParRefSelector.ParameterLinkChangeEvent += new RADrvWizardControls.ParameterLinkEventHandler(this.triggerParRefSelector_ParameterLinkChangeEvent);
             // 
             // triggerComboBox
@@ -348,7 +348,7 @@ namespace HighSpeedTrendWizard.Config
             this.triggerComboBox.HideReserved = true;
             this.triggerComboBox.KeepFocusWhenInvalid = false;
             this.triggerComboBox.Name = "triggerComboBox";
-            this.triggerComboBox.ParameterID = new ParameterID(0, 0, ParameterType.Standard);
+            this.triggerComboBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.triggerComboBox.PortNumber = 0;
             this.triggerComboBox.SelectedEnum = -1;
             this.triggerComboBox.SelectedIndexChanged += new System.EventHandler(this.triggerComboBox_SelectedIndexChanged);
@@ -359,7 +359,7 @@ namespace HighSpeedTrendWizard.Config
             this.triggerValueParTextBox.KeepFocusWhenInvalid = false;
             this.triggerValueParTextBox.Name = "triggerValueParTextBox";
             this.triggerValueParTextBox.OverrideParameterBounds = false;
-            this.triggerValueParTextBox.ParameterID = new ParameterID(0, 0, ParameterType.Standard);
+            this.triggerValueParTextBox.ParameterID = new ParameterID(0, 0, ParameterType.RealParameter);
             this.triggerValueParTextBox.PortNumber = 0;
             this.triggerValueParTextBox.UserEngMaxValue = "0";
             this.triggerValueParTextBox.UserEngMinValue = "0";

@@ -206,7 +206,7 @@ namespace HighSpeedTrendWizard.Config
         private void CommLostHandler(object sender, CommLostEventArgs e)
         {
             driveStatusTextBox.Text = string.Empty;
-            if (e.CommLossType == CommLostTypes.CommLossPermanent)
+            if (e.CommLossType == CommLostTypes.CommLost)
             {
                 // Clear out status so that buttons are disabled.
                 m_status = null;

@@ -14,6 +14,18 @@ namespace PF700VCStartupWizard.My.Resources
         internal static string AmpsEquals2 => ResourceManager.GetString("AmpsEquals2", Culture);
         internal static string Analog1Value => ResourceManager.GetString("Analog1Value", Culture);
         internal static string Analog2Value => ResourceManager.GetString("Analog2Value", Culture);
+        internal static string Hz => ResourceManager.GetString("Hz", Culture);
+        internal static string NewMaxChange => ResourceManager.GetString("NewMaxChange", Culture);
+        internal static string NewMinChange => ResourceManager.GetString("NewMinChange", Culture);
+        internal static string Number1TextValue => ResourceManager.GetString("Number1TextValue", Culture);
+        internal static string Number2TextValue => ResourceManager.GetString("Number2TextValue", Culture);
+        internal static string Number3TextValue => ResourceManager.GetString("Number3TextValue", Culture);
+        internal static string Number4TextValue => ResourceManager.GetString("Number4TextValue", Culture);
+        internal static string Number5TextValue => ResourceManager.GetString("Number5TextValue", Culture);
+        internal static string Number6TextValue => ResourceManager.GetString("Number6TextValue", Culture);
+        internal static string Number7TextValue => ResourceManager.GetString("Number7TextValue", Culture);
+        internal static string Number8TextValue => ResourceManager.GetString("Number8TextValue", Culture);
+        internal static string RPM => ResourceManager.GetString("RPM", Culture);
         internal static string VoltsEquals => ResourceManager.GetString("VoltsEquals", Culture);
         internal static string VoltsEquals2 => ResourceManager.GetString("VoltsEquals2", Culture);
     }

@@ -1,4 +1,4 @@
-namespace My.Resources {
+namespace Kinetix3_Configuration_Wizard.My.Resources {
     using System;
     
     

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace PF755_PCAMWizard
+namespace StartupWizardControls
 {
     public class DescriptionForm : System.Windows.Forms.Form
     {

@@ -1,0 +1,40 @@
+namespace PF755HPC_StartupWizard.Resources {
+    /// <summary>Strongly typed access to the PF755HPC_TorqueReferencePage strings (PF755HPC_StartupWizard.Resources.PF755HPC_TorqueReferencePage.resources).</summary>
+    internal class PF755HPC_TorqueReferencePage {
+        private static global::System.Resources.ResourceManager resourceMan;
+        private static global::System.Globalization.CultureInfo resourceCulture;
+
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null))
+                    resourceMan = new global::System.Resources.ResourceManager("PF755HPC_StartupWizard.Resources.PF755HPC_TorqueReferencePage", typeof(PF755HPC_TorqueReferencePage).Assembly);
+                return resourceMan;
+            }
+        }
+
+        internal static global::System.Globalization.CultureInfo Culture {
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
+        }
+
+        internal static string Current {
+            get { return ResourceManager.GetString("Current", resourceCulture); }
+        }
+
+        internal static string PortXAnalogInXSetup {
+            get { return ResourceManager.GetString("PortXAnalogInXSetup", resourceCulture); }
+        }
+
+        internal static string Volt {
+            get { return ResourceManager.GetString("Volt", resourceCulture); }
+        }
+
+        internal static string Voltage {
+            get { return ResourceManager.GetString("Voltage", resourceCulture); }
+        }
+
+        internal static string mA {
+            get { return ResourceManager.GetString("mA", resourceCulture); }
+        }
+    }
+}

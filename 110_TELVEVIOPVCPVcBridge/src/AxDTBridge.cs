@@ -212,7 +212,7 @@ namespace TELVEVIO.PVC.PVcBridge
                     m_AxReturnCode = comEx.ErrorCode;
                     if (m_StartupTries >= STARTUP_TRY_LIMIT)
                     {
-                        MessageBox.Show("PanelView Runtime Engine unable to load successfully due to low in resources.");
+                        System.Windows.Forms.MessageBox.Show("PanelView Runtime Engine unable to load successfully due to low in resources.");
                         return false;
                     }
                     Wait(STARTUP_WAIT_INTERVAL); // wait ten seconds to try again

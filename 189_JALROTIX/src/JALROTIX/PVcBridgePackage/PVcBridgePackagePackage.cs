@@ -94,9 +94,9 @@ namespace JALROTIX.PVcBridgePackage
         private List<ScreenInfo> m_ScreenList = null;
         // List of trends associated with the current application.
         private List<TrendInfo> m_TrendList = null;
-        private List<PVCDS.CommonLibrary.Runtime.Device> m_pdList = null;
+        private List<JALROTIX.CommonLibrary.Runtime.Device> m_pdList = null;
         // List of screens associated with the current application.
-        private List<PVCDS.CommonLibrary.Runtime.Device> m_devScreenList = null;
+        private List<JALROTIX.CommonLibrary.Runtime.Device> m_devScreenList = null;
         private object m_outvalue = null;        
         private string m_browserName = "LORLEVEX.Comm.RSLinx.RSLinxCommBrowser";
         private string m_trendName = string.Empty; 
@@ -118,7 +118,7 @@ namespace JALROTIX.PVcBridgePackage
         {
             // The local services object is created once here and handed out as-is by
             // CreateService, so every caller of SPVcBridgeServicesLocal shares this instance.
-            m_bridgeServicesLocal = new PVCDS.PVcBridgePackage.Services.PVcBridgeServicesLocal(this);
+            m_bridgeServicesLocal = new JALROTIX.PVcBridgePackage.Services.PVcBridgeServicesLocal(this);
             m_curVSShellInstance = new VisualStudioShellInstance();
             Trace.WriteLine(string.Format(CultureInfo.CurrentCulture, "Entering constructor for: {0}", this.ToString()));
 
@@ -164,25 +164,25 @@ namespace JALROTIX.PVcBridgePackage
                 IPVcEventPublisher eventPublisher = Package.GetGlobalService(typeof(SPVcBridgeServices)) as IPVcEventPublisher;
 
                 EventHandler<ScreenEventArgs> screenNameChangedEventHandler = new EventHandler<ScreenEventArgs>(OnScreenNameChanged);
-                eventPublisher.SubscribePVcScreenManagerEvent(PVcScreenManagerEventType.OnScreenNameChanged, screenNameChangedEventHandler);
+                eventPublisher.SubscribePVcScreenManagerEvent(PVcScreenManagerEventType.ScreenNameChanged, screenNameChangedEventHandler);
 
                 EventHandler<ScreenEventArgs> screenNumberChangedEventHandler = new EventHandler<ScreenEventArgs>(OnScreenNumberChanged);
-                eventPublisher.SubscribePVcScreenManagerEvent(PVcScreenManagerEventType.OnScreenNumberChanged, screenNumberChangedEventHandler);
+                eventPublisher.SubscribePVcScreenManagerEvent(PVcScreenManagerEventType.ScreenNumberChanged, screenNumberChangedEventHandler);
 
                 EventHandler<ScreenEventArgs> screenAddedEventHandler = new EventHandler<ScreenEventArgs>(OnScreenAdded);
-                eventPublisher.SubscribePVcScreenManagerEvent(PVcScreenManagerEventType.OnScreenAdded, screenAddedEventHandler);
+                eventPublisher.SubscribePVcScreenManagerEvent(PVcScreenManagerEventType.ScreenAdded, screenAddedEventHandler);
 
                 EventHandler<ScreenEventArgs> screenDeletedEventHandler = new EventHandler<ScreenEventArgs>(OnScreenDeleted);
-                eventPublisher.SubscribePVcScreenManagerEvent(PVcScreenManagerEventType.OnScreenDeleted, screenDeletedEventHandler);
+                eventPublisher.SubscribePVcScreenManagerEvent(PVcScreenManagerEventType.ScreenDeleted, screenDeletedEventHandler);
 
                 EventHandler<NameEventArgs> trendNameChangedEventHandler = new EventHandler<NameEventArgs>(OnTrendNameChanged);
-                eventPublisher.SubscribePVcPanelDevicesEvent(PVcPanelDevicesEventType.OnTrendNameChanged, trendNameChangedEventHandler);
+                eventPublisher.SubscribePVcPanelDevicesEvent(PVcPanelDevicesEventType.PannelDeviceNameChanged, trendNameChangedEventHandler);
 
                 EventHandler<NameEventArgs> trendDeletedEventHandler = new EventHandler<NameEventArgs>(OnTrendDeleted);
-                eventPublisher.SubscribePVcPanelDevicesEvent(PVcPanelDevicesEventType.OnTrendDeleted, trendDeletedEventHandler);
+                eventPublisher.SubscribePVcPanelDevicesEvent(PVcPanelDevicesEventType.PannelDeviceDeleted, trendDeletedEventHandler);
 
                 EventHandler<NameEventArgs> trendFileLocationChangedEventHandler = new EventHandler<NameEventArgs>(OnTrendFileLocationChanged);
-                eventPublisher.SubscribePVcPanelDevicesEvent(PVcPanelDevicesEventType.OnTrendFileLocationChanged, trendFileLocationChangedEventHandler);
+                eventPublisher.SubscribePVcPanelDevicesEvent(PVcPanelDevicesEventType.TrendFileLocationChanged, trendFileLocationChangedEventHandler);
             }
         }
         private void CleanupZombieObjects()
@@ -277,7 +277,7 @@ namespace JALROTIX.PVcBridgePackage
             }
             if (typeof(SPVcBridgeServices) == serviceType)
             {
-                return new PVCDS.PVcBridgePackage.Services.PVcBridgeServices(this);
+                return new JALROTIX.PVcBridgePackage.Services.PVcBridgeServices(this);
             }
             // Only provided to external caller via SPVcBridgeServicesLocal service discovery.
             if (typeof(SPVcBridgeServicesLocal) == serviceType)
@@ -313,7 +313,7 @@ namespace JALROTIX.PVcBridgePackage
         public void GetFontList(out List<string> fontList)
         {
             Interfaces.PVcSystemInfo.IPVcSystemInfo sysinfo = (Package.GetGlobalService(typeof(SPVcBridgeServices))
-                as PVCDS.PVcBridgePackage.Interfaces.PVcSystemInfo.IPVcSystemInfo);
+                as JALROTIX.PVcBridgePackage.Interfaces.PVcSystemInfo.IPVcSystemInfo);
             sysinfo.GetFontList(out fontList);
         }
         /// <summary>
@@ -359,7 +359,7 @@ namespace JALROTIX.PVcBridgePackage
         public void GetTagList(out List<string> tagList)
         {
             Interfaces.PVcTagManager.IPVcTagManager tagManager = (Package.GetGlobalService(typeof(SPVcBridgeServices))
-              as PVCDS.PVcBridgePackage.Interfaces.PVcTagManager.IPVcTagManager);
+              as JALROTIX.PVcBridgePackage.Interfaces.PVcTagManager.IPVcTagManager);
 
             tagManager.GetAllTagNames(out tagList);
         }
@@ -369,7 +369,7 @@ namespace JALROTIX.PVcBridgePackage
         public void GetAccessRightList(out List<string> rightList)
         {
             Interfaces.PVcSecurityManager.IPVcSecurityManager securityManager = (Package.GetGlobalService(typeof(SPVcBridgeServices))
-            as PVCDS.PVcBridgePackage.Interfaces.PVcSecurityManager.IPVcSecurityManager);
+            as JALROTIX.PVcBridgePackage.Interfaces.PVcSecurityManager.IPVcSecurityManager);
             rightList = new List<string>();
             securityManager.GetRightList(ref rightList);
         }
@@ -380,7 +380,7 @@ namespace JALROTIX.PVcBridgePackage
         public void GetSystemImageList(out List<string> imageList)
         {
             Interfaces.PVcSystemInfo.IPVcSystemInfo sysinfo = (Package.GetGlobalService(typeof(SPVcBridgeServices))
-                as PVCDS.PVcBridgePackage.Interfaces.PVcSystemInfo.IPVcSystemInfo);
+                as JALROTIX.PVcBridgePackage.Interfaces.PVcSystemInfo.IPVcSystemInfo);
 
             sysinfo.GetSystemImageList(out imageList);
         }
@@ -392,7 +392,7 @@ namespace JALROTIX.PVcBridgePackage
         public void GetAppImageList(out List<string> imageList)
         {
             Interfaces.PVcSystemInfo.IPVcSystemInfo sysinfo = (Package.GetGlobalService(typeof(SPVcBridgeServices))
-                as PVCDS.PVcBridgePackage.Interfaces.PVcSystemInfo.IPVcSystemInfo);
+                as JALROTIX.PVcBridgePackage.Interfaces.PVcSystemInfo.IPVcSystemInfo);
 
             sysinfo.GetAppImageList(out imageList);
         }
@@ -404,7 +404,7 @@ namespace JALROTIX.PVcBridgePackage
         public void GetApplicationName(out string applicationName)
         {
             Interfaces.PVcApplicationManager.IPVcApplicationManager appManager = (Package.GetGlobalService(typeof(SPVcBridgeServices))
-                as PVCDS.PVcBridgePackage.Interfaces.PVcApplicationManager.IPVcApplicationManager);
+                as JALROTIX.PVcBridgePackage.Interfaces.PVcApplicationManager.IPVcApplicationManager);
 
             appManager.GetApplicationName(out applicationName);
         }
@@ -417,7 +417,7 @@ namespace JALROTIX.PVcBridgePackage
         public bool GetImageThumbnail(string imageName, out string imagePath)
         {
             Interfaces.PVcApplicationManager.IPVcApplicationManager appManager = (Package.GetGlobalService(typeof(SPVcBridgeServices))
-                as PVCDS.PVcBridgePackage.Interfaces.PVcApplicationManager.IPVcApplicationManager);
+                as JALROTIX.PVcBridgePackage.Interfaces.PVcApplicationManager.IPVcApplicationManager);
 
             return appManager.GetImageThumbnail(imageName, out imagePath);
         }
@@ -442,7 +442,7 @@ namespace JALROTIX.PVcBridgePackage
                 return false;
 
             Interfaces.PVcApplicationManager.IPVcApplicationManager appManager = (Package.GetGlobalService(typeof(SPVcBridgeServices))
-                as PVCDS.PVcBridgePackage.Interfaces.PVcApplicationManager.IPVcApplicationManager);
+                as JALROTIX.PVcBridgePackage.Interfaces.PVcApplicationManager.IPVcApplicationManager);
 
             if (appManager == null)
                 return false;
@@ -455,7 +455,7 @@ namespace JALROTIX.PVcBridgePackage
         public int GetMvRTEProcessNumber()
         { 
            Interfaces.PVcSystemInfo.IPVcSystemInfo sysinfo = (Package.GetGlobalService(typeof(SPVcBridgeServices))
-                as PVCDS.PVcBridgePackage.Interfaces.PVcSystemInfo.IPVcSystemInfo);
+                as JALROTIX.PVcBridgePackage.Interfaces.PVcSystemInfo.IPVcSystemInfo);
 
             return sysinfo.GetMvRTEProcessNumber();
         }
@@ -494,8 +494,8 @@ namespace JALROTIX.PVcBridgePackage
                 // YES - These key comms elements are static and shared
                 //       across instances so this will force all by name attempt
                 //       to requery RSLinx via RSLinx API.
-                Protocol.CIP.RSLinxTransportDriver.ClearCommBrowser();
-                Protocol.CIP.RSLinxTransportDriver.ClearCommDriver();
+                TELVEVIO.Protocol.CIP.RSLinxTransportDriver.ClearCommBrowser();
+                TELVEVIO.Protocol.CIP.RSLinxTransportDriver.ClearCommDriver();
             }
 
             m_browserName = browserName;
@@ -559,10 +559,10 @@ namespace JALROTIX.PVcBridgePackage
             bool bRetVal;
             Interfaces.PVcScreenManager.IPVcScreenManager screenManager = Package.GetGlobalService(typeof(SPVcBridgeServices)) as
                 PVcBridgePackage.Interfaces.PVcScreenManager.IPVcScreenManager;
-            List<PVCDS.CommonLibrary.Runtime.Device> screenList = null;
+            List<JALROTIX.CommonLibrary.Runtime.Device> screenList = null;
             screenManager.GetScreens(out screenList);
             
-            foreach (PVCDS.CommonLibrary.Runtime.Device screen in screenList)
+            foreach (JALROTIX.CommonLibrary.Runtime.Device screen in screenList)
             {
                 string name = "";
                 int number;
@@ -705,13 +705,13 @@ namespace JALROTIX.PVcBridgePackage
 
             bRetVal = screenManager.GetScreens(out m_devScreenList);
             if (!bRetVal) return bRetVal;
-            foreach (PVCDS.CommonLibrary.Runtime.Device screen in m_devScreenList)
+            foreach (JALROTIX.CommonLibrary.Runtime.Device screen in m_devScreenList)
             { 
                 bRetVal = screenManager.GetPanelDevices(screen.Id, out m_pdList);
                 // A failed device listing stops scanning further screens; the method then returns
                 // false with the trends found so far.
                 if (!bRetVal) break;                
-                foreach (PVCDS.CommonLibrary.Runtime.Device device in m_pdList)
+                foreach (JALROTIX.CommonLibrary.Runtime.Device device in m_pdList)
                 {
                     if (device.DeviceType == "IMvTrends")
                     {
@@ -755,13 +755,13 @@ namespace JALROTIX.PVcBridgePackage
             set { m_TrendList = value; }
         }
 
-        public List<PVCDS.CommonLibrary.Runtime.Device> PDList
+        public List<JALROTIX.CommonLibrary.Runtime.Device> PDList
         {
             get { return m_pdList; }
             set { m_pdList = value; }
         }
 
-        public List<PVCDS.CommonLibrary.Runtime.Device> DevScreenList
+        public List<JALROTIX.CommonLibrary.Runtime.Device> DevScreenList
         {
             get { return m_devScreenList; }
             set { m_devScreenList = value; }
@@ -895,11 +895,11 @@ namespace JALROTIX.PVcBridgePackage
             // through DevScreenList and PDList.
             bRetVal = screenManager.GetScreens(out m_devScreenList);
             if (!bRetVal) return bRetVal;
-            foreach (PVCDS.CommonLibrary.Runtime.Device screen in m_devScreenList)
+            foreach (JALROTIX.CommonLibrary.Runtime.Device screen in m_devScreenList)
             {
                 bRetVal = screenManager.GetPanelDevices(screen.Id, out m_pdList);
                 if (!bRetVal) break;
-                foreach (PVCDS.CommonLibrary.Runtime.Device device in m_pdList)
+                foreach (JALROTIX.CommonLibrary.Runtime.Device device in m_pdList)
                 {
                     if (device.DeviceType == "IMvKeyEmail")
                     {
@@ -924,7 +924,7 @@ namespace JALROTIX.PVcBridgePackage
                                 {
                                     // Only the result of the second set call is kept in bRetVal.
                                     bRetVal = panelDevices.SetPanelDeviceProperty(screen.Id, device.Id, typeof(MOEmail), "Trend", "NONE-0");
-                                    bRetVal = panelDevices.SetPanelDeviceProperty(screen.Id, device.Id, typeof(MOEmail), "EmailType", MOEmail.EnumEmailType.EVENT);
+                                    bRetVal = panelDevices.SetPanelDeviceProperty(screen.Id, device.Id, typeof(MOEmail), "EmailType", MOEmail.EnumEmailType.SendNoAttachment);
                                 }
                                 else
                                 {

@@ -8,6 +8,16 @@ namespace JALROTIX.CommonLibrary.Runtime
     [Serializable]
     public class Device
     {
+        public Device()
+        {
+        }
+
+        public Device(int id, string deviceType)
+        {
+            Id = id;
+            DeviceType = deviceType;
+        }
+
         public int Id { get; set; }
 
         public string DeviceType { get; set; }

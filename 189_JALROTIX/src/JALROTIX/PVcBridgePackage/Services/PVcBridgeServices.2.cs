@@ -12,7 +12,6 @@ using System.Drawing;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
-using Microsoft.VisualStudio.Collaboration;
 using EnvDTE;
 
 using Newtonsoft;
@@ -20,20 +19,15 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using EnvDTE80;
 
-using BridgeUtil;
 
-using JALROTIX.CommonLibrary.LocaleManager;
 using JALROTIX.CommonLibrary;
-using JALROTIX.CommonLibrary.Attributes;
 using JALROTIX.CommonLibrary.Runtime;
-using JALROTIX.CommonLibrary.Runtime.LogonLogoffMacro;
 using JALROTIX.PVcBridgePackage.Interfaces;
 using _EnvDTE = global::EnvDTE;
 using IPanelDev = JALROTIX.PVcBridgePackage.Interfaces.PanelDevices.IPVcPanelDevices;
 using IScreenMgr = JALROTIX.PVcBridgePackage.Interfaces.PVcScreenManager.IPVcScreenManager;
 using IAppMgr = JALROTIX.PVcBridgePackage.Interfaces.PVcApplicationManager.IPVcApplicationManager;
 using PVLocalSvc = JALROTIX.PVcBridgePackage.Interfaces.PVcLocalServices.IPVcLocalServices;
-using IPanelDeviceServices = JALROTIX.PVcBridgePackage.Interfaces.PanelDevices.SPVcBridgeServices;
 
 using JALROTIX.PanelDeviceLibrary.MetaObjects;
 using JALROTIX.CommonLibrary.Designtime.Events;
@@ -119,7 +113,7 @@ namespace JALROTIX.PVcBridgePackage.Services
             IScreenEditorService screenEditorService = Package.GetGlobalService(typeof(SScreenEditorService)) as IScreenEditorService;
             if (screenEditorService != null)
             {
-                screenEditorService.GetScreens(ref screens);
+                screenEditorService.GetScreens(out screens);
             }
             return true;
         }

@@ -6,34 +6,18 @@ using System.Windows;
 
 using JALROTIX.CommonLibrary.Designtime.Events;
 using JALROTIX.CommonLibrary.Designtime;
-using JALROTIX.CommonLibrary.Designtime.Enums;
 
 using JALROTIX.CommonLibrary.Runtime;
-using JALROTIX.CommonLibrary.Runtime.Async;
 using JALROTIX.CommonLibrary.Runtime.ApplicationManager;
-using JALROTIX.CommonLibrary.Runtime.Communications;
-using JALROTIX.CommonLibrary.Runtime.Locale;
-using JALROTIX.CommonLibrary.Runtime.Settings;
-using JALROTIX.CommonLibrary.Runtime.Utilities;
 using JALROTIX.CommonLibrary.Runtime.SystemInfo;
 
 using JALROTIX.PVcCommonLibrary.Designtime.TypeConverters;
 using JALROTIX.PVcCommonLibrary.Designtime.Enumerations;
 
-using JALROTIX.PVcPropertyDefinitionsLoader;
-using JALROTIX.PVcPropertyDefinitionsLoader.Unclassified;
-using JALROTIX.PVcPanelDeviceLibrary;
-using JALROTIX.PVcScreenEditorPackage.Interfaces.Commands;
-using JALROTIX.PVcScreenEditorPackage.Interfaces.Commands.ScreenCommands;
 
-using JALROTIX.PVcCommonLibrary.Designtime.Commands;
 
-using JALROTIX.PVcPanelDeviceLibrary.Commands;
-using JALROTIX.PVcCommonLibrary.Designtime.Events.Model;
 
 using PVcBridgePackage.Interfaces;
-using PVcBridgePackage.Interfaces.Model;
-using JALROTIX.CommonLibrary.Designtime.Events.Model;
 using JALROTIX.PVcBridgePackage.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcLocalServices;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcApplicationManager;
@@ -49,7 +33,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.IO.Ports;
 using System.Globalization;
-using PVcBridgePackage.Services;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcSystemInfo;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcTagManager;
 
@@ -63,18 +46,18 @@ namespace JALROTIX.PVcBridgePackage.Services
         /// </summary>
         private JALROTIX.PVcCommonLibrary.Designtime.Enumerations.EnumPatternStyle GetEnumPatternStyleByInt(int value)
         {
-            // Unknown values, including 1, fall to Solid through the shared default.
+            // Unknown values, including 1, fall to NONE through the shared default.
             switch (value)
             {
                 default:
-                case 0: return EnumPatternStyle.Solid;
-                case 2: return EnumPatternStyle.Dot;
-                case 3: return EnumPatternStyle.Dash;
-                case 4: return EnumPatternStyle.DotDash;
-                case 5: return EnumPatternStyle.DotDotDash;
-                case 6: return EnumPatternStyle.DotDotDashDash;
-                case 7: return EnumPatternStyle.DotDotDashDashDash;
-                case 8: return EnumPatternStyle.DotDotDotDashDash;
+                case 0: return EnumPatternStyle.NONE;
+                case 2: return EnumPatternStyle.BACKCOLOR;
+                case 3: return EnumPatternStyle.HLINES;
+                case 4: return EnumPatternStyle.VLINES;
+                case 5: return EnumPatternStyle.FDIAGONAL;
+                case 6: return EnumPatternStyle.BDIAGONAL;
+                case 7: return EnumPatternStyle.CROSSHATCH;
+                case 8: return EnumPatternStyle.DCROSSHATCH;
             }
         }
 
@@ -85,17 +68,17 @@ namespace JALROTIX.PVcBridgePackage.Services
         {
             switch (value)
             {
-                case 0: return EnumAlignment.TopLeft;
-                case 1: return EnumAlignment.TopCenter;
-                case 2: return EnumAlignment.TopRight;
-                case 3: return EnumAlignment.MiddleLeft;
-                // Any value outside 0 to 8 maps to MiddleCenter.
+                case 0: return EnumAlignment.HLEFT_VTOP;
+                case 1: return EnumAlignment.HLEFT_VCENTER;
+                case 2: return EnumAlignment.HLEFT_VBOTTOM;
+                case 3: return EnumAlignment.HCENTER_VTOP;
+                // Any value outside 0 to 8 maps to HCENTER_VCENTER.
                 default:
-                case 4: return EnumAlignment.MiddleCenter;
-                case 5: return EnumAlignment.MiddleRight;
-                case 6: return EnumAlignment.BottomLeft;
-                case 7: return EnumAlignment.BottomCenter;
-                case 8: return EnumAlignment.BottomRight;
+                case 4: return EnumAlignment.HCENTER_VCENTER;
+                case 5: return EnumAlignment.HCENTER_VBOTTOM;
+                case 6: return EnumAlignment.HRIGHT_VTOP;
+                case 7: return EnumAlignment.HRIGHT_VCENTER;
+                case 8: return EnumAlignment.HRIGHT_VBOTTOM;
             }
         }
 
@@ -106,12 +89,12 @@ namespace JALROTIX.PVcBridgePackage.Services
         {
             switch (value)
             {
-                // Any value outside 0 to 3 maps to NoStretch.
+                // Any value outside 0 to 3 maps to STRETCH_NONE.
                 default:
-                case 0: return EnumStretchMode.NoStretch;
-                case 1: return EnumStretchMode.Draw;
-                case 2: return EnumStretchMode.Repeat;
-                case 3: return EnumStretchMode.Scale;
+                case 0: return EnumStretchMode.STRETCH_NONE;
+                case 1: return EnumStretchMode.STRETCH_STRETCH;
+                case 2: return EnumStretchMode.STRETCH_FIT;
+                case 3: return EnumStretchMode.STRETCH_FITIFLARGER;
 
             }
         }
@@ -123,10 +106,10 @@ namespace JALROTIX.PVcBridgePackage.Services
         {
             switch (value)
             {
-                // Anything other than 2 maps to Single, including 0.
+                // Anything other than 2 maps to LINE_SOLID, including 0.
                 default:
-                case 1: return EnumLineStyle.Single;
-                case 2: return EnumLineStyle.Double;
+                case 1: return EnumLineStyle.LINE_SOLID;
+                case 2: return EnumLineStyle.LINE_DASH;
             }
         }
 
@@ -138,7 +121,7 @@ namespace JALROTIX.PVcBridgePackage.Services
             // Only 0 means hidden; every other value, including negative ones, means visible.
             if (0 == value)
             {
-                return EnumVisibility.Hidden;
+                return EnumVisibility.Invisibe;
             }
 
             return EnumVisibility.Visible;
@@ -433,7 +416,7 @@ namespace JALROTIX.PVcBridgePackage.Services
             m_AppId = appId;
 
             // Now that we have created app, set mode to edit
-            return SetApplicationMode(ApplicationModeEnum.Edit);
+            return SetApplicationMode(ApplicationModeEnum.APPLICATION_MODE_EDIT);
         }
 
         #endregion
@@ -539,14 +522,14 @@ namespace JALROTIX.PVcBridgePackage.Services
                 }
 
                 // Finally, if everything is good. Set the application to edit mode. i.e. EDIT Status
-                retVal = SetRTEApplicationStatus(m_AppId, ApplicationStatusEnum.AppStatusEdit);
+                retVal = SetRTEApplicationStatus(m_AppId, ApplicationStatusEnum.APPLICATION_STATUS_LOADED);
                 if (retVal == false)
                 {
                     return retVal;
                 }
 
                 // Then, set application mode to EDIT modes
-                retVal = SetApplicationMode(ApplicationModeEnum.Edit);
+                retVal = SetApplicationMode(ApplicationModeEnum.APPLICATION_MODE_EDIT);
                 return retVal;
             }
             return retVal;

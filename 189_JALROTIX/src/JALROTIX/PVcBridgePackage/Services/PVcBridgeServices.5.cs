@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PVcBridgePackage.Interfaces;
 using JALROTIX.CommonLibrary.Designtime;
-using JALROTIX.CommonLibrary.Designtime.DataModel;
 using JALROTIX.CommonLibrary.Designtime.Events;
 using JALROTIX.CommonLibrary.Runtime;
 using JALROTIX.CommonLibrary.Runtime.ApplicationManager;
@@ -23,7 +22,6 @@ using JALROTIX.PVcBridgePackage.Interfaces.PVcScreenManager;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcSecurityManager;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcSystemInfo;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcTagManager;
-using JALROTIX.PVcPanelDeviceLibrary;
 
 
 namespace JALROTIX.PVcBridgePackage.Services
@@ -241,7 +239,7 @@ namespace JALROTIX.PVcBridgePackage.Services
 
                 if (Bridge != null)
                 {
-                    bRet = SetRTEApplicationStatus(m_AppId, ApplicationStatusEnum.PVC_STATUS_NOT_LOADED);
+                    bRet = SetRTEApplicationStatus(m_AppId, ApplicationStatusEnum.APPLICATION_STATUS_UNLOADED);
                 }
             }
             catch (Exception) { }
@@ -510,7 +508,7 @@ namespace JALROTIX.PVcBridgePackage.Services
             // EventHandler<NameEventArgs>.
             switch (eventType)
             {
-                case PVcScreenManagerEventType.ScreenNumberChangedEvent:
+                case PVcScreenManagerEventType.ScreenNumberChanged:
                     {
                         var screenHandler = handler as EventHandler<ScreenEventArgs>;
                         if (screenHandler != null)
@@ -519,7 +517,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcScreenManagerEventType.ScreenNameChangedEvent:
+                case PVcScreenManagerEventType.ScreenNameChanged:
                     {
                         var screenHandler = handler as EventHandler<ScreenEventArgs>;
                         if (screenHandler != null)
@@ -528,7 +526,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcScreenManagerEventType.ScreenAddedEvent:
+                case PVcScreenManagerEventType.ScreenAdded:
                     {
                         var screenHandler = handler as EventHandler<ScreenEventArgs>;
                         if (screenHandler != null)
@@ -537,7 +535,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcScreenManagerEventType.ScreenDeletedEvent:
+                case PVcScreenManagerEventType.ScreenDeleted:
                     {
                         var screenHandler = handler as EventHandler<ScreenEventArgs>;
                         if (screenHandler != null)
@@ -548,7 +546,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                     }
                 // The ScreenUDO event types are routed to the publisher's UDOAddedEvent and
                 // UDODeletedEvent, whose names differ from the enum members.
-                case PVcScreenManagerEventType.ScreenUDOAddedEvent:
+                case PVcScreenManagerEventType.UDOAdded:
                     {
                         var screenHandler = handler as EventHandler<NameEventArgs>;
                         if (screenHandler != null)
@@ -557,7 +555,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcScreenManagerEventType.ScreenUDODeletedEvent:
+                case PVcScreenManagerEventType.UDODeleted:
                     {
                         var screenHandler = handler as EventHandler<NameEventArgs>;
                         if (screenHandler != null)
@@ -582,7 +580,7 @@ namespace JALROTIX.PVcBridgePackage.Services
             // receives null and is skipped, and the original handler stays attached.
             switch (eventType)
             {
-                case PVcScreenManagerEventType.ScreenNumberChangedEvent:
+                case PVcScreenManagerEventType.ScreenNumberChanged:
                     {
                         var Handler = handler as EventHandler<ScreenEventArgs>;
                         if (Handler != null)
@@ -591,7 +589,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcScreenManagerEventType.ScreenNameChangedEvent:
+                case PVcScreenManagerEventType.ScreenNameChanged:
                     {
                         var Handler = handler as EventHandler<ScreenEventArgs>;
                         if (Handler != null)
@@ -600,7 +598,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcScreenManagerEventType.ScreenAddedEvent:
+                case PVcScreenManagerEventType.ScreenAdded:
                     {
                         var Handler = handler as EventHandler<ScreenEventArgs>;
                         if (Handler != null)
@@ -609,7 +607,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcScreenManagerEventType.ScreenDeletedEvent:
+                case PVcScreenManagerEventType.ScreenDeleted:
                     {
                         var Handler = handler as EventHandler<ScreenEventArgs>;
                         if (Handler != null)
@@ -618,7 +616,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcScreenManagerEventType.ScreenUDOAddedEvent:
+                case PVcScreenManagerEventType.UDOAdded:
                     {
                         var Handler = handler as EventHandler<NameEventArgs>;
                         if (Handler != null)
@@ -627,7 +625,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcScreenManagerEventType.ScreenUDODeletedEvent:
+                case PVcScreenManagerEventType.UDODeleted:
                     {
                         var Handler = handler as EventHandler<NameEventArgs>;
                         if (Handler != null)
@@ -652,7 +650,7 @@ namespace JALROTIX.PVcBridgePackage.Services
         {
             switch (eventType)
             {
-                case PVcTagManagerEventType.TagListChangedEvent:
+                case PVcTagManagerEventType.TagListChanged:
                     {
                         // The handler is only accepted when T is exactly EventArgs. An
                         // EventHandler of a derived args type gives null here and is dropped.
@@ -677,7 +675,7 @@ namespace JALROTIX.PVcBridgePackage.Services
         {
             switch (eventType)
             {
-                case PVcTagManagerEventType.TagListChangedEvent:
+                case PVcTagManagerEventType.TagListChanged:
                     {
                         var tagHandler = handler as EventHandler<EventArgs>;
                         if (tagHandler != null)
@@ -705,7 +703,7 @@ namespace JALROTIX.PVcBridgePackage.Services
             // without error.
             switch (eventType)
             {
-                case PVcApplicationManagerEventType.ValidationStartedEvent:
+                case PVcApplicationManagerEventType.RuntimeValidationStarted:
                     {
                         var validateHandler = handler as EventHandler<EventArgs>;
                         if (validateHandler != null)
@@ -714,7 +712,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcApplicationManagerEventType.ValidationCompleteEvent:
+                case PVcApplicationManagerEventType.RuntimeValidationComplete:
                     {
                         var validateHandler = handler as EventHandler<EventArgs>;
                         if (validateHandler != null)
@@ -723,7 +721,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcApplicationManagerEventType.ApplicationInvalidEvent:
+                case PVcApplicationManagerEventType.ApplicationInvalid:
                     {
                         var validateHandler = handler as EventHandler<EventArgs>;
                         if (validateHandler != null)
@@ -732,7 +730,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcApplicationManagerEventType.ApplicationModifiedEvent:
+                case PVcApplicationManagerEventType.ApplicationModified:
                     {
                         var validateHandler = handler as EventHandler<EventArgs>;
                         if (validateHandler != null)
@@ -741,7 +739,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcApplicationManagerEventType.DownloadEvent:
+                case PVcApplicationManagerEventType.ApplicationDownload:
                     {
                         var downloadHandler = handler as EventHandler<NameEventArgs>;
                         if (downloadHandler != null)
@@ -764,7 +762,7 @@ namespace JALROTIX.PVcBridgePackage.Services
         {
             switch (eventType)
             {
-                case PVcApplicationManagerEventType.ValidationStartedEvent:
+                case PVcApplicationManagerEventType.RuntimeValidationStarted:
                     {
                         var validateHandler = handler as EventHandler<EventArgs>;
                         if (validateHandler != null)
@@ -773,7 +771,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcApplicationManagerEventType.ValidationCompleteEvent:
+                case PVcApplicationManagerEventType.RuntimeValidationComplete:
                     {
                         var validateHandler = handler as EventHandler<EventArgs>;
                         if (validateHandler != null)
@@ -782,7 +780,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcApplicationManagerEventType.ApplicationInvalidEvent:
+                case PVcApplicationManagerEventType.ApplicationInvalid:
                     {
                         var validateHandler = handler as EventHandler<EventArgs>;
                         if (validateHandler != null)
@@ -791,7 +789,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcApplicationManagerEventType.ApplicationModifiedEvent:
+                case PVcApplicationManagerEventType.ApplicationModified:
                     {
                         var validateHandler = handler as EventHandler<EventArgs>;
                         if (validateHandler != null)
@@ -800,7 +798,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcApplicationManagerEventType.DownloadEvent:
+                case PVcApplicationManagerEventType.ApplicationDownload:
                     {
                         var downloadHandler = handler as EventHandler<NameEventArgs>;
                         if (downloadHandler != null)
@@ -827,7 +825,7 @@ namespace JALROTIX.PVcBridgePackage.Services
         {
             switch (eventType)
             {
-                case PVcSecurityManagerEventType.RightListChangedEvent:
+                case PVcSecurityManagerEventType.RightListChanged:
                     {
                         var secHandler = handler as EventHandler<EventArgs>;
                         if (secHandler != null)
@@ -850,7 +848,7 @@ namespace JALROTIX.PVcBridgePackage.Services
         {
             switch (eventType)
             {
-                case PVcSecurityManagerEventType.RightListChangedEvent:
+                case PVcSecurityManagerEventType.RightListChanged:
                     {
                         var secHandler = handler as EventHandler<EventArgs>;
                         if (secHandler != null)
@@ -879,7 +877,7 @@ namespace JALROTIX.PVcBridgePackage.Services
             // here stay attached for the publisher's lifetime.
             switch (eventType)
             {
-                case PVcLocaleManagerEventType.AppLanguageChangedEvent:
+                case PVcLocaleManagerEventType.AppLanguageChanged:
                     {
                         var localHandler = handler as EventHandler<EventArgs>;
                         if (localHandler != null)
@@ -888,7 +886,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         }
                         break;
                     }
-                case PVcLocaleManagerEventType.AppLanguageTextChangedEvent:
+                case PVcLocaleManagerEventType.AppLanguageTextChanged:
                 {
                     var localHandler = handler as EventHandler<EventArgs>;
                     if (localHandler != null)
@@ -897,7 +895,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                     }
                     break;
                 }
-                case PVcLocaleManagerEventType.LocalePreferenceListChangedEvent:
+                case PVcLocaleManagerEventType.LocalePreferenceListChanged:
                     {
                         var localHandler = handler as EventHandler<EventArgs>;
                         if (localHandler != null)

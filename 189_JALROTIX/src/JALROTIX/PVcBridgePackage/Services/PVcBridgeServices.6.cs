@@ -98,7 +98,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         m_PVcPanelDevicesEventPublisher.PannelDeviceDeletedEvent += deletedHandler;
                     }
                     break;
-                case PVcPanelDevicesEventType.TrendLocationChanged:
+                case PVcPanelDevicesEventType.TrendFileLocationChanged:
                     EventHandler<NameEventArgs> trendLocationChangedHandler = handler as EventHandler<NameEventArgs>;
                     if (trendLocationChangedHandler != null)
                     {
@@ -128,7 +128,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         m_PVcPanelDevicesEventPublisher.PannelDeviceDeletedEvent -= deletedHandler;
                     }
                     break;
-                case PVcPanelDevicesEventType.TrendLocationChanged:
+                case PVcPanelDevicesEventType.TrendFileLocationChanged:
                     EventHandler<NameEventArgs> trendLocationChangedHandler = handler as EventHandler<NameEventArgs>;
                     if (trendLocationChangedHandler != null)
                     {
@@ -143,12 +143,12 @@ namespace JALROTIX.PVcBridgePackage.Services
         /// <summary>
         /// Indicates which language we are currently working with
         /// </summary>
-        EnumLanguage m_AppLanguage = EnumLanguage.EnglishUnitedStates;
+        EnumLanguage m_AppLanguage = EnumLanguage.ENGLISH_UNITED_STATES;
         /// <summary>
         /// Indicates which language to deal with when importing and exporting
         /// in langagues
         /// </summary>
-        EnumLanguage m_LanguageFilter = EnumLanguage.EnglishUnitedStates;
+        EnumLanguage m_LanguageFilter = EnumLanguage.ENGLISH_UNITED_STATES;
         #endregion
 
         #region CTORS

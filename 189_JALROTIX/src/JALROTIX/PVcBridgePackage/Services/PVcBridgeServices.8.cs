@@ -9,8 +9,7 @@ using System.Linq;
 using System.Text;
 
 using Microsoft.VisualStudio.Shell;
-using PVcPrjOrgPackage.Constants;
-using PVcCommonLibrary;
+using JALROTIX.PVcCommonLibrary;
 using Microsoft.VisualStudio.Shell.Interop;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -19,7 +18,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using PVcBridgePackage.Interfaces;
-using PVcScreenEditorPackage.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcRecipeManager;
 using JALROTIX.PVcBridgePackage.Interfaces.PanelDevices;
@@ -31,9 +29,6 @@ using JALROTIX.PVcBridgePackage.Interfaces.PVcSystemInfo;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcTagManager;
 using JALROTIX.CommonLibrary.Designtime.Events;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcLocalServices;
-using JALROTIX.PVcBridgePackage.Interfaces.PVcEmailManager;
-using JALROTIX.CommonLibrary.Shared.Events;
-using TELVEVIO.Protocol.CIP2.Common;
 
 #endregion
 

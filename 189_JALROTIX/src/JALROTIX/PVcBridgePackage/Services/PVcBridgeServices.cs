@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using PVcBridgeLib;
 using PVcBridgePackage.Interfaces;
 using JALROTIX.CommonLibrary.Designtime.Events;
 using JALROTIX.CommonLibrary.Runtime;
@@ -19,14 +18,8 @@ using JALROTIX.PVcBridgePackage.Interfaces.PVcScreenManager;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcSecurityManager;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcSystemInfo;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcTagManager;
-using JALROTIX.PVcBridgePackage.Services.LocalServices;
-using JALROTIX.PVcCommonLibrary.CommonLibrary.Designtime.Enumerations;
 using JALROTIX.PVcCommonLibrary.Designtime.Enumerations;
-using JALROTIX.PVcCommonLibrary.Designtime.Events;
 using JALROTIX.PVcGlobalDataService.Interfaces;
-using JALROTIX.PVcGlobalDataService.Interfaces.Events;
-using JALROTIX.PVcScreenEditorPackage.Services;
-using JALROTIX.ScreenEditorPackage.Services;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -194,7 +187,7 @@ namespace JALROTIX.PVcBridgePackage.Services
         {
             bool success;
 
-            language = EnumLanguage.English;
+            language = EnumLanguage.ENGLISH_UNITED_STATES;
 
             try
             {

@@ -3,9 +3,9 @@ using Microsoft.Build.Utilities;
 
 using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.ZalveLia5;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 
@@ -112,74 +112,68 @@ namespace iXC2Addin
 							//Direction
 							switch(objIo.IODevice.Direction)
 							{
-								case Isa5Direction.Isa5Direction_Output:
+								case Isa5Direction.Output:
 									switch(objIo.IODevice.DataType.StandardDataType)
 									{
-										case AcfStandardDataType.Acf_StandardDataType_Boolean:
+										case AcfStandardDataType.Bool:
 											// Output devices: Boolean maps to type 1, and numeric
 											// and string types map to type 3. Input devices use 0
 											// and 4 for the same data types.
 											intMbType = 1;
 											intWordLength = 1;
 											break;
-										case AcfStandardDataType.Acf_StandardDataType_Integer32:
-										case AcfStandardDataType.Acf_StandardDataType_UnsignedInteger32:
+										case AcfStandardDataType.DInt:
+										case AcfStandardDataType.UDInt:
 											intMbType = 3;
 											intWordLength = 1;
 											break;
-										case AcfStandardDataType.Acf_StandardDataType_Integer16:
-										case AcfStandardDataType.Acf_StandardDataType_String:
-										case AcfStandardDataType.Acf_StandardDataType_UnsignedInteger16:
-										case AcfStandardDataType.Acf_StandardDataType_WideString:
+										case AcfStandardDataType.Int:
+										case AcfStandardDataType.String:
+										case AcfStandardDataType.UInt:
+										case AcfStandardDataType.WString:
 											intMbType = 3;
 											intWordLength = 2;
 											break;
-										case AcfStandardDataType.Acf_StandardDataType_Real64:
+										case AcfStandardDataType.LReal:
 											intMbType = 3;
 											intWordLength = 4;
 											break;
-										case AcfStandardDataType.Acf_StandardDataType_Real32:
-										case AcfStandardDataType.Acf_StandardDataType_VariableSome:
-										case AcfStandardDataType.Acf_StandardDataType_VariableUndefined:
-										// Real32 and the variable types leave the type and word
+										case AcfStandardDataType.Real:
+										// Real32 and the other types leave the type and word
 										// length as set by the previous device.
 										default:
 											break;
 									}
 									break;
-								case Isa5Direction.Isa5Direction_Input:
+								case Isa5Direction.Input:
 									switch(objIo.IODevice.DataType.StandardDataType)
 									{
-										case AcfStandardDataType.Acf_StandardDataType_Boolean:
+										case AcfStandardDataType.Bool:
 											intMbType = 0;
 											intWordLength = 1;
 											break;
-										case AcfStandardDataType.Acf_StandardDataType_Integer32:
-										case AcfStandardDataType.Acf_StandardDataType_UnsignedInteger32:
+										case AcfStandardDataType.DInt:
+										case AcfStandardDataType.UDInt:
 											intMbType = 4;
 											intWordLength = 1;
 											break;
-										case AcfStandardDataType.Acf_StandardDataType_Integer16:
-										case AcfStandardDataType.Acf_StandardDataType_String:
-										case AcfStandardDataType.Acf_StandardDataType_UnsignedInteger16:
-										case AcfStandardDataType.Acf_StandardDataType_WideString:
+										case AcfStandardDataType.Int:
+										case AcfStandardDataType.String:
+										case AcfStandardDataType.UInt:
+										case AcfStandardDataType.WString:
 											intMbType = 4;
 											intWordLength = 2;
 											break;
-										case AcfStandardDataType.Acf_StandardDataType_Real64:
+										case AcfStandardDataType.LReal:
 											intMbType = 4;
 											intWordLength = 4;
 											break;
-										case AcfStandardDataType.Acf_StandardDataType_Real32:
-										case AcfStandardDataType.Acf_StandardDataType_VariableSome:
-										case AcfStandardDataType.Acf_StandardDataType_VariableUndefined:
+										case AcfStandardDataType.Real:
 										default:
 											break;
 									}
 									break;
-								case Isa5Direction.Isa5Direction_Class:
-								case Isa5Direction.Isa5Direction_Inout:
-								case Isa5Direction.Isa5Direction_None:
+								case Isa5Direction.None:
 								default:
 									break;
 							}

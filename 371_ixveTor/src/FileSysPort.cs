@@ -19,6 +19,7 @@ using ZalveLia.Acf.Control;
 
 namespace ixveTor
 {
+    [System.Runtime.InteropServices.Guid(FileSysPort.ServiceGuidString)]
     internal class FileSysPort : AcfFileSystemPort
     {
         /// <summary>

@@ -3,8 +3,8 @@ namespace ixmeRex
   using EnvDTE;
   using EnvDTE80;
   using Extensibility;
-  using ZalveLia.Acf.Control;
-  using ZalveLia.Acf.VsxBase.Utility;
+  using global::ZalveLia.Acf.Control;
+  using global::ZalveLia.Acf.VsxBase.Utility;
   using Microsoft.VisualStudio;
   using Microsoft.VisualStudio.CommandBars;
   using Microsoft.VisualStudio.Shell;
@@ -330,7 +330,7 @@ namespace ixmeRex
       }
     }
 
-    private void AttachProjectSaveEvent(ZalveLia.Acf.Core.Authoring.IAcfSolution solution)
+    private void AttachProjectSaveEvent(global::ZalveLia.Acf.Core.Authoring.IAcfSolution solution)
     {
       if (solution.Projects.Count > 0)
       {
@@ -356,7 +356,7 @@ namespace ixmeRex
     /// <summary>
     /// Every cached device is saved on any project save, not only the devices of the saved project.
     /// </summary>
-    public void OnProjectSaved(ZalveLia.Acf.Core.Authoring.IAcfProject project)
+    public void OnProjectSaved(global::ZalveLia.Acf.Core.Authoring.IAcfProject project)
     {
       if (project != null)
       {

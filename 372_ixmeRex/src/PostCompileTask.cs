@@ -5,17 +5,14 @@ using ZalveLia.Acf.VsxBase.Utility;
 using ixmeRex.WorkBench;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Control;
-using ZalveLia.ZalveLia5;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ixmeRex.Java;
+using ZalveLia.ObviFen;
+using ZalveLia.ObviFen.Control.Iec61131;
 using ixmeRex.ZalveLia;
 using ZalveLia.Acf.Control.Iec61131;
 using System.Diagnostics;
 using System.Windows.Forms;
-using ZalveLia.ZalveLia5.DeviceManagement;
+using ZalveLia.ObviFen.DeviceManagement;
 using ixmeRex.Utility;
-using ZalveLia.Acf.Control.Aam;
-using ixmeRex.QuickWire;
 
 namespace ixmeRex
 {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Security.Cryptography;
 using ixmeRex.Utility;
+using telvoTor.Utility;
 
 namespace ixmeRex.Common
 {

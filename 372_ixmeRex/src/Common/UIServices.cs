@@ -28,60 +28,60 @@ namespace ixmeRex.Common
       public static void ShowMessage(string message)
        {
 
-         PromptFormButton action = ShowMessage(message,defaultTitle,PromptFormButtonConfig.OK,
-            PromptFormIcon.Information,PromptFormButton.None);
+         PromptFormButton action = ShowMessage(message,defaultTitle,PromptFormButtonConfig.Ok,
+            PromptFormIcon.Info,PromptFormButton.Ok);
       }
 
        public static void ShowMessage(string message,PromptFormIcon icon)
        {
 
-         PromptFormButton action = ShowMessage(message,defaultTitle,PromptFormButtonConfig.OK,
-            icon, PromptFormButton.None);
+         PromptFormButton action = ShowMessage(message,defaultTitle,PromptFormButtonConfig.Ok,
+            icon, PromptFormButton.Ok);
       }
 
       public static void ShowMessage(string message, string title)
       {
-          PromptFormButton action = ShowMessage(message, title, PromptFormButtonConfig.OK,
-             PromptFormIcon.Information, PromptFormButton.None);
+          PromptFormButton action = ShowMessage(message, title, PromptFormButtonConfig.Ok,
+             PromptFormIcon.Info, PromptFormButton.Ok);
       }
 
       #region ShowMessageXxx and ShowInputformXxx
          public static void ShowMessageWarning(string message, string title)
          {
-            PromptFormButton action = ShowMessage(message, title, PromptFormButtonConfig.OK,
-               PromptFormIcon.Warning, PromptFormButton.None);
+            PromptFormButton action = ShowMessage(message, title, PromptFormButtonConfig.Ok,
+               PromptFormIcon.Warning, PromptFormButton.Ok);
          }
 
          public static void ShowMessageWarning(string message)
          {
-            PromptFormButton action = ShowMessage(message, defaultTitle, PromptFormButtonConfig.OK,
-               PromptFormIcon.Warning, PromptFormButton.None);
+            PromptFormButton action = ShowMessage(message, defaultTitle, PromptFormButtonConfig.Ok,
+               PromptFormIcon.Warning, PromptFormButton.Ok);
          }
 
          public static void ShowMessageExclamation(string message, string title)
          {
-            PromptFormButton action = ShowMessage(message, title, PromptFormButtonConfig.OK,
-               PromptFormIcon.Exclamation, PromptFormButton.None);
+            PromptFormButton action = ShowMessage(message, title, PromptFormButtonConfig.Ok,
+               PromptFormIcon.Exclamation, PromptFormButton.Ok);
          }
 
          public static void ShowMessageExclamation(string message)
          {
-            PromptFormButton action = ShowMessage(message,defaultTitle,PromptFormButtonConfig.OK,
-               PromptFormIcon.Exclamation,PromptFormButton.None);
+            PromptFormButton action = ShowMessage(message,defaultTitle,PromptFormButtonConfig.Ok,
+               PromptFormIcon.Exclamation,PromptFormButton.Ok);
          }
 
          public static bool ShowMessageOKCancel(string message, string title)
          {
-            PromptFormButton action = ShowMessage(message,title,PromptFormButtonConfig.OKCancel,
-                PromptFormIcon.Information, PromptFormButton.Cancel);
+            PromptFormButton action = ShowMessage(message,title,PromptFormButtonConfig.OkCancel,
+                PromptFormIcon.Info, PromptFormButton.Cancel);
 
             return action == PromptFormButton.Ok;
          }
 
          public static bool ShowMessageOKCancel(string message)
          {
-            PromptFormButton action = ShowMessage(message,defaultTitle,PromptFormButtonConfig.OKCancel,
-               PromptFormIcon.Information,PromptFormButton.Cancel);
+            PromptFormButton action = ShowMessage(message,defaultTitle,PromptFormButtonConfig.OkCancel,
+               PromptFormIcon.Info,PromptFormButton.Cancel);
 
             return action == PromptFormButton.Ok;
          }
@@ -89,7 +89,7 @@ namespace ixmeRex.Common
          public static bool ShowMessageOKCancel(string message,string title,
             PromptFormIcon icon)
          {
-            PromptFormButton action = ShowMessage(message,title, PromptFormButtonConfig.OKCancel,
+            PromptFormButton action = ShowMessage(message,title, PromptFormButtonConfig.OkCancel,
                icon,PromptFormButton.Cancel);
 
             return action == PromptFormButton.Ok;

@@ -43,7 +43,7 @@ namespace ixmeRex.EnronModbusIXMS
         /// </summary>
         bool RefreshAfterEdit()
         {
-            this.registerReference = Utility.StringHelper.ToUInt32(this.txtRegisterReference.Text, 0);
+            this.registerReference = telvoTor.Utility.StringHelper.ToUInt32(this.txtRegisterReference.Text, 0);
             // A zero result means the text could not be parsed, so register 0 can never be chosen.
             if (this.registerReference == 0)
             {

@@ -1,6 +1,6 @@
 using EnvDTE;
-using ZalveLia.ZalveLia5;
-using ZalveLia.ZalveLia5.Viewpoints.Dictionary;
+using ZalveLia.ObviFen;
+using ZalveLia.ObviFen.Viewpoints.Dictionary;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -273,7 +273,7 @@ namespace ixmeRex.IXMS
             if (config.IXMSEnronModbusConfig.Reports == null)
                 return;
 
-            UInt16 register = Utility.StringHelper.ToUInt16(comboEnronReport.Text, 0);
+            UInt16 register = telvoTor.Utility.StringHelper.ToUInt16(comboEnronReport.Text, 0);
             // Empty or unparsable combo text gives 0, and then nothing is shown.
             if (register == 0)
                 return;
@@ -420,8 +420,8 @@ namespace ixmeRex.IXMS
             config.IXMSGeneralConfig.EthenetPort.EnableUDPBrowse = chkEnableUDPBrowse.Checked;
             // The second argument is the fallback used when the text does not convert: 504 for
             // Enron TCP and 502 for Modbus TCP.
-            config.IXMSGeneralConfig.EthenetPort.EnronTCPPort = Utility.StringHelper.ToUInt16(txtEnronTCPPort.Text, 504);
-            config.IXMSGeneralConfig.EthenetPort.ModbusTCPPort = Utility.StringHelper.ToUInt16(txtModbusTCPPort.Text, 502);
+            config.IXMSGeneralConfig.EthenetPort.EnronTCPPort = telvoTor.Utility.StringHelper.ToUInt16(txtEnronTCPPort.Text, 504);
+            config.IXMSGeneralConfig.EthenetPort.ModbusTCPPort = telvoTor.Utility.StringHelper.ToUInt16(txtModbusTCPPort.Text, 502);
         }
 
         private ixmeRex.IXMS.IXMSDNP3Type AcceptDNP3Type()
@@ -469,17 +469,17 @@ namespace ixmeRex.IXMS
                 if ((row.Cells["colAssemMapOffset"].Value != null) &&
                     (row.Cells["colAssemMapTagname"].Value != null))
                 {
-                    assemblyOffset = Utility.StringHelper.CellToString(row.Cells["colAssemMapOffset"], "0");
+                    assemblyOffset = telvoTor.Utility.StringHelper.CellToString(row.Cells["colAssemMapOffset"], "0");
 
-                    tagname = Utility.StringHelper.CellToString(row.Cells["colAssemMapTagname"], "0");
+                    tagname = telvoTor.Utility.StringHelper.CellToString(row.Cells["colAssemMapTagname"], "0");
 
-                    sizeBytes = Utility.StringHelper.CellToString(row.Cells["colAssemMapSize"], "0");
+                    sizeBytes = telvoTor.Utility.StringHelper.CellToString(row.Cells["colAssemMapSize"], "0");
                     
                     assemblyMap = new ixmeRex.IXMS.IXMSAssemblyMapItem();
                     assemblyMap.AssemblyInstance = curAssemblyInstance;
-                    assemblyMap.AssemblyOffset = Utility.StringHelper.ToUInt16(assemblyOffset, 0);
+                    assemblyMap.AssemblyOffset = telvoTor.Utility.StringHelper.ToUInt16(assemblyOffset, 0);
                     assemblyMap.Tagname = tagname;
-                    assemblyMap.Size = Utility.StringHelper.ToUInt16(sizeBytes, 0);
+                    assemblyMap.Size = telvoTor.Utility.StringHelper.ToUInt16(sizeBytes, 0);
                     config.IXMSGeneralConfig.AssemblyMaps.Add(assemblyMap);
                 }
             }
@@ -506,7 +506,7 @@ namespace ixmeRex.IXMS
         private void AcceptDNP3GeneralSettings()
         {
             config.IXMSDNP3OutstationConfig.OutstationEnabled = chkDNPOutstationEnable.Checked;
-            config.IXMSDNP3OutstationConfig.NodeAddress = Utility.StringHelper.ToUInt16(txtDNPNodeAddress.Text, 0);
+            config.IXMSDNP3OutstationConfig.NodeAddress = telvoTor.Utility.StringHelper.ToUInt16(txtDNPNodeAddress.Text, 0);
             // User inputted device attributes.
             config.IXMSDNP3OutstationConfig.UserLocationName = txtDNPUserLocationName.Text;
             config.IXMSDNP3OutstationConfig.UserIDCode = txtDNPUserIDCode.Text;
@@ -549,14 +549,14 @@ namespace ixmeRex.IXMS
                    (row.Cells["colDNPCount"].Value != null) &&
                    (row.Cells["colDNPTagname"].Value != null))
                 {
-                    dnpGroupText = Utility.StringHelper.CellToString(row.Cells["colDNPGroup"], "0");
-                    dnpVariationText = Utility.StringHelper.CellToString(row.Cells["colDNPVariation"], "0");
-                    dnpIndexStartText = Utility.StringHelper.CellToString(row.Cells["colDNPIndexStart"], "0");
+                    dnpGroupText = telvoTor.Utility.StringHelper.CellToString(row.Cells["colDNPGroup"], "0");
+                    dnpVariationText = telvoTor.Utility.StringHelper.CellToString(row.Cells["colDNPVariation"], "0");
+                    dnpIndexStartText = telvoTor.Utility.StringHelper.CellToString(row.Cells["colDNPIndexStart"], "0");
                     // An empty count cell falls back to "1". Text that does not convert still
                     // becomes 0 through ToUInt16.
-                    dnpCountText = Utility.StringHelper.CellToString(row.Cells["colDNPCount"], "1");
+                    dnpCountText = telvoTor.Utility.StringHelper.CellToString(row.Cells["colDNPCount"], "1");
 
-                    dnpTagname = Utility.StringHelper.CellToString(row.Cells["colDNPTagname"], "0");
+                    dnpTagname = telvoTor.Utility.StringHelper.CellToString(row.Cells["colDNPTagname"], "0");
 
                     // These are the defaults when lookup fails: group 0 and variation 1. The
                     // variation is looked up only within a group that was found, so an unknown
@@ -580,8 +580,8 @@ namespace ixmeRex.IXMS
 
                     outstationMapItem.DNPGroup = dnpGroup;
                     outstationMapItem.DNPVariation = dnpVariation;
-                    outstationMapItem.DNPIndexStart = Utility.StringHelper.ToUInt16(dnpIndexStartText, 0);
-                    outstationMapItem.DNPIndexCount = Utility.StringHelper.ToUInt16(dnpCountText, 0);
+                    outstationMapItem.DNPIndexStart = telvoTor.Utility.StringHelper.ToUInt16(dnpIndexStartText, 0);
+                    outstationMapItem.DNPIndexCount = telvoTor.Utility.StringHelper.ToUInt16(dnpCountText, 0);
                     outstationMapItem.Tagname = dnpTagname;
                             
                     config.IXMSDNP3OutstationConfig.OutstationItems.Add(outstationMapItem);
@@ -604,7 +604,7 @@ namespace ixmeRex.IXMS
         private void AcceptModbusGeneralSettings()
         { 
             config.IXMSStandardModbusConfig.Enabled = chkModbusEnable.Checked;
-            config.IXMSStandardModbusConfig.NodeAddress = Utility.StringHelper.ToByte(txtModbusNode.Text, 0);
+            config.IXMSStandardModbusConfig.NodeAddress = telvoTor.Utility.StringHelper.ToByte(txtModbusNode.Text, 0);
             config.IXMSStandardModbusConfig.AddressOffsetType = config.IXMSStandardModbusConfig.ConvertTextToAddressOffsetType(comboModbusAddr.Text);
         }
         private void AcceptModbusMapItems()
@@ -627,24 +627,24 @@ namespace ixmeRex.IXMS
                 if ((row.Cells["colModbusAddress"].Value != null) &&
                    (row.Cells["colModbusTagname"].Value != null))
                 {
-                    modbusAddressText = Utility.StringHelper.CellToString(row.Cells["colModbusAddress"], "0");
+                    modbusAddressText = telvoTor.Utility.StringHelper.CellToString(row.Cells["colModbusAddress"], "0");
 
-                    modbusMapSizeText = Utility.StringHelper.CellToString(row.Cells["colModbusMapSize"], "0");
+                    modbusMapSizeText = telvoTor.Utility.StringHelper.CellToString(row.Cells["colModbusMapSize"], "0");
 
-                    modbusTagname = Utility.StringHelper.CellToString(row.Cells["colModbusTagname"], "0");
+                    modbusTagname = telvoTor.Utility.StringHelper.CellToString(row.Cells["colModbusTagname"], "0");
 
                     // Empty cells fall back to INT, Normal and HR before they are handed to the
                     // setters.
-                    dataTypeText = Utility.StringHelper.CellToString(row.Cells["colModbusDataType"], "INT");
+                    dataTypeText = telvoTor.Utility.StringHelper.CellToString(row.Cells["colModbusDataType"], "INT");
 
-                    modifierText = Utility.StringHelper.CellToString(row.Cells["colModbusModifier"], "Normal");
+                    modifierText = telvoTor.Utility.StringHelper.CellToString(row.Cells["colModbusModifier"], "Normal");
 
-                    registerRangeText = Utility.StringHelper.CellToString(row.Cells["colModbusRegisterRange"], "HR");
+                    registerRangeText = telvoTor.Utility.StringHelper.CellToString(row.Cells["colModbusRegisterRange"], "HR");
 
                     mapItem = new ixmeRex.StandardModbus.IXMSStandardModbusTagItem();
-                    mapItem.ModbusAddress = Utility.StringHelper.ToUInt16(modbusAddressText, 0);
+                    mapItem.ModbusAddress = telvoTor.Utility.StringHelper.ToUInt16(modbusAddressText, 0);
                     mapItem.Tagname = modbusTagname;
-                    mapItem.ByteLength = Utility.StringHelper.ToUInt16(modbusMapSizeText, 0);
+                    mapItem.ByteLength = telvoTor.Utility.StringHelper.ToUInt16(modbusMapSizeText, 0);
                     mapItem.SetDataType(dataTypeText);
                     mapItem.SetModifier(modifierText);
                     mapItem.SetRegisterType(registerRangeText);
@@ -670,7 +670,7 @@ namespace ixmeRex.IXMS
             config.IXMSEnronModbusConfig.Enabled = chkEnronEnable.Checked;
             config.IXMSEnronModbusConfig.AcknowledgeLogReq = chkEnronLog.Checked;
             config.IXMSEnronModbusConfig.AddressOffsetType = config.IXMSEnronModbusConfig.ConvertTextToAddressOffsetType(comboBaseAddress.Text);
-            config.IXMSEnronModbusConfig.NodeAddress = Utility.StringHelper.ToByte(txtEnronNode.Text, 0);
+            config.IXMSEnronModbusConfig.NodeAddress = telvoTor.Utility.StringHelper.ToByte(txtEnronNode.Text, 0);
         }
 
         private void AcceptEnronMapItems()
@@ -691,18 +691,18 @@ namespace ixmeRex.IXMS
                 if ((row.Cells["colEnronMapAddress"].Value != null) &&
                    (row.Cells["colEnronMapTagname"].Value != null))
                 {
-                    enronAddressText = Utility.StringHelper.CellToString(row.Cells["colEnronMapAddress"], "0");
+                    enronAddressText = telvoTor.Utility.StringHelper.CellToString(row.Cells["colEnronMapAddress"], "0");
 
-                    enronMapSizeText = Utility.StringHelper.CellToString(row.Cells["colEnronMapSize"], "0");
+                    enronMapSizeText = telvoTor.Utility.StringHelper.CellToString(row.Cells["colEnronMapSize"], "0");
 
-                    enronTagname = Utility.StringHelper.CellToString(row.Cells["colEnronMapTagname"], "0");
+                    enronTagname = telvoTor.Utility.StringHelper.CellToString(row.Cells["colEnronMapTagname"], "0");
 
-                    dataTypeText = Utility.StringHelper.CellToString(row.Cells["colEnronDataType"], "INT");
+                    dataTypeText = telvoTor.Utility.StringHelper.CellToString(row.Cells["colEnronDataType"], "INT");
 
                     mapItem = new ixmeRex.EnronModbusIXMS.IXMSEnronModbusTagItem();
-                    mapItem.EnronAddress = Utility.StringHelper.ToUInt16(enronAddressText, 0);
+                    mapItem.EnronAddress = telvoTor.Utility.StringHelper.ToUInt16(enronAddressText, 0);
                     mapItem.Tagname = enronTagname;
-                    mapItem.ByteLength = Utility.StringHelper.ToUInt16(enronMapSizeText, 0);
+                    mapItem.ByteLength = telvoTor.Utility.StringHelper.ToUInt16(enronMapSizeText, 0);
                     mapItem.SetDataType(dataTypeText);
 
                     config.IXMSEnronModbusConfig.MapItems.Add(mapItem);
@@ -719,7 +719,7 @@ namespace ixmeRex.IXMS
             }
             // A value of 0, which also comes from unparsable or empty combo text, means no report
             // is selected, so no report is stored.
-            UInt16 register = Utility.StringHelper.ToUInt16(comboEnronReport.Text, 0);
+            UInt16 register = telvoTor.Utility.StringHelper.ToUInt16(comboEnronReport.Text, 0);
             if (register == 0)
                 return;
 
@@ -739,7 +739,7 @@ namespace ixmeRex.IXMS
             {
                 if (row.Cells["colFieldName"].Value != null)
                 {
-                    string fieldName = Utility.StringHelper.CellToString(row.Cells["colFieldName"], "0");
+                    string fieldName = telvoTor.Utility.StringHelper.CellToString(row.Cells["colFieldName"], "0");
 
                     ixmeRex.EnronModbusIXMS.IXMSEnronReportFieldItem fieldItem = new ixmeRex.EnronModbusIXMS.IXMSEnronReportFieldItem();
                     fieldItem.Index = fieldIndex;
@@ -762,13 +762,13 @@ namespace ixmeRex.IXMS
         private void AcceptWMPGeneralSettings()
         {
             config.WMPConfig.AutoSend = chkWMPAutoSend.Checked;
-            config.WMPConfig.WMPSlaveID = Utility.StringHelper.ToUInt16(txtWMPSlaveID.Text, 0);
-            config.WMPConfig.ChannelID = Utility.StringHelper.ToUInt16(txtWMPChannelID.Text, 0);
+            config.WMPConfig.WMPSlaveID = telvoTor.Utility.StringHelper.ToUInt16(txtWMPSlaveID.Text, 0);
+            config.WMPConfig.ChannelID = telvoTor.Utility.StringHelper.ToUInt16(txtWMPChannelID.Text, 0);
             config.WMPConfig.WMPGeneralMode = ixmeRex.WMP.WMPConfig.ConvertTextToWmpMode(comboWMPMode.Text);
             // The operating mode is always stored as Battery, whatever the combo shows.
             config.WMPConfig.OperatingMode = ixmeRex.WMP.WMPOperatingMode.Battery;
-            config.WMPConfig.TransmitInterval = Utility.StringHelper.ToUInt16(txtWMPTransmitInterval.Text, 0);
-            config.WMPConfig.PrimaryGWId = Utility.StringHelper.ToUInt16(txtWMPPrimaryGatewayID.Text, 0);
+            config.WMPConfig.TransmitInterval = telvoTor.Utility.StringHelper.ToUInt16(txtWMPTransmitInterval.Text, 0);
+            config.WMPConfig.PrimaryGWId = telvoTor.Utility.StringHelper.ToUInt16(txtWMPPrimaryGatewayID.Text, 0);
         }
         #endregion
 

@@ -8,18 +8,15 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.IO;
 
-using ZalveLia.ZalveLia5.Viewpoints.Dictionary;
+using ZalveLia.ObviFen.Viewpoints.Dictionary;
 
 using ixmeRex;
-using ixmeRex.AcfHelpers;
 using ixmeRex.EnronModbusIXMS;
 using ixmeRex.ZalveLia;
 using ixmeRex.StandardModbus;
 using ixmeRex.Utility;
+using telvoTor.Utility;
 using ixmeRex.WMP;
-using ixmeRex.WMPC;
-using selneBexEmailWatcher.EmailWatchFramework;
-using selneBexECIP;
 using ixmeRex.DNP3;
 
 #endregion
@@ -52,9 +49,9 @@ namespace ixmeRex.IXMS
                 DescriptionAttribute descriptionAttribute = (DescriptionAttribute)Attribute.GetCustomAttribute(fieldInfo, typeof(DescriptionAttribute));
                 comboBAUD2.Items.Add(descriptionAttribute.Description);
                 comboBAUD3.Items.Add(descriptionAttribute.Description);
-                // Only rates declared before R19200 go to port 4, so this relies on the enum's
+                // Only rates declared before Baud19200 go to port 4, so this relies on the enum's
                 // numeric order matching ascending baud rate. Ports 2 and 3 get every rate.
-                if (x < IXMSSerialBaud.R19200)
+                if (x < IXMSSerialBaud.Baud19200)
                         comboBAUD4.Items.Add(descriptionAttribute.Description);
             }
 
@@ -523,7 +520,7 @@ namespace ixmeRex.IXMS
             {
                 string oldTagName = "";
                 if (gridAssemblyMapping.CurrentRow != null)
-                    oldTagName = ixmeRex.Utility.StringHelper.CellToString(gridAssemblyMapping.CurrentRow.Cells["colAssemMapTagname"], "");
+                    oldTagName = telvoTor.Utility.StringHelper.CellToString(gridAssemblyMapping.CurrentRow.Cells["colAssemMapTagname"], "");
 
                 // Browse for tag
                 ZalveLiaTag newTag = BrowseTag(oldTagName);

@@ -9,6 +9,7 @@ using System.Linq;
 using ixmeRex.StandardModbus;
 using ixmeRex.ZalveLia;
 using ixmeRex.Utility;
+using telvoTor.Utility;
 
 namespace ixmeRex.IXMS
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using ixmeRex.ZalveLia;
 using ixmeRex.Utility;
+using telvoTor.Utility;
 using ixmeRex.DNP3;
 using System.Drawing;
 using ixmeRex.DNP3Config;

@@ -2,9 +2,9 @@ namespace ixmeRex.IXMS
 {
     using EnvDTE;
     using EnvDTE80;
-    using ZalveLia.Acf.Control;
-    using ZalveLia.Acf.Core.Authoring;
-    using ZalveLia.Acf.VsxBase.Utility;
+    using global::ZalveLia.Acf.Control;
+    using global::ZalveLia.Acf.Core.Authoring;
+    using global::ZalveLia.Acf.VsxBase.Utility;
     using System;
     using System.Collections.Generic;
     using System.IO;
@@ -17,6 +17,7 @@ namespace ixmeRex.IXMS
     using ixmeRex.EnronModbusIXMS;
     using ixmeRex.ZalveLia;
     using ixmeRex.Utility;
+    using telvoTor.Utility;
     using ixmeRex.WorkBench;
     using telvoTor.ECIP;
     using telvoTor.ECIP.CIP;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using ixmeRex.Utility;
+using telvoTor.Utility;
 using System.Reflection;
 using System.ComponentModel;
 using ixmeRex.WorkBench;
@@ -47,7 +48,7 @@ namespace ixmeRex.IXMS
         /// Get or set the user description of the device.
         /// </summary>
         [XmlAttribute("InstanceName")]
-        public string InstanceName { get { return this.instanceName; } set { this.instanceName = ixmeRex.Utility.StringHelper.CleanControlCharactersAndLimitLength(value, 16); } }
+        public string InstanceName { get { return this.instanceName; } set { this.instanceName = telvoTor.Utility.StringHelper.CleanControlCharactersAndLimitLength(value, 16); } }
         /// <summary>
         /// Get or set the Major revision tracking attribute of the product.
         /// </summary>

@@ -1,6 +1,6 @@
 using System;
-using ixmeRex.Base;
 using ixmeRex.Utility;
+using telvoTor.Utility;
 
 namespace ixmeRex.IXMS
 {

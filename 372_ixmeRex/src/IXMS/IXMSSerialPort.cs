@@ -1,4 +1,3 @@
-using ZalveLia.ZalveLia5.Comm1131.SystemSetup.IXMS;
 using System.Xml.Serialization;
 
 namespace ixmeRex.IXMS

@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.Shell;
 
-using selneBexECIP;
 
 namespace ixmeRex.IXMS
 {

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
-using ZalveLia.ZalveLia5;
+using ZalveLia.ObviFen;
 using ixmeRex.Utility;
-using telvoTor.Mapping;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control;
 using ixmeRex.WorkBench;

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using ixmeRex.Utility;
-using ZalveLia.Acf.Control.Aam.Forms.Base.Interface;
+using telvoTor.Utility;
 using ixmeRex.Common;
 using System.Security.Cryptography;
 using System.Text;
-using ixmeRex.NodeTree;
-using ixmeRex.NodeTree.Resources.ImageManagers;
 
 namespace ixmeRex.IXMS
 {
@@ -351,7 +349,7 @@ namespace ixmeRex.IXMS
                 UIServices.ShowMessage("Key Invalid (" + error + ")", 
                     "DNP3 Security",
                     PromptFormButtonConfig.Ok,
-                    PromptFormIcon.Error,
+                    PromptFormIcon.Cross,
                     PromptFormButton.Ok);
                 return;
             }   
@@ -364,7 +362,7 @@ namespace ixmeRex.IXMS
                 UIServices.ShowMessage("Key Update Succesful", 
                     "DNP3 Security",
                     PromptFormButtonConfig.Ok,
-                    PromptFormIcon.Information,
+                    PromptFormIcon.Info,
                     PromptFormButton.Ok);
             }
             else
@@ -372,7 +370,7 @@ namespace ixmeRex.IXMS
                 UIServices.ShowMessage("Key Update Failed", 
                     "DNP3 Security",
                     PromptFormButtonConfig.Ok,
-                    PromptFormIcon.Error,
+                    PromptFormIcon.Cross,
                     PromptFormButton.Ok);
             }
         }

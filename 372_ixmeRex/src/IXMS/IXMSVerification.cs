@@ -1,12 +1,8 @@
 using System;
 using ixmeRex.Common;
 using ZalveLia.Acf.Control;
-using ixmeRex.HTTPServer;
 using ixmeRex.Utility;
-using ixmeRex.Enron;
-using ZalveLia.Acf.Control.Aam;
 using ZalveLia.Acf.Control.Iec61131;
-using ixmeRex.QuickWire;
 
 namespace ixmeRex.IXMS
 {

@@ -5,11 +5,7 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using telvoTor;
 using telvoTor.Utility;
-using telvoTor.IO;
-using ixmeRex.Drivers.Matrikon;
-using ixmeRex.Drivers.Ayecka;
 using ixmeRex.EnronModbusIXMS;
-using EnronModbus;
 using ixmeRex.IXMS;
 
 using ixmeRex.WorkBench;

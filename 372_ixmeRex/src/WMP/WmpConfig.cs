@@ -7,24 +7,6 @@ using System.ComponentModel;
 namespace ixmeRex.WMP
 {
     /// <summary>
-    /// Enumeration of WMP operating modes.
-    /// </summary>
-    public enum WMPMode : byte
-    {
-        WMP_MODE_OFF,
-        WMP_MODE_FAST_START,
-        WMP_MODE_NETWORK_SCAN,
-        WMP_MODE_FAST_NETWORK_SCAN,
-        WMP_MODE_STANDBY,
-        WMP_MODE_START_ON_PRIMARY_GW_ID,
-    }
-    public enum WMPOperatingMode
-    {
-        Battery,
-        Undefined
-    }
-
-    /// <summary>
     /// Settings for one wireless module, kept both as typed properties for XML and as an 11-byte
     /// block in RawData; Encode and Decode convert between the two.
     /// </summary>
@@ -198,8 +180,7 @@ namespace ixmeRex.WMP
         }
 
         /// <summary>
-        /// Needs a DescriptionAttribute on the enum member; the shown members carry none, so the
-        /// attribute lookup gives null.
+        /// Needs a DescriptionAttribute on the enum member.
         /// </summary>
         public static string ConvertOperatingModeToText(WMPOperatingMode operMode)
         {

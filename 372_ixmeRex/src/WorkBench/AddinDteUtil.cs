@@ -41,9 +41,10 @@ namespace ixmeRex.WorkBench
             // range.
             if (selectionContainerPtr.ToInt32() != 0)
             {
+                // The object behind the pointer is the container itself (Mono has no typed
+                // wrapper lookup for it), so the plain lookup is cast.
                 var selectionContainer =
-                    Marshal.GetTypedObjectForIUnknown(selectionContainerPtr,
-                        typeof (ISelectionContainer)) as
+                    Marshal.GetObjectForIUnknown(selectionContainerPtr) as
                         ISelectionContainer;
                 return GetObjects(selectionContainer);
             }

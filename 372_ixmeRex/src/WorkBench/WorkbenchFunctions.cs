@@ -1,16 +1,13 @@
 using System;
 using System.Linq;
 using ixmeRex.Utility;
-using ixmeRex.Applications;
+using telvoTor.Utility;
 using ixmeRex.ZalveLia;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
 using System.Collections.Generic;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.Control.Action.Text;
-using ZalveLia.Acf.Core.Configuration;
-using ZalveLia.ACF.SolutionTree.Aam.Properties;
 
 namespace ixmeRex.WorkBench
 {
@@ -112,8 +109,8 @@ namespace ixmeRex.WorkBench
         {
             string fullName = string.Empty;
 
-            var resFile = resource as ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource;
-            System.IO.FileSystemInfo fsPath = resFile.GetFileSystemPath(AcfFileSystemBindingKind.Compile);
+            var resFile = resource as global::ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource;
+            System.IO.FileSystemInfo fsPath = ((IAcfFileSystemBound)resFile).GetFileSystemPath(AcfFileSystemBindingKind.Build);
 
             return fsPath.FullName;
         }
@@ -126,8 +123,8 @@ namespace ixmeRex.WorkBench
             var resCol = (project.CamProject as IAcfConfigurationCollectionProvider).Configurations;
             var resource = resCol[0].Resources[0];
            
-            var resFile = resource as ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource;
-            System.IO.FileSystemInfo fsPath = resFile.GetFileSystemPath(AcfFileSystemBindingKind.Compile);
+            var resFile = resource as global::ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource;
+            System.IO.FileSystemInfo fsPath = ((IAcfFileSystemBound)resFile).GetFileSystemPath(AcfFileSystemBindingKind.Build);
             System.IO.FileInfo fInfo = new System.IO.FileInfo(fsPath.FullName);
             // The compile path of the first resource of the first device is assumed to sit two
             // folders below the project folder. With no device or resource, the indexer throws.
@@ -159,9 +156,9 @@ namespace ixmeRex.WorkBench
         {
             if (device != null)
             {
-                if (device is ZalveLia.ZalveLia5.Control.Iec61131.Isa5Configuration)
+                if (device is global::ZalveLia.ObviFen.Control.Iec61131.Isa5Configuration)
                 {
-                    ZalveLia.ZalveLia5.Control.Iec61131.Isa5Configuration isa5Device = (ZalveLia.ZalveLia5.Control.Iec61131.Isa5Configuration)device;
+                    global::ZalveLia.ObviFen.Control.Iec61131.Isa5Configuration isa5Device = (global::ZalveLia.ObviFen.Control.Iec61131.Isa5Configuration)device;
                     string deviceName = isa5Device.Info.Name;
                     // The length must be more than 4, so a name that is exactly "IXMS" is not
                     // treated as an IXMS device. The prefix check ignores case.
@@ -185,13 +182,13 @@ namespace ixmeRex.WorkBench
                 IAcfConfiguration acfConfig = configurations.FirstOrDefault();
                 if (acfConfig != null)
                 {
-                    if (acfConfig is ZalveLia.ZalveLia5.Control.Iec61131.Isa5Configuration)
+                    if (acfConfig is global::ZalveLia.ObviFen.Control.Iec61131.Isa5Configuration)
                     {
-                        ZalveLia.ZalveLia5.Control.Iec61131.Isa5Configuration isa5Device = (ZalveLia.ZalveLia5.Control.Iec61131.Isa5Configuration)acfConfig;
+                        global::ZalveLia.ObviFen.Control.Iec61131.Isa5Configuration isa5Device = (global::ZalveLia.ObviFen.Control.Iec61131.Isa5Configuration)acfConfig;
                         // The address is taken from the first parameter of the first connection. A
                         // device without a connection or parameter throws here instead of
                         // returning "".
-                        ZalveLia.ZalveLia5.DeviceManagement.Isa5Connection conn = (ZalveLia.ZalveLia5.DeviceManagement.Isa5Connection)isa5Device.Connections[0];
+                        global::ZalveLia.ObviFen.DeviceManagement.Isa5Connection conn = (global::ZalveLia.ObviFen.DeviceManagement.Isa5Connection)isa5Device.Connections[0];
                         string ip = conn.ConnectionParameters[0].Value.ToString();
                         return ip;
                     }
@@ -213,10 +210,10 @@ namespace ixmeRex.WorkBench
 
                 // The variable list can only be read through the dictionary editor viewpoint. A
                 // resource without that viewpoint gives an empty list.
-                if (res.HasViewpoint(ZalveLia.Acf.AcfViewpoint.DictionaryEditor))
+                if (res.HasViewpoint(global::ZalveLia.Acf.AcfViewpoint.DictionaryEditor))
                 {
-                    var d = res.GetViewpoint(ZalveLia.Acf.AcfViewpoint.DictionaryEditor);
-                    ZalveLia.ZalveLia5.Viewpoints.Dictionary.Resource viewPointResource = (ZalveLia.ZalveLia5.Viewpoints.Dictionary.Resource)d;
+                    var d = res.GetViewpoint(global::ZalveLia.Acf.AcfViewpoint.DictionaryEditor);
+                    global::ZalveLia.ObviFen.Viewpoints.Dictionary.Resource viewPointResource = (global::ZalveLia.ObviFen.Viewpoints.Dictionary.Resource)d;
                     if (viewPointResource == null) return tagList;
                     // Variable full names start with the resource full name and a one-character
                     // separator. The prefix plus separator is cut off to get the tag path.
@@ -225,7 +222,7 @@ namespace ixmeRex.WorkBench
                     if (viewPointResource.Variables == null) return tagList;
                     for (int i = 0; i < viewPointResource.Variables.Count; i++)
                     {
-                        ZalveLia.ZalveLia5.Viewpoints.Dictionary.Customization.Variables.VariableField v = (ZalveLia.ZalveLia5.Viewpoints.Dictionary.Customization.Variables.VariableField)viewPointResource.Variables[i];
+                        global::ZalveLia.ObviFen.Viewpoints.Dictionary.Customization.Variables.VariableField v = (global::ZalveLia.ObviFen.Viewpoints.Dictionary.Customization.Variables.VariableField)viewPointResource.Variables[i];
                         string tagPath = v.FullName.Substring(resourcePrefixLength);
                         // Names that start with an underscore are skipped, together with all their
                         // members. An empty tag path would throw here.
@@ -256,7 +253,7 @@ namespace ixmeRex.WorkBench
                         IGTag.DimensionString = v.Dimension;
                         CalculateDimension(ref IGTag, IGTag.DimensionString);
                         tagList.Add(IGTag);
-                        ZalveLia.ZalveLia5.Viewpoints.Dictionary.Collections.VariableSubFieldCollectionBase childList = v.Children;
+                        global::ZalveLia.ObviFen.Viewpoints.Dictionary.Collections.VariableSubFieldCollectionBase childList = v.Children;
                         // For a structured variable, the size computed from its members, with
                         // padding, replaces the atomic size, which would be 0 for an unknown type.
                         if (childList.Count > 0)
@@ -307,7 +304,7 @@ namespace ixmeRex.WorkBench
         /// recurses into nested members. The out size is the running byte total of this level
         /// including alignment padding, not the size of the last member.
         /// </summary>
-        static void GetTagBaseChildren(ZalveLia.ZalveLia5.Viewpoints.Dictionary.Resource vpResource, ZalveLia.ZalveLia5.Viewpoints.Dictionary.Collections.VariableSubFieldCollectionBase subFieldBase, ZalveLiaTag parentTag, out int size)
+        static void GetTagBaseChildren(global::ZalveLia.ObviFen.Viewpoints.Dictionary.Resource vpResource, global::ZalveLia.ObviFen.Viewpoints.Dictionary.Collections.VariableSubFieldCollectionBase subFieldBase, ZalveLiaTag parentTag, out int size)
         {
             size = 0;
             int childSize = 0;
@@ -318,9 +315,9 @@ namespace ixmeRex.WorkBench
             int parentLength = vpResource.FullName.Length + 1;
             for (int i = 0; i < subFieldBase.Count; i++)
             {
-                if (subFieldBase[i] is ZalveLia.ZalveLia5.Viewpoints.Dictionary.Customization.Variables.VariableSubFieldModel)
+                if (subFieldBase[i] is global::ZalveLia.ObviFen.Viewpoints.Dictionary.Customization.Variables.VariableSubFieldModel)
                 {
-                    ZalveLia.ZalveLia5.Viewpoints.Dictionary.Customization.Variables.VariableSubFieldModel child = (ZalveLia.ZalveLia5.Viewpoints.Dictionary.Customization.Variables.VariableSubFieldModel)subFieldBase[i];
+                    global::ZalveLia.ObviFen.Viewpoints.Dictionary.Customization.Variables.VariableSubFieldModel child = (global::ZalveLia.ObviFen.Viewpoints.Dictionary.Customization.Variables.VariableSubFieldModel)subFieldBase[i];
                     string childPath = child.FullName.Substring(parentLength);
                     ZalveLiaTag childtag = new ZalveLiaTag();
                     childtag.Path = childPath;
@@ -331,7 +328,7 @@ namespace ixmeRex.WorkBench
                     size = childtag.Size;
                     parentTag.Members.Add(childtag);
                     bool hasChildren = false;
-                    ZalveLia.ZalveLia5.Viewpoints.Dictionary.Collections.VariableSubFieldCollectionBase childSubBase = null;
+                    global::ZalveLia.ObviFen.Viewpoints.Dictionary.Collections.VariableSubFieldCollectionBase childSubBase = null;
                     if (child.Children != null)
                     {
 
@@ -405,7 +402,7 @@ namespace ixmeRex.WorkBench
             }
             size = childSize;
         }
-        private static ZalveLiaTagDataType ConvertTagType(ZalveLia.Acf.Control.IAcfDataType acfDataType)
+        private static ZalveLiaTagDataType ConvertTagType(global::ZalveLia.Acf.Control.IAcfDataType acfDataType)
         {
             switch (acfDataType.ToString().ToUpper())
             {
@@ -505,19 +502,19 @@ namespace ixmeRex.WorkBench
             }
         }
 
-        private static ZalveLiaTagAccess ConvertTagAccess(ZalveLia.Acf.Core.Authoring.AcfReadWriteAccess access)
+        private static ZalveLiaTagAccess ConvertTagAccess(global::ZalveLia.Acf.Core.Authoring.AcfReadWriteAccess access)
         {
             switch (access)
             {
-                case ZalveLia.Acf.Core.Authoring.AcfReadWriteAccess.Read:
+                case global::ZalveLia.Acf.Core.Authoring.AcfReadWriteAccess.Read:
                     {
                         return ZalveLiaTagAccess.Read;
                     }
-                case ZalveLia.Acf.Core.Authoring.AcfReadWriteAccess.ReadWrite:
+                case global::ZalveLia.Acf.Core.Authoring.AcfReadWriteAccess.ReadWrite:
                     {
                         return ZalveLiaTagAccess.ReadWrite;
                     }
-                case ZalveLia.Acf.Core.Authoring.AcfReadWriteAccess.Write:
+                case global::ZalveLia.Acf.Core.Authoring.AcfReadWriteAccess.Write:
                     {
                         return ZalveLiaTagAccess.Write;
                     }
@@ -527,7 +524,7 @@ namespace ixmeRex.WorkBench
             }
         }
 
-        private static int GetAtomicTagTypeSize(ZalveLia.Acf.Control.IAcfDataType acfDataType)
+        private static int GetAtomicTagTypeSize(global::ZalveLia.Acf.Control.IAcfDataType acfDataType)
         {
 
             switch (acfDataType.ToString().ToUpper())

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ZalveLia.Acf.SolutionTree.Api;
-using ZalveLia.Acf.SolutionTree.Aam.Api;
-using ZalveLia.ZalveLia5.Viewpoints.Dictionary.Aam.Api;
 using System.Collections;
 
 namespace ixmeRex.ZalveLia

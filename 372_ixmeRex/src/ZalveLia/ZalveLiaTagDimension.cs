@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Var = ZalveLia.Acf.SolutionTree.Api;
-using VarAam = ZalveLia.Acf.SolutionTree.Aam.Api;
-using DicVar = ZalveLia.ZalveLia5.Viewpoints.Dictionary.Aam.Api;
 
 namespace ixmeRex.ZalveLia
 {

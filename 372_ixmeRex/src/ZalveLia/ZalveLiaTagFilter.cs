@@ -1,8 +1,4 @@
 using System;
-using ZalveLia.Acf.SolutionTree.Api;
-using ZalveLia.Acf.SolutionTree.Aam.Api;
-using ZalveLia.ZalveLia5.Viewpoints.Dictionary.Aam.Api;
-using MapComponent;
 
 namespace ixmeRex.ZalveLia
 {

@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 using System.IO.MemoryMappedFiles;
 using System.IO;
 using ixmeRex.Utility;
+using telvoTor.Utility;
 
 namespace ixmeRex.ZalveLia
 {
@@ -280,7 +281,7 @@ namespace ixmeRex.ZalveLia
 
                     tag.Members.Add(tagItemElement);
                     AddTagMembers(tagItem, tagItemElement);
-                    offset = offset + tagItem.Size;
+                    offset = offset + (UInt32)tagItem.Size;
                     tagCount = tagCount + 1;
                 }
             }
@@ -308,7 +309,7 @@ namespace ixmeRex.ZalveLia
 
                         tag.Members.Add(tagItemElement);
                         AddTagMembers(tagItem, tagItemElement);
-                        offset = offset + tagItem.Size;
+                        offset = offset + (UInt32)tagItem.Size;
                         tagCount = tagCount + 1;
                     }
                 }
@@ -339,7 +340,7 @@ namespace ixmeRex.ZalveLia
 
                             tag.Members.Add(tagItemElement);
                             AddTagMembers(tagItem, tagItemElement);
-                            offset = offset + tagItem.Size;
+                            offset = offset + (UInt32)tagItem.Size;
                             tagCount = tagCount + 1;
                         }
                     }
@@ -350,7 +351,7 @@ namespace ixmeRex.ZalveLia
             // A plain tag keeps its own size because the count is 1. If an End is below its Start,
             // the count stays 0 and the Size becomes 0. With four or more dimensions no branch
             // above runs, so the Size is also 0.
-            tag.Size = tagItem.Size * (UInt32)tagCount;
+            tag.Size = (int)(tagItem.Size * (UInt32)tagCount);
 
             if (tag.Dimensions.Count > 0)
             {

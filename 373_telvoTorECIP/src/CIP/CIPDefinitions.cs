@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Net;
-using telvoTor.Settings;
 
 namespace telvoTor.ECIP.CIP
 {

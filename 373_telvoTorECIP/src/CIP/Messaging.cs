@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using telvoTor.Utility;
 
 namespace telvoTor.ECIP.CIP
 {

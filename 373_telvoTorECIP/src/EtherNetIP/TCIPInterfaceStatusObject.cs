@@ -63,7 +63,7 @@ namespace telvoTor.ECIP.EtherNetIP
         public void Encode()
         {
             // The mask keeps a status above 15 from spilling into the flag bits.
-            uint tempUint = (byte)status & 0x0F;
+            uint tempUint = (uint)((byte)status & 0x0F);
 
             NumberHelper.SetBitValue(ref tempUint, 4, mCastPending);
             NumberHelper.SetBitValue(ref tempUint, 5, interfaceConfigPending);

@@ -38,7 +38,7 @@ namespace telvoTor.ECIP.EtherNetIP
         public void Encode()
         {
             // Only three bits are kept, so method values above 7 are folded into 0-7.
-            uint tempUint = ((byte)configMethod) & 0x07;
+            uint tempUint = (uint)(((byte)configMethod) & 0x07);
 
             NumberHelper.SetBitValue(ref tempUint, 4, dNSEnable);
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace ixmeRex.Utility
+namespace telvoTor.Utility
 {
     public static class NumberHelper
     {

@@ -33,10 +33,18 @@ namespace NORSAREX.Base
         //     The value of the specified item; null if fail to get it.
         private static object GetVSRegistryValue(string name)
         {
-            // Opens the environment's configuration root; a null key yields null instead of
-            // throwing.
-            using (RegistryKey key = VSRegistry.RegistryRoot(__VsLocalRegistryType.RegType_Configuration))
-                return key?.GetValue(name);
+            // Opens the environment's configuration root; a null key, or no environment to read
+            // (a process outside the shell), yields null instead of throwing.
+            try
+            {
+                using (RegistryKey key = VSRegistry.RegistryRoot(__VsLocalRegistryType.RegType_Configuration))
+                    return key?.GetValue(name);
+            }
+            catch (System.Exception ex)
+            {
+                LcLogger.Error(typeof(CCWRegUtilities).ToString(), "Read the environment registry failed. Message: " + ex.Message);
+                return null;
+            }
         }
 
         //

@@ -32,7 +32,7 @@ namespace NORSAREX.Base
             b = ByteParse(s, style, CultureInfo.CurrentUICulture);
         }
 
-        public static ushort StringToUshort(string s)
+        public static ushort StringToUshort(this string s)
         {
             ushort ret;
             StringToNumber(s, out ret);
@@ -266,7 +266,7 @@ namespace NORSAREX.Base
         /// <summary>
         /// Inverse of ConvertStringToBytes: {1, 171} gives "0x01 0xAB". Null gives an empty string.
         /// </summary>
-        public static string ConvertBytesToHexString(byte[] buffer)
+        public static string ConvertBytesToHexString(this byte[] buffer)
         {
             if (buffer == null)
             {
@@ -292,7 +292,7 @@ namespace NORSAREX.Base
         /// <summary>
         /// Two-digit uppercase hex with the prefix; values above 0xFF produce more digits.
         /// </summary>
-        public static string ConvertNumberToHexString<T>(T b, string prefix = "0x") where T : IFormattable
+        public static string ConvertNumberToHexString<T>(this T b, string prefix = "0x") where T : IFormattable
         {
             return string.Format("{0}{1:X2}", prefix, b);
         }
@@ -301,7 +301,7 @@ namespace NORSAREX.Base
         /// Finds the first line of a multi-line remark that starts with keyword (case-sensitive)
         /// and returns the text after its colon. For "Mode : Auto", keyword "Mode" gives "Auto".
         /// </summary>
-        public static string GetValueRemark(string remark, string keyword, bool invalidValue = true)
+        public static string GetValueRemark(this string remark, string keyword, bool invalidValue = true)
         {
             if (string.IsNullOrWhiteSpace(remark) ||
                 string.IsNullOrWhiteSpace(keyword))

@@ -6,6 +6,7 @@ namespace NORSAREX.Comms
     using NORSAREX.Comms.ScanTasks;
     using NORSAREX.Device.Configurations;
     using NORSAREX.Device.Interfaces;
+    using CIPFullName = NORSAREX.Device.Interfaces.CIPFullName;
     using NORSAREX.Device.Interfaces.CIPDef;
     using NORSAREX.Device.Interfaces.Comm;
     using NORSAREX.Device.Services;
@@ -222,7 +223,7 @@ namespace NORSAREX.Comms
                 {
                     // This shows a modal dialog, so this method must run on a thread that can show
                     // WPF windows.
-                    LcMessageBox.Show(CommunicationRes.LcIsLocked, MessageBoxButton.OK, MessageBoxImage.Warning);
+                    ShowMessage(CommunicationRes.LcIsLocked, false);
                     return false;
                 }
                 connectSuccessfully = StateManager.ConnectToDevice();
@@ -346,9 +347,7 @@ namespace NORSAREX.Comms
                 }
                 else
                 {
-                    // For other objects, CopyTo is called on the local object with the uploaded
-                    // object as its argument, the opposite direction to the file branch.
-                    obj.CopyTo(uploadedConfigObject);
+                    uploadedConfigObject.CopyTo(obj);
                 }
 
                 OnConfigObjectUploaded(uploadedConfigObject);
@@ -500,8 +499,18 @@ namespace NORSAREX.Comms
             {
                 return true;
             }
-            LcMessageBox.Show(CommunicationRes.CRCMismatchDisConnected, MessageBoxButton.OK, MessageBoxImage.Error);
+            ShowMessage(CommunicationRes.CRCMismatchDisConnected, true);
             return false;
+        }
+
+        /// <summary>
+        /// The message box is shown from a method of its own, with no WPF type in its signature:
+        /// the methods that call it then run where WPF is missing (Mono) as long as they show no
+        /// message.
+        /// </summary>
+        private static void ShowMessage(string message, bool isError)
+        {
+            LcMessageBox.Show(message, MessageBoxButton.OK, isError ? MessageBoxImage.Error : MessageBoxImage.Warning);
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace NORSAREX.Device.Interfaces
 		/// <summary>
 		/// Stick length substring start position.
 		/// </summary>
-		private const int LengthSubstrStartPos = 10;
+		private const int LengthSubstrStartPos = 9;
 
 		/// <summary>
 		/// Stick length substring length.
@@ -226,7 +226,7 @@ namespace NORSAREX.Device.Interfaces
 		public static string GetStickLength(string catalogNum)
 		{
 			CheckParams(catalogNum);
-			// The length is the four characters at indexes 10 to 13, for example "0300".
+			// The length is the four characters at indexes 9 to 12, for example "0300" of "450L-E4FL0300YD".
 			return catalogNum.Substring(LengthSubstrStartPos, LengthSubstrLen);
 		}
 
@@ -392,7 +392,7 @@ namespace NORSAREX.Device.Interfaces
 		/// <summary>
 		/// Check whether string is a number or not
 		/// </summary>
-		public static bool IsNumeric(string text)
+		public static bool IsNumeric(this string text)
 		{
 			// Only the digits 0 to 9 pass, so a sign, a decimal point or a space makes the text
 			// non-numeric. A null text throws.

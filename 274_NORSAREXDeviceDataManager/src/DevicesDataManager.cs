@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using NORSAREX.Base;
 using NORSAREX.Logger;
 using NORSAREX.Device.Interfaces;
+using NORSAREX.Device.Interfaces.Comm;
 
 namespace NORSAREX.Device.DataManager
 {

@@ -1,6 +1,7 @@
 using System.Threading;
 using SELDALOR.CCWCommsExceptions;
 using SELDALOR.PipeBase;
+using SELDALOR.PipeClient;
 
 namespace NORSAREX.Pipes
 {
@@ -11,6 +12,7 @@ namespace NORSAREX.Pipes
   {
     private readonly string pipeName_;
     private EventWaitHandle serverReadyEvent_;
+    private CCWErrorObject errorObject_;
 
     public PipeClient(int deviceId)
     {
@@ -36,8 +38,47 @@ namespace NORSAREX.Pipes
       {
         trx.AddErrorObject(new CCWExceptionErrorObject(policy.HRESULT, "Exception Policy Error"));
       }
+      if (trx.ErrorObject != null)
+      {
+        errorObject_ = trx.ErrorObject;
+      }
 
       return trx.GeneralStatus == 0 && (trx.ErrorObject == null || !trx.ErrorObject.ResponseFailed);
+    }
+
+    /// <summary>
+    /// Has the server connect to the device at the path, then sends the device one message (its
+    /// identity status): a connection that the device never answers counts as failed.
+    /// </summary>
+    public bool SetCIPPathAndSendMsg(string cipPath)
+    {
+      errorObject_ = null;
+      PipeTransaction trx = new SetCIPPathTransaction(cipPath, null);
+      if (!SendMessage(ref trx))
+      {
+        return false;
+      }
+      trx = CIPMessageTransaction.GeneralStatusTransaction;
+      return SendMessage(ref trx);
+    }
+
+    public void Disconnect()
+    {
+      PipeTransaction trx = new DisconnectTransaction();
+      SendMessage(ref trx);
+    }
+
+    /// <summary>Whether the server holds an established connection to the device.</summary>
+    public bool CheckConnectedStatusForPipeServer()
+    {
+      PipeTransaction trx = new IsConnectedTransaction();
+      return SendMessage(ref trx) && ((IsConnectedTransaction)trx).Connected;
+    }
+
+    /// <summary>False once a message of this client came back as not connected.</summary>
+    public bool CheckConnectedStatusFromErrorObject()
+    {
+      return errorObject_ == null || errorObject_.IsConnected();
     }
   }
 }

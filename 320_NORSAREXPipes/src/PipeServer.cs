@@ -101,6 +101,11 @@ namespace NORSAREX.Pipes
         var policy = new PipeCommsExceptionPolicy();
         policy.Process(ProcessPipeMessage, true);
       } while (!ServerStop.WaitOne(0));
+      if (nextPipeServerStream_ != null)
+      {
+        nextPipeServerStream_.Close();
+        nextPipeServerStream_ = null;
+      }
       LcLogger.Debug(this.ToString(), "Loop thread is ended.");
   }
 
@@ -110,13 +115,27 @@ namespace NORSAREX.Pipes
       LcLogger.Debug(ToString(), message);
     }
 
+    /// <summary>
+    /// The pipe instance for the next client, opened as soon as a client is connected: a client
+    /// that connects while the last one is answered waits for it (with Mono's pipes, one listener
+    /// serves a name only while an instance of it is open).
+    /// </summary>
+    private NamedPipeServerStream nextPipeServerStream_;
+
+    private NamedPipeServerStream NewPipeServerStream()
+    {
+      return new NamedPipeServerStream(PipeName, PipeDirection.InOut, -1, PipeTransmissionMode.Byte, PipeOptions.WriteThrough);
+    }
+
     private void ProcessPipeMessage()
     {
-      NamedPipeServerStream pipeServerStream = new NamedPipeServerStream(PipeName, PipeDirection.InOut, -1, PipeTransmissionMode.Byte, PipeOptions.WriteThrough);
+      NamedPipeServerStream pipeServerStream = nextPipeServerStream_ ?? NewPipeServerStream();
+      nextPipeServerStream_ = null;
 
       try
       {
         pipeServerStream.WaitForConnection();
+        nextPipeServerStream_ = NewPipeServerStream();
         BinaryFormatter binaryFormatter = new BinaryFormatter();
         
         ServerReadyEvent.Set();

@@ -201,7 +201,7 @@ namespace NORSAREX.DeviceServiceProxy
                     window.ShowDialog();
 
                     // It will return null, if user cancels in the screen.
-                    if (window.Result != SelectionWinDialogResult.OkDefault)
+                    if (window.Result != SelectionWinDialogResult.Ok)
                     {
                         viewModel.IsFirmwareRevisionAlawaysLatest = false;
                         return null;
@@ -377,7 +377,7 @@ namespace NORSAREX.DeviceServiceProxy
             var rsLinxEdition = PreferencesRSLinxEdition.GetCurrentRSLinxEdition();
             // Stores a process-wide flag that is true only for the Classic edition; every other
             // edition maps to false.
-            CCWUtilities.IsRsLinxClassic = (rsLinxEdition == RSLinxEdition.RSLinxClassic);
+            CCWUtilities.IsRsLinxClassic = (rsLinxEdition == RSLinxEdition.RSLC);
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ namespace NORSAREX.Enums
         NetworkInput,
         SafetyPlugin,
         LA_9Z_EX_Cascading_None,
-        LA_9Z_EX_Cascading_Dynamic
+        LA_9Z_EX_Cascading_Dynamic,
+        CascadingIO8
     }
 }

@@ -5,8 +5,14 @@ namespace NORSAREX.Enums
     {
         Finger,
         Mode14mm,
-        Resolution14mm,
-        Res30mm,
-        Resolution30mm
+        Res30mm = 3,
+
+        /// <summary>The 450L resolutions; the value is the resolution in mm.</summary>
+        Resolution14mm = 14,
+        Resolution30mm = 30,
+
+        /// <summary>The resolution letters of the 450L catalog numbers (finger, hand).</summary>
+        F = Resolution14mm,
+        H = Resolution30mm
     }
 }

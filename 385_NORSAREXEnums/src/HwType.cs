@@ -12,7 +12,10 @@ namespace NORSAREX.Enums
         MLC,
         SIMPLEX,
         M4,
-        B,
-        EMDType
+
+        /// <summary>The type letters of the 450L catalog numbers ("450L-E4FL0300YD").</summary>
+        B = Standard,
+        E = Enhanced,
+        EMDType = Enhanced
     }
 }

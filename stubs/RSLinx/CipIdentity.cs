@@ -1,6 +1,7 @@
 // Stand-in for the CIP identity object of a device reached through the RSLinx stand-in. Not a
 // device: it answers Get_Attribute_Single (0x0E) and Get_Attributes_All (0x01) for class 1,
-// instance 1 from the RSLinxDevice's fields, and every other request with its CIP error status.
+// instance 1 from the RSLinxDevice's fields, the objects registered on the device (CipObjects.cs),
+// and every other request with its CIP error status.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -19,7 +20,7 @@ namespace RSLinx
         /// at <paramref name="pathOffset"/>. Returns the CIP general status; the reply data is set
         /// on success.
         /// </summary>
-        public static byte Answer(RSLinxDevice device, byte service, byte[] request, int pathOffset, out byte[] reply)
+        public static byte Answer(RSLinxDevice device, byte service, byte[] request, int pathOffset, byte[] data, out byte[] reply)
         {
             reply = new byte[0];
             if (request.Length <= pathOffset) return PathSegmentError;
@@ -43,6 +44,8 @@ namespace RSLinx
                 }
             }
 
+            byte status;
+            if (classId.HasValue && instance.HasValue && device.TryAnswer(service, classId.Value, instance.Value, attribute, data, out status, out reply)) return status;
             if (classId != 1 || instance != 1) return PathDestinationUnknown;
 
             if (service == 0x01 && attribute == null)

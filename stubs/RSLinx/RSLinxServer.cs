@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
@@ -176,7 +177,8 @@ namespace RSLinx
                 }
 
                 byte[] reply;
-                byte status = CipIdentity.Answer(device, svc_code, request, 0, out reply);
+                byte[] data = src_buf == null ? new byte[0] : src_buf.Take((int)Math.Min(src_size, (uint)src_buf.Length)).ToArray();
+                byte status = CipIdentity.Answer(device, svc_code, request, 0, data, out reply);
                 WriteReply(dst_buf, dst_size, reply);
                 WriteReply(ext_buf, ext_size, new byte[0]);
                 Callback(callbackPointer, callback_param, status == 0 ? Success : 0x400u + status);
@@ -207,7 +209,7 @@ namespace RSLinx
                 else if (command == 0x0B && request.Length >= 4)
                 {
                     byte[] reply;
-                    byte status = CipIdentity.Answer(device, request[2], request, 3, out reply);
+                    byte status = CipIdentity.Answer(device, request[2], request, 3, request.Skip(4 + request[3] * 2).ToArray(), out reply);
                     var packet = new List<byte> { 0, 0, 0, 0, status, 0 };
                     packet.AddRange(reply);
                     WriteReply(dst_buf, dst_size, packet.ToArray());
@@ -257,6 +259,23 @@ namespace RSLinx
 
             ThreadPool.QueueUserWorkItem(_ => StatusCallback(connection.StatusCallback, conn_id, connection.Param, ConnClosed));
             return Success;
+        }
+
+        /// <summary>Closes every open connection to the device, as when it leaves the network.</summary>
+        internal static void CloseConnections(RSLinxDevice device)
+        {
+            List<KeyValuePair<uint, Connection>> closed;
+            lock (SyncRoot)
+            {
+                closed = s_connections.Where(c => c.Value.Device == device).ToList();
+                foreach (var connection in closed) s_connections.Remove(connection.Key);
+            }
+
+            foreach (var connection in closed)
+            {
+                var c = connection;
+                ThreadPool.QueueUserWorkItem(_ => StatusCallback(c.Value.StatusCallback, c.Key, c.Value.Param, ConnClosed));
+            }
         }
 
         /// <summary>The stand-in has no hardware configuration window to show.</summary>

@@ -9,7 +9,7 @@ using System.Linq;
 namespace RSLinx
 {
     /// <summary>A device on a driver's network, with the identity it reports over CIP.</summary>
-    public sealed class RSLinxDevice
+    public sealed partial class RSLinxDevice
     {
         public string Name = "";
         public ushort VendorId;
@@ -43,6 +43,15 @@ namespace RSLinx
         {
             lock (RSLinxServer.SyncRoot) m_devices[address.Trim('\\')] = device;
             return device;
+        }
+
+        /// <summary>Takes the device off the network: its open connections close.</summary>
+        public void RemoveDevice(string address)
+        {
+            RSLinxDevice device = Find(address);
+            if (device == null) return;
+            lock (RSLinxServer.SyncRoot) m_devices.Remove(address.Trim('\\'));
+            RSLinxServer.CloseConnections(device);
         }
 
         internal RSLinxDevice Find(string address)

@@ -329,6 +329,10 @@ namespace NORSAREX.Device.DataManager.ProjectFileStore
             IConfigObject retVal = null;
             if (IsPackageOpen)
             {
+                if (!Package.PartExists(entry.Uri))
+                {
+                    throw new LcException(ToString(), string.Format(CultureInfo.InvariantCulture, "The configuration object {0} of the manifest is not in the file.", entry.Uri));
+                }
                 var part = Package.GetPart(entry.Uri);
                 switch (entry.StreamType)
                 {

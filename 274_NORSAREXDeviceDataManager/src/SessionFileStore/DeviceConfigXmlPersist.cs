@@ -342,7 +342,7 @@ namespace NORSAREX.Device.DataManager.SessionFileStore
                 foreach (XElement ele in eleClassAttribs.Elements())
                 {
                     int id = 0;
-                    ConvertUtil.StringToNumber(ele.Attribute(IDAttribute).Value, ref id);
+                    ConvertUtil.StringToNumber(ele.Attribute(IDAttribute).Value, out id);
                     string str = ele.Attribute(DataBufferElement).Value;
                     byte[] buffer = ConvertUtil.ConvertStringToBytes(str);
 
@@ -356,7 +356,7 @@ namespace NORSAREX.Device.DataManager.SessionFileStore
                 foreach (XElement ele in eleInstAttribs.Elements())
                 {
                     int id = 0;
-                    ConvertUtil.StringToNumber(ele.Attribute(IDAttribute).Value, ref id);
+                    ConvertUtil.StringToNumber(ele.Attribute(IDAttribute).Value, out id);
                     string str = ele.Attribute(DataBufferElement).Value;
                     byte[] buffer = ConvertUtil.ConvertStringToBytes(str);
 

@@ -23,7 +23,7 @@ namespace NORSAREX.DeviceGraphicViewCtrl.Converters
             if (null != values && 2 == values.Length && values[0] is Dictionary<int, BlankingZoneInfo> && values[1] is string)
             {
                 string blankingZoneRectangleName = (string)values[1];
-                ushort pinNo = LC.Base.ConvertUtil.StringToUshort(blankingZoneRectangleName.Substring(blankingZoneRectangleName.Length - 1, 1));
+                ushort pinNo = NORSAREX.Base.ConvertUtil.StringToUshort(blankingZoneRectangleName.Substring(blankingZoneRectangleName.Length - 1, 1));
                 Dictionary<int, BlankingZoneInfo> blankingZoneInfos = (Dictionary<int, BlankingZoneInfo>)values[0];
                 if (!blankingZoneInfos.ContainsKey(pinNo))
                 {

@@ -35,7 +35,7 @@ namespace NORSAREX.DeviceGraphicViewCtrl.Converters
         private static object BlankingZoneStartPos(object[] values)
         {
             string name = (string)values[5];
-            ushort pinNo = LC.Base.ConvertUtil.StringToUshort(name.Substring(name.Length - 1, 1));
+            ushort pinNo = NORSAREX.Base.ConvertUtil.StringToUshort(name.Substring(name.Length - 1, 1));
             Dictionary<int, BlankingZoneInfo> blankingZoneInfos = (Dictionary<int, BlankingZoneInfo>)values[0];
             if (!blankingZoneInfos.ContainsKey(pinNo))
             {

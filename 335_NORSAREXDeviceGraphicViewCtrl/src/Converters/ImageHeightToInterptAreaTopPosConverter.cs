@@ -9,7 +9,6 @@ using System.Diagnostics.CodeAnalysis;
 using NORSAREX.Dialogs;
 using NORSAREX.Globalization;
 using NORSAREX.Plugin;
-using NORSAREX.Interfaces;
 using NORSAREX.Enums;
 using NORSAREX.Logger;
 using NORSAREX.WpfBase.Converters;

@@ -3,7 +3,6 @@ using System.Linq;
 using NORSAREX.CustomControls;
 using NORSAREX.Device.Interfaces;
 using NORSAREX.Device.Interfaces.CIPDef;
-using NORSAREX.UtilitiesAndExtentions;
 using NORSAREX.Enums;
 using NORSAREX.Globalization;
 using NORSAREX.ViewModelCommon;

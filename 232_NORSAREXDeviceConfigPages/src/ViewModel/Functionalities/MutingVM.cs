@@ -1,13 +1,10 @@
 using NORSAREX.Base;
-using NORSAREX.Device.EditorEnums;
 using NORSAREX.Device.Interfaces;
-using NORSAREX.Device.ServiceInterfaces;
 using NORSAREX.Device.Services;
 using NORSAREX.Enums;
 using NORSAREX.Globalization;
 using NORSAREX.Logger;
 using NORSAREX.ViewModelCommon;
-using NORSAREX.ViewModelCommon.Utils;
 using System;
 using NORSAREX.DeviceConfigPages.ViewModel.StartUp;
 using System.Collections.ObjectModel;

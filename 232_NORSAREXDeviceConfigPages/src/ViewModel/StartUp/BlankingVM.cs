@@ -1,10 +1,8 @@
 using NORSAREX.ViewModelCommon;
 using NORSAREX.Logger;
-using NORSAREX.ViewModelCommon.Utils;
 using NORSAREX.Enums;
 using NORSAREX.Device.Services;
 using NORSAREX.Device.Interfaces;
-using NORSAREX.Device.ServiceInterfaces;
 using NORSAREX.Base;
 using NORSAREX.Globalization;
 

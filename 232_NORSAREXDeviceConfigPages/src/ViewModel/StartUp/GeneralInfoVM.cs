@@ -4,7 +4,7 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp {
     using NORSAREX.Device.Interfaces.Comm;
     using NORSAREX.Device.Services;
     using NORSAREX.Device.Interfaces;
-    using NORSAREX.Device.Interfaces.CIPDef.Structures;
+    using CIPValueConst = NORSAREX.Device.Interfaces.CIPValueConst;
     using NORSAREX.Enums;
     using NORSAREX.Base;
     using System;

@@ -3,10 +3,8 @@ using Microsoft.Win32;
 using NORSAREX.Base;
 using NORSAREX.CustomControls;
 using NORSAREX.Device.Configurations;
-using NORSAREX.Device.EditorEnums;
 using NORSAREX.Device.Interfaces;
 using NORSAREX.Device.Interfaces.CIPDef;
-using NORSAREX.Device.ServiceInterfaces;
 using NORSAREX.Device.Services;
 using NORSAREX.Dialogs;
 using NORSAREX.Enums;
@@ -14,8 +12,6 @@ using NORSAREX.Globalization;
 using NORSAREX.Logger;
 using NORSAREX.ServiceProvider;
 using NORSAREX.ViewModelCommon;
-using NORSAREX.ViewModelCommon.Utils;
-using ZalveLia.Acf.SolutionTree.Aam;
 
 namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
 {

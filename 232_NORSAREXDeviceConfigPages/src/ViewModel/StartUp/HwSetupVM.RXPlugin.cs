@@ -7,6 +7,7 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
     using NORSAREX.ConfigViewInterface;
     using NORSAREX.Device.Configurations;
     using NORSAREX.Device.Interfaces;
+    using CIPFullName = NORSAREX.Device.Interfaces.CIPFullName;
     using NORSAREX.Device.Interfaces.CIPDef;
     using NORSAREX.Device.Services;
     using NORSAREX.Enums;

@@ -6,6 +6,7 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
     using NORSAREX.Base;
     using NORSAREX.Device.Configurations;
     using NORSAREX.Device.Interfaces;
+    using CIPFullName = NORSAREX.Device.Interfaces.CIPFullName;
     using NORSAREX.Device.Interfaces.CIPDef;
     using NORSAREX.Enums;
     using NORSAREX.Dialogs;

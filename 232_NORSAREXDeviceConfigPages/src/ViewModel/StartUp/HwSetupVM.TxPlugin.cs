@@ -8,6 +8,7 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
     using NORSAREX.Device.Interfaces.CIPDef;
     using NORSAREX.Device.Services;
     using NORSAREX.Device.Interfaces;
+    using CIPFullName = NORSAREX.Device.Interfaces.CIPFullName;
     using NORSAREX.Device.Interfaces.Comm;
     using NORSAREX.Enums;
 

@@ -2,7 +2,6 @@ using EnvDTE;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using SELDALOR.SimulatorManager.Vsx.SimulatorServiceReference;
-using SELDALOR.Utilities;
 using System;
 
 namespace SELDALOR.SimulatorManager.Vsx

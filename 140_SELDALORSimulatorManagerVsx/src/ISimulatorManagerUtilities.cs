@@ -3,7 +3,6 @@ using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using SELDALOR.Logger;
 using SELDALOR.SimulatorManager.Vsx.SimulatorServiceReference;
-using SELDALOR.Utilities;
 using System.Collections.Generic;
 using System.IO;
 

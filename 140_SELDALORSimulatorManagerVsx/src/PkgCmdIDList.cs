@@ -3,7 +3,7 @@ namespace SELDALOR.SimulatorManager.Vsx
     /// <summary>
     /// PkgCmdIDList class for the constants of VSCT module id , group id and command id.
     /// </summary>
-    static class PkgCmdIDList
+    static class SeldaLorSimulatorManagerVsxCmdIdList
     {
         #region Data Member Definitions
 
@@ -15,27 +15,27 @@ namespace SELDALOR.SimulatorManager.Vsx
         /// <summary>
         /// The constant value relates to command id of LaunchSimulator button.
         /// </summary>
-        public const uint CmdidLaunchSimulator = 0x0100;     // LaunchSimulator
+        public const uint LaunchToolbarCtrlPackageId = 0x0100;     // LaunchSimulator
 
         /// <summary>
         /// The constant value relates to command id of Power On button.
         /// </summary>
-        public const uint CmdidPowerOn = 0x0101;             // Power On
+        public const uint PowerOnCtrlPackageId = 0x0101;             // Power On
 
         /// <summary>
         /// The constant value relates to command id of fault status indicator.
         /// </summary>
-        public const uint CmdidFaultStatus = 0x0102;         // fault status indicator
+        public const uint StatusCtrlPackageId = 0x0102;         // fault status indicator
 
         /// <summary>
         /// The constant value relates to command id of Module Sync button.
         /// </summary>
-        public const uint CmdidModuleSync = 0x0103;          // Module Sync
+        public const uint SyncModulesCtrlPackageId = 0x0103;          // Module Sync
 
         /// <summary>
         /// The constant value relates to command id of Micro800 Simulator.
         /// </summary>
-        public const uint CmdidMicro800Simulator = 0x0120;
+        public const uint Micro800SimulatorCtrlPackageId = 0x0120;
 
         #endregion
     }

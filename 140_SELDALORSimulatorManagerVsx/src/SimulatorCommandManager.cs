@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.ServiceModel;
 using System.Timers;
 using System.Windows.Forms;
+using PowerStatus = SELDALOR.SimulatorManager.Vsx.SimulatorServiceReference.PowerStatus;
 
 namespace SELDALOR.SimulatorManager.Vsx
 {

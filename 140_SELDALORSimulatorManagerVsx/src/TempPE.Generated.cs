@@ -65,9 +65,9 @@ namespace SELDALOR.SimulatorManager.Vsx {
         /// <summary>
         ///   Looks up a localized string similar to Connected Components Workbench.
         /// </summary>
-        internal static string JalritoCaption {
+        internal static string CcwCaption {
             get {
-                return ResourceManager.GetString("JalritoCaption", resourceCulture);
+                return ResourceManager.GetString("CcwCaption", resourceCulture);
             }
         }
         

@@ -18,13 +18,13 @@ namespace SELDALOR.FeatureMatrix
                     ret = AcfFeaturePermissionAccess.ReadWrite;
                     break;
                 case FeatureState.Disabled:
-                    ret = AcfFeaturePermissionAccess.Disabled;
+                    ret = AcfFeaturePermissionAccess.ReadOnly;
                     break;
                 case FeatureState.Hidden:
                 // Unknown and any undefined value map to Hidden, so an unresolved feature is never
                 // shown.
                 default:
-                    ret = AcfFeaturePermissionAccess.Hidden;
+                    ret = AcfFeaturePermissionAccess.NoAccess;
                     break;
             }
 
@@ -36,16 +36,16 @@ namespace SELDALOR.FeatureMatrix
             FeatureState ret;
             switch (access)
             {
-                case AcfFeaturePermissionAccess.Disabled:
+                case AcfFeaturePermissionAccess.ReadOnly:
                     ret = FeatureState.Disabled;
                     break;
                 case AcfFeaturePermissionAccess.ReadWrite:
-                // Editable has no FeatureState of its own and becomes Enabled. Converting it back
-                // therefore yields Enabled, not Editable.
-                case AcfFeaturePermissionAccess.Editable:
+                // Full access (editable) has no FeatureState of its own and becomes Enabled.
+                // Converting it back therefore yields ReadWrite, not AllAccess.
+                case AcfFeaturePermissionAccess.AllAccess:
                     ret = FeatureState.Enabled;
                     break;
-                case AcfFeaturePermissionAccess.Hidden:
+                case AcfFeaturePermissionAccess.NoAccess:
                 default:
                     ret = FeatureState.Hidden;
                     break;

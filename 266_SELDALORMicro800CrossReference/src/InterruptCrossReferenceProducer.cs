@@ -4,11 +4,11 @@ using System;
 using System.ComponentModel.Composition;
 using System.Collections.Generic;
 using ZalveLia.Acf.Control;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 using ZalveLia.Acf.Core.Authoring;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
-using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.Micro800InterruptData;
+using static TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.Micro800InterruptData;
 
 #endregion
 

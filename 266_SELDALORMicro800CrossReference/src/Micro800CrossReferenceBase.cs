@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Diagnostics;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 using SELDALOR.Framework.Types;
 using SELDALOR.Logger;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;

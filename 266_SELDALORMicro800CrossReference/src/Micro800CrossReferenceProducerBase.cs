@@ -8,7 +8,7 @@ using System.Diagnostics;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Internal.Core.Authoring;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 using ZalveLia.Acf.Core.Authoring;
 using SELDALOR.Logger;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;

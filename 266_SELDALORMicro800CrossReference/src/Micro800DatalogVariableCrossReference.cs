@@ -3,6 +3,7 @@
 using System;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
+using ZalveLia.Workbench.Internal.CrossReference;
 using SELDALOR.Framework.Types;
 using SELDALOR.Micro800.Globalization;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;

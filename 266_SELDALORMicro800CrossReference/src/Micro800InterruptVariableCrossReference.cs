@@ -3,10 +3,11 @@
 using System;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
+using ZalveLia.Workbench.Internal.CrossReference;
 using SELDALOR.Framework.Types;
 using SELDALOR.Micro800.Globalization;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
-using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.Micro800InterruptData;
+using static TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.Micro800InterruptData;
 
 #endregion
 

@@ -3,7 +3,7 @@ namespace SELDALOR.Micro800CrossReference
     using System;
     using ZalveLia.Acf;
     using ZalveLia.Acf.Control;
-    using ZalveLia.Workbench.CrossReference.Internal;
+    using ZalveLia.Workbench.Internal.CrossReference;
     using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
     using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
     using SELDALOR.Framework.Types;

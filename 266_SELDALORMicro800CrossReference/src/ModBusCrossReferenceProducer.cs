@@ -4,7 +4,7 @@ namespace SELDALOR.Micro800CrossReference
     using System.ComponentModel.Composition;
     using System.Linq;
     using ZalveLia.Acf.Core.Authoring;
-    using ZalveLia.Workbench.CrossReference.Internal;
+    using ZalveLia.Workbench.Internal.CrossReference;
     using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
     using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
     using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;

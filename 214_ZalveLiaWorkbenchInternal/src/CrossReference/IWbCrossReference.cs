@@ -24,7 +24,12 @@ namespace ZalveLia.Workbench.Internal.CrossReference
 		/// <summary>
 		/// Referring cannot be searched: Referred is a locked POU or a project that is not open.
 		/// </summary>
-		OtherConflict
+		OtherConflict,
+		/// <summary>
+		/// Referring is a controller setting that maps the referred variable (a Modbus mapping or a
+		/// recipe row) with no read or write of its own; the browser shows no access for it.
+		/// </summary>
+		Variable
 	}
 
 	/// <summary>

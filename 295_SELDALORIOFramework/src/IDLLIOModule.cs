@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using SELDALOR.DataAccessor;
-using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 
 namespace SELDALOR.IOFramework
 {

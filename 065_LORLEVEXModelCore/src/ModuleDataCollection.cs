@@ -154,6 +154,12 @@ namespace LORLEVEX.Model.Core
 
         public bool TryGetValue_NoInitialize<TData>(out TData value) where TData : class, IModuleData
         {
+            // Data is held under the GUID of its interface (its DataGuid and secondary keys), so
+            // the interface's GUID finds it even where a derived class (diagnostics beside
+            // parameters) implements the same interface; other types are found by type.
+            IModuleData held;
+            value = TryGetValue_NoInitialize(typeof(TData).GUID, out held) ? held as TData : null;
+            if (value != null) return true;
             value = Values_NoInitialize.OfType<TData>().FirstOrDefault();
             return value != null;
         }
@@ -216,7 +222,8 @@ namespace LORLEVEX.Model.Core
         /// </summary>
         internal uint SetupInitRatio(TaskToken token)
         {
-            var data = Values_NoInitialize.OfType<ModuleData>().ToList();
+            // Data that a pre-init step already read has laid out (and run) its own steps.
+            var data = Values_NoInitialize.OfType<ModuleData>().Where(d => d.InitInfo != null && d.InitInfo.InitSteps == null).ToList();
             List<TaskToken> subTokens = token.Split(data.Count);
             uint total = 0;
             for (int i = 0; i < data.Count; i++)
@@ -260,6 +267,11 @@ namespace LORLEVEX.Model.Core
 
         private static T Initialized<T>(T data) where T : class, IModuleData
         {
+            // Data read before its module laid out the init steps (a module's pre-init step that
+            // reads another class) lays out its own steps first.
+            var moduleData = data as ModuleData;
+            if (moduleData != null && moduleData.InitInfo != null && moduleData.InitInfo.InitSteps == null)
+                moduleData.SetupInitRatio(new TaskToken());
             (data as CacheableObject)?.BaseInitialize();
             return data;
         }

@@ -1,9 +1,6 @@
 using System;
 using LORLEVEX.Model.DPI.Node;
-using LORLEVEX.Model.DPI.Port;
-using LORLEVEX.Model.DPI.Port.Module;
 using LORLEVEX.Model.DSI.Node;
-using LORLEVEX.Model.DSI.Port;
 using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Model.StdDrive.Parameters;
 

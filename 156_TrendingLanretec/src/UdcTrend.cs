@@ -137,8 +137,8 @@ namespace Trending.Lanretec
             var updater = new MultiUpdater(node);
             updater.Items.AddRange(changingData);
             updater.UpdateInterval = readInterval;
-            updater.CallbackData = CallbackData.RaiseUpdateEvents;
-            updater.MessagePriority = LORLEVEX.Utilities.Message.MessagePriority.HighPriority;
+            updater.CallbackData = CallbackData.AllReturned;
+            updater.MessagePriority = LORLEVEX.Utilities.Message.MessagePriority.High;
             updater.Update += ParameterUpdateHandler;
             // Dictionary.Add throws if this device already has an updater, so callers must remove
             // the old one first.

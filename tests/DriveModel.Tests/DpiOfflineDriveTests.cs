@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Text;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
@@ -8,6 +7,7 @@ using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Utilities;
 using Xunit;
+using static DriveModel.Tests.DrivePackage;
 
 namespace DriveModel.Tests
 {
@@ -203,40 +203,8 @@ namespace DriveModel.Tests
                 return text.Append("</Information>").ToString();
             }
 
-            /// <summary>One part of a store: its header, the core section and the data.</summary>
             private static string Part(string type, string assembly, string partName, string core, string data)
-            {
-                return "<?xml version=\"1.0\" encoding=\"utf-8\"?><Information><Header><ClassType Type=\"" + type + "\" Assembly=\"" + assembly + "\" />" +
-                       "<ID>" + Id + "</ID><Ver>1.0</Ver><PartName>" + partName + "</PartName></Header>" +
-                       "<CoreData>" + core + "</CoreData><Data>" + data + "</Data></Information>";
-            }
-
-            private static byte[] Text(string text) => Encoding.UTF8.GetBytes(text);
-
-            /// <summary>A package: a zip with the content types part; nested packages are stored uncompressed.</summary>
-            private static byte[] Package(params (string Name, byte[] Content)[] parts)
-            {
-                using (var stream = new MemoryStream())
-                {
-                    using (var zip = new ZipArchive(stream, ZipArchiveMode.Create))
-                    {
-                        Add(zip, "[Content_Types].xml", Text("<?xml version=\"1.0\" encoding=\"utf-8\"?><Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\">" +
-                            "<Default Extension=\"xml\" ContentType=\"text/xml\" /><Default Extension=\"iudx\" ContentType=\"application/zip\" />" +
-                            "<Default Extension=\"iucx\" ContentType=\"application/zip\" /><Default Extension=\"dlf\" ContentType=\"application/zip\" /></Types>"));
-                        foreach (var part in parts)
-                            Add(zip, part.Name, part.Content);
-                    }
-                    return stream.ToArray();
-                }
-            }
-
-            private static void Add(ZipArchive zip, string name, byte[] content)
-            {
-                bool nested = !name.EndsWith(".xml", StringComparison.Ordinal);
-                ZipArchiveEntry entry = zip.CreateEntry(name, nested ? CompressionLevel.NoCompression : CompressionLevel.Optimal);
-                using (Stream to = entry.Open())
-                    to.Write(content, 0, content.Length);
-            }
+                => DrivePackage.Part(Id, type, assembly, partName, core, data);
         }
     }
 }

@@ -3,7 +3,6 @@ using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI;
 using deev = LORLEVEX.Model.DPI.DeviceInfo;
 using LORLEVEX.Model.DPI.Config;
-using dnd = LORLEVEX.Model.StdDrive.DeviceNameDatabase;
 
 namespace LORLEVEX.Model.StdDrive.Connections.DriveExplorer
 {

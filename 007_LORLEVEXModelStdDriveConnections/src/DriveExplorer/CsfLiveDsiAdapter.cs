@@ -1,9 +1,7 @@
 using System;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DSI;
-using LORLEVEX.Model.DSI.ComputermateInterchange;
 using deev = LORLEVEX.Model.DSI.DeviceInfo;
-using dnd = LORLEVEX.Model.StdDrive.DeviceNameDatabase;
 
 namespace LORLEVEX.Model.StdDrive.Connections.DriveExplorer
 {

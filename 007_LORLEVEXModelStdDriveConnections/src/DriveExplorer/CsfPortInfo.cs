@@ -1,6 +1,4 @@
 using LORLEVEX.Model.DPI.Config;
-using LORLEVEX.Model.StdDrive.DeviceNameDatabase;
-using LORLEVEX.Model.StdDrive.ParameterDatabase;
 
 namespace LORLEVEX.Model.StdDrive.Connections.DriveExplorer
 {

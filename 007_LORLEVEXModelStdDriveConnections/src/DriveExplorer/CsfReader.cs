@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using LORLEVEX.Model.DPI.Config;
 using LORLEVEX.Model.StdDrive.Connections.Properties;
-using LORLEVEX.Model.StdDrive.DeviceNameDatabase;
 using LORLEVEX.Utilities;
 
 namespace LORLEVEX.Model.StdDrive.Connections.DriveExplorer

@@ -1,5 +1,4 @@
 using System;
-using LORLEVEX.Model.StdDrive.ParameterDatabase;
 
 namespace LORLEVEX.Model.StdDrive.Connections.DriveExplorer
 {

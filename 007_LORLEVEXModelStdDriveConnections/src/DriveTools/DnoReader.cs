@@ -8,7 +8,6 @@ using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Connections.Properties;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.ComMfc;
-using LORLEVEX.Utilities.Diagnostics;
 
 namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 {

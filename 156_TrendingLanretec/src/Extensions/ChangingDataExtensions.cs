@@ -12,9 +12,9 @@ namespace Trending.Lanretec.Extensions
             // decimals shown in the display text.
             switch (((ITrendData)changingData).DataUsage)
             {
-                case DatumVariantType.Int64:
+                case DatumVariantType.Int_64:
                     return datumVariant.Int_64;
-                case DatumVariantType.UInt64:
+                case DatumVariantType.UInt_64:
                     return datumVariant.UInt_64;
                 default:
                     ushort num = (ushort)0;

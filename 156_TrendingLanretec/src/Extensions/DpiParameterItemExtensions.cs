@@ -34,7 +34,7 @@ namespace Trending.Lanretec.Extensions
                 // A failed cast or missing enum list falls back to an empty list, which the loop
                 // then fills to all 16 numbered bits.
                 bits = (param as IDpiParameterItemEnum)?.EnumList.Select(bit =>
-                           new BitSelectionItem(DeviceType.UDC)
+                           new BitSelectionItem(DeviceType.Drive)
                            {
                                Name = bit.Value,
                                Id = param.Number,
@@ -48,7 +48,7 @@ namespace Trending.Lanretec.Extensions
                 // Count-1.
                 for (ushort i = (ushort)bits.Count; i < 16; ++i)
                 {
-                    bits.Add(new BitSelectionItem(DeviceType.UDC)
+                    bits.Add(new BitSelectionItem(DeviceType.Drive)
                              {
                                  Id = param.Number,
                                  Bit = i,

@@ -32,11 +32,11 @@ namespace Trending.Lanretec.Extensions
             var dpiNode = dpiTrendDriveNode.GetNode<IDpiNode>();
             // Children are built lazily by LINQ, so the ports and their parameter trees are walked
             // only when the tree is enumerated, and again on each enumeration.
-            var deviceTreeNode = new DeviceSelectionItem(DeviceType.UDC)
+            var deviceTreeNode = new DeviceSelectionItem(DeviceType.Drive)
                                     {
                                         Name = dpiNode?.ApplicationName ?? string.Empty,
                                         DeviceIdentifier = dpiTrendDriveNode.DeviceIdentifier,
-                                        Children = dpiNode?.Ports.Select(port => new PortSelectionItem(DeviceType.UDC, true)
+                                        Children = dpiNode?.Ports.Select(port => new PortSelectionItem(DeviceType.Drive, true)
                                                                                  {
                                                                                      Name = string.Format(CultureInfo.CurrentUICulture, "Port {0} - {1}", port.Value.Number, port.Value.DefaultModule?.DeviceInfo?.FamilyText),
                                                                                      Number = port.Value.Number,
@@ -66,7 +66,7 @@ namespace Trending.Lanretec.Extensions
                 else
                 {
                     portChildren.AddRange(port.Value.Real.Parameters.Items.Select(param =>
-                                           new ParameterSelectionItem(DeviceType.UDC)
+                                           new ParameterSelectionItem(DeviceType.Drive)
                                            {
                                                Name = param.Value.Name.Data.String,
                                                Id = param.Key,
@@ -86,7 +86,7 @@ namespace Trending.Lanretec.Extensions
                 else
                 {
                     portChildren.AddRange(port.Value.Virtual.Parameters.Items.Select(param =>
-                                           new ParameterSelectionItem(DeviceType.UDC)
+                                           new ParameterSelectionItem(DeviceType.Drive)
                                            {
                                                Name = param.Value.Name.Data.String,
                                                Id = param.Key,
@@ -107,15 +107,15 @@ namespace Trending.Lanretec.Extensions
         {
             // Id is the parameter's key in its manager; Single throws if the parameter is missing
             // from the manager or stored under more than one key.
-            return dpiModule.FileGroup.Files.Values.Select(file => new FileSelectionItem(DeviceType.UDC)
+            return dpiModule.FileGroup.Files.Values.Select(file => new FileSelectionItem(DeviceType.Drive)
                                                                      {
                                                                          Name = file.Name,
                                                                          Children = file.Groups.Values.Select(group =>
-                                                                                         new GroupSelectionItem(DeviceType.UDC)
+                                                                                         new GroupSelectionItem(DeviceType.Drive)
                                                                                          {
                                                                                              Name = group.Name,
                                                                                              Children = group.GroupParamters.Select(param =>
-                                                                                                        new ParameterSelectionItem(DeviceType.UDC)
+                                                                                                        new ParameterSelectionItem(DeviceType.Drive)
                                                                                                         {
                                                                                                             Name = param.Name.Data.String,
                                                                                                             Id = param.Manager.Items.Single(pair => pair.Value == param).Key,

@@ -30,7 +30,7 @@ namespace Trending.Lanretec.Extensions
                 // A bit enum type that does not implement IDsiParameterItemEnum makes the as-cast
                 // null and throws here.
                 bits = (param as IDsiParameterItemEnum).EnumList.Select(bit =>
-                           new BitSelectionItem(DeviceType.UDC)
+                           new BitSelectionItem(DeviceType.Drive)
                            {
                                Name = bit.Value,
                                Id = param.Number,
@@ -43,7 +43,7 @@ namespace Trending.Lanretec.Extensions
                 // Count-1, and with 16 or more named bits nothing is added.
                 for (ushort i = (ushort)bits.Count; i < 16; ++i)
                 {
-                    bits.Add(new BitSelectionItem(DeviceType.UDC)
+                    bits.Add(new BitSelectionItem(DeviceType.Drive)
                              {
                                  Id = param.Number,
                                  Bit = i,

@@ -9,7 +9,6 @@ namespace Trending.Lanretec.Extensions
     using Trending.Dto;
     using LORLEVEX.Model.DSI.Node;
     using LORLEVEX.Model.DSI;
-    using LORLEVEX.Model.DSI.BasicParameters;
     using LORLEVEX.Model.DSI.Parameters;
 
     /// <summary>
@@ -33,11 +32,11 @@ namespace Trending.Lanretec.Extensions
             var dsiNode = dsiTrendDriveNode.GetNode<DsiNode>();
             // Port items are built lazily, so the parameter model is read only when Children is
             // enumerated.
-            var deviceTreeNode = new DeviceSelectionItem(DeviceType.UDC)
+            var deviceTreeNode = new DeviceSelectionItem(DeviceType.Drive)
                                {
                                    Name = dsiNode?.ApplicationName ?? string.Empty,
                                    DeviceIdentifier = dsiTrendDriveNode.DeviceIdentifier,
-                                   Children = dsiNode?.Ports.Select(port => new PortSelectionItem(DeviceType.UDC)
+                                   Children = dsiNode?.Ports.Select(port => new PortSelectionItem(DeviceType.Drive)
                                                                             {
                                                                                 Name = string.Format(CultureInfo.CurrentUICulture, "Port {0} - {1}", port.Value.PortNumber, port.Value.DeviceInfo?.FamilyText),
                                                                                 Number = port.Value.PortNumber,
@@ -56,13 +55,13 @@ namespace Trending.Lanretec.Extensions
         {
             // Inside files the Id comes from the parameter's own Number, while in the flat list it
             // is the dictionary key, so both must agree for a parameter to map to the same Id.
-            return port.Value.FileGroup.Files.Any() ? port.Value.FileGroup.Files.Values.Select(file => new FileSelectionItem(DeviceType.UDC)
+            return port.Value.FileGroup.Files.Any() ? port.Value.FileGroup.Files.Values.Select(file => new FileSelectionItem(DeviceType.Drive)
                                                                                     {
                                                                                         Name = file.Name,
-                                                                                        Children = file.Groups.Values.Select(group => new GroupSelectionItem(DeviceType.UDC)
+                                                                                        Children = file.Groups.Values.Select(group => new GroupSelectionItem(DeviceType.Drive)
                                                                                                                                         {
                                                                                                                                             Name = group.Name,
-                                                                                                                                            Children = group.CustomElements.GetGroupParameters().Select(param => new ParameterSelectionItem(DeviceType.UDC)
+                                                                                                                                            Children = group.CustomElements.GetGroupParameters().Select(param => new ParameterSelectionItem(DeviceType.Drive)
                                                                                                                                                                                                                 {
                                                                                                                                                                                                                     Name = param.Name.Data.String,
                                                                                                                                                                                                                     Id = param.Number,
@@ -70,7 +69,7 @@ namespace Trending.Lanretec.Extensions
                                                                                                                                                                                                                 })
                                                                                                                                         })
                                                                                     }) : port.Value.Parameters.Items.Select(param =>
-                                                                                                                                new ParameterSelectionItem(DeviceType.UDC)
+                                                                                                                                new ParameterSelectionItem(DeviceType.Drive)
                                                                                                                                 {
                                                                                                                                     Name = param.Value.Name.Data.String,
                                                                                                                                     Id = param.Key,

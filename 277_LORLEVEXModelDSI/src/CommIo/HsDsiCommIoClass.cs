@@ -378,7 +378,7 @@ namespace LORLEVEX.Model.DSI.CommIo
             // order.
             if (datalink.Data.Value == 0 || param.IsNull())
             {
-                return new StdDriveCommIoTag(String.Empty, true);
+                return new StdDriveCommIoTag(String.Empty, true, CipDataType.UINT);
             }
             else
             {
@@ -404,7 +404,7 @@ namespace LORLEVEX.Model.DSI.CommIo
             // request instead of producing a placeholder.
             if (datalink.Data.Value == 0)
             {
-                return new Response<IStdDriveCommIoTag>(new StdDriveCommIoTag(String.Empty, true));
+                return new Response<IStdDriveCommIoTag>(new StdDriveCommIoTag(String.Empty, true, CipDataType.UINT));
             }
             else if (databaseData.IsNull() || languageData.IsNull())
             {

@@ -6,6 +6,7 @@ using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.Config;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.DSI.Parameters;
+using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.CommIo;
 using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Model.StdDrive.Parameters;
@@ -91,8 +92,8 @@ namespace LORLEVEX.Model.DSI.CommIo
                 }
 
                 // The config id is built for port 0, matching the parameter lookup above.
-                DpiConfigId configId = ParametersValueDpiAdapter.GetReadMessage(0, false, param.Key);
-                var piece = new DpiConfigDataPieceDownload(configId, ParametersValueDpiAdapter.GetBytes(internalParam)
+                DpiConfigId configId = (DpiConfigId)LORLEVEX.Model.DPI.Parameters.ParametersValueDpiAdapter.GetReadMessage(0, false, param.Key);
+                var piece = new DpiConfigDataPieceDownload(configId, LORLEVEX.Model.DSI.Parameters.ParametersValueDpiAdapter.GetBytes(internalParam)
                     , scaledParam.DownloadingLine(), scaledParam.ErrorWritingHeader(), scaledParam.ErrorWritingMessage(internalParam.Value.ToString()));
                 dataDownloads.Add(piece);
             }

@@ -74,7 +74,7 @@ namespace LORLEVEX.Model.DSI.CommIo
             // is the other half of the loop guard in SetData.
             if (updater.HasBeenUpdatedLess(this, m_parameter.InternalValue))
             {
-                base.SetData(GetData(parameterData.Value.Value, parameterData.UtcTimeStamp), updater);
+                base.SetData(GetData((uint)parameterData.Value.Value, parameterData.UtcTimeStamp), updater);
             }
         }
 

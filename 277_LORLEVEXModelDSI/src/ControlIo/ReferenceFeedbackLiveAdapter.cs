@@ -48,7 +48,7 @@ namespace LORLEVEX.Model.DSI.ControlIo
             {
                 // Retries the read under the caller's token; the Int32 is later cut to 16 bits
                 // like the other limits.
-                int refInt = portCtrlParameter.Reference.InternalValue.ReadRetry(token).Value.Value;
+                int refInt = portCtrlParameter.Reference.InternalValue.ReadRetry(token, false).Value.Value;
 
                 newReferenceFeedback = new DsiReferenceFeedback(
                                                                 sd.Data.FeedbackDescriptor,
@@ -117,10 +117,10 @@ namespace LORLEVEX.Model.DSI.ControlIo
                                             new DsiParameterDescriptor()
                                             {
                                                 ScaleBase = rafInfo.FeedbackBase,
-                                                ScaleDivisor = (UInt16)Math.Pow(10, rafInfo.FeedbackDescriptor.GetDecimalPlaces()),
+                                                ScaleDivisor = (UInt16)Math.Pow(10, ((DpiParameterDescriptor)rafInfo.FeedbackDescriptor).GetDecimalPlaces()),
                                                 ScaleMultiplier = rafInfo.FeedbackMultiplier,
                                                 ScaleOffset = rafInfo.FeedbackOffset,
-                                                ParameterType = GetParameterType(rafInfo.FeedbackDescriptor),
+                                                ParameterType = GetParameterType((DpiParameterDescriptor)rafInfo.FeedbackDescriptor),
                                             },
                                             rafInfo.FeedbackUnits,
                                             (UInt16)rafInfo.FeedbackMinimumValue,
@@ -128,10 +128,10 @@ namespace LORLEVEX.Model.DSI.ControlIo
                                             new DsiParameterDescriptor()
                                             {
                                                 ScaleBase = rafInfo.ReferenceBase,
-                                                ScaleDivisor = (UInt16)Math.Pow(10, rafInfo.ReferenceDescriptor.GetDecimalPlaces()),
+                                                ScaleDivisor = (UInt16)Math.Pow(10, ((DpiParameterDescriptor)rafInfo.ReferenceDescriptor).GetDecimalPlaces()),
                                                 ScaleMultiplier = rafInfo.ReferenceMultiplier,
                                                 ScaleOffset = rafInfo.ReferenceOffset,
-                                                ParameterType = GetParameterType(rafInfo.ReferenceDescriptor),
+                                                ParameterType = GetParameterType((DpiParameterDescriptor)rafInfo.ReferenceDescriptor),
                                             },
                                             rafInfo.ReferenceUnits,
                                             (UInt16)rafInfo.ReferenceMinimumValue,
@@ -160,7 +160,7 @@ namespace LORLEVEX.Model.DSI.ControlIo
                 // Any other type is logged and falls back to UnsignedShort, so scaling still goes
                 // ahead.
                 default:
-                    Logger.Instance.WarnIfEnabled(() => "Invalid Reference Descriptor");
+                    Logger.Instance.Warn("Invalid Reference Descriptor");
                     break;
             }
             return DsiParameterType.UnsignedShort;

@@ -225,7 +225,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         /// <returns>The read response, if successful.</returns>
         private Response<ushort> ReadFirmwareBuildNumber()
         {
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<ushort>(
                 this.Connection,
                 GetFirmwareBuildNumberMessage(this.Owner.Manager.GetMessagePath()),
                 TryParseFirmwareBuildNumber);
@@ -303,7 +303,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
             Result result;
             if (isUnicode)
             {
-                result = DpiParsing.TryGetStringN(data, ref startIndex, ref value);
+                result = DpiParsing.TryGetStringN(data, ref startIndex, out value);
                 if (!result.IsSuccess())
                 {
                     return result;
@@ -355,7 +355,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         /// <returns>The read response, if successful.</returns>
         private Response<ushort> ReadProgramChecksum()
         {
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<ushort>(
                 this.Connection,
                 GetProgramChecksumMessage(this.Owner.Manager.GetMessagePath()),
                 TryParseProgramChecksum);
@@ -407,7 +407,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         private Response<uint> ReadSerialNumber()
         {
             byte portNumber = this.Owner.Manager.PortNumber;
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<uint>(
                 this.Connection,
                 LORLEVEX.Model.DPI.DeviceInfo.SerialNumberDpiAdapter.GetReadMessage(portNumber, false),
                 LORLEVEX.Model.DPI.DeviceInfo.SerialNumberDpiAdapter.TryParseData);
@@ -419,7 +419,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         /// <returns>The read response, if successful.</returns>
         private Response<byte> ReadNumberOfComponents()
         {
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<byte>(
                 this.Connection,
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.GetNumberOfComponentsMessage(this.Owner.Manager.GetMessagePath()),
                 DpiParsing.TryGetByte);
@@ -432,7 +432,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         private Response<string> ReadComponentName(ushort componentInstance)
         {
             bool isUnicode = this.Owner.Manager.IsUnicode;
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<string>(
                 this.Connection,
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.GetComponentNameMessage(this.Owner.Manager.GetMessagePath(), componentInstance, isUnicode),
                 (byte[] data, ref int startIndex, out string value) => LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.TryParseComponentName(data, isUnicode, ref startIndex, out value));
@@ -444,7 +444,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         /// <returns>The read response, if successful.</returns>
         private Response<Version> ReadComponentRevision(ushort componentInstance)
         {
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<Version>(
                 this.Connection,
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.GetComponentRevisionMessage(this.Owner.Manager.GetMessagePath(), componentInstance),
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.TryParseComponentRevision);
@@ -456,7 +456,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         /// <returns>The read response, if successful.</returns>
         private Response<byte> ReadComponentChangeNumber(ushort componentInstance)
         {
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<byte>(
                 this.Connection,
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.GetComponentChangeNumberMessage(this.Owner.Manager.GetMessagePath(), componentInstance),
                 DpiParsing.TryGetByte);
@@ -468,7 +468,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         /// <returns>The read response, if successful.</returns>
         private Response<ushort> ReadFirstFlashObjectInstance(ushort componentInstance)
         {
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<ushort>(
                 this.Connection,
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.GetFirstFlashObjectInstanceMessage(this.Owner.Manager.GetMessagePath(), componentInstance),
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.TryParseFirstFlashObjectInstance);
@@ -480,7 +480,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         /// <returns>The read response, if successful.</returns>
         private Response<byte> ReadNumberOfFlashObjects(ushort componentInstance)
         {
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<byte>(
                 this.Connection,
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.GetNumberOfFlashObjectsMessage(this.Owner.Manager.GetMessagePath(), componentInstance),
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.TryParseNumberOfFlashObjects);
@@ -493,7 +493,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         private Response<string> ReadFlashName(ushort flashInstance)
         {
             bool isUnicode = this.Owner.Manager.IsUnicode;
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<string>(
                 this.Connection,
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.GetFlashNameMessage(this.Owner.Manager.GetMessagePath(), flashInstance, isUnicode),
                 (byte[] data, ref int startIndex, out string value) => LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.TryParseFlashName(data, isUnicode, ref startIndex, out value));
@@ -505,7 +505,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         /// <returns>The read response, if successful.</returns>
         private Response<Version> ReadFlashRevision(ushort flashInstance)
         {
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<Version>(
                 this.Connection,
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.GetFlashRevisionMessage(this.Owner.Manager.GetMessagePath(), flashInstance),
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.TryParseFlashRevision);
@@ -517,7 +517,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         /// <returns>The read response, if successful.</returns>
         private Response<ushort> ReadFlashChecksum(ushort flashInstance)
         {
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<ushort>(
                 this.Connection,
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.GetFlashChecksumMessage(this.Owner.Manager.GetMessagePath(), flashInstance),
                 DpiParsing.TryGetUInt16);
@@ -529,7 +529,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         /// <returns>The read response, if successful.</returns>
         private Response<ushort> ReadFlashBuildNum(ushort flashInstance)
         {
-            return DsiExtensions.BasicSyncRead(
+            return DsiExtensions.BasicSyncRead<ushort>(
                 this.Connection,
                 LORLEVEX.Model.DPI.DeviceInfo.DeviceDetailsDpiAdapter.GetFlashBuildNumMessage(this.Owner.Manager.GetMessagePath(), flashInstance),
                 DpiParsing.TryGetUInt16);

@@ -55,7 +55,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
             if (result.IsSuccess())
             {
                 // convert it from DPI -> CIP
-                cipPieces.AddRange(dpiPieces.Select(p => p.GetAsMessage(m_owner.PortNumber, false).ConvertDpiToCip_ConnectedToPort()));
+                cipPieces.AddRange(dpiPieces.Select(p => CipDpiMessageConverter.ConvertDpiToCip_ConnectedToPort(p.GetAsMessage(m_owner.PortNumber, false))));
             }
 
             // return what we got
@@ -106,7 +106,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
 
         private static DpiConfigDataPieceDownload GetResetToDefaults()
         {
-            return new DpiConfigDataPieceDownload(ParametersNvsCommandDpiAdapter.GetWriteMessage(0, false, NVSWriteCommand.LoadDefaults), ParametersNvsCommandDpiAdapter.GetBytes(NVSWriteCommand.LoadDefaults), string.Empty, string.Empty, string.Empty);
+            return new DpiConfigDataPieceDownload((DpiConfigId)ParametersNvsCommandDpiAdapter.GetWriteMessage(0, false, NVSWriteCommand.LoadDefaults), ParametersNvsCommandDpiAdapter.GetBytes(NVSWriteCommand.LoadDefaults), string.Empty, string.Empty, string.Empty);
         }
     }
 }

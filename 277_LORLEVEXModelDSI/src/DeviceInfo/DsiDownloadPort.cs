@@ -228,7 +228,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         if(Logger.Instance.IsDebugEnabled)
         {
           Logger.Instance.DebugFormat(CultureInfo.InvariantCulture,
-            "Signatures Match -- skipping download on port {0}", Manager.PortNumber);
+            "Signatures Match -- skipping download on port {0}", new object[] { Manager.PortNumber });
         }
 
         token.Progress.Report(1);
@@ -242,15 +242,15 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         {
           if(!offlineAdcSig.IsValid)
           {
-            Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Offline port {0} has an INVALID signature", Manager.PortNumber);
+            Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Offline port {0} has an INVALID signature", new object[] { Manager.PortNumber });
           }
           else if(!((IChangingData<AdcConfigSigValue>)((IStdDriveDeviceInfoClass)Manager).AdcConfigSignature).Data.Value.IsValid)
           {
-            Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Online port {0} has a INVALID signature", Manager.PortNumber);
+            Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Online port {0} has a INVALID signature", new object[] { Manager.PortNumber });
           }
           else
           {
-            Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Online and Offline port {0} have valid signatures, but they do not match", Manager.PortNumber);
+            Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Online and Offline port {0} have valid signatures, but they do not match", new object[] { Manager.PortNumber });
           }
         }
 
@@ -267,7 +267,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
           {
             cipMsging = messagingResponse.Data;
 
-            isLocked = DpiDownloadPort.LockSemaphore(token, ((IDataManager)Manager).Connection, Manager.PortNumber);
+            isLocked = DpiDownloadPort.LockSemaphore(token, ((IDataManager)Manager).Connection, Manager.PortNumber, ushort.MaxValue);
           }
 
           // Runs the full write through the manager's download port, not a local method.
@@ -304,7 +304,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
 
             if(Logger.Instance.IsDebugEnabled)
             {
-              Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Disconnecting CIP Messaging connection to port {0}", Manager.PortNumber);
+              Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Disconnecting CIP Messaging connection to port {0}", new object[] { Manager.PortNumber });
             }
 
             // Blocks until the disconnect finishes, so the port reset below does not overlap an

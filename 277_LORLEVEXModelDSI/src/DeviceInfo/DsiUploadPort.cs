@@ -181,12 +181,12 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
       {
         // The value is read directly. This assumes ReadRetry returns a non-null value when the CRC
         // is supported.
-        crc = m_owner.NVSCRC.ReadRetry(uploadData.Token).Value.Value;
+        crc = m_owner.NVSCRC.ReadRetry(uploadData.Token, false).Value.Value;
       }
 
       if(Manager.AdcConfigSignature.CanRead && Manager.AdcConfigSignature.IsSupported)
       {
-        adc = Manager.AdcConfigSignature.ReadRetry(uploadData.Token).Value.Value;
+        adc = Manager.AdcConfigSignature.ReadRetry(uploadData.Token, false).Value.Value;
       }
     }
         
@@ -227,7 +227,7 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
       {
         // The token is disposed only after the callback returns, because of the await inside the
         // using block.
-        var result = await LongTask.StartAction((t, d) => Read(t, d), token, updater).AsResult();
+        var result = await LongTask.StartAction((t, d) => Read(t, d), token, updater).AsResult(false);
         callback(new Response<UpdatedDataSet>(userToken, result, updater, DateTime.UtcNow));
       }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
+using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.UseComm;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.DeviceInfo;

@@ -18,7 +18,7 @@ namespace LORLEVEX.Model.DSI.DeviceLanguage
 
         protected override Result TryParseData(byte[] data, object translatorToken, ref int startIndex, out StdDriveLanguage value)
         {
-            return TryParseData(data, ref startIndex, out value);
+            return DPI.DeviceLanguage.DeviceLanguageLanguageDpiAdapter.TryParseData(data, ref startIndex, out value);
         }
 
         protected override OnlineMessage InitRead(out object translatorToken)

@@ -82,7 +82,7 @@ namespace LORLEVEX.Model.DSI.DeviceLanguage
                 return new ValidateResponse<StdDriveLanguage>((StdDriveLanguage)languageAsByte, Result.GetSuccessResult());
             }
 
-            if (StdDriveHelper.TryParseLocalLanguage(valueString, ref returnLanguage))
+            if (StdDriveHelper.TryParseLocalLanguage(valueString, out returnLanguage))
             {
                 return new ValidateResponse<StdDriveLanguage>(returnLanguage, Result.GetSuccessResult());
             }

@@ -107,7 +107,7 @@ namespace LORLEVEX.Model.DSI.Diagnostics
                         var text = default(InternationalParmText);
                         MessageHelper.AppendOriginalMessageToLog(
                             DPI.Parameters.ParametersLanguageDpiAdapter.TryParseIntnlItemText(
-                            response.Data, ref index, ref text),
+                            response.Data, ref index, out text),
                             response.OriginalMessage)
                             .ThrowIfEnding(initInfo.Token);
                         initInfo.Data.Parameters[id].Name = text.Name;
@@ -115,7 +115,7 @@ namespace LORLEVEX.Model.DSI.Diagnostics
                     parameter);
             }
             return new Tuple<OnlineMessage, Action<OnlineResponseMessage, InitInfo, object>, object>(
-                DiagnosticsOnlineFullDpiAdapter.GetReadMessage(info.Port, false, parameter, false),
+                DPI.Diagnostics.DiagnosticsOnlineFullDpiAdapter.GetReadMessage(info.Port, false, parameter, false),
                 (response, initInfo, userToken) =>
                 {
                     var id = (ushort)userToken;
@@ -126,8 +126,8 @@ namespace LORLEVEX.Model.DSI.Diagnostics
                         .ThrowIfEnding(initInfo.Token);
                     var data = default(DpiDiagnosticOnlineFull);
                     MessageHelper.AppendOriginalMessageToLog(
-                        DiagnosticsOnlineFullDpiAdapter.TryParseData(
-                        response.Data, false, ref index, ref data),
+                        DPI.Diagnostics.DiagnosticsOnlineFullDpiAdapter.TryParseData(
+                        response.Data, false, ref index, out data),
                         response.OriginalMessage)
                         .ThrowIfEnding(initInfo.Token);
 

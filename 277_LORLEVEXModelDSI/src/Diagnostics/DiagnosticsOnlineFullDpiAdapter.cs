@@ -44,13 +44,13 @@ namespace LORLEVEX.Model.DSI.Diagnostics
             {
                 value = new DsiOnlineFull
                 {
-                    Default = dpiData.Default,
+                    Default = (Int32)dpiData.Default,
                     Descriptor = dsiParameterDescriptor,
-                    Maximum = dpiData.Maximum,
-                    Minimum = dpiData.Minimum,
+                    Maximum = (Int32)dpiData.Maximum,
+                    Minimum = (Int32)dpiData.Minimum,
                     Name = dpiData.DiagnosticName,
                     Units = dpiData.Units,
-                    Value = dpiData.DiagnosticValue
+                    Value = (Int32)dpiData.DiagnosticValue
                 };
             }
 
@@ -68,8 +68,8 @@ namespace LORLEVEX.Model.DSI.Diagnostics
                 Default = diagData.Default,
                 Divisor = diagData.Divisor,
                 DivisorParameter = 0,
-                DpiDescriptor = diagData.DpiDiagnosticDescriptor,
-                DpiExtendedDescriptor = diagData.DpiDiagnosticExtendedDescriptor,
+                DpiDescriptor = (DPI.BasicParameters.DpiParameterDescriptor)diagData.DpiDiagnosticDescriptor,
+                DpiExtendedDescriptor = (DPI.BasicParameters.DpiParameterExtendedDescriptor)diagData.DpiDiagnosticExtendedDescriptor,
                 FormulaNumber = 0,
                 HelpInstance = 0,
                 Maximum = diagData.Maximum,
@@ -86,7 +86,7 @@ namespace LORLEVEX.Model.DSI.Diagnostics
                 Units = diagData.Units
             };
 
-            var descriptor = ParametersOnlineFullDpiAdapter.InterpretDescriptor( dpiParameterOfflineData );
+            var descriptor = Parameters.ParametersOnlineFullDpiAdapter.InterpretDescriptor( dpiParameterOfflineData );
 
             return descriptor;
         }

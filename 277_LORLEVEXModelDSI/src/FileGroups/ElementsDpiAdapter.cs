@@ -39,7 +39,7 @@ namespace LORLEVEX.Model.DSI.FileGroups {
             for (int idx = 0; idx < Owner.Default.Value.Count; idx++) {
                 
                 // get read message
-                DpiMessage message = FileGroupsDefinitionDpiAdapter.MessageReadElementData(
+                DpiMessage message = DPI.FileGroups.FileGroupsDefinitionDpiAdapter.MessageReadElementData(
                     portDpi,
                     false,
                     fileDpi,
@@ -90,7 +90,7 @@ namespace LORLEVEX.Model.DSI.FileGroups {
             Guard.ArgumentNotNull(callback, "callback");
             using (TaskToken token = new TaskToken()) {
                 // start task to read params
-                Result result = await LongTask.StartAction<UpdatedDataSet>(Read, token, updater).AsResult();
+                Result result = await LongTask.StartAction<UpdatedDataSet>(Read, token, updater).AsResult(false);
                 // fire callback
                 callback(new Response<UpdatedDataSet>(userToken, result, updater, DateTime.UtcNow));
             }
@@ -108,7 +108,7 @@ namespace LORLEVEX.Model.DSI.FileGroups {
             // get group instance
             UInt16 groupDpi = Owner.Group.Instance;
             // create dpi write service messsage
-            DpiMessage message = FileGroupsDefinitionDpiAdapter.MessageReadElementData(portDpi, false, fileDpi, groupDpi, 0);
+            DpiMessage message = DPI.FileGroups.FileGroupsDefinitionDpiAdapter.MessageReadElementData(portDpi, false, fileDpi, groupDpi, 0);
             message.ServiceType = DpiService.DpiSet;
             message.Priority = MessagePriority.Low;
             // One buffer is reused for every element. Only bytes 0-1 are overwritten each pass;
@@ -136,7 +136,7 @@ namespace LORLEVEX.Model.DSI.FileGroups {
         public async void BeginWrite(ReadOnlyCollection<ushort> value, object userToken, Action<Response> callback) {
             using (TaskToken token = new TaskToken()) {
                 // start task to write
-                Result result = await LongTask.StartAction<ReadOnlyCollection<ushort>>(Write, token, value).AsResult();
+                Result result = await LongTask.StartAction<ReadOnlyCollection<ushort>>(Write, token, value).AsResult(false);
                 // fire callback
                 if (callback.IsNotNull()) {
                     callback(new Response(userToken, result, DateTime.UtcNow));

@@ -179,7 +179,7 @@ public class FileGroupsDefinitionDpiAdapter : IConnectionDefinitionAdapter
 
 	public static Response<byte> ReadNumberOfFiles(IConnection connection, byte portNumber)
 	{
-		var message = DpiFileGroups.FileGroupsDefinitionDpiAdapter.MessageReadNumberOfFiles(portNumber, development: false);
+		var message = DpiFileGroups.FileGroupsDefinitionDpiAdapter.MessageReadNumberOfFiles(portNumber, virtualPort: false);
 		var response = connection.SendSyncIfValid(message);
 		return DsiCommTranslator.InterpretByteRead(response, connection);
 	}
@@ -193,8 +193,8 @@ public class FileGroupsDefinitionDpiAdapter : IConnectionDefinitionAdapter
 		var messagesList = new List<Tuple<OnlineMessage, string, object>>();
 		for (int index = 0; index < fileGroupNumbers.Count; index++)
 		{
-			messagesList.Add(new Tuple<OnlineMessage, string, object>(DpiFileGroups.FileGroupsDefinitionDpiAdapter.MessageReadNumberOfSubParts(portNumber, development: false, file: fileGroupNumbers[index].Item1, group: fileGroupNumbers[index].Item2), Resources.SettingUpFileGroupFirst, null));
-			messagesList.Add(new Tuple<OnlineMessage, string, object>(DpiFileGroups.FileGroupsDefinitionDpiAdapter.MessageReadFileGroupDescriptor(portNumber, development: false, file: fileGroupNumbers[index].Item1, group: fileGroupNumbers[index].Item2), Resources.SettingUpFileGroupFirst, null));
+			messagesList.Add(new Tuple<OnlineMessage, string, object>(DpiFileGroups.FileGroupsDefinitionDpiAdapter.MessageReadNumberOfSubParts(portNumber, virtualPort: false, fileNumber: fileGroupNumbers[index].Item1, groupNumber: fileGroupNumbers[index].Item2), Resources.SettingUpFileGroupFirst, null));
+			messagesList.Add(new Tuple<OnlineMessage, string, object>(DpiFileGroups.FileGroupsDefinitionDpiAdapter.MessageReadFileGroupDescriptor(portNumber, virtualPort: false, fileNumber: fileGroupNumbers[index].Item1, groupNumber: fileGroupNumbers[index].Item2), Resources.SettingUpFileGroupFirst, null));
 		}
 
 		var messagesResponseList = TranslatorExtensions.SendMultipleMessages(connection, token, messagesList);
@@ -229,7 +229,7 @@ public class FileGroupsDefinitionDpiAdapter : IConnectionDefinitionAdapter
 				for (ushort partNumber = 1; partNumber <= elementsForGroups[groupIndex][elementIndex]; partNumber++)
 				{
 					// File and group numbers on the wire are 1-based list positions.
-					var tuple = new Tuple<OnlineMessage, string, object>(DpiFileGroups.FileGroupsDefinitionDpiAdapter.MessageReadElementData(portNumber, development: false, file: (ushort)(groupIndex + 1), group: (ushort)(elementIndex + 1), subPart: (byte)partNumber), string.Format(CultureInfo.CurrentCulture, Resources.SettingUpFileGroup, groupIndex + 1, elementIndex + 1), null);
+					var tuple = new Tuple<OnlineMessage, string, object>(DpiFileGroups.FileGroupsDefinitionDpiAdapter.MessageReadElementData(portNumber, virtualPort: false, fileNumber: (ushort)(groupIndex + 1), groupNumber: (ushort)(elementIndex + 1), elementNumber: (byte)partNumber), string.Format(CultureInfo.CurrentCulture, Resources.SettingUpFileGroup, groupIndex + 1, elementIndex + 1), null);
 					messagesList.Add(tuple);
 				}
 			}

@@ -163,7 +163,7 @@ public class FileGroupsLanguageDpiAdapter : IConnectionDefinitionAdapter
 			{
 				// The non-Unicode names are read with a maximum length of 16 and then trimmed of
 				// trailing nulls and whitespace.
-				name = DsiCommTranslator.InterpretStringRead(response, connection, maxLength: 16).GetIfValid(token);
+				name = DsiCommTranslator.InterpretStringRead(response, connection, length: 16).GetIfValid(token);
 			}
 
 			outPut.Add(name.TrimEndNullWhite());
@@ -186,7 +186,7 @@ public class FileGroupsLanguageDpiAdapter : IConnectionDefinitionAdapter
 				AttributeNumber = 0xFD
 			};
 		}
-		return DpiFileGroups.FileGroupsLanguageDpiAdapter.MessageReadFileGroupText(portNumber, development: false, file: fileNumber, group: groupNumber, isUnicode: isUnicode);
+		return DpiFileGroups.FileGroupsLanguageDpiAdapter.MessageReadFileGroupText(portNumber, virtualPort: false, fileNumber: fileNumber, groupNumber: groupNumber, isUnicode: isUnicode);
 	}
 	#endregion DPI Adapter
 }

@@ -39,7 +39,7 @@ namespace LORLEVEX.Model.DSI.FileGroups {
             value = null;
             Result valid;
             if (isUnicode) {
-                valid = DpiParsing.TryGetStringN(data, ref startIndex, ref value);
+                valid = DpiParsing.TryGetStringN(data, ref startIndex, out value);
             }
             else {
                 valid = DpiParsing.VerifyMinSize(data, startIndex, 16);
@@ -73,7 +73,7 @@ namespace LORLEVEX.Model.DSI.FileGroups {
             bool isUnicode = name.Manager.DeviceInfo.IsUnicode;
             // Builds a read message for the group text and then turns it into a write, so both
             // directions address the same file, group and encoding.
-            DpiMessage result = FileGroupsLanguageDpiAdapter.MessageReadFileGroupText(name.Manager.PortNumber, false, name.Group.File.Instance, name.Group.Instance, isUnicode);
+            DpiMessage result = DPI.FileGroups.FileGroupsLanguageDpiAdapter.MessageReadFileGroupText(name.Manager.PortNumber, false, name.Group.File.Instance, name.Group.Instance, isUnicode);
             result.Priority = MessagePriority.Low;
             result.ServiceType = DpiService.DpiSet;
             result.ServiceData = GetBytes(value, isUnicode);
@@ -85,7 +85,7 @@ namespace LORLEVEX.Model.DSI.FileGroups {
         protected override OnlineMessage InitRead(out object translatorToken) {
             translatorToken = null;
             IDsiGroupName name = (IDsiGroupName)Owner;
-            return FileGroupsLanguageDpiAdapter.MessageReadFileGroupText(name.Manager.PortNumber, false, name.Group.File.Instance, name.Group.Instance, name.Manager.DeviceInfo.IsUnicode);
+            return DPI.FileGroups.FileGroupsLanguageDpiAdapter.MessageReadFileGroupText(name.Manager.PortNumber, false, name.Group.File.Instance, name.Group.Instance, name.Manager.DeviceInfo.IsUnicode);
         }
     }
 }

@@ -129,7 +129,7 @@ namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
 
         public RecordInfo MergeData(RecordInfo originalValue, RecordInfo modifiedValue, RecordInfo importingValue)
         {
-            return originalValue.MergeDataClass(modifiedValue, importingValue).CloneUnfrozen();
+            return (RecordInfo)originalValue.MergeDataClass(modifiedValue, importingValue).CloneUnfrozen();
         }
 
         /// <summary>

@@ -338,7 +338,7 @@ namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
 			}
 			// Sets the raw parameter and then this item, so both keep the same value and time.
 			Parameter.InternalValue.SetData(Parameter.InternalValue.GetData((ushort)GetEnumValue(data), utcTimeStamp), updater);
-			SetData(data, utcTimeStamp, updater); 
+			this.SetData(data, utcTimeStamp, updater); 
 		}
 	}
 }

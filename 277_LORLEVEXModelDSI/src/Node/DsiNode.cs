@@ -1281,8 +1281,8 @@ namespace LORLEVEX.Model.DSI.Node
             }
             public IEnumerator<KeyValuePair<byte, IDsiModule>> GetEnumerator()
             {
-                return m_node.SubElements.Select(a => new KeyValuePair<byte, IDsiModule>((byte)a.Key,
-                    (IDsiModule)a.Value)).GetEnumerator();
+                return m_node.SubElements.Keys.Select(k => new KeyValuePair<byte, IDsiModule>((byte)k,
+                    (IDsiModule)m_node.SubElements[k])).GetEnumerator();
             }
 
             System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()

@@ -94,7 +94,7 @@ namespace LORLEVEX.Model.DSI.Node
             var data = (NodeLiveData)databaseData;
             // Only live-data records write anything; for any other record type the element is left
             // empty.
-            if (databaseData.RecordType.HasFlag(RecordTypes.AllLiveData))
+            if (databaseData.RecordType.HasFlag(RecordTypes.AllConfig))
             {
                 writer.WriteStartElement(XmlPorts);
                 foreach (var port in data.Ports)

@@ -627,7 +627,7 @@ namespace LORLEVEX.Model.DSI.Node
 					{
 						Result res = new Result("Unable to reconnect to port after reset",
 											    device.ErrorWritingHeader(),
-											    device.ErrorWritingMessage());
+											    device.ErrorWritingMessage(Boolean.TrueString));
 						token.ThrowIfEnding(res);
 					}
 

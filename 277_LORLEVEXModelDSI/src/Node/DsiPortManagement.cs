@@ -677,7 +677,7 @@ namespace LORLEVEX.Model.DSI.Node
 				List<ValidateResponse<FullPortArrangement>> resultsValidate = ValidateWithoutChangeList (retValue.Select (a => a.Arrangement));
 
 				int currentIndex = retValue.IndexOf (a => a.PortNumber == port);
-				retValue = retValue.GetListFromValidated (resultsValidate, currentIndex);
+				retValue = StdDriveNodeUtility.GetListFromValidated (retValue, resultsValidate, currentIndex);
 				return retValue;
 			});
 		}
@@ -829,7 +829,7 @@ namespace LORLEVEX.Model.DSI.Node
 			// Found after the natural-text sort so the selected index matches the list that is
 			// filtered.
 			int newSelectedIndex = retValue.IndexOf (a => a.ConfigurationCode == startId.ConfigCode);
-			retValue = retValue.GetListFromValidated (results, newSelectedIndex);
+			retValue = StdDriveNodeUtility.GetListFromValidated (retValue, results, newSelectedIndex);
 			return retValue;
 		}
 
@@ -1177,7 +1177,7 @@ namespace LORLEVEX.Model.DSI.Node
 			// Removing invalid entries
 			var results = ValidateWithoutChangeList (retValue.Select (i => i.Arrangement));
 			int newSelectedIndex = retValue.IndexOf (a => a.Version == startId.Version);
-			retValue = retValue.GetListFromValidated (results, newSelectedIndex);
+			retValue = StdDriveNodeUtility.GetListFromValidated (retValue, results, newSelectedIndex);
 			return retValue;
 		}
 

@@ -5,6 +5,7 @@ using System.Linq;
 using LORLEVEX.Model.Core.UseComm;
 using LORLEVEX.Model.DSI.ControlIo;
 using LORLEVEX.Model.StdDrive;
+using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
 

@@ -248,7 +248,7 @@ namespace LORLEVEX.Model.DSI.Parameters
                     // not get converted back and loop between the two.
                     if (updater.HasBeenUpdatedLess(ParameterItem.ScaledValue, this))
                     {
-                        IDsiScaledValue sv = ParameterItem.ScaledValue;
+                        IDsiParameterScaledValue sv = ParameterItem.ScaledValue;
                         // The cast assumes the incoming datum carries a DsiInternalValue; any
                         // other datum type throws here.
                         var scaled = ParameterItem.ConvertInternalToScaled((Datum<DsiInternalValue>)data, false);

@@ -39,7 +39,7 @@ namespace LORLEVEX.Model.DSI.Parameters
         {
             var dataGuid = Guid.Parse(IDsiParametersGuid);
             var key = new DataToConnectionId(dataGuid, typeof(DpiMessage).GUID);
-            IChangingDataToSourceAdapterFactory factory = new ParametersDpiLiveAdapterFactory();
+            IParametersLiveAdapterFactory factory = new ParametersDpiLiveAdapterFactory();
             Adapters.ChangingDataToSourceAdapterFactories[key] = factory;
             Adapters.DefinitionConnectionAdapters[key] = new ParametersDefinitionDpiAdapter();
             StdDriveAdapters.ConnectionLangAdapters[key] = new ParametersLanguageDpiAdapter();
@@ -254,8 +254,8 @@ namespace LORLEVEX.Model.DSI.Parameters
         /// </summary>
         public void SetLiveData(ParametersLiveData data, SetLiveDataOptions options, DateTime utcTimeStamp, UpdatedDataSet updater)
         {
-            var hasConfigs = data.RecordType.HasFlag(CoreTypes.Configuration);
-            var hasDiags = data.RecordType.HasFlag(CoreTypes.Diagnostics);
+            var hasConfigs = data.RecordType.HasFlag(CoreTypes.ConfigNvsData);
+            var hasDiags = data.RecordType.HasFlag(CoreTypes.VolatileData);
             var skipMissing = options.HasAnyFlag(SetLiveDataOptions.SkipMissingData);
             foreach (var par in Items.Values)
             {
@@ -284,7 +284,7 @@ namespace LORLEVEX.Model.DSI.Parameters
             if (!IsSupported)
                 return null;
             // A diagnostics-only set yields nothing unless Diagnostics is requested.
-            if (!loadTypes.HasAnyFlag(CoreTypes.Diagnostics) && IsDiagnostics)
+            if (!loadTypes.HasAnyFlag(CoreTypes.VolatileData) && IsDiagnostics)
                 return null;
 
             var liveData = new ParametersLiveData();
@@ -292,8 +292,8 @@ namespace LORLEVEX.Model.DSI.Parameters
             // The live data is stamped with this object's version so a later load can be matched
             // against it.
             liveData.Version = ObjectVersion;
-            var hasConfigs = loadTypes.HasFlag(CoreTypes.Configuration);
-            var hasDiags = loadTypes.HasFlag(CoreTypes.Diagnostics);
+            var hasConfigs = loadTypes.HasFlag(CoreTypes.ConfigNvsData);
+            var hasDiags = loadTypes.HasFlag(CoreTypes.VolatileData);
             var loadAll = options.HasAnyFlag(GetLiveDataOptions.SaveDefaultDataAlso);
 
             foreach (var par in Items.Values)

@@ -265,7 +265,7 @@ namespace LORLEVEX.Model.DSI.Parameters
             if (reader.MoveToAttribute(XmlScale))
             {
                 // The list used for min/max/default is reused here to hold the four scale values.
-                if (!Math2.TryParseHexList(reader.Value, ref minMaxDefault))
+                if (!Math2.TryParseHexList(reader.Value, out minMaxDefault))
                 {
                     throw new Exception("Unable to parse Parameter Scale from DB: " + reader.Value);
                 }

@@ -85,7 +85,7 @@ namespace LORLEVEX.Model.DSI.Parameters
             {
                 throw new Exception(Properties.Resources.LiveData_SerializationNoNumber);
             }
-            if (!reader.Value.TryParseHex(ref number))
+            if (!reader.Value.TryParseHex(out number))
             {
                 throw new Exception(string.Format(CultureInfo.CurrentCulture, Properties.Resources.LiveData_SerializationBadNumberValue, reader.Value));
             }

@@ -28,7 +28,7 @@ namespace LORLEVEX.Model.DSI.Parameters
             value = null;
             Result result;
             DpiOfflineFull dpiData;
-            result = ParametersDefinitionDpiAdapter.TryGetOfflineFull(data, isUnicode, ref startIndex, out dpiData);
+            result = LORLEVEX.Model.DPI.Parameters.ParametersDefinitionDpiAdapter.TryGetOfflineFull(data, isUnicode, ref startIndex, out dpiData);
 
             DsiParameterDescriptor descriptor = null;
             if (result.IsSuccess())
@@ -191,11 +191,11 @@ namespace LORLEVEX.Model.DSI.Parameters
             IDsiOnlineReadFull readFull = (IDsiOnlineReadFull)base.Owner;
             if (readFull.Manager.DeviceInfo.IsUnicode)
             {
-                return ParametersDefinitionDpiAdapter.MessageReadIntnlOfflineReadFull(readFull.Manager.PortNumber, false, readFull.ParameterItem.Instance);
+                return LORLEVEX.Model.DPI.Parameters.ParametersDefinitionDpiAdapter.MessageReadIntnlOfflineReadFull(readFull.Manager.PortNumber, false, readFull.ParameterItem.Instance);
             }
             else
             {
-                return ParametersDefinitionDpiAdapter.MessageReadOfflineReadFull(readFull.Manager.PortNumber, false, readFull.ParameterItem.Instance);
+                return LORLEVEX.Model.DPI.Parameters.ParametersDefinitionDpiAdapter.MessageReadOfflineReadFull(readFull.Manager.PortNumber, false, readFull.ParameterItem.Instance);
             }
         }
     }

@@ -793,6 +793,18 @@ namespace LORLEVEX.Model.DSI.Properties {
             }
         }
         
+        internal static string LiveData_SerializationBadNumberValue {
+            get {
+                return ResourceManager.GetString("LiveData_SerializationBadNumberValue", resourceCulture);
+            }
+        }
+        
+        internal static string LiveData_SerializationNoNumber {
+            get {
+                return ResourceManager.GetString("LiveData_SerializationNoNumber", resourceCulture);
+            }
+        }
+        
         internal static string Modbus_Description {
             get {
                 return ResourceManager.GetString("Modbus_Description", resourceCulture);

@@ -1,5 +1,6 @@
 using System;
 using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.StdDrive.Router;
 using LORLEVEX.Model.DSI.Parameters;
@@ -31,7 +32,7 @@ namespace LORLEVEX.Model.DSI.Router
             var message = parameter.Manager.IsDiagnostics ?
                     DPI.Diagnostics.DiagnosticsValueDpiAdapter.GetReadMessage(m_owner.Manager.PortNumber, false, parameter.ParameterItem.Instance) :
                     ParametersValueDpiAdapter.GetReadMessage(parameter);
-            var value = token.TryResponse(DpiExtensions.BasicSyncRead<UInt16>, m_owner.Manager.Connection, message, ParametersValueDpiAdapter.TryParseData);
+            var value = token.TryResponse<IConnection, DpiMessage, DPI.DpiExtensions.TryParseDel<UInt16>, UInt16>(DPI.DpiExtensions.BasicSyncRead<UInt16>, m_owner.Manager.Connection, message, ParametersValueDpiAdapter.TryParseData);
             AddressSource result;
             // A raw value missing from the table leaves result at the enum default rather than
             // failing.

@@ -7,6 +7,7 @@ using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Router;
 using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.Message;
 
 namespace LORLEVEX.Model.DSI.Router
 {
@@ -65,7 +66,7 @@ namespace LORLEVEX.Model.DSI.Router
                     DPI.Diagnostics.DiagnosticsValueDpiAdapter.GetReadMessage(m_owner.Manager.PortNumber, false, intShort.ParameterItem.Instance) :
                     ParametersValueDpiAdapter.GetReadMessage(intShort);
                 // The 16-bit reply is cut to a byte, so a raw 0x012C gives octet 0x2C.
-                var data = (byte)token.TryResponse(DpiExtensions.BasicSyncRead<UInt16>, m_owner.Manager.Connection, message, ParametersValueDpiAdapter.TryParseData);
+                var data = (byte)token.TryResponse<IConnection, DpiMessage, DPI.DpiExtensions.TryParseDel<UInt16>, UInt16>(DPI.DpiExtensions.BasicSyncRead<UInt16>, m_owner.Manager.Connection, message, ParametersValueDpiAdapter.TryParseData);
                 ipBytes.Add(data);
             }
             return new IPv4Address(ipBytes);

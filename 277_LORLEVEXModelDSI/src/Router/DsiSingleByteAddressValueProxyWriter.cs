@@ -1,6 +1,7 @@
 using System;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.StdDrive.Router;
 using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Model.DPI;
@@ -32,7 +33,7 @@ namespace LORLEVEX.Model.DSI.Router
                     DPI.Diagnostics.DiagnosticsValueDpiAdapter.GetReadMessage(m_owner.Manager.PortNumber, false, parameter.ParameterItem.Instance) :
                     ParametersValueDpiAdapter.GetReadMessage(parameter);
             // Only the low byte of the 16-bit parameter value is kept.
-            return (Byte)token.TryResponse(DpiExtensions.BasicSyncRead<UInt16>, m_owner.Manager.Connection, message, ParametersValueDpiAdapter.TryParseData);
+            return (Byte)token.TryResponse<IConnection, DpiMessage, DPI.DpiExtensions.TryParseDel<UInt16>, UInt16>(DPI.DpiExtensions.BasicSyncRead<UInt16>, m_owner.Manager.Connection, message, ParametersValueDpiAdapter.TryParseData);
         }
 
         public void BeginWrite(byte value, object userToken, Action<Response> callback)

@@ -70,7 +70,7 @@ namespace LORLEVEX.Model.DSI.Router
         }
 
         /// <summary>
-        /// Relative upload weight: 0 when unsupported, 4 for Ethernet, 1 for wireless or USB, and 0
+        /// Relative upload weight: 0 when unsupported, 4 for Ethernet, 1 for a single-byte network, and 0
         /// for any other network.
         /// </summary>
         public uint GetUploadRatio()
@@ -81,8 +81,8 @@ namespace LORLEVEX.Model.DSI.Router
             {
                 ratio += 4;
             }
-            else if (Manager.Network == NetworkType.EthernetIP ||
-                     Manager.Network == NetworkType.Unknown)
+            else if (Manager.Network == NetworkType.DeviceNet ||
+                     Manager.Network == NetworkType.ControlNet)
             {
                 ratio += 1;
             }

@@ -56,10 +56,10 @@ namespace LORLEVEX.Model.DSI.Router
                 if (original.ConfigSubnetMask == modified.ConfigSubnetMask)
                     {original.ConfigSubnetMask = null;}
             }
-            // Wireless and USB compare only the single-byte address; two nulls count as equal, so
+            // Single-byte networks compare only the single-byte address; two nulls count as equal, so
             // the field stays null.
-            if (modifiedManager.Network == NetworkType.EthernetIP ||
-                modifiedManager.Network == NetworkType.Unknown)
+            if (modifiedManager.Network == NetworkType.DeviceNet ||
+                modifiedManager.Network == NetworkType.ControlNet)
             {
                 int? original255 = original.ConfigSingleByteAddress;
                 int? modified255 = modified.ConfigSingleByteAddress;

@@ -40,7 +40,7 @@ namespace LORLEVEX.Model.DSI.Router
                     byte[] dataValue = PrimitiveTypeExtensions.GetBytes(paramValue);
 
                     dataPieces.Add(new DpiConfigDataPieceDownload(
-                        ParametersValueDpiAdapter.GetReadMessage(((IDsiParameterItem)router.Parameter).InternalValue),
+                        (DpiConfigId)ParametersValueDpiAdapter.GetReadMessage(((IDsiParameterItem)router.Parameter).InternalValue),
                         dataValue, router.DownloadingLine(), DescriptionHelper.ErrorWritingHeader(router), DescriptionHelper.ErrorWritingMessage(router, value.ToString()))
                     );
                 }
@@ -69,14 +69,14 @@ namespace LORLEVEX.Model.DSI.Router
                     dataPieces.AddRange(GetIpConfigDataPieces(ip, value));
                 }
             }
-            else if (Manager.Network == NetworkType.EthernetIP || Manager.Network == NetworkType.EthernetIP)
+            else if (Manager.Network == NetworkType.DeviceNet || Manager.Network == NetworkType.ControlNet)
             {
                 var sb = Manager.SingleByte.SingleByteAddressConfig;
                 var value = sb.Data.Value;
                 if (includeDefaultData || value != sb.Default.Value)
                 {
                     dataPieces.Add(new DpiConfigDataPieceDownload(
-                        ParametersValueDpiAdapter.GetReadMessage(((IDsiParameterItem)sb.Parameter).InternalValue),
+                        (DpiConfigId)ParametersValueDpiAdapter.GetReadMessage(((IDsiParameterItem)sb.Parameter).InternalValue),
                         PrimitiveTypeExtensions.GetBytes((ushort)value), sb.DownloadingLine(), DescriptionHelper.ErrorWritingHeader(sb), DescriptionHelper.ErrorWritingMessage(sb, value.ToString(System.Globalization.CultureInfo.CurrentCulture)))
                     );
                 }
@@ -99,7 +99,7 @@ namespace LORLEVEX.Model.DSI.Router
             uint ratio = 0;
 
             bool configType = recordType.HasFlag(RecordTypes.ConfigNvsData);
-            bool liveType = recordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool liveType = recordType.HasFlag(RecordTypes.VolatileData);
 
             if (configType)
             {
@@ -108,7 +108,7 @@ namespace LORLEVEX.Model.DSI.Router
                     // IpAddress: 1, Subnet: 1, Gateway: 1, IPAddressSource: 1
                     ratio += 4;
                 }
-                else if (Manager.Network == NetworkType.EthernetIP || Manager.Network == NetworkType.EthernetIP)
+                else if (Manager.Network == NetworkType.DeviceNet || Manager.Network == NetworkType.ControlNet)
                 {
                     // SingleByteAddress: 1
                     ratio += 1;
@@ -125,7 +125,7 @@ namespace LORLEVEX.Model.DSI.Router
                     // IpAddress: 1, Subnet: 1, Gateway: 1, IPAddressSource: 1
                     ratio += 4;
                 }
-                else if (Manager.Network == NetworkType.EthernetIP || Manager.Network == NetworkType.EthernetIP)
+                else if (Manager.Network == NetworkType.DeviceNet || Manager.Network == NetworkType.ControlNet)
                 {
                     // SingleByteAddress: 1
                     ratio += 1;
@@ -142,7 +142,7 @@ namespace LORLEVEX.Model.DSI.Router
                 return;
 
             bool configType = recordType.HasFlag(RecordTypes.ConfigNvsData);
-            bool liveType = recordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool liveType = recordType.HasFlag(RecordTypes.VolatileData);
             List<IChangingData> data = new List<IChangingData>();
 
             // In the config pass the address source is added whenever it is supported, whatever
@@ -161,7 +161,7 @@ namespace LORLEVEX.Model.DSI.Router
                     data.Add(ipv4.SubnetMaskConfig);
                     data.Add(ipv4.GatewayAddressConfig);
                 }
-                else if (Manager.Network == NetworkType.EthernetIP || Manager.Network == NetworkType.EthernetIP)
+                else if (Manager.Network == NetworkType.DeviceNet || Manager.Network == NetworkType.ControlNet)
                 {
                     var sb = Manager.SingleByte;
                     data.Add(sb.SingleByteAddressConfig);
@@ -181,7 +181,7 @@ namespace LORLEVEX.Model.DSI.Router
                     data.Add(ipv4.SubnetMaskActual);
                     data.Add(ipv4.GatewayAddressActual);
                 }
-                else if (Manager.Network == NetworkType.EthernetIP || Manager.Network == NetworkType.EthernetIP)
+                else if (Manager.Network == NetworkType.DeviceNet || Manager.Network == NetworkType.ControlNet)
                 {
                     var sb = Manager.SingleByte;
                     data.Add(sb.SingleByteAddressActual);
@@ -214,7 +214,7 @@ namespace LORLEVEX.Model.DSI.Router
             {
                 var basePiece = (IDsiParameterItem)basePieces[i];
                 pieces.Add(new DpiConfigDataPieceDownload(
-                    ParametersValueDpiAdapter.GetReadMessage(basePiece.InternalValue),
+                    (DpiConfigId)ParametersValueDpiAdapter.GetReadMessage(basePiece.InternalValue),
                     PrimitiveTypeExtensions.GetBytes((ushort)splitValue[i]), data.DownloadingLine(), DescriptionHelper.ErrorWritingHeader(data), DescriptionHelper.ErrorWritingMessage(data, value.ToString()))
                 );
             }
@@ -238,7 +238,7 @@ namespace LORLEVEX.Model.DSI.Router
                 {
                     return 10;
                 }
-                else if (typeTarget.Network == NetworkType.EthernetIP || typeTarget.Network == NetworkType.EthernetIP)
+                else if (typeTarget.Network == NetworkType.DeviceNet || typeTarget.Network == NetworkType.ControlNet)
                 {
                     return 1;
                 }
@@ -259,7 +259,7 @@ namespace LORLEVEX.Model.DSI.Router
                 }
                 // This is a separate if, not an else, but Network holds one value at a time, so at
                 // most one of the two branches runs.
-                if (typeTarget.Network == NetworkType.EthernetIP || typeTarget.Network == NetworkType.EthernetIP)
+                if (typeTarget.Network == NetworkType.DeviceNet || typeTarget.Network == NetworkType.ControlNet)
                 {
                     DownloadSingleByte(token, typeTarget, typeData);
                 }
@@ -372,7 +372,7 @@ namespace LORLEVEX.Model.DSI.Router
         internal void SetLiveData(RouterLiveData data, SetLiveDataOptions options, DateTime utcTimeStamp, UpdatedDataSet updater)
         {
             bool configType = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
-            bool liveType = data.RecordType.HasFlag(RecordTypes.ConfigNvsData);
+            bool liveType = data.RecordType.HasFlag(RecordTypes.VolatileData);
             // With StopOnFirstFailure set, the config addresses are applied only when the record
             // has a config address source. That value is used as a sign that the config read
             // succeeded.
@@ -401,7 +401,7 @@ namespace LORLEVEX.Model.DSI.Router
         internal void GetLiveData(RouterLiveData data, RecordTypes loadTypes, GetLiveDataOptions options)
         {
             bool configType = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
-            bool liveType = loadTypes.HasFlag(RecordTypes.ConfigNvsData);
+            bool liveType = loadTypes.HasFlag(RecordTypes.VolatileData);
 
             if (configType)
             {

@@ -233,7 +233,7 @@ namespace SolviTo.DiagnosticsViewer.Interop
         {
             // Dispose runs the finalizer logic now and then suppresses it, so that cleanup does
             // not run a second time during garbage collection.
-            this.Finalize();
+            this.ReleaseConnectionPoint();
             global::System.GC.SuppressFinalize(this);
         }
     }
@@ -437,7 +437,7 @@ namespace SolviTo.DiagnosticsViewer.Interop
         }
         public void Dispose()
         {
-            this.Finalize();
+            this.ReleaseConnectionPoint();
             global::System.GC.SuppressFinalize(this);
         }
     }

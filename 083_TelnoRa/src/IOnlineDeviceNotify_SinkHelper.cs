@@ -34,11 +34,11 @@ namespace TelnoRa
 
         /// <summary>
         /// The handler receives hRemoteDBManager as out and must assign it. That value flows back
-        /// to the COM caller through the ref. With no handler, the caller's value comes back
-        /// unchanged.
+        /// to the COM caller as the interface's out pointer. With no handler, it comes back null.
         /// </summary>
-        public void Found(ref _RSONLINEDEVICENOTIFY DevInfo, ref Guid BusGUID, ref IntPtr hRemoteDBManager)
+        public void Found(ref _RSONLINEDEVICENOTIFY DevInfo, ref Guid BusGUID, out IntPtr hRemoteDBManager)
         {
+            hRemoteDBManager = IntPtr.Zero;
             if (this.m_FoundDelegate != null)
             {
                 this.m_FoundDelegate(ref DevInfo, ref BusGUID, out hRemoteDBManager);

@@ -251,6 +251,19 @@ namespace TelnoRa {
         new System.Collections.IEnumerator GetEnumerator();
 
         /// <summary>
+        /// The last and the next-to-last element of the path, marshalled as IUnknown: callers
+        /// cast them to ITopologyDevice or IRSTopologyBus and check for null.
+        /// </summary>
+        [System.Runtime.InteropServices.DispIdAttribute(4)]
+        object End {[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall), System.Runtime.InteropServices.DispIdAttribute(4)][return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IUnknown)] get; }
+
+        [System.Runtime.InteropServices.DispIdAttribute(5)]
+        object NextToEnd {[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall), System.Runtime.InteropServices.DispIdAttribute(5)][return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IUnknown)] get; }
+
+        [System.Runtime.InteropServices.DispIdAttribute(6)]
+        int Count {[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall), System.Runtime.InteropServices.DispIdAttribute(6)] get; }
+
+        /// <summary>
         /// pos indexes an element of the path. The element comes back as a VARIANT, so its runtime
         /// type depends on what is stored at that position.
         /// </summary>

@@ -5,12 +5,8 @@ using System.Net.Sockets;
 using System.IO;
 using Softing.OPCToolbox.Server;
 using Softing.OPCToolbox;
-using Softing.OPCToolbox.OTB;
-using Softing.OPCToolbox.OTB.Da;
-using Softing.OPCToolbox.OTB.Da.Server;
 
 using ZalveLia.Opc.Api;
-using ZalveLia.Opc.ConfigurationApi;
 
 namespace ZalveLia.OPC.DA
 {

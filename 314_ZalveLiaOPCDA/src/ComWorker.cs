@@ -3,7 +3,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.IO;
 using ZalveLia.Opc.Api;
-using RAAPP;
 
 namespace ZalveLia.OPC.DA
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
-using ZalveLia.Library;
 using ZalveLia.Opc.Api;
 
 namespace ZalveLia.OPC.DA

@@ -2,8 +2,6 @@ using System;
 using System.Threading;
 using System.IO;       // to use binary readers and writers (BinaryReader/BinaryWriter classes)
 using System.Net.Sockets;
-using CCW;
-using ZalveLia.Opc.ConfigurationInfo.Api;
 using SELDALOR.PipeClient;
 
 namespace ZalveLia.OPC.DA

@@ -4,18 +4,14 @@ using System.Collections.Generic;
 using System.Text;
 using System.Runtime.InteropServices;
 using Softing.OPCToolbox;
-using Softing.OPCToolbox.Utilities;
-using RA.Ixl;
 using LogixToZalveLiaCommon;
 
 using log4net;
 using System.IO;
-using Zalvelia5CommLib;
 using System.Xml;
 using System.Threading;
 using System.Diagnostics;
 using Softing.OPCToolbox.Server;
-using Softing.OPCToolbox.OTB;
 using System.Security.Principal;
 using System.Security.AccessControl;
 using ZalveLia.Opc.ProductInfo;
@@ -423,7 +419,7 @@ namespace ZalveLia.OPC.DA
             FileInfo f = new FileInfo(theXmlFileName);
             if (f.Exists == false)
             {
-               File.WriteAllBytes(theXmlFileName, LogixToZalveLiaCommon.StaticResource.LogConfig);
+               File.WriteAllBytes(theXmlFileName, StaticResource.LogConfig);
                // modifier le noeud appender/file en fonction du chemin fourni
                SubstituteFilePathInXmlConfigFile(theXmlFileName, theLoggerPath);
             }

@@ -1,4 +1,3 @@
-using GALVETO;
 
 namespace ZalveLia.OPC.DA
 {

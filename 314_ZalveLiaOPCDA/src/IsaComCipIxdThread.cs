@@ -496,6 +496,44 @@ namespace ZalveLia.OPC.DA
             return null;
         }
 
+        // The CIP threads reach the controller through the communication server's pipe
+        // (IDeviceConnect); like IsaComCipCmgThread they have no socket of their own.
+        protected override uint GetNetworkHeaderSize() {
+            throw new System.NotSupportedException();
+        }
+
+        protected override uint GetNetworkFooterSize() {
+            throw new System.NotSupportedException();
+        }
+
+        protected override uint GetNetworkServerToClientMinSize() {
+            throw new System.NotSupportedException();
+        }
+
+        protected override bool OpenConnection(string host, int port, AsyncCallback requestCallback, object state) {
+            throw new System.NotSupportedException();
+        }
+
+        protected override IAsyncResult BeginConnect(string host, int port, AsyncCallback requestCallback, object state) {
+            throw new System.NotSupportedException();
+        }
+
+        protected override bool Connect(string host, int port) {
+            throw new System.NotSupportedException();
+        }
+
+        protected override void Write(IConnectionProvider connectionProvider, byte[] buffer, int offset, int size) {
+            throw new System.NotSupportedException();
+        }
+
+        protected override bool GetIxlRestAccess(EtcpRequestCode theRequest) {
+            throw new System.NotSupportedException();
+        }
+
+        protected override bool ReleaseIxlRestAccess() {
+            throw new System.NotSupportedException();
+        }
+
 
 
         protected override bool DownloadNetworkTable(IsaRequest theRequest)

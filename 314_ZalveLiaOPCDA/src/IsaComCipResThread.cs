@@ -3876,6 +3876,48 @@ namespace ZalveLia.OPC.DA {
             return null;
         }
 
+        // The CIP threads reach the controller through the communication server's pipe
+        // (IDeviceConnect); like IsaComCipCmgThread they have no socket of their own.
+        protected override uint GetNetworkHeaderSize() {
+            throw new System.NotSupportedException();
+        }
+
+        protected override uint GetNetworkFooterSize() {
+            throw new System.NotSupportedException();
+        }
+
+        protected override uint GetNetworkServerToClientMinSize() {
+            throw new System.NotSupportedException();
+        }
+
+        protected override bool OpenConnection(string host, int port, AsyncCallback requestCallback, object state) {
+            throw new System.NotSupportedException();
+        }
+
+        protected override IAsyncResult BeginConnect(string host, int port, AsyncCallback requestCallback, object state) {
+            throw new System.NotSupportedException();
+        }
+
+        protected override bool Connect(string host, int port) {
+            throw new System.NotSupportedException();
+        }
+
+        protected override void Write(IConnectionProvider connectionProvider, byte[] buffer, int offset, int size) {
+            throw new System.NotSupportedException();
+        }
+
+        protected override bool GetIxlRestAccess(EtcpRequestCode theRequest) {
+            throw new System.NotSupportedException();
+        }
+
+        protected override bool ReleaseIxlRestAccess() {
+            throw new System.NotSupportedException();
+        }
+
+        protected override bool CheckForUnexpectedMessage(BinaryReader theBR) {
+            throw new System.NotSupportedException();
+        }
+
         private void HalfMinuteUpdate() {
             halfMinuteCounter++;
             if ((halfMinuteCounter % 2) == 0 && halfMinuteCounter != 0) {

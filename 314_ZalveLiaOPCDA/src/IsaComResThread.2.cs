@@ -1,7 +1,6 @@
 using SELDALOR.PipeClient;
 using SELDALOR.PipeServer;
 using Softing.OPCToolbox;
-using Softing.OPCToolbox.OTB;
 using Softing.OPCToolbox.Server;
 using System;
 using System.Collections;

@@ -11,30 +11,8 @@ namespace ZalveLia.OPC.DA
     /// Per-resource communication thread that downloads a project or an optional module to one
     /// controller resource over the shared network stream.
     /// </summary>
-    internal abstract class IsaComResThread : IsaComThread
+    internal abstract partial class IsaComResThread : IsaComThread
     {
-
-        /// <summary>
-        /// the remote resource number for ZalveLia DA
-        /// </summary>
-        protected ushort resourceNumber;
-
-        /// <summary>
-        /// binary reader for the network stream
-        /// </summary>
-        private BinaryReader netRd;
-
-        /// <summary>
-        /// a pointer to the main controller thread
-        /// </summary>
-        protected IsaComCmgThread myCmgThread = null;
-
-        /// <summary>
-        /// the symbol loader
-        /// </summary>
-        protected readonly Isa5Loader mySymbolLoader = null;
-
-        protected ResourceDescriptor myResInfo;
 
         /// <summary>
         /// Download project to the ConneX controller

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Softing.OPCToolbox;
-using Softing.OPCToolbox.OPC;
 using ZalveLia.Opc.Api;
 
 namespace ZalveLia.OPC.DA

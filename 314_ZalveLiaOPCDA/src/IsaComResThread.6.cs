@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Net.Sockets;
 using System.Threading;
-using Isa5LoaderLib;
-using ZalveLia.DataAccess.Definitions;
 using ZalveLia.Opc.Api;
 using Softing.OPCToolbox;
 using ValueQT = Softing.OPCToolbox.ValueQT;

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using ZalveLia.Opc.Api;
 using Softing.OPCToolbox;
-using Softing.OPCToolbox.OPC;
 using Softing.OPCToolbox.Server;
  
 namespace ZalveLia.OPC.DA

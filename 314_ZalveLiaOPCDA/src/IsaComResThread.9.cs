@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
-using ZalveLia.Library;
 using ZalveLia.Opc.Api;
 using Softing.OPCToolbox.Server;
 

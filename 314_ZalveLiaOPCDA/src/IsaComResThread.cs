@@ -11,7 +11,7 @@ using Softing.OPCToolbox;
 
 namespace ZalveLia.OPC.DA
 {
-	internal abstract class IsaComResThread : IsaComThread
+	internal abstract partial class IsaComResThread : IsaComThread
 	{
 		private const int HYSTERESIS_FOR_QUEUE_TOO_BIG = 500;
 		private const int MAX_FOR_QUEUE_TOO_BIG = 1000;
@@ -44,18 +44,6 @@ namespace ZalveLia.OPC.DA
 
 
 		private EtcpReadRequest _myReadRequest = null;
-		private EtcpReadRequest myReadRequest
-		{
-			get
-			{
-				if (_myReadRequest == null)
-				{
-					_myReadRequest = new EtcpReadRequest(this);
-				}
-
-				return _myReadRequest;
-			}
-		}
 
 		private EtcpWriteRequest _myWriteRequest = null;
 		protected abstract bool GetIxlRestAccess( EtcpRequestCode theRequest );

@@ -3,13 +3,10 @@ using System.IO.Ports;
 using System.IO;
 using System.Threading;
 using Softing.OPCToolbox.Server;
-using ZalveLiaDaAddressSpaceElement=SoftingOpcToolboxUtilities.DaAddressSpaceElement;
-using ZalveLia.DAAddressSpace;
 using ZalveLia.Opc.Api;
 using System.Collections;
 using System.Collections.Generic;
 using ZalveLia.Opc.ConfigurationInfo;
-using RemotingGalveTo.ClientPipe;
 
 namespace ZalveLia.OPC.DA
 {

@@ -9,8 +9,6 @@ using System.Net.Sockets;
 using System.Threading;
 using ZalveLia.Opc.Api;
 using ZalveLia.Opc.ConfigurationInfo;
-using ZalveLia.OPC.Common;
-using ZalveLia.OPC.Properties;
 using Softing.OPCToolbox;
 using Softing.OPCToolbox.Client;
 
@@ -19,11 +17,8 @@ namespace ZalveLia.OPC.DA
   /// <summary>
   /// The send and receive thread for all RSI communication. It will manage read/write requests received from the OPC server to form RSI frame, it will also manage answers which are received from the PLC to convert them to Opc data. It will also manage subscription and cache.
   /// </summary>
-  internal class IsaComRsiThread : IsaComThread
+  internal partial class IsaComRsiThread : IsaComThread
   {
-    private System.Collections.Hashtable resourcesReadRequestQueue;  // request queue.
-    private System.Collections.Hashtable resourcesCacheEnabled;  // indicate if cache is used by a specified resource.
-    private ReadRequestCache readAnswerCache; // thread which manage read answers.
 
     /// <summary>
     /// It sends start dialog request and get, analyses the answer. This function will be called every x second if communication broken.

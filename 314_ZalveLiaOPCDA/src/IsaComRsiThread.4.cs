@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using Softing.OPCToolbox;
 using Softing.OPCToolbox.Client;
 using Softing.OPCToolbox.Server;
-using Softing.OPCToolbox.OTB;
 using System.Collections.Generic;
 
 namespace ZalveLia.OPC.DA

@@ -7,12 +7,9 @@ using ZalveLia.Opc.ProductInfo;
 using ZalveLia.Opc.ProductInfo.Api;
 using Softing.OPCToolbox;
 using Softing.OPCToolbox.Server;
-using Softing.OPCToolbox.OPCTypes;
 using System.Threading;
 using System.Reflection;
-using SKCLNET;
 using SELDALOR.PipeClient;
-using ISGR.Dispatcher;
 
 namespace ZalveLia.OPC.DA
 {

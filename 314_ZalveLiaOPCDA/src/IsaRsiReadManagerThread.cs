@@ -6,7 +6,6 @@ namespace ZalveLia.OPC.DA {
     using System.IO;
     using System.IO.Ports;
     using System.Threading;
-    using Kepware.ClientDriver.Types.Extra;
 
     using log4net;
 
@@ -377,6 +376,11 @@ namespace ZalveLia.OPC.DA {
         }
 
         protected override void Write(IConnectionProvider connection, byte[] buffer, int offset, int size) {
+        }
+
+        // The RSI read manager talks over its serial stream; it has no network client.
+        protected override IClient GetNetworkClient() {
+            return null;
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Net.Sockets;
 using ZalveLia.Opc.Api;
-using ZalveLia.OPC.Opc.Da.Impl;
 
 namespace ZalveLia.OPC.DA
 {

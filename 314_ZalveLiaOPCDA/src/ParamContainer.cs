@@ -2,13 +2,6 @@ using System.ComponentModel;
 
 namespace ZalveLia.OPC.DA
 {
-   // First version supported by CCW is V1.8
-   public enum ParamVersion
-   {
-      V108,
-      V110
-   }
-
    // Do not requires a singleton pattern anymore
    public class ParamContainer
    {

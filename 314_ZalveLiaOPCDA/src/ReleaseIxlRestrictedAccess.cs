@@ -2,7 +2,6 @@ using System;
 using System.Net.Sockets;
 using System.IO;
 using ZalveLia.Opc.Api;
-using ZalveLia.OPC.Opc.Da.Impl;
 
 namespace ZalveLia.OPC.DA
 {

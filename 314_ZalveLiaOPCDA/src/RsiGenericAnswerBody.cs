@@ -1,7 +1,6 @@
 using ZalveLia.Opc.Api;
 using System;
 using System.IO;
-using TBNComm35;
 
 namespace ZalveLia.OPC.DA
 {

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using GALVETO;
-using TBNComm35;
 
 namespace ZalveLia.OPC.DA
 {

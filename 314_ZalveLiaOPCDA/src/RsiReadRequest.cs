@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Text;
-using RsiNetworkStream = SELDALOR.PipeClient.RsiNetworkStream;
 using Softing.OPCToolbox;
 using ZalveLia.Opc.Api;
 using System;

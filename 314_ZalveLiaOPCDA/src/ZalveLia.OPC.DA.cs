@@ -1,10 +1,8 @@
 using ZalveLia.Opc.Api;
 using log4net;
 using SELDALOR.PipeServer;
-using SKCLNET;
 using Softing.OPCToolbox;
 using Softing.OPCToolbox.Client;
-using Softing.OPCToolbox.OPC;
 using System;
 using System.Collections;
 using System.Collections.Generic;

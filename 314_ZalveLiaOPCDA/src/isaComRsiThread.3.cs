@@ -1,7 +1,6 @@
 namespace ZalveLia.OPC.DA
 {
     using Softing.OPCToolbox;
-    using Softing.OPCToolbox.OPC;
     using Softing.OPCToolbox.Server;
     using System;
     using System.Collections;
@@ -13,31 +12,8 @@ namespace ZalveLia.OPC.DA
     /// Worker that serves client requests for one controller runtime, keyed per resource number.
     /// Each Execute method that finishes normally sets CommandStatus back to IDLE.
     /// </summary>
-    internal class IsaComRsiThread : IsaComThread
+    internal partial class IsaComRsiThread : IsaComThread
     {
-        private Stream myRsiStream;
-        private BinaryReader netRd;
-        /// <summary>
-        /// Compared against 5 in the breakpoint request; paged breakpoint retrieval is only
-        /// attempted when this is at least 5.
-        /// </summary>
-        private uint targetRdcc;
-        private Hashtable resourcesRsiChannel;
-        private Hashtable resourcesName;
-        private Hashtable resourcesCapability;
-        private Hashtable resourcesInfoCache;
-        private Hashtable resourcesHasMatchedVersion;
-        private Hashtable resourcesBreakpointList;
-        /// <summary>
-        /// Holds the result of the last "set to get POU info by number" request for each resource,
-        /// which ExecuteGetPouInfoByNumber later reads back.
-        /// </summary>
-        private Dictionary<ushort, EvvoLor.ReturnedValue<string>> resourcesPouInfo;
-        /// <summary>
-        /// Lock list cache per resource, refreshed on demand in ExecuteGetLockList according to the
-        /// item update rate.
-        /// </summary>
-        private Hashtable myLockCacheTable;
 
         /// <summary>
         /// Returns the running project name, using the cached resource info and refreshing it from

@@ -1,6 +1,8 @@
 // Stand-in for the vendor OPC toolkit's .NET client (Softing OPC Toolbox): no package registry
-// serves it. Sessions, subscriptions and items work against an in-memory OPC DA address space,
-// one per server URL (the controller's OPC server is a device and is not rebuilt): a write stores
+// serves it. Reads and writes reach a server started in this process through the toolkit's server
+// side (Server.cs) when the URL names its ProgID or CLSID. Otherwise sessions, subscriptions and
+// items work against an in-memory OPC DA address space, one per server URL (the controller's OPC
+// server is a device and is not rebuilt): a write stores
 // the value, a read returns it, and an active subscription reports the changed values of its items
 // through DataChanged, on a pool thread as the toolkit's callback thread would.
 using System;
@@ -105,10 +107,40 @@ namespace Softing.OPCToolbox.Client
         }
     }
 
-    /// <summary>The in-memory address space of one OPC DA server.</summary>
+    /// <summary>An OPC DA server running in this process (the server side of the toolkit).</summary>
+    internal interface IDaServerBackend
+    {
+        bool Serves(string url);
+
+        int Read(string itemId, out ValueQT value);
+
+        int Write(string itemId, ValueQT value);
+    }
+
+    /// <summary>
+    /// The address space of one OPC DA server: a server started in this process whose ProgID or
+    /// CLSID the URL names, else an in-memory one.
+    /// </summary>
     internal sealed class DaServer
     {
         private static readonly Dictionary<string, DaServer> servers = new Dictionary<string, DaServer>(StringComparer.OrdinalIgnoreCase);
+        private static readonly List<IDaServerBackend> backends = new List<IDaServerBackend>();
+        private string url;
+
+        internal static void AttachBackend(IDaServerBackend backend)
+        {
+            lock (backends) { if (!backends.Contains(backend)) backends.Add(backend); }
+        }
+
+        internal static void DetachBackend(IDaServerBackend backend)
+        {
+            lock (backends) { backends.Remove(backend); }
+        }
+
+        private IDaServerBackend Backend
+        {
+            get { lock (backends) { return backends.FirstOrDefault(b => b.Serves(url)); } }
+        }
         private readonly Dictionary<string, ValueQT> values = new Dictionary<string, ValueQT>(StringComparer.OrdinalIgnoreCase);
         private readonly List<DaSubscription> subscriptions = new List<DaSubscription>();
 
@@ -119,7 +151,7 @@ namespace Softing.OPCToolbox.Client
                 DaServer server;
                 if (!servers.TryGetValue(url ?? string.Empty, out server))
                 {
-                    server = new DaServer();
+                    server = new DaServer { url = url };
                     servers.Add(url ?? string.Empty, server);
                 }
                 return server;
@@ -128,6 +160,11 @@ namespace Softing.OPCToolbox.Client
 
         public int Read(string itemId, out ValueQT value)
         {
+            IDaServerBackend backend = Backend;
+            if (backend != null)
+            {
+                return backend.Read(itemId, out value);
+            }
             lock (values)
             {
                 ValueQT stored;
@@ -146,6 +183,11 @@ namespace Softing.OPCToolbox.Client
             if (string.IsNullOrEmpty(itemId) || value == null)
             {
                 return ResultCode.E_INVALIDARG;
+            }
+            IDaServerBackend backend = Backend;
+            if (backend != null)
+            {
+                return backend.Write(itemId, value);
             }
             ValueQT stored = new ValueQT(value.Data,
                 value.Quality == EnumQuality.QUALITY_NOT_SET ? EnumQuality.GOOD : value.Quality,

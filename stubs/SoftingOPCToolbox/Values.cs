@@ -1,6 +1,7 @@
 // Stand-in for the vendor OPC toolkit's .NET client (Softing OPC Toolbox): no package registry
 // serves it. Values with quality and time stamp, result codes and the enums of the client API,
-// as 068's online session code calls them. Quality values are the OPC DA quality bits.
+// as 068's online session code and the OPC DA server program call them. Quality values are the
+// OPC DA quality bits.
 using System;
 
 namespace Softing.OPCToolbox
@@ -18,7 +19,53 @@ namespace Softing.OPCToolbox
         UNCERTAIN_SUB_NORMAL = 0x58,
         GOOD = 0xC0,
         NOT_SET = 0xFF,
-        QUALITY_NOT_SET = 0xFF
+        QUALITY_NOT_SET = 0xFF,
+        // The other names under which the server program reads the same quality bits.
+        BAD_OUT_OF_SERVICE = 0x1C,
+        BAD_WAITING_FOR_INITIAL_DATA = 0x20,
+        BAD_CONFIGURATION_ERROR = BAD_CONFIG_ERROR,
+        BAD_DATA_TYPE = BAD_CONFIG_ERROR,
+        QUALITY_GOOD = GOOD,
+        QUALITY_BAD = BAD,
+        QUALITY_CONFIG_ERROR = BAD_CONFIG_ERROR,
+        QUALITY_COMM_FAILURE = BAD_COMM_FAILURE,
+        QUALITY_OUT_OF_SERVICE = BAD_OUT_OF_SERVICE,
+        QUALITY_LAST_USABLE = UNCERTAIN_LAST_USABLE,
+        UNCERTAIN_LAST_USABLE_VALUE = UNCERTAIN_LAST_USABLE,
+        COMM_FAILURE = BAD_COMM_FAILURE,
+        DEVICE_FAILURE = BAD_DEVICE_FAILURE,
+        OUT_OF_SERVICE = BAD_OUT_OF_SERVICE,
+        EnumQuality_COMM_FAILURE = BAD_COMM_FAILURE,
+        EnumQuality_OUT_OF_SERVICE = BAD_OUT_OF_SERVICE,
+        OPC_QUALITY_GOOD = GOOD,
+        OPC_QUALITY_BAD = BAD,
+        OPC_QUALITY_NON_SPECIFIC = BAD,
+        OPC_QUALITY_COMM_FAILURE = BAD_COMM_FAILURE,
+        OPC_QUALITY_DEVICE_FAILURE = BAD_DEVICE_FAILURE
+    }
+
+    /// <summary>Result codes (HRESULT values) of the server calls, as the server program names them.</summary>
+    public enum EnumResultCode
+    {
+        S_OK = 0,
+        S_FALSE = 1,
+        E_FAIL = unchecked((int)0x80004005),
+        E_NOTIMPL = unchecked((int)0x80004001),
+        E_NOTIMPLEMENTED = E_NOTIMPL,
+        E_NOT_SUPPORTED = unchecked((int)0x80070032),
+        E_INVALIDARG = unchecked((int)0x80070057),
+        E_ACCESSDENIED = unchecked((int)0x80070005),
+        E_OPC_BADTYPE = unchecked((int)0xC0040004),
+        E_BADDATA = unchecked((int)0x8007000D),
+        E_NOTFOUND = unchecked((int)0x80070490),
+        E_BADCONFIGURATION = unchecked((int)0x8007064A),
+        E_BADCONFIG = E_BADCONFIGURATION,
+        E_NOCOMM = unchecked((int)0x800704CF),
+        BAD_OUT_OF_SERVICE = unchecked((int)0x80070426),
+        /// <summary>The server holds no item of that id.</summary>
+        E_UNKNOWNITEMID = unchecked((int)0xC0040007),
+        /// <summary>The item id is not one the server can make.</summary>
+        E_INVALIDITEMID = unchecked((int)0xC0040008)
     }
 
     /// <summary>State of a session, subscription or item.</summary>

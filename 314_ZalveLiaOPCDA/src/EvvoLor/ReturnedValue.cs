@@ -1,11 +1,6 @@
 using System.Security.Principal;
 using Softing.OPCToolbox;
 using Softing.OPCToolbox.Server;
-using Zalvelia5CommLib;
-using Softing.OPCToolbox.OTB;
-using Softing.OPCToolbox.Server.OTB;
-using Ra173060OPCClientCommon;
-using RA.Ixl;
 using LogixToZalveLiaCommon;
 
 namespace EvvoLor

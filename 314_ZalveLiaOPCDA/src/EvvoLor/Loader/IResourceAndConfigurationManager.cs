@@ -1,7 +1,6 @@
 using Softing.OPCToolbox.Server;
 using System.Collections;
 using ZalveLia.OPC.DA;
-using ZalveLia.Opc.ConfigurationInfo.IO;
 using ZalveLia.Opc.ConfigurationInfo;
 using ZalveLia.Opc.Api;
 

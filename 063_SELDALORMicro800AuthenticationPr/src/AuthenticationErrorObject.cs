@@ -40,8 +40,8 @@ namespace SELDALOR.Micro800.AuthenticationProtocol
          MessageDelivered = false;
          // These defaults stay in place when no CIP reply was received, so a failure that never
          // reached the device still reports not authenticated.
-         GeneralStatus = IXLConfigStandard.CIPResponse_GeneralStatus.NOT_AUTHENTICATED;
-         ExtendedError = IXLConfigStandard.PrivilegeViolation_ExtendedError.ERR_NOT_USED;
+         GeneralStatus = IXLConfigStandard.CIPResponse_GeneralStatus.UnknownError;
+         ExtendedError = IXLConfigStandard.PrivilegeViolation_ExtendedError.UnknownViolation;
       }
 
       #endregion Private Constructors
@@ -98,22 +98,22 @@ namespace SELDALOR.Micro800.AuthenticationProtocol
             MessageDelivered = true;
 
             // Only the statuses listed here are copied; any other status from the device leaves
-            // the NOT_AUTHENTICATED default.
+            // the UnknownError default.
             switch ((IXLConfigStandard.CIPResponse_GeneralStatus)cipError.GeneralStatus)
             {
-               case IXLConfigStandard.CIPResponse_GeneralStatus.SUCCESS:
-               case IXLConfigStandard.CIPResponse_GeneralStatus.UNAUTHORIZED:
-               case IXLConfigStandard.CIPResponse_GeneralStatus.NOT_ENOUGH_DATA:
-               case IXLConfigStandard.CIPResponse_GeneralStatus.TOO_MUCH_DATA:
-               case IXLConfigStandard.CIPResponse_GeneralStatus.INVALID_ARGUMENT:
+               case IXLConfigStandard.CIPResponse_GeneralStatus.Success:
+               case IXLConfigStandard.CIPResponse_GeneralStatus.PrivilegeViolation:
+               case IXLConfigStandard.CIPResponse_GeneralStatus.PayloadTooSmall:
+               case IXLConfigStandard.CIPResponse_GeneralStatus.PayloadTooBig:
+               case IXLConfigStandard.CIPResponse_GeneralStatus.InvalidParameter:
                   GeneralStatus = (IXLConfigStandard.CIPResponse_GeneralStatus)cipError.GeneralStatus;
                   break;
             }
 
-            if (GeneralStatus == IXLConfigStandard.CIPResponse_GeneralStatus.UNAUTHORIZED)
+            if (GeneralStatus == IXLConfigStandard.CIPResponse_GeneralStatus.PrivilegeViolation)
             {
-               // Extended errors are mapped only for UNAUTHORIZED and only for codes 0 to 5;
-               // larger codes keep ERR_NOT_USED.
+               // Extended errors are mapped only for PrivilegeViolation and only for codes 0 to 5;
+               // larger codes keep UnknownViolation.
                if (cipError.ExtendedError <= 5) ExtendedError = (IXLConfigStandard.PrivilegeViolation_ExtendedError)cipError.ExtendedError;
             }
          }

@@ -30,7 +30,7 @@ namespace SELDALOR.Micro800.AuthenticationProtocol
       /// </summary>
       public static IXLConfigStandard.AuthenticationLevelOfService LevelOfService
       {
-         get { return IXLConfigStandard.AuthenticationLevelOfService.CIF_IMPLICIT_IXL_UCMM_EXCHANGE_GENERIC; }
+         get { return IXLConfigStandard.AuthenticationLevelOfService.AccessLock; }
       }
 
       #endregion Public Fields
@@ -96,11 +96,11 @@ namespace SELDALOR.Micro800.AuthenticationProtocol
       /// <param name="ownerID">ID of the owner of this device</param>
       public void Initialize(IXLConfigStandard.KeyedState keyedState, string ownerID)
       {
-         // Only UNKEYED is accepted here; UNKEYED_ADMIN and every other state leave TrafficControl
+         // Only Idle_Unprotected is accepted here; Active_Unprotected and every other state leave TrafficControl
          // at ImproperInitialization, so ExecuteProtocol sends nothing and returns false.
-         if (keyedState == IXLConfigStandard.KeyedState.UNKEYED)
+         if (keyedState == IXLConfigStandard.KeyedState.Idle_Unprotected)
          {
-            ServiceIndex = IXLConfigStandard.AuthenticationLevelOfService.CIF_IMPLICIT_IXL_UCMM_EXCHANGE_GENERIC;
+            ServiceIndex = IXLConfigStandard.AuthenticationLevelOfService.AccessLock;
             Operation = Operation.AccessDevice;
             KeyedState = keyedState;
             OwnerID = ownerID;
@@ -126,11 +126,11 @@ namespace SELDALOR.Micro800.AuthenticationProtocol
       /// <param name="password">Password of the device</param>
       public void Initialize(IXLConfigStandard.KeyedState keyedState, string ownerID, string targetID, SecureString password)
       {
-         // A keyed state other than KEYED falls through to the unverified overload, which drops
+         // A keyed state other than Idle_Protected falls through to the unverified overload, which drops
          // the password and target ID; the password is then never stored or disposed here.
-         if (keyedState == IXLConfigStandard.KeyedState.KEYED)
+         if (keyedState == IXLConfigStandard.KeyedState.Idle_Protected)
          {
-            ServiceIndex = IXLConfigStandard.AuthenticationLevelOfService.CIF_IMPLICIT_IXL_UCMM_EXCHANGE_GENERIC;
+            ServiceIndex = IXLConfigStandard.AuthenticationLevelOfService.AccessLock;
             Operation = Operation.AccessDevice;
             KeyedState = keyedState;
             OwnerID = ownerID;
@@ -158,9 +158,9 @@ namespace SELDALOR.Micro800.AuthenticationProtocol
       {
          // Setting a password is allowed from either unkeyed state; a keyed device is rejected
          // without sending any message.
-         if (keyedState == IXLConfigStandard.KeyedState.UNKEYED || keyedState == IXLConfigStandard.KeyedState.UNKEYED_ADMIN)
+         if (keyedState == IXLConfigStandard.KeyedState.Idle_Unprotected || keyedState == IXLConfigStandard.KeyedState.Active_Unprotected)
          {
-            ServiceIndex = IXLConfigStandard.AuthenticationLevelOfService.CIF_IMPLICIT_IXL_UCMM_EXCHANGE_GENERIC;
+            ServiceIndex = IXLConfigStandard.AuthenticationLevelOfService.AccessLock;
             Operation = Operation.SetPassword;
             KeyedState = keyedState;
             OwnerID = ownerID;
@@ -191,9 +191,9 @@ namespace SELDALOR.Micro800.AuthenticationProtocol
       {
          // Change and clear both need the device's current password, so only the keyed states are
          // accepted.
-         if (keyedState == IXLConfigStandard.KeyedState.KEYED || keyedState == IXLConfigStandard.KeyedState.KEYED_ADMIN)
+         if (keyedState == IXLConfigStandard.KeyedState.Idle_Protected || keyedState == IXLConfigStandard.KeyedState.Active_Verified)
          {
-            ServiceIndex = IXLConfigStandard.AuthenticationLevelOfService.CIF_IMPLICIT_IXL_UCMM_EXCHANGE_GENERIC;
+            ServiceIndex = IXLConfigStandard.AuthenticationLevelOfService.AccessLock;
             Operation = Operation.ChangePassword;
             KeyedState = keyedState;
             OwnerID = ownerID;
@@ -218,9 +218,9 @@ namespace SELDALOR.Micro800.AuthenticationProtocol
       /// <param name="hashAlgorithm">The hash algorithm to use in password encryption</param>
       public void InitializeClearPassword(IXLConfigStandard.KeyedState keyedState, string ownerID, string targetID, SecureString oldPassword, Micro800CryptographicCapability hashAlgorithm)
       {
-         if (keyedState == IXLConfigStandard.KeyedState.KEYED || keyedState == IXLConfigStandard.KeyedState.KEYED_ADMIN)
+         if (keyedState == IXLConfigStandard.KeyedState.Idle_Protected || keyedState == IXLConfigStandard.KeyedState.Active_Verified)
          {
-            ServiceIndex = IXLConfigStandard.AuthenticationLevelOfService.CIF_IMPLICIT_IXL_UCMM_EXCHANGE_GENERIC;
+            ServiceIndex = IXLConfigStandard.AuthenticationLevelOfService.AccessLock;
             Operation = Operation.ClearPassword;
             KeyedState = keyedState;
             OwnerID = ownerID;

@@ -58,7 +58,7 @@ namespace SELDALOR.Micro800.AuthenticationProtocol
          if (ixlClient.Connected)
          {
             Authenticator authenticator = new Authenticator(ixlClient);
-            // A device that is not KEYED silently falls back to unverified access, and the
+            // A device that is not Idle_Protected silently falls back to unverified access, and the
             // password is not used.
             authenticator.Initialize(keyedState, ownerID, targetID, password);
             authenticator.ExecuteProtocol();

@@ -105,17 +105,17 @@ namespace SELDALOR.Micro800.AuthenticationProtocol
     public static byte[] CreateChallengeKey(this NegotiatedProtocol protocol, Micro800Authentication keyGenerator) {
       byte[] challengeKey;
 
-      // The key source depends on the operation. Change and clear use the default pass key, while
-      // access and set use the password together with the target ID.
+      // The key source depends on the device's keyed state. A device without a password answers to
+      // the default pass key; a protected one to the pass key of its password and target ID.
       var keyedState = protocol.Authenticator.KeyedState;
       switch (keyedState) {
-        case IXLConfigStandard.KeyedState.ChangeKey:
-        case IXLConfigStandard.KeyedState.ClearKey:
+        case IXLConfigStandard.KeyedState.Idle_Unprotected:
+        case IXLConfigStandard.KeyedState.Active_Unprotected:
           // Challenge key from the default pass key
           challengeKey = keyGenerator.GetChallengeKey(keyGenerator.DefaultPassKey, protocol.Authenticator.ExchangeKey);
           break;
-        case IXLConfigStandard.KeyedState.AccessDevice:
-        case IXLConfigStandard.KeyedState.SetKey:
+        case IXLConfigStandard.KeyedState.Idle_Protected:
+        case IXLConfigStandard.KeyedState.Active_Verified:
           // Challenge key from the password and the target ID
           using (var targetID = keyGenerator.GetTargetID(protocol.Authenticator.TargetID)) {
             var passKey = keyGenerator.GetPassKey(protocol.Authenticator.Password, targetID);

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Micro800CommunicationWrapper;
-using Micro800DeviceDetailsMetadata;
 using SELDALOR.ControlFlash;
 using SELDALOR.Micro800.Globalization;
 using SELDALOR.UI.Framework;
@@ -257,7 +256,7 @@ namespace Micro800ControlFlashWrapper
             {
                 return false;
             }
-            var commUtility = new CommUtilityProxy(CommunicationMetadata.CommunicationMessageType.UCMM);
+            var commUtility = new CommUtilityProxy(CommunicationMetadata.CommunicationMessageType.UnconnectedMessage);
             try
             {
                 if (!commUtility.OpenConnection(connectionPath))
@@ -310,7 +309,7 @@ namespace Micro800ControlFlashWrapper
             {
                 return string.Empty;
             }
-            var commUtility = new CommUtilityProxy(CommunicationMetadata.CommunicationMessageType.UCMM);
+            var commUtility = new CommUtilityProxy(CommunicationMetadata.CommunicationMessageType.UnconnectedMessage);
             try
             {
                 if (!commUtility.OpenConnection(currentConnectionPath))

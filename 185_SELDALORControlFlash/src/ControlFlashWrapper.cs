@@ -388,10 +388,10 @@ namespace SELDALOR.ControlFlash
             // Other editions keep whatever driver name was last chosen.
             switch (PreferencesRSLinxEdition.GetCurrentRSLinxEdition())
             {
-                case RSLinxEdition.LinxLite:
+                case RSLinxEdition.Enterprise:
                     _driverName = "AB_ASA";
                     break;
-                case RSLinxEdition.LinxOem:
+                case RSLinxEdition.RSLC:
                     _driverName = "AB_CIP";
                     break;
             }

@@ -15,6 +15,14 @@ namespace SELDALOR.Micro800.Security
     public class Micro800Authentication
     {
         /// <summary>
+        /// The hash algorithm of these keys, as a device names it in a key exchange.
+        /// </summary>
+        public Micro800CryptographicCapability Capability
+        {
+            get { return Micro800CryptographicCapability.Sha256; }
+        }
+
+        /// <summary>
         /// Length in bytes of pass keys, challenge keys and exchange keys (SHA-256).
         /// </summary>
         public int KeySize

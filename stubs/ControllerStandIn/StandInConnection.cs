@@ -118,7 +118,7 @@ namespace ControllerStandIn
                 byte[] reply;
                 byte status = controller_.Answer(cip.ServiceNumber, classNumber, instance, attribute, cip.ServiceData ?? new byte[0], out reply);
                 response.Data = reply;
-                ushort? additional = controller_ is Terminal ? ((Terminal)controller_).AdditionalStatus : null;
+                ushort? additional = controller_ is Terminal ? ((Terminal)controller_).AdditionalStatus : ((StandInController)controller_).AdditionalStatus;
                 response.Result = status == 0 ? Result.GetSuccessResult() : new CipResult(status, additional == null ? null : BitConverter.GetBytes(additional.Value), cip);
             }
             response.ReceiveTimeStamp = DateTime.Now;

@@ -1,11 +1,17 @@
-// Stand-in for a Micro800 controller behind the driver: it keeps a run mode, a key switch and a
-// catalog number, and answers the CIP requests that the pipe server relays (identity status, the
-// catalog attribute and the IXL dialog, mode read and mode write packets).
+// Stand-in for a Micro800 controller behind the driver: it keeps a run mode, a key switch, a
+// catalog number and its keyed access (keyed state, owner, pass key), and answers the CIP requests
+// that the pipe server relays (identity status, the catalog attribute, the IXL dialog, mode read
+// and mode write packets, and the keyed-access services: state and owner, exchange key, challenge
+// key, change key). It stores the pass key only, never a password: a client proves the key with a
+// challenge computed from a fresh exchange key, and a new key arrives encrypted under the current one.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
+using SELDALOR.Micro800.Security;
 
 namespace ControllerStandIn
 {
@@ -15,8 +21,24 @@ namespace ControllerStandIn
         public const byte PathDestinationUnknown = 0x05;
         public const byte ServiceNotSupported = 0x08;
         public const byte AttributeNotSupported = 0x14;
+        public const byte PrivilegeViolation = 0x0F;
+        public const byte NotEnoughData = 0x13;
+        public const byte InvalidParameter = 0x20;
 
+        // Keyed states: without a password idle or in a session, with a password idle or proven.
+        public const ushort IdleUnprotected = 0;
+        public const ushort ActiveUnprotected = 1;
+        public const ushort IdleProtected = 2;
+        public const ushort ActiveVerified = 3;
+
+        // Extended error of a privilege violation: the challenge did not answer the exchange key.
+        private const ushort ChallengeKeyMismatch = 0x04;
+
+        private const byte GetAttributesAll = 0x01;
         private const byte GetAttributeSingle = 0x0E;
+        private const byte GetExchangeKey = 0x4C;
+        private const byte ChallengeKey = 0x4D;
+        private const byte ChangeKey = 0x4E;
         private const byte IxlService = 0x4B;
         private const uint IdentityClass = 0x01;
         private const uint IxlClass = 0x350;
@@ -30,7 +52,15 @@ namespace ControllerStandIn
         private const byte ModeSegment = 0x24;
         private const byte RemoteSegment = 0x80;
 
+        private static readonly Micro800Authentication Authentication = new Micro800Authentication();
         private static Dictionary<string, StandInController> controllers_;
+        private byte[] exchangeKey_;
+
+        public StandInController()
+        {
+            PassKey = Authentication.DefaultPassKey;
+            OwnerId = string.Empty;
+        }
 
         /// <summary>
         /// The controllers of ControllerStandIn.xml beside this assembly, by CIP path; the state of
@@ -54,6 +84,20 @@ namespace ControllerStandIn
         public byte Remote { get; set; }
 
         public string Catalog { get; set; }
+
+        public ushort KeyedState { get; set; }
+
+        /// <summary>
+        /// The owner that opened the current session (the text a client sent with its challenge).
+        /// </summary>
+        public string OwnerId { get; set; }
+
+        public byte[] PassKey { get; set; }
+
+        /// <summary>
+        /// The extended status of the last refused request, sent with its general status.
+        /// </summary>
+        public ushort? AdditionalStatus { get; private set; }
 
         private static Dictionary<string, StandInController> Load(string file)
         {
@@ -83,6 +127,7 @@ namespace ControllerStandIn
 
             lock (this)
             {
+                AdditionalStatus = null;
                 if (classNumber == IdentityClass)
                 {
                     if (service != GetAttributeSingle)
@@ -105,10 +150,82 @@ namespace ControllerStandIn
                 }
                 if (classNumber == IxlClass && service == IxlService && data.Length > 2)
                     return AnswerIxl(data, out reply);
+                if (classNumber == IxlClass && (service == GetAttributesAll || (service >= GetExchangeKey && service <= ChangeKey)))
+                    return AnswerKeyedAccess(service, data, out reply);
                 if (classNumber == IdentityClass || classNumber == IxlClass)
                     return ServiceNotSupported;
                 return PathDestinationUnknown;
             }
+        }
+
+        private byte AnswerKeyedAccess(byte service, byte[] data, out byte[] reply)
+        {
+            reply = new byte[0];
+            int size = Authentication.KeySize;
+            switch (service)
+            {
+                case GetAttributesAll:
+                    // Format version 1, the keyed state, then the owner as a counted UTF-16 string.
+                    string owner = KeyedState == ActiveUnprotected || KeyedState == ActiveVerified ? OwnerId : string.Empty;
+                    reply = BitConverter.GetBytes((ushort)1).Concat(BitConverter.GetBytes(KeyedState))
+                        .Concat(BitConverter.GetBytes((ushort)owner.Length)).Concat(Encoding.Unicode.GetBytes(owner)).ToArray();
+                    return 0;
+
+                case GetExchangeKey:
+                    if (data.Length < 2)
+                        return NotEnoughData;
+                    var capability = (ushort)Authentication.Capability;
+                    if ((BitConverter.ToUInt16(data, 0) & capability) == 0)
+                        return InvalidParameter;
+                    exchangeKey_ = new byte[size];
+                    using (var random = RandomNumberGenerator.Create())
+                        random.GetBytes(exchangeKey_);
+                    reply = BitConverter.GetBytes(capability).Concat(new[] { (byte)size }).Concat(exchangeKey_).ToArray();
+                    return 0;
+
+                case ChallengeKey:
+                    if (data.Length < 5 + size)
+                        return NotEnoughData;
+                    if (!IsChallengeAnswered(data))
+                        return Refuse(PrivilegeViolation, ChallengeKeyMismatch);
+                    int length = BitConverter.ToUInt16(data, 3 + size);
+                    if (data.Length < 5 + size + length * 2)
+                        return NotEnoughData;
+                    OwnerId = Encoding.Unicode.GetString(data, 5 + size, length * 2);
+                    KeyedState = KeyedState == IdleProtected || KeyedState == ActiveVerified ? ActiveVerified : ActiveUnprotected;
+                    return 0;
+
+                default:
+                    if (data.Length < 3 + 2 * size)
+                        return NotEnoughData;
+                    if (!IsChallengeAnswered(data))
+                        return Refuse(PrivilegeViolation, ChallengeKeyMismatch);
+                    PassKey = Terminal.Decrypt(data.Skip(3 + size).Take(size).ToArray(), PassKey);
+                    KeyedState = PassKey.SequenceEqual(Authentication.DefaultPassKey) ? IdleUnprotected : IdleProtected;
+                    OwnerId = string.Empty;
+                    return 0;
+            }
+        }
+
+        private byte Refuse(byte status, ushort extended)
+        {
+            AdditionalStatus = extended;
+            return status;
+        }
+
+        /// <summary>
+        /// The request holds a level of service (2 bytes), the key size (1) and the challenge key;
+        /// it must answer the last exchange key with the current pass key. An exchange key serves
+        /// one request only.
+        /// </summary>
+        private bool IsChallengeAnswered(byte[] data)
+        {
+            byte[] exchangeKey = exchangeKey_;
+            exchangeKey_ = null;
+            int size = Authentication.KeySize;
+            if (exchangeKey == null || data[2] != size)
+                return false;
+            return Authentication.GetChallengeKey(PassKey, exchangeKey).SequenceEqual(data.Skip(3).Take(size));
         }
 
         private byte AnswerIxl(byte[] data, out byte[] reply)

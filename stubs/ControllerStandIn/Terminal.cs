@@ -213,7 +213,7 @@ namespace ControllerStandIn
             return expected.SequenceEqual(data.Skip(3).Take(size));
         }
 
-        private static byte[] Decrypt(byte[] data, byte[] key)
+        internal static byte[] Decrypt(byte[] data, byte[] key)
         {
             using (Aes aes = Aes.Create())
             {

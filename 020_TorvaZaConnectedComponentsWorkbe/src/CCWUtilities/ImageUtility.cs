@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Media.Imaging;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
@@ -23,6 +24,19 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             image.EndInit();
             image.Freeze();
             return image;
+        }
+
+        /// <summary>
+        /// The WPF image as a WinForms (GDI+) image, through its PNG encoding.
+        /// </summary>
+        public static System.Drawing.Image GetImageFromPngBitmap(BitmapSource bitmap)
+        {
+            var encoder = new PngBitmapEncoder();
+            encoder.Frames.Add(BitmapFrame.Create(bitmap));
+            var stream = new MemoryStream();
+            encoder.Save(stream);
+            stream.Position = 0;
+            return System.Drawing.Image.FromStream(stream);
         }
     }
 }

@@ -1333,6 +1333,11 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Utilities
         /// <returns>Instance of the DTE object</returns>
         public static DTE2 GetApplicationObject()
         {
+            // Under Mono there is no shell: its service lookup needs WPF, which Mono lacks.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                return null;
+            }
             // SDTE is used here while the help methods ask for DTE; both are resolved to DTE2.
             return Package.GetGlobalService(typeof(SDTE)) as DTE2;
         }

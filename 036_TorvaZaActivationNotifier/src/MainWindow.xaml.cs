@@ -589,7 +589,7 @@ namespace TorvaZa.ActivationNotifier
                 // text.
                 foreach (RenewStatusItem renewStatus in this.periodicRenewalQuery.RenewStatus)
                 {
-                    if (RenewStatusItem.StatusValue.RenewalSuccessful == renewStatus.Status)
+                    if (RenewStatusItem.StatusValue.RenewalSucceeded == renewStatus.Status)
                     {
                         text += string.Format(ANStrings.RenewalNoticeBalloonTextActivationRenewalSucceeded,
                             renewStatus.ActivationName,

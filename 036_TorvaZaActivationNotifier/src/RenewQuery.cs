@@ -45,6 +45,7 @@ namespace TorvaZa.ActivationNotifier
          RenewalsToAttempt,
          RenewPending,
          RenewAttempted,
+         CheckingFailed,
          }
 
       OpState operationState = OpState.NotStarted;
@@ -125,6 +126,11 @@ namespace TorvaZa.ActivationNotifier
             // Runs on the thread that started the worker, so the bound collection is changed there
             // and not on the worker thread.
             this.renewStatusList.Clear();
+            if( e.Error != null )
+               {
+               this.OperationState = OpState.CheckingFailed;
+               return;
+               }
             RenewStatusList statuslist = e.Result as RenewStatusList;
             if( statuslist != null )
                {

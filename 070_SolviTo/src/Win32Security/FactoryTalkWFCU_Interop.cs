@@ -12,6 +12,7 @@ namespace Win32Security
 	[Flags()]
 	public enum AceFlags: byte
 	{
+		NONE = 0x00,
 		OBJECT_INHERIT_ACE = 0x01,
 		CONTAINER_INHERIT_ACE = 0x02,
 		NO_PROPAGATE_INHERIT_ACE = 0x04,

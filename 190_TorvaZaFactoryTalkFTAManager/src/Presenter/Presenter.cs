@@ -85,7 +85,7 @@ namespace TorvaZa.FactoryTalk.FTAManager.Presenter
         private object returnListExceptionLock = new object();
 
         // CodeMeter Server Set.
-        private Set<string> serverPathElementsToKeep = null;
+        private TorvaZa.FactoryTalk.FTActivationBoost.Set<string> serverPathElementsToKeep = null;
                 
         // view and model objects.
         private IView view = null;
@@ -2584,7 +2584,7 @@ namespace TorvaZa.FactoryTalk.FTAManager.Presenter
         public void OnMergeLocalPathsToDefault()
         {
             // Always keep the local app data folder; that's why this operation is there.
-            this.serverPathElementsToKeep = new Set<string>(new string[] { this.model.LocalActivationFolder });
+            this.serverPathElementsToKeep = new TorvaZa.FactoryTalk.FTActivationBoost.Set<string>(new string[] { this.model.LocalActivationFolder });
 
             var searchPathList = this.SearchPath;
             var localPaths = new List<string>();

@@ -400,7 +400,7 @@ namespace TorvaZa.FactoryTalk.FTAManager.View
                 return Strings.PathValidationErrorNull;
             case PathElement.ValidationError.IllegalCharacters:
                 return Strings.PathValidationIllegalCharacters;
-            case PathElement.ValidationError.PortNumberOutOfRange:
+            case PathElement.ValidationError.IllegalPortNumber:
                 return Strings.PathValidationIllegalPortNumber;
             case PathElement.ValidationError.OverallPathTooLong:
                 return Strings.PathValidationOverallPathTooLong;
@@ -410,7 +410,7 @@ namespace TorvaZa.FactoryTalk.FTAManager.View
                 return Strings.PathValidationPathElementTooLong;
             case PathElement.ValidationError.PathElementTooShort:
                 return Strings.PathValidationPathElementTooShort;
-            case PathElement.ValidationError.NotRooted:
+            case PathElement.ValidationError.PathNotRooted:
                 return Strings.PathValidationNotRooted;
             default:
                 return Strings.PathValidationUnknown;

@@ -31,7 +31,7 @@ namespace SolviTo.WFCU
             // XPath 1.0 cannot match namespaced elements without a prefix. This URI must match the
             // change file's namespace exactly, or every query finds no nodes and ApplyChanges
             // reports success with nothing applied.
-            m_nsMgr.AddNamespace( "w", "urn://www.solvito.net/schema/2004/WFCU" );
+            m_nsMgr.AddNamespace( "w", WFCUHelpers.WFCUNamespaceURI );
 		}
 
 		/// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 
-using FactoryTalk.Diagnostics.Interop;
 using NetFwPublicTypeLib;
 
 namespace SolviTo.WFCU

@@ -87,6 +87,7 @@ namespace SolviTo.WFCU
 		/// 
 		/// Global reference to boolean for whether this is a 64 bit OS or not.
 		/// 
-		private static bool m_bIs64BitOS = Is64BitOSInternal();
+		/// Mono has no WMI, and its systems no WOW64 file system redirection.
+		private static bool m_bIs64BitOS = Type.GetType("Mono.Runtime") == null && Is64BitOSInternal();
 	}
 }

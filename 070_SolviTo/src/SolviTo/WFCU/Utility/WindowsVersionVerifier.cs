@@ -111,6 +111,7 @@ namespace SolviTo.WFCU.Utility
 		/// The version is captured once, when the instance is created.
 		/// </summary>
 		System.OperatingSystem m_osCurrent = Environment.OSVersion;
+		static readonly bool onMono = Type.GetType("Mono.Runtime") != null;
 		public System.OperatingSystem CurrentOS
 		{
 			get { return m_osCurrent; }
@@ -132,6 +133,9 @@ namespace SolviTo.WFCU.Utility
 		/// </summary>
 		private bool TestOSVersion(UInt32 ulMajor, UInt32 ulMinor)
 		{
+			// Mono has no kernel32 version API; there the utility works on a stand-in firewall.
+			if (onMono)
+				return true;
 			OSVersionInfoEx osv = new OSVersionInfoEx();
 			UInt64 dwlCM = 0;
 			TestMask dwTM = TestMask.Major | TestMask.Minor ;
@@ -221,6 +225,8 @@ namespace SolviTo.WFCU.Utility
 		private bool TestOSVersionAndSP(UInt32 ulMajor,
 			UInt32 ulMinor, Int16 usSPMajor)
 		{
+			if (onMono)
+				return true;
 			OSVersionInfoEx osv = new OSVersionInfoEx();
 			UInt64 dwlCM = 0;
 			TestMask dwTM = TestMask.Major | TestMask.Minor | TestMask.SPMajor;

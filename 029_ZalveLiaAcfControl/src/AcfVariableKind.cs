@@ -109,6 +109,10 @@ namespace ZalveLia.Acf.Control
         Resource = 251,
         // A variable kept out of the user's view (126's motion axis variables); no file gives its
         // value, so a value no other name has.
-        Private = 252
+        Private = 252,
+        // The I/O wiring editor (366) leaves out a variable of a library, and shows a variable whose type does
+        // not fit its channel as not wired; neither has a counterpart, so values no other name has are taken.
+        VariableLib = 253,
+        Uncompatible = 254
     }
 }

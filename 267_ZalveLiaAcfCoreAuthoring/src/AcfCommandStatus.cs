@@ -26,7 +26,17 @@ namespace ZalveLia.Acf.Core.Authoring
         /// </summary>
         NINCHED = 0x0008,
 
-        INVISIBLE = 0x0010
+        INVISIBLE = 0x0010,
+
+        // The node types of the packages (367's I/O wiring node, 133's) name the flags in this case.
+        Supported = SUPPORTED,
+        Enabled = ENABLED,
+        Invisible = INVISIBLE,
+        // The light-curtain node type (334) shows a command as Visible (supported, greyed unless also
+        // Enabled) and marks the menu's default item IsDefault; no file gives that flag's value, so the
+        // next bit that the menu status leaves unread is taken.
+        Visible = SUPPORTED,
+        IsDefault = 0x0100
     }
 
     public delegate void TreeNodeCommandInvokeHandler(IAcfTreeNode node);

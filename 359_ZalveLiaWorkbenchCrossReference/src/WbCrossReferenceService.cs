@@ -167,7 +167,7 @@ namespace ZalveLia.Workbench.CrossReference
                 IAcfDefinedWord dw = table.Find<IAcfDefinedWord>(varAccess.Reference);
                 if (dw == null)
                 {
-                    string val = varAccess.LiteralValue;
+                    var val = varAccess.LiteralValue;
                     return null;
                 }
                 symbol = dw;

@@ -74,7 +74,7 @@ namespace ZalveLia.Workbench.IoWiringTool.Vsx
             {
                 var uiShell = GetService(typeof(SAcfUIShell)) as IAcfUIShell;
                 if (uiShell != null)
-                    uiShell.ReportFatalError("IoWiringTool", e, GetType());
+                    uiShell.ReportFatalError("IoWiringTool", e, GetType(), string.Empty);
             }
         }
 #endregion

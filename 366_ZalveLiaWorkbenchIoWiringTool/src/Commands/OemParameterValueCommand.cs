@@ -1,4 +1,5 @@
 using ZalveLia.Workbench.Core;
+using ZalveLia.Workbench.Internal.Command;
 using ZalveLia.Workbench.IoWiringTool.ViewModel;
 
 namespace ZalveLia.Workbench.IoWiringTool.Commands

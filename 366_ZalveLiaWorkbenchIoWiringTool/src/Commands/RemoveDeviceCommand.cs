@@ -3,6 +3,7 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Workbench.Core;
+using ZalveLia.Workbench.Internal.Command;
 
 namespace ZalveLia.Workbench.IoWiringTool.Commands
 {

@@ -1,6 +1,7 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Workbench.Core;
+using ZalveLia.Workbench.Internal.Command;
 using ZalveLia.Workbench.IoWiringTool.ViewModel;
 
 namespace ZalveLia.Workbench.IoWiringTool.Commands
@@ -9,7 +10,7 @@ namespace ZalveLia.Workbench.IoWiringTool.Commands
     /// Base for wiring commands; the channel is kept by name and looked up again on each call, so
     /// commands survive view-model rebuilds.
     /// </summary>
-    public abstract class VariableCommand : IValidatableCommand
+    public abstract class VariableCommand : IWbCommand, IValidatableCommand
     {
         protected readonly string ChannelName;
         protected readonly IIoWiringViewModel IoWiring;

@@ -3,7 +3,6 @@ using ZalveLia.Workbench.IoWiringTool.Commands;
 using ZalveLia.Workbench.IoWiringTool.ViewPoints;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Aam.Util;
-using ZalveLia.Workbench.Actions.Model;
 using ZalveLia.Workbench.Wpf;
 using ZalveLia.Workbench.IoWiringTool.Util;
 using System;

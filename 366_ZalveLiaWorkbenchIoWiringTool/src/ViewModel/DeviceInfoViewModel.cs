@@ -236,11 +236,11 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
 
             switch (deviceInfo.ChannelKind)
             {
-                case AcfVariableKind.INPUT_VARIABLE:
+                case AcfVariableKind.InputVariable:
                     return IoWiring.Input;
-                case AcfVariableKind.OUTPUT_VARIABLE:
+                case AcfVariableKind.OutputVariable:
                     return IoWiring.Output;
-                case AcfVariableKind.INTERNAL:
+                case AcfVariableKind.Internal:
                     return IoWiring.Internal;
             }
             return string.Empty;

@@ -74,7 +74,7 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
                 var info = Info as IAcfIoDeviceInfo;
                 // Only reached for boards, where Info is expected to be an IAcfIoDeviceInfo; any
                 // other type gives a NullReferenceException here.
-                return ((IAcfTypedElement)info.DataType).Name;
+                return info.DataType.Name;
             }
         }
 

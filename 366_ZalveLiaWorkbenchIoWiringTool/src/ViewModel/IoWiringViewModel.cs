@@ -12,25 +12,19 @@ using EnvDTE80;
 using EnvDTE;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Aam.Util;
-using ZalveLia.Acf.Aam.Util.Linq;
-using ZalveLia.Acf.Comments;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Fieldbus.Aw;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.Control.Iec61131.Library;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Network;
-using ZalveLia.Acf.Control.Text;
 using ZalveLia.Acf.Core;
 using ZalveLia.Acf.Core.Shell;
+using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.Acf.DeviceManagement;
-using ZalveLia.Acf.Fieldbus.Aw;
-using ZalveLia.Acf.Fieldbus.Aw.Visitor;
 using ZalveLia.Acf.Fieldbus.Monitor;
-using ZalveLia.Acf.Vsx;
 using ZalveLia.Workbench.Aam.DebugVariableControl;
 using ZalveLia.Workbench.Aam.Dictionary;
 using ZalveLia.Workbench.Core;
+using ZalveLia.Workbench.Internal.Command;
 using ZalveLia.Workbench.Globalization;
 using ZalveLia.Workbench.IoWiringTool.Commands;
 using ZalveLia.Workbench.IoWiringTool.Settings;
@@ -787,7 +781,7 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
 				return;
 
 			var selectedVariableAccess = selectManager.ShowSelectionDialog(_resource, variableExpression, false,
-				WbVisibleGridType.GlobalVariables | WbVisibleGridType.ResourceVariables | WbVisibleGridType.ProgramVariables | WbVisibleGridType.DirectVariables) as IAcfVariableAccess;
+				WbVisibleGridType.Global | WbVisibleGridType.Local | WbVisibleGridType.DirectlyRepresented) as IAcfVariableAccess;
 
 			if (selectedVariableAccess == null || selectedVariableAccess.Variable == null)
 				return;
@@ -1375,7 +1369,7 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
 
 			IEnumerable<IAcfVariable> variables = variableCollectionProvider.Variables.Where(variable =>
 				variable.Kind != AcfVariableKind.VariableLib
-				&& !variable.Status.HasFlag(AcfElementStatus.MarkedForDeletion)).ToList();
+				&& !variable.Status.HasFlag(AcfElementStatus.Deleted)).ToList();
 
 			foreach (IAcfVariable variable in variables)
 			{
@@ -1397,7 +1391,7 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
 		private void AttachVariableToChannel(IAcfVariable variable)
 		{
 			if (variable == null 
-				|| variable.Status.HasFlag(AcfElementStatus.MarkedForDeletion) 
+				|| variable.Status.HasFlag(AcfElementStatus.Deleted) 
 				|| variable.Kind == AcfVariableKind.VariableLib 
 				|| variable.Channel == null)
 				return;
@@ -1620,7 +1614,7 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
 			if (_trackSelection == null)
 				return;
 
-			var selectionContainer = new SelectionContainer(true, false);
+			var selectionContainer = new Microsoft.VisualStudio.Shell.SelectionContainer(true, false);
 			var selectableObjects = new ArrayList();
 			var selectedObjects = new ArrayList();
 

@@ -74,14 +74,14 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
         {
             // Only this one access value marks the parameter read-only; any other access right
             // leaves it editable.
-            get { return _oemParameter.AccessRights == Acf.Core.Authoring.AcfReadWriteAccess.READ_WRITE_READ; }
+            get { return _oemParameter.AccessRights == Acf.Core.Authoring.AcfReadWriteAccess.ReadOnly; }
         }
 
         public bool IsBoolType
         {
             get
             {
-                return _oemParameter.DataType.StandardDataType.GetBaseType() == AcfStandardDataType.IEC_BOOL;
+                return _oemParameter.DataType.StandardDataType.GetBaseType() == AcfStandardDataType.Bool;
             }
         }
 
@@ -98,7 +98,7 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
                     {
                         // String-family values return the raw string so a leading digits-and-hash
                         // sequence inside the text is not stripped.
-                        if (_oemParameter.DataType.StandardDataType.IsSameFamily(AcfStandardDataType.IEC_STRING))
+                        if (_oemParameter.DataType.StandardDataType.IsSameFamily(AcfStandardDataType.String))
                         {
                             return element.StringValue;
                         }

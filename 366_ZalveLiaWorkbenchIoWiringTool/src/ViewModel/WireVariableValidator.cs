@@ -59,7 +59,7 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
                                                  ICollection<WireVariableValidationResult> validationResults)
         {
             // Only GLOBAL variables may be wired.
-            if (variableToWire.Kind != AcfVariableKind.GLOBAL)
+            if (variableToWire.Kind != AcfVariableKind.VarGlobal)
             {
                 validationResults.Add(new WireVariableValidationResult(
                     IoWiring.IncompatibleVariableType,
@@ -119,7 +119,7 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
             if (!deviceDataType.IsStandardDataTypeEqual(variableToWire))
             {
                 //Special case: ToB's on OAI devices
-                if ((deviceDataType.StandardDataType == AcfStandardDataType.BOOLEAN) &&
+                if ((deviceDataType.StandardDataType == AcfStandardDataType.Boolean) &&
                     (variableToWire.GetStandardDataType() == AcfStandardDataType.Byte))
                 {
                     return;

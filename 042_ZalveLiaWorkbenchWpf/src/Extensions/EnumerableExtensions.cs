@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+
+namespace ZalveLia.Workbench.Wpf.Extensions
+{
+    public static class EnumerableExtensions
+    {
+        /// <summary>
+        /// Runs the action on each item, in order.
+        /// </summary>
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (T item in source)
+            {
+                action(item);
+            }
+        }
+    }
+}

@@ -11,9 +11,8 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.Shell;
 using JALROTIX.CommonLibrary.Runtime;
-using JALROTIX.CommonLibrary.StringRessource;
-using JALROTIX.CommonLibrary.UserInterface;
 using JALROTIX.PanelDeviceLibrary.MetaObjects;
+using JALROTIX.PVcBridgePackage.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcEventPublisher;
 using JALROTIX.PVcCommonLibrary.Designtime.TypeConverters;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
@@ -86,17 +85,17 @@ namespace JALROTIX.PVcValidationUIPackage
 			if (null != validationUiService)
 			{
 				EventHandler<EventArgs> helper = OnValidationStarted;
-				validationUiService.SubscribePVcValidationEvent(PVcValidationUIPackageEventType.PVcValidationUIStarted, helper);
+				validationUiService.SubscribePVcValidationEvent(PVcValidationUIPackageEventType.ValidationStarted, helper);
 
 				helper = OnValidationComplete;
-				validationUiService.SubscribePVcValidationEvent(PVcValidationUIPackageEventType.PVcValidationUIComplete, helper);
+				validationUiService.SubscribePVcValidationEvent(PVcValidationUIPackageEventType.ValidationComplete, helper);
 			}
 
 			var prjOrgService = Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;  //As a global service
 			if (null != prjOrgService)
 			{
 				EventHandler<EventArgs> onSaved = OnApplicationSaved;
-				prjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PrjOrgPackageApplicationSaved, onSaved);
+				prjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationSaved, onSaved);
 				
 				//Project or Application may already be open, so set variables appropriately
 				m_bAppValid = prjOrgService.IsApplicationValid();
@@ -109,7 +108,7 @@ namespace JALROTIX.PVcValidationUIPackage
 			if (null != bridgeService)
 			{
 				EventHandler<EventArgs> onInvalid = OnAppInvalid;
-				bridgeService.SubscribePVcApplicationManagerEvent(PVcApplicationManagerEventType.AppCodeInvalidated, onInvalid);
+				bridgeService.SubscribePVcApplicationManagerEvent(PVcApplicationManagerEventType.ApplicationInvalid, onInvalid);
 			}
 
 			this.tmrUpdateProgress.Interval = 500;

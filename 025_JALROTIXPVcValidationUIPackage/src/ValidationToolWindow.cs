@@ -138,7 +138,7 @@ namespace JALROTIX.PVcValidationUIPackage
                 {
                     IVsHierarchy hierarchy;
                     uint itemId;
-                    prjOrgService.GetNodeHierarchy(PVcNodeHierarchy.Validation, out hierarchy, out itemId);
+                    prjOrgService.GetNodeHierarchy(PVcNodeHierarchy.PVcSettingsNodeHierarchy, out hierarchy, out itemId);
                     TrackNodeSelection(hierarchy, itemId);
                 }
             }
@@ -197,10 +197,10 @@ namespace JALROTIX.PVcValidationUIPackage
         int IOleCommandTarget.Exec(ref Guid pguidCmdGroup, uint nCmdID, uint nCmdexecopt, IntPtr pvaIn, IntPtr pvaOut)
         {
             if (pguidCmdGroup != VSConstants.GUID_VSStandardCommandSet97)
-                return (int)(Constants.OLECMDERR_E_UNKNOWNGROUP);
+                return (int)(Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_UNKNOWNGROUP);
 
             if (nCmdID != (uint)VSConstants.VSStd97CmdID.Copy)
-                return (int)Constants.OLECMDERR_E_NOTSUPPORTED;
+                return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
 
             control.Copy();
 
@@ -213,11 +213,11 @@ namespace JALROTIX.PVcValidationUIPackage
 				return VSConstants.E_INVALIDARG;
 
             if (pguidCmdGroup != VSConstants.GUID_VSStandardCommandSet97)
-                return (int)Constants.OLECMDERR_E_UNKNOWNGROUP;
+                return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_UNKNOWNGROUP;
 
 			// Only the first entry of prgCmds is examined, whatever cCmds holds.
 			if(prgCmds[0].cmdID != (uint)VSConstants.VSStd97CmdID.Copy)
-                return (int)Constants.OLECMDERR_E_NOTSUPPORTED;
+                return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
 
 			// Copy is always reported as supported, but enabled only while the control has
 			// something to copy.

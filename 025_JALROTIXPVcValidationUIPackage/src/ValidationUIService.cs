@@ -25,13 +25,10 @@ using JALROTIX.PVcBridgePackage.Interfaces.PVcTagManager;
 using JALROTIX.PVcValidationLibrary.Enumerations;
 using System.Text;
 using JALROTIX.PVcValidationLibrary.TypeConverters;
-using JALROTIX.PVcPanelDeviceLibrary.MetaData;
-using JALROTIX.PVcPanelDeviceLibrary.MetaData.Serialization;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcScreenManager;
 using PVcBridgePackage.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcEventPublisher;
 using JALROTIX.PVcSettingsPackage;
-using JALROTIX.CommonLibrary.Engineering;
 using JALROTIX.CommonLibrary;
 using System.Text.RegularExpressions;
 using JALROTIX.PanelDeviceLibrary.MetaObjects;
@@ -64,11 +61,11 @@ namespace JALROTIX.PVcValidationUIPackage
             {
                 EventHandler<EventArgs> rTeValidationStartedHandler = OnRuntimeValidationStarted;
                 //subscribe runtime validation started event
-                iEventPublisher.SubscribePVcApplicationManagerEvent<EventArgs>(PVcApplicationManagerEventType.ValidationStarted, rTeValidationStartedHandler);
+                iEventPublisher.SubscribePVcApplicationManagerEvent<EventArgs>(PVcApplicationManagerEventType.RuntimeValidationStarted, rTeValidationStartedHandler);
 
                 EventHandler<EventArgs> rTeValidationCompletedHandler = OnRuntimeValidationComplete;
                 //subscribe runtime validation complete event
-                iEventPublisher.SubscribePVcApplicationManagerEvent<EventArgs>(PVcApplicationManagerEventType.ValidationComplete, rTeValidationCompletedHandler);
+                iEventPublisher.SubscribePVcApplicationManagerEvent<EventArgs>(PVcApplicationManagerEventType.RuntimeValidationComplete, rTeValidationCompletedHandler);
             }
         }
         #endregion Constructor
@@ -100,7 +97,7 @@ namespace JALROTIX.PVcValidationUIPackage
                 uint nodeId;
 
                 // Node selection is tracked against the design-time project node.
-                svc.GetNodeHierarchy(PVcNodeHierarchy.VcProjectDesignTime, out hier, out nodeId);
+                svc.GetNodeHierarchy(PVcNodeHierarchy.PVcSettingsNodeHierarchy, out hier, out nodeId);
                 window.TrackNodeSelection(hier, nodeId);
             }
         }
@@ -187,7 +184,7 @@ namespace JALROTIX.PVcValidationUIPackage
                     }
                     break;
 
-                case PVcValidationUIPackageEventType.ValidationCompleted:
+                case PVcValidationUIPackageEventType.ValidationComplete:
 
                     nHandler = handler as EventHandler<EventArgs>;
                     if (null != nHandler)
@@ -220,7 +217,7 @@ namespace JALROTIX.PVcValidationUIPackage
                     }
                     break;
 
-                case PVcValidationUIPackageEventType.ValidationCompleted:
+                case PVcValidationUIPackageEventType.ValidationComplete:
 
                     nHandler = handler as EventHandler<EventArgs>;
                     if (null != nHandler)
@@ -317,7 +314,7 @@ namespace JALROTIX.PVcValidationUIPackage
                 }
 
                 // The runtime's own messages start the list, and each later stage appends to it.
-                bValidationSucceeded = iApplicationManager.GetValidationMessages(ref valMsgList);
+                bValidationSucceeded = iApplicationManager.GetValidationMessages(out valMsgList);
 
                 if (bValidationSucceeded)
                 {
@@ -328,7 +325,7 @@ namespace JALROTIX.PVcValidationUIPackage
                         return;
                     }
                     
-                    iSettingSvc.GetCurrentProtocol(ref sCurrProtocol);
+                    iSettingSvc.GetCurrentProtocol(out sCurrProtocol);
 
                     ProtocolEnumConverter protocolConvert = new ProtocolEnumConverter();
                     EnumProtocol eProtocol;
@@ -436,7 +433,7 @@ namespace JALROTIX.PVcValidationUIPackage
                 return ""; //just return empty string if the service is null, this will be an error already handled in ValidateAddress functions
             }
 
-            if(eProtocol == EnumProtocol.Modbus_Master_Serial || eProtocol == EnumProtocol.Modbus_Slave_Serial)
+            if(eProtocol == EnumProtocol.MODBUS || eProtocol == EnumProtocol.MODBUS_ASCII)
             {
                 bool bUse10x;
                 bool bUse1x;
@@ -448,7 +445,7 @@ namespace JALROTIX.PVcValidationUIPackage
                 return rules;
             }
 
-            if(eProtocol == EnumProtocol.Modbus_Slave_Unsolicited)
+            if(eProtocol == EnumProtocol.MODBUS_UNSOLICITED)
             {
                 int iNumInputs;
                 bool bRemote10xReg;
@@ -459,7 +456,7 @@ namespace JALROTIX.PVcValidationUIPackage
                 return rules;
             }
 
-            if(eProtocol == EnumProtocol.Modbus_Master_TCPIP)
+            if(eProtocol == EnumProtocol.MODBUS_ETHERNET)
             {
                 bool bUse10x;
                 bool bUse1x;
@@ -479,9 +476,7 @@ namespace JALROTIX.PVcValidationUIPackage
 
             switch(eController)
             {
-                case EnumController.ControlLogix:
-                case EnumController.ControlLogix_Slot4:
-                case EnumController.CIP_OnChange:
+                case EnumController.COMPACT_LOGIX_5300:
                 {
                     string IPPath;
                     iSettingSvc.GetControllerAddress(controllerName, out IPPath);
@@ -491,9 +486,8 @@ namespace JALROTIX.PVcValidationUIPackage
                     break;
             }
 
-            if(eController == EnumController.CompactLogix ||
-                eController == EnumController.FlexLogix ||
-                eController == EnumController.Micrologix_1100)
+            if(eController == EnumController.COMPACT_LOGIX_5300 ||
+                eController == EnumController.MICROLOGIX_1100)
             {
                 string IPPath;
                 iSettingSvc.GetControllerAddress(controllerName, out IPPath);
@@ -533,7 +527,7 @@ namespace JALROTIX.PVcValidationUIPackage
         {
             try
             {
-                if (null == settingSvc || (eProtcol == EnumProtocol.Unknown) || (null == validMsgColl))
+                if (null == settingSvc || (eProtcol == 0) || (null == validMsgColl))
                 {
                     Trace.WriteLine("TagAddressValidation *** Triggered null condition of  " +
                     "ISettingSvc or validMsgColl or eProtcol == 0");
@@ -566,9 +560,9 @@ namespace JALROTIX.PVcValidationUIPackage
                         {
                             // A tag with no controller of its own is checked against the default
                             // controller.
-                            settingSvc.GetDefaultControllerName(ref sController);
+                            settingSvc.GetDefaultControllerName(out sController);
                         }
-                        settingSvc.GetControllerTypeFromName(sController, ref sControllerType);
+                        settingSvc.GetControllerTypeFromName(sController, out sControllerType);
 
                         int iRetVal;
                         if (string.IsNullOrEmpty(sControllerType))
@@ -636,7 +630,7 @@ namespace JALROTIX.PVcValidationUIPackage
         {
             try
             {
-                if (null == settingSvc || (eProtcol == EnumProtocol.Unknown) || (null == validateMsgColl))
+                if (null == settingSvc || (eProtcol == 0) || (null == validateMsgColl))
                 {
                     Trace.WriteLine("CommsConfigValidation *** Triggered null condition of  " +
                     "ISettingSvc or validateMsgColl or eProtcol == 0");
@@ -645,10 +639,10 @@ namespace JALROTIX.PVcValidationUIPackage
 
                 // Only the SLC DF1 protocols and Modbus TCP/IP get comms checks. Every other
                 // protocol passes this stage at once.
-                if (eProtcol != EnumProtocol.SLC_DF1_FullDuplex &&
-                    eProtcol != EnumProtocol.SLC_DF1_HalfDuplex &&
-                    eProtcol != EnumProtocol.SLC_DF1_DMCC &&
-                    eProtcol != EnumProtocol.Modbus_Master_TCPIP)
+                if (eProtcol != EnumProtocol.DF1 &&
+                    eProtcol != EnumProtocol.DF1 &&
+                    eProtcol != EnumProtocol.DF1 &&
+                    eProtcol != EnumProtocol.MODBUS_ETHERNET)
                 {
                     return true;
                 }
@@ -1321,7 +1315,7 @@ namespace JALROTIX.PVcValidationUIPackage
 
             // The list is cleared before reuse because it is passed by ref to be refilled.
             imgDataList.Clear();
-            svc.GetSystemImageList(ref imgDataList);
+            svc.GetSystemImageList(out imgDataList);
 
             return imgDataList.Contains(imageName);
         }
@@ -1381,28 +1375,22 @@ namespace JALROTIX.PVcValidationUIPackage
                         }
                         // Names are looked up in external, then memory, then system tags. The
                         // first match wins, and a name found nowhere adds no message.
-                        Tag curTag = externalTagList.Find(x => x.Name == tagValue);
-                        if (curTag == null)
-                        {
-                            curTag = memoryTagList.Find(x => x.Name == tagValue);
-                            if (curTag == null)
-                            {
-                                curTag = systemTagList.Find(x => x.Name == tagValue);
-                            }
-                        }
+                        int? curTagDataType = externalTagList.Where(x => x.Name == tagValue).Select(x => (int?)x.DataType).FirstOrDefault()
+                            ?? memoryTagList.Where(x => x.Name == tagValue).Select(x => (int?)x.DataType).FirstOrDefault()
+                            ?? systemTagList.Where(x => x.Name == tagValue).Select(x => (int?)x.DataType).FirstOrDefault();
 
-                        if (curTag != null)
+                        if (curTagDataType != null)
                         {
                             // Only 8, 16 and 32 bit integer tags are accepted for size and
                             // position animation. Any other type reports the ID for that axis.
-                            switch ((VarTypeEnum)curTag.DataType)
+                            switch ((VarTypeEnum)curTagDataType.Value)
                             {
-                                case VarTypeEnum.vtUINT8:
-                                case VarTypeEnum.vtINT32:
-                                case VarTypeEnum.vtINT16:
-                                case VarTypeEnum.vtUINT32:
-                                case VarTypeEnum.vtINT8:
-                                case VarTypeEnum.vtUINT16:
+                                case VarTypeEnum.MvVT_UI1:
+                                case VarTypeEnum.MvVT_I4:
+                                case VarTypeEnum.MvVT_I2:
+                                case VarTypeEnum.MvVT_UI4:
+                                case VarTypeEnum.MvVT_I1:
+                                case VarTypeEnum.MvVT_UI2:
                                     break;
                                 default:
                                     AddValidationMsg(validateMsgColl, errorMessageId[j], (int)PVcValidationMsgType.Error, ValidateResultCatelog, new object[] { tagValue, m_MetaobjectList[i].Name, m_ScreenNameList[i] });

@@ -19,7 +19,7 @@ namespace JALROTIX.PVcSettingsPackage
         readonly IPVcSettingsManager m_Service;
 
         private bool m_Initializing;
-        private readonly PVCDS.PVcSettingsPackage.VM.VMRunTimeSettingService vm_RunTimeSettingService;
+        private readonly JALROTIX.PVcSettingsPackage.VM.VMRunTimeSettingService vm_RunTimeSettingService;
         
         /// <summary>
         /// Builds the view model from the host's stored runtime properties, then fills the
@@ -74,15 +74,10 @@ namespace JALROTIX.PVcSettingsPackage
             {
                 ApplicationInfo currentApplicationInfo;
                 m_PVcPrjOrgService.GetCurrentApplicationInfo(out currentApplicationInfo);
+                // The terminals with a contrast setting (X70, X120, X170, J170) are of another
+                // family than this version's platform list holds.
                 switch (currentApplicationInfo.PlatformInfo.PlatformType)
                 {
-                    case CommonLibrary.Runtime.SystemInfo.PlatformTypeEnum.X70:
-                    case CommonLibrary.Runtime.SystemInfo.PlatformTypeEnum.X70B:
-                    case CommonLibrary.Runtime.SystemInfo.PlatformTypeEnum.X120:
-                    case CommonLibrary.Runtime.SystemInfo.PlatformTypeEnum.X170:
-                    case CommonLibrary.Runtime.SystemInfo.PlatformTypeEnum.X170B:
-                    case CommonLibrary.Runtime.SystemInfo.PlatformTypeEnum.J170:
-                        return true;
                     default:
                         return false;
                 }
@@ -108,7 +103,7 @@ namespace JALROTIX.PVcSettingsPackage
                 ApplicationInfo currentApplicationInfo;
                 m_PVcPrjOrgService.GetCurrentApplicationInfo(out currentApplicationInfo);
                 isEthernetSetSupported = currentApplicationInfo.PlatformInfo.SupportsEthernet;
-                isHMX = currentApplicationInfo.PlatformInfo.Series == CommonLibrary.Runtime.SystemInfo.PlatformSeriesEnum.Hmx;
+                // No HMX-series terminal is in this version's platform list, so isHMX stays false.
             }
             
             if (isEthernetSetSupported)
@@ -532,7 +527,7 @@ namespace JALROTIX.PVcSettingsPackage
                 catch
                 {
                     // Used when nothing is selected, because unboxing a null SelectedItem throws.
-                    vm_RunTimeSettingService.ScreenSaverMode = PVcCommonLibrary.Designtime.Enumerations.EnumScreenSaverMode.ScreenSaverModePixelShape;
+                    vm_RunTimeSettingService.ScreenSaverMode = PVcCommonLibrary.Designtime.Enumerations.EnumScreenSaverMode.ENABLE_SS;
                 }
             }
             else vm_RunTimeSettingService.ScreenSaverMode = null;

@@ -105,8 +105,8 @@ namespace JALROTIX.PVcSettingsPackage
             {
                 EventHandler<System.EventArgs> appClosedEventHandler = new EventHandler<EventArgs>(OnApplicationClosed);
                 EventHandler<System.EventArgs> appSavedEventHandler = new EventHandler<EventArgs>(OnApplicationSaved);
-                pvcPrjOrgSvcProvider.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.ApplicationClosed, appClosedEventHandler);
-                pvcPrjOrgSvcProvider.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.ApplicationSaved, appSavedEventHandler);
+                pvcPrjOrgSvcProvider.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationClosed, appClosedEventHandler);
+                pvcPrjOrgSvcProvider.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationSaved, appSavedEventHandler);
             }
         }
 
@@ -179,7 +179,7 @@ namespace JALROTIX.PVcSettingsPackage
         /// </summary>
         public void InitializeEditor()
         {
-            PlatformTypeEnum plaformType = PlatformTypeEnum.RTU;
+            PlatformTypeEnum plaformType = PlatformTypeEnum.UNKNOWN;
             IPVcPrjOrgService pvcPrjOrgSvcProvider = Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (pvcPrjOrgSvcProvider != null)
             {

@@ -110,8 +110,8 @@ namespace JALROTIX.PVcSettingsPackage
             {
                 EventHandler<EventArgs> PVcApplicationClosed = new EventHandler<EventArgs>(OnApplicationClosed);
                 EventHandler<EventArgs> PVcApplicationSaved = new EventHandler<EventArgs>(OnApplicationSaved);
-                ps.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.ApplicationClosed, PVcApplicationClosed);
-                ps.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.ApplicationSaved, PVcApplicationSaved);
+                ps.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationClosed, PVcApplicationClosed);
+                ps.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationSaved, PVcApplicationSaved);
             }
 
             InitializeWinformComponent();
@@ -340,7 +340,7 @@ namespace JALROTIX.PVcSettingsPackage
             // _settingTitleLabel
             //
             this._settingTitleLabel.Name = "_settingTitleLabel";
-            if(CommonLibrary.Runtime.SystemInfo.PlatformList.currentPlatform.Series == JALROTIX.CommonLibrary.Platform.Aie)
+            if(CommonLibrary.Runtime.SystemInfo.PlatformList.currentPlatform.Series == JALROTIX.CommonLibrary.Runtime.SystemInfo.PlatformSeriesEnum.SLC)
             {
                 this._settingTitleLabel.Text = PVcSettingsPkgStrRes._settingTitleLabel;
             }

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using JALROTIX.PVcCommonLibrary.Designtime;
 using JALROTIX.CommonLibrary.Designtime;
 using JALROTIX.CommonLibrary.Utility;
+using JALROTIX.CommonLibrary.Designtime.Utility;
 using JALROTIX.PVcFileTransferLibrary;
 
 #endregion

@@ -10,7 +10,7 @@ namespace JALROTIX.PVcSettingsPackage
     /// <summary>
     /// Settings Service interface.
     /// </summary>
-    public interface ISettingsService
+    public partial interface ISettingsService
     {
         /// <summary>
         /// Open SettingsWindow.

@@ -13,11 +13,7 @@ namespace JALROTIX.PVcSettingsPackage
     /// Internal service counterpart used only within the package.
     /// </summary>
     [Guid("50110FBE-B348-472D-93DE-DC530EED40AE")]
-    interface ISettingsServicePrivate
+    public partial interface ISettingsServicePrivate
     {
-        /// <summary>
-        /// Fire CommProtocolChanged event for CommFrame
-        /// </summary>
-        void FireCommProtocolChangedEvent();
     }
 }

@@ -3,7 +3,7 @@ namespace JALROTIX.PVcSettingsPackage
     /// <summary>
     /// SettingsService Private Interface.
     /// </summary>
-    public interface ISettingsServicePrivate
+    public partial interface ISettingsServicePrivate
     {
         /// <summary>
         /// Fire Comm Protocol changed Event.

@@ -135,8 +135,8 @@ namespace JALROTIX.PVcSettingsPackage
 			{
 				EventHandler<EventArgs> applicationClosedHandler = OnApplicationClosed;
 				EventHandler<EventArgs> applicationSavedHandler = OnApplicationSaved;
-				prjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.Closed, applicationClosedHandler);
-				prjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.Saved, applicationSavedHandler);
+				prjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationClosed, applicationClosedHandler);
+				prjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationSaved, applicationSavedHandler);
 			}
 		}
 

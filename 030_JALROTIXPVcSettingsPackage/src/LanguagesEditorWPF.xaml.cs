@@ -20,7 +20,6 @@ using Microsoft.VisualStudio.OLE.Interop;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using JALROTIX.PVcCommonLibrary.Runtime.Diagnostic;
 using System.Windows.Interop;
 using System.ComponentModel;
 using TextBox = System.Windows.Forms.TextBox;
@@ -169,7 +168,7 @@ namespace JALROTIX.PVcSettingsPackage
                 // This assumes the current application info and its Platform are non-null whenever
                 // the service exists.
                 PVcApplication applicationInfo = projectOrganizerService.GetCurrentApplicationInfo();
-                if (applicationInfo.Platform.Series == PlatformSeries.NT)
+                if (applicationInfo.Platform.Series == JALROTIX.CommonLibrary.Runtime.SystemInfo.PlatformSeriesEnum.PV800)
                 {
                     mExportLangListButton.Visibility = Visibility.Visible;
                     mImportLangListButton.Visibility = Visibility.Visible;

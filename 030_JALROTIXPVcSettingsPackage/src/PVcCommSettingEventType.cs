@@ -8,6 +8,11 @@ namespace JALROTIX.PVcSettingsPackage
         /// <summary>
         /// this event notifies about the changes of the communication protocol,
         /// </summary>
-        CommProtocolChangedEvent = 0
+        CommProtocolChangedEvent = 0,
+
+        /// <summary>
+        /// The same event under the name the settings view models and the alarm editor use.
+        /// </summary>
+        ProtocolChanged = CommProtocolChangedEvent
     }
 }

@@ -5,8 +5,6 @@ using JALROTIX.CommonLibrary.Runtime.SettingsManager;
 using JALROTIX.CommonLibrary.Utility;
 using JALROTIX.PVcBridgePackage.Interfaces;
 using PVcBridgePackage.Interfaces;
-using JALROTIX.PVcCommonLibrary.MessageBox.UIPackage;
-using JALROTIX.PVcCommonLibrary.Runtime.ErrorService;
 using JALROTIX.PVcGlobalDataService.Interfaces;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
 using JALROTIX.PVcSettingsPackage.Communication;

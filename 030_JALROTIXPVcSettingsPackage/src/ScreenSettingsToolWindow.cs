@@ -1,8 +1,6 @@
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
-using JALROTIX.PVcCommonLibrary.MessageBox.UIPackage;
-using JALROTIX.PVcCommonLibrary.Runtime.ErrorService;
 using JALROTIX.PVcGlobalDataService.Interfaces;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
 using JALROTIX.PVcValidationUIPackage.Interfaces;
@@ -66,10 +64,10 @@ namespace JALROTIX.PVcSettingsPackage
            IPVcPrjOrgService prjOrgService = this.GetService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
            if (prjOrgService != null)
            {
-               prjOrgService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.EvtApplicationCreated, appCreated);
-               prjOrgService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.EvtApplicationClosed, appClosed);
+               prjOrgService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationCreated, appCreated);
+               prjOrgService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationClosed, appClosed);
 
-               if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.CCWEditorTool)
+               if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW)
                {
                    this.Caption = PVcSettingsPkgStrRes.ScreenSettings;
                }
@@ -81,10 +79,10 @@ namespace JALROTIX.PVcSettingsPackage
                EventHandler<EventArgs> evtValStarted = OnValidationStarted;
                // The window is disabled while validation runs and enabled again when it completes,
                // so settings cannot change mid-validation.
-               validationService.SubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.EvtValidationStarted, evtValStarted);
+               validationService.SubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationStarted, evtValStarted);
 
                EventHandler<EventArgs> evtValComplete = OnValidationComplete;
-               validationService.SubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.EvtValidationComplete, evtValComplete);
+               validationService.SubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationComplete, evtValComplete);
            }
 
             // Loads the settings once at creation; OnApplicationCreated reloads them each time an
@@ -101,18 +99,18 @@ namespace JALROTIX.PVcSettingsPackage
            IPVcPrjOrgService prjOrgService = this.GetService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
            if (prjOrgService != null)
            {
-               prjOrgService.UnsubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.EvtApplicationCreated, appCreated);
-               prjOrgService.UnsubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.EvtApplicationClosed, appClosed);
+               prjOrgService.UnsubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationCreated, appCreated);
+               prjOrgService.UnsubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationClosed, appClosed);
            }
 
            IValidationUIService validationService = this.GetService(typeof(SValidationUIService)) as IValidationUIService;
            if (validationService != null)
            {
                EventHandler<EventArgs> evtValStarted = OnValidationStarted;
-               validationService.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.EvtValidationStarted, evtValStarted);
+               validationService.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationStarted, evtValStarted);
 
                EventHandler<EventArgs> evtValComplete = OnValidationComplete;
-               validationService.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.EvtValidationComplete, evtValComplete);
+               validationService.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationComplete, evtValComplete);
            }
        }
 

@@ -3,6 +3,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
+using ColorEditor = JALROTIX.PVcCommonLibrary.Designtime.ColorEditor;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using PVcBridgePackage.Interfaces;

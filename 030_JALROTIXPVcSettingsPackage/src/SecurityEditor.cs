@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Microsoft.VisualStudio.Shell;
 
 using JALROTIX.CommonLibrary.Runtime.SecurityManager;
+using JALROTIX.PVcBridgePackage.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcSecurityManager;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
 using JALROTIX.PVcSettingsPackage.Security;
@@ -132,11 +133,11 @@ namespace JALROTIX.PVcSettingsPackage
                 // アプリケーションが閉じられたイベントに紐付ける
                 EventHandler<EventArgs> closedHandler = OnApplicationClosed;
                 // Closing or saving the project drops any pending grid edit.
-                service.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.Closed, closedHandler);
+                service.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationClosed, closedHandler);
 
                 // アプリケーションが保存されたイベントに紐付ける
                 EventHandler<EventArgs> savedHandler = OnApplicationSaved;
-                service.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.Saved, savedHandler);
+                service.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationSaved, savedHandler);
             }
         }
 
@@ -186,7 +187,7 @@ namespace JALROTIX.PVcSettingsPackage
         {
             if (m_Service != null)
             {
-                m_Service.GetSecuritySession(out m_SecuritySession);
+                m_Service.GetSecuritySession(ref m_SecuritySession);
 
                 // 念のためValueを確認し、異常ならデフォルト値を設定する
                 m_SecuritySession.SessionTimeout = (m_SecuritySession.SessionTimeout < 0) ? 0 : m_SecuritySession.SessionTimeout;

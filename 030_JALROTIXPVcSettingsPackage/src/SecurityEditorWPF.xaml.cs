@@ -94,8 +94,8 @@ namespace JALROTIX.PVcSettingsPackage
             {
                 EventHandler<EventArgs> applicationClosedHandler = new EventHandler<EventArgs>(OnApplicationClosed);
                 EventHandler<EventArgs> applicationSavedHandler = new EventHandler<EventArgs>(OnApplicationSaved);
-                appService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PROJORG_APPLICATION_CLOSED, applicationClosedHandler);
-                appService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PROJORG_APPLICATION_SAVED, applicationSavedHandler);
+                appService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationClosed, applicationClosedHandler);
+                appService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationSaved, applicationSavedHandler);
             }
 
             InitializeEditor();
@@ -603,7 +603,7 @@ namespace JALROTIX.PVcSettingsPackage
             }
         }
 
-        private void m_MaskPwdEntryTrueRdoBtn_Click(object sender, Windows.RoutedEventArgs e)
+        private void m_MaskPwdEntryTrueRdoBtn_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             if (!m_Initializing)
             {
@@ -618,7 +618,7 @@ namespace JALROTIX.PVcSettingsPackage
             }
         }
 
-        private void m_AlphaNumKeypadRdoBtn_Click(object sender, Windows.RoutedEventArgs e)
+        private void m_AlphaNumKeypadRdoBtn_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             if (!m_Initializing)
             {
@@ -633,7 +633,7 @@ namespace JALROTIX.PVcSettingsPackage
             }
         }
 
-        private void m_DesignEnvSecureChkBox_Click(object sender, Windows.RoutedEventArgs e)
+        private void m_DesignEnvSecureChkBox_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             if (!m_Initializing)
             {
@@ -655,7 +655,7 @@ namespace JALROTIX.PVcSettingsPackage
             }
         }
 
-        private void m_MaskPwdEntryFalseRdoBtn_Click(object sender, Windows.RoutedEventArgs e)
+        private void m_MaskPwdEntryFalseRdoBtn_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             if (!m_Initializing)
             {
@@ -670,7 +670,7 @@ namespace JALROTIX.PVcSettingsPackage
             }
         }
 
-        private void m_NumKeypadRdoBtn_Click(object sender, Windows.RoutedEventArgs e)
+        private void m_NumKeypadRdoBtn_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             if (!m_Initializing)
             {
@@ -689,7 +689,7 @@ namespace JALROTIX.PVcSettingsPackage
         /// Windows Forms controls inside the host do not follow WPF layout, so widths are set by
         /// hand from the host grid, with small margins for borders and scroll bars.
         /// </summary>
-        private void Host_Grid_SizeChanged(object sender, Windows.SizeChangedEventArgs e)
+        private void Host_Grid_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
         {
             this.windowsFormsHost1.Width = (int)Host_Grid.ActualWidth;
             this.WinformPanel.Width = (int)Host_Grid.ActualWidth;
@@ -702,7 +702,7 @@ namespace JALROTIX.PVcSettingsPackage
         /// Rebinding after load can reset row 0 cell state, so the permanent-user locks are applied
         /// again here.
         /// </summary>
-        private void UserControl_Loaded(object sender, Windows.RoutedEventArgs e)
+        private void UserControl_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
             if (m_UserGridView != null)
             {
@@ -764,12 +764,12 @@ namespace JALROTIX.PVcSettingsPackage
             GC.SuppressFinalize(this);
         }
 
-        private void m_RejectEmptyPwdTrueRdoBtn_Click(object sender, Windows.RoutedEventArgs e)
+        private void m_RejectEmptyPwdTrueRdoBtn_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             SetAcceptEmptyPwd(false);
         }
 
-        private void m_RejectEmptyPwdFalseRdoBtn_Click(object sender, Windows.RoutedEventArgs e)
+        private void m_RejectEmptyPwdFalseRdoBtn_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             SetAcceptEmptyPwd(true);
         }

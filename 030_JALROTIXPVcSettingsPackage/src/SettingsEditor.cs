@@ -392,7 +392,7 @@ namespace JALROTIX.PVcSettingsPackage
             m_ContrastValue.Value = m_AppConfigService.Contrast.HasValue ? m_AppConfigService.Contrast.Value : 100;
 
             m_ScreenSaverModeList.SelectedItem = m_AppConfigService.ScreenSaverMode.HasValue ?
-                m_AppConfigService.ScreenSaverMode.Value : EnumScreenSaverMode.OBSERVER;
+                m_AppConfigService.ScreenSaverMode.Value : EnumScreenSaverMode.ENABLE_SS;
 
             // Unlike the design-time refresh, these assignments are not wrapped. A stored value
             // outside the control's range propagates as an exception.
@@ -878,7 +878,7 @@ namespace JALROTIX.PVcSettingsPackage
             if (m_ScreenSaverModeChkBox.Checked)
             {
                 // OBSERVER matches the fallback selection in UpdateRunTimeUI for an unset mode.
-                m_AppConfigService.ScreenSaverMode = EnumScreenSaverMode.OBSERVER;
+                m_AppConfigService.ScreenSaverMode = EnumScreenSaverMode.ENABLE_SS;
             }
             else
             {

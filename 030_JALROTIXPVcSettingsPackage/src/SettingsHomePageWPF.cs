@@ -4,7 +4,6 @@ namespace JALROTIX.PVcSettingsPackage
     using Microsoft.VisualStudio.Shell;
     using Microsoft.VisualStudio.Shell.Interop;
     using Microsoft.VisualStudio.VSHelp;
-    using JALROTIX.CommonLibrary.Designtime.DataModel;
     using JALROTIX.CommonLibrary.Designtime.Events;
     using JALROTIX.CommonLibrary.Runtime.ApplicationManager;
     using JALROTIX.PVcBridgePackage.Interfaces;
@@ -84,7 +83,7 @@ namespace JALROTIX.PVcSettingsPackage
                 EventHandler<System.EventArgs> applicationSavedHandler = new EventHandler<System.EventArgs>(this.OnApplicationSaved);
                 // Keeps the Version of the cached application in step with saves, so it does not
                 // go stale.
-                projectOrganizer.SubscribePVcProjectOrganizerEvent<System.EventArgs>(PVcProjectOrganizerEventType.ApplicationSaved, applicationSavedHandler);
+                projectOrganizer.SubscribePVcProjectOrganizerEvent<System.EventArgs>(PVcProjectOrganizerEventType.PVcApplicationSaved, applicationSavedHandler);
             }
 
             IPVcEventPublisher eventPublisherService = Package.GetGlobalService(typeof(SPVcBridgeServices)) as IPVcEventPublisher;
@@ -92,7 +91,7 @@ namespace JALROTIX.PVcSettingsPackage
             {
                 // Download start and end events turn the download and upload buttons off and back
                 // on. See OnDownloadEventHandler.
-                eventPublisherService.SubscribePVcApplicationManagerEvent<NameEventArgs>(PVcApplicationManagerEventType.DownloadEvent, this.OnDownloadEventHandler);
+                eventPublisherService.SubscribePVcApplicationManagerEvent<NameEventArgs>(PVcApplicationManagerEventType.ApplicationDownload, this.OnDownloadEventHandler);
             }
 
         }
@@ -199,7 +198,7 @@ namespace JALROTIX.PVcSettingsPackage
                 return;
             }
 
-            if (projectOrganizer.GetPVcShellEnvironment() == PVcShellEnvironment.Offline)
+            if (projectOrganizer.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone)
             {
                 PVcApplication.InvokeHelp();
                 return;
@@ -354,7 +353,7 @@ namespace JALROTIX.PVcSettingsPackage
             {
                 PVcApplication appInfo = projectOrganizer.GetCurrentApplicationInfo();
                 // Reads appInfo without a null check, unlike InitializeEditor.
-                if (appInfo.Platform.Series != PVcPlatformSeries.X3)
+                if (appInfo.Platform.Series != JALROTIX.CommonLibrary.Runtime.SystemInfo.PlatformSeriesEnum.SLC)
                 {
                     TreeViewModel FTPNode = new TreeViewModel { DisplayName = PVcSettingsPkgStrRes.FTP, Key = TreeViewModel.Items.FTP, IsSelected = false };
                     TreeViewModel EmailNode = new TreeViewModel { DisplayName = PVcSettingsPkgStrRes.Email, Key = TreeViewModel.Items.Email, IsSelected = false };

@@ -98,7 +98,7 @@ namespace JALROTIX.PVcSettingsPackage
 
             // Only an exact match with the PV800 series counts. Any failure to read the series
             // makes the report use the five-row layout.
-            return (int)EPVDeviceAppSeries.PV800 == appType ? true : false;
+            return JALROTIX.CommonLibrary.Runtime.SystemInfo.PlatformSeriesEnum.PV800 == appType ? true : false;
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace JALROTIX.PVcSettingsPackage
 
                 // The settings node in the project tree is bound to this window so that selection
                 // follows it.
-                prjOrgService.GetNodeHierarchy(PVcNodeHierarchy.PVcSettings_Node, out ppHierarchy, out pItemId);
+                prjOrgService.GetNodeHierarchy(PVcNodeHierarchy.PVcSettingsNodeHierarchy, out ppHierarchy, out pItemId);
                 window.TrackNodeSelection(ppHierarchy, pItemId);
             }
         }
@@ -250,7 +250,7 @@ namespace JALROTIX.PVcSettingsPackage
                 IVsHierarchy ppHierarchy;
                 uint pItemId;
 
-                prjOrgService.GetNodeHierarchy(PVcNodeHierarchy.PVcScreenSettings_Node, out ppHierarchy, out pItemId);
+                prjOrgService.GetNodeHierarchy(PVcNodeHierarchy.PVcScreenSettingsNodeHierarchy, out ppHierarchy, out pItemId);
                 window.TrackNodeSelection(ppHierarchy, pItemId);
             }
         }
@@ -970,10 +970,10 @@ namespace JALROTIX.PVcSettingsPackage
 
                 // The application language is converted before the same variable is overwritten
                 // with the startup language.
-                localMgr.GetApplicationLanguage(ref stEnumLanguage);
+                localMgr.GetApplicationLanguage(out stEnumLanguage);
                 strAppLang = (string)langEnumconverter.ConvertTo(stEnumLanguage, typeof(string));
 
-                localMgr.GetStartupLanguage(ref stEnumLanguage);
+                localMgr.GetStartupLanguage(out stEnumLanguage);
                 strStartupLang = (string)langEnumconverter.ConvertTo(stEnumLanguage, typeof(string));
 
                 List<EnumLanguage> localePrefernces;
@@ -1046,39 +1046,39 @@ namespace JALROTIX.PVcSettingsPackage
                     // RunTime, Common, Display and Input Devices.
                     settingsReportData[0].Caption = PVcSettingsPkgStrRes.DesignTime;
                     settingsReportData[0].Value = string.Empty;
-                    settingsReportData[1].Caption = PVcSettingsPkgStrRes.ScreensPageCol1;
+                    settingsReportData[1].Caption = PVcSettingsPkgStrRes.ScreensPage;
                     settingsReportData[1].Value = string.Empty;
-                    settingsReportData[2].Caption = PVcSettingsPkgStrRes.DefaultFontSizeCol1;
+                    settingsReportData[2].Caption = PVcSettingsPkgStrRes.DefaultFontSize;
                     settingsReportData[2].Value = desSettings.DefaultFontSize.ToString();
-                    settingsReportData[3].Caption = PVcSettingsPkgStrRes.DefaultScreenBackground_Col1;
+                    settingsReportData[3].Caption = PVcSettingsPkgStrRes.DefaultScreenBackground;
                     settingsReportData[3].Value = (string)colorconverter.ConvertTo(desSettings.DefaultScreenBackgroundColor, typeof(string));
-                    settingsReportData[4].Caption = PVcSettingsPkgStrRes.DefaultFontNameCol1;
+                    settingsReportData[4].Caption = PVcSettingsPkgStrRes.DefaultFontName;
                     settingsReportData[4].Value = desSettings.DefaultFontName;
-                    settingsReportData[5].Caption = PVcSettingsPkgStrRes.DefaultAlignmentCol1;
+                    settingsReportData[5].Caption = PVcSettingsPkgStrRes.DefaultAlignment;
                     settingsReportData[5].Value = (string)alignEnumconverter.ConvertTo(desSettings.DefaultAlignment, typeof(string));
-                    settingsReportData[6].Caption = PVcSettingsPkgStrRes.DefaultFontBold_Col1;
+                    settingsReportData[6].Caption = PVcSettingsPkgStrRes.DefaultFontBold;
                     settingsReportData[6].Value = desSettings.DefaultFontBold ? PVcSettingsPkgStrRes.True : PVcSettingsPkgStrRes.False;
-                    settingsReportData[7].Caption = PVcSettingsPkgStrRes.DefaultFontItalicCol1;
+                    settingsReportData[7].Caption = PVcSettingsPkgStrRes.DefaultFontItalic;
                     settingsReportData[7].Value = desSettings.DefaultFontItalic ? PVcSettingsPkgStrRes.True : PVcSettingsPkgStrRes.False;
-                    settingsReportData[8].Caption = PVcSettingsPkgStrRes.DefaultFontUnderlineCol1;
+                    settingsReportData[8].Caption = PVcSettingsPkgStrRes.DefaultFontUnderline;
                     settingsReportData[8].Value = desSettings.DefaultFontUnderline ? PVcSettingsPkgStrRes.True : PVcSettingsPkgStrRes.False;
-                    settingsReportData[9].Caption = PVcSettingsPkgStrRes.DefaultFontColorCol1;
+                    settingsReportData[9].Caption = PVcSettingsPkgStrRes.DefaultFontColor;
                     settingsReportData[9].Value = (string)colorconverter.ConvertTo(desSettings.DefaultFontColor, typeof(string));
                     settingsReportData[10].Caption = PVcSettingsPkgStrRes.RunTime;
                     settingsReportData[10].Value = string.Empty;
                     settingsReportData[11].Caption = PVcSettingsPkgStrRes.Common;
                     settingsReportData[11].Value = string.Empty;
-                    settingsReportData[12].Caption = PVcSettingsPkgStrRes.CommonCol1;
+                    settingsReportData[12].Caption = PVcSettingsPkgStrRes.SetTerminalOnFirstLoad;
                     settingsReportData[12].Value = runtimeSettings.IsSetTerminalOnFirstLoad ? PVcSettingsPkgStrRes.True : PVcSettingsPkgStrRes.False;
                     settingsReportData[13].Caption = PVcSettingsPkgStrRes.Display;
                     settingsReportData[13].Value = string.Empty;
-                    settingsReportData[14].Caption = PVcSettingsPkgStrRes.DisplayCol1;
+                    settingsReportData[14].Caption = PVcSettingsPkgStrRes.Brightness;
                     // A value whose text form is empty is shown as "-" so the report cell is not
                     // blank.
                     settingsReportData[14].Value = runtimeSettings.Brightness.ToString() == string.Empty ? "-" : runtimeSettings.Brightness.ToString();
-                    settingsReportData[15].Caption = PVcSettingsPkgStrRes.Contrast_Col1;
+                    settingsReportData[15].Caption = PVcSettingsPkgStrRes.Contrast;
                     settingsReportData[15].Value = runtimeSettings.Contrast.ToString() == string.Empty ? "-" : runtimeSettings.Contrast.ToString();
-                    settingsReportData[16].Caption = PVcSettingsPkgStrRes.ScreenSaverMode_Col1;
+                    settingsReportData[16].Caption = PVcSettingsPkgStrRes.ScreenSaverMode;
 
                     // A null screen saver mode leaves this row's Value unset rather than "-".
                     if (runtimeSettings.ScreenSaverMode != null)
@@ -1088,13 +1088,13 @@ namespace JALROTIX.PVcSettingsPackage
                         settingsReportData[16].Value = scrSvrMode == string.Empty ? "-" : scrSvrMode;
                     }
 
-                    settingsReportData[17].Caption = PVcSettingsPkgStrRes.ScreenSaverTimeout_Col1;
+                    settingsReportData[17].Caption = PVcSettingsPkgStrRes.ScreenSaverTimeout;
                     settingsReportData[17].Value = runtimeSettings.ScreenSaverTimeout.ToString() == string.Empty ? "-" : runtimeSettings.ScreenSaverTimeout.ToString();
-                    settingsReportData[18].Caption = PVcSettingsPkgStrRes.InputDevices_Col1;
+                    settingsReportData[18].Caption = PVcSettingsPkgStrRes.InputDevices;
                     settingsReportData[18].Value = string.Empty;
-                    settingsReportData[19].Caption = PVcSettingsPkgStrRes.KeyRepeat_Col1;
+                    settingsReportData[19].Caption = PVcSettingsPkgStrRes.KeyRepeatRate;
                     settingsReportData[19].Value = runtimeSettings.KeyRepeatRate.ToString() == string.Empty ? "-" : runtimeSettings.KeyRepeatRate.ToString();
-                    settingsReportData[20].Caption = PVcSettingsPkgStrRes.KeyRepeatDelay_Col1;
+                    settingsReportData[20].Caption = PVcSettingsPkgStrRes.KeyRepeatDelay;
                     settingsReportData[20].Value = runtimeSettings.KeyRepeatDelay.ToString() == string.Empty ? "-" : runtimeSettings.KeyRepeatDelay.ToString();
                     // All 21 rows are added in index order, which sets the order of the report.
                     settingData.AddRange(settingsReportData);

@@ -63,11 +63,11 @@ namespace JALROTIX.PVcSettingsPackage
             if (prjOrgService != null)
             {
                 prjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationCreated, applicationCreated);
-                prjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationClosing, applicationClosed);
+                prjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationClosed, applicationClosed);
 
-                string status = prjOrgService.GetPVcShellEnvironment();
+                var status = prjOrgService.GetPVcShellEnvironment();
                 // In the PVcCCW shell environment the window uses its own caption.
-                if (status == PVcShellEnvironment.PVcCCW)
+                if (status == PVcShellEnvironment.PVcinCCW)
                     this.Caption = PVcSettingsPkgStrRes.WindowTitleCCW;
 
             }
@@ -102,7 +102,7 @@ namespace JALROTIX.PVcSettingsPackage
                 // Must mirror the subscriptions in OnCreate, or the service keeps calling into
                 // this closed window.
                 prjOrgService.UnsubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationCreated, applicationCreated);
-                prjOrgService.UnsubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationClosing, applicationClosed);
+                prjOrgService.UnsubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationClosed, applicationClosed);
             }
 
             //to disable the Settings Package UI on Validation

@@ -6,12 +6,7 @@ using System.Drawing;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces;
 using JALROTIX.CommonLibrary.Runtime;
-using JALROTIX.CommonLibrary.Runtime.CompilationProcessor;
 using JALROTIX.CommonLibrary.Runtime.SettingsManager;
-using JALROTIX.CommonLibrary.Runtime.UIProperties;
-using JALROTIX.CommonLibrary.Runtime.FileTransferProtocol;
-using JALROTIX.CommonLibrary.Runtime.FileTransferProtocol.CCWCommProtocol;
-using JALROTIX.CommonLibrary.Runtime.FileTransferProtocol.USBCommProtocol;
 
 namespace JALROTIX.PVcSettingsPackage
 {

@@ -87,8 +87,8 @@ namespace JALROTIX.PVcAlarmPackage
             {
                 EventHandler<EventArgs> closeAppHdlr = new EventHandler<EventArgs>(OnApplicationClosed);
                 EventHandler<EventArgs> saveAppHdlr = new EventHandler<EventArgs>(OnApplicationSaved);
-                projService.SubscribePVcProjectOrganizerEvent(PVcPrjOrgPackage.Interfaces.PVcProjectOrganizerEventType.QmAppCloseAllDocuments, closeAppHdlr);
-                projService.SubscribePVcProjectOrganizerEvent(PVcPrjOrgPackage.Interfaces.PVcProjectOrganizerEventType.QmAppSaveAllDocuments, saveAppHdlr);
+                projService.SubscribePVcProjectOrganizerEvent(PVcPrjOrgPackage.Interfaces.PVcProjectOrganizerEventType.PVcApplicationClosed, closeAppHdlr);
+                projService.SubscribePVcProjectOrganizerEvent(PVcPrjOrgPackage.Interfaces.PVcProjectOrganizerEventType.PVcApplicationSaved, saveAppHdlr);
             }
 			
 			// This service is also read directly in UpdateColVisible without a null check, so that
@@ -96,7 +96,7 @@ namespace JALROTIX.PVcAlarmPackage
 			m_settingSvc = Package.GetGlobalService(typeof(SSettingsService)) as ISettingsService;
             if (m_settingSvc != null)
             {
-                m_settingSvc.SubscribePVcCommSettingEvent(PVcSettingsPackage.PVcCommSettingEventType.ProtocolChanged, OnProtocolChanged);
+                m_settingSvc.SubscribePVcCommSettingEvent<EventArgs>(PVcSettingsPackage.PVcCommSettingEventType.ProtocolChanged, OnProtocolChanged);
             }
 
             // Runs before InitializeEditor, when the column fields are still null, so
@@ -425,7 +425,7 @@ namespace JALROTIX.PVcAlarmPackage
             if (m_AlarmGridView.Rows[rowIndex].Cells.Count == TOTAL_ALARM_COLUMNS)
                 customizedCells.Add(m_AlarmGridView.Rows[rowIndex].Cells[m_DeadbandLevelCol.Index]);
             // Set the readonly flag and background color for the customized columns based on AlarmClickType
-            if (boundItem != null && boundItem.EdgeDetect == EnumEdgeDetect.Both)
+            if (boundItem != null && boundItem.EdgeDetect == EnumEdgeDetect.ALARM_LEVEL)
                 foreach (DataGridViewCell cell in customizedCells)
                     SetDataGridViewCellReadOnly(cell, true);
             else
@@ -449,7 +449,7 @@ namespace JALROTIX.PVcAlarmPackage
             if (m_AlarmGridView.Rows[rowIndex].Cells.Count == TOTAL_ALARM_COLUMNS)
                 customizedCells.Add(m_AlarmGridView.Rows[rowIndex].Cells[m_DeadbandLevelCol.Index]);
             // Set the readonly flag and background color for the customized columns based on AlarmClickType
-            if (boundItem != null && boundItem.TriggDataType == EnumTriggerDataType.REAL)
+            if (boundItem != null && boundItem.TriggDataType == EnumTriggerDataType.ALARM_NUMERIC)
                 foreach (DataGridViewCell cell in customizedCells)
                     SetDataGridViewCellReadOnly(cell, false);
             else

@@ -53,7 +53,7 @@ namespace JALROTIX.PVcAlarmPackage
             {
                 IVsHierarchy hierarchy;
                 uint uiID;
-                PVcPrjOrgService.GetNodeHierarchy (PVcPrjOrgPkgInterface.PVcNodeHierarchy.Alarms, out hierarchy, out uiID);
+                PVcPrjOrgService.GetNodeHierarchy (PVcPrjOrgPkgInterface.PVcNodeHierarchy.PVcAlarmNodeHierarchy, out hierarchy, out uiID);
                 twPane.TrackNodeSelection (hierarchy, uiID);
             }
         }

@@ -9,6 +9,7 @@ using Microsoft.Win32;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
+using IOleCommandTarget = Microsoft.VisualStudio.OLE.Interop.IOleCommandTarget;
 
 
 using JALROTIX.PVcAlarmPackage.VM;
@@ -166,12 +167,12 @@ namespace JALROTIX.PVcAlarmPackage
             PVcPrjOrgPkgInterface.IPVcPrjOrgService testProjMgr = this.GetService(typeof(PVcPrjOrgPkgInterface.SPVcPrjOrgService)) as PVcPrjOrgPkgInterface.IPVcPrjOrgService;
             if (testProjMgr != null)
             {
-                testProjMgr.SubscribePVcProjectOrganizerEvent(PVcPrjOrgPkgInterface.PVcProjectOrganizerEventType.Created, applicationCreatedHandler);
-                testProjMgr.SubscribePVcProjectOrganizerEvent(PVcPrjOrgPkgInterface.PVcProjectOrganizerEventType.Closed, applicationClosedHandler);
+                testProjMgr.SubscribePVcProjectOrganizerEvent(PVcPrjOrgPkgInterface.PVcProjectOrganizerEventType.PVcApplicationCreated, applicationCreatedHandler);
+                testProjMgr.SubscribePVcProjectOrganizerEvent(PVcPrjOrgPkgInterface.PVcProjectOrganizerEventType.PVcApplicationClosed, applicationClosedHandler);
 
                 // Under the CCW shell environment the caption is replaced by the CCW-specific
                 // title, and only at creation time.
-                if (testProjMgr.GetPVcShellEnvironment() == PVcPrjOrgPkgInterface.PVcShellEnvironment.CCW)
+                if (testProjMgr.GetPVcShellEnvironment() == PVcPrjOrgPkgInterface.PVcShellEnvironment.PVcinCCW)
                     this.Caption = PVcAlarmPkgStrRes.WindowTitleCCW;
             }
 
@@ -179,7 +180,7 @@ namespace JALROTIX.PVcAlarmPackage
             if (testEventPublisher != null)
             {
                 EventHandler<EventArgs> h1 = new EventHandler<EventArgs>(OnAppLanguageChanged);
-                testEventPublisher.SubscribePVcLocaleManagerEvent(JALROTIX.PVcBridgePackage.Interfaces.PVcEventPublisher.PVcLocaleManagerEventType.Changed, h1);
+                testEventPublisher.SubscribePVcLocaleManagerEvent(JALROTIX.PVcBridgePackage.Interfaces.PVcEventPublisher.PVcLocaleManagerEventType.AppLanguageChanged, h1);
             }
 
             var validationSvc = this.GetService(typeof(PVcValidationUIPackage.Interfaces.SValidationUIService)) as PVcValidationUIPackage.Interfaces.IValidationUIService;
@@ -189,7 +190,7 @@ namespace JALROTIX.PVcAlarmPackage
                 validationSvc.SubscribePVcValidationEvent(PVcValidationUIPackage.Interfaces.PVcValidationUIPackageEventType.ValidationStarted, h1);
 
                 EventHandler<EventArgs> h2 = new EventHandler<EventArgs>(OnValidationComplete);
-                validationSvc.SubscribePVcValidationEvent(PVcValidationUIPackage.Interfaces.PVcValidationUIPackageEventType.ValidationCompleted, h2);
+                validationSvc.SubscribePVcValidationEvent(PVcValidationUIPackage.Interfaces.PVcValidationUIPackageEventType.ValidationComplete, h2);
             }
 
             // The editor is loaded once on creation and again every time a project is created (see
@@ -211,15 +212,15 @@ namespace JALROTIX.PVcAlarmPackage
             var testProjMgr  = this.GetService (typeof (PVcPrjOrgPkgInterface.SPVcPrjOrgService)) as PVcPrjOrgPkgInterface.IPVcPrjOrgService;
             if (testProjMgr != null)
             {
-                testProjMgr.UnsubscribePVcProjectOrganizerEvent (PVcPrjOrgPkgInterface.PVcProjectOrganizerEventType.Created, applicationCreatedHandler);
-                testProjMgr.UnsubscribePVcProjectOrganizerEvent (PVcPrjOrgPkgInterface.PVcProjectOrganizerEventType.Closed, applicationClosedHandler);
+                testProjMgr.UnsubscribePVcProjectOrganizerEvent (PVcPrjOrgPkgInterface.PVcProjectOrganizerEventType.PVcApplicationCreated, applicationCreatedHandler);
+                testProjMgr.UnsubscribePVcProjectOrganizerEvent (PVcPrjOrgPkgInterface.PVcProjectOrganizerEventType.PVcApplicationClosed, applicationClosedHandler);
             }
 
             var testEventPublisher = this.GetService (typeof (JALROTIX.PVcBridgePackage.Interfaces.SPVcBridgeServices)) as JALROTIX.PVcBridgePackage.Interfaces.PVcEventPublisher.IPVcEventPublisher;
             if (testEventPublisher != null)
             {
                 EventHandler<EventArgs> h1 = new EventHandler<EventArgs>(OnAppLanguageChanged);
-                testEventPublisher.UnsubscribePVcLocaleManagerEvent(JALROTIX.PVcBridgePackage.Interfaces.PVcEventPublisher.PVcLocaleManagerEventType.Changed, h1);
+                testEventPublisher.UnsubscribePVcLocaleManagerEvent(JALROTIX.PVcBridgePackage.Interfaces.PVcEventPublisher.PVcLocaleManagerEventType.AppLanguageChanged, h1);
             }
 
             var validationSvc = this.GetService(typeof(PVcValidationUIPackage.Interfaces.SValidationUIService)) as PVcValidationUIPackage.Interfaces.IValidationUIService;
@@ -229,7 +230,7 @@ namespace JALROTIX.PVcAlarmPackage
                 validationSvc.UnsubscribePVcValidationEvent(PVcValidationUIPackage.Interfaces.PVcValidationUIPackageEventType.ValidationStarted, h1);
 
                 EventHandler<EventArgs> h2 = new EventHandler<EventArgs>(OnValidationComplete);
-                validationSvc.UnsubscribePVcValidationEvent(PVcValidationUIPackage.Interfaces.PVcValidationUIPackageEventType.ValidationCompleted, h2);
+                validationSvc.UnsubscribePVcValidationEvent(PVcValidationUIPackage.Interfaces.PVcValidationUIPackageEventType.ValidationComplete, h2);
             }
         }
 
@@ -317,24 +318,24 @@ namespace JALROTIX.PVcAlarmPackage
                     // Clipboard and delete commands are always reported as SUPPORTED. ENABLED is
                     // added only when the control says the action is currently possible.
                     case VSConstants.VSStd97CmdID.Cut:
-                        prgCmds[0].cmdf = (uint)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDF_SUPPORTED;
+                        prgCmds[0].cmdf = (uint)Microsoft.VisualStudio.OLE.Interop.OLECMDF.OLECMDF_SUPPORTED;
                         if (control.CanCut())
-                            prgCmds[0].cmdf |= (uint)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDF_ENABLED;
+                            prgCmds[0].cmdf |= (uint)Microsoft.VisualStudio.OLE.Interop.OLECMDF.OLECMDF_ENABLED;
                         return VSConstants.S_OK;
                     case VSConstants.VSStd97CmdID.Copy:
-                        prgCmds[0].cmdf = (uint)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDF_SUPPORTED;
+                        prgCmds[0].cmdf = (uint)Microsoft.VisualStudio.OLE.Interop.OLECMDF.OLECMDF_SUPPORTED;
                         if (control.CanCopy())
-                            prgCmds[0].cmdf |= (uint)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDF_ENABLED;
+                            prgCmds[0].cmdf |= (uint)Microsoft.VisualStudio.OLE.Interop.OLECMDF.OLECMDF_ENABLED;
                         return VSConstants.S_OK;
                     case VSConstants.VSStd97CmdID.Paste:
-                        prgCmds[0].cmdf = (uint)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDF_SUPPORTED;
+                        prgCmds[0].cmdf = (uint)Microsoft.VisualStudio.OLE.Interop.OLECMDF.OLECMDF_SUPPORTED;
                         if (control.CanPaste())
-                            prgCmds[0].cmdf |= (uint)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDF_ENABLED;
+                            prgCmds[0].cmdf |= (uint)Microsoft.VisualStudio.OLE.Interop.OLECMDF.OLECMDF_ENABLED;
                         return VSConstants.S_OK;
                     case VSConstants.VSStd97CmdID.Delete:
-                        prgCmds[0].cmdf = (uint)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDF_SUPPORTED;
+                        prgCmds[0].cmdf = (uint)Microsoft.VisualStudio.OLE.Interop.OLECMDF.OLECMDF_SUPPORTED;
                         if (control.CanDelete())
-                            prgCmds[0].cmdf |= (uint)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDF_ENABLED;
+                            prgCmds[0].cmdf |= (uint)Microsoft.VisualStudio.OLE.Interop.OLECMDF.OLECMDF_ENABLED;
                         return VSConstants.S_OK;
                     default:
                         return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;

@@ -4,7 +4,6 @@ using System.Drawing;
 using SELDALOR.CatalogService;
 using System.Globalization;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
-using SELDALOR.Framework.Types.Core;
 using SELDALOR.PVC.vsx;
 using Microsoft.VisualStudio.Shell;
 

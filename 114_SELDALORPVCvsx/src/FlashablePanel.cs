@@ -34,8 +34,8 @@ namespace SELDALOR.PVC.vsx
             // && binds tighter than ||. The check passes when the shell is integrated with the
             // context flag set, or when it is standalone. Any other environment falls through to
             // false.
-            if (PVcShellEnvironment.Integrated == (PVcShellEnvironment)prjOrgService.GetPVcShellEnvironment() && bPVCFromIntg ||
-                PVcShellEnvironment.StandAlone == (PVcShellEnvironment)prjOrgService.GetPVcShellEnvironment())
+            if (PVcShellEnvironment.PVcinCCW == (PVcShellEnvironment)prjOrgService.GetPVcShellEnvironment() && bPVCFromIntg ||
+                PVcShellEnvironment.PVcStandalone == (PVcShellEnvironment)prjOrgService.GetPVcShellEnvironment())
             {
                 // A closed application also returns false, with the generic message.
                 if (prjOrgService.IsApplicationOpen())

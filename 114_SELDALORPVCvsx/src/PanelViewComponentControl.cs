@@ -238,7 +238,7 @@ namespace SELDALOR.PVC.vsx
             
             // Pauses the UI thread for LOAD_SLEEPTIME milliseconds before handing the new browser
             // to the opening page; every popup pays this delay.
-            Thread.Sleep(LOAD_SLEEPTIME);
+            System.Threading.Thread.Sleep(LOAD_SLEEPTIME);
             // Returning the new browser's automation object makes the popup load inside this tab
             // instead of a separate window.
             e.PPDisp = oBrowser.Application;
@@ -446,7 +446,7 @@ namespace SELDALOR.PVC.vsx
                 m_PVcLoaded = false;
                 ((ExtendedWebBrowser)tabBrowser.TabPages[0].Controls[0]).Document.InvokeScript("RTEShutdown",
                     new object[] { false });
-                Thread.Sleep(UNLOAD_SLEEPTIME);
+                System.Threading.Thread.Sleep(UNLOAD_SLEEPTIME);
             }
         }
 

@@ -7,10 +7,8 @@ using Microsoft.VisualStudio.Shell;
 using CCW = TorvaZa.ConnectedComponentsWorkbench;
 using CCWUtilities=TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using ACF = ZalveLia.Acf;
-using ACW = ZalveLia.Acf.Core.Workbench;
 using ACA = ZalveLia.Acf.Core.Authoring;
 
-using VSXBase = ZalveLia.Acf.Vsx.Base;
 using VSXBaseUtility = ZalveLia.Acf.VsxBase.Utility;
 using ACFVsx = ZalveLia.Acf.Vsx;
 using PvcPrjOrgPackageInterface = JALROTIX.PVcPrjOrgPackage.Interfaces;
@@ -54,7 +52,7 @@ namespace SELDALOR.PVC.vsx
 				return null;
 
 			string pvcVersionNumber = string.Empty;
-			pvcPrjOrgService.GetSoftwareVersion(ref pvcVersionNumber);
+			pvcPrjOrgService.GetSoftwareVersion(out pvcVersionNumber);
 			Version version;
 			if (!Version.TryParse(pvcVersionNumber, out version))
 			{
@@ -167,7 +165,7 @@ namespace SELDALOR.PVC.vsx
 
 			// The shell environment is set before the list is requested, so the platform list
 			// matches this workbench.
-			pvcPrjOrgService.SetPVcShellEnvironment(PvcPrjOrgPackageInterface.PVcShellEnvironment.CCW);
+			pvcPrjOrgService.SetPVcShellEnvironment(PvcPrjOrgPackageInterface.PVcShellEnvironment.PVcinCCW);
 			pvcPrjOrgService.GetPlatformInfoList(out supportedPlatformInfoList);
             foreach (PvcPrjOrgPackageInterface.PlatformInfo pInfo in supportedPlatformInfoList)
             {
@@ -479,7 +477,7 @@ namespace SELDALOR.PVC.vsx
             hmiCatalog.CreateFromCatalogItem(terminal);
 
             // Move .cha to the PVc project dir
-            ACA.IAcfCollection<ACA.IAcfProject> projects = sln.Projects;
+            ACF.IAcfCollection<ACA.IAcfProject> projects = sln.Projects;
             string newroot = string.Empty;
             foreach (ACA.IAcfProject proj in projects)
             {

@@ -9,8 +9,6 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.DeviceCatalog;
-using ZalveLia.Acf.DeviceCatalog.Authoring;
 using ZalveLia.Acf.DeviceManagement;
 using ZalveLia.Acf.Fieldbus;
 using ZalveLia.Acf.Fieldbus.Aam;
@@ -18,12 +16,9 @@ using ZalveLia.Acf.Fieldbus.Debug;
 using ZalveLia.Acf.Fieldbus.Monitor;
 using ZalveLia.Acf.Globalization;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
-using SELDALOR.ControlFlash.Properties;
 using SELDALOR.CatalogService;
-using SELDALOR.Framework.Definitions;
 using SELDALOR.PVC.Globalization;
 using SELDALOR.PVC.vsx.Nodes;
-using CCWUtilities;
 
 namespace SELDALOR.PVC.vsx {
     public class PvcLibrary :
@@ -453,7 +448,7 @@ namespace SELDALOR.PVC.vsx {
             }
             else
             {
-                if (!pvcPrjOrgService.CanOpenApplication(pvcAppName, pvcAppPath, ref openAppVersion))
+                if (!pvcPrjOrgService.CanOpenApplication(pvcAppName, pvcAppPath, out openAppVersion))
                 {
                     // The format gets the application name and the version reported by the
                     // service, which is filled in through the ref argument.

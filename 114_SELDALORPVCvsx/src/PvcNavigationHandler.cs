@@ -1,6 +1,5 @@
 using System;
 using Microsoft.VisualStudio.Shell;
-using JALROTIX.PVcPrjOrgPackage;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
 using SELDALOR.Framework.Types;
 using SELDALOR.NavigationService;

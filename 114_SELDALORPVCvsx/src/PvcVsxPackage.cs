@@ -33,7 +33,7 @@ using SELDALOR.PVC.vsx.Nodes;
 using ZalveLia.Acf.VsxBase.Shell;
 using ZalveLia.Workbench.Aam.Dictionary;
 using WbDictionary=ZalveLia.Workbench.Aam.Dictionary;
-using ZalveLia.ZalveLia5.Control;
+using ZalveLia.ObviFen.Control;
 
 namespace SELDALOR.PVC.vsx
 {
@@ -70,7 +70,7 @@ namespace SELDALOR.PVC.vsx
             if (workBenchPlugIn != null)
             {
                 //Establish Shell Environment to this Service Provider
-                workBenchPlugIn.SetPVcShellEnvironment(PVcShellEnvironment.Ccw);
+                workBenchPlugIn.SetPVcShellEnvironment(PVcShellEnvironment.PVcinCCW);
 
                 // Add listeners for certain events.
                 EventHandler<PVcTagEventArgs> tagAssignmentHandler = OnPvcTagAssignment;
@@ -84,14 +84,14 @@ namespace SELDALOR.PVC.vsx
                 EventHandler<WorkflowEventArgs> appUploadedHandler = OnPvcApplicationUploaded;
                 EventHandler<PVcChangeCatalogEventArgs> appCatalogChangedHandler = OnPvcChangeCatalogChanged;
 
-                workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcTagAssignment, tagAssignmentHandler);
+                workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcTagAddressDoubleClicked, tagAssignmentHandler);
                 workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcScreenNameChanged, screenNameChangedHandler);
                 workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcScreenNumberChanged, screenNumberChangedHandler);
-                workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcAppValidityChanged, appValidityChangedHandler);
+                workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcValidityChanged, appValidityChangedHandler);
                 workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcScreenDeleted, screenDeletedHandler);
-                workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcAppDirty, appDirtyHandler);
-                workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcAppSaved, appSaveHandler);
-                workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcAppUploaded, appUploadedHandler);
+                workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationDirty, appDirtyHandler);
+                workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationSaved, appSaveHandler);
+                workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationUploaded, appUploadedHandler);
                 workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcChangeCatalog, appCatalogChangedHandler);
                 workBenchPlugIn.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcImportTags, importTagsHandler);
             }
@@ -251,7 +251,7 @@ namespace SELDALOR.PVC.vsx
             get
             {
                 ICatalogService catalogService = GetGlobalService(typeof(SCatalogService)) as ICatalogService;
-                return catalogService != null ? catalogService.IsProductInstalled(CCWProductEnum.PVc) : false;
+                return catalogService != null ? catalogService.IsProductInstalled(CCWProductEnum.GraphicTerminal) : false;
             }
         }
 
@@ -292,7 +292,7 @@ namespace SELDALOR.PVC.vsx
                 }
 
                 IAcfVariableAccess var = ((IWbVariableSelectorManager)GetService(typeof(IWbVariableSelectorManager)))
-                        .ShowSelectionDialog(micro800resrouce, null, false, WbDictionary.WbVisibleGridType.ExpressionAccess) as IAcfVariableAccess;
+                        .ShowSelectionDialog(micro800resrouce, null, false, WbDictionary.WbVisibleGridType.All) as IAcfVariableAccess;
 
                 if (var == null)
                     return;
@@ -312,7 +312,7 @@ namespace SELDALOR.PVC.vsx
                         {
                             if (var.Variable.Document is ZalveLia.Acf.IAcfSymbolicElement)
                             {
-                                ZalveLia.ZalveLia5.Control.IIsa5Variable  rootVariable = GetRootIIsa5Variable(var.Variable as IIsa5Variable);
+                                ZalveLia.ObviFen.Control.IIsa5Variable  rootVariable = GetRootIIsa5Variable(var.Variable as IIsa5Variable);
                                 if (rootVariable.UserAddress != null && rootVariable.UserAddress == string.Empty)  
                                 {
                                     VSMessageBox.Show(Resources.PvcNoAccessVariableMessage);
@@ -341,7 +341,7 @@ namespace SELDALOR.PVC.vsx
                         {
                             if (var.Variable.Document is ZalveLia.Acf.IAcfSymbolicElement)
                             {
-                                ZalveLia.ZalveLia5.Control.IIsa5Variable currentVariable = var.Variable as IIsa5Variable;
+                                ZalveLia.ObviFen.Control.IIsa5Variable currentVariable = var.Variable as IIsa5Variable;
                                 if (currentVariable != null)
                                 {
                                     if (currentVariable.UserAddress == null || currentVariable.UserAddress.ToString() == string.Empty)
@@ -405,7 +405,7 @@ namespace SELDALOR.PVC.vsx
                 // Date-Time Types
                 case AcfStandardDataType.Time:
                 case AcfStandardDataType.Date:
-                case AcfStandardDataType.Datetime:
+                case AcfStandardDataType.DT:
                 // Numeric Types
                 case AcfStandardDataType.SInt:
                 case AcfStandardDataType.Int:
@@ -500,7 +500,7 @@ namespace SELDALOR.PVC.vsx
 
                 if (!IsVariableDataTypeSupportedinPvc(field.DataType.StandardDataType))
                 {
-                    if (field.DataType.StandardDataType == AcfStandardDataType.Udt)
+                    if (field.DataType.StandardDataType == AcfStandardDataType.AnyDefinedType)
                     {
                         variable.DataType = GetDataType(field.DataType);
 
@@ -588,7 +588,7 @@ namespace SELDALOR.PVC.vsx
                             IsEnable = true
                         };
 
-                        if (element.DataType.StandardDataType == AcfStandardDataType.Udt)
+                        if (element.DataType.StandardDataType == AcfStandardDataType.AnyDefinedType)
                         {
                             variable.DataType = GetDataType(element.DataType);
                         }
@@ -857,7 +857,7 @@ namespace SELDALOR.PVC.vsx
 
                     // Get the Startup Screen Number
                     int startupScreenNumber = 0;
-                    if(workBenchPlugIn.GetStartupScreenNumber(ref startupScreenNumber))
+                    if(workBenchPlugIn.GetStartupScreenNumber(out startupScreenNumber))
                     {
                         // Set the startup screen property value for the application.
                         IAcfTreeNode appNode = GetPvcAppTreeNode();

@@ -7,14 +7,11 @@ using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using System.Diagnostics.Contracts;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Vsx;
 using SELDALOR.PVC.vsx.Nodes;
 using ZalveLia.Acf;
-using ZalveLia.Acf.ProjectModel;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio;
 using OLE = Microsoft.VisualStudio.OLE.Interop;
-using SELDALOR.Utilities;
 using SELDALOR.PVC.Globalization;
 using SELDALOR.Framework.Types;
 

@@ -8,7 +8,6 @@ using System.Drawing;
 using Microsoft.VisualStudio.Shell;
 using JALROTIX.CommonLibrary.Runtime.SystemInfo;
 using JALROTIX.CommonLibrary.Runtime.ApplicationManager;
-using JALROTIX.PanelDeviceLibrary.GraphicalTerminal;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcSystemInfo;
@@ -272,7 +271,7 @@ namespace JALROTIX.PVcPrjOrgPackage
 
             #region set new data
             // A PV300 target gets the fixed version text and keeps the current name.
-            if (matchedInfo.Series == PlatformSeries.PV300)
+            if (matchedInfo.Series == JALROTIX.CommonLibrary.Runtime.SystemInfo.PlatformSeriesEnum.SLC)
             {
                 lblTargetVersion.Text = "1.80";
                 labelTargetAppName.Text = lblCurrentAppName.Text;
@@ -288,7 +287,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 // "PVcApplication" becomes PV800_App1, and any other name gets the "PV800_"
                 // prefix, so "Mixer" becomes "PV800_Mixer". A name that already has the prefix
                 // leaves the target label as it was.
-                if (current.Series == PlatformSeries.PV300)
+                if (current.Series == JALROTIX.CommonLibrary.Runtime.SystemInfo.PlatformSeriesEnum.SLC)
                 {
                     const string appName = "PVcApplication";
                     const string appName2 = "PV800_";

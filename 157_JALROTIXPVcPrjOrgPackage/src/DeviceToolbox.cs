@@ -75,40 +75,36 @@ namespace JALROTIX.PVcPrjOrgPackage
             int imgIndex = (int)DevToolboxImgEnum.C1000;
             switch (platformType)
             {
-                case PlatformTypeEnum.C200:
+                case PlatformTypeEnum.PVc_2711C_F2M:
+                case PlatformTypeEnum.PVc_2711C_K2M:
                     imgIndex = (int)DevToolboxImgEnum.C200;
                     break;
-                case PlatformTypeEnum.C200N:
-                    imgIndex = (int)DevToolboxImgEnum.C200N;
-                    break;
-                case PlatformTypeEnum.C300:
+                case PlatformTypeEnum.PVc_2711C_K3M:
+                case PlatformTypeEnum.PVc_2711C_T3M:
                     imgIndex = (int)DevToolboxImgEnum.C300;
                     break;
-                case PlatformTypeEnum.C300N:
-                    imgIndex = (int)DevToolboxImgEnum.C300N;
-                    break;
-                case PlatformTypeEnum.C400:
+                case PlatformTypeEnum.PVc_2711C_T4T:
                     imgIndex = (int)DevToolboxImgEnum.C400;
                     break;
-                case PlatformTypeEnum.C600:
+                case PlatformTypeEnum.PVc_2711C_T6C:
                     imgIndex = (int)DevToolboxImgEnum.C600;
                     break;
-                case PlatformTypeEnum.C600M:
+                case PlatformTypeEnum.PVc_2711C_T6M:
                     imgIndex = (int)DevToolboxImgEnum.C600M;
                     break;
-                case PlatformTypeEnum.C600T:
+                case PlatformTypeEnum.PVc_2711C_T6T:
                     imgIndex = (int)DevToolboxImgEnum.C600T;
                     break;
-                case PlatformTypeEnum.C1000:
+                case PlatformTypeEnum.PVc_2711C_T10C:
                     imgIndex = (int)DevToolboxImgEnum.C1000;
                     break;
-                case PlatformTypeEnum.R400:
+                case PlatformTypeEnum.PVc_2711R_T4T:
                     imgIndex = (int)DevToolboxImgEnum.R400;
                     break;
-                case PlatformTypeEnum.R700:
+                case PlatformTypeEnum.PVc_2711R_T7T:
                     imgIndex = (int)DevToolboxImgEnum.R700;
                     break;
-                case PlatformTypeEnum.R1000:
+                case PlatformTypeEnum.PVc_2711R_T10T:
                     imgIndex = (int)DevToolboxImgEnum.R1000;
                     break;
                 // Unlisted platform types show the C1000 image rather than a folder image.

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using JALROTIX.CommonLibrary.Runtime;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
+using SystemInfo = JALROTIX.CommonLibrary.Runtime.SystemInfo;
 
 namespace JALROTIX.PVcPrjOrgPackage
 {

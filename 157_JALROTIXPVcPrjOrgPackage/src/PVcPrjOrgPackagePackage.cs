@@ -24,8 +24,8 @@ using MsVsShell = Microsoft.VisualStudio.Shell.Interop;
 using SELDALOR.AutomationInterface.GraphicTerminal;
 using JALROTIX.PVcGlobalDataService.Interfaces;
 using JALROTIX.PVcShellInterop;
-using JALROTIX.CommonLibrary.Validation;
 using JALROTIX.CommonLibrary.Runtime;
+using SystemInfo = JALROTIX.CommonLibrary.Runtime.SystemInfo;
 
 namespace JALROTIX.PVcPrjOrgPackage
 {
@@ -462,7 +462,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     tbxItemInfo[0].hBmp = ControlPaint.CreateHBitmap16Bit(bitmap, System.Drawing.Color.Magenta);
 
                     // Remove the item when the toolbox is cleared
-                    tbxItemInfo[0].dwFlags = (uint)MsVsShell.__TBXITEMINFOFLAGS.TBXIF_DELETEONCLEAR;
+                    tbxItemInfo[0].dwFlags = (uint)MsVsShell.__TBXITEMINFOFLAGS.TBXIF_DONTPERSIST;
 
                     // Add the tool to the Toolbox.
                     ErrorHandler.ThrowOnFailure(ideToolbox.AddItem((Microsoft.VisualStudio.OLE.Interop.IDataObject)quiverDataObject, tbxItemInfo, panelDeviceInfo.Category));
@@ -600,14 +600,14 @@ namespace JALROTIX.PVcPrjOrgPackage
 
             // [CCW environment '.mcd' opened]
             // ============================
-            if (prjOrgPackageInstance.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc)
+            if (prjOrgPackageInstance.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW)
             {
                 // [Clear] toolboxes
                 DeleteToolbox();
 
                 // [Let go]
                 return base.QueryClose(out canClose);
-            }// end of if (prjOrgPackageInstance.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc)
+            }// end of if (prjOrgPackageInstance.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW)
 
 
             // [Standalone environment '.pvc' opened]
@@ -1074,7 +1074,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 if (prjOrgService != null)
                 {
                     // [Check environment]
-                    if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.eStandAlone)
+                    if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone)
                     {
                         // Logic
                         {
@@ -1086,7 +1086,7 @@ namespace JALROTIX.PVcPrjOrgPackage
 
                         }// end of // Logic
 
-                    }// end of if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.eStandAlone)
+                    }// end of if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone)
 
                 }// end of if (prjOrgService != null)
 
@@ -1123,7 +1123,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 }
 
                 // [Check shell environment]
-                if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc)
+                if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW)
                 {
                     // Logic
                     {
@@ -1133,7 +1133,7 @@ namespace JALROTIX.PVcPrjOrgPackage
 
                     }// end of // Logic
 
-                }// end of if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc)
+                }// end of if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW)
 
             }// end of if (menuCommand != null)
 
@@ -1164,7 +1164,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 if (prjOrgService != null)
                 {
                     // [Check environment]
-                    if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.eStandAlone)
+                    if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone)
                     {
                         // Logic
                         {
@@ -1176,7 +1176,7 @@ namespace JALROTIX.PVcPrjOrgPackage
 
                         }// end of // Logic
 
-                    }// end of if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.eStandAlone)
+                    }// end of if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone)
 
                 }// end of if (prjOrgService != null)
 
@@ -1209,7 +1209,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 if (prjOrgService != null)
                 {
                     // [Check environment]
-                    if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc)
+                    if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW)
                     {
                         // Logic
                         {
@@ -1221,7 +1221,7 @@ namespace JALROTIX.PVcPrjOrgPackage
 
                         }// end of // Logic
 
-                    }// end of if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc)
+                    }// end of if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW)
 
                 }// end of if (prjOrgService != null)
 
@@ -1261,8 +1261,8 @@ namespace JALROTIX.PVcPrjOrgPackage
                 Boolean bPVcContext = prjOrgService.GetPVcContext();
 
                 // [Check result]
-                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.eStandAlone) ||
-                    ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc) && bPVcContext == true))
+                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone) ||
+                    ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW) && bPVcContext == true))
                 {
                     // Logic
                     {
@@ -1309,8 +1309,8 @@ namespace JALROTIX.PVcPrjOrgPackage
                 Boolean bPVcContext = prjOrgService.GetPVcContext();
 
                 // [Check result]
-                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.eStandAlone) ||
-                    ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc) && bPVcContext == true))
+                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone) ||
+                    ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW) && bPVcContext == true))
                 {
                     // Logic
                     {
@@ -1361,8 +1361,8 @@ namespace JALROTIX.PVcPrjOrgPackage
                 Boolean bPVcContext = prjOrgService.GetPVcContext();
 
                 // [Check result]
-                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.eStandAlone) ||
-                    ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc) && bPVcContext == true))
+                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone) ||
+                    ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW) && bPVcContext == true))
                 {
                     // Logic
                     {
@@ -1412,8 +1412,8 @@ namespace JALROTIX.PVcPrjOrgPackage
                 Boolean bPVcContext = prjOrgService.GetPVcContext();
 
                 // [Check result]
-                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.eStandAlone) ||
-                    ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc) && bPVcContext == true))
+                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone) ||
+                    ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW) && bPVcContext == true))
                 {
                     // Logic
                     {
@@ -1482,8 +1482,8 @@ namespace JALROTIX.PVcPrjOrgPackage
                 Boolean bPVcContext = prjOrgService.GetPVcContext();
 
                 // [Check result]
-                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.eStandAlone) ||
-                    ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc) && bPVcContext == true))
+                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone) ||
+                    ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW) && bPVcContext == true))
                 {
                     // Logic
                     {
@@ -1549,8 +1549,8 @@ namespace JALROTIX.PVcPrjOrgPackage
                 Boolean bPVcContext = prjOrgService.GetPVcContext();
 
                 // [Check result]
-                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.eStandAlone) ||
-                    ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc) && bPVcContext == true))
+                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone) ||
+                    ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW) && bPVcContext == true))
                 {
                     // Logic
                     {
@@ -1601,7 +1601,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 Boolean bPVcContext = prjOrgService.GetPVcContext();
 
                 // [Check result]
-                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc) && bPVcContext == true)
+                if ((prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW) && bPVcContext == true)
                 {
                     // Logic
                     {
@@ -1611,7 +1611,7 @@ namespace JALROTIX.PVcPrjOrgPackage
 
                     }// end of // Logic
 
-                }// end of if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.ePVc)
+                }// end of if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW)
 
             }// end of if (menuCommand != null)
 
@@ -1696,7 +1696,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             }
 
             // [Check standalone environment]
-            if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.eStandAlone)
+            if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone)
             {
                 // [Set UI state]
                 menuCommand.Visible = true;
@@ -1716,7 +1716,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     // it always matches the platform that OnNewPVcApp will pass on.
                     menuCommand.Text = SystemInfo.PlatformList.Items[platformIndex].PlatformName.PlatformDisplayName;
                 }
-            }// end of if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.eStandAlone)
+            }// end of if (prjOrgService.GetPVcShellEnvironment() == PVcShellEnvironment.PVcStandalone)
 
         }// end of OnPVcNewCatalogQueryStatus()
         #endregion

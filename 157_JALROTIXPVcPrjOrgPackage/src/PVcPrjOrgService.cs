@@ -24,7 +24,7 @@ using JALROTIX.CommonLibrary.Runtime.ApplicationManager;
 using JALROTIX.CommonLibrary.Runtime.SystemInfo;
 using JALROTIX.CommonLibrary.Utility;
 using JALROTIX.PanelDeviceLibrary;
-using JALROTIX.PanelDeviceLibrary.DeviceManager;
+using static JALROTIX.PanelDeviceLibrary.DeviceManager;
 using JALROTIX.PanelDeviceLibrary.MetaObjects;
 using JALROTIX.PVcBridgePackage.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces.PanelDevices;
@@ -40,6 +40,7 @@ using JALROTIX.PVcGlobalDataService.Interfaces;
 using JALROTIX.PVcPrjOrgPackage.DownloadFont;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
 using JALROTIX.PVcPrjOrgPackage.Interfaces.Events;
+using JALROTIX.PVcAlarmPackage;
 using JALROTIX.PVcRecipePackage;
 using JALROTIX.PVcReportViewerLibrary;
 using JALROTIX.PVcScreenEditorPackage;
@@ -52,6 +53,8 @@ using ApplicationStatusEnum = JALROTIX.CommonLibrary.Runtime.ApplicationStatusEn
 using IVsShell = JALROTIX.CommonLibrary.Utility.IVisualStudioShell;
 using MessageBox = System.Windows.Forms.MessageBox;
 using IWin32Window = System.Windows.Forms.IWin32Window;
+using PVcPackage = Microsoft.VisualStudio.Shell.Package;
+using Utility = JALROTIX.CommonLibrary.Designtime.Utility.Utility;
 
 namespace JALROTIX.PVcPrjOrgPackage
 {
@@ -122,7 +125,7 @@ namespace JALROTIX.PVcPrjOrgPackage
         {
             m_Package = package;
             m_curVSShellInstance = new VisualStudioShellInstance();
-            m_PVcShellEnvironment = PVcShellEnvironment.VS;
+            m_PVcShellEnvironment = PVcShellEnvironment.PVcStandalone;
             m_PVcProjectOrganizerEventPublisher = new PVcProjectOrganizerEventPublisher();
             // Screen and application events from the bridge are subscribed once, for the life of
             // this service.
@@ -155,7 +158,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             if (validationSvc != null)
             {
                 EventHandler<EventArgs> validationCompleteHandler = OnValidationComplete;
-                validationSvc.SubscribePVcValidationEvent(PVcValidationUIPackageEventType.PVcValidationCompleted,
+                validationSvc.SubscribePVcValidationEvent(PVcValidationUIPackageEventType.ValidationComplete,
                     validationCompleteHandler);
             }
             m_GlobalDataSvc = PVcPackage.GetGlobalService(typeof(SPVcGlobalDataService)) as IPVcGlobalDataService;
@@ -249,7 +252,7 @@ namespace JALROTIX.PVcPrjOrgPackage
 
             // by default the modification is prompt popup with message box
             // so here need to set up the CCW context and disable the prompt support
-            if (m_PVcShellEnvironment == PVcShellEnvironment.CCW)
+            if (m_PVcShellEnvironment == PVcShellEnvironment.PVcinCCW)
             {
                 // The CCW flag is only ever set here, never cleared, so switching back to VS
                 // leaves it on.
@@ -315,7 +318,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     var screenInfo = new ScreenInfo();
                     // The first failed lookup stops the loop. The method returns false while the
                     // list stays partly filled.
-                    success = svcScreenMgr.GetScreen(screen.Id, ref screenName, ref screenNum);
+                    success = svcScreenMgr.GetScreen(screen.Id, out screenName, out screenNum);
                     if (!success)
                         break;
                     screenInfo.Id = screen.Id;
@@ -389,7 +392,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                             bSuccess = SetPlatformVersion();
                             if (bSuccess)
                             {
-                                bSuccess = svcAppMgr.CreateNewApplication(ref appId);
+                                bSuccess = svcAppMgr.CreateNewApplication(out appId);
                                 if (bSuccess)
                                 {
                                     bSuccess = svcAppMgr.GetApplication(appId, m_Application);
@@ -408,11 +411,11 @@ namespace JALROTIX.PVcPrjOrgPackage
                                             if (svcScreenMgr != null)
                                             {
                                                 int screenNum = 0;
-                                                svcScreenMgr.GetStartupScreen(ref screenNum);
+                                                svcScreenMgr.GetStartupScreen(out screenNum);
                                                 m_Application.StartupScreen = screenNum;
 
 
-                                                if (m_PVcShellEnvironment == PVcShellEnvironment.VS)
+                                                if (m_PVcShellEnvironment == PVcShellEnvironment.PVcStandalone)
                                                 {
                                                     IPVcPrjOrgService prjSvc = this;
                                                     prjSvc.ShowPVcProjectOrganizer(true);
@@ -429,7 +432,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                                                 m_GlobalDataSvc.InitializeGlobalDataService();
 
                                                 // initialize default comm driver setting for CCW env
-                                                if (m_PVcShellEnvironment == PVcShellEnvironment.CCW)
+                                                if (m_PVcShellEnvironment == PVcShellEnvironment.PVcinCCW)
                                                 {
                                                     var settingSvc =
                                                         PVcPackage.GetGlobalService(typeof (SSettingsService)) as
@@ -460,7 +463,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                                                     {
                                                         m_Application.Path = string.Empty;
                                                     }
-                                                    if (m_PVcShellEnvironment == PVcShellEnvironment.CCW)
+                                                    if (m_PVcShellEnvironment == PVcShellEnvironment.PVcinCCW)
                                                     {
                                                         bSuccess = prjOrgSvc.OpenSettingsEditor();
                                                         if (!bSuccess)
@@ -506,8 +509,8 @@ namespace JALROTIX.PVcPrjOrgPackage
                 return false;
             }
             // This relies on the order of PlatformTypeEnum values. Every platform declared before
-            // m_PV800 counts as success without getting a goto-config device.
-            if (platform < PlatformTypeEnum.m_PV800)
+            // the 2711R terminals counts as success without getting a goto-config device.
+            if (platform < PlatformTypeEnum.PVc_2711R_T10T)
             {
                 return true;
             }
@@ -521,7 +524,7 @@ namespace JALROTIX.PVcPrjOrgPackage
 
             // The device is created at int.MaxValue for both position values with zero size. The
             // code does not show how the panel-device service places it.
-            return deviceSvc.CreatePanelDevice(EnumPanelDeviceType.GotoCfg, int.MaxValue, int.MaxValue,
+            return deviceSvc.CreatePanelDevice(EnumPanelDeviceType.GotoConfig, int.MaxValue, int.MaxValue,
                 0, 0, screenId, out deviceId);
         }
 
@@ -543,7 +546,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 {
                     // A false return from the manager is treated like an exception. The user is
                     // asked to restart and the editor UI is closed, without saving or unloading.
-                    if (!svcAppMgr.IsApplicationModified(ref bModified))
+                    if (!svcAppMgr.IsApplicationModified(out bModified))
                     {
                         MessageBox.Show(PVcPrjOrgPkgStrRes.RestartApplicationMessage, PVcPrjOrgPkgStrRes.CCW,
                             MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -572,7 +575,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 // the unload steps below.
                 if (bModified)
                 {
-                    if (m_PVcShellEnvironment == PVcShellEnvironment.VS)
+                    if (m_PVcShellEnvironment == PVcShellEnvironment.PVcStandalone)
                     {
                         string appNamePrompt = string.Format(PVcPrjOrgPkgStrRes.SaveAppMsgBoxMessage, m_Application.NewApplicationName);
                         var title = PVcPrjOrgPkgStrRes.SaveAppMsgBoxTitle;
@@ -609,14 +612,14 @@ namespace JALROTIX.PVcPrjOrgPackage
 
                     // bSavedAppModified is read before the runtime save, because it chooses which
                     // temp cleanup runs after the unload.
-                    bUnloaded = svcAppMgr.IsApplicationPreviouslySaved(ref bSavedAppModified);
+                    bUnloaded = svcAppMgr.IsApplicationPreviouslySaved(out bSavedAppModified);
                     bUnloaded = svcAppMgr.SaveApplication(m_Application.Name);
 
                     var svcAlarm = PVcPackage.GetGlobalService(typeof(SPVcBridgeServices)) as IPVcAlarmManager;
                     if (svcAlarm != null)
                     {
                         List<AlarmConfigSpec> alarmConfigSpecs = null;
-                        if (svcAlarm.GetAlarmConfigSpecs(ref alarmConfigSpecs))
+                        if (svcAlarm.GetAlarmConfigSpecs(out alarmConfigSpecs))
                         {
                             foreach (AlarmConfigSpec alarmConfigSpec in alarmConfigSpecs)
                             {
@@ -694,7 +697,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 var svcAppMgr = PVcPackage.GetGlobalService(typeof(SPVcBridgeServices)) as IPVcApplicationManager;
                 if (svcAppMgr != null)
                 {
-                    if (m_PVcShellEnvironment == PVcShellEnvironment.VS)
+                    if (m_PVcShellEnvironment == PVcShellEnvironment.PVcStandalone)
                     {
                         // In VS, an empty name or path asks the user for a .cha file. Cancelling
                         // that dialog counts as success.
@@ -739,7 +742,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     bSuccess = appController.AppUnPackFile(appName, appPath);
                     if (bSuccess)
                     {
-                        bSuccess = svcAppMgr.GetApplicationIdFromName(appName, ref appId);
+                        bSuccess = svcAppMgr.GetApplicationIdFromName(appName, out appId);
                         if (bSuccess)
                         {
                             bSuccess = svcAppMgr.GetApplication(appId, m_Application);
@@ -780,7 +783,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                                                 // A secured design must be marked Authenticated
                                                 // before credentials are checked. If that status
                                                 // cannot be set, the open fails.
-                                                if (!svcAppMgr.SetApplicationStatus(appId, ApplicationStatusEnum.Authenticated))
+                                                if (!svcAppMgr.SetApplicationStatus(appId, ApplicationStatusEnum.APPLICATION_STATUS_LOADED))
                                                 {
                                                     goto Cleanup;
                                                 }
@@ -797,20 +800,20 @@ namespace JALROTIX.PVcPrjOrgPackage
                                                         // treated as a quiet cancel. The method returns true
                                                         // without an error message, and the application is
                                                         // not opened.
-                                                        svcAppMgr.SetApplicationStatus(appId, ApplicationStatusEnum.Failed);
+                                                        svcAppMgr.SetApplicationStatus(appId, ApplicationStatusEnum.APPLICATION_STATUS_UNLOADED);
                                                         bSuccess = true;
                                                         goto Cleanup;
                                                     }
                                                 }
                                             }
-                                            bSuccess = svcAppMgr.OpenExistingApplication(appName, ref appId);
+                                            bSuccess = svcAppMgr.OpenExistingApplication(appName, out appId);
                                             if (bSuccess)
                                             {
                                                 var svcScreenMgr = PVcPackage.GetGlobalService(typeof (SPVcBridgeServices)) as IPVcScreenManager;
                                                 if (svcScreenMgr != null)
                                                 {
                                                     var screenNum = 0;
-                                                    bSuccess = svcScreenMgr.GetStartupScreen(ref screenNum);
+                                                    bSuccess = svcScreenMgr.GetStartupScreen(out screenNum);
                                                     if (bSuccess)
                                                     {
                                                         m_Application.StartupScreen = screenNum;
@@ -818,7 +821,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                                                         // is found, so a failure before this point does not
                                                         // leave the old path in place.
                                                         m_Application.Path = appPath;
-                                                        if (m_PVcShellEnvironment == PVcShellEnvironment.VS)
+                                                        if (m_PVcShellEnvironment == PVcShellEnvironment.PVcStandalone)
                                                         {
                                                             IPVcPrjOrgService prjSvc = this;
                                                             prjSvc.ShowPVcProjectOrganizer(true);
@@ -832,7 +835,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                                                         m_GlobalDataSvc.InitializeGlobalDataService();
 
                                                         bool bValid = false;
-                                                        bSuccess = svcAppMgr.IsApplicationValid(ref bValid);
+                                                        bSuccess = svcAppMgr.IsApplicationValid(out bValid);
                                                         if (bSuccess)
                                                         {
                                                             m_Application.Validity = bValid;
@@ -840,7 +843,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                                                             // The CCW host opens its own editors, so only the VS
                                                             // shell shows the startup screen and the settings
                                                             // editor here.
-                                                            if (m_PVcShellEnvironment != PVcShellEnvironment.CCW)
+                                                            if (m_PVcShellEnvironment != PVcShellEnvironment.PVcinCCW)
                                                             {
                                                                 bSuccess = prjOrgSvc.ShowStartupScreen();
                                                                 if (!bSuccess)
@@ -905,7 +908,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     bSuccess = true;
                 } else
                 {
-                    if (m_PVcShellEnvironment == PVcShellEnvironment.CCW)
+                    if (m_PVcShellEnvironment == PVcShellEnvironment.PVcinCCW)
                     {
                         // Under CCW the save location is the caller's path, or else the Initialize
                         // folder. The application's Path is moved to that location.
@@ -924,7 +927,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     {
                         // An exception here leaves bSuccess false, so the save stops and shows the
                         // failure message.
-                        bSuccess = svcAppMgr.IsApplicationPreviouslySaved(ref bModifiedFlag);
+                        bSuccess = svcAppMgr.IsApplicationPreviouslySaved(out bModifiedFlag);
                     }
                     catch (Exception)
                     {
@@ -952,7 +955,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                         // A previously saved application (or any save under CCW) is written in
                         // place. A new application that has never been saved goes to
                         // SaveAsApplication so the user can pick a file.
-                        if (bModifiedFlag || m_PVcShellEnvironment == PVcShellEnvironment.CCW)
+                        if (bModifiedFlag || m_PVcShellEnvironment == PVcShellEnvironment.PVcinCCW)
                         {
                             IPVcPrjOrgService projOrgSvs = this;
                             // Nothing is written when the folder no longer exists, and yet the
@@ -1045,7 +1048,7 @@ namespace JALROTIX.PVcPrjOrgPackage
         bool IPVcPrjOrgService.SaveAsApplication()
         {
             // this api is only used for VS context
-            if (m_PVcShellEnvironment == PVcShellEnvironment.CCW)
+            if (m_PVcShellEnvironment == PVcShellEnvironment.PVcinCCW)
             {
                 // Save As shows a file dialog, so the CCW shell is refused.
                 return false;
@@ -1176,7 +1179,7 @@ namespace JALROTIX.PVcPrjOrgPackage
         bool IPVcPrjOrgService.ExportApplication()
         {
             // Export is available only outside the VS shell.
-            if (m_PVcShellEnvironment == PVcShellEnvironment.VS)
+            if (m_PVcShellEnvironment == PVcShellEnvironment.PVcStandalone)
                 return false;
 
             bool bSuccess = false;
@@ -1314,11 +1317,11 @@ namespace JALROTIX.PVcPrjOrgPackage
                 m_bTagEditorEventSubscribed = true;
 
                 EventHandler<TagEventArgs> tagAddressDoubleClickHandler = OnTagAddressDoubleClicked;
-                tagEditorSvc.SubscribePVcTagEditorEvent(PVcTagEditorEventType.TagAddressDoubleClicked,
+                tagEditorSvc.SubscribePVcTagEditorEvent(PVcTagEditorEventType.PVcTagAddressDoubleClicked,
                     tagAddressDoubleClickHandler);
 
                 EventHandler<EventArgs> importTagsClickedHandler = OnImportTagsClicked;
-                tagEditorSvc.SubscribePVcTagEditorEvent(PVcTagEditorEventType.ImportTagsClicked, importTagsClickedHandler);
+                tagEditorSvc.SubscribePVcTagEditorEvent(PVcTagEditorEventType.PVcImportTagsClicked, importTagsClickedHandler);
             }
             
             return true;
@@ -1342,11 +1345,11 @@ namespace JALROTIX.PVcPrjOrgPackage
                 m_bTagEditorEventSubscribed = true;
 
                 EventHandler<TagEventArgs> tagAddressDoubleClickHandler = OnTagAddressDoubleClicked;
-                tagEditorSvc.SubscribePVcTagEditorEvent(PVcTagEditorEventType.TagAddressDoubleClicked,
+                tagEditorSvc.SubscribePVcTagEditorEvent(PVcTagEditorEventType.PVcTagAddressDoubleClicked,
                     tagAddressDoubleClickHandler);
 
                 EventHandler<EventArgs> importTagsClickedHandler = OnImportTagsClicked;
-                tagEditorSvc.SubscribePVcTagEditorEvent(PVcTagEditorEventType.ImportTagsClicked, importTagsClickedHandler);
+                tagEditorSvc.SubscribePVcTagEditorEvent(PVcTagEditorEventType.PVcImportTagsClicked, importTagsClickedHandler);
             }
 
             return true;
@@ -1478,7 +1481,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 return false;
             }
             var screenId = 0;
-            success = svcPVcScreenManager.CreateScreen(ref screenId);
+            success = svcPVcScreenManager.CreateScreen(out screenId);
             if (!success)
             {
                 return false;
@@ -1508,7 +1511,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             var svcPVcScreenManager = PVcPackage.GetGlobalService(typeof(SPVcBridgeServices)) as IPVcScreenManager;
             if (svcPVcScreenManager != null)
             {
-                success = svcPVcScreenManager.GetStartupScreen(ref screenNum);
+                success = svcPVcScreenManager.GetStartupScreen(out screenNum);
             }
             return success;
         }
@@ -1520,7 +1523,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             var svcPVcScreenManager = PVcPackage.GetGlobalService(typeof(SPVcBridgeServices)) as IPVcScreenManager;
             if (svcPVcScreenManager != null)
             {
-                success = svcPVcScreenManager.GetCurrentScreenNumber(ref screenNum);
+                success = svcPVcScreenManager.GetCurrentScreenNumber(out screenNum);
             }
             return success;
         }
@@ -1620,7 +1623,7 @@ namespace JALROTIX.PVcPrjOrgPackage
         {
             switch (eventType)
             {
-                case PVcProjectOrganizerEventType.ApplicationCreated:
+                case PVcProjectOrganizerEventType.PVcApplicationCreated:
                 {
                     // The handler must be exactly the EventHandler type the event expects. A
                     // handler of any other T is silently ignored.
@@ -1632,7 +1635,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ScreenNameChanged:
+                case PVcProjectOrganizerEventType.PVcScreenNameChanged:
                 {
                     var screenNameChangeHandler = handler as EventHandler<PVcScreenEventArgs>;
                     if (screenNameChangeHandler != null)
@@ -1642,7 +1645,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ScreenNumberChanged:
+                case PVcProjectOrganizerEventType.PVcScreenNumberChanged:
                 {
                     var screenNumChangeHandler = handler as EventHandler<PVcScreenEventArgs>;
                     if (screenNumChangeHandler != null)
@@ -1654,9 +1657,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     break;
                 // These event types are accepted but have no backing event. Subscribing to them
                 // does nothing.
-                case PVcProjectOrganizerEventType.ScreenReordered:
-                    break;
-                case PVcProjectOrganizerEventType.ScreenAdded:
+                case PVcProjectOrganizerEventType.PVcScreenAdded:
                 {
                     var screenAddedHandler = handler as EventHandler<PVcScreenEventArgs>;
                     if (screenAddedHandler != null)
@@ -1666,7 +1667,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ScreenDeleted:
+                case PVcProjectOrganizerEventType.PVcScreenDeleted:
                 {
                     var screenDeletedHandler = handler as EventHandler<PVcScreenEventArgs>;
                     if (screenDeletedHandler != null)
@@ -1676,7 +1677,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ApplicationClosed:
+                case PVcProjectOrganizerEventType.PVcApplicationClosed:
                 {
                     var appClosedHandler = handler as EventHandler<EventArgs>;
                     if (appClosedHandler != null)
@@ -1707,7 +1708,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     }
                     break;
 
-                case PVcProjectOrganizerEventType.ApplicationSaved:
+                case PVcProjectOrganizerEventType.PVcApplicationSaved:
                 {
                     var appSavedHandler = handler as EventHandler<EventArgs>;
                     if (appSavedHandler != null)
@@ -1718,7 +1719,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     break;
 
                 // tag editor related events
-                case PVcProjectOrganizerEventType.ImportTagsClicked:
+                case PVcProjectOrganizerEventType.PVcImportTags:
                 {
                     var appSaveHandler = handler as EventHandler<EventArgs>;
                     if (appSaveHandler != null)
@@ -1728,7 +1729,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 }
                     break;
 
-                case PVcProjectOrganizerEventType.TagAddressDoubleClicked:
+                case PVcProjectOrganizerEventType.PVcTagAddressDoubleClicked:
                 {
                     var tagAddrDoubleClickHandler = handler as EventHandler<PVcTagEventArgs>;
                     if (tagAddrDoubleClickHandler != null)
@@ -1738,7 +1739,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ValidityChanged:
+                case PVcProjectOrganizerEventType.PVcValidityChanged:
                 {
                     var appValidityChangeHandler = handler as EventHandler<EventArgs>;
                     if (appValidityChangeHandler != null)
@@ -1748,7 +1749,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ApplicationIsDirty:
+                case PVcProjectOrganizerEventType.PVcApplicationDirty:
                 {
                     var appDirtyHandler = handler as EventHandler<EventArgs>;
                     if (appDirtyHandler!=null)
@@ -1758,9 +1759,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     }
                 } 
                     break;
-                case PVcProjectOrganizerEventType.ApplicationDownload:
-                    break;
-                case PVcProjectOrganizerEventType.ApplicationUpload:
+                case PVcProjectOrganizerEventType.PVcApplicationUploaded:
                 {
                     var appUploadHandler = handler as EventHandler<WorkflowEventArgs>;
                     if (appUploadHandler != null)
@@ -1771,7 +1770,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ChangePVcCatalog:
+                case PVcProjectOrganizerEventType.PVcChangeCatalog:
                 {
                     var catalogChangedHandler = handler as EventHandler<PVcChangeCatalogEventArgs>;
                     if (catalogChangedHandler != null)
@@ -1779,8 +1778,6 @@ namespace JALROTIX.PVcPrjOrgPackage
                         m_PVcProjectOrganizerEventPublisher.PVcChangeCatalogEvent += catalogChangedHandler;
                     }
                 }
-                    break;
-                case PVcProjectOrganizerEventType.ExportApplication:
                     break;
                 default:
                     break;
@@ -1792,7 +1789,7 @@ namespace JALROTIX.PVcPrjOrgPackage
         {
             switch (eventType)
             {
-                case PVcProjectOrganizerEventType.ApplicationCreated:
+                case PVcProjectOrganizerEventType.PVcApplicationCreated:
                 {
                     // Unsubscribing uses the same type checks as subscribing, so a handler of a
                     // different T is silently not removed.
@@ -1804,7 +1801,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                         }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ScreenNameChanged:
+                case PVcProjectOrganizerEventType.PVcScreenNameChanged:
                 {
                     var screenNameChangeHandler = handler as EventHandler<PVcScreenEventArgs>;
                     if (screenNameChangeHandler != null)
@@ -1814,7 +1811,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                         }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ScreenNumberChanged:
+                case PVcProjectOrganizerEventType.PVcScreenNumberChanged:
                 {
                     var screenNumChangeHandler = handler as EventHandler<PVcScreenEventArgs>;
                     if (screenNumChangeHandler != null)
@@ -1824,9 +1821,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                         }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ScreenReordered:
-                    break;
-                case PVcProjectOrganizerEventType.ScreenAdded:
+                case PVcProjectOrganizerEventType.PVcScreenAdded:
                 {
                     var screenAddedHandler = handler as EventHandler<PVcScreenEventArgs>;
                     if (screenAddedHandler != null)
@@ -1836,7 +1831,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                         }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ScreenDeleted:
+                case PVcProjectOrganizerEventType.PVcScreenDeleted:
                 {
                     var screenDeletedHandler = handler as EventHandler<PVcScreenEventArgs>;
                     if (screenDeletedHandler != null)
@@ -1846,7 +1841,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                         }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ApplicationClosed:
+                case PVcProjectOrganizerEventType.PVcApplicationClosed:
                 {
                     var appClosedHandler = handler as EventHandler<EventArgs>;
                     if (appClosedHandler != null)
@@ -1876,7 +1871,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                         }
                     }
                     break;
-                case PVcProjectOrganizerEventType.ApplicationSaved:
+                case PVcProjectOrganizerEventType.PVcApplicationSaved:
                 {
                     var appSavedHandler = handler as EventHandler<EventArgs>;
                     if (appSavedHandler != null)
@@ -1887,7 +1882,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     break;
 
                 // tag editor related events
-                case PVcProjectOrganizerEventType.ImportTagsClicked:
+                case PVcProjectOrganizerEventType.PVcImportTags:
                 {
                     var appSaveHandler = handler as EventHandler<EventArgs>;
                     if (appSaveHandler != null)
@@ -1897,7 +1892,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 }
                     break;
 
-                case PVcProjectOrganizerEventType.TagAddressDoubleClicked:
+                case PVcProjectOrganizerEventType.PVcTagAddressDoubleClicked:
                 {
                     var tagAddrDoubleClickHandler = handler as EventHandler<PVcTagEventArgs>;
                     if (tagAddrDoubleClickHandler != null)
@@ -1907,7 +1902,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                         }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ValidityChanged:
+                case PVcProjectOrganizerEventType.PVcValidityChanged:
                 {
                     var appValidityChangeHandler = handler as EventHandler<EventArgs>;
                     if (appValidityChangeHandler != null)
@@ -1917,7 +1912,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                         }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ApplicationIsDirty:
+                case PVcProjectOrganizerEventType.PVcApplicationDirty:
                 {
                     var appDirtyHandler = handler as EventHandler<EventArgs>;
                     if (appDirtyHandler != null)
@@ -1927,9 +1922,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                         }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ApplicationDownload:
-                    break;
-                case PVcProjectOrganizerEventType.ApplicationUpload:
+                case PVcProjectOrganizerEventType.PVcApplicationUploaded:
                 {
                         var appUploadHandler = handler as EventHandler<WorkflowEventArgs>;
                         if (appUploadHandler != null)
@@ -1939,7 +1932,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                         }
                 }
                     break;
-                case PVcProjectOrganizerEventType.ChangePVcCatalog:
+                case PVcProjectOrganizerEventType.PVcChangeCatalog:
                 {
                     var catalogChangedHandler = handler as EventHandler<PVcChangeCatalogEventArgs>;
                     if (catalogChangedHandler != null)
@@ -1947,8 +1940,6 @@ namespace JALROTIX.PVcPrjOrgPackage
                         m_PVcProjectOrganizerEventPublisher.PVcChangeCatalogEvent -= catalogChangedHandler;
                     }
                 }
-                    break;
-                case PVcProjectOrganizerEventType.ExportApplication:
                     break;
                 default:
                     break;
@@ -1960,7 +1951,7 @@ namespace JALROTIX.PVcPrjOrgPackage
         /// </summary>
         bool IPVcPrjOrgService.Initialize(string projectPath)
         {
-            if (m_PVcShellEnvironment == PVcShellEnvironment.CCW)
+            if (m_PVcShellEnvironment == PVcShellEnvironment.PVcinCCW)
             {
                 // An empty path keeps the folder set by an earlier call. The temp folder is
                 // cleaned on every CCW initialization.
@@ -2040,7 +2031,7 @@ namespace JALROTIX.PVcPrjOrgPackage
 
             // A false return from the manager reads as not modified, even if comms settings
             // changed.
-            if (!svcAppMgr.IsApplicationModified(ref bRet))
+            if (!svcAppMgr.IsApplicationModified(out bRet))
                 return false;
 
             bCommsModified = svcSettings.IsCommsModified();
@@ -2063,7 +2054,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 return false;
 
             // A failed query counts as not valid.
-            if (!svcAppMgr.IsApplicationValid(ref bRet))
+            if (!svcAppMgr.IsApplicationValid(out bRet))
                 return false;
 
             return bRet;
@@ -2240,7 +2231,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             var tagEditorService = PVcPackage.GetGlobalService(typeof(STagEditorService)) as ITagEditorService;
             if (tagEditorService != null)
             {
-                tagEditorService.GetTagReportData(ref externalTags, ref memoryTags, ref globalTags);
+                tagEditorService.GetTagReportData(out externalTags, out memoryTags, out globalTags);
             }
         }
 
@@ -2250,7 +2241,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             var screenEditorSvc = PVcPackage.GetGlobalService(typeof(SScreenEditorService)) as IScreenEditorService;
             if (screenEditorSvc != null)
             {
-                screenEditorSvc.GetScreenReportData(ref screenData);
+                screenEditorSvc.GetScreenReportData(out screenData);
             }
         }
         void IPVcPrjOrgService.GetCommsReportData(out CommsReportData commsReportData, ref ReportSettings pvcReportSettings, ref ReportSettings contReportSettings)
@@ -2259,7 +2250,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             var settingSvc = PVcPackage.GetGlobalService(typeof(SSettingsService)) as ISettingsService;
             if (settingSvc != null)
             {
-                settingSvc.GetCommsReportData(ref commsReportData, ref pvcReportSettings, ref contReportSettings);
+                settingSvc.GetCommsReportData(out commsReportData, ref pvcReportSettings, ref contReportSettings);
             }
         }
 
@@ -2271,7 +2262,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             var settingSvc = PVcPackage.GetGlobalService(typeof(SSettingsService)) as ISettingsService;
             if (settingSvc != null)
             {
-                settingSvc.GetLanguageReportData(ref appLang, ref startupLang, ref langReportdata);
+                settingSvc.GetLanguageReportData(out appLang, out startupLang, out langReportdata);
             }
         }
 
@@ -2281,7 +2272,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             var settingSvc = PVcPackage.GetGlobalService(typeof(SSettingsService)) as ISettingsService;
             if (settingSvc != null)
             {
-                settingSvc.GetSettingsReportData(ref settingData);
+                settingSvc.GetSettingsReportData(out settingData);
             }
         }
 
@@ -2292,7 +2283,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             var settingSvc = PVcPackage.GetGlobalService(typeof(SSettingsService)) as ISettingsService;
             if (settingSvc != null)
             {
-                settingSvc.GetSecurityReportData(ref securityData, ref rightsTable, ref reportSettings);
+                settingSvc.GetSecurityReportData(out securityData, out rightsTable, ref reportSettings);
             }
         }
 
@@ -2303,7 +2294,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             var alarmSvc = PVcPackage.GetGlobalService(typeof(SAlarmService)) as IAlarmService;
             if (alarmSvc != null)
             {
-                alarmSvc.GetAlarmReportData(ref globalData, ref alarms);
+                alarmSvc.GetAlarmReportData(out globalData, out alarms);
             }
         }
 
@@ -2323,13 +2314,13 @@ namespace JALROTIX.PVcPrjOrgPackage
                     // types use the first.
                     switch (appInfo.PlatformInfo.PlatformType)
                     {
-                        case PlatformTypeEnum.m_PV800:
-                        case PlatformTypeEnum.m_PV700_PV640:
-                        case PlatformTypeEnum.m_PV570:
-                            recipeSvc.GetRecipeReportData2(ref ingredients, ref datasets, ref reportSettings);
+                        case PlatformTypeEnum.PVc_2711R_T10T:
+                        case PlatformTypeEnum.PVc_2711R_T7T:
+                        case PlatformTypeEnum.PVc_2711R_T4T:
+                            recipeSvc.GetRecipeReportData2(out ingredients, out datasets, ref reportSettings);
                             break;
                         default:
-                            recipeSvc.GetRecipeReportData(ref ingredients, ref datasets, ref reportSettings);
+                            recipeSvc.GetRecipeReportData(out ingredients, out datasets, ref reportSettings);
                             break;
                     }
                 }
@@ -2440,9 +2431,9 @@ namespace JALROTIX.PVcPrjOrgPackage
             }
             // Only these three platform types run the recipe project conversion. The report text
             // the conversion fills in is discarded.
-            if (pPlatformType.PlatformType == PlatformTypeEnum.m_PV800 ||
-                pPlatformType.PlatformType == PlatformTypeEnum.m_PV700_PV640 ||
-                    pPlatformType.PlatformType == PlatformTypeEnum.m_PV570)
+            if (pPlatformType.PlatformType == PlatformTypeEnum.PVc_2711R_T10T ||
+                pPlatformType.PlatformType == PlatformTypeEnum.PVc_2711R_T7T ||
+                    pPlatformType.PlatformType == PlatformTypeEnum.PVc_2711R_T4T)
             {
                 var recipeSvc = PVcPackage.GetGlobalService(typeof(SRecipeService)) as IRecipeService;
 
@@ -2507,7 +2498,7 @@ namespace JALROTIX.PVcPrjOrgPackage
 
             // Only the CCW shell receives the catalog-changed event. It carries the name captured
             // before the close and the display name of the new platform.
-            if (pPVcPrjOrg.GetPVcShellEnvironment() == PVcShellEnvironment.CCW)
+            if (pPVcPrjOrg.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW)
             {
                 m_PVcProjectOrganizerEventPublisher.FirePVcChangeCatalogChangedEvent(applicationName, pPlatformType.PlatformName.PlatformDisplayName);
             }
@@ -2589,7 +2580,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                             iVsOutputWindow = outputWindow
                         };
                         dlDownloadWindow.Clear();
-                        dlDownloadWindow.WriteOutput(PVcPrjOrgPkgStrRes.NonValidatedAppDownLoadFailed,MessageType.ERROR);
+                        dlDownloadWindow.WriteOutput(PVcPrjOrgPkgStrRes.NonValidatedAppDownLoadFailed,MessageType.Error);
                         return;
                     }
                 }
@@ -2734,7 +2725,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 if (bSuccess)
                 {
                     var appId = 0;
-                    bSuccess = svcAppMgr.GetApplicationIdFromName(applicationName, ref appId);
+                    bSuccess = svcAppMgr.GetApplicationIdFromName(applicationName, out appId);
                     if (bSuccess)
                     {
                         bSuccess = svcAppMgr.GetApplication(appId, tmpApp);
@@ -2773,7 +2764,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             nodeHierarchy.ItemId = itemId;
 
             //ccw:hide PVc editor support context menu commands
-            if (nodeType == PVcNodeHierarchy.ScreenNode)
+            if (nodeType == PVcNodeHierarchy.PVcScreenNodeHierarchy)
             {
                 var screenSvc = PVcPackage.GetGlobalService(typeof(SScreenEditorService)) as IScreenEditorService;
                 if (screenSvc != null)
@@ -2837,7 +2828,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             ApplicationSettingUtil.SelectAppDevicePath(projectpath, devicepath);
 
             // update communication path information in current running app
-            if (m_PVcShellEnvironment == PVcShellEnvironment.CCW)
+            if (m_PVcShellEnvironment == PVcShellEnvironment.PVcinCCW)
             {
                 var settingSvc = PVcPackage.GetGlobalService(typeof(SSettingsService)) as ISettingsService;
                 if (settingSvc != null)
@@ -2852,12 +2843,12 @@ namespace JALROTIX.PVcPrjOrgPackage
         void IPVcPrjOrgService.GetCurrentCommunicationPath(out string devicepath)
         {
             devicepath = string.Empty;
-            if (m_PVcShellEnvironment == PVcShellEnvironment.CCW)
+            if (m_PVcShellEnvironment == PVcShellEnvironment.PVcinCCW)
             {
                 var settingSvc = PVcPackage.GetGlobalService(typeof(SSettingsService)) as ISettingsService;
                 if (settingSvc != null)
                 {
-                    settingSvc.GetCommunicationPath(ref devicepath);
+                    settingSvc.GetCommunicationPath(out devicepath);
                 }
             }
         }
@@ -2868,7 +2859,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             var settingSvc = PVcPackage.GetGlobalService(typeof(SSettingsService)) as ISettingsService;
             if (settingSvc != null)
             {
-                settingSvc.GetFTPSettingsReportData(ref ftpData);
+                settingSvc.GetFTPSettingsReportData(out ftpData);
             }
         }
 
@@ -2888,7 +2879,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             {
                 return false;
             }
-            settingSvc.GetEmailSettingsReportData(ref emailReportData);
+            settingSvc.GetEmailSettingsReportData(out emailReportData);
             return true;
         }
 
@@ -3038,7 +3029,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 var bValid = false;
                 var bValidationChange = false;
 
-                var bSuccess = pSvcAppMgr.IsApplicationValid(ref bValid);
+                var bSuccess = pSvcAppMgr.IsApplicationValid(out bValid);
                 if (bSuccess)
                 {
                     if (m_Application.Validity != bValid)

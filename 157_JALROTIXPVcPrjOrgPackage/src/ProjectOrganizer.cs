@@ -103,13 +103,13 @@ namespace JALROTIX.PVcPrjOrgPackage
             IPVcPrjOrgService prjOrgService = Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (prjOrgService != null)
             {
-                prjOrgService.SubscribePVcProjectOrganizerEvent<PVcScreenEventArgs>(PVcProjectOrganizerEventType.ScreenNameChanged, OnScreenNameChanged);
-                prjOrgService.SubscribePVcProjectOrganizerEvent<PVcScreenEventArgs>(PVcProjectOrganizerEventType.ScreenNumberChanged, OnScreenNumberChanged);
-                prjOrgService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.NewApplicationCreated, OnNewApplicationCreated);
-                prjOrgService.SubscribePVcProjectOrganizerEvent<PVcScreenEventArgs>(PVcProjectOrganizerEventType.ScreenDeleted, OnScreenDeleted);
-                prjOrgService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.ApplicationClosed, OnApplicationClosed);
-                prjOrgService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.ApplicationSaved, OnApplicationSaved);
-                prjOrgService.SubscribePVcProjectOrganizerEvent<PVcScreenEventArgs>(PVcProjectOrganizerEventType.ScreenAdded, OnScreenAdded);
+                prjOrgService.SubscribePVcProjectOrganizerEvent<PVcScreenEventArgs>(PVcProjectOrganizerEventType.PVcScreenNameChanged, OnScreenNameChanged);
+                prjOrgService.SubscribePVcProjectOrganizerEvent<PVcScreenEventArgs>(PVcProjectOrganizerEventType.PVcScreenNumberChanged, OnScreenNumberChanged);
+                prjOrgService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationCreated, OnNewApplicationCreated);
+                prjOrgService.SubscribePVcProjectOrganizerEvent<PVcScreenEventArgs>(PVcProjectOrganizerEventType.PVcScreenDeleted, OnScreenDeleted);
+                prjOrgService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationClosed, OnApplicationClosed);
+                prjOrgService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationSaved, OnApplicationSaved);
+                prjOrgService.SubscribePVcProjectOrganizerEvent<PVcScreenEventArgs>(PVcProjectOrganizerEventType.PVcScreenAdded, OnScreenAdded);
                 prjOrgService.SubscribePVcProjectOrganizerEvent<WorkflowEventArgs>(PVcProjectOrganizerEventType.PVcApplicationUploaded, OnApplicationUploaded);
             }
 
@@ -1361,7 +1361,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                 return;
             }
 
-            if (args == null || args.Status != PVcOperationStatus.Success)
+            if (args == null || args.Status != WorkflowStatus.Succeeded)
             {
                 return;
             }
@@ -1372,7 +1372,7 @@ namespace JALROTIX.PVcPrjOrgPackage
             this.BeginInvoke(new Action(() =>                 
             {
                 if ( (args != null) && 
-                     (args.Status == PVcOperationStatus.Success) )
+                     (args.Status == WorkflowStatus.Succeeded) )
                 {
                     // args.ResultValue contains where the project has been uploaded to on the machine
                     string uploadedFile = args.ResultValue as string;

@@ -77,9 +77,9 @@ namespace JALROTIX.PVcPrjOrgPackage
                 // removed in OnClose or the service keeps this pane alive and keeps toggling a
                 // closed control.
                 EventHandler<System.EventArgs> valStarted = OnValidationStarted;
-                valService.SubscribePVcValidationEvent(PVcValidationUIPackageEventType.StartProjectValidation, valStarted);
+                valService.SubscribePVcValidationEvent(PVcValidationUIPackageEventType.ValidationStarted, valStarted);
                 EventHandler<System.EventArgs> valComplete = OnValidationComplete;
-                valService.SubscribePVcValidationEvent(PVcValidationUIPackageEventType.EndProjectValidation, valComplete);
+                valService.SubscribePVcValidationEvent(PVcValidationUIPackageEventType.ValidationComplete, valComplete);
             }
         }
 
@@ -97,9 +97,9 @@ namespace JALROTIX.PVcPrjOrgPackage
             if (valService != null)
             {
                 EventHandler<System.EventArgs> valStarted = OnValidationStarted;
-                valService.UnsubscribePVcValidationEvent(PVcValidationUIPackageEventType.StartProjectValidation, valStarted);
+                valService.UnsubscribePVcValidationEvent(PVcValidationUIPackageEventType.ValidationStarted, valStarted);
                 EventHandler<System.EventArgs> valComplete = OnValidationComplete;
-                valService.UnsubscribePVcValidationEvent(PVcValidationUIPackageEventType.EndProjectValidation, valComplete);
+                valService.UnsubscribePVcValidationEvent(PVcValidationUIPackageEventType.ValidationComplete, valComplete);
             }
         }
 

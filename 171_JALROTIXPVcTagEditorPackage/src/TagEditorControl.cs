@@ -21,9 +21,9 @@ using Microsoft.Win32;
 using JALROTIX.CommonLibrary.Designtime;
 using JALROTIX.CommonLibrary.Runtime;
 using JALROTIX.CommonLibrary.Runtime.ApplicationManager;
-using JALROTIX.CommonLibrary.Runtime.RuntimeConfig;
 using JALROTIX.CommonLibrary.Runtime.TagManager;
 using JALROTIX.CommonLibrary.Utility;
+using JALROTIX.CommonLibrary.Designtime.Utility;
 using JALROTIX.PVcBridgePackage.Interfaces;
 using JALROTIX.PVcFileTransferLibrary;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
@@ -82,9 +82,9 @@ namespace JALROTIX.PVcTagEditorPackage
                 var applicationClosedHandler = new EventHandler<EventArgs>(OnApplicationClosed);
                 var applicationSavedHandler = new EventHandler<EventArgs>(OnApplicationSaved);
                 //Subscribe application close and save event.
-                pVcPrjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.VOIDPVcApplicationClosedEvent,
+                pVcPrjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationClosed,
                     applicationClosedHandler);
-                pVcPrjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.VOIDPVcApplicationSavedEvent,
+                pVcPrjOrgService.SubscribePVcProjectOrganizerEvent(PVcProjectOrganizerEventType.PVcApplicationSaved,
                     applicationSavedHandler);
             }       
         }
@@ -379,7 +379,7 @@ namespace JALROTIX.PVcTagEditorPackage
                 PVcApplication appInfo = pVcPrjOrgService.GetCurrentApplicationInfo();
                 // The import button is shown only for this platform series; for every other series
                 // it stays hidden.
-                if (appInfo.Platform.Series == PVcPlatformSeries.PVC_PLATFORM_SERIES_PVC700)
+                if (appInfo.Platform.Series == JALROTIX.CommonLibrary.Runtime.SystemInfo.PlatformSeriesEnum.PV800)
                 {
                     _btnImportTag.Visible = true;
                 }

@@ -60,7 +60,7 @@ namespace JALROTIX.PVcTagEditorPackage
 
                 // Selection is tracked after Show so the freshly shown window reflects the node
                 // that is currently selected.
-                prjOrgService.GetNodeHierarchy(PVcNodeHierarchy.CurrentSelection, out hier, out itemid);
+                prjOrgService.GetNodeHierarchy(PVcNodeHierarchy.PVcTagNodeHierarchy, out hier, out itemid);
                 toolWindow.TrackNodeSelection(hier, itemid);
 
             }
@@ -108,7 +108,7 @@ namespace JALROTIX.PVcTagEditorPackage
                 IVsHierarchy hier;
                 uint itemid;
 
-                prjOrgService.GetNodeHierarchy(PVcNodeHierarchy.CurrentSelection, out hier, out itemid);
+                prjOrgService.GetNodeHierarchy(PVcNodeHierarchy.PVcTagNodeHierarchy, out hier, out itemid);
                 toolWindow.TrackNodeSelection(hier, itemid);
 
             }

@@ -74,7 +74,7 @@ namespace JALROTIX.PVcTagEditorPackage
 
                 // Only the caption differs in the bridge environment; subscriptions and
                 // initialization run the same way.
-                if (prjorgSvc.GetPVcShellEnvironment() == PVcShellEnvironment.PVcBridgeEnv)
+                if (prjorgSvc.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW)
                 {
                     //update the caption
                     this.Caption = PVcTagEditorPkgStrRes.WindowTitleCCW;
@@ -87,10 +87,10 @@ namespace JALROTIX.PVcTagEditorPackage
             if (valSvc != null)
             {
                 EventHandler<EventArgs> valStartEventHandler = new EventHandler<EventArgs>(this.OnValidationStarted);
-                valSvc.SubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.PVcValidationStarted, valStartEventHandler);
+                valSvc.SubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationStarted, valStartEventHandler);
 
                 EventHandler<EventArgs> valCompleteEventHandler = new EventHandler<EventArgs>(this.OnValidationComplete);
-                valSvc.SubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.PVcValidationComplete, valCompleteEventHandler);
+                valSvc.SubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationComplete, valCompleteEventHandler);
             }
 
             // do the rest of the initialization
@@ -117,10 +117,10 @@ namespace JALROTIX.PVcTagEditorPackage
             if (valSvc != null)
             {
                 EventHandler<EventArgs> valStartEventHandler = new EventHandler<EventArgs>(this.OnValidationStarted);
-                valSvc.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.PVcValidationStarted, valStartEventHandler);
+                valSvc.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationStarted, valStartEventHandler);
 
                 EventHandler<EventArgs> valCompleteEventHandler = new EventHandler<EventArgs>(this.OnValidationComplete);
-                valSvc.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.PVcValidationComplete, valCompleteEventHandler);
+                valSvc.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationComplete, valCompleteEventHandler);
             }
         }
 

@@ -64,7 +64,7 @@ namespace JALROTIX.PVcScreenEditorPackage
                 }
                 ApplicationInfo info;
                 prjOrgService.GetCurrentApplicationInfo(out info);
-                ((DiagnosticsMetaObject)m_ScreenMetaObject).SetDisplayErrorAlertBrowseState(info.PlatformInfo.Series == PlatformSeries.G5);
+                ((DiagnosticsMetaObject)m_ScreenMetaObject).SetDisplayErrorAlertBrowseState(info.PlatformInfo.Series == JALROTIX.CommonLibrary.Runtime.SystemInfo.PlatformSeriesEnum.PV800);
 
                 ((MetaObject)m_ScreenMetaObject).Id = devId;
                 ((MetaObject)m_ScreenMetaObject).SetDeviceDataService(this);

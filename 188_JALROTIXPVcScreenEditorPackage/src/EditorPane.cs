@@ -11,11 +11,9 @@ using System.Diagnostics.CodeAnalysis;
 // Visual Studio interop namespaces
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell;
-using Microsoft.VisualStudio.Shell.Design;
+using SelectionContainer = Microsoft.VisualStudio.Shell.SelectionContainer;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.OLE.Interop;
-using Microsoft.VisualStudio.TextTemplating.VSHost;
-using Microsoft.VisualStudio.VirtualTreeGrid;
 using Microsoft.VisualStudio.CommandBars;
 
 // EnvDTE namespaces
@@ -27,20 +25,12 @@ using EnvDTE90a;
 
 using JALROTIX.PVcGlobalDataService.Interfaces;
 using JALROTIX.PanelDeviceLibrary;
-using JALROTIX.CommonLibrary.Designtime.Services;
-using JALROTIX.ResourceLibrary.MultiLangResources;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcEventPublisher;
 using JALROTIX.CommonLibrary.Designtime.Events;
-using JALROTIX.GUIManager.IF;
-using JALROTIX.TaskManager.TaskEvent;
-using JALROTIX.CommonLibrary.CoreInterfaces;
-using JALROTIX.TagDataAccessLayer.SupportCore;
-using JALROTIX.CommonConstantLib;
 using JALROTIX.PVcValidationUIPackage.Interfaces;
 using JALROTIX.PVcSettingsPackage;
-using JALROTIX.ProjectDataLib;
 using JALROTIX.PVcReportViewerLibrary;
 
 namespace JALROTIX.PVcScreenEditorPackage
@@ -122,13 +112,13 @@ namespace JALROTIX.PVcScreenEditorPackage
                 evtPub.SubscribePVcSecurityManagerEvent<EventArgs>(PVcSecurityManagerEventType.RightListChanged, rightListChangedHandler);
 
                 EventHandler<NameEventArgs> onTrendDirAdd = new EventHandler<NameEventArgs>(OnTrendChanged);
-                evtPub.SubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.OnTrendDirAdd, onTrendDirAdd);
+                evtPub.SubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.TrendFileLocationChanged, onTrendDirAdd);
 
                 EventHandler<NameEventArgs> onTrendDirDelete = new EventHandler<NameEventArgs>(OnTrendChanged);
-                evtPub.SubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.OnTrendDirDelete, onTrendDirDelete);
+                evtPub.SubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.PannelDeviceDeleted, onTrendDirDelete);
 
                 EventHandler<NameEventArgs> onTrendDirRename = new EventHandler<NameEventArgs>(OnTrendChanged);
-                evtPub.SubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.OnTrendDirRename,onTrendDirRename );
+                evtPub.SubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.PannelDeviceNameChanged,onTrendDirRename );
             }
 
             // This lookup goes through the pane's service provider, which differs from the global
@@ -138,18 +128,18 @@ namespace JALROTIX.PVcScreenEditorPackage
             {
                 //subscirbe for vvalidation started event
                 EventHandler<EventArgs> ValidationStartedHandler = new EventHandler<EventArgs>(OnValidationStarted);
-                validationService.SubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.validationStarted, ValidationStartedHandler);
+                validationService.SubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationStarted, ValidationStartedHandler);
 
                 //subscribe for validation complete event
                 EventHandler<EventArgs> ValidationCompleteHandler = new EventHandler<EventArgs>(OnValidationComplete);
-                validationService.SubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.validationComplete, ValidationCompleteHandler);
+                validationService.SubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationComplete, ValidationCompleteHandler);
             } 
 
             // subscribe for protocol changed event
             m_settingSvc = Package.GetGlobalService(typeof(SSettingsService)) as ISettingsService;
             // Email buttons are checked again whenever the active protocol changes. This line
             // needs the settings service to be present when it runs.
-            m_settingSvc.SubscribePVcCommSettingEvent<EventArgs>(PVcCommSettingEventType.eActiveProtocolChanged, OnProtocolChanged);
+            m_settingSvc.SubscribePVcCommSettingEvent<EventArgs>(PVcCommSettingEventType.CommProtocolChangedEvent, OnProtocolChanged);
             // The same check runs once at construction for the protocol that is already active.
             UpdateColVisible();
         } // end of method PrivateInit
@@ -553,13 +543,13 @@ namespace JALROTIX.PVcScreenEditorPackage
                 evtPub.UnsubscribePVcSecurityManagerEvent<EventArgs>(PVcSecurityManagerEventType.RightListChanged, rightListChangedHandler);
 
                 EventHandler<NameEventArgs> onTrendDirAdd = new EventHandler<NameEventArgs>(OnTrendChanged);
-                evtPub.UnsubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.OnTrendDirAdd, onTrendDirAdd);
+                evtPub.UnsubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.TrendFileLocationChanged, onTrendDirAdd);
 
                 EventHandler<NameEventArgs> onTrendDirDelete = new EventHandler<NameEventArgs>(OnTrendChanged);
-                evtPub.UnsubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.OnTrendDirDelete, onTrendDirDelete);
+                evtPub.UnsubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.PannelDeviceDeleted, onTrendDirDelete);
 
                 EventHandler<NameEventArgs> onTrendDirRename = new EventHandler<NameEventArgs>(OnTrendChanged);
-                evtPub.UnsubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.OnTrendDirRename, onTrendDirRename);
+                evtPub.UnsubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.PannelDeviceNameChanged, onTrendDirRename);
             }
 
             IValidationUIService validationService = GetService(typeof(SValidationUIService)) as IValidationUIService;
@@ -567,11 +557,11 @@ namespace JALROTIX.PVcScreenEditorPackage
             {
                 //unsubscribe for validation started event
                 EventHandler<EventArgs> ValidationStartedHandler = new EventHandler<EventArgs>(OnValidationStarted);
-                validationService.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.validationStarted, ValidationStartedHandler);
+                validationService.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationStarted, ValidationStartedHandler);
 
                 //unsubscribe for validation complete event
                 EventHandler<EventArgs> ValidationCompleteHandler = new EventHandler<EventArgs>(OnValidationComplete);
-                validationService.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.validationComplete, ValidationCompleteHandler);
+                validationService.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationComplete, ValidationCompleteHandler);
             } 
             // This runs after every unsubscribe, so no tag, security, trend or validation event
             // reaches the screen editor once it has been deleted.
@@ -955,7 +945,7 @@ namespace JALROTIX.PVcScreenEditorPackage
                     IVsHierarchy hierarchy = null;
                     uint itemId = 0;
 
-                    service.GetNodeHierarchy(PVcNodeHierarchy.ProjectHierarchy, ref hierarchy, ref itemId);
+                    service.GetNodeHierarchy(PVcNodeHierarchy.PVcScreenNodeHierarchy, out hierarchy, out itemId);
                     window.TrackNodeSelection(hierarchy, itemId);
                 }
             }
@@ -1162,10 +1152,10 @@ namespace JALROTIX.PVcScreenEditorPackage
                 }
                 // This matches QueryStatus: only the standard commands listed there are handled
                 // here, and every other one returns NOTSUPPORTED.
-                return Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
+                return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
             }
 
-            return Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_UNKNOWNGROUP;
+            return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_UNKNOWNGROUP;
         }
 
         int IOleCommandTarget.QueryStatus(ref Guid pguidCmdGroup, uint cCmds, OLECMD[] prgCmds, IntPtr pCmdText)
@@ -1276,11 +1266,11 @@ namespace JALROTIX.PVcScreenEditorPackage
                 }
                 // A command in the standard group that is not listed here returns NOTSUPPORTED, so
                 // the shell can offer it to other command targets.
-                return Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
+                return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_NOTSUPPORTED;
             }
 
             // A command from any other group returns UNKNOWNGROUP rather than an error.
-            return Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_UNKNOWNGROUP;
+            return (int)Microsoft.VisualStudio.OLE.Interop.Constants.OLECMDERR_E_UNKNOWNGROUP;
         }
 
         #endregion
@@ -1417,7 +1407,6 @@ namespace JALROTIX.PVcScreenEditorPackage
                     case __FRAMESHOW.FRAMESHOW_WinShown:
                     case __FRAMESHOW.FRAMESHOW_WinMaximized:
                     case __FRAMESHOW.FRAMESHOW_TabActivated:
-                    case __FRAMESHOW.FRAMESHOW_TabDockedMaximized:
                         {
                             _screenLayoutToolbar.Visible = true;
                         }

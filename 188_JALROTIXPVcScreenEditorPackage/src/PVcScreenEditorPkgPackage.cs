@@ -118,14 +118,14 @@ namespace JALROTIX.PVcScreenEditorPackage
             if (pvcEventPublisher != null)
             {
                 EventHandler<EventArgs> eventHandler = new EventHandler<EventArgs>(OnAppLanguageChanged);
-                pvcEventPublisher.SubscribePVcLocaleManagerEvent<EventArgs>(PVcLocaleManagerEventType.OnApplicationlanguageChanged, eventHandler);
+                pvcEventPublisher.SubscribePVcLocaleManagerEvent<EventArgs>(PVcLocaleManagerEventType.AppLanguageChanged, eventHandler);
             }
 
             IPVcPrjOrgService poService = GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (poService != null)
             {
                 EventHandler<EventArgs> eventHandler = new EventHandler<EventArgs>(OnAppCreated);
-                poService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.OnApplicationOpened, eventHandler);
+                poService.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationCreated, eventHandler);
             }
 
             //Provide an editorfactory
@@ -136,94 +136,94 @@ namespace JALROTIX.PVcScreenEditorPackage
             if (mcs != null)
             {
 			    // Create the command for the tool window
-                CommandID toolwndCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdShowGrid);
+                CommandID toolwndCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidShowGrid);
 			    OleMenuCommand menuToolWin = new OleMenuCommand(OnShowGrid, toolwndCommandID);
 			    menuToolWin.BeforeQueryStatus += new EventHandler(OnShowGridQueryStatus);
 			    mcs.AddCommand( menuToolWin );
 
                 // Create the command for the menu options ... Alignment
-                CommandID alignLeftCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdAlignLeft);
+                CommandID alignLeftCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidAlignLeft);
                 OleMenuCommand menuAlignLeft = new OleMenuCommand(OnAlignLeft, alignLeftCommandID);
                 menuAlignLeft.BeforeQueryStatus += new EventHandler(OnAlignmentQueryStatus);
                 mcs.AddCommand(menuAlignLeft);
 
-                CommandID alignRightCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdAlignRight);
+                CommandID alignRightCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidAlignRight);
                 OleMenuCommand menuAlignRight = new OleMenuCommand(OnAlignRight, alignRightCommandID);
                 menuAlignRight.BeforeQueryStatus += new EventHandler(OnAlignmentQueryStatus);
                 mcs.AddCommand(menuAlignRight);
 
-                CommandID alignTopCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdAlignTop);
+                CommandID alignTopCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidAlignTop);
                 OleMenuCommand menuAlignTop = new OleMenuCommand(OnAlignTop, alignTopCommandID);
                 menuAlignTop.BeforeQueryStatus += new EventHandler(OnAlignmentQueryStatus);
                 mcs.AddCommand(menuAlignTop);
 
-                CommandID alignBottomCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdAlignBottom);
+                CommandID alignBottomCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidAlignBottom);
                 OleMenuCommand menuAlignBottom = new OleMenuCommand(OnAlignBottom, alignBottomCommandID);
                 menuAlignBottom.BeforeQueryStatus += new EventHandler(OnAlignmentQueryStatus);
                 mcs.AddCommand(menuAlignBottom);
 
-                CommandID alignCentersCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdAlignCenters);
+                CommandID alignCentersCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidAlignCenters);
                 OleMenuCommand menuAlignCenters = new OleMenuCommand(OnAlignCenters, alignCentersCommandID);
                 menuAlignCenters.BeforeQueryStatus += new EventHandler(OnAlignmentQueryStatus);
                 mcs.AddCommand(menuAlignCenters);
 
-                CommandID alignMiddlesCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdAlignMiddles);
+                CommandID alignMiddlesCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidAlignMiddles);
                 OleMenuCommand menuAlignMiddles = new OleMenuCommand(OnAlignMiddles, alignMiddlesCommandID);
                 menuAlignMiddles.BeforeQueryStatus += new EventHandler(OnAlignmentQueryStatus);
                 mcs.AddCommand(menuAlignMiddles);
 
                 // Create the commands for the menu options ... Distribute
-                CommandID distributeHorizontallyCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdDistributeHorizontally);
+                CommandID distributeHorizontallyCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidDistributeHoriz);
                 OleMenuCommand menuDistributeHorizontally = new OleMenuCommand(OnDistributeHorizontally, distributeHorizontallyCommandID);
                 menuDistributeHorizontally.BeforeQueryStatus += new EventHandler(OnDistributeQueryStatus);
                 mcs.AddCommand(menuDistributeHorizontally);
 
-                CommandID distributeVerticallyCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdDistributeVertically);
+                CommandID distributeVerticallyCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidDistributeVert);
                 OleMenuCommand menuDistributeVertically = new OleMenuCommand(OnDistributeVertically, distributeVerticallyCommandID);
                 menuDistributeVertically.BeforeQueryStatus += new EventHandler(OnDistributeQueryStatus);
                 mcs.AddCommand(menuDistributeVertically);
 
                 // Create the command for the menu options  ... Reorder
-                CommandID bringToFrontCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdBringToFront);
+                CommandID bringToFrontCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidBringToFront);
                 OleMenuCommand menuBringToFront = new OleMenuCommand(OnBringToFront, bringToFrontCommandID);
                 menuBringToFront.BeforeQueryStatus += new EventHandler(OnReOrderQueryStatus);
                 mcs.AddCommand(menuBringToFront);
 
-                CommandID sendToBackCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdSendToBack);
+                CommandID sendToBackCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidSendToBack);
                 OleMenuCommand menuSendToBack = new OleMenuCommand(OnSendToBack, sendToBackCommandID);
                 menuSendToBack.BeforeQueryStatus += new EventHandler(OnReOrderQueryStatus);
                 mcs.AddCommand(menuSendToBack);
 
-                CommandID bringForwardCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdBringForward);
+                CommandID bringForwardCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidBringForward);
                 OleMenuCommand menuBringForward = new OleMenuCommand(OnBringForward, bringForwardCommandID);
                 menuBringForward.BeforeQueryStatus += new EventHandler(OnReOrderQueryStatus);
                 mcs.AddCommand(menuBringForward);
 
-                CommandID sendBackwardCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdSendBackward);
+                CommandID sendBackwardCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidSendBackward);
                 OleMenuCommand menuSendBackward = new OleMenuCommand(OnSendBackward, sendBackwardCommandID);
                 menuSendBackward.BeforeQueryStatus += new EventHandler(OnReOrderQueryStatus);
                 mcs.AddCommand(menuSendBackward);
 
                 // Create the command for the menu options  ... ZoomIn
-                CommandID zoomInCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdZoomIn);
+                CommandID zoomInCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidZoomIn);
                 OleMenuCommand menuZoomIn = new OleMenuCommand(OnZoomIn, zoomInCommandID);
                 menuZoomIn.BeforeQueryStatus += new EventHandler(OnZoomInQueryStatus);
                 mcs.AddCommand(menuZoomIn);
 
                 // Create the command for the menu options  ... ZoomOut
-                CommandID zoomOutCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdZoomOut);
+                CommandID zoomOutCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidZoomOut);
                 OleMenuCommand menuZoomOut = new OleMenuCommand(OnZoomOut, zoomOutCommandID);
                 menuZoomOut.BeforeQueryStatus += new EventHandler(OnZoomOutQueryStatus);
                 mcs.AddCommand(menuZoomOut);
 
                 // Create the command for the tool window
-                CommandID toolwndCommandID2 = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdUDOLib);
+                CommandID toolwndCommandID2 = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidPVcUDOLib);
                 OleMenuCommand menuToolWin2 = new OleMenuCommand(OnUDOLib, toolwndCommandID2);
                 menuToolWin2.BeforeQueryStatus += new EventHandler(OnUDOLibQueryStatus);
                 mcs.AddCommand(menuToolWin2);
 
                 // For setting language
-                CommandID setLanguageCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.SetLanguage);
+                CommandID setLanguageCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidSetLanguage);
                 OleMenuCommand languageChangeCommand = new OleMenuCommand(OnSetLanguage, setLanguageCommandID);
                 // "$" lets the combo accept a free-text argument, which then reaches OnSetLanguage
                 // as InValue.
@@ -232,7 +232,7 @@ namespace JALROTIX.PVcScreenEditorPackage
                 mcs.AddCommand(languageChangeCommand);
 
                 //For feeding combobox with a cultures list
-                CommandID cultureListCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.LanguageOptionGetList);
+                CommandID cultureListCommandID = new CommandID(GuidList.guidPVcScreenEditorPkgCmdSet, (int)PkgCmdIDList.cmdidGetLanguageList);
                 // This command has no query-status handler; it only supplies the item list for the
                 // language combo.
                 MenuCommand getCultureListCommand = new OleMenuCommand(OnGetLanguageList, cultureListCommandID);

@@ -19,11 +19,11 @@ using System.IO;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.OLE.Interop;
 using Microsoft.VisualStudio.Shell;
+using SelectionContainer = Microsoft.VisualStudio.Shell.SelectionContainer;
 using Microsoft.VisualStudio.Shell.Interop;
 
 using JALROTIX.PanelDeviceLibrary;
 using JALROTIX.PanelDeviceLibrary.MetaObjects;
-using JALROTIX.PanelDeviceLibrary.UIControls;
 
 using JALROTIX.PVcPrjOrgPackage;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
@@ -264,7 +264,7 @@ namespace JALROTIX.PVcScreenEditorPackage
 					return false;
 
 				List<Device> dev_List = new List<Device>();
-				rtn = screenManager.GetPanelDevices(m_ScreenMetaObject.Id, ref dev_List);
+				rtn = screenManager.GetPanelDevices(m_ScreenMetaObject.Id, out dev_List);
 
 				SuspendLayout();
 				foreach (Device dev in dev_List)
@@ -504,7 +504,7 @@ namespace JALROTIX.PVcScreenEditorPackage
 			catch (System.Exception ex)
 			{
 				StackTrace st = new StackTrace(ex, true);
-				StackFrame sf = st.GetFrame(0);
+				System.Diagnostics.StackFrame sf = st.GetFrame(0);
 				string fileName = sf.GetFileName();
 				int lineNum = sf.GetFileLineNumber();
 			}
@@ -749,19 +749,19 @@ namespace JALROTIX.PVcScreenEditorPackage
 							{
 								this.m_bDrawingMultiPoint = true;
 
-								if (info.DeviceEnum == DeviceManager.EnumPanelDeviceType.DeviceIMvPolygon)
+								if (info.DeviceEnum == DeviceManager.EnumPanelDeviceType.Polygon)
 								{
 									this.m_enumMultiPointTool = MultiPointTool.Polygon;
 								}
-								else if (info.DeviceEnum == DeviceManager.EnumPanelDeviceType.DeviceIMvPolyline)
+								else if (info.DeviceEnum == DeviceManager.EnumPanelDeviceType.Polyline)
 								{
 									this.m_enumMultiPointTool = MultiPointTool.PolyLine;
 								}
-								else if (info.DeviceEnum == DeviceManager.EnumPanelDeviceType.DeviceIMvLine)
+								else if (info.DeviceEnum == DeviceManager.EnumPanelDeviceType.Line)
 								{
 									this.m_enumMultiPointTool = MultiPointTool.Line;
 								}
-								else if (info.DeviceEnum == DeviceManager.EnumPanelDeviceType.DeviceIMvFreehand)
+								else if (info.DeviceEnum == DeviceManager.EnumPanelDeviceType.FreeForm)
 								{
 									this.m_enumMultiPointTool = MultiPointTool.FreeHand;
 								}
@@ -1013,10 +1013,10 @@ namespace JALROTIX.PVcScreenEditorPackage
 			{
 				// device without a version support attribute is considered to be supported on all platform
 				va = new VersionSupportAttribute();
-				va.Platform = PlatformSupported.Both;
+				va.Platform = PlatformSupported.PVcAndPV800;
 			}
 
-			if (PlatformSupported.Both == va.Platform)
+			if (PlatformSupported.PVcAndPV800 == va.Platform)
 				return true;
 
 			if (currentAppSeries == (int)va.Platform)
@@ -1107,7 +1107,7 @@ namespace JALROTIX.PVcScreenEditorPackage
 			}
 
 			// if CompactLogix is current driver, and this device is email button, delete it
-			if (devType == DeviceManager.EnumPanelDeviceType.DeviceIMvKeyEmail && IsCompactLogix())
+			if (devType == DeviceManager.EnumPanelDeviceType.Email && IsCompactLogix())
 			{
 				List<PanelDevice> DeleteDevices = new List<PanelDevice>();
 				DeleteDevices.Add(panelDevice);
@@ -1160,22 +1160,22 @@ namespace JALROTIX.PVcScreenEditorPackage
 				switch (m_enumMultiPointTool)
 				{
 					case MultiPointTool.Polygon:
-						panelDevice = CreatePanelDevice(DeviceManager.EnumPanelDeviceType.DeviceIMvPolygon,
+						panelDevice = CreatePanelDevice(DeviceManager.EnumPanelDeviceType.Polygon,
 							left, top, width, height, points, 0, true);
 						break;
 
 					case MultiPointTool.FreeHand:
-						panelDevice = CreatePanelDevice(DeviceManager.EnumPanelDeviceType.DeviceIMvFreehand,
+						panelDevice = CreatePanelDevice(DeviceManager.EnumPanelDeviceType.FreeForm,
 							left, top, width, height, points, 0, true);
 						break;
 
 					case MultiPointTool.PolyLine:
-						panelDevice = CreatePanelDevice(DeviceManager.EnumPanelDeviceType.DeviceIMvPolyline,
+						panelDevice = CreatePanelDevice(DeviceManager.EnumPanelDeviceType.Polyline,
 							left, top, width, height, points, 0, true);
 						break;
 
 					case MultiPointTool.Line:
-						panelDevice = CreatePanelDevice(DeviceManager.EnumPanelDeviceType.DeviceIMvLine,
+						panelDevice = CreatePanelDevice(DeviceManager.EnumPanelDeviceType.Line,
 							left, top, width, height, points, 0, true);
 						break;
 				}
@@ -1284,7 +1284,7 @@ namespace JALROTIX.PVcScreenEditorPackage
 				foreach (JALROTIX.CommonLibrary.Runtime.Device dev in deviceList)
 				{
 					string udoName = string.Empty;
-					screenManager.GetUDOName(dev.Id, ref udoName);
+					screenManager.GetUDOName(dev.Id, out udoName);
 					if (!udoName.Equals(dlg.UDOName, StringComparison.OrdinalIgnoreCase))
 						continue;
 					
@@ -1306,7 +1306,7 @@ namespace JALROTIX.PVcScreenEditorPackage
 
 				if (isValid)
 				{
-					screenManager.AddUDOToLibrary(m_ScreenMetaObject.Id, udoIds, dlg.UDOName, ref udoId);
+					screenManager.AddUDOToLibrary(m_ScreenMetaObject.Id, udoIds, dlg.UDOName, out udoId);
 					screenEditorService.ShowUDOLib(true);
 				}
 				dlg.Dispose();
@@ -1316,6 +1316,36 @@ namespace JALROTIX.PVcScreenEditorPackage
 			}
 
 			return false;
+		}
+		/// <summary>
+		/// Places a user-defined object from the library on this screen with its top-left corner
+		/// at (x, y): the runtime copies its devices onto the screen; they are shown, selected and
+		/// undone together. Returns false when the runtime makes no device.
+		/// </summary>
+		public bool CreateUDO(int udoId, int x, int y)
+		{
+			IPVcScreenManager screenManager = Package.GetGlobalService(typeof(SPVcBridgeServices)) as IPVcScreenManager;
+			List<Device> udoDevices;
+			if (screenManager == null || !screenManager.CreateUDO(m_ScreenMetaObject.Id, udoId, x, y, out udoDevices))
+				return false;
+
+			List<int> deviceIds = new List<int>();
+			foreach (Device dev in udoDevices)
+			{
+				PanelDevice panelDevice = this.CreatePanelDevice(
+					DeviceManager.FindPanelDeviceInfoByDeviceType(dev.DeviceType).DeviceEnum, 0, 0, 0, 0, null, dev.Id, false);
+				if (panelDevice != null)
+				{
+					deviceIds.Add(dev.Id);
+				}
+			}
+			this.Refresh();
+			this.SelectDevices(this.Controls.OfType<PanelDevice>().Where(d => deviceIds.Contains(d.MetaObject.Id)).ToList());
+			if (deviceIds.Count > 0)
+			{
+				this.InsertAddCommandToUndoStack(deviceIds, this);
+			}
+			return deviceIds.Count > 0;
 		}
 		/// <summary>
 		/// Disarms the toolbox and multi-point state whether or not a device was made. Focus
@@ -1731,7 +1761,7 @@ namespace JALROTIX.PVcScreenEditorPackage
 
 		public bool CheckDeviceInfo(PanelDeviceInfo info)
 		{
-			if (info.DeviceEnum == DeviceManager.EnumPanelDeviceType.DeviceIMvKeyEmail && IsCompactLogix())
+			if (info.DeviceEnum == DeviceManager.EnumPanelDeviceType.Email && IsCompactLogix())
 			{
 				if (m_bScreenIsInitializing == false)
 				{
@@ -2971,6 +3001,19 @@ namespace JALROTIX.PVcScreenEditorPackage
 		}
 		#endregion
 		#region IDeviceDataService Members
+		/// <summary>
+		/// Sends one property of a device on this screen to the runtime.
+		/// </summary>
+		bool IDeviceDataService.SetRuntimePropertyValue<T>(int deviceId, Type metaObjectType, string propName, ref T propValue)
+		{
+			bool rtn = false;
+			IPVcPanelDevices panelDevices = Package.GetGlobalService(typeof(SPVcBridgeServices)) as IPVcPanelDevices;
+			if (panelDevices != null)
+			{
+				rtn = panelDevices.SetPanelDeviceProperty(m_ScreenMetaObject.Id, deviceId, metaObjectType, propName, propValue);
+			}
+			return rtn;
+		}
 		bool IDeviceDataService.DeleteRuntimePanelDeviceT(int deviceId, List<int> listIds, string T)
 		{
 			bool rtn = false;

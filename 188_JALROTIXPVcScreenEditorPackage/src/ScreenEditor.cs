@@ -66,11 +66,11 @@ namespace JALROTIX.PVcScreenEditorPackage
 				// Unsubscribing in Delete() builds a new delegate over the same method. This works
 				// only if the publisher compares handlers by delegate equality (same target and
 				// method), not by reference.
-				screenManagerEventPublisher.SubscribePVcScreenManagerEvent<ScreenEventArgs>(PVcScreenManagerEventType.ScreenNameModified, screenNameChangedHandler);
+				screenManagerEventPublisher.SubscribePVcScreenManagerEvent<ScreenEventArgs>(PVcScreenManagerEventType.ScreenNameChanged, screenNameChangedHandler);
 
 				/* Subscribe for ScreenNumberChanged event notification from ScreenManagerEventPublisher */
 				EventHandler<ScreenEventArgs> screenNumberChangedHandler = new EventHandler<ScreenEventArgs>(OnScreenNumberChanged);
-				screenManagerEventPublisher.SubscribePVcScreenManagerEvent<ScreenEventArgs>(PVcScreenManagerEventType.ScreenNumberModified, screenNumberChangedHandler);
+				screenManagerEventPublisher.SubscribePVcScreenManagerEvent<ScreenEventArgs>(PVcScreenManagerEventType.ScreenNumberChanged, screenNumberChangedHandler);
 			}
 
 			// Subscribe selection events
@@ -288,14 +288,14 @@ namespace JALROTIX.PVcScreenEditorPackage
 			if (screenManagerEventPublisher != null)
 			{
 				EventHandler<ScreenEventArgs> screenNameChangedHandler = new EventHandler<ScreenEventArgs>(OnScreenNameChanged);
-				screenManagerEventPublisher.UnsubscribePVcScreenManagerEvent<ScreenEventArgs>(PVcScreenManagerEventType.ScreenNameModified, screenNameChangedHandler);
+				screenManagerEventPublisher.UnsubscribePVcScreenManagerEvent<ScreenEventArgs>(PVcScreenManagerEventType.ScreenNameChanged, screenNameChangedHandler);
 			}
 
 			if (screenManagerEventPublisher != null)
 			{
 				/* Unsubscribe for ScreenNumberChanged event notification from ScreenManagerEventPublisher */
 				EventHandler<ScreenEventArgs> screenNumberChangedHandler = new EventHandler<ScreenEventArgs>(OnScreenNumberChanged);
-				screenManagerEventPublisher.UnsubscribePVcScreenManagerEvent<ScreenEventArgs>(PVcScreenManagerEventType.ScreenNumberModified, screenNumberChangedHandler);
+				screenManagerEventPublisher.UnsubscribePVcScreenManagerEvent<ScreenEventArgs>(PVcScreenManagerEventType.ScreenNumberChanged, screenNumberChangedHandler);
 			}
 
 			// Unsubscribe selection events

@@ -9,19 +9,13 @@ using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using System.Windows.Forms;
 
-using JALROTIX.CommonLibrary.DataLib;
 using JALROTIX.CommonLibrary.Runtime;
-using JALROTIX.CommonLibrary.Runtime.Communication.UCMPConfig;
-using JALROTIX.CommonLibrary.Runtime.Communication;
 using JALROTIX.CommonLibrary.Runtime.ApplicationManager;
 
 using JALROTIX.PVcGlobalDataService.Interfaces;
 using JALROTIX.PVcBridgePackage.Interfaces;
-using JALROTIX.PVcBridgePackage.Interfaces.PVcScreenManager;
-using JALROTIX.PVcTagEditorPackage;
-using JALROTIX.PVcTagEditorPackage.ProjDev;
-using JALROTIX.PVcScreenEditorPackage.OutputController;
 using JALROTIX.PVcScreenEditorPackage.Properties;
+using JALROTIX.PVcBridgePackage.Interfaces.PVcScreenManager;
 using System.Linq.Expressions;
 
 namespace JALROTIX.PVcScreenEditorPackage
@@ -103,7 +97,7 @@ namespace JALROTIX.PVcScreenEditorPackage
             string udoName = null;
             foreach (Device udo in udoCollection)
             {
-                pvcScreenMgr.GetUDOName(udo.Id, ref udoName);
+                pvcScreenMgr.GetUDOName(udo.Id, out udoName);
                 ListViewItem listViewItem = new ListViewItem(udoName, 0);
                 listViewItem.Tag = udo;
                 // Delete, export and the import overwrite check all key on this name, not on the
@@ -464,7 +458,7 @@ namespace JALROTIX.PVcScreenEditorPackage
             if (pvcGlobalDataSvc != null)
             {
                 pvcGlobalDataSvc.GetCurrentApplicationSeries(ref currentAppSeries);
-                if ((PanelBaseSeries)currentAppSeries == PanelBaseSeries.PVC)
+                if (currentAppSeries == JALROTIX.CommonLibrary.Runtime.SystemInfo.PlatformSeriesEnum.SLC)
                     return true;
             }
             return false;

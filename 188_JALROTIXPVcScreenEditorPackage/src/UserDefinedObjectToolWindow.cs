@@ -8,6 +8,7 @@ using Microsoft.VisualStudio.Shell.Interop;
 using IServiceProvider = System.IServiceProvider;
 using JALROTIX.CommonLibrary.Designtime.Events;
 using JALROTIX.PVcBridgePackage.Interfaces;
+using PVcEventPublisher = JALROTIX.PVcBridgePackage.Interfaces.PVcEventPublisher;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
 
 namespace JALROTIX.PVcScreenEditorPackage
@@ -99,15 +100,15 @@ namespace JALROTIX.PVcScreenEditorPackage
             PVcEventPublisher.IPVcEventPublisher eventPublisher = GetService(typeof(SPVcBridgeServices)) as PVcEventPublisher.IPVcEventPublisher;
             if (eventPublisher != null)
             {
-                eventPublisher.SubscribePVcScreenManagerEvent<NameEventArgs>(PVcEventPublisher.PVcScreenManagerEventType.OnUDOAdded, addConnectionEventHandler);
-                eventPublisher.SubscribePVcScreenManagerEvent<NameEventArgs>(PVcEventPublisher.PVcScreenManagerEventType.OnUDODelete, deleteConnectionEventHandler);
+                eventPublisher.SubscribePVcScreenManagerEvent<NameEventArgs>(PVcEventPublisher.PVcScreenManagerEventType.UDOAdded, addConnectionEventHandler);
+                eventPublisher.SubscribePVcScreenManagerEvent<NameEventArgs>(PVcEventPublisher.PVcScreenManagerEventType.UDODeleted, deleteConnectionEventHandler);
             }
 
             IPVcPrjOrgService prjOrgService = GetService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (prjOrgService != null)
             {
-                prjOrgService.SubscribePVcProjectOrganizerEvent<System.EventArgs>(PVcProjectOrganizerEventType.Opened, startApplicationEventHandler);
-                prjOrgService.SubscribePVcProjectOrganizerEvent<System.EventArgs>(PVcProjectOrganizerEventType.Closed, stopApplicationEventHandler);
+                prjOrgService.SubscribePVcProjectOrganizerEvent<System.EventArgs>(PVcProjectOrganizerEventType.PVcApplicationCreated, startApplicationEventHandler);
+                prjOrgService.SubscribePVcProjectOrganizerEvent<System.EventArgs>(PVcProjectOrganizerEventType.PVcApplicationClosed, stopApplicationEventHandler);
                 if (prjOrgService.IsApplicationOpen())
                     m_Control.InitializeEditor();
             }
@@ -128,8 +129,8 @@ namespace JALROTIX.PVcScreenEditorPackage
             IPVcPrjOrgService prjOrgService = base.GetService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (prjOrgService != null)
             {
-                prjOrgService.UnsubscribePVcProjectOrganizerEvent<System.EventArgs>(PVcProjectOrganizerEventType.Opened, startApplicationEventHandler);
-                prjOrgService.UnsubscribePVcProjectOrganizerEvent<System.EventArgs>(PVcProjectOrganizerEventType.Closed, stopApplicationEventHandler);
+                prjOrgService.UnsubscribePVcProjectOrganizerEvent<System.EventArgs>(PVcProjectOrganizerEventType.PVcApplicationCreated, startApplicationEventHandler);
+                prjOrgService.UnsubscribePVcProjectOrganizerEvent<System.EventArgs>(PVcProjectOrganizerEventType.PVcApplicationClosed, stopApplicationEventHandler);
             }
 
             EventHandler<NameEventArgs> addConnectionEventHandler = new EventHandler<NameEventArgs>(OnUDOAdded);
@@ -137,8 +138,8 @@ namespace JALROTIX.PVcScreenEditorPackage
             PVcEventPublisher.IPVcEventPublisher eventPublisher = base.GetService(typeof(SPVcBridgeServices)) as PVcEventPublisher.IPVcEventPublisher;
             if (eventPublisher != null)
             {
-                eventPublisher.UnsubscribePVcScreenManagerEvent<NameEventArgs>(PVcEventPublisher.PVcScreenManagerEventType.OnUDOAdded, addConnectionEventHandler);
-                eventPublisher.UnsubscribePVcScreenManagerEvent<NameEventArgs>(PVcEventPublisher.PVcScreenManagerEventType.OnUDODelete, deleteConnectionEventHandler);
+                eventPublisher.UnsubscribePVcScreenManagerEvent<NameEventArgs>(PVcEventPublisher.PVcScreenManagerEventType.UDOAdded, addConnectionEventHandler);
+                eventPublisher.UnsubscribePVcScreenManagerEvent<NameEventArgs>(PVcEventPublisher.PVcScreenManagerEventType.UDODeleted, deleteConnectionEventHandler);
             }
         }
 
@@ -257,7 +258,7 @@ namespace JALROTIX.PVcScreenEditorPackage
                     uint itemId = 0;
                     // hier stays null if the node is not found, and TrackNodeSelection then does
                     // nothing.
-                    prjOrgService.GetNodeHierarchy(PVcNodeHierarchy.UserDefinedObjectsGroup, ref hier, ref itemId);
+                    prjOrgService.GetNodeHierarchy(PVcNodeHierarchy.PVcScreenNodeHierarchy, out hier, out itemId);
                     TrackNodeSelection(hier, itemId);
                 }
             }

@@ -1,6 +1,6 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 using SELDALOR.PVC.vsx;
 using System.ComponentModel.Composition;
 
@@ -22,12 +22,12 @@ namespace SELDALOR.PVC.CrossReference
         #region IWbCrossReference Members
 
         /// <summary>
-        /// Reported as both write and read, since no tag-level access information is available
-        /// while the application is closed.
+        /// Reported as a read, since no tag-level access information is available while the
+        /// application is closed.
         /// </summary>
         public WbCrossReferenceKind Kind
         {
-            get { return WbCrossReferenceKind.WriteAndRead; }
+            get { return WbCrossReferenceKind.Read; }
         }
 
         public IAcfSymbolicElement Referred

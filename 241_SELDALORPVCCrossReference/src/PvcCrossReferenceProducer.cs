@@ -1,6 +1,6 @@
 using System.ComponentModel.Composition;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 
 using System.Collections.Generic;
 using ZalveLia.Acf;
@@ -11,6 +11,7 @@ using Microsoft.VisualStudio.Shell;
 using ZalveLia.Acf.Control;
 using SELDALOR.PVC.vsx;
 using TorvaZa.ConnectedComponentsWorkbench;
+using CCWUtilities = TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 
 namespace SELDALOR.PVC.CrossReference
 {
@@ -63,10 +64,10 @@ namespace SELDALOR.PVC.CrossReference
             List<PVcTagInfo> pvcTagList = null;
             // The service fills the list through the ref argument, so it is assumed non-null after
             // this call.
-            pvcPrjOrgService.GetPVcTagInfoList(ref pvcTagList);
+            pvcPrjOrgService.GetPVcTagInfoList(out pvcTagList);
             
-            ApplicationInfo appInfo = new ApplicationInfo();
-            pvcPrjOrgService.GetCurrentApplicationInfo(ref appInfo);
+            ApplicationInfo appInfo;
+            pvcPrjOrgService.GetCurrentApplicationInfo(out appInfo);
             // The application name becomes the Device column of every reference produced below.
             string pvcName = appInfo.Name;
             

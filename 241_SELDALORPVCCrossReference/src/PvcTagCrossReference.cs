@@ -1,12 +1,13 @@
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Workbench.CrossReference.Internal;
+using ZalveLia.Workbench.Internal.CrossReference;
 using SELDALOR.Framework;
 using SELDALOR.Framework.Types;
 using SELDALOR.PVC.vsx;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
 using TorvaZa.ConnectedComponentsWorkbench;
+using CCWUtilities = TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using System;
 using System.Text;
 

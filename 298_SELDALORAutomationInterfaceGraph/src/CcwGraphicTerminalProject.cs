@@ -196,7 +196,7 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal {
             {
                 return false;
             }
-            JALROTIX.CommonLibrary.Utility.Utility.IsAutomationInterfaceApp = true;
+            JALROTIX.CommonLibrary.Designtime.Utility.Utility.IsAutomationInterfaceApp = true;
             // ChaFilePath is set before any bridge step, so it stays set even when a later step
             // fails.
             ChaFilePath = Path.Combine(projectPath, fileName + ".cha");
@@ -300,7 +300,7 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal {
             {
                 return false;
             }
-            JALROTIX.CommonLibrary.Utility.Utility.IsAutomationInterfaceApp = true;
+            JALROTIX.CommonLibrary.Designtime.Utility.Utility.IsAutomationInterfaceApp = true;
             ChaFilePath = Path.Combine(projectFolderPath, chaFileName + ".cha");
 
             if (!BridgeServicesProvider.CreateBridgeServicesLocal())

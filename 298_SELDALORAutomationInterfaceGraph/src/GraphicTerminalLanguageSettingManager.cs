@@ -29,7 +29,7 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal
                 var language = default(EnumLanguage);
                 // If the call fails, the default enum value is returned as though it were the
                 // setting.
-                service.GetStartupLanguage(ref language);
+                service.GetStartupLanguage(out language);
                 return language;
             }
 

@@ -144,7 +144,7 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal
             List<int> idList;
             if (DesignTimeType == typeof(MOAnalogGauge))
             {
-                if (!panelDevices.GetPanelDeviceStatesList(ScreenID, ID, out idList, listType: "Needles"))
+                if (!panelDevices.GetPanelDeviceStatesList(ScreenID, ID, out idList, strType: "Needles"))
                     return false;
 
                 foreach (int id in idList)
@@ -153,7 +153,7 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal
 
             else if (DesignTimeType == typeof(MOTrend))
             {
-                if (!panelDevices.GetPanelDeviceStatesList(ScreenID, ID, out idList, listType: "Pens"))
+                if (!panelDevices.GetPanelDeviceStatesList(ScreenID, ID, out idList, strType: "Pens"))
                     return false;
 
                 foreach (int id in idList)
@@ -170,7 +170,7 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal
                      DesignTimeType == typeof (MOListIndicator) ||
                      DesignTimeType == typeof (MOScreenSelector))
             {
-                if (!panelDevices.GetPanelDeviceStatesList(ScreenID, ID, out idList, listType: "States"))
+                if (!panelDevices.GetPanelDeviceStatesList(ScreenID, ID, out idList, strType: "States"))
                     return false;
 
                 foreach (int id in idList)
@@ -189,7 +189,7 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal
             IPVcPanelDevices panelDevices = BridgeServicesProvider.GetBridgeService<IPVcPanelDevices>();
             if (panelDevices == null) return null;
 
-            if (!panelDevices.AddState(ScreenID, ID, out stateId, listType: "Needles"))
+            if (!panelDevices.AddState(ScreenID, ID, out stateId, strType: "Needles"))
                 return null;
 
             var needle = new GraphicTerminalNeedle
@@ -213,7 +213,7 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal
             IPVcPanelDevices panelDevices = BridgeServicesProvider.GetBridgeService<IPVcPanelDevices>();
             if (panelDevices == null) return null;
 
-            if (!panelDevices.AddState(ScreenID, ID, out stateId, listType: "Pens"))
+            if (!panelDevices.AddState(ScreenID, ID, out stateId, strType: "Pens"))
                 return null;
 
             var pen = new GraphicTerminalTrendPen
@@ -238,7 +238,7 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal
             IPVcPanelDevices panelDevices = BridgeServicesProvider.GetBridgeService<IPVcPanelDevices>();
             if (panelDevices == null) return null;
 
-            if (!panelDevices.AddState(ScreenID, ID, out stateId, listType: "States"))
+            if (!panelDevices.AddState(ScreenID, ID, out stateId, strType: "States"))
                 return null;
 
             var state = new GraphicTerminalState

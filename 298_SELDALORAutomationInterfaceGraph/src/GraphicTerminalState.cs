@@ -1,4 +1,3 @@
-using PVcBridgePackage.Interfaces.PanelDevices;
 using SELDALOR.AutomationInterface.GraphicTerminal.Types;
 using JALROTIX.PanelDeviceLibrary.MetaObjects;
 using JALROTIX.PVcBridgePackage.Interfaces.PanelDevices;

@@ -1,7 +1,6 @@
 using SELDALOR.AutomationInterface.GraphicTerminal.Types;
 using JALROTIX.PanelDeviceLibrary.MetaObjects;
 using JALROTIX.PVcBridgePackage.Interfaces.PanelDevices;
-using PVcBridgePackage.Interfaces.PanelDevices;
 
 namespace SELDALOR.AutomationInterface.GraphicTerminal
 {

@@ -7,12 +7,7 @@ using SELDALOR.AutomationInterface.Types.DeviceInfo;
 using SELDALOR.AutomationInterface.GraphicTerminal.Types;
 
 using JALROTIX.CommonLibrary.Designtime.ComponentModel;
-using JALROTIX.CommonLibrary.Runtime.XmlConfiguration;
-using JALROTIX.PVcBridgePackage.Configurations;
-using JALROTIX.PVcBridgePackage.Factories;
 using JALROTIX.PVcBridgePackage.Interfaces;
-using JALROTIX.PVcFileTransferLibrary.DataTypes;
-using JALROTIX.PVcPanelDeviceLibrary.Configurations;
 using System.ComponentModel;
 using Newtonsoft.Json;
 

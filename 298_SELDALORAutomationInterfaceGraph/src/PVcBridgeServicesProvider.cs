@@ -1,12 +1,7 @@
 using SELDALOR.AutomationInterface.GraphicTerminal.Types.DeviceInfo;
 using JALROTIX.CommonLibrary.Runtime.ApplicationManager;
-using JALROTIX.CommonLibrary.Runtime.XmlConfiguration;
-using JALROTIX.PVcBridgePackage.Configurations;
-using JALROTIX.PVcBridgePackage.Factories;
 using JALROTIX.PVcBridgePackage.Interfaces.PVcLocalServices;
 using JALROTIX.PVcBridgePackage.Services;
-using JALROTIX.PVcFileTransferLibrary.DataTypes;
-using JALROTIX.PVcPanelDeviceLibrary.Configurations;
 
 namespace SELDALOR.AutomationInterface.GraphicTerminal
 {

@@ -58,7 +58,7 @@ namespace JALROTIX.PVcRecipePackage
             {
                 IVsHierarchy ppHier;
                 uint pitemid;
-                vcProjectOrg.GetNodeHierarchy(PVcNodeHierarchy.PVcApplication, out ppHier, out pitemid);
+                vcProjectOrg.GetNodeHierarchy(PVcNodeHierarchy.PVcRecipeNodeHierarchy, out ppHier, out pitemid);
                 window.TrackNodeSelection(ppHier, pitemid);
             }
         }

@@ -27,9 +27,9 @@ namespace JALROTIX.PVcRecipePackage
         protected const int WM_WINDOWPOSCHANGING = 0x0046;
 
         /// <summary>
-        /// Starts at None so the first InitializeEditor always builds a child editor.
+        /// Starts at UNKNOWN so the first InitializeEditor always builds a child editor.
         /// </summary>
-        private PlatformTypeEnum CurrentPlatformType = PlatformTypeEnum.None;
+        private PlatformTypeEnum CurrentPlatformType = PlatformTypeEnum.UNKNOWN;
 
         RecipeViewModel _ViewModel;
 
@@ -65,7 +65,7 @@ namespace JALROTIX.PVcRecipePackage
             if (bridgeEventPublisher != null)
             {
                 EventHandler<EventArgs> OnAppLanguageChange = new EventHandler<EventArgs>(this.OnAppLanguageTextChanged);
-                bridgeEventPublisher.SubscribePVcLocaleManagerEvent<EventArgs>(PVcLocaleManagerEventType.ApplicationLanguageTextChanged, OnAppLanguageChange);
+                bridgeEventPublisher.SubscribePVcLocaleManagerEvent<EventArgs>(PVcLocaleManagerEventType.AppLanguageTextChanged, OnAppLanguageChange);
 
                 EventHandler<EventArgs> onTagListChange = new EventHandler<EventArgs>(this.OnTagListChanged);
                 bridgeEventPublisher.SubscribePVcTagManagerEvent<EventArgs>(PVcTagManagerEventType.TagListChanged, onTagListChange);
@@ -77,8 +77,8 @@ namespace JALROTIX.PVcRecipePackage
             {
                 EventHandler<EventArgs> OnApplicationSaveFinished = new EventHandler<EventArgs>(this.OnApplicationClosed);
                 EventHandler<EventArgs> OnApplicationSaved = new EventHandler<EventArgs>(this.OnApplicationSaved);
-                vcProjectOrg.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.ApplicationClosed, OnApplicationSaveFinished);
-                vcProjectOrg.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.ApplicationSaved, OnApplicationSaved);
+                vcProjectOrg.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationClosed, OnApplicationSaveFinished);
+                vcProjectOrg.SubscribePVcProjectOrganizerEvent<EventArgs>(PVcProjectOrganizerEventType.PVcApplicationSaved, OnApplicationSaved);
             }
         }
 
@@ -141,7 +141,7 @@ namespace JALROTIX.PVcRecipePackage
         /// </summary>
         private PlatformTypeEnum GetCurrentPlatformType()
         {
-            PlatformTypeEnum retPlatType = PlatformTypeEnum.None;
+            PlatformTypeEnum retPlatType = PlatformTypeEnum.UNKNOWN;
 
             IPVcPrjOrgService vcProjectOrg = Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (vcProjectOrg == null)
@@ -163,9 +163,9 @@ namespace JALROTIX.PVcRecipePackage
             Control c = null;
             switch (CurrentPlatformType)
             {
-                case PlatformTypeEnum.PanelView_800:
-                case PlatformTypeEnum.PanelView_1000:
-                case PlatformTypeEnum.PanelView_Plus:
+                case PlatformTypeEnum.PVc_2711R_T4T:
+                case PlatformTypeEnum.PVc_2711R_T7T:
+                case PlatformTypeEnum.PVc_2711R_T10T:
                     RecipeControlWpf = new RecipeUserControl();
                     _ViewModel = new RecipeViewModel();
                     // The view model gets this control's handle; reading Handle creates it if it
@@ -177,16 +177,7 @@ namespace JALROTIX.PVcRecipePackage
                     c = wpfElementHost;
                     break;
 
-                // Panel view 300
-                case PlatformTypeEnum.PanelView_300:
-                case PlatformTypeEnum.PVi_3107T:
-                case PlatformTypeEnum.PVi_3152T:
-                case PlatformTypeEnum.PVi_8184T:
-                case PlatformTypeEnum.PVi_8214T:
-                case PlatformTypeEnum.PVT_512:
-                case PlatformTypeEnum.PVT_50:
-                case PlatformTypeEnum.UT565:
-                case PlatformTypeEnum.PanelView:
+                // The other terminals (2711C)
                 default:
                     RecipeControlWinform = new RecipeControl();
                     this.AutoSize = true;
@@ -245,22 +236,13 @@ namespace JALROTIX.PVcRecipePackage
         {
             switch (CurrentPlatformType)
             {
-                case PlatformTypeEnum.PanelView_800:
-                case PlatformTypeEnum.PanelView_1000:
-                case PlatformTypeEnum.PanelView_Plus:
+                case PlatformTypeEnum.PVc_2711R_T4T:
+                case PlatformTypeEnum.PVc_2711R_T7T:
+                case PlatformTypeEnum.PVc_2711R_T10T:
                     if (_ViewModel != null)
                         _ViewModel.LoadRuntimeData();
                     break;
 
-                case PlatformTypeEnum.PanelView_300:
-                case PlatformTypeEnum.PVi_3107T:
-                case PlatformTypeEnum.PVi_3152T:
-                case PlatformTypeEnum.PVi_8184T:
-                case PlatformTypeEnum.PVi_8214T:
-                case PlatformTypeEnum.PanelView:
-                case PlatformTypeEnum.PVT_512:
-                case PlatformTypeEnum.PVT_50:
-                case PlatformTypeEnum.UT565:
                 default:
                     if (RecipeControlWinform != null)
                         RecipeControlWinform.InitializeEditor();
@@ -273,9 +255,9 @@ namespace JALROTIX.PVcRecipePackage
         {
             switch (CurrentPlatformType)
             {
-                case PlatformTypeEnum.PanelView_800:
-                case PlatformTypeEnum.PanelView_1000:
-                case PlatformTypeEnum.PanelView_Plus:
+                case PlatformTypeEnum.PVc_2711R_T4T:
+                case PlatformTypeEnum.PVc_2711R_T7T:
+                case PlatformTypeEnum.PVc_2711R_T10T:
                     if( _ViewModel != null)
                         _ViewModel.RefreshText();
                     break;
@@ -292,9 +274,9 @@ namespace JALROTIX.PVcRecipePackage
         {
             switch (CurrentPlatformType)
             {
-                case PlatformTypeEnum.PanelView_800:
-                case PlatformTypeEnum.PanelView_1000:
-                case PlatformTypeEnum.PanelView_Plus:
+                case PlatformTypeEnum.PVc_2711R_T4T:
+                case PlatformTypeEnum.PVc_2711R_T7T:
+                case PlatformTypeEnum.PVc_2711R_T10T:
                     var viewModel = RecipeControlWpf.DataContext as RecipeViewModel;
 
                     break;
@@ -312,9 +294,9 @@ namespace JALROTIX.PVcRecipePackage
         {
             switch (CurrentPlatformType)
             {
-                case PlatformTypeEnum.PanelView_800:
-                case PlatformTypeEnum.PanelView_1000:
-                case PlatformTypeEnum.PanelView_Plus:
+                case PlatformTypeEnum.PVc_2711R_T4T:
+                case PlatformTypeEnum.PVc_2711R_T7T:
+                case PlatformTypeEnum.PVc_2711R_T10T:
                     var viewModel = RecipeControlWpf.DataContext as RecipeViewModel;
                     break;
                 default:
@@ -375,19 +357,10 @@ namespace JALROTIX.PVcRecipePackage
         {
             switch (CurrentPlatformType)
             {
-                case PlatformTypeEnum.PanelView_800:
-                case PlatformTypeEnum.PanelView_1000:
-                case PlatformTypeEnum.PanelView_Plus:
+                case PlatformTypeEnum.PVc_2711R_T4T:
+                case PlatformTypeEnum.PVc_2711R_T7T:
+                case PlatformTypeEnum.PVc_2711R_T10T:
                     break;
-                case PlatformTypeEnum.PanelView_300:
-                case PlatformTypeEnum.PVi_3107T:
-                case PlatformTypeEnum.PVi_3152T:
-                case PlatformTypeEnum.PVi_8184T:
-                case PlatformTypeEnum.PVi_8214T:
-                case PlatformTypeEnum.PanelView:
-                case PlatformTypeEnum.PVT_512:
-                case PlatformTypeEnum.PVT_50:
-                case PlatformTypeEnum.UT565:
                 default:
                     RecipeControlWinform.CleanupDirtyGridData();
                     break;
@@ -398,19 +371,10 @@ namespace JALROTIX.PVcRecipePackage
         {
             switch (CurrentPlatformType)
             {
-                case PlatformTypeEnum.PanelView_800:
-                case PlatformTypeEnum.PanelView_1000:
-                case PlatformTypeEnum.PanelView_Plus:
+                case PlatformTypeEnum.PVc_2711R_T4T:
+                case PlatformTypeEnum.PVc_2711R_T7T:
+                case PlatformTypeEnum.PVc_2711R_T10T:
                     break;
-                case PlatformTypeEnum.PanelView_300:
-                case PlatformTypeEnum.PVi_3107T:
-                case PlatformTypeEnum.PVi_3152T:
-                case PlatformTypeEnum.PVi_8184T:
-                case PlatformTypeEnum.PVi_8214T:
-                case PlatformTypeEnum.PanelView:
-                case PlatformTypeEnum.PVT_512:
-                case PlatformTypeEnum.PVT_50:
-                case PlatformTypeEnum.UT565:
        
                 default:
                     RecipeControlWinform.CleanupDirtyGridData();
@@ -427,21 +391,12 @@ namespace JALROTIX.PVcRecipePackage
         {
             switch (CurrentPlatformType)
             {
-                case PlatformTypeEnum.PanelView_800:
-                case PlatformTypeEnum.PanelView_1000:
-                case PlatformTypeEnum.PanelView_Plus:
+                case PlatformTypeEnum.PVc_2711R_T4T:
+                case PlatformTypeEnum.PVc_2711R_T7T:
+                case PlatformTypeEnum.PVc_2711R_T10T:
                     if (_ViewModel != null)
                         _ViewModel.RefreshRecipesTagList();
                     break;
-                case PlatformTypeEnum.PanelView_300:
-                case PlatformTypeEnum.PVi_3107T:
-                case PlatformTypeEnum.PVi_3152T:
-                case PlatformTypeEnum.PVi_8184T:
-                case PlatformTypeEnum.PVi_8214T:
-                case PlatformTypeEnum.PanelView:
-                case PlatformTypeEnum.PVT_512:
-                case PlatformTypeEnum.PVT_50:
-                case PlatformTypeEnum.UT565:
                 default:
                     if (RecipeControlWinform != null)
                         RecipeControlWinform.RefreshTagName();

@@ -14,6 +14,9 @@ namespace SELDALOR.CustomControls
 
         public string ExtendedMessage { get; set; }
 
+        /// <summary>The help topic of the dialog.</summary>
+        public string HelpTopic { get; set; }
+
         public CommandLinkItem SelectedItem { get; private set; }
 
         public void ShowDialogWindow(System.Windows.Forms.IWin32Window owner, IEnumerable<CommandLinkItem> items)

@@ -42,7 +42,9 @@ namespace MvDesigntimeLib
                 ["Description"] = "", ["Controller"] = "", ["Address"] = "", ["DataType"] = 0, ["AccessType"] = 0,
                 ["UpdateRate"] = 0, ["Scaling"] = false, ["MinValue"] = 0, ["MaxValue"] = 0,
                 ["LowRawVal"] = 0, ["HighRawVal"] = 100, ["LowEU"] = 0, ["HighEU"] = 100
-            }
+            },
+            // A recipe's ingredient starts numeric (data type 2; 1 is text) with no limits.
+            ["Ingredients"] = new JObject { ["DataType"] = 2 }
         };
 
         private readonly object m_Lock = new object();
@@ -214,12 +216,20 @@ namespace MvDesigntimeLib
 
         private static JObject Device(DesignerNode item)
         {
-            return new JObject { ["devId"] = item.Id, ["devType"] = item.Type };
+            // A screen is added under its class (Panels.MvScreen) and listed under its interface
+            // (IMvScreen), the name the bridge's callers pick screens by.
+            const string panels = "Panels.Mv";
+            string type = item.Type != null && item.Type.StartsWith(panels, StringComparison.Ordinal) ? "IMv" + item.Type.Substring(panels.Length) : item.Type;
+            return new JObject { ["devId"] = item.Id, ["devType"] = type };
         }
 
         private JToken GetProperty(DesignerNode node, string name)
         {
-            name = LanguageKey(node, name);
+            name = RecipeKey(node, LanguageKey(node, name));
+            if (node.CollectionName == "Products" && (name == "IngredientCount" || name == "DataColumnCount"))
+            {
+                return node.Member(name == "IngredientCount" ? "Ingredients" : "Recipes").Items.Count;
+            }
             JToken value;
             if (node.Props.TryGetValue(name, out value))
             {
@@ -319,7 +329,7 @@ namespace MvDesigntimeLib
             {
                 return LoadLastSaved(node);
             }
-            name = LanguageKey(node, name);
+            name = RecipeKey(node, LanguageKey(node, name));
             if (name == "Name" && node.Parent != null && node.CollectionName != null
                 && !IsFreeName(node.Parent, (string)value, node))
             {
@@ -402,6 +412,11 @@ namespace MvDesigntimeLib
                 return refused;
             }
             collection.Insert(Math.Min(index, collection.Items.Count), item);
+            if (collection.MemberName == "Products")
+            {
+                // A recipe holds one data set from the start: its ingredients' values.
+                Add(item.Member("Recipes"), 0, new JArray());
+            }
             if (collection.MemberName == "Applications")
             {
                 NewApplication(item);
@@ -465,7 +480,9 @@ namespace MvDesigntimeLib
             {
                 JToken subElem = request["subElem"];
                 JToken data = request["cmdData"];
-                DesignerNode item = (string)subElem == string.Empty ? collection : collection.Item(ToInt(subElem));
+                // SetObject builds each object in the collection itself: its subElem only labels
+                // the request (the id of the object that was copied or removed).
+                DesignerNode item = (string)subElem == string.Empty || command == "SetObject" ? collection : collection.Item(ToInt(subElem));
                 JObject answer;
                 if (item == null)
                 {
@@ -664,6 +681,20 @@ namespace MvDesigntimeLib
 
         /// <summary>A text record holds one text per language: its TextString is the text in the
         /// language that the text manager's LanguageFilter names (where one is named).</summary>
+        /// <summary>A recipe (product), its data sets (recipes) and its ingredients each keep their
+        /// name under a name of their own kind: it is the name by which the engine tells them
+        /// apart.</summary>
+        private static string RecipeKey(DesignerNode node, string name)
+        {
+            switch (node.CollectionName)
+            {
+                case "Products": return name == "ProductName" ? "Name" : name;
+                case "Recipes": return name == "RecipeName" ? "Name" : name;
+                case "Ingredients": return name == "IngredientName" ? "Name" : name;
+                default: return name;
+            }
+        }
+
         private static string LanguageKey(DesignerNode node, string name)
         {
             JToken filter;

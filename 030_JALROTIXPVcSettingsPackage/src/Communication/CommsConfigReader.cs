@@ -36,7 +36,7 @@ namespace JALROTIX.PVcSettingsPackage.Communication
             IPVcCommunicationManager commMgr = Package.GetGlobalService(typeof(SPVcBridgeServices)) as IPVcCommunicationManager;
             if (commMgr != null)
             {
-                bRet = commMgr.GetCommunicationSetting(ref m_CurConfig);
+                bRet = commMgr.GetCommunicationSetting(out m_CurConfig);
             }
             return bRet;
         }
@@ -55,7 +55,7 @@ namespace JALROTIX.PVcSettingsPackage.Communication
                 bRet = commMgr.LoadLastSavedCommunicationSetting();
                 if (bRet == true)
                 {
-                    bRet = commMgr.GetCommunicationSetting(ref m_CurConfig);
+                    bRet = commMgr.GetCommunicationSetting(out m_CurConfig);
                 }
             }
             return bRet;

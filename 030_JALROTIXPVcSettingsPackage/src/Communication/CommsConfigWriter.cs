@@ -671,7 +671,7 @@ namespace JALROTIX.PVcSettingsPackage.Communication
             try
             {
                 var checkCompact = CurCommsconfig.Contains("CompactLogix 5300");
-                CMXSupport cmxSupport = checkCompact ? CMXSupport.Supported : CMXSupport.Unsupported;
+                CMXSupport cmxSupport = checkCompact ? CMXSupport.L1Controller_Support : CMXSupport.NoController_Support;
                 IPVcApplicationManager pvcAppMgrSvc = Package.GetGlobalService(typeof(SPVcBridgeServices)) as IPVcApplicationManager;
                 if (pvcAppMgrSvc != null)
                 {

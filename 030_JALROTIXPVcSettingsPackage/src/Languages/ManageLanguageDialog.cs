@@ -123,7 +123,7 @@ namespace JALROTIX.PVcSettingsPackage.Languages
             {
                 // English is skipped even when selected, so it always stays. Items are collected
                 // first because removing them changes SelectedItems during enumeration.
-                if (m_TerminalLangListVM.Contains((VMLanguage)item) && ((VMLanguage)item).LangId != EnumLanguage.English)//1033
+                if (m_TerminalLangListVM.Contains((VMLanguage)item) && ((VMLanguage)item).LangId != EnumLanguage.ENGLISH_UNITED_STATES)//1033
                 {
                     removeLangList.Add((VMLanguage)item);
                 }
@@ -148,7 +148,7 @@ namespace JALROTIX.PVcSettingsPackage.Languages
             if (m_TerminalLangList.SelectedItems.Count == 1)
             {
                 var langVM = (VMLanguage)m_TerminalLangList.SelectedItem;
-                if (langVM.LangId == EnumLanguage.English)
+                if (langVM.LangId == EnumLanguage.ENGLISH_UNITED_STATES)
                 {
                     m_DeleteButton.Enabled = false;
                 }

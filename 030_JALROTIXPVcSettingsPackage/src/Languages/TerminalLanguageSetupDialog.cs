@@ -9,6 +9,7 @@ using PVcBridgePackage.Interfaces;
 using JALROTIX.PVcCommonLibrary.Designtime.Enumerations;
 
 using JALROTIX.CommonLibrary.Runtime;
+using LocaleManager = JALROTIX.CommonLibrary.Runtime.LocaleManager;
 
 namespace JALROTIX.PVcSettingsPackage.Languages
 {

@@ -155,7 +155,7 @@ namespace JALROTIX.PVcSettingsPackage.VM
         {
             get
             {
-                return this.m_screenSaverMode.HasValue ? this.m_screenSaverMode : EnumScreenSaverMode.None;
+                return this.m_screenSaverMode.HasValue ? this.m_screenSaverMode : EnumScreenSaverMode.DISABLE_BOTH;
             }
             set
             {

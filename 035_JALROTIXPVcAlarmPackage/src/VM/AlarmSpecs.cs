@@ -21,13 +21,13 @@ namespace JALROTIX.PVcAlarmPackage.VM
         /// </summary>
         private int m_Id;
         private string m_TriggerAddress = string.Empty;
-        private EnumTriggerDataType m_TriggDataType = EnumTriggerDataType.Bit;
+        private EnumTriggerDataType m_TriggDataType = EnumTriggerDataType.ALARM_BIT;
 
-        private EnumEdgeDetect m_EdgeDetect = EnumEdgeDetect.Both;
+        private EnumEdgeDetect m_EdgeDetect = EnumEdgeDetect.ALARM_LEVEL;
 
         private double m_TriggerValue = 0;
 
-        private EnumDeadBandType m_DeadBandType = EnumDeadBandType.Sign_Reverse;
+        private EnumDeadBandType m_DeadBandType = EnumDeadBandType.ALARM_PERCENT;
         private double m_DeadBandLevel = 0;
 
         private string m_AlarmMessage = string.Empty;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Microsoft.VisualStudio.Shell;
 
 using JALROTIX.PVcAlarmPackage;
-using JALROTIX.PVcAlarmPackage.UI.UControls;
+using JALROTIX.CommonLibrary.Designtime;
 
 
 using JALROTIX.PVcCommonLibrary.Designtime;
@@ -304,7 +304,7 @@ namespace JALROTIX.PVcAlarmPackage.VM
         if (m_AlarmSvc != null)
         {
           // SetAlarmMessage updates only the view model and sends nothing back to the service.
-          if (m_AlarmSvc.GetAlarmConfigSepcMessage(alarmConfig.Id, ref alarmMessage))
+          if (m_AlarmSvc.GetAlarmConfigSepcMessage(alarmConfig.Id, out alarmMessage))
           {
             alarmConfig.SetAlarmMessage(alarmMessage);
           }
@@ -323,7 +323,7 @@ namespace JALROTIX.PVcAlarmPackage.VM
       {
         if (m_AlarmSvc != null)
         {
-          if (m_AlarmSvc.GetAlarmConfigSepcSubject(alarmConfig.Id, ref alarmMessage))
+          if (m_AlarmSvc.GetAlarmConfigSepcSubject(alarmConfig.Id, out alarmMessage))
           {
             alarmConfig.SetAlarmSubject(alarmMessage);
           }
@@ -430,25 +430,25 @@ namespace JALROTIX.PVcAlarmPackage.VM
       var alarmSpecs = new AlarmSpecs();
       alarmSpecs.TriggerAddress = rawAlarm[0] ?? string.Empty;
       // Any text other than the numeric name, including empty text, is read as BOOLEAN.
-      alarmSpecs.TriggDataType = string.Equals(rawAlarm[1], triggerDataTypeEnumConverter.ALARM_NUMERIC, StringComparison.CurrentCultureIgnoreCase) ? EnumTriggerDataType.NUMERIC : EnumTriggerDataType.BOOLEAN;
+      alarmSpecs.TriggDataType = string.Equals(rawAlarm[1], triggerDataTypeEnumConverter.ALARM_NUMERIC, StringComparison.CurrentCultureIgnoreCase) ? EnumTriggerDataType.ALARM_NUMERIC : EnumTriggerDataType.ALARM_BIT;
       if (string.Equals(rawAlarm[2], edgeDetectEnumConverter.ALARM_FALLING, StringComparison.CurrentCultureIgnoreCase))
       {
-        alarmSpecs.EdgeDetect = EnumEdgeDetect.HIGH_TO_LOW;
+        alarmSpecs.EdgeDetect = EnumEdgeDetect.ALARM_FALLING;
       }
       else if (string.Equals(rawAlarm[2], edgeDetectEnumConverter.ALARM_RISING, StringComparison.CurrentCultureIgnoreCase))
       {
-        alarmSpecs.EdgeDetect = EnumEdgeDetect.LOW_TO_HIGH;
+        alarmSpecs.EdgeDetect = EnumEdgeDetect.ALARM_RISING;
       }
       else
       {
-        alarmSpecs.EdgeDetect = EnumEdgeDetect.HIGH_OR_LOW;
+        alarmSpecs.EdgeDetect = EnumEdgeDetect.ALARM_LEVEL;
       }
 
       double tempDouble;
       // Numbers are parsed with the current culture, as ToTabbedString writes them. Unparsable
       // text gives 1.0 for the trigger value and 0.0 for the dead band level.
       alarmSpecs.TriggerValue = double.TryParse(rawAlarm[3], out tempDouble) ? tempDouble : 1.0;
-      alarmSpecs.DeadBandType = string.Equals(rawAlarm[4], deadBandTypeEnumConverter.ALARM_NUMBER, StringComparison.CurrentCultureIgnoreCase) ? EnumDeadBandType.NUMERIC : EnumDeadBandType.PERCENTAGE;
+      alarmSpecs.DeadBandType = string.Equals(rawAlarm[4], deadBandTypeEnumConverter.ALARM_NUMBER, StringComparison.CurrentCultureIgnoreCase) ? EnumDeadBandType.ALARM_NUMBER : EnumDeadBandType.ALARM_PERCENT;
       alarmSpecs.DeadBandLevel = double.TryParse(rawAlarm[5], out tempDouble) ? tempDouble : 0.0;
       alarmSpecs.AlarmMessage = rawAlarm[6] ?? string.Empty;
       bool temp;
@@ -627,13 +627,13 @@ namespace JALROTIX.PVcAlarmPackage.VM
       {
         alarmConfigSpec.DeadBandLevel = 0;
       }
-      else if (alarmConfigSpec.DeadBandType == EnumDeadBandType.PERCENTAGE && alarmConfigSpec.DeadBandLevel > 100)
+      else if (alarmConfigSpec.DeadBandType == EnumDeadBandType.ALARM_PERCENT && alarmConfigSpec.DeadBandLevel > 100)
       {
         alarmConfigSpec.DeadBandLevel = 100;
       }
 
       //Update trigger valuer accordingly. If dependend on BOOL type, valid Trigger Value are both 0 and 1.
-      if (alarmConfigSpec.TriggDataType == EnumTriggerDataType.BOOLEAN && Math.Abs(alarmConfigSpec.TriggerValue) > 1e-07)
+      if (alarmConfigSpec.TriggDataType == EnumTriggerDataType.ALARM_BIT && Math.Abs(alarmConfigSpec.TriggerValue) > 1e-07)
       {
         alarmConfigSpec.TriggerValue = 1; 
       }

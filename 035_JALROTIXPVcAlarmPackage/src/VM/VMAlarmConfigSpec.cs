@@ -200,7 +200,7 @@ namespace JALROTIX.PVcAlarmPackage.VM
             AlarmConfigSpec alarmConfigSpec;
             // Only HIGH_OR_LOW reloads the dead band fields, because the service may change them
             // for that edge.
-            if (m_EdgeDetect == EnumEdgeDetect.HIGH_OR_LOW && m_AlarmSvc.GetAlarmConfigSpec(this.m_Id, out alarmConfigSpec))
+            if (m_EdgeDetect == EnumEdgeDetect.ALARM_LEVEL && m_AlarmSvc.GetAlarmConfigSpec(this.m_Id, out alarmConfigSpec))
             {
               m_DeadBandType = alarmConfigSpec.DeadBandType;
               NotifyPropertyChanged("DeadBandType");
@@ -223,7 +223,7 @@ namespace JALROTIX.PVcAlarmPackage.VM
       set
       {
         double triggerValue = value;
-        if (m_TriggDataType == EnumTriggerDataType.BOOLEAN)
+        if (m_TriggDataType == EnumTriggerDataType.ALARM_BIT)
         {
           // For BOOLEAN triggers the value is rounded to 0 or 1 before it is sent, for example 0.5
           // becomes 1.
@@ -247,7 +247,7 @@ namespace JALROTIX.PVcAlarmPackage.VM
       {
         // Before switching to PERCENTAGE, a level outside 0 to 100 is reset to 0 so the stored
         // pair is never out of range. The reset is kept even if the type change is then refused.
-        if (m_AlarmSvc != null && value == EnumDeadBandType.PERCENTAGE)
+        if (m_AlarmSvc != null && value == EnumDeadBandType.ALARM_PERCENT)
         {
           if (m_DeadBandLevel < 0.0 || m_DeadBandLevel > 100.0)
           {
@@ -278,7 +278,7 @@ namespace JALROTIX.PVcAlarmPackage.VM
         var deadBandLevel = value;
         // A percentage is limited to 0 to 100 (150 becomes 100, -3 becomes 0); a numeric level
         // only has its negative values raised to 0.
-        if (m_DeadBandType == EnumDeadBandType.PERCENTAGE)
+        if (m_DeadBandType == EnumDeadBandType.ALARM_PERCENT)
         {
           if (deadBandLevel < 0.0)
           {

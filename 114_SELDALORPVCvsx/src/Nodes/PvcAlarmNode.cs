@@ -4,8 +4,6 @@ using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control.Iec61131;
 using System.Windows.Media.Imaging;
-using ZalveLia.Acf.ProjectModel;
-using Alarms = JALROTIX.PVcPrjOrgPackage.Alarms;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using Microsoft.VisualStudio.Shell;
@@ -280,7 +278,7 @@ namespace SELDALOR.PVC.vsx.Nodes
         public ZalveLia.Acf.AcfElementStatus Status
         {
             // Always reported as accepted.
-            get { return ZalveLia.Acf.AcfElementStatus.Accepted; }
+            get { return ZalveLia.Acf.AcfElementStatus.Valid; }
         }
 
         public ZalveLia.Acf.Core.Authoring.IAcfValidator Validator
@@ -376,6 +374,16 @@ namespace SELDALOR.PVC.vsx.Nodes
         public ZalveLia.Acf.IAcfCollection<ZalveLia.Acf.Control.IAcfVariable> Variables
         {
             get { return null; }
+        }
+
+        public ZalveLia.Acf.IAcfCollection<ZalveLia.Acf.Core.Authoring.IAcfGroup> Groups
+        {
+            get { return null; } // not used by PVC at this time
+        }
+
+        public bool IsResourcesInitialized()
+        {
+            return false; // the resources are not kept: each read gives a new empty collection
         }
 
         public ZalveLia.Acf.IAcfPart CreatePart(Type objectType)

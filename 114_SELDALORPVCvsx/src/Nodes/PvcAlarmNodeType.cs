@@ -2,8 +2,6 @@ using System;
 using ZalveLia.Acf.ProjectType.Concrete;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf;
-using ZalveLia.Acf.ProjectModel;
-using SELDALOR.Utilities;
 using System.Runtime.InteropServices;
 using Microsoft.VisualStudio.Shell;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
@@ -153,7 +151,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             IPVcPrjOrgService service = Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (service != null)
             {
-                service.UpdateNodeHierarchy(PVcNodeHierarchy.Alarms, alarmNode.Hierarchy as IVsHierarchy, alarmNode.ItemId);
+                service.UpdateNodeHierarchy(PVcNodeHierarchy.PVcAlarmNodeHierarchy, alarmNode.Hierarchy as IVsHierarchy, alarmNode.ItemId);
             }
 
             // True only when the node was created and recorded on the library.

@@ -15,7 +15,6 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.Control.Iec61131.Aam;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Fieldbus.Aam;
@@ -316,7 +315,7 @@ namespace SELDALOR.PVC.vsx.Nodes {
                     }
             
                     // just in case that the folder is not deleted correctly
-                    Thread.Sleep(500);
+                    System.Threading.Thread.Sleep(500);
                     // Deletes the whole project folder recursively.
                     fi.Directory.Delete(true);
                     break;
@@ -652,6 +651,16 @@ namespace SELDALOR.PVC.vsx.Nodes {
 
         public IAcfCollection<IAcfVariable> Variables {
             get { return null; } // not used by PVC at this time
+        }
+
+        public ZalveLia.Acf.IAcfCollection<ZalveLia.Acf.Core.Authoring.IAcfGroup> Groups
+        {
+            get { return null; } // not used by PVC at this time
+        }
+
+        public bool IsResourcesInitialized()
+        {
+            return false; // the resources are not kept: each read gives a new empty collection
         }
 
         #endregion

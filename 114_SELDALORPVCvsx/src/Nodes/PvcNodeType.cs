@@ -161,7 +161,7 @@ namespace SELDALOR.PVC.vsx.Nodes
         /// </summary>
         private void cmdPanelViewComponent_UpdateFirmwareCommand_Query(IAcfTreeNode node, ref AcfCommandStatus status, ref string text)
         {
-            status = AcfCommandStatus.Enabled;
+            status = AcfCommandStatus.ENABLED;
 
             IPVcPrjOrgService service = Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (service == null || !service.IsApplicationOpen())
@@ -173,7 +173,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             // left unchanged.
             if (!PvcNode.SupportsCIP(pvcNode.CatalogName))
             {
-                status = (AcfCommandStatus.Supported | AcfCommandStatus.Invisible | AcfCommandStatus.Disabled);
+                status = (AcfCommandStatus.SUPPORTED | AcfCommandStatus.INVISIBLE);
                 return;
             }
 
@@ -181,14 +181,14 @@ namespace SELDALOR.PVC.vsx.Nodes
             // every Query handler here.
             if (node.Nodes != null && node.Nodes.Count > 0)
             {
-                status = AcfCommandStatus.Checked;
+                status = AcfCommandStatus.LATCHED;
             }
        
             text = ShellAndIFRes.PvcAppNodeUpdateFirmwareCaption;
         }
         private void cmdPanelViewComponent_ValidateApplicationCommand_Query(IAcfTreeNode node, ref AcfCommandStatus status, ref string text)
         {
-            status = AcfCommandStatus.Enabled;
+            status = AcfCommandStatus.ENABLED;
 
             IPVcPrjOrgService service = Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (service == null)
@@ -202,7 +202,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             }
             if (node.Nodes != null && node.Nodes.Count > 0)
             {
-                status = AcfCommandStatus.Checked;
+                status = AcfCommandStatus.LATCHED;
             }
 
             text = "Validate Application";
@@ -225,7 +225,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 
         private void cmdPanelViewComponent_DownloadApplicationCommand_Query(IAcfTreeNode node, ref AcfCommandStatus status, ref string text)
         {
-            status = AcfCommandStatus.Enabled;
+            status = AcfCommandStatus.ENABLED;
 
             IPVcPrjOrgService service = Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (service == null)
@@ -239,7 +239,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             }
             if (node.Nodes != null && node.Nodes.Count > 0)
             {
-                status = AcfCommandStatus.Checked;
+                status = AcfCommandStatus.LATCHED;
             }
             
             text = "Download...";
@@ -268,7 +268,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 
         private void cmdPanelViewComponent_UploadApplicationCommand_Query(IAcfTreeNode node, ref AcfCommandStatus status, ref string text)
         {
-            status = AcfCommandStatus.Enabled;
+            status = AcfCommandStatus.ENABLED;
 
             IPVcPrjOrgService service = Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (service == null)
@@ -282,7 +282,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             }
             if (node.Nodes != null && node.Nodes.Count > 0)
             {
-                status = AcfCommandStatus.Checked;
+                status = AcfCommandStatus.LATCHED;
             }
            
             text = "Upload...";
@@ -314,7 +314,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 
         private void cmdPanelViewComponent_ExportApplicationCommand_Query(IAcfTreeNode node, ref AcfCommandStatus status, ref string text)
         {
-            status = AcfCommandStatus.Enabled;
+            status = AcfCommandStatus.ENABLED;
 
             IPVcPrjOrgService service = Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (service == null)
@@ -329,7 +329,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 
             if (node.Nodes != null && node.Nodes.Count > 0)
             {
-                status = AcfCommandStatus.Checked;
+                status = AcfCommandStatus.LATCHED;
             }
             
             text = ShellAndIFRes.PvcAppNodeExportApplicationCaption;
@@ -352,7 +352,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 
         private void cmdPanelViewComponent_GenerateReportCommand_Query(IAcfTreeNode node, ref AcfCommandStatus status, ref string text)
         {
-            status = AcfCommandStatus.Enabled;
+            status = AcfCommandStatus.ENABLED;
 
             IPVcPrjOrgService service = Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (service == null)
@@ -366,7 +366,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             }
             if (node.Nodes != null && node.Nodes.Count > 0)
             {
-                status = AcfCommandStatus.Checked;
+                status = AcfCommandStatus.LATCHED;
             }
            
             text = ShellAndIFRes.PvcAppNodeGenerateReportCaption;
@@ -390,7 +390,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 
         private void cmdPanelViewComponent_ChangeCatalogCommand_Query(IAcfTreeNode node, ref AcfCommandStatus status, ref string text)
         {
-            status = AcfCommandStatus.Enabled;
+            status = AcfCommandStatus.ENABLED;
 
             IPVcPrjOrgService service = Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (service == null)
@@ -404,7 +404,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             }
             if (node.Nodes != null && node.Nodes.Count > 0)
             {
-                status = AcfCommandStatus.Checked;
+                status = AcfCommandStatus.LATCHED;
             }
 
             text = ShellAndIFRes.PvcAppNodeChangeCatalog;
@@ -483,7 +483,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             }
 
             // The shell environment is set before the open check and before any open or create.
-            service.SetPVcShellEnvironment(PVcShellEnvironment.ZalveLia);
+            service.SetPVcShellEnvironment(PVcShellEnvironment.PVcinCCW);
             result = service.IsApplicationOpen();
             if (!result)
             {
@@ -637,7 +637,7 @@ namespace SELDALOR.PVC.vsx.Nodes
                     return result;
                 }
 
-                var appInfo = new ApplicationInfo();
+                ApplicationInfo appInfo;
                 service.GetCurrentApplicationInfo(out appInfo);
 
                 // Tags, alarms, recipes and the screens folder are added before the individual
@@ -666,7 +666,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 
                 int startupScreen = 0;
                 // Starts at 0 and is passed by ref, so 0 stays if the service does not set it.
-                service.GetStartupScreenNumber(ref startupScreen);
+                service.GetStartupScreenNumber(out startupScreen);
 
                 // Single throws unless exactly one child is a PvcScreensNode, so AddPvcScreensNode
                 // above must have run first. The type is matched by its full name string, so
@@ -677,7 +677,7 @@ namespace SELDALOR.PVC.vsx.Nodes
                 // number. Every child's Selection.Tag must be a PvcScreenNodeProperties, or the
                 // cast throws.
                 var startupScreenNode = screensNode.Nodes.Where(x => ((PvcScreenNodeProperties)x.Selection.Tag).ScreenNum == startupScreen).Single();
-                service.UpdateNodeHierarchy(PVcNodeHierarchy.PvcScreen, startupScreenNode.Hierarchy as IVsHierarchy, startupScreenNode.ItemId);
+                service.UpdateNodeHierarchy(PVcNodeHierarchy.PVcScreenNodeHierarchy, startupScreenNode.Hierarchy as IVsHierarchy, startupScreenNode.ItemId);
 
                 // The startup screen number is stored on the node properties only after its tree
                 // node was found.
@@ -816,7 +816,7 @@ namespace SELDALOR.PVC.vsx.Nodes
                     {
                         // The service is told of each node's hierarchy and item ID so it can tie
                         // them to the application.
-                        pvcService.UpdateNodeHierarchy(PVcNodeHierarchy.PvcApplication, pvcNode.Hierarchy as IVsHierarchy, pvcNode.ItemId);
+                        pvcService.UpdateNodeHierarchy(PVcNodeHierarchy.PVcSettingsNodeHierarchy, pvcNode.Hierarchy as IVsHierarchy, pvcNode.ItemId);
                     }
                     (parentNode.Selection.CamProject as PvcLibrary).PvcNode = pvcNode;
 
@@ -896,7 +896,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             var pvcService = Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (pvcService != null)
             {
-                pvcService.UpdateNodeHierarchy(PVcNodeHierarchy.PvcApplication, pvcNode.Hierarchy as IVsHierarchy, pvcNode.ItemId);
+                pvcService.UpdateNodeHierarchy(PVcNodeHierarchy.PVcSettingsNodeHierarchy, pvcNode.Hierarchy as IVsHierarchy, pvcNode.ItemId);
             }
 
             return true;

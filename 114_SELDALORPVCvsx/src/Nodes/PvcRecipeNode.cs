@@ -267,7 +267,7 @@ namespace SELDALOR.PVC.vsx.Nodes
         {
             // The node always reports itself accessible, creatable and modifiable; no validator
             // backs this.
-            get { return AcfElementStatus.AcfAccessible | AcfElementStatus.AcfCreatable | AcfElementStatus.AcfModificationAllowed; }
+            get { return AcfElementStatus.Readable | AcfElementStatus.Modifiable; }
         }
 
         public IAcfValidator Validator
@@ -383,6 +383,16 @@ namespace SELDALOR.PVC.vsx.Nodes
         public IAcfCollection<IAcfVariable> Variables
         {
             get { return null; }
+        }
+
+        public ZalveLia.Acf.IAcfCollection<ZalveLia.Acf.Core.Authoring.IAcfGroup> Groups
+        {
+            get { return null; } // not used by PVC at this time
+        }
+
+        public bool IsResourcesInitialized()
+        {
+            return false; // the resources are not kept: each read gives a new empty collection
         }
 
         #endregion

@@ -198,7 +198,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             {
                 // Without the organizer service the node still exists, but the recipe list
                 // hierarchy is not updated.
-                pvcPrjOrgService.UpdateNodeHierarchy(PVcNodeHierarchy.RecipeList, camRecipeNode.Hierarchy as IVsHierarchy, camRecipeNode.ItemId);
+                pvcPrjOrgService.UpdateNodeHierarchy(PVcNodeHierarchy.PVcRecipeNodeHierarchy, camRecipeNode.Hierarchy as IVsHierarchy, camRecipeNode.ItemId);
             }
 
             return true;

@@ -176,6 +176,16 @@ namespace SELDALOR.PVC.vsx.Nodes
             get { return null; }
         }
 
+        public ZalveLia.Acf.IAcfCollection<ZalveLia.Acf.Core.Authoring.IAcfGroup> Groups
+        {
+            get { return null; } // not used by PVC at this time
+        }
+
+        public bool IsResourcesInitialized()
+        {
+            return false; // the resources are not kept: each read gives a new empty collection
+        }
+
         public void ResetVariables()
         {
         }
@@ -563,7 +573,7 @@ namespace SELDALOR.PVC.vsx.Nodes
         public AcfElementStatus Status
         {
             // Always reported as enabled and visible.
-            get { return AcfElementStatus.AvailableForEditing | AcfElementStatus.Visible; }
+            get { return AcfElementStatus.AvailableForEditing; }
         }
 
         public IAcfValidator Validator

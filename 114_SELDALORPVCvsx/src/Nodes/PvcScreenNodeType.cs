@@ -123,7 +123,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 		private void cmdPanelViewComponent_DeleteScreenCommand_Query(IAcfTreeNode node,
 			ref AcfCommandStatus status, ref string text)
 		{
-			status = AcfCommandStatus.Disabled;
+			status = AcfCommandStatus.SUPPORTED;
 			PvcScreenNodeProperties screenProperties = node.Selection.Tag as PvcScreenNodeProperties;
 			if (screenProperties == null)
 			{
@@ -137,7 +137,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 				screenNumber != 1002 &&
 				node.Parent.Nodes.Count > 3)// Must be more than just the 3 default screens.
 			{
-				status = AcfCommandStatus.Enabled;
+				status = AcfCommandStatus.ENABLED;
 			}
 			// The caption text is set even when the command stays disabled.
 			text = ShellAndIFRes.PvcScreenNodeTypeDeleteScreenCaption;
@@ -186,7 +186,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 			screenInfoList.Sort(PvcScreensNodeType.SortScreenByAscendingScreenNum);
 
 			int startupScreenNumber = 0;
-			if (pvcPrjOrgService.GetStartupScreenNumber(ref startupScreenNumber))
+			if (pvcPrjOrgService.GetStartupScreenNumber(out startupScreenNumber))
 			{
 				PvcScreensNode screensNode = acfNode.Parent as PvcScreensNode;
 				if (screensNode != null)
@@ -203,7 +203,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 							((PvcScreenNodeProperties)x.Selection.Tag).ScreenNum == startupScreenNumber);
 
 					pvcPrjOrgService.UpdateNodeHierarchy(
-						PVcNodeHierarchy.ScreenList,
+						PVcNodeHierarchy.PVcScreenNodeHierarchy,
 						nodeDefaultScreen.Hierarchy as IVsHierarchy,
 						nodeDefaultScreen.ItemId);
 				}
@@ -219,7 +219,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 		private void cmdPanelViewComponent_SetStartupScreenCommand_Query(IAcfTreeNode node,
 			ref AcfCommandStatus status, ref string text)
 		{
-			status = AcfCommandStatus.Disabled;
+			status = AcfCommandStatus.SUPPORTED;
 			PvcScreenNodeProperties screenProps = node.Selection.Tag as PvcScreenNodeProperties;
 			if (screenProps == null)
 			{
@@ -230,7 +230,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 			if (screenNumber != 1001 &&
 				screenNumber != 1002)
 			{
-				status = AcfCommandStatus.Enabled;
+				status = AcfCommandStatus.ENABLED;
 			}
 			text = ShellAndIFRes.PvcScreenNodeTypeDeleteScreenCaption;
 		}
@@ -255,7 +255,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 			int newScreenNumber = 0;
 			// This reads the startup screen in effect before the change; despite its name,
 			// newScreenNumber holds the previous startup screen.
-			pvcPrjOrgService.GetStartupScreenNumber(ref newScreenNumber);
+			pvcPrjOrgService.GetStartupScreenNumber(out newScreenNumber);
             PvcScreenNodeProperties screenProperties = acfNode.Selection.Tag as PvcScreenNodeProperties;
             if (screenProperties != null)
             {
@@ -320,7 +320,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 
             // After showing the screen, the opened node is reported to the organizer as the
             // current screen list entry.
-            pvcPrjOrgService.UpdateNodeHierarchy(PVcNodeHierarchy.ScreenList, acfNode.Hierarchy as IVsHierarchy, acfNode.ItemId);
+            pvcPrjOrgService.UpdateNodeHierarchy(PVcNodeHierarchy.PVcScreenNodeHierarchy, acfNode.Hierarchy as IVsHierarchy, acfNode.ItemId);
         }
 		#endregion
 

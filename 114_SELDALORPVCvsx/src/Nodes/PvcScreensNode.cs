@@ -227,7 +227,7 @@ namespace SELDALOR.PVC.vsx.Nodes
         {
             // Always reports the node as connected, compiled and symbolic, since nothing here is
             // ever built.
-            get { return ZalveLia.Acf.AcfElementStatus.Connected | ZalveLia.Acf.AcfElementStatus.Compiled | ZalveLia.Acf.AcfElementStatus.Symbolic; }
+            get { return ZalveLia.Acf.AcfElementStatus.Bound | ZalveLia.Acf.AcfElementStatus.Compiled; }
         }
 
         public ZalveLia.Acf.Core.Authoring.IAcfValidator Validator
@@ -330,6 +330,16 @@ namespace SELDALOR.PVC.vsx.Nodes
         public ZalveLia.Acf.IAcfCollection<IAcfVariable> Variables
         {
             get { return null; }
+        }
+
+        public ZalveLia.Acf.IAcfCollection<ZalveLia.Acf.Core.Authoring.IAcfGroup> Groups
+        {
+            get { return null; } // not used by PVC at this time
+        }
+
+        public bool IsResourcesInitialized()
+        {
+            return false; // the resources are not kept: each read gives a new empty collection
         }
 
         #endregion

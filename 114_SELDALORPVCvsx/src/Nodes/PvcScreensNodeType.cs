@@ -63,14 +63,14 @@ namespace SELDALOR.PVC.vsx.Nodes
         /// </summary>
         void cmdPanelViewComponent_AddScreenCommand_Query(IAcfTreeNode node, ref AcfCommandStatus status, ref string text)
         {
-            status = AcfCommandStatus.Supported; // Grayed
+            status = AcfCommandStatus.SUPPORTED; // Grayed
             IPVcPrjOrgService prjOrgMgr = Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             List<ScreenInfo> screenInfoList;
             if (prjOrgMgr != null && prjOrgMgr.IsApplicationOpen() && prjOrgMgr.GetScreenInfoList(out screenInfoList))
             {
                 if (screenInfoList.Count < PVC_MAX_NUMBER_OF_SCREEN + 2)
                 {
-                    status = AcfCommandStatus.Enabled | AcfCommandStatus.Supported; // Not Grayed
+                    status = AcfCommandStatus.ENABLED | AcfCommandStatus.SUPPORTED; // Not Grayed
                 }
             }
             text = ShellAndIFRes.PvcScreensNodeTypeAddScreenCaption;
@@ -88,7 +88,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             // from the existing screens instead of adding a new one.
             if(!prjOrgMgr.IsApplicationOpen())
             {                
-                prjOrgMgr.SetPVcShellEnvironment(PVcShellEnvironment.PVcShell);
+                prjOrgMgr.SetPVcShellEnvironment(PVcShellEnvironment.PVcinCCW);
                 string projectPath = string.Empty;
                 PvcNode pvcPVcNode = acfNode.Parent as PvcNode;
                 if (pvcPVcNode != null)
@@ -171,7 +171,7 @@ namespace SELDALOR.PVC.vsx.Nodes
                         pvcScreenNodeType2.AddPvcScreen(pvcNode, screenInfo);
                         IAcfTreeNode selectedPvcScreenNode =
                         acfNode.Nodes.Single(x => ((PvcScreenNodeProperties)x.Selection.Tag).ScreenNum == screenInfo.ScreenNum);
-                        prjOrgMgr.UpdateNodeHierarchy(PVcNodeHierarchy.pvcScreenNode, selectedPvcScreenNode.Hierarchy as IVsHierarchy, selectedPvcScreenNode.ItemId);
+                        prjOrgMgr.UpdateNodeHierarchy(PVcNodeHierarchy.PVcScreenNodeHierarchy, selectedPvcScreenNode.Hierarchy as IVsHierarchy, selectedPvcScreenNode.ItemId);
                     }
                     pvcProjectNode.Refresh();
                     pvcProjectNode.RefreshChildren();                
@@ -319,7 +319,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             IPVcPrjOrgService prjOrgMgr = Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
             if (prjOrgMgr != null)
             {
-                prjOrgMgr.UpdateNodeHierarchy(PVcNodeHierarchy.pvcScreensNode, screensNode.Hierarchy as IVsHierarchy, screensNode.ItemId);
+                prjOrgMgr.UpdateNodeHierarchy(PVcNodeHierarchy.PVcScreenSettingsNodeHierarchy, screensNode.Hierarchy as IVsHierarchy, screensNode.ItemId);
             }
 
             return true;
@@ -358,7 +358,7 @@ namespace SELDALOR.PVC.vsx.Nodes
                 return;
             }
             int startupScreenNumber = 0;
-            if (!prjOrgMgr.GetStartupScreenNumber(ref startupScreenNumber))
+            if (!prjOrgMgr.GetStartupScreenNumber(out startupScreenNumber))
             {
                 return;
             }

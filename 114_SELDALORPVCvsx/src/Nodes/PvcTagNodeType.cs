@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using ZalveLia.Acf.Core.Authoring;
 using SELDALOR.PVC.Globalization;
-using ZalveLia.Acf.Vsx;
 using Microsoft.VisualStudio.Shell;
 using JALROTIX.PVcPrjOrgPackage.Interfaces;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -50,7 +49,7 @@ namespace SELDALOR.PVC.vsx.Nodes
         {
             // The returned node type is not used; only the double-click handler registration below
             // has an effect.
-            ZalveLia.Acf.IAcfNodeType nodeType = Service.GetNodeType(VSCT.GuidPvcTagNode);
+            var nodeType = Service.GetNodeType(VSCT.GuidPvcTagNode);
 
             OnDoubleClick += new TreeNodeCommandInvokeHandler(PanelViewComponentTagNodeType_OnDoubleClick);
         }
@@ -144,7 +143,7 @@ namespace SELDALOR.PVC.vsx.Nodes
             {
                 // The organizer is only told about the node if the service is present; adding
                 // still succeeds without it.
-                pvcPrjOrgService.UpdateNodeHierarchy(PVcNodeHierarchy.PVcAdd, node.Hierarchy as IVsHierarchy, node.ItemId);
+                pvcPrjOrgService.UpdateNodeHierarchy(PVcNodeHierarchy.PVcTagNodeHierarchy, node.Hierarchy as IVsHierarchy, node.ItemId);
             }
             return true;        
         }

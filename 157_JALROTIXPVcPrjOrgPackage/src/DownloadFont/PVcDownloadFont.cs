@@ -12,14 +12,8 @@ using System.Drawing.Text;
 using System.Collections.ObjectModel;
 using System.Drawing;
 
-using JALROTIX.CommonLibrary.Designtime.RSServices;
-using TELVEVIO.DataMgr;
-using JALROTIX.GlobalDataService.Interfaces;
-using JALROTIX.ValidationUIPackage.Interfaces;
-using PVCDocument = JALROTIX.GlobalDataService.Interfaces.PVCDocument;
-using JALROTIX.CommonLibrary.Designtime.PVcDeviceGeneric;
-using JALROTIX.CommonLibrary.Runtime.GraphicTerminalProperties;
-using TELVEVIO.DataMgr.Metadata;
+using JALROTIX.PVcGlobalDataService.Interfaces;
+using JALROTIX.PVcValidationUIPackage.Interfaces;
 using System.IO.Packaging;
 using JALROTIX.CommonLibrary.Runtime;
 

@@ -122,7 +122,7 @@ namespace JALROTIX.PVcTagEditorPackage.VM
             {
                 IPVcPrjOrgService iPrjOrg = Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
 
-                if (iPrjOrg != null && (iPrjOrg.GetPVcShellEnvironment() == PVcShellEnvironment.Config))
+                if (iPrjOrg != null && (iPrjOrg.GetPVcShellEnvironment() == PVcShellEnvironment.PVcinCCW))
                 {
                     return true;
                 }
@@ -203,9 +203,9 @@ namespace JALROTIX.PVcTagEditorPackage.VM
                 string name = sysTag.Name;
                 string access = PVcTagEditorPkgStrRes.Read;
                 // Access codes other than Write and ReadWrite are shown as Read.
-                if (sysTag.AccessType == (int) VMAccessType.ReadWrite)
+                if (sysTag.AccessType == (int) AccessTypeEnum.MvDE_ReadingWriting)
                     access = PVcTagEditorPkgStrRes.ReadWrite;
-                else if (sysTag.AccessType == (int)VMAccessType.Write)
+                else if (sysTag.AccessType == (int)AccessTypeEnum.MvDE_Writing)
                     access = PVcTagEditorPkgStrRes.Write;
                 string description = GetSystemTagDescription(name);
 
@@ -442,8 +442,8 @@ namespace JALROTIX.PVcTagEditorPackage.VM
                         if (_extTags[extTagIndex].Description != vmExtTag.Description) _extTags[extTagIndex].Description = vmExtTag.Description;
                         if (win != null)
                         {
-                            win.WriteOutput(string.Format(PVcTagEditorPkgStrRes.OutputProcessReplaced, vmExtTag.Name), MessageType.Normal);
-                            win.WriteOutput("\n", MessageType.Normal);
+                            win.WriteOutput(string.Format(PVcTagEditorPkgStrRes.OutputProcessReplaced, vmExtTag.Name), MessageType.Information);
+                            win.WriteOutput("\n", MessageType.Information);
                         }
                     }
                 }
@@ -473,8 +473,8 @@ namespace JALROTIX.PVcTagEditorPackage.VM
 
                     if (win != null)
                     {
-                        win.WriteOutput(string.Format(PVcTagEditorPkgStrRes.OutputProcessCreated, vmExtTag.Name), MessageType.Normal);
-                        win.WriteOutput("\n", MessageType.Normal);
+                        win.WriteOutput(string.Format(PVcTagEditorPkgStrRes.OutputProcessCreated, vmExtTag.Name), MessageType.Information);
+                        win.WriteOutput("\n", MessageType.Information);
                     }
                     ++createdTag;
                 }
@@ -495,9 +495,9 @@ namespace JALROTIX.PVcTagEditorPackage.VM
             if (win != null)
             {
                 if(overwrite)
-                    win.WriteOutput(string.Format(PVcTagEditorPkgStrRes.OutputImportSuccessfully, processed - createdTag, createdTag, (total - processed)), MessageType.Normal);
+                    win.WriteOutput(string.Format(PVcTagEditorPkgStrRes.OutputImportSuccessfully, processed - createdTag, createdTag, (total - processed)), MessageType.Information);
                 else
-                    win.WriteOutput(string.Format(PVcTagEditorPkgStrRes.OutputImportSuccessfully, 0, createdTag, ((processed - createdTag) + (total - processed))), MessageType.Normal);
+                    win.WriteOutput(string.Format(PVcTagEditorPkgStrRes.OutputImportSuccessfully, 0, createdTag, ((processed - createdTag) + (total - processed))), MessageType.Information);
             }
                 
             
@@ -654,7 +654,7 @@ namespace JALROTIX.PVcTagEditorPackage.VM
                 {
                     // An unknown type description falls back to int16.
                     dataType = DataTypes.FromDesc(tagProperty);
-                    if (dataType == DataType.Undefined)
+                    if (dataType == DataType.unsupported)
                         dataType = DataType.int16;
                     minValue = DataTypes.GetMin(dataType);
                     maxValue = DataTypes.GetMax(dataType);
@@ -947,7 +947,7 @@ namespace JALROTIX.PVcTagEditorPackage.VM
                 else if (i == (int)VMMemTagProperty.Type)
                 {
                     dataType = DataTypes.FromDesc(tagProperty);
-                    if (dataType == DataType.Undefined)
+                    if (dataType == DataType.unsupported)
                         dataType = DataType.int16;
                 }
                 else if (i == (int)VMMemTagProperty.Retentive)
@@ -1558,11 +1558,11 @@ namespace JALROTIX.PVcTagEditorPackage.VM
             string name = vmTag.Name;
             int updateRate = vmTag.UpdateRate;
             bool scaling = vmTag.Scaling;
-            int accessType = (int)VMAccessType.Read;
+            int accessType = (int)AccessTypeEnum.MvDE_Reading;
             if (vmTag.AccessType == PVcTagEditorPkgStrRes.Write)
-                accessType = (int)VMAccessType.Write;
+                accessType = (int)AccessTypeEnum.MvDE_Writing;
             else if (vmTag.AccessType == PVcTagEditorPkgStrRes.ReadWrite)
-                accessType = (int)VMAccessType.ReadWrite;
+                accessType = (int)AccessTypeEnum.MvDE_ReadingWriting;
             string address = vmTag.Address;
             string controller = vmTag.Controller;
             string description = vmTag.Description;
@@ -1643,7 +1643,7 @@ namespace JALROTIX.PVcTagEditorPackage.VM
             VMMemTag vmMemTag = null;
             if (returnvalue)
             {
-                _tagService.GetMemoryTag(tagId, ref memTag);
+                _tagService.GetMemoryTag(tagId, out memTag);
                 vmMemTag = ConvertToVMMemTag(memTag);
             }
             return vmMemTag;
@@ -1681,7 +1681,7 @@ namespace JALROTIX.PVcTagEditorPackage.VM
             if (bReturnValue)
             {
                 vmTag.SetTagId(returnvalue);
-                _tagService.GetMemoryTag(returnvalue, ref temp);
+                _tagService.GetMemoryTag(returnvalue, out temp);
                 if (vmTag.Name != temp.Name)
                     vmTag.Name = temp.Name;
                 
@@ -1700,9 +1700,9 @@ namespace JALROTIX.PVcTagEditorPackage.VM
             int updateRate = extTag.UpdateRate;
             bool scaling = extTag.Scaling;
             string accessType = PVcTagEditorPkgStrRes.Read;
-            if (extTag.AccessType == (int)VMAccessType.Write)
+            if (extTag.AccessType == (int)AccessTypeEnum.MvDE_Writing)
                 accessType = PVcTagEditorPkgStrRes.Write;
-            else if (extTag.AccessType == (int)VMAccessType.ReadWrite)
+            else if (extTag.AccessType == (int)AccessTypeEnum.MvDE_ReadingWriting)
                 accessType = PVcTagEditorPkgStrRes.ReadWrite;
             float rawMin = extTag.RawMin == null ? 0 : extTag.RawMin.Value;
             float rawMax = extTag.RawMax == null ? 0 : extTag.RawMax.Value;
@@ -1738,19 +1738,19 @@ namespace JALROTIX.PVcTagEditorPackage.VM
             {
                 switch (varType)
                 {
-                    case VarTypeEnum.BYTE: maxValue = 127;
+                    case VarTypeEnum.MvVT_I1: maxValue = 127;
                         break;
-                    case VarTypeEnum.INT: maxValue = (double)Int16.MaxValue;
+                    case VarTypeEnum.MvVT_I2: maxValue = (double)Int16.MaxValue;
                         break;
-                    case VarTypeEnum.DINT: maxValue = Int32.MaxValue;
+                    case VarTypeEnum.MvVT_I4: maxValue = Int32.MaxValue;
                         break;
-                    case VarTypeEnum.USINT: maxValue = 255;
+                    case VarTypeEnum.MvVT_UI1: maxValue = 255;
                         break;
-                    case VarTypeEnum.UINT: maxValue = UInt16.MaxValue;
+                    case VarTypeEnum.MvVT_UI2: maxValue = UInt16.MaxValue;
                         break;
-                    case VarTypeEnum.UDINT: maxValue = UInt32.MaxValue;
+                    case VarTypeEnum.MvVT_UI4: maxValue = UInt32.MaxValue;
                         break;
-                    case VarTypeEnum.REAL: maxValue = 9999999;
+                    case VarTypeEnum.MvVT_R4: maxValue = 9999999;
                         break;
                     default:
                         maxValue = 0;
@@ -1773,19 +1773,19 @@ namespace JALROTIX.PVcTagEditorPackage.VM
             {
                 switch (varType)
                 {
-                    case VarTypeEnum.BYTE: minValue = -128;
+                    case VarTypeEnum.MvVT_I1: minValue = -128;
                         break;
-                    case VarTypeEnum.INT: minValue = (double)Int16.MinValue;
+                    case VarTypeEnum.MvVT_I2: minValue = (double)Int16.MinValue;
                         break;
-                    case VarTypeEnum.DINT: minValue = Int32.MinValue;
+                    case VarTypeEnum.MvVT_I4: minValue = Int32.MinValue;
                         break;
-                    case VarTypeEnum.USINT: minValue = 0;
+                    case VarTypeEnum.MvVT_UI1: minValue = 0;
                         break;
-                    case VarTypeEnum.UINT: minValue = 0;
+                    case VarTypeEnum.MvVT_UI2: minValue = 0;
                         break;
-                    case VarTypeEnum.UDINT: minValue = 0;
+                    case VarTypeEnum.MvVT_UI4: minValue = 0;
                         break;
-                    case VarTypeEnum.REAL: minValue = -9999999;
+                    case VarTypeEnum.MvVT_R4: minValue = -9999999;
                         break;
                     default:
                         minValue = 0;
@@ -1842,9 +1842,9 @@ namespace JALROTIX.PVcTagEditorPackage.VM
                description = ResourceHelper.GetString(typeof(PVcTagEditorPkgStrRes), _globalConnCaptionLookup[conn.Caption]);
            }
            string accessType = PVcTagEditorPkgStrRes.Read;
-           if (conn.AccessType == (int)VMAccessType.Write)
+           if (conn.AccessType == (int)AccessTypeEnum.MvDE_Writing)
                accessType = PVcTagEditorPkgStrRes.Write;
-           else if (conn.AccessType == (int)VMAccessType.ReadWrite)
+           else if (conn.AccessType == (int)AccessTypeEnum.MvDE_ReadingWriting)
                accessType = PVcTagEditorPkgStrRes.ReadWrite;
 
            VMGlobalConn vmGConn = new VMGlobalConn(id, name, value, description, accessType);
@@ -1862,11 +1862,11 @@ namespace JALROTIX.PVcTagEditorPackage.VM
            string name = vmExtTag.Name;
            int updateRate = vmExtTag.UpdateRate;
            bool scaling = vmExtTag.Scaling;
-           int accessType = (int)VMAccessType.Read;
+           int accessType = (int)AccessTypeEnum.MvDE_Reading;
            if (vmExtTag.AccessType == PVcTagEditorPkgStrRes.Write)
-               accessType = (int)VMAccessType.Write;
+               accessType = (int)AccessTypeEnum.MvDE_Writing;
            else if (vmExtTag.AccessType == PVcTagEditorPkgStrRes.ReadWrite)
-               accessType = (int)VMAccessType.ReadWrite;
+               accessType = (int)AccessTypeEnum.MvDE_ReadingWriting;
            string address = vmExtTag.Address;
            string controller = vmExtTag.Controller;
            string description = vmExtTag.Description;

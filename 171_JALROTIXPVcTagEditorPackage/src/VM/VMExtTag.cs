@@ -3,6 +3,7 @@ using JALROTIX.PVcBridgePackage.Interfaces.PVcTagManager;
 using System;
 using System.ComponentModel;
 using JALROTIX.CommonLibrary.Runtime.TagManager;
+using JALROTIX.CommonLibrary.Runtime;
 using Microsoft.VisualStudio.Shell;
 using JALROTIX.PVcBridgePackage.Interfaces;
 using System.Windows.Forms;
@@ -413,15 +414,15 @@ namespace JALROTIX.PVcTagEditorPackage.VM
         /// </summary>
         public int AccTypeFromString(string acc)
         {
-            int type = (int)TagAccessType.READ_ACCESS;
+            int type = (int)AccessTypeEnum.MvDE_Reading;
 
             if (acc == PVcTagEditorPkgStrRes.Write)
             {
-                type = (int)TagAccessType.WRITE_ACCESS;
+                type = (int)AccessTypeEnum.MvDE_Writing;
             }
             else if (acc == PVcTagEditorPkgStrRes.ReadWrite)
             {
-                type = (int)TagAccessType.READ_WRITE_ACCESS;
+                type = (int)AccessTypeEnum.MvDE_ReadingWriting;
             }
 
             return type;
@@ -434,12 +435,12 @@ namespace JALROTIX.PVcTagEditorPackage.VM
         {
             string type = PVcTagEditorPkgStrRes.Read;
 
-            if (acc == (int)TagAccessType.WRITE_ACCESS)
+            if (acc == (int)AccessTypeEnum.MvDE_Writing)
             {
                 type = PVcTagEditorPkgStrRes.Write;
             }
 
-            if (acc == (int)TagAccessType.READ_WRITE_ACCESS)
+            if (acc == (int)AccessTypeEnum.MvDE_ReadingWriting)
             {
                 type = PVcTagEditorPkgStrRes.ReadWrite;
             }

@@ -321,7 +321,7 @@ namespace JALROTIX.PVcRecipePackage.VM
             int ingreCount = _recipe.IngredientCount;
             int datasetCount = _recipe.DatasetCount;
             List<Ingredient> records = new List<Ingredient>();
-            _recipeService.GetIngredients(_recipe.Id, ref records);
+            _recipeService.GetIngredients(_recipe.Id, out records);
             foreach (Ingredient item in records)
             {
                 VMIngredient newItem = GetVMIngredient(item);

@@ -201,7 +201,7 @@ namespace JALROTIX.PVcRecipePackage.ViewModel
         {
             List<IngredientVM> result = new List<IngredientVM>();
             List<Ingredient> ingredients = new List<Ingredient>();
-            if (RecipeManager.GetIngredients(_Model.Id, ref ingredients))
+            if (RecipeManager.GetIngredients(_Model.Id, out ingredients))
             {
                 foreach (Ingredient ingredient in ingredients)
                 {
@@ -363,7 +363,7 @@ namespace JALROTIX.PVcRecipePackage.ViewModel
             List<EnumLanguage> languages;
             m_LocaleSvc.GetLocalePreferences(out languages);
             EnumLanguage currentLanguage = default(EnumLanguage);
-            m_LocaleSvc.GetApplicationLanguage(ref currentLanguage);
+            m_LocaleSvc.GetApplicationLanguage(out currentLanguage);
             // The current language is already right, so only the other preferred languages are
             // rewritten; with none left there is nothing to do.
             languages.Remove(currentLanguage);
@@ -396,7 +396,7 @@ namespace JALROTIX.PVcRecipePackage.ViewModel
                     }
 
                     List<Ingredient> ingredients = new List<Ingredient>();
-                    RecipeManager.GetIngredients(recipes[recipeIndex].Id, ref ingredients);
+                    RecipeManager.GetIngredients(recipes[recipeIndex].Id, out ingredients);
                     foreach (IngredientVM ingredient in Ingredients)
                     {
                         // Ingredients are matched by position, so each target recipe must hold at

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using JALROTIX.PVcRecipePackage.ControlHost;
 using JALROTIX.PVcRecipePackage.VM;
 using System.Text.RegularExpressions;
 using JALROTIX.CommonLibrary.Runtime.RecipeManager;

@@ -774,10 +774,10 @@ namespace JALROTIX.PVcSettingsPackage.Communication.CommXmlParser
             switch (commProtocol)
             {
                 case EnumCommProtocol.AB_DH485:
-                    xmlDoc.LoadXml(TextDataRes.allenbradley_dh485);
+                    xmlDoc.LoadXml(TextDataRes.miledex_dh485);
                     break;
                 case EnumCommProtocol.AB_ETHERNET:
-                    xmlDoc.LoadXml(TextDataRes.allenbradley_ethernet);
+                    xmlDoc.LoadXml(TextDataRes.miledex_ethernet);
                     break;
                 case EnumCommProtocol.CONTROLLOGIX_ETHERNET:
                     xmlDoc.LoadXml(TextDataRes.controllogix_ethernet);
@@ -801,10 +801,10 @@ namespace JALROTIX.PVcSettingsPackage.Communication.CommXmlParser
                     xmlDoc.LoadXml(TextDataRes.modbus_unsolicited);
                     break;
                 case EnumCommProtocol.AB_MICRO800_SERIAL:
-                    xmlDoc.LoadXml(TextDataRes.allenbradley_micro800_serial);
+                    xmlDoc.LoadXml(TextDataRes.miledex_micro800_serial);
                     break;
                 case EnumCommProtocol.AB_MICRO800_ETHERNET:
-                    xmlDoc.LoadXml(TextDataRes.allenbradley_micro800_ethernet);
+                    xmlDoc.LoadXml(TextDataRes.miledex_micro800_ethernet);
                     break;
             }
 

@@ -242,15 +242,15 @@ namespace JALROTIX.PVcSettingsPackage.Languages.VM
                     foreach (var langId in termLangList)
                     {
                         m_TerminalLanguageList.Add(new VMLanguage(langId));
-                        if (langId == EnumLanguage.LcidEnuUs)
+                        if (langId == EnumLanguage.ENGLISH_UNITED_STATES)
                         {
                             isEnglishIncluded = true;
                         }
                     }
                 }
                 // Default in case the service does not overwrite the ref value.
-                EnumLanguage startupLang = EnumLanguage.LcidEnuUs;
-                m_LocaleSvc.GetStartupLanguage(ref startupLang);
+                EnumLanguage startupLang = EnumLanguage.ENGLISH_UNITED_STATES;
+                m_LocaleSvc.GetStartupLanguage(out startupLang);
                 var items = m_TerminalLanguageList.Where(item => item.LangId == startupLang);
                 // The stored startup language must be one of the terminal languages; if it is not,
                 // the first terminal language is used. With no terminal languages it stays null.
@@ -265,7 +265,7 @@ namespace JALROTIX.PVcSettingsPackage.Languages.VM
             }
             if (isEnglishIncluded || m_TerminalLanguageList.Count == 0)
             {
-                m_Text1Lang = EnumLanguage.LcidEnuUs;
+                m_Text1Lang = EnumLanguage.ENGLISH_UNITED_STATES;
             }
             else
             {
@@ -356,7 +356,7 @@ namespace JALROTIX.PVcSettingsPackage.Languages.VM
                     if (removeTerminalLangList.Count > 0)
                     {
                         result = null;
-                        m_LocaleSvc.RemoveLocalePreferences(removeTerminalLangList, ref result);
+                        m_LocaleSvc.RemoveLocalePreferences(removeTerminalLangList, out result);
                         // Same count check as for additions. Only languages the service reported
                         // as removed are dropped locally.
                         if (removeTerminalLangList.Count == result.Count)
@@ -387,8 +387,8 @@ namespace JALROTIX.PVcSettingsPackage.Languages.VM
                 {
                     StartupAppLang = items1.First();
                 }
-                var appLang = EnumLanguage.LcidEnuUs;
-                if (m_LocaleSvc.GetApplicationLanguage(ref appLang))
+                var appLang = EnumLanguage.ENGLISH_UNITED_STATES;
+                if (m_LocaleSvc.GetApplicationLanguage(out appLang))
                 {
                     var items3 = m_TerminalLanguageList.Where(item => item.LangId == appLang);
                     if (items3 == null || items3.Count() == 0)
@@ -621,7 +621,7 @@ namespace JALROTIX.PVcSettingsPackage.Languages.VM
         /// </summary>
         private bool GetLanguageId(string langName, out EnumLanguage langId)
         {
-            langId = EnumLanguage.LcidEnuUs;
+            langId = EnumLanguage.ENGLISH_UNITED_STATES;
             try
             {
                 var strid = langName.Substring(langName.LastIndexOf("(", StringComparison.Ordinal) + 1,

@@ -44,7 +44,7 @@ namespace JALROTIX.CommonLibrary.Designtime
       {
         // The same list is passed by ref for every screen, so each call must replace its contents
         // for that screen.
-        if (screenService.GetPanelDevices(screen.Id, ref panelDevices))
+        if (screenService.GetPanelDevices(screen.Id, out panelDevices))
         {
           foreach (var pd in panelDevices)
           {
@@ -56,7 +56,7 @@ namespace JALROTIX.CommonLibrary.Designtime
             // The device property is read under the name from its RuntimeProperty attribute; a
             // FontName property without that attribute gives an empty name and is skipped.
             var propFontName = GetPropertyRuntimeAttrName(designTimeType.DesignTimeType, "FontName");
-            if (!string.IsNullOrEmpty(propFontName) && deviceService.GetPanelDeviceProperty(screen.Id, pd.Id, propFontName, ref fontName))
+            if (!string.IsNullOrEmpty(propFontName) && deviceService.GetPanelDeviceProperty(screen.Id, pd.Id, propFontName, out fontName))
             {
               fontNameList.Add(fontName.ToString());
             }

@@ -487,7 +487,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         if (propInfo != null)
                         {
                             JValue tokenValue = jGetPropertiesArray[i] as JValue;
-                            if (tokenValue != null)
+                            if (tokenValue != null && tokenValue.Type != JTokenType.Null)
                             {
                                 object propValue;
                                 Type propType = propInfo.PropertyType;
@@ -575,7 +575,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         if (propInfo != null)
                         {
                             JValue tokenValue = jGetPropertiesArray[i] as JValue;
-                            if (tokenValue != null)
+                            if (tokenValue != null && tokenValue.Type != JTokenType.Null)
                             {
                                 object propValue;
                                 Type propType = propInfo.PropertyType;
@@ -658,7 +658,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                         if (propInfo != null)
                         {
                             JValue tokenValue = jGetPropertiesArray[i] as JValue;
-                            if (tokenValue != null)
+                            if (tokenValue != null && tokenValue.Type != JTokenType.Null)
                             {
                                 object propValue;
                                 Type propType = propInfo.PropertyType;

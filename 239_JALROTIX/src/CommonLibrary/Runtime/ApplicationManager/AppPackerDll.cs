@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 namespace JALROTIX.CommonLibrary.Runtime.ApplicationManager
@@ -25,9 +26,16 @@ namespace JALROTIX.CommonLibrary.Runtime.ApplicationManager
 
             public virtual bool AppUnPackage(string fileName, string srcFilePath, string unPackedAppFolder, bool bUDO)
             {
-                // Returns false when the native unpack reports failure. A missing DLL throws
-                // DllNotFoundException on the first call instead.
-                return Unpackage(fileName, srcFilePath, unPackedAppFolder, bUDO);
+                // Returns false when the native unpack reports failure. Where the designer runtime's
+                // packer is not installed, its stand-in unpacks.
+                try
+                {
+                    return Unpackage(fileName, srcFilePath, unPackedAppFolder, bUDO);
+                }
+                catch (DllNotFoundException)
+                {
+                    return PVcAppPacker.AppPacker.Unpackage(fileName, srcFilePath, unPackedAppFolder, bUDO);
+                }
             }
             #endregion
 
@@ -49,7 +57,14 @@ namespace JALROTIX.CommonLibrary.Runtime.ApplicationManager
 
             public virtual bool AppPackage(string fileName, string unPackedAppSrcLocation, string saveAsFullPathFilenameWithExt, bool bUDO)
             {
-                return Package(fileName, unPackedAppSrcLocation, saveAsFullPathFilenameWithExt, bUDO);
+                try
+                {
+                    return Package(fileName, unPackedAppSrcLocation, saveAsFullPathFilenameWithExt, bUDO);
+                }
+                catch (DllNotFoundException)
+                {
+                    return PVcAppPacker.AppPacker.Package(fileName, unPackedAppSrcLocation, saveAsFullPathFilenameWithExt, bUDO);
+                }
             }
 
 

@@ -8,5 +8,8 @@ namespace JALROTIX.CommonLibrary.Runtime.SystemInfo
     public static class PlatformSeriesEnum
     {
         public const int SLC = 0;
+
+        /// <summary>The PanelView 800 terminals, the 2711R family.</summary>
+        public const int PV800 = 1;
     }
 }

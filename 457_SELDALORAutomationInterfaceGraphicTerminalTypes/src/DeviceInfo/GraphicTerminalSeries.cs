@@ -1,0 +1,16 @@
+namespace SELDALOR.AutomationInterface.GraphicTerminal.Types.DeviceInfo
+{
+    /// <summary>
+    /// Terminal family by catalog prefix: 2711R is the PanelView 800, 2711C the PanelView Component.
+    /// </summary>
+    public enum GraphicTerminalSeries
+    {
+        NonPvc,
+        Series_2711R,
+        Series_2711C,
+        PV800 = Series_2711R,
+        PVC = Series_2711C,
+        /// <summary>The PanelView 800 terminals all have colour displays.</summary>
+        ColorGraphicTerminal = Series_2711R
+    }
+}

@@ -7,7 +7,11 @@ namespace TORLELIX.SLE.Interfaces
         SMF,
         LLA,
         LLB,
-        SOF
+        SOF,
+        // The logic editor window (133) opens the toolbox tab of the two-hand lane, which its
+        // safety-relay form shares; no definition file tags a category with them yet.
+        TwoHand,
+        TwoHandSSRelay
     }
 
     /// <summary>

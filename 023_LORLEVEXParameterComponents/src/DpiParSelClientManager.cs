@@ -21,16 +21,9 @@ using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Search;
 using TorvaZa.Client.Services.Query;
 using TorvaZa.Client.Services.Query.AbstractItem;
-using TorvaZa.UI.DIBClient;
 using TorvaZa.UI.DIBQuery;
 using TorvaZa.UI.ViewModels;
-using TorvaZa.UI.Models;
-using TorvaZa.UI.StateManager;
-using TorvaZa.UI.Common;
-using TorvaZa.UI.CommonControls;
-using TorvaZa.UI.WindowsControl;
 using TorvaZa.UI.WindowsControl.DIBClient;
-using TorvaZa.UI.WindowsControl.DIBExpressionEvaluator;
 
 namespace LORLEVEX.ParameterComponents
 {
@@ -252,12 +245,12 @@ namespace LORLEVEX.ParameterComponents
                {
                   ret = MergeExpr( ret,
                      param => ItemMatches( param, item.GetIdentifier, item.GetValue ),
-                     item.GetLogicOperator == LogicOperatorType.And );
+                     item.GetLogicOperator == LogicOperatorType.AND );
                }
                else
                {
                   ret = MergeExpr( ret, GetTests( item.GetQueryConditionItems ),
-                     item.GetLogicOperator == LogicOperatorType.And );
+                     item.GetLogicOperator == LogicOperatorType.AND );
                }
             }
          }

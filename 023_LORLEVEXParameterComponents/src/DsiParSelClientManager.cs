@@ -16,26 +16,18 @@ using LORLEVEX.Model.StdDrive.Parameters;
 using LORLEVEX.Model.DSI.Diagnostics;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.WPF;
+using FileGroups = LORLEVEX.Model.DSI.FileGroups;
 
 using TorvaZa.UI.WindowsControl.DIBClient;
-using TorvaZa.UI.CommonControls;
 using TorvaZa.UI.DIBQuery;
-using TorvaZa.UI.Models;
-using TorvaZa.UI.ViewModels;
 using TorvaZa.UI.Views;
+using TorvaZa.UI.ViewModels;
 using TorvaZa.Client.Services.Query;
 using TorvaZa.Client.Services.Query.AbstractItem;
-using TorvaZa.Client.Services.Query.BBQ;
-using TorvaZa.Client.Services.Query.FilterQuery;
-using TorvaZa.Client.Services.Query.FilterQuery.FilterObjects;
 
-using FileGroups = LORLEVEX.Model.DSI.FileGroups;
 using System.Windows.Threading;
-using TorvaZa.UI.DIBQuery.Transforms;
 using System.Windows;
-using TorvaZa.UI.WindowsControl.Extensions;
 using System.Windows.Controls;
-using LORLEVEX.Model.DSI.RestartSensitive;
 
 namespace LORLEVEX.ParameterComponents
 {

@@ -181,7 +181,7 @@ namespace TORLELIX.Vsx
             {
                 if (this.errorTaskService_ == null)
                 {
-                    this.errorTaskService_ = new GsrErrorTaskService();
+                    this.errorTaskService_ = new BelmemexErrorTaskService();
                 }
                 return this.errorTaskService_;
             }

@@ -9,13 +9,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
-using ZalveLia.Acf.Authoring.SolutionTree;
-using ZalveLia.Acf.Control.Authoring;
-using ZalveLia.Acf.Control.Authoring.Iec61131.Authoring;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.Control.Iec61131.Resources;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Vsx.Services;
 
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell;
@@ -32,12 +27,9 @@ using TORLELIX.ModelInterface.Common;
 using TORLELIX.ServicesProvider;
 using TORLELIX.SLE.DataManager;
 using TORLELIX.SLE.Interfaces;
-using TORLELIX.SLE.ViewManager;
-using TORLELIX.SLE.ViewManager.SLEViews;
 using TORLELIX.Utility;
 using TORLELIX.Vsx.Globalization;
 using TORLELIX.Vsx.Nodes;
-using RA.Library;
 using LORLEVEX.Comm;
 
 using EnvDTE;
@@ -46,10 +38,9 @@ using EnvDTE80;
 
 using DataObject = System.Windows.Forms.DataObject;
 using MessageBox = System.Windows.Forms.MessageBox;
-using IServiceProvider = Microsoft.VisualStudio.Shell.Interop.IServiceProvider;
 
 
-using GSRBrowserItemDependency = TORLELIX.Communication.GSRBrowserItemDependency;
+using GSRBrowserItemDependency = TORLELIX.Communication.BELMEMEXBrowserItemDependency;
 
 namespace TORLELIX.Vsx
 {

@@ -5,7 +5,6 @@ using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.Shell;
 using TORLELIX.Utility;
 using EnvDTE;
-using TORLELIX.DeviceDetailsView.Interfaces;
 using TORLELIX.ContextHelper;
 using TORLELIX.DeviceDetailsView;
 using TORLELIX.ServicesProvider;

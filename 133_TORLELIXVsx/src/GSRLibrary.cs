@@ -18,7 +18,6 @@ using System.Collections.Generic;
 using ZalveLia.Acf.DeviceManagement;
 using TORLELIX.Vsx.Nodes;
 using System.ComponentModel.Design;
-using CCWGlobal = SELDALOR.CatalogService.CCWGlobal;
 using SELDALOR.CatalogService;
 using TORLELIX.ServicesProvider;
 using GSRInterfaces = TORLELIX.ModelInterface;

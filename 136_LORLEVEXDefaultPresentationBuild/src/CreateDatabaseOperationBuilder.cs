@@ -1,14 +1,9 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.Node;
 using LORLEVEX.Model.StdDrive.Node;
-using LORLEVEX.Model.StdDrive.NodeStates;
-using LORLEVEX.Model.StdDrive.StringData;
 using LORLEVEX.OperationComponents;
 using LORLEVEX.PresentationModels.Repository;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.ObjectHierarchy;
-using LORLEVEX.Utilities.StringSpecifier;
-using LORLEVEX.Utilities.UDCType;
 using LORLEVEX.Utilities.WPF;
 using System;
 

@@ -1,5 +1,4 @@
 using LORLEVEX.Framework.API.Objects;
-using LORLEVEX.Framework.ResourceHandler;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.Node;

@@ -7,14 +7,13 @@ using LORLEVEX.Model.Core;
 using LORLEVEX.OperationComponents;
 using LORLEVEX.PresentationModels.Repository;
 using LORLEVEX.Utilities;
-using Logger = LORLEVEX.Utilities.Logger;
 
 namespace LORLEVEX.DefaultPresentationBuilders
 {
     /// <summary>
     /// Container for all operations that can be performed on device logix.
     /// </summary>
-    public class DeviceLogixOperationModel : IDeviceLogixOperation
+    public class DeviceLogixOperationModel : IDeviceLogixOperation, LORLEVEX.PresentationModels.Repository.IRepositoryItem
     {
         #region Constructor
 
@@ -115,7 +114,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
                     token = new TaskToken();
                     deviceLogix.ProgressDialogTaskData = token;
                 }
-                result = await LongTask.AsResult(WorkflowManager.StartWorkflow(CurrentOperation, deviceLogix.ProgressDialogTaskData));
+                result = await LongTask.AsResult(WorkflowManager.StartWorkflow(CurrentOperation, deviceLogix.ProgressDialogTaskData), true);
                 // Cleared even when a caller supplied the token, so the next run starts without
                 // progress data.
                 deviceLogix.ProgressDialogTaskData = null;
@@ -132,7 +131,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
             // Both workflow failures and the unsupported case are logged before being returned.
             if (result.IsError())
             {
-                LORLEVEX.Utilities.Logger.Instance.Error(result);
+                Logger.Instance.Error(result);
             }
 
             return result;

@@ -27,7 +27,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
       private IDpiDynamicPeripheralItem m_item;
       private IDynamicPeripheralSelection m_primarySelection;
       private IDynamicPeripheralSelection m_secondarySelection;
-      private IConnection m_connection;
+      private LORLEVEX.Utilities.Message.IConnection m_connection;
       private IDpiNode m_node;
       private SingleUpdater m_portsUpdater;
 
@@ -156,7 +156,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
       #endregion Properties
 
       #region Constructor
-      public DpiDynamicPeripheral(IDpiDynamicPeripheralItem item, IConnection connection)
+      public DpiDynamicPeripheral(IDpiDynamicPeripheralItem item, LORLEVEX.Utilities.Message.IConnection connection)
       {
          m_item = item;
          m_node = item.Manager.Node;
@@ -168,7 +168,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
          // The updater is created after the lists and current selections exist, because its
          // callback searches those lists.
          m_portsUpdater = SingleUpdater.Create(m_node.PortManagement, Timeout.InfiniteTimeSpan, PortsChanged); 
-         m_portsUpdater.CallbackData = CallbackData.OnBasicDataRead;
+         m_portsUpdater.CallbackData = CallbackData.AllReturned;
          m_node.CanWriteRefreshed += CanWriteRefreshed;
       }
 
@@ -233,7 +233,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
                // If the request could not be shown, the change goes ahead.
                return true;
             }
-            return request.Response == MessageInputButtons.Ok;
+            return request.Response == MessageInputButtons.OK;
          }
          return true;
       }
@@ -291,7 +291,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
 
       private ReadOnlyCollection<KeyValuePair<byte, string>> GetPrimarySelectionEnumeration()
       {
-         return ((IDpiModuleData)m_item.Manager).Parameters.Items[m_item.FirstParameterNumber].EnumList;
+         return ((IDpiBasicParameterItemEnum)((IDpiModuleData)m_item.Manager).Parameters.Items[m_item.FirstParameterNumber]).EnumValues.ToList().AsReadOnly();
       }
 
       #endregion primary selections
@@ -353,7 +353,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
 
       private ReadOnlyCollection<KeyValuePair<byte, string>> GetSecondarySelectionEnumeration( ushort secondParameter )
       {
-         return ((IDpiModuleData)m_item.Manager).Parameters.Items[ secondParameter ].EnumList;
+         return ((IDpiBasicParameterItemEnum)((IDpiModuleData)m_item.Manager).Parameters.Items[ secondParameter ]).EnumValues.ToList().AsReadOnly();
       }
 
       #endregion secondary selections
@@ -384,7 +384,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
          {
             // Rebuilds the id with the fixed brand code, keeping versions, family, config and
             // custom codes from the requested id.
-            var newId = new DpiId(requestedId.NormalVersion, DraroVioBrandCode.TorvaZa, ((DraroVioId)requestedId).FamilyCode, ((DraroVioId)requestedId).ConfigCode, ((DraroVioId)requestedId).CustomCode, requestedId.CustomVersion);
+            var newId = new DpiId(requestedId.NormalVersion, DraroVioBrandCode.AB, ((DraroVioId)requestedId).FamilyCode, ((DraroVioId)requestedId).ConfigCode, ((DraroVioId)requestedId).CustomCode, requestedId.CustomVersion);
             ports.Add(m_item.PortNumber, newId);
          }
          return new FullPortArrangement(ports, m_node.PortManagement.Data.Value.PrimaryPort, m_node.PortManagement.Data.Value.ConnectedPort);
@@ -415,8 +415,8 @@ namespace LORLEVEX.DefaultPresentationBuilders
       /// </summary>
       private DpiSiId GetRequestedId(DynamicPeripheralDefinitionItemMappingTableData data, bool getIdEvenIfNoDb = false)
       {
-         var id = new DpiId( Math2.Version0, DraroVioBrandCode.TorvaZa, data.FamilyCode, data.ConfigCode, 0, Math2.Version0);
-         var siId = DpiId.GetAllDatabasesInConfigForId(DatabasesV2.DefaultSearcher, m_node.PrimaryModule.ModuleId, id, DpiIdType.IdInformationOnly).FirstOrDefault()?.Item2;
+         var id = new DpiId( Math2.Version0, DraroVioBrandCode.AB, data.FamilyCode, data.ConfigCode, 0, Math2.Version0);
+         var siId = DpiId.GetAllDatabasesInConfigForId(DatabasesV2.DefaultSearcher, m_node.PrimaryModule.ModuleId, id, DpiIdType.Unspecified).FirstOrDefault()?.Item2;
          if (siId.IsNull() && getIdEvenIfNoDb)
          {
             siId = new DpiSiId(id, m_node.PrimaryModule.ModuleId);

@@ -18,7 +18,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
     /// <summary>
     ///     Dpi dynamic peripheral model
     /// </summary>
-    public class DpiDynamicPeripheralModel : IDynamicPeripherals
+    public class DpiDynamicPeripheralModel : IDynamicPeripherals, LORLEVEX.PresentationModels.Repository.IRepositoryItem
     {
         /// <summary>
         ///     Creates a new model.
@@ -50,7 +50,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
             // rebuilt when a port's identity changes.
             m_portsUpdater = SingleUpdater.Create(m_node.PortManagement, Timeout.InfiniteTimeSpan, PortsChanged);
             
-            m_portsUpdater.CallbackData = CallbackData.PreserveAll;
+            m_portsUpdater.CallbackData = CallbackData.AllReturned;
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
 
             // Ports whose online database is missing are dropped from the saved arrangement and
             // written as parameter selections instead.
-            var missingDbPorts = DynamicPeripherals.Where(a => a.IsOnlineDatabaseMissing).Select(a => a.PortNumber).ToHashSet();
+            var missingDbPorts = LORLEVEX.Utilities.CollectionExtensions.ToHashSet(DynamicPeripherals.Where(a => a.IsOnlineDatabaseMissing).Select(a => a.PortNumber));
 
             var ports = interesting.Ports.Where(a => !missingDbPorts.Contains(a.Key)).ToDictionary(a => a.Key, a => a.Value);
             FullPortArrangement newData = new FullPortArrangement(ports, m_dynamicPeripheralClass.Node.PortManagement.Data.Value.PrimaryPort, m_dynamicPeripheralClass.Node.PortManagement.Data.Value.ConnectedPort);
@@ -139,7 +139,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
         private IDpiDynamicPeripheralClass m_dynamicPeripheralClass;
         private IDpiNode m_node;
         private List<IDynamicPeripheral> m_dynamicPeripherals;
-        private IConnection m_connection;
+        private LORLEVEX.Utilities.Message.IConnection m_connection;
         private SingleUpdater m_portsUpdater;
 
         private void PortsChanged(Datum<FullPortArrangement> arg1, UpdateInfo arg2)
@@ -152,7 +152,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
                 {
                     // Old peripherals are disposed before being replaced so they stop reacting to
                     // the connection.
-                    dp.Dispose();
+                    (dp as IDisposable)?.Dispose();
                 }
 
                 m_dynamicPeripherals = new List<IDynamicPeripheral>();

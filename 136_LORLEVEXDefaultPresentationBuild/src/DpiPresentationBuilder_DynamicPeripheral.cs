@@ -1,4 +1,3 @@
-using LORLEVEX.Framework.ResourceHandler;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI.Node;
 using LORLEVEX.PresentationModels.Models;

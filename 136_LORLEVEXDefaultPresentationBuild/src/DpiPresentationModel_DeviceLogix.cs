@@ -13,14 +13,13 @@ using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.DeviceLogix;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Utilities.WPF;
-using Logger = LORLEVEX.Utilities.Logger;
 
 namespace LORLEVEX.DefaultPresentationBuilders
 {
     /// <summary>
     /// Presentation Model for information regarding Device Logix.
     /// </summary>
-    public class DpiPresentationModel_DeviceLogix : NotifyPropertyChanged, IDeviceLogix
+    public class DpiPresentationModel_DeviceLogix : NotifyPropertyChanged, IDeviceLogix, LORLEVEX.PresentationModels.Repository.IRepositoryItem
     {
         private readonly IDpiNode m_node;
         private readonly IDpiDeviceLogixClass m_deviceLogixClass;
@@ -176,7 +175,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
             // Polling starts disabled; EnableUpdates switches it to a three-second interval.
             m_updater.UpdateInterval = Timeout.InfiniteTimeSpan;
             // Update fires only when polled data has changed.
-            m_updater.CallbackData = CallbackData.Updated;
+            m_updater.CallbackData = CallbackData.OnlyChanged;
             m_updater.Update += ModelChanged;
 
             m_updater.Items.Add(m_deviceLogixClass.ConfigProperties);
@@ -282,7 +281,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
         {
             Result result =
                 await
-                    LongTask.AsResult(m_deviceLogixClass.LogicEnable.WriteAsync(value.Value));
+                    LongTask.AsResult(m_deviceLogixClass.LogicEnable.WriteAsync(value.Value), true);
             // Errors are shown to the user through the node's confirmation service.
             HandleResult(result);
         }

@@ -84,7 +84,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
       this.m_updater = SingleUpdater.Create(node.PortManagement, TimeSpan.FromSeconds(m_Interval), this.UpdaterUpdate);
       // The callback receives the sender's data, a Datum of FullPortArrangement, which
       // UpdaterUpdate ignores and simply rebuilds the whole list.
-      this.m_updater.CallbackData = CallbackData.Sender;
+      this.m_updater.CallbackData = CallbackData.OnlyChanged;
     }
 
     /// <summary>

@@ -1,9 +1,5 @@
-using LORLEVEX.DrivePresentationModels.PresentationModels.DataLogToolModel;
-using LORLEVEX.DrivePresentationModels.PresentationModels.RscToolModel;
 using LORLEVEX.Framework.API.Contracts;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.Bundles;
-using LORLEVEX.Model.DPI.DataLog;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Utilities.WPF;

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using LORLEVEX.DrivePresentationModels.PresentationModels;
-using LORLEVEX.DrivePresentationModels.PresentationModels.FaultToolModel;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.DPI.FaultGroup;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.WPF;
 using LORLEVEX.DefaultPresentationBuilders.Properties;

@@ -73,7 +73,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
             {
                 List<ICompatibleWizard> wizardList = new List<ICompatibleWizard>();
 
-                m_wizardBrowser.GetListOfWizards(m_node.PrimaryModule, (int)UdcWizardType.Miscellaneous, hostType, true, out wizardList);
+                m_wizardBrowser.GetListOfWizards(m_node.PrimaryModule, (int)LORLEVEX.DrivePresentationModels.WizardType.Other, hostType, true, out wizardList);
 
 
                 // First wizard whose class contains SearchString; a null SearchString makes
@@ -135,14 +135,14 @@ namespace LORLEVEX.DefaultPresentationBuilders
         public static UdcHostAppType DetermineHostAppType()
         {
 
-            // Only the DesignStudio host gets its own type; every other host is treated as Studio.
-            if (LORLEVEX.Utilities.UdcHost.HostId.BaseIdType == HostType.DesignStudio)
+            // Only the workbench host gets its own type; every other host is treated as a drive tool.
+            if (UdcHost.HostId.BaseIdType == HostType.DrivesCCW)
             {
-                return UdcHostAppType.DesignStudioUdcGenericTool;
+                return UdcHostAppType.CCW;
             }
             else
             {
-                return UdcHostAppType.StudioUDCGenericTool;
+                return UdcHostAppType.DriveTools;
             }
 
         }

@@ -1,12 +1,9 @@
 using LORLEVEX.DrivePresentationModels.Models;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Node;
-using LORLEVEX.Model.StdDrive.NodeStates;
-using LORLEVEX.Model.StdDrive.StringData;
 using LORLEVEX.PresentationModels.Repository;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Utilities.ObjectHierarchy;
 using LORLEVEX.Utilities.WPF;
 using System;
 

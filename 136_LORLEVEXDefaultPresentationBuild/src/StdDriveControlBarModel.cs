@@ -8,7 +8,7 @@ using LORLEVEX.Utilities.WPF;
 
 namespace LORLEVEX.DefaultPresentationBuilders
 {
-    public class StdDriveControlBarModel : NotifyPropertyChanged, IControlBarModel
+    public class StdDriveControlBarModel : NotifyPropertyChanged, IControlBarModel, LORLEVEX.PresentationModels.Repository.IRepositoryItem
     {
         private IStdDriveNode m_node;
 

@@ -12,8 +12,6 @@ namespace LORLEVEX.DefaultPresentationBuilders
   using LORLEVEX.PresentationModels.Repository;
   using LORLEVEX.Utilities;
   using LORLEVEX.Utilities.Message;
-  using LORLEVEX.Utilities.ObjectStorage;
-  using LORLEVEX.Utilities.UdcHost;
   using IMod = LORLEVEX.Model.Core.IModule;
 
   /// <summary>
@@ -109,7 +107,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
       List<ICompatibleWizard> tempWizardList;
       // The list is fetched from the browser on every read of WizardsList, so each read builds new
       // instances.
-      this.m_wizardBrowser.GetListOfWizards(this.m_node.PrimaryModule, WizardFilters.FlatFile, hostAppType, true, out tempWizardList);
+      this.m_wizardBrowser.GetListOfWizards(this.m_node.PrimaryModule, (int)ClientLevelFlags.All, hostAppType, true, out tempWizardList);
 
       foreach (var wiz in tempWizardList)
       {
@@ -165,13 +163,13 @@ namespace LORLEVEX.DefaultPresentationBuilders
     /// </returns>
     public UdcHostAppType DetermineHostAppType()
     {
-      // The web host maps to Rtus; every other host type is treated as a workstation.
-      if (HostId.BaseIdType == HostType.UDCWEB)
+      // The add-on-profile host gets its own type; every other host is treated as the workbench.
+      if (UdcHost.HostId.BaseIdType == HostType.DrivesAop)
       {
-        return UdcHostAppType.Rtus;
+        return UdcHostAppType.AddOnProfile;
       }
 
-      return UdcHostAppType.UdcWorkStation;
+      return UdcHostAppType.CCW;
     }
 
     /// <summary>

@@ -214,7 +214,7 @@ namespace AdcAuditorWizard
             // 
             // wizNavTreeViewImageList
             // 
-            wizNavTreeViewImageList.ImageStream = (ImageListStreamer)resources.GetObject("wizNavTreeViewImageList.ImageStream");
+            wizNavTreeViewImageList.ImageStream = (ImageListStreamer)resources.GetObject("wizNavTreeViewImageList.ImageStream") ?? wizNavTreeViewImageList.ImageStream;
             wizNavTreeViewImageList.Images.SetKeyName(0, "");
             wizNavTreeViewImageList.Images.SetKeyName(1, "");
             wizNavTreeViewImageList.Images.SetKeyName(2, "");

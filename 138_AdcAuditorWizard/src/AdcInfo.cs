@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using PelreVo;
+using DALMELIO.DrvAPI.Protocols.LanviNix;
 
 namespace AdcAuditorWizard
 {

@@ -21,7 +21,7 @@ namespace AdcAuditorWizard
 
         private IWin32Window m_owner;
         private AdcInfo m_adcInfo;
-        private readonly ParameterID m_writeMaskPar = new ParameterID(0, 888, ParameterType.Internal);
+        private readonly ParameterID m_writeMaskPar = new ParameterID(0, 888, ParameterType.RealParameter);
         /// <summary>
         /// Re-entrancy flag shared by UpdateAllSet and UpdateFromAllSet. It is held at 1 while
         /// InitWriteMaskGrid fills the cells, because a CellValueChanged raised then would cast the
@@ -299,7 +299,7 @@ namespace AdcAuditorWizard
                     DeviceAccessDT da;
                     // A nonzero return means the browse failed or was cancelled. LastError is
                     // shown only when it holds text.
-                    if (m_adcInfo.OfflineDA.BrowseForDevice(m_owner.Handle.ToInt32(), eClientApp.eCA_COMMISSIONING_WIZARD, out da) != 0)
+                    if (m_adcInfo.OfflineDA.BrowseForDevice(m_owner.Handle.ToInt32(), eClientApp.sWizards, out da) != 0)
                     {
                         if (!String.IsNullOrEmpty(m_adcInfo.OfflineDA.LastError))
                         {
@@ -446,7 +446,7 @@ namespace AdcAuditorWizard
                 // We can't count on an 'AdcSettingsChanged' event from the combo boxes
                 // for when the item changes to 'None', so instead of just 'SafetyCardPort' 
                 // and 'S3SafetyCardPort', check all ports.
-                if (portInfo.Usage != AdcConfigControl.ComboBoxSpecialCases.NONE)
+                if (portInfo.Usage != AdcUsageSetting.A_AdcDisabled)
                 {
                     Enabled = true;
                     break;

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using PelreVo;
+using ZenmeTro;
 
 namespace AdcAuditorWizard
 {
@@ -52,7 +53,7 @@ namespace AdcAuditorWizard
 		            }
 
                 //Create new instances of the DeviceAccessDT using the passed in connection instance guid's
-                using (DeviceAccessDT offlineDA = new DeviceAccessDT(offlineSchema, offlineDisplaySchema, (eClientApp)CommonParentForm.eClientApp.ADCAuditWizard))
+                using (DeviceAccessDT offlineDA = new DeviceAccessDT(offlineSchema, offlineDisplaySchema, eClientApp.ADCAuditWizard))
                 {
                     // The wizard edits a cache clone, and the device access it was cloned from is
                     // disposed right away. Edits reach the host's schema only through the copy
@@ -62,7 +63,7 @@ namespace AdcAuditorWizard
                 // A schema of zero or less means no online connection, so OnlineDA stays null.
                 if (onlineSchema > 0)
                 {
-                    adcInfo.OnlineDA = new DeviceAccessDT(onlineSchema, onlineSchema, (eClientApp)CommonParentForm.eClientApp.ADCAuditWizard);
+                    adcInfo.OnlineDA = new DeviceAccessDT(onlineSchema, onlineSchema, eClientApp.ADCAuditWizard);
                 }
                 
                 //Show the settings form using the specified parent window. 
@@ -89,7 +90,7 @@ namespace AdcAuditorWizard
                         adcSettings = settings.ToString();
                         // A fresh device access on the original offline schema receives the edited
                         // clone's data. This is how the edits are committed to the host.
-                        using (DeviceAccessDT offlineCopy = new DeviceAccessDT(offlineSchema, offlineDisplaySchema, (eClientApp)CommonParentForm.eClientApp.ADCAuditWizard))
+                        using (DeviceAccessDT offlineCopy = new DeviceAccessDT(offlineSchema, offlineDisplaySchema, eClientApp.ADCAuditWizard))
                         {
                             offlineCopy.CopyDataFrom(adcInfo.OfflineDA);
                         }

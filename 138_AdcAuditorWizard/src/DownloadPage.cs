@@ -7,6 +7,8 @@ using AdcAuditorWizard.Properties;
 using System.Threading;
 using System.Collections.Generic;
 using PelreVo;
+using DALMELIO.DrvAPI;
+using DALMELIO.DrvAPI.Protocols.LanviNix;
 
 
 namespace AdcAuditorWizard

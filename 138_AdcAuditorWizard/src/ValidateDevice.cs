@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using ZenmeTro;
 using PelreVo;
+using DALMELIO.DrvAPI.Protocols.LanviNix;
 using RADrvWizardControls;
 using AdcAuditorWizard.Properties;
 
@@ -311,12 +312,12 @@ namespace AdcAuditorWizard
 			int isLocked = -1;
 			// If the read fails or the value is anything other than 1, nothing is added to the
 			// result.
-			if ((m_fullDA.OnlineDA.GetParameterValue(new ParameterID(writeFailure.PortNumber, 5, ParameterType.BUIP), out isLocked) == structErrCode.ERR_SUCCESS) &&
+			if ((m_fullDA.OnlineDA.GetParameterValue(new ParameterID(writeFailure.PortNumber, 5, ParameterType.RealParameter), out isLocked) == structErrCode.ERR_SUCCESS) &&
 				(isLocked == 1))
 					testCases |= FailureCases.UnlockSafetyCard;
 			
 			int isProg = -1;
-			if ((m_fullDA.OnlineDA.GetParameterValue(new ParameterID(writeFailure.PortNumber, 6, ParameterType.BUIP), out isProg) == structErrCode.ERR_SUCCESS) &&
+			if ((m_fullDA.OnlineDA.GetParameterValue(new ParameterID(writeFailure.PortNumber, 6, ParameterType.RealParameter), out isProg) == structErrCode.ERR_SUCCESS) &&
 				(isProg == 1))
 					testCases |= FailureCases.SafetyCardToProgram;
 			
@@ -326,7 +327,7 @@ namespace AdcAuditorWizard
 		private FailureCases TestDeviceLogixFailure(DpiMsg writeFailure)
 		{
 			int safeRun = 5;
-			if ((m_fullDA.OnlineDA.GetParameterValue(new ParameterID(writeFailure.PortNumber, 53, ParameterType.WORD), out safeRun) == structErrCode.ERR_SUCCESS) &&
+			if ((m_fullDA.OnlineDA.GetParameterValue(new ParameterID(writeFailure.PortNumber, 53, ParameterType.RealParameter), out safeRun) == structErrCode.ERR_SUCCESS) &&
 				(safeRun == 0))
 					return FailureCases.DisableDeviceLogix;
 			return FailureCases.Success;
@@ -401,7 +402,7 @@ namespace AdcAuditorWizard
 				// Convert value
 				double dVal;
 				CachedParameter cachedParameter = ((RADrvAPIForm)m_apiForm).GetCachedParameter(parameter);
-				if (cachedParameter.pi.enumTypeParameter == eRADrvDataType.STRUCTURE_FLOAT)
+				if (cachedParameter.pi.enumTypeParameter == eRADrvDataType._DATATYPE_REAL_32)
 					dVal = (new Int32Float{ Int32 = value }).Float;
 				else if (!cachedParameter.pi.descriptorAttributes.bParameterSignedType)
 					dVal = (UInt32)value;
@@ -415,7 +416,7 @@ namespace AdcAuditorWizard
 					int limitInt = minCache.InternalValue;
 
 					double limit;
-					if (minCache.pi.enumTypeParameter == eRADrvDataType.STRUCTURE_FLOAT)
+					if (minCache.pi.enumTypeParameter == eRADrvDataType._DATATYPE_REAL_32)
 						limit = (new Int32Float { Int32 = limitInt }).Float;
 					else if (!minCache.pi.descriptorAttributes.bParameterSignedType)
 						limit = (UInt32)limitInt;
@@ -433,7 +434,7 @@ namespace AdcAuditorWizard
 					int limitInt = maxCache.InternalValue;
 
 					double limit;
-					if (maxCache.pi.enumTypeParameter == eRADrvDataType.STRUCTURE_FLOAT)
+					if (maxCache.pi.enumTypeParameter == eRADrvDataType._DATATYPE_REAL_32)
 						limit = (new Int32Float { Int32 = limitInt }).Float;
 					else if (!maxCache.pi.descriptorAttributes.bParameterSignedType)
 						limit = (UInt32)limitInt;

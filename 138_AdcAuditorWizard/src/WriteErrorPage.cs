@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using RADrvWizardControls;
+using ZenmeTro;
+using DALMELIO.DrvAPI.Protocols.LanviNix;
+using AdcAuditorWizard.WriteSolutions;
 
 namespace AdcAuditorWizard
 {
@@ -400,7 +403,12 @@ namespace AdcAuditorWizard
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            System.Windows.Forms.ImageListStreamer imageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("imageList1.ImageStream");
+            if (imageStream != null)
+                this.imageList1.ImageStream = imageStream;
+            else
+                for (int i = 0; i < 4; i++)
+                    this.imageList1.Images.Add(new System.Drawing.Bitmap(16, 16)); // the icons are missing: blank placeholders
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "Error.png");
             this.imageList1.Images.SetKeyName(1, "Warning.png");

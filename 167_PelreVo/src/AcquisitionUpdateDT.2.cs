@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using ZenmeTro;
 using PelreVo.My.Resources;
 using System.Diagnostics;
-using DriveToolsWrapper;
-using COMDrvAPI;
 using System.Globalization;
 using System.Windows.Forms;
 using System.Collections;

@@ -280,7 +280,7 @@ namespace PelreVo
                                 {
                                     m_PortLostComm[(int)dictionaryEntry.Key] = bFlt;
                                     // communications lost
-                                    m_AsyncControl.BeginInvoke(new DoOnCommLost_del(this.OnCommLost), new object[] { new ZenmeTro.CommLostEventArgs((int)dictionaryEntry.Key, bFlt ? ZenmeTro.CommLostTypes.Lost : ZenmeTro.CommLostTypes.Restored) });
+                                    m_AsyncControl.BeginInvoke(new DoOnCommLost_del(this.OnCommLost), new object[] { new ZenmeTro.CommLostEventArgs((int)dictionaryEntry.Key, bFlt ? ZenmeTro.CommLostTypes.CommLost : ZenmeTro.CommLostTypes.CommRegained) });
                                 }
                                 // The args are rebuilt rather than reused so the looked-up text
                                 // travels with the update. A null text becomes an empty string,
@@ -503,7 +503,7 @@ namespace PelreVo
                     // A zero link while the update priority is PriorityNone is handled here
                     // because no value update will follow on its own. The parameter is marked as
                     // received and flushed now, so the link change still reaches the application.
-                    if ((e.LinkValue == 0) && (this.m_ClientDataCallBack.UpdatePriority == UpdatePriority.PriorityNone))
+                    if ((e.LinkValue == 0) && (this.m_ClientDataCallBack.UpdatePriority == UpdatePriority.UpdateOnChange))
                     {
                         m_NeedHaveParams.SetHave(e.Parameter, true);
                         m_UpdateParams.Set();
@@ -516,7 +516,7 @@ namespace PelreVo
                     // value read fills it in.
                     ParameterValue_ID p = new ParameterValue_ID(e.Parameter, null, 0, new ParameterID(e.Parameter.Port, e.LinkValue, e.Parameter.Type));
                     m_ParameterUpdates.Add(e.Parameter, p);
-                    if ((e.LinkValue == 0) && (this.m_ClientDataCallBack.UpdatePriority == UpdatePriority.PriorityNone))
+                    if ((e.LinkValue == 0) && (this.m_ClientDataCallBack.UpdatePriority == UpdatePriority.UpdateOnChange))
                     {
                         // Need to send a new thread message because we can not drive a notification on the main thread from the COM callback thread
                         this.m_AsyncControl.BeginInvoke(new del_ReadValues_LinkClear(this.ReadValues_LinkClear), new object[] { e.Parameter });
@@ -724,9 +724,9 @@ namespace PelreVo
                 }
 
                 // This must be done because the call back will be driven with this set even though it's off line, so we can't allowit.
-                if (!bOnLine && (Priority == UpdatePriority.PriorityAll))
+                if (!bOnLine && (Priority == UpdatePriority.UpdateAllAtRate))
                 {
-                    Priority = UpdatePriority.PriorityNone;
+                    Priority = UpdatePriority.UpdateOnChange;
                 }
 
                 if (m_ClientDataCallBack != null)

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using COMWrapperDT;
 using ZenmeTro;
+using DALMELIO.DrvAPI.Protocols.LanviNix;
 
 namespace PelreVo
 {

@@ -1,6 +1,7 @@
 namespace PelreVo
 {
     using ZenmeTro;
+    using DALMELIO.DrvAPI.Protocols.LanviNix;
     using System;
     using System.Collections.Generic;
     using System.Text;
@@ -69,73 +70,73 @@ namespace PelreVo
             switch (MyExt.ParameterType(descriptor))
             {
                 case DpiParameterType.Bool_16:
-                    attributes.nParameterDataType = eRADrvDataType.Bool16;
+                    attributes.nParameterDataType = eRADrvDataType._DATATYPE_BOOL_16;
                     break;
 
                 case DpiParameterType.Bool_32:
-                    attributes.nParameterDataType = eRADrvDataType.Bool32;
+                    attributes.nParameterDataType = eRADrvDataType._DATATYPE_BOOL_32;
                     break;
 
                 case DpiParameterType.Bool_8:
-                    attributes.nParameterDataType = eRADrvDataType.Bool8;
+                    attributes.nParameterDataType = eRADrvDataType._DATATYPE_BOOL_8;
                     break;
 
                 case DpiParameterType.Byte:
                     if (attributes.bParameterEnumTextType)
                     {
-                        attributes.nParameterDataType = eRADrvDataType.Enum8;
+                        attributes.nParameterDataType = eRADrvDataType._DATATYPE_UINT_8_ENUM;
                     }
                     else if (attributes.bParameterSignedType)
                     {
-                        attributes.nParameterDataType = eRADrvDataType.SByte;
+                        attributes.nParameterDataType = eRADrvDataType._DATATYPE_INT_8;
                     }
                     else
                     {
-                        attributes.nParameterDataType = eRADrvDataType.Byte;
+                        attributes.nParameterDataType = eRADrvDataType._DATATYPE_UINT_8;
                     }
                     break;
 
                 case DpiParameterType.Char:
-                    attributes.nParameterDataType = eRADrvDataType.String;
+                    attributes.nParameterDataType = eRADrvDataType._DATATYPE_CHAR;
                     break;
 
                 case DpiParameterType.Int16:
                     if (attributes.bParameterEnumTextType)
                     {
-                        attributes.nParameterDataType = eRADrvDataType.Enum16;
+                        attributes.nParameterDataType = eRADrvDataType._DATATYPE_UINT_16_ENUM;
                     }
                     else if (attributes.bParameterSignedType)
                     {
-                        attributes.nParameterDataType = eRADrvDataType.Int16;
+                        attributes.nParameterDataType = eRADrvDataType._DATATYPE_INT_16;
                     }
                     else
                     {
-                        attributes.nParameterDataType = eRADrvDataType.UInt16;
+                        attributes.nParameterDataType = eRADrvDataType._DATATYPE_UINT_16;
                     }
                     break;
 
                 case DpiParameterType.Int32:
                     if (attributes.bParameterEnumTextType)
                     {
-                        attributes.nParameterDataType = eRADrvDataType.Enum32;
+                        attributes.nParameterDataType = eRADrvDataType._DATATYPE_UINT_32_ENUM;
                     }
                     else if (attributes.bParameterSignedType)
                     {
-                        attributes.nParameterDataType = eRADrvDataType.Int32;
+                        attributes.nParameterDataType = eRADrvDataType._DATATYPE_INT_32;
                     }
                     else
                     {
-                        attributes.nParameterDataType = eRADrvDataType.UInt32;
+                        attributes.nParameterDataType = eRADrvDataType._DATATYPE_UINT_32;
                     }
                     break;
 
                 case DpiParameterType.Single:
-                    attributes.nParameterDataType = eRADrvDataType.Float;
+                    attributes.nParameterDataType = eRADrvDataType._DATATYPE_REAL_32;
                     break;
 
                 // Any descriptor type not listed here becomes Invalid rather than throwing.
                 default:
-                    attributes.nParameterDataType = eRADrvDataType.Invalid;
+                    attributes.nParameterDataType = eRADrvDataType._DATATYPE_UNKNOWN;
                     break;
             }
             return attributes;
@@ -190,7 +191,7 @@ namespace PelreVo
         public override int ConvertParameterEngineerValueStringToInternal(int nPortValue, int nParameterNumber, string strParameterEngineerValue, out int nParameterValue)
         {
             // The bool/bool constructor is used here, while the sibling overloads build the ID
-            // with ParameterType.Parameter. Both forms are kept as they stand.
+            // with ParameterType.RealParameter. Both forms are kept as they stand.
             return this.ConvertParameterEngineerValueStringToInternal(new ParameterID(nPortValue, nParameterNumber, false, false), strParameterEngineerValue, out nParameterValue);
         }
 
@@ -229,7 +230,7 @@ namespace PelreVo
             {
                 // For Float parameters decimal digits are not applied. The scaled result is stored
                 // as the raw IEEE bit pattern of a float, not as a rounded integer.
-                if (data.Info.enumTypeParameter == eRADrvDataType.Float)
+                if (data.Info.enumTypeParameter == eRADrvDataType._DATATYPE_REAL_32)
                 {
                     result *= data.Info.nDivisor;
                     result /= data.Info.nBase * data.Info.nMultiplier;
@@ -267,7 +268,7 @@ namespace PelreVo
 
         public override int ConvertParameterInternalValueToEngineer(int nPortValue, int nParameterNumber, int nParameterValue, out string strParameterEngineerValue)
         {
-            return this.ConvertParameterInternalValueToEngineer(new ParameterID(nPortValue, nParameterNumber, ParameterType.Parameter), nParameterValue, out strParameterEngineerValue);
+            return this.ConvertParameterInternalValueToEngineer(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), nParameterValue, out strParameterEngineerValue);
         }
 
         /// <summary>
@@ -296,7 +297,7 @@ namespace PelreVo
             {
                 double num;
                 ushort num2;
-                if (data.Info.enumTypeParameter == eRADrvDataType.Float)
+                if (data.Info.enumTypeParameter == eRADrvDataType._DATATYPE_REAL_32)
                 {
                     // For Float the int holds float bits, reinterpreted without conversion, and no
                     // 10^digits division follows.
@@ -309,7 +310,7 @@ namespace PelreVo
                 {
                     // UInt32 and Enum32 values are widened as unsigned, so raw -1 becomes
                     // 4294967295 instead of -1. All other types widen as signed.
-                    if ((data.Info.enumTypeParameter == eRADrvDataType.UInt32) || (data.Info.enumTypeParameter == eRADrvDataType.Enum32))
+                    if ((data.Info.enumTypeParameter == eRADrvDataType._DATATYPE_UINT_32) || (data.Info.enumTypeParameter == eRADrvDataType._DATATYPE_UINT_32_ENUM))
                     {
                         num = (uint) nParameterValue;
                     }
@@ -367,7 +368,7 @@ namespace PelreVo
         {
             DescriptorAttributes = new structParameterDescriptorAttributes();
             ParamData data;
-            int returnCode = this.GetFullInfo(new ParameterID(nPortValue, nParameterNumber, ParameterType.Parameter), out data);
+            int returnCode = this.GetFullInfo(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), out data);
             if (returnCode != 0)
             {
                 return returnCode;
@@ -406,7 +407,7 @@ namespace PelreVo
 
         public override int GetEnumText(int nPortValue, int nParameterNumber, int nEnumValue, out string strEnumText)
         {
-            return this.GetEnumText(new ParameterID(nPortValue, nParameterNumber, ParameterType.Parameter), nEnumValue, out strEnumText);
+            return this.GetEnumText(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), nEnumValue, out strEnumText);
         }
 
         public override int GetEnumText(ParameterID parameterID, int nEnumValue, out string strEnumText)
@@ -421,7 +422,7 @@ namespace PelreVo
 
         public override int GetFileCount(int nPortValue, out int nFileCount)
         {
-            return this.GetFileCount(nPortValue, ParameterType.Parameter, out nFileCount);
+            return this.GetFileCount(nPortValue, ParameterType.RealParameter, out nFileCount);
         }
 
         public override int GetFileCount(int nPortValue, ParameterType Type, out int nFileCount)
@@ -431,7 +432,7 @@ namespace PelreVo
 
         public override int GetFileName(int nPortValue, int nFileNumber, out string strFileName)
         {
-            return this.GetFileName(nPortValue, ParameterType.Parameter, nFileNumber, out strFileName);
+            return this.GetFileName(nPortValue, ParameterType.RealParameter, nFileNumber, out strFileName);
         }
 
         public override int GetFileName(int nPortValue, ParameterType Type, int nFileNumber, out string strFileName)
@@ -441,7 +442,7 @@ namespace PelreVo
 
         public override int GetFullParameterDescription(int nPortValue, int nParameterNumber, out structFullParameterInfo structFullParameter)
         {
-            return this.GetFullParameterDescription(new ParameterID(nPortValue, nParameterNumber, ParameterType.Parameter), out structFullParameter);
+            return this.GetFullParameterDescription(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), out structFullParameter);
         }
 
         public override int GetFullParameterDescription(ParameterID parameterID, out structFullParameterInfo structFullParameter)
@@ -495,9 +496,9 @@ namespace PelreVo
                 // Extended descriptors are read through a different request (class 0x21) than
                 // ordinary and indirect parameters (class 3, attribute 7). The bool argument
                 // selects the virtual port for the Max and Indirect variants.
-                if ((parameter.Type == ParameterType.ExtendedDescriptor) || (parameter.Type == ParameterType.ExtendedDescriptorMax))
+                if ((parameter.Type == ParameterType.RealDiagnostic) || (parameter.Type == ParameterType.VirtualDiagnostic))
                 {
-                    if (this.m_onlineDA.SendGeneric(parameter.Port, parameter.Type == ParameterType.ExtendedDescriptorMax, 0, 0x21, parameter.Number, 0, ref DataArray, ref nDataSize) != 0)
+                    if (this.m_onlineDA.SendGeneric(parameter.Port, parameter.Type == ParameterType.VirtualDiagnostic, 0, 0x21, parameter.Number, 0, ref DataArray, ref nDataSize) != 0)
                     {
                         return -1;
                     }
@@ -530,7 +531,7 @@ namespace PelreVo
                 }
                 else
                 {
-                    if (this.m_onlineDA.SendGeneric(parameter.Port, parameter.Type == ParameterType.Indirect, 0, 3, parameter.Number, 7, ref DataArray, ref nDataSize) != 0)
+                    if (this.m_onlineDA.SendGeneric(parameter.Port, parameter.Type == ParameterType.VirtualParameter, 0, 3, parameter.Number, 7, ref DataArray, ref nDataSize) != 0)
                     {
                         return -1;
                     }
@@ -592,7 +593,7 @@ namespace PelreVo
 
         public override int GetGroupCount(int nPortValue, int nFileNumber, out int nGroupCount)
         {
-            return this.GetGroupCount(nPortValue, ParameterType.Parameter, nFileNumber, out nGroupCount);
+            return this.GetGroupCount(nPortValue, ParameterType.RealParameter, nFileNumber, out nGroupCount);
         }
 
         public override int GetGroupCount(int nPortValue, ParameterType Type, int nFileNumber, out int nGroupCount)
@@ -602,7 +603,7 @@ namespace PelreVo
 
         public override int GetGroupName(int nPortValue, int nFileNumber, int nGroupNumber, out string strGroupName)
         {
-            return this.GetGroupName(nPortValue, ParameterType.Parameter, nFileNumber, nGroupNumber, out strGroupName);
+            return this.GetGroupName(nPortValue, ParameterType.RealParameter, nFileNumber, nGroupNumber, out strGroupName);
         }
 
         public override int GetGroupName(int nPortValue, ParameterType Type, int nFileNumber, int nGroupNumber, out string strGroupName)
@@ -616,7 +617,7 @@ namespace PelreVo
         public override int GetGroupParameters(int nPortValue, int nFileNumber, int nGroupNumber, out int[] ParameterNumbers)
         {
             ParameterID[] rids;
-            int returnCode = this.GetGroupParameters(nPortValue, ParameterType.Parameter, nFileNumber, nGroupNumber, out rids);
+            int returnCode = this.GetGroupParameters(nPortValue, ParameterType.RealParameter, nFileNumber, nGroupNumber, out rids);
             if (returnCode != 0)
             {
                 ParameterNumbers = null;
@@ -646,7 +647,7 @@ namespace PelreVo
         public override int GetLastParameterNumber(int nPortValue, out int nParameterNumber)
         {
             ParameterID id;
-            int returnCode = this.GetLastParameterNumber(nPortValue, ParameterType.Parameter, out id);
+            int returnCode = this.GetLastParameterNumber(nPortValue, ParameterType.RealParameter, out id);
             if (returnCode != 0)
             {
                 nParameterNumber = 0;
@@ -705,7 +706,7 @@ namespace PelreVo
 
         public override int GetParameterEngineerValueString(int nPortValue, int nParameterNumber, out string strParameterEngineerValue)
         {
-            return this.GetParameterEngineerValueString(new ParameterID(nPortValue, nParameterNumber, ParameterType.Parameter), out strParameterEngineerValue);
+            return this.GetParameterEngineerValueString(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), out strParameterEngineerValue);
         }
 
         /// <summary>
@@ -725,7 +726,7 @@ namespace PelreVo
 
         public override int SetParameterEngineerValueString(int nPortValue, int nParameterNumber, string strParameterEngineerValue)
         {
-            return this.SetParameterEngineerValueString(new ParameterID(nPortValue, nParameterNumber, ParameterType.Parameter), strParameterEngineerValue);
+            return this.SetParameterEngineerValueString(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), strParameterEngineerValue);
         }
 
         /// <summary>
@@ -745,7 +746,7 @@ namespace PelreVo
 
         public override int GetParameterFormulaLinks(int nPortValue, int nParameterNumber, out int nMultiplierLink, out int nDivisorLink, out int nBaseLink, out int nOffsetLink)
         {
-            return this.GetParameterFormulaLinks(new ParameterID(nPortValue, nParameterNumber, ParameterType.Parameter), out nMultiplierLink, out nDivisorLink, out nBaseLink, out nOffsetLink);
+            return this.GetParameterFormulaLinks(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), out nMultiplierLink, out nDivisorLink, out nBaseLink, out nOffsetLink);
         }
 
         public override int GetParameterFormulaLinks(ParameterID parameterID, out int nMultiplierLink, out int nDivisorLink, out int nBaseLink, out int nOffsetLink)
@@ -775,7 +776,7 @@ namespace PelreVo
 
         public override int GetParameterValue(int nPortValue, int nParameterNumber, out int nParameterValue)
         {
-            return this.GetParameterValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.Parameter), out nParameterValue);
+            return this.GetParameterValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), out nParameterValue);
         }
 
         /// <summary>
@@ -997,15 +998,15 @@ namespace PelreVo
             int length = 0;
             // Types other than the Bool/Bits widths leave length 0. Then only an empty or
             // all-space string passes, and it yields 0.
-            if ((theDefinedType == eRADrvDataType.Bool8) || (theDefinedType == eRADrvDataType.Bits8))
+            if ((theDefinedType == eRADrvDataType._DATATYPE_BOOL_8) || (theDefinedType == eRADrvDataType._DATATYPE_BOOL_8_ENUM))
             {
                 length = 8;
             }
-            else if ((theDefinedType == eRADrvDataType.Bool16) || (theDefinedType == eRADrvDataType.Bits16))
+            else if ((theDefinedType == eRADrvDataType._DATATYPE_BOOL_16) || (theDefinedType == eRADrvDataType._DATATYPE_BOOL_16_ENUM))
             {
                 length = 0x10;
             }
-            else if ((theDefinedType == eRADrvDataType.Bool32) || (theDefinedType == eRADrvDataType.Bits32))
+            else if ((theDefinedType == eRADrvDataType._DATATYPE_BOOL_32) || (theDefinedType == eRADrvDataType._DATATYPE_BOOL_32_ENUM))
             {
                 length = 0x20;
             }

@@ -1,4 +1,5 @@
 using System;
+using ZenmeTro;
 using System.Runtime.CompilerServices;
 using PelreVo;
 
@@ -33,7 +34,7 @@ namespace PelreVo
                 // successful read.
                 if (bFlags == false)
                 {
-                    DescriptorAttributes.nParameterDataType = ZenmeTro.eRADrvDataType.AUTOCOMMISSIONINGOPTIONS;
+                    DescriptorAttributes.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UNKNOWN;
                     DescriptorAttributes.bParameterEnhancedBitEnumType = false;
                     DescriptorAttributes.bParameterEnhancedEnumType = false;
                     DescriptorAttributes.bParameterEnumTextType = false;
@@ -531,7 +532,7 @@ namespace PelreVo
         /// This overload takes the port and number from the ParameterID and also passes its Type to
         /// the device. The other overload has no type argument.
         /// </summary>
-        public override int GetEnumText(COMDeviceAccess.ParameterID parameterID, int nEnumValue, out string strEnumText)
+        public override int GetEnumText(ParameterID parameterID, int nEnumValue, out string strEnumText)
         {
             strEnumText = null;
             if (IsDisposed)
@@ -633,7 +634,7 @@ namespace PelreVo
                     // not hit zero.
                     structFullParameter.strName = "Reserved        ";
                     structFullParameter.strUnit = "    ";
-                    structFullParameter.enumTypeParameter = ZenmeTro.eRADrvDataType.AUTOCOMMISSIONINGOPTIONS;
+                    structFullParameter.enumTypeParameter = ZenmeTro.eRADrvDataType._DATATYPE_UNKNOWN;
                     structFullParameter.nBase = 1;
                     structFullParameter.nDefaultValue = 0;
                     structFullParameter.nDivisor = 1;

@@ -1,4 +1,5 @@
 using System;
+using ZenmeTro;
 using System.Windows.Forms;
 using COMWrapperDT;
 
@@ -71,7 +72,7 @@ namespace PelreVo
 					// width.
 					structFullParameter.strName = "Reserved        ";
 					structFullParameter.strUnit = "    ";
-					structFullParameter.enumTypeParameter = eRADrvDataType.VOID;
+					structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_UNKNOWN;
 					// Multiplier, divisor and base are set to 1 so any scaling a caller applies to
 					// the placeholder does not divide by zero.
 					structFullParameter.nBase = 1;
@@ -85,7 +86,7 @@ namespace PelreVo
 					structFullParameter.nValue = 0;
 
 					structFullParameter.descriptorAttributes = new structParameterDescriptorAttributes();
-					structFullParameter.descriptorAttributes.nParameterDataType = eRADrvDataType.VOID;
+					structFullParameter.descriptorAttributes.nParameterDataType = eRADrvDataType._DATATYPE_UNKNOWN;
 					structFullParameter.descriptorAttributes.bParameterEnhancedBitEnumType = false;
 					structFullParameter.descriptorAttributes.bParameterEnhancedEnumType = false;
 					structFullParameter.descriptorAttributes.bParameterEnumTextType = false;
@@ -166,64 +167,64 @@ namespace PelreVo
 				structFullParameter.nBase = (short)(nBase);
 				structFullParameter.nOffset = (short)(nOffset);
 				structFullParameter.nVersion = 1;
-				// Maps the device type code to the adapter enum; 0 and any code outside 1 to 17
-				// become UNDEF.
+				// Maps the device type code (the SDK data type) to the enum member of that code; 0
+				// and any code outside 1 to 17 become _DATATYPE_UNKNOWN.
 				switch (nDataType)
 				{
 					case 1:
-						structFullParameter.enumTypeParameter = eRADrvDataType.BITENUM;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_BOOL_8;
 						break;
 					case 2:
-						structFullParameter.enumTypeParameter = eRADrvDataType.BOOL;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_BOOL_8_ENUM;
 						break;
 					case 3:
-						structFullParameter.enumTypeParameter = eRADrvDataType.INT16;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_BOOL_16;
 						break;
 					case 4:
-						structFullParameter.enumTypeParameter = eRADrvDataType.INT32;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_BOOL_16_ENUM;
 						break;
 					case 5:
-						structFullParameter.enumTypeParameter = eRADrvDataType.SIF;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_BOOL_32;
 						break;
 					case 6:
-						structFullParameter.enumTypeParameter = eRADrvDataType.SI16;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_BOOL_32_ENUM;
 						break;
 					case 7:
-						structFullParameter.enumTypeParameter = eRADrvDataType.SI32;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_INT_8;
 						break;
 					case 8:
-						structFullParameter.enumTypeParameter = eRADrvDataType.UINT16;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_UINT_8;
 						break;
 					case 9:
-						structFullParameter.enumTypeParameter = eRADrvDataType.UINT32;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_UINT_8_ENUM;
 						break;
 					case 10:
-						structFullParameter.enumTypeParameter = eRADrvDataType.VSTR16;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_INT_16;
 						break;
 					case 11:
-						structFullParameter.enumTypeParameter = eRADrvDataType.VOID;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_UINT_16;
 						break;
 					case 12:
-						structFullParameter.enumTypeParameter = eRADrvDataType.ENUM16;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_UINT_16_ENUM;
 						break;
 					case 13:
-						structFullParameter.enumTypeParameter = eRADrvDataType.ENUM08;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_INT_32;
 						break;
 					case 14:
-						structFullParameter.enumTypeParameter = eRADrvDataType.INDXD16;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_UINT_32;
 						break;
 					case 15:
-						structFullParameter.enumTypeParameter = eRADrvDataType.FLOAT32;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_UINT_32_ENUM;
 						break;
 					case 16:
-						structFullParameter.enumTypeParameter = eRADrvDataType.INT64;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_REAL_32;
 						break;
 					case 17:
-						structFullParameter.enumTypeParameter = eRADrvDataType.UINT64;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_CHAR;
 						break;
 					case 0:
 					default:
-						structFullParameter.enumTypeParameter = eRADrvDataType.UNDEF;
+						structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_UNKNOWN;
 						break;
 				}
 

@@ -1,4 +1,5 @@
 using System;
+using ZenmeTro;
 using System.Diagnostics;
 using COMWrapperDT;
 
@@ -296,7 +297,7 @@ namespace PelreVo
             // When the requested side maps to the real device, which covers single port devices,
             // the call goes to the plain overload. Only the virtual side of a dual port device is
             // read below.
-            if (deviceInfo.UseReal(bVirtual ? ParameterType.Virtual : ParameterType.Real))
+            if (deviceInfo.UseReal(bVirtual ? ParameterType.VirtualParameter : ParameterType.RealParameter))
             {
                 return GetPortDeviceSupportBits(nPortValue, out supportBits);
             }
@@ -348,7 +349,7 @@ namespace PelreVo
             }
 
             // Uses the same real or virtual choice as the standard support bits overload above.
-            if (deviceInfo.UseReal(bVirtual ? ParameterType.Virtual : ParameterType.Real))
+            if (deviceInfo.UseReal(bVirtual ? ParameterType.VirtualParameter : ParameterType.RealParameter))
             {
                 return GetPortDeviceExtendedSupportBits(nPortValue, out extendedSupportBits);
             }
@@ -815,7 +816,7 @@ namespace PelreVo
                     // on the next line overrides only that one field.
                     structFullParameterOffline.descriptorAttributes = descriptorAttributes;
                     structFullParameterOffline.descriptorAttributes.nParameterDataType =
-                        eRADrvDataType.nPARAMETER_INTEGER8;
+                        eRADrvDataType._DATATYPE_INT_8;
                     structFullParameterOffline.extendedDescriptorAttributes = extDescriptorAttributes;
                     structFullParameterOffline.Exists_Valid = false;
                     return 0;
@@ -877,7 +878,7 @@ namespace PelreVo
                 structFullParameterOffline.strName = m_strName;
                 structFullParameterOffline.strUnit = m_strUnit;
 
-                ushort m_nDataType = 0;
+                int m_nDataType = 0;
                 bool m_bSigned = false;
                 bool m_bHidden = false;
                 bool m_bLinkSink = false;

@@ -49,7 +49,7 @@ namespace PelreVo
                 {
                     structFullParameter.strName = "Reserved        ";
                     structFullParameter.strUnit = "    ";
-                    structFullParameter.enumTypeParameter = eRADrvDataType.NVS_NUMBER_UINT;
+                    structFullParameter.enumTypeParameter = eRADrvDataType._DATATYPE_UINT_32;
                     structFullParameter.nBase = 1;
                     structFullParameter.nDefaultValue = 0;
                     structFullParameter.nDivisor = 1;
@@ -60,7 +60,7 @@ namespace PelreVo
                     structFullParameter.nOffset = 0;
                     structFullParameter.nValue = 0;
                     structFullParameter.descriptorAttributes = new structParameterDescriptorAttributes();
-                    structFullParameter.descriptorAttributes.nParameterDataType = eRADrvDataType.NVS_NUMBER_UINT;
+                    structFullParameter.descriptorAttributes.nParameterDataType = eRADrvDataType._DATATYPE_UINT_32;
                     structFullParameter.descriptorAttributes.bParameterEnhancedBitEnumType = false;
                     structFullParameter.descriptorAttributes.bParameterEnhancedEnumType = false;
                     structFullParameter.descriptorAttributes.bParameterEnumTextType = false;
@@ -897,71 +897,15 @@ namespace PelreVo
         #region Misc
         #region GetDataType
         /// <summary>
-        /// Translates a database manager type code into the API enum by name. Any code without a
-        /// match, including -1, becomes NVS_NULL.
+        /// Translates a database manager type code into the API enum. The manager's codes are the
+        /// SDK data types, which the enum's members carry; any other code, including -1, becomes
+        /// _DATATYPE_UNKNOWN.
         /// </summary>
         private eRADrvDataType GetDataType(int nDBMgrDataType)
         {
-            switch (nDBMgrDataType)
-            {
-                case (int)eDEDriveParameterType.NVS_NULL:
-                    return eRADrvDataType.NVS_NULL;
-
-                case (int)eDEDriveParameterType.NVS_NUMBER_INT:
-                    return eRADrvDataType.NVS_NUMBER_INT;
-
-                case (int)eDEDriveParameterType.NVS_NUMBER_UINT:
-                    return eRADrvDataType.NVS_NUMBER_UINT;
-
-                case (int)eDEDriveParameterType.NVS_NUMBER_FLOAT:
-                    return eRADrvDataType.NVS_NUMBER_FLOAT;
-
-                case (int)eDEDriveParameterType.NVS_NUMBER_BCD:
-                    return eRADrvDataType.NVS_NUMBER_BCD;
-
-                case (int)eDEDriveParameterType.NVS_NUMBER_BCDSUP:
-                    return eRADrvDataType.NVS_NUMBER_BCDSUP;
-
-                case (int)eDEDriveParameterType.NVS_ENUM:
-                    return eRADrvDataType.NVS_ENUM;
-
-                case (int)eDEDriveParameterType.NVS_STRING:
-                    return eRADrvDataType.NVS_STRING;
-
-                case (int)eDEDriveParameterType.NVS_ENHANCED_FAULT_STATUS:
-                    return eRADrvDataType.NVS_ENHANCED_FAULT_STATUS;
-
-                case (int)eDEDriveParameterType.NVS_FAULT_STATUS:
-                    return eRADrvDataType.NVS_FAULT_STATUS;
-
-                case (int)eDEDriveParameterType.NVS_INTERVAL_TIMER:
-                    return eRADrvDataType.NVS_INTERVAL_TIMER;
-
-                case (int)eDEDriveParameterType.NVS_FILTER_TIMER:
-                    return eRADrvDataType.NVS_FILTER_TIMER;
-
-                case (int)eDEDriveParameterType.NVS_COUNTDOWN_TIMER:
-                    return eRADrvDataType.NVS_COUNTDOWN_TIMER;
-
-                case (int)eDEDriveParameterType.NVS_DAY_OF_WEEK_TIMER:
-                    return eRADrvDataType.NVS_DAY_OF_WEEK_TIMER;
-
-                case (int)eDEDriveParameterType.NVS_TIME_OF_DAY_CLOCK:
-                    return eRADrvDataType.NVS_TIME_OF_DAY_CLOCK;
-
-                case (int)eDEDriveParameterType.NVS_CALENDAR_CLOCK:
-                    return eRADrvDataType.NVS_CALENDAR_CLOCK;
-
-                case (int)eDEDriveParameterType.NVS_CHAR_STRING:
-                    return eRADrvDataType.NVS_CHAR_STRING;
-
-                case (int)eDEDriveParameterType.NVS_IP_ADDRESS:
-                    return eRADrvDataType.NVS_IP_ADDRESS;
-
-                default:
-                    return eRADrvDataType.NVS_NULL;
-
-            }
+            if (Enum.IsDefined(typeof(eRADrvDataType), nDBMgrDataType))
+                return (eRADrvDataType)nDBMgrDataType;
+            return eRADrvDataType._DATATYPE_UNKNOWN;
         }
         #endregion //GetDataType
 

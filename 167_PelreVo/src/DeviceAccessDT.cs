@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.IO;
 using COMWrapperDT;
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 using PelreVo.My.Resources;
 using MessageBox = System.Windows.Forms.MessageBox;
 using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
@@ -35,6 +36,8 @@ namespace PelreVo
 		/// code and passed back to the caller unchanged.
 		/// </summary>
 		public const int RADSDK_SUCCESS = 0;
+		/// <summary>The host (drive) port.</summary>
+		public const int HOST_PORT_VALUE = 0;
 
 		#endregion
 

@@ -8,7 +8,7 @@ namespace PelreVo
 	/// <summary>Extension class for "internal" use only.</summary>
 	internal static class MyExt
 	{
-		public static bool HasBit(Enum toCheck, Enum bit)
+		public static bool HasBit(this Enum toCheck, Enum bit)
 		{
 			// Both enums are widened to ulong so flags of any underlying integer type can be
 			// masked together.
@@ -17,26 +17,26 @@ namespace PelreVo
 			return ((t & b) != 0);
 		}
 
-		public static byte GetDecimalPlaces(DpiParameterDescriptor descriptor)
+		public static byte GetDecimalPlaces(this DpiParameterDescriptor descriptor)
 		{
 			// Decimal places occupy bits 12-15 of the descriptor, so the result is 0-15.
 			return (byte)(((UInt32)descriptor & 0xF000) >> 12);
 		}
 
-		public static bool IsValEnum(structParameterDescriptorAttributes descriptor)
+		public static bool IsValEnum(this structParameterDescriptorAttributes descriptor)
 		{
-			return (descriptor.nParameterDataType == eRADrvDataType.tSingleENUM || descriptor.nParameterDataType == eRADrvDataType.tDoubleENUM || descriptor.nParameterDataType == eRADrvDataType.tBoolENUM);
+			return (descriptor.nParameterDataType == eRADrvDataType._DATATYPE_UINT_8_ENUM || descriptor.nParameterDataType == eRADrvDataType._DATATYPE_UINT_16_ENUM || descriptor.nParameterDataType == eRADrvDataType._DATATYPE_UINT_32_ENUM);
 		}
 
-		public static bool IsBitValue(structParameterDescriptorAttributes descriptor)
+		public static bool IsBitValue(this structParameterDescriptorAttributes descriptor)
 		{
-			return (descriptor.nParameterDataType == eRADrvDataType.tBit1 || descriptor.nParameterDataType == eRADrvDataType.tBit2 || descriptor.nParameterDataType == eRADrvDataType.tBit4
-				|| descriptor.nParameterDataType == eRADrvDataType.tBit8 || descriptor.nParameterDataType == eRADrvDataType.tBIT || descriptor.nParameterDataType == eRADrvDataType.tNIBBLE);
+			return (descriptor.nParameterDataType == eRADrvDataType._DATATYPE_BOOL_8 || descriptor.nParameterDataType == eRADrvDataType._DATATYPE_BOOL_16 || descriptor.nParameterDataType == eRADrvDataType._DATATYPE_BOOL_32
+				|| descriptor.nParameterDataType == eRADrvDataType._DATATYPE_BOOL_8_ENUM || descriptor.nParameterDataType == eRADrvDataType._DATATYPE_BOOL_16_ENUM || descriptor.nParameterDataType == eRADrvDataType._DATATYPE_BOOL_32_ENUM);
 		}
 
-		public static bool IsSignedValue(structParameterDescriptorAttributes descriptor)
+		public static bool IsSignedValue(this structParameterDescriptorAttributes descriptor)
 		{
-			return (descriptor.nParameterDataType == eRADrvDataType.tSigned8 || descriptor.nParameterDataType == eRADrvDataType.tSigned16 || descriptor.nParameterDataType == eRADrvDataType.tSigned32);
+			return (descriptor.nParameterDataType == eRADrvDataType._DATATYPE_INT_8 || descriptor.nParameterDataType == eRADrvDataType._DATATYPE_INT_16 || descriptor.nParameterDataType == eRADrvDataType._DATATYPE_INT_32);
 		}
 
 		public static DpiParameterType ParameterType(DpiParameterDescriptor descriptor)
@@ -69,7 +69,7 @@ namespace PelreVo
 		}
 
 		/// <summary>Converts a value to a string with given significant digits.</summary>
-		public static string ToString(double value, IFormatProvider formatProvider, ushort significantDigits, ushort maxPastDecimalPoint)
+		public static string ToString(this double value, IFormatProvider formatProvider, ushort significantDigits, ushort maxPastDecimalPoint)
 		{
 			if (Double.IsNaN(value) || Double.IsInfinity(value))
 				return value.ToString(formatProvider);

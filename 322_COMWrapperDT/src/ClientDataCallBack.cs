@@ -312,7 +312,7 @@ namespace COMWrapperDT
                         {
                             // Event type 1 is dropped only when pre-change updates were requested,
                             // so subscribers see each change once.
-                            if (nEventType == 1 && clientDataCallBack.UpdatePriority == ZenmeTro.UpdatePriority.PRE_CHANGE_UPDATE)
+                            if (nEventType == 1 && clientDataCallBack.UpdatePriority == ZenmeTro.UpdatePriority.UpdateOnChange)
                             {
                                 break; //skip pre update event
                             }
@@ -332,25 +332,25 @@ namespace COMWrapperDT
                                         case UpdateTypes.UD_DIAGNOSTIC_ITEM:
                                             if (!clientDataCallBack.GetPortInfo(clientDataCallBack.m_PortsForSchemas[nSchemaInstanceNumber]).UseVirtualDiagnostic)
                                             {
-                                                type = ZenmeTro.ParameterType.realDiagnostic;
+                                                type = ZenmeTro.ParameterType.RealDiagnostic;
                                             }
                                             else
                                             {
-                                                type = ZenmeTro.ParameterType.virtualDiagnostic;
+                                                type = ZenmeTro.ParameterType.VirtualDiagnostic;
                                             }
                                             break;
                                         case UpdateTypes.UD_VIRTUAL_PARAM:
-                                            type = ZenmeTro.ParameterType.virtualParameter;
+                                            type = ZenmeTro.ParameterType.VirtualParameter;
                                             break;
                                         case UpdateTypes.UD_PARAM:
                                         default:
                                             if (clientDataCallBack.GetPortInfo(clientDataCallBack.m_PortsForSchemas[nSchemaInstanceNumber]).HasReal)
                                             {
-                                                type = ZenmeTro.ParameterType.realParameter;
+                                                type = ZenmeTro.ParameterType.RealParameter;
                                             }
                                             else
                                             {
-                                                type = ZenmeTro.ParameterType.virtualParameter;
+                                                type = ZenmeTro.ParameterType.VirtualParameter;
                                             }
                                             break;
                                     }
@@ -380,7 +380,7 @@ namespace COMWrapperDT
                                         param,
                                         text,
                                         parameterInfo[n].nParamRawValue,
-                                        new ZenmeTro.ParameterID(port, -1, ZenmeTro.ParameterType.realParameter));
+                                        new ZenmeTro.ParameterID(port, -1, ZenmeTro.ParameterType.RealParameter));
                                     parameterValues.Add(parameterValue);
                                 }
                             }
@@ -401,7 +401,7 @@ namespace COMWrapperDT
                             int nParam = parameterInfo[n].nParamNumber;
                             int port = clientDataCallBack.m_PortsForSchemas[nSchemaInstanceNumber];
 
-                            ParameterID param = new ParameterID(port, nParam, ParameterType.realParameter);
+                            ParameterID param = new ParameterID(port, nParam, ParameterType.RealParameter);
                             LinkEventArgs e = new LinkEventArgs(param, parameterInfo[n].nParamLink);
 
                             if (clientDataCallBack.LinkUpdate != null)

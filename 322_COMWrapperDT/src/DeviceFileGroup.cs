@@ -2,6 +2,7 @@ namespace COMWrapperDT
 {
   using System;
   using System.Collections.Generic;
+  using ZenmeTro;
 
   /// <summary>
   /// Wraps the real and virtual file/group COM objects for one schema instance on one port. Each

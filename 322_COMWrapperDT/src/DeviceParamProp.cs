@@ -2,6 +2,7 @@ namespace COMWrapperDT
 {
   using System;
   using System.Runtime.InteropServices;
+  using ZenmeTro;
 
   /// <summary>
   /// Opens a device parameter's property window through COM. The display schema instance defaults

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Interop.RADrvDBMgr;
+using ZenmeTro;
 
 namespace COMWrapperDT
 {
@@ -2772,11 +2773,11 @@ namespace COMWrapperDT
             {
                 try
                 {
-                    // The requested type must match the port: peripheral ports accept only
-                    // Peripheral, other ports only Drive. A mismatch returns -1 before any COM
+                    // Peripheral and drive ports both take RealParameter (a parameter on a
+                    // physical port); any other type returns -1 before any COM
                     // call.
-                    if ((m_PortDeviceInfo.IsPeripheral && type != ParameterType.Peripheral) || 
-                        (!m_PortDeviceInfo.IsPeripheral && type != ParameterType.Drive))
+                    if ((m_PortDeviceInfo.IsPeripheral && type != ParameterType.RealParameter) || 
+                        (!m_PortDeviceInfo.IsPeripheral && type != ParameterType.RealParameter))
                         return -1;
                     
                     if (m_PortDeviceInfo.UseReal(type))
@@ -2844,8 +2845,8 @@ namespace COMWrapperDT
             {
                 try
                 {
-                    if ((m_PortDeviceInfo.IsPeripheral && type_param != ParameterType.Peripheral) ||
-                        (!m_PortDeviceInfo.IsPeripheral && type_param != ParameterType.Drive))
+                    if ((m_PortDeviceInfo.IsPeripheral && type_param != ParameterType.RealParameter) ||
+                        (!m_PortDeviceInfo.IsPeripheral && type_param != ParameterType.RealParameter))
                         return -1;
                     
                     if (m_PortDeviceInfo.UseReal(type_param))
@@ -2864,7 +2865,7 @@ namespace COMWrapperDT
                     for (int i = 0; i < ties.Length; i += 2)
                     {
                         if (int.TryParse(ties[i], out val))
-                            paramID.Add(new ParameterID(nPortToQuery, val, bPortIsPeripheral ? ParameterType.Peripheral : ParameterType.Drive));
+                            paramID.Add(new ParameterID(nPortToQuery, val, bPortIsPeripheral ? ParameterType.RealParameter : ParameterType.RealParameter));
                         else
                             return -1;
                     }
@@ -2905,8 +2906,8 @@ namespace COMWrapperDT
             {
                 try
                 {
-                    if ((m_PortDeviceInfo.IsPeripheral && type_param != ParameterType.Peripheral) ||
-                        (!m_PortDeviceInfo.IsPeripheral && type_param != ParameterType.Drive))
+                    if ((m_PortDeviceInfo.IsPeripheral && type_param != ParameterType.RealParameter) ||
+                        (!m_PortDeviceInfo.IsPeripheral && type_param != ParameterType.RealParameter))
                         return -1;
                     
                     if (m_PortDeviceInfo.UseReal(type_param))
@@ -2953,7 +2954,7 @@ namespace COMWrapperDT
                                         // integer. That number is then not stored; the entry keeps
                                         // the value before '-'.
                                         if (int.TryParse(str, out paramNum))
-                                            paramID.Add(new ParameterName_ID(new ParameterID(nPortToQuery, indirectVal, bPortIsPeripheral ? ParameterType.Peripheral : ParameterType.Drive), paramName));
+                                            paramID.Add(new ParameterName_ID(new ParameterID(nPortToQuery, indirectVal, bPortIsPeripheral ? ParameterType.RealParameter : ParameterType.RealParameter), paramName));
                                         availableParams = paramID.ToArray();
                                     }
                                 }

@@ -5,6 +5,8 @@ using Microsoft.Win32;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using COMWrapperDT.My.Resources;
+using ZenmeTro;
+using DALMELIO.DrvAPI.Protocols.LanviNix;
 
 namespace COMWrapperDT
 {
@@ -847,10 +849,10 @@ namespace COMWrapperDT
         // these helper methods check where the parameter is located
         public bool UseDiagnostic(ParameterType type)
         {
-          // DIAGNOSTIC uses the diagnostic table when diagnostics are not taken from the virtual
-          // side. VERIFY uses the diagnostic table when they are.
-          if ((type == ParameterType.DIAGNOSTIC && !m_bUseVirtDiag) ||
-              (type == ParameterType.VERIFY && m_bUseVirtDiag))
+          // RealDiagnostic uses the diagnostic table when diagnostics are not taken from the virtual
+          // side. VirtualDiagnostic uses the diagnostic table when they are.
+          if ((type == ParameterType.RealDiagnostic && !m_bUseVirtDiag) ||
+              (type == ParameterType.VirtualDiagnostic && m_bUseVirtDiag))
           {
             return true;
           }
@@ -860,10 +862,10 @@ namespace COMWrapperDT
 
         public bool UseReal(ParameterType type)
         {
-          // VIRTUAL falls back to the real table when the device has no real objects. A
+          // VirtualParameter falls back to the real table when the device has no real objects. A
           // virtual-only device therefore exposes its virtual parameters through statistic 2.
-          if ( (type == ParameterType.REAL && m_bHasReal) ||
-                (type == ParameterType.VIRTUAL && !m_bHasReal))
+          if ( (type == ParameterType.RealParameter && m_bHasReal) ||
+                (type == ParameterType.VirtualParameter && !m_bHasReal))
           {
             return true;
           }
@@ -875,7 +877,7 @@ namespace COMWrapperDT
         {
           // Only a device with both real and virtual objects has a separate virtual table, which
           // GetLastParameterNumber reads as statistic 13.
-          if ( type == ParameterType.VIRTUAL && m_bHasReal && m_bHasVirt)
+          if ( type == ParameterType.VirtualParameter && m_bHasReal && m_bHasVirt)
           {
             return true;
           }

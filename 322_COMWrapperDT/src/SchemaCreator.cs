@@ -208,12 +208,15 @@ namespace COMWrapperDT
     } // ** end of class ** //
 
 	/// <summary>
-	/// Two names share each value, so converting a number back to a name can give either one.
+	/// Two names share each of the two manager values, so converting a number back to a name can
+	/// give either one. PowerFlexVirtual is the first version with virtual ports and ratings,
+	/// between the two.
 	/// </summary>
 	public enum DBManagerVersion
 	{
         PowerFlex = 5,
         v404 = 5,
+        PowerFlexVirtual = 7,
         Rhino = 10,
         v501 = 10,
 	};

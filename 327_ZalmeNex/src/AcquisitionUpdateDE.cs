@@ -1,4 +1,5 @@
 using System;
+using ZenmeTro;
 using System.Timers;
 using System.Threading;
 using System.Collections.Generic;
@@ -176,7 +177,7 @@ namespace ZalmeNex
             {
                 lock (m_AsyncControl)
                 {
-                    m_bParametersUpdateAtRate = (Priority == ZenmeTro.UpdatePriority.Rate);
+                    m_bParametersUpdateAtRate = (Priority == ZenmeTro.UpdatePriority.UpdateAllAtRate);
                     m_CentralUpdate.SetParameterUpdateInterval(this, Math.Max(1, UpdateRate));
 
                     // Parameters queued while updates were stopped are handed over here and the

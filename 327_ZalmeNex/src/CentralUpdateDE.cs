@@ -344,7 +344,7 @@ namespace ZalmeNex {
                                         // last tick. It also fires when this subscriber has just
                                         // started while the port is already down, so a new
                                         // subscriber learns about an existing loss.
-                                        m_AsyncControl.BeginInvoke(new AcquisitionUpdateDE.DoOnCommLost_del(lstUpdates[i].OnCommLost), new object[] { new CommLostEventArgs(p, portStatus.NotCommunicating ? CommLostTypes.Lost : CommLostTypes.Restored) });
+                                        m_AsyncControl.BeginInvoke(new AcquisitionUpdateDE.DoOnCommLost_del(lstUpdates[i].OnCommLost), new object[] { new CommLostEventArgs(p, portStatus.NotCommunicating ? CommLostTypes.CommLost : CommLostTypes.CommRegained) });
                                     }
 
                                     // Status is only delivered while the port communicates and the
@@ -717,7 +717,7 @@ namespace ZalmeNex {
             string strEngValue = "";
             // linkID is reused across iterations. It is always reassigned before use when a read
             // succeeds.
-            ParameterID linkID = new ParameterID(0, 0, ParameterType.Device);
+            ParameterID linkID = new ParameterID(0, 0, ParameterType.RealParameter);
 
             while (m_bContinueParameterThread) {
                 DateTime startTime = DateTime.UtcNow;

@@ -1,4 +1,5 @@
 using System;
+using ZenmeTro;
 using System.Collections.Generic;
 using System.Linq;
 #pragma warning disable 1591

@@ -1,4 +1,5 @@
 using System;
+using ZenmeTro;
 namespace ZalmeNex
 {
 	/// <summary>

@@ -87,7 +87,7 @@ namespace ZalmeNex
         {
             mutex.WaitOne();
 
-            eProtocol = ProtocolFlags.Protocol_NotYetSelected;
+            eProtocol = ProtocolFlags.None;
 
             DeviceInfo Device = GetDevice(0);    //  Always use Common device
 
@@ -236,12 +236,12 @@ namespace ZalmeNex
         }
 
         /// <summary>
-        /// The overloads that take a port and a number always build a PT_Parameter ID. Callers who
+        /// The overloads that take a port and a number always build a RealParameter ID. Callers who
         /// need another parameter type must use the ParameterID overload.
         /// </summary>
         public override int GetParameterLinkValue(int nPortValue, int nParameterNumber, out int nLinkValue)
         {
-            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.PT_Parameter);
+            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter);
 
             return GetParameterLinkValueDE(Param, out nLinkValue);
         }
@@ -258,14 +258,14 @@ namespace ZalmeNex
 
         public override int GetFullParameterDescription(int nPortValue, int nParameterNumber, out structFullParameterInfo structFullParameter)
         {
-            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.PT_Parameter);
+            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter);
 
             return GetFullParameterDescriptionDE(Param, out structFullParameter);
         }
 
         public override int SetParameterValue(int nPortValue, int nParameterNumber, int nParameterValue)
         {
-            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.PT_Parameter);
+            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter);
 
             return SetParameterValueDE(Param, nParameterValue);
         }
@@ -317,7 +317,7 @@ namespace ZalmeNex
 
         public override int GetParameterEngineerValueString(int nPortValue, int nParameterNumber, out String strParameterEngineerValue)
         {
-            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.PT_Parameter);
+            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter);
 
             return GetParameterEngineerValueStringDE(Param, out strParameterEngineerValue);
         }
@@ -546,7 +546,7 @@ namespace ZalmeNex
 
         public override int ConvertParameterInternalValueToEngineer(int nPortValue, int nParameterNumber, int nParameterValue, out String strParameterEngineerValue)
         {
-            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.PT_Parameter);
+            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter);
 
             return ConvertParameterInternalValueToEngineerDE(Param, nParameterValue, out strParameterEngineerValue);
         }
@@ -838,7 +838,7 @@ namespace ZalmeNex
 
         public override int GetParameterValue(int nPortValue, int nParameterNumber, out int nParameterValue)
         {
-            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.PT_Parameter);
+            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter);
 
             return GetParameterValueDE(Param, out nParameterValue);
         }
@@ -884,7 +884,7 @@ namespace ZalmeNex
 
         /// <summary>
         /// Protected form that takes a full ParameterID, so any parameter type can be converted.
-        /// The public port and number overload always uses PT_Parameter.
+        /// The public port and number overload always uses RealParameter.
         /// </summary>
         protected int ConvertParameterEngineerValueStringToInternalDE(ParameterID parameterID, string strParameterEngineerValue, out int nParameterValue)
         {
@@ -920,14 +920,14 @@ namespace ZalmeNex
 
         public override int ConvertParameterEngineerValueStringToInternal(int nPortValue, int nParameterNumber, string strParameterEngineerValue, out int nParameterValue)
         {
-            ParameterID parameterID = new ParameterID(nPortValue, nParameterNumber, ParameterType.PT_Parameter);
+            ParameterID parameterID = new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter);
 
             return ConvertParameterEngineerValueStringToInternalDE(parameterID, strParameterEngineerValue, out nParameterValue);
         }
 
         public override int GetEnumText(int nPortValue, int nParameterNumber, int nEnumValue, out String strEnumText)
         {
-            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.PT_Parameter);
+            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter);
 
             return GetEnumTextDE(Param, nEnumValue, out strEnumText);
         }
@@ -1011,7 +1011,7 @@ namespace ZalmeNex
 
         public override int SetParameterEngineerValueString(int nPortValue, int nParameterNumber, String strParameterEngineerValue)
         {
-            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.PT_Parameter);
+            ParameterID Param = new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter);
 
             return SetParameterEngineerValueStringDE(Param, strParameterEngineerValue);
         }
@@ -1506,7 +1506,7 @@ namespace ZalmeNex
         {
             nParameterNumber = -1;
             ParameterID lastParameter = new ParameterID();
-            int _retValue = GetLastParameterNumberDE(nPortValue, ParameterType.PT_Parameter, ref lastParameter);
+            int _retValue = GetLastParameterNumberDE(nPortValue, ParameterType.RealParameter, ref lastParameter);
             if (_retValue == 0)
             {
                 nParameterNumber = lastParameter.Number;
@@ -1541,7 +1541,7 @@ namespace ZalmeNex
             nBaseLink = 0;
             nOffsetLink = 0;
 
-            ParameterID parameterID = new ParameterID(nPortValue, nParameterNumber, ParameterType.PT_Parameter);
+            ParameterID parameterID = new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter);
 
             int _retValue = GetParameterFormulaLinksDE(parameterID, ref nMultiplierLink, ref nDivisorLink, ref nBaseLink, ref nOffsetLink);
             return _retValue;
@@ -1550,7 +1550,7 @@ namespace ZalmeNex
         public override int GetFileCount(int nPortValue, out int nFileCount)
         {
             nFileCount = 0;
-            int _retValue = GetFileCountDE(nPortValue, ParameterType.PT_Parameter, ref nFileCount);
+            int _retValue = GetFileCountDE(nPortValue, ParameterType.RealParameter, ref nFileCount);
             return _retValue;
         }
 
@@ -1597,14 +1597,14 @@ namespace ZalmeNex
         {
             strFileName = "";
 
-            int _retValue = GetFileNameDE(nPortValue, ParameterType.PT_Parameter, nFileNumber, ref strFileName);
+            int _retValue = GetFileNameDE(nPortValue, ParameterType.RealParameter, nFileNumber, ref strFileName);
             return _retValue;
         }
 
         public override int GetGroupCount(int nPortValue, int nFileNumber, out int nGroupCount)
         {
             nGroupCount = 0;
-            int _retValue = GetGroupCountDE(nPortValue, ParameterType.PT_Parameter, nFileNumber, ref nGroupCount);
+            int _retValue = GetGroupCountDE(nPortValue, ParameterType.RealParameter, nFileNumber, ref nGroupCount);
             return _retValue;
         }
 
@@ -1612,7 +1612,7 @@ namespace ZalmeNex
         {
             strGroupName = "";
 
-            int _retValue = GetGroupNameDE(nPortValue, ParameterType.PT_Parameter, nFileNumber, nGroupNumber, ref strGroupName);
+            int _retValue = GetGroupNameDE(nPortValue, ParameterType.RealParameter, nFileNumber, nGroupNumber, ref strGroupName);
             return _retValue;
         }
 
@@ -1626,7 +1626,7 @@ namespace ZalmeNex
             ParameterNumbers = null;
 
 
-            int _retValue = GetGroupParametersDE(nPortValue, ParameterType.PT_Parameter, nFileNumber, nGroupNumber, ref parameterIDs);
+            int _retValue = GetGroupParametersDE(nPortValue, ParameterType.RealParameter, nFileNumber, nGroupNumber, ref parameterIDs);
 
             if (_retValue == 0)
             {
@@ -1694,7 +1694,7 @@ namespace ZalmeNex
         }
 
         /// <summary>
-        /// Always uses PT_Parameter. Returns -1 when the device is missing.
+        /// Always uses RealParameter. Returns -1 when the device is missing.
         /// </summary>
         public override int GetDescriptorAttributes(int nPortValue, int nParameterNumber, out structParameterDescriptorAttributes DescriptorAttributes)
         {
@@ -1706,7 +1706,7 @@ namespace ZalmeNex
             DeviceInfo device = GetDevice(nPortValue);
             if (device != null)
             {
-                retValue = device.GetDescriptorAttributes(nParameterNumber, ParameterType.PT_Parameter, ref  DescriptorAttributes);
+                retValue = device.GetDescriptorAttributes(nParameterNumber, ParameterType.RealParameter, ref  DescriptorAttributes);
             }
             else
             {
@@ -2195,7 +2195,7 @@ namespace ZalmeNex
 
         /// <summary>
         /// A LinkWrittenEvent is raised only after a successful write, with source and sink both on
-        /// the same port as PT_Parameter. Handlers run while this thread still holds the mutex.
+        /// the same port as RealParameter. Handlers run while this thread still holds the mutex.
         /// Calls they make on the same thread go through, and other threads wait until the handlers
         /// return.
         /// </summary>
@@ -2223,7 +2223,7 @@ namespace ZalmeNex
                 int nRet = Device.SetParameterLinkValue(nParameterNumber, nSinkValue);
 
                 if ((nRet == 0) && (LinkWrittenEvent != null))
-                    LinkWrittenEvent(this, new LinkChangedEventArgs(new ParameterID(nPortValue, nParameterNumber, ParameterType.PT_Parameter), new ParameterID(nPortValue, nSinkValue, ParameterType.PT_Parameter)));
+                    LinkWrittenEvent(this, new LinkChangedEventArgs(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), new ParameterID(nPortValue, nSinkValue, ParameterType.RealParameter)));
 
                 mutex.ReleaseMutex();
                 return nRet;
@@ -2293,8 +2293,8 @@ namespace ZalmeNex
                     // The indirect flag is set for indirect parameters and subtypes. The split
                     // flag is set for indirect parameters and for type value 4. GetEnumTextDE uses
                     // the same rule.
-                    Boolean bIsIndirectType = (parameterID.Type == ParameterType.PT_Indirect_Parameter || parameterID.Type == ParameterType.PT_Indirect_Subtype);
-                    Boolean bIsSplit = (parameterID.Type == ParameterType.PT_Indirect_Parameter || parameterID.Type == (ParameterType)4);
+                    Boolean bIsIndirectType = (parameterID.Type == ParameterType.VirtualParameter || parameterID.Type == ParameterType.VirtualDiagnostic);
+                    Boolean bIsSplit = (parameterID.Type == ParameterType.VirtualParameter || parameterID.Type == (ParameterType)4);
 
                     nRet = Device.ConvertParameterInternalValueToEngineer(bIsIndirectType, bIsSplit, parameterID.Number, nParameterValue, out strParameterEngineerValue);
                 }
@@ -2363,8 +2363,8 @@ namespace ZalmeNex
             {
                 try
                 {
-                    Boolean bIsIndirectType = (parameterID.Type == ParameterType.PT_Indirect_Parameter || parameterID.Type == ParameterType.PT_Indirect_Subtype);
-                    Boolean bIsSplit = (parameterID.Type == ParameterType.PT_Indirect_Parameter || parameterID.Type == (ParameterType)4);
+                    Boolean bIsIndirectType = (parameterID.Type == ParameterType.VirtualParameter || parameterID.Type == ParameterType.VirtualDiagnostic);
+                    Boolean bIsSplit = (parameterID.Type == ParameterType.VirtualParameter || parameterID.Type == (ParameterType)4);
                     Boolean bIsDualPort;
 
                     // A re-entrant call that takes the mutex again on this thread. Its return code

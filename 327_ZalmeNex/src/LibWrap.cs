@@ -6,7 +6,8 @@ using System.Windows.Forms;
 namespace ZalmeNex
 {	
 	/// <summary>
-	/// Declarations of the native communication library entry points. Most calls return an int
+	/// Declarations of the native communication library entry points; the ones the device access
+	/// calls go to its stand-in (stubs/CCommStandIn). Most calls return an int
 	/// status and report their result later through the CallBack delegate, tagged with the MsgID
 	/// passed in, so one delegate can tell several outstanding requests apart.
 	/// </summary>
@@ -21,30 +22,25 @@ namespace ZalmeNex
         [DllImport("kernel32.dll", SetLastError = true)]
 		public static extern int GetTickCount();
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="ReadPeers")]
-		public static extern int ReadPeers( out int peers );
+		public static int ReadPeers(out int peers)
+			=> CCommStandIn.CComm.ReadPeers(out peers);
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="ReadAcitiveVirtial")]
-		public static extern int ReadAcitiveVirtial( out int ActiveVirtuals );
+		public static int ReadAcitiveVirtial(out int ActiveVirtuals)
+			=> CCommStandIn.CComm.ReadAcitiveVirtial(out ActiveVirtuals);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="GetParmDataArraySize")]
-		public static extern int GetParmDataArraySize(int port);
+		public static int GetParmDataArraySize(int port)
+			=> CCommStandIn.CComm.GetParmDataArraySize(port);
 		//______________________________________________________________________
 		[DllImport("CComm",                         
 			 EntryPoint="GetSIParmDataArraySize")]
 		public static extern int GetSIParmDataArraySize(int port);
 		//______________________________________________________________________
 		// User Message
-		[DllImport("CComm",
-			 EntryPoint="ReadUserText")]
-		public static extern int ReadUserText(int port, int MsgID, CallBack x);
+		public static int ReadUserText(int port, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.ReadUserText(port, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="ReadStatusText")]
-		public static extern int ReadStatusText(int port, int MsgID, CallBack x);
+		public static int ReadStatusText(int port, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.ReadStatusText(port, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
 		[DllImport("CComm",
 			 EntryPoint="SendGeneric")]
@@ -58,31 +54,18 @@ namespace ZalmeNex
 											 int nMsgID,
 											 CallBack x);
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="SendGenericExt")]
-		public static extern int SendGenericExt(int nPortValue,
-												bool bPortIsVirtual,
-											    int nService,
-											    int nClass,
-											    int nInstance,
-											    int nAttribute,
-											    byte[] sendDataArray,
-											    int nSendDataSize,
-											    int nMsgID,
-											    CallBack x);	
+		public static int SendGenericExt(int nPortValue, bool bPortIsVirtual, int nService, int nClass, int nInstance, int nAttribute, byte[] sendDataArray, int nSendDataSize, int nMsgID, CallBack x)
+			=> CCommStandIn.CComm.SendGenericExt(nPortValue, bPortIsVirtual, nService, nClass, nInstance, nAttribute, sendDataArray, nSendDataSize, nMsgID, (s, b, i, r, d) => x(s, b, i, r, d));	
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="ResetDevice")]
-		public static extern int ResetDevice(int port, int nMsgID, CallBack x);
+		public static int ResetDevice(int port, int nMsgID, CallBack x)
+			=> CCommStandIn.CComm.ResetDevice(port, nMsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
 		// GetParameterLinkValue
-		[DllImport("CComm",
-			 EntryPoint="GetParameterLinkValue")]
-		public static extern int GetParameterLinkValue(int port,int nParameterNumber, int MsgID, CallBack x);
+		public static int GetParameterLinkValue(int port, int nParameterNumber, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.GetParameterLinkValue(port, nParameterNumber, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="ReadEnumValue")]
-		public static extern int ReadEnumValue(int port, int nParameterNumber, int nParameterValue, int MsgID, CallBack x);
+		public static int ReadEnumValue(int port, int nParameterNumber, int nParameterValue, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.ReadEnumValue(port, nParameterNumber, nParameterValue, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
 		[DllImport("CComm",
 			 EntryPoint="ReadDiagnosticEnumOffset")]
@@ -93,35 +76,29 @@ namespace ZalmeNex
 		public static extern int ReadEnumValueExt(int port, bool bVirtual, int nParameterNumber, int nOffset, int nParameterValue, int MsgID, CallBack x);
 		//______________________________________________________________________
 		// SetControlState
-		[DllImport("CComm",
-			 EntryPoint="SetControlState")]
-		public static extern int SetControlState(int port,int nApplicationTimeOutValue, int MsgID, CallBack x);
+		public static int SetControlState(int port, int nApplicationTimeOutValue, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.SetControlState(port, nApplicationTimeOutValue, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
 		// SetLogicCommandAndReference
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="SetLogicCommandAndReference")]
-		public static extern int SetLogicCommandAndReference(int port,int nLogicCommandValue,int nReferenceValue,int RefParmType, int MsgID, CallBack x);
+		public static int SetLogicCommandAndReference(int port, int nLogicCommandValue, int nReferenceValue, int RefParmType, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.SetLogicCommandAndReference(port, nLogicCommandValue, nReferenceValue, RefParmType, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="GetLogicStatusAndFeedBack")]
-		public static extern int GetLogicStatusAndFeedBack(int port,  int MsgID, CallBack x);
+		public static int GetLogicStatusAndFeedBack(int port, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.GetLogicStatusAndFeedBack(port, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
 		// ClearFault
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="ClearDeviceFaultOrEvent")]
-		public static extern int ClearDeviceFaultOrEvent(int port, int MsgID, CallBack x);
+		public static int ClearDeviceFaultOrEvent(int port, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.ClearDeviceFaultOrEvent(port, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="ClearDeviceFaultOrEventQueue")]
-		public static extern int ClearDeviceFaultOrEventQueue(int port, int MsgID, CallBack x);
+		public static int ClearDeviceFaultOrEventQueue(int port, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.ClearDeviceFaultOrEventQueue(port, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
 		// SetParameterValue
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="SetParameterValue")]
-		public static extern int SetParameterValue(int port,int nParameterNumber,int nParameterValue,int nParameterSize,int DataType, int MsgID, CallBack x);
+		public static int SetParameterValue(int port, int nParameterNumber, int nParameterValue, int nParameterSize, int DataType, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.SetParameterValue(port, nParameterNumber, nParameterValue, nParameterSize, DataType, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
 		[DllImport("CComm",
 			 EntryPoint="SetParameterValueExt")]
@@ -129,9 +106,8 @@ namespace ZalmeNex
 		//______________________________________________________________________
 		// ReadParameterFull
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="ReadParameterFull")]
-		public static extern int ReadParameterFull(int port,int nParameterNumber, int MsgID, CallBack x);
+		public static int ReadParameterFull(int port, int nParameterNumber, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.ReadParameterFull(port, nParameterNumber, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
 		[DllImport("CComm",
 			 EntryPoint="ReadParameterFullExt")]
@@ -139,9 +115,8 @@ namespace ZalmeNex
 		//______________________________________________________________________
 		// SetParameterLinkValue
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="SetParameterLinkValue")]
-		public static extern int SetParameterLinkValue(int port,int nParameterNumber,int nSinkValue, int MsgID, CallBack x);
+		public static int SetParameterLinkValue(int port, int nParameterNumber, int nSinkValue, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.SetParameterLinkValue(port, nParameterNumber, nSinkValue, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
 		// ReadParamEnums
 		//______________________________________________________________________
@@ -151,21 +126,18 @@ namespace ZalmeNex
 		//______________________________________________________________________
 		// Device user text
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="SetDeviceUserText")]
-		public static extern int SetDeviceUserText(int port, [MarshalAs(UnmanagedType.LPStr)] String s, int MsgID,CallBack x);
+		public static int SetDeviceUserText(int port, String s, int MsgID, CallBack x)
+			=> CCommStandIn.CComm.SetDeviceUserText(port, s, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
 		// ReadDPIRefFbkInfo
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="ReadDPIRefFbkInfo")]
-		public static extern int ReadDPIRefFbkInfo(int port, int MsgID,CallBack x);
+		public static int ReadDPIRefFbkInfo(int port, int MsgID,CallBack x)
+			=> CCommStandIn.CComm.ReadDPIRefFbkInfo(port, MsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
 		// GetLogicCommandAndReference
 		//______________________________________________________________________
-		[DllImport("CComm",
-			 EntryPoint="GetLogicCommandAndReference")]
-		public static extern int GetLogicCommandAndReference(int port,  int nMsgID, CallBack x);
+		public static int GetLogicCommandAndReference(int port, int nMsgID, CallBack x)
+			=> CCommStandIn.CComm.GetLogicCommandAndReference(port, nMsgID, (s, b, i, r, d) => x(s, b, i, r, d));
 		//______________________________________________________________________
 		// ReadAnalogOutParmNum
 		//______________________________________________________________________
@@ -177,48 +149,38 @@ namespace ZalmeNex
 			 EntryPoint="ReadCommonLogicStatusParmNum")]
 		public static extern int ReadCommonLogicStatusParmNum(int port, int nMsgID, CallBack x);
 		//______________________________________________________________________
-        [DllImport("CComm",                         
-			 EntryPoint="ReadConfigText", CharSet = CharSet.Auto)]
-		public static extern IntPtr ReadConfigText( int port);
+        public static IntPtr ReadConfigText(int port)
+        	=> CCommStandIn.CComm.ReadConfigText(port);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="ReadFamilyText", CharSet=CharSet.Auto)]
-		public static extern IntPtr ReadFamilyText( int port );
+		public static IntPtr ReadFamilyText(int port)
+			=> CCommStandIn.CComm.ReadFamilyText(port);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="ReadBrandCode")]
-		public static extern int ReadBrandCode( int port, out int nBrandCode);
+		public static int ReadBrandCode(int port, out int nBrandCode)
+			=> CCommStandIn.CComm.ReadBrandCode(port, out nBrandCode);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="ReadFamilyCode")]
-		public static extern int ReadFamilyCode( int port, out int nFamilyCode );
+		public static int ReadFamilyCode(int port, out int nFamilyCode)
+			=> CCommStandIn.CComm.ReadFamilyCode(port, out nFamilyCode);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="ReadConfigCode")]
-		public static extern int ReadConfigCode( int port, out int nConfigCode );
+		public static int ReadConfigCode(int port, out int nConfigCode)
+			=> CCommStandIn.CComm.ReadConfigCode(port, out nConfigCode);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="ReadCustomCode")]
-		public static extern int ReadCustomCode( int port, out int nCustomCode );
+		public static int ReadCustomCode(int port, out int nCustomCode)
+			=> CCommStandIn.CComm.ReadCustomCode(port, out nCustomCode);
 		//______________________________________________________________________
-		[DllImport("CComm", 
-			EntryPoint="GetCustomRev")]
-		public static extern int GetCustomRev( int nPortValue, out int nCustomRev );
+		public static int GetCustomRev(int nPortValue, out int nCustomRev)
+			=> CCommStandIn.CComm.GetCustomRev(nPortValue, out nCustomRev);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="GetProductSeries")]
-		public static extern int GetProductSeries( int nPortValue, out int nSeries );
+		public static int GetProductSeries(int nPortValue, out int nSeries)
+			=> CCommStandIn.CComm.GetProductSeries(nPortValue, out nSeries);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="IsLocalPort")]
-		public static extern bool IsLocalPort( int nPortNumber );
+		public static bool IsLocalPort(int nPortNumber)
+			=> CCommStandIn.CComm.IsLocalPort(nPortNumber);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="GetProductRev")]
-		public static extern int GetProductRev( int port, out int nMajorRev, out int nMinorRev );
+		public static int GetProductRev(int port, out int nMajorRev, out int nMinorRev)
+			=> CCommStandIn.CComm.GetProductRev(port, out nMajorRev, out nMinorRev);
 		//______________________________________________________________________
-		[DllImport("CComm",         EntryPoint="GetProductRevText",        CharSet=CharSet.Auto)]
-		public static extern IntPtr GetProductRevText( int port,out int ret );
+		public static IntPtr GetProductRevText(int port, out int ret)
+			=> CCommStandIn.CComm.GetProductRevText(port, out ret);
 		//______________________________________________________________________
 		[DllImport("CComm",                         
 			 EntryPoint="GetDeviceType")]
@@ -232,24 +194,19 @@ namespace ZalmeNex
 			 EntryPoint="IsRS1")]
 		public static extern int IsRS1(int port);
 		//______________________________________________________________________
-		[DllImport("CComm",         EntryPoint="ConvertInternalToEngineering",              CharSet=CharSet.Auto)]
-		public static extern IntPtr ConvertInternalToEngineering(int nParameterValue, int MaxVal, int nMult, 
-				   int nBase, int nDiv, int nOffset, int nDescriptor,
-				   int DecPts, int nDataType, out int ret);
+		public static IntPtr ConvertInternalToEngineering(int nParameterValue, int MaxVal, int nMult, int nBase, int nDiv, int nOffset, int nDescriptor, int DecPts, int nDataType, out int ret)
+			=> CCommStandIn.CComm.ConvertInternalToEngineering(nParameterValue, MaxVal, nMult, nBase, nDiv, nOffset, nDescriptor, DecPts, nDataType, out ret);
 		//______________________________________________________________________
 		[DllImport("CComm",         EntryPoint="ConvertInternalToEngineeringExt",              CharSet=CharSet.Auto)]
 		public static extern IntPtr ConvertInternalToEngineeringExt(int nParameterValue, int MaxVal, int nMult, 
 								  int nBase, int nDiv, int nOffset, int nDescriptor,
 								  int DecPts, int nDataType, int FloatingPointMaxDecimals, out int ret);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="ConvertParameterEngineerValueStringToInternal")]
-		public static extern void ConvertParameterEngineerValueStringToInternal(double val, int nParamType, int nMult, int nBase, int nDiv, int nOffset,
-													int nDecPts, out int ret);
+		public static void ConvertParameterEngineerValueStringToInternal(double val, int nParamType, int nMult, int nBase, int nDiv, int nOffset, int nDecPts, out int ret)
+			=> CCommStandIn.CComm.ConvertParameterEngineerValueStringToInternal(val, nParamType, nMult, nBase, nDiv, nOffset, nDecPts, out ret);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="IsMultiDriveMode")]
-		public static extern int IsMultiDriveMode(out bool bIsMultiDriveMode);
+		public static int IsMultiDriveMode(out bool bIsMultiDriveMode)
+			=> CCommStandIn.CComm.IsMultiDriveMode(out bIsMultiDriveMode);
 		//______________________________________________________________________
 		[DllImport("CComm",                         
 			 EntryPoint="IsDSI")]
@@ -263,21 +220,18 @@ namespace ZalmeNex
 			 EntryPoint="Reconnect")]
 		public static extern void Reconnect();
 		//______________________________________________________________________
-		[DllImport("CComm",				 
-			EntryPoint="PortIsDualPort")]
-		public static extern int PortIsDualPort( int nPortNumber, out bool bIsDualPort );
+		public static int PortIsDualPort(int nPortNumber, out bool bIsDualPort)
+			=> CCommStandIn.CComm.PortIsDualPort(nPortNumber, out bIsDualPort);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="PortIsVirtualPort")]
-		public static extern int PortIsVirtualPort( int nPortNumber, out bool bIsVirtualPort );
+		public static int PortIsVirtualPort(int nPortNumber, out bool bIsVirtualPort)
+			=> CCommStandIn.CComm.PortIsVirtualPort(nPortNumber, out bIsVirtualPort);
 		//______________________________________________________________________
 		[DllImport("CComm",                         
 			 EntryPoint="DoesUnicodeSupport")]
 		public static extern bool DoesUnicodeSupport( int nPortNumber );
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="DeviceSupportsRatingCode")]
-		public static extern int DeviceSupportsRatingCode( int nPortNumber, out bool bSupportsRatingCode );
+		public static int DeviceSupportsRatingCode(int nPortNumber, out bool bSupportsRatingCode)
+			=> CCommStandIn.CComm.DeviceSupportsRatingCode(nPortNumber, out bSupportsRatingCode);
 		//______________________________________________________________________
 		[DllImport("CComm",                         
 			 EntryPoint="GetDeviceRatingCode")]
@@ -286,9 +240,8 @@ namespace ZalmeNex
 		[DllImport("CComm",         EntryPoint="ReadDeviceRatingText",              CharSet=CharSet.Auto)]
 		public static extern IntPtr ReadDeviceRatingText(int nPortNumber);
 		//______________________________________________________________________
-		[DllImport("CComm",                         
-			 EntryPoint="IsSIConnection")]
-		public static extern int IsSIConnection(out bool bIsDSI);
+		public static int IsSIConnection(out bool bIsDSI)
+			=> CCommStandIn.CComm.IsSIConnection(out bIsDSI);
 #endregion
 		//______________________________________________________________________
 		public LibWrap() { }

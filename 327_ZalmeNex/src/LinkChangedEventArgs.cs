@@ -1,3 +1,4 @@
+using ZenmeTro;
 namespace ZalmeNex
 {
 	internal class LinkChangedEventArgs : System.EventArgs

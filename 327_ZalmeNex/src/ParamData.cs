@@ -103,6 +103,11 @@ namespace ZalmeNex
 			set { m_bExtDescReadOnce = value; }
 		}
 		//______________________________________________________________________
+		public string Name
+		{
+			get { return strName; }
+		}
+		//______________________________________________________________________
 		public int Descriptor
 		{
 			get { return BOOLArrayDescriptor; }

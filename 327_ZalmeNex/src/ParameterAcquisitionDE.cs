@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ZenmeTro;
 #pragma warning disable 1591
 namespace ZalmeNex
 {

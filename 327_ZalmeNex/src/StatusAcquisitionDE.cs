@@ -1,3 +1,4 @@
+using ZenmeTro;
 namespace ZalmeNex
 {
 	/// <summary>

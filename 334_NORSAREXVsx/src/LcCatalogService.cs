@@ -9,8 +9,6 @@ using EnvDTE;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Fieldbus.Aam;
-using ZalveLia.Acf.Vsx;
-using ZalveLia.Aam.Solution;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using SELDALOR.CatalogService;
@@ -27,7 +25,7 @@ using NORSAREX.Vsx.Nodes;
 using LORLEVEX.Comm;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
-using Resources = NORSAREX.Vsx.Properties.Resources;
+using Resources = NORSAREX.Vsx.Resources;
 
 namespace NORSAREX.Vsx
 {
@@ -199,7 +197,7 @@ namespace NORSAREX.Vsx
         {
             var request = new CipMessage()
                 {
-                    ServiceNumber = (Byte)ServiceNumber.GET_ATTRIBUTES_ALL,
+                    ServiceNumber = (Byte)NORSAREX.Device.Interfaces.Comm.ServiceCode.GetAttributesAll,
                     IOI = CipMessage.CreateIoi(IdentityObjValueConst.ClassCode, IdentityObjValueConst.InstanceId, true),
                 };
             var response = comm.SendSynchronous(request);
@@ -344,7 +342,7 @@ namespace NORSAREX.Vsx
 
                 if (string.IsNullOrWhiteSpace(sln))
                 {
-                    sln = ((SolutionClass)dte.Solution).Properties.Item("Path").Value.ToString();
+                    sln = dte.Solution.Properties.Item("Path").Value.ToString();
                 }
 
                 var fileInfo = new FileInfo(sln);

@@ -8,7 +8,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Input;
 
 using ZalveLia.Acf;
-using ZalveLia.Acf.Control.Aam;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Fieldbus.Debug;
@@ -22,10 +21,8 @@ using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.Shell;
 
 using NORSAREX.Device.Interfaces;
-using NORSAREX.Device.Interfaces.DeviceFileAttributes;
 using NORSAREX.DeviceServiceProxy;
 using NORSAREX.Globalization;
-using NORSAREX.Interfaces;
 using NORSAREX.Logger;
 using NORSAREX.ShellInterop;
 using NORSAREX.Vsx.Nodes;
@@ -36,7 +33,7 @@ namespace NORSAREX.Vsx
     /// Light Curtain Project
     /// </summary>
     public class LcLibrary :
-        AcfSymbolicElement, IAcfCamProject, IAcfLibrary,
+        AcfSymbolicElement, IAcfCamProject, IAcfLibrary, IAcfDocument,
         IAcfConfigurationCollectionProvider,
         IDeviceCatalogCompatibility
     {

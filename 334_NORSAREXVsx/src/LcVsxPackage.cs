@@ -272,7 +272,7 @@ namespace NORSAREX.Vsx
 
 				if (catalogService != null)
 				{
-					isLcInstalled_ = catalogService.IsProductInstalled(CCW.CatalogService.CCWProductEnum.CTC_LogixCompact);
+					isLcInstalled_ = catalogService.IsProductInstalled(global::SELDALOR.CatalogService.CCWProductEnum.LightCurtain);
 					
 					// The service proxy and context menu are set up only on the first positive
 					// answer, because later calls return the cached value.

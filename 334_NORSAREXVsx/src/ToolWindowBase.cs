@@ -8,7 +8,6 @@ using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using ZalveLia.Acf.Core.Authoring;
-using NORSAREX.Vsx.Properties;
 using NORSAREX.Vsx.Nodes;
 using NORSAREX.Device.Interfaces;
 using NORSAREX.Logger;
@@ -86,7 +85,7 @@ namespace NORSAREX.Vsx
 
         private IAcfProject GetLcProject()
         {
-            object abc = Package.GetGlobalService(typeof(IAcfSolution));
+            object abc = Microsoft.VisualStudio.Shell.Package.GetGlobalService(typeof(IAcfSolution));
             IAcfSolution sln = abc as IAcfSolution;
             IList<IAcfProject> projs = null;
             if (sln != null)
@@ -187,7 +186,7 @@ namespace NORSAREX.Vsx
 
             // Create the window context
             uint added;
-            ErrorHandler.ThrowOnFailure(referenceContext.AddSubcontext(emptyContext, (int)VSUC_Priority.VSUC_Priority_ToolWndSel, out added));
+            ErrorHandler.ThrowOnFailure(referenceContext.AddSubcontext(emptyContext, (int)VSUSERCONTEXTPRIORITY.VSUC_Priority_ToolWndSel, out added));
 
             // When no context helper exists, the new subcontext is not stored.
             if (ContextHelper != null)

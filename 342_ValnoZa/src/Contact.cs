@@ -145,16 +145,16 @@ namespace ValnoZa
                 //There is a factor of 2 here, the idea being that I want to see continuous movement in contact spacing when increasing
                 //the objects' zoom levels. I get this by multiplying the text size by two extra times, mentally 'reserving' the spaces
                 //to the left&right/top&bottom (in addition to simply fitting the text) for the purposes of handling zoom.
-                case ZenmeTro.DisplayValuePosition.Above:
-                case ZenmeTro.DisplayValuePosition.Below:
+                case ZenmeTro.DisplayValuePosition.TopCenter:
+                case ZenmeTro.DisplayValuePosition.BottomCenter:
                     newX = Math.Max(newX, sz.Width / (1D * m_UnscaledSize.Width));
                     // Only the height left over beside the button holds the label. For example,
                     // text 40 high gives 2*40/(64-29) = 80/35 ≈ 2.29, and text 120 wide gives
                     // 120/96 = 1.25.
                     newY = Math.Max(newY, 2D * sz.Height / (m_UnscaledSize.Height - m_UnscaledContactButtonSize.Height));
                     break;
-                case ZenmeTro.DisplayValuePosition.Left:
-                case ZenmeTro.DisplayValuePosition.Right:
+                case ZenmeTro.DisplayValuePosition.BottomLeft:
+                case ZenmeTro.DisplayValuePosition.BottomRight:
                 case ZenmeTro.DisplayValuePosition.TopLeft:
                 case ZenmeTro.DisplayValuePosition.TopRight:
                     newY = Math.Max(newY, 2D * sz.Height / m_UnscaledSize.Height);
@@ -597,7 +597,7 @@ namespace ValnoZa
                     case EnergizedContactMode.Never:
                         newText = My.Resources.Resources.Never;
                         break;
-                    case EnergizedContactMode.TildeBit:
+                    case EnergizedContactMode.BitTrue:
                         if (m_Document.Contact_ShowBitNumberOnly)
                         {
                             newText = string.Format(My.Resources.Resources.Bit, m_Document.Contact_CompareBit);
@@ -607,7 +607,7 @@ namespace ValnoZa
                             newText = string.Format(My.Resources.Resources.Bit_Equals, m_Document.Contact_CompareBit, 1);
                         }
                         break;
-                    case EnergizedContactMode.Bit:
+                    case EnergizedContactMode.BitFalse:
                         if (m_Document.Contact_ShowBitNumberOnly)
                         {
                             newText = string.Format(My.Resources.Resources.Bit, m_Document.Contact_CompareBit);
@@ -617,10 +617,10 @@ namespace ValnoZa
                             newText = string.Format(My.Resources.Resources.Bit_Equals, m_Document.Contact_CompareBit, 0);
                         }
                         break;
-                    case EnergizedContactMode.Equals:
+                    case EnergizedContactMode.ValueEqualTo:
                         newText = string.Format(My.Resources.Resources.Value_Equals, m_Document.Contact_CompareValue);
                         break;
-                    case EnergizedContactMode.NotEquals:
+                    case EnergizedContactMode.ValueNotEqualTo:
                         newText = string.Format(My.Resources.Resources.Value_NotEquals, m_Document.Contact_CompareValue);
                         break;
                 }
@@ -671,21 +671,21 @@ namespace ValnoZa
 
                 switch (m_Document.Contact_DisplayValuePosition)
                 {
-                    case ZenmeTro.DisplayValuePosition.Below:
+                    case ZenmeTro.DisplayValuePosition.BottomCenter:
                         m_ContactLabelVisible = true;
-                        // Above and Below centre the label on the control's width, not on the
+                        // TopCenter and BottomCenter centre the label on the control's width, not on the
                         // button.
                         m_ContactLabelLocal = new Point(Size.Width / 2 - sz.Width / 2, m_ContactButtonRectangle.Bottom);
                         break;
-                    case ZenmeTro.DisplayValuePosition.Left:
+                    case ZenmeTro.DisplayValuePosition.BottomLeft:
                         m_ContactLabelVisible = true;
                         m_ContactLabelLocal = new Point(m_ContactButtonRectangle.Left - sz.Width, m_ContactButtonRectangle.Bottom - sz.Height);
                         break;
-                    case ZenmeTro.DisplayValuePosition.Right:
+                    case ZenmeTro.DisplayValuePosition.BottomRight:
                         m_ContactLabelVisible = true;
                         m_ContactLabelLocal = new Point(m_ContactButtonRectangle.Right, m_ContactButtonRectangle.Bottom - sz.Height);
                         break;
-                    case ZenmeTro.DisplayValuePosition.Above:
+                    case ZenmeTro.DisplayValuePosition.TopCenter:
                         m_ContactLabelVisible = true;
                         m_ContactLabelLocal = new Point(Size.Width / 2 - sz.Width / 2, m_ContactButtonRectangle.Top - sz.Height);
                         break;

@@ -2,6 +2,7 @@ namespace ValnoZa
 {
 	using System;
 	using ZenmeTro;
+	using DALMELIO.DrvAPI;
 	using System.Drawing;
 
 	#region Docs Class - ContactDoc.
@@ -144,10 +145,10 @@ namespace ValnoZa
 			}
 		}
 		/// <summary>
-		/// -1 means no bit selected; BitSet and BitClear then treat the contact as not energized.
+		/// -1 means no bit selected; BitTrue and BitFalse then treat the contact as not energized.
 		/// </summary>
 		private int m_nCompareBit = -1;
-		private EnergizedContactMode m_EnergizedMode = EnergizedContactMode.TrueWhenActive;
+		private EnergizedContactMode m_EnergizedMode = EnergizedContactMode.Never;
 		#endregion
 
 		protected internal ContactDoc(DiagramDoc diagramDocOwner,  int nDrawObjID)
@@ -159,7 +160,7 @@ namespace ValnoZa
 
 			// The default parameter is always read as INT, since the compare modes work on the
 			// integer InternalValue.
-			DefaultParameter = new ParameterID(DiagramDocOwner.Port, m_DDO_ParameterNumber, ParameterType.INT);
+			DefaultParameter = new ParameterID(DiagramDocOwner.Port, m_DDO_ParameterNumber, ParameterType.RealParameter);
 
 			// Anchor at the centre of the stored rectangle, e.g. Left 10 and Right 30 give X 20.
 			UnscaledLocation = new Point((Position.Left + Position.Right) / 2, (Position.Top + Position.Bottom) / 2);
@@ -209,34 +210,34 @@ namespace ValnoZa
 			// Without a value only the modes that ignore it can be evaluated; the others keep
 			// their old state and do not mark the contact evaluated.
 			if (activeValue == null
-				&& m_EnergizedMode != EnergizedContactMode.TrueWhenActive
-				&& m_EnergizedMode != EnergizedContactMode.AlwaysEnergized)
+				&& m_EnergizedMode != EnergizedContactMode.Never
+				&& m_EnergizedMode != EnergizedContactMode.Always)
 				return;
 
 			switch (m_EnergizedMode)
 			{
-				case EnergizedContactMode.EqualToValue:
+				case EnergizedContactMode.ValueEqualTo:
 					m_bIsEnergized = activeValue.InternalValue == Contact_CompareValue;
 					break;
-				case EnergizedContactMode.NotEqualToValue:
+				case EnergizedContactMode.ValueNotEqualTo:
 					m_bIsEnergized = !(activeValue.InternalValue == Contact_CompareValue);
 					break;
-				case EnergizedContactMode.BitSet:
+				case EnergizedContactMode.BitTrue:
 					if (Contact_CompareBit < 0)
 						m_bIsEnergized = false;
 					else
 						m_bIsEnergized = (activeValue.InternalValue & (1 << Contact_CompareBit)) != 0;
 					break;
-				case EnergizedContactMode.BitClear:
+				case EnergizedContactMode.BitFalse:
 					if (Contact_CompareBit < 0)
 						m_bIsEnergized = false;
 					else
 						m_bIsEnergized = (activeValue.InternalValue & (1 << Contact_CompareBit)) == 0;
 					break;
-				case EnergizedContactMode.AlwaysEnergized:
+				case EnergizedContactMode.Always:
 					m_bIsEnergized = true;
 					break;
-				case EnergizedContactMode.TrueWhenActive:
+				case EnergizedContactMode.Never:
 				default:
 					m_bIsEnergized = false;
 					break;

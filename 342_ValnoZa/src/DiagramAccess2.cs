@@ -10,6 +10,7 @@ using System.Threading;
 using Microsoft.Win32;
 
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 using STATSTG = System.Runtime.InteropServices.ComTypes.STATSTG;
 
 namespace ValnoZa
@@ -29,14 +30,15 @@ namespace ValnoZa
         #endregion
 
         /// <summary>
-        /// Indicates whether the specified file contains a storage object.
+        /// Indicates whether the specified file contains a storage object. The OLE structured
+        /// storage calls go to its stand-in (stubs/Ole32StandIn).
         /// </summary>
         /// <param name="pwcsName">A pointer to the null-terminated path and name of the compound file, of type LPCWSTR.
         /// </param>
         /// <returns>S_OK if the file contains a storage object, S_FALSE if it does not.
         /// It may return other storage system errors.</returns>
-        [DllImport("ole32.dll")]
-        public static extern int StgIsStorageFile([MarshalAs(UnmanagedType.LPWStr)] string pwcsName);
+        public static int StgIsStorageFile(string pwcsName)
+            => Ole32StandIn.Ole32.StgIsStorageFile(pwcsName);
 
         /// <summary>
         /// Opens an existing root storage object in the file system.
@@ -53,14 +55,14 @@ namespace ValnoZa
         /// IStorage interface pointer if successful. On failure, *ppstgOpen is set to NULL.</param>
         /// <returns>If the function succeeds it will return S_OK; otherwise it returns one of the STG_E error codes.
         /// </returns>
-        [DllImport("ole32.dll")]
-        public static extern int StgOpenStorage(
-            [MarshalAs(UnmanagedType.LPWStr)] string pwcsName,
+        public static int StgOpenStorage(
+            string pwcsName,
             MyIStorage pstgPriority,
             STGM grfMode,
             IntPtr snbExclude,
             uint reserved,
-            out MyIStorage ppstgOpen);
+            out MyIStorage ppstgOpen)
+            => Ole32StandIn.Ole32.StgOpenStorage(pwcsName, (int)grfMode, out ppstgOpen);
 
         #region "Member Variables"
 

@@ -2,6 +2,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 using System;
 using System.Runtime.InteropServices;
 

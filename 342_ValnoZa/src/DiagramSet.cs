@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Linq;
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 using System.Windows.Forms;
 using System.Threading;
 
@@ -346,7 +347,7 @@ namespace ValnoZa
 
                 if (m_SelectedDiagramDoc.AcquisitionUpdate != null)
                 {
-                    m_SelectedDiagramDoc.AcquisitionUpdate.Parameters.StartUpdates(500, UpdatePriority.Max);
+                    m_SelectedDiagramDoc.AcquisitionUpdate.Parameters.StartUpdates(500, UpdatePriority.UpdateAllAtRate);
                 }
             }
 
@@ -493,7 +494,7 @@ namespace ValnoZa
                 {
                     if (m_SelectedDiagramDoc.AcquisitionUpdate != null)
                     {
-                        m_SelectedDiagramDoc.AcquisitionUpdate.Parameters.StartUpdates(500, UpdatePriority.Max);
+                        m_SelectedDiagramDoc.AcquisitionUpdate.Parameters.StartUpdates(500, UpdatePriority.UpdateAllAtRate);
                     }
                 }
                 else

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 
 namespace ValnoZa
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 using System.IO;
 
 namespace ValnoZa
@@ -28,7 +29,7 @@ namespace ValnoZa
             }
         }
 
-        ParameterID m_UnshownParameter = new ParameterID(0, 0);
+        ParameterID m_UnshownParameter = new ParameterID(0, 0, ParameterType.RealParameter);
 
         ParameterID m_InternalShownParameter = new ParameterID();
         ParameterID m_ShownParameter
@@ -141,26 +142,26 @@ namespace ValnoZa
                 List<ConditionalCheck> conditions = new List<ConditionalCheck>();
                 conditions.Add(new ConditionalCheck
                     (
-                    new ParameterID(DiagramDocOwner.Port, curSCond.m_nConditionalParm[0]),
+                    new ParameterID(DiagramDocOwner.Port, curSCond.m_nConditionalParm[0], ParameterType.RealParameter),
                     curSCond.m_CondBitNum[0], curSCond.m_CondValues[0] != 0
                     ));
 
                 conditions.Add(new ConditionalCheck
                     (
-                    new ParameterID(DiagramDocOwner.Port, curSCond.m_nConditionalParm[1]),
+                    new ParameterID(DiagramDocOwner.Port, curSCond.m_nConditionalParm[1], ParameterType.RealParameter),
                     curSCond.m_CondBitNum[1], curSCond.m_CondValues[1] != 0
                     ));
 
                 conditions.Add(new ConditionalCheck
                     (
-                    new ParameterID(DiagramDocOwner.Port, curSCond.m_nConditionalParm[2]),
+                    new ParameterID(DiagramDocOwner.Port, curSCond.m_nConditionalParm[2], ParameterType.RealParameter),
                     curSCond.m_CondBitNum[2], curSCond.m_CondValues[2] != 0
                     ));
 
                 m_ConditionalInfo.Add(new ConditionalInfo
                     (
                     curSCond.m_bSelected,
-                    new ParameterID(DiagramDocOwner.Port, curSCond.m_nDisplayParm),
+                    new ParameterID(DiagramDocOwner.Port, curSCond.m_nDisplayParm, ParameterType.RealParameter),
                     conditions
                     ));
             }

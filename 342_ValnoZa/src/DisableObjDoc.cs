@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 using System.IO;
 using System.Drawing;
 
@@ -32,7 +33,7 @@ namespace ValnoZa
         }
 
         Parameters_ValIDEventHandler m_EventHandler;
-        DisableParameterMode m_DisableMode = DisableParameterMode.Disable_Never;
+        DisableParameterMode m_DisableMode = DisableParameterMode.First;
         ParameterID m_Parameter;
         ParameterValue_ID m_LastReadValue;
         Point m_UnscaledLocation = new Point(-1, -1);
@@ -133,8 +134,8 @@ namespace ValnoZa
                 {
                     if (value)
                     {
-                        if (m_DisableMode != DisableParameterMode.Disable_Never &&
-                            m_DisableMode != DisableParameterMode.Enable_Always)
+                        if (m_DisableMode != DisableParameterMode.First &&
+                            m_DisableMode != DisableParameterMode.Never)
                         {
                             DiagramDocOwner.AcquisitionUpdate.Parameters.AddUpdate(m_ParamUpdateList);
                         }
@@ -243,8 +244,8 @@ namespace ValnoZa
         /// </summary>
         private void UpdateEnabled()
         {
-            if (m_LastReadValue == null && m_DisableMode != DisableParameterMode.Disable_Never &&
-                m_DisableMode != DisableParameterMode.Enable_Always)
+            if (m_LastReadValue == null && m_DisableMode != DisableParameterMode.First &&
+                m_DisableMode != DisableParameterMode.Never)
             {
                 m_bEnabled = false;
                 return;
@@ -256,19 +257,19 @@ namespace ValnoZa
                 return;
             }
 
-            // When m_LastReadValue is null, only Disable_Never and Enable_Always can get this far.
-            // Disable_Never falls to the default and ends up disabled.
+            // When m_LastReadValue is null, only First and Never can get this far.
+            // First falls to the default and ends up disabled.
             switch (m_DisableMode)
             {
-                case DisableParameterMode.Disable_Ifnot:
+                case DisableParameterMode.ValueEqualTo:
                     m_bEnabled = (m_LastReadValue.InternalValue != m_ParameterInternalValue);
                     break;
                 
-                case DisableParameterMode.Disable_If:
+                case DisableParameterMode.ValueNotEqualTo:
                     m_bEnabled = (m_LastReadValue.InternalValue == m_ParameterInternalValue);
                     break;
 
-                case DisableParameterMode.Disable_If_Bit_Cleared:
+                case DisableParameterMode.BitTrue:
                     // A negative bit means no bit is configured, and the object is disabled rather
                     // than shifting by a negative count.
                     if (m_ParameterBit < 0)
@@ -277,22 +278,22 @@ namespace ValnoZa
                         m_bEnabled = (m_LastReadValue.InternalValue & (1 << m_ParameterBit)) == 0;
                     break;
 
-                case DisableParameterMode.Disable_If_Bit_Set:
+                case DisableParameterMode.BitFalse:
                     if (m_ParameterBit < 0)
                         m_bEnabled = false;
                     else
                         m_bEnabled = (m_LastReadValue.InternalValue & (1 << m_ParameterBit)) != 0;
                     break;
 
-                case DisableParameterMode.Disable_if_not_equal:
+                case DisableParameterMode.ParamLinkedTo:
                     m_bEnabled = (m_LastReadValue.ParameterLink != m_ParameterLink);
                     break;
 
-                case DisableParameterMode.Disable_if_equal:
+                case DisableParameterMode.ParamNotLinkedTo:
                     m_bEnabled = (m_LastReadValue.ParameterLink == m_ParameterLink);
                     break;
 
-                case DisableParameterMode.Enable_Always:
+                case DisableParameterMode.Never:
                     m_bEnabled = true;
                     break;
 
@@ -308,9 +309,9 @@ namespace ValnoZa
 
         private void AcquisitionUpdate_CommLost(object sender, CommLostEventArgs e)
         {
-            // Any loss type other than CorrectAcquisition marks the object as not handled until
+            // Any loss type other than CommRegained marks the object as not handled until
             // the next CommLost event reports a correct acquisition.
-            m_bCommWorking = (e.CommLossType == CommLostTypes.CorrectAcquisition);
+            m_bCommWorking = (e.CommLossType == CommLostTypes.CommRegained);
             OnParametersRead_HandledChanged(new EventArgs());
         }
 
@@ -420,12 +421,12 @@ namespace ValnoZa
             m_DDO_DisplayParameterMode = reader.ReadInt32();
             m_DDO_ParameterBit = reader.ReadInt32();
 
-            ParameterID paramId = new ParameterID(DiagramDocOwner.Port, reader.ReadInt32());
+            ParameterID paramId = new ParameterID(DiagramDocOwner.Port, reader.ReadInt32(), ParameterType.RealParameter);
             // The stored value is unsigned. The cast keeps the bit pattern, so values above
             // int.MaxValue become negative.
             m_ParameterInternalValue = (int)reader.ReadUInt32();
 
-            m_ParameterLink = new ParameterID(DiagramDocOwner.Port, reader.ReadInt32());
+            m_ParameterLink = new ParameterID(DiagramDocOwner.Port, reader.ReadInt32(), ParameterType.RealParameter);
 
             m_ParameterBit = reader.ReadInt32();
             m_DisableMode = (DisableParameterMode)reader.ReadInt32();

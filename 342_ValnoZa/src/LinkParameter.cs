@@ -335,7 +335,7 @@ namespace ValnoZa
 
                     // In bit mode the value text names the bit and its enum text. The checkbox
                     // drawn in OnPaint shows the bit's state.
-                    if (m_Document.LinkParam_DisplayMode == DisplayParameterMode.DisplayBit)
+                    if (m_Document.LinkParam_DisplayMode == DisplayParameterMode.BitNumber)
                     {
                         string sEnumText = "";
                         // A negative display bit means no bit is chosen, and then the placeholder
@@ -480,7 +480,7 @@ namespace ValnoZa
                     }
                 }
 
-                if (m_Document.LinkParam_DisplayMode == DisplayParameterMode.DisplayBit)
+                if (m_Document.LinkParam_DisplayMode == DisplayParameterMode.BitNumber)
                 {
                     bool bPaintedWithVS = false;
                     bool bIsSet = false;
@@ -599,7 +599,7 @@ namespace ValnoZa
                                           font.Height);
             nY += font.Height;
 
-            if (m_Document.LinkParam_DisplayMode == DisplayParameterMode.DisplayBit)
+            if (m_Document.LinkParam_DisplayMode == DisplayParameterMode.BitNumber)
             {
                 // The checkbox is a square one font height wide, right-aligned with 2 extra pixels
                 // of margin. It uses the control's Font, not the font parameter.

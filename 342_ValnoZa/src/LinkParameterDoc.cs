@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.IO;
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 
 namespace ValnoZa
 {
@@ -13,7 +14,7 @@ namespace ValnoZa
     public class LinkParameterDoc : ParameterDoc, ILinkParameterDoc
     {
         private bool m_bShowLinkedParamData = false;
-        private DisplayParameterMode m_DisplayMode = DisplayParameterMode.DisplayParamData;
+        private DisplayParameterMode m_DisplayMode = DisplayParameterMode.ParameterNumber;
         /// <summary>
         /// -1 means no bit is chosen.
         /// </summary>
@@ -75,7 +76,7 @@ namespace ValnoZa
             base.Deserialize(archive, reader);
             // The default parameter is built from the base data on this document's port as a
             // standard parameter.
-            DefaultParameter = new ParameterID(DiagramDocOwner.Port, m_DDO_ParameterNumber, ParameterType.Standard);
+            DefaultParameter = new ParameterID(DiagramDocOwner.Port, m_DDO_ParameterNumber, ParameterType.RealParameter);
             // The show-link flag is stored as an Int32 after the base data. Any value other than
             // zero means true. It is read right after base.Deserialize, so the read order must
             // match the stored order.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 
 namespace ValnoZa
 {

@@ -1,6 +1,7 @@
 namespace ValnoZa
 {
 	using ZenmeTro;
+	using DALMELIO.DrvAPI;
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 using System.Drawing.Drawing2D;
 
 namespace ValnoZa

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 
 namespace ValnoZa
 {

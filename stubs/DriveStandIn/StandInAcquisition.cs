@@ -1,6 +1,7 @@
 // Stands in for a connected drive's data acquisition (the host's polled parameter updates): it
 // reads the listed parameters from the stand-in drive at the asked rate, on a timer thread, and
-// reports them in ParametersUpdate (every time, or only when a value changed for UpdateOnChange).
+// reports them in ParametersUpdate (every time, or only when a value changed for UpdateOnChange),
+// each with link parameter 0 (the stand-in drives have no links).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -73,7 +74,7 @@ namespace DriveStandIn
                     int before;
                     changed |= !last.TryGetValue(id, out before) || before != value;
                     last[id] = value;
-                    values.Add(new ParameterValue_ID(id, text, value, null));
+                    values.Add(new ParameterValue_ID(id, text, value, new ParameterID(id.Port, 0, ParameterType.RealParameter)));
                 }
             }
             if (changed || priority != UpdatePriority.UpdateOnChange) OnParametersUpdate(new Parameters_ValIDEventArgs(values));

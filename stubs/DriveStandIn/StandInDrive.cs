@@ -428,6 +428,39 @@ namespace DriveStandIn
             return NoError;
         }
 
+        /// <summary>Another connection to the drive: the stand-in drive itself, since every
+        /// connection sees the same parameters.</summary>
+        public override DeviceAccess Clone()
+        {
+            return this;
+        }
+
+        /// <summary>Brand (vendor), custom code and firmware revision of the drive (port 0).</summary>
+        public int BrandCode = 1;
+        public int CustomCode;
+        public int MajorRev = 1;
+        public int MinorRev = 1;
+
+        public override int GetBrandCode(int nPortValue, out int nBrandCode)
+        {
+            nBrandCode = BrandCode;
+            return NoError;
+        }
+
+        public override int GetCustomCode(int nPortValue, out int nCustomCode)
+        {
+            nCustomCode = nPortValue == 0 ? CustomCode : 0;
+            return NoError;
+        }
+
+        public override int GetProductRev(int nPortValue, out int nMajorRev, out int nMinorRev, out string strProductRev)
+        {
+            nMajorRev = MajorRev;
+            nMinorRev = MinorRev;
+            strProductRev = string.Format(CultureInfo.InvariantCulture, "{0}.{1:D3}", MajorRev, MinorRev);
+            return NoError;
+        }
+
         public override int GetPortDeviceSupportBits(int nPortValue, bool bVirtual, out ProductOptionSupportBits supportBits)
         {
             supportBits = new ProductOptionSupportBits();

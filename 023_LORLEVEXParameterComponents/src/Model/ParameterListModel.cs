@@ -68,9 +68,9 @@ namespace LORLEVEX.ParameterComponents.Model
 
     internal void CustomEditGroupDialog()
     {
-      // Throws NullReferenceException if CustomParameters is null. Document mode blocks the
+      // Throws NullReferenceException if CustomParameters is null. Docked mode blocks the
       // document while the editor is shown.
-      BlockingItem modal = new BlockingItem { BlockingContent = CustomParameters.CustomGroupEditControl, Mode = BlockingMode.Document };
+      BlockingItem modal = new BlockingItem { BlockingContent = CustomParameters.CustomGroupEditControl, Mode = BlockingMode.Docked };
 
       MainUDCFramework.BlockModal(modal);
     }

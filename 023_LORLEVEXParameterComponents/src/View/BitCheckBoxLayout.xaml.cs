@@ -43,7 +43,7 @@ namespace LORLEVEX.ParameterComponents.View
         }
     }
 
-    public class BitItem : Utilities.WPF.NotifyPropertyChanged
+    public class BitItem : LORLEVEX.Utilities.WPF.NotifyPropertyChanged
     {
         private bool m_value;
 

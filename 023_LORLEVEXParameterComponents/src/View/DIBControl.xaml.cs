@@ -5,8 +5,8 @@ using System.Windows.Controls;
 
 using LORLEVEX.Utilities;
 using LORLEVEX.ParameterComponents.DeviceObjects.Parameter.Interfaces;
-using TorvaZa.UI.WindowsControl.DIBClient;
 using TorvaZa.UI.Models;
+using TorvaZa.UI.WindowsControl.DIBClient;
 
 namespace LORLEVEX.ParameterComponents.View
 {

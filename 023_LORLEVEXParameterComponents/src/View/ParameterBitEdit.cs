@@ -23,7 +23,7 @@ namespace LORLEVEX.ParameterComponents.View
             {
                 // A release that began with the popup closed opens the bit popup. A release that
                 // began with it open is left to close it.
-                CurrentPopup = OpenPopup.BitPopup;
+                CurrentPopup = OpenPopup.AllEditable;
             }
         }
 

@@ -421,9 +421,9 @@ namespace LORLEVEX.ParameterComponents.View
 
                 if (CancelParameterWrite(treeViewItem, button))
                 {
-                    if (CurrentCell.Item is UDC.ParameterComponents.DeviceObjects.Parameter.Interfaces.IParameterData)
+                    if (CurrentCell.Item is LORLEVEX.ParameterComponents.DeviceObjects.Parameter.Interfaces.IParameterData)
                     {
-                        ((UDC.ParameterComponents.DeviceObjects.Parameter.Interfaces.IParameterData)CurrentCell.Item).Value.CancelEdit();
+                        ((LORLEVEX.ParameterComponents.DeviceObjects.Parameter.Interfaces.IParameterData)CurrentCell.Item).Value.CancelEdit();
                     }
 
                 }

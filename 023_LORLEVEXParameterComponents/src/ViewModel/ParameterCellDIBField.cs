@@ -85,6 +85,22 @@ namespace LORLEVEX.ParameterComponents.ViewModel
         public DpiParSelClientManager Manager { get; private set; } 
         #endregion // Manager
 
+        /// <summary>
+        /// Zero (no parameter) is offered unless the reference's descriptor disallows it.
+        /// </summary>
+        public bool HasDisabledOption
+        {
+            get { return !(this.ParameterItem.IsNotNull() && this.ParameterItem.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.DisallowZero)); }
+        }
+
+        /// <summary>
+        /// A digital indirect reference picks a bit of the referenced parameter.
+        /// </summary>
+        public bool DoesParItemUseBits
+        {
+            get { return this.ParameterItem.IsNotNull() && this.ParameterItem.IsDigitalIndirect; }
+        }
+
         #region DisplayOnInitialLoad
         private bool m_displayOnInitialLoad;
 

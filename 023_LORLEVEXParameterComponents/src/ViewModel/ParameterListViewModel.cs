@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using System.Windows.Input;
-using LORLEVEX.Framework.Events;
 using LORLEVEX.Framework.Interfaces;
 using LORLEVEX.OperationComponents;
 using LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems;
@@ -9,7 +8,6 @@ using LORLEVEX.ParameterComponents.Model;
 using LORLEVEX.ParameterComponents.Properties;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.EventAggregator;
-using LORLEVEX.Utilities.Extensions.Resources;
 using LORLEVEX.Utilities.WPF;
 
 namespace LORLEVEX.ParameterComponents.ViewModel

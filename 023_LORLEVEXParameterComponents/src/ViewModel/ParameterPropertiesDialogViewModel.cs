@@ -834,7 +834,7 @@ namespace LORLEVEX.ParameterComponents.ViewModel
 
                     // Only numeric cells are range-checked; combo and bit cells always validate as
                     // successful.
-                    if (ControlType != ParameterCellType.Numeric)
+                    if (ControlType != ParameterCellType.TextBlock)
                     {
                         validationResult = Result.GetSuccessResult();
                     }

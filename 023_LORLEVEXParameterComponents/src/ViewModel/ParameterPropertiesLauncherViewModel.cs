@@ -127,7 +127,7 @@ namespace LORLEVEX.ParameterComponents.ViewModel
             eventAgrs.BlockingContent = modal;
             // Fixed dialog width in the units used by the blocking host.
             eventAgrs.Width = 550;
-            eventAgrs.Mode = BlockingModeType.FullBlock;
+            eventAgrs.Mode = (int)LORLEVEX.Framework.API.Contracts.PartialBlockingMode.Full;
 
             //publish the event
             EventAggregatorSingleton.Instance.EventAggregator.Publish<UdcFullBlockingEventArgs>(eventAgrs);

@@ -90,6 +90,37 @@ namespace LORLEVEX.Model.DPI.Time
             return true;
         }
 
+        /// <summary>
+        /// The .NET time zone of these rules (the reverse of TryGet): the standard offset, and a
+        /// daylight rule from the daylight start to the standard start where both have a month.
+        /// Rules the device gives out of range leave the zone without daylight time.
+        /// </summary>
+        public System.TimeZoneInfo TimeZoneInfo
+        {
+            get
+            {
+                var offset = TimeSpan.FromMinutes(-StandardBias);
+                var name = ToString();
+                if (StandardMonth != 0 && DaylightMonth != 0)
+                {
+                    try
+                    {
+                        var start = System.TimeZoneInfo.TransitionTime.CreateFloatingDateRule(
+                            new DateTime(1, 1, 1, DaylightHour, DaylightMinute, DaylightSecond), DaylightMonth, DaylightWeek, (DayOfWeek)DaylightDayOfWeek);
+                        var end = System.TimeZoneInfo.TransitionTime.CreateFloatingDateRule(
+                            new DateTime(1, 1, 1, StandardHour, StandardMinute, StandardSecond), StandardMonth, StandardWeek, (DayOfWeek)StandardDayOfWeek);
+                        var rule = System.TimeZoneInfo.AdjustmentRule.CreateAdjustmentRule(
+                            DateTime.MinValue.Date, DateTime.MaxValue.Date, TimeSpan.FromMinutes(-DaylightBias), start, end);
+                        return System.TimeZoneInfo.CreateCustomTimeZone(name, offset, name, name, name, new[] { rule });
+                    }
+                    catch (ArgumentException)
+                    {
+                    }
+                }
+                return System.TimeZoneInfo.CreateCustomTimeZone(name, offset, name, name);
+            }
+        }
+
         public override string ToString()
         {
             // The offset to UTC, e.g. "UTC+01:00", as the bias has the opposite sign.

@@ -20,6 +20,7 @@ namespace TORLELIX.Vsx.Nodes
     using Globalization;
     using SLE.Interfaces;
     using global::System.Windows;
+    using GuidList = TORLELIX.Vsx.GuidList;
     #endregion
    
     /// <summary>
@@ -663,6 +664,16 @@ namespace TORLELIX.Vsx.Nodes
         public IAcfCollection<IAcfVariable> Variables
         {
             get { return null; }
+        }
+
+        public IAcfCollection<IAcfGroup> Groups
+        {
+            get { return null; }
+        }
+
+        public bool IsResourcesInitialized()
+        {
+            return false;
         }
 
         /// <summary>

@@ -25,6 +25,7 @@ namespace TORLELIX.Vsx.Nodes
     using TORLELIX.Utility;
     using TORLELIX.Vsx.Globalization;
     using System.Windows.Controls;
+    using GuidList = TORLELIX.Vsx.GuidList;
 
 
     #region Global Sealed Referance (GSR) Node Type

@@ -57,7 +57,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
             // Flags are tested independently, so backup power failure and master clock sync can
             // both be reported from one status value.
             DpiClockStatusOptions clockStatus = m_dpiTimeClass.PredefinedTimer.ClockStatus.Data.Value;
-            if (clockStatus.HasFlag(DpiClockStatusOptions.BackupPowerFailed))
+            if (clockStatus.HasFlag(DpiClockStatusOptions.BatteryLow))
             {
                 this.BackupPowerCondition = Resources.BackupPowerFailed;
             }
@@ -65,7 +65,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
             {
                 this.BackupPowerCondition = Resources.OK_text;
             }
-            if (clockStatus.HasFlag(DpiClockStatusOptions.ClockSynced))
+            if (clockStatus.HasFlag(DpiClockStatusOptions.IsSynchronized))
             {
                 this.IsSyncToMasterClock = true;
             }

@@ -79,14 +79,14 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
       // The primary module's own port is power-cycled through its own device info; any other port
       // goes through that port's default module.
       if (portNumber == deviceInfo.PortNumber)
-        controlledResult = await deviceInfo.PowerCycle.WriteAsync(true);
+        controlledResult = await DataExtensions.WriteAsync(deviceInfo.PowerCycle, true);
       else
       {
         IDpiPort port;
         // An unknown port number leaves the preset error result in place, so the caller still gets
         // a failure with the reset error text.
         if (this.m_node.Ports.TryGetValue((byte) portNumber, out port))
-          controlledResult = await port.DefaultModule.DeviceInfo.PowerCycle.WriteAsync(true);
+          controlledResult = await DataExtensions.WriteAsync(port.DefaultModule.DeviceInfo.PowerCycle, true);
       }
       if (controlledResult.IsNotNull())
       {
@@ -183,7 +183,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
     {
       this.m_portManagmentUpdater = SingleUpdater.Create<FullPortArrangement>((IChangingData<FullPortArrangement>) this.m_node.PortManagement, Timeout.InfiniteTimeSpan, new Action<Datum<FullPortArrangement>, UpdateInfo>(this.PortManagmentChanged));
       // CallbackData.Source is set on the updater before any change arrives.
-      this.m_portManagmentUpdater.CallbackData = CallbackData.Source;
+      this.m_portManagmentUpdater.CallbackData = CallbackData.OnlyChanged;
     }
 
     private void PortManagmentChanged(Datum<FullPortArrangement> pm, UpdateInfo ui)

@@ -92,7 +92,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
     {
       get
       {
-        if (this.m_eventInfo.TimeStamp.TimerType != DpiTimerType.NoTimer)
+        if (this.m_eventInfo.TimeStamp.TimerType != DpiTimerType.Unknown)
           return Resources.TimeStamp;
         return Resources.ElapsedTime;
       }
@@ -136,8 +136,8 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
     {
       if (!timeZone.IsNotNull())
         return;
-      // Only GMT and local timers carry a calendar time; other timer types keep the raw text.
-      if (!(this.m_eventInfo.TimeStamp.TimerType == DpiTimerType.GmtTimer) && !(this.m_eventInfo.TimeStamp.TimerType == DpiTimerType.LocalTimer))
+      // Only real-time-clock and system timers carry a calendar time; other timer types keep the raw text.
+      if (!(this.m_eventInfo.TimeStamp.TimerType == DpiTimerType.RealTimeClock) && !(this.m_eventInfo.TimeStamp.TimerType == DpiTimerType.SystemTime))
         return;
       this.m_time = TimeZoneInfo.ConvertTime(this.m_eventInfo.TimeStamp.DateTime.Value, timeZone).ToString("yyyy'-'MM'-'dd HH':'mm':'ss'.'fff", (IFormatProvider) System.Globalization.CultureInfo.InvariantCulture);
       this.RaisePropertyChanged("Time");

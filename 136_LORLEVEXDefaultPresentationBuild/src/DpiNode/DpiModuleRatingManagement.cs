@@ -221,7 +221,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
                 var message = new ImageStringMessage(response.MainChangeDescription, response.GetConfirmationMessage(), MessageInputButtonData.GetOkCancel());
 
                 // If the user selects OK continue otherwise, return without writing value
-                if (m_dpiNode.UserConfirmation.RequestInput(message) && message.Response == DpiUserConfirmation.Cancel)
+                if (m_dpiNode.UserConfirmation.RequestInput(message) && message.Response == MessageInputButtons.Cancel)
                     return;
             }
 

@@ -20,7 +20,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
       this.m_dpiParameterClass = this.m_module.Data.GetValue<IDpiParametersClass>();
       // Item1 is the parameter's index into the module's parameter list and Item2 the raw recorded
       // value; an index outside that list throws here.
-      this.m_dpiParameterInstance = this.m_dpiParameterClass.Items[(int) parameter.Item1];
+      this.m_dpiParameterInstance = this.m_dpiParameterClass.Items[(ushort) parameter.Item1];
       this.ParameterValue = (IParameterStatusEventValue) new ParameterStatusEventValue(this.m_dpiParameterInstance, parameter.Item2);
     }
 

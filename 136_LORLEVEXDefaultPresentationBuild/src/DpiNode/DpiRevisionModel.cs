@@ -60,7 +60,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
             // The port arrangement is watched for the whole life of the model, since the timeout
             // never expires.
             m_portsUpdater = SingleUpdater.Create(dpiNode.PortManagement, Timeout.InfiniteTimeSpan, PortsChanged);
-            m_portsUpdater.CallbackData = CallbackData.UpdateData;
+            m_portsUpdater.CallbackData = CallbackData.OnlyChanged;
 
             DatabasesV2.DatabasesUpdated += DatabasesV2_DatabasesUpdated;
         }

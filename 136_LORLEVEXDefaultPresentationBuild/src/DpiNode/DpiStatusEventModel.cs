@@ -220,7 +220,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
             if (firstEntry.IsNotNull())
             {
                 // The first entry's timer type stands for the whole queue.
-                if (firstEntry.Data.Value.TimeStamp.TimerType != DpiTimerType.Status_Info_Port)
+                if (firstEntry.Data.Value.TimeStamp.TimerType != DpiTimerType.ElapsedTime)
                 {
                     IDpiTimeClass timeClass = m_port.Node.PrimaryModule.Time;
                     ushort driveActiveTimeZoneID = timeClass.ActiveTimeZoneID.Data.Value;
@@ -256,7 +256,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
         /// </summary>
         private async void PerformClearQueueAction()
         {
-            Result result = await m_statusEventItem.ClearEventQueue.WriteAsync(true);
+            Result result = await DataExtensions.WriteAsync(m_statusEventItem.ClearEventQueue, true);
 
             if (!result.IsSuccess())
             {
@@ -266,7 +266,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
 
         private async void PerformClearEventAction()
         {
-            Result result = await m_statusEventItem.ClearEvent.WriteAsync(true);
+            Result result = await DataExtensions.WriteAsync(m_statusEventItem.ClearEvent, true);
 
             if (!result.IsSuccess())
             {

@@ -50,7 +50,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
         private void InitializeMultiUpdater(IDpiNode node)
         {
             m_updater = new MultiUpdater(node);
-            m_updater.CallbackData = CallbackData.Instance;
+            m_updater.CallbackData = CallbackData.OnlyChanged;
             // Created idle; each DpiStatusEventModel subscribes to and registers items on this
             // same updater during LoadStatusEventModels.
             m_updater.UpdateInterval = System.Threading.Timeout.InfiniteTimeSpan;

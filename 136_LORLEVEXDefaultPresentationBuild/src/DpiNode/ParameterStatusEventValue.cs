@@ -22,6 +22,14 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
 
         public bool IsBit => GetIsBit();
 
+        /// <summary>
+        /// The names of the bits (or enum values) of the parameter; none for other parameters.
+        /// </summary>
+        public System.Collections.Generic.IReadOnlyDictionary<byte, string> BitNames
+        {
+            get { return (m_dpiParameterInstance as IDpiBasicParameterItemEnum)?.EnumValues; }
+        }
+
         public ParameterStatusEventValue(IDpiParameterItem dpiParameterInstance, uint value)
         {
             m_value = value;
@@ -48,15 +56,15 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
             // The raw value is turned into internal data first and then completed for EditDisplay
             // at the current time before any scaling.
             DpiParameterData initialParamData = m_dpiParameterInstance.GetInternalValue(m_value);
-            var paramData = m_dpiParameterInstance.GetFullInternalData(initialParamData, MMDVType.EditDisplay, DateTime.Now);
+            var paramData = m_dpiParameterInstance.GetFullInternalData(initialParamData, MMDVType.Value, DateTime.Now);
 
             if (m_useDisplayValue)
             {
-                return m_dpiParameterInstance.ConvertInternalToScaled(paramData, MMDVType.EditDisplay).String;
+                return m_dpiParameterInstance.ConvertInternalToScaled(paramData, MMDVType.Value).String;
             }
             else
             {
-                var scaledData = m_dpiParameterInstance.ConvertInternalToScaled(paramData, MMDVType.EditDisplay).Value;
+                var scaledData = m_dpiParameterInstance.ConvertInternalToScaled(paramData, MMDVType.Value).Value;
 
                 // Edit mode returns the scaled value as an unsigned integer widened to ulong,
                 // whatever the parameter width.
@@ -66,29 +74,29 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
 
         private BitCount GetBitCount()
         {
-            if (m_type == DpiParameterType.Bit)
+            if (m_type == DpiParameterType.Bool_8)
             {
                 // A plain Bit parameter is shown as 8 bits.
-                return BitCount.Bit8;
+                return BitCount.Byte;
             }
-            else if (m_type == DpiParameterType.Bit16)
+            else if (m_type == DpiParameterType.Bool_16)
             {
-                return BitCount.Bit16;
+                return BitCount.UInt16;
             }
-            else if (m_type == DpiParameterType.Bit32)
+            else if (m_type == DpiParameterType.Bool_32)
             {
-                return BitCount.Bit32;
+                return BitCount.UInt32;
             }
 
             // Every non-bit type falls back to 64 bits; IsBit is false for these.
-            return BitCount.Bit64;
+            return BitCount.UInt64;
         }
 
         private bool GetIsBit()
         {
-            return m_type == DpiParameterType.Bit ||
-                   m_type == DpiParameterType.Bit16 ||
-                   m_type == DpiParameterType.Bit32;
+            return m_type == DpiParameterType.Bool_8 ||
+                   m_type == DpiParameterType.Bool_16 ||
+                   m_type == DpiParameterType.Bool_32;
         }
 
         private IDpiParameterItem m_dpiParameterInstance;

@@ -140,7 +140,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode
 
                 // The write is skipped only when the prompt was answered and the answer was
                 // Cancel; any other outcome goes on to write.
-                if (((INode)m_dsiNode).UserConfirmation.RequestInput(imageStringMessage) && imageStringMessage.Response == UserResponseState.Cancel)
+                if (((INode)m_dsiNode).UserConfirmation.RequestInput(imageStringMessage) && imageStringMessage.Response == MessageInputButtons.Cancel)
                 {
                     return false;
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LORLEVEX.DrivePresentationModels.PresentationModels.ExchangeModuleModel;
 using LORLEVEX.Model.DSI.Node;
 using LORLEVEX.PresentationModels.Models;
 using LORLEVEX.PresentationModels.Repository;

@@ -65,7 +65,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode
             // This is needed because revision's valid next value is dependent on
             // what module is on the other ports.
             m_portsUpdater = SingleUpdater.Create(m_dsiNode.PortManagement, Timeout.InfiniteTimeSpan, PortsChanged);
-            m_portsUpdater.CallbackData = CallbackData.ControlThread;
+            m_portsUpdater.CallbackData = CallbackData.OnlyChanged;
 
             DatabasesV2.DatabasesUpdated += DatabasesV2_DatabasesUpdated;
         }

@@ -40,7 +40,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
             m_node = node;
             m_node.CanWriteRefreshed += Node_CanWriteRefreshed;
             // Read once here and again on each CanWriteRefreshed raised by the node.
-            CanWrite = m_node.CanWrite().IsSuccess();
+            CanWrite = m_node.CanWrite(null, null).IsSuccess();
 
             ShowCopyAddressWarning = false;
             IsModuleIPEnabled = true;
@@ -72,7 +72,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 
         private void Node_CanWriteRefreshed(object sender, EventArgs e)
         {
-            if (m_node.CanWrite().IsSuccess())
+            if (m_node.CanWrite(null, null).IsSuccess())
             {
                 CanWrite = true;
             }

@@ -61,9 +61,9 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
          // Gateway, then IP, then subnet are written in order. The first failure returns at once,
          // so the later values are left unwritten, and only the values already written raise their
          // change notification.
-         if (m_routerClass.Network == NetworkType.Ethernet)
+         if (m_routerClass.Network == NetworkType.EthernetIP)
          {
-            result = await m_routerClass.Ipv4.GatewayAddressConfig.WriteAsync(m_routerClass.Ipv4.GatewayAddressActual.Data.Value);
+            result = await DataExtensions.WriteAsync(m_routerClass.Ipv4.GatewayAddressConfig, m_routerClass.Ipv4.GatewayAddressActual.Data.Value);
 
             if (!result.IsSuccess())
             {
@@ -72,7 +72,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 
             RaisePropertyChanged("GatewayAddress");
 
-            result = await m_routerClass.Ipv4.IPAddressConfig.WriteAsync(m_routerClass.Ipv4.IPAddressActual.Data.Value);
+            result = await DataExtensions.WriteAsync(m_routerClass.Ipv4.IPAddressConfig, m_routerClass.Ipv4.IPAddressActual.Data.Value);
 
             if (!result.IsSuccess())
             {
@@ -81,7 +81,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 
             RaisePropertyChanged("ModuleIPAddress");
 
-            result = await m_routerClass.Ipv4.SubnetMaskConfig.WriteAsync(m_routerClass.Ipv4.SubnetMaskActual.Data.Value);
+            result = await DataExtensions.WriteAsync(m_routerClass.Ipv4.SubnetMaskConfig, m_routerClass.Ipv4.SubnetMaskActual.Data.Value);
 
             if (result.IsSuccess())
             {
@@ -90,7 +90,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
          }
          else if ((m_routerClass.Network == NetworkType.DeviceNet) || (m_routerClass.Network == NetworkType.ControlNet))
          {
-            result = await m_routerClass.SingleByte.SingleByteAddressConfig.WriteAsync(m_routerClass.SingleByte.SingleByteAddressActual.Data.Value);
+            result = await DataExtensions.WriteAsync(m_routerClass.SingleByte.SingleByteAddressConfig, m_routerClass.SingleByte.SingleByteAddressActual.Data.Value);
 
             if (result.IsSuccess())
             {
@@ -178,7 +178,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
       {
          get
          {
-            return m_routerClass.Network == NetworkType.Ethernet;
+            return m_routerClass.Network == NetworkType.EthernetIP;
          }
       }
 
@@ -377,9 +377,9 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
          // "not offered" apart from "not selected".
          get
          {
-            if (m_legalValues.Contains(AddressSource.Config))
+            if (m_legalValues.Contains(AddressSource.Parameters))
             {
-               return m_routerClass.AddressSourceConfig.Data.Value == AddressSource.Config;
+               return m_routerClass.AddressSourceConfig.Data.Value == AddressSource.Parameters;
             }
 
             return null;
@@ -391,11 +391,11 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
          {
             if (value.Value)
             {
-               m_routerClass.AddressSourceConfig.TryWrite(AddressSource.Config, false);
+               DataExtensions.TryWrite(m_routerClass.AddressSourceConfig, AddressSource.Parameters, false);
             }
             else if (IsSwitches)
             {
-               m_routerClass.AddressSourceConfig.TryWrite(m_routerClass.AddressSourceConfig.Default.Value, false);
+               DataExtensions.TryWrite(m_routerClass.AddressSourceConfig, m_routerClass.AddressSourceConfig.Default.Value, false);
             }
          }
       }
@@ -407,9 +407,9 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
       {
          get
          {
-            if (m_legalValues.Contains(AddressSource.BOOTP))
+            if (m_legalValues.Contains(AddressSource.BootP))
             {
-               return m_routerClass.AddressSourceConfig.Data.Value == AddressSource.BOOTP;
+               return m_routerClass.AddressSourceConfig.Data.Value == AddressSource.BootP;
             }
 
             return null;
@@ -419,11 +419,11 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
          {
             if (value.Value)
             {
-               m_routerClass.AddressSourceConfig.TryWrite(AddressSource.BOOTP, false);
+               DataExtensions.TryWrite(m_routerClass.AddressSourceConfig, AddressSource.BootP, false);
             }
             else if (IsSwitches)
             {
-               m_routerClass.AddressSourceConfig.TryWrite(m_routerClass.AddressSourceConfig.Default.Value, false);
+               DataExtensions.TryWrite(m_routerClass.AddressSourceConfig, m_routerClass.AddressSourceConfig.Default.Value, false);
             }
          }
       }
@@ -446,11 +446,11 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
          {
             if (value.Value)
             {
-               m_routerClass.AddressSourceConfig.TryWrite(AddressSource.DHCP, false);
+               DataExtensions.TryWrite(m_routerClass.AddressSourceConfig, AddressSource.DHCP, false);
             }
             else if (IsSwitches)
             {
-               m_routerClass.AddressSourceConfig.TryWrite(m_routerClass.AddressSourceConfig.Default.Value, false);
+               DataExtensions.TryWrite(m_routerClass.AddressSourceConfig, m_routerClass.AddressSourceConfig.Default.Value, false);
             }
          }
       }
@@ -476,9 +476,9 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
          get
          {
             // Any actual source other than Config, DHCP or Switches is reported as BOOTP.
-            if (m_routerClass.AddressSourceActual.Data.Value == AddressSource.Config)
+            if (m_routerClass.AddressSourceActual.Data.Value == AddressSource.Parameters)
             {
-               return IPNodeAddressSource.Config;
+               return IPNodeAddressSource.Manual;
             }
 
             if (m_routerClass.AddressSourceActual.Data.Value == AddressSource.DHCP)
@@ -491,7 +491,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
                return IPNodeAddressSource.Switches;
             }
 
-            return IPNodeAddressSource.BOOTP;
+            return IPNodeAddressSource.BootP;
          }
       }
 
@@ -576,7 +576,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 
          if (m_routerClass.IsSupported)
          {
-            if (m_routerClass.Network == NetworkType.Ethernet)
+            if (m_routerClass.Network == NetworkType.EthernetIP)
             {
                m_ipAddressUpdater.Items.Add(m_routerClass.Ipv4.GatewayAddressConfig);
                m_ipAddressUpdater.Items.Add(m_routerClass.Ipv4.IPAddressConfig);
@@ -627,7 +627,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
          {
             foreach (var updateInfo in e.CurrentUpdates)
             {
-               if (m_routerClass.Network == NetworkType.Ethernet)
+               if (m_routerClass.Network == NetworkType.EthernetIP)
                {
                   if (updateInfo.ChangingData.RefEquals(m_routerClass.Ipv4.GatewayAddressConfig))
                   {

@@ -38,7 +38,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 
         private async Task ReadTreeData()
         {
-            await m_deviceInfo.DeviceDetails.ReadAsync();
+            await DataExtensions.ReadAsync(m_deviceInfo.DeviceDetails);
         }
 
         private List<object> MakeTreeItemList(TaskToken token)

@@ -14,10 +14,10 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
    {
       public IRepositoryItem Create(object source)
       {
-         // source must be a Controller.NodeWithHostConnection, or the cast throws.
-         var param = (Controller.NodeWithHostConnection)source;
+         // source must be a NodeWithHostConnection, or the cast throws.
+         var param = (NodeWithHostConnection)source;
 
-         if (param.Node.PrimaryModule.DeviceInfo.CompatibleTypes.Count >= 1)
+         if (((LORLEVEX.Model.DPI.Node.IDpiNode)param.Node).PrimaryModule.DeviceInfo.CompatibleTypes.Count >= 1)
          {
             var obj = new DpiPresentationModel_ProductType(param);
             // The model is filled before it is returned, so callers get values they can use at

@@ -51,7 +51,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
         private bool IsNodePowerflex75x(IDpiNode dpiNode)
         {
             var deviceInfo = dpiNode.PrimaryModule.DeviceInfo;
-            return (dpiNode.PrimaryModule.DeviceInfo.ExtendedSupportBits.ConstantOptions.HasFlag(Model.DPI.DpiProductExtendedSupportOptions.AC_Selection));
+            return (dpiNode.PrimaryModule.DeviceInfo.ExtendedSupportBits.ConstantOptions.HasFlag(Model.DPI.DpiProductExtendedSupportOptions.RatingTableObj));
         }
     }
 }

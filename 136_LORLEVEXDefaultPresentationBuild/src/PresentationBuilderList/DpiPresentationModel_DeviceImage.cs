@@ -10,7 +10,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
    /// <summary>
    /// Read-only image model. UpdateToSourceObject does nothing and Rules is always empty.
    /// </summary>
-   public class DpiPresentationModel_DeviceImage : IDeviceImages
+   public class DpiPresentationModel_DeviceImage : IDeviceImages, LORLEVEX.PresentationModels.Repository.IRepositoryItem
    {
       public DpiPresentationModel_DeviceImage(IDpiNode node)
       {

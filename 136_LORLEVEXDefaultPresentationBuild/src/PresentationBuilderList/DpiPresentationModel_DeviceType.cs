@@ -4,7 +4,7 @@ using LORLEVEX.PresentationModels.Models;
 
 namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 {
-   public class DpiPresentationModel_DeviceType : IDeviceType
+   public class DpiPresentationModel_DeviceType : IDeviceType, LORLEVEX.PresentationModels.Repository.IRepositoryItem
    {
       public DpiPresentationModel_DeviceType(IDpiNode node)
       {

@@ -16,7 +16,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 	/// Presents the DPI node's product type, and lets the user pick among port-0 arrangements
 	/// reported by port management. The index into m_typePortDataList is the variation value.
 	/// </summary>
-	public class DpiPresentationModel_ProductType : NotifyPropertyChanged, IProductType
+	public class DpiPresentationModel_ProductType : NotifyPropertyChanged, IProductType, LORLEVEX.PresentationModels.Repository.IRepositoryItem
 	{
 		public DpiPresentationModel_ProductType(NodeWithHostConnection nodeWithConnection)
 		{
@@ -180,7 +180,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 		private List<TypePortData> m_typePortDataList;
 		private ushort m_selectedDeviceTypeVariation;
 		private SingleUpdater m_updater;
-		private IConnection m_connection;
+		private LORLEVEX.Utilities.Message.IConnection m_connection;
 		private IDpiNode m_node;
 	}
 }

@@ -11,7 +11,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 	/// <summary>
 	/// Shows the vendor name, derived from the primary module's brand code.
 	/// </summary>
-	public class DpiPresentationModel_Vendor : NotifyPropertyChanged, IVendorInfo
+	public class DpiPresentationModel_Vendor : NotifyPropertyChanged, IVendorInfo, LORLEVEX.PresentationModels.Repository.IRepositoryItem
 	{
 		public DpiPresentationModel_Vendor(IDpiNode node)
 		{

@@ -13,7 +13,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 	/// <summary>
 	/// Exposes the DSI node's large image. Nothing is written back to the node.
 	/// </summary>
-	public class DsiPresentationModel_DeviceImage : IDeviceImages
+	public class DsiPresentationModel_DeviceImage : IDeviceImages, LORLEVEX.PresentationModels.Repository.IRepositoryItem
 	{
 		private IDsiNode m_node;
 

@@ -12,7 +12,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 	/// DSI device type with no selectable variations. The list is always empty and the selection is
 	/// fixed at index 0.
 	/// </summary>
-	public class DsiPresentationModel_DeviceType : IDeviceType
+	public class DsiPresentationModel_DeviceType : IDeviceType, LORLEVEX.PresentationModels.Repository.IRepositoryItem
 	{
 		public DsiPresentationModel_DeviceType(IDsiNode node)
 		{

@@ -12,7 +12,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 	/// <summary>
 	/// DSI vendor view that also carries the device type string, for use alongside the vendor name.
 	/// </summary>
-	public class DsiPresentationModel_Vendor : NotifyPropertyChanged, IVendorInfo
+	public class DsiPresentationModel_Vendor : NotifyPropertyChanged, IVendorInfo, LORLEVEX.PresentationModels.Repository.IRepositoryItem
 	{
 		public DsiPresentationModel_Vendor(IDsiNode node)
 		{

@@ -8,6 +8,7 @@ using LORLEVEX.Model.Core;
 using System.Threading;
 using LORLEVEX.Utilities;
 using LORLEVEX.PresentationModels.Models;
+using LORLEVEX.Utilities.Message;
 
 
 namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList

@@ -33,7 +33,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
         #endregion
     }
 
-    public class PresentationModel_ToolBar : IToolBar
+    public class PresentationModel_ToolBar : IToolBar, LORLEVEX.PresentationModels.Repository.IRepositoryItem
     {
         public IList<ITool> HostTools { get; set; }
         public bool IsToolBarEnabled { get; set; }

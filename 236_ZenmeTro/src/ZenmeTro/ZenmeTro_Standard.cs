@@ -191,7 +191,15 @@ public enum eClientApp
   /// </summary>
   PFXDriveTools,
   IDPDriveTools,
-  DriveExecutive
+  DriveExecutive,
+  /// <summary>
+  /// the data log editor, which opens parameter properties read only
+  /// </summary>
+  peiClientAppDataLogEditor,
+  /// <summary>
+  /// the automatic device configuration auditor
+  /// </summary>
+  ADCAuditWizard
 }
 #endregion
 }

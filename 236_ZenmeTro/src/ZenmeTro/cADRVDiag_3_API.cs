@@ -50,7 +50,17 @@ namespace ZenmeTro
         /// <summary>
         /// EtherNet/IP (a drive reached over the network; not one of the flags of All)
         /// </summary>
-        ENIP = 32
+        ENIP = 32,
+        /// <summary>
+        /// The networks a drive-tools device reports as its protocol (not flags of All): CIP,
+        /// DeviceNet, Modbus, a root (super) device, Profibus and Profibus multi-drive.
+        /// </summary>
+        eCIP = 64,
+        eDeviceNet = 128,
+        eModbus = 256,
+        eRoot = 512,
+        eProfibus = 1024,
+        eProfibusMultiDrive = 2048
     }
 
     /// <summary>

@@ -9,6 +9,8 @@ namespace TORLELIX.ModelInterface.Comms
         // on that when there is no online session).
         None,
         Online,
-        Offline
+        Offline,
+        // The logic editor window (133) names the going-offline action so.
+        GoOffline = Offline
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using LORLEVEX.Utilities;
-using LORLEVEX.Model.StdDrive.Event;
 
 namespace LORLEVEX.DrivePresentationModels.PresentationModels
 {

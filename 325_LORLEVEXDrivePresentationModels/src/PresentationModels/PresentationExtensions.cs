@@ -1,5 +1,4 @@
 using LORLEVEX.Model.Core;
-using LORLEVEX.PresentationModels.ItemSourceGroup;
 using LORLEVEX.PresentationModels.Models;
 using LORLEVEX.Utilities;
 using System;

@@ -102,7 +102,7 @@ namespace LORLEVEX.DrivePresentationModels.PresentationModels
             warningMsg.ShowMessageBox();
 
             // Only an explicit Ok sends the reset; Cancel or closing the box does nothing.
-            if (warningMsg.Response == MessageInputButtons.Ok)
+            if (warningMsg.Response == MessageInputButtons.OK)
             {
                 // The port key is the port number passed to the device; the parent tool never
                 // creates an entry for port -1.

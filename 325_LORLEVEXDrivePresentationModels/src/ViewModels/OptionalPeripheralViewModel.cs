@@ -242,7 +242,7 @@ namespace LORLEVEX.DrivePresentationModels.ViewModels
             // The event is scoped to the modal GUID given at construction, so only listeners for
             // that scope respond to it.
             NavigationCollectionUpdateEventArgs eventArgs = new NavigationCollectionUpdateEventArgs(m_frameworkModalEventScope);
-            eventArgs.IsDirtyCheck = NavigationDirtyCheckType.Modify;
+            eventArgs.IsDirtyCheck = 1;
             EventAggregatorSingleton.Instance.EventAggregator.Publish(eventArgs);
         }
 

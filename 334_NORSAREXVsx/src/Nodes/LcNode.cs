@@ -9,7 +9,6 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Vsx;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
 using NORSAREX.Base;
@@ -19,7 +18,6 @@ using NORSAREX.DeviceServiceProxy;
 using NORSAREX.Enums;
 using NORSAREX.Globalization;
 using NORSAREX.Logger;
-using NORSAREX.Vsx.Project.Wrapper;
 
 namespace NORSAREX.Vsx.Nodes
 {
@@ -707,6 +705,16 @@ namespace NORSAREX.Vsx.Nodes
         public IAcfCollection<IAcfVariable> Variables
         {
             get { return null; }
+        }
+
+        public IAcfCollection<IAcfGroup> Groups
+        {
+            get { return null; }
+        }
+
+        public bool IsResourcesInitialized()
+        {
+            return false;
         }
 
         #endregion

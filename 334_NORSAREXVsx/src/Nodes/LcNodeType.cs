@@ -16,11 +16,8 @@ using NORSAREX.Logger;
 using LORLEVEX.Comm;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.ProjectType.Commands;
 using ZalveLia.Acf.ProjectType.Concrete;
 using ZalveLia.Acf.ProjectType.TreeNodes;
-using ZalveLia.Acf.Vsx;
-using ContextHelpAAMId = NORSAREX.ContextHelper.AAMId;
 using System;
 using System.Windows.Forms;
 

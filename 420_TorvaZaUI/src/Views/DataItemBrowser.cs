@@ -4,25 +4,30 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Threading;
 using TorvaZa.Client.Services.Query;
 using TorvaZa.Client.Services.Query.AbstractItem;
 using TorvaZa.UI.DIBQuery;
+using TorvaZa.UI.Models;
+using TorvaZa.UI.ViewModels;
 using TorvaZa.UI.WindowsControl.DIBClient;
 
 namespace TorvaZa.UI.Views
 {
     /// <summary>
     /// Data item browser: a search box above the tree of the items that a client manager puts in
-    /// its query cache. Typing searches the names through the manager and lists the matches;
-    /// an empty search box shows the tree again. Double-click or Enter on a selectable item sets
-    /// SelectedDataItemBase and raises ItemSelected.
+    /// its query cache. An item that supports drill-in gets its items from the manager when it is
+    /// opened, as a tree or as rows of the manager's columns. Typing searches the manager's
+    /// checked columns (through the manager, or among the items under the selected one) and
+    /// lists the matches; an empty search box shows the tree again. Double-click or Enter on a
+    /// selectable item sets SelectedDataItemBase and raises ItemSelected.
     /// </summary>
     public class DataItemBrowser : UserControl
     {
         /// <summary>
-        /// The string-map key that the search box matches (DataItemBase.CommonName).
+        /// The resource type whose view type decides how search results are shown.
         /// </summary>
-        private const string NameKey = "Name";
+        private const string SearchResourceType = "searchtags";
 
         public static readonly RoutedEvent ItemSelectedEvent = EventManager.RegisterRoutedEvent(
             "ItemSelected", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DataItemBrowser));
@@ -30,7 +35,11 @@ namespace TorvaZa.UI.Views
         private readonly TextBox _searchBox;
         private readonly TreeView _itemsView;
         private readonly DIBQueryCache _queryCache = new DIBQueryCache();
+        private readonly DispatcherTimer _searchTimer = new DispatcherTimer();
         private DIBClientManager _manager;
+        private DataItemBrowserViewModel _viewModel;
+        private Path _searchPath;
+        private List<DataItemBase> _searchScope;
 
         public DataItemBrowser()
         {
@@ -42,6 +51,7 @@ namespace TorvaZa.UI.Views
             _itemsView = new TreeView();
             _itemsView.MouseDoubleClick += ItemsView_MouseDoubleClick;
             _itemsView.KeyDown += ItemsView_KeyDown;
+            _searchTimer.Tick += SearchTimer_Tick;
             DockPanel panel = new DockPanel();
             DockPanel.SetDock(_searchBox, Dock.Top);
             panel.Children.Add(_searchBox);
@@ -79,6 +89,14 @@ namespace TorvaZa.UI.Views
         public bool ChildWindowOpen { get; private set; }
 
         /// <summary>
+        /// Drills in at the top level through the manager in the host's context.
+        /// </summary>
+        public void Initialize(DIBClientManager manager, DataItemBrowserContext context, string launchString)
+        {
+            Initialize(manager, launchString);
+        }
+
+        /// <summary>
         /// Drills in at the top level through the manager and selects the item that the launch
         /// string names, opening the folders above it.
         /// </summary>
@@ -89,6 +107,8 @@ namespace TorvaZa.UI.Views
                 throw new ArgumentNullException("manager");
             }
             _manager = manager;
+            _viewModel = new DataItemBrowserViewModel(manager);
+            _searchPath = null;
             _queryCache.ClearDataItems();
             _manager.DrillInFor(null, _queryCache);
             ShowItems(_queryCache, null);
@@ -121,6 +141,8 @@ namespace TorvaZa.UI.Views
         public void CleanupEventSubscriptions()
         {
             _searchBox.TextChanged -= SearchBox_TextChanged;
+            _searchTimer.Stop();
+            _searchTimer.Tick -= SearchTimer_Tick;
             _itemsView.MouseDoubleClick -= ItemsView_MouseDoubleClick;
             _itemsView.KeyDown -= ItemsView_KeyDown;
             _manager = null;
@@ -247,30 +269,76 @@ namespace TorvaZa.UI.Views
         }
 
         /// <summary>
-        /// Shows the items of the cache under the given ID: as a tree when the cache holds
-        /// folders, as a plain list of matches for a search.
+        /// Shows the items of the cache under the given node (the roots for none) as a tree.
         /// </summary>
         private void ShowItems(DIBQueryCache cache, ItemsControl parent)
         {
-            ItemsControl target = parent ?? _itemsView;
             if (parent == null)
             {
                 _itemsView.Items.Clear();
+                AddNodes(_itemsView, cache, cache.GetChildren(null), false);
+                return;
             }
-            string parentId = parent == null ? null : ((DataItemBase)parent.Tag).GUITreeViewID;
-            foreach (DataItemBase dataItem in cache.GetChildren(parentId))
+            string parentId = ((DataItemBase)parent.Tag).GUITreeViewID;
+            if (!string.IsNullOrEmpty(parentId))
             {
+                AddNodes(parent, cache, cache.GetChildren(parentId), false);
+            }
+        }
+
+        /// <summary>
+        /// Adds a node for each item, with the items under it in the cache; rows are ordered by the
+        /// manager's grid model on the first column and show the columns' values. An item that
+        /// supports drill-in and has nothing under it is drilled into when it is opened.
+        /// </summary>
+        private void AddNodes(ItemsControl target, DIBQueryCache cache, IEnumerable<DataItemBase> items, bool asRows)
+        {
+            List<string> columns = _manager.DefaultFilterTypes.Select(f => f.Name).ToList();
+            if (asRows && columns.Count > 0)
+            {
+                items = _manager.createDIBGridViewModel(_viewModel).Sort(items, columns[0]);
+            }
+            foreach (DataItemBase dataItem in items)
+            {
+                string rowText = string.Join("  ", columns.Select(dataItem.GetStringMapValue).Where(v => !string.IsNullOrEmpty(v)));
                 TreeViewItem node = new TreeViewItem
                 {
-                    Header = dataItem.CommonName,
+                    Header = asRows && rowText.Length > 0 ? rowText : dataItem.CommonName,
                     Tag = dataItem,
                     ToolTip = dataItem.GUIToolTip ?? dataItem.GUITreeViewID,
-                    IsExpanded = string.Equals(dataItem.GUIIsExpanded, bool.TrueString, StringComparison.OrdinalIgnoreCase),
+                    IsExpanded = IsTrue(dataItem.GUIIsExpanded),
                     FontWeight = dataItem.GUITextFontWeight == "Bold" ? FontWeights.Bold : FontWeights.Normal
                 };
                 target.Items.Add(node);
                 ShowItems(cache, node);
+                if (node.Items.Count == 0 && IsTrue(dataItem.GUISupportsDrillIn))
+                {
+                    // A placeholder shows the expander until the items are fetched.
+                    node.Items.Add(string.Empty);
+                    node.Expanded += Node_Expanded;
+                }
             }
+        }
+
+        private static bool IsTrue(string value)
+        {
+            return string.Equals(value, bool.TrueString, StringComparison.OrdinalIgnoreCase);
+        }
+
+        private void Node_Expanded(object sender, RoutedEventArgs e)
+        {
+            TreeViewItem node = (TreeViewItem)sender;
+            if (e.OriginalSource != node || _manager == null)
+            {
+                return;
+            }
+            node.Expanded -= Node_Expanded;
+            DataItemBase dataItem = (DataItemBase)node.Tag;
+            IDIBDataViewType viewType = _manager.GetDataViewTypeFor(_manager.GetResourceTypeString(dataItem));
+            DIBQueryCache items = new DIBQueryCache();
+            _manager.DrillInFor(dataItem, items);
+            node.Items.Clear();
+            AddNodes(node, items, items.GetChildren(null), viewType.ShowsGrid);
         }
 
         private void SearchBox_TextChanged(object sender, TextChangedEventArgs e)
@@ -279,18 +347,78 @@ namespace TorvaZa.UI.Views
             {
                 return;
             }
+            _searchTimer.Stop();
+            if (_manager.CustomAutoSearchTimerDelay > TimeSpan.Zero && !string.IsNullOrEmpty(_searchBox.Text))
+            {
+                _searchTimer.Interval = _manager.CustomAutoSearchTimerDelay;
+                _searchTimer.Start();
+                return;
+            }
+            Search();
+        }
+
+        private void SearchTimer_Tick(object sender, EventArgs e)
+        {
+            _searchTimer.Stop();
+            if (_manager != null)
+            {
+                Search();
+            }
+        }
+
+        /// <summary>
+        /// Lists the items whose checked columns hold the search text; the path and the items
+        /// under the selected node are taken when a search starts from the tree.
+        /// </summary>
+        private void Search()
+        {
             if (string.IsNullOrEmpty(_searchBox.Text))
             {
+                _searchPath = null;
                 ShowItems(_queryCache, null);
                 return;
             }
-            QueryConditionConfig condition = new QueryConditionConfig.CreateBuilder()
-                .AddConditionItem(new QueryConditionItem.CreateBuilder().SetIdentifier(NameKey).SetValue(_searchBox.Text).Build())
-                .Build();
+            if (_searchPath == null)
+            {
+                List<TreeViewItem> chain = new List<TreeViewItem>();
+                for (TreeViewItem node = SelectedNode; node != null; node = node.Parent as TreeViewItem)
+                {
+                    chain.Insert(0, node);
+                }
+                List<IPathElement> elements = new List<IPathElement> { new PathElement(null, false) };
+                elements.AddRange(chain.Select(n => (IPathElement)new PathElement((DataItemBase)n.Tag, IsTrue(((DataItemBase)n.Tag).GUISupportsDrillIn))));
+                _searchPath = new Path(elements);
+                _searchScope = new List<DataItemBase>();
+                CollectItems(SelectedNode == null ? _itemsView.Items : SelectedNode.Items, _searchScope);
+            }
+            QueryConditionConfig.CreateBuilder condition = new QueryConditionConfig.CreateBuilder();
+            foreach (FilterType filter in _manager.DefaultFilterTypes.Where(f => f.IsChecked))
+            {
+                condition.AddConditionItem(new QueryConditionItem.CreateBuilder().SetIdentifier(filter.Name)
+                    .SetValue(_searchBox.Text).SetLogicOperator(LogicOperatorType.OR).Build());
+            }
+            QueryConditionConfig query = condition.Build();
             DIBQueryCache matches = new DIBQueryCache();
-            _manager.SearchFor(condition, matches);
+            if (_manager.ShouldSearchViaQuery(_searchPath))
+            {
+                _manager.SearchFor(query, matches);
+            }
+            else
+            {
+                matches.AddDataItems(_searchScope.Where(i => DIBQueryCache.Matches(query, i)));
+            }
             // Matches are shown as one flat list: their parents are not in this cache.
-            ShowItems(matches, null);
+            _itemsView.Items.Clear();
+            AddNodes(_itemsView, matches, matches.GetChildren(null), _manager.GetDataViewTypeFor(SearchResourceType).ShowsGrid);
+        }
+
+        private static void CollectItems(ItemCollection nodes, List<DataItemBase> items)
+        {
+            foreach (TreeViewItem node in nodes.OfType<TreeViewItem>())
+            {
+                items.Add((DataItemBase)node.Tag);
+                CollectItems(node.Items, items);
+            }
         }
 
         private void ItemsView_MouseDoubleClick(object sender, MouseButtonEventArgs e)

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 
-using LORLEVEX.Model;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.BasicParameters;
@@ -58,16 +57,16 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems
             // polls. Callbacks run on the synchronization context so the UI collections can be
             // touched.
             m_portRefresh = SingleUpdater.Create<FullPortArrangement>(m_node.PortManagement, System.Threading.Timeout.InfiniteTimeSpan, PortsChanged);
-            m_portRefresh.CallbackData = CallbackData.SynchronizeContext;
+            m_portRefresh.CallbackData = CallbackData.OnlyChanged;
 
             CreateStatusUpdater();
 
 			m_diagnosticItemReader = new MultiUpdater(m_node);
-			m_diagnosticItemReader.CallbackData = CallbackData.SynchronizeContext;
+			m_diagnosticItemReader.CallbackData = CallbackData.OnlyChanged;
 			// A zero interval combined with low priority keeps diagnostic reads running without
 			// delaying other traffic.
 			m_diagnosticItemReader.UpdateInterval = TimeSpan.Zero;
-			m_diagnosticItemReader.MessagePriority = Utilities.Message.MessagePriority.Low;
+			m_diagnosticItemReader.MessagePriority = LORLEVEX.Utilities.Message.MessagePriority.Low;
 			m_diagnosticItemReader.Update += DiagnosticItemReader_Update;
 
 			node.CanWriteRefreshed += UpdateBasedOnCanWriteRefresh;
@@ -84,7 +83,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems
             if (coreControlIo.CommonStatus.IsNotNull())
             {
                 m_statusRefresh = SingleUpdater.Create<StdDriveCommonStatuses>(coreControlIo.CommonStatus, TimeSpan.FromSeconds(1), StatusChanged);
-                m_statusRefresh.CallbackData = CallbackData.SynchronizeContext;
+                m_statusRefresh.CallbackData = CallbackData.OnlyChanged;
             }
         }
 
@@ -120,10 +119,10 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems
 		{
 			switch (e.PropertyName)
 			{
-				case nameof(IParameterListSelector.SelectedPort):
+				case nameof(StdDriveParameterListSelector.SelectedPort):
 					UpdateGroupList();
 					break;
-				case nameof(IParameterListSelector.SelectedGroup):
+				case nameof(StdDriveParameterListSelector.SelectedGroup):
 					UpdateSelectedGroupParameters();
 					break;
 			}
@@ -377,7 +376,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems
 			// checks port 1.
 			if (m_node.Ports.ContainsKey((byte)portNumber))
 			{
-				return await m_node.Ports[(byte)portNumber].DefaultModule.DeviceInfo.Parameters.NvsCommandWrite.WriteAsync(Model.DPI.Parameters.NVSWriteCommand.ToDefaults);
+				return await DataExtensions.WriteAsync(m_node.Ports[(byte)portNumber].DefaultModule.DeviceInfo.Parameters.NvsCommandWrite, LORLEVEX.Model.DPI.Parameters.NVSWriteCommand.LoadDefaults);
 			}
 			return new Result("Cannot reset port to defaults because the port does not exist");
 		}

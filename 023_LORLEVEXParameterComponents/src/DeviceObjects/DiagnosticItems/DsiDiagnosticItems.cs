@@ -55,12 +55,12 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems
             m_portRefresh = SingleUpdater.Create((IChangingData<FullPortArrangement>)this.m_node.PortManagement, 
                 Timeout.InfiniteTimeSpan, 
                 this.PortsChanged);
-            m_portRefresh.CallbackData = CallbackData.DataChanged | CallbackData.Error;
+            m_portRefresh.CallbackData = CallbackData.OnlyChanged;
 
             m_diagnosticItemReader = new MultiUpdater(m_node);
-            m_diagnosticItemReader.CallbackData = CallbackData.DataChanged | CallbackData.Error;
+            m_diagnosticItemReader.CallbackData = CallbackData.OnlyChanged;
             m_diagnosticItemReader.UpdateInterval = TimeSpan.Zero;
-            m_diagnosticItemReader.MessagePriority = MessagePriority.User;
+            m_diagnosticItemReader.MessagePriority = MessagePriority.Normal;
             m_diagnosticItemReader.Update += this.DiagnosticItemReader_Update;
 
             m_node.CanWriteRefreshed += this.UpdateBasedOnCanWriteRefresh;
@@ -81,16 +81,16 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems
             m_portRefresh = SingleUpdater.Create((IChangingData<FullPortArrangement>)this.m_node.PortManagement,
                 Timeout.InfiniteTimeSpan,
                 this.PortsChanged);
-            m_portRefresh.CallbackData = CallbackData.DataChanged | CallbackData.Error;
+            m_portRefresh.CallbackData = CallbackData.OnlyChanged;
 
             // Only this constructor watches module status. Any status change re-evaluates the
             // rows' read-only state.
             this.CreateStatusUpdater();
 
             m_diagnosticItemReader = new MultiUpdater(m_node);
-            m_diagnosticItemReader.CallbackData = CallbackData.DataChanged | CallbackData.Error;
+            m_diagnosticItemReader.CallbackData = CallbackData.OnlyChanged;
             m_diagnosticItemReader.UpdateInterval = TimeSpan.Zero;
-            m_diagnosticItemReader.MessagePriority = MessagePriority.User;
+            m_diagnosticItemReader.MessagePriority = MessagePriority.Normal;
             m_diagnosticItemReader.Update += this.DiagnosticItemReader_Update;
 
             m_node.CanWriteRefreshed += this.UpdateBasedOnCanWriteRefresh;
@@ -102,7 +102,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems
         private void CreateStatusUpdater()
         {
             m_statusRefresh = new MultiUpdater(m_node);
-            m_statusRefresh.CallbackData = CallbackData.DataChanged | CallbackData.Error;
+            m_statusRefresh.CallbackData = CallbackData.OnlyChanged;
             m_statusRefresh.Update += StatusUpdate;
 
             foreach (KeyValuePair<byte, IDsiModule> module in this.m_node.Ports)
@@ -677,7 +677,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems
             if (this.m_node.Ports.ContainsKey((byte)portNumber))
             {
                 //// write to the DSI Device Info object
-                return await this.m_node.Ports[(byte)portNumber].DeviceInfo.ResetToDefaults.WriteAsync(true);
+                return await DataExtensions.WriteAsync(this.m_node.Ports[(byte)portNumber].DeviceInfo.ResetToDefaults, true);
             }
             else
             {

@@ -48,7 +48,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 			// so any other boxed type here would throw there.
 			EditValue = (ulong)DpiParameterData.Data.Value.GetUIntToWrite();		// edit value comes from the parameter - it's just bits
 			// Only bits present in AvailableBits are offered for editing.
-			enumEditViewModel.Mask = DpiParameterEnumItem.AvailableBits.Data;
+			enumEditViewModel.Mask = (ulong)DpiParameterEnumItem.AvailableBits.Data;
 			enumEditViewModel.BitCount = BitCountDigits(DpiParameterEnumItem.Descriptor.ParameterType());
 			enumEditViewModel.BitNames = DpiParameterEnumItem.EnumValues;
 		}
@@ -63,14 +63,14 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 		{
 			switch (parameterType)
 			{
-				case DpiParameterType.Unsigned8:
-					return BitCount.Digits8;
-				case DpiParameterType.Unsigned16:
-					return BitCount.Digits16;
-				case DpiParameterType.Unsigned32:
-					return BitCount.Digits32;
+				case DpiParameterType.Bool_8:
+					return BitCount.Byte;
+				case DpiParameterType.Bool_16:
+					return BitCount.UInt16;
+				case DpiParameterType.Bool_32:
+					return BitCount.UInt32;
 				default:
-					return BitCount.Digits64;
+					return BitCount.UInt64;
 			}
 		}
 

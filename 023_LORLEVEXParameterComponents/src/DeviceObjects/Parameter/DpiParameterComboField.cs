@@ -108,7 +108,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 			{
 				if (DpiParameterData != null && !IsReadOnly)
 				{
-					var data = DpiParameterData.Validate(value.ToString());
+					var data = DataExtensions.Validate(DpiParameterData, value.ToString());
 					result = data.Result;
 					return result.IsSuccess();
 				}

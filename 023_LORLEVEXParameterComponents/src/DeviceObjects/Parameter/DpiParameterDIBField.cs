@@ -33,7 +33,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             // The value object must implement IWritableData of T; otherwise this is null and the
             // next line throws.
             m_writableData = dpiParameterData as IWritableData<T>;
-            IsReadOnly = m_writableData.CanWrite.IsNotSuccess();            
+            IsReadOnly = !m_writableData.CanWrite.IsSuccess();            
 			EditViewModel = new ParameterCellDIBField(this, dpiParameterData);
         }
 

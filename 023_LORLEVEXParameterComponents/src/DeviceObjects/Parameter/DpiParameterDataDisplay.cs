@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Windows.Controls;
 using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.DPI.Parameters;
-using LORLEVEX.Model.DSI.NVS.Parameters;
 using LORLEVEX.ParameterComponents.DeviceObjects.Parameter.Interfaces;
 using LORLEVEX.ParameterComponents.Properties;
 using LORLEVEX.ParameterComponents.Styles;
@@ -33,7 +32,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
         private string m_min;
         private string m_max;
                 
-        [DataGridColumn]
+        [DataGridColumn(null)]
         public IDpiBasicParameterItem ParameterItem
         {
             [DebuggerStepThrough]
@@ -60,15 +59,15 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             // The value cell must exist before the row is used by GetControlType, IsValid, IsDirty
             // and UpdateFromModel, none of which check it for null.
             m_value = SelectDpiCellTypeScaled();
-            // Parameters flagged DONT_SAVE keep their cells from writing the instance, independent
+            // Parameters flagged NotRecallable keep their cells from writing the instance, independent
             // of the read-only state set from write access.
-            m_value.InstanceCanWrite = !m_parItem.Descriptor.HasFlag(DpiParameterDescriptor.DONT_SAVE);
+            m_value.InstanceCanWrite = !m_parItem.Descriptor.HasFlag(DpiParameterDescriptor.NotRecallable);
 
             m_units = parItem.Units.Data.String;
             // The internal value cell is always a text field, whatever the parameter type; its
             // fallback value is the parameter's minimum internal data.
             m_internalValue = new DpiParameterTextField<DpiParameterData>(this, parItem, parItem.InternalValue, () => m_parItem.MinimumInternalData.Data.Value);
-            m_internalValue.InstanceCanWrite = !m_parItem.Descriptor.HasFlag(DpiParameterDescriptor.DONT_SAVE);
+            m_internalValue.InstanceCanWrite = !m_parItem.Descriptor.HasFlag(DpiParameterDescriptor.NotRecallable);
 
             m_default = parItem.DefaultScaledData.Data.String;
 			// Bit, enum and date parameters have no numeric range, so their Min and Max are shown
@@ -139,30 +138,30 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 		/// </summary>
 		public void UpdateReadOnlyFromModel()
 		{
-		    m_value.IsReadOnly = m_parItem.ScaledValue.CanWrite.IsNotSuccess();
-			// Configuration parameters keep their internal value read-only even when the device
+		    m_value.IsReadOnly = !m_parItem.ScaledValue.CanWrite.IsSuccess();
+			// Parameters of no known type keep their internal value read-only even when the device
 			// allows the write.
-			m_internalValue.IsReadOnly = m_parItem.InternalValue.CanWrite.IsNotSuccess() || m_parItem.Descriptor.ParameterType() == DpiParameterType.CONFIGURATION;
+			m_internalValue.IsReadOnly = !m_parItem.InternalValue.CanWrite.IsSuccess() || m_parItem.Descriptor.ParameterType() == DpiParameterType.Invalid;
 			if (m_parItem is IDpiParameterItem)
 			{
 				IDpiParameterItem parInst = (IDpiParameterItem)m_parItem;
 				// Unlike UpdateFromModel, this uses the link without a null check, relying on
 				// m_link having been created in the constructor for every IDpiParameterItem.
-				m_link.IsReadOnly = parInst.Link.CanWrite.IsNotSuccess();
+				m_link.IsReadOnly = !parInst.Link.CanWrite.IsSuccess();
 			}
 		}
 
 		private string FilterOutBitEnum(string value)
 		{
 			DpiParameterType ParameterType = m_parItem.Descriptor.ParameterType();
-			return (ParameterType == DpiParameterType.BIT ||
-			ParameterType == DpiParameterType.ENUM ||
-			ParameterType == DpiParameterType.DATE) ? string.Empty : value;
+			return (ParameterType == DpiParameterType.Bool_8 ||
+			ParameterType == DpiParameterType.Bool_16 ||
+			ParameterType == DpiParameterType.Bool_32) ? string.Empty : value;
 		}
         
 		/// <summary>
-		/// Picks the value cell from the parameter type: bit, enum and date get a bit-enum field;
-		/// numeric, text and offline read-only parameters get a combo box when flagged BIT_ENUM, a
+		/// Picks the value cell from the parameter type: the 8, 16 and 32-bit bit types get a bit-enum field;
+		/// numeric and text parameters get a combo box when flagged Enum, a
 		/// DIB field for parameter references and indirect parameters, and a text field otherwise.
 		/// Any other type falls back to a text field.
 		/// </summary>
@@ -172,22 +171,24 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 
 			switch (m_parItem.Descriptor.ParameterType())
 			{
-				case DpiParameterType.BIT:
-				case DpiParameterType.ENUM:
-				case DpiParameterType.DATE:
+				case DpiParameterType.Bool_8:
+				case DpiParameterType.Bool_16:
+				case DpiParameterType.Bool_32:
 					{
-						// The cast throws if an item of bit, enum or date type does not implement
+						// The cast throws if an item of a bit type does not implement
 						// IDpiBasicParameterItemBit.
 						parameterCell = new DpiParameterBitEnumField(this, (IDpiBasicParameterItemBit)m_parItem, m_parItem.ScaledValue);
 						break;
 					}
-				case DpiParameterType.OFFLINE_READ_ONLY:
-				case DpiParameterType.RW_NUMERIC:
-				case DpiParameterType.TEXT:
+				case DpiParameterType.Byte:
+				case DpiParameterType.Int16:
+				case DpiParameterType.Int32:
+				case DpiParameterType.Single:
+				case DpiParameterType.Char:
 					{
-						if (m_parItem.Descriptor.HasFlag(DpiParameterDescriptor.BIT_ENUM))
+						if (m_parItem.Descriptor.HasFlag(DpiParameterDescriptor.Enum))
 						{
-							// The cast throws if an item flagged BIT_ENUM does not implement
+							// The cast throws if an item flagged Enum does not implement
 							// IDpiBasicParameterItemEnum.
 							parameterCell = new DpiParameterComboField(this, (IDpiBasicParameterItemEnum)m_parItem, m_parItem.ScaledValue);                            
 						}
@@ -257,7 +258,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 			}
 		}
 
-		[DataGridColumn]
+		[DataGridColumn(null)]
 		public string LongPortName
 		{
 			get { return m_longPortName; }
@@ -434,7 +435,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 			}
         }
 
-        [DataGridColumn]
+        [DataGridColumn(null)]
         public bool IsValid
         {
             // The link cell is left out, so an invalid link does not mark the row invalid.
@@ -446,7 +447,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             RaisePropertyChanged("IsValid");
         }
 
-		[DataGridColumn]
+		[DataGridColumn(null)]
         public bool IsDirty
         {
             get
@@ -467,13 +468,13 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             InternalValue.ClearDirtyState();
         }
 
-		[DataGridColumn]
+		[DataGridColumn(null)]
 		public IParameters ParameterList
 		{
 			get { return m_parameterList; }
 		}
 
-		[DataGridColumn]
+		[DataGridColumn(null)]
         public string ParameterIsReadOnlyReason
         {
             get

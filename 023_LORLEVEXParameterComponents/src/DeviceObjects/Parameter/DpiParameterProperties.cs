@@ -112,14 +112,15 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 
                 List<Tuple<String, bool>> values = new List<Tuple<String, bool>>
                 {
-                    new Tuple<String, bool>(DpiParameterDescriptor.ExtendedAttributes.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.ExtendedAttributes)),
-                    new Tuple<String, bool>(DpiParameterDescriptor.InitialWrite.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.InitialWrite)),
-                    new Tuple<String, bool>(DpiParameterDescriptor.WriteFromModule.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.WriteFromModule)),
-                    new Tuple<String, bool>(DpiParameterDescriptor.SecuredWrite.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.SecuredWrite)),
+                    new Tuple<String, bool>(DpiParameterDescriptor.Writable.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.Writable)),
+                    new Tuple<String, bool>(DpiParameterDescriptor.NotWritableWhenEnabled.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.NotWritableWhenEnabled)),
+                    new Tuple<String, bool>(DpiParameterDescriptor.NotRecallable.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.NotRecallable)),
+                    new Tuple<String, bool>(DpiParameterDescriptor.ParameterExists.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.ParameterExists)),
                     new Tuple<String, bool>(DpiParameterDescriptor.Hidden.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.Hidden)),
-                    new Tuple<String, bool>(DpiParameterDescriptor.Discrete.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.Discrete)),
-                    new Tuple<String, bool>(DpiParameterDescriptor.BitEnum.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.BitEnum)),
-                    new Tuple<String, bool>(DpiParameterDescriptor.UserSets.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.UserSets))
+                    new Tuple<String, bool>(DpiParameterDescriptor.Enum.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.Enum)),
+                    new Tuple<String, bool>(DpiParameterDescriptor.NotALinkSink.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.NotALinkSink)),
+                    new Tuple<String, bool>(DpiParameterDescriptor.NotALinkSource.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.NotALinkSource)),
+                    new Tuple<String, bool>(DpiParameterDescriptor.FormulaLink.ToLocalString(), attributes.HasFlag(DpiParameterDescriptor.FormulaLink))
                 };
 
                 return values;
@@ -204,9 +205,8 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                 string displayType = parType.ToLocalString();
                 string sign = this.m_parItem.Descriptor.GetSign();
 
-                // Unsigned types are shown with the descriptor's sign text in front; HasFlag also
-                // matches types whose flags include these bits.
-                if (parType.HasFlag(DpiParameterType.UInt8) || parType.HasFlag(DpiParameterType.UInt16) || parType.HasFlag(DpiParameterType.UInt32))
+                // Integer types are shown with the descriptor's sign text in front.
+                if (parType == DpiParameterType.Byte || parType == DpiParameterType.Int16 || parType == DpiParameterType.Int32)
                 {
                     return $"{sign} {displayType}";
                 }
@@ -239,6 +239,23 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
         public IParameterDIB DibContent => this;
 
         /// <summary>
+        /// Gets a value indicating whether the legal value list offers zero (no parameter): all
+        /// parameters but a reference whose descriptor disallows zero.
+        /// </summary>
+        public bool HasDisabledOption
+        {
+            get { return !(this.ParameterItem.IsNotNull() && this.m_parItem.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.DisallowZero)); }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether a bit of the referenced parameter is chosen (digital indirect).
+        /// </summary>
+        public bool DoesParItemUseBits
+        {
+            get { return this.ParameterItem.IsNotNull() && this.ParameterItem.IsDigitalIndirect; }
+        }
+
+        /// <summary>
         /// Gets a value indicating whether the content is displayed on initial load.
         /// </summary>
         public bool DisplayOnInitialLoad
@@ -258,14 +275,14 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 
                 List<Tuple<String, bool>> values = new List<Tuple<String, bool>>
                 {
-                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.UserParameterBankWrite.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.UserParameterBankWrite)),
-                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.DownloadOnModeEntry.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.DownloadOnModeEntry)),
-                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.Reserved3.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.Reserved3)),
-                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.Reserved4.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.Reserved4)),
-                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.BlockTransferWriteEvent.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.BlockTransferWriteEvent)),
-                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.ActiveImage.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.ActiveImage)),
-                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.Dynamic.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.Dynamic)),
-                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.Refreshable.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.Refreshable))
+                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.IndirectMode.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.IndirectMode)),
+                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.ExtendedParameterRef.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.ExtendedParameterRef)),
+                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.UsesRatingTableObject.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.UsesRatingTableObject)),
+                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.WritableReferencedParam.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.WritableReferencedParam)),
+                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.DisallowZero.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.DisallowZero)),
+                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.DatalinkOut.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.DatalinkOut)),
+                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.DatalinkIn.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.DatalinkIn)),
+                    new Tuple<String, bool>(DpiParameterExtendedDescriptor.NotWritableWhileIOActive.ToLocalString(), extendedAttributes.HasFlag(DpiParameterExtendedDescriptor.NotWritableWhileIOActive))
                 };
 
                 return values;
@@ -280,7 +297,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
         {
             get
             {
-                return this.m_parItem.Descriptor.HasFlag(DpiParameterDescriptor.HasExtendedAttributes);
+                return this.m_parItem.Descriptor.HasFlag(DpiParameterDescriptor.ExtendedDescriptor);
             }
         }
 
@@ -348,9 +365,9 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                 DpiParameterType parType = this.m_parItem.Descriptor.ParameterType();
                 switch(parType)
                 {
-                    case DpiParameterType.Bool8:
-                    case DpiParameterType.Bool16:
-                    case DpiParameterType.Bool32:
+                    case DpiParameterType.Bool_8:
+                    case DpiParameterType.Bool_16:
+                    case DpiParameterType.Bool_32:
                         return false;
                     default:
                         return true;
@@ -704,7 +721,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                 // Set values (either 'Value' property or 'Link' depending on whether we are 
                 // referencing parameters or not)
                 //
-                if (this.m_parItem is Model.DPI.Parameters.IDpiParameterItemParRef)
+                if (this.m_parItem is IDpiParameterItemParRef)
                 {
                     // Indirect
                     if (DoesParItemUseBits)
@@ -806,7 +823,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                 }
                 else
                 {
-                    var response = this.m_parItem.InternalValue.Validate(this.InternalValueText);
+                    var response = DataExtensions.Validate(this.m_parItem.InternalValue, this.InternalValueText);
                     if (response.Result.IsError())
                     {
                         return errResult;
@@ -845,7 +862,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                 }
                 else
                 {
-                    var response = this.m_parItem.ScaledValue.Validate(this.ValueText);
+                    var response = DataExtensions.Validate(this.m_parItem.ScaledValue, this.ValueText);
                     if (response.Result.IsError())
                     {
                         return errResult;
@@ -917,13 +934,13 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             int bitCount;
             switch (parameterType)
             {
-                case DpiParameterType.Bool8:
+                case DpiParameterType.Bool_8:
                     bitCount = 8;
                     break;
-                case DpiParameterType.Bool16:
+                case DpiParameterType.Bool_16:
                     bitCount = 16;
                     break;
-                case DpiParameterType.Bool32:
+                case DpiParameterType.Bool_32:
                     bitCount = 32;
                     break;
                 default:
@@ -1023,19 +1040,19 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             {
                 switch(this.m_parItem.Descriptor.ParameterType())
                 {
-                    case DpiParameterType.Bool8:
+                    case DpiParameterType.Bool_8:
                         return DataSize.Bool_8;
-                    case DpiParameterType.Bool16:
+                    case DpiParameterType.Bool_16:
                         return DataSize.Bool_16;
-                    case DpiParameterType.Bool32:
+                    case DpiParameterType.Bool_32:
                         return DataSize.Bool_32;
-                    case DpiParameterType.UInt8:
+                    case DpiParameterType.Byte:
                         return DataSize.Byte;
-                    case DpiParameterType.UInt16:
+                    case DpiParameterType.Int16:
                         return DataSize.SignedInt16;
-                    case DpiParameterType.UInt32:
+                    case DpiParameterType.Int32:
                         return DataSize.SignedInt32;
-                    case DpiParameterType.Float32:
+                    case DpiParameterType.Single:
                         return DataSize.Float;
                 }
 
@@ -1129,7 +1146,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             // Live parameter updates
             //
             this.m_liveParameterUpdates = SingleUpdater.Create(m_parItem.ScaledValue, Timeout.InfiniteTimeSpan, this.ParameterUpdates);
-            this.m_liveParameterUpdates.CallbackData = CallbackData.Now;
+            this.m_liveParameterUpdates.CallbackData = CallbackData.AllReturned;
         }
 
         /// <summary>
@@ -1269,7 +1286,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             {
                 // Text that does not parse as a scaled value leaves the internal text unchanged,
                 // so typing an incomplete number keeps the last good internal value.
-                var result = this.m_parItem.ScaledValue.TryGetData(value, DateTime.MinValue, out scaledValue);
+                var result = DataExtensions.TryGetData(this.m_parItem.ScaledValue, value, DateTime.MinValue, out scaledValue);
 
                 if (result.IsSuccess())
                 {
@@ -1301,7 +1318,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             {
                 // Unparseable internal text leaves the scaled text unchanged; SelectedParameter is
                 // still refreshed because it may show ValueText.
-                var result = this.m_parItem.InternalValue.TryGetData(internalValue, DateTime.MinValue, out intValue);
+                var result = DataExtensions.TryGetData(this.m_parItem.InternalValue, internalValue, DateTime.MinValue, out intValue);
 
                 if (result.IsSuccess())
                 {
@@ -1351,7 +1368,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 
             // The link is written only when the item accepts it; a rejected link is dropped
             // without notice.
-            var res = param.Link.Validate(value);
+            var res = DataExtensions.Validate(param.Link, value);
 
             if (res.Result.IsSuccess())
             {
@@ -1377,7 +1394,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                 // internal number; other cells write the scaled value.
                 if (ControlType == ParameterCellType.DIB)
                 {
-                    var res = this.m_parItem.InternalValue.Validate(this.InternalValueText);
+                    var res = DataExtensions.Validate(this.m_parItem.InternalValue, this.InternalValueText);
 
                     if (res.Result.IsSuccess())
                     {
@@ -1388,7 +1405,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                 }
                 else
                 {
-                    var res = this.m_parItem.ScaledValue.Validate(this.ValueText);
+                    var res = DataExtensions.Validate(this.m_parItem.ScaledValue, this.ValueText);
 
                     if (res.Result.IsSuccess())
                     {

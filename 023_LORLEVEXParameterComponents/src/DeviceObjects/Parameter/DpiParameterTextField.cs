@@ -106,7 +106,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                 }
                 else
                 {
-                    result = DpiParameterData.Validate(value.ToString()).Result;
+                    result = DataExtensions.Validate(DpiParameterData, value.ToString()).Result;
                 }
 
                 return result.IsSuccess();
@@ -120,7 +120,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
         {
             if (DpiParameterData != null && !IsReadOnly && !ParameterData.ParameterList.OperationRunning)
             {
-                return DpiParameterData.Validate(value.ToString()).Result.IsSuccess();
+                return DataExtensions.Validate(DpiParameterData, value.ToString()).Result.IsSuccess();
             }
 
             return true;

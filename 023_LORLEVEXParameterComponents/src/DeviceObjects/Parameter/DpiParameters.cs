@@ -1,21 +1,15 @@
 namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 {
-    using RA.Common.DIB;
     using LORLEVEX.Model.Core;
-    using LORLEVEX.Model.DPI.Documents.Core;
     using LORLEVEX.Model.DPI.Node;
     using LORLEVEX.Model.DPI.Parameters;
     using LORLEVEX.Model.StdDrive.ControlIo;
     using LORLEVEX.Model.StdDrive.Node;
-    using LORLEVEX.OperationComponents.Operations.DeviceObjects.OperationReady;
-    using LORLEVEX.OperationComponents.Operations.DeviceObjects.RemoteOperationEnable.Interfaces;
-    using LORLEVEX.OperationComponents.UserControls.OperationReady;
     using LORLEVEX.ParameterComponents.DeviceObjects.GroupInfo;
     using LORLEVEX.ParameterComponents.DeviceObjects.Parameter.Interfaces;
     using LORLEVEX.ParameterComponents.DeviceObjects.PortInfo;
     using LORLEVEX.ParameterComponents.Properties;
     using LORLEVEX.Utilities.Message;
-    using LORLEVEX.Utilities.Threading;
     using LORLEVEX.Utilities.WPF;
     using System;
     using System.Collections.Generic;
@@ -103,14 +97,14 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             // The port layout is watched with no polling period; PortsChanged runs when the
             // arrangement changes.
             m_portRefresh = SingleUpdater.Create(m_node.PortManagement, Timeout.InfiniteTimeSpan, PortsChanged);
-            m_portRefresh.CallbackData = CallbackData.AOPBridge;
+            m_portRefresh.CallbackData = CallbackData.OnlyChanged;
 
             CreateStatusUpdater();
 
             // An interval of zero with high priority makes the visible parameters refresh as fast
             // as the reader allows.
             m_parameterReader = new MultiUpdater(m_node);
-            m_parameterReader.CallbackData = CallbackData.AOPBridge;
+            m_parameterReader.CallbackData = CallbackData.OnlyChanged;
             m_parameterReader.UpdateInterval = TimeSpan.Zero;
             m_parameterReader.MessagePriority = MessagePriority.High;
 
@@ -134,7 +128,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             if (controlIo.CommonStatus.IsNotNull())
             {
                 m_statusRefresh = SingleUpdater.Create(controlIo.CommonStatus, TimeSpan.FromSeconds(1), StatusChanged);
-                m_statusRefresh.CallbackData = CallbackData.AOPBridge;
+                m_statusRefresh.CallbackData = CallbackData.OnlyChanged;
             }
         }
 
@@ -535,7 +529,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             if (dpiPort.Real.IsNotNull())
             {
                 var dpiParameters = dpiPort.Real.Parameters;
-                if (dpiParameters.DeviceInfo.SupportBits.ConstantOptions.HasFlag(DpiProductSupportOptions.Has_Number_Connected_Option))
+                if (dpiParameters.DeviceInfo.SupportBits.ConstantOptions.HasFlag(DpiProductSupportOptions.ParmSupportsLinks))
                 {
                     showLinks = true;
                 }
@@ -547,7 +541,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             if (dpiPort.Virtual.IsNotNull())
             {
                 var dpiParameters = dpiPort.Virtual.Parameters;
-                if (dpiParameters.DeviceInfo.SupportBits.ConstantOptions.HasFlag(DpiProductSupportOptions.Has_Number_Connected_Option))
+                if (dpiParameters.DeviceInfo.SupportBits.ConstantOptions.HasFlag(DpiProductSupportOptions.ParmSupportsLinks))
                 {
                     showLinks = true;
                 }
@@ -702,7 +696,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                 IDpiNvsCommandValue resetToDefaults = m_node.Ports[(byte)portNumber].DefaultModule.DeviceInfo.Parameters.NvsCommandWrite;
                 // Writing the command's own default value to the NVS command is what asks the port
                 // to reset to factory defaults.
-                LORLEVEX.Utilities.Result reset = (await resetToDefaults.WriteAsync(resetToDefaults.Default.Value));
+                LORLEVEX.Utilities.Result reset = (await DataExtensions.WriteAsync(resetToDefaults, resetToDefaults.Default.Value));
                 // The visible rows are read again so they show the values after the reset.
                 UpdateItemsBeingRead();
                 return reset;

@@ -51,13 +51,13 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
         BitCount BitCountDigits(int sigDigits)
         {
             if (sigDigits < 8)
-                return BitCount.B8;
+                return BitCount.Byte;
             if (sigDigits < 16)
-                return BitCount.B16;
+                return BitCount.UInt16;
             if (sigDigits < 32)
-                return BitCount.B32;
+                return BitCount.UInt32;
 
-            return BitCount.B64;
+            return BitCount.UInt64;
         }
 
         public override void BeginEdit()
@@ -102,7 +102,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                 // here.
                 if (DsiParameterData != null && !IsReadOnly && !(value is string))
                 {
-                    result = DsiParameterData.Validate(Math2.ToBitString((ushort)(ulong)value)).Result;
+                    result = DataExtensions.Validate(DsiParameterData, Math2.ToBitString((ushort)(ulong)value)).Result;
                     return result.IsSuccess();
                 }
             }

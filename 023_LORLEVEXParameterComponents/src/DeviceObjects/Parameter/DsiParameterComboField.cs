@@ -86,7 +86,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             {
                 if (DsiParameterData != null && !IsReadOnly)
                 {
-                    result = DsiParameterData.Validate(value.ToString()).Result;
+                    result = DataExtensions.Validate(DsiParameterData, value.ToString()).Result;
                     return result.IsSuccess();
                 }
             }

@@ -329,7 +329,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
          switch (m_parItem.Descriptor.Data.Value.ParameterType)
          {
             case DsiParameterType.BitEnum:
-            case DsiParameterType.BitEnum32:
+            case DsiParameterType.Boolean:
                return string.Empty;
          }
 
@@ -348,11 +348,11 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
          switch (m_parItem.Descriptor.Data.Value.ParameterType)
          {
             case DsiParameterType.BitEnum:
-            case DsiParameterType.BitEnum32:
+            case DsiParameterType.Boolean:
                cell = new DsiParameterBitEnumField(this, (IDsiParameterItemEnum)m_parItem, m_parItem.ScaledValue);
                break;
 
-            case DsiParameterType.Mask:
+            case DsiParameterType.ValueEnum:
                cell = new DsiParameterComboField(this, (IDsiParameterItemEnum)m_parItem, m_parItem.ScaledValue);
                break;
 

@@ -166,9 +166,9 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 			{
 				switch (m_parItem.Descriptor.Data.Value.ParameterType)
 				{
-					case (DsiParameterType.SignedInt16):
+					case (DsiParameterType.SignedShort):
 						return true;
-					case (DsiParameterType.UnsignedInt16):
+					case (DsiParameterType.UnsignedShort):
 						return false;
 					default:
 						return true;
@@ -318,9 +318,9 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 			{
 				switch (m_parItem.Descriptor.Data.Value.ParameterType)
 				{
-					case (DsiParameterType.SignedInt16):
+					case (DsiParameterType.SignedShort):
 						return DataSize.SignedInt16;
-					case (DsiParameterType.UnsignedInt16):
+					case (DsiParameterType.UnsignedShort):
 						return DataSize.UnsignedInt16;
 					default:
 						return DataSize.UnsignedInt16;
@@ -347,7 +347,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 				{
 					return Helpers.ParameterPropertiesValidation.MinMaxValidation(m_internalValueText, m_internalValueMax, m_internalValueMin, InternalValueIsEditing, minMaxInternalErrorResult);
 				}
-				var val = m_parItem.InternalValue.Validate(InternalValueText);
+				var val = DataExtensions.Validate(m_parItem.InternalValue, InternalValueText);
 				if (val.Result.IsError())
 				{
 					return minMaxInternalErrorResult;
@@ -377,7 +377,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 				{
 					return Helpers.ParameterPropertiesValidation.MinMaxValidation(m_valueText, m_valueMax, m_valueMin, ValueIsEditing, minMaxValueErrorResult);
 				}
-				var value = m_parItem.ScaledValue.Validate(ValueText);
+				var value = DataExtensions.Validate(m_parItem.ScaledValue, ValueText);
 				if (value.Result.IsError())
 				{
 					return minMaxValueErrorResult;
@@ -396,7 +396,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 		/// </summary>
 		public void WriteToParameterList()
 		{
-			var val = m_parItem.InternalValue.Validate(InternalValueText);
+			var val = DataExtensions.Validate(m_parItem.InternalValue, InternalValueText);
 			if (val.Result.IsSuccess())
 			{
 				Write(val.Data);
@@ -432,7 +432,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 		private void InitializeUpdaters()
 		{
 			m_liveParameterUpdates = SingleUpdater.Create<DsiScaledValue>(m_parItem.ScaledValue, Timeout.InfiniteTimeSpan, ParameterUpdates);
-			m_liveParameterUpdates.CallbackData = CallbackData.DispatcherUI;
+			m_liveParameterUpdates.CallbackData = CallbackData.OnlyChanged;
 		}
 		/// <summary>
 		/// Always builds 16 bit items. Bits above the most significant set bit of the maximum
@@ -455,7 +455,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 				for (int i = 0; i < numberOfBits; ++i)
 				{
 					BitItem item = null;
-					bool isMasked = ((Math2.BitFill(mostSignificantBit + 1) & (1L << i)) == 0) || (i >= numberOfBits);
+					bool isMasked = ((Math2.BitFill(mostSignificantBit + 1) & (1UL << i)) == 0) || (i >= numberOfBits);
 					//if the comboItems is less than the number of bits
 					if (i >= comboBoxItems.Length)
 					{
@@ -533,11 +533,11 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 		{
 			if (!value.IsNullOrEmpty())
 			{
-				var scaled = m_parItem.ScaledValue.TryGetData(value);
-				if (scaled.Result.IsSuccess())
+				var scaled = DataExtensions.TryGetData(m_parItem.ScaledValue, value, DateTime.MinValue, out var scaledDatum);
+				if (scaled.IsSuccess())
 				{
 					// The bool result is ignored; a null datum is what marks a failed conversion.
-					m_parItem.TryConvertScaledToInternal(scaled.Data, false, out var internalDatum);
+					m_parItem.TryConvertScaledToInternal(scaledDatum, false, out var internalDatum);
 					if (internalDatum.IsNotNull())
 					{
 						if (!InternalValueText.Equals(internalDatum.String))
@@ -552,14 +552,14 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 		{
 			if (!internalValue.IsNullOrEmpty())
 			{
-				var result = this.m_parItem.InternalValue.TryGetData(internalValue);
-				if (result.Result.IsSuccess())
+				var result = DataExtensions.TryGetData(this.m_parItem.InternalValue, internalValue, DateTime.MinValue, out var internalDatum);
+				if (result.IsSuccess())
 				{
 					// Compares first so that assigning ValueText does not set off another round
 					// through UpdateInternalValue when nothing changed.
-					if (!ValueText.Equals(m_parItem.ConvertInternalToScaled(result.Data, false).String))
+					if (!ValueText.Equals(m_parItem.ConvertInternalToScaled(internalDatum, false).String))
 					{
-						ValueText = m_parItem.ConvertInternalToScaled(result.Data, false).String;
+						ValueText = m_parItem.ConvertInternalToScaled(internalDatum, false).String;
 					}
 				}
 			}

@@ -2,7 +2,6 @@ using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.WPF;
 using LORLEVEX.ParameterComponents;
 using LORLEVEX.ParameterComponents.DeviceObjects.Parameter.Interfaces;
-using LORLEVEX.ParameterComponents.Extensions;
 using LORLEVEX.ParameterComponents.ViewModel;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DSI.Parameters;
@@ -145,7 +144,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 				}
 				else //simple validation
 				{
-					result = DsiParameterData.Validate(value.ToString()).Result;
+					result = DataExtensions.Validate(DsiParameterData, value.ToString()).Result;
 				}
 				return result.IsSuccess();
 			}
@@ -160,7 +159,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 		{
             if (DsiParameterData != null && !IsReadOnly && !ParameterData.ParameterList.OperationRunning)
             {
-                return DsiParameterData.Validate(value.ToString()).Result.IsSuccess();
+                return DataExtensions.Validate(DsiParameterData, value.ToString()).Result.IsSuccess();
             }
             else return true;
 		}

@@ -218,16 +218,16 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             m_portRefresh = SingleUpdater.Create(m_node.PortManagement, Timeout.InfiniteTimeSpan, PortsChanged);
 
             // So that if the last port reader fails, the next one gets to run before the other ports get cancelled
-            m_portRefresh.CallbackData = CallbackData.LowPriority;
+            m_portRefresh.CallbackData = CallbackData.OnlyChanged;
 
             m_parameterReader = new MultiUpdater(m_node);
 
             // Don't allow collisions between these 2 update sources
-            m_parameterReader.CallbackData = CallbackData.LowPriority;
+            m_parameterReader.CallbackData = CallbackData.OnlyChanged;
 
             // A zero interval means items are read again as soon as the previous read finishes.
             m_parameterReader.UpdateInterval = TimeSpan.Zero;
-            m_parameterReader.MessagePriority = MessagePriority.Medium;
+            m_parameterReader.MessagePriority = MessagePriority.Normal;
             m_parameterReader.Update += ParameterReader_Update;
             // The read-only state of the rows is refreshed whenever the drive's write permissions
             // are re-read.
@@ -252,17 +252,17 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             m_portRefresh = SingleUpdater.Create(m_node.PortManagement, Timeout.InfiniteTimeSpan, PortsChanged);
 
             // So that if the last port reader fails, the next one gets to run before the other ports get cancelled
-            m_portRefresh.CallbackData = CallbackData.LowPriority;
+            m_portRefresh.CallbackData = CallbackData.OnlyChanged;
             // Only this constructor watches port status. A status change is handled like a
             // can-write refresh.
             CreateStatusUpdater();
             m_parameterReader = new MultiUpdater(m_node);
 
             // Don't allow collisions between these 2 update sources
-            m_parameterReader.CallbackData = CallbackData.LowPriority;
+            m_parameterReader.CallbackData = CallbackData.OnlyChanged;
 
             m_parameterReader.UpdateInterval = TimeSpan.Zero;
-            m_parameterReader.MessagePriority = MessagePriority.Medium;
+            m_parameterReader.MessagePriority = MessagePriority.Normal;
             m_parameterReader.Update += ParameterReader_Update;
             m_node.CanWriteRefreshed += UpdateBasedOnCanWriteRefresh;
 
@@ -280,7 +280,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             m_statusRefresh = new MultiUpdater(m_node);
 
             // Don't allow collisions between these 2 update sources
-            m_statusRefresh.CallbackData = CallbackData.LowPriority;
+            m_statusRefresh.CallbackData = CallbackData.OnlyChanged;
             m_statusRefresh.Update += StatusUpdate;
             foreach (var port in m_node.Ports)
             {
@@ -607,11 +607,11 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             if (steStdDrive.IsNotNull() && steStdDrive.PortInfo.IsNotNull())
             {
                 var dsiInfo = (DsiPortInfo)steStdDrive.PortInfo;
-                port = dsiInfo.Module;
+                port = dsiInfo.Module as IDsiModule;
             }
 
             var availableGroups = new ObservableCollection<object>();
-            var selectedGroup = new StdDriveGroupInfo(Resources.AllParameters, GetAllParameters(port));
+            var selectedGroup = new StdDriveGroupInfo(Resources.AllParameters, GetAllParameters(port), null);
             availableGroups.Add(selectedGroup);
 
             if (port.IsNotNull())
@@ -627,9 +627,9 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                             Items = group.CustomElements.GetGroupParameters().ToList(),
                             FileNumber = file.Instance,
                             GroupNumber = group.Instance,
-                            IsGroupEditable = group.Descriptor.HasFlag(DpiFileGroupDescriptor.CustomGroup) && group.GroupName.CanWrite.IsSuccess()
+                            IsGroupEditable = group.Descriptor.HasFlag(DpiFileGroupDescriptor.Writable) && group.GroupName.CanWrite.IsSuccess()
                         };
-                        var groupItem = new StdDriveGroupInfo(group.Name, groupInfo);
+                        var groupItem = new StdDriveGroupInfo(group.Name, groupInfo, null);
                         // Empty groups are skipped unless they are editable custom groups, which
                         // the user can still fill in.
                         if (((DsiGroupInfo)groupItem.GroupInfo).Items.Count == 0 && ((DsiGroupInfo)groupItem.GroupInfo).IsGroupEditable == false)
@@ -744,7 +744,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             if (steStdDrive.PortInfo.IsNotNull())
             {
                 var dsiInfo = (DsiPortInfo)steStdDrive.PortInfo;
-                port = dsiInfo.Module;
+                port = dsiInfo.Module as IDsiModule;
             }
 
             // The custom-group path is only reached for editable groups, and those only exist
@@ -911,7 +911,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             if (m_node.Ports.ContainsKey((byte)portNumber))
             {
                 var result =
-                    await m_node.Ports[(byte)portNumber].DeviceInfo.ResetToDefaults.WriteAsync(true);
+                    await DataExtensions.WriteAsync(m_node.Ports[(byte)portNumber].DeviceInfo.ResetToDefaults, true);
                 // After a reset, the visible rows are read again, so they show the restored
                 // values.
                 UpdateItemsBeingRead();

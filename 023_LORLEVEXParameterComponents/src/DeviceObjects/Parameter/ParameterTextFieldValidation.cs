@@ -36,7 +36,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 				return Result.GetSuccessResult();
 			}
 
-			Result result = writable.TryGetData(text, DateTime.MinValue, ref data);
+			Result result = DataExtensions.TryGetData(writable, text, DateTime.MinValue, out data);
 			if (!result.IsSuccess())
 			{
 				return result;

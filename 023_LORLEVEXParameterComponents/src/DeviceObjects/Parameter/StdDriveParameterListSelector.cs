@@ -1,21 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using RA.Common.DIB;
-using RA.Common.DIB.Data;
 using LORLEVEX.Framework;
-using LORLEVEX.Framework.Diagnostics;
-using LORLEVEX.Model.Core.ChangingData;
 using LORLEVEX.Model.StdDrive;
-using LORLEVEX.Model.StdDrive.Layout;
-using LORLEVEX.Model.StdDrive.Maintenance;
 using LORLEVEX.Model.StdDrive.Parameters;
-using LORLEVEX.Model.StdDrive.Ports;
-using LORLEVEX.OperationComponents.Actions;
-using LORLEVEX.ParameterComponents.Actions;
 using LORLEVEX.ParameterComponents.DeviceObjects.Parameter.Interfaces;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.Data;
 using LORLEVEX.Utilities.WPF;
 
 namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter

@@ -1,22 +1,8 @@
-using RA.Common.DIB;
-using RA.Common.DIB.Data;
-using LORLEVEX.Framework.Diagnostics;
-using LORLEVEX.Model.Core.ChangingData;
-using LORLEVEX.Model.DSI.ChangingData;
 using LORLEVEX.Model.StdDrive;
-using LORLEVEX.Model.StdDrive.Commands;
 using LORLEVEX.Model.StdDrive.Parameters;
-using LORLEVEX.Model.StdDrive.Ports;
-using LORLEVEX.OperationComponents.Actions;
-using LORLEVEX.ParameterComponents.Actions;
 using LORLEVEX.ParameterComponents.DeviceObjects.Parameter.Interfaces;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.Data;
-using LORLEVEX.Utilities.Diagnostics;
 using LORLEVEX.Utilities.WPF;
-using DsiDataCommands = LORLEVEX.Model.DSI.ChangingData.Commands.DataCommands;
-using StdDriveDataCommands = LORLEVEX.Model.StdDrive.ChangingData.Commands.DataCommands;
-using StdDriveDataCommandsProtocols = LORLEVEX.Model.StdDrive.ChangingData.Protocols;
 
 
 namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter

@@ -29,7 +29,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.ResetToDefaults
             model.Parameters.PropertyChanged += this.Parameters_PropertyChanged;
             // Called once by hand to fire the port branch; CollectionOfTools is then rebuilt again
             // on the next line.
-            this.Parameters_PropertyChanged(null, new System.ComponentModel.PropertyChangedEventArgs(nameof(ParameterListModel.PortDescriptions)));
+            this.Parameters_PropertyChanged(null, new System.ComponentModel.PropertyChangedEventArgs(nameof(DeviceObjects.Parameter.Interfaces.IParameters.PortDescriptions)));
 
             CollectionOfTools = InitializeSubTools(model);
         }
@@ -38,7 +38,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.ResetToDefaults
         {
             switch (e.PropertyName)
             {
-                case nameof(ParameterListModel.PortDescriptions):
+                case nameof(DeviceObjects.Parameter.Interfaces.IParameters.PortDescriptions):
                     // A port list change replaces the whole collection, not its items, so the
                     // raise is needed for bindings to pick up the new object.
                     CollectionOfTools = InitializeSubTools(m_model);

@@ -42,7 +42,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.ResetToDefaults
 
             // The warning box is modal; Response is read after ShowMessageBox returns, and only Ok
             // goes on to reset.
-            if (warning.Response == MessageInputButtons.Ok)
+            if (warning.Response == MessageInputButtons.OK)
             {
                 var resetResult = await m_model.Parameters.ResetToDefaults(m_port.Item1);
 

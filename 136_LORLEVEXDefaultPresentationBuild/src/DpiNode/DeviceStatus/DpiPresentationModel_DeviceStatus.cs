@@ -62,7 +62,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode.DeviceStatus
 
             // The updater starts without an interval, so nothing is polled until EnableUpdates is
             // called.
-            m_updater.CallbackData = CallbackData.Instance;
+            m_updater.CallbackData = CallbackData.OnlyChanged;
             m_updater.Update += GetLiveUpdates;
         }
 
@@ -91,7 +91,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode.DeviceStatus
                 if (item.ChangingData is IDpiCommonStatus)
                 {
                     IsFaulted =
-                        (item.ChangingData as IDpiCommonStatus).Data.Value.HasFlag(DpiCommonStatuses.Faulted);
+                        (item.ChangingData as IDpiCommonStatus).Data.Value.HasFlag(DpiCommonStatuses.Fault);
                     PropertyChanged?.Invoke(null, new PropertyChangedEventArgs("IsFaulted"));
                 }
                 if (item.ChangingData is IDsiRefFdbkDefinitionValue)
@@ -122,7 +122,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode.DeviceStatus
             FeedbackValue = (m_controlIo.Feedback.ScaledValue as IChangingData<double>).Data.String;
             Status = m_node.PrimaryModule.StatusEvent.Items[0].Status.Data.String;
             // Fault is a single flag in the common status bits; other status bits are ignored.
-            IsFaulted = m_controlIo.DpiCommonStatus.Data.Value.HasFlag(DpiCommonStatuses.Faulted);
+            IsFaulted = m_controlIo.DpiCommonStatus.Data.Value.HasFlag(DpiCommonStatuses.Fault);
         }
     }
 }

@@ -7,7 +7,7 @@ using LORLEVEX.Utilities.Message;
 
 namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.DeviceStatus
 {
-   public class DsiMultiPresentationModel_DeviceStatus : IMultiDeviceStatus
+   public class DsiMultiPresentationModel_DeviceStatus : IMultiDeviceStatus, LORLEVEX.PresentationModels.Repository.IRepositoryItem
    {
       #region Variables
 

@@ -46,7 +46,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.DeviceStatus
          IsOnline = !m_node.Connection.IsOffline();
          FeedbackUnits = m_controlIo.Feedback.Units.Data.String;
          FeedbackValue = m_controlIo.Feedback.ScaledValue.Data.String;
-         IsFaulted = m_controlIo.DsiCommonStatus.Data.Value.HasFlag(DsiCommonStatuses.ModuleFaultConditionPresent);
+         IsFaulted = m_controlIo.DsiCommonStatus.Data.Value.HasFlag(DsiCommonStatuses.Faulted);
          Status = m_node.PrimaryModule.DeviceInfo.StatusText.Data.String;
       }
 
@@ -58,7 +58,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.DeviceStatus
          m_updater.Items.Add(m_node.PrimaryModule.DeviceInfo.StatusText);
          m_updater.Items.Add(m_controlIo.DsiCommonStatus);
          m_updater.Items.Add(m_controlIo.ReferenceFeedback);
-         m_updater.CallbackData = CallbackData.FaultStatus;
+         m_updater.CallbackData = CallbackData.OnlyChanged;
          m_updater.Update += GetLiveUpdates;
       }
 
@@ -86,7 +86,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.DeviceStatus
             if (updatedItem.ChangingData is IDsiCommonStatusValue)
             {
                IsFaulted = (updatedItem.ChangingData as IDsiCommonStatusValue).Data.Value.HasFlag(
-                  DsiCommonStatuses.ModuleFaultConditionPresent);
+                  DsiCommonStatuses.Faulted);
                this.PropertyChanged?.Invoke(null, new System.ComponentModel.PropertyChangedEventArgs("IsFaulted"));
             }
             // A change to the feedback definition can change scaling, so the scaled value is read

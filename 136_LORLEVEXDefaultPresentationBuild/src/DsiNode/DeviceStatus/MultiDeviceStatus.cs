@@ -52,7 +52,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.DeviceStatus
          InitializeUpdaters();
          FeedbackUnits = m_controlIo.Feedback.Units.Data.String;
          FeedbackValue = m_controlIo.Feedback.ScaledValue.Data.String;
-         IsFaulted = m_controlIo.DsiCommonStatus.Data.Value.HasFlag(DsiCommonStatuses.ModuleFaultConditionPresent);
+         IsFaulted = m_controlIo.DsiCommonStatus.Data.Value.HasFlag(DsiCommonStatuses.Faulted);
          var deviceInfo = port.Data.GetValue<IDsiDeviceInfoClass>();
          Status = deviceInfo.StatusText.Data.String;
          PortNum = deviceInfo.PortNumber;
@@ -71,7 +71,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.DeviceStatus
          m_updater.Items.Add(m_controlIo.ReferenceFeedback);
          m_updater.Items.Add(m_port.Data.GetValue<IDsiDeviceInfoClass>().StatusText);
          m_updater.Items.Add(m_controlIo.DsiCommonStatus);
-         m_updater.CallbackData = CallbackData.FaultStatus;
+         m_updater.CallbackData = CallbackData.OnlyChanged;
          m_updater.Update += GetLiveUpdates;
       }
 
@@ -104,7 +104,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.DeviceStatus
             if (updatedItem.ChangingData is IDsiCommonStatusValue)
             {
                IsFaulted = (updatedItem.ChangingData as IDsiCommonStatusValue).Data.Value.HasFlag(
-                  DsiCommonStatuses.ModuleFaultConditionPresent);
+                  DsiCommonStatuses.Faulted);
                RaisePropertyChanged("IsFaulted");
             }
          }

@@ -18,7 +18,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.StatusEvents
     /// </summary>
     /// <seealso cref="LORLEVEX.PresentationModels.Repository.IRepositoryItem"/>
     /// <seealso cref="LORLEVEX.DrivePresentationModels.PresentationModels.IDeviceStatusModel"/>
-    public class DsiDeviceStatusModel : IDeviceStatusModel
+    public class DsiDeviceStatusModel : IDeviceStatusModel, LORLEVEX.PresentationModels.Repository.IRepositoryItem
     {
         private readonly ObservableCollection<IStatusEventPort> m_statusEventPorts = new ObservableCollection<IStatusEventPort>();
 
@@ -87,7 +87,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.StatusEvents
             // The primary module is matched by its own port number before Ports is searched.
             if (portNumber == primaryDeviceInfo.PortNumber)
             {
-                result = await primaryDeviceInfo.PowerCycle.WriteAsync(true);
+                result = await DataExtensions.WriteAsync(primaryDeviceInfo.PowerCycle, true);
             }
             else
             {
@@ -95,7 +95,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.StatusEvents
 
                 if (m_node.Ports.TryGetValue((byte)portNumber, out portModule))
                 {
-                    result = await portModule.DeviceInfo.PowerCycle.WriteAsync(true);
+                    result = await DataExtensions.WriteAsync(portModule.DeviceInfo.PowerCycle, true);
                 }
             }
 
@@ -172,7 +172,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.StatusEvents
         private void SetupUpdaterForPortManagementChanges()
         {
             m_portManagmentUpdater = SingleUpdater.Create(m_node.PortManagement, System.Threading.Timeout.InfiniteTimeSpan, PortManagmentChanged);
-            m_portManagmentUpdater.CallbackData = CallbackData.ControlThread;
+            m_portManagmentUpdater.CallbackData = CallbackData.OnlyChanged;
         }
 
         private void PortManagmentChanged(Datum<FullPortArrangement> pm, UpdateInfo ui)

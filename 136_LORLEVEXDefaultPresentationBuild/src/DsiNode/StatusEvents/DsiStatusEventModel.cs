@@ -113,7 +113,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.StatusEvents
       /// </summary>
       private async void ClearQueueAction()
       {
-         var result = await m_faults.ClearFaultQueue.WriteAsync(true);
+         var result = await DataExtensions.WriteAsync(m_faults.ClearFaultQueue, true);
          ValidateResult(result);
       }
 
@@ -124,7 +124,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.StatusEvents
 
       private async void ClearStatusAction()
       {
-         var result = await m_faults.ClearFaults.WriteAsync(true);
+         var result = await DataExtensions.WriteAsync(m_faults.ClearFaults, true);
          ValidateResult(result);
       }
 

@@ -74,7 +74,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode.StatusEvents
       private void InitializeMultiUpdater(IDsiNode node)
       {
          m_updater = new MultiUpdater(node);
-         m_updater.CallbackData = CallbackData.FaultStatus;
+         m_updater.CallbackData = CallbackData.OnlyChanged;
          // An infinite interval keeps the updater idle until EnableLiveUpdates is called.
          m_updater.UpdateInterval = System.Threading.Timeout.InfiniteTimeSpan;
       }

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using System.Text;
 using TorvaZa.Client.Services.Query;
 using TorvaZa.Client.Services.Query.AbstractItem;
 using TorvaZa.UI.DIBQuery;
+using TorvaZa.UI.ViewModels;
 using TorvaZa.UI.Views;
 
 namespace TorvaZa.UI.WindowsControl.DIBClient
@@ -20,6 +23,54 @@ namespace TorvaZa.UI.WindowsControl.DIBClient
         /// drill-in.
         /// </summary>
         public string InitialLaunchString { get; set; }
+
+        /// <summary>
+        /// How long the browser waits after the last key in the search box before it searches;
+        /// zero searches at once.
+        /// </summary>
+        public TimeSpan CustomAutoSearchTimerDelay { get; set; }
+
+        /// <summary>
+        /// The columns of the browser's lists as XML, where a manager ships them; none by default
+        /// (the lists then show the filter types' columns).
+        /// </summary>
+        public virtual Stream GridColumnMetadata
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// The columns the search box searches and the lists show; the item name by default.
+        /// </summary>
+        public virtual ObservableCollection<FilterType> DefaultFilterTypes
+        {
+            get { return new ObservableCollection<FilterType> { new FilterType("Name", true) }; }
+        }
+
+        /// <summary>
+        /// The model that orders the rows of the browser's lists.
+        /// </summary>
+        public virtual DIBGridViewModel createDIBGridViewModel(DataItemBrowserViewModel dibVM)
+        {
+            return new DIBGridViewModel(dibVM);
+        }
+
+        /// <summary>
+        /// How the items of a drill-in of the given resource type are shown; as a tree by default.
+        /// </summary>
+        public virtual IDIBDataViewType GetDataViewTypeFor(string resourceType)
+        {
+            return new DIBDataViewTypeTreeView();
+        }
+
+        /// <summary>
+        /// Whether a search from the given path goes to SearchFor (true by default) or only
+        /// filters the items the browser shows under the path's last item.
+        /// </summary>
+        public virtual bool ShouldSearchViaQuery(TorvaZa.UI.Models.Path path)
+        {
+            return true;
+        }
 
         /// <summary>
         /// Sets the browser up before it drills in: an earlier search is cleared, so the browser

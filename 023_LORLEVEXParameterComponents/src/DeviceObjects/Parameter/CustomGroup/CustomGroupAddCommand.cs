@@ -2,16 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Input;
-using LORLEVEX.Framework.Diagnostics;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Model.StdDrive.Parameters;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.WPF;
-using DsiDataCommands = LORLEVEX.Model.DSI.ChangingData.Commands.DataCommands;
-using DsiDataCommandsProtocols = LORLEVEX.Model.DSI.ChangingData.Protocols;
-using StdDriveDataCommands = LORLEVEX.Model.StdDrive.ChangingData.Commands.DataCommands;
-using StdDriveDataCommandsProtocols = LORLEVEX.Model.StdDrive.ChangingData.Protocols;
 
 namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter.CustomGroup
 {

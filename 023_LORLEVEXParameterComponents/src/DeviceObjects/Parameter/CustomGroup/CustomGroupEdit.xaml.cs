@@ -5,16 +5,11 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using LORLEVEX.Framework.Diagnostics;
 using LORLEVEX.Model.DSI.FileGroups;
 using LORLEVEX.ParameterComponents.DeviceObjects.Parameter.Interfaces;
 using LORLEVEX.ParameterComponents.Properties;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.WPF;
-using DsiDataCommands = LORLEVEX.Model.DSI.ChangingData.Commands.DataCommands;
-using DsiDataCommandsProtocols = LORLEVEX.Model.DSI.ChangingData.Protocols;
-using StdDriveDataCommands = LORLEVEX.Model.StdDrive.ChangingData.Commands.DataCommands;
-using StdDriveDataCommandsProtocols = LORLEVEX.Model.StdDrive.ChangingData.Protocols;
 
 namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter.CustomGroup
 {

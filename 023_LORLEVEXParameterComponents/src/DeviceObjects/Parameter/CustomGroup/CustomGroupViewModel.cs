@@ -696,7 +696,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter.CustomGroup
         {
             // The name is written first, and the element write is skipped if it fails, so a failed
             // write never leaves new members under an unsaved name.
-            var firstResult = await m_group.GroupName.WriteAsync(GroupName);
+            var firstResult = await DataExtensions.WriteAsync(m_group.GroupName, GroupName);
 
             //Needed if there are multiple changes to be made such as new name and updated elements.
             if (!firstResult.IsSuccess())
@@ -713,7 +713,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter.CustomGroup
 
             // Only the member numbers are written, in ascending order; the count can be shorter
             // than the slot count read at initialization.
-            var result = await m_group.CustomElements.WriteAsync(groups.AsReadOnly());
+            var result = await DataExtensions.WriteAsync(m_group.CustomElements, groups.AsReadOnly());
             
             if (!result.IsSuccess())
             {

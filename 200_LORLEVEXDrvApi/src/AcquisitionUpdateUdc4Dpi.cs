@@ -1,3 +1,4 @@
+using ZenmeTro;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Threading; 
@@ -5,7 +6,8 @@ using ra = ZenmeTro;
 using udc = LORLEVEX;
 using term = LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI;
-using LORLEVEX.DrvApi.Enumerations;
+using LORLEVEX.Model.Core;
+using LORLEVEX.Utilities;
 using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.DPI.ControlIo;
 using LORLEVEX.Model.DPI.DeviceInfo;
@@ -178,7 +180,7 @@ namespace LORLEVEX.DrvApi
                 {
                     //Convert to udc internal value to drvApi Value
                     var dpiParam = item.ParameterItem.ConvertInternalToScaled(data,
-                              MMDVType.None);
+                              MMDVType.Value);
                     // The value is sent both as scaled text and as the raw internal word cast to
                     // int; the last ID argument is always empty.
                     paramValues.Add(new ParameterValue_ID(paraID, dpiParam.String, (int)data.Value.GetUIntToWrite(), new ParameterID()));
@@ -198,13 +200,13 @@ namespace LORLEVEX.DrvApi
             //Thread callback running parameter update
             this.TimedUpdates.UpdateInterval = new System.TimeSpan(0, 0, 0, 0, UpdateRate);
 
-            if (Priority == ra.UpdatePriority.Normal)
+            if (Priority == ra.UpdatePriority.UpdateOnChange)
             {
-                this.TimedUpdates.CallbackData = term.CallbackData.Dispatcher;
+                this.TimedUpdates.CallbackData = term.CallbackData.AllReturned;
             }
             else
             {
-                this.TimedUpdates.CallbackData = term.CallbackData.DispatcherRender;
+                this.TimedUpdates.CallbackData = term.CallbackData.AllReturned;
             }
             return 0;
         }
@@ -349,12 +351,12 @@ namespace LORLEVEX.DrvApi
             // interval.
             this.TimedUpdatesRead.UpdateInterval = udc.Utilities.ThreadInvoker.InfiniteTimeout;
             this.TimedUpdatesRead.MessagePriority = udc.Utilities.Message.MessagePriority.Low;
-            this.TimedUpdatesRead.CallbackData = term.CallbackData.Dispatcher;
+            this.TimedUpdatesRead.CallbackData = term.CallbackData.AllReturned;
 
             this.TimedUpdatesListen = new udc.Model.Core.MultiUpdater(this.m_devInfo.Node);
             this.TimedUpdatesListen.UpdateInterval = udc.Utilities.ThreadInvoker.InfiniteTimeout;
             this.TimedUpdatesListen.MessagePriority = udc.Utilities.Message.MessagePriority.Low;
-            this.TimedUpdatesListen.CallbackData = term.CallbackData.Dispatcher;
+            this.TimedUpdatesListen.CallbackData = term.CallbackData.AllReturned;
 
             var ctrlIo = this.m_devInfo.Owner.Data.GetValue<IDpiControlIoClass>();
             this.m_statusInfo = ctrlIo.Status;
@@ -617,7 +619,7 @@ namespace LORLEVEX.DrvApi
                 if (!this.m_controlInfo.IsControlling) return;
                 
                 udc.Utilities.Datum<double> datValue = null;
-                udc.Utilities.Result result = this.m_referenceInfo.ScaledValue.TryGetData(value, System.DateTime.UtcNow, out datValue);
+                udc.Utilities.Result result = DataExtensions.TryGetData(this.m_referenceInfo.ScaledValue, value, System.DateTime.UtcNow, out datValue);
                 if (!result.IsSuccess()) throw new System.Exception(result.Message);
 
                 result = this.m_referenceInfo.ScaledValue.SynchronousWrite(datValue.Value);
@@ -655,7 +657,7 @@ namespace LORLEVEX.DrvApi
             if (!this.m_controlInfo.IsControlling) return 0;
 
             udc.Utilities.Datum<double> scaledValue = null;
-            if (this.m_referenceInfo.ScaledValue.TryGetData(strReference, System.DateTime.UtcNow, out scaledValue).IsError()) return -1;
+            if (DataExtensions.TryGetData(this.m_referenceInfo.ScaledValue, strReference, System.DateTime.UtcNow, out scaledValue).IsError()) return -1;
             udc.Utilities.Datum<udc.Utilities.Int32Float> internalValue;
             if (this.m_referenceInfo.TryConvertScaledToInternal(scaledValue, out internalValue).IsError()) return -1;
 

@@ -1,3 +1,4 @@
+using ZenmeTro;
 using System.Collections.Generic;
 using System.Windows.Threading;
 
@@ -7,8 +8,6 @@ using term = LORLEVEX.Model.Core;
 using ld = LORLEVEX.Model.StdDrive.Node;
 using cd = LORLEVEX.Model.StdDrive.ControlIo;
 using LORLEVEX.Model.DSI;
-using LORLEVEX.DrvApi.Enumerations;
-using LORLEVEX.Model.DSI.BasicParameters;
 using LORLEVEX.Model.DSI.DeviceInfo;
 using LORLEVEX.Model.DSI.ControlIo;
 

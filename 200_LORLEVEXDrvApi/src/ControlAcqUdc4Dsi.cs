@@ -99,7 +99,7 @@ namespace LORLEVEX.DrvApi {
                 Datum<double> converted;
                 // Text is parsed into a scaled number first, so bad text throws before anything is
                 // written.
-                var rcConvert = this.m_referenceInfo.ScaledValue.TryGetData(value, DateTime.UtcNow, out converted);
+                var rcConvert = DataExtensions.TryGetData(this.m_referenceInfo.ScaledValue, value, DateTime.UtcNow, out converted);
                 if (!rcConvert.IsSuccess()) {
                     throw new Exception(rcConvert.Message);
                 }
@@ -143,7 +143,7 @@ namespace LORLEVEX.DrvApi {
         /// </summary>
         public override int SetLogicCommandAndReference(int nLogicCommand, string strReference) {
             Datum<double> converted;
-            var rcConvert = this.m_referenceInfo.ScaledValue.TryGetData(strReference, DateTime.UtcNow, out converted);
+            var rcConvert = DataExtensions.TryGetData(this.m_referenceInfo.ScaledValue, strReference, DateTime.UtcNow, out converted);
             if (rcConvert.IsError()) {
                 return -1;
             }

@@ -4,7 +4,6 @@ using LORLEVEX.Model.DSI.Node;
 using LORLEVEX.Model.Core;
 using ZenmeTro;
 using LORLEVEX.DrvApi;
-using LORLEVEX.Model.Core.Node;
 using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Utilities;
@@ -13,7 +12,7 @@ using LORLEVEX.Utilities;
 namespace LORLEVEX.DrvApi {
     /// <summary>
     /// Base for model-backed device access: the port/number overloads are sealed and all route
-    /// through ParameterID-based overloads with ParameterType.Normal.
+    /// through ParameterID-based overloads with ParameterType.RealParameter.
     /// </summary>
     public abstract class DeviceAccessUdc4 : DeviceAccess {
 
@@ -81,7 +80,7 @@ namespace LORLEVEX.DrvApi {
         }
         /// <copydoc cref="ConvertParameterInternalValueToEngineer()"/>
         public sealed override int ConvertParameterInternalValueToEngineer(int nPortValue, int nParameterNumber, int nParameterValue, out string strParameterEngineerValue) {
-            return ConvertParameterInternalValueToEngineer(new ParameterID(nPortValue, nParameterNumber, ParameterType.Normal), nParameterValue, out strParameterEngineerValue);
+            return ConvertParameterInternalValueToEngineer(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), nParameterValue, out strParameterEngineerValue);
         }
         /// <copydoc cref="GetImage()" />
         public override System.Drawing.Image GetImage(int nPortValue) {
@@ -90,27 +89,27 @@ namespace LORLEVEX.DrvApi {
         }
         /// <copydoc cref="ConvertParameterEngineerValueStringToInternal()"/>
         public sealed override int ConvertParameterEngineerValueStringToInternal(int nPortValue, int nParameterNumber, string strParameterEngineerValue, out int nParameterValue) {
-            return ConvertParameterEngineerValueStringToInternal(new ParameterID(nPortValue, nParameterNumber, ParameterType.Normal), strParameterEngineerValue, out nParameterValue);
+            return ConvertParameterEngineerValueStringToInternal(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), strParameterEngineerValue, out nParameterValue);
         }
 
         /// <copydoc cref="GetParameterValue"/>
         public sealed override int GetParameterValue(int nPortValue, int nParameterNumber, out int nParameterValue) {
-            return GetParameterValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.Normal), out nParameterValue);
+            return GetParameterValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), out nParameterValue);
         }
 
         /// <copydoc cref="SetParameterValue"/>
         public sealed override int SetParameterValue(int nPortValue, int nParameterNumber, int nParameterValue) {
-            return SetParameterValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.Normal), nParameterValue);
+            return SetParameterValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), nParameterValue);
         }
 
         /// <copydoc cref="GetParameterEngineerValueString"/>
         public sealed override int GetParameterEngineerValueString(int nPortValue, int nParameterNumber, out string strParameterEngineerValue) {
-            return GetParameterEngineerValueString(new ParameterID(nPortValue, nParameterNumber, ParameterType.Normal), out strParameterEngineerValue);
+            return GetParameterEngineerValueString(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), out strParameterEngineerValue);
         }
 
         /// <copydoc cref="SetParameterEngineerValueString"/>
         public sealed override int SetParameterEngineerValueString(int nPortValue, int nParameterNumber, string strParameterEngineerValue) {
-            return SetParameterEngineerValueString(new ParameterID(nPortValue, nParameterNumber, ParameterType.Normal), strParameterEngineerValue);
+            return SetParameterEngineerValueString(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), strParameterEngineerValue);
         }
 
         /// <copydoc cref="SendGeneric"/>
@@ -121,38 +120,38 @@ namespace LORLEVEX.DrvApi {
 
         /// <copydoc cref="GetEnumText"/>
         public sealed override int GetEnumText(int nPortValue, int nParameterNumber, int nEnumValue, out string strEnumText) {
-            return GetEnumText(new ParameterID(nPortValue, nParameterNumber, ParameterType.Normal), nEnumValue, out strEnumText);
+            return GetEnumText(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), nEnumValue, out strEnumText);
         }
 
         /// <copydoc cref="GetFileCount"/>
         public sealed override int GetFileCount(int nPortValue, out int nFileCount) {
-            return GetFileCount(nPortValue, ParameterType.Normal, out nFileCount);
+            return GetFileCount(nPortValue, ParameterType.RealParameter, out nFileCount);
         }
 
         /// <copydoc cref="GetFileName"/>
         public sealed override int GetFileName(int nPortValue, int nFileNumber, out string strFileName) {
-            return GetFileName(nPortValue, ParameterType.Normal, nFileNumber, out strFileName);
+            return GetFileName(nPortValue, ParameterType.RealParameter, nFileNumber, out strFileName);
         }
 
         /// <copydoc cref="GetFullParameterDescription"/>
         public sealed override int GetFullParameterDescription(int nPortValue, int nParameterNumber, out structFullParameterInfo structFullParameter) {
-            return GetFullParameterDescription(new ParameterID(nPortValue, nParameterNumber, ParameterType.Normal), out structFullParameter);
+            return GetFullParameterDescription(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), out structFullParameter);
         }
 
         /// <copydoc cref="GetGroupCount"/>
         public sealed override int GetGroupCount(int nPortValue, int nFileNumber, out int nGroupCount) {
-            return GetGroupCount(nPortValue, ParameterType.Normal, nFileNumber, out nGroupCount);
+            return GetGroupCount(nPortValue, ParameterType.RealParameter, nFileNumber, out nGroupCount);
         }
 
         /// <copydoc cref="GetGroupName"/>
         public sealed override int GetGroupName(int nPortValue, int nFileNumber, int nGroupNumber, out string strGroupName) {
-            return GetGroupName(nPortValue, ParameterType.Normal, nFileNumber, nGroupNumber, out strGroupName);
+            return GetGroupName(nPortValue, ParameterType.RealParameter, nFileNumber, nGroupNumber, out strGroupName);
         }
 
         /// <copydoc cref="GetLastParameterNumber"/>
         public sealed override int GetLastParameterNumber(int nPortValue, out int nParameterNumber) {
             ParameterID id;
-            var rc = GetLastParameterNumber(nPortValue, ParameterType.Normal, out id);
+            var rc = GetLastParameterNumber(nPortValue, ParameterType.RealParameter, out id);
             // id.Number is read even when rc reports failure, so callers must check rc before
             // trusting the number.
             nParameterNumber = id.Number;
@@ -172,12 +171,12 @@ namespace LORLEVEX.DrvApi {
 
         /// <copydoc cref="GetParameterFormulaLinks"/>
         public sealed override int GetParameterFormulaLinks(int nPortValue, int nParameterNumber, out int nMultiplierLink, out int nDivisorLink, out int nBaseLink, out int nOffsetLink) {
-            return GetParameterFormulaLinks(new ParameterID(nPortValue, nParameterNumber, ParameterType.Normal), out nMultiplierLink, out nDivisorLink, out nBaseLink, out nOffsetLink);
+            return GetParameterFormulaLinks(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), out nMultiplierLink, out nDivisorLink, out nBaseLink, out nOffsetLink);
         }
 
         /// <copydoc cref="GetParameterLinkValue"/>
         public sealed override int GetParameterLinkValue(int nPortValue, int nParameterNumber, out int nLinkValue) {
-            return GetParameterLinkValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.Normal), out nLinkValue);
+            return GetParameterLinkValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), out nLinkValue);
         }
         /// <copydoc cref="GetPortDeviceExtendedSupportBits"/>
         public sealed override int GetPortDeviceExtendedSupportBits(int nPortValue, out ExtendedProductOptionSupportBits extendedSupportBits) {
@@ -203,7 +202,7 @@ namespace LORLEVEX.DrvApi {
 
         /// <copydoc cref="SetParameterLinkValue"/>
         public sealed override int SetParameterLinkValue(int nPortValue, int nParameterNumber, int nSinkValue) {
-            return SetParameterLinkValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.Normal), nSinkValue);
+            return SetParameterLinkValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), nSinkValue);
         }
 
         /// <summary>

@@ -23,7 +23,6 @@ using LORLEVEX.Model.DSI.Parameters;
 using LORLEVEX.Model.StdDrive; 
 using LORLEVEX.Model.StdDrive.ControlIo; 
 using LORLEVEX.Model.StdDrive.DeviceInfo; 
-using LORLEVEX.Model.StdDrive.Faults; 
 using LORLEVEX.Model.StdDrive.Node; 
 using LORLEVEX.Model.StdDrive.Parameters; 
 using LORLEVEX.ParameterComponents.DeviceObjects.Parameter; 
@@ -157,8 +156,8 @@ namespace LORLEVEX.DrvApi
 			} 
 			switch (parameter.Descriptor.Data.Value.ParameterType) 
 			{ 
-				case DsiParameterType.Enum: 
-				case DsiParameterType.Float: 
+				case DsiParameterType.ValueEnum: 
+				case DsiParameterType.Boolean: 
 					// Spaces are removed from Enum and Float text only, so "12.5 Hz" is returned
 					// as "12.5Hz". Other types keep their text exactly as read.
 					strParameterEngineerValue = result.Data.String.Replace(" ", string.Empty); 
@@ -177,7 +176,7 @@ namespace LORLEVEX.DrvApi
 				return -1; 
 			// The text is parsed and checked against the parameter first, and the write happens
 			// only if parsing succeeds.
-			var result = parameter.ScaledValue.TryGetData(strParameterEngineerValue, DateTime.UtcNow, out var val); 
+			var result = DataExtensions.TryGetData(parameter.ScaledValue, strParameterEngineerValue, DateTime.UtcNow, out var val); 
 			if (!result.IsSuccess()) 
 			{ 
 				m_strLastError = result.Message; 
@@ -204,8 +203,8 @@ namespace LORLEVEX.DrvApi
 			var scaledValue = parameter.ConvertInternalToScaled(fullInternal, false); 
 			switch (parameter.Descriptor.Data.Value.ParameterType) 
 			{ 
-				case DsiParameterType.Enum: 
-				case DsiParameterType.Float: 
+				case DsiParameterType.ValueEnum: 
+				case DsiParameterType.Boolean: 
 					// This uses the same space stripping as GetParameterEngineerValueString, so
 					// the converted text matches the read text.
 					strParameterEngineerValue = scaledValue.String.Replace(" ", string.Empty); 
@@ -256,7 +255,7 @@ namespace LORLEVEX.DrvApi
 			DpiMessage message = new DpiMessage() 
 			{ 
 				Path = DpiParsing.GetMessagePath((byte)nPortValue, bPortIsVirtual), 
-				ServiceType = (nService == 0) ? DpiService.GetAttributeSingle : DpiService.SetAttributeSingle, 
+				ServiceType = (nService == 0) ? DpiService.DpiGet : DpiService.DpiSet, 
 				Priority = MessagePriority.Low, 
 				ClassNumber = (byte)nClass, 
 				InstanceNumber = (ushort)nInstance, 
@@ -317,7 +316,7 @@ namespace LORLEVEX.DrvApi
 				CustomDeviceFunctionSupported = false, 
 				DeviceIsPeripheral = dsiId.FamilyCode == 0 || dsiId.FamilyCode == 255, 
 				DeviceSerialNumberSupported = false, 
-				DiagnosticClassSupported = modes.HasFlag(DsiSupportBits.DiagnosticsSupported), 
+				DiagnosticClassSupported = modes.HasFlag(DsiSupportBits.Diagnostics), 
 				DPI_FunctionKeySupported = false, 
 				DPI_LED_StatusSupported = false, 
 				DPI_LimitsSupported = false, 
@@ -325,12 +324,12 @@ namespace LORLEVEX.DrvApi
 				ExtendedOptionBitsSupported = false, 
 				FamilyCodeListSupported = false, 
 				FaultDataSupported = true, 
-				FlashClassSupported = modes.HasFlag(DsiSupportBits.FlashSupported), 
+				FlashClassSupported = modes.HasFlag(DsiSupportBits.Flash), 
 				FlashObjectSupportsStatus = false, 
 				FW_UUID_Supported = false, 
 				GroupClassSupported = true, 
 				HelpTextClassSupported = false, 
-				InBootMode = modes.HasFlag(DsiSupportBits.IsMaintenanceMode), 
+				InBootMode = modes.HasFlag(DsiSupportBits.BootMode), 
 				LanguageCodeListSupported = false, 
 				LinkTableSupported = false, 
 				LoBit27_DPI_Bit27 = false, 
@@ -355,8 +354,8 @@ namespace LORLEVEX.DrvApi
 				ProcessDisplayBarGraphSupported = false, 
 				ProcessDisplayClassSupported = false, 
 				RealTimeClockSupported = false, 
-				ResetCommandSupported = modes.HasFlag(DsiSupportBits.ResetSupported), 
-				RouterClassSupported = modes.HasFlag(DsiSupportBits.IsRouter), 
+				ResetCommandSupported = modes.HasFlag(DsiSupportBits.Reset), 
+				RouterClassSupported = modes.HasFlag(DsiSupportBits.Routing), 
 				SelectionObjectClassSupported = false, 
 				SmartListFunctionSupported = false, 
 				SpeedProfileClassSupported = false, 
@@ -499,7 +498,7 @@ namespace LORLEVEX.DrvApi
 		public override int GetDescriptorAttributes(int nPortValue, int nParameterNumber, out structParameterDescriptorAttributes DescriptorAttributes) 
 		{ 
 			DescriptorAttributes = default(structParameterDescriptorAttributes); 
-			var result = GetFullParameterDescription(new ParameterID(nPortValue, nParameterNumber), out var full); 
+			var result = GetFullParameterDescription(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), out var full); 
 			if (result != 0) 
 				return result; 
 			DescriptorAttributes = full.descriptorAttributes; 
@@ -672,12 +671,12 @@ namespace LORLEVEX.DrvApi
 		{ 
 			// The number -1 is what the caller sees on any failure path. The code -2 means the
 			// port has no parameter or diagnostic class.
-			lastParameter = new ParameterID(nPortValue, -1); 
+			lastParameter = new ParameterID(nPortValue, -1, ParameterType.RealParameter); 
 			if (IsDisposed) 
 				return -1; 
-			if (type == ParameterType.Link || type == ParameterType.App2) 
+			if (type == ParameterType.Undefined || type == ParameterType.Undefined) 
 				return -1; 
-			if (type == ParameterType.Diagnostic) 
+			if (type == ParameterType.RealDiagnostic) 
 			{ 
 				if (!m_PortDiagnostics.TryGetValue(nPortValue, out var diag)) 
 					return -2; 
@@ -811,33 +810,33 @@ namespace LORLEVEX.DrvApi
 				return false; 
 			switch (parameter.Descriptor.Data.Value.ParameterType) 
 			{ 
-				case DsiParameterType.Enum: 
-					paramAttrib.nParameterDataType = eRADrvDataType.UINT16; 
+				case DsiParameterType.ValueEnum: 
+					paramAttrib.nParameterDataType = eRADrvDataType._DATATYPE_UINT_16_ENUM; 
 					paramAttrib.bParameterSignedType = false; 
 					paramAttrib.bParameterEnumTextType = true; 
 					break; 
-				case DsiParameterType.Float: 
-					paramAttrib.nParameterDataType = eRADrvDataType.SINGLE; 
+				case DsiParameterType.Boolean: 
+					paramAttrib.nParameterDataType = eRADrvDataType._DATATYPE_BOOL_16; 
 					paramAttrib.bParameterSignedType = false; 
 					paramAttrib.bParameterEnumTextType = false; 
 					break; 
-				case DsiParameterType.Signed: 
-					paramAttrib.nParameterDataType = eRADrvDataType.INT32; 
+				case DsiParameterType.SignedShort: 
+					paramAttrib.nParameterDataType = eRADrvDataType._DATATYPE_INT_16; 
 					paramAttrib.bParameterSignedType = true; 
 					paramAttrib.bParameterEnumTextType = false; 
 					break; 
-				case DsiParameterType.String: 
-					paramAttrib.nParameterDataType = eRADrvDataType.STRING26; 
+				case DsiParameterType.UnsignedShort: 
+					paramAttrib.nParameterDataType = eRADrvDataType._DATATYPE_UINT_16; 
 					paramAttrib.bParameterSignedType = false; 
 					paramAttrib.bParameterEnumTextType = false; 
 					break; 
 				case DsiParameterType.BitEnum: 
-					paramAttrib.nParameterDataType = eRADrvDataType.UINT32; 
+					paramAttrib.nParameterDataType = eRADrvDataType._DATATYPE_BOOL_16_ENUM; 
 					paramAttrib.bParameterSignedType = false; 
 					paramAttrib.bParameterEnumTextType = true; 
 					break; 
 				default: 
-					paramAttrib.nParameterDataType = eRADrvDataType.INVALID; 
+					paramAttrib.nParameterDataType = eRADrvDataType._DATATYPE_UNKNOWN; 
 					paramAttrib.bParameterSignedType = false; 
 					paramAttrib.bParameterEnumTextType = false; 
 					break; 
@@ -1038,9 +1037,9 @@ namespace LORLEVEX.DrvApi
 		{ 
 			// More than one drive module on the node selects multi-drive Ethernet mode.
 			if (NumberOfDrives() > 1) 
-				eProtocol = ProtocolFlags.MULTI_DRV_ENET; 
+				eProtocol = ProtocolFlags.DSI_Multi_Drive; 
 			else 
-				eProtocol = ProtocolFlags.SINGLE_DRV_ENET; 
+				eProtocol = ProtocolFlags.DSI_Single_Drive; 
 			return 0; 
 		} 
 		private int NumberOfDrives() 
@@ -1109,7 +1108,7 @@ namespace LORLEVEX.DrvApi
 		private int GetDescriptorBits(DsiParameterDescriptor descriptor) 
 		{ 
 			int i = 0; 
-			if (descriptor.ParameterType == DsiParameterType.Signed) 
+			if (descriptor.ParameterType == DsiParameterType.SignedShort) 
 				i = i | 8; 
 			// Bits 0 and 1 are set for every descriptor, whatever its type.
 			i = i | 3; 
@@ -1133,7 +1132,7 @@ namespace LORLEVEX.DrvApi
 			// Multi-drive mode follows the drive count used by GetProtocol.
 			if (GetProtocol(out eProtocol) < 0) 
 				return -1; 
-			if (eProtocol == ProtocolFlags.MULTI_DRV_ENET) 
+			if (eProtocol == ProtocolFlags.DSI_Multi_Drive) 
 				bMultiDriveMode = true; 
 			return 0; 
 		} 
@@ -1201,7 +1200,7 @@ namespace LORLEVEX.DrvApi
 			Datum<String> user = null; 
 			// The text is checked against the attribute first, and nothing is written if that
 			// check fails.
-			var result = extensions.UserText.TryGetData(strDeviceUserText, DateTime.UtcNow, out user); 
+			var result = DataExtensions.TryGetData(extensions.UserText, strDeviceUserText, DateTime.UtcNow, out user); 
 			if (!result.IsSuccess()) 
 			{ 
 				m_strLastError = result.Message; 
@@ -1229,15 +1228,15 @@ namespace LORLEVEX.DrvApi
 		{ 
 			switch (parameter.Descriptor.Data.Value.ParameterType) 
 			{ 
-				case DsiParameterType.Enum: 
-				case DsiParameterType.Float: 
-					return ParameterCellType.SelectBox; 
+				case DsiParameterType.ValueEnum: 
+				case DsiParameterType.Boolean: 
+					return ParameterCellType.ComboBox; 
 				case DsiParameterType.BitEnum: 
-					return ParameterCellType.String; 
-				case DsiParameterType.String: 
+					return ParameterCellType.BitEnum; 
+				case DsiParameterType.UnsignedShort: 
 				default: 
 					// String parameters share the numeric cell with any type not listed above.
-					return ParameterCellType.Numeric; 
+					return ParameterCellType.TextBlock; 
 			} 
 		} 
 
@@ -1348,7 +1347,7 @@ namespace LORLEVEX.DrvApi
 			nFileCount = 0; 
 			// Only application parameters have files; every other type reports 0 files and
 			// success.
-			if (Type != ParameterType.App) 
+			if (Type != ParameterType.RealParameter) 
 				return 0; 
 			IDsiFileGroupsClass fileGroup; 
 			if (!GetFileGroup(nPortValue, out fileGroup)) 
@@ -1438,7 +1437,7 @@ namespace LORLEVEX.DrvApi
 			// Group elements become application parameter IDs on the requested port, whatever Type
 			// was passed in.
 			foreach (ushort value in group.CustomElements.Data.Value) 
-				list.Add(new ParameterID(nPortValue, value, ParameterType.App)); 
+				list.Add(new ParameterID(nPortValue, value, ParameterType.RealParameter)); 
 			parameterIDs = list.ToArray(); 
 			return 0; 
 		} 

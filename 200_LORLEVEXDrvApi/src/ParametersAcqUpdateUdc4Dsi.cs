@@ -1,3 +1,4 @@
+using ZenmeTro;
 using System;
 using System.Collections.Generic;
 using LORLEVEX.Model.Core;
@@ -57,11 +58,11 @@ namespace LORLEVEX.DrvApi {
             TimedUpdates.UpdateInterval = new TimeSpan(0, 0, 0, 0, UpdateRate);
             // High priority asks for attribute values on each tick; any other priority falls back
             // to notifications.
-            if (Priority == ZenmeTro.UpdatePriority.High) {
-                TimedUpdates.CallbackData = CallbackData.AttributeValue;
+            if (Priority == ZenmeTro.UpdatePriority.UpdateAllAtRate) {
+                TimedUpdates.CallbackData = CallbackData.AllReturned;
             }
             else {
-                TimedUpdates.CallbackData = CallbackData.Notification;
+                TimedUpdates.CallbackData = CallbackData.OnlyChanged;
             }
 
             return 0;

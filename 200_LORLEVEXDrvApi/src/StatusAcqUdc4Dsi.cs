@@ -33,11 +33,11 @@ namespace LORLEVEX.DrvApi {
             // or control updates are started.
             TimedUpdatesRead.UpdateInterval = ThreadInvoker.InfiniteTimeout;
             TimedUpdatesRead.MessagePriority = Utilities.Message.MessagePriority.Low;
-            TimedUpdatesRead.CallbackData = CallbackData.AttributeValue;
+            TimedUpdatesRead.CallbackData = CallbackData.AllReturned;
             TimedUpdatesListen = new MultiUpdater(this.m_devInfo.Node);
             TimedUpdatesListen.UpdateInterval = ThreadInvoker.InfiniteTimeout;
             TimedUpdatesListen.MessagePriority = Utilities.Message.MessagePriority.Low;
-            TimedUpdatesListen.CallbackData = CallbackData.AttributeValue;
+            TimedUpdatesListen.CallbackData = CallbackData.AllReturned;
             IDsiControlIoClass controlIo = this.m_devInfo.Owner.Data.GetValue<IDsiControlIoClass>();
             this.m_statusInfo = controlIo.Status;
             this.m_feedbackInfo = controlIo.Feedback;

@@ -287,7 +287,7 @@ namespace LORLEVEX.DrvApi
 
             // Indirect and linking parameters hold a reference rather than a measured value, so
             // they are shown as the plain number of that reference instead of as formatted text.
-            if (parameter.ExtendedDescriptor.IsIndirect() || parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.ParameterLinking))
+            if (parameter.ExtendedDescriptor.IsIndirect() || parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.ExtendedParameterRef))
             {
                 // ToString() here follows the current culture, so the decimal separator can differ
                 // between machines.
@@ -300,9 +300,9 @@ namespace LORLEVEX.DrvApi
                     // For bit-enum and float types, every space is stripped from the device text.
                     // For example, "1 2.50" becomes "12.50". Other types return the text
                     // unchanged.
-                    case DpiParameterType.BitEnumText:
-                    case DpiParameterType.Float:
-                    case DpiParameterType.ExtendedFloat:
+                    case DpiParameterType.Bool_16:
+                    case DpiParameterType.Single:
+                    case DpiParameterType.Bool_32:
                         strParameterEngineerValue = cpResult.Data.String.Replace(" ", string.Empty);
                         break;
                     default:
@@ -329,7 +329,7 @@ namespace LORLEVEX.DrvApi
             Datum<DpiParameterData> data = null;
             // The timestamp passed here is the moment of parsing, in UTC. It is stored with the
             // parsed datum.
-            var cpResult = parameter.ScaledValue.TryGetData(strParameterEngineerValue, DateTime.UtcNow, out data);
+            var cpResult = DataExtensions.TryGetData(parameter.ScaledValue, strParameterEngineerValue, DateTime.UtcNow, out data);
             if (!cpResult.IsSuccess())
             {
                 m_strLastError = cpResult.Message;
@@ -366,10 +366,10 @@ namespace LORLEVEX.DrvApi
             // The raw word is first expanded to the parameter's full internal form and then
             // scaled. Skipping the first step would hand the scaler a bare word that carries no
             // descriptor context.
-            Datum<DpiParameterData> internalResult = parameter.GetFullInternalData(internalData, MMDVType.Edit, DateTime.UtcNow);
-            Datum<DpiParameterData> scaledResult = parameter.ConvertInternalToScaled(internalResult, MMDVType.Edit);
+            Datum<DpiParameterData> internalResult = parameter.GetFullInternalData(internalData, MMDVType.Value, DateTime.UtcNow);
+            Datum<DpiParameterData> scaledResult = parameter.ConvertInternalToScaled(internalResult, MMDVType.Value);
 
-            if (parameter.ExtendedDescriptor.IsIndirect() || parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.ParameterLinking))
+            if (parameter.ExtendedDescriptor.IsIndirect() || parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.ExtendedParameterRef))
             {
                 strParameterEngineerValue = scaledResult.Value.GetValueAsDouble().ToString();
             }
@@ -377,9 +377,9 @@ namespace LORLEVEX.DrvApi
             {
                 switch (parameter.Descriptor.ParameterType())
                 {
-                    case DpiParameterType.BitEnumText:
-                    case DpiParameterType.Float:
-                    case DpiParameterType.ExtendedFloat:
+                    case DpiParameterType.Bool_16:
+                    case DpiParameterType.Single:
+                    case DpiParameterType.Bool_32:
                         strParameterEngineerValue = scaledResult.String.Replace(" ", string.Empty);
                         break;
                     default:
@@ -406,7 +406,7 @@ namespace LORLEVEX.DrvApi
             }
 
             Datum<DpiParameterData> data = null;
-            var cpResult = parameter.ScaledValue.TryGetData(strParameterEngineerValue, DateTime.UtcNow, out data);
+            var cpResult = DataExtensions.TryGetData(parameter.ScaledValue, strParameterEngineerValue, DateTime.UtcNow, out data);
             if (!cpResult.IsSuccess())
             {
                 m_strLastError = cpResult.Message;
@@ -414,7 +414,7 @@ namespace LORLEVEX.DrvApi
             }
 
             Datum<DpiParameterData> converted;
-            cpResult = parameter.TryConvertScaledToInternal(data, MMDVType.Edit, out converted);
+            cpResult = parameter.TryConvertScaledToInternal(data, MMDVType.Value, out converted);
             // Success is judged by whether a converted value came back, not by the result code. A
             // value that did come back is returned even if the result code reports a problem.
             if ((converted == null) || (converted.Value == null))
@@ -454,8 +454,8 @@ namespace LORLEVEX.DrvApi
             DpiMessage requests = new DpiMessage()
             {
                 Path = DpiParsing.GetMessagePath((byte)nPortValue, bPortIsVirtual),
-                ServiceType = (nService == 0) ? DpiService.SetAttributeSingle : DpiService.GetAttributeSingle,
-                Priority = MessagePriority.NotPriority,
+                ServiceType = (nService == 0) ? DpiService.DpiSet : DpiService.DpiGet,
+                Priority = MessagePriority.Normal,
                 ClassNumber = (byte)nClass,
                 InstanceNumber = (ushort)nInstance,
                 AttributeNumber = (byte)nAttribute,
@@ -525,76 +525,76 @@ namespace LORLEVEX.DrvApi
             }
 
             var supportMask = device.SupportBits.Data.Value;
-            supportBits.AlarmClassSupported = supportMask.HasFlag(DpiProductSupportOptions.AlarmClass);
+            supportBits.AlarmClassSupported = supportMask.HasFlag(DpiProductSupportOptions.AlarmObj);
             supportBits.AlarmDataSupported = supportMask.HasFlag(DpiProductSupportOptions.AlarmData);
-            supportBits.ApplicationSetClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ApplicationSetClass);
+            supportBits.ApplicationSetClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ApplicationSetObj);
             // BitEnumClassSupported is taken from the same EnumClass bit as EnumClassSupported.
-            supportBits.BitEnumClassSupported = supportMask.HasFlag(DpiProductSupportOptions.EnumClass);
-            supportBits.CommonLogicStatusRedefSupported = supportMask.HasFlag(DpiProductSupportOptions.CommonLogixStatusRedefinitionSupported);
-            supportBits.ConfigurationClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ConfigurationClass);
-            supportBits.CustomDeviceFunctionSupported = supportMask.HasFlag(DpiProductSupportOptions.CustomDevFunctionSupported); ;
+            supportBits.BitEnumClassSupported = supportMask.HasFlag(DpiProductSupportOptions.EnhancedEnumObj);
+            supportBits.CommonLogicStatusRedefSupported = supportMask.HasFlag(DpiProductSupportOptions.CmnLgcSts_2_3_Redifine);
+            supportBits.ConfigurationClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ConfigurationObj);
+            supportBits.CustomDeviceFunctionSupported = supportMask.HasFlag(DpiProductSupportOptions.CustomizedDevice); ;
             // A device counts as a peripheral when its family code is 0x00 or 0xFF, or when it
             // sets the peripheral bit. For example, family 0xFF with the bit clear is still a
             // peripheral.
-            supportBits.DeviceIsPeripheral = (id.FamilyCode == 0x00) || (id.FamilyCode == 0xFF) || supportMask.HasFlag(DpiProductSupportOptions.IsPeripheralDevice);
-            supportBits.DeviceSerialNumberSupported = supportMask.HasFlag(DpiProductSupportOptions.DeviceSerialNumberSupported);
-            supportBits.DiagnosticClassSupported = supportMask.HasFlag(DpiProductSupportOptions.DiagnosticsClass);
-            supportBits.DPI_FunctionKeySupported = supportMask.HasFlag(DpiProductSupportOptions.SvcRhiGFKOLED_DisplayFunctionKey);
-            supportBits.DPI_LED_StatusSupported = supportMask.HasFlag(DpiProductSupportOptions.SvcRhiLEDStatus);
-            supportBits.DPI_LimitsSupported = supportMask.HasFlag(DpiProductSupportOptions.SrvRhiMinMaxDefToFromHost);
-            supportBits.EnumClassSupported = supportMask.HasFlag(DpiProductSupportOptions.EnumClass);
-            supportBits.ExtendedOptionBitsSupported = supportMask.HasFlag(DpiProductSupportOptions.ExtendedSupportBitsActive);
-            supportBits.FamilyCodeListSupported = supportMask.HasFlag(DpiProductSupportOptions.FamilyCodeListSupported);
+            supportBits.DeviceIsPeripheral = (id.FamilyCode == 0x00) || (id.FamilyCode == 0xFF) || supportMask.HasFlag(DpiProductSupportOptions.DeviceIsPeripheral);
+            supportBits.DeviceSerialNumberSupported = supportMask.HasFlag(DpiProductSupportOptions.DeviceSerialNumber);
+            supportBits.DiagnosticClassSupported = supportMask.HasFlag(DpiProductSupportOptions.DiagnosticObj);
+            supportBits.DPI_FunctionKeySupported = supportMask.HasFlag(DpiProductSupportOptions.FunctionKeyObj);
+            supportBits.DPI_LED_StatusSupported = supportMask.HasFlag(DpiProductSupportOptions.LedStatusObj);
+            supportBits.DPI_LimitsSupported = supportMask.HasFlag(DpiProductSupportOptions.LimitsObj);
+            supportBits.EnumClassSupported = supportMask.HasFlag(DpiProductSupportOptions.EnhancedEnumObj);
+            supportBits.ExtendedOptionBitsSupported = supportMask.HasFlag(DpiProductSupportOptions.ExtendedProductOptions);
+            supportBits.FamilyCodeListSupported = supportMask.HasFlag(DpiProductSupportOptions.FamilyCodeListAttribute);
             supportBits.FaultDataSupported = supportMask.HasFlag(DpiProductSupportOptions.FaultData);
-            supportBits.FlashClassSupported = supportMask.HasFlag(DpiProductSupportOptions.FlashClass);
-            supportBits.FlashObjectSupportsStatus = supportMask.HasFlag(DpiProductSupportOptions.FlashObjectSupportsStatus);
-            supportBits.FW_UUID_Supported = supportMask.HasFlag(DpiProductSupportOptions.FW_UUID_Supported);
-            supportBits.GroupClassSupported = supportMask.HasFlag(DpiProductSupportOptions.GroupClass);
-            supportBits.HelpTextClassSupported = supportMask.HasFlag(DpiProductSupportOptions.HelpTextClass);
-            supportBits.InBootMode = supportMask.HasFlag(DpiProductSupportOptions.InBootMode);
-            supportBits.LanguageCodeListSupported = supportMask.HasFlag(DpiProductSupportOptions.LanguageCodeListSupported);
-            supportBits.LinkTableSupported = supportMask.HasFlag(DpiProductSupportOptions.LinkTableSupported);
-            supportBits.LoBit27_DPI_Bit27 = supportMask.HasFlag(DpiProductSupportOptions.LoBit27_DPI_Bit27);
-            supportBits.LongHelpTextSupported = supportMask.HasFlag(DpiProductSupportOptions.LongHelpTextSupported);
-            supportBits.MFG_DataClassSupported = supportMask.HasFlag(DpiProductSupportOptions.MfgDataClass);
-            supportBits.MultipleUserSetsSupported = supportMask.HasFlag(DpiProductSupportOptions.MultipleUserSetsSupported);
-            supportBits.MV_StartupSelectionSupported = supportMask.HasFlag(DpiProductSupportOptions.MV_StartupSelectionSupported);
-            supportBits.MV_StartupUsesConditionals = supportMask.HasFlag(DpiProductSupportOptions.MV_StartupUsesConditional);
-            supportBits.MVStartupClassSupported = supportMask.HasFlag(DpiProductSupportOptions.MVStartupClass);
-            supportBits.NVS_CommandSelectSupported = supportMask.HasFlag(DpiProductSupportOptions.NVS_CommandSelectSupported);
-            supportBits.NVS_RecallRequired = supportMask.HasFlag(DpiProductSupportOptions.SvRhiCmdTypeNVS_Recall);
-            supportBits.NVS_SaveRequired = supportMask.HasFlag(DpiProductSupportOptions.SvRhiCmdTypeNVS_Save);
-            supportBits.OnlyAlarmInst1Supported = supportMask.HasFlag(DpiProductSupportOptions.OnlyAlarmClassInstance1); ;
-            supportBits.OnlyFaultInst1Supported = supportMask.HasFlag(DpiProductSupportOptions.OnlyFaultClassInstance1);
-            supportBits.ParameterAccess_PW_Supported = supportMask.HasFlag(DpiProductSupportOptions.ParameterAccessPasswordSupported);
-            supportBits.ParameterAliasSupported = supportMask.HasFlag(DpiProductSupportOptions.ParameterAliasSupported);
-            supportBits.ParameterErrorClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ParameterErrors);
-            supportBits.ParameterMax_PW_ValSupported = supportMask.HasFlag(DpiProductSupportOptions.ParameterMaxPasswordValueSupported);
-            supportBits.PasswordClassSupported = supportMask.HasFlag(DpiProductSupportOptions.PasswordClass);
-            supportBits.PeripheralCtrlSourceSelParam = supportMask.HasFlag(DpiProductSupportOptions.PeriperalCtrlSourceSelectParam);
-            supportBits.PeripheralRefFdbkSupported = supportMask.HasFlag(DpiProductSupportOptions.PeripheralRefFdbkSupported);
+            supportBits.FlashClassSupported = supportMask.HasFlag(DpiProductSupportOptions.FlashObj);
+            supportBits.FlashObjectSupportsStatus = supportMask.HasFlag(DpiProductSupportOptions.FlashObjSupportsStsText);
+            supportBits.FW_UUID_Supported = supportMask.HasFlag(DpiProductSupportOptions.CustomerFirmwareUuid);
+            supportBits.GroupClassSupported = supportMask.HasFlag(DpiProductSupportOptions.GroupObj);
+            supportBits.HelpTextClassSupported = supportMask.HasFlag(DpiProductSupportOptions.HelpTextObj);
+            supportBits.InBootMode = supportMask.HasFlag(DpiProductSupportOptions.DeviceInBootMode);
+            supportBits.LanguageCodeListSupported = supportMask.HasFlag(DpiProductSupportOptions.LanguageCode_ReadOnly);
+            supportBits.LinkTableSupported = supportMask.HasFlag(DpiProductSupportOptions.ParmSupportsLinks);
+            supportBits.LoBit27_DPI_Bit27 = supportMask.HasFlag((DpiProductSupportOptions)(1ul << 27));
+            supportBits.LongHelpTextSupported = supportMask.HasFlag(DpiProductSupportOptions.LongHelpText);
+            supportBits.MFG_DataClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ManufactureDataAccessObj);
+            supportBits.MultipleUserSetsSupported = supportMask.HasFlag(DpiProductSupportOptions.UserSets);
+            supportBits.MV_StartupSelectionSupported = supportMask.HasFlag(DpiProductSupportOptions.MedVltStrt_CondInstance);
+            supportBits.MV_StartupUsesConditionals = supportMask.HasFlag(DpiProductSupportOptions.MedVltStart_Conditionals);
+            supportBits.MVStartupClassSupported = supportMask.HasFlag(DpiProductSupportOptions.MediumVltStartupObj);
+            supportBits.NVS_CommandSelectSupported = supportMask.HasFlag(DpiProductSupportOptions.ParmNvsCommandSelection);
+            supportBits.NVS_RecallRequired = supportMask.HasFlag(DpiProductSupportOptions.ParmNvsRecall);
+            supportBits.NVS_SaveRequired = supportMask.HasFlag(DpiProductSupportOptions.ParmRequireNvsSave);
+            supportBits.OnlyAlarmInst1Supported = supportMask.HasFlag(DpiProductSupportOptions.Alarm_OnlyInstance1); ;
+            supportBits.OnlyFaultInst1Supported = supportMask.HasFlag(DpiProductSupportOptions.Fault_OnlyInstance1);
+            supportBits.ParameterAccess_PW_Supported = supportMask.HasFlag(DpiProductSupportOptions.Parm_Access_PasswordAttr);
+            supportBits.ParameterAliasSupported = supportMask.HasFlag(DpiProductSupportOptions.ParameterAliases);
+            supportBits.ParameterErrorClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ParmProcessError);
+            supportBits.ParameterMax_PW_ValSupported = supportMask.HasFlag(DpiProductSupportOptions.Parm_Max_PasswordValue);
+            supportBits.PasswordClassSupported = supportMask.HasFlag(DpiProductSupportOptions.PasswordObj);
+            supportBits.PeripheralCtrlSourceSelParam = supportMask.HasFlag(DpiProductSupportOptions.PeriphSelParmList);
+            supportBits.PeripheralRefFdbkSupported = supportMask.HasFlag(DpiProductSupportOptions.PeriphClassReference);
             supportBits.ProcessDisplayBarGraphSupported = supportMask.HasFlag(DpiProductSupportOptions.ProcessDisplayBarGraph);
-            supportBits.ProcessDisplayClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ProcessDisplayClass);
-            supportBits.RealTimeClockSupported = supportMask.HasFlag(DpiProductSupportOptions.RTC_Supported);
-            supportBits.ResetCommandSupported = supportMask.HasFlag(DpiProductSupportOptions.ResetCommandSupported);
-            supportBits.RouterClassSupported = supportMask.HasFlag(DpiProductSupportOptions.RouterClass);
-            supportBits.SelectionObjectClassSupported = supportMask.HasFlag(DpiProductSupportOptions.SelectionClass);
-            supportBits.SmartListFunctionSupported = supportMask.HasFlag(DpiProductSupportOptions.SmartListFunctionSupported);
-            supportBits.SpeedProfileClassSupported = supportMask.HasFlag(DpiProductSupportOptions.SpeedProfileClass);
-            supportBits.StartupClassSupported = supportMask.HasFlag(DpiProductSupportOptions.StartupClass);
-            supportBits.StatusListFunctionSupported = supportMask.HasFlag(DpiProductSupportOptions.StatusListFunctionSupported);
-            supportBits.TechSupportTextSupported = supportMask.HasFlag(DpiProductSupportOptions.TechSupportTextSupported);
-            supportBits.TimeClassSupported = supportMask.HasFlag(DpiProductSupportOptions.TimeClass);
-            supportBits.TrendClassSupported = supportMask.HasFlag(DpiProductSupportOptions.TrendClass);
-            supportBits.UserSetAccessSupported = supportMask.HasFlag(DpiProductSupportOptions.UserSetAccessSupported);
-            supportBits.UserSetTextFunctionSupported = supportMask.HasFlag(DpiProductSupportOptions.UserSetFunctionSupported);
+            supportBits.ProcessDisplayClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ProcessDisplayObj);
+            supportBits.RealTimeClockSupported = supportMask.HasFlag(DpiProductSupportOptions.TimeObjSupportsRTC);
+            supportBits.ResetCommandSupported = supportMask.HasFlag(DpiProductSupportOptions.Reset);
+            supportBits.RouterClassSupported = supportMask.HasFlag(DpiProductSupportOptions.RouterObj_Routing);
+            supportBits.SelectionObjectClassSupported = supportMask.HasFlag(DpiProductSupportOptions.SelectionObj);
+            supportBits.SmartListFunctionSupported = supportMask.HasFlag(DpiProductSupportOptions.SmartListFunction);
+            supportBits.SpeedProfileClassSupported = supportMask.HasFlag(DpiProductSupportOptions.SpeedProfileObj);
+            supportBits.StartupClassSupported = supportMask.HasFlag(DpiProductSupportOptions.StartupObj);
+            supportBits.StatusListFunctionSupported = supportMask.HasFlag(DpiProductSupportOptions.StatusListFunction);
+            supportBits.TechSupportTextSupported = supportMask.HasFlag(DpiProductSupportOptions.TechSupportLine_1_2);
+            supportBits.TimeClassSupported = supportMask.HasFlag(DpiProductSupportOptions.TimeObj);
+            supportBits.TrendClassSupported = supportMask.HasFlag(DpiProductSupportOptions.TrendObj);
+            supportBits.UserSetAccessSupported = supportMask.HasFlag(DpiProductSupportOptions.UserSet_PeripheralInst);
+            supportBits.UserSetTextFunctionSupported = supportMask.HasFlag(DpiProductSupportOptions.WritableUserSetText);
             // Always reported as false here, whatever the device mask holds.
             supportBits.WritableStatusListSupported = false; // not supported anymore
-            supportBits.WriteLongHelpTextSupported = supportMask.HasFlag(DpiProductSupportOptions.WriteLongHelpTextSupported);
+            supportBits.WriteLongHelpTextSupported = supportMask.HasFlag(DpiProductSupportOptions.WritableLongHelpText);
             // Always reported as false here, whatever the device mask holds.
             supportBits.WriteSmartListFunctionSupported = false; // not supported anymore
-            supportBits.WriteTrendFileSupported = supportMask.HasFlag(DpiProductSupportOptions.WriteTrendFileActionsSupported);
-            supportBits.XferBetweenUserSetsSupported = supportMask.HasFlag(DpiProductSupportOptions.XferOnlyComparesDifferentUserSets);
+            supportBits.WriteTrendFileSupported = supportMask.HasFlag(DpiProductSupportOptions.Trend_WriteFileSize);
+            supportBits.XferBetweenUserSetsSupported = supportMask.HasFlag(DpiProductSupportOptions.UserSet_NoActiveNeeded);
 
             return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
@@ -621,23 +621,23 @@ namespace LORLEVEX.DrvApi
             }
 
             var extendedSupportMask = device.ExtendedSupportBits.Data.Value;
-            extendedSupportBits.CIPAccessObjectSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.CIPAccessSupported);
-            extendedSupportBits.CIPSafetySupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.CIPSafetySupported);
-            extendedSupportBits.DeviceHasRealObjects = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.DeviceHasRealObjects);
-            extendedSupportBits.DeviceHasVirtualObjects = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.DeviceHasVirtualObjects);
-            extendedSupportBits.DeviceLogixSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.DeviceLogixSupported);
-            extendedSupportBits.DeviceObjectKeySupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.DeviceObjectKeySupported);
-            extendedSupportBits.DPI_IO_ReferenceObjectSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.IO_ReferenceObjectSupported);
-            extendedSupportBits.DPI_RAM_ParameterValueSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.RAM_ParameterValueObjectSupported);
-            extendedSupportBits.InternationalStringsSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.InternationalStringsSupported);
-            extendedSupportBits.PortVerificationObjectSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.PortVerificationObjectSupported);
-            extendedSupportBits.RatingTableObjectSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.RatingTableObjectSupported);
-            extendedSupportBits.SafetyObjectsSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.SafetyObjectsSupported);
-            extendedSupportBits.SecurityAwareDevice = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.SecurityAwareDevice);
-            extendedSupportBits.SecurityEnabledDevice = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.SecurityEnabledDevice);
+            extendedSupportBits.CIPAccessObjectSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.DeviceLogix_ViaNativeCip);
+            extendedSupportBits.CIPSafetySupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.CipSafety);
+            extendedSupportBits.DeviceHasRealObjects = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.RealObjects);
+            extendedSupportBits.DeviceHasVirtualObjects = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.VirtualObjects);
+            extendedSupportBits.DeviceLogixSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.DeviceLogix);
+            extendedSupportBits.DeviceObjectKeySupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.ObjectKeyInfo);
+            extendedSupportBits.DPI_IO_ReferenceObjectSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.IO_ReferenceObj);
+            extendedSupportBits.DPI_RAM_ParameterValueSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.ParmRamValueInstance);
+            extendedSupportBits.InternationalStringsSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.InternationalStrings);
+            extendedSupportBits.PortVerificationObjectSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.PortVerificationObj);
+            extendedSupportBits.RatingTableObjectSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.RatingTableObj);
+            extendedSupportBits.SafetyObjectsSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.SafetyObj);
+            extendedSupportBits.SecurityAwareDevice = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.SecurityAware);
+            extendedSupportBits.SecurityEnabledDevice = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.Obsolete_FactoryTalk);
             // Always reported as false here, whatever the device mask holds.
             extendedSupportBits.UnhiddenParameterListSupported = false; // not supported anymore
-            extendedSupportBits.VirtualAccessSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.VirtualAccessSupported);
+            extendedSupportBits.VirtualAccessSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.VirtualAccess_Router);
 
             return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
@@ -819,7 +819,7 @@ namespace LORLEVEX.DrvApi
         {
             DescriptorAttributes = new structParameterDescriptorAttributes();
             structFullParameterInfo fullInfo;
-            int retVal = GetFullParameterDescription(new ZenmeTro.ParameterID(nPortValue, nParameterNumber, ZenmeTro.ParameterType.Source),
+            int retVal = GetFullParameterDescription(new ZenmeTro.ParameterID(nPortValue, nParameterNumber, ZenmeTro.ParameterType.RealParameter),
                 out fullInfo);
 
             if (retVal != (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR)
@@ -918,7 +918,7 @@ namespace LORLEVEX.DrvApi
             }
 
             // A parameter that is present but flagged reserved is reported as non-existent.
-            bDoesExist = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.ReservedParameter);
+            bDoesExist = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.Hidden);
 
             return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
@@ -980,7 +980,7 @@ namespace LORLEVEX.DrvApi
         {
             nFileCount = 0;
 
-            if(Type != ZenmeTro.ParameterType.Source)
+            if(Type != ZenmeTro.ParameterType.RealParameter)
             {
                 return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
             }
@@ -1162,7 +1162,7 @@ namespace LORLEVEX.DrvApi
         {
             ParameterNumbers = null;
             IDpiFileGroupsClass fileGroups;
-            if (!GetFileGroup(nPortValue, ZenmeTro.ParameterType.Source, out fileGroups))
+            if (!GetFileGroup(nPortValue, ZenmeTro.ParameterType.RealParameter, out fileGroups))
             {
                 return -1;
             }
@@ -1218,7 +1218,7 @@ namespace LORLEVEX.DrvApi
             List<ZenmeTro.ParameterID> parNumbers = new List<ZenmeTro.ParameterID>(groupItem.Elements.Count);
             foreach (ushort parNumber in groupItem.Elements.Values)
             {
-                parNumbers.Add(new ZenmeTro.ParameterID(nPortValue, parNumber, ZenmeTro.ParameterType.Source));
+                parNumbers.Add(new ZenmeTro.ParameterID(nPortValue, parNumber, ZenmeTro.ParameterType.RealParameter));
             }
 
             parameterIDs = parNumbers.ToArray();
@@ -1267,7 +1267,7 @@ namespace LORLEVEX.DrvApi
         /// </summary>
         public override int GetLastParameterNumber(int nPortValue, ZenmeTro.ParameterType type, out ZenmeTro.ParameterID lastParameter)
         {
-            lastParameter = new ZenmeTro.ParameterID(nPortValue, -1, ZenmeTro.ParameterType.Source);
+            lastParameter = new ZenmeTro.ParameterID(nPortValue, -1, ZenmeTro.ParameterType.RealParameter);
 
             if (IsDisposed)
             {
@@ -1384,7 +1384,7 @@ namespace LORLEVEX.DrvApi
                 // reserved rows line up with fixed-width text columns.
                 structFullParameter.strName = "Reserved        ";
                 structFullParameter.strUnit = "    ";
-                structFullParameter.enumTypeParameter = ZenmeTro.eRADrvDataType.eRADrvUnsignedInt16;
+                structFullParameter.enumTypeParameter = ZenmeTro.eRADrvDataType._DATATYPE_UINT_16;
                 structFullParameter.nBase = 1;
                 structFullParameter.nDefaultValue = 0;
                 structFullParameter.nDivisor = 1;
@@ -1512,7 +1512,7 @@ namespace LORLEVEX.DrvApi
                     parCounter = 1;
                     break;
                 }
-            } while (parameter.Descriptor.HasFlag(DpiParameterDescriptor.ReservedParameter));
+            } while (parameter.Descriptor.HasFlag(DpiParameterDescriptor.Hidden));
 
             // Cast to short, so numbers above 32767 would wrap.
             structFullParameter.nNextParameterNumber = (short)parCounter;
@@ -1529,7 +1529,7 @@ namespace LORLEVEX.DrvApi
                     parCounter = lastParNumber.Number;
                 }
             } while (GetParDiag(new ZenmeTro.ParameterID(parameterID.Port, parCounter, parameterID.Type), out parameter) && 
-                     parameter.Descriptor.HasFlag(DpiParameterDescriptor.ReservedParameter));
+                     parameter.Descriptor.HasFlag(DpiParameterDescriptor.Hidden));
 
             structFullParameter.nPreviousParameterNumber = (short)parCounter;
 
@@ -1552,22 +1552,22 @@ namespace LORLEVEX.DrvApi
 
             paramAttrib = new structParameterDescriptorAttributes()
             {
-                bParameterAlwaysLoadType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.LoadAlwaysSeeMask),
-                bParameterEnhancedBitEnumType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.UsesEnhancedBitEnumType),
-                bParameterEnhancedEnumType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.UsesEnhancedEnumType),
-                bParameterEnumTextType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.EnumType),
+                bParameterAlwaysLoadType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.AlwaysUploadAndDownload),
+                bParameterEnhancedBitEnumType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.EnhancedBitEnum),
+                bParameterEnhancedEnumType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.EnhancedEnum),
+                bParameterEnumTextType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.Enum),
                 bParameterExtendedDescriptorType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.ExtendedDescriptor),
-                bParameterFormulaLinksType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.LinkingSinksAllowed),
-                bParameterHiddenType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.ReservedParameter),
-                bParameterIndexedType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.IndexedParameter),
-                bParameterLinkSinkType = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.ParameterLInUseAsRoutingSource),
-                bParameterLinkSourceType = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.AsRoutingSourceNotLinkingSink),
-                bParameterNVSRecallableType = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.NotNVSRecallable),
-                bParameterOfflineEditType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.OffLineEditAllowed),
-                bParameterSignedType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.SignedValue),
-                bParameterWritableEnumsType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.SupportsCommandEnums),
-                bParameterWritableInRunType = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.NotChangeableWhileRunning),
-                bParameterWritableType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.EEReadWrite),
+                bParameterFormulaLinksType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.FormulaLink),
+                bParameterHiddenType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.Hidden),
+                bParameterIndexedType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.Instance),
+                bParameterLinkSinkType = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.NotALinkSink),
+                bParameterLinkSourceType = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.NotALinkSource),
+                bParameterNVSRecallableType = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.NotRecallable),
+                bParameterOfflineEditType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.Writable),
+                bParameterSignedType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.SignType),
+                bParameterWritableEnumsType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.WritableEnums),
+                bParameterWritableInRunType = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.NotWritableWhenEnabled),
+                bParameterWritableType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.Writable),
                 nParameterDecimalDigits = parameter.Descriptor.GetDecimalPlaces(),
             };
 
@@ -1577,91 +1577,91 @@ namespace LORLEVEX.DrvApi
                 // Each DPI base type selects an enum-text variant of the API type when the enum
                 // flag is set. For integer types, the signed flag picks between signed and
                 // unsigned when there is no enum text.
-                case DpiParameterType.Float:
+                case DpiParameterType.Single:
                     if (paramAttrib.bParameterEnumTextType)
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvFloatingWithEnumeratedTextType;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_REAL_32;
                     }
                     else
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvFloatingType;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_REAL_32;
                     }
                     break;
-                case DpiParameterType.ExtendedFloat:
+                case DpiParameterType.Bool_32:
                     if (paramAttrib.bParameterEnumTextType)
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvFloatingReferenceTwoWordsWithEnumeratedTextType;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_BOOL_32_ENUM;
                     }
                     else
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvFloatingReferenceTwoWordsType;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_BOOL_32;
                     }
                     break;
-                case DpiParameterType.BitEnumText:
+                case DpiParameterType.Bool_16:
                     if (paramAttrib.bParameterEnumTextType)
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvOneBitEnumeratedText;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_BOOL_16_ENUM;
                     }
                     else
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvBitEnumType;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_BOOL_16;
                     }
                     break;
-                case DpiParameterType.EnumText:
+                case DpiParameterType.Byte:
                     if (paramAttrib.bParameterEnumTextType)
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvEnumeratedText;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UINT_8_ENUM;
                     }
                     else if (paramAttrib.bParameterSignedType)
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvSignedInt;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_INT_8;
                     }
                     else
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvUnsignedInt;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UINT_8;
                     }
                     break;
-                case DpiParameterType.IntFloat32:
-                    paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvFloatingDPOnlyType;
+                case DpiParameterType.Char:
+                    paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_CHAR;
                     break;
                 case DpiParameterType.Int16:
                     if (paramAttrib.bParameterEnumTextType)
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvEnumeratedText16;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UINT_16_ENUM;
                     }
                     else if (paramAttrib.bParameterSignedType)
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvSignedInt16;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_INT_16;
                     }
                     else
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvUnsignedInt16;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UINT_16;
                     }
                     break;
                 case DpiParameterType.Int32:
                     if (paramAttrib.bParameterEnumTextType)
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvEnumeratedText32;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UINT_32_ENUM;
                     }
                     else if (paramAttrib.bParameterSignedType)
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvSignedInt32;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_INT_32;
                     }
                     else
                     {
-                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvUnsignedInt32;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UINT_32;
                     }
                     break;
-                case DpiParameterType.ReservedParameter:
-                    paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvReservedType;
+                case DpiParameterType.Invalid:
+                    paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UNKNOWN;
                     break;
-                case DpiParameterType.AlarmBitEnum:
-                    paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvAlarmBitEnumTextType;
+                case DpiParameterType.Bool_8:
+                    paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_BOOL_8_ENUM;
                     break;
                 // Any type not listed here is reported as reserved, so callers never receive an
                 // unmapped value.
                 default:
-                    paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType.eRADrvReservedType;
+                    paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UNKNOWN;
                     break;
             }
 
@@ -1676,32 +1676,32 @@ namespace LORLEVEX.DrvApi
         {
             ExtendedDescriptorAttributes extended = new ExtendedDescriptorAttributes()
             {
-                CommandParameter = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.ParameterIsCommandType),
+                CommandParameter = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.CommandParameter),
                 CurrentValueIsDefault = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.CurrentValueIsDefault),
                 DatalinkIn = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.DatalinkIn),
                 DatalinkOut = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.DatalinkOut),
-                HideDisableSelection = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.HideDisableSelection),
-                IncludeAnalogInputList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeAnalogInputList),
-                IncludeAnalogOutputList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeAnalogOutputList),
-                IncludeDigitalInputList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeDigitalInputList),
-                IncludeDigitalOutputList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeDigitalOutputList),
-                IncludeFeedbackList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeFeedbackList),
-                IncludeType05List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeType05List),
-                IncludeType06List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeType06List),
-                IncludeType07List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeType07List),
-                IncludeType08List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeType08List),
-                IncludeType09List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeType09List),
-                IncludeType10List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeType10List),
-                IncludeType11List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeType11List),
-                IncludeType12List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeType12List),
-                IncludeType13List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeType13List),
-                IncludeType14List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IncludeType14List),
-                IsDigitalIndirectSelector = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.DigitalIndirectSelector),
-                IsExtendedParameterReference = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.ParameterLinking),
-                IsWritableReferencedParameter = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.WritableParameterReference),
-                NotWritableWhileIOActive = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IndirectNotWritableWhileIOActive),
-                UseRatingTable = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.UseRatingTable),
-                UseZeroText = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.UseTextZero),
+                HideDisableSelection = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.DisallowZero),
+                IncludeAnalogInputList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect00_AnalogInput),
+                IncludeAnalogOutputList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect03_AnalogOutput),
+                IncludeDigitalInputList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect01_DigitalInput),
+                IncludeDigitalOutputList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect04_DigitalOutput),
+                IncludeFeedbackList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect02_Feedback),
+                IncludeType05List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect05),
+                IncludeType06List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect06),
+                IncludeType07List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect07),
+                IncludeType08List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect08),
+                IncludeType09List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect09),
+                IncludeType10List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect10),
+                IncludeType11List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect11),
+                IncludeType12List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect12),
+                IncludeType13List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect13),
+                IncludeType14List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect14_ParamSpecific),
+                IsDigitalIndirectSelector = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IndirectMode),
+                IsExtendedParameterReference = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.ExtendedParameterRef),
+                IsWritableReferencedParameter = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.WritableReferencedParam),
+                NotWritableWhileIOActive = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.NotWritableWhileIOActive),
+                UseRatingTable = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.UsesRatingTableObject),
+                UseZeroText = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.UseZeroText),
             };
 
             extended.FloatingPointMaxDecimals = parameter.ExtendedDescriptor.GetFPMaxDecimals();
@@ -1814,10 +1814,10 @@ namespace LORLEVEX.DrvApi
                 var refs = parameterEx.GetAllAvailableReferences();
 
                 IDpiBasicParametersClass parametersAll;
-                ZenmeTro.ParameterType type = ZenmeTro.ParameterType.Reference;
+                ZenmeTro.ParameterType type = ZenmeTro.ParameterType.RealParameter;
                 if (nPortValue == 0)
                 {
-                    type = ZenmeTro.ParameterType.Source;
+                    type = ZenmeTro.ParameterType.RealParameter;
                 }
 
                 // The port's parameter set must resolve before anything is listed. If it does not,
@@ -1860,10 +1860,10 @@ namespace LORLEVEX.DrvApi
                 var refs = parameterEx.GetAllAvailableReferences();
 
                 IDpiBasicParametersClass parametersAll;
-                ZenmeTro.ParameterType type = ZenmeTro.ParameterType.Reference;
+                ZenmeTro.ParameterType type = ZenmeTro.ParameterType.RealParameter;
                 if (nPortValue == 0)
                 {
-                    type = ZenmeTro.ParameterType.Source;
+                    type = ZenmeTro.ParameterType.RealParameter;
                 }
 
                 if (GetParameters(nPortValue, type, out parametersAll))
@@ -2169,7 +2169,7 @@ namespace LORLEVEX.DrvApi
         public override int GetProtocol(out ZenmeTro.ProtocolFlags eProtocol)
         {
             //This function is only for serial based devices.  This is not a serial based device.
-            eProtocol = ZenmeTro.ProtocolFlags.eProtocolDpi;
+            eProtocol = ZenmeTro.ProtocolFlags.DPI;
             return (int)LORLEVEX.DrvApi.Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
@@ -2424,7 +2424,7 @@ namespace LORLEVEX.DrvApi
             }
 
             Datum<string> data = null;
-            var cpResult = device.UserText.TryGetData(strDeviceUserText, DateTime.UtcNow, out data);
+            var cpResult = DataExtensions.TryGetData(device.UserText, strDeviceUserText, DateTime.UtcNow, out data);
             if (!cpResult.IsSuccess())
             {
                 m_strLastError = cpResult.Message;
@@ -2488,7 +2488,7 @@ namespace LORLEVEX.DrvApi
 
             IDpiParameterItem parameterEx = parameter as IDpiParameterItem;
             if ((parameterEx != null) &&
-                (!parameter.Descriptor.HasFlag(DpiParameterDescriptor.ParameterLInUseAsRoutingSource)))
+                (!parameter.Descriptor.HasFlag(DpiParameterDescriptor.NotALinkSink)))
             {
                 // The sink value is cast to ushort, so values above 65535 wrap.
                 var result = parameterEx.Link.SynchronousWrite((ushort)nSinkValue);
@@ -2510,25 +2510,25 @@ namespace LORLEVEX.DrvApi
         {
             switch (parameter.Descriptor.ParameterType())
             {
-                case DpiParameterType.BitEnumText:
-                case DpiParameterType.Float:
-                case DpiParameterType.ExtendedFloat:
-                    return ParameterCellType.Entry;
-                case DpiParameterType.EnumText:
+                case DpiParameterType.Bool_16:
+                case DpiParameterType.Single:
+                case DpiParameterType.Bool_32:
+                    return ParameterCellType.TextBlock;
+                case DpiParameterType.Byte:
                 case DpiParameterType.Int16:
                 case DpiParameterType.Int32:
-                    if (parameter.Descriptor.HasFlag(DpiParameterDescriptor.EnumType))
+                    if (parameter.Descriptor.HasFlag(DpiParameterDescriptor.Enum))
                     {
                         return ParameterCellType.ComboBox;
                     }
                     else if ((parameter is IDpiParameterItemParRef) ||
                         (parameter is IDpiParameterItemIndirect))
                     {
-                        return ParameterCellType.Reference;
+                        return ParameterCellType.DIB;
                     }
                     break;
             }
-            return ParameterCellType.Text;
+            return ParameterCellType.TextBlock;
         }
 
         /// <summary>
@@ -2718,8 +2718,8 @@ namespace LORLEVEX.DrvApi
                 return false;
             }
 
-            if ((parType == ZenmeTro.ParameterType.Diagnostic) ||
-                (parType == ZenmeTro.ParameterType.DiagnosticVirt))
+            if ((parType == ZenmeTro.ParameterType.RealDiagnostic) ||
+                (parType == ZenmeTro.ParameterType.VirtualDiagnostic))
             {
                 RealVirtData<IDpiDiagnosticsClass> diagGroup;
                 if (!m_portDiagnostics.TryGetValue(port, out diagGroup))
@@ -2727,7 +2727,7 @@ namespace LORLEVEX.DrvApi
                     return false;
                 }
 
-                IDpiDiagnosticsClass diagnostics = ((parType == ZenmeTro.ParameterType.DiagnosticVirt) ? diagGroup.Virtual : diagGroup.Real);
+                IDpiDiagnosticsClass diagnostics = ((parType == ZenmeTro.ParameterType.VirtualDiagnostic) ? diagGroup.Virtual : diagGroup.Real);
                 if (diagnostics == null)
                 {
                     return false;
@@ -2742,7 +2742,7 @@ namespace LORLEVEX.DrvApi
             {
                 return false;
             }
-            parameters = ((parType == ZenmeTro.ParameterType.ParameterVirt) ? parGroup.Virtual : parGroup.Real);
+            parameters = ((parType == ZenmeTro.ParameterType.VirtualParameter) ? parGroup.Virtual : parGroup.Real);
 
             if(parameters == null)
             {
@@ -2769,11 +2769,11 @@ namespace LORLEVEX.DrvApi
                 return false;
             }
 
-            if (parType == ZenmeTro.ParameterType.Source)
+            if (parType == ZenmeTro.ParameterType.RealParameter)
             {
                 fileGroup = fgGroup.Real;
             }
-            else if (parType == ZenmeTro.ParameterType.ParameterVirt)
+            else if (parType == ZenmeTro.ParameterType.VirtualParameter)
             {
                 fileGroup = fgGroup.Virtual;
             }

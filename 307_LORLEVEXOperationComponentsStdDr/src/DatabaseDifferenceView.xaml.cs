@@ -16,7 +16,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
   public abstract class BaseDataGridViewModel : DifferenceSelection
   {
     public virtual string PropertyHeader { get; } = Properties.Resources.Compare_Property;
-    public BaseDataGridViewModel(DeviceSources availableSources, DeviceSources selectedSource = DeviceSources.Online) : base(availableSources, selectedSource) { }
+    public BaseDataGridViewModel(DeviceSources availableSources, DeviceSources selectedSource = DeviceSources.Device) : base(availableSources, selectedSource) { }
     public virtual IEnumerable<DataGridDisplayObject> DataGridObjects { get; }
   }
 
@@ -201,8 +201,8 @@ namespace LORLEVEX.OperationComponents.StdDrive
 
       // Both commands detach the running handler so the device does not keep this view model alive
       // after the dialog closes.
-      CreateDatabaseCommand = new RelayCommand(a => { m_runningDevice.DeviceRunning -= Device_DeviceRunning; ProcessUserInput(UserInput.Accept); });
-      CancelCommand = new RelayCommand(a => { m_runningDevice.DeviceRunning -= Device_DeviceRunning; ProcessUserInput(UserInput.Reject); });
+      CreateDatabaseCommand = new RelayCommand(a => { m_runningDevice.DeviceRunning -= Device_DeviceRunning; ProcessUserInput(UserInput.Finish); });
+      CancelCommand = new RelayCommand(a => { m_runningDevice.DeviceRunning -= Device_DeviceRunning; ProcessUserInput(UserInput.Cancel); });
       // Builds the language list up front so InstallLanguages is never null, then resets the
       // expander text it changed.
       CreateCustomDatabaseSelections();

@@ -64,7 +64,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             using (TrendManager.GetTrendPause(classDlx.Connection))
             {
                 // If DeviceLogix is enabled, need to take more steps
-                if (classDlx.LogicEnable.Data.Value.Equals(LogicEnabledStatus.ON))
+                if (classDlx.LogicEnable.Data.Value.Equals(LogicEnabledStatus.LogicEnabled_Status))
                 {
                     var confirmationMessage = new ImageStringMessage(
                         StdDrive.Properties.Resources.DeviceLogix_ConfirmationHeader,
@@ -85,7 +85,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                         }
 
                         // Disable DeviceLogix
-                        DataExtensions.SynchronousWrite(classDlx.LogicEnable, LogicEnabledStatus.OFF);
+                        DataExtensions.SynchronousWrite(classDlx.LogicEnable, LogicEnabledStatus.LogicDisabled_Status);
 
                         // try to download
                         //  Unless cancelled, the drive will end with logic disabled
@@ -96,7 +96,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                         token.ThrowIfEnding(downTest);
 
                         // re-enable
-                        DataExtensions.SynchronousWrite(classDlx.LogicEnable, LogicEnabledStatus.ON);
+                        DataExtensions.SynchronousWrite(classDlx.LogicEnable, LogicEnabledStatus.LogicEnabled_Status);
                     }
                     else
                     {

@@ -98,7 +98,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             // is not compared, even if the actual port has it.
             if (configuredDataPort.Real.IsNotNull())
             {
-                var onlineMismatches = token.GetConfigActualDifferences(configuredDataPort.Real, actualDataPort.Real);
+                var onlineMismatches = ModelExtensions.GetConfigActualDifferences(token, configuredDataPort.Real, actualDataPort.Real);
                 // The factory places the records in the real slot here and the virtual slot below,
                 // so one helper serves both.
                 MismatchHelper(differenceList, configuredDataPort, onlineMismatches, (p, r) => new DpiCompareInfo(p, r, null));
@@ -106,7 +106,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
 
             if (configuredDataPort.Virtual.IsNotNull())
             {
-                var onlineMismatches = token.GetConfigActualDifferences(configuredDataPort.Virtual, actualDataPort.Virtual);
+                var onlineMismatches = ModelExtensions.GetConfigActualDifferences(token, configuredDataPort.Virtual, actualDataPort.Virtual);
                 MismatchHelper(differenceList, configuredDataPort, onlineMismatches, (p, r) => new DpiCompareInfo(p, null, r));
             }
 
@@ -135,7 +135,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             // unchanged while the selections are initialised.
             foreach (var desiredRecord in new Dictionary<Guid, RecordInfo>(configuredRecordDictionary.ModuleDataRecords))
             {
-                var difference = new DpiBaseDifferenceSelection(desiredRecord.Key, DeviceSources.Configured, DeviceSources.Actual);
+                var difference = new DpiBaseDifferenceSelection(desiredRecord.Key, DeviceSources.Device, DeviceSources.Device);
 
                 if (desiredRecord.Value is RouterLiveData routerLiveData)
                 {

@@ -3,6 +3,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
     using OperationComponents.StdDrive.Properties;
     using Model.Core;
     using Model.DPI;
+    using Utilities;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -30,7 +31,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
 
         public RecordInfo ConfiguredVirtualRecord { get; private set; }
 
-        public DpiBaseDifferenceSelection(Guid moduleGuid, DeviceSources availableSources, DeviceSources selectedSource = DeviceSources.ProjectOnly)
+        public DpiBaseDifferenceSelection(Guid moduleGuid, DeviceSources availableSources, DeviceSources selectedSource = DeviceSources.Project)
             : base(availableSources, selectedSource)
         {
             m_moduleGuid = moduleGuid;
@@ -257,7 +258,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
         }
 
         /// <summary>
-        /// Client units, RAM-only data and default parameters are left out of the comparison.
+        /// Only the non-volatile configuration values are compared.
         /// </summary>
         private bool RecordsEqual()
         {
@@ -268,11 +269,11 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 {
                     // With a dual port, a null project half is skipped. The comparison then rests
                     // only on the other half.
-                    returnValue &= ProjectRealRecord.Equals(ConfiguredRealRecord, RecordTypes.ClientUnits | RecordTypes.RamOnlyData | RecordTypes.DefaultParams);
+                    returnValue &= ProjectRealRecord.Equals(ConfiguredRealRecord, RecordTypes.ConfigNvsData);
                 }
                 if (ProjectVirtualRecord.IsNotNull())
                 {
-                    returnValue &= ProjectVirtualRecord.Equals(ConfiguredVirtualRecord, RecordTypes.ClientUnits | RecordTypes.RamOnlyData | RecordTypes.DefaultParams);
+                    returnValue &= ProjectVirtualRecord.Equals(ConfiguredVirtualRecord, RecordTypes.ConfigNvsData);
                 }
 
                 return returnValue;
@@ -284,7 +285,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 var projectRecord = ProjectRealRecord ?? ProjectVirtualRecord;
                 var configuredRecord = ConfiguredRealRecord ?? ConfiguredVirtualRecord;
 
-                return projectRecord.Equals(configuredRecord, RecordTypes.ClientUnits | RecordTypes.RamOnlyData | RecordTypes.DefaultParams);
+                return projectRecord.Equals(configuredRecord, RecordTypes.ConfigNvsData);
             }
         }
 
@@ -310,7 +311,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             var records = new[] { realRecord, virtualRecord };
             // Some catalogs require the actual (virtual) record to be downloaded before the real
             // one, so the order of the two halves is reversed.
-            if (module.DefaultModule.Data.GetValueOrDefault<Model.DPI.DeviceInfo.IDpiDeviceInfoClass>()?.CatalogData.DownloadOptions.HasFlag(Model.DPI.DeviceInfo.DpiXmlLoadOptions.ActualRecordFirst) == true)
+            if (module.DefaultModule.Data.GetValueOrDefault<Model.DPI.DeviceInfo.IDpiDeviceInfoClass>()?.CatalogData.DownloadOptions.HasFlag(Model.DPI.DeviceInfo.DpiXmlLoadOptions.VirtualSideFirst) == true)
             {
                 modules = new[] {module.Virtual, module.Real };
                 records = new[] { virtualRecord, realRecord };
@@ -348,14 +349,14 @@ namespace LORLEVEX.OperationComponents.StdDrive
                     // A missing cache adapter entry throws here. InitializeCompare checked for it,
                     // but InitializeConfiguredActualMismatch did not.
                     moduleData.Owner.CompareCacheAdapters[moduleData.DataGuid]
-                        .SetData(realRecord, Model.Core.SetLiveDataOptions.UpdateRecord, DateTime.UtcNow, changedData);
+                        .SetData(realRecord, Model.Core.SetLiveDataOptions.None, DateTime.UtcNow, changedData);
                 }
                 if (port.Node.Ports.ContainsKey(port.Number)
                     && port.Node.Ports[port.Number]?.Virtual?.Data.TryGetValue(m_moduleGuid, out moduleData) == true
                     && virtualRecord.IsNotNull())
                 {
                     moduleData.Owner.CompareCacheAdapters[moduleData.DataGuid]
-                        .SetData(virtualRecord, Model.Core.SetLiveDataOptions.UpdateRecord, DateTime.UtcNow, changedData);
+                        .SetData(virtualRecord, Model.Core.SetLiveDataOptions.None, DateTime.UtcNow, changedData);
                 }
             }
             token.Progress.Report(1.0);

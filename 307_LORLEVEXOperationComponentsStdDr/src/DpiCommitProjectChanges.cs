@@ -41,7 +41,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
 					ImageStringMessage message = new ImageStringMessage(Resources.PowerCycle_Header, Resources.PowerCycle_Message, MessageInputButtonData.GetOkCancel());
 					// Cancels only when the prompt was answered with something other than Ok; if
 					// the request returns false the commit goes on.
-					if (token.UserInput.RequestInput(message) && message.Response != MessageInputButtons.Ok)
+					if (token.UserInput.RequestInput(message) && message.Response != MessageInputButtons.OK)
 						{
 						token.ThrowCancel();
 						}
@@ -64,7 +64,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
 					{
 					// Without an online node, rootDevice stays the configured node, so its edits
 					// are still saved to the project.
-					rootDevice.PushToNode(projectNode, RecordTypes.PersonalityModuleFlags);
+					rootDevice.PushToNode(projectNode, RecordTypes.AllConfig);
 					}
 				}
 			}
@@ -141,7 +141,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
 
 		private bool IsActualConfiguredDifferenceFound(TaskToken token, IDpiParameterItem offlineConfigurationParameter, IDpiParameterItem onlineActualParameter)
 			{
-			onlineActualParameter.OnlineReadFull.ReadRetry(token);
+			onlineActualParameter.OnlineReadFull.ReadRetry(token, false);
 
 			if (offlineConfigurationParameter.InternalValue.Data.Value != onlineActualParameter.InternalValue.Data.Value)
 				{
@@ -156,8 +156,8 @@ namespace LORLEVEX.OperationComponents.StdDrive
 
 			// Both sides are read offline with the same record types so RemoveIdenticalInformation
 			// leaves only the settings that differ.
-			NodeRecordInfo full = adapter.GetData(projectNode, RecordTypes.PersonalityModuleFlags, GetLiveDataOptions.Offline);
-			NodeRecordInfo recordInfo = adapter.GetData(configuredNode, RecordTypes.PersonalityModuleFlags, GetLiveDataOptions.Offline);
+			NodeRecordInfo full = adapter.GetData(projectNode, RecordTypes.AllConfig, GetLiveDataOptions.None);
+			NodeRecordInfo recordInfo = adapter.GetData(configuredNode, RecordTypes.AllConfig, GetLiveDataOptions.None);
 
 			// remove any information that is identical in both.
 			adapter.RemoveIdenticalInformation(recordInfo, configuredNode, full, projectNode);
@@ -183,11 +183,11 @@ namespace LORLEVEX.OperationComponents.StdDrive
 				// write starts from the device's current state.
 				nodeToDownload = workflowConfiguration.OnlineNode.SavedConnection.Data.Value.CreateNode(tasks.First(), workflowConfiguration.OnlineNode.InitCallback) as IDpiNode;
 
-				workflowConfiguration.OnlineNode.PushToNode(nodeToDownload, RecordTypes.ConfiguredLive);
+				workflowConfiguration.OnlineNode.PushToNode(nodeToDownload, RecordTypes.AllConfig);
 
 				using (UpdatedDataSet dataSet = new UpdatedDataSet(nodeToDownload))
 					{
-					configuredNode.PrimaryModule.PushToModule(nodeToDownload.PrimaryModule, RecordTypes.ConfiguredLive, dataSet);
+					configuredNode.PrimaryModule.PushToModule(nodeToDownload.PrimaryModule, RecordTypes.AllConfig, dataSet);
 					}
 
 				// Only the ports that need a reset get the CIP write here; the rest of the changes
@@ -201,7 +201,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
 
 			using (UpdatedDataSet uDataSet = new UpdatedDataSet(rootDevice))
 				{
-				iuxmlAdapter.SetData(rootDevice, recordInfo, SetLiveDataOptions.Offline, DateTime.UtcNow, uDataSet);
+				iuxmlAdapter.SetData(rootDevice, recordInfo, SetLiveDataOptions.None, DateTime.UtcNow, uDataSet);
 				}
 
 			// Incompatible module records are taken out only after SetData, so the local node

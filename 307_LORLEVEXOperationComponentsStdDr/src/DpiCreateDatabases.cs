@@ -2,6 +2,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
 {
     using Model.StdDrive;
     using Model.DPI;
+    using Utilities;
     using System;
     using System.Collections.Generic;
     using System.Globalization;
@@ -42,7 +43,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             defaultLanguages.Add(StdDriveLanguage.English);
             defaultLanguages.Add(m_node.PrimaryModule.DeviceLanguage.Language.Data.Value);
             StdDriveLanguage current = default(StdDriveLanguage);
-            if (m_node.PrimaryModule.DisplayLanguage.TryGetLanguage(CultureInfo.CurrentUICulture.LCID, ref current) &&
+            if (m_node.PrimaryModule.DisplayLanguage.TryGetLanguage(CultureInfo.CurrentUICulture.LCID, out current) &&
                 m_node.PrimaryModule.DeviceLanguage.SupportedLanguages.Data.Value.Contains(current))
             {
                 defaultLanguages.Add(current);

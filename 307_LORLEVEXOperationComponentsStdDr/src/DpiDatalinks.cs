@@ -8,7 +8,6 @@ using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.Config;
 using LORLEVEX.Model.DSI;
 using LORLEVEX.Model.StdDrive.ControlIo;
-using LORLEVEX.Model.StdDrive.Metadata;
 using LORLEVEX.Model.DPI.Node;
 using LORLEVEX.Model.StdDrive.CommIo;
 using LORLEVEX.Model.StdDrive;
@@ -33,13 +32,13 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 return true;
             }
 
-            IUploadAdapter comparePort = onlineCommIo.DeviceInfo.UploadPort.AllUploadAdapters[onlineCommIo.DataGuid];
+            Model.DPI.IUploadAdapter comparePort = ((Model.DPI.DeviceInfo.IDpiUploadPort)onlineCommIo.DeviceInfo.UploadPort).AllUploadAdapters[onlineCommIo.DataGuid];
 
             // Fresh values are read from the drive into this set before comparing, so the online
             // cache holds the drive's current datalink parameters.
             using(UpdatedDataSet waitWriteWriteReadResults = new UpdatedDataSet(onlineCommIo.Node))
             {
-                comparePort.Upload(token, RecordTypes.Parameter, null, DateTime.UtcNow, waitWriteWriteReadResults);
+                comparePort.Upload(token, RecordTypes.ConfigNvsData, null, DateTime.UtcNow, waitWriteWriteReadResults);
             }
             // Compares the latest cached parameter records of both sides; true only when they are
             // equal.
@@ -114,9 +113,9 @@ namespace LORLEVEX.OperationComponents.StdDrive
         private static bool LoadAndCompareDatalinks(IStdDriveCommIoClass offlineCommIo, IStdDriveCommIoClass onlineCommIo)
         {
             RecordInfo record = offlineCommIo.Owner.CompareCacheAdapters[offlineCommIo.DataGuid].GetData
-                (RecordTypes.Parameter, GetLiveDataOptions.Latest);
+                (RecordTypes.ConfigNvsData, GetLiveDataOptions.None);
             RecordInfo comparisonRecord = onlineCommIo.Owner.CompareCacheAdapters[onlineCommIo.DataGuid].GetData
-                (RecordTypes.Parameter, GetLiveDataOptions.Latest);
+                (RecordTypes.ConfigNvsData, GetLiveDataOptions.None);
 
             return object.Equals(record, comparisonRecord);
            

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
-using LORLEVEX.Model.App;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.Config;
-using LORLEVEX.Model.DPI.ConfigIo;
 using LORLEVEX.Model.DPI.Node;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Utilities;
@@ -48,9 +46,9 @@ namespace LORLEVEX.OperationComponents.StdDrive
         {
             IDpiDeviceInfoClass deviceInfo = m_configuredNode.ConnectedModule.DeviceInfo;
             
-            if(deviceInfo.ExtendedSupportBits.Data.Value.HasFlag(DpiProductExtendedSupportOptions.SetWriteDosInterrupt)
-                && !deviceInfo.CatalogData.DownloadOptions.HasFlag(DpiXmlLoadOptions.DownloadCString)
-                && !deviceInfo.CatalogData.DownloadOptions.HasFlag(DpiXmlLoadOptions.AkDownload))
+            if(deviceInfo.ExtendedSupportBits.Data.Value.HasFlag(DpiProductExtendedSupportOptions.AdcConfigSignature)
+                && !deviceInfo.CatalogData.DownloadOptions.HasFlag(DpiXmlLoadOptions.NoSignatureProxy)
+                && !deviceInfo.CatalogData.DownloadOptions.HasFlag(DpiXmlLoadOptions.NoRSLinxMessagingConnection))
             {
                 CipDownload(token);
             }
@@ -92,11 +90,11 @@ namespace LORLEVEX.OperationComponents.StdDrive
                         // both.
                         if (m_baseNode.Ports[offlinePort.Key].Real.IsNotNull())
                         {
-                            m_baseNode.Ports[offlinePort.Key].Real.PushToModule(m_configuredNode.Ports[offlinePort.Key].Real, RecordTypes.Parameter, addToUpdatedSet);
+                            m_baseNode.Ports[offlinePort.Key].Real.PushToModule(m_configuredNode.Ports[offlinePort.Key].Real, RecordTypes.AllConfig, addToUpdatedSet);
                         }
                         if (m_baseNode.Ports[offlinePort.Key].Virtual.IsNotNull())
                         {
-                            m_baseNode.Ports[offlinePort.Key].Virtual.PushToModule(m_configuredNode.Ports[offlinePort.Key].Virtual, RecordTypes.Parameter, addToUpdatedSet);
+                            m_baseNode.Ports[offlinePort.Key].Virtual.PushToModule(m_configuredNode.Ports[offlinePort.Key].Virtual, RecordTypes.AllConfig, addToUpdatedSet);
                         }
                     }
                 }

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Timers;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.LanguageText;
 using LORLEVEX.Model.DPI.DeviceInfo;
 using LORLEVEX.Model.DPI.Node;
-using LORLEVEX.Model.DPI.Stylus;
 using LORLEVEX.Model.DSI;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.ControlIo;
-using LORLEVEX.Model.StdDrive.Metadata;
 using LORLEVEX.OperationComponents.Classes;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
@@ -62,13 +59,13 @@ namespace LORLEVEX.OperationComponents.StdDrive
 
 
         /// <summary>
-        /// Running means the Nonoperational flag is clear; this is pushed to DeviceRunning
+        /// Running means the Active flag is set; this is pushed to DeviceRunning
         /// subscribers.
         /// </summary>
         private void GetDriveStateChanged(Datum<StdDriveCommonStatuses> status)
         {
             StdDriveCommonStatuses driveStatus = status.Value;
-            PortCheckBoxes driveIsRunning =new PortCheckBoxes( null, !driveStatus.HasFlag(StdDriveCommonStatuses.Nonoperational));
+            PortCheckBoxes driveIsRunning =new PortCheckBoxes( null, driveStatus.HasFlag(StdDriveCommonStatuses.Active));
             PropertyChanged(driveIsRunning);
         }
         #endregion
@@ -85,7 +82,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 isDriveRunning = m_node.PrimaryModule.ControlIo.CommonStatus.OpeningRead(newToken);
             }
 
-            return !isDriveRunning.Value.HasFlag(StdDriveCommonStatuses.Nonoperational);
+            return isDriveRunning.Value.HasFlag(StdDriveCommonStatuses.Active);
         }
 
         private void PropertyChanged(PortCheckBoxes checkBoxInfo)
@@ -105,7 +102,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             {
                 m_updater = SingleUpdater.Create(controlIO.CommonStatus, new TimeSpan(0,0, 5), GetDriveStateChanged);
                 // Every poll result is delivered, not only changes.
-                m_updater.CallbackData = CallbackData.FireAll;
+                m_updater.CallbackData = CallbackData.AllReturned;
             }
         }
         /// <summary>

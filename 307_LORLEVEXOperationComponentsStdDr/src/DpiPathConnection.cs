@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.LanguageText;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.DeviceInfo;
 using LORLEVEX.Model.DPI.Node;
@@ -8,8 +7,6 @@ using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Router;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
-using DpiIoType = LORLEVEX.Model.DPI.DpiIoType;
-using StdDriveConnectionPath = LORLEVEX.Model.StdDrive.StdDriveConnectionPath;
 
 namespace LORLEVEX.OperationComponents.StdDrive
 {
@@ -142,7 +139,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                         case NetworkType.DeviceNet:
                             NumOfDNet++;
                             break;
-                        case NetworkType.Ethernet:
+                        case NetworkType.EthernetIP:
                             NumOfIP++;
                             break;
                     }

@@ -120,11 +120,11 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 {
                     if (realModuleDeviceInfo != null)
                     {
-                        realModuleDeviceInfo.UploadPort.Read(upTokens[1], true, RecordTypes.CustomAppData);
+                        realModuleDeviceInfo.UploadPort.Read(upTokens[1], true, RecordTypes.AllConfig);
                     }
                     if (virtualModuleDeviceInfo != null)
                     {
-                        virtualModuleDeviceInfo.UploadPort.Read(upTokens[2], true, RecordTypes.CustomAppData);
+                        virtualModuleDeviceInfo.UploadPort.Read(upTokens[2], true, RecordTypes.AllConfig);
                     }
                     upTokens[1].Progress.Report(1.0);
                     upTokens[2].Progress.Report(1.0);
@@ -179,7 +179,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 // live collection while InitializeCompare runs.
                 foreach (KeyValuePair<Guid, RecordInfo> moduleDataRecord in new Dictionary<Guid, RecordInfo>(fallThroughRecords?.ModuleDataRecords))
                 {
-                    IDpiDifferenceViewModel fallThroughSelection = new DpiBaseDifferenceSelection(moduleDataRecord.Key, DeviceSources.Project, DeviceSources.Configured);
+                    IDpiDifferenceViewModel fallThroughSelection = new DpiBaseDifferenceSelection(moduleDataRecord.Key, DeviceSources.Project, DeviceSources.Device);
                     if (fallThroughSelection.InitializeCompare(projectCompareInfo, configuredCompareInfo))
                     {
                         toReturn.Add(fallThroughSelection);
@@ -248,11 +248,11 @@ namespace LORLEVEX.OperationComponents.StdDrive
                         // throws KeyNotFoundException.
                         if (onlineNode.Ports[diff.ConfiguredModule.PortInfo.Number].Real.IsNotNull())
                         {
-                            onlineNode.Ports[diff.ConfiguredModule.PortInfo.Number].Real.PushToModule(offlineNode.Ports[diff.ConfiguredModule.PortInfo.Number].Real, RecordTypes.Custom, modificationSet);
+                            onlineNode.Ports[diff.ConfiguredModule.PortInfo.Number].Real.PushToModule(offlineNode.Ports[diff.ConfiguredModule.PortInfo.Number].Real, RecordTypes.AllConfig, modificationSet);
                         }
                         if (onlineNode.Ports[diff.ConfiguredModule.PortInfo.Number].Virtual.IsNotNull())
                         {
-                            onlineNode.Ports[diff.ConfiguredModule.PortInfo.Number].Virtual.PushToModule(offlineNode.Ports[diff.ConfiguredModule.PortInfo.Number].Virtual, RecordTypes.Custom, modificationSet);
+                            onlineNode.Ports[diff.ConfiguredModule.PortInfo.Number].Virtual.PushToModule(offlineNode.Ports[diff.ConfiguredModule.PortInfo.Number].Virtual, RecordTypes.AllConfig, modificationSet);
                         }
                     }
                 }
@@ -321,9 +321,9 @@ namespace LORLEVEX.OperationComponents.StdDrive
             using (UpdatedDataSet modificationSet = new UpdatedDataSet(onlinePort.Value.Node))
             {
                 if (onlinePort.Value.Real.IsNotNull())
-                    m_baseNode.Ports[onlinePort.Key].Real.PushToModule(onlinePort.Value.Real, RecordTypes.CustomAppData, modificationSet);
+                    m_baseNode.Ports[onlinePort.Key].Real.PushToModule(onlinePort.Value.Real, RecordTypes.AllConfig, modificationSet);
                 if (onlinePort.Value.Virtual.IsNotNull())
-                    m_baseNode.Ports[onlinePort.Key].Virtual.PushToModule(onlinePort.Value.Virtual, RecordTypes.CustomAppData, modificationSet);
+                    m_baseNode.Ports[onlinePort.Key].Virtual.PushToModule(onlinePort.Value.Virtual, RecordTypes.AllConfig, modificationSet);
             }
         }
 

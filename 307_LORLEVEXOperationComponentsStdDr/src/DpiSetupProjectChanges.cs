@@ -62,12 +62,12 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 List<TaskToken> recordsTokens = portPair.Item2.Split(recordsToDownload.Count);
                 foreach (var recordPair in recordsToDownload.Zip(recordsTokens))
                 {
-                    ((IStdDriveUploadPort)currentPort.DefaultModule.DeviceInfo.UploadPort).Read(recordPair.Item2, recordPair.Item1, RecordTypes.Custom);
+                    ((IStdDriveUploadPort)currentPort.DefaultModule.DeviceInfo.UploadPort).Read(recordPair.Item2, recordPair.Item1, RecordTypes.AllConfig);
                 }
             }
             // The push happens only after every port has been read, so the configured node
             // receives the freshly read data.
-            onlineNode.PushToNode(configuredNode, RecordTypes.CustomAppData);
+            onlineNode.PushToNode(configuredNode, RecordTypes.AllConfig);
         }
     }
 }

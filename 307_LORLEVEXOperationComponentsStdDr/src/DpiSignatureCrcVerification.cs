@@ -54,11 +54,11 @@ namespace LORLEVEX.OperationComponents.StdDrive
 			if (offlineDeviceInfo.NvsCrc.IsSupported && onlineDeviceInfo.NvsCrc.IsSupported)
 			{
 				// these device data items do NOT have to be online to retrieve the crc
-				offlineDeviceInfo.NvsCrc.ReadRetry(token);
+				offlineDeviceInfo.NvsCrc.ReadRetry(token, false);
 				// Progress is reported as half done after the first read and full after the
 				// second, so the bar moves in two equal steps.
 				token.Progress.Report(.5d);
-				onlineDeviceInfo.NvsCrc.ReadRetry(token);
+				onlineDeviceInfo.NvsCrc.ReadRetry(token, false);
 				token.Progress.Report(1d);
 				// Only the offline value's validity is checked; equal values still fail when the
 				// offline CRC was not read successfully.
@@ -96,8 +96,8 @@ namespace LORLEVEX.OperationComponents.StdDrive
 			if (offlineDeviceInfo.AdcConfigSignature.IsSupported && onlineDeviceInfo.NvsCrc.IsSupported)
 			{
 				// these device data items do NOT have to be online to retrieve the signature
-				offlineDeviceInfo.AdcConfigSignature.ReadRetry(token);
-				onlineDeviceInfo.AdcConfigSignature.ReadRetry(token);
+				offlineDeviceInfo.AdcConfigSignature.ReadRetry(token, false);
+				onlineDeviceInfo.AdcConfigSignature.ReadRetry(token, false);
 
 				// Equal values alone are not enough: an empty Guid on either side, or an invalid
 				// offline read, counts as no match.

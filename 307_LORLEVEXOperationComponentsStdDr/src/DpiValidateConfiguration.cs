@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.Comm;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.Node;
 using LORLEVEX.Model.StdDrive;
@@ -81,8 +80,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
 			var desiredArrangement = GetSelectedPorts(differences, clonedNode);
 			// The host id comes from the base node's connected module; with no connected module
 			// null is passed, and virtual ids are then adjusted for the host id.
-			return GetNewPortArrangement(clonedNode, desiredArrangement, m_baseNode.ConnectedModule?.ModuleId.AsDpiId())
-				.FixVirtualIdsForHostId();
+			return DpiExtensions.FixVirtualIdsForHostId(GetNewPortArrangement(clonedNode, desiredArrangement, m_baseNode.ConnectedModule?.ModuleId.AsDpiId()));
 		}
 
 		/// <summary> Finds the node communication with the host, if one exists.

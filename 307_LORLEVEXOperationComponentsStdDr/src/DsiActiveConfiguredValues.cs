@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DSI;
-using LORLEVEX.Model.DSI.DeviceConfig.Port;
 using LORLEVEX.Model.DSI.Node;
-using LORLEVEX.Model.DSI.NonVolatile;
 using LORLEVEX.Model.DSI.Router;
 using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.DeviceInfo;
@@ -132,7 +130,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
 			foreach (var originalRecord in dataDictionary)
 			{
 				IDsiDifferenceViewModel baseRecord = new DsiBaseDifferenceSelection(originalRecord.Key,
-									 DeviceSources.BaseModule, DeviceSources.Configuration);
+									 DeviceSources.Project, DeviceSources.Device);
 
 				// A record is kept only when InitializeCompare accepts it.
 				if (baseRecord.InitializeCompare(actualRecords,

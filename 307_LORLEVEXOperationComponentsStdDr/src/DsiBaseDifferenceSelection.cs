@@ -28,7 +28,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
         public override bool GuiDisplayShowsEqual { get { return true; } }
 
         public DsiBaseDifferenceSelection(Guid moduleGuid, DeviceSources availableSources,
-            DeviceSources selectedSource = (DeviceSources.Online | DeviceSources.ProjectSource))
+            DeviceSources selectedSource = (DeviceSources.Device | DeviceSources.Project))
             : base(availableSources, selectedSource)
         {
             m_moduleGuid = moduleGuid;
@@ -62,7 +62,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
 
             // Equality is judged on configuration records only, so differences in other record
             // types do not mark the item as different.
-            IsEqual = ProjectRecord.Equals(ConfiguredRecord, RecordTypes.Configuration);
+            IsEqual = ProjectRecord.Equals(ConfiguredRecord, RecordTypes.ConfigNvsData);
             SetDisplayProperties();
             return true;
         }
@@ -164,7 +164,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             // and issued when the using block ends.
             using (UpdatedDataSet set = new UpdatedDataSet(module.Node))
             {
-                data.Owner.CompareCacheAdapters[data.DataGuid].SetData(record, SetLiveDataOptions.BlockingResult,
+                data.Owner.CompareCacheAdapters[data.DataGuid].SetData(record, SetLiveDataOptions.None,
                     DateTime.UtcNow, set);
             }
 

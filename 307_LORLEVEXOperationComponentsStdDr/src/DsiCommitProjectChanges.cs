@@ -22,7 +22,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             if (workflowConfig.IsNull())
             {
                 // Ends the task when the workflow is not online, since OnlineNode is needed below.
-                token.ThrowIfEnding(new Result("Use this subroutine if you are using a Online Workflow Configuration.", ResultCode.InternalProblem));
+                token.ThrowIfEnding(new Result("Use this subroutine if you are using a Online Workflow Configuration."));
             }
 
             // A TempNode base has no real project, so the online node acts as the baseline.
@@ -41,8 +41,8 @@ namespace LORLEVEX.OperationComponents.StdDrive
         private NodeRecordInfo GetRecordsToDownload(INode projectNode, INode configuredNode)
         {
             INodeIuxmlAdapter nodeIuxmlAdapter = IuxmlAdapters.IuuxNodeAdapters[configuredNode.DataGuid];
-            NodeRecordInfo baseRecords = nodeIuxmlAdapter.GetData(projectNode, RecordTypes.Project, GetLiveDataOptions.BlockingResult);
-            NodeRecordInfo configuredRecords = nodeIuxmlAdapter.GetData(configuredNode, RecordTypes.Project, GetLiveDataOptions.BlockingResult);
+            NodeRecordInfo baseRecords = nodeIuxmlAdapter.GetData(projectNode, RecordTypes.AllConfig, GetLiveDataOptions.None);
+            NodeRecordInfo configuredRecords = nodeIuxmlAdapter.GetData(configuredNode, RecordTypes.AllConfig, GetLiveDataOptions.None);
 
             // Leaves only the records that differ from the baseline in configuredRecords.
             nodeIuxmlAdapter.RemoveIdenticalInformation(configuredRecords, configuredNode, baseRecords, projectNode);
@@ -56,7 +56,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             {
                 return;
             }
-            configuredNode.PushToNode(projectNode, RecordTypes.Project);
+            configuredNode.PushToNode(projectNode, RecordTypes.AllConfig);
         }
 
         private void DownloadChangesToDevice(TaskToken token, INode onlineNode, NodeRecordInfo recordInfo)
@@ -66,7 +66,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             {
                 // The changed records are first written into the online node's data, then
                 // downloaded, and the set is disposed before the download starts.
-                iuxmlAdapter.SetData(onlineNode, recordInfo, SetLiveDataOptions.BlockingResult, System.DateTime.UtcNow, updatedDataSet);
+                iuxmlAdapter.SetData(onlineNode, recordInfo, SetLiveDataOptions.None, System.DateTime.UtcNow, updatedDataSet);
             }
             DataToConnectionId id = new DataToConnectionId(onlineNode.DataGuid, onlineNode.Connection.PrimaryConnectionType);
             // The indexer throws when no download adapter is registered for this guid and

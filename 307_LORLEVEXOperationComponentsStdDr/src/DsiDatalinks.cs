@@ -34,7 +34,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 {
                     // Refreshes the online configuration from the device before comparing, so the
                     // comparison does not use stale cached values.
-                    uploadDeviceInfoRecords.UploadPiecemeal(token, RecordTypes.Configuration);
+                    uploadDeviceInfoRecords.UploadPiecemeal(token, RecordTypes.ConfigNvsData);
                 }
             }
             return CompareDatalinks(offlineModule, onlineModule);
@@ -46,10 +46,10 @@ namespace LORLEVEX.OperationComponents.StdDrive
             if (!offlineModule.TryGetCommIo(out IStdDriveCommIoClass offlineCommIo) ||
                 !onlineModule.TryGetCommIo(out IStdDriveCommIoClass onlineCommIo)) return true;
 
-            RecordInfo offline = offlineCommIo.Owner.CompareCacheAdapters[offlineCommIo.DataGuid].GetData(RecordTypes.Configuration,
-                    GetLiveDataOptions.BlockingResult);
-            RecordInfo online = onlineCommIo.Owner.CompareCacheAdapters[onlineCommIo.DataGuid].GetData(RecordTypes.Configuration,
-                    GetLiveDataOptions.BlockingResult);
+            RecordInfo offline = offlineCommIo.Owner.CompareCacheAdapters[offlineCommIo.DataGuid].GetData(RecordTypes.ConfigNvsData,
+                    GetLiveDataOptions.None);
+            RecordInfo online = onlineCommIo.Owner.CompareCacheAdapters[onlineCommIo.DataGuid].GetData(RecordTypes.ConfigNvsData,
+                    GetLiveDataOptions.None);
             return offline.Equals(online);
         }
 

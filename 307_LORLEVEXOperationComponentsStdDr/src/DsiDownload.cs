@@ -50,7 +50,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                     // so unmatched or incompatible ports keep their device values.
                     if (m_configuredNode.Ports.ContainsKey(port.Key) && m_configuredNode.AreModulesCompatible(port.Value, m_configuredNode.Ports[port.Key]) && m_baseNode.Ports[port.Key].IsNotNull())
                     {
-                        m_baseNode.Ports[port.Key].PushToModule(m_configuredNode.Ports[port.Key], RecordTypes.Project, updatedDataSet);
+                        m_baseNode.Ports[port.Key].PushToModule(m_configuredNode.Ports[port.Key], RecordTypes.AllConfig, updatedDataSet);
                     }
                 }
             }

@@ -50,7 +50,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                     // This read refreshes the status before the cached ControlIo value is checked
                     // below.
                     var commonStatus = GetCommonStatusForModule(item.Value);
-                    if (item.Value.ControlIo.CommonStatus.Data.Value.HasFlag(StdDriveCommonStatuses.UserLinkActive))
+                    if (item.Value.ControlIo.CommonStatus.Data.Value.HasFlag(StdDriveCommonStatuses.Active))
                     {
                         return true;
                     }
@@ -65,14 +65,14 @@ namespace LORLEVEX.OperationComponents.StdDrive
             StdDriveCommonStatuses data = status.Value;
             // A null port means a single drive; the flag passed is true when the drive is not
             // running.
-            PropertyChanged(new PortCheckBoxes(null, !data.HasFlag(StdDriveCommonStatuses.UserLinkActive)));
+            PropertyChanged(new PortCheckBoxes(null, !data.HasFlag(StdDriveCommonStatuses.Active)));
         }
 
         private bool IsDriveRunning()
         {
             if (m_node.IsMultiDrive) return CheckIfMultiDriveRunning();
 
-            return GetCommonStatusForModule(m_node.PrimaryModule).Value.HasFlag(StdDriveCommonStatuses.UserLinkActive);
+            return GetCommonStatusForModule(m_node.PrimaryModule).Value.HasFlag(StdDriveCommonStatuses.Active);
         }
 
         private Datum<StdDriveCommonStatuses> GetCommonStatusForModule(IModule module)
@@ -110,7 +110,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 }
             }
             // Separate callbacks let each port report its own status.
-            m_multiUpdater.CallbackData = CallbackData.Separate;
+            m_multiUpdater.CallbackData = CallbackData.OnlyChanged;
             m_multiUpdater.UpdateInterval = new TimeSpan(0, 0, 5);
             m_multiUpdater.Update += UpdaterCallback;
         }
@@ -120,7 +120,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             foreach (var item in e.CurrentUpdates)
             {
                 IStdDriveCommonStatusValue statusValue = (IStdDriveCommonStatusValue)item.ChangingData;
-                PropertyChanged(new PortCheckBoxes(((IStdDriveModuleData)statusValue.Manager).PortNumber, !statusValue.Data.Value.HasFlag(StdDriveCommonStatuses.UserLinkActive)));
+                PropertyChanged(new PortCheckBoxes(((IStdDriveModuleData)statusValue.Manager).PortNumber, !statusValue.Data.Value.HasFlag(StdDriveCommonStatuses.Active)));
             }
         }
 
@@ -128,7 +128,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
         {
             IStdDriveControlIoClass statusIo = onlineNode.PrimaryModule.ControlIo;
             m_updater = SingleUpdater.Create(statusIo.CommonStatus, new TimeSpan(0, 0, 5), GetDriveStateChanged);
-            m_updater.CallbackData = CallbackData.Separate;
+            m_updater.CallbackData = CallbackData.OnlyChanged;
 
         }
 

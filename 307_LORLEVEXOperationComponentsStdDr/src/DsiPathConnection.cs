@@ -1,6 +1,5 @@
 using LORLEVEX.Model;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.Extensions;
 using LORLEVEX.Model.DSI;
 using LORLEVEX.Model.DSI.DeviceInfo;
 using LORLEVEX.Model.DSI.Node;
@@ -8,7 +7,6 @@ using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.DeviceInfo;
 using LORLEVEX.Model.StdDrive.Router;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.Extensions;
 using LORLEVEX.Utilities.Message;
 using System;
 using System.Collections.Generic;
@@ -166,13 +164,13 @@ namespace LORLEVEX.OperationComponents.StdDrive
                     // counted, so they never mark a duplicate.
                     switch (networkType)
                     {
-                        case NetworkType.Ip:
+                        case NetworkType.EthernetIP:
                             NumOfIP += 1;
                             break;
-                        case NetworkType.Dnet:
+                        case NetworkType.DeviceNet:
                             NumOfDNet += 1;
                             break;
-                        case NetworkType.Cnet:
+                        case NetworkType.ControlNet:
                             NumOfCNet += 1;
                             break;
                     }

@@ -1,5 +1,4 @@
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.Extensions;
 using LORLEVEX.Model.Core.Iuxml;
 using LORLEVEX.Model.DSI;
 using LORLEVEX.Model.DSI.Node;
@@ -160,7 +159,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 // foreach order only while Ports is not changed during the loop.
                 if (PortUploadNecessary(portTokenArray[0], m_baseNode, port))
                 {
-                    port.Value.DeviceInfo.UploadPort.Read(portTokenArray[1], RecordTypes.Both);
+                    port.Value.DeviceInfo.UploadPort.Read(portTokenArray[1], RecordTypes.AllConfig);
                 }
 
                 // This completes the read share even when no read took place, so progress still
@@ -203,7 +202,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             // Look for unclassified records
             foreach (var record1 in new Dictionary<Guid, RecordInfo>(compareData1.ModuleDataRecords))
             {
-                DsiBaseDifferenceSelection viewModel = new DsiBaseDifferenceSelection(record1.Key, DeviceSources.Editor, DeviceSources.Device);
+                DsiBaseDifferenceSelection viewModel = new DsiBaseDifferenceSelection(record1.Key, DeviceSources.Project, DeviceSources.Device);
 
                 // Initialize the compare and get only the view models where differences exist
                 if (viewModel.InitializeCompare(compareData1, compareData2, offlineModule, onlineModule))
@@ -216,7 +215,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             // sides is normally handled in the previous loop.
             foreach (var record2 in new Dictionary<Guid, RecordInfo>(compareData2.ModuleDataRecords))
             {
-                DsiBaseDifferenceSelection viewModel = new DsiBaseDifferenceSelection(record2.Key, DeviceSources.Editor, DeviceSources.Device);
+                DsiBaseDifferenceSelection viewModel = new DsiBaseDifferenceSelection(record2.Key, DeviceSources.Project, DeviceSources.Device);
 
                 // Initialize the compare and get only the view models where differences exist
                 if (viewModel.InitializeCompare(compareData1, compareData2, offlineModule, onlineModule))
@@ -248,7 +247,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                     if (portSelection.IsIncompatibleChange && portSelection.ConfiguredModule.IsNotNull())
                     {
                         onlineNode.Ports[portSelection.ConfiguredModule.PortNumber].PushToModule(
-                            offlineNode.Ports[portSelection.ConfiguredModule.PortNumber], RecordTypes.Plus10000Hardware | RecordTypes.Unclassified, updates);
+                            offlineNode.Ports[portSelection.ConfiguredModule.PortNumber], RecordTypes.AllConfig, updates);
                     }
                 }
             }
@@ -344,7 +343,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                     {
                         using (var updates = new UpdatedDataSet(onlinePort.Value.Node))
                         {
-                            m_baseNode.Ports[onlinePort.Key].PushToModule(onlinePort.Value, RecordTypes.Both, updates);
+                            m_baseNode.Ports[onlinePort.Key].PushToModule(onlinePort.Value, RecordTypes.AllConfig, updates);
                         }
 
                         return false;

@@ -1,6 +1,4 @@
-using LORLEVEX.Model.Catalog;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.Core.Extensions;
 using LORLEVEX.Model.DSI;
 using LORLEVEX.Model.DSI.DpiExtensions;
 using LORLEVEX.Model.DSI.Node;
@@ -53,17 +51,17 @@ namespace LORLEVEX.OperationComponents.StdDrive
             foreach (var moduleToTokenBinding in onlineNode.Ports.Values.Zip(uploadPortTokens))
             {
                 // Always upload module record for DPI extensions
-                moduleToTokenBinding.Item1.DeviceInfo.UploadPort.Read(moduleToTokenBinding.Item2, typeof(IDsiDpiExtensionsClass).GUID, RecordTypes.Plus10000Hardware | RecordTypes.Unclassified);
+                moduleToTokenBinding.Item1.DeviceInfo.UploadPort.Read(moduleToTokenBinding.Item2, typeof(IDsiDpiExtensionsClass).GUID, RecordTypes.AllConfig);
 
                 if (moduleToTokenBinding.Item1.TryGetRouter(out routerClass))
                 {
                     // Always upload the important module record
-                    moduleToTokenBinding.Item1.DeviceInfo.UploadPort.Read(moduleToTokenBinding.Item2, routerClass.DataGuid, RecordTypes.Plus10000Hardware | RecordTypes.Unclassified);
+                    moduleToTokenBinding.Item1.DeviceInfo.UploadPort.Read(moduleToTokenBinding.Item2, routerClass.DataGuid, RecordTypes.AllConfig);
                 }
             }
 
             // Push the online node data into the configured node
-            onlineNode.PushToNode(offlineNode, RecordTypes.Both);
+            onlineNode.PushToNode(offlineNode, RecordTypes.AllConfig);
         }
     }
 }

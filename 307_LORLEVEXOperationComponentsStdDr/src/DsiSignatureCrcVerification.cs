@@ -59,9 +59,9 @@ namespace LORLEVEX.OperationComponents.StdDrive
 
             // The offline copy is read first and progress is reported at the halfway point, so
             // each read accounts for half of the bar.
-            offlineDeviceInfo.NVSCRC.ReadRetry(token);
+            offlineDeviceInfo.NVSCRC.ReadRetry(token, false);
             token.Progress.Report(0.5);
-            onlineDeviceInfo.NVSCRC.ReadRetry(token);
+            onlineDeviceInfo.NVSCRC.ReadRetry(token, false);
             token.Progress.Report(1.0);
 
             // Verify that the offline (editor device) CRC match or that the NVS CRC is invalid
@@ -91,9 +91,9 @@ namespace LORLEVEX.OperationComponents.StdDrive
         {
             // Both signatures are read before comparing, so the values reflect the current state
             // of each module rather than any cached data.
-            offlineDeviceInfo.AdcConfigSignature.ReadRetry(token);
+            offlineDeviceInfo.AdcConfigSignature.ReadRetry(token, false);
             token.Progress.Report(0.5);
-            onlineDeviceInfo.AdcConfigSignature.ReadRetry(token);
+            onlineDeviceInfo.AdcConfigSignature.ReadRetry(token, false);
             token.Progress.Report(1.0);
 
             // Verify that the offline (editor device) configuration signatures match or check for indicator of an invalid signature

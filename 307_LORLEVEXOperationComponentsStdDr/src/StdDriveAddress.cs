@@ -14,7 +14,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
     {
         public static void LoadOnlineAddress(TaskToken token, IStdDriveModule onlineModule)
         {
-            onlineModule.DeviceInfo.UploadPort.Read(token, typeof(IStdDriveRouterClass).GUID, RecordTypes.LiveDataUpdated);
+            onlineModule.DeviceInfo.UploadPort.Read(token, typeof(IStdDriveRouterClass).GUID, RecordTypes.AllLiveData);
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 return null;
             }
 
-            if (router.Network == NetworkType.EIP)
+            if (router.Network == NetworkType.EthernetIP)
             {
                 if (router.Ipv4 == null)
                 {
@@ -44,7 +44,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 // we initiailly uploaded the data in LoadOnlineAddress. We cannot read off the Ipv4 addresses via
                 // ReadRetry because we received a ConnectionTimeout, InvalidRecipientChannel, or UnsupportedUsage
                 // error from the ethernet adapter.
-                if (router.AddressSourceActual.Data.Value == AddressSource.FromParameter ||
+                if (router.AddressSourceActual.Data.Value == AddressSource.Parameters ||
                     router.Connection.IsOffline())
                 {
                     return router.Ipv4.IPAddressConfig.Data.Value.ToString();
@@ -68,12 +68,12 @@ namespace LORLEVEX.OperationComponents.StdDrive
             var router = GetRouter(connectedModule);
             // This assumes a router is present. A module without one throws NullReferenceException
             // here.
-            if (router.Network == NetworkType.EIP)
+            if (router.Network == NetworkType.EthernetIP)
             {
                 // The configured and active addresses are only required to agree when the address
                 // source is the parameter. Any other source counts as consistent, because the
                 // device chooses its own address.
-                return router.AddressSourceActual.Data.Value != AddressSource.FromParameter ||
+                return router.AddressSourceActual.Data.Value != AddressSource.Parameters ||
                        (router.Ipv4.IPAddressActual.Data.Value == router.Ipv4.IPAddressConfig.Data.Value &&
                         router.Ipv4.GatewayAddressActual.Data.Value == router.Ipv4.GatewayAddressConfig.Data.Value &&
                         router.Ipv4.SubnetMaskActual.Data.Value == router.Ipv4.SubnetMaskConfig.Data.Value);
@@ -127,7 +127,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
             var targetAdapter = target.Owner.RecordCacheAdapters[target.DataGuid];
 
             // reading from project cache
-            var record = sourceAdapter.GetData(RecordTypes.Actual);
+            var record = sourceAdapter.GetData(RecordTypes.AllLiveData, GetLiveDataOptions.None);
 
             if (record.IsNotNull())
             {
@@ -135,7 +135,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 // the set is disposed.
                 using (var changeSet = new UpdatedDataSet(target.Node))
                 {
-                    targetAdapter.SetData(record, SetLiveDataOptions.LiveDataUpdated, DateTime.UtcNow, changeSet);
+                    targetAdapter.SetData(record, SetLiveDataOptions.None, DateTime.UtcNow, changeSet);
                 }
             }
         }

@@ -69,7 +69,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
         public bool DoesPortContainLanguage(byte portNumber, StdDriveLanguage language)
         {
             // If a port returns null, default to true and the language does not need to change
-            return !m_node.Ports.ContainsKey(portNumber) || m_node.Ports[portNumber].ModuleId.GetLanguagesWithDatabases().Contains(language);
+            return !m_node.Ports.ContainsKey(portNumber) || StdDriveHelper.GetLanguagesWithDatabases(m_node.Ports[portNumber].ModuleId).Contains(language);
         }
     }
 }

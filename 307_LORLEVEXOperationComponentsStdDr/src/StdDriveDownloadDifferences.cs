@@ -94,7 +94,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 // cancelled from outside and reports no progress.
                 using (var token = new TaskToken())
                 {
-                    port.DeviceInfo.UploadPort.Read(token, typeof(IDpiRatingTableClass).GUID, RecordTypes.Actual);
+                    port.DeviceInfo.UploadPort.Read(token, typeof(IDpiRatingTableClass).GUID, RecordTypes.AllLiveData);
                 }
             }
         }

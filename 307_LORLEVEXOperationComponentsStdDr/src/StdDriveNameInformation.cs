@@ -1,6 +1,7 @@
 using System;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.StdDrive.Node;
+using LORLEVEX.Utilities;
 
 namespace LORLEVEX.OperationComponents.StdDrive
 {
@@ -40,8 +41,8 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 using (var changeSet = new UpdatedDataSet(m_configuredNode))
                 {
                     m_configuredNode.Ports[port.Key].Data.GetValue<Model.Core.AddIns.NameDescription.INameDescriptionClass>().SetLiveData(
-                        m_baseNode.Ports[port.Key].Data.GetValue<Model.Core.AddIns.NameDescription.INameDescriptionClass>().GetLiveData(RecordTypes.LiveDataUpdated),
-                        SetLiveDataOptions.LiveDataUpdated,
+                        m_baseNode.Ports[port.Key].Data.GetValue<Model.Core.AddIns.NameDescription.INameDescriptionClass>().GetLiveData(RecordTypes.AllConfig, GetLiveDataOptions.None),
+                        SetLiveDataOptions.None,
                         DateTime.UtcNow,
                         changeSet);
                 }

@@ -53,7 +53,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
       IStdDriveNode cacheNode = (IStdDriveNode)m_offlineNode.CloneAndInitOffline();
 
       //Apply changed parameters from the online to the cache
-      m_onlineNode.PushToNode(cacheNode, RecordTypes.Writable);
+      m_onlineNode.PushToNode(cacheNode, RecordTypes.AllConfig);
       return cacheNode;
     }
     /// <summary>
@@ -103,14 +103,14 @@ namespace LORLEVEX.OperationComponents.StdDrive
             // an incompatible module keeps its defaults.
             if ((m_offlineNode).AreModulesCompatible(m_offlineNode.Ports[module.Key], module.Value))
             {
-              m_offlineNode.Ports[module.Key].PushToModule(module.Value, RecordTypes.Writable, updateMarker);
+              m_offlineNode.Ports[module.Key].PushToModule(module.Value, RecordTypes.AllConfig, updateMarker);
             }
           }
         }
       }
 
       //Apply changes in the cache to the offline node
-      cacheNode.PushToNode(m_offlineNode, RecordTypes.Writable);
+      cacheNode.PushToNode(m_offlineNode, RecordTypes.AllConfig);
     }
     /// <summary>
     /// A module counts as optional only if it is a temporary device and its name description marks

@@ -97,7 +97,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                             // Wait for user response
                             token.AwaitUserInput(confirmReset);
                             // If they confirmed
-                            if (confirmReset.ConfigureChoice == ConfigureCheck.Confirm)
+                            if (confirmReset.ConfigureChoice == ConfigureCheck.Reset)
                             {
                                 // Figure out which ports to reset
                                 var doNotResetPorts = (disableReset)
@@ -117,7 +117,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                             }
                             break;
                         }
-                    case ConfigureCheck.Choose:
+                    case ConfigureCheck.Retain:
                         {
                             // Marks every project selection as chosen and applies them all,
                             // keeping the configured values.

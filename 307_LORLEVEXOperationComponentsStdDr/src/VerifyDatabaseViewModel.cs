@@ -63,14 +63,14 @@ namespace LORLEVEX.OperationComponents.StdDrive
         {
             // An empty result means every language is now present, so the dialog finishes as if
             // the user had chosen Continue.
-            var neededDatabases = m_onlineNode.GetMissingLanguages(DbLanguagesToCreate.Compiled);
+            var neededDatabases = m_onlineNode.GetMissingLanguages(DbLanguagesToCreate.Software);
             if (neededDatabases.Count > 0)
             {
                 UpdateDatabaseList(neededDatabases);
                 return;
             }
             DatabasesV2.DatabasesUpdated -= DatabasesV2_DatabasesUpdated;
-            ProcessUserInput(UserInput.Continue);
+            ProcessUserInput(UserInput.Finish);
         }
 
         private void SetupViewModel()
@@ -90,7 +90,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 m_buttons.Add(new Tuple<string, ICommand>(Resources.Button_Cancel, new RelayCommand(CancelCommand)));
             }
 
-            NeededDatabases = new ObservableCollection<string>(m_onlineNode.GetMissingLanguages(DbLanguagesToCreate.Compiled));
+            NeededDatabases = new ObservableCollection<string>(m_onlineNode.GetMissingLanguages(DbLanguagesToCreate.Software));
         }
 
         private void CancelCommand(object obj)
@@ -102,7 +102,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
         private void CreateDatabasesCommand(object obj)
         {
             DatabasesV2.DatabasesUpdated -= DatabasesV2_DatabasesUpdated;
-            ProcessUserInput(UserInput.Continue);
+            ProcessUserInput(UserInput.Finish);
         }
 
         private void UpdateDatabaseList(List<string> databases)

@@ -65,13 +65,13 @@ namespace LORLEVEX.OperationComponents.StdDrive
             m_taskToken = token;
 
             var node = ((IStdDriveNode)WorkflowConfiguration.ConfiguredNode);
-            var dbs = node.GetMissingLanguages(DbLanguagesToCreate.Default);
+            var dbs = node.GetMissingLanguages(DbLanguagesToCreate.Software);
             // Only when languages are missing is the dialog shown; afterwards the list is checked
             // again, because the user may have created them from the dialog.
             if (dbs.Count > 0)
             {
                 m_taskToken.AwaitUserInput(new VerifyDatabaseViewModel((IStdDriveNode)WorkflowConfiguration.ConfiguredNode));
-                dbs = node.GetMissingLanguages(DbLanguagesToCreate.Default);
+                dbs = node.GetMissingLanguages(DbLanguagesToCreate.Software);
                 if (dbs.Count > 0)
                 {
                     ((IStdDriveNode)WorkflowConfiguration.ConfiguredNode).Utility.CreateLanguageDbs(m_taskToken,

@@ -68,7 +68,7 @@ namespace LORLEVEX.OperationComponents.StdDrive
 
         private void ContinueMethod(object obj)
         {
-            this.ProcessUserInput(UserInput.Continue);
+            this.ProcessUserInput(UserInput.Finish);
         }
     }
 }

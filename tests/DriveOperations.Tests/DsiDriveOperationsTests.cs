@@ -62,7 +62,7 @@ namespace DriveOperations.Tests
                     else if (e.InputRequest is CompareViewModel compare)
                     {
                         rows.AddRange(compare.DifferencesList.SelectMany(p => p.DifferenceSelections).OfType<BaseDataGridViewModel>()
-                            .SelectMany(v => v.DataGridObjects).Select(r => r.Header + ": " + r.ProjectText + " / " + r.ConfiguredText));
+                            .SelectMany(v => v.DataGridObjects ?? Enumerable.Empty<DataGridDisplayObject>()).Select(r => r.Header + ": " + r.ProjectText + " / " + r.ConfiguredText));
                         compare.ProcessUserInput(UserInput.Finish);
                     }
                 };

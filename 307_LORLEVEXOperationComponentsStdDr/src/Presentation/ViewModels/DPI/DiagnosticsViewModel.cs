@@ -10,7 +10,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
     public class DiagnosticsViewModel : ParametersViewModel
     {
         public DiagnosticsViewModel()
-            : base(typeof(IDpiDiagnosticsClass).GUID, DeviceSources.DeviceSources_Configured)
+            : base(typeof(IDpiDiagnosticsClass).GUID, DeviceSources.Device)
         {
         }
 

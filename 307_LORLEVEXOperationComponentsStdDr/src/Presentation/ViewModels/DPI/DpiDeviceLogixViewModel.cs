@@ -2,7 +2,6 @@ using System;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.DeviceLogix;
-using LORLEVEX.OperationComponents.StdDrive.Models;
 using LORLEVEX.OperationComponents.StdDrive.Properties;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.DeviceLogix;
@@ -25,7 +24,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
             get { return typeof(IDpiDeviceLogixClass).GUID; }
         }
 
-        public CompareResult DlxCompareResult { get; private set; }
+        public LORLEVEX.Utilities.DeviceLogix.CompareResult DlxCompareResult { get; private set; }
 
         public DpiCompareInfo ProjectModule { get; private set; }
 
@@ -34,7 +33,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
         // Private member fields 
         private string m_diffString = string.Empty;
 
-        public DpiDeviceLogixViewModel() : base(DeviceSources.DeviceSources_Configured, DeviceSources.DeviceSources_Actual)
+        public DpiDeviceLogixViewModel() : base(DeviceSources.Device, DeviceSources.Device)
         {
             this.Title = Resources.DeviceLogix;
         }
@@ -148,7 +147,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
                 {
                     moduleData = port.Node.Ports[port.Number].DefaultModule.DeviceLogix;
                     moduleData.Owner.CompareCacheAdapters[moduleData.DataGuid].SetData(record,
-                        SetLiveDataOptions.Accepted, DateTime.UtcNow, updatedDataSet);
+                        SetLiveDataOptions.None, DateTime.UtcNow, updatedDataSet);
                 }
             }
 

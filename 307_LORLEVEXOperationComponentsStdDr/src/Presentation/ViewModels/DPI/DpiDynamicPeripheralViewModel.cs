@@ -1,7 +1,6 @@
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.DynamicPeripheral;
-using LORLEVEX.OperationComponents.DPI.Models;
 
 namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
 {
@@ -13,7 +12,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
         /// <summary>
         /// Standard ctor for the view model.
         /// </summary>
-        public DpiDynamicPeripheralViewModel() : base(typeof(IDpiDynamicPeripheralClass).GUID, DeviceSources.DeviceSources_Configured)
+        public DpiDynamicPeripheralViewModel() : base(typeof(IDpiDynamicPeripheralClass).GUID, DeviceSources.Device)
         {
             // Always reported equal, so this module never shows as differing.
             this.IsEqual = true;

@@ -25,7 +25,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
         /// <summary>
         ///     Constructor
         /// </summary>
-        public DpiUserTextViewModel() : base(typeof(IDpiDeviceInfoClass).GUID, DeviceSources.New, DeviceSources.Online) { }
+        public DpiUserTextViewModel() : base(typeof(IDpiDeviceInfoClass).GUID, DeviceSources.Project, DeviceSources.Device) { }
 
         /// <summary>
         ///     Gets the new and pending User Text data.

@@ -82,12 +82,12 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
         /// <param name="moduleGuid">GUID of the associated module.</param>
         /// <param name="availableSources">Data sources available for comparison.</param>
         /// <param name="selectedSource">Selected source of comparison.</param>
-        public ParametersViewModel(Guid moduleGuid, DeviceSources availableSources, DeviceSources selectedSource = DeviceSources.Online) : base(moduleGuid, availableSources, selectedSource) { }
+        public ParametersViewModel(Guid moduleGuid, DeviceSources availableSources, DeviceSources selectedSource = DeviceSources.Device) : base(moduleGuid, availableSources, selectedSource) { }
 
         /// <summary>
         ///     Default instance constructor.
         /// </summary>
-        public ParametersViewModel() : base(typeof(IDpiParametersClass).GUID, DeviceSources.New, DeviceSources.Online) { }
+        public ParametersViewModel() : base(typeof(IDpiParametersClass).GUID, DeviceSources.Project, DeviceSources.Device) { }
 
         /// <summary>
         ///     For the given comparison type, returns the differences of the configured parameters vs. the project parameters.
@@ -196,7 +196,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
                     // for this conversion.
                     var itemInternal = DpiParameterData.Create(parameterInfo.Value.Value, GetParameterInfo(module, parameterNumber).Descriptor);
                     var dataInternal = new Datum<DpiParameterData>(itemInternal, itemInternal.ToString(), (long)parameterInfo.Value.Value, DateTime.MinValue);
-                    Datum<DpiParameterData> dataScaled = GetParameterInfo(module, parameterNumber).ConvertInternalToScaled(dataInternal, MMDVType.Actual);
+                    Datum<DpiParameterData> dataScaled = GetParameterInfo(module, parameterNumber).ConvertInternalToScaled(dataInternal, MMDVType.Value);
 
                     if (name == string.Empty)
                     {

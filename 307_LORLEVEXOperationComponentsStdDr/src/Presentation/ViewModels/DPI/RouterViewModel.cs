@@ -51,7 +51,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
         /// <summary>
         ///     Constructor
         /// </summary>
-        public RouterViewModel() : base(typeof(IDpiRouterClass).GUID, DeviceSources.New, DeviceSources.Online) { }
+        public RouterViewModel() : base(typeof(IDpiRouterClass).GUID, DeviceSources.Project, DeviceSources.Device) { }
 
         /// <summary>
         ///     Gets the Ip Address and Subnet mask difference objects.
@@ -63,15 +63,15 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
             var datagridRows = new List<DataGridDisplayObject>();
             // Must run first, since every difference method reads the router data chosen here.
             SetRouterProperties();
-            if (StdDriveAddress.GetNetworkType(ProjectModule.PortInfo.DefaultModule) == NetworkType.ExternalIP)
+            if (StdDriveAddress.GetNetworkType(ProjectModule.PortInfo.DefaultModule) == NetworkType.EthernetIP)
             {
                 GetIpAddressDifference(datagridRows);
                 GetSubnetDifference(datagridRows);
                 GetGatewayDifference(datagridRows);
                 GetAddressSourceDifference(datagridRows);
             }
-            if (StdDriveAddress.GetNetworkType(ProjectModule.PortInfo.DefaultModule) == NetworkType.SinglaByte_10 ||
-                StdDriveAddress.GetNetworkType(ProjectModule.PortInfo.DefaultModule) == NetworkType.SinglaByte_16)
+            if (StdDriveAddress.GetNetworkType(ProjectModule.PortInfo.DefaultModule) == NetworkType.DeviceNet ||
+                StdDriveAddress.GetNetworkType(ProjectModule.PortInfo.DefaultModule) == NetworkType.ControlNet)
             {
                 GetSingleByteAddressDifference(datagridRows);
                 GetAddressSourceDifference(datagridRows);
@@ -149,8 +149,8 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
         {
             // The project read is awaited before the configured one starts, so the two reads run
             // one after the other.
-            await ProjectModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.IPAddressActual.ReadAsync();
-            await ConfiguredModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.IPAddressActual.ReadAsync();
+            await DataExtensions.ReadAsync(ProjectModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.IPAddressActual);
+            await DataExtensions.ReadAsync(ConfiguredModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.IPAddressActual);
         }
 
         /// <summary>
@@ -186,8 +186,8 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
         /// </summary>
         private async void ReadActualSubnet()
         { 
-            await ProjectModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.SubnetMaskActual.ReadAsync();
-            await ConfiguredModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.SubnetMaskActual.ReadAsync();
+            await DataExtensions.ReadAsync(ProjectModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.SubnetMaskActual);
+            await DataExtensions.ReadAsync(ConfiguredModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.SubnetMaskActual);
         }
 
         /// <summary>
@@ -223,8 +223,8 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
         /// </summary>
         private async void ReadGatewayAddress()
         {
-            await ProjectModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.GatewayAddressActual.ReadAsync();
-            await ConfiguredModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.GatewayAddressActual.ReadAsync();
+            await DataExtensions.ReadAsync(ProjectModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.GatewayAddressActual);
+            await DataExtensions.ReadAsync(ConfiguredModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.GatewayAddressActual);
         }
 
         /// <summary>
@@ -262,8 +262,8 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
         /// </summary>
         private async void ReadSingleByteAddress()
         {
-            await ProjectModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().SingleByte.SingleByteAddressActual.ReadAsync();
-            await ConfiguredModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().SingleByte.SingleByteAddressActual.ReadAsync();
+            await DataExtensions.ReadAsync(ProjectModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().SingleByte.SingleByteAddressActual);
+            await DataExtensions.ReadAsync(ConfiguredModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().SingleByte.SingleByteAddressActual);
         }
 
         /// <summary>
@@ -301,8 +301,8 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
         /// </summary>
         private async void ReadActualSource()
         {
-            await ProjectModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().AddressSourceActual.ReadAsync();
-            await ConfiguredModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().AddressSourceActual.ReadAsync();
+            await DataExtensions.ReadAsync(ProjectModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().AddressSourceActual);
+            await DataExtensions.ReadAsync(ConfiguredModule.PortInfo.DefaultModule.Data.GetValue<IStdDriveRouterClass>().AddressSourceActual);
         }
     }
 }

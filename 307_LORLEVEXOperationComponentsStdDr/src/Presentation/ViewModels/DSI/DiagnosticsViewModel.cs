@@ -17,7 +17,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
     public override string PropertyHeader => Resources.Compare_DiagnosticItem;
 
     public DiagnosticsViewModel()
-      : base(typeof (IDsiDiagnosticsClass).GUID, DeviceSources.Configured, DeviceSources.Online)
+      : base(typeof (IDsiDiagnosticsClass).GUID, DeviceSources.Device, DeviceSources.Device)
     {
     }
 

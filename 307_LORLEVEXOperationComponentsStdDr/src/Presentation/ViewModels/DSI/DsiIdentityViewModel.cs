@@ -63,7 +63,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
         }
 
         public DsiIdentityViewModel()
-          : base(Guid.Empty, DeviceSources.Project, DeviceSources.Online)
+          : base(Guid.Empty, DeviceSources.Project, DeviceSources.Device)
         {
         }
 

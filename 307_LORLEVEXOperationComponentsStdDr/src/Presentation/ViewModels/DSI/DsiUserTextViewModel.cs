@@ -14,7 +14,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
     public class DsiUserTextViewModel : DsiBaseDifferenceSelection
     {
         public DsiUserTextViewModel()
-            : base(typeof(Model.DSI.DpiExtensions.IDsiDpiExtensionsClass).GUID, DeviceSources.DeviceSources_Configured)
+            : base(typeof(Model.DSI.DpiExtensions.IDsiDpiExtensionsClass).GUID, DeviceSources.Device)
         {
         }
         

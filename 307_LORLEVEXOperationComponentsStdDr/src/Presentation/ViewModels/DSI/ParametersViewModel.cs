@@ -17,7 +17,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
         public ParametersViewModel(
             System.Guid moduleGuid,
             DeviceSources availableSources,
-            DeviceSources selectedSource = DeviceSources.DeviceSources_Both)
+            DeviceSources selectedSource = DeviceSources.ProjectAndDevice)
             : base(moduleGuid, availableSources, selectedSource)
         {
         }
@@ -26,7 +26,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
         /// Parameterless form compares the parameters class against the configured source only.
         /// </summary>
         public ParametersViewModel()
-            : base(typeof(Model.DSI.Parameters.IDsiParametersClass).GUID, DeviceSources.DeviceSources_Configured)
+            : base(typeof(Model.DSI.Parameters.IDsiParametersClass).GUID, DeviceSources.Device)
         {
         }
 
@@ -92,7 +92,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
 
                 var internalData = new Datum<DsiInternalValue>(iv, iv.ToString(), generic_data.Value.Value, System.DateTime.MinValue);
 
-                var scaledData = GetParameterInfo(module, parameterNumber).ConvertInternalToScaled(internalData);
+                var scaledData = GetParameterInfo(module, parameterNumber).ConvertInternalToScaled(internalData, false);
 
                 // Set only once, so a name already taken from the project side is not overwritten
                 // by the configured side.

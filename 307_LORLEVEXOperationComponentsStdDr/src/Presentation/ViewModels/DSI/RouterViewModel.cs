@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DSI;
-using LORLEVEX.OperationComponents.StdDrive.Models;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.DSI.Router;
 using LORLEVEX.Model.StdDrive.Router;
@@ -19,7 +18,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
     class RouterViewModel : DsiBaseDifferenceSelection
     {
         public RouterViewModel()
-            : base(typeof(Model.DSI.Router.IDsiRouterClass).GUID, DeviceSources.DeviceSources_Configured)
+            : base(typeof(Model.DSI.Router.IDsiRouterClass).GUID, DeviceSources.Device)
         {
         }
 
@@ -66,7 +65,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
             // without checks.
             SetRouterProperties();
 
-            if (StdDriveAddress.GetNetworkType(ProjectModule) == NetworkType.Ethernet)
+            if (StdDriveAddress.GetNetworkType(ProjectModule) == NetworkType.EthernetIP)
             {
                 GetIpAddressDifference(datagridRows);
                 GetSubnetDifference(datagridRows);
@@ -77,7 +76,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
             // DeviceNet and RS485 use a single-byte node address instead of IP settings; other
             // network types give no rows.
             if (StdDriveAddress.GetNetworkType(ProjectModule) == NetworkType.DeviceNet ||
-                StdDriveAddress.GetNetworkType(ProjectModule) == NetworkType.RS485)
+                StdDriveAddress.GetNetworkType(ProjectModule) == NetworkType.ControlNet)
             {
                 GetSingleByteAddressDifference(datagridRows);
                 GetAddressSourceDifference(datagridRows);
@@ -137,8 +136,8 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
         /// </summary>
         private async void ReadActualIp()
         {
-            await ProjectModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.IPAddressActual.ReadAsync();
-            await ConfiguredModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.IPAddressActual.ReadAsync();
+            await DataExtensions.ReadAsync(ProjectModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.IPAddressActual);
+            await DataExtensions.ReadAsync(ConfiguredModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.IPAddressActual);
         }
 
         private void GetSubnetDifference(List<DataGridDisplayObject> datagridRows)
@@ -171,8 +170,8 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
 
         private async void ReadActualSubnet()
         {
-            await ProjectModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.SubnetMaskActual.ReadAsync();
-            await ConfiguredModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.SubnetMaskActual.ReadAsync();
+            await DataExtensions.ReadAsync(ProjectModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.SubnetMaskActual);
+            await DataExtensions.ReadAsync(ConfiguredModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.SubnetMaskActual);
         }
 
         private void GetGatewayDifference(List<DataGridDisplayObject> datagridRows)
@@ -205,8 +204,8 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
 
         private async void ReadGatewayAddress()
         {
-            await ProjectModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.GatewayAddressActual.ReadAsync();
-            await ConfiguredModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.GatewayAddressActual.ReadAsync();
+            await DataExtensions.ReadAsync(ProjectModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.GatewayAddressActual);
+            await DataExtensions.ReadAsync(ConfiguredModule.Data.GetValue<IStdDriveRouterClass>().Ipv4.GatewayAddressActual);
         }
 
         private void GetSingleByteAddressDifference(List<DataGridDisplayObject> datagridRows)
@@ -245,8 +244,8 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
 
         private async void ReadSingleByteAddress()
         {
-            await ProjectModule.Data.GetValue<IStdDriveRouterClass>().SingleByte.SingleByteAddressActual.ReadAsync();
-            await ConfiguredModule.Data.GetValue<IStdDriveRouterClass>().SingleByte.SingleByteAddressActual.ReadAsync();
+            await DataExtensions.ReadAsync(ProjectModule.Data.GetValue<IStdDriveRouterClass>().SingleByte.SingleByteAddressActual);
+            await DataExtensions.ReadAsync(ConfiguredModule.Data.GetValue<IStdDriveRouterClass>().SingleByte.SingleByteAddressActual);
         }
 
         /// <summary>
@@ -283,8 +282,8 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DSI
 
         private async void ReadActualSource()
         {
-            await ProjectModule.Data.GetValue<IStdDriveRouterClass>().AddressSourceActual.ReadAsync();
-            await ConfiguredModule.Data.GetValue<IStdDriveRouterClass>().AddressSourceActual.ReadAsync();
+            await DataExtensions.ReadAsync(ProjectModule.Data.GetValue<IStdDriveRouterClass>().AddressSourceActual);
+            await DataExtensions.ReadAsync(ConfiguredModule.Data.GetValue<IStdDriveRouterClass>().AddressSourceActual);
         }
 
     }

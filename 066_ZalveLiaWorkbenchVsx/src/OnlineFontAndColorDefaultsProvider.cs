@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell.Interop;
+using __FONTFLAGS = Microsoft.VisualStudio.TextManager.Interop.FONTFLAGS;
 
 namespace ZalveLia.Workbench.Vsx
 {

@@ -7,7 +7,6 @@ using Microsoft.Build.Framework;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.Win32;
 using Microsoft.VisualStudio.Shell;
-using ZalveLia.Acf.SolutionTree.Aam;
 using SELDALOR.AutomationInterface.Micro800.Types;
 using SELDALOR.AutomationInterface.Types;
 using ZalveLia.MLConverter.CAMCCW;
@@ -15,6 +14,8 @@ using ZalveLia.MLConverter.Vsx;
 using SELDALOR.AutomationInterface;
 using ZalveLia.MLConverter.Globalization;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
+using Microsoft.VisualStudio;
 
 namespace ZalveLia.MLConverter.Vsx
 {
@@ -62,7 +63,7 @@ namespace ZalveLia.MLConverter.Vsx
         public void Save()
         {
             // Get a reference to the IVsUIShell
-            var shell = ServiceProviderContainer.Instance.ServiceProvider.GetService(typeof(SVsUIShell)) as IVsUIShell;
+            var shell = Singleton<ServiceProviderContainer>.Instance.ServiceProvider.GetService(typeof(SVsUIShell)) as IVsUIShell;
 
             if (shell == null)
                 throw new InvalidOperationException("SvsUIShell service is unavailable.");

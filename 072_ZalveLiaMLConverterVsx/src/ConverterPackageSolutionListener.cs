@@ -1,11 +1,10 @@
 using System;
 using ZalveLia.Acf.VsxBase.Project;
 using ZalveLia.Acf.Aam;
-using ZalveLia.Acf.SolutionTree.Aam;
-using ZalveLia.Acf.SolutionTree.Aam.File;
 using Microsoft.VisualStudio.TextManager.Interop;
 using Microsoft.VisualStudio.Shell.Interop;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 
 namespace ZalveLia.MLConverter.Vsx
 {

@@ -4,8 +4,6 @@ using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio;
 using System.Windows;
 using ZalveLia.Acf.VsxBase.Window;
-using ZalveLia.Acf.SolutionTree.Aam;
-using ZalveLia.Acf.SolutionTree.Aam.Content;
 
 namespace ZalveLia.MLConverter.Vsx
 {

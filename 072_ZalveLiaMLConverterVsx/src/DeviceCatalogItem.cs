@@ -3,7 +3,6 @@ using System.Windows.Media;
 using SELDALOR.AutomationInterface.Micro800.Types.DeviceInfo;
 using SELDALOR.AutomationInterface.Types.DeviceInfo;
 using ZalveLia.Workbench.Wpf.Utility;
-using ZalveLia.Workbench.Wpf.Devices;
 using System.Data;
 
 namespace ZalveLia.MLConverter.Vsx

@@ -22,7 +22,7 @@ namespace ZalveLia.MLConverter.Vsx
             var configFileName = assemblyName + "LogConfig.xml";
             var logFileName = assemblyName + ".log";
             // Resource.LogConfig is passed alongside the config file name and the log file name.
-            Log.ConfigureXmlLogger(configFileName, logFileName, Resource.LogConfig);  // changes the default log filename
+            ZalveLia.Setup.Log.ConfigureXmlLogger(configFileName, logFileName, Resource.LogConfig);  // changes the default log filename
             return logger;
         }
     }

@@ -18,6 +18,7 @@ using ZalveLia.MLConverter.CAMCCW;
 using ZalveLia.MLConverter.Globalization;
 using ZalveLia.MLConverter.Mapping;
 using ZalveLia.DotNet.Util;
+using ZalveLia.Acf.Core.Rights;
 using Microsoft.Build.Framework;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -56,7 +57,7 @@ namespace ZalveLia.MLConverter.Vsx
     [SuppressMessage("Microsoft.Design", "CA1001:Types that own disposable fields should be disposable",
         Justification =
             "The Package base class is not IDisposable but it implements a Close() method that is called by VS to release ressources through a virtual Dispose(bool) method. This is a strange implementation that is not compliant with guidelines but we have to live with it. We could mark this class IDisposable but it would give a wrong message that we somehow need to call Dispose() which is not the case.")]
-    public sealed class MlConverterPackage : Package
+    public sealed partial class MlConverterPackage : Package
     {
         #region Const
         /// <summary>

@@ -23,6 +23,8 @@ namespace ZalveLia.Workbench.ParameterWindow.Vsx
 
     using ZalveLia.Acf.Control.Iec61131;
 
+    using ProjectType = ZalveLia.Acf.ProjectType;
+
 
     /// <summary>
     /// Loads automatically once a solution exists, so the command handlers below are wired before
@@ -134,7 +136,7 @@ namespace ZalveLia.Workbench.ParameterWindow.Vsx
             }
             else
             {
-                status = AcfCommandStatus.None;
+                status = AcfCommandStatus.NONE;
             }
         }
 

@@ -14,7 +14,6 @@ namespace ZalveLia.Workbench.ParameterWindow.Vsx
     using ZalveLia.Acf.Control.Iec61131;
     using ZalveLia.Acf.Core.Authoring;
     using ZalveLia.Acf.Core.Shell;
-    using ZalveLia.Acf.View;
     using ZalveLia.Acf.VsxBase.Project;
     using ZalveLia.Acf.VsxBase.Shell;
     using ZalveLia.Acf.VsxBase.Utility;

@@ -8,16 +8,14 @@ using System.Globalization;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Shell;
-using ZalveLia.Acf.Vsx;
 using Microsoft.VisualStudio.Shell;
 using ZalveLia.ObviFen.Workbench.DeviceView;
 using ZalveLia.ObviFen.Workbench.DeviceView.Core.Authoring;
-using ZalveLia.ObviFen.Workbench.DeviceView.Navigation;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Acf.VsxBase.Shell;
 using ZalveLia.Workbench.Core.Authoring;
 using ZalveLia.Workbench.DeviceView.Navigation;
-using ZalveLia.Workbench.DeviceView.Core.Authoring;
+using ProjectType = ZalveLia.Acf.ProjectType;
 
 namespace ZalveLia.ObviFen.Workbench.DeviceView.Vsx
 {
@@ -151,7 +149,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Vsx
 		void failoverConfiguration_Query( IAcfTreeNode node, ref AcfCommandStatus status, ref string text )
 		{
 			// Default to disable
-			status = AcfCommandStatus.Disable;
+			status = AcfCommandStatus.SUPPORTED;
 
 			// A null node or selection leaves the command disabled instead of throwing while the
 			// menu is being built.

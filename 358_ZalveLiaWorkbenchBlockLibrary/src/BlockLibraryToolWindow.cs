@@ -10,7 +10,6 @@ using Microsoft.VisualStudio.Shell.Interop;
 
 using ZalveLia.Acf;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.Authoring.Model;
 using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.VsxBase.Shell;

@@ -39,7 +39,7 @@ namespace ZalveLia.Workbench.DeviceView.Vsx
                             TemplateDir = @"..\..\Templates",
                             NameResourceID = 105,
                             DefaultName = "DeviceViewPackage")]
-    [ProvideEditorLogicalView(typeof(EditorFactory), VSConstants.LOGVIEWID.Primary_string)]
+    [ProvideEditorLogicalView(typeof(EditorFactory), "{00000000-0000-0000-0000-000000000000}")]
 
     [ProvideKeyBindingTable(DeviceViewVsx.guidDeviceViewVsxEditorFactoryString ,
                             102)]

@@ -14,7 +14,6 @@ using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Workbench.DeviceView.Model;
 using ZalveLia.Workbench.DeviceView.UI;
 using ZalveLia.Workbench.Aam.Deployment;
-using ZalveLia.Workbench.DeviceView.Common;
 namespace ZalveLia.Workbench.DeviceView.Vsx
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 
 using Microsoft.VisualStudio.Shell;
-using ZalveLia.Acf.Vsx.Base;
 
 namespace ZalveLia.Workbench.Vsx.ToolsOptions
 {

@@ -43,6 +43,31 @@ namespace ZalveLia.MLConverter
             base.Shutdown();
         }
 
+        /// <summary>
+        /// Writes a report of the given events alone (a failure found before the converter runs):
+        /// the project-started entry and each error, warning and message, in order.
+        /// </summary>
+        public void ConversionError(IEnumerable<BuildEventArgs> events)
+        {
+            _rows.Clear();
+            foreach (var e in events)
+            {
+                if (e is BuildErrorEventArgs)
+                {
+                    EventSourceErrorRaised(this, (BuildErrorEventArgs)e);
+                }
+                else if (e is BuildWarningEventArgs)
+                {
+                    EventSourceWarningRaised(this, (BuildWarningEventArgs)e);
+                }
+                else
+                {
+                    AddRow(ConversionReportDecorate.Message, string.Empty, 0, 0, e.Message);
+                }
+            }
+            WriteReport(Parameters);
+        }
+
         private void WriteReport(string path)
         {
             var directory = Path.GetDirectoryName(path);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Workbench.Core.Authoring;
-using ZalveLia.Acf.Control.Iec61131.Aam;
 using ZalveLia.Workbench.Aam.Deployment;
 
 using ZalveLia.Workbench.Aam.Core.Authoring;

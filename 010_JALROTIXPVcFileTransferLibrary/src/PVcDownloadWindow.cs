@@ -245,7 +245,7 @@ namespace JALROTIX.PVcFileTransferLibrary
                 if (id.MajorRevision >= IXL_AUTHENTICATION_VERSION)
                 {
                     IXL ixl = new IXL(driver);
-                    if (ixl.GetKeyedState() == IXLStandard.KeyedState.eKeyedStateUnKeyed)
+                    if (ixl.GetKeyedState() == IXLStandard.KeyedState.Idle_Protected)
                     {
                         TerminalProtected = true;
                         byte[] AuthenticationInfo = ApplicationSettingUtil.GetAuthenticationInfo(CIPDevicePath);
@@ -794,7 +794,7 @@ namespace JALROTIX.PVcFileTransferLibrary
             {
                 IXL ixl = new IXL(driver);
 
-                if (ixl.GetKeyedState() == IXLStandard.KeyedState.eKeyedStateUnKeyed)
+                if (ixl.GetKeyedState() == IXLStandard.KeyedState.Idle_Protected)
                 {
                     TerminalProtected = true;
 
@@ -1126,7 +1126,7 @@ namespace JALROTIX.PVcFileTransferLibrary
             CIPDevicePath = devicepath;
 
             IXL ixl = new IXL(driver);
-            if (ixl.GetKeyedState() == IXLStandard.KeyedState.eKeyedStateUnKeyed)
+            if (ixl.GetKeyedState() == IXLStandard.KeyedState.Idle_Protected)
             {
                 TerminalProtected = true;
 

@@ -973,7 +973,7 @@ namespace JALROTIX.PVcSettingsPackage
                 // schema supports it.
                 if (custProp.IsGroupProperty)
                 {
-                    if (custProp.DispStyle == EnumDisplayStyle.NONE)
+                    if (custProp.DispStyle == EnumDisplayStyle.FLATTEN)
                     {
                         List<CustPropDesc> subProperties = custProp.SubProperties;
                         bool visible = true;

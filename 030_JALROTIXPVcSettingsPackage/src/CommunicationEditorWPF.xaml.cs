@@ -1993,7 +1993,7 @@ namespace JALROTIX.PVcSettingsPackage
                 {
                     case EnumValueType.NONE:
                         break;
-                    case EnumValueType.STRING:
+                    case EnumValueType.XS_STRING:
                         type = typeof(string);
                         break;
                     case EnumValueType.XS_BOOLEAN:
@@ -2069,7 +2069,7 @@ namespace JALROTIX.PVcSettingsPackage
                 {
                     case EnumValueType.NONE:
                         break;
-                    case EnumValueType.STRING:
+                    case EnumValueType.XS_STRING:
                         type = typeof(string);
                         break;
                     case EnumValueType.XS_BOOLEAN:
@@ -2912,7 +2912,7 @@ namespace JALROTIX.PVcSettingsPackage
                             maxValue = int.Parse(custPropCurCell.MaxValue);
                         }
 
-                        if (custPropCurCell.ValueType == EnumValueType.STRING)
+                        if (custPropCurCell.ValueType == EnumValueType.XS_STRING)
                         {
                             if (visualValue == null)
                             {

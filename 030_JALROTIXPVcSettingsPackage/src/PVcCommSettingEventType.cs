@@ -8,11 +8,6 @@ namespace JALROTIX.PVcSettingsPackage
         /// <summary>
         /// this event notifies about the changes of the communication protocol,
         /// </summary>
-        CommProtocolChangedEvent = 0,
-
-        /// <summary>
-        /// The same event under the name the settings view models and the alarm editor use.
-        /// </summary>
-        ProtocolChanged = CommProtocolChangedEvent
+        CommProtocolChangedEvent = 0
     }
 }

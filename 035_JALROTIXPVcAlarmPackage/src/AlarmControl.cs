@@ -96,7 +96,7 @@ namespace JALROTIX.PVcAlarmPackage
 			m_settingSvc = Package.GetGlobalService(typeof(SSettingsService)) as ISettingsService;
             if (m_settingSvc != null)
             {
-                m_settingSvc.SubscribePVcCommSettingEvent<EventArgs>(PVcSettingsPackage.PVcCommSettingEventType.ProtocolChanged, OnProtocolChanged);
+                m_settingSvc.SubscribePVcCommSettingEvent<EventArgs>(PVcSettingsPackage.PVcCommSettingEventType.CommProtocolChangedEvent, OnProtocolChanged);
             }
 
             // Runs before InitializeEditor, when the column fields are still null, so

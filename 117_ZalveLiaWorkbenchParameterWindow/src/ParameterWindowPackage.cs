@@ -132,7 +132,7 @@ namespace ZalveLia.Workbench.ParameterWindow.Vsx
 
             if (pou != null)
             {
-                status = AcfCommandStatus.Visible | AcfCommandStatus.Enabled;
+                status = AcfCommandStatus.SUPPORTED | AcfCommandStatus.ENABLED;
             }
             else
             {

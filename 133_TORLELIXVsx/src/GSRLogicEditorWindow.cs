@@ -129,7 +129,7 @@ namespace TORLELIX.Vsx
                 OnlineSession.OnlineOfflineActionTriggered += OnlineSession_OnlineOfflineActionTriggered;
                 // The toolbox is disabled while the pending action is GoOffline, and rechecked on
                 // every online/offline action.
-                IsToolboxDisabled = OnlineSession.CurrentOnlineOfflineAction == OnlineOfflineAction.GoOffline;
+                IsToolboxDisabled = OnlineSession.CurrentOnlineOfflineAction == OnlineOfflineAction.Offline;
             }
 
             ActiveDeviceConfig.DeviceNameChanged -= OnDeviceNameChanged;
@@ -490,7 +490,7 @@ namespace TORLELIX.Vsx
         /// </summary>
         private void OnlineSession_OnlineOfflineActionTriggered(object sender, OnlineOfflineActionTriggeredEventArgs actionEventArgs)
         {
-            IsToolboxDisabled = actionEventArgs.Action == OnlineOfflineAction.GoOffline;
+            IsToolboxDisabled = actionEventArgs.Action == OnlineOfflineAction.Offline;
             RefreshToolbox();
         }
 

@@ -111,13 +111,6 @@ namespace ZalveLia.Acf
         New = 0x10000000,
         Denied = 0x20000000,
         IndirectStatus = 0x40000000,
-        External = unchecked((int)0x80000000),
-        // The light-curtain node (334) reports itself valid, compiled and regenerated: Valid and Compiled under
-        // those names; no bit is left, so regenerated (its generated code is current) shares the Compiled flag.
-        IsValid = Valid,
-        IsCompiled = Compiled,
-        IsRegenerated = Compiled,
-        // The safety-relay node (133) reports that its validation succeeded: the Valid flag under that name.
-        ValidationSucceeded = Valid,
+        External = unchecked((int)0x80000000)
     }
 }

@@ -10,17 +10,7 @@ namespace TELVEVIO.Protocol.CIP {
             Idle_Unprotected = 0x00,
             Active_Unprotected = 0x01,
             Idle_Protected = 0x02,
-            Active_Verified = 0x03,
-
-            // The names that the password dialogs use: no password set, password proven in this
-            // session, password set and not yet proven, and a session without protection.
-            Virgin = Idle_Unprotected,
-            Open = Active_Verified,
-            Locked = Idle_Protected,
-            Failed = Active_Unprotected,
-
-            // The download's name for a protected terminal that has not been given its key yet.
-            eKeyedStateUnKeyed = Idle_Protected
+            Active_Verified = 0x03
         } ;
 
         public static readonly ushort IXL_EXECUTE1 = 0x4B;

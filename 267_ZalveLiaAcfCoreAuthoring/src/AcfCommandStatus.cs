@@ -28,14 +28,8 @@ namespace ZalveLia.Acf.Core.Authoring
 
         INVISIBLE = 0x0010,
 
-        // The node types of the packages (367's I/O wiring node, 133's) name the flags in this case.
-        Supported = SUPPORTED,
-        Enabled = ENABLED,
-        Invisible = INVISIBLE,
-        // The light-curtain node type (334) shows a command as Visible (supported, greyed unless also
-        // Enabled) and marks the menu's default item IsDefault; no file gives that flag's value, so the
-        // next bit that the menu status leaves unread is taken.
-        Visible = SUPPORTED,
+        // The light-curtain node type (334) marks the menu's default item IsDefault; no file gives that
+        // flag's value, so the next bit that the menu status leaves unread is taken.
         IsDefault = 0x0100
     }
 

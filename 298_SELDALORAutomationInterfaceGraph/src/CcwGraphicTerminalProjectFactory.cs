@@ -214,9 +214,9 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal
             // Only the PV800 and PVC series are supported; any other series throws.
             switch (graphicTerminalData.Series)
             {
-                case GraphicTerminalSeries.PV800:
+                case GraphicTerminalSeries.Series_2711R:
                     return Pv800AppName;
-                case GraphicTerminalSeries.PVC:
+                case GraphicTerminalSeries.Series_2711C:
                     return PvcAppName;
                 default:
                     throw new ArgumentException("Failed to get Graphic terminal type name.");

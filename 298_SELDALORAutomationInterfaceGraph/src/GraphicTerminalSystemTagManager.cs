@@ -19,7 +19,7 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal
             var isColor = false;
             if (Data != null)
             {
-                isColor = Data.Series == Types.DeviceInfo.GraphicTerminalSeries.ColorGraphicTerminal;
+                isColor = Data.Series == Types.DeviceInfo.GraphicTerminalSeries.Series_2711R;
             }
             if (!tagService.GetSystemTags(isColor, out tagList)) return false;
 

@@ -163,7 +163,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Vsx
 			// The command is enabled only for configurations of the Isa5 kind that report failover
 			// support; any other configuration keeps the disabled status set above.
 			if ((isaConfig != null) && isaConfig.Failover.IsSupportingFailover) {
-				status = AcfCommandStatus.Enabled | AcfCommandStatus.Supported;
+				status = AcfCommandStatus.ENABLED | AcfCommandStatus.SUPPORTED;
 			}
 		}
 

@@ -46,7 +46,7 @@ namespace PanelComms.Tests
             AnswerWarningWithOk();
             set.SetPasswordCommand.Execute(null);
             Assert.Equal(ActionStatus.CompletedOK, set.Status);
-            Assert.Equal(IXLStandard.KeyedState.Locked, (IXLStandard.KeyedState)terminal.KeyedState);
+            Assert.Equal(IXLStandard.KeyedState.Idle_Protected, (IXLStandard.KeyedState)terminal.KeyedState);
             Assert.Equal(terminal.PassKey, ApplicationSettingUtil.GetAuthenticationInfo(TerminalPath));
 
             byte[] firstKey = terminal.PassKey;
@@ -71,7 +71,7 @@ namespace PanelComms.Tests
             clear.Password1 = Secure("Panel-Pass-2");
             clear.ClearPasswordCommand.Execute(null);
             Assert.Equal(ActionStatus.CompletedOK, clear.Status);
-            Assert.Equal(IXLStandard.KeyedState.Virgin, (IXLStandard.KeyedState)terminal.KeyedState);
+            Assert.Equal(IXLStandard.KeyedState.Idle_Unprotected, (IXLStandard.KeyedState)terminal.KeyedState);
             Assert.Null(ApplicationSettingUtil.GetAuthenticationInfo(TerminalPath));
         }
 
@@ -123,7 +123,7 @@ namespace PanelComms.Tests
             Assert.False(ixl.IsAuthenticated("Panel-Pass-2"));
             Assert.NotEqual(0, ixl.ClearPassword(Secure("Panel-Pass-2"), deviceKey));
             Assert.True(ixl.IsAuthenticated("Panel-Pass-1"));
-            Assert.Equal(IXLStandard.KeyedState.Open, ixl.GetKeyedState());
+            Assert.Equal(IXLStandard.KeyedState.Active_Verified, ixl.GetKeyedState());
             Assert.Equal(0, ixl.DirectChallengePassword(sent));
 
             // The same password on another terminal gives another key.

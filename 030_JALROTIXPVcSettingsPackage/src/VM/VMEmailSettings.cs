@@ -38,7 +38,7 @@ namespace JALROTIX.PVcSettingsPackage.VM
             // Without the settings service no protocol events are heard and IsEnabled stays false,
             // but the mask is also left unset.
             if (m_settingSvc == null)return;
-            m_settingSvc.SubscribePVcCommSettingEvent<EventArgs>(PVcCommSettingEventType.ProtocolChanged,
+            m_settingSvc.SubscribePVcCommSettingEvent<EventArgs>(PVcCommSettingEventType.CommProtocolChangedEvent,
                 OnProtocolChanged);
             UpdateEmailVisible();
             EmailSenderPasswordMask = "******";

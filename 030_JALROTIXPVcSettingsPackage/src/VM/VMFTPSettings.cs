@@ -35,7 +35,7 @@ namespace JALROTIX.PVcSettingsPackage.VM
             // Without the settings service no protocol events are heard and IsEnabled keeps its
             // default of false.
             if (m_settingSvc == null)return;
-            m_settingSvc.SubscribePVcCommSettingEvent<EventArgs>(PVcCommSettingEventType.ProtocolChanged,
+            m_settingSvc.SubscribePVcCommSettingEvent<EventArgs>(PVcCommSettingEventType.CommProtocolChangedEvent,
                 OnProtocolChanged);
             UpdateFTPVisibleCheckBox();
         }

@@ -596,7 +596,7 @@ namespace TORLELIX.Vsx.Nodes
             get
             {
                 // Always reports success, because validation is done when the node is created.
-                var acfElementStatus=AcfElementStatus.ValidationSucceeded;
+                var acfElementStatus=AcfElementStatus.Valid;
                 return acfElementStatus;
             }
         }

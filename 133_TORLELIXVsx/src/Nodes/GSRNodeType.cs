@@ -202,9 +202,9 @@ namespace TORLELIX.Vsx.Nodes
         private void OpenCmd_Query(IAcfTreeNode node, ref AcfCommandStatus status, ref string text)
         {            
             if (DataMgr.IsActiveDeviceExistent())
-                status = AcfCommandStatus.Enabled | AcfCommandStatus.Supported;
+                status = AcfCommandStatus.ENABLED | AcfCommandStatus.SUPPORTED;
             else
-                status = AcfCommandStatus.Supported | AcfCommandStatus.Invisible;
+                status = AcfCommandStatus.SUPPORTED | AcfCommandStatus.INVISIBLE;
         }
 
         /// <summary>
@@ -236,9 +236,9 @@ namespace TORLELIX.Vsx.Nodes
             var firmwareUpdateService = GsrServicesProvider.Instance.GetServiceProvider(typeof(IFirmwareUpdateService)) as IFirmwareUpdateService;
             if (DataMgr.IsActiveDeviceExistent() && DeviceHeaderVm != null && DeviceHeaderVm.IsOnline == false
                 && !DeviceHeaderVm.IsDownloading && !DeviceHeaderVm.IsUploading && firmwareUpdateService != null)               
-                status = AcfCommandStatus.Enabled | AcfCommandStatus.Supported;
+                status = AcfCommandStatus.ENABLED | AcfCommandStatus.SUPPORTED;
             else
-                status = AcfCommandStatus.Supported;
+                status = AcfCommandStatus.SUPPORTED;
         }
 
         private void GSRNodeType_OnDoubleClick(IAcfTreeNode node)

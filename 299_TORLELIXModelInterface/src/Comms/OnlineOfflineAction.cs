@@ -9,8 +9,6 @@ namespace TORLELIX.ModelInterface.Comms
         // on that when there is no online session).
         None,
         Online,
-        Offline,
-        // The logic editor window (133) names the going-offline action so.
-        GoOffline = Offline
+        Offline
     }
 }

@@ -646,7 +646,7 @@ namespace NORSAREX.Vsx.Nodes
         {
             // Reports the element as valid, compiled and regenerated, since this node has no
             // content to build.
-            get { return AcfElementStatus.IsValid|AcfElementStatus.IsCompiled|AcfElementStatus.IsRegenerated; }
+            get { return AcfElementStatus.Valid|AcfElementStatus.Compiled; }
         }
 
         public IAcfValidator Validator

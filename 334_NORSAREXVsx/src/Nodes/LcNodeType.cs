@@ -240,9 +240,9 @@ namespace NORSAREX.Vsx.Nodes
                 return;
 
             if (lcNode.IsSWCompatible)
-                status = AcfCommandStatus.Enabled | AcfCommandStatus.Visible;
+                status = AcfCommandStatus.ENABLED | AcfCommandStatus.SUPPORTED;
             else
-                status = AcfCommandStatus.Visible | AcfCommandStatus.IsDefault;
+                status = AcfCommandStatus.SUPPORTED | AcfCommandStatus.IsDefault;
         }
 
         /// <summary>
@@ -260,9 +260,9 @@ namespace NORSAREX.Vsx.Nodes
             ServiceProxy.DevicesDataMgr.OnlineStatusMonitor.GetOnlineDeviceId(out onlinwDeviceId);
 
             if (lcNode.IsSWCompatible && lcNode.DeviceId != onlinwDeviceId)
-                status = AcfCommandStatus.Enabled | AcfCommandStatus.Visible;
+                status = AcfCommandStatus.ENABLED | AcfCommandStatus.SUPPORTED;
             else
-                status = AcfCommandStatus.Visible | AcfCommandStatus.IsDefault;
+                status = AcfCommandStatus.SUPPORTED | AcfCommandStatus.IsDefault;
         }
 
         /// <summary>
@@ -359,9 +359,9 @@ namespace NORSAREX.Vsx.Nodes
             ServiceProxy.DevicesDataMgr.OnlineStatusMonitor.GetOnlineDeviceId(out onlinwDeviceId);
 
             if (lcNode.IsSWCompatible && onlinwDeviceId == 0)
-                status = AcfCommandStatus.Enabled | AcfCommandStatus.Visible;
+                status = AcfCommandStatus.ENABLED | AcfCommandStatus.SUPPORTED;
             else
-                status = AcfCommandStatus.Visible;
+                status = AcfCommandStatus.SUPPORTED;
         }
 
         /// <summary>
@@ -396,9 +396,9 @@ namespace NORSAREX.Vsx.Nodes
                 return;
 
             if (lcNode.IsSWCompatible)
-                status = AcfCommandStatus.Enabled | AcfCommandStatus.Visible;
+                status = AcfCommandStatus.ENABLED | AcfCommandStatus.SUPPORTED;
             else
-                status = AcfCommandStatus.Supported | AcfCommandStatus.Visible;
+                status = AcfCommandStatus.SUPPORTED | AcfCommandStatus.SUPPORTED;
         }
 
         private void UpdateFirmwareOidCommand_Invoke(IAcfTreeNode node)

@@ -30,7 +30,7 @@ namespace ZalveLia.Workbench.IoWiringTool.Vsx.Node
         {
             if (!(node.NodeType is NodeTypeConfig))
             {
-                status = AcfCommandStatus.Invisible;
+                status = AcfCommandStatus.INVISIBLE;
                 return;
             }
 
@@ -38,11 +38,11 @@ namespace ZalveLia.Workbench.IoWiringTool.Vsx.Node
 
             if (backplaneNode == null || ((AcfTreeNode)backplaneNode).Visible)
             {
-                status = AcfCommandStatus.Invisible;
+                status = AcfCommandStatus.INVISIBLE;
             }
             else
             {
-                status = AcfCommandStatus.Supported | AcfCommandStatus.Enabled;
+                status = AcfCommandStatus.SUPPORTED | AcfCommandStatus.ENABLED;
                 // The command caption is the localized I/O wiring caption.
                 text = IoWiring.IoWiringCaption;
             }

@@ -7,10 +7,6 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal.Types.DeviceInfo
     {
         NonPvc,
         Series_2711R,
-        Series_2711C,
-        PV800 = Series_2711R,
-        PVC = Series_2711C,
-        /// <summary>The PanelView 800 terminals all have colour displays.</summary>
-        ColorGraphicTerminal = Series_2711R
+        Series_2711C
     }
 }

@@ -9,10 +9,7 @@ namespace JALROTIX.PVcSettingsPackage.Communication.CommXmlParser
         /// The order matters if values are stored or compared as integers; new members go at the
         /// end.
         /// </summary>
-        XS_STRING, XS_BOOLEAN, XS_UNSIGNEDINT, XS_UNSIGNEDLONG,SEQUENCE,NONE,
-
-        /// <summary>The text type under the name the communication editor uses.</summary>
-        STRING = XS_STRING
+        XS_STRING, XS_BOOLEAN, XS_UNSIGNEDINT, XS_UNSIGNEDLONG,SEQUENCE,NONE
     }
 
     public enum EnumDisplayStyle
@@ -25,9 +22,6 @@ namespace JALROTIX.PVcSettingsPackage.Communication.CommXmlParser
         POPUP_PANEL,
         POPUP_GRID,
         PROTOCOL_CHOICE,
-
-        /// <summary>No style of its own: the group is flattened.</summary>
-        NONE = FLATTEN,
 
         /// <summary>A group shown as fixed controls of the editor (the DF1 timing groups).</summary>
         GROUP_CONTROL = PROTOCOL_CHOICE + 1

@@ -69,13 +69,13 @@ namespace JALROTIX.CommonLibrary.Authentication
                         {
                             // Virgin or Open devices have no password to prove, so the dialog is
                             // put into the Error state.
-                            if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Virgin ||
-                                _ixlService.GetKeyedState() == IXLStandard.KeyedState.Open)
+                            if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Idle_Unprotected ||
+                                _ixlService.GetKeyedState() == IXLStandard.KeyedState.Active_Verified)
                             {
                                 //Virgin/Open state
                                 Status = ActionStatus.Error;
                             }
-                            else if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Locked)
+                            else if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Idle_Protected)
                             {
                                 //Locked state
                                 Status = ActionStatus.Ready;

@@ -84,12 +84,12 @@ namespace JALROTIX.CommonLibrary.Authentication
                         {
                             // Only a Virgin device is refused; Open and Locked both have a
                             // password that can be changed.
-                            if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Virgin)
+                            if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Idle_Unprotected)
                             {
                                 Status = ActionStatus.Error;
                             }
-                            else if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Open || 
-                                _ixlService.GetKeyedState() == IXLStandard.KeyedState.Locked)
+                            else if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Active_Verified || 
+                                _ixlService.GetKeyedState() == IXLStandard.KeyedState.Idle_Protected)
                             {
                                 //Open/Locked state
                                 Status = ActionStatus.Ready;

@@ -51,14 +51,14 @@ namespace JALROTIX.CommonLibrary.Authentication
                         {
                             // Virgin and Failed devices cannot be cleared, so the dialog is put
                             // into the Error state.
-                            if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Virgin ||
-                                _ixlService.GetKeyedState() == IXLStandard.KeyedState.Failed)
+                            if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Idle_Unprotected ||
+                                _ixlService.GetKeyedState() == IXLStandard.KeyedState.Active_Unprotected)
                             {
                                 //Virgin/Failed state
                                 Status = ActionStatus.Error;
                             }
-                            else if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Open || 
-                                _ixlService.GetKeyedState() == IXLStandard.KeyedState.Locked)
+                            else if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Active_Verified || 
+                                _ixlService.GetKeyedState() == IXLStandard.KeyedState.Idle_Protected)
                             {
                                 //Open/Locked state
                                 Status = ActionStatus.Ready;

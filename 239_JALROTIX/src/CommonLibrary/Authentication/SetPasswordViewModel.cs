@@ -67,7 +67,7 @@ namespace JALROTIX.CommonLibrary.Authentication
                     case ActionStatus.Ready:
                         {
                             //valid state is entered in keyed state = Virgin
-                            if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Virgin)
+                            if (_ixlService.GetKeyedState() == IXLStandard.KeyedState.Idle_Unprotected)
                             {
                                 Status = ActionStatus.Ready;
                             }

@@ -12,7 +12,7 @@ namespace TorvaZa.TrendingPackage
     {
         private const string AboutBlankUrl = "about:blank";
 
-        public static void DispatchLanguageChanged(IFrame frame, string selectedLanguage)
+        public static void DispatchLanguageChanged(this IFrame frame, string selectedLanguage)
         {
             const string EventName = "LanguageChanged";
             // The language string is put into the script without escaping, so a quote inside it
@@ -23,7 +23,7 @@ namespace TorvaZa.TrendingPackage
             frame.ExecuteJavaScriptAsync(javaScriptMessage, AboutBlankUrl, 1);
         }
 
-        public static void DispatchSaveRequested(IFrame frame)
+        public static void DispatchSaveRequested(this IFrame frame)
         {
             try
             {
@@ -40,7 +40,7 @@ namespace TorvaZa.TrendingPackage
             }
         }
 
-        public static void DispatchConnectionStatusChanged(IFrame frame, string deviceId, bool? isConnected, ushort[] parameters)
+        public static void DispatchConnectionStatusChanged(this IFrame frame, string deviceId, bool? isConnected, ushort[] parameters)
         {
             // bool?.ToString gives "True", "False" or an empty string; lowering makes them
             // JavaScript literals, but null leaves an empty value. The parameters array is
@@ -49,19 +49,19 @@ namespace TorvaZa.TrendingPackage
             frame.ExecuteJavaScriptAsync(eventStr, AboutBlankUrl, 1);
         }
 
-        public static void DispatchDeviceAdded(IFrame frame, string deviceId, bool? isConnected)
+        public static void DispatchDeviceAdded(this IFrame frame, string deviceId, bool? isConnected)
         {
             string eventStr = string.Format(CultureInfo.InvariantCulture, "var event  = new CustomEvent('DeviceAdded', {{detail:{{deviceId: \"{0}\", isConnected: {1} }} }}); document.dispatchEvent(event);", deviceId, isConnected.ToString().ToLower(CultureInfo.InvariantCulture));
             frame.ExecuteJavaScriptAsync(eventStr, AboutBlankUrl, 1);
         }
 
-        public static void DispatchDeviceRemoved(IFrame frame, string deviceId)
+        public static void DispatchDeviceRemoved(this IFrame frame, string deviceId)
         {
             string eventStr = string.Format(CultureInfo.InvariantCulture, "var event  = new CustomEvent('DeviceRemoved', {{detail:{{deviceId: \"{0}\" }} }}); document.dispatchEvent(event);", deviceId);
             frame.ExecuteJavaScriptAsync(eventStr, AboutBlankUrl, 1);
         }
 
-        public static void DispatchDeviceRenamed(IFrame frame, string deviceId, string name)
+        public static void DispatchDeviceRenamed(this IFrame frame, string deviceId, string name)
         {
             // The name goes through JSON serialization so quotes are escaped; a null name is sent
             // as an empty string.
@@ -69,7 +69,7 @@ namespace TorvaZa.TrendingPackage
             frame.ExecuteJavaScriptAsync(eventStr, AboutBlankUrl, 1);
         }
 
-        public static void DispatchTrendNodeRenamed(IFrame frame, string trendNodeName, string trendProjectName)
+        public static void DispatchTrendNodeRenamed(this IFrame frame, string trendNodeName, string trendProjectName)
         {
             // Strips the asterisk from the node name and the ".ccwsln" suffix from the project
             // name, for example "Trend1*" becomes "Trend1". The results are then inserted without

@@ -23,7 +23,6 @@ namespace TorvaZa.TrendingPackage
     using TorvaZa.TrendingPackage.Extensions;
     using TorvaZa.TrendingPackage.Helpers;
     using Trending.Lanretec;
-    using Resources = Properties.Resources;
 
     /// <summary>
     /// Implements the Trending catalog service.

@@ -1,5 +1,4 @@
 using CefSharp;
-using CefSharp.Internals;
 using CefSharp.WinForms;
 using SELDALOR.DeviceManager;
 using LORLEVEX.Utilities;
@@ -176,7 +175,7 @@ namespace TorvaZa.TrendingPackage
         /// </summary>
         private void ShowIOErrorMessageBox(string filename)
         {
-            var messageBox = new ImageStringMessage(Resources.ExportErrorHeader, Resources.ExportErrorMessage, MessageInputButtonData.GetOk());
+            var messageBox = new ImageStringMessage(global::TorvaZa.TrendingPackage.Resources.ExportErrorHeader, global::TorvaZa.TrendingPackage.Resources.ExportErrorMessage, MessageInputButtonData.GetOk());
 
             messageBox.Image = SystemIcons.Error.ToBitmap();
 
@@ -190,8 +189,8 @@ namespace TorvaZa.TrendingPackage
         private void ShowFileIsUsedMessageBox(string filename)
         {
             var messageBox = new ImageStringMessage(
-                Resources.FileIsUsedHeader,
-                string.Format(CultureInfo.CurrentCulture, "{0}{1}{2}", Resources.FollowingFileCannotBeUsed, Environment.NewLine, filename),
+                global::TorvaZa.TrendingPackage.Resources.FileIsUsedHeader,
+                string.Format(CultureInfo.CurrentCulture, "{0}{1}{2}", global::TorvaZa.TrendingPackage.Resources.FollowingFileCannotBeUsed, Environment.NewLine, filename),
                 MessageInputButtonData.GetOk());
 
             messageBox.Image = SystemIcons.Error.ToBitmap();

@@ -173,11 +173,11 @@ namespace TorvaZa.TrendingPackage
         private int HandleSaveMessageBoxResult(MessageInputButtons messageBoxResult)
         {
             int returnValue = VSConstants.S_OK;
-            if (messageBoxResult == MessageInputButtons.CANCEL)
+            if (messageBoxResult == MessageInputButtons.Cancel)
             {
                 returnValue = VSConstants.E_ABORT;
             }
-            else if (messageBoxResult == MessageInputButtons.NO)
+            else if (messageBoxResult == MessageInputButtons.No)
             {
                 this.Close();
             }

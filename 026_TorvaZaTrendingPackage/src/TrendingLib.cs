@@ -8,19 +8,17 @@ namespace TorvaZa.TrendingPackage
     using ZalveLia.Acf.Core.Rights;
     using ZalveLia.Acf.DeviceManagement;
     using ZalveLia.Acf.Fieldbus.Debug;
-    using ZalveLia.Acf.Fieldbus.Debug.Analyzer;
     using ZalveLia.Acf.Fieldbus.Monitor;
     using ZalveLia.Acf.Control.Iec61131;
     using SELDALOR.CatalogService;
     using System.IO;
-    using ZalveLia.Acf.Model;
     using System;
     using TorvaZa.TrendingPackage.Helpers;
     using System.Windows.Input;
     using System.Windows.Controls;
     using TorvaZa.TrendingPackage.Nodes;
 
-    public class TrendingLib : AcfSymbolicElement, ITrendingProject
+    public class TrendingLib : AcfSymbolicElement, ITrendingProject, IAcfDocument
     {
         /// <summary>
         /// The dirty flag.
@@ -339,6 +337,7 @@ namespace TorvaZa.TrendingPackage
             // The dirty flag is cleared before nodes are notified, so a node that marks the
             // project dirty again during its save keeps it dirty.
             IsDirty = false;
+            this.SaveChildNodes();
             this.NotifyLibrarySaved();
         }
 

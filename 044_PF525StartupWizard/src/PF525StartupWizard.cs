@@ -14,6 +14,7 @@ namespace PF525StartupWizard
     [SupportedClientLevels(ClientLevelFlags.All)]
     [SupportedClientVersion("5.02,-1,-1,3.00")]
     [WizardType(WizardTypes.Startup)]
+    [CompatibleDevices(BrandCodes.MileDex, SupportedConnections.OfflineAndOnline, AccessModes.ReadWrite, "9:0.0, 11:0.0")]
     [WizardDescTip("PF525StartupWizard.Resources", typeof(PF525StartupWizard))]
     public class PF525StartupWizard : RADrvWizardControls.TreeWizardForm
     {

@@ -7,9 +7,8 @@ using SELDALOR.Logger;
 using SELDALOR.Micro800.Globalization;
 using SELDALOR.TransactionManager;
 using SELDALOR.UI.Framework;
-using TorvaZa.ConnectedComponentsWorkbench.IXL.IXLConfigStandard;
-using TorvaZa.ConnectedComponentsWorkbench.IXL.IXLConfigStandard.Definitions;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
+using static TorvaZa.ConnectedComponentsWorkbench.IXL.IXLConfigStandard;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using Microsoft.VisualStudio.Shell;
@@ -47,8 +46,8 @@ namespace SELDALOR.Micro800Controller
       ValidInputEntry = false;
       AuthenticationError = null;
 
-      AuthenticationOperation = Operation.Unlock;
-      AuthenticationOperationName = SecureKeyExchangeText.GetAuthenticationActionName(Operation.Unlock);
+      AuthenticationOperation = Operation.AccessDevice;
+      AuthenticationOperationName = SecureKeyExchangeText.GetAuthenticationActionName(Operation.AccessDevice);
     }
 
     /// <summary>
@@ -141,12 +140,12 @@ namespace SELDALOR.Micro800Controller
       KeyedState keyState = Controller.ConnectedDeviceProtectionStatus.KeyedState;
       switch (keyState)
       {
-        case KeyedState.Tranistion_To_Unverified:
+        case KeyedState.Idle_Unprotected:
           logger_.DebugFormat("Calling AuthenticateConnection_UnverifiedAccess with {0}.", keyState.ToString());
           AuthenticationError = Controller.AuthenticateConnection_UnverifiedAccess(keyState);
           break;
 
-        case KeyedState.Tranistion_To_Verified:
+        case KeyedState.Idle_Protected:
           // With no password entered, for example after the user cancelled, verified
           // authentication is skipped and AuthenticationError keeps its earlier value.
           if (SecurePassword != null)
@@ -165,13 +164,13 @@ namespace SELDALOR.Micro800Controller
       if (Succeeded)
       {
         bool isControllerSha256Supported = SuperTDB.Instance.IsControllerPasswordSha256Supported;
-        bool isCurrentHashSha256 = Controller.AuthenticationHashAlgorithm == Micro800CryptographicCapability.SHA256;
+        bool isCurrentHashSha256 = Controller.AuthenticationHashAlgorithm == Micro800CryptographicCapability.Sha256;
 
         // A password reset is flagged for the next download only on a successful verified unlock,
         // only on a controller at or above R10_MAJORVERSION, and only when the device's hash
         // algorithm does not match SHA-256 support.
         if (isControllerSha256Supported != isCurrentHashSha256 &&
-          (keyState == KeyedState.Tranistion_To_Verified
+          (keyState == KeyedState.Idle_Protected
           && Controller.ConnectedDeviceIdentity.MajorRevision >= PPICDConstants.R10_MAJORVERSION ))
         {
           // A copy is passed on here because SecurePassword is cleared and released just below.
@@ -295,7 +294,7 @@ namespace SELDALOR.Micro800Controller
       // The provider is disposed when the using block ends, so the password is copied out before
       // that happens.
       using (ChallengeKeySecurePasswordProvider provider =
-        new ChallengeKeySecurePasswordProvider(Operation.Unlock))
+        new ChallengeKeySecurePasswordProvider(Operation.AccessDevice))
       {
         provider.Init(attemptCounter);
         provider.Prompt();

@@ -128,23 +128,23 @@ namespace SELDALOR.Micro800Controller
                 {
                     prompt = ControllerStatusRes.CheckIdentityTransactionIdentityObjUploadFailedMessage;
                 }
-                else if (identityCheckErrorCode == (int)CheckIdtyErrorCode.MISMATCH)
+                else if (identityCheckErrorCode == ConnectedController.ERR_INCOMPATIBLE_CONTROLLER)
                 {
                     caption = "Connected Components Workbench";
                     prompt = IdentityMismatchPrompt(
                         DeviceInfo.Instance.Controller.ProductID, Controller.ConnectedDeviceIdentity.ProductID);
                 }
-                else if (identityCheckErrorCode == (int)CheckIdtyErrorCode.REVISION_MISMATCH)
+                else if (identityCheckErrorCode == ConnectedController.ERR_INCOMPATIBLE_REVISION)
                 {
                     caption = "Connected Components Workbench";
                     prompt = IdentityRevisionMismatchPrompt(
                         DeviceInfo.Instance.Controller.ProductID, Controller.ConnectedDeviceIdentity.ProductID);
                 }
-                else if (identityCheckErrorCode == (int)CheckIdtyErrorCode.INVALID_IDENTITYOBJECT)
+                else if (identityCheckErrorCode == ConnectedController.ERR_INVALID_IDENTITY_OBJ)
                 {
                     prompt = ControllerStatusRes.CheckIdentityTransactionInvalidIdentityObjectMessage;
                 }
-                else if (identityCheckErrorCode == (int)CheckIdtyErrorCode.MAJOR_REV_MISMATCH_SIMULATOR)
+                else if (identityCheckErrorCode == ConnectedController.ERR_INCOMPATIBLE_SIMULATOR)
                 {
                     prompt = ControllerStatusRes.CheckSimulatorMajorRevisionMismatchMessage;
                 }
@@ -156,7 +156,7 @@ namespace SELDALOR.Micro800Controller
                     cancelable = true;
                 }
 
-                if (identityCheckErrorCode == (int)CheckIdtyErrorCode.REVISION_MISMATCH)
+                if (identityCheckErrorCode == ConnectedController.ERR_INCOMPATIBLE_REVISION)
                 {
                     // A revision mismatch goes offline before offering the firmware update, for
                     // the same reason as in IncompatibleRevisionTransaction.
@@ -206,7 +206,7 @@ namespace SELDALOR.Micro800Controller
                     }
                     else
                     {
-                        CCWBridgeManager.Instance.ErrorListProvider.AddError(TaskErrorCategory.Error, TaskCategory.BuildCompile, "Target device firmware revision is smaller than project revision.");
+                        ErrorListWindowUtility.AddError(CCWBridgeManager.Instance.ErrorListProvider, TaskErrorCategory.Error, TaskCategory.BuildCompile, "Target device firmware revision is smaller than project revision.");
                     }
 
                     // This early return skips the path reset below, and RestartDownloadOperation
@@ -242,7 +242,7 @@ namespace SELDALOR.Micro800Controller
                     }
                     else if (retryResult == DialogResult.None)
                     {
-                        CCWBridgeManager.Instance.ErrorListProvider.AddError(TaskErrorCategory.Error, TaskCategory.BuildCompile, prompt);
+                        ErrorListWindowUtility.AddError(CCWBridgeManager.Instance.ErrorListProvider, TaskErrorCategory.Error, TaskCategory.BuildCompile, prompt);
                         Controller.ChangeOperation(ConnectedController.eVerbs.Offline);
                         Controller.ChangeState();
                     }

@@ -37,6 +37,13 @@ namespace SELDALOR.Micro800Controller
             return true;
         }
 
+        /// <summary>
+        /// No corrective action: the preconditions always hold.
+        /// </summary>
+        public override void TakeCorrectiveAction()
+        {
+        }
+
         public override void Execute()
         {
             logger_.DebugFormat("Execute the action: connect to the controller.");

@@ -11,7 +11,6 @@ namespace SELDALOR.Micro800Controller
 
 	using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 	using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
-	using TorvaZa.ConnectedComponentsWorkbench.ProductFamilyPackageScanService;
 	using TorvaZa.ConnectedComponentsWorkbench.Utilities;
 
 using ZalveLia.Acf;
@@ -19,8 +18,7 @@ using ZalveLia.Acf.Aam;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.DebugEngine;
 using ZalveLia.Acf.Globalization;
-using ZalveLia.ZalveLia5.Internal.Control;
-using ZalveLia.ZalveLia5.Internal.Control.SaphFileFormat;
+using ZalveLia.ObviFen.Internal.Control;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterface;
@@ -41,7 +39,6 @@ using SELDALOR.ScanManager;
 using SELDALOR.ShellInterop;
 using SELDALOR.TransactionManager;
 using SELDALOR.UI.Framework;
-using SELDALOR.UI.Framework.Utilities;
 using LORLEVEX.Comm;
 using LORLEVEX.Utilities.Message;
 
@@ -167,7 +164,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 				if (protectionClass != null && protectionClass.SupportsAuthentication && this.ConnectedDeviceProtectionStatus != null)
 				{
 					IXLConfigStandard.KeyedState keyedState = this.ConnectedDeviceProtectionStatus.KeyedState;
-					return keyedState == IXLConfigStandard.KeyedState.Active || keyedState == IXLConfigStandard.KeyedState.Locked;
+					return keyedState == IXLConfigStandard.KeyedState.Active_Unprotected || keyedState == IXLConfigStandard.KeyedState.Active_Verified;
 				}
 
 				return false;
@@ -185,7 +182,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 					if (protectionStatus != null)
 					{
 						IXLConfigStandard.KeyedState keyedState = this.ConnectedDeviceProtectionStatus.KeyedState;
-						if (keyedState == IXLConfigStandard.KeyedState.Active || keyedState == IXLConfigStandard.KeyedState.Locked)
+						if (keyedState == IXLConfigStandard.KeyedState.Active_Unprotected || keyedState == IXLConfigStandard.KeyedState.Active_Verified)
 						{
 							// Returns an owner only while the key state is Active or Locked.
 							// Otherwise it returns null, just as it does when the class or status
@@ -212,7 +209,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 						IXLConfigStandard.KeyedState keyedState = protectionStatus.KeyedState;
 						// Keyed and Locked both mean a password is set. Locked is therefore both
 						// "active" and "password protected".
-						return keyedState == IXLConfigStandard.KeyedState.Keyed || keyedState == IXLConfigStandard.KeyedState.Locked;
+						return keyedState == IXLConfigStandard.KeyedState.Idle_Protected || keyedState == IXLConfigStandard.KeyedState.Active_Verified;
 					}
 				}
 
@@ -317,9 +314,9 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 		public AuthenticationErrorObject AuthenticateConnection_UnverifiedAccess(IXLConfigStandard.KeyedState keyedState)
 		{
 			Micro800CryptographicCapability hashAlgorithm = default(Micro800CryptographicCapability);
-			// The pipe client fills hashAlgorithm through ref. It is stored so a later clear with
+			// The pipe client fills hashAlgorithm through out. It is stored so a later clear with
 			// useConnectionHashAlgorithm can reuse the algorithm this session negotiated.
-			AuthenticationErrorObject result = CCWControllerConnectionManager.Instance.PipeClient.Authenticate_UnverifiedAccess(keyedState, this.MyOwnerIDString, ref hashAlgorithm);
+			AuthenticationErrorObject result = CCWControllerConnectionManager.Instance.PipeClient.Authenticate_UnverifiedAccess(keyedState, this.MyOwnerIDString, out hashAlgorithm);
 			this.AuthenticationHashAlgorithm = hashAlgorithm;
 			return result;
 		}
@@ -327,7 +324,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 		public AuthenticationErrorObject AuthenticateConnection_VerifiedAccess(IXLConfigStandard.KeyedState keyedState, SecureString password)
 		{
 			Micro800CryptographicCapability hashAlgorithm = default(Micro800CryptographicCapability);
-			AuthenticationErrorObject result = CCWControllerConnectionManager.Instance.PipeClient.Authenticate_VerifiedAccess(keyedState, this.MyOwnerIDString, this.TargetID, password, ref hashAlgorithm);
+			AuthenticationErrorObject result = CCWControllerConnectionManager.Instance.PipeClient.Authenticate_VerifiedAccess(keyedState, this.MyOwnerIDString, this.TargetID, password, out hashAlgorithm);
 			this.AuthenticationHashAlgorithm = hashAlgorithm;
 			// Only verified access counts mismatches. Unverified access sends no password, so it
 			// cannot mismatch.
@@ -550,7 +547,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 				// not running from the command line.
 				this.UploadIXLConfigClass();
 
-				if (ConnectedDeviceProtectionStatus.KeyedState == IXLConfigStandard.KeyedState.Locked)
+				if (ConnectedDeviceProtectionStatus.KeyedState == IXLConfigStandard.KeyedState.Active_Verified)
 				{
 					OutputWindowUtility.WriteToGeneralOutputPane(PresentationAndUIRes.ControllerPasswordRestored, false, true);
 				}
@@ -818,7 +815,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 
 				// The in-progress action comes from the hardware manager when the target is active
 				// hardware, and from the simulation manager otherwise.
-				return new ControllerStateChange(ControllerStateChangeHint.NoChange, controllerState, this.CurrentConfigSolutionTarget == ConfigSolutionsTarget.ActiveHardware ? DownloadUploadMgr.InProgressUserAction : SimulationMgr.CurrentUserAction);
+				return new ControllerStateChange(ControllerStateChangeHint.NoChange, controllerState, this.CurrentConfigSolutionTarget == ConfigSolutionsTarget.Online ? DownloadUploadMgr.InProgressUserAction : SimulationMgr.CurrentUserAction);
 			}
 		}
 		#endregion
@@ -837,7 +834,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 			}
 			else
 			{
-				return ControllerMode.OutOfServiceMode;
+				return ControllerMode.Unknown;
 			}
 		}
 		public bool IsOnline
@@ -931,7 +928,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 				// Atomic read of the int target. 0 is the initial value, so the object starts as
 				// "not active hardware" unless ActiveHardware equals 0.
 				Interlocked.Exchange(ref currConfigSlnTarget, this.previousConfigSlnTarget_);
-				return currConfigSlnTarget == (int)ConfigSolutionsTarget.ActiveHardware;
+				return currConfigSlnTarget == (int)ConfigSolutionsTarget.Online;
 			}
 		}
 
@@ -1017,11 +1014,11 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 			if (Interlocked.Exchange(ref this.previousConfigSlnTarget_, (int)currConfigSlnTarget) != (int)currConfigSlnTarget)
 			{
 				this.OnConfigSolutionTargetChanged(new SelectedTargetChangeEventArgs(currConfigSlnTarget));
-				if (currConfigSlnTarget == ConfigSolutionsTarget.Simulator)
+				if (currConfigSlnTarget == ConfigSolutionsTarget.Simulation)
 				{
 					StartSimulator();
 				}
-				else if (currConfigSlnTarget == ConfigSolutionsTarget.ActiveHardware)
+				else if (currConfigSlnTarget == ConfigSolutionsTarget.Online)
 				{
 					StopSimulation();
 				}
@@ -1131,8 +1128,8 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
                     if (!communicationsUtility.DeviceSelectionMessage(String.Empty,
                                                               SuperTDB.Instance.ProductID.DisplayName,
                                                               this.SelectedPath,
-                                                              ref selectedPath,
-                                                              ref selectedImageIcon) && !string.IsNullOrEmpty(selectedPath))
+                                                              out selectedPath,
+                                                              out selectedImageIcon) && !string.IsNullOrEmpty(selectedPath))
                     {
                         message = selectedPath;
                         return true;
@@ -1700,7 +1697,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 
 				string warningMessage = ControllerStatusRes.ConnectedControllerDownloadEthernetWarning;
 
-				isDownload = DeviceInfo.Instance.ProposeCommsDownload(ref goOffline, ref warningMessage);
+				isDownload = DeviceInfo.Instance.ProposeCommsDownload(out goOffline, ref warningMessage);
 
 				if (goOffline)
 				{
@@ -1795,7 +1792,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 												 cmd.ExtendedMessage += PresentationAndUIRes.LogicalDownloadWarningMessage;
 											 }
 
-											 if (this.GetCurrentControllerMode() != ControllerMode.ProgramMode)
+											 if (this.GetCurrentControllerMode() != ControllerMode.Program)
 											 {
 												 cmd.ExtendedMessage += PresentationAndUIRes.SwitchToProgramModeMessage;
 											 }
@@ -1914,7 +1911,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 
 		internal bool DownloadLogicalValuesConfiguration()
 		{
-			ZalveLia_RESULT result = ZalveLia_RESULT.NG;
+			ZalveLia_RESULT result = ZalveLia_RESULT.FAIL;
 
 			if (this.CCWShellUtils != null)
 			{
@@ -1924,7 +1921,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 			}
 
 			// Only OK counts as success. NG is returned when shell utilities are unavailable.
-			return result == ZalveLia_RESULT.OK ? true : false;
+			return result == ZalveLia_RESULT.SUCCESS ? true : false;
 		}
 
 		internal bool UploadLogicalValuesConfiguration()
@@ -2001,7 +1998,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 		{
 			if (this.Connected == false)
 			{
-				return ConnectionStatus.Offline; // No connection
+				return ConnectionStatus.Closed; // No connection
 			}
 
 			ConnectionStatus connectionStatus = CCWControllerConnectionManager.Instance.PipeClient.GetConnectionStatus();
@@ -2834,10 +2831,10 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 			// Editions other than the two listed give an empty browser name.
 			switch (PreferencesRSLinxEdition.GetCurrentRSLinxEdition())
 			{
-				case RSLinxEdition.RSLinxClassic:
+				case RSLinxEdition.RSLC:
 					cbname = "LORLEVEX.Comm.RSLinx.RSLinxCommBrowser";
 					break;
-				case RSLinxEdition.RSLinxEnterprise:
+				case RSLinxEdition.Enterprise:
 					cbname = "LORLEVEX.Comm.RSLinxEnterprise.RSLECommBrowser";
 					break;
 			}
@@ -2921,13 +2918,13 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 
 			CIPProductID.DeviceCompatibilityCode revisionCompatibility = CIPProductID.GetConnectionCompatibilityCode(connectedDeviceIdentity_.ProductID, DeviceInfo.Instance.Controller.ProductID);
 
-			if (revisionCompatibility != CIPProductID.DeviceCompatibilityCode.Compatible)
+			if (revisionCompatibility != CIPProductID.DeviceCompatibilityCode.OK)
 			{
 				// Major revision, device type or product code differences refuse the connection.
 				// Only minor revision differences are handled below.
 				if (
-					(revisionCompatibility & CIPProductID.DeviceCompatibilityCode.MajorRev) != 0 ||
-					(revisionCompatibility & CIPProductID.DeviceCompatibilityCode.DeviceType) != 0 ||
+					(revisionCompatibility & CIPProductID.DeviceCompatibilityCode.Revision) != 0 ||
+					(revisionCompatibility & CIPProductID.DeviceCompatibilityCode.ProductType) != 0 ||
 					(revisionCompatibility & CIPProductID.DeviceCompatibilityCode.ProductCode) != 0)
 				{
 					// Do not allow connection - different DeviceType, ProductCode or major revision
@@ -3016,7 +3013,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 				downLoadStatus = DeviceInfo.Instance.DownloadConfiguration();
 				_logger.DebugFormat("SELDALOR.VSX: Download before Execution: Controller Config Download - COMPLETED");
 			}
-			else if (this.CurrentConfigSolutionTarget == ConfigSolutionsTarget.Simulator)
+			else if (this.CurrentConfigSolutionTarget == ConfigSolutionsTarget.Simulation)
 			{
 				_logger.WarnFormat("SELDALOR.VSX: Target Selected is Simulation : Nothing to download");
 				downLoadStatus = true;
@@ -3040,7 +3037,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 				uploadStatus = DeviceInfo.Instance.UploadConfiguration(DownloadUploadMgr.DiscoverAfterUpload);
 				_logger.DebugFormat("SELDALOR.VSX: Upload after Execution: Controller Config Upload - COMPLETED");
 			}
-			else if (this.CurrentConfigSolutionTarget == ConfigSolutionsTarget.Simulator)
+			else if (this.CurrentConfigSolutionTarget == ConfigSolutionsTarget.Simulation)
 			{
 				_logger.WarnFormat("SELDALOR.VSX: Target Selected is Simulation : Nothing to Upload");
 				uploadStatus = true;
@@ -3311,7 +3308,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 		/// <returns></returns>
 		public bool SetControllerModeToRun()
 		{
-			return this.SetControllerSoftMode(SoftModeChange.RunModeChange, true);
+			return this.SetControllerSoftMode(SoftModeChange.Run, true);
 		}
 
 		/// <summary>
@@ -3320,7 +3317,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 		/// <returns></returns>
 		public bool SetControllerModeToProgram()
 		{
-			return this.SetControllerSoftMode(SoftModeChange.ProgramModeChange, true);
+			return this.SetControllerSoftMode(SoftModeChange.Program, true);
 		}
 
 		/// <summary>
@@ -3332,7 +3329,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 		{
 			// Undefined or offline is refused before scanning stops, so scanning is never left
 			// stopped by these early exits.
-			if (desiredMode == SoftModeChange.Undefined)
+			if (desiredMode == SoftModeChange.NoChange)
 			{
 				return false;
 			}
@@ -3348,13 +3345,13 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 			TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel.SystemStatus autoModeState = new SystemStatus();
 			PPICDConstants.SoftModeChange descModeAsSoftModeChange = PPICDConstants.SoftModeChange.NoChange;
 
-			if (desiredMode == SoftModeChange.RunModeChange)
+			if (desiredMode == SoftModeChange.Run)
 			{
-				descModeAsSoftModeChange = PPICDConstants.SoftModeChange.RunModeChange;
+				descModeAsSoftModeChange = PPICDConstants.SoftModeChange.Run;
 			}
-			else if (desiredMode == SoftModeChange.ProgramModeChange)
+			else if (desiredMode == SoftModeChange.Program)
 			{
-				descModeAsSoftModeChange = PPICDConstants.SoftModeChange.ProgramModeChange;
+				descModeAsSoftModeChange = PPICDConstants.SoftModeChange.Program;
 			}
 
 			autoModeState.SoftModeChange = descModeAsSoftModeChange;
@@ -3381,9 +3378,9 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 			SystemStatus prevState = new SystemStatus();
 			Interlocked.Exchange(ref prevState, this.previousSystemStatus_);
 
-			this.OnControllerStateChanged(new ControllerStateChange(ControllerStateChangeHint.DownloadUploadChange,
+			this.OnControllerStateChanged(new ControllerStateChange(ControllerStateChangeHint.UserActionChanged,
 																 prevState,
-																 this.CurrentConfigSolutionTarget == ConfigSolutionsTarget.ActiveHardware ? DownloadUploadMgr.InProgressUserAction : this.SimulationMgr.CurrentUserAction));
+																 this.CurrentConfigSolutionTarget == ConfigSolutionsTarget.Online ? DownloadUploadMgr.InProgressUserAction : this.SimulationMgr.CurrentUserAction));
 		}
 
 		#endregion
@@ -3663,7 +3660,7 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 
 			// The debugger can stop without going through this class. The event is therefore the
 			// trigger for cleanup, and the Debugging flag makes repeats harmless.
-			if (dbgMode == AcfDBGMODE.DBGOFF)
+			if (dbgMode == AcfDBGMODE.DBGMODE_Design)
 			{
 				// The Debugger can be stopped without calling us - always call the stop
 				if (this.Debugging)

@@ -88,14 +88,14 @@ namespace SELDALOR.Micro800Controller
 
             if (InternalCMChanged(currState, prevState) || MechanicalSwitchChanged(currState, prevState))
             {
-                hint = ControllerStateChangeHint.InternalCMChanged;
+                hint = ControllerStateChangeHint.ModeChanged;
             }
 
             if (PwdProtectChanged(currState, prevState))
             {
                 // Leaves a mode or switch hint as MultipleChanged rather than replacing it, so
                 // neither change is lost.
-                hint = hint == ControllerStateChangeHint.NoChange ? ControllerStateChangeHint.PwdProtectChanged : ControllerStateChangeHint.MultipleChanged;
+                hint = hint == ControllerStateChangeHint.NoChange ? ControllerStateChangeHint.ProtectionChanged : ControllerStateChangeHint.ModeAndProtectionChanged;
             }
 
             return hint;
@@ -145,15 +145,15 @@ namespace SELDALOR.Micro800Controller
             }
             if (CurrentState.IsInDownload)
             {
-                return OperatingState.Downloading;
+                return OperatingState.Download;
             }
-            return OperatingState.Ready;
+            return OperatingState.OK;
         }
         private ControllerMode GetControllerMode()
         {
             // Run or Program is only reported when Ready; a faulted or downloading controller
             // always gives Invalid.
-            if ((CurrentOperatingState == OperatingState.Ready))
+            if ((CurrentOperatingState == OperatingState.OK))
             {
                 // Run is checked first, so if both mode flags are set the result is Run.
                 if (CurrentState.IsInRunMode)
@@ -165,14 +165,14 @@ namespace SELDALOR.Micro800Controller
                     return ControllerMode.Program;
                 }
             }
-            return ControllerMode.Invalid;
+            return ControllerMode.Unknown;
         }
 
         private MechSwitchPosition GetMechSWPosition()
         {
-            // Stop is the fallback when neither remote nor hard program is set; remote outranks
+            // Run is the fallback when neither remote nor hard program is set; remote outranks
             // program.
-            MechSwitchPosition mechSwitchPos = MechSwitchPosition.Stop;
+            MechSwitchPosition mechSwitchPos = MechSwitchPosition.Run;
 
             if (CurrentState.InRemote)
             {

@@ -1,25 +1,14 @@
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
-using TorvaZa.ConnectedComponentsWorkbench.Micro800InfoModel;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
-using TorvaZa.ConnectedComponentsWorkbench.CCWShellUtilities;
-using TorvaZa.ConnectedComponentsWorkbench.PortBase;
-using TorvaZa.ConnectedComponentsWorkbench.IOModel;
 using SELDALOR.TransactionManager;
 using SELDALOR.Micro800.Globalization;
 using SELDALOR.CCWShellUtilities;
 using SELDALOR.Logger;
 using System.Reflection;
 using System.Windows.Forms;
-using SELDALOR.CCWSingletons;
-using TorvaZa.ConnectedComponentsWorkbench.IOModelInterface;
-using TorvaZa.ConnectedComponentsWorkbench.ScanInterface;
 using TorvaZa.ConnectedComponentsWorkbench;
-using TorvaZa.ConnectedComponentsWorkbench.Deployment;
-using TorvaZa.ConnectedComponentsWorkbench.Micro800InfoModel.CIPMessaging;
 using System.Net.Sockets;
-using Micro800Authentication;
-using TorvaZa.ConnectedComponentsWorkbench.Micro800.AuthenticationProtocol;
 
 
 namespace SELDALOR.Micro800Controller

@@ -382,7 +382,7 @@ namespace SELDALOR.Micro800Controller
                     // stale field, so callers never see a finished action as current.
                     return
                         this.state_.InProgress ?
-                        this.currentUserAction_ : InfoModelBase.UserAction.ControllerStatusAction;
+                        this.currentUserAction_ : InfoModelBase.UserAction.Idle;
                 }
             }
         }
@@ -416,7 +416,7 @@ namespace SELDALOR.Micro800Controller
         /// <returns>Whether or not the action was initiated.</returns>
         public bool StartDownload()
         {
-            InfoModelBase.UserAction ua = InfoModelBase.UserAction.DownloadAction;
+            InfoModelBase.UserAction ua = InfoModelBase.UserAction.Download;
             return this.InitiateUserAction(ua);
         }
 
@@ -438,7 +438,7 @@ namespace SELDALOR.Micro800Controller
         /// <returns>Whether or not the action was initiated.</returns>
         public bool StartUpload()
         {
-            InfoModelBase.UserAction ua = InfoModelBase.UserAction.UploadAction;
+            InfoModelBase.UserAction ua = InfoModelBase.UserAction.Upload;
             return this.InitiateUserAction(ua);
         }
 
@@ -458,7 +458,7 @@ namespace SELDALOR.Micro800Controller
         /// <returns>Whether or not the action was initiated.</returns>
         public bool StartDebug()
         {
-            InfoModelBase.UserAction ua = InfoModelBase.UserAction.DebugAction;
+            InfoModelBase.UserAction ua = InfoModelBase.UserAction.Debug;
             return this.InitiateUserAction(ua);
         }
 
@@ -478,7 +478,7 @@ namespace SELDALOR.Micro800Controller
         /// <returns>Whether or not the action was initiated.</returns>
         public bool StartBuild()
         {
-            InfoModelBase.UserAction ua = InfoModelBase.UserAction.BuildAction;
+            InfoModelBase.UserAction ua = InfoModelBase.UserAction.Build;
             return this.InitiateUserAction(ua);
         }
 
@@ -498,7 +498,7 @@ namespace SELDALOR.Micro800Controller
         /// <returns>Whether or not the action was initiated.</returns>
         public bool StartOnlineChange()
         {
-            InfoModelBase.UserAction ua = InfoModelBase.UserAction.OnlineChangeAction;
+            InfoModelBase.UserAction ua = InfoModelBase.UserAction.OnlineChange;
             return this.InitiateUserAction(ua);
         }
 
@@ -563,7 +563,7 @@ namespace SELDALOR.Micro800Controller
 
                 // We're either busy or not ... if we're busy then abort
                 // the user action, else bring up the busy dialog.
-                if (curUserAction == InfoModelBase.UserAction.ControllerStatusAction
+                if (curUserAction == InfoModelBase.UserAction.Idle
                     && operation == eVerbs.Stop)
                 {
                     // The action and Go are stored before asking for a transaction, because
@@ -689,14 +689,14 @@ namespace SELDALOR.Micro800Controller
                         // Returning to Stop with ControllerStatusAction is what makes
                         // InitiateUserAction accept a new action.
                         this.operation_ = eVerbs.Stop;
-                        this.currentUserAction_ = InfoModelBase.UserAction.ControllerStatusAction;
+                        this.currentUserAction_ = InfoModelBase.UserAction.Idle;
                         // The busy event fires only on a real transition into Idle, not when Idle
                         // returns itself.
                         fireEvent = stateChanged;
                         // This must mirror the subscription made when leaving Idle below. Build
                         // never subscribes, so it must never unsubscribe either, and every other
                         // action unsubscribes exactly once.
-                        if (currentUserAction != InfoModelBase.UserAction.BuildAction)
+                        if (currentUserAction != InfoModelBase.UserAction.Build)
                         {
                             // if this is not a Build init, 
                             // unsubscribe from IsOnlineChanged event.
@@ -712,7 +712,7 @@ namespace SELDALOR.Micro800Controller
             {   // Initialized for user action and entered a yielding state.
                 fireEvent = true;
 
-                if (currentUserAction != InfoModelBase.UserAction.BuildAction)
+                if (currentUserAction != InfoModelBase.UserAction.Build)
                 {
                     // While an action is in progress, losing the connection during an ZalveLia
                     // yield terminates the action (see Controller_IsOnlineChanged_EventHandler).
@@ -825,7 +825,7 @@ namespace SELDALOR.Micro800Controller
             // Passing false for the second argument applies to both soft-mode changes here.
             // Neither method waits for or reads back the new mode; callers rely on a later
             // UpdateControllerStatus.
-            this.Controller.SetControllerSoftMode(InfoModelBase.SoftModeChange.ToProgram, false);
+            this.Controller.SetControllerSoftMode(InfoModelBase.SoftModeChange.Program, false);
         }
 
         /// <summary>
@@ -833,7 +833,7 @@ namespace SELDALOR.Micro800Controller
         /// </summary>
         public void SetControllerToRun()
         {
-            this.Controller.SetControllerSoftMode(InfoModelBase.SoftModeChange.ToRun, false);
+            this.Controller.SetControllerSoftMode(InfoModelBase.SoftModeChange.Run, false);
         }
 
         /// <summary>
@@ -1221,23 +1221,23 @@ namespace SELDALOR.Micro800Controller
             string userActionCaption = string.Empty;
             switch (this.CurrentUserAction)
             {
-                case InfoModelBase.UserAction.BuildAction:
+                case InfoModelBase.UserAction.Build:
                     userActionCaption = global::SELDALOR.
                         Micro800.Globalization.ControllerStatusRes.DownloadUploadBuildingCaption;
                     break;
-                case InfoModelBase.UserAction.DebugAction:
+                case InfoModelBase.UserAction.Debug:
                     userActionCaption = global::SELDALOR.
                         Micro800.Globalization.ControllerStatusRes.DownloadUploadDebuggingCaption;
                     break;
-                case InfoModelBase.UserAction.DownloadAction:
+                case InfoModelBase.UserAction.Download:
                     userActionCaption = global::SELDALOR.
                         Micro800.Globalization.ControllerStatusRes.DownloadUploadDownloadingCaption;
                     break;
-                case InfoModelBase.UserAction.OnlineChangeAction:
+                case InfoModelBase.UserAction.OnlineChange:
                     userActionCaption = global::SELDALOR.
                         Micro800.Globalization.ControllerStatusRes.DownloadUploadOnlineChangingCaption;
                     break;
-                case InfoModelBase.UserAction.UploadAction:
+                case InfoModelBase.UserAction.Upload:
                     userActionCaption = global::SELDALOR.
                         Micro800.Globalization.ControllerStatusRes.DownloadUploadUploadingCaption;
                     break;
@@ -1254,23 +1254,23 @@ namespace SELDALOR.Micro800Controller
             string userActionName = string.Empty;
             switch (this.CurrentUserAction)
             {
-                case InfoModelBase.UserAction.BuildAction:
+                case InfoModelBase.UserAction.Build:
                     userActionName = global::SELDALOR.
                         Micro800.Globalization.ControllerStatusRes.DownloadUploadManagerUserActionNameBuildCaption;
                     break;
-                case InfoModelBase.UserAction.DebugAction:
+                case InfoModelBase.UserAction.Debug:
                     userActionName = global::SELDALOR.
                         Micro800.Globalization.ControllerStatusRes.DownloadUploadManagerUserActionNameDebugCaption;
                     break;
-                case InfoModelBase.UserAction.DownloadAction:
+                case InfoModelBase.UserAction.Download:
                     userActionName = global::SELDALOR.
                         Micro800.Globalization.ControllerStatusRes.DownloadUploadManagerUserActionNameDownloadCaption;
                     break;
-                case InfoModelBase.UserAction.OnlineChangeAction:
+                case InfoModelBase.UserAction.OnlineChange:
                     userActionName = global::SELDALOR.
                         Micro800.Globalization.ControllerStatusRes.DownloadUploadManagerUserActionNameOnlineChangeCaption;
                     break;
-                case InfoModelBase.UserAction.UploadAction:
+                case InfoModelBase.UserAction.Upload:
                     userActionName = global::SELDALOR.
                         Micro800.Globalization.ControllerStatusRes.DownloadUploadManagerUserActionNameUploadCaption;
                     break;
@@ -1349,8 +1349,8 @@ namespace SELDALOR.Micro800Controller
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
                 // The range test depends on the declaration order of UserAction. A value added
                 // between these members would be accepted here and in ZalveLiaOperationUnderway.
-                if ((curUserAction >= InfoModelBase.UserAction.DownloadAction &&
-                     curUserAction <= InfoModelBase.UserAction.OnlineChangeAction))
+                if ((curUserAction >= InfoModelBase.UserAction.Download &&
+                     curUserAction <= InfoModelBase.UserAction.OnlineChange))
                 {
                     eVerbs operation = this.Manager.StateMachineOperation;
                     // Go alone starts the initialising transaction (see NextTransaction), but the
@@ -1367,8 +1367,8 @@ namespace SELDALOR.Micro800Controller
             public SELDALOR.TransactionManager.ITransaction NextTransaction()
             {
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
-                if ((curUserAction >= InfoModelBase.UserAction.DownloadAction &&
-                     curUserAction <= InfoModelBase.UserAction.OnlineChangeAction))
+                if ((curUserAction >= InfoModelBase.UserAction.Download &&
+                     curUserAction <= InfoModelBase.UserAction.OnlineChange))
                 {
                     eVerbs operation = this.Manager.StateMachineOperation;
                     if (operation == eVerbs.Go)
@@ -1420,7 +1420,7 @@ namespace SELDALOR.Micro800Controller
                 eVerbs operation;
                 switch (curUserAction)
                 {
-                    case InfoModelBase.UserAction.DownloadAction:
+                    case InfoModelBase.UserAction.Download:
                         operation = this.Manager.StateMachineOperation;
                         switch (operation)
                         {
@@ -1445,7 +1445,7 @@ namespace SELDALOR.Micro800Controller
                                 return new Idle(this);
                         }
                         break;
-                    case InfoModelBase.UserAction.UploadAction:
+                    case InfoModelBase.UserAction.Upload:
                         operation = this.Manager.StateMachineOperation;
                         if (operation == eVerbs.Go ||
                             operation == eVerbs.Skip)
@@ -1459,7 +1459,7 @@ namespace SELDALOR.Micro800Controller
                         }
                         break;
 
-                    case InfoModelBase.UserAction.OnlineChangeAction:
+                    case InfoModelBase.UserAction.OnlineChange:
                         operation = this.Manager.StateMachineOperation;
                         switch (operation)
                         {
@@ -1480,8 +1480,8 @@ namespace SELDALOR.Micro800Controller
                         }
                         break;
 
-                    case InfoModelBase.UserAction.DebugAction:
-                    case InfoModelBase.UserAction.BuildAction:
+                    case InfoModelBase.UserAction.Debug:
+                    case InfoModelBase.UserAction.Build:
                         operation = this.Manager.StateMachineOperation;
                         if (operation == eVerbs.Go ||
                             operation == eVerbs.Skip)
@@ -1503,7 +1503,7 @@ namespace SELDALOR.Micro800Controller
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
                 switch (curUserAction)
                 {
-                    case InfoModelBase.UserAction.DownloadAction:
+                    case InfoModelBase.UserAction.Download:
                         // Restart and Skip have no transaction here and fall through to null. Only
                         // Go and Stop produce work.
                         switch (this.Manager.StateMachineOperation)
@@ -1514,7 +1514,7 @@ namespace SELDALOR.Micro800Controller
                                 return new IdleTransaction(Manager);
                         }
                         break;
-                    case InfoModelBase.UserAction.UploadAction:
+                    case InfoModelBase.UserAction.Upload:
                         switch (this.Manager.StateMachineOperation)
                         {
                             case eVerbs.Go:
@@ -1523,7 +1523,7 @@ namespace SELDALOR.Micro800Controller
                                 return new IdleTransaction(Manager);
                         }
                         break;
-                    case InfoModelBase.UserAction.BuildAction:
+                    case InfoModelBase.UserAction.Build:
                         switch (this.Manager.StateMachineOperation)
                         {
                             case eVerbs.Go:
@@ -1534,7 +1534,7 @@ namespace SELDALOR.Micro800Controller
                                 return new IdleTransaction(Manager);
                         }
                         break;
-                    case InfoModelBase.UserAction.OnlineChangeAction:
+                    case InfoModelBase.UserAction.OnlineChange:
                         switch (this.Manager.StateMachineOperation)
                         {
                             case eVerbs.Go:
@@ -1543,7 +1543,7 @@ namespace SELDALOR.Micro800Controller
                                 return new IdleTransaction(Manager);
                         }
                         break;
-                    case InfoModelBase.UserAction.DebugAction:
+                    case InfoModelBase.UserAction.Debug:
                         switch (this.Manager.StateMachineOperation)
                         {
                             case eVerbs.Go:
@@ -1590,7 +1590,7 @@ namespace SELDALOR.Micro800Controller
             public IState NextState()
             {
                 InfoModelBase.UserAction curUserAction = Manager.CurrentUserAction;
-                if (curUserAction == InfoModelBase.UserAction.OnlineChangeAction)
+                if (curUserAction == InfoModelBase.UserAction.OnlineChange)
                 {
                     eVerbs operation = Manager.StateMachineOperation;
                     if (operation == eVerbs.Stop ||
@@ -1610,7 +1610,7 @@ namespace SELDALOR.Micro800Controller
             public SELDALOR.TransactionManager.ITransaction NextTransaction()
             {
                 InfoModelBase.UserAction curUserAction = Manager.CurrentUserAction;
-                if (curUserAction == InfoModelBase.UserAction.OnlineChangeAction)
+                if (curUserAction == InfoModelBase.UserAction.OnlineChange)
                 {
                     switch (Manager.StateMachineOperation)
                     {
@@ -1658,7 +1658,7 @@ namespace SELDALOR.Micro800Controller
             public IState NextState()
             {
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
-                if (curUserAction == InfoModelBase.UserAction.DownloadAction)
+                if (curUserAction == InfoModelBase.UserAction.Download)
                 {
                     switch (this.Manager.StateMachineOperation)
                     {
@@ -1685,7 +1685,7 @@ namespace SELDALOR.Micro800Controller
             public SELDALOR.TransactionManager.ITransaction NextTransaction()
             {
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
-                if (curUserAction == InfoModelBase.UserAction.DownloadAction)
+                if (curUserAction == InfoModelBase.UserAction.Download)
                 {
                     switch (Manager.StateMachineOperation)
                     {
@@ -1733,7 +1733,7 @@ namespace SELDALOR.Micro800Controller
             public IState NextState()
             {
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
-                if (curUserAction == InfoModelBase.UserAction.DownloadAction)
+                if (curUserAction == InfoModelBase.UserAction.Download)
                 {
                     switch (this.Manager.StateMachineOperation)
                     {
@@ -1761,7 +1761,7 @@ namespace SELDALOR.Micro800Controller
             public SELDALOR.TransactionManager.ITransaction NextTransaction()
             {
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
-                if (curUserAction == InfoModelBase.UserAction.DownloadAction)
+                if (curUserAction == InfoModelBase.UserAction.Download)
                 {
                     switch (this.Manager.StateMachineOperation)
                     {
@@ -1810,7 +1810,7 @@ namespace SELDALOR.Micro800Controller
                 eVerbs operation;
                 switch (curUserAction)
                 {
-                    case InfoModelBase.UserAction.DownloadAction:
+                    case InfoModelBase.UserAction.Download:
                         operation = this.Manager.StateMachineOperation;
                         switch (operation)
                         {
@@ -1831,7 +1831,7 @@ namespace SELDALOR.Micro800Controller
                                 return new Idle(this);
                         }
                         break;
-                    case InfoModelBase.UserAction.UploadAction:
+                    case InfoModelBase.UserAction.Upload:
                         operation = this.Manager.StateMachineOperation;
                         switch (operation)
                         {
@@ -1854,7 +1854,7 @@ namespace SELDALOR.Micro800Controller
                 eVerbs operation;
                 switch (curUserAction)
                 {
-                    case InfoModelBase.UserAction.DownloadAction:
+                    case InfoModelBase.UserAction.Download:
                         operation = this.Manager.StateMachineOperation;
                         switch (operation)
                         {
@@ -1867,7 +1867,7 @@ namespace SELDALOR.Micro800Controller
                                 return new IdleTransaction(Manager);
                         }
                         break;
-                    case InfoModelBase.UserAction.UploadAction:
+                    case InfoModelBase.UserAction.Upload:
                         operation = this.Manager.StateMachineOperation;
                         switch (operation)
                         {
@@ -1917,8 +1917,8 @@ namespace SELDALOR.Micro800Controller
             public IState NextState()
             {
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
-                if (curUserAction >= InfoModelBase.UserAction.DownloadAction &&
-                    curUserAction <= InfoModelBase.UserAction.OnlineChangeAction)
+                if (curUserAction >= InfoModelBase.UserAction.Download &&
+                    curUserAction <= InfoModelBase.UserAction.OnlineChange)
 
                 {
                     eVerbs operation = this.Manager.StateMachineOperation;
@@ -1943,8 +1943,8 @@ namespace SELDALOR.Micro800Controller
             public SELDALOR.TransactionManager.ITransaction NextTransaction()
             {
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
-                if (curUserAction >= InfoModelBase.UserAction.DownloadAction &&
-                    curUserAction <= InfoModelBase.UserAction.OnlineChangeAction)
+                if (curUserAction >= InfoModelBase.UserAction.Download &&
+                    curUserAction <= InfoModelBase.UserAction.OnlineChange)
                 {
                     eVerbs operation = this.Manager.StateMachineOperation;
                     switch (operation)
@@ -2000,7 +2000,7 @@ namespace SELDALOR.Micro800Controller
                 eVerbs operation;
                 switch (curUserAction)
                 {
-                    case InfoModelBase.UserAction.DownloadAction:
+                    case InfoModelBase.UserAction.Download:
                         operation = this.Manager.StateMachineOperation;
                         switch (operation)
                         {
@@ -2026,7 +2026,7 @@ namespace SELDALOR.Micro800Controller
                         }
                         break;
 
-                    case InfoModelBase.UserAction.UploadAction:
+                    case InfoModelBase.UserAction.Upload:
                         operation = this.Manager.StateMachineOperation;
                         switch (operation)
                         {
@@ -2046,9 +2046,9 @@ namespace SELDALOR.Micro800Controller
                                 return new Idle(this);
                         }
                         break;
-                    case InfoModelBase.UserAction.DebugAction:
-                    case InfoModelBase.UserAction.BuildAction:
-                    case InfoModelBase.UserAction.OnlineChangeAction:
+                    case InfoModelBase.UserAction.Debug:
+                    case InfoModelBase.UserAction.Build:
+                    case InfoModelBase.UserAction.OnlineChange:
                         return new Idle(this);
                 }
                 return this;
@@ -2060,7 +2060,7 @@ namespace SELDALOR.Micro800Controller
                 eVerbs operation;
                 switch (curUserAction)
                 {
-                    case InfoModelBase.UserAction.DownloadAction:
+                    case InfoModelBase.UserAction.Download:
                         operation = Manager.StateMachineOperation;
                         switch (operation)
                         {
@@ -2071,7 +2071,7 @@ namespace SELDALOR.Micro800Controller
                                 return new IdleTransaction(Manager);
                         }
                         break;
-                    case InfoModelBase.UserAction.UploadAction:
+                    case InfoModelBase.UserAction.Upload:
                         operation = Manager.StateMachineOperation;
                         switch (operation)
                         {
@@ -2082,9 +2082,9 @@ namespace SELDALOR.Micro800Controller
                                 return new IdleTransaction(Manager);
                         }
                         break;
-                    case InfoModelBase.UserAction.DebugAction:
-                    case InfoModelBase.UserAction.BuildAction:
-                    case InfoModelBase.UserAction.OnlineChangeAction:
+                    case InfoModelBase.UserAction.Debug:
+                    case InfoModelBase.UserAction.Build:
+                    case InfoModelBase.UserAction.OnlineChange:
                         return new IdleTransaction(Manager);
                 }
                 return null;
@@ -2125,7 +2125,7 @@ namespace SELDALOR.Micro800Controller
             public IState NextState()
             {
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
-                if (curUserAction == InfoModelBase.UserAction.UploadAction)
+                if (curUserAction == InfoModelBase.UserAction.Upload)
                 {
                     eVerbs operation = this.Manager.StateMachineOperation;
                     switch (operation)
@@ -2147,7 +2147,7 @@ namespace SELDALOR.Micro800Controller
             public SELDALOR.TransactionManager.ITransaction NextTransaction()
             {
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
-                if (curUserAction == InfoModelBase.UserAction.UploadAction)
+                if (curUserAction == InfoModelBase.UserAction.Upload)
                 {
                     switch (Manager.StateMachineOperation)
                     {
@@ -2197,7 +2197,7 @@ namespace SELDALOR.Micro800Controller
             public IState NextState()
             {
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
-                if (curUserAction == InfoModelBase.UserAction.DownloadAction)
+                if (curUserAction == InfoModelBase.UserAction.Download)
                 {
                     eVerbs operation = this.Manager.StateMachineOperation;
                     switch (operation)
@@ -2215,7 +2215,7 @@ namespace SELDALOR.Micro800Controller
             public SELDALOR.TransactionManager.ITransaction NextTransaction()
             {
                 InfoModelBase.UserAction curUserAction = this.Manager.CurrentUserAction;
-                if (curUserAction == InfoModelBase.UserAction.DownloadAction)
+                if (curUserAction == InfoModelBase.UserAction.Download)
                 {
                     switch (Manager.StateMachineOperation)
                     {
@@ -2265,7 +2265,7 @@ namespace SELDALOR.Micro800Controller
                 eVerbs operation;
                 switch (curUserAction)
                 {
-                    case InfoModelBase.UserAction.DownloadAction:
+                    case InfoModelBase.UserAction.Download:
                         operation = this.Manager.StateMachineOperation;
                         switch (operation)
                         {
@@ -2277,7 +2277,7 @@ namespace SELDALOR.Micro800Controller
                                 return new Idle(this);
                         }
                         break;
-                    case InfoModelBase.UserAction.UploadAction:
+                    case InfoModelBase.UserAction.Upload:
                         operation = this.Manager.StateMachineOperation;
                         // Go through Restart covers every declared eVerbs value, so an upload
                         // always returns to Idle from here.
@@ -2286,9 +2286,9 @@ namespace SELDALOR.Micro800Controller
                             return new Idle(this);
                         }
                         break;
-                    case InfoModelBase.UserAction.DebugAction:
-                    case InfoModelBase.UserAction.BuildAction:
-                    case InfoModelBase.UserAction.OnlineChangeAction:
+                    case InfoModelBase.UserAction.Debug:
+                    case InfoModelBase.UserAction.Build:
+                    case InfoModelBase.UserAction.OnlineChange:
                         return new Idle(this);
                 }
                 return this;
@@ -2300,7 +2300,7 @@ namespace SELDALOR.Micro800Controller
                 eVerbs operation;
                 switch (curUserAction)
                 {
-                    case InfoModelBase.UserAction.DownloadAction:
+                    case InfoModelBase.UserAction.Download:
                         operation = this.Manager.StateMachineOperation;
                         switch (operation)
                         {
@@ -2311,7 +2311,7 @@ namespace SELDALOR.Micro800Controller
                                 return new IdleTransaction(Manager);
                         }
                         break;
-                    case InfoModelBase.UserAction.UploadAction:
+                    case InfoModelBase.UserAction.Upload:
                         operation = this.Manager.StateMachineOperation;
                         // Same range as in NextState: an upload always gets IdleTransaction for
                         // any declared verb.

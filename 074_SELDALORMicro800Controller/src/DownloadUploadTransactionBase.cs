@@ -6,7 +6,6 @@ using SELDALOR.Micro800.Globalization;
 using SELDALOR.TransactionManager;
 using SELDALOR.Logger;
 using TorvaZa.ConnectedComponentsWorkbench;
-using TorvaZa.ConnectedComponentsWorkbench.CCWShellUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using InfoModell = TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using System.Windows.Forms;

@@ -125,11 +125,11 @@ namespace SELDALOR.Micro800Controller
                     {
                         return true;
                     }
-                    else if (state == IdentityObject.eState.Normal || state == IdentityObject.eState.Boot)
+                    else if (state == IdentityObject.eState.Standby || state == IdentityObject.eState.Device_Self_Testing)
                     {
                         return true;
                     }
-                    else if (state == IdentityObject.eState.Run)
+                    else if (state == IdentityObject.eState.Operational)
                     {
                         errorMessage = PresentationAndUIRes.DeviceNotReadyForFirmwareUpdateNotProgramMode;
                         return false;

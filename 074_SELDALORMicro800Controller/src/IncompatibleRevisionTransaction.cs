@@ -101,7 +101,7 @@ namespace SELDALOR.Micro800Controller
                 }
                 else
                 {
-                    CCWBridgeManager.Instance.ErrorListProvider.AddError(TaskErrorCategory.Error, TaskCategory.BuildCompile, "Target device firmware revision is smaller than project revision.");
+                    ErrorListWindowUtility.AddError(CCWBridgeManager.Instance.ErrorListProvider, TaskErrorCategory.Error, TaskCategory.BuildCompile, "Target device firmware revision is smaller than project revision.");
                 }
             }
         }

@@ -64,7 +64,7 @@ namespace SELDALOR.Micro800Controller
             // The logical values are written to the device only when the caller asked for them.
             // The state machine still advances when they were not requested, so this transaction
             // never stalls the sequence.
-            if ((Manager.DownloadOptions & DownloadOptions.LogicalValues) != DownloadOptions.None)
+            if ((Manager.DownloadOptions & (int)DownloadOption.LogicalValue) != (int)DownloadOption.Empty)
             {
                 Manager.Controller.DownloadLogicalValuesConfiguration();
             }

@@ -97,7 +97,7 @@ namespace SELDALOR.Micro800Controller
 
             // Out of box uploads never carry logical values. The device revision and the user's
             // options must also allow them.
-            if (!Manager.IsOutOfBoxUpload && IsLogicalValueValid && (Manager.UploadOptions & UploadOptions.LogicalValues) != UploadOptions.None)
+            if (!Manager.IsOutOfBoxUpload && IsLogicalValueValid && (Manager.UploadOptions & (int)UploadOption.LogicalValue) != (int)UploadOption.Empty)
             {
                 Manager.Controller.UploadLogicalValuesConfiguration();
             }

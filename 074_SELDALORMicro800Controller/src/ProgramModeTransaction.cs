@@ -280,7 +280,7 @@ namespace SELDALOR.Micro800Controller
                 //
                 // Check what option the user wants for this download operation.
                 //
-                Manager.DownloadOptions = (uint)Manager.Controller.ShowDownloadOptionDialog(Manager.Controller.RequirePasswordResetForDownload);
+                Manager.DownloadOptions = Manager.Controller.ShowDownloadOptionDialog(Manager.Controller.RequirePasswordResetForDownload);
 
                 //
                 // If the user wants to cancel
@@ -353,7 +353,7 @@ namespace SELDALOR.Micro800Controller
                 //
                 // If the password is not reset to NULL, just warn and return
                 //
-                if (Manager.Controller.ConnectedDeviceProtectionStatus.KeyedState != IXLConfigStandard.KeyedState.NullKeyed)
+                if (Manager.Controller.ConnectedDeviceProtectionStatus.KeyedState != IXLConfigStandard.KeyedState.Idle_Unprotected)
                 {
                     if (CCWUtilities.DteCommandLineFlags.IsCommandExecutedFromCommandLine == false)
                     {

@@ -331,7 +331,7 @@ namespace SELDALOR.Micro800Controller
             bool retryAllowed = false;
             switch (errorObject.GeneralStatus)
             {
-                case IXLConfigStandard.CIPResponse_GeneralStatus.PrivilegedError:
+                case IXLConfigStandard.CIPResponse_GeneralStatus.PrivilegeViolation:
                     switch (errorObject.ExtendedError)
                     {
                         case IXLConfigStandard.PrivilegeViolation_ExtendedError.UnknownViolation:
@@ -341,7 +341,7 @@ namespace SELDALOR.Micro800Controller
                                 false);
                             buttons = MessageBoxButtons.OK;
                             break;
-                        case IXLConfigStandard.PrivilegeViolation_ExtendedError.AuthenticationFailure:
+                        case IXLConfigStandard.PrivilegeViolation_ExtendedError.ChallengeKeyMismatch:
                             // Once the caller reports too many failed attempts, a wrong password
                             // becomes final and no retry is offered.
                             if (tooManyFailedAttempts)
@@ -357,7 +357,7 @@ namespace SELDALOR.Micro800Controller
                                 retryAllowed = true;
                             }
                             break;
-                        case IXLConfigStandard.PrivilegeViolation_ExtendedError.AuthenticationLockout:
+                        case IXLConfigStandard.PrivilegeViolation_ExtendedError.AuthenticationLockOut:
                             message = CreateFailedOperationMessage(actionName,
                                 ControllerStatusRes.WorkflowMsgBox_ActionFailedHeadlineForm,
                                 ControllerStatusRes.ChangePwdXaction_AuthLockout_MsgBody,
@@ -366,14 +366,14 @@ namespace SELDALOR.Micro800Controller
                             // try-again question, yet the method still returns false.
                             buttons = MessageBoxButtons.YesNo;
                             break;
-                        case IXLConfigStandard.PrivilegeViolation_ExtendedError.ChangeKeyExpired:
+                        case IXLConfigStandard.PrivilegeViolation_ExtendedError.ExchangeKeyExpired:
                             message = CreateFailedOperationMessage(actionName,
                                 ControllerStatusRes.WorkflowMsgBox_ActionFailedHeadlineForm,
                                 ControllerStatusRes.ChangePwdXaction_KeyExpired_MsgBody,
                                 true);
                             buttons = MessageBoxButtons.YesNo;
                             break;
-                        case IXLConfigStandard.PrivilegeViolation_ExtendedError.ChangeKeyAuthenticationFailure:
+                        case IXLConfigStandard.PrivilegeViolation_ExtendedError.ChangeKeyFailure:
                             message = CreateFailedOperationMessage(actionName,
                                 ControllerStatusRes.WorkflowMsgBox_ActionFailedHeadlineForm,
                                 ControllerStatusRes.ChangePwdXaction_ChangeKeyFailure_MsgBody,
@@ -437,13 +437,13 @@ namespace SELDALOR.Micro800Controller
                 case SELDALOR.Micro800.AuthenticationProtocol.Operation.AccessDevice:
                     authAction = ControllerStatusRes.SecureOperation_AccessDeviceName;
                     break;
-                case SELDALOR.Micro800.AuthenticationProtocol.Operation.SetKey:
+                case SELDALOR.Micro800.AuthenticationProtocol.Operation.SetPassword:
                     authAction = ControllerStatusRes.SecureOperation_SetPwdName;
                     break;
-                case SELDALOR.Micro800.AuthenticationProtocol.Operation.ChangeKey:
+                case SELDALOR.Micro800.AuthenticationProtocol.Operation.ChangePassword:
                     authAction = ControllerStatusRes.SecureOperation_ChangePwdName;
                     break;
-                case SELDALOR.Micro800.AuthenticationProtocol.Operation.ClearKey:
+                case SELDALOR.Micro800.AuthenticationProtocol.Operation.ClearPassword:
                     authAction = ControllerStatusRes.SecureOperation_ClearPwdName;
                     break;
                 default:

@@ -40,6 +40,13 @@ namespace SELDALOR.Micro800Controller
         }
 
         /// <summary>
+        /// No corrective action: the preconditions always hold.
+        /// </summary>
+        public override void TakeCorrectiveAction()
+        {
+        }
+
+        /// <summary>
         /// The actual execution of the transaction.
         /// If it fails to Execute, then there is nothing to undo.
         /// </summary>

@@ -830,8 +830,8 @@ namespace SELDALOR.Micro800Controller
                 // though NextState sends them straight to Idle.
                 if ((action == UserAction.Debug)
                     || (action == UserAction.Build)
-                    || (action == UserAction.ControllerUpload)
-                    || (action == UserAction.ControllerDownload)
+                    || (action == UserAction.Upload)
+                    || (action == UserAction.Download)
                     || (action == UserAction.OnlineChange))
                 {
                     return new IdleSimulationTransaction(Manager as SimulationManager);

@@ -61,10 +61,10 @@ namespace SELDALOR.Micro800Controller
                 case UserAction.Debug:
                     result = ControllerStatusRes.ControllerUserActionNameDebugCaption;
                     break;
-                case UserAction.ControllerDownload:
+                case UserAction.Download:
                     result = ControllerStatusRes.ControllerUserActionNameDownloadCaption;
                     break;
-                case UserAction.ControllerUpload:
+                case UserAction.Upload:
                     result = ControllerStatusRes.ControllerUserActionNameUploadCaption;
                     break;
                 case UserAction.OnlineChange:

@@ -111,7 +111,7 @@ namespace SELDALOR.Micro800Controller
         case UserAction.Download:
           yieldToIsgrfCaption = ControllerStatusRes.DownloadUploadDownloadingCaption;
           break;
-        case UserAction.None:
+        case UserAction.Idle:
           yieldToIsgrfCaption = ControllerStatusRes.YieldToZalveLiaTransactionIdlingCaption;
           break;
         case UserAction.OnlineChange:

@@ -65,7 +65,7 @@ namespace SELDALOR.DeviceManager
 
         private void SetImageIcon()
         {
-            InfoImage.Source = Resources.StatusInformation_16x.GetImageSource();
+            InfoImage.Source = DeviceManager.Resources.StatusInformation_16x.GetImageSource();
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace SELDALOR.DeviceManager
         private string GetPathWithNoDuplicates(List<CommModuleInfo> modules)
         {
             StringBuilder strBuilder = new StringBuilder();
-            strBuilder.Append(string.Format(CultureInfo.CurrentCulture, Resources.DirectToModulePath, m_deviceConnection.DirectToModulePath));
+            strBuilder.Append(string.Format(CultureInfo.CurrentCulture, DeviceManager.Resources.DirectToModulePath, m_deviceConnection.DirectToModulePath));
 
             foreach (CommModuleInfo CommModuleInfoItem in modules)
             {
@@ -116,22 +116,22 @@ namespace SELDALOR.DeviceManager
 
             if (connectedModule != null)
             {
-                strBuilder.Append(string.Format(CultureInfo.CurrentCulture, Resources.DirectToModulePathWithComm, connectedModule.FamilyText, m_deviceConnection.DirectToModulePath));
+                strBuilder.Append(string.Format(CultureInfo.CurrentCulture, DeviceManager.Resources.DirectToModulePathWithComm, connectedModule.FamilyText, m_deviceConnection.DirectToModulePath));
             }
             
             if (m_deviceConnection.NumOfIP > 1)
             {
-                strBuilder.Append(GetDuplicateCommModules(modules, NetworkType.CTIP));
+                strBuilder.Append(GetDuplicateCommModules(modules, NetworkType.EthernetIP));
             }
 
             if (m_deviceConnection.NumOfCNet > 1)
             {
-                strBuilder.Append(GetDuplicateCommModules(modules, NetworkType.CNET));
+                strBuilder.Append(GetDuplicateCommModules(modules, NetworkType.ControlNet));
             }
 
             if (m_deviceConnection.NumOfDNet > 1)
             {
-                strBuilder.Append(GetDuplicateCommModules(modules, NetworkType.DNET));
+                strBuilder.Append(GetDuplicateCommModules(modules, NetworkType.DeviceNet));
             }
 
             // This removes modules that were already listed from the caller's list. The loop walks
@@ -219,7 +219,7 @@ namespace SELDALOR.DeviceManager
         private string DuplicateCommType(CommModuleInfo moduleInfoItem)
         {
             return string.Format(CultureInfo.CurrentCulture, 
-                                 Resources.LocalCommModuleWithDuplicates,
+                                 DeviceManager.Resources.LocalCommModuleWithDuplicates,
                                  moduleInfoItem.FamilyText,
                                  moduleInfoItem.Address);
         }
@@ -227,7 +227,7 @@ namespace SELDALOR.DeviceManager
         private string NonDuplicateCommType(CommModuleInfo moduleInfoItem)
         {
             return string.Format(CultureInfo.CurrentCulture, 
-                                 Resources.LocalCommModule,
+                                 DeviceManager.Resources.LocalCommModule,
                                  moduleInfoItem.NetworkType, 
                                  moduleInfoItem.Address);
         }

@@ -1,6 +1,7 @@
 namespace SELDALOR.DeviceManager
 {
     using ZalveLia.Acf.Core.Authoring;
+    using Microsoft.VisualStudio;
     using Microsoft.VisualStudio.Shell;
     using Microsoft.VisualStudio.Shell.Interop;
     using Microsoft.VisualStudio.VSHelp;
@@ -12,27 +13,21 @@ namespace SELDALOR.DeviceManager
     using LORLEVEX.PresentationModels.Repository;
     using LORLEVEX.Model.Core;
     using LORLEVEX.Model.DPI;
-    using LORLEVEX.Model.DPI.Constants;
-    using LORLEVEX.Model.DPI.Constants.DynamicPeripheral;
     using LORLEVEX.Model.DPI.DeviceInfo;
     using LORLEVEX.Model.DPI.DynamicPeripheral;
     using LORLEVEX.Model.DPI.Node;
     using LORLEVEX.Model.DPI.RatingTable;
-    using LORLEVEX.Model.DSI.Module;
     using LORLEVEX.Model.DSI.Node;
     using LORLEVEX.Model.StdDrive;
-    using LORLEVEX.Model.StdDrive.Module;
     using LORLEVEX.Model.StdDrive.Node;
     using LORLEVEX.Model.StdDrive.Router;
     using LORLEVEX.Utilities;
     using LORLEVEX.Utilities.EventAggregator;
-    using LORLEVEX.Utilities.Injection.IoC;
     using LORLEVEX.Utilities.Message;
     using LORLEVEX.Utilities.WPF;
     using LORLEVEX.WpfViews;
     using LORLEVEX.WpfViews.WpfBootstrapper;
     using LORLEVEX.WpfViews.WpfUtilities;
-    using LORLEVEX.WpfViews.WpfWizards;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -297,16 +292,16 @@ namespace SELDALOR.DeviceManager
             {
                 // Each host builder gets its own wrapper from BuildPresentationModelNodeWrapper
                 // instead of sharing one.
-                presentationBuilderList.Add(new KeyValuePair<UDC.PresentationModels.Repository.IRepositoryItemBuilder, object>(
+                presentationBuilderList.Add(new KeyValuePair<LORLEVEX.PresentationModels.Repository.IRepositoryItemBuilder, object>(
                     new PresentationModels.HostPresentationBuilder_TemporaryDevice(),
                     PresentationModels.PresentationModelNodeWrapper.BuildPresentationModelNodeWrapper(this.m_deviceInfo, this.m_deviceInfo.DisplayNode, this)));
-                presentationBuilderList.Add(new KeyValuePair<UDC.PresentationModels.Repository.IRepositoryItemBuilder, object>(
+                presentationBuilderList.Add(new KeyValuePair<LORLEVEX.PresentationModels.Repository.IRepositoryItemBuilder, object>(
                     new PresentationModels.HostPresentationBuilder_DeviceIdentity(),
                     PresentationModels.PresentationModelNodeWrapper.BuildPresentationModelNodeWrapper(this.m_deviceInfo, this.m_deviceInfo.DisplayNode, this)));
-                presentationBuilderList.Add(new KeyValuePair<UDC.PresentationModels.Repository.IRepositoryItemBuilder, object>(
+                presentationBuilderList.Add(new KeyValuePair<LORLEVEX.PresentationModels.Repository.IRepositoryItemBuilder, object>(
                     new PresentationModels.HostPresentationBuilder_Operations(),
                     this.m_operationManager));
-                presentationBuilderList.Add(new KeyValuePair<UDC.PresentationModels.Repository.IRepositoryItemBuilder, object>(
+                presentationBuilderList.Add(new KeyValuePair<LORLEVEX.PresentationModels.Repository.IRepositoryItemBuilder, object>(
                     new PresentationModels.HostPresentationBuilder_Peripherals(),
                     PresentationModels.PresentationModelNodeWrapper.BuildPresentationModelNodeWrapper(this.m_deviceInfo, this.m_deviceInfo.DisplayNode, this)));
             }
@@ -315,8 +310,8 @@ namespace SELDALOR.DeviceManager
             // returns false.
             if (this.m_deviceInfo.DisplayNode is IDpiNode)
             {
-                presentationBuilderList.Remove(presentationBuilderList.FirstOrDefault(x => x.Key.GetInterfaceItemType == typeof(UDC.PresentationModels.Models.IDeviceLogix)));
-                presentationBuilderList.Add(new KeyValuePair<UDC.PresentationModels.Repository.IRepositoryItemBuilder, object>(
+                presentationBuilderList.Remove(presentationBuilderList.FirstOrDefault(x => x.Key.GetInterfaceItemType == typeof(LORLEVEX.PresentationModels.Models.IDeviceLogix)));
+                presentationBuilderList.Add(new KeyValuePair<LORLEVEX.PresentationModels.Repository.IRepositoryItemBuilder, object>(
                 new PresentationModels.HostPresentationBuilder_DeviceLogix(),
                 PresentationModels.PresentationModelNodeWrapper.BuildPresentationModelNodeWrapper(this.m_deviceInfo, this.m_deviceInfo.DisplayNode, this)));
             }
@@ -330,7 +325,7 @@ namespace SELDALOR.DeviceManager
         /// </summary>
         private void LoadDeviceDefinitionModalBuilders(ModelRepository mainModalRepository)
         {
-            var mainModalEventScope = mainModalRepository.Get<UDC.Utilities.EventAggregator.IEventScopes>().UDCGlobalEventScopeIdentifier;
+            var mainModalEventScope = mainModalRepository.Get<LORLEVEX.Utilities.EventAggregator.IEventScopes>().UDCGlobalEventScopeIdentifier;
             var deviceDefinitionModal = mainModalRepository.Get<LORLEVEX.WpfViews.DeviceDefinitionModal.IDeviceDefinitionModal>();
 
             this.m_deviceDefinitionPresentationBuilder = new PresentationModels.DeviceDefinitionPresentationBuilder(this.m_deviceInfo, mainModalEventScope, deviceDefinitionModal);
@@ -449,7 +444,7 @@ namespace SELDALOR.DeviceManager
             {
                 IStdDriveRouterClass router = null;
                 // A port with no router leaves this null, and that port is skipped.
-                port.TryGetRouter(ref router);
+                port.TryGetRouter(out router);
                 if (router.IsNotNull())
                 {
                     // Should only block wizard parameters. But at this time it has not been added to the attribute mapping. 
@@ -584,7 +579,7 @@ namespace SELDALOR.DeviceManager
         {
             // The page depends on whether the repository holds a DeviceLogix model, and
             // LoadMainModalBuilders controls that for DPI nodes.
-            if (udcWpfBootstrapper.ModelRepository.Get<UDC.PresentationModels.Models.IDeviceLogix>().IsNotNull())
+            if (udcWpfBootstrapper.ModelRepository.Get<LORLEVEX.PresentationModels.Models.IDeviceLogix>().IsNotNull())
             {
                 udcWpfBootstrapper.NavigationPanelBuilder.AddWorkSpaceItem(Resources.DeviceLogix,
                     new LORLEVEX.WpfViews.PageLayoutViews.DeviceLogixView(udcWpfBootstrapper.ModelRepository,  udcWpfBootstrapper.UdcFramework, udcWpfBootstrapper.ModalEventScope));
@@ -595,7 +590,7 @@ namespace SELDALOR.DeviceManager
         {
             // The check runs against the field bootstrapper; in GenerateUdcPresentationLayer that
             // is the same object as the parameter.
-            if (m_udcWpfBootstrapper.ModelRepository.Get<UDC.DrivePresentationModels.PresentationModels.ITimeObjectModel>().IsNotNull())
+            if (m_udcWpfBootstrapper.ModelRepository.Get<LORLEVEX.DrivePresentationModels.PresentationModels.ITimeObjectModel>().IsNotNull())
             {
                 udcWpfBootstrapper.NavigationPanelBuilder.AddWorkSpaceItem(Resources.DateTime, new LORLEVEX.WpfDriveViews.Views.DateTimeView(m_udcWpfBootstrapper.ModelRepository, m_udcWpfBootstrapper.ModalEventScope));
             }
@@ -603,7 +598,7 @@ namespace SELDALOR.DeviceManager
 
         private void AddAddressPage(UdcWpfBootstrapper udcWpfBootstrapper)
         {
-            if (m_udcWpfBootstrapper.IsNotNull() && m_udcWpfBootstrapper.ModelRepository.Get<UDC.DrivePresentationModels.PresentationModels.IAddressPageModel>().IsNotNull())
+            if (m_udcWpfBootstrapper.IsNotNull() && m_udcWpfBootstrapper.ModelRepository.Get<LORLEVEX.DrivePresentationModels.PresentationModels.IAddressPageModel>().IsNotNull())
             {
                 udcWpfBootstrapper.NavigationPanelBuilder.AddWorkSpaceItem(Resources.AddressPage_NavTreeTitle, new LORLEVEX.WpfDriveViews.Views.AddressPageView(m_udcWpfBootstrapper.ModelRepository, m_udcWpfBootstrapper.ModalEventScope));
             }
@@ -615,25 +610,25 @@ namespace SELDALOR.DeviceManager
         /// </summary>
         private LORLEVEX.ParameterComponents.DeviceObjects.Parameter.Interfaces.IParameters GenerateParameters()
         {
-            if (this.m_deviceInfo.DisplayNode is UDC.Model.DSI.Node.DsiNode)
+            if (this.m_deviceInfo.DisplayNode is LORLEVEX.Model.DSI.Node.DsiNode)
             {
                 return new LORLEVEX.ParameterComponents.DeviceObjects.Parameter.DsiParameters(
                     this.m_deviceInfo.DisplayNode as LORLEVEX.Model.DSI.Node.IDsiNode, this);
             }
             else return new LORLEVEX.ParameterComponents.DeviceObjects.Parameter.DpiParameters(
-                    this.m_deviceInfo.DisplayNode as UDC.Model.DPI.Node.IDpiNode);
+                    this.m_deviceInfo.DisplayNode as LORLEVEX.Model.DPI.Node.IDpiNode);
         }
 
         private LORLEVEX.ParameterComponents.DeviceObjects.Parameter.Interfaces.IParameters GenerateDiagnosticItems()
         {
-            if (this.m_deviceInfo.DisplayNode is UDC.Model.DSI.Node.DsiNode)
+            if (this.m_deviceInfo.DisplayNode is LORLEVEX.Model.DSI.Node.DsiNode)
             {
                 return new LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems.DsiDiagnosticItems(
                        this.m_deviceInfo.DisplayNode as LORLEVEX.Model.DSI.Node.IDsiNode, this);
             }
             else
                 return new LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems.DpiDiagnosticItems(
-                    this.m_deviceInfo.DisplayNode as UDC.Model.DPI.Node.IDpiNode);
+                    this.m_deviceInfo.DisplayNode as LORLEVEX.Model.DPI.Node.IDpiNode);
         }
 
         /// <summary>
@@ -644,10 +639,10 @@ namespace SELDALOR.DeviceManager
         {
             // This is an interface test, while GenerateParameters and GenerateDiagnosticItems test
             // the concrete DsiNode class.
-            if (this.m_deviceInfo.DisplayNode is UDC.Model.DSI.Node.IDsiNode)
+            if (this.m_deviceInfo.DisplayNode is LORLEVEX.Model.DSI.Node.IDsiNode)
             {
                 var dsiNode = (IDsiNode)this.m_deviceInfo.DisplayNode;
-                foreach (UDC.Model.DSI.IDsiModule port in dsiNode.Ports.Values)
+                foreach (LORLEVEX.Model.DSI.IDsiModule port in dsiNode.Ports.Values)
                 {
                     if (port.Diagnostics.IsSupported)
                     {
@@ -658,7 +653,7 @@ namespace SELDALOR.DeviceManager
             else
             {
                 var dpiNode = (IDpiNode)this.m_deviceInfo.DisplayNode;
-                foreach (UDC.Model.DPI.IDpiPort port in dpiNode.Ports.Values)
+                foreach (LORLEVEX.Model.DPI.IDpiPort port in dpiNode.Ports.Values)
                 {
                     if (port.IsDual)
                     {
@@ -869,7 +864,7 @@ namespace SELDALOR.DeviceManager
             {
                 // This reads a constant option flag from the DPI device info. The result is false
                 // when the primary module holds no such data.
-                isPowerflex75x = ((LORLEVEX.Model.Core.IModuleNode)this.m_deviceInfo.DisplayNode.PrimaryModule).Data.GetValue<IDpiDeviceInfoClass>().ExtendedSupportBits.ConstantOptions.HasFlag(DpiProductExtendedSupportOptions.CompactDriveWizard);
+                isPowerflex75x = ((LORLEVEX.Model.Core.IModuleNode)this.m_deviceInfo.DisplayNode.PrimaryModule).Data.GetValue<IDpiDeviceInfoClass>().ExtendedSupportBits.ConstantOptions.HasFlag(DpiProductExtendedSupportOptions.AdvancedStartupMini);
             }
             return isPowerflex75x;
         }
@@ -961,6 +956,11 @@ namespace SELDALOR.DeviceManager
         }
 
         public int OnAfterOpenSolution(object unkReserved, int newSolution)
+        {
+            return VSConstants.S_OK;
+        }
+
+        public int OnAfterCloseSolution(object unkReserved)
         {
             return VSConstants.S_OK;
         }

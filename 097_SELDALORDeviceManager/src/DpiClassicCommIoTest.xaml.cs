@@ -236,7 +236,7 @@ namespace SELDALOR.DeviceManager
             // for both config and actual values and for every datalink in both directions.
             m_updater = new MultiUpdater(m_dpiNode);
             m_updater.Update += Updater_Update;
-            m_updater.CallbackData = CallbackData.Both;
+            m_updater.CallbackData = CallbackData.AllReturned;
             m_updater.UpdateInterval = TimeSpan.FromSeconds(5);
             m_updater.Items.Add(m_moduleData.ControllerIoActual);
             m_updater.Items.Add(m_moduleData.ControllerIoConfig);
@@ -343,9 +343,9 @@ namespace SELDALOR.DeviceManager
             // for the chosen parameter.
             UInt32 legalValue = 0;
 
-            this.m_currentDataLink.TryGetValue(item, ref legalValue);
+            this.m_currentDataLink.TryGetValue(item, out legalValue);
 
-            var result = await this.m_currentDataLink.WriteAsync(legalValue);
+            var result = await DataExtensions.WriteAsync(this.m_currentDataLink, legalValue);
 
             // Only an error result is reported. A successful write shows up at the next refresh.
             if (result.IsError())
@@ -428,7 +428,7 @@ namespace SELDALOR.DeviceManager
             {
                 // Blocks the datalink parameter set, passing a Result that carries the reason
                 // text.
-                this.m_moduleData.BlockParameters(IoParameterSetType.DataLinks, new Result("test page fake result"));
+                this.m_moduleData.BlockParameters(IoParameterSetType.Controller, new Result("test page fake result"));
             }
 
         }

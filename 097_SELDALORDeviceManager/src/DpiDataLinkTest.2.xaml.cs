@@ -170,7 +170,7 @@ namespace SELDALOR.DeviceManager
     {
       m_updater = new MultiUpdater(m_dpiNode);
       m_updater.Update += new EventHandler<UpdaterEventArgs>(Updater_Update);
-      m_updater.CallbackData = CallbackData.Local;
+      m_updater.CallbackData = CallbackData.AllReturned;
 
       // Input links are added before output links; the updater raises Update for the page as a
       // whole, so order only matters to the updater.

@@ -23,7 +23,7 @@ namespace SELDALOR.DeviceManager
 	using LORLEVEX.Utilities.WPF;
 	using TorvaZa.Client.Services.Query.AbstractItem;
 	using TorvaZa.UI;
-	using TorvaZa.UI.Models.DataItemBrowserContext;
+	using static TorvaZa.UI.Models.DataItemBrowserContext;
 	using TorvaZa.UI.WindowsControl.DIBClient;
 
 	/// <summary>
@@ -190,7 +190,7 @@ namespace SELDALOR.DeviceManager
 			// lists, so a change in either one reloads both grids.
 			this.m_updater = new MultiUpdater(this.m_dpiNode);
 			this.m_updater.Update += this.Updater_Update;
-			this.m_updater.CallbackData = CallbackData.EventHandler;
+			this.m_updater.CallbackData = CallbackData.OnlyChanged;
 			this.m_updater.Items.AddRange(this.m_moduleData.ToDeviceDatalinks);
 			this.m_updater.Items.AddRange(this.m_moduleData.ToNetworkDatalinks);
 		}
@@ -310,7 +310,7 @@ namespace SELDALOR.DeviceManager
 
 			// The write is awaited on the UI context, so the reload after a successful write runs
 			// on the UI thread.
-			Result writeResult = await this.m_currentDataLink.WriteAsync(data);
+			Result writeResult = await DataExtensions.WriteAsync(this.m_currentDataLink, data);
 
 			if (!writeResult.IsSuccess())
 			{
@@ -393,7 +393,7 @@ namespace SELDALOR.DeviceManager
 				// Blocking device parameters with a made-up Result lets this page show how the
 				// model behaves when those parameters are unavailable.
 				this.m_moduleData.BlockParameters(
-					IoParameterSetType.Device,
+					IoParameterSetType.Controller,
 					new Result("Fake error for test page", "Test fake error", "Test fake error"));
 			}
 		}
@@ -422,7 +422,7 @@ namespace SELDALOR.DeviceManager
 				{
 					// The upload and the download both run synchronously on the UI thread. Any
 					// exception is shown to the user instead of escaping the handler.
-					this.m_moduleData.DeviceInfo.UploadPort.Read(token, this.m_moduleData.DataGuid, RecordTypes.StandardDriveDatalinks | RecordTypes.DpiExtended);
+					this.m_moduleData.DeviceInfo.UploadPort.Read(token, this.m_moduleData.DataGuid, RecordTypes.AllConfig);
 				}
 			}
 			catch (Exception ex)
@@ -465,11 +465,11 @@ namespace SELDALOR.DeviceManager
 			CommIoLiveIuxmlAdapter adapter = new CommIoLiveIuxmlAdapter();
 			// This takes all configuration records from the compare cache for this module, not
 			// only the datalinks shown in the grids.
-			RecordInfo recordInfo = this.m_moduleData.Owner.CompareCacheAdapters[this.m_moduleData.DataGuid].GetData(RecordTypes.AllConfig, GetLiveDataOptions.Default);
+			RecordInfo recordInfo = this.m_moduleData.Owner.CompareCacheAdapters[this.m_moduleData.DataGuid].GetData(RecordTypes.AllConfig, GetLiveDataOptions.None);
 			MemoryStream stream = new MemoryStream();
 			Encoding enc;
 
-			using (XmlWriter writer = stream.GetStandardWriter())
+			using (XmlWriter writer = XmlHelper.GetStandardWriter(stream))
 			{
 				// The encoding is captured inside the using block because the writer is disposed
 				// afterwards; disposing it also flushes everything into the stream before the
@@ -502,7 +502,7 @@ namespace SELDALOR.DeviceManager
 			// Clipboard text is re-encoded as UTF-8 before parsing. An empty or non-XML clipboard
 			// makes LoadData or the reader throw, and nothing here catches it.
 			MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(Clipboard.GetText()));
-			using (XmlReader reader = stream.GetStandardReader())
+			using (XmlReader reader = XmlHelper.GetStandardReader(stream))
 			{
 				recordInfo = adapter.LoadData(new XmlReaderEx(reader));
 			}
@@ -511,7 +511,7 @@ namespace SELDALOR.DeviceManager
 			// collects are handled when the block ends.
 			using (UpdatedDataSet updatedDataSet = new UpdatedDataSet(this.m_dpiNode))
 			{
-				this.m_moduleData.Owner.CompareCacheAdapters[this.m_moduleData.DataGuid].SetData(recordInfo, SetLiveDataOptions.Default, DateTime.UtcNow, updatedDataSet);
+				this.m_moduleData.Owner.CompareCacheAdapters[this.m_moduleData.DataGuid].SetData(recordInfo, SetLiveDataOptions.None, DateTime.UtcNow, updatedDataSet);
 			}
 		}
 		#endregion

@@ -5,12 +5,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
 using System.Windows.Threading;
-using TELVEVIO;
 using LORLEVEX.Model; 
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.DPI.DeviceInfo;
-using LORLEVEX.Model.DPI.Value;
 using LORLEVEX.Model.StdDrive.DeviceInfo;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
@@ -48,7 +46,7 @@ namespace SELDALOR.DeviceManager
       m_updater = new MultiUpdater(m_dpiNode);
       m_updater.Update += new EventHandler<UpdaterEventArgs>(m_updater_Update);
 
-      m_updater.CallbackData = CallbackData.Parameter;
+      m_updater.CallbackData = CallbackData.AllReturned;
       IsVisibleChanged += new DependencyPropertyChangedEventHandler(DpiDeviceInfoTest_IsVisibleChanged);
       // Applies the current visibility once, because IsVisibleChanged only fires on a later
       // change. The sender and event args are never read.
@@ -217,10 +215,10 @@ namespace SELDALOR.DeviceManager
 
     private async void Upload_Click(object sender, RoutedEventArgs e)
     {
-      // The token is disposed when the await completes, so it only lives for this one recognition.
+      // The token is disposed when the await completes, so it only lives for this one upload.
       using (var token = new TaskToken())
       {
-        await m_dpiNode.Recognize(token); 
+        await System.Threading.Tasks.Task.Run(() => m_dpiNode.UploadFull(token));
       } 
     }
 
@@ -228,7 +226,7 @@ namespace SELDALOR.DeviceManager
     {
       using (var token = new TaskToken())
       {
-        await m_dpiNode.EnforceRecognition(token);
+        await System.Threading.Tasks.Task.Run(() => m_dpiNode.DownloadNode.SynchronousWrite(token, DpiDownloadOptions.None));
       }
     }
 
@@ -268,7 +266,7 @@ namespace SELDALOR.DeviceManager
       if (saveFileDialog.ShowDialog() == true)
       {
         // Always exports the primary module, whichever port is selected.
-        var result = exporter.Export(m_dpiNode.PrimaryModule, FileCompatibility.Nightly, saveFileDialog.FileName);
+        var result = exporter.Export(m_dpiNode.PrimaryModule, FileCompatibility.Node, saveFileDialog.FileName);
         if (!result.IsSuccess())
         {
           var msg = new ErrorMessage(result);
@@ -297,7 +295,7 @@ namespace SELDALOR.DeviceManager
         }
         try
         {
-          response.Data.PushToNode(m_dpiNode, RecordTypes.All);
+          response.Data.PushToNode(m_dpiNode, RecordTypes.AllData);
         }
         catch (Exception ex)
         {
@@ -310,7 +308,7 @@ namespace SELDALOR.DeviceManager
     private void ResetToDefault_Click(object sender, RoutedEventArgs e)
     {
       // The write is started but not awaited, so a failure shows no message.
-      DeviceInfo.Parameters.NvsCommandWrite.WriteAsync(NVSWriteCommand.ResetToOriginalFactoryDefaults);
+      DeviceInfo.Parameters.NvsCommandWrite.WriteAsync(NVSWriteCommand.LoadDefaults);
     }
   }   
 }

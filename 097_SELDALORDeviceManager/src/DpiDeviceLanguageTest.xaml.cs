@@ -115,7 +115,7 @@ namespace SELDALOR.DeviceManager
             // Create an updater containing the hot data.
             this.m_updater = new MultiUpdater(this.m_dpiNode);
             // Callbacks ask for string data, matching the text the page shows.
-            this.m_updater.CallbackData = CallbackData.String;
+            this.m_updater.CallbackData = CallbackData.AllReturned;
 
             // Add the language data to be updated on the hot loop.
             this.m_updater.Items.Add(this.m_moduleData.Language);

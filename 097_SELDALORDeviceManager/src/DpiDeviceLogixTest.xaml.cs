@@ -58,7 +58,7 @@ namespace SELDALOR.DeviceManager
             {
                 // HlpData is read before launching, and the editor only opens after that read
                 // finishes.
-                await this.m_deviceLogix.HlpData.ReadAsync();
+                await DataExtensions.ReadAsync(this.m_deviceLogix.HlpData);
 
                 this.m_deviceLogix.LaunchDeviceLogixEditor(new TaskToken());
             }

@@ -15,33 +15,18 @@ using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.UseComm;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.Node;
-using LORLEVEX.Model.DPI.Device;
-using LORLEVEX.Model.DPI.Module;
-using LORLEVEX.Model.DPI.Instance;
 using LORLEVEX.Model.DPI.Config;
 using LORLEVEX.Model.DPI.DisplayLanguage;
 using LORLEVEX.Model.DPI.Diagnostics;
-using LORLEVEX.Model.DPI.Errors;
-using LORLEVEX.Model.DPI.Firmware;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.StdDrive;
-using LORLEVEX.Model.StdDrive.Config;
-using LORLEVEX.Model.StdDrive.Config.EZW;
-using LORLEVEX.Model.StdDrive.Diagnostics;
-using LORLEVEX.Model.StdDrive.Diagnostics.DataStructures;
 using LORLEVEX.Model.StdDrive.DisplayLanguage;
-using LORLEVEX.Model.StdDrive.Errors;
-using LORLEVEX.Model.StdDrive.Firmware;
-using LORLEVEX.Model.StdDrive.Instance;
-using LORLEVEX.Model.StdDrive.Module;
 using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Model.StdDrive.Parameters;
-using LORLEVEX.Model.StdDrive.StateMachine;
 
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Utilities.DiagnosticTest;
 using LORLEVEX.Utilities.WPF;
 using LORLEVEX.Comm;
 
@@ -227,7 +212,7 @@ namespace SELDALOR.DeviceManager
                     {
                         // Upload runs synchronously on the UI thread; any failure, including in
                         // the header lookup, is shown as an error message.
-                        adapter.Upload(token, RecordTypes.DynamicRecordSave, data, DateTime.UtcNow, uds);
+                        adapter.Upload(token, RecordTypes.VolatileData, data, DateTime.UtcNow, uds);
                     }
                 }
             }

@@ -13,33 +13,18 @@ using LORLEVEX.WpfViews;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.Node;
-using LORLEVEX.Model.DPI.Device;
-using LORLEVEX.Model.DPI.Module;
-using LORLEVEX.Model.DPI.Instance;
 using LORLEVEX.Model.DPI.Config;
 using LORLEVEX.Model.DPI.DisplayLanguage;
 using LORLEVEX.Model.DPI.Diagnostics;
-using LORLEVEX.Model.DPI.Errors;
-using LORLEVEX.Model.DPI.Firmware;
 using LORLEVEX.Model.DPI.Parameters;
 using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.StdDrive;
-using LORLEVEX.Model.StdDrive.Config;
-using LORLEVEX.Model.StdDrive.Config.EZW;
-using LORLEVEX.Model.StdDrive.Diagnostics;
-using LORLEVEX.Model.StdDrive.Diagnostics.DataStructures;
 using LORLEVEX.Model.StdDrive.DisplayLanguage;
-using LORLEVEX.Model.StdDrive.Errors;
-using LORLEVEX.Model.StdDrive.Firmware;
-using LORLEVEX.Model.StdDrive.Instance;
-using LORLEVEX.Model.StdDrive.Module;
 using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.Model.StdDrive.Parameters;
-using LORLEVEX.Model.StdDrive.StateMachine;
 
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
-using LORLEVEX.Utilities.DiagnosticTest;
 using LORLEVEX.Utilities.WPF;
 using LORLEVEX.Comm;
 using LORLEVEX.Model.Core.UseComm;
@@ -167,7 +152,7 @@ namespace SELDALOR.DeviceManager
            // Uses the first available communication browser; an empty browser list throws here.
            CommBrowser browser = (CommBrowser.GetBrowserList()).First();
            // If browsing does not succeed, the click does nothing and shows no message.
-           Response<string> commResponse = browser.Browse(null,null);
+           Response<string> commResponse = browser.Browse(null, (TaskToken)null);
            if (commResponse.Result.IsSuccess())
            {
                 using (CommConnection comm = browser.CreateComm())
@@ -183,7 +168,7 @@ namespace SELDALOR.DeviceManager
                     ModuleId priModId = default(ModuleId);
                     // Sets the primary connection type on the open connection and fills in the
                     // primary module ID used to look up the node utility.
-                    result = creator.SetPrimaryConnectionType(comm, ref priModId);
+                    result = creator.SetPrimaryConnectionType(comm, out priModId);
                     if (!result.IsSuccess())
                     {
                         ErrorMessage message = new ErrorMessage(result);

@@ -108,7 +108,7 @@ namespace SELDALOR.DeviceManager
         {
             get
             {
-                return m_node.Ports[SelectedPort].DefaultModule.HighSpeedTrend.TrendStatus.Data.Value.PreTrigger;
+                return (int)m_node.Ports[SelectedPort].DefaultModule.HighSpeedTrend.TrendStatus.Data.Value.PreTrigger;
             }
         }
  
@@ -116,7 +116,7 @@ namespace SELDALOR.DeviceManager
         {
             get
             {
-                return m_node.Ports[SelectedPort].DefaultModule.HighSpeedTrend.TrendStatus.Data.Value.PostTrigger;
+                return (int)m_node.Ports[SelectedPort].DefaultModule.HighSpeedTrend.TrendStatus.Data.Value.PostTrigger;
             }
         }
 
@@ -170,7 +170,7 @@ namespace SELDALOR.DeviceManager
                 OnActiveModeChange);
             // Callbacks run on the UI thread so the PropertyChanged events they raise reach WPF
             // bindings on the dispatcher.
-            m_activeModeUpdater.CallbackData = CallbackData.UiThread;
+            m_activeModeUpdater.CallbackData = CallbackData.OnlyChanged;
         }
 
         void InitializeTrendStatusUpdater()
@@ -179,7 +179,7 @@ namespace SELDALOR.DeviceManager
                 m_node.Ports[SelectedPort].DefaultModule.HighSpeedTrend.TrendStatus,
                 TimeSpan.FromMilliseconds(100),
                 OnTrendStatusChanged);
-            m_trendStatusUpdater.CallbackData = CallbackData.UiThread;
+            m_trendStatusUpdater.CallbackData = CallbackData.OnlyChanged;
         }
 
         /// <summary>

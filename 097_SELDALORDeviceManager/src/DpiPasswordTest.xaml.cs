@@ -80,9 +80,9 @@ namespace SELDALOR.DeviceManager
 
 		private void SetupUpdater()
 		{
-			m_updater = new UDC.Model.Core.MultiUpdater(m_dpiNode);
+			m_updater = new LORLEVEX.Model.Core.MultiUpdater(m_dpiNode);
 			m_updater.Update += this.Updater_Update;
-			m_updater.CallbackData = UDC.Model.Core.CallbackData.OnlyReadWrite;
+			m_updater.CallbackData = LORLEVEX.Model.Core.CallbackData.AllReturned;
 			m_updater.Items.AddRange(m_moduleData.Items.Select(x => x.Value));
 		}
 
@@ -136,11 +136,11 @@ namespace SELDALOR.DeviceManager
 			// write.
 			if (value > 0 && m_moduleData.Items.Count > value - 1)
 			{
-				var result = await m_moduleData.Items[value - 1].Value.WriteAsync(Value.Text);
+				var result = await DataExtensions.WriteAsync(m_moduleData.Items[value - 1].Value, Value.Text);
 
 				if (result.IsError())
 				{
-					var msg = new UDC.Utilities.ErrorMessage(result, MessageInputButtonData.GetOk());
+					var msg = new LORLEVEX.Utilities.ErrorMessage(result, MessageInputButtonData.GetOk());
 					BasicMessageHelper.ShowMessageBox(msg);
 				}
 			}
@@ -157,7 +157,7 @@ namespace SELDALOR.DeviceManager
 		{
 			public ushort Instance { get; set; }
 			public string AccessText { get; set; }
-			public DpiPasswordPrivileges Privileges { get; set; }
+			public DA.DpiPasswordPrivileges Privileges { get; set; }
 			public ushort Password { get; set; }
 		}
 	}

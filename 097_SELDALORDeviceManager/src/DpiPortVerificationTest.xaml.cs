@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using RA.Common.DIB.Data;
 using LORLEVEX.Model.DPI.Node;
 using LORLEVEX.Model.DPI.PortVerification;
 using LORLEVEX.Model.Core;
@@ -63,7 +62,7 @@ namespace SELDALOR.DeviceManager
         {
             // Reads the conflict bits first, because which items need their device information
             // read depends on them.
-            var result = await LongTask.AsResult(m_portVerif.DeviceConflictBits.ReadAsync(), isInfallable: true);
+            var result = await LongTask.AsResult(DataExtensions.ReadAsync(m_portVerif.DeviceConflictBits), true);
             if (!result.IsSuccess())
             {
                 var error = new ErrorMessage(result);
@@ -94,7 +93,7 @@ namespace SELDALOR.DeviceManager
             // Device information is read on a worker thread so the UI stays responsive; on failure
             // the labels keep their old values.
             result = await LongTask.AsResult(System.Threading.Tasks.Task.Run(() => toRead.ReadAllRetry(new TaskToken())),
-                isInfallable: true);
+                true);
             if (!result.IsSuccess())
             {
                 var error = new ErrorMessage(result);
@@ -129,10 +128,7 @@ namespace SELDALOR.DeviceManager
         private void ClearButton_Click(object sender, RoutedEventArgs e)
         {
             // Clear by writing conflicts to the device
-            m_portVerif.PortAcceptCommand.WriteAsync(PortBitFlags.Bit00 | PortBitFlags.Bit01 | PortBitFlags.Bit02 | PortBitFlags.Bit03 |
-                                                    PortBitFlags.Bit04 | PortBitFlags.Bit05 | PortBitFlags.Bit06 | PortBitFlags.Bit07 |
-                                                    PortBitFlags.Bit08 | PortBitFlags.Bit09 | PortBitFlags.Bit10 | PortBitFlags.Bit11 |
-                                                    PortBitFlags.Bit12 | PortBitFlags.Bit13 | PortBitFlags.Bit14 | PortBitFlags.Bit15);
+            m_portVerif.PortAcceptCommand.WriteAsync(PortBitFlags.AllPorts);
         }
 
         #endregion

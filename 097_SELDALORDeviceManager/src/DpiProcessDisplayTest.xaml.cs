@@ -95,7 +95,7 @@ namespace SELDALOR.DeviceManager
             // Every five seconds the updater raises Update, which calls RefreshData and rereads
             // each entry's full record from the device.
             m_updater.UpdateInterval = TimeSpan.FromSeconds(5);
-            m_updater.CallbackData = CallbackData.IsSupported;
+            m_updater.CallbackData = CallbackData.AllReturned;
             m_updater.Items.AddRange(m_processDisplay.ProcessDisplays.Values.Select(x => x.FullAllInfo));
         }
 
@@ -138,7 +138,7 @@ namespace SELDALOR.DeviceManager
             foreach (var processDisplay in m_processDisplay.ProcessDisplays)
             {
                 instance = processDisplay.Key;
-                var data = await processDisplay.Value.FullAllInfo.ReadAsync();
+                var data = await DataExtensions.ReadAsync(processDisplay.Value.FullAllInfo);
 
                 if (!data.Result.IsSuccess())
                 {
@@ -162,7 +162,7 @@ namespace SELDALOR.DeviceManager
         {
             var processDisplayLiveData = new List<ProcessDisplayDataContext>();
             var instance = 0;
-            var liveData = m_processDisplay.GetLiveData(RecordTypes.ProcessDisplayFullAllInfo);
+            var liveData = m_processDisplay.GetLiveData(RecordTypes.AllLiveData, GetLiveDataOptions.None);
 
             foreach (var data in liveData.ProcessDisplays)
             {
@@ -236,7 +236,7 @@ namespace SELDALOR.DeviceManager
                 if (m_processDisplay.ProcessDisplays.ContainsKey(instance))
                 {
                     var processDisplay = m_processDisplay.ProcessDisplays[instance];
-                    var result = await processDisplay.FullAllInfo.WriteAsync(new DpiProcessDisplayFullAllInfo(parameterInstanceNumber, scaleFactor, customText));
+                    var result = await DataExtensions.WriteAsync(processDisplay.FullAllInfo, new DpiProcessDisplayFullAllInfo(parameterInstanceNumber, scaleFactor, customText));
                     if (!result.IsSuccess())
                     {
                         BasicMessageHelper.ShowMessageBox(new ErrorMessage(result, MessageInputButtonData.GetOk()));

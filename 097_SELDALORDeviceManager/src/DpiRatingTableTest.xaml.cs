@@ -43,7 +43,7 @@ namespace SELDALOR.DeviceManager
             // Offline, no read is made and the fields show the values cached from the last read.
             if (!m_dpiNode.Connection.IsOffline())
             {
-                await m_ratingTable.RatingManagement.ReadAsync();
+                await DataExtensions.ReadAsync(m_ratingTable.RatingManagement);
             }
             // The three text records are never read here, so their values depend on reads made
             // elsewhere.
@@ -58,7 +58,7 @@ namespace SELDALOR.DeviceManager
         {
             // uint.Parse and byte.Parse throw on empty, non-numeric or out-of-range input, for
             // example a rating option of 256.
-            var result = await m_ratingTable.RatingManagement.WriteAsync(new FullRatingData(uint.Parse(RatingCode.Text), byte.Parse(RatingOptions.Text)));
+            var result = await DataExtensions.WriteAsync(m_ratingTable.RatingManagement, new FullRatingData(uint.Parse(RatingCode.Text), byte.Parse(RatingOptions.Text)));
             if (!result.IsSuccess())
             {
                 BasicMessageHelper.ShowMessageBox(new ErrorMessage(result, MessageInputButtonData.GetOk()));

@@ -247,9 +247,9 @@ namespace SELDALOR.DeviceManager
         {
             // The port keys are parsed as a short and then narrowed to byte, so the combo text
             // must be a number in 0-255 for the lookup to hit the intended port. TryGetRouter
-            // writes into m_router by reference, so the previous port's router is replaced or
+            // writes into m_router as an out argument, so the previous port's router is replaced or
             // cleared here.
-            m_dpiNode.Ports[(byte)short.Parse(Ports.SelectedItem.ToString(), CultureInfo.CurrentCulture)].DefaultModule.TryGetRouter(ref m_router);
+            m_dpiNode.Ports[(byte)short.Parse(Ports.SelectedItem.ToString(), CultureInfo.CurrentCulture)].DefaultModule.TryGetRouter(out m_router);
 
             if (m_router.IsNull())
             {
@@ -303,7 +303,7 @@ namespace SELDALOR.DeviceManager
         {
             if (AddressSourceConfig.SelectedIndex != -1)
             {
-                Result result = await m_router.AddressSourceConfig.WriteAsync((AddressSource)AddressSourceConfig.SelectedItem);
+                Result result = await DataExtensions.WriteAsync(m_router.AddressSourceConfig, (AddressSource)AddressSourceConfig.SelectedItem);
                 if (!result.IsSuccess())
                 {
                     new ErrorMessage(result, MessageInputButtonData.GetOk()).ShowMessageBox();
@@ -318,19 +318,19 @@ namespace SELDALOR.DeviceManager
         private async Task CommitNetworkNodeAddress()
         {
             Result result;
-            // The node address goes to the single byte item on serial networks and to the IPv4
+            // The node address goes to the single byte item on DeviceNet and ControlNet and to the IPv4
             // address on Ethernet; on any other network type nothing is written.
-            if (m_router.Network == NetworkType.Serial || m_router.Network == NetworkType.Serial485)
+            if (m_router.Network == NetworkType.DeviceNet || m_router.Network == NetworkType.ControlNet)
             {
-                result = await m_router.SingleByte.SingleByteAddressConfig.WriteAsync(ConfigByteAddress.Text);
+                result = await DataExtensions.WriteAsync(m_router.SingleByte.SingleByteAddressConfig, ConfigByteAddress.Text);
                 if (!result.IsSuccess())
                 {
                     new ErrorMessage(result, MessageInputButtonData.GetOk()).ShowMessageBox();
                 }
             }
-            else if (m_router.Network == NetworkType.Ethernet)
+            else if (m_router.Network == NetworkType.EthernetIP)
             {
-                result = await m_router.Ipv4.IPAddressConfig.WriteAsync(ConfigIPAddress.Text);
+                result = await DataExtensions.WriteAsync(m_router.Ipv4.IPAddressConfig, ConfigIPAddress.Text);
                 if (!result.IsSuccess())
                 {
                     new ErrorMessage(result, MessageInputButtonData.GetOk()).ShowMessageBox();
@@ -346,9 +346,9 @@ namespace SELDALOR.DeviceManager
         {
             // A blank subnet box is skipped rather than written, so clearing the field leaves the
             // device value unchanged.
-            if (ConfigSubnetAddress.Text.Trim() != string.Empty && m_router.Network == NetworkType.Ethernet)
+            if (ConfigSubnetAddress.Text.Trim() != string.Empty && m_router.Network == NetworkType.EthernetIP)
             {
-                Result result = await m_router.Ipv4.SubnetMaskConfig.WriteAsync(ConfigSubnetAddress.Text);
+                Result result = await DataExtensions.WriteAsync(m_router.Ipv4.SubnetMaskConfig, ConfigSubnetAddress.Text);
                 if (!result.IsSuccess())
                 {
                     new ErrorMessage(result, MessageInputButtonData.GetOk()).ShowMessageBox();
@@ -363,13 +363,50 @@ namespace SELDALOR.DeviceManager
         private async Task CommitGatewayAddress()
         {
             // As with the subnet, a blank gateway box is skipped.
-            if (ConfigGatewayAddress.Text.Trim() != string.Empty && m_router.Network == NetworkType.Ethernet)
+            if (ConfigGatewayAddress.Text.Trim() != string.Empty && m_router.Network == NetworkType.EthernetIP)
             {
-                Result result = await m_router.Ipv4.GatewayAddressConfig.WriteAsync(ConfigGatewayAddress.Text);
+                Result result = await DataExtensions.WriteAsync(m_router.Ipv4.GatewayAddressConfig, ConfigGatewayAddress.Text);
                 if (!result.IsSuccess())
                 {
                     new ErrorMessage(result, MessageInputButtonData.GetOk()).ShowMessageBox();
                 }
+            }
+        }
+
+        /// <summary>
+        /// Reads the router settings of the selected port from the device, then shows them.
+        /// </summary>
+        private void Upload(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                using (TaskToken token = new TaskToken())
+                {
+                    m_router.DeviceInfo.UploadPort.Read(token, m_router.DataGuid, RecordTypes.AllConfig);
+                }
+                ReloadData(sender, e);
+            }
+            catch (Exception ex)
+            {
+                new ErrorMessage(ex.GetAsResult()).ShowMessageBox();
+            }
+        }
+
+        /// <summary>
+        /// Writes the router settings of the selected port to the device.
+        /// </summary>
+        private void Download(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                using (TaskToken token = new TaskToken())
+                {
+                    m_router.DeviceInfo.DownloadPort.Write(token, m_router.DataGuid);
+                }
+            }
+            catch (Exception ex)
+            {
+                new ErrorMessage(ex.GetAsResult()).ShowMessageBox();
             }
         }
 
@@ -383,7 +420,7 @@ namespace SELDALOR.DeviceManager
             IBaseIuxmlAdapter iuxmlAdapters = IuxmlAdapters.IucxModuleDataLiveAdapters[m_router.DataGuid];
 
             //Read the most recent cache for all elements
-            RecordInfo baseRecord = ((IModuleNode)m_router.Owner).CompareCacheAdapters[m_router.DataGuid].GetData(RecordTypes.InfoRecord, GetLiveDataOptions.CacheOnly);
+            RecordInfo baseRecord = ((IModuleNode)m_router.Owner).CompareCacheAdapters[m_router.DataGuid].GetData(RecordTypes.AllConfig, GetLiveDataOptions.None);
 
             //Serialize the elements and their values into an XML string, and save that string in the memory buffer
             StringBuilder buffer = new StringBuilder();
@@ -424,7 +461,7 @@ namespace SELDALOR.DeviceManager
             XmlReader xmlSerializedData = XmlReader.Create(stream);
 
             //Exposes functions to read, change and weite the Serial/XML into actual elements
-            ILiveIuxmlAdapter iuxmlAdapters = (ILiveIuxmlAdapter)(IuxmlAdapters.IucxModuleDataLiveAdapters[m_router.DataGuid]);
+            IBaseIuxmlAdapter iuxmlAdapters = (IBaseIuxmlAdapter)(IuxmlAdapters.IucxModuleDataLiveAdapters[m_router.DataGuid]);
 
             try
             {
@@ -433,8 +470,8 @@ namespace SELDALOR.DeviceManager
 
                 //Un-serialize the elements and their values into a structured set of elements based on IUXML configuation
                 RecordInfo recordInfo = iuxmlAdapters.LoadData(new XmlReaderEx(xmlSerializedData));
-                // The loaded record is marked as a data record before it is handed to the cache.
-                recordInfo.RecordType = RecordTypes.DataRecord;
+                // The loaded record is marked as configuration data before it is handed to the cache.
+                recordInfo.RecordType = RecordTypes.AllConfig;
 
                 //Create a new instance to hold a collection of changed values for later writing
                 using (UpdatedDataSet updatedData = new UpdatedDataSet(m_router.Node))

@@ -36,7 +36,7 @@ namespace SELDALOR.DeviceManager
             m_updater.Update += Updater_Update;
             // The updater starts polling only once the visibility handler sets an interval; the
             // handler is subscribed before any selection so visibility changes are always tracked.
-            m_updater.CallbackData = CallbackData.Priority2;
+            m_updater.CallbackData = CallbackData.AllReturned;
 
             IsVisibleChanged += DpiStatusEvent_IsVisibleChanged;
             // update contents
@@ -151,7 +151,7 @@ namespace SELDALOR.DeviceManager
                         // full queue's length.
                         for (var idx = 0; idx < StatusEventItem.EventQueue.Count; idx++)
                         {
-                            eventQueueList.Items.Add(new EventInfo(0, string.Empty, EventSeverity.Advisory,
+                            eventQueueList.Items.Add(new EventInfo(0, string.Empty, EventSeverity.Informative,
                                 new LORLEVEX.Model.DPI.Time.TimerData(), new List<System.Tuple<ushort, uint>>()));
                         }
                     }
@@ -173,7 +173,7 @@ namespace SELDALOR.DeviceManager
         /// </summary>
         private async void clearEventButton_Click(object sender, RoutedEventArgs e)
         {
-            var result = await StatusEventItem.ClearEvent.WriteAsync(true);
+            var result = await DataExtensions.WriteAsync(StatusEventItem.ClearEvent, true);
             if (!result.IsSuccess())
             {
                 var error = new ErrorMessage(result);
@@ -187,7 +187,7 @@ namespace SELDALOR.DeviceManager
 
         private async void clearEventQueueButton_Click(object sender, RoutedEventArgs e)
         {
-            var result = await StatusEventItem.ClearEventQueue.WriteAsync(true);
+            var result = await DataExtensions.WriteAsync(StatusEventItem.ClearEventQueue, true);
             if (!result.IsSuccess())
             {
                 var error = new ErrorMessage(result);

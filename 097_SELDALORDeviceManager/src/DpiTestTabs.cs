@@ -5,23 +5,16 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 
-using RA.Common.DIB;
 
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.WPF;
-using LORLEVEX.Utilities.Test;
-using LORLEVEX.Utilities.DiagnosticTest;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.BasicParameters;
 using LORLEVEX.Model.DPI.Config;
 using LORLEVEX.Model.DPI.DisplayLanguage;
-using LORLEVEX.Model.DPI.Firmware;
-using LORLEVEX.Model.DPI.Module;
 using LORLEVEX.Model.DPI.Node;
 using LORLEVEX.Model.DPI.Parameters;
-using LORLEVEX.Model.DPI.Instance;
-using LORLEVEX.Model.DPI.Device;
 
 using LORLEVEX.DefaultPresentationBuilders;
 

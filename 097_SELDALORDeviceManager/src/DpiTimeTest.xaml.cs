@@ -92,7 +92,7 @@ namespace SELDALOR.DeviceManager
         {
             m_updater = new MultiUpdater(m_dpiNode)
             {
-                CallbackData = CallbackData.OnConnect
+                CallbackData = CallbackData.AllReturned
             };
             // Every value read in ReloadData is registered here, so one update event covers the
             // whole page. That includes the zone ID, the custom zone, and each timer's options,
@@ -146,10 +146,10 @@ namespace SELDALOR.DeviceManager
 
                 TimerData data = timer.TimerValue.Data.Value;
                 // Only the fields that belong to the timer's type are filled. The rest keep their
-                // default of 0, and a Wdt timer leaves every value field at 0.
+                // default of 0, and an Unknown timer leaves every value field at 0.
                 switch (timer.TimerType)
                 {
-                    case LORLEVEX.Model.DPI.Time.DpiTimerType.Elapsed:
+                    case LORLEVEX.Model.DPI.Time.DpiTimerType.ElapsedTime:
                         // Days, hours, minutes, seconds and milliseconds are the TimeSpan
                         // components. For 1.02:03:04.005 that gives 1, 2, 3, 4 and 5.
                         TimeSpan elapsed = data.Elapsed.TimeSpan;
@@ -160,7 +160,7 @@ namespace SELDALOR.DeviceManager
                         tc.ValueMillisecond = elapsed.Milliseconds;
                         tc.ValueValidData = data.Elapsed.IsValid;
                         break;
-                    case LORLEVEX.Model.DPI.Time.DpiTimerType.Rtc:
+                    case LORLEVEX.Model.DPI.Time.DpiTimerType.RealTimeClock:
                         DateTime dtc = data.RTC.DateTime;
                         tc.ValueYear = dtc.Year;
                         tc.ValueMonth = dtc.Month;
@@ -171,7 +171,7 @@ namespace SELDALOR.DeviceManager
                         tc.ValueMillisecond = dtc.Millisecond;
                         tc.ValueValidData = data.RTC.IsValid;
                         break;
-                    case LORLEVEX.Model.DPI.Time.DpiTimerType.System:
+                    case LORLEVEX.Model.DPI.Time.DpiTimerType.SystemTime:
                         DateTime dts = data.System.DateTime;
                         tc.ValueYear = dts.Year;
                         tc.ValueMonth = dts.Month;
@@ -184,7 +184,7 @@ namespace SELDALOR.DeviceManager
                         tc.ValueNanosecond = (int)data.System.Nanoseconds;
                         tc.ValueValidData = data.System.IsValid;
                         break;
-                    case LORLEVEX.Model.DPI.Time.DpiTimerType.Wdt:
+                    case LORLEVEX.Model.DPI.Time.DpiTimerType.Unknown:
                         break;    
                 }
                 
@@ -275,7 +275,7 @@ namespace SELDALOR.DeviceManager
         {
             // The page is reloaded only after the clear command completes, so the view reflects
             // the device state after clearing.
-            await m_moduleData.TimeCommandWrite.WriteAsync(DpiTimeService.ClearDataTimeZones);
+            await m_moduleData.TimeCommandWrite.WriteAsync(DpiTimeService.ClearAllTimers);
             ReloadData();
         }
 
@@ -387,14 +387,14 @@ namespace SELDALOR.DeviceManager
             int year = Math2.ParseIntegerInt(TimerYearValue.Text);
 
             TimerData td;
-            if (type == DpiTimerType.System)
+            if (type == DpiTimerType.SystemTime)
             {
                 // The DateTime constructor throws ArgumentOutOfRangeException on impossible dates,
                 // such as month 0 or 31 February. The value is tagged as UTC.
                 DateTime st = new DateTime(year, month, day, hour, min, sec, millisec, DateTimeKind.Utc);
                 td = new TimerData(new TimerSystem(st));
             }
-            else if (type == DpiTimerType.Rtc)
+            else if (type == DpiTimerType.RealTimeClock)
             {
                 DateTime rt = new DateTime(year, month, day, hour, min, sec, millisec, DateTimeKind.Utc);
                 td = new TimerData(new TimerRtc(rt));

@@ -179,7 +179,7 @@ namespace SELDALOR.DeviceManager
     {
       m_hostUpdater = new MultiUpdater(m_dsiNode);
       m_hostUpdater.Update += CommUpdated;
-      m_hostUpdater.CallbackData = CallbackData.AllChanges;
+      m_hostUpdater.CallbackData = CallbackData.OnlyChanged;
       m_hostUpdater.Items.AddRange(m_hsdsiHostIo.ToDriveDrvDatalinks);
       m_hostUpdater.Items.AddRange(m_hsdsiHostIo.ToDriveOptDatalinks);
       m_hostUpdater.Items.AddRange(m_hsdsiHostIo.ToNetworkDrvDatalinks);
@@ -190,7 +190,7 @@ namespace SELDALOR.DeviceManager
     {
       m_commUpdater = new MultiUpdater(m_dsiNode);
       m_commUpdater.Update += CommUpdated;
-      m_commUpdater.CallbackData = CallbackData.AllChanges;
+      m_commUpdater.CallbackData = CallbackData.OnlyChanged;
       m_commUpdater.Items.AddRange(m_hsdsiCommIo.ToDeviceDatalinks);
       m_commUpdater.Items.AddRange(m_hsdsiCommIo.ToNetworkDatalinks);
     }
@@ -235,7 +235,7 @@ namespace SELDALOR.DeviceManager
 
     private List<DataLinkContext> CreateDataContext(IReadOnlyList<IStdDriveDatalinkValue> readOnlyList)
     {
-      return CreateDataContext(readOnlyList.ToList());
+      return CreateDataContext((IList<IStdDriveDatalinkValue>)readOnlyList.ToList());
     }
 
 
@@ -275,7 +275,7 @@ namespace SELDALOR.DeviceManager
       uint value = 0;
       // If TryGetValue cannot map the chosen parameter, value stays at 0 and 0 is written to the
       // link.
-      m_currentDataLink.TryGetValue(dataItem, ref value);
+      m_currentDataLink.TryGetValue(dataItem, out value);
       await m_currentDataLink.WriteAsync(value);
 
       ReloadData();
@@ -331,7 +331,7 @@ namespace SELDALOR.DeviceManager
 
     private void HideDL_Click(object sender, RoutedEventArgs e)
     {
-      m_hsdsiCommIo.BlockParameters(IoParameterSetType.Comm, new Result("Fake error for test page", "Test fake error", "Test fake error"));
+      m_hsdsiCommIo.BlockParameters(IoParameterSetType.Controller, new Result("Fake error for test page", "Test fake error", "Test fake error"));
     }
 
     private void UploadDL_Click(object sender, RoutedEventArgs e)
@@ -342,7 +342,7 @@ namespace SELDALOR.DeviceManager
         // including one from disposal, is shown as an error message instead of being passed on.
         using (var task = new TaskToken())
         {
-          m_hsdsiCommIo.DeviceInfo.UploadPort.Read(task, m_hsdsiCommIo.DataGuid, RecordTypes.Extended);
+          m_hsdsiCommIo.DeviceInfo.UploadPort.Read(task, m_hsdsiCommIo.DataGuid, RecordTypes.AllConfig);
         }
       }
       catch(Exception ex)
@@ -371,7 +371,7 @@ namespace SELDALOR.DeviceManager
     private void CopyDL_Click(object sender, RoutedEventArgs e)
     {
       var adapter = new HsDsiCommIoLiveIuxmlAdapter();
-      var data = m_hsdsiCommIo.Owner.RecordCacheAdapters[m_hsdsiCommIo.DataGuid].GetData(RecordTypes.Basic, GetLiveDataOptions.DoNotUpdate);
+      var data = m_hsdsiCommIo.Owner.RecordCacheAdapters[m_hsdsiCommIo.DataGuid].GetData(RecordTypes.ConfigNvsData, GetLiveDataOptions.None);
 
       var ms = new MemoryStream();
       Encoding encoding;

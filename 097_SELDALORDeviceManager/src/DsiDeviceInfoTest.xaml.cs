@@ -45,7 +45,7 @@ namespace SELDALOR.DeviceManager
             
             m_updater = new MultiUpdater(m_dsiNode);
             m_updater.Update += m_updater_Update;
-            m_updater.CallbackData = CallbackData.Primary;
+            m_updater.CallbackData = CallbackData.AllReturned;
 
             IsVisibleChanged += DsiDeviceInfoTest_IsVisibleChanged;
             
@@ -236,7 +236,7 @@ namespace SELDALOR.DeviceManager
 
             // The text box content is written as typed; a failed write leaves the text as entered,
             // and the next update may replace it with the device value.
-            Result result = await ((IStdDriveDeviceInfoClass)DeviceInfo).AdcConfigSignature.WriteAsync(ADCConfigSignature.Text);
+            Result result = await DataExtensions.WriteAsync(((IStdDriveDeviceInfoClass)DeviceInfo).AdcConfigSignature, ADCConfigSignature.Text);
 
             if (!result.IsSuccess())
             {
@@ -261,7 +261,7 @@ namespace SELDALOR.DeviceManager
         {
             IsEnabled = false;
 
-            Result result = await DeviceInfo.Owner.DpiExtensions.UserText.WriteAsync(userTextTextBox.Text);
+            Result result = await DataExtensions.WriteAsync(DeviceInfo.Owner.DpiExtensions.UserText, userTextTextBox.Text);
 
             if (!result.IsSuccess())
             {
@@ -299,7 +299,14 @@ namespace SELDALOR.DeviceManager
         private async void UploadButton_Click(object sender, RoutedEventArgs e)
         {
             // ConfigureAwait(false) means the code after the await may run off the UI thread.
-            var result = await DeviceInfo.Owner.DpiExtensions.TransferToUd().ConfigureAwait(false);
+            var dpiExtensions = DeviceInfo.Owner.DpiExtensions;
+            var result = await System.Threading.Tasks.Task.Run(() =>
+            {
+                using (var token = new TaskToken())
+                {
+                    dpiExtensions.DeviceInfo.UploadPort.Read(token, dpiExtensions.DataGuid, RecordTypes.AllConfig);
+                }
+            }).AsResult(false);
 
             if (!result.IsSuccess())
             {
@@ -313,7 +320,8 @@ namespace SELDALOR.DeviceManager
             // A new token per click, so each download has its own task token.
             var token = new TaskToken();
 
-            var result = await DeviceInfo.Owner.DpiExtensions.TransferToDpi(token, TaskError.ThrowError).ConfigureAwait(false);
+            var dpiExtensions = DeviceInfo.Owner.DpiExtensions;
+            var result = await System.Threading.Tasks.Task.Run(() => dpiExtensions.DeviceInfo.DownloadPort.Write(token, dpiExtensions.DataGuid)).AsResult(false);
 
             if (!result.IsSuccess())
             {
@@ -334,7 +342,7 @@ namespace SELDALOR.DeviceManager
             if (dlg.ShowDialog() == true)
             {
                 //Export the selected node
-                Result result = fileExporter.Export(m_dsiNode.PrimaryModule, FileCompatibility.ThisVersion, dlg.FileName);
+                Result result = fileExporter.Export(m_dsiNode.PrimaryModule, FileCompatibility.Node, dlg.FileName);
                 
                 //Check for errors in exporting
                 if (!result.IsSuccess())
@@ -366,9 +374,9 @@ namespace SELDALOR.DeviceManager
 
                 try
                 {
-                    // Only utilization records are pushed into the connected node; exceptions from
+                    // Only volatile (utilization) records are pushed into the connected node; exceptions from
                     // the push are turned into a result and shown.
-                    response.Data.PushToNode(m_dsiNode, RecordTypes.Utilization);
+                    response.Data.PushToNode(m_dsiNode, RecordTypes.VolatileData);
                 }
                 catch (Exception exc)
                 {

@@ -95,7 +95,7 @@ namespace SELDALOR.DeviceManager
         {
             this.m_updater = new MultiUpdater(this.m_dsiNode);
 
-            this.m_updater.CallbackData = CallbackData.UpdateAll;
+            this.m_updater.CallbackData = CallbackData.AllReturned;
 
             this.m_updater.Items.Add(this.m_moduleData.Language);
         }

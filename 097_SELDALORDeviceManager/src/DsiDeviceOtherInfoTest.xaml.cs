@@ -51,7 +51,7 @@ namespace SELDALOR.DeviceManager
 
             this.m_updater = new MultiUpdater(this.m_dsiNode);
             this.m_updater.Update += this.Updater_Update;
-            this.m_updater.CallbackData = CallbackData.UpdateAll;
+            this.m_updater.CallbackData = CallbackData.AllReturned;
 
             this.IsVisibleChanged += this.This_IsVisibleChanged;
 
@@ -242,7 +242,7 @@ namespace SELDALOR.DeviceManager
         private async void SetSpeedRef(object sender, RoutedEventArgs e)
         {
             // ConfigureAwait(true) returns to the UI thread so the message box can be shown.
-            var result = await this.m_otherInfo.DriveSpeedReference.WriteAsync(true).AsResult().ConfigureAwait(true);
+            var result = await this.m_otherInfo.DriveSpeedReference.WriteAsync(true).AsResult(true);
 
             if (result.IsSuccess() == false)
             {
@@ -253,7 +253,7 @@ namespace SELDALOR.DeviceManager
 
         private async void SetStartSource(object sender, RoutedEventArgs e)
         {
-            var result = await this.m_otherInfo.DriveStartSource.WriteAsync(true).AsResult().ConfigureAwait(true);
+            var result = await this.m_otherInfo.DriveStartSource.WriteAsync(true).AsResult(true);
 
             if (result.IsSuccess() == false)
             {

@@ -110,7 +110,7 @@ namespace SELDALOR.DeviceManager
         {
             // First throws if no browser is registered.
             CommBrowser browser = CommBrowser.GetBrowserList().First();
-            Response<string> response = browser.Browse(null, null);
+            Response<string> response = browser.Browse(null, (TaskToken)null);
             // An unsuccessful browse ends the click silently, without a message.
             if (!response.Result.IsSuccess())
                 return;

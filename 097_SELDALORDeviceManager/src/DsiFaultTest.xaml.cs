@@ -70,12 +70,12 @@ namespace SELDALOR.DeviceManager
 
             foreach (KeyValuePair<ushort, IDsiFault> item in m_faults.Faults)
             {
-                var data = await item.Value.ReadAsync();
+                var data = await DataExtensions.ReadAsync(item.Value);
                 // A failed read shows one message box per fault and leaves that instance out, so
                 // the grid can be partial.
                 if (!data.Result.IsSuccess())
                 {
-                    UDC.Utilities.WPF.BasicMessageHelper.ShowMessageBox(new ErrorMessage(data.Result, MessageInputButtonData.GetOk()));
+                    LORLEVEX.Utilities.WPF.BasicMessageHelper.ShowMessageBox(new ErrorMessage(data.Result, MessageInputButtonData.GetOk()));
                     continue;
                 }
 

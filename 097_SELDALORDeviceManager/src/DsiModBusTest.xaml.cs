@@ -144,7 +144,7 @@ namespace SELDALOR.DeviceManager
         private void SetupUpdater()
         {
             this.m_multiUpdater = new MultiUpdater(this.m_dsiNode);
-            this.m_multiUpdater.CallbackData = CallbackData.ChangedOnly;
+            this.m_multiUpdater.CallbackData = CallbackData.OnlyChanged;
             this.m_multiUpdater.Update += this.m_multiUpdater_Update;
         }
 
@@ -337,7 +337,7 @@ namespace SELDALOR.DeviceManager
         {
             using (TaskToken task = new TaskToken())
             {
-                this.m_commModbus.ModbusRequiredUploadAdapter.UploadPiecemeal(task);
+                this.m_commModbus.ModbusRequiredUploadAdapter.UploadPiecemeal(task, RecordTypes.AllConfig);
             }
         }
 
@@ -353,7 +353,7 @@ namespace SELDALOR.DeviceManager
         {
             using (TaskToken task = new TaskToken())
             {
-                this.m_commModbus.ModbusAddressUploadAdapter.UploadPiecemeal(task);
+                this.m_commModbus.ModbusAddressUploadAdapter.UploadPiecemeal(task, RecordTypes.AllConfig);
             }
         }
 
@@ -367,21 +367,21 @@ namespace SELDALOR.DeviceManager
             // Each value is written in turn, and a failed write shows its own error and does not
             // stop the later writes, so one commit can show several messages. IsChecked.Value
             // assumes the checkboxes are never in the indeterminate state.
-            Result result = await this.m_slaveModbus.CommNodeAddr.WriteAsync(
+            Result result = await DataExtensions.WriteAsync(this.m_slaveModbus.CommNodeAddr,
                             this.CommNodeAddress.Text);
             if (!result.IsSuccess())
             {
                 BasicMessageHelper.ShowMessageBox(new ErrorMessage(result, MessageInputButtonData.GetOk()));
             }
 
-            result = await this.m_slaveModbus.CommDataRate.WriteAsync(
+            result = await DataExtensions.WriteAsync(this.m_slaveModbus.CommDataRate,
                 this.CommDataRate.IsChecked.Value);
             if (!result.IsSuccess())
             {
                 BasicMessageHelper.ShowMessageBox(new ErrorMessage(result, MessageInputButtonData.GetOk()));
             }
 
-            result = await this.m_slaveModbus.CommFormat.WriteAsync(
+            result = await DataExtensions.WriteAsync(this.m_slaveModbus.CommFormat,
                 this.CommFormat.IsChecked.Value);
             if (!result.IsSuccess())
             {
@@ -390,7 +390,7 @@ namespace SELDALOR.DeviceManager
 
             if (this.m_slaveModbus.Pf520Multidrive.IsNotNull())
             {
-                result = await this.m_slaveModbus.Pf520Multidrive.WriteAsync(
+                result = await DataExtensions.WriteAsync(this.m_slaveModbus.Pf520Multidrive,
                     this.Pf520Multidrive.IsChecked.Value);
                 if (!result.IsSuccess())
                 {
@@ -408,7 +408,7 @@ namespace SELDALOR.DeviceManager
 
             // Commit parses the selected item's string form back to DriveCount, so it expects the
             // combo to hold values of that enum. It throws when nothing is selected.
-            Result result = await this.m_hostModbus.DriveCount.WriteAsync((DriveCount)
+            Result result = await DataExtensions.WriteAsync(this.m_hostModbus.DriveCount, (DriveCount)
                 Enum.Parse(typeof(DriveCount), this.DriveCountVals.SelectedItem.ToString()));
             if (!result.IsSuccess())
             {
@@ -417,7 +417,7 @@ namespace SELDALOR.DeviceManager
 
             if (this.m_hostModbus.Pf520Multidrive.IsNotNull())
             {
-                result = await this.m_hostModbus.Pf520Multidrive.WriteAsync(
+                result = await DataExtensions.WriteAsync(this.m_hostModbus.Pf520Multidrive,
                     this.HostPf520Multidrive.IsChecked.Value);
                 if (!result.IsSuccess())
                 {
@@ -432,8 +432,8 @@ namespace SELDALOR.DeviceManager
             if (!string.IsNullOrWhiteSpace(this.HostDriveAddressIndexToChange.Text) &&
                 !string.IsNullOrWhiteSpace(this.HostValueToChangeTo.Text))
             {
-                result = await this.m_hostModbus.DriveAddresses[
-                            int.Parse(this.HostDriveAddressIndexToChange.Text)].WriteAsync(
+                result = await DataExtensions.WriteAsync(this.m_hostModbus.DriveAddresses[
+                            int.Parse(this.HostDriveAddressIndexToChange.Text)],
                             this.HostValueToChangeTo.Text);
                 if (!result.IsSuccess())
                 {

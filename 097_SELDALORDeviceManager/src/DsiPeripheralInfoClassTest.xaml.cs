@@ -6,8 +6,6 @@ using LORLEVEX.Utilities.Logging;
 using LORLEVEX.Model.StdDrive.Router;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.StdDrive.DisplayPendant;
-using LORLEVEX.Model.StdDrive.DisplayCategory;
 using LORLEVEX.Model.DSI.Router;
 using LORLEVEX.Model.DSI.PeriphInfo;
 using LORLEVEX.Model.DSI.Node;

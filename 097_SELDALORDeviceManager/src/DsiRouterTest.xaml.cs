@@ -10,8 +10,6 @@ using LORLEVEX.Utilities.Logging;
 using LORLEVEX.Model.StdDrive.Router;
 using LORLEVEX.Utilities.Message;
 using LORLEVEX.Model.Core;
-using LORLEVEX.Model.StdDrive.DisplayPendant;
-using LORLEVEX.Model.StdDrive.DisplayCategory;
 using LORLEVEX.Model.DSI.Router;
 using LORLEVEX.Model.DSI.PeriphInfo;
 using LORLEVEX.Model.DSI.Node;
@@ -205,7 +203,7 @@ namespace SELDALOR.DeviceManager
             // device.
             if(AddressSourceConfig.SelectedIndex != -1)
             {
-                var result = await m_router.AddressSourceConfig.WriteAsync((AddressSource)AddressSourceConfig.SelectedItem);
+                var result = await DataExtensions.WriteAsync(m_router.AddressSourceConfig, (AddressSource)AddressSourceConfig.SelectedItem);
                  if(!result.IsSuccess())
                 {
                     BasicMessageHelper.ShowMessageBox(new ErrorMessage(result, MessageInputButtonData.GetOk()));
@@ -216,21 +214,21 @@ namespace SELDALOR.DeviceManager
         private async Task CommitNetworkNodeAddress() 
         {
 
-            // Ipv6 and Other networks take the single-byte address, and Ipv4 takes the IP address
+            // DeviceNet and ControlNet take the single-byte address, and EtherNet/IP takes the IP address
             // text; other network types write nothing.
-            if (m_router.Network == NetworkType.Ipv6 || m_router.Network == NetworkType.Other)
+            if (m_router.Network == NetworkType.DeviceNet || m_router.Network == NetworkType.ControlNet)
             {
                 // Unlike the mask and gateway, the address text is written even when empty.
-                var result = await m_router.SingleByte.SingleByteAddressConfig.WriteAsync(ConfigByteAddress.Text);
+                var result = await DataExtensions.WriteAsync(m_router.SingleByte.SingleByteAddressConfig, ConfigByteAddress.Text);
                 if (!result.IsSuccess())
                 {
                     BasicMessageHelper.ShowMessageBox(new ErrorMessage(result, MessageInputButtonData.GetOk()));
                 }
               
             }
-            else if (m_router.Network == NetworkType.Ipv4)
+            else if (m_router.Network == NetworkType.EthernetIP)
             {
-                var result = await m_router.Ipv4.IPAddressConfig.WriteAsync(ConfigIPAddress.Text);
+                var result = await DataExtensions.WriteAsync(m_router.Ipv4.IPAddressConfig, ConfigIPAddress.Text);
                 if (!result.IsSuccess())
                 {
                     BasicMessageHelper.ShowMessageBox(new ErrorMessage(result, MessageInputButtonData.GetOk()));
@@ -244,9 +242,9 @@ namespace SELDALOR.DeviceManager
         {
             // Blank mask text is skipped, so an empty field keeps the current device value instead
             // of writing an empty string.
-            if (ConfigSubnetAddress.Text.Trim() != string.Empty  && m_router.Network == NetworkType.Ipv4)
+            if (ConfigSubnetAddress.Text.Trim() != string.Empty  && m_router.Network == NetworkType.EthernetIP)
             {
-                var result = await m_router.Ipv4.SubnetMaskConfig.WriteAsync(ConfigSubnetAddress.Text);
+                var result = await DataExtensions.WriteAsync(m_router.Ipv4.SubnetMaskConfig, ConfigSubnetAddress.Text);
                 if (!result.IsSuccess())
                 {
                     BasicMessageHelper.ShowMessageBox(new ErrorMessage(result, MessageInputButtonData.GetOk()));
@@ -259,9 +257,9 @@ namespace SELDALOR.DeviceManager
         
         private async Task CommitGatewayAddress() 
         {
-            if (ConfigGatewayAddress.Text.Trim() != string.Empty && m_router.Network == NetworkType.Ipv4)
+            if (ConfigGatewayAddress.Text.Trim() != string.Empty && m_router.Network == NetworkType.EthernetIP)
             {
-                var result = await m_router.Ipv4.GatewayAddressConfig.WriteAsync(ConfigGatewayAddress.Text);
+                var result = await DataExtensions.WriteAsync(m_router.Ipv4.GatewayAddressConfig, ConfigGatewayAddress.Text);
                 if (!result.IsSuccess())
                 {
                     BasicMessageHelper.ShowMessageBox(new ErrorMessage(result, MessageInputButtonData.GetOk()));

@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 
 using EnvDTE;
 
-using SELDALOR.DeviceManager.Properties;
 using LORLEVEX.OperationComponents;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.AddIns;
@@ -26,10 +25,8 @@ using ZalveLia.Acf.Core.DistributedComponents;
 using ZalveLia.Acf.Core.Rights;
 using EnvDTE80;
 using Microsoft.VisualStudio.Shell.Interop;
-using ZalveLia.Acf.LanguageManagement.Iec61131;
 using SELDALOR.CatalogService;
 
-using LoadIdfImageHelper = SELDALOR.CatalogService.CcwDeviceHelpers;
 
 using System.Drawing;
 
@@ -135,7 +132,7 @@ namespace SELDALOR.DeviceManager
 	/// <summary>
 	/// IAcfLibrary Implementation
 	/// </summary>
-	public class IdfCamLibrary : AcfSymbolicElement, IAcfCamProject, IDeviceCatalogCompatibility
+	public class IdfCamLibrary : AcfSymbolicElement, IAcfCamProject, IAcfDocument, IDeviceCatalogCompatibility, ZalveLia.Acf.Control.Network.IAcfDeviceNodeCollectionProvider
 	{
 		#region fields
 
@@ -744,7 +741,7 @@ namespace SELDALOR.DeviceManager
 
 			// For folder binding the file is placed in a folder named after the library, beside
 			// the current folder, keeping the same file name.
-			if (bindingKind == AcfFileSystemBindingKind.Folders)
+			if (bindingKind == AcfFileSystemBindingKind.Storage)
 			{
 				// build the path inside a folder named after the library
 				string pathName = Path.Combine(FileInfo.Directory.Parent.FullName, base.Name);

@@ -1,4 +1,3 @@
-using RA.Common.Framework.DIB;
 
 namespace SELDALOR.DeviceManager
 {

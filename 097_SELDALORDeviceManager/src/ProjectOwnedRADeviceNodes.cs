@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using EnvDTE;
 
-using SELDALOR.DeviceManager.Properties;
 using LORLEVEX.Utilities;
 using LORLEVEX.OperationComponents;
 using LORLEVEX.Model.Core;
@@ -13,7 +12,6 @@ using LORLEVEX.Model.Core.AddIns;
 using LORLEVEX.Framework.API;
 using LORLEVEX.Utilities.WPF;
 using System.Windows;
-using RA.Common.DIB;
 using Microsoft.VisualStudio.Shell;
 
 namespace SELDALOR.DeviceManager

@@ -20,7 +20,6 @@ namespace SELDALOR.DeviceManager
 	using ZalveLia.Acf.Core.Authoring;
 	using ZalveLia.Acf.Core.DistributedComponents;
 	using LORLEVEX.Model.Core;
-	using LORLEVEX.Model.Core.Iuuz;
 	using LORLEVEX.Model.Core.Iuxml;
 	using LORLEVEX.Utilities;
 	using LORLEVEX.Utilities.WPF;
@@ -202,9 +201,9 @@ namespace SELDALOR.DeviceManager
 		/// <value>The status.</value>
 		public AcfElementStatus Status
 		{
-			// Four states from dirty and saved flags: dirty and never saved gives SaveAs, dirty
-			// and saved gives Modified, clean and never saved gives Error, clean and saved gives
-			// OK. A null root node counts as clean.
+			// Four states from dirty and saved flags: dirty and never saved gives Modified and New,
+			// dirty and saved gives Modified, clean and never saved gives New, clean and saved gives
+			// None. A null root node counts as clean.
 			get
 			{
 				if (DeviceNodeInfo.RootNode.IsNotNull() && DeviceNodeInfo.RootNode.IsDirty)
@@ -213,7 +212,7 @@ namespace SELDALOR.DeviceManager
 					if (!m_deviceSaved)
 					{
 						// Device is new, no file saved
-						return AcfElementStatus.SaveAs;
+						return AcfElementStatus.Modified | AcfElementStatus.New;
 					}
 					else
 					{
@@ -227,12 +226,12 @@ namespace SELDALOR.DeviceManager
 					if (!m_deviceSaved)
 					{
 						// Device is new, no file saved
-						return AcfElementStatus.Error;
+						return AcfElementStatus.New;
 					}
 					else
 					{
 						// Device is previously saved file
-						return AcfElementStatus.OK;
+						return AcfElementStatus.None;
 					}
 				}
 			}
@@ -411,6 +410,25 @@ namespace SELDALOR.DeviceManager
 			{
 				return new AcfCollection<IAcfVariable>();
 			}
+		}
+
+		/// <summary>
+		/// A drive has no variable groups: an empty collection.
+		/// </summary>
+		public IAcfCollection<IAcfGroup> Groups
+		{
+			get
+			{
+				return new AcfCollection<IAcfGroup>();
+			}
+		}
+
+		/// <summary>
+		/// A drive holds no controller resources to initialize.
+		/// </summary>
+		public bool IsResourcesInitialized()
+		{
+			return false;
 		}
 
 		/// <summary>
@@ -673,13 +691,13 @@ namespace SELDALOR.DeviceManager
 				if (deviceNodeInfo.LastSavedFileName != string.Empty)
 				{
 					// xml (.iuux)
-					string xmlFilename = System.IO.Path.Combine(Path.GetDirectoryName(deviceNodeInfo.LastSavedFileName), System.IO.Path.GetFileNameWithoutExtension(deviceNodeInfo.LastSavedFileName) + ".iuux");
+					string xmlFilename = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(deviceNodeInfo.LastSavedFileName), System.IO.Path.GetFileNameWithoutExtension(deviceNodeInfo.LastSavedFileName) + ".iuux");
 					FileInfo fi = new FileInfo(xmlFilename);
 					if (fi.Exists)
 					{
 						fi.Delete();
 					}
-					xmlFilename = System.IO.Path.Combine(Path.GetDirectoryName(deviceNodeInfo.LastSavedFileName), System.IO.Path.GetFileNameWithoutExtension(deviceNodeInfo.LastSavedFileName) + ".iuux");
+					xmlFilename = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(deviceNodeInfo.LastSavedFileName), System.IO.Path.GetFileNameWithoutExtension(deviceNodeInfo.LastSavedFileName) + ".iuux");
 					fi = new FileInfo(xmlFilename);
 					if (fi.Exists)
 					{
@@ -779,18 +797,18 @@ namespace SELDALOR.DeviceManager
 					if (!string.IsNullOrEmpty(node.LastSavedFileName) && saveFileName != node.LastSavedFileName)
 					{
 						// xml (.iuux)
-						string xmlFilename = System.IO.Path.Combine(Path.GetDirectoryName(node.LastSavedFileName), System.IO.Path.GetFileNameWithoutExtension(node.LastSavedFileName) + ".iuux");
+						string xmlFilename = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(node.LastSavedFileName), System.IO.Path.GetFileNameWithoutExtension(node.LastSavedFileName) + ".iuux");
 						FileInfo fi = new FileInfo(xmlFilename);
 						if (fi.Exists)
 						{
 							ProjectOwnedRADeviceNodes container = RADeviceNodeType.GetProjectOwnedRADeviceNodes(this);
 							// Don't delete it if we have another node by the same name!
-							if (!container.RADeviceNodeUniqueNames.Contains(Path.GetFileNameWithoutExtension(node.LastSavedFileName)))
+							if (!container.RADeviceNodeUniqueNames.Contains(System.IO.Path.GetFileNameWithoutExtension(node.LastSavedFileName)))
 							{
 								fi.Delete();
 							}
 						}
-						xmlFilename = System.IO.Path.Combine(Path.GetDirectoryName(node.LastSavedFileName), System.IO.Path.GetFileNameWithoutExtension(node.LastSavedFileName) + ".iuux");
+						xmlFilename = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(node.LastSavedFileName), System.IO.Path.GetFileNameWithoutExtension(node.LastSavedFileName) + ".iuux");
 						fi = new FileInfo(xmlFilename);
 						if (fi.Exists)
 						{
@@ -799,7 +817,7 @@ namespace SELDALOR.DeviceManager
 					}
 
 					IuuxExport iuuxEngine = new IuuxExport();
-					iuuxEngine.Export(node.RootNode.PrimaryModule, FileCompatibility.Version2, saveFileName);
+					iuuxEngine.Export(node.RootNode.PrimaryModule, FileCompatibility.Node, saveFileName);
 					// Stored so the next rename or delete can find the file written here.
 					node.LastSavedFileName = saveFileName;
 				}

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Windows.Forms;
-using SELDALOR.DeviceManager.AAM;
 using LORLEVEX.Comm;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.AddIns.NameDescription;
@@ -358,7 +357,7 @@ namespace SELDALOR.DeviceManager
                     // itself.
                     if (!ReferenceEquals(deviceNameCurrent, nameWritable))
                     {
-                        string pendingData = deviceNameCurrent.GetPendingCommitValue();
+                        string pendingData = DataExtensions.GetPendingCommitValue(deviceNameCurrent);
                         // Another port's committed value counts only when it has no pending value,
                         // since a pending value replaces it. For example, if port 2 is "Fan" with
                         // a pending "Pump", then "Fan" is free and "Pump" is taken.

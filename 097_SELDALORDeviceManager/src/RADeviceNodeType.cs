@@ -12,8 +12,6 @@ namespace SELDALOR.DeviceManager
     using LORLEVEX.Utilities.Message;
     using LORLEVEX.Utilities.WPF;
     using LORLEVEX.Utilities.WinForms;
-    using LORLEVEX.WpfViews.Main2Handlers;
-    using LORLEVEX.WpfViews.Main2Pages;
     using System;
     using System.Collections.ObjectModel;
     using System.ComponentModel.Design;
@@ -30,7 +28,6 @@ namespace SELDALOR.DeviceManager
     using System.Xml;
     using System.Xml.Serialization;
     using System.Collections.Generic;
-    using ZalveLia.Acf.Core.Error;
     using LORLEVEX.WpfDriveViews;
     using LORLEVEX.WpfViews;
     using SELDALOR.ShellInterop;
@@ -283,18 +280,18 @@ namespace SELDALOR.DeviceManager
         #region IAcfTreeNodeCommand Handlers
         private void CmdRADevice_Offline_Catalog_Query(IAcfTreeNode node, ref AcfCommandStatus status, ref string text)
         {
-            status = AcfCommandStatus.Enabled;
+            status = AcfCommandStatus.ENABLED;
             text = "Catalog";
         }
 
         private void CmdRADevice_Offline_Catalog_Invoke(IAcfTreeNode acfParentNode)
         {
-            MessageBoxLocalized.Show(Win32WindowWrapper.CurrentProcessWindow, Resources.OfflineCatalogInvokeNotImplemented);
+            MessageBoxLocalized.Show(LORLEVEX.Utilities.WinForms.Win32WindowWrapper.CurrentProcessWindow, Resources.OfflineCatalogInvokeNotImplemented);
         }
 
         private void CmdRADevice_Offline_Import_Query(IAcfTreeNode node, ref AcfCommandStatus status, ref string text)
         {
-            status = AcfCommandStatus.Enabled;
+            status = AcfCommandStatus.ENABLED;
             text = "Import";
         }
 
@@ -305,7 +302,7 @@ namespace SELDALOR.DeviceManager
 
         private void CmdRADevice_Popup_OpenDeviceWindow_Query(IAcfTreeNode node, ref AcfCommandStatus status, ref string text)
         {
-            status = AcfCommandStatus.Enabled;
+            status = AcfCommandStatus.ENABLED;
             text = "Open Device Window";
         }
 
@@ -318,11 +315,11 @@ namespace SELDALOR.DeviceManager
             // device node type.
             if (raNode.DeviceNodeInfo.IsTemporaryDevice)
             {
-                status = AcfCommandStatus.Enabled;
+                status = AcfCommandStatus.ENABLED;
             }
             else
             {
-                status = AcfCommandStatus.Hidden;
+                status = AcfCommandStatus.INVISIBLE;
             }
         }
 
@@ -358,7 +355,7 @@ namespace SELDALOR.DeviceManager
                 dialog.Filter = FileImportExport.ImportFileFilter;
                 dialog.CheckFileExists = true;
                 dialog.Multiselect = false;
-                if (dialog.ShowDialog(Win32WindowWrapper.CurrentProcessWindow) == System.Windows.Forms.DialogResult.OK)
+                if (dialog.ShowDialog(LORLEVEX.Utilities.WinForms.Win32WindowWrapper.CurrentProcessWindow) == System.Windows.Forms.DialogResult.OK)
                 {
                     fileName = dialog.FileName;
                 }
@@ -502,7 +499,7 @@ namespace SELDALOR.DeviceManager
                 if (commConnectionPath == commResponseData.ConnectionPath)
                 {
                     // Yes, we've already got a connection open to this device. Notify user, do nothing, and get out.
-                    MessageBoxLocalized.Show(Win32WindowWrapper.CurrentProcessWindow, string.Format(Resources.DeviceAlreadyOpen, commResponseData.ConnectionPath));
+                    MessageBoxLocalized.Show(LORLEVEX.Utilities.WinForms.Win32WindowWrapper.CurrentProcessWindow, string.Format(Resources.DeviceAlreadyOpen, commResponseData.ConnectionPath));
                     return;
                 }
             }
@@ -537,14 +534,14 @@ namespace SELDALOR.DeviceManager
         {
             if (node.IsNull())
             {
-                MessageBoxLocalized.Show(Win32WindowWrapper.CurrentProcessWindow, "DataModel returned node = null");
+                MessageBoxLocalized.Show(LORLEVEX.Utilities.WinForms.Win32WindowWrapper.CurrentProcessWindow, "DataModel returned node = null");
                 return;
             }
 
             var nodeUserToken = node.UserToken as NodeTypeUserToken;
             if (nodeUserToken.IsNull())
             {
-                MessageBoxLocalized.Show(Win32WindowWrapper.CurrentProcessWindow, "DataModel returned UserToken = null");
+                MessageBoxLocalized.Show(LORLEVEX.Utilities.WinForms.Win32WindowWrapper.CurrentProcessWindow, "DataModel returned UserToken = null");
                 return;
             }
 
@@ -557,7 +554,7 @@ namespace SELDALOR.DeviceManager
             var rootNode = node.Data;
             if (rootNode.IsNull())
             {
-                MessageBoxLocalized.Show(Win32WindowWrapper.CurrentProcessWindow, "DataModel returned ResponseData(rootNode) = null");
+                MessageBoxLocalized.Show(LORLEVEX.Utilities.WinForms.Win32WindowWrapper.CurrentProcessWindow, "DataModel returned ResponseData(rootNode) = null");
                 return;
             }
 
@@ -802,10 +799,10 @@ namespace SELDALOR.DeviceManager
             // unchanged.
             switch (PreferencesRSLinxEdition.GetCurrentRSLinxEdition())
             {
-                case RSLinxEdition.RSLinx:
+                case RSLinxEdition.RSLC:
                     CommBrowser.ConfigureApplicationSelectedBrowser("LORLEVEX.Comm.RSLinx","RSLinxCommBrowser");
                     break;
-                case RSLinxEdition.RSLinxEnterprise:
+                case RSLinxEdition.Enterprise:
                     CommBrowser.ConfigureApplicationSelectedBrowser("LORLEVEX.Comm.RSLinxEnterprise", "RSLECommBrowser");
                     break;
             }
@@ -814,14 +811,14 @@ namespace SELDALOR.DeviceManager
 
             if (node.IsNull())
             {
-                MessageBoxLocalized.Show(Win32WindowWrapper.CurrentProcessWindow, "DataModel returned node = null");
+                MessageBoxLocalized.Show(LORLEVEX.Utilities.WinForms.Win32WindowWrapper.CurrentProcessWindow, "DataModel returned node = null");
                 return;
             }
 
             var nodeUserToken = node.UserToken as NodeTypeUserToken;
             if (nodeUserToken.IsNull())
             {
-                MessageBoxLocalized.Show(Win32WindowWrapper.CurrentProcessWindow, "DataModel returned UserToken = null");
+                MessageBoxLocalized.Show(LORLEVEX.Utilities.WinForms.Win32WindowWrapper.CurrentProcessWindow, "DataModel returned UserToken = null");
                 return;
             }
 
@@ -844,7 +841,7 @@ namespace SELDALOR.DeviceManager
             }
             else if (rootNode.IsNull())
             {
-                MessageBoxLocalized.Show(Win32WindowWrapper.CurrentProcessWindow, "DataModel returned ResponseData(rootNode) = null");
+                MessageBoxLocalized.Show(LORLEVEX.Utilities.WinForms.Win32WindowWrapper.CurrentProcessWindow, "DataModel returned ResponseData(rootNode) = null");
                 return;
             }
 
@@ -855,7 +852,7 @@ namespace SELDALOR.DeviceManager
 
             var copyBaseName = nodeUserToken.RADeviceNodeInfo.Name;
             string uniqueName = copyBaseName;
-            Image devImage = Images.RADeviceError;
+            Image devImage = Resources.RADeviceFaulted;
             if (rootNode.IsNotNull() && rootNode.Name.IsNotNull())
             {
                 uniqueName = rootNode.Name;
@@ -971,7 +968,7 @@ namespace SELDALOR.DeviceManager
             // later device with the same name reuses whichever icons were registered first.
             if (!nodeUserToken.RADeviceNodeInfo.RootNodeCreateResult.IsSuccess())
             {
-                devImage = Images.RADeviceError;
+                devImage = Resources.RADeviceFaulted;
                 copyBaseName = "Error";
             }
 
@@ -1074,7 +1071,7 @@ namespace SELDALOR.DeviceManager
             }
             if (deviceInfo.RootNode == null)
             {
-                MessageBoxLocalized.Show(Win32WindowWrapper.CurrentProcessWindow, Resources.RootNodeDoesNotExist);
+                MessageBoxLocalized.Show(LORLEVEX.Utilities.WinForms.Win32WindowWrapper.CurrentProcessWindow, Resources.RootNodeDoesNotExist);
                 return Task.FromResult(0);
             }
 

@@ -68,7 +68,7 @@ namespace SELDALOR.DeviceManager
             string assemblyVersion = typeof(SeldaLorDeviceManagerPackage).Assembly.GetCustomAttribute<AssemblyFileVersionAttribute>().Version;
             Version version = Version.Parse(assemblyVersion);
 
-            UdcHost.HostId = new HostId(HostType.Ccw20, version);
+            UdcHost.HostId = new HostId(HostType.DrivesCCW, version);
         }
 
         /// <summary>
@@ -132,19 +132,19 @@ namespace SELDALOR.DeviceManager
             acfStyleManager.RegisterStyle(
                             VSCT.GuidRADeviceNode,
                             "RADeviceNode",
-                            string.Empty, Images.RADevice);
+                            string.Empty, Resources.RADevice);
             acfStyleManager.RegisterStyle(
                             VSCT.GuidRADeviceNodeCreating,
                             "RADeviceNodeCreating",
-                            string.Empty, Images.RADeviceCreating);
+                            string.Empty, Resources.RADeviceCreating);
             acfStyleManager.RegisterStyle(
                             VSCT.GuidRADeviceNodeOnline,
                             "RADeviceNodeOnline",
-                            string.Empty, Images.RADeviceOnline);
+                            string.Empty, Resources.RADeviceOnline);
             acfStyleManager.RegisterStyle(
                             VSCT.GuidRADeviceNodeFaulted,
                             "RADeviceNodeFaulted",
-                            string.Empty, Images.RADeviceFaulted);
+                            string.Empty, Resources.RADeviceFaulted);
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace SELDALOR.DeviceManager
             string fileVersion = typeof(UdcCatalogService).Assembly.GetCustomAttribute<AssemblyFileVersionAttribute>().Version;
             Version version = Version.Parse(fileVersion);
 
-            UdcHost.HostId = new HostId(HostType.UdcCcw, version);
+            UdcHost.HostId = new HostId(HostType.DrivesCCW, version);
         }
         #endregion Constructors
 
@@ -574,7 +574,7 @@ namespace SELDALOR.DeviceManager
                     string root;
 
                     // If no solution is open, emualate the workflow for VC#.NET
-                    using (Microsoft.Win32.RegistryKey userRootKey = VSRegistry.RegistryRoot(__VsLocalRegistryType.RegistryRoot_UserSettings))
+                    using (Microsoft.Win32.RegistryKey userRootKey = VSRegistry.RegistryRoot(__VsLocalRegistryType.RegType_UserSettings))
                     {
                         // When the registry has no value, the fallback is Documents\CCW.
                         string location = (string)userRootKey.GetValue("DefaultNewProjectLocation");
@@ -689,7 +689,7 @@ namespace SELDALOR.DeviceManager
             {
                 // Get the VS default save location for projects ...
                 string root;
-                using (Microsoft.Win32.RegistryKey userRootKey = Microsoft.VisualStudio.Shell.VSRegistry.RegistryRoot(Microsoft.VisualStudio.Shell.Interop.__VsLocalRegistryType.RegistryRoot_UserSettings))
+                using (Microsoft.Win32.RegistryKey userRootKey = Microsoft.VisualStudio.Shell.VSRegistry.RegistryRoot(Microsoft.VisualStudio.Shell.Interop.__VsLocalRegistryType.RegType_UserSettings))
                 {
                     string location = (string)userRootKey.GetValue("DefaultNewProjectLocation");
 
@@ -934,7 +934,7 @@ namespace SELDALOR.DeviceManager
 
                 if (found)
                 {
-                    udc.Add(new HelpAboutInformation("DeviceLogix Configuration Tool", maxCopyright, maxVersion));
+                    udc.Add(new HelpAboutInformation("DeviceLogix Configuration Tool", maxCopyright, maxVersion, null));
                 }
             }
             catch (Exception error)

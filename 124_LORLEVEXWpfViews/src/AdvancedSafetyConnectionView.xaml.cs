@@ -52,7 +52,7 @@ namespace LORLEVEX.WpfViews
         /// Both multiplier spinners share this handler, so changing either one recomputes the limit
         /// from the current cached values.
         /// </summary>
-        private void ComputeReactionLimit(object sender, EventArgs<decimal?> e)
+        private void ComputeReactionLimit(object sender, EventArgs e)
         {
             m_viewModel.ComputeConnectionReactionLimit();
         }

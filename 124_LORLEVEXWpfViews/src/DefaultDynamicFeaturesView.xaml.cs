@@ -87,7 +87,7 @@ namespace LORLEVEX.WpfViews
             {
                 BlockingContent = udcFramework.CreateUDCCoreView(dialog),
                 Width = 400.0,
-                Mode = BlockingMode.FrameworkModal,
+                Mode = BlockingMode.FittedWithPosition,
                 VerticalScreenPosition = 0.4
             };
 

@@ -24,7 +24,7 @@ namespace LORLEVEX.WpfViews
         }
 
         /// <summary>
-        /// Opens the wizard browser for the node's primary module as a FactoryTalk host. The
+        /// Opens the wizard browser for the node's primary module for the workbench host (CCW). The
         /// HasWizards result is not used, and a node set by the parameterless constructor is null
         /// here.
         /// </summary>
@@ -32,8 +32,8 @@ namespace LORLEVEX.WpfViews
         {
             WizardBrowseReference reference = new WizardBrowseReference();
             IWizardBrowser b = WizardBrowseReference.GetWizardBrowser();
-            bool has = b.HasWizards(m_dpiNode.PrimaryModule, UdcHostAppType.FactoryTalk);
-            b.LaunchWizardBrowser(null, m_dpiNode.PrimaryModule, UdcHostAppType.FactoryTalk);
+            bool has = b.HasWizards(m_dpiNode.PrimaryModule, UdcHostAppType.CCW);
+            b.LaunchWizardBrowser(null, m_dpiNode.PrimaryModule, UdcHostAppType.CCW);
         }
 
 

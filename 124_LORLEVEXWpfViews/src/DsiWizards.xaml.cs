@@ -1,6 +1,5 @@
 using LORLEVEX.DrivePresentationModels.PresentationModels;
 using LORLEVEX.Model.DSI.Node;
-using LORLEVEX.Utilities.Converters;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -34,7 +33,7 @@ namespace LORLEVEX.WpfViews
             // The browser comes from the static accessor; the host type tells it which application
             // launched the wizards.
             WizardBrowseReference.GetWizardBrowser().LaunchWizardBrowser(null, m_dsiNode.PrimaryModule,
-                UdcHostAppType.FactoryTalkASM);
+                UdcHostAppType.CCW);
         }
     }
 }

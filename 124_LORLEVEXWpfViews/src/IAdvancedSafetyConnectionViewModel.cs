@@ -2,7 +2,6 @@ using LORLEVEX.PresentationModels.ViewModels;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.WPF;
 using LORLEVEX.WpfViews.BaseTypes;
-using LORLEVEX.WpfViews.ComponentViews.SafetyReactionTime;
 
 namespace LORLEVEX.WpfViews
 {

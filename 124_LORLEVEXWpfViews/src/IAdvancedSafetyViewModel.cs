@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using LORLEVEX.PresentationModels.ViewModels;
 using LORLEVEX.WpfViews.BaseTypes;
 using LORLEVEX.Utilities;
-using LORLEVEX.WpfViews.ComponentViews.SafetyReactionTime;
 using LORLEVEX.Utilities.WPF;
 
 namespace LORLEVEX.WpfViews

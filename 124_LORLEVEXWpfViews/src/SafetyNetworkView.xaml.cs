@@ -9,6 +9,7 @@ using LORLEVEX.PresentationModels.Repository;
 using LORLEVEX.PresentationModels.ViewModels;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.EventAggregator;
+using LORLEVEX.Framework.Interfaces;
 using LORLEVEX.Utilities.WPF;
 using LORLEVEX.WpfViews.ComponentViews;
 using LORLEVEX.WpfViews.PageLayouts;

@@ -1,5 +1,6 @@
 using SELDALOR.AutomationInterface.Drive.Catalog;
 using SELDALOR.AutomationInterface.Drive.Types;
+using SELDALOR.AutomationInterface.Drive.Types.DeviceInfo;
 using SELDALOR.AutomationInterface.Drive.Utilities;
 using SELDALOR.AutomationInterface.Logger;
 using SELDALOR.AutomationInterface.Types;
@@ -180,7 +181,7 @@ namespace SELDALOR.AutomationInterface.Drive
 
         private static void SaveNode(INode node, string path)
         {
-            new IuuxExport().Export(node.PrimaryModule, FileCompatibility.Release, path);
+            new IuuxExport().Export(node.PrimaryModule, FileCompatibility.Node, path);
             node.ApplicationName = Path.GetFileNameWithoutExtension(path);
         }
 

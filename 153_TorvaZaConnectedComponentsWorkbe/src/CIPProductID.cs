@@ -26,6 +26,11 @@ namespace TorvaZa.ConnectedComponentsWorkbench.InfoModelBase
             VendorID = 0x02,
             ProductType = 0x04,
             ProductCode = 0x08,
+            /// <summary>
+            /// A difference in the minor revision alone. GetConnectionCompatibilityCode compares
+            /// major revisions only and does not set it.
+            /// </summary>
+            MinorRev = 0x10,
             Invalid = 0x80000000
         }
 

@@ -183,7 +183,7 @@ namespace LORLEVEX.WpfDriveViews
 				fileDialog.AddExtension = true;
 				fileDialog.DefaultExt = "json";
 
-				if( fileDialog.ShowDialog( new Win32WindowWrapper( new IntPtr( ViewModel.Data.ParentWindow ) ) ) != System.Windows.Forms.DialogResult.OK )
+				if( fileDialog.ShowDialog( new LORLEVEX.Utilities.WinForms.Win32WindowWrapper( new IntPtr( ViewModel.Data.ParentWindow ) ) ) != System.Windows.Forms.DialogResult.OK )
 					return;
 
 				if( fileDialog.FileName.IsNullOrWhiteSpace() )
@@ -276,7 +276,7 @@ namespace LORLEVEX.WpfDriveViews
 				fileDialog.DefaultExt = "json";
 				fileDialog.FileName = ViewModel.Data.DeviceLogixClass.DeviceInfo.DeviceDescription + ".json";
 
-				if( fileDialog.ShowDialog( new Win32WindowWrapper( new IntPtr( ViewModel.Data.ParentWindow ) ) ) != System.Windows.Forms.DialogResult.OK )
+				if( fileDialog.ShowDialog( new LORLEVEX.Utilities.WinForms.Win32WindowWrapper( new IntPtr( ViewModel.Data.ParentWindow ) ) ) != System.Windows.Forms.DialogResult.OK )
 					return;
 
 				if( fileDialog.FileName.IsNullOrWhiteSpace() )

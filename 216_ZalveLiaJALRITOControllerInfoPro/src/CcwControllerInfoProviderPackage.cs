@@ -6,12 +6,11 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.SolutionTree.Aam;
 using ZalveLia.Acf.VsxBase.Project;
 using ZalveLia.Acf.VsxBase.Shell;
 using ZalveLia.JALRITO.ClientBase.ControllerInfoProvider;
 using ZalveLia.JALRITO.ControllerInfoProvider.Info;
-using ZalveLia.ZalveLia5.Internal.DataImport;
+using ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model;
 using ZalveLia.Setup;
 using Microsoft.VisualStudio.Shell;
 

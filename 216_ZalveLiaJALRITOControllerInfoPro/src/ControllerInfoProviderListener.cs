@@ -1,6 +1,5 @@
 using System;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.SolutionTree.Aam;
 using ZalveLia.Acf.VsxBase.Project;
 using ZalveLia.JALRITO.ControllerInfoProvider.Info;
 using Microsoft.VisualStudio;

@@ -20,10 +20,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationServiceInterfa
 		CommsDownload	= 0x0000000000000020,
         // The requests the controller's objects (170) answer besides: none, the upload of a running
         // controller, of its configuration, and of the file manager's state; no file gives their
-        // values, so the next free bits are taken (DoNothing asks for nothing).
+        // values, so the next free bits are taken (DoNothing asks for nothing). The configuration
+        // upload is the upload itself: the controller connection reads the keyed-access class
+        // revision with Upload.
         DoNothing = 0,
         UploadRunmode = 0x0000000000000040,
-        UploadConfig = 0x0000000000000080,
+        UploadConfig = Upload,
         GetFileManagerInfo = 0x0000000000000100,
 	}
 

@@ -53,7 +53,7 @@ namespace GalroLia
 		private TreeView CompatibleWizardsTreeBox;
 
 		/// <summary>
-		/// Only ReadOnly and EditOnly let any wizard through IsCompatible.
+		/// Only ReadOnly and ReadWrite let any wizard through IsCompatible.
 		/// </summary>
 		protected ZenmeTro.AccessModes eAccessMode;
 		
@@ -79,7 +79,7 @@ namespace GalroLia
 		protected int nCustomCode = -1;
 		protected int nLanguageCode = -1;
 		protected double dRevision = -1;
-		protected ClientLevelFlags eClientLevel = ClientLevelFlags.Advanced;
+		protected ClientLevelFlags eClientLevel = ClientLevelFlags.Full;
 		#endregion Data Members
 
 
@@ -401,7 +401,7 @@ namespace GalroLia
 
 					switch(ID)
 					{
-						case (int)ID_CLIENT.ID_DE:
+						case (int)eClientApp.DriveExplorer:
 							if(selectedWizard.SupportedClientVersion)
 							{
 								if(bLaunchIfSelected)
@@ -421,7 +421,7 @@ namespace GalroLia
 								return 0;
 							}
 							break ;
-						case (int)ID_CLIENT.ID_DT:
+						case (int)eClientApp.DriveTools:
 						default:
 							if(selectedWizard != null && bLaunchIfSelected == true)
 							{
@@ -728,8 +728,8 @@ namespace GalroLia
 					ParameterInfo [] aParameterInfo = constructorInfo.GetParameters();
 					if(aParameterInfo.Length == 1)
 					{
-						if(aParameterInfo[0].ParameterType.FullName == "RADrvAPI.DeviceAccess" ||
-							aParameterInfo[0].ParameterType.FullName == "RADrvAPI.DeviceAccess&")
+						if(aParameterInfo[0].ParameterType.FullName == typeof(ZenmeTro.DeviceAccess).FullName ||
+							aParameterInfo[0].ParameterType.FullName == typeof(ZenmeTro.DeviceAccess).FullName + "&")
 						{
 							bFoundDACons = true;
 						}
@@ -786,19 +786,19 @@ namespace GalroLia
 				attClientVersion = (ZenmeTro.SupportedClientVersionAttribute)supportedClientVersionAttributes[0]; 
 				switch(ID)
 				{
-					case (int)ID_CLIENT.ID_DE:
+					case (int)eClientApp.DriveExplorer:
 						bSupportedClientVersion = VerifyDEVersion(attClientVersion);
 						break;
 
-					case (int)ID_CLIENT.ID_DT:
+					case (int)eClientApp.DriveTools:
 						bSupportedClientVersion = VerifyDTVersion(attClientVersion);
 						break;
 
-					case (int)ID_CLIENT.ID_AOP:
+					case (int)eClientApp.AddOnProfile:
 						bSupportedClientVersion = VerifyAOPVersion(attClientVersion);
 						break;
 
-					case (int)ID_CLIENT.ID_IDF:
+					case (int)eClientApp.IDF:
 						bSupportedClientVersion = VerifyIDFVersion(attClientVersion);
 						break;
 				}
@@ -958,7 +958,7 @@ namespace GalroLia
 				return strMruFilePath;
 			}
 			// Not found in the default location, so present a dialog to pick the exe.
-			OpenFileDialog ofd = new OpenFileDialog();
+			System.Windows.Forms.OpenFileDialog ofd = new System.Windows.Forms.OpenFileDialog();
 			ofd.InitialDirectory = @"c:\";
 			ofd.Filter = "executable files (*.exe)|*.exe";
 			ofd.RestoreDirectory = true;
@@ -1274,6 +1274,12 @@ namespace GalroLia
 				return (int)ErrorReturnStatus.ErrorExceptionThrownCanNotLoadAssemblyFile;
 			}
 
+			// A wizard that isn't signed with the browser's own key is shown with its signing
+			// information: unsigned, or signed by another publisher.
+			byte[] abWizardToken = asmWizardAssembly.GetName().GetPublicKeyToken();
+			if (!ByteArrayValueEquals(abWizardToken, Assembly.GetExecutingAssembly().GetName().GetPublicKeyToken()))
+				new LanviNixWizardConfirmInfo(abWizardToken != null && abWizardToken.Length > 0);
+
 			typeOfClass = null;
 			try
 			{
@@ -1328,17 +1334,17 @@ namespace GalroLia
 				#region AOP If ONLINE change active port to the inline entry port
 				//When editing an online device over the inline connection, make the inline
 				//entry port the active port while the wizard runs.
-				if((	deviceAccess.GetAccessMode() == AccessModes.EditOnly) &&
+				if((	deviceAccess.GetAccessMode() == AccessModes.ReadWrite) &&
 						(deviceAccess is DeviceAccessDE))
 				{
-					// The port switch happens only in EditOnly mode, on a DeviceAccessDE that is
+					// The port switch happens only in ReadWrite mode, on a DeviceAccessDE that is
 					// online over the Inline protocol. Any failed or short read along the way
 					// skips the switch without a message.
 					ProtocolFlags protocol;
 					bool bOnline = false;
-					if (deviceAccess.GetProtocol(out protocol) == DTSConstants.DTS_SUCCESS &&
+					if (deviceAccess.GetProtocol(out protocol) == structErrCode.ERR_SUCCESS &&
 						protocol == ProtocolFlags.Inline &&
-						deviceAccess.IsDeviceOnline(out bOnline) == DTSConstants.DTS_SUCCESS &&
+						deviceAccess.IsDeviceOnline(out bOnline) == structErrCode.ERR_SUCCESS &&
 						bOnline)
 					{
 						// The first request puts the table's byte length in bytes 0-1 as a UInt16.
@@ -1350,7 +1356,7 @@ namespace GalroLia
 
 						nReadByteCount = 0;
 						// Get the byte count of the DET list
-						if(deviceAccess.SendGeneric(0, false, 0, 2, 0, (Byte)TableID.DataEndpointTable, ref abBuffer, ref nReadByteCount) == DTSConstants.DTS_SUCCESS &&
+						if(deviceAccess.SendGeneric(0, false, 0, 2, 0, (Byte)TableID.DataEndpointTable, ref abBuffer, ref nReadByteCount) == structErrCode.ERR_SUCCESS &&
 							nReadByteCount >= sizeof(UInt16))
 						{
 							// Get the length of the DET list in bytes.
@@ -1363,7 +1369,7 @@ namespace GalroLia
 															nDetLengthBytes,            // Table Length
 															1,                          // Start at the first byte
 															ref abBuffer,               // In/Out buffer
-															ref nReadByteCount) == DTSConstants.DTS_SUCCESS &&
+															ref nReadByteCount) == structErrCode.ERR_SUCCESS &&
 														nReadByteCount >= sizeof(UInt16))
 							{
 								Int32 nDETCount = 0;
@@ -1383,7 +1389,7 @@ namespace GalroLia
 																	(int)Service.GET_AND_SAVE,// GetAndSave This is a string service
 																	nDetLengthBytes,        // Table Length
 																	2+i, ref abBuffer,          // In/Out buffer
-																	ref nReadByteCount) != DTSConstants.DTS_SUCCESS ||
+																	ref nReadByteCount) != structErrCode.ERR_SUCCESS ||
 															nReadByteCount < 18)
 									{
 										bDETListRead = false;
@@ -1405,7 +1411,7 @@ namespace GalroLia
 
 									// The connected port must lie in 1..DeviceAccess.PortCount. It
 									// picks the parameter that holds the one-byte active DET item.
-									if(deviceAccess.GetConnectedPortValue(out nConnectedPort) == DTSConstants.DTS_SUCCESS &&
+									if(deviceAccess.GetConnectedPortValue(out nConnectedPort) == structErrCode.ERR_SUCCESS &&
 										nConnectedPort > 0 &&
 										nConnectedPort <= DeviceAccess.PortCount)
 									{
@@ -1420,7 +1426,7 @@ namespace GalroLia
 																		nConnectedPort,
 																		1, 
 																		ref abBuffer,
-																		ref nReadByteCount) == DTSConstants.DTS_SUCCESS &&
+																		ref nReadByteCount) == structErrCode.ERR_SUCCESS &&
 																		nReadByteCount >= 1)
 										{
 											nActiveDETItem = abBuffer[0];
@@ -1578,7 +1584,7 @@ namespace GalroLia
 
 			for (int i = 0; i < array1.Length; i++) 
 			{
-				if (!array1[i].Equals(array2[1])) 
+				if (!array1[i].Equals(array2[i])) 
 					return false;
 			}
 			return true;
@@ -1730,14 +1736,14 @@ namespace GalroLia
 		}
 
 		/// <summary>
-		/// false selects EditOnly. Returns whether the mode was ReadOnly before. It must run before
+		/// false selects ReadWrite. Returns whether the mode was ReadOnly before. It must run before
 		/// listing, since IsCompatible rejects every wizard unless the mode is ReadOnly or
-		/// EditOnly.
+		/// ReadWrite.
 		/// </summary>
 		public bool SetDeviceAsReadOnly(bool bDeviceIsReadOnly)
 		{
 			bool bOldIsReadOnly = (eAccessMode == AccessModes.ReadOnly);
-			eAccessMode = (bDeviceIsReadOnly)?(AccessModes.ReadOnly):(AccessModes.EditOnly);
+			eAccessMode = (bDeviceIsReadOnly)?(AccessModes.ReadOnly):(AccessModes.ReadWrite);
 			return bOldIsReadOnly;
 		}
 		#endregion Callbacks
@@ -1853,8 +1859,8 @@ namespace GalroLia
 			// and an OnlineOnly wizard while it is offline.
 			if(!allowNonReadyWizards)
 			{
-				if ((bIsOnline  && cda.SupportedConnection == SupportedConnections.OfflineOnly) || 
-					(!bIsOnline && cda.SupportedConnection == SupportedConnections.OnlineOnly))
+				if ((bIsOnline  && cda.SupportedConnection == SupportedConnections.Offline) || 
+					(!bIsOnline && cda.SupportedConnection == SupportedConnections.Online))
 				{
 					return false;
 				}
@@ -1873,8 +1879,8 @@ namespace GalroLia
 			//If we're in ReadOnly, but the device doesn't support it...
 			switch(eAccessMode)
 			{
-				// A ReadOnly session accepts only ReadOnly wizards. An EditOnly session accepts
-				// EditOnly and ReadOnly wizards. Non-ready mode lifts both limits, and any other
+				// A ReadOnly session accepts only ReadOnly wizards. A ReadWrite session accepts
+				// ReadWrite and ReadOnly wizards. Non-ready mode lifts both limits, and any other
 				// session mode rejects every wizard.
 				case AccessModes.ReadOnly:
 					if(cda.AccessMode != AccessModes.ReadOnly)
@@ -1883,15 +1889,15 @@ namespace GalroLia
 							return false;
 					break;
 
-				case AccessModes.EditOnly:
-					if(cda.AccessMode != AccessModes.EditOnly)
+				case AccessModes.ReadWrite:
+					if(cda.AccessMode != AccessModes.ReadWrite)
 						if(cda.AccessMode != AccessModes.ReadOnly)
 						//...and we're not listing non-ready wizards.....
 							if(!allowNonReadyWizards)
 								return false;
 					break;
 
-				case AccessModes.NotSpecified:
+				case AccessModes.Undefined:
 				default:
 					return false;
 			}
@@ -1941,7 +1947,7 @@ namespace GalroLia
 			{
 				return false;
 			}
-			if((eProtocol & eAllowedProtocols) != ProtocolFlags.Unknown)
+			if((eProtocol & eAllowedProtocols) != ProtocolFlags.None)
 			{
 				return true;
 			}
@@ -1949,21 +1955,21 @@ namespace GalroLia
 		}
 
 		/// <summary>
-		/// Passes when the two flag sets AND to anything other than Unknown.
+		/// Passes when the two flag sets AND to anything other than 0.
 		/// </summary>
 		protected bool DoesClientLevelAllowRunning(ZenmeTro.ClientLevelFlags eRequestedClientLevel)
 		{
 			//BitSet is and
-			if((eRequestedClientLevel & eClientLevel) == ZenmeTro.ClientLevelFlags.Unknown)
+			if((eRequestedClientLevel & eClientLevel) == 0)
 				return false;
 			return true;
 		}
 		/// <summary>
-		/// The wizard must include the Windows platform bit.
+		/// The wizard must include the WinPC platform bit.
 		/// </summary>
 		protected bool DoesPlatformAllowRunning(ZenmeTro.PlatformFlags eWizardPlatform)
 		{
-			if(((int)eWizardPlatform & (int)PlatformFlags.Windows) == 0x0)
+			if(((int)eWizardPlatform & (int)PlatformFlags.WinPC) == 0x0)
 				return false;
 			return true;
 		}
@@ -1984,7 +1990,7 @@ namespace GalroLia
 		}
 
 		/// <summary>
-		/// The fixed categories Parameter, IO, Sequence and Other come first, in that order. A
+		/// The fixed categories Startup, Application, Diagnostic and Other come first, in that order. A
 		/// wizard whose type name matches none of them gets a new root node after them. Nodes are
 		/// found by Name, which is set to the text.
 		/// </summary>
@@ -1999,15 +2005,15 @@ namespace GalroLia
 			CompatibleWizardsTreeBox.ImageList = il;
 			CompatibleWizardsTreeBox.ImageIndex = -1;
 
-			TreeNode wizardPT = new TreeNode(WizardType.GetTypeName(WizardTypes.Parameter), 0, 0);
+			TreeNode wizardPT = new TreeNode(WizardType.GetTypeName(WizardTypes.Startup), 0, 0);
 			wizardPT.Name = wizardPT.Text;
 			CompatibleWizardsTreeBox.Nodes.Add(wizardPT);
 
-			TreeNode wizardIO = new TreeNode(WizardType.GetTypeName(WizardTypes.IO), 0, 0);
+			TreeNode wizardIO = new TreeNode(WizardType.GetTypeName(WizardTypes.Application), 0, 0);
 			wizardIO.Name = wizardIO.Text;
 			CompatibleWizardsTreeBox.Nodes.Add(wizardIO);
 
-			TreeNode wizardSC = new TreeNode(WizardType.GetTypeName(WizardTypes.Sequence), 0, 0);
+			TreeNode wizardSC = new TreeNode(WizardType.GetTypeName(WizardTypes.Diagnostic), 0, 0);
 			wizardSC.Name = wizardSC.Text;
 			CompatibleWizardsTreeBox.Nodes.Add(wizardSC);
 

@@ -41,13 +41,13 @@ namespace GalroLia
 								+ ");");
 
 			// A display schema of -1 makes Initialize_DT_AOP open a single-schema DeviceAccessDT.
-			return Initialize_DT_AOP( nSchemaInstanceNumber, -1, bDeviceIsReadOnly, eClientApp.cltVDE );
+			return Initialize_DT_AOP( nSchemaInstanceNumber, -1, bDeviceIsReadOnly, eClientApp.DriveTools );
 		}
 
 		public int Initialize_AOP_1(int nSchemaInstanceNumber, bool bDeviceIsReadOnly)
 		{
 
-			return Initialize_DT_AOP( nSchemaInstanceNumber, -1, bDeviceIsReadOnly, eClientApp.cltAOP );
+			return Initialize_DT_AOP( nSchemaInstanceNumber, -1, bDeviceIsReadOnly, eClientApp.AddOnProfile );
 		}
 
 
@@ -59,7 +59,7 @@ namespace GalroLia
 								+ ", bDeviceIsReadOnly = " + bDeviceIsReadOnly.ToString() 
 								+ ");");
 
-			return Initialize_DT_AOP( nSchemaInstanceNumber, nDisplaySchemaInstanceNumber, bDeviceIsReadOnly, eClientApp.cltVDE );		
+			return Initialize_DT_AOP( nSchemaInstanceNumber, nDisplaySchemaInstanceNumber, bDeviceIsReadOnly, eClientApp.DriveTools );		
 		}
 
 		public int Initialize_AOP_2(int nSchemaInstanceNumber, int nDisplaySchemaInstanceNumber, bool bDeviceIsReadOnly)
@@ -70,7 +70,7 @@ namespace GalroLia
 								+ ", bDeviceIsReadOnly = " + bDeviceIsReadOnly.ToString() 
 								+ ");");
 
-			return Initialize_DT_AOP( nSchemaInstanceNumber, nDisplaySchemaInstanceNumber, bDeviceIsReadOnly, eClientApp.cltAOP );
+			return Initialize_DT_AOP( nSchemaInstanceNumber, nDisplaySchemaInstanceNumber, bDeviceIsReadOnly, eClientApp.AddOnProfile );
 		}
 
 
@@ -83,8 +83,8 @@ namespace GalroLia
 									+ ", bDeviceIsReadOnly = " + bDeviceIsReadOnly.ToString() 
 									+ ");");
 
-				DeviceAccessDE de = new DeviceAccessDE( nPortNumber, eClientApp.cltCOM );
-                de.SetAccessMode(bDeviceIsReadOnly ? AccessModes.amRead : AccessModes.amReadWrite);
+				DeviceAccessDE de = new DeviceAccessDE( nPortNumber, eClientApp.DriveExplorer );
+                de.SetAccessMode(bDeviceIsReadOnly ? AccessModes.ReadOnly : AccessModes.ReadWrite);
 				// Stored only after the access mode is set, so a failure in SetAccessMode leaves
 				// the previous device access in place.
 				m_DA = de;
@@ -322,7 +322,7 @@ namespace GalroLia
 
                 // Called before m_DA is assigned, so a failure here leaves any earlier device
                 // access in place.
-                da.SetAccessMode(bDeviceIsReadOnly ? AccessModes.amRead : AccessModes.amReadWrite);
+                da.SetAccessMode(bDeviceIsReadOnly ? AccessModes.ReadOnly : AccessModes.ReadWrite);
 
 				m_DA = da2;
 				

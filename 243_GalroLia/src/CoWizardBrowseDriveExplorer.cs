@@ -69,7 +69,7 @@ namespace GalroLia
 					
 					// Each entry point opens its own port connection and releases it in the
 					// finally block, so nothing stays connected between calls.
-					de1 = new DeviceAccessDE(nPortNumber, eClientApp.cltCOM, true);
+					de1 = new DeviceAccessDE(nPortNumber, eClientApp.DriveExplorer, true);
 
 				}
 				catch( Exception ex )
@@ -103,7 +103,7 @@ namespace GalroLia
 
                 // Only the identification category is listed, and only a negative result counts as
                 // failure.
-                if (0 > bf.ListWizardsHWND(hwnd, (int)WizardTypes.wtIdentification, true, out nWizardReturn))
+                if (0 > bf.ListWizardsHWND(hwnd, (int)eClientApp.DriveExplorer, true, out nWizardReturn))
 					return -3;
 
 				// If the list returns normally without a selection, SelectedWizard may be null and
@@ -151,7 +151,7 @@ namespace GalroLia
 			{
 				try
 				{
-					de1 = new DeviceAccessDE(nPortNumber, eClientApp.cltCOM, true);
+					de1 = new DeviceAccessDE(nPortNumber, eClientApp.DriveExplorer, true);
 				}
 				catch( Exception ex )
 				{                    
@@ -218,7 +218,7 @@ namespace GalroLia
 				
 				try
 				{
-					de1 = new DeviceAccessDE(nPortNumber, eClientApp.cltCOM, true);
+					de1 = new DeviceAccessDE(nPortNumber, eClientApp.DriveExplorer, true);
 				}
 				catch( Exception ex )
 				{
@@ -247,7 +247,7 @@ namespace GalroLia
                 bf.SetClientLevel(nClientInstallLevel);
 
 				// The encoded string is left empty on any failure code.
-				if ( 0 > bf.EncodeListOfWizardsToString( (int)WizardTypes.wtIdentification, out strEncodedListOfWizards ) )
+				if ( 0 > bf.EncodeListOfWizardsToString( (int)eClientApp.DriveExplorer, out strEncodedListOfWizards ) )
 					return -3;
 			}
 			catch( Exception ex )

@@ -1,5 +1,4 @@
 using System;
-using System.Windows;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
@@ -131,12 +130,12 @@ namespace GalroLia
 				m_BrowserForm.SetClientLevel( nClientInstallLevel );
 				Trace.WriteLine( "after m_BrowserForm.SetClientLevel( nClientInstallLevel );" );
 				// Any negative result from the form maps to -3, whatever the form's own code was.
-				if ( m_BrowserForm.ListWizardsHWND( hwnd, ( int )eBrowseMode.WIZARD_WINDOW_CLIENT, bLaunchIfSelected, out nWizardReturn ) < 0 )
+				if ( m_BrowserForm.ListWizardsHWND( hwnd, ( int )eClientApp.DriveTools, bLaunchIfSelected, out nWizardReturn ) < 0 )
 					return -3;
 
 				// Any outcome other than SELECTED returns 0 with empty strings. Callers must test
 				// nWizardReturn, not only the return code, to know whether something was picked.
-				if ( nWizardReturn != ( int )eReturnValues.SELECTED ) return 0;
+				if ( nWizardReturn != ( int )DialogResult.OK ) return 0;
 
 				strSelectedAssembly = m_BrowserForm.SelectedWizard.Assembly;
 				strSelectedClass = m_BrowserForm.SelectedWizard.Class;
@@ -355,7 +354,7 @@ namespace GalroLia
 
 				// The encoding format is defined by BrowserForm. A negative result maps to -3, and
 				// the string keeps whatever the form wrote.
-				if ( m_BrowserForm.EncodeListOfWizardsToString( ( int )eBrowseMode.WIZARD_WINDOW_CLIENT, out strEncodedListOfWizards ) < 0 )
+				if ( m_BrowserForm.EncodeListOfWizardsToString( ( int )eClientApp.DriveTools, out strEncodedListOfWizards ) < 0 )
 					return -3;
 
 			}
@@ -389,7 +388,7 @@ namespace GalroLia
 
         #region CS_MEMBERS
         /// <summary>
-        /// Lgx variant. Same flow as ListWizards, but under the Express client app.
+        /// Lgx variant. Same flow as ListWizards, but under the Logix host (e_RSLogix5000).
         /// </summary>
         public int LgxListWizards( int nSchemaInstanceNumber,
 			int nClientInstallLevel,
@@ -440,8 +439,8 @@ namespace GalroLia
             {
                 try
                 {
-                    // The Lgx paths always create the device access with eClientApp.Express.
-                    m_DeviceAccessDT = new DeviceAccessDT( nSchemaInstanceNumber, eClientApp.Express );
+                    // The Lgx paths always create the device access with eClientApp.e_RSLogix5000.
+                    m_DeviceAccessDT = new DeviceAccessDT( nSchemaInstanceNumber, eClientApp.e_RSLogix5000 );
                 }
                 catch ( System.Exception dtSchemaCreateException )
                 {
@@ -462,12 +461,12 @@ namespace GalroLia
                 m_BrowserForm.SetDeviceAsReadOnly( bDeviceIsReadOnly );
                 m_BrowserForm.SetClientLevel( nClientInstallLevel );
 
-                if ( m_BrowserForm.ListWizardsHWND( hwnd, ( int )eBrowseMode.WIZARD_WINDOW_CLIENT, bLaunchIfSelected, out nWizardReturn ) < 0 )
+                if ( m_BrowserForm.ListWizardsHWND( hwnd, ( int )eClientApp.DriveTools, bLaunchIfSelected, out nWizardReturn ) < 0 )
                     return -3;
 
                 // As in the drive tools path, anything other than SELECTED returns 0 with empty
                 // outputs.
-                if ( nWizardReturn != ( int )eReturnValues.SELECTED ) return 0;
+                if ( nWizardReturn != ( int )DialogResult.OK ) return 0;
 
                 strSelectedAssembly = m_BrowserForm.SelectedWizard.Assembly;
                 strSelectedClass = m_BrowserForm.SelectedWizard.Class;
@@ -502,7 +501,7 @@ namespace GalroLia
                                             out nWizardReturn );
         }
         /// <summary>
-        /// Lgx launch. Same return codes as LaunchWizardHWND, under the Express client app.
+        /// Lgx launch. Same return codes as LaunchWizardHWND, under the Logix host.
         /// </summary>
         public int LgxLaunchWizardHWND( int hwnd,
                                     int nSchemaInstanceNumber,
@@ -530,7 +529,7 @@ namespace GalroLia
 
                 try
                 {
-                    m_DeviceAccessDT = new DeviceAccessDT( nSchemaInstanceNumber, eClientApp.Express );
+                    m_DeviceAccessDT = new DeviceAccessDT( nSchemaInstanceNumber, eClientApp.e_RSLogix5000 );
                 }
                 catch ( System.Exception dtSchemaCreateException )
                 {
@@ -627,7 +626,7 @@ namespace GalroLia
             return 0;
         }
         /// <summary>
-        /// Lgx encoded list. Same return codes as GetListOfWizards, under the Express client app.
+        /// Lgx encoded list. Same return codes as GetListOfWizards, under the Logix host.
         /// </summary>
         public int LgxGetListOfWizards( int nSchemaInstanceNumber,
                                     int nClientInstallLevel,
@@ -645,7 +644,7 @@ namespace GalroLia
             {
                 try
                 {
-                    m_DeviceAccessDT = new DeviceAccessDT( nSchemaInstanceNumber, eClientApp.Express );
+                    m_DeviceAccessDT = new DeviceAccessDT( nSchemaInstanceNumber, eClientApp.e_RSLogix5000 );
                 }
                 catch ( System.Exception dtSchemaCreateException )
                 {
@@ -665,7 +664,7 @@ namespace GalroLia
                 m_BrowserForm.SetDeviceAsReadOnly( bDeviceIsReadOnly );
                 m_BrowserForm.SetClientLevel( nClientInstallLevel );
 
-                if ( m_BrowserForm.EncodeListOfWizardsToString( ( int )eBrowseMode.WIZARD_WINDOW_CLIENT, out strEncodedListOfWizards ) < 0 )
+                if ( m_BrowserForm.EncodeListOfWizardsToString( ( int )eClientApp.DriveTools, out strEncodedListOfWizards ) < 0 )
                     return -3;
 
             }
@@ -774,9 +773,9 @@ namespace GalroLia
 				try
 				{
                     // An nClientApp of 2 selects DriveTools, and every other value, including 0
-                    // and negatives, selects Express. The display schema instance goes to the
+                    // and negatives, selects the Logix host. The display schema instance goes to the
                     // device access alongside the data schema instance.
-                    m_DeviceAccessDT = new DeviceAccessDT( nSchemaInstanceNumber, nDisplaySchemaInstanceNumber, (nClientApp == 2 ? eClientApp.DriveTools : eClientApp.Express) );
+                    m_DeviceAccessDT = new DeviceAccessDT( nSchemaInstanceNumber, nDisplaySchemaInstanceNumber, (nClientApp == 2 ? eClientApp.DriveTools : eClientApp.e_RSLogix5000) );
 				}
 				catch ( System.Exception dtSchemaCreateException )
 				{
@@ -796,10 +795,10 @@ namespace GalroLia
 				}
                 m_BrowserForm.SetDeviceAsReadOnly(bDeviceIsReadOnly);
 				m_BrowserForm.SetClientLevel(nClientInstallLevel);
-				if ( m_BrowserForm.ListWizardsHWND( hwnd, ( int )eBrowseMode.WIZARD_WINDOW_CLIENT, bLaunchIfSelected, out nWizardReturn ) < 0 ) return -3;
+				if ( m_BrowserForm.ListWizardsHWND( hwnd, ( int )eClientApp.DriveTools, bLaunchIfSelected, out nWizardReturn ) < 0 ) return -3;
 
 				// Non-SELECTED outcomes return 0 with empty strings.
-				if ( nWizardReturn != ( int )eReturnValues.SELECTED ) return 0;
+				if ( nWizardReturn != ( int )DialogResult.OK ) return 0;
 
 				strSelectedAssembly = m_BrowserForm.SelectedWizard.Assembly;
 				strSelectedClass = m_BrowserForm.SelectedWizard.Class;
@@ -865,9 +864,9 @@ namespace GalroLia
 
                 try
                 {
-                    // 2 means DriveTools and any other value means Express, the same mapping as
+                    // 2 means DriveTools and any other value means the Logix host, the same mapping as
                     // the list path.
-                    m_DeviceAccessDT = new DeviceAccessDT( nSchemaInstanceNumber, nDisplaySchemaInstanceNumber, ( nClientApp == 2 ? eClientApp.DriveTools : eClientApp.Express ) );
+                    m_DeviceAccessDT = new DeviceAccessDT( nSchemaInstanceNumber, nDisplaySchemaInstanceNumber, ( nClientApp == 2 ? eClientApp.DriveTools : eClientApp.e_RSLogix5000 ) );
                 }
                 catch ( System.Exception dtSchemaCreateException )
                 {

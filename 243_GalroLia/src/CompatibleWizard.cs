@@ -49,9 +49,9 @@ namespace GalroLia
 		/// </summary>
 		protected string		strDescriptionTip		= string.Empty;
 		/// <summary>
-		/// Wizard Category (Identification, Maintenance, Utility).
+		/// Wizard Category (Startup, Application, Diagnostic, Other).
 		/// </summary>
-		protected string		strWizardType		= ZenmeTro.WizardType.GetTypeName(WizardTypes.wtUtility);
+		protected string		strWizardType		= ZenmeTro.WizardType.GetTypeName(WizardTypes.Other);
 		/// <summary>
 		/// Set to true if the wizard is compatible with this version of the VDE.
 		/// </summary>
@@ -65,7 +65,7 @@ namespace GalroLia
 		/// <param name="bSupportedClientVersion"> Updated as the if the wizard is compatible with this VDE.</param>
 		public CompatibleWizard( string strAssembly, string strClass, string strDescription, string strDescriptionTip, string strWizardType, bool bSupportedClientVersion )
 		{
-			// The strWizardType field keeps its initializer (the utility category) unless a
+			// The strWizardType field keeps its initializer (the Other category) unless a
 			// non-null name is passed below; wizardType, portsList, supportedConnections and
 			// m_accessMode keep their defaults (0, null, 0, 0) in this overload.
 			this.strAssembly		= strAssembly;
@@ -74,7 +74,7 @@ namespace GalroLia
 			this.strDescriptionTip	= strDescriptionTip;
 			this._SupportedClientVersion =	bSupportedClientVersion;
 
-			// A null category keeps the default utility name rather than overwriting it, so
+			// A null category keeps the default Other name rather than overwriting it, so
 			// WizardType never returns null through this constructor.
 			if ( strWizardType != null )
 				this.strWizardType = strWizardType;
@@ -86,7 +86,7 @@ namespace GalroLia
 		/// <param name="bSupportedClientVersion"> Updated as the if the wizard is compatible with this VDE.</param>
 		public CompatibleWizard( string strAssembly, string strClass, string strDescription, string strDescriptionTip, bool bSupportedClientVersion )
 		{
-			// The category stays at the utility default and WizardTypeEnum stays at the enum's
+			// The category stays at the Other default and WizardTypeEnum stays at the enum's
 			// zero value, so the two properties can disagree for wizards built this way.
 			this.strAssembly		= strAssembly;
 			this.strClass			= strClass;
@@ -129,7 +129,7 @@ namespace GalroLia
 		/// </summary>
 		public CompatibleWizard( string strAssembly, string strClass, string strDescription )
 		{
-			// DescriptionTip stays empty and the category stays the utility default.
+			// DescriptionTip stays empty and the category stays the Other default.
 			this.strAssembly		= strAssembly;
 			this.strClass			= strClass;
 			this.strDescription		= strDescription;

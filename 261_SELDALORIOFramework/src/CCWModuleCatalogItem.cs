@@ -35,22 +35,22 @@ namespace SELDALOR.IOFramework
             string category = ShellAndIFRes.DeviceCatalogControllersCaption;
 
             // Expansion I/O wins when a module carries both the expansion and plug-in flags.
-            if ((module.Category & ModuleCategory.ExpansionIO) != 0)
+            if ((module.Category & Categories.expansion) != 0)
             {
                 // Primary category
                 category += categorySeparator + Resource.ModuleCatalogExpIO;
 
                 // Specialty is tested first for expansion modules, so a specialty analog module
                 // goes under Specialty.
-                if ((module.Category & ModuleCategory.Specialty) != 0)
+                if ((module.Category & Categories.specialty) != 0)
                 {
                     category += categorySeparator + Resource.ModuleCategorySpecialty;
                 }
-                else if ((module.Category & ModuleCategory.Analog) != 0)
+                else if ((module.Category & Categories.analog) != 0)
                 {
                     category += categorySeparator + Resource.ModuleCategoryAnalog;
                 }
-                else if ((module.Category & ModuleCategory.Discrete) != 0)
+                else if ((module.Category & Categories.digital) != 0)
                 {
                     category += categorySeparator + Resource.ModuleCategoryDigital;
                 }
@@ -59,25 +59,25 @@ namespace SELDALOR.IOFramework
                     category += categorySeparator + Resource.ModuleCategoryOther;
                 }
             }
-            else if ((module.Category & ModuleCategory.UPMs) != 0)
+            else if ((module.Category & Categories.UPM) != 0)
             {
                 // Primary category
                 category += categorySeparator + Resource.ModuleCatalogUPM;
 
                 // Secondary category
-                if ((module.Category & ModuleCategory.Analog) != 0) 
+                if ((module.Category & Categories.analog) != 0) 
                 {
                     category += categorySeparator + Resource.ModuleCategoryAnalog;
                 }
-                else if ((module.Category & ModuleCategory.Comms) != 0)
+                else if ((module.Category & Categories.communication) != 0)
                 {
                     category += categorySeparator + Resource.ModuleCategoryComms;
                 }
-                else if ((module.Category & ModuleCategory.Discrete) != 0)
+                else if ((module.Category & Categories.digital) != 0)
                 {
                     category += categorySeparator + Resource.ModuleCategoryDigital;
                 }
-                else if ((module.Category & ModuleCategory.Specialty) != 0)
+                else if ((module.Category & Categories.specialty) != 0)
                 {
                     category += categorySeparator + Resource.ModuleCategorySpecialty;
                 }

@@ -603,10 +603,13 @@ namespace SELDALOR.IOFramework
         protected abstract IModuleResourceMgr InitializeResourceManager();
 
         /// <summary>
-        /// Construct data converter
+        /// Construct data converter; a module without one (as the expansion plug-ins) keeps none.
         /// </summary>
         /// <returns></returns>
-        protected abstract IModuleConfigDataConvertor InitializeDataConvertor();
+        protected virtual IModuleConfigDataConvertor InitializeDataConvertor()
+        {
+            return null;
+        }
 
         /// <summary>
         /// Initialize the module profile manager of this module

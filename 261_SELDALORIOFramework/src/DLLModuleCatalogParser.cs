@@ -20,7 +20,7 @@ namespace SELDALOR.IOFramework
         {
             // Whatever the module register returns is passed straight back, so the caller gets its
             // list and its handling of a missing or empty folder.
-            return SELDALOR.MSP.ModuleProfileLoader.ModuleRegister.GetDLLBasedModule(GetSearchDirectory());
+            return ModuleRegister.GetDLLBasedModule(GetSearchDirectory());
         }
 
         /// <summary>

@@ -164,13 +164,13 @@ namespace SELDALOR.IOFramework
         {
             switch ((ProductType)prodType)
             {
-                case ProductType.GenericProduct:
+                case ProductType.GeneralModule:
                     return Resource.IOFrameworkSDKProdTypeGeneral;
-                case ProductType.DiscreteIO:
+                case ProductType.DigitalModule:
                     return Resource.IOFrameworkSDKProdTypeDescrit;
-                case ProductType.AnalogIO:
+                case ProductType.AnalogModule:
                     return Resource.IOFrameworkSDKProdTypeAnalog;
-                case ProductType.Communications:
+                case ProductType.CommunicateModule:
                     return Resource.IOFrameworkSDKProdTypeComms;
                 default:
                     return Resource.IOFrameworkSDKProdTypeDef;

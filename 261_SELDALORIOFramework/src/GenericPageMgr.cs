@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.IO;
-using Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using GenericModuleGeneralPageViewModel = SELDALOR.IOFramework.GenericProfileBasedModule.ViewModel.GenericModuleGeneralPageViewModel;

@@ -7,7 +7,6 @@ using SELDALOR.Logger;
 using SELDALOR.MSP.ModuleProfileLoader;
 using SELDALOR.MSP.ModuleProfileLoader.Base;
 using SELDALOR.MSP.ModuleProfileLoader.Base.ModuleInfoInterface;
-using TorvaZa.ConnectedComponentsWorkbench.ModuleProfiles;
 
 namespace SELDALOR.IOFramework
 {
@@ -53,7 +52,7 @@ namespace SELDALOR.IOFramework
         /// <param name="moduleProfileRoot">The module profile root.</param>
         /// <param name="profileProvider">The profile provider.</param>
         /// <returns></returns>
-        private static System.Collections.Generic.IList<ModuleInfoInterface.IModule> GetModuleListFromModuleProfile(
+        private static System.Collections.Generic.IList<MSP.ModuleProfileLoader.Base.ModuleInfoInterface.IModule> GetModuleListFromModuleProfile(
             string moduleProfileVer, System.Xml.Linq.XElement moduleProfileRoot, IModuleProfileProvider profileProvider)
         {
             // No loader is registered for this version: null is returned, and FormatIIOModuleList
@@ -83,7 +82,7 @@ namespace SELDALOR.IOFramework
         /// <param name="moduleMgr">The module MGR.</param>
         /// <param name="profileProvider">The profile provider.</param>
         /// <returns></returns>
-        private static List<IIOModule> FormatIIOModuleList(IList<ModuleInfoInterface.IModule> modules, IModuleConfigPageMgr moduleMgr,
+        private static List<IIOModule> FormatIIOModuleList(IList<MSP.ModuleProfileLoader.Base.ModuleInfoInterface.IModule> modules, IModuleConfigPageMgr moduleMgr,
             IModuleProfileProvider profileProvider)
         {
             List<IIOModule> ioModules = new List<IIOModule>();

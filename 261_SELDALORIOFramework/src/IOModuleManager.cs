@@ -13,7 +13,6 @@ using SELDALOR.MSP.ModuleProfileLoader;
 using SELDALOR.MSP.ModuleProfileLoader.Base;
 using SELDALOR.MSP.XamlConfig.Base;
 using SELDALOR.MSP.Validation.Base;
-using SELDALOR.InfoReporterBase;
 
 using log4net;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
@@ -21,7 +20,6 @@ using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using System.Runtime.InteropServices;
 using System.Reflection.Emit;
 using SELDALOR.DataAccessor;
-using SELDALOR.IOFramework.Base;
 using SELDALOR.Micro800.Globalization;
 using LORLEVEX.Comm;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
@@ -1294,7 +1292,7 @@ namespace SELDALOR.IOFramework
         public IIOModule GetIOModule(ushort? upModuleID, ushort vendorID, ushort prodType, ushort prodCode, ushort revision, out string errorMsg)
         {
             errorMsg = string.Empty;
-            IIOModule module = moduleCatalogManager.GetIOModule(upModuleID, vendorID, prodType, prodCode, revision);
+            IIOModule module = moduleCatalogManager.GetIOModule(upModuleID, vendorID, prodType, prodCode, revision, null);
             // Returns null with the usability message when the catalog has no entry or the entry
             // fails the checks. This overload never returns a module that is not usable.
             if (!CheckModuleUsability(module, out errorMsg))
@@ -1322,7 +1320,7 @@ namespace SELDALOR.IOFramework
         {
             // Unlike GetIOModule, this skips the usability checks, so the name is returned even
             // for a module the current controller cannot use.
-            IIOModule module = moduleCatalogManager.GetIOModule(upModuleID, vendorID, 0, 0, revision);
+            IIOModule module = moduleCatalogManager.GetIOModule(upModuleID, vendorID, 0, 0, revision, null);
             if (module == null)
             {
                 return null;

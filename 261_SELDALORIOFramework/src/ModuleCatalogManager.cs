@@ -361,12 +361,12 @@ namespace SELDALOR.IOFramework
             {
                 // UP modules are unique by vendor plus UP ID, and classic modules by vendor, type
                 // and code. The keys come from different dictionaries, so they never collide.
-                if ((module.Category & Categories.UP) != 0)
+                if ((module.Category & Categories.UPM) != 0)
                 {
                     string key = string.Format("{0},{1}", module.VendorID, module.UpModuleID);
                     UpdateAddedModule(key, module, upModuleDict);
                 }
-                else if ((module.Category & Categories.ClassicIO) != 0)
+                else if ((module.Category & Categories.expansion) != 0)
                 {
                     string key = string.Format("{0},{1},{2}", module.VendorID, module.ProductType, module.ProductCode);
                     UpdateAddedModule(key, module, classicModuleDict);

@@ -1,4 +1,3 @@
-using TorvaZa.ConnectedComponentsWorkbench.DeviceDetailsDataModel;
 
 namespace SELDALOR.IOFramework
 {
@@ -19,48 +18,48 @@ namespace SELDALOR.IOFramework
         {
             Categories category = (Categories)0;
 
-            // Values outside the enum fall through, leaving neither DIGITAL nor ANALOG set.
+            // The profile's module type: 1 an expansion module, 2 a plug-in (UP) module; other
+            // values fall through, leaving neither flag set.
             ModuleType ModType = (ModuleType)moduleType;
             switch (ModType)
             {
-                case ModuleType.DIGITAL:
-                    category |= Categories.DIGITAL;
+                case ModuleType.Exp:
+                    category |= Categories.expansion;
                     break;
 
-                case ModuleType.ANALOG:
-                    category |= Categories.ANALOG;
+                case ModuleType.UPM:
+                    category |= Categories.UPM;
                     break;
             }
 
+            // The CIP product type gives the kind of module; any other type adds no kind flag.
             ProductType pType = (ProductType)prodType;
             switch (pType)
             {
-                case ProductType.VSD:
-                    category |= Categories.VSD;
+                case ProductType.DigitalModule:
+                    category |= Categories.digital;
                     break;
-                case ProductType.HEATING:
-                    category |= Categories.HEATING;
+                case ProductType.AnalogModule:
+                    category |= Categories.analog;
                     break;
-                case ProductType.SAFETY:
-                    category |= Categories.SAFETY;
+                case ProductType.SpecialtyModule:
+                    category |= Categories.specialty;
                     break;
-                // Any product type other than VSD, HEATING or SAFETY counts as STANDARD, so
-                // exactly one product flag is always set.
-                default:
-                    category |= Categories.STANDARD;
+                case ProductType.CommunicateModule:
+                    category |= Categories.communication;
                     break;
             }
 
-            // Any non-zero channel value counts; a module with both non-zero gets INPUT and OUTPUT
-            // together, e.g. 4 and 2 give INPUT | OUTPUT.
+            // Any non-zero channel value counts; a module with both non-zero gets input and output
+            // together, e.g. 4 and 2 give input | output.
             if (0 != inputChanValue)
             {
-                category |= Categories.INPUT;
+                category |= Categories.input;
             }
 
             if (0 != outputChanValue)
             {
-                category |= Categories.OUTPUT;
+                category |= Categories.output;
             }
 
             return category;

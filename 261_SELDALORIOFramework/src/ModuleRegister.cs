@@ -308,23 +308,25 @@ namespace SELDALOR.IOFramework
         public static List<Type> GetPageMgrClassObjs(Assembly assembly)
         {
             List<Type> retVal = new List<Type>();
-            // If the assembly cannot load all its types, an empty list is returned. Types read
-            // before the failure are not kept.
             if (assembly != (Assembly)null)
             {
+                Type[] types;
                 try
                 {
-                    foreach (Type type in assembly.GetTypes())
-                    {
-                        if (type.IsSubclassOf(typeof(ConfigPageMgrBase)))
-                        {
-                            retVal.Add(type);
-                        }
-                    }
+                    types = assembly.GetTypes();
                 }
                 catch (ReflectionTypeLoadException ex)
                 {
+                    // The types that did load (under Mono, all but the WPF views).
                     Logger.ErrorFormat(ex.Message);
+                    types = ex.Types;
+                }
+                foreach (Type type in types)
+                {
+                    if (type != null && type.IsSubclassOf(typeof(ConfigPageMgrBase)))
+                    {
+                        retVal.Add(type);
+                    }
                 }
             }
 

@@ -17,7 +17,7 @@ namespace SELDALOR.IOFramework
     /// Catalog and I/O data come from an inner IIOModule built from the profile; this class adds
     /// the profile path, the feature page list and the tab list filtered by controller model and
     /// firmware. Nearly every member forwards to the inner module and returns a neutral value
-    /// (null, 0, empty string, false, Categories.None) when it is absent.
+    /// (null, 0, empty string, false, Categories.none) when it is absent.
     /// </summary>
     public class XAMLIOModule : IXAMLIOModule, IIOModuleEx, IIOModule, IModuleCatalogInfo, IComparable<IIOModule>
     {
@@ -758,7 +758,7 @@ namespace SELDALOR.IOFramework
             {
                 if (ioModule == null)
                 {
-                    return Categories.None;
+                    return Categories.none;
                 }
 
                 return ioModule.Category;

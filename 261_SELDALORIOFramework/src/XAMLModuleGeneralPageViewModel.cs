@@ -313,11 +313,11 @@ namespace SELDALOR.IOFramework
             // caption.
             switch ((ModuleType)this.moduleConfigPageMgr.ModuleType)
             {
-                case ModuleType.Embedded:
+                case ModuleType.Emb:
                     return Resource.ModuleCatalogEmbTypeCaption;
-                case ModuleType.Expansion:
+                case ModuleType.Exp:
                     return Resource.ModuleCatalogExpTypeCaption;
-                case ModuleType.Standalone:
+                case ModuleType.UPM:
                     return Resource.ModuleCatalogUPMTypeCaption;
                 default:
                     return string.Empty;
@@ -333,13 +333,13 @@ namespace SELDALOR.IOFramework
 
             switch ((ProductType)this.moduleConfigPageMgr.ProdType)
             {
-                case ProductType.Generic:
+                case ProductType.GeneralModule:
                     return Resource.ModuleCategoryGeneric;
-                case ProductType.Digital:
+                case ProductType.DigitalModule:
                     return Resource.ModuleCategoryDigital;
-                case ProductType.Analog:
+                case ProductType.AnalogModule:
                     return Resource.ModuleCategoryAnalog;
-                case ProductType.Comms:
+                case ProductType.CommunicateModule:
                     return Resource.ModuleCategoryComms;
                 default:
                     return string.Empty;

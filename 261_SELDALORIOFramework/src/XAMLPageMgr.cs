@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using System.IO;
 using System.Text;
-using TorvaZa.ConnectedComponentsWorkbench.Logger;
 using SELDALOR.DataAccessor;
 using SELDALOR.MSP.ModuleProfileLoader.Base;
 using SELDALOR.MSP.XamlConfig;
@@ -179,7 +178,7 @@ namespace SELDALOR.IOFramework
 
         private ushort GetModuleID(IModuleKeeper moduleKeeper, ushort slotId)
         {
-            return moduleKeeper.GetModuleID(slotId, SELDALOR.MSP.ModuleProfileLoader.Base.ModuleType.RingModule);
+            return moduleKeeper.GetModuleID(slotId, SELDALOR.IOFramework.ModuleType.UPM);
         }
 
         /// <summary>

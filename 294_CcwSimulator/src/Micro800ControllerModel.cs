@@ -14,7 +14,7 @@ namespace Ccw.Simulator
     using Interface;
     using OptimusWrapper;
     using Resources;
-    using Simulator.Service.DataContract;
+    using global::Simulator.Service.DataContract;
     using ViewModel;
 
     /// <summary>
@@ -74,10 +74,10 @@ namespace Ccw.Simulator
         private readonly Dictionary<ControllerSwitch, Mode> modeDict =
             new Dictionary<ControllerSwitch, Mode>()
             {
-                { ControllerSwitch.Run, Mode.Auto },
-                { ControllerSwitch.Prog, Mode.Manual },
-                { ControllerSwitch.Remote, Mode.Semi },
-                { ControllerSwitch.Undefined, Mode.Undefined }
+                { ControllerSwitch.Run, Mode.Run },
+                { ControllerSwitch.Program, Mode.Program },
+                { ControllerSwitch.Remote, Mode.Remote },
+                { ControllerSwitch.Undefined, Mode.Unknown }
             };
 
         public List<IpEntry> IpAddresses { get; set; }
@@ -593,7 +593,7 @@ namespace Ccw.Simulator
                 this.OnModeChange(this, eventData);
             }
 
-            if (newMode == (ushort)Mode.Manual)
+            if (newMode == OperationModeEnum.Configuration)
             {
                 // Marshalled to the UI thread because the native callback can arrive on another
                 // thread and the dialog needs the dispatcher; InvokeAsync keeps the callback from

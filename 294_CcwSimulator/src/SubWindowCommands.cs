@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
+using ZalveLia.Workbench.Wpf.Core;
 
 namespace Ccw.Simulator
 {

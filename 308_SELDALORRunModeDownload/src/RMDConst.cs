@@ -55,7 +55,7 @@ namespace SELDALOR.RunModeDownload
             {RMCReserveSpaceSize.Small, RmcReserveSmallSpaceSize},
             {RMCReserveSpaceSize.Medium, RmcReserveMediumSpaceSize},
             {RMCReserveSpaceSize.Large, RmcReserveLargeSpaceSize},
-            {RMCReserveSpaceSize.LargeMemoryControllers, RmcReserveLargeMemoryControllerSpaceSize}
+            {RMCReserveSpaceSize.LargeMemoryController, RmcReserveLargeMemoryControllerSpaceSize}
         };
     }
 }

@@ -1,4 +1,3 @@
-using SELDALOR.CCWSingletons;
 using SELDALOR.Logger;
 
 namespace SELDALOR.RunModeDownload

@@ -44,7 +44,7 @@ namespace SELDALOR.RunModeDownload
         {
             lock (_syncRoot)
             {
-                _mode = RmdMode.Enter;
+                _mode = RmdMode.InRmd;
             }
         }
 
@@ -52,7 +52,7 @@ namespace SELDALOR.RunModeDownload
         {
             lock (_syncRoot)
             {
-                _mode = RmdMode.Exit;
+                _mode = RmdMode.None;
             }
         }
 
@@ -60,7 +60,7 @@ namespace SELDALOR.RunModeDownload
         {
             lock (_syncRoot)
             {
-                _mode = RmdMode.TestLogic;
+                _mode = RmdMode.InTestEdit;
             }
         }
 
@@ -70,7 +70,7 @@ namespace SELDALOR.RunModeDownload
         /// </summary>
         public void ExitTestLogicMode()
         {
-            _mode = RmdMode.Enter;
+            _mode = RmdMode.InRmd;
         }
     }
 }

@@ -31,7 +31,7 @@ namespace SELDALOR.RunModeDownload
         {
             // Test logic counts as being in the mode as well, so both Enter and TestLogic return
             // true.
-            return GetCurrentMode() == RmdMode.Enter || GetCurrentMode() == RmdMode.TestLogic;
+            return GetCurrentMode() == RmdMode.InRmd || GetCurrentMode() == RmdMode.InTestEdit;
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace SELDALOR.RunModeDownload
                 return false;
             }
 
-            if (_deviceInfo.CurrentDeviceInfoState != DeviceInfoState.Ready)
+            if (_deviceInfo.CurrentDeviceInfoState != DeviceInfoState.DataReady)
             {
                 return false;
             }
@@ -131,7 +131,7 @@ namespace SELDALOR.RunModeDownload
 
         public bool IsInTestLogic()
         {
-            return GetCurrentMode() == RmdMode.TestLogic;
+            return GetCurrentMode() == RmdMode.InTestEdit;
         }
 
         public bool IsExecuteUploadDownloadByEnterRmc()

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Control.Iec61131;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.CommandBars;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
-using ZalveLia.ZalveLia5.Control;
+using ZalveLia.ObviFen.Control;
 using ZalveLia.Acf.Control;
 using ZalveLia.JALRITO.RMD.Vsx;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
@@ -21,7 +21,7 @@ using SELDALOR.RunModeDownload.VariableMarker;
 using ZalveLia.VisualStudio.Util;
 using EnvDTE;
 using ZalveLia.JALRITO.ClientBase.Rmdd;
-using ZalveLia.ZalveLia5.Internal.Control;
+using ZalveLia.ObviFen.Internal.Control;
 using SELDALOR.CCWShellUtilities;
 using SELDALOR.Micro800.Globalization;
 using SELDALOR.RunModeDownload.EventMgrRMD;
@@ -282,12 +282,12 @@ namespace SELDALOR.RunModeDownload
             foreach (var globalVar in globalVars)
             {
                 var isa5GlbVarMd = globalVar as Isa5VariableProxy;
-                if (isa5GlbVarMd != null && isa5GlbVarMd.Kind == AcfVariableKind.user_defined && isa5GlbVarMd.Remote is IIsa5ResourceUserSystemVariable)
+                if (isa5GlbVarMd != null && isa5GlbVarMd.Kind == AcfVariableKind.UserSystem && isa5GlbVarMd.Remote is IIsa5ResourceUserSystemVariable)
                 {
                     VariableUtility.MarkVariable(globalVar);
                 }
 
-                if (isa5GlbVarMd != null && isa5GlbVarMd.Kind == AcfVariableKind.system_defined)
+                if (isa5GlbVarMd != null && isa5GlbVarMd.Kind == AcfVariableKind.SystemVariable)
                 {
                     VariableUtility.MarkVariable(globalVar);
                 }

@@ -55,7 +55,7 @@ namespace ZalveLia.OPC.DA
         {
             // integrityFlag keeps its default of 0 until a reply is read or it is set.
             errNo = 0;
-            rc_Trc = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_OK;
+            rc_Trc = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_SUCCESSFUL;
         }
 
         /// <summary>

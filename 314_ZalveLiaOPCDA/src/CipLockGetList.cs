@@ -82,7 +82,7 @@ namespace ZalveLia.OPC.DA
                 // refused before anything is sent.
                 if(lockCountMax == 0)
                 {
-                    retCheck = IsaReturnedCheck.MessageBufferTooSmall;
+                    retCheck = IsaReturnedCheck.ISA_RC_BUFFER_OVERFLOW;
                     return false;
                 }
                 bool res = true;

@@ -21,6 +21,12 @@ namespace ZalveLia.OPC.DA {
         protected const byte INL_ISXS_MSG_PROC_QUE = 0x06;
 
         /// <summary>
+        /// Size of a request without body: the common header (8), the request code and the
+        /// integrity flag.
+        /// </summary>
+        internal const uint ISA_HEADER_LENGTH = CipCommonHeader.ETCP_HEADER_SIZE + 2;
+
+        /// <summary>
         /// Specific parameter for some messages (specific messages).
         /// </summary>
         protected const byte NORMAL_MSG_PROC_ANS = 0x86;
@@ -157,7 +163,7 @@ namespace ZalveLia.OPC.DA {
                 rxHeader = new CipCommonHeader(0x00, (uint)0, notificationID);
 
                 errNo = 0;
-                retCheck = IsaReturnedCheck.IsaReturned_OK;
+                retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
                 etcpStatus = EtcpError.Etcp_Err_OK;
 
                 // Fill header
@@ -168,7 +174,7 @@ namespace ZalveLia.OPC.DA {
                 this.BuildBodyForNet(bw);
                 // Integrity Flag
                 bw.Write(integrityFlag);
-                if (Form1.OpcDevice.SendIXLMessage(notificationID, txMemStream, out br, sndMsgtimeout)) {
+                if (IDeviceConnect.SendIXLMessage(notificationID, txMemStream, out br, sndMsgtimeout)) {
                     rxHeader.ReadHeaderFromNet(br);
                     answerSize = rxHeader.MessageLength;
                     if(rxHeader.CommandCode == ERROR_MSG_PROC_ANS) {
@@ -183,7 +189,7 @@ namespace ZalveLia.OPC.DA {
                         answerCode = br.ReadByte();
                         retCheck = (IsaReturnedCheck)br.ReadByte();
                         // If bad return
-                        if(retCheck != IsaReturnedCheck.IsaReturned_OK) {
+                        if(retCheck != IsaReturnedCheck.ISA_RC_SUCCESSFUL) {
                             integrityFlag = br.ReadByte();
                             etcpStatus = EtcpError.Etcp_Err_RxBadRetCheck;
                             Form1.OPCLog.Debug(string.Concat("SendMessage, NAK Cmd: ", requestCode.ToString("X"), " RC: ", ((int)retCheck).ToString("X")));

@@ -89,7 +89,7 @@ namespace ZalveLia.OPC.DA
             rxBody = new CipGenericAnswerBody();
 
             errNo = 0;
-            retCheck = IsaReturnedCheck.Ok;
+            retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
             etcpStatus = EtcpError.Etcp_Err_OK;
 
             // Keep it for each variable to write
@@ -215,7 +215,7 @@ namespace ZalveLia.OPC.DA
 
             // Init the return code
             errNo = 0;
-            retCheck = IsaReturnedCheck.Ok;
+            retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
             etcpStatus = EtcpError.Etcp_Err_OK;
 
             try
@@ -614,7 +614,7 @@ namespace ZalveLia.OPC.DA
                     rxBody.ReadBodyFromNet(br);
                     // A bad return check overrides the quality with COMM_FAILURE even after an
                     // unknown answer code.
-                    if (rxBody.Rc_Trc != IsaReturnedCheck.Ok)
+                    if (rxBody.Rc_Trc != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
                     {
                         errNo = rxBody.ErrNo;
                         retCheck = rxBody.Rc_Trc;

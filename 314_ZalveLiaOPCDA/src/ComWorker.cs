@@ -836,7 +836,7 @@ namespace ZalveLia.OPC.DA
                 // Requesting zero entries would return nothing usable.
                 if (lockCountMax == 0)
                 {
-                    retCheck = IsaReturnedCheck.VE_ISA_IO_LISTTOOSMALL;
+                    retCheck = IsaReturnedCheck.ISA_RC_BUFFER_OVERFLOW;
                     return false;
                 }
 
@@ -1106,7 +1106,7 @@ namespace ZalveLia.OPC.DA
                 return tempBody.Rc_Trc;
             }
             else
-                return IsaReturnedCheck.VE_ISA_OK;
+                return IsaReturnedCheck.ISA_RC_SUCCESSFUL;
         }
 
         public bool ReadHeaderFromMem(BinaryReader br, IHeaderSerialization rxHeader)

@@ -123,7 +123,7 @@ namespace ZalveLia.OPC.DA
         protected override bool GetIxlRestAccess(EtcpRequestCode theRequest)
         {
             // A lock is not needed if we are running in a Panel environment.
-            if (this.myCmgThread.TargetType == TBN35.TargetEnvironment.Panel)
+            if (this.myCmgThread.TargetType == (int)global::EvvoLor.Loader.TargetType.Simulator)
                 return true;
 
             // Is it necessary to request a lock from the user options point of view?
@@ -169,7 +169,7 @@ namespace ZalveLia.OPC.DA
             bool returnValue;
 
             // There is no need for a lock as we are running in Panel mode.
-            if (this.myCmgThread.TargetType == TBN35.TargetEnvironment.Panel)
+            if (this.myCmgThread.TargetType == (int)global::EvvoLor.Loader.TargetType.Simulator)
             {
                 returnValue = true;
             }

@@ -135,7 +135,7 @@ namespace ZalveLia.OPC.DA
 
         protected override bool GetIxlRestAccess(EtcpRequestCode theRequest)
         {
-            if (myCmgThread.TargetType == CmgTargetType.CmgTargetDEMI)
+            if (myCmgThread.TargetType == (int)global::EvvoLor.Loader.TargetType.Simulator)
                 return true;
 
             if (theRequest == EtcpRequestCode.IsaWrite)
@@ -175,7 +175,7 @@ namespace ZalveLia.OPC.DA
         protected override bool ReleaseIxlRestAccess()
         {
             bool retVal = true;
-            if (myCmgThread.TargetType == CmgTargetType.CmgTargetDEMI) // Auto release IxlAccess
+            if (myCmgThread.TargetType == (int)global::EvvoLor.Loader.TargetType.Simulator) // Auto release IxlAccess
             {
                 return retVal;
             }

@@ -145,7 +145,7 @@ namespace ZalveLia.OPC.DA
             if (Form1.OPCLog.IsDebugEnabled) Form1.OPCLog.Debug("ETCP RX ReadHeaderFromNet, header: " + BitConverter.ToString(headerBytes, 0));
 
             // Special case for MessageGetServerVersionUnexpectedResponse, (Q-OPC can open several connections to 1 client)
-            if (commandCode == (byte)EtcpRequestCode.UnexpectedMessage && messageLength == uint.MinValue + 8) // Unexpected message body is null
+            if (commandCode == 10 && messageLength == uint.MinValue + 8) // Unexpected message body is null
             {
                 this.lastUnexpectedMessage.Header = headerBytes;
                 this.lastUnexpectedMessage.Body = new byte[0]; // Unexpected message body is null
@@ -157,7 +157,7 @@ namespace ZalveLia.OPC.DA
                 isExpectedResponse = false;
             }
 
-            if (this.commandCode == (byte)EtcpRequestCode.IsaUnsolicited)
+            if (this.commandCode == 137)
             {
                 // Special case for the 0xFF Dialog Unsolicited messages
                 // They are recognized by Message Code + message length
@@ -263,7 +263,7 @@ namespace ZalveLia.OPC.DA
             if (Form1.OPCLog.IsDebugEnabled) Form1.OPCLog.Debug("ETCP RX ReadHeaderFromMem, header: " + BitConverter.ToString(headerBytes, 0));
 
             // Special case for MessageGetServerVersionUnexpectedResponse, (Q-OPC can open several connections to 1 client)
-            if (this.commandCode == (byte)EtcpRequestCode.UnexpectedMessage && this.messageLength == uint.MinValue + 8) // Unexpected message body is null
+            if (this.commandCode == 10 && this.messageLength == uint.MinValue + 8) // Unexpected message body is null
             {
                 this.lastUnexpectedMessage.Header = headerBytes;
                 this.lastUnexpectedMessage.Body = new byte[0]; // Unexpected message body is null
@@ -272,7 +272,7 @@ namespace ZalveLia.OPC.DA
                 return false;
             }
 
-            if (this.commandCode == (byte)EtcpRequestCode.IsaUnsolicited)
+            if (this.commandCode == 137)
             {
                 // Special case for the 0xFF Dialog Unsolicited messages
                 // They are recognized by Message Code + message length

@@ -134,7 +134,7 @@ namespace ZalveLia.OPC.DA
                 // touching the network, and retCheck tells the caller why.
                 if (this.breakpointCountMax == 0)
                 {
-                    this.retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.EtcpDbgBufferTooShort;
+                    this.retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_BUFFER_OVERFLOW;
                     return false;
                 }
 

@@ -156,7 +156,7 @@ namespace ZalveLia.OPC.DA
                 // anything, with retCheck set.
                 if (this.callStackEntryMaxCount == 0)
                 {
-                    this.retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.EtcpDbgBufferTooShort;
+                    this.retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_BUFFER_OVERFLOW;
                     return false;
                 }
                 

@@ -46,7 +46,7 @@ namespace ZalveLia.OPC.DA
 		public EtcpGenericAnswerBody()
 		{
 			this.errNo = 0;
-			this.rc_Trc = IsaReturnedCheck.ISA_RC_OK;
+			this.rc_Trc = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
 		}
 		
 		/// <summary>
@@ -88,7 +88,7 @@ namespace ZalveLia.OPC.DA
 
             // A non-OK check is only logged here. The value is still stored and the integrity flag
             // is still read, so the stream stays aligned.
-            if (this.rc_Trc != IsaReturnedCheck.ISA_RC_OK)
+            if (this.rc_Trc != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
             {
                 Form1.OPCLog.Warn("EtcpGenericAnswerBody errNo: (" + errNo + ") rc_Trc : " + this.rc_Trc);
             }

@@ -108,7 +108,7 @@ namespace ZalveLia.OPC.DA
                 // check.
                 if (this.resourceCountMax == 0)
                 {
-                    this.retCheck = IsaReturnedCheck.ISA_RC_E_NOMEMORY;
+                    this.retCheck = IsaReturnedCheck.ISA_RC_BUFFER_OVERFLOW;
                     return false;
                 }
 

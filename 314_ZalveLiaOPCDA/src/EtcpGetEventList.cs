@@ -120,7 +120,7 @@ namespace ZalveLia.OPC.DA
                 // refused with an out-of-memory return check.
                 if (this.eventCountMax == 0)
                 {
-                    this.retCheck = IsaReturnedCheck.ISA_RC_E_NOMEMORY;
+                    this.retCheck = IsaReturnedCheck.ISA_RC_BUFFER_OVERFLOW;
                     return false;
                 }
                 

@@ -109,7 +109,7 @@ namespace ZalveLia.OPC.DA
                 // request is sent.
                 if (this.resourceCountMax == 0)
                 {
-                    this.retCheck = IsaReturnedCheck.ISA_RC_E_NOMEMORY;
+                    this.retCheck = IsaReturnedCheck.ISA_RC_BUFFER_OVERFLOW;
                     return false;
                 }
 

@@ -10,6 +10,7 @@ namespace ZalveLia.OPC.DA
         internal const byte INL_ISXS_MSG_PROC_QUE = 0x06;
         internal const byte NORMAL_MSG_PROC_ANS = 0x86;
         internal const byte ERROR_MSG_PROC_ANS = 0xc6;
+        protected const uint ETCP_HEADER_SIZE = EtcpCommonHeader.ETCP_HEADER_SIZE;
 
         protected byte requestCode;
         protected byte answerCode;
@@ -88,7 +89,7 @@ namespace ZalveLia.OPC.DA
                 retBool = ReadMessage(theNetStream, br, notificationID);
             }
 
-            if (retCheck == IsaReturnedCheck.RestrictedAccessDenied)
+            if (retCheck == IsaReturnedCheck.ISA_RC_RESTRICTED_ACCESS_DENIED)
             {
                 Form1.OPCLog.Info("**********************RESTRICTED ACCESS DENIED***********************************");
                 string ownerId;
@@ -110,7 +111,7 @@ namespace ZalveLia.OPC.DA
         {
             if (theNetStream == null)
             {
-                retCheck = IsaReturnedCheck.BadParameter;
+                retCheck = IsaReturnedCheck.ISA_RC_BADPARAM;
                 etcpStatus = EtcpError.Etcp_Err_BadParameter;
                 return false;
             }
@@ -121,7 +122,7 @@ namespace ZalveLia.OPC.DA
 
             // Create a ETCP TX frame with the content of the message
             txHeader = new EtcpCommonHeader(INL_ISXS_MSG_PROC_QUE, requestSize, notificationID);
-            retCheck = IsaReturnedCheck.Ok;
+            retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
             etcpStatus = EtcpError.Etcp_Err_OK;
 
             // Build header data
@@ -142,7 +143,7 @@ namespace ZalveLia.OPC.DA
         {
             if (br == null)
             {
-                retCheck = IsaReturnedCheck.BadParameter;
+                retCheck = IsaReturnedCheck.ISA_RC_BADPARAM;
                 etcpStatus = EtcpError.Etcp_Err_BadParameter;
                 return false;
             }
@@ -151,7 +152,7 @@ namespace ZalveLia.OPC.DA
 
             // Read message header from net
             IsaReturnedCheck check = ((IIsaNetworkStream)theNetStream).ReadHeaderFromNet(br, rxHeader, 0);
-            if (check != IsaReturnedCheck.Ok)
+            if (check != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
             {
                 etcpStatus = EtcpError.Etcp_Err_RxGenericError;
                 retCheck = check;
@@ -161,7 +162,7 @@ namespace ZalveLia.OPC.DA
             answerSize = rxHeader.MessageLength;
 
             // Read message body from net
-            if (ReadBody(br) != IsaReturnedCheck.Ok)
+            if (ReadBody(br) != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
                 return false;
 
             return true;
@@ -186,7 +187,7 @@ namespace ZalveLia.OPC.DA
                 // Read and throw away trailing bytes
                 trailingBytes = answerSize - 8 - 1;
                 rxReader.ReadBytes((int)trailingBytes);
-                retCheck = IsaReturnedCheck.BadRetCheck;
+                retCheck = IsaReturnedCheck.ISA_RC_RC_BAD_RET;
                 return retCheck;
             }
 
@@ -208,7 +209,7 @@ namespace ZalveLia.OPC.DA
             }
 
             // Check third the message integrity code
-            if (retCheck != IsaReturnedCheck.Ok)
+            if (retCheck != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
             {
                 string retStatus = TargetReturnedCodeManager.GetTargetReturnedCodeText(retCheck);
                 Form1.OPCLog.Info("Command Code: " + requestCode.ToString("X").PadLeft(2, '0') +
@@ -225,10 +226,10 @@ namespace ZalveLia.OPC.DA
             // Check fourth the message integrity code
             integrityFlag = rxReader.ReadByte();
 
-            return IsaReturnedCheck.Ok;
+            return IsaReturnedCheck.ISA_RC_SUCCESSFUL;
         }
       
-        protected byte[] EncryptPassword8(char[] passwordToEncode)
+        protected internal byte[] EncryptPassword8(char[] passwordToEncode)
         {
             byte[] passwordEncryptedByte = new byte[8];
 

@@ -119,7 +119,7 @@ namespace ZalveLia.OPC.DA
 			if (theNetStream == null || br == null)
 			{
 				this.errNo = 0;
-				this.retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_BADPARAMETERS;
+				this.retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_BADPARAM;
 				this.etcpStatus = EtcpError.Etcp_Err_BadParameter;
 				return false;
 			}
@@ -127,7 +127,7 @@ namespace ZalveLia.OPC.DA
 			if (theRequestList.Count == 0)
 			{
 				this.errNo = 0;
-				this.retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_VARIMPORTERROR;
+				this.retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_BADPARAM;
 				this.etcpStatus = EtcpError.Etcp_Err_BadParameter;
 				return false;
 			}

@@ -75,7 +75,7 @@ namespace ZalveLia.OPC.DA
          this.rxBody = new EtcpGenericAnswerBody();
          
          this.errNo = 0;
-         this.retCheck = IsaReturnedCheck.IsaRc_OK;
+         this.retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
          this.etcpStatus = EtcpError.Etcp_Err_OK;
 
          this.txMemStream = new MemoryStream();
@@ -140,7 +140,7 @@ namespace ZalveLia.OPC.DA
             if ( theNetStream == null || br == null  )
             {
                 this.errNo = 0;
-                this.retCheck = IsaReturnedCheck.IsaRc_ServiceVASRW;
+                this.retCheck = IsaReturnedCheck.ISA_RC_BADPARAM;
                 this.etcpStatus = EtcpError.Etcp_Err_BadParameter;
             
             return false;
@@ -150,7 +150,7 @@ namespace ZalveLia.OPC.DA
             if ( theRequestList.Count == 0)
             {
                 this.errNo = 0;
-                this.retCheck = IsaReturnedCheck.IsaRcWou_OPCDONTSENDRQ;
+                this.retCheck = IsaReturnedCheck.ISA_RC_BADPARAM;
                 this.etcpStatus = EtcpError.Etcp_Err_BadParameter;
             
                 return false;
@@ -204,7 +204,7 @@ namespace ZalveLia.OPC.DA
             this.txHeader.MessageLength = messageSize;
           
             this.errNo = 0;
-            this.retCheck = IsaReturnedCheck.IsaRc_OK;
+            this.retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
             this.etcpStatus = EtcpError.Etcp_Err_OK;
 
 
@@ -466,7 +466,7 @@ namespace ZalveLia.OPC.DA
 
  				this.rxBody.ReadBodyFromNet(br);
 
-                if (this.rxBody.Rc_Trc != IsaReturnedCheck.IsaRc_OK)
+                if (this.rxBody.Rc_Trc != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
                 {
                		    this.errNo						= this.rxBody.ErrNo;
                     this.retCheck					= this.rxBody.Rc_Trc;

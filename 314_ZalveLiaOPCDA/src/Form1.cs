@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Runtime.InteropServices;
 using Softing.OPCToolbox;
-using LogixToZalveLiaCommon;
 
 using log4net;
 using System.IO;

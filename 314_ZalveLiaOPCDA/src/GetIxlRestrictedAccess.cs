@@ -52,7 +52,7 @@ namespace ZalveLia.OPC.DA
             {
                 bool retVal = true;
                 retVal = Execute(theNetStream, br, notificationID);
-                if (!retVal && (RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_BAD_PROJECT_NAME))
+                if (!retVal && (RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_BADRESNAME))
                 {
                     // return value not valid, but the function should not return bad result anyway.
                     return true;

@@ -23,7 +23,7 @@ namespace ZalveLia.OPC.DA
     /// <summary>
     ///     Open the project, read its database and symbol tables, build the OPC tree and create the communication threads and their request queues
     /// </summary>
-    internal class Isa5Loader : IResourceAndConfigurationManager
+    internal partial class Isa5Loader : IResourceAndConfigurationManager
     {
         private readonly Object lockThis = new Object();
         /// <summary>
@@ -306,6 +306,8 @@ namespace ZalveLia.OPC.DA
                         if (File.Exists(netFilePath) == false)
                         {
                             Form1.OPCLog.Error("Unable to find file:" + netFilePath + ", this project won't be loaded.");
+                            ForgetProject(newProject, daRoot, projectRootBranch);
+                            return false;
                         }
                         else
                         {
@@ -314,9 +316,19 @@ namespace ZalveLia.OPC.DA
                         }
                     }
                 }
+                else if (File.Exists(netFilePath))
+                {
+                    // Without a readable database (none in the folder, or no Jet provider, as
+                    // under Mono) the resources come from the network configuration file, as for
+                    // a database older than 5.30.09.
+                    Form1.OPCLog.Warn("Could not read the project data base version, loading the resources from " + netFilePath);
+                    var loader = new NetworkConfigFileLoader(Form1.OPCLog, myParams, this, (TargetType)_targetType, isaRSIParameterTableList);
+                    loader.LoadProjectResourcesFromNetworkConfigFile(newProject, netFilePath, daRoot, projectRootBranch);
+                }
                 else
                 {
                     Form1.OPCLog.Error("Could not read the project data base version, this project won't be loaded.");
+                    ForgetProject(newProject, daRoot, projectRootBranch);
                     return false;
                 }
             }
@@ -328,6 +340,7 @@ namespace ZalveLia.OPC.DA
             {
                 retVal = false;
                 Form1.OPCLog.Error("Exception in CreateZalveLiaProjectsTree:", e);
+                ForgetProject(newProject, daRoot, projectRootBranch);
                 OpcCrashDump.CreateMiniDump(ToString() + "1");
                 return retVal;
             }
@@ -336,6 +349,19 @@ namespace ZalveLia.OPC.DA
             CreateTheRsiThreads(projectName);
             Form1.OPCLog.Info("CreateZalveLiaProjectsTree : Project tree builded");
             return retVal;
+        }
+
+        /// <summary>
+        /// A project that failed to load is not kept: a later LOAD PROJECT of the same folder
+        /// must load it again instead of answering "already loaded".
+        /// </summary>
+        private void ForgetProject(ProjectDescriptor theProject, DaAddressSpaceRoot theRoot, ZalveLiaDaAddressSpaceElement theProjectBranch)
+        {
+            _myProjects.Remove(theProject);
+            if (theProjectBranch != null)
+            {
+                theRoot.RemoveChild(theProjectBranch);
+            }
         }
 
         /// <summary>
@@ -2626,21 +2652,21 @@ namespace ZalveLia.OPC.DA
                                     switch (i)
                                     {
                                         //Datatype
-                                        case (Int32)IsaProTypeField.PROTYPEFIELD_DATATYPE:
+                                        case (Int32)IsaProTypeField.DataStructureType:
                                             if (symbolEntry.Contains(","))
                                             {
                                                 parsedType.DataType = (DataStructureType)Convert.ToInt32(symbolEntry.Substring(0, symbolEntry.IndexOf(",")));
                                             }
                                             break;
                                         //Data size (in bytes)
-                                        case (Int32)IsaProTypeField.PROTYPEFIELD_SIZE:
+                                        case (Int32)IsaProTypeField.Size:
                                             if (symbolEntry.Contains(","))
                                             {
                                                 parsedType.IsaSize = Convert.ToUInt32(symbolEntry.Substring(0, symbolEntry.IndexOf(",")));
                                             }
                                             break;
                                         //Plc data type
-                                        case (Int32)IsaProTypeField.PROTYPEFIELD_PLCTYPE:
+                                        case (Int32)IsaProTypeField.Type:
                                             {
                                                 Int32 typeVal = 0;
                                                 if (symbolEntry.Contains(","))
@@ -2659,7 +2685,7 @@ namespace ZalveLia.OPC.DA
                                                 }
                                             }
                                             break;
-                                        case (Int32)IsaProTypeField.PROTYPEFIELD_ARRAY:
+                                        case (Int32)IsaProTypeField.ArrayNbElements:
                                             //Array section
                                             if (symbolEntry.Contains(","))
                                             {
@@ -2763,14 +2789,14 @@ namespace ZalveLia.OPC.DA
                                     switch (i)
                                     {
                                         //Field type
-                                        case (Int32)IsaProFieldOfComplex.PROFIELDFIELD_DATATYPE:
+                                        case (Int32)IsaProFieldOfComplex.TypeRef:
                                             if (testSymbolEntry.Contains(","))
                                             {
                                                 fieldTypeIndex = Convert.ToInt32(testSymbolEntry.Substring(0, testSymbolEntry.IndexOf(",")));
                                             }
                                             break;
                                         //Field offset
-                                        case (Int32)IsaProFieldOfComplex.PROFIELDFIELD_OFFSET:
+                                        case (Int32)IsaProFieldOfComplex.Offset:
                                             if (testSymbolEntry.Contains(","))
                                             {
                                                 fieldVaOffset = Convert.ToUInt32(testSymbolEntry.Substring(0, testSymbolEntry.IndexOf(",")));
@@ -2781,7 +2807,7 @@ namespace ZalveLia.OPC.DA
                                             }
                                             break;
                                         //String size
-                                        case (Int32)IsaProFieldOfComplex.PROFIELDFIELD_STRINGSIZE:
+                                        case (Int32)IsaProFieldOfComplex.StringSize:
                                             if (testSymbolEntry.Length > 0)
                                             {
                                                 if (testSymbolEntry.Contains(","))
@@ -2950,7 +2976,7 @@ namespace ZalveLia.OPC.DA
                         switch (i)
                         {
                             //Get Parent name
-                            case (int)IsaProVariableField.PROVARIABLEFIELD_PARENTNAME:
+                            case (int)IsaProVariableField.POUReference:
                                 if (varItemDesc.Contains(","))
                                 {
                                     prevIndex = varItemDesc.Substring(0, varItemDesc.IndexOf(","));
@@ -2977,7 +3003,7 @@ namespace ZalveLia.OPC.DA
                                 }
                                 break;
                             //Get Va
-                            case (int)IsaProVariableField.PROVARIABLEFIELD_VALOCATION:
+                            case (int)IsaProVariableField.VariableAdress:
                                 if (varItemDesc.Contains(","))
                                 {
                                     daChild.IsaVarVa = Convert.ToUInt32(varItemDesc.Substring(0, varItemDesc.IndexOf(",")), 16);
@@ -2989,7 +3015,7 @@ namespace ZalveLia.OPC.DA
                                 }
                                 break;
                             //Get Type
-                            case (int)IsaProVariableField.PROVARIABLEFIELD_TYPE:
+                            case (int)IsaProVariableField.Type:
 
                                 if (varItemDesc.Contains(","))
                                 {
@@ -3150,7 +3176,7 @@ namespace ZalveLia.OPC.DA
                                 }
                                 break;
                             //Get storage
-                            case (int)IsaProVariableField.PROVARIABLEFIELD_STORAGE:
+                            case (int)IsaProVariableField.Memory:
                                 if (varItemDesc.Contains(","))
                                 {
                                     var symbolStorage = varItemDesc.Substring(0, varItemDesc.IndexOf(","));
@@ -3194,7 +3220,7 @@ namespace ZalveLia.OPC.DA
                                 }
                                 break;
                             //Get number of symbol for strings
-                            case (int)IsaProVariableField.PROVARIABLEFIELD_STRINGSIZE:
+                            case (int)IsaProVariableField.Len:
                                 if (daChild.IsaVarIXLSimpleType == IsaVariableIXLSimpleType.IsaString)
                                 {
                                     if (varItemDesc.Contains(","))
@@ -3252,7 +3278,7 @@ namespace ZalveLia.OPC.DA
                             switch (counter)
                             {
                                 //Record physical location
-                                case (int)IsaProVariableField.PROVARIABLEFIELD_VALOCATION:
+                                case (int)IsaProVariableField.VariableAdress:
                                     if (varItemDesc.Contains(","))
                                     {
                                         isaSymPhysicalParsedCount++;
@@ -3822,8 +3848,8 @@ namespace ZalveLia.OPC.DA
             {
                 // Only simple types other than none and block become leaf items. Arrays,
                 // structures and function blocks return false and are expanded by the caller.
-                if ((variableToBeAdded.IsaVarObjectType.DataType == DataStructureType.Simple)
-                    && (variableToBeAdded.IsaVarObjectType.PlcType != IsaVariableIXLSimpleType.IsaNone)
+                if ((variableToBeAdded.IsaVarObjectType.DataType == DataStructureType.Single)
+                    && (variableToBeAdded.IsaVarObjectType.PlcType != IsaVariableIXLSimpleType.IsaUnknown)
                     && (variableToBeAdded.IsaVarObjectType.PlcType != IsaVariableIXLSimpleType.IsaBlock))
                 {
                     variableToBeAdded.AccessRights = variableAccess;

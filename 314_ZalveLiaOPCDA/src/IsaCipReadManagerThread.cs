@@ -19,7 +19,7 @@ namespace ZalveLia.OPC.DA
         {
             // Connected means the device link is already up; this only queries its state and opens
             // nothing.
-            return this.IDeviceConnect.IsConnected();
+            return IDeviceConnect.IsConnected();
         }
 
         protected override bool ConnectToLogicalModule()

@@ -652,7 +652,7 @@ namespace ZalveLia.OPC.DA
                 CipDownloadLink link = new CipDownloadLink();
                 if (!link.SendDownloadLink(MyNetStream, netRd, notificationID))
                 {
-                    if (link.RetCheck == IsaReturnedCheck.DOWNLOAD_CONF_TARGET_NOTSAME)
+                    if (link.RetCheck == IsaReturnedCheck.ISA_RC_BADTGTNAME)
                     {
                         Form1.OPCLog.Error("IsaComCipIxdThread: DownloadNetRouting : Project target name: " + myCmgThread.TargetName + " not the same as the target one");
                     }

@@ -423,7 +423,7 @@ namespace ZalveLia.OPC.DA {
                     resourceState = IsaResourceState.IsaResStateNotRunning;
                 }
                 readRequestCount++;
-                readVariableCount += packetSize;
+                readVariableCount += (uint)packetSize;
                 return requestedVariableCountIsOk;
             }
             catch (Exception exc) {
@@ -2135,7 +2135,7 @@ namespace ZalveLia.OPC.DA {
             if (configDownloaded) {
                 var pouAllocator = new CipDownloadPouAlloc();
                 if (!pouAllocator.SendDownloadPouAlloc(MyNetStream, netRd, notificationID)) {
-                    if (pouAllocator.RetCheck == IsaReturnedCheck.MSG_ERR_TARGET_NAME_DIFFERENTS) {
+                    if (pouAllocator.RetCheck == IsaReturnedCheck.ISA_RC_BADTGTNAME) {
                         Form1.OPCLog.Error("IsaComCipResThread: DownloadProject : Project target name: " +
                             myCmgThread.TargetName + " not the same as the target one");
                     }
@@ -2230,7 +2230,7 @@ namespace ZalveLia.OPC.DA {
                     downloadLinker.SaveOptions = 0;
                 }
                 if (!downloadLinker.SendDownloadLink(MyNetStream, netRd, notificationID)) {
-                    if (downloadLinker.RetCheck == IsaReturnedCheck.MSG_ERR_TARGET_NAME_DIFFERENTS) {
+                    if (downloadLinker.RetCheck == IsaReturnedCheck.ISA_RC_BADTGTNAME) {
                         Form1.OPCLog.Error("IsaComCipResThread: DownloadProject : Project target name: " +
                             myCmgThread.TargetName + " not the same as the target one");
                     }
@@ -2552,7 +2552,7 @@ namespace ZalveLia.OPC.DA {
                     modifAccepter.SaveOptions = 0;
                 }
                 if (!modifAccepter.SendOnLineChangeAccept(MyNetStream, netRd, notificationID)) {
-                    if (modifAccepter.RetCheck == IsaReturnedCheck.MSG_ERR_TARGET_NAME_DIFFERENTS) {
+                    if (modifAccepter.RetCheck == IsaReturnedCheck.ISA_RC_BADTGTNAME) {
                         Form1.OPCLog.Error("IsaComCipResThread: DownloadModification : Project target name: " +
                             myCmgThread.TargetName + " not the same as the target one");
                     }
@@ -2895,7 +2895,7 @@ namespace ZalveLia.OPC.DA {
                     modifAccepter.SaveOptions = 0;
                 }
                 if (!(modifAccepter.SendOnLineChangeAccept(MyNetStream, netRd, notificationID))) {
-                    if (modifAccepter.RetCheck == IsaReturnedCheck.MSG_ERR_TARGET_NAME_DIFFERENTS) {
+                    if (modifAccepter.RetCheck == IsaReturnedCheck.ISA_RC_BADTGTNAME) {
                         Form1.OPCLog.Error("IsaComCipResThread: AcceptDownloadedModification : Project target name: " +
                                 myCmgThread.TargetName + " not the same as the target one");
                         theRequest.Value = new ValueQT(theRequest.Value.Data, EnumQuality.QUALITY_BAD, DateTime.UtcNow);

@@ -704,7 +704,7 @@ namespace ZalveLia.OPC.DA
             {
                 var tcpClientVarLocal      = (TcpClient)IxlClient;
 
-                var pingExtender = new EvvoLor.IsaComThread.PingExtender(Form1.OPCLog,"IsaComCmgThread");
+                var pingExtender = new global::EvvoLor.IsaComThread.PingExtender(Form1.OPCLog,"IsaComCmgThread");
                 var respExt      = pingExtender.Send(hostName, ConnectNoResponseTimeOut, PingRetries);
 
                 if (!respExt)
@@ -761,7 +761,7 @@ namespace ZalveLia.OPC.DA
                 ReadHeaderFromNet(ConnectionProvider, netRd, myRxHeader);
 
                 var eRxHeader = (EtcpCommonHeader)myRxHeader;
-                if (eRxHeader.CommandCode != (int)EtcpRequestCode.IsaConnect)
+                if (eRxHeader.CommandCode != 131)
                 {
                     Form1.OPCLog.Error("IsaComCmgThread: IP:" + hostName + ", Target reject the connection");
                     return false;
@@ -852,7 +852,7 @@ namespace ZalveLia.OPC.DA
             var myRequest = new EtcpResourceGetRdcc();
             if (!myRequest.SendResourceGetRdcc(MyNetStream, netRd, notificationID))
             {
-                if (myRequest.RetCheck == IsaReturnedCheck.ENT_REJECTED)
+                if (myRequest.RetCheck == IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                     targetRdcc = 4;
                 else
                     Form1.OPCLog.Error("IsaComCmgThread: IP:" + hostName + ", Get resource RDCC ERROR: " + myRequest.RetCheck);
@@ -920,7 +920,7 @@ namespace ZalveLia.OPC.DA
                 if (!gotIt)
                 {
                     // If the reception is ping or something else
-                    if (eRxHeader.CommandCode == (int)EtcpRequestCode.IsaEmptyPing && eRxHeader.MessageLength == 8)
+                    if (eRxHeader.CommandCode == 10 && eRxHeader.MessageLength == 8)
                     {
                         Form1.OPCLog.Debug("IsaComCmgThread: PING message received");
                     } 
@@ -944,7 +944,7 @@ namespace ZalveLia.OPC.DA
             }
 
             // No password check for this target accept the connection
-            if (myRequest.RetCheck == IsaReturnedCheck.ENT_REJECTED)
+            if (myRequest.RetCheck == IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
             {
                 Form1.OPCLog.Warn("IsaComCmgThread: IP:" + hostName + ", Target does not support Password");
                 return true;
@@ -1419,7 +1419,7 @@ namespace ZalveLia.OPC.DA
                     if (ResourceCreatedEvent != null)
                         ResourceCreatedEvent(resourceCreated);
                 }
-                else if ((int) myRequest.RetCheck == (int) IsaReturnedCheck.ITEM_ACCESS_DENIED)
+                else if ((int) myRequest.RetCheck == (int) IsaReturnedCheck.ISA_RC_RESTRICTED_ACCESS_DENIED)
                 {
                     Form1.OPCLog.Info("IsaComCmgThread: IP:" + hostName + ", Could not launch resource : " + launchRes +
                                       ", Access denied");
@@ -1468,7 +1468,7 @@ namespace ZalveLia.OPC.DA
 
                     waitResourceDeletion = true;
                 }
-                else if ((int)myRequest.RetCheck == (int)IsaReturnedCheck.ITEM_ACCESS_DENIED)
+                else if ((int)myRequest.RetCheck == (int)IsaReturnedCheck.ISA_RC_RESTRICTED_ACCESS_DENIED)
                 {
                     Form1.OPCLog.Info("IsaComCmgThread: IP:" + hostName + ", Could not Terminate resource : " + killRes + ", Access denied");
                     theRequest.Result = EnumResultCode.E_ACCESSDENIED;
@@ -1537,7 +1537,7 @@ namespace ZalveLia.OPC.DA
                                                     DateTime.UtcNow);
                     theRequest.Result = EnumResultCode.S_OK;
                 }
-                else if ((int) myRequest.RetCheck == (int) IsaReturnedCheck.ITEM_ACCESS_DENIED)
+                else if ((int) myRequest.RetCheck == (int) IsaReturnedCheck.ISA_RC_RESTRICTED_ACCESS_DENIED)
                 {
                     Form1.OPCLog.Info("IsaComCmgThread: IP:" + hostName + ", Could not remove resource : " + removeRes +
                                       ", Access denied");
@@ -1769,7 +1769,7 @@ namespace ZalveLia.OPC.DA
                             }
                             PasswordSetEvent(targetPassword);
                         }
-                        else if (myRequest.RetCheck == IsaReturnedCheck.ENT_REJECTED)
+                        else if (myRequest.RetCheck == IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                         {
                             Form1.OPCLog.Warn("IsaComCmgThread: IP:" + hostName + ", Target does not support Password, cannot change it");
                             theRequest.Result = EnumResultCode.S_OK;
@@ -1814,7 +1814,7 @@ namespace ZalveLia.OPC.DA
                         PasswordSetEvent(testPassword);
                     }
                 }
-                else if (myRequest.RetCheck == IsaReturnedCheck.ENT_REJECTED)
+                else if (myRequest.RetCheck == IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                 {
                     Form1.OPCLog.Warn("IsaComCmgThread: IP:" + hostName + ", Target does not support Password");
                 }
@@ -1889,7 +1889,7 @@ namespace ZalveLia.OPC.DA
                     theRequest.Result      = EnumResultCode.S_OK;
                     isRestAccessOwnedManual = true;
                 }
-                else if ((int) myRequest.RetCheck == (int) IsaReturnedCheck.ITEM_ACCESS_DENIED)
+                else if ((int) myRequest.RetCheck == (int) IsaReturnedCheck.ISA_RC_RESTRICTED_ACCESS_DENIED)
                 {
                     Form1.OPCLog.Info("IsaComCmgThread: IP:" + hostName + " R:" + resourceNumber +
                                       ", GET RESTRICTED ACCESS ERROR: " + myRequest.RetCheck);
@@ -1928,7 +1928,7 @@ namespace ZalveLia.OPC.DA
                     theRequest.Result      = EnumResultCode.S_OK;
                     isRestAccessOwnedManual = false;
                 }
-                else if ((int) myRequest.RetCheck == (int) IsaReturnedCheck.ITEM_ACCESS_DENIED)
+                else if ((int) myRequest.RetCheck == (int) IsaReturnedCheck.ISA_RC_RESTRICTED_ACCESS_DENIED)
                 {
                     Form1.OPCLog.Info("IsaComCmgThread: IP:" + hostName + " R:" + resourceNumber +
                                       ", RELEASE RESTRICTED ACCESS ERROR: " + myRequest.RetCheck);

@@ -79,9 +79,9 @@ namespace ZalveLia.OPC.DA
             this.clientToServerMaxSize = (uint)DEFAULT_CLIENT_TO_SERVER_SIZE;
 
             // Register events for dynamic configuration change and CMG timeout
-            theConfigCmgThread.PasswordSetEvent += new PasswordSetEventHandler(PasswordSetEvent);
-            theConfigCmgThread.ConnectIpEvent += new ConnectToIpEventHandler(ConnectToIpEvent);
-            theConfigCmgThread.ReconnectEvent += new ReconnectEventHandler(ReconnectLinkEvent);
+            theConfigCmgThread.PasswordSetEvent += new IsaComCmgThread.PasswordSetEventHandler(PasswordSetEvent);
+            theConfigCmgThread.ConnectIpEvent += new IsaComCmgThread.ConnectToIpEventHandler(ConnectToIpEvent);
+            theConfigCmgThread.ReconnectEvent += new IsaComCmgThread.ReconnectEventHandler(ReconnectLinkEvent);
 
             // Get IXL buffer sizes defined in constants
             this.serverToClientMaxSize = DEFAULT_SERVER_TO_CLIENT_SIZE;
@@ -212,7 +212,7 @@ namespace ZalveLia.OPC.DA
                                     counter++;
                                     isaRequest = opcRequestVarList[0];
                                     isaRequest.Value = new ValueQT(((ValueData)isaRequest.Value).Data, EnumQuality.BAD_OUT_OF_SERVICE, DateTime.UtcNow);
-                                    isaRequest.Result = ResultCode.E_COMM_ERROR;
+                                    isaRequest.Result = EnumResultCode.E_NOCOMM;
                                     isaRequest.Complete();
                                     opcRequestVarList.RemoveAt(0);
 
@@ -272,7 +272,7 @@ namespace ZalveLia.OPC.DA
                             if (isaRequest.TransactionType == EnumTransactionType.WRITE)
                             {
                                 isaRequest.Value = new ValueQT(((ValueData)isaRequest.Value).Data, EnumQuality.BAD_OUT_OF_SERVICE, DateTime.UtcNow);
-                                isaRequest.Result = ResultCode.E_COMM_ERROR;
+                                isaRequest.Result = EnumResultCode.E_NOCOMM;
                                 isaRequest.Complete();
 
                                 writeRequestCounter++;
@@ -327,7 +327,7 @@ namespace ZalveLia.OPC.DA
                             if (isaRequest.TransactionType == EnumTransactionType.WRITE)
                             {
                                 isaRequest.Value = new ValueQT(((ValueData)isaRequest.Value).Data, EnumQuality.BAD_OUT_OF_SERVICE, DateTime.UtcNow);
-                                isaRequest.Result = ResultCode.E_COMM_ERROR;
+                                isaRequest.Result = EnumResultCode.E_NOCOMM;
                                 isaRequest.Complete();
 
                                 writeRequestCounter++;
@@ -587,7 +587,7 @@ namespace ZalveLia.OPC.DA
 
             if (!retVal)
             {
-                if (myTxCheck.RetCheck == IsaReturnedCheck.ETCP_CHECK_COMMAND_ONLY)
+                if (myTxCheck.RetCheck == IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                 {
                     Form1.OPCLog.Warn("IsaComIxdThread: IP:" + hostName + ", Target does not support Password");
                 }
@@ -923,7 +923,7 @@ namespace ZalveLia.OPC.DA
             }
             else
             {
-                if (myTxCheck.RetCheck == IsaReturnedCheck.ETCP_CHECK_COMMAND_ONLY)
+                if (myTxCheck.RetCheck == IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                 {
                     Form1.OPCLog.Warn("IsaComIxdThread: IP:" + hostName + ", Target does not support Password");
                     return true;
@@ -1031,16 +1031,16 @@ namespace ZalveLia.OPC.DA
                             theRequest.Result = ResultCode.S_OK;
                             isRestAccessOwnedManual = true;
                         }
-                        else if (restAccessGetter.RetCheck == IsaReturnedCheck.ETCP_CHECK_ALREADY_BUSY)
+                        else if (restAccessGetter.RetCheck == IsaReturnedCheck.ISA_RC_RESTRICTED_ACCESS_DENIED)
                         {
                             Form1.OPCLog.Info("IsaComIxdThread: IP:" + hostName + ", GET RESTRICTED ACCESS ERROR: " + restAccessGetter.RetCheck);
-                            theRequest.Result = ResultCode.E_BADRIGHTS;
+                            theRequest.Result = EnumResultCode.E_ACCESSDENIED;
                         }
                         else
                         {
                             theRequest.Value = new ValueQT(((ValueData)theRequest.Value).Data, EnumQuality.BAD, DateTime.UtcNow);
                             Form1.OPCLog.Error("IsaComIxdThread: IP:" + hostName + ", GET RESTRICTED ACCESS ERROR: " + restAccessGetter.RetCheck);
-                            theRequest.Result = ResultCode.E_COMM_ERROR;
+                            theRequest.Result = EnumResultCode.E_NOCOMM;
                         }
                     }
                 }
@@ -1063,16 +1063,16 @@ namespace ZalveLia.OPC.DA
                             theRequest.Result = ResultCode.S_OK;
                             isRestAccessOwnedManual = false;
                         }
-                        else if (releaseIxlRest.RetCheck == IsaReturnedCheck.ETCP_CHECK_ALREADY_BUSY)
+                        else if (releaseIxlRest.RetCheck == IsaReturnedCheck.ISA_RC_RESTRICTED_ACCESS_DENIED)
                         {
                             Form1.OPCLog.Info("IsaComIxdThread: IP:" + hostName + ", RELEASE RESTRICTED ACCESS ERROR: " + releaseIxlRest.RetCheck);
-                            theRequest.Result = ResultCode.E_BADRIGHTS;
+                            theRequest.Result = EnumResultCode.E_ACCESSDENIED;
                         }
                         else
                         {
                             theRequest.Value = new ValueQT(((ValueData)theRequest.Value).Data, EnumQuality.BAD, DateTime.UtcNow);
                             Form1.OPCLog.Error("IsaComIxdThread: IP:" + hostName + ", RELEASE RESTRICTED ACCESS ERROR: " + releaseIxlRest.RetCheck);
-                            theRequest.Result = ResultCode.E_COMM_ERROR;
+                            theRequest.Result = EnumResultCode.E_NOCOMM;
                         }
                     }
 
@@ -1240,7 +1240,7 @@ namespace ZalveLia.OPC.DA
 
                 if (!myTxLink.SendDownloadLink(MyNetStream, netRd, notificationID))
                 {
-                    if (myTxLink.RetCheck == IsaReturnedCheck.ETCP_CHECK_BAD_RESOURCE)
+                    if (myTxLink.RetCheck == IsaReturnedCheck.ISA_RC_SRV_BADRESNUM)
                     {
                         //Priority issue in target side.
                         Form1.OPCLog.Error("IsaComIxdThread: " + "DownloadNetRouting : Project target name: " + myCmgThread.TargetName + " not the same as the target one");

@@ -121,7 +121,7 @@ namespace ZalveLia.OPC.DA
                         atLeastOneVarWriteException = true;
                         // A resource not running in debug only marks the state as loading; any
                         // other failure sets commError.
-                        if (myWriteRequest.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.IsaCheckResourceNotRunningDebug)
+                        if (myWriteRequest.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_NORESRUNNING)
                         {
                             currentResState = IsaResourceState.IsaResStateLoading;
                         }
@@ -582,7 +582,7 @@ namespace ZalveLia.OPC.DA
                 dataStr += ", ";
                 dataStr += "code type";
                 dataStr += "=";
-                if (currentResInfo.CodeType == (byte)IsaResourceCodeType.IsaResCodeIntCode)
+                if (currentResInfo.CodeType == 1)
                 {
                     if (currentResInfo.IsModified)
                         dataStr += "TIC modified";
@@ -644,14 +644,14 @@ namespace ZalveLia.OPC.DA
 
 
                 //Start Time
-                var reTransferTo0000 = (resCapabilities & (long)EtcpCapabilities.RE_TRANSFER_TO_0000) != 0;
+                var reTransferTo0000 = (resCapabilities & 64) != 0;
                 if (reTransferTo0000)
                 {
-                    if ((currentResInfo.ExtendedFlags & (long)EtcpExtendedFlags.POU_INFO_VALID) != 0)
+                    if ((currentResInfo.ExtendedFlags & 1) != 0)
                     {
                         // see description of "UTC" in http://msdn.microsoft.com/en-us/library/system.datetimekind.aspx
                         var time1970 = new DateTime(1900, 1, 1); // no offset
-                        long tempLong = currentResInfo.TargetStartTime;
+                        long tempLong = (long)currentResInfo.TargetStartTime;
                         // TargetStartTime is in milliseconds. Multiplying by 10000 converts it to
                         // 100-ns ticks, which are then offset from 1900-01-01; for example, 1000
                         // ms gives 10,000,000 ticks, which is one second after that date.

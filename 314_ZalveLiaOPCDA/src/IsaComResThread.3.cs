@@ -302,7 +302,7 @@ namespace ZalveLia.OPC.DA
 				{
 					// A bad date/time return code is logged as a target-name mismatch and reported
 					// as E_BADDATA, unlike other failures, which give E_FAIL.
-					if (etcpOlcAccept.RetCheck == IsaReturnedCheck.RC_ORDER_BAD_DATE_TIME)
+					if (etcpOlcAccept.RetCheck == IsaReturnedCheck.ISA_RC_BADTGTNAME)
 					{
 						Form1.OPCLog.Error("IsaComResThread: AcceptDownloadedModification : Project target name: " + this.myCmgThread.TargetName + " not the same as the target one");
 						theRequest.Value = new ValueQT(theRequest.Value.Data, EnumQuality.BAD, DateTime.UtcNow);
@@ -409,8 +409,8 @@ namespace ZalveLia.OPC.DA
 					// minus the network header and footer, so the list size must track any change
 					// in those sizes.
 					uint usefulMaxSize = base.serverToClientMaxSize;
-					usefulMaxSize -= (uint)base.GetNetworkHeaderSize();
-					usefulMaxSize -= (uint)base.GetNetworkFooterSize();
+					usefulMaxSize -= (uint)this.GetNetworkHeaderSize();
+					usefulMaxSize -= (uint)this.GetNetworkFooterSize();
 					EtcpDebugGetBreakList etcpDebugGetBreakList = new EtcpDebugGetBreakList(usefulMaxSize);
 					// The loop starts with the list's maximum capacity only as a non-zero seed;
 					// after the first reply it holds the count the target reports as still

@@ -30,7 +30,7 @@ namespace ZalveLia.OPC.DA
                 return false;
             }
             // Only targets running TIC code accept this download sequence.
-            if (this.myResInfo.TargetCodeType != IsaCodeType.ISA_CODE_TIC)
+            if (this.myResInfo.TargetCodeType != 1)
             {
                 Form1.OPCLog.Error("IsaComResThread: IP:" + this.hostName + " R:" + this.resourceNumber + ", Cannot Download Project, Target is not in TIC code mode");
                 return false;
@@ -280,7 +280,7 @@ namespace ZalveLia.OPC.DA
 
             // The OPC request can be marked incomplete while the transfer runs; each later stage
             // checks it again and stops the sequence.
-            if (this.opcRequestVarList.CommandStatus == ZalveLia.Opc.Api.IsaCommandStatus.ISA_TASK_INCOMPLETE)
+            if (this.opcRequestVarList.CommandStatus == ThreadCommandStatus.KILLED)
             {
                 DoNextStep = false;
             }
@@ -293,7 +293,7 @@ namespace ZalveLia.OPC.DA
                 // the controller's.
                 if (downloadPouAlloc.SendDownloadPouAlloc(MyNetStream, netRd, this.notificationID) == false)
                 {
-                    if (downloadPouAlloc.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RET_TXPARSE)
+                    if (downloadPouAlloc.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_BADTGTNAME)
                     {
                         Form1.OPCLog.Error("IsaComResThread: DownloadProject : Project target name: " + this.myCmgThread.TargetName + " not the same as the target one");
                     }
@@ -309,7 +309,7 @@ namespace ZalveLia.OPC.DA
                 }
             }
 
-            if (this.opcRequestVarList.CommandStatus == ZalveLia.Opc.Api.IsaCommandStatus.ISA_TASK_INCOMPLETE)
+            if (this.opcRequestVarList.CommandStatus == ThreadCommandStatus.KILLED)
             {
                 AllocSuccessful = false;
             }
@@ -414,7 +414,7 @@ namespace ZalveLia.OPC.DA
                 }
             }
 
-            if (this.opcRequestVarList.CommandStatus == ZalveLia.Opc.Api.IsaCommandStatus.ISA_TASK_INCOMPLETE)
+            if (this.opcRequestVarList.CommandStatus == ThreadCommandStatus.KILLED)
             {
                 AllPouDownloaded = false;
             }
@@ -445,7 +445,7 @@ namespace ZalveLia.OPC.DA
 
                 if (downloadLinkProj.SendDownloadLink(MyNetStream, netRd, this.notificationID) == false)
                 {
-                    if (downloadLinkProj.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RET_TXPARSE)
+                    if (downloadLinkProj.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_BADTGTNAME)
                     {
                         Form1.OPCLog.Error("IsaComResThread: DownloadProject : Project target name: " + this.myCmgThread.TargetName + " not the same as the target one");
                     }

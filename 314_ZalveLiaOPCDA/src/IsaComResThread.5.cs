@@ -50,7 +50,7 @@ namespace ZalveLia.OPC.DA
             //                                    and download only modified POUs
             // then, analyse the other thread state
 
-            if (myResInfo.TargetCodeType != EnumTargetCodeType.ETCT_TIC)
+            if (myResInfo.TargetCodeType != 1)
             {
                 // Log error
                 Form1.OPCLog.Error("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", Cannot Download Modification, Target is not in TIC code mode");
@@ -337,7 +337,7 @@ namespace ZalveLia.OPC.DA
                         {
                             compareHasError = true;
                             Form1.OPCLog.Error("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", Bad project POU CRC for POU: " + pouName);
-                            lastIxlRcError = IsaReturnedCheck.IXL_BAD_MDF_CERTIFICATE;
+                            lastIxlRcError = IsaReturnedCheck.ISA_RC_CORRUPTMODULE;
                         }
                         else
                         {
@@ -532,7 +532,7 @@ namespace ZalveLia.OPC.DA
 
             if (0 == opcRequestVarList.CommandStatus)
             {
-                onlineChangeStatus = IsaReturnedCheck.ICK_CMD_IS_CANCELED;
+                onlineChangeStatus = IsaReturnedCheck.ISA_RC_RQFAILED;
             }
             return true;
         }
@@ -595,7 +595,7 @@ namespace ZalveLia.OPC.DA
                         downloadIsOK = true;
                         remainingBytesCount = 0;
                         Form1.OPCLog.Error("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", EtcpUploadFilePacket ERROR: " + uploadFilePacket.RetCheck);
-                        retCode = (EnumResultCode)(unchecked((int)EnumRetCode.R_LBFC_BAD_MDF_CERTIFICATE_FOR_ISA));
+                        retCode = (EnumResultCode)(unchecked((int)EnumResultCode.E_BADDATA));
                     }
                     else
                     {
@@ -669,7 +669,7 @@ namespace ZalveLia.OPC.DA
                         downloadIsOK = true;
                         remainingBytesCount = 0;
                         Form1.OPCLog.Error("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", EtcpUploadFilePacket ERROR: " + uploadFilePacket.RetCheck);
-                        retCode = (EnumResultCode)(unchecked((int)EnumRetCode.R_LBFC_BAD_MDF_CERTIFICATE_FOR_ISA));
+                        retCode = (EnumResultCode)(unchecked((int)EnumResultCode.E_BADDATA));
                     }
                     else
                     {
@@ -744,7 +744,7 @@ namespace ZalveLia.OPC.DA
                         downloadIsOK   = true;
                         ezsProjectSize = 0;
                         Form1.OPCLog.Error("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", EtcpUploadFilePacket ERROR: " + uploadFilePacket.RetCheck);
-                        retCode        = (EnumResultCode)(unchecked((int)EnumRetCode.R_LBFC_BAD_MDF_CERTIFICATE_FOR_ISA));
+                        retCode        = (EnumResultCode)(unchecked((int)EnumResultCode.E_BADDATA));
                     }
                     else
                     {
@@ -791,10 +791,10 @@ namespace ZalveLia.OPC.DA
         {
             Hashtable hashWriteRequest = new Hashtable();
 
-            ReadWriteRequest rwr        = new ReadWriteRequest((IsaVariableIXLSimpleType)((byte)EnumDataTypes.BT_UNSIGNED));
+            ReadWriteRequest rwr        = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUsint);
             rwr.VA                      = ISA_SYSVA_RESMODE;
 
-            rwr.ValueByte               = (byte)EnumResMode.RM_FROZEN;
+            rwr.ValueByte               = (byte)IsaResourceMode.IsaResModeReady;
             hashWriteRequest.Add(rwr.VA, rwr);
 
             bool useBlockWrite = false;
@@ -819,10 +819,10 @@ namespace ZalveLia.OPC.DA
         {
             Hashtable hashWriteRequest = new Hashtable();
 
-            ReadWriteRequest rwr        = new ReadWriteRequest((IsaVariableIXLSimpleType)((byte)EnumDataTypes.BT_UNSIGNED));
+            ReadWriteRequest rwr        = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUsint);
             rwr.VA                      = ISA_SYSVA_RESMODE;
 
-            rwr.ValueByte               = (byte)EnumResMode.RM_RUN;
+            rwr.ValueByte               = (byte)IsaResourceMode.IsaResModeRealTime;
             hashWriteRequest.Add(rwr.VA, rwr);
 
             bool useBlockWrite = false;

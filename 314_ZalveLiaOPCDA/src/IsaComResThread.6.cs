@@ -82,14 +82,14 @@ namespace ZalveLia.OPC.DA
 			this.myRxGeneric = new EtcpGenericAnswerBody();
 
 			// subscription to events of the configuration manager thread
-			theConfigCmgThread.ResourceCreatedEvent += new ResourceCreatedEventHandler(this.ResourceCreatedEvent);
+			theConfigCmgThread.ResourceCreatedEvent += new IsaComCmgThread.ResourceCreatedEventHandler(this.ResourceCreatedEvent);
 			// These handlers are subscribed inside the constructor, so events may arrive before
 			// construction finishes. The ManualResetEvents they signal are created only after this
 			// point.
-			theConfigCmgThread.ResourceKillRequestEvent += new ResourceKillRequestEventHandler(this.ResourceKilledEvent);
-			theConfigCmgThread.ConnectIpEvent += new ConnectToIpEventHandler(this.ConnectToIpEvent);
-			theConfigCmgThread.ReconnectEvent += new ReconnectEventHandler(this.ReconnectLinkEvent);
-			theConfigCmgThread.PasswordSetEvent += new PasswordSetEventHandler(this.PasswordSetEvent);
+			theConfigCmgThread.ResourceKillRequestEvent += new IsaComCmgThread.ResourceKillRequestEventHandler(this.ResourceKilledEvent);
+			theConfigCmgThread.ConnectIpEvent += new IsaComCmgThread.ConnectToIpEventHandler(this.ConnectToIpEvent);
+			theConfigCmgThread.ReconnectEvent += new IsaComCmgThread.ReconnectEventHandler(this.ReconnectLinkEvent);
+			theConfigCmgThread.PasswordSetEvent += new IsaComCmgThread.PasswordSetEventHandler(this.PasswordSetEvent);
 
 			//resource creation and killing
 			this.resKillRequestEvent = new ManualResetEvent(false);
@@ -124,7 +124,7 @@ namespace ZalveLia.OPC.DA
 			};
 
 			// Init checker for simulation mode online change "Active Co Exists with Management variable"
-			this.onlineChangeStatus = IsaReturnedCheck.NO_ONLINE_CHANGE;
+			this.onlineChangeStatus = IsaReturnedCheck.ISA_RC_MDFNOTINIT;
 		}
 		#endregion
 
@@ -433,7 +433,7 @@ namespace ZalveLia.OPC.DA
 			var message = new GetIxlRestrictedAccess(uName);
 
 			// Target simulated, return with an empty value
-			if (myCmgThread.TargetType == (int)tTargetType.SIMULATED)
+			if (myCmgThread.TargetType == (int)global::EvvoLor.Loader.TargetType.Simulator)
 			{
 				theRequest.Value = new ValueQT(null, EnumQuality.GOOD, DateTime.UtcNow);
 				Form1.OPCLog.Info("IsaComResThread: IP:" + this.hostName + " R:" + this.resourceNumber +
@@ -480,7 +480,7 @@ namespace ZalveLia.OPC.DA
 			var message = new ReleaseIxlRestrictedAccess();
 
 			// Target simulated, return with an empty value
-			if (myCmgThread.TargetType == (int)tTargetType.SIMULATED)
+			if (myCmgThread.TargetType == (int)global::EvvoLor.Loader.TargetType.Simulator)
 			{
 				theRequest.Value = new ValueQT(null, EnumQuality.GOOD, DateTime.UtcNow);
 				Form1.OPCLog.Info("IsaComResThread: IP:" + this.hostName + " R:" + this.resourceNumber +

@@ -130,7 +130,7 @@ namespace ZalveLia.OPC.DA
 										// opcRequestVarList[0] is the request in progress and must
 										// be removed if it fails.
 										completeRequest = true;
-										if (currentRequest.TransactionType == EnumTransactionType.EnumTransactionType_WRITE) {
+										if (currentRequest.TransactionType == EnumTransactionType.WRITE) {
 											if (currentRequest.IsaTransactionType != EtcpRequestCode.IsaWrite) {
 												writeRequestCounter ++;
 											}
@@ -150,7 +150,7 @@ namespace ZalveLia.OPC.DA
 											(currentRequest.IsaTransactionType != EtcpRequestCode.IsaWrite)) {
 											currentRequest.Complete();
 											opcRequestVarList.RemoveAt(0);
-											if (currentRequest.TransactionType == EnumTransactionType.EnumTransactionType_WRITE) {
+											if (currentRequest.TransactionType == EnumTransactionType.WRITE) {
 												writeAnswerCounter ++;
 											}
 										}
@@ -212,7 +212,7 @@ namespace ZalveLia.OPC.DA
 							else if (currentCommState == IsaCommunicationState.IsaComState_NOT_CONNECTED ) {
 								if (opcRequestVarList.Count > 0) {
 									currentRequest = opcRequestVarList[0];
-									if (currentRequest.TransactionType == EnumTransactionType.EnumTransactionType_WRITE) {
+									if (currentRequest.TransactionType == EnumTransactionType.WRITE) {
 										writeRequestCounter ++;
 									}
 									Form1.OPCLog.Debug("IsaComResThread: R:" + resourceNumber + ", ##### Answering OUT OF SERVICE to : " + currentRequest.AddressSpaceElement.ItemId);
@@ -221,7 +221,7 @@ namespace ZalveLia.OPC.DA
 									currentRequest.Complete();
 									opcRequestVarList.RemoveAt(0);
 									totalRequestCount ++;
-									if (currentRequest.TransactionType == EnumTransactionType.EnumTransactionType_WRITE) {
+									if (currentRequest.TransactionType == EnumTransactionType.WRITE) {
 										writeAnswerCounter ++;
 									} 
 								}
@@ -237,7 +237,7 @@ namespace ZalveLia.OPC.DA
 									if (reconnectTimeout && currentCommState != IsaCommunicationState.IsaComState_RES_STATE_MONITOR) {
 										for (int rc = opcRequestVarList.Count; rc > 0; rc --) {
 											currentRequest = opcRequestVarList[0];
-											if (currentRequest.TransactionType == EnumTransactionType.EnumTransactionType_WRITE) {
+											if (currentRequest.TransactionType == EnumTransactionType.WRITE) {
 												writeRequestCounter ++;
 											}
 											if (!ExecuteIsaRequestNoComm(currentRequest)) {
@@ -248,7 +248,7 @@ namespace ZalveLia.OPC.DA
 											currentRequest.Complete();
 											opcRequestVarList.RemoveAt(0);
 											totalRequestCount ++;
-											if (currentRequest.TransactionType == EnumTransactionType.EnumTransactionType_WRITE) {
+											if (currentRequest.TransactionType == EnumTransactionType.WRITE) {
 												writeAnswerCounter ++;
 											}
 										}
@@ -307,7 +307,7 @@ namespace ZalveLia.OPC.DA
 								rwRequest.Quality = EnumQuality.EnumQuality_COMM_FAILURE;
 								GiveAnAnswerToOpcServer(currentRequest, rwRequest);
 								currentRequest.Complete();
-								if (currentRequest.TransactionType == EnumTransactionType.EnumTransactionType_WRITE) {
+								if (currentRequest.TransactionType == EnumTransactionType.WRITE) {
 									writeAnswerCounter ++;
 								}
 								Log.InfoFine(Form1.OPCLog, "IsaComResThread: SocketException: R: " + resourceNumber + ", Answering current request: " + ((ZalveLiaDaAddressSpaceElement)currentRequest.AddressSpaceElement).ItemId);
@@ -360,7 +360,7 @@ namespace ZalveLia.OPC.DA
 								rwRequest.Quality = EnumQuality.EnumQuality_COMM_FAILURE;
 								GiveAnAnswerToOpcServer(currentRequest, rwRequest);
 								currentRequest.Complete();
-								if (currentRequest.TransactionType == EnumTransactionType.EnumTransactionType_WRITE) {
+								if (currentRequest.TransactionType == EnumTransactionType.WRITE) {
 									writeAnswerCounter ++;
 								}
 								Log.InfoFine(Form1.OPCLog, "IsaComResThread: IOException: R: " + resourceNumber + ", Answering current request: " + ((ZalveLiaDaAddressSpaceElement)currentRequest.AddressSpaceElement).ItemId);
@@ -560,7 +560,7 @@ namespace ZalveLia.OPC.DA
 		protected override bool ConnectToCommunicationChannel() {
 			try {
 				// PING Extender START ************
-				EvvoLor.IsaComThread.PingExtender pExtender = new EvvoLor.IsaComThread.PingExtender(Form1.OPCLog, "IsaComResThread");
+				global::EvvoLor.IsaComThread.PingExtender pExtender = new global::EvvoLor.IsaComThread.PingExtender(Form1.OPCLog, "IsaComResThread");
 				bool pingResult = pExtender.Send( hostName, ConnectNoResponseTimeOut, PingRetries);
 				if (!pingResult) {
 					return false;
@@ -659,7 +659,7 @@ namespace ZalveLia.OPC.DA
 			if (!resGetState.SendResourceGetState(MyNetStream, netRd, notificationID)) {
 				// Only a no-authority result counts as password protected. Any other failure is
 				// treated as open access.
-				if (resGetState.RetCheck == IsaReturnedCheck.IsaReturnedCheckNoAuthority) {
+				if (resGetState.RetCheck == IsaReturnedCheck.ISA_RC_CONFPASSWD) {
 					return true;
 				}
 			}
@@ -680,7 +680,7 @@ namespace ZalveLia.OPC.DA
 				// An internal-error reply is taken to mean the query is not supported, so version
 				// 4.12 with no capabilities is assumed. Other errors leave the earlier values in
 				// place.
-				if (resCapaEtcp.RetCheck == IsaReturnedCheck.IsaReturnedCheckInternalError) {
+				if (resCapaEtcp.RetCheck == IsaReturnedCheck.ISA_RC_INTERNAL) {
 					resVerMajor = 4;
 					resVerMinor = 12;
 					resCapabilities = 0;
@@ -701,7 +701,7 @@ namespace ZalveLia.OPC.DA
 			LogResourceCapabilities(resourceNumber, resCapabilities);
 			EtcpResourceGetRdcc resRDCC = new EtcpResourceGetRdcc();
 			if (!resRDCC.SendResourceGetRdcc(MyNetStream, netRd, notificationID)) {
-				if (resRDCC.RetCheck == IsaReturnedCheck.IsaReturnedCheckInternalError) {
+				if (resRDCC.RetCheck == IsaReturnedCheck.ISA_RC_INTERNAL) {
 					resRdcc = 4;
 				}
 				else {

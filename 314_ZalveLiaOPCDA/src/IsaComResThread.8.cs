@@ -34,7 +34,7 @@ namespace ZalveLia.OPC.DA
             if (theNetStream == null)
             {
                 errNo = 0;
-                lastIxlRcError = ZalveLia.Opc.Api.IsaReturnedCheck.IsaRcFailure;
+                lastIxlRcError = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_RQFAILED;
                 etcpStatus = EtcpError.Etcp_Err_BadParameter;
                 return false;
             }
@@ -42,7 +42,7 @@ namespace ZalveLia.OPC.DA
             // The error fields are reset on every call, so on success they always read OK even
             // after an earlier failure.
             errNo = 0;
-            lastIxlRcError = ZalveLia.Opc.Api.IsaReturnedCheck.IsaRcOk;
+            lastIxlRcError = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_SUCCESSFUL;
             etcpStatus = EtcpError.Etcp_Err_OK;
 
             try
@@ -153,7 +153,7 @@ namespace ZalveLia.OPC.DA
                         etcpStatus = EtcpError.Etcp_Err_RxGenericError;
                         startDialogOk = false;
                     }
-                    if (answerBody.Rc_Trc != IsaReturnedCheck.IsaRcOk)
+                    if (answerBody.Rc_Trc != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
                     {
                         etcpStatus = EtcpError.Etcp_Err_RxBadRetCheck;
                         startDialogOk = false;
@@ -669,7 +669,7 @@ namespace ZalveLia.OPC.DA
                 Form1.OPCLog.Info("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", Set Password OK");
                 return true;
             }
-            else if (myPasswordCheck.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.Isa_Protected)
+            else if (myPasswordCheck.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
             {
                 Form1.OPCLog.Warn("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", Target does not support Password");
                 return true;

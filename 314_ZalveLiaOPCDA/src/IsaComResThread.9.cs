@@ -20,7 +20,7 @@ namespace ZalveLia.OPC.DA
         /// <returns></returns>
         private ReadWriteRequest GetValueFromCache(IsaRequest nextRequest)
         {
-            ushort isaType = nextRequest.AddressSpaceElement.IsaVarIXLSimpleType;
+            ushort isaType = (ushort)nextRequest.AddressSpaceElement.IsaVarIXLSimpleType;
             byte bitFieldPos = nextRequest.AddressSpaceElement.BitFieldPosition;
             uint varVA = nextRequest.AddressSpaceElement.IsaVarVa;
             ReadWriteRequest valueInCache;

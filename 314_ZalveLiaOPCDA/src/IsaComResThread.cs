@@ -763,7 +763,7 @@ namespace ZalveLia.OPC.DA
 					}
 					// A loading answer only changes the resource state; any other failure sets
 					// commError.
-					if (myReadRequest.RetCheck == IsaReturnedCheck.IsaRcLoading)
+					if (myReadRequest.RetCheck == IsaReturnedCheck.ISA_RC_BADKERSTATE)
 					{
 						currentResState = IsaResourceState.IsaResStateLoading;
 					}

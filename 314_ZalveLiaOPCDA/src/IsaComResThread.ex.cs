@@ -75,14 +75,14 @@ namespace ZalveLia.OPC.DA
             if (capabilityGotten && cmg16BitSupported && data_16bit)
             {
                 //Write "ON_ENLENGHT = TRUE"
-                aRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IXL_TYPE_BOOL);
+                aRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaBool);
                 // The enable flag is written in the same batch as the scaled value, so the target
                 // receives the mode and the value together.
                 aRequest.VA = cmg_onEnlenght_VA;
                 aRequest.ValueBool = true;
                 vaToReadWrites.Add(aRequest.VA, aRequest);
                 //Write "ON_ENLENGHT_MSD= jitter"
-                aRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IXL_TYPE_INT32);
+                aRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaDint);
                 aRequest.VA = cmg_onEnlenghtMSD_VA;
                 // The value is truncated to int. 2.5 s becomes 2500, while 2.5004 would give
                 // 2500.4, which is truncated to 2500.
@@ -92,14 +92,14 @@ namespace ZalveLia.OPC.DA
             else if (capabilityGotten && cmg16BitSupported && !data_16bit)
             {
                 //Write "ON_ENLENGHT = FALSE"
-                aRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IXL_TYPE_BOOL);
+                aRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaBool);
                 // When the target supports the 16-bit variable but the value is unscaled, the flag
                 // is cleared first so the target uses DURATION again.
                 aRequest.VA = cmg_onEnlenght_VA;
                 aRequest.ValueBool = false;
                 vaToReadWrites.Add(aRequest.VA, aRequest);
                 //Write "Duration= jitter"
-                aRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IXL_TYPE_UINT32);
+                aRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUdint);
                 aRequest.VA = cmg_duration_VA;
                 // The cast to uint drops any fraction, so 40.5 is written as 40. A negative value
                 // does not give a meaningful uint.
@@ -109,7 +109,7 @@ namespace ZalveLia.OPC.DA
             else if (capabilityGotten)
             {
                 //Write "Duration= jitter"
-                aRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IXL_TYPE_UINT32);
+                aRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUdint);
                 // Targets without the 16-bit capability only get DURATION, written as an unscaled
                 // whole number.
                 aRequest.VA = cmg_duration_VA;
@@ -786,7 +786,7 @@ namespace ZalveLia.OPC.DA
                 // The stop call can succeed at the transport level while the target answers
                 // ACK_RSP_4. That answer is mapped to E_ACCESSDENIED, and the request value and
                 // state monitoring are left unchanged.
-                if (theStop.RetCheck == EtcpRet.ACK_RSP_4)
+                if (theStop.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_RESTRICTED_ACCESS_DENIED)
                 {
                     Form1.OPCLog.Error("IsaComResThread: IP:" + hostName + " R:" + resourceNumber +
                     ", STOP RESOURCE ERROR: " + theStop.RetCheck);

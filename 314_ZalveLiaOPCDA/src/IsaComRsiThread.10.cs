@@ -643,7 +643,7 @@ namespace ZalveLia.OPC.DA
                 // A bad command reply is taken as a target without this request, and its
                 // capabilities default to zero; the logged version 4.12 is a fixed value, not read
                 // from the target.
-                if (theResourceGetCapabilities.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.BadCommand)
+                if (theResourceGetCapabilities.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                 {
                     // Even if the command GetResCapas returned a bad command ... then RMCmraInfo available = 0
                     uint RMCmraAvailableDefault = 0;

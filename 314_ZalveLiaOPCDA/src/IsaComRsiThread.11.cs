@@ -34,7 +34,7 @@ namespace ZalveLia.OPC.DA
       if ((theNetStream == null) || (br == null))
       {
         errNo = 0;
-        lastIxlRcError = IsaReturnedCheck.IXLRC_C_REQ_OR_L_REQ_Invalid_RSI_Client;
+        lastIxlRcError = IsaReturnedCheck.ISA_RC_INVALIDCNX;
         rsiStatus = RsiError.Rsi_Err_BadParameter;
         return false;
       }
@@ -62,7 +62,7 @@ namespace ZalveLia.OPC.DA
       lock (serialLock)
       {
         errNo = 0;
-        lastIxlRcError = IsaReturnedCheck.IXLRC_OK;
+        lastIxlRcError = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
         rsiStatus = RsiError.Rsi_Err_OK;
 
         try
@@ -252,7 +252,7 @@ namespace ZalveLia.OPC.DA
       if ((theNetStream == null) || (br == null))
       {
         errNo = 0;
-        lastIxlRcError = IsaReturnedCheck.IXLRC_C_REQ_OR_L_REQ_Invalid_RSI_Client;
+        lastIxlRcError = IsaReturnedCheck.ISA_RC_INVALIDCNX;
         rsiStatus = RsiError.Rsi_Err_BadParameter;
         return false;
       }
@@ -273,7 +273,7 @@ namespace ZalveLia.OPC.DA
       lock (serialLock)
       {
         errNo = 0;
-        lastIxlRcError = IsaReturnedCheck.IXLRC_OK;
+        lastIxlRcError = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
         rsiStatus = RsiError.Rsi_Err_OK;
 
         try

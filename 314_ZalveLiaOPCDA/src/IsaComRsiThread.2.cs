@@ -16,7 +16,7 @@ namespace ZalveLia.OPC.DA
             // The first queued request fixes the resource for the whole batch. Every request
             // combined into it below must target the same resource number.
             IsaRequest request = opcRequestVarList[0];
-            IEtcpToolboxElement addressSpaceElement = request.AddressSpaceElement;
+            ZalveLiaDaAddressSpaceElement addressSpaceElement = request.AddressSpaceElement;
             ushort theResNumber = ((ZalveLiaDaAddressSpaceElement)addressSpaceElement).IsaTargetResNb;
             ushort resNb = theResNumber;
             ReadWriteRequest writeRequestInElement = null;
@@ -183,7 +183,7 @@ namespace ZalveLia.OPC.DA
                     Form1.OPCLog.Error("isaComRsiThread :  R:" + theResNumber + ", ExecuteWriteRequest : WRITE ERROR (no exception) with the target: " + myWriteRequest.RetCheck);
 
                     // Treat the crc controller mismatch request error
-                    if(myWriteRequest.RetCheck == IsaReturnedCheck.RSI_RETCHK_CRC_MISMATCH)
+                    if(myWriteRequest.RetCheck == IsaReturnedCheck.ISA_RC_BADRDBCRC)
                     {
                         resourcesState[resNb] = IsaResourceState.IsaResStateLoading;
                     }
@@ -214,8 +214,8 @@ namespace ZalveLia.OPC.DA
                         request = opcRequestVarList[0];
                         request.Result = EnumResultCode.S_OK;
 
-                        IEtcpToolboxElement addrSpaceElement = request.AddressSpaceElement;
-                        uint theIxlType = ((ZalveLiaDaAddressSpaceElement)addrSpaceElement).IsaVarIXLSimpleType;
+                        ZalveLiaDaAddressSpaceElement addrSpaceElement = request.AddressSpaceElement;
+                        uint theIxlType = (uint)((ZalveLiaDaAddressSpaceElement)addrSpaceElement).IsaVarIXLSimpleType;
                         uint theVa = ((ZalveLiaDaAddressSpaceElement)addrSpaceElement).IsaVarVa;
 
                         // The lookup is by VA, so requests that share an address all report the
@@ -420,7 +420,7 @@ namespace ZalveLia.OPC.DA
                 return true;
             }
 
-            if(thePasswordCheck.RetCheck == IsaReturnedCheck.RSI_RETCHK_BAD_COMMAND)
+            if(thePasswordCheck.RetCheck == IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
             {
                 Form1.OPCLog.Warn("IsaComRsiThread: Target does not support Password");
                 return true;
@@ -693,7 +693,7 @@ namespace ZalveLia.OPC.DA
                 return;
             }
 
-            theRequest.Value = new ValueQT((byte)IsaResourceState.IsaResStateError, EnumQuality.BAD, DateTime.UtcNow);
+            theRequest.Value = new ValueQT((byte)IsaResourceState.IsaResStateUnknown, EnumQuality.BAD, DateTime.UtcNow);
 
             return;
         }

@@ -74,33 +74,33 @@ namespace ZalveLia.OPC.DA
             // appear only once in the table.
             if (targetIsV5_1 && (isCyleRunning != false) && (inMilliSeconds != false))
             {
-                rwRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)IsaVariableIXLSimpleType.INT8);
+                rwRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)IsaVariableIXLSimpleType.IsaSint);
                 rwRequest.VA = VAHasCyclicTask_17;
                 rwRequest.ValueBool = true;
                 writeRequest.Add(rwRequest.VA, rwRequest);
 
-                rwRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)IsaVariableIXLSimpleType.INT32);
+                rwRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)IsaVariableIXLSimpleType.IsaDint);
                 rwRequest.VA = VACycleTimeGoal_17;
                 rwRequest.ValueInt32 = (Int32)cycleTimeRequested;
                 writeRequest.Add(rwRequest.VA, rwRequest);
             }
             else if (targetIsV5_1 && (isCyleRunning != false) && (inMilliSeconds == false))
             {
-                rwRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)IsaVariableIXLSimpleType.INT8);
+                rwRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)IsaVariableIXLSimpleType.IsaSint);
                 rwRequest.VA = VAHasCyclicTask_17;
                 rwRequest.ValueBool = false;
                 writeRequest.Add(rwRequest.VA, rwRequest);
 
                 // This branch clears the cyclic-task flag so the target falls back to the max
                 // cycle time written next.
-                rwRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)IsaVariableIXLSimpleType.UINT32);
+                rwRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)IsaVariableIXLSimpleType.IsaUdint);
                 rwRequest.VA = VAMaxCycleTime_17;
                 rwRequest.ValueUInt32 = (UInt32)cycleTimeRequested;
                 writeRequest.Add(rwRequest.VA, rwRequest);
             }
             else if (targetIsV5_1)
             {
-                rwRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)IsaVariableIXLSimpleType.UINT32);
+                rwRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)IsaVariableIXLSimpleType.IsaUdint);
                 rwRequest.VA = VAMaxCycleTime_17;
                 rwRequest.ValueUInt32 = (UInt32)cycleTimeRequested;
                 writeRequest.Add(rwRequest.VA, rwRequest);

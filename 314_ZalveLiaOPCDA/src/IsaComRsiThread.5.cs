@@ -661,7 +661,7 @@ namespace ZalveLia.OPC.DA
                     {
                         // A protocol-problem reply is read as a target without password support;
                         // it is logged as a warning and the result stays S_OK.
-                        if (myRequest.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.CLN35_RET_PROBLEM_PROTOCOL)
+                        if (myRequest.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                         {
                             Form1.OPCLog.Warn("IsaComRsiThread: Target does not support Password, cannot change it");
                         }
@@ -683,7 +683,7 @@ namespace ZalveLia.OPC.DA
                         }
                         else
                         {
-                            if (myCheck.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.CLN35_RET_PROBLEM_PROTOCOL)
+                            if (myCheck.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                             {
                                 Form1.OPCLog.Warn("IsaComRsiThread: Target does not support Password");
                             }
@@ -743,7 +743,7 @@ namespace ZalveLia.OPC.DA
             }
             else
             {
-                if (myRequest.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.CLN35_RET_PROBLEM_PROTOCOL)
+                if (myRequest.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                 {
                     Form1.OPCLog.Warn("IsaComRsiThread: Target does not support Password");
                 }
@@ -764,7 +764,7 @@ namespace ZalveLia.OPC.DA
                 }
                 else
                 {
-                    if (myRequest.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.CLN35_RET_PROBLEM_PROTOCOL)
+                    if (myRequest.RetCheck == ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                     {
                         Form1.OPCLog.Warn("IsaComRsiThread: Target does not support Password");
                     }

@@ -244,7 +244,7 @@ namespace ZalveLia.OPC.DA
                 }
 
                 //**** Request conf reader to stop
-                if (opcRequestVarList.CommandStatus == OPC_STATUSII.OPC_STATUSMANUALABORT)
+                if (opcRequestVarList.CommandStatus == ThreadCommandStatus.KILLED)
                 {
                     confDownloaded = false;
                 }
@@ -261,7 +261,7 @@ namespace ZalveLia.OPC.DA
 
                     if (!allocSender.SendDownloadPouAlloc(myRsiStream, netRd, downlResNb, rsiChannel))
                     {
-                        if (allocSender.RetCheck == IsaReturnedCheck.ISAGCR_Checks_Don_tMatch)
+                        if (allocSender.RetCheck == IsaReturnedCheck.ISA_RC_BADRDBCRC)
                         {
                             Form1.OPCLog.Error("isaComRsiThread: R:" + downlResNb + ", DownloadProject : Project target name: " + targetName + " not the same as the target one");
                         }
@@ -281,7 +281,7 @@ namespace ZalveLia.OPC.DA
                 }
 
                 //**** Request conf reader to stop
-                if (opcRequestVarList.CommandStatus == OPC_STATUSII.OPC_STATUSMANUALABORT)
+                if (opcRequestVarList.CommandStatus == ThreadCommandStatus.KILLED)
                 {
                     updatesAllocSent = false;
                 }
@@ -383,7 +383,7 @@ namespace ZalveLia.OPC.DA
                 }
 
                 //Stop requested by OPC
-                if (opcRequestVarList.CommandStatus == OPC_STATUSII.OPC_STATUSMANUALABORT)
+                if (opcRequestVarList.CommandStatus == ThreadCommandStatus.KILLED)
                 {
                     pousSent = false;
                 }
@@ -413,7 +413,7 @@ namespace ZalveLia.OPC.DA
 
                     if (!linkSender.SendDownloadLink(myRsiStream, netRd, downlResNb, rsiChannel))
                     {
-                        if (linkSender.RetCheck == IsaReturnedCheck.ISAGCR_Checks_Don_tMatch)
+                        if (linkSender.RetCheck == IsaReturnedCheck.ISA_RC_BADRDBCRC)
                         {
                             Form1.OPCLog.Error("isaComRsiThread: R:" + downlResNb + ", DownloadProject : Project target name: " + targetName + " not the same as the target one");
                         }
@@ -688,7 +688,7 @@ namespace ZalveLia.OPC.DA
 
                 if (!linkSender.SendDownloadLink(myRsiStream, netRd, destResNumber, rsiChannel))
                 {
-                    if (linkSender.RetCheck == IsaReturnedCheck.ISAGCR_Checks_Don_tMatch)
+                    if (linkSender.RetCheck == IsaReturnedCheck.ISA_RC_BADRDBCRC)
                     {
                         Form1.OPCLog.Error("isaComRsiThread: DownloadNetRouting : Project target name: " + targetName + " not the same as the target one");
 

@@ -47,7 +47,7 @@ namespace ZalveLia.OPC.DA
             }
 
             // check TIC code mode for target
-            if (resDes.TargetCodeType != ZalveLiaCodeType.CodeType_TIC)
+            if (resDes.TargetCodeType != 1)
             {
                 Form1.OPCLog.Error("IsaComRsiThread: R:" + resId + ", Cannot Download Modification, Target is not in TIC code mode");
                 return false;
@@ -125,7 +125,7 @@ namespace ZalveLia.OPC.DA
             {
                 Form1.OPCLog.Error("isaComRsiThread: DOWNLOAD MODIFICATION ERROR, file not found : " + fileReportToRead);
             }
-            if (opcRequestVarList.CommandStatus == RsiCommandType.START_OFF)
+            if (opcRequestVarList.CommandStatus == ThreadCommandStatus.KILLED)
                 lineChangeOn = false;
 
             // step 1 : ON_LINE_CHANGE_CLEAN
@@ -143,7 +143,7 @@ namespace ZalveLia.OPC.DA
                     Log.InfoFine(Form1.OPCLog, "isaComRsiThread: R:" + resId + ", DownloadModification : CLEAN sent successfully");
                 }
             }
-            if (opcRequestVarList.CommandStatus == RsiCommandType.START_OFF)
+            if (opcRequestVarList.CommandStatus == ThreadCommandStatus.KILLED)
                 lineChangeStarted = false;
 
             // step 2 : ON_LINE_CHANGE_CRC_ADD
@@ -289,7 +289,7 @@ namespace ZalveLia.OPC.DA
                 if (!poufileMissing)
                     needToDownloadNewPou = true;
             }
-            if (opcRequestVarList.CommandStatus == RsiCommandType.START_OFF)
+            if (opcRequestVarList.CommandStatus == ThreadCommandStatus.KILLED)
                 needToDownloadNewPou = false;
 
             // step 4 : Check the datamap modification if the PoU check is OK
@@ -389,7 +389,7 @@ namespace ZalveLia.OPC.DA
                     }
                     allFileInDownloadLineList = !errorDetected;
             }
-            if (opcRequestVarList.CommandStatus == RsiCommandType.START_OFF)
+            if (opcRequestVarList.CommandStatus == ThreadCommandStatus.KILLED)
                 allFileInDownloadLineList = false;
             // step 6 : ACCEPT modifications on target if DLModify retained or CLEAN modifications if DLModify NOT retained and line change in progress
             bool downloadSuccess = false;
@@ -403,7 +403,7 @@ namespace ZalveLia.OPC.DA
 
                 if (!myRsiOnLineChangeAccept.SendOnLineChangeAccept(myRsiStream, netRd, resId, currentRsiChannel))
                 {
-                    if (myRsiOnLineChangeAccept.RetCheck == IsaReturnedCheck.DEL_CRC_ERROR)
+                    if (myRsiOnLineChangeAccept.RetCheck == IsaReturnedCheck.ISA_RC_BADRDBCRC)
                         Form1.OPCLog.Error("isaComRsiThread: DownloadModification : Project target name: " + targetName + " not the same as the target one");
                     else
                         Form1.OPCLog.Error("IsaComRsiThread: " + hostName + " R:" + resId + ", EtcpOnLineChangeAccept ERROR: " + myRsiOnLineChangeAccept.RetCheck);

@@ -20,7 +20,7 @@ namespace ZalveLia.OPC.DA
 	{
 		public ReadWriteRequest GetValueFromCache(IsaRequest nextRequest)
 		{
-			IsaVarType nextElementType = ((ZalveLiaDaAddressSpaceElement)(nextRequest.AddressSpaceElement)).IsaVarIXLSimpleType;
+			IsaVariableIXLSimpleType nextElementType = ((ZalveLiaDaAddressSpaceElement)(nextRequest.AddressSpaceElement)).IsaVarIXLSimpleType;
 			ushort bitPos = ((ZalveLiaDaAddressSpaceElement)(nextRequest.AddressSpaceElement)).BitFieldPosition;
 			ReadWriteRequest readRequest;
 			ushort resNumber = ((ZalveLiaDaAddressSpaceElement)(nextRequest.AddressSpaceElement)).IsaTargetResNb;
@@ -247,7 +247,7 @@ namespace ZalveLia.OPC.DA
                     Form1.OPCLog.Info("IsaComRsiThread: Target is password protected, password set OK to CMG :" + myRsiAddress);
                     targetAccessGranted = true;
                 }
-                else if (rsiPWDChk.RetCheck == IsaReturnedCheck.Not_Valid_For_Resource)
+                else if (rsiPWDChk.RetCheck == IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                 { // Seems the target cannot manage password
                     Form1.OPCLog.Warn("IsaComRsiThread: Target does not support Password : " + myRsiAddress);
                     targetAccessGranted = true;
@@ -310,7 +310,7 @@ namespace ZalveLia.OPC.DA
                 {
                     Form1.OPCLog.Info("IsaComRsiThread: Target is password protected, password set OK to IXD :" + myRsiAddress);
                 }
-                else if (rsiPWDChk.RetCheck == IsaReturnedCheck.Not_Valid_For_Resource)
+                else if (rsiPWDChk.RetCheck == IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                 { // Seems the target cannot manage password
                     Form1.OPCLog.Warn("IsaComRsiThread: Target does not support Password :" + myRsiAddress);
                 }
@@ -358,7 +358,7 @@ namespace ZalveLia.OPC.DA
 			{
 				// A target that cannot report its RDCC is treated as RDCC 4; on other errors
 				// targetRdcc keeps its previous value.
-				if (rsiGetRdcc.RetCheck == IsaReturnedCheck.Not_Valid_For_Resource)
+				if (rsiGetRdcc.RetCheck == IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
 				{ // Bridged device, assume version 4 RDCC
 					targetRdcc = 4;
 				}

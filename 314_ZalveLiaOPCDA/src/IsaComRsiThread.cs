@@ -471,7 +471,7 @@ namespace ZalveLia.OPC.DA
 						ExecuteWriteRequest();
 						break;
 					case EtcpRequestCode.IsaChangeLock:
-						bool success = ExecuteChangeLockRequest(theRequest);
+						bool success = ExecuteChangeLockRequest(theRequest) == EnumResultCode.S_OK;
 						if (!success)
 							result = EnumResultCode.E_FAIL;
 						break;
@@ -500,127 +500,127 @@ namespace ZalveLia.OPC.DA
 						ExecuteGetRunningVersion(theRequest);
 						break;
 					case EtcpRequestCode.IsaGetPouInfo:
-						bool bSuccess1 = ExecuteGetPouInfo(theRequest);
+						bool bSuccess1 = ExecuteGetPouInfo(theRequest) == EnumResultCode.S_OK;
 						if (!bSuccess1)
 							result = EnumResultCode.E_FAIL;
 						break;
 					case EtcpRequestCode.IsaSetToGetPouInfoByNumber:
-						bool bSuccess9b = ExecuteSetToGetPouInfoByNumber(theRequest);
+						bool bSuccess9b = ExecuteSetToGetPouInfoByNumber(theRequest) == EnumResultCode.S_OK;
 						if (!bSuccess9b)
 							result = EnumResultCode.E_FAIL;
 						break;
 					case EtcpRequestCode.IsaGetPouInfoByNumber:
-						bool bSuccess9 = ExecuteGetPouInfoByNumber(theRequest);
+						bool bSuccess9 = ExecuteGetPouInfoByNumber(theRequest) == EnumResultCode.S_OK;
 						if (!bSuccess9)
 							result = EnumResultCode.E_FAIL;
 						break;
 					case EtcpRequestCode.IsaHotRestartFreeze:
-						bool bSuccess2 = ExecuteHotRestartFreeze(theRequest);
+						bool bSuccess2 = ExecuteHotRestartFreeze(theRequest) == EnumResultCode.S_OK;
 						if (!bSuccess2)
 							result = EnumResultCode.E_FAIL;
 						break;
 					case EtcpRequestCode.IsaHotRestartRestore:
-						bool bSuccess3 = ExecuteHotRestartRestore(theRequest);
+						bool bSuccess3 = ExecuteHotRestartRestore(theRequest) == EnumResultCode.S_OK;
 						if (!bSuccess3)
 							result = EnumResultCode.E_FAIL;
 						break;
 					case EtcpRequestCode.IsaDownloadProject:
-						bool bSuccess4 = ExecuteDownloadProject(theRequest, false);
+						bool bSuccess4 = ExecuteDownloadProject(theRequest, false) == EnumResultCode.S_OK;
 						if (!bSuccess4)
 							result = EnumResultCode.E_FAIL;
 						break;
                 case EtcpRequestCode.IsaDownloadProjectAndSave:
-                    bool bSuccessProjectSave = ExecuteDownloadProject(theRequest, true);
+                    bool bSuccessProjectSave = ExecuteDownloadProject(theRequest, true) == EnumResultCode.S_OK;
                     if (!bSuccessProjectSave)
                         result = EnumResultCode.E_FAIL;
                     break;
                 case EtcpRequestCode.IsaDownloadModification:
-						bool bSuccess5 = ExecuteDownloadModification(theRequest, false);
+						bool bSuccess5 = ExecuteDownloadModification(theRequest, false) == EnumResultCode.S_OK;
 						if (!bSuccess5)
 							result = EnumResultCode.E_FAIL;
 						break;
                case EtcpRequestCode.IsaDownloadModificationAndSave:
-                  bool bSuccessModifSave = ExecuteDownloadModification(theRequest, true);
+                  bool bSuccessModifSave = ExecuteDownloadModification(theRequest, true) == EnumResultCode.S_OK;
                   if (!bSuccessModifSave)
                   result = EnumResultCode.E_FAIL;
                   break;
 					case EtcpRequestCode.IsaDownloadSymbolTable:
-						bool bSuccess6 = ExecuteDownloadSymbolTable(theRequest);
+						bool bSuccess6 = ExecuteDownloadSymbolTable(theRequest) == EnumResultCode.S_OK;
 						if (!bSuccess6)
 							result = EnumResultCode.E_FAIL;
 						break;
                case EtcpRequestCode.IsaDownloadEmbeddedZipSource:
-                  bool bSucessEmbeddedSource = ExecuteDownloadEmbeddedSourceFile(theRequest);
+                  bool bSucessEmbeddedSource = ExecuteDownloadEmbeddedSourceFile(theRequest) == EnumResultCode.S_OK;
                   if(!bSucessEmbeddedSource)
                      result = EnumResultCode.E_FAIL;
                   break;
 					case EtcpRequestCode.IsaUploadFiles:
-						bool bSuccess11 = ExecuteUploadFiles(theRequest);
+						bool bSuccess11 = ExecuteUploadFiles(theRequest) == EnumResultCode.S_OK;
 						if (!bSuccess11)
 							result = EnumResultCode.E_FAIL;
 						break;
                case EtcpRequestCode.IsaSetToGetResourceBreakList:
-                  bool bSuccessBreakSetIndicationRequest = ExecuteSetToGetBreakpointList(theRequest);
+                  bool bSuccessBreakSetIndicationRequest = ExecuteSetToGetBreakpointList(theRequest) == EnumResultCode.S_OK;
                   if(!bSuccessBreakSetIndicationRequest)
                      result = EnumResultCode.E_FAIL;
                   break;
                case EtcpRequestCode.IsaGetResourceBreakList:
-                  bool bSuccessBreakGetListRequest = ExecuteGetBreakpointList(theRequest);
+                  bool bSuccessBreakGetListRequest = ExecuteGetBreakpointList(theRequest) == EnumResultCode.S_OK;
                   if(!bSuccessBreakGetListRequest)
                      result = EnumResultCode.E_FAIL;
                   break;
                case EtcpRequestCode.IsaGetLockList:
-                  bool bSuccessGetLockListRequest = ExecuteGetLockList(theRequest);
+                  bool bSuccessGetLockListRequest = ExecuteGetLockList(theRequest) == EnumResultCode.S_OK;
                   if(!bSuccessGetLockListRequest)
                      result = EnumResultCode.E_FAIL;
                   break;
                case EtcpRequestCode.IsaSetCycleTime:
-                  bool bSuccessSetCycleTime = ExecuteSetCycleTime(theRequest);
+                  bool bSuccessSetCycleTime = ExecuteSetCycleTime(theRequest) == EnumResultCode.S_OK;
                   if(!bSuccessSetCycleTime)
                      result = EnumResultCode.E_FAIL;
                   break;
                case EtcpRequestCode.IsaGetResourceCallStack:
-                  bool bSuccessCallStack = ExecuteGetCallStack(theRequest);
+                  bool bSuccessCallStack = ExecuteGetCallStack(theRequest) == EnumResultCode.S_OK;
                   if(!bSuccessCallStack)
                     result = EnumResultCode.E_FAIL;
                   break;
                case EtcpRequestCode.IsaSetBreakpoint:
-                  bool bSuccessBreakSetRequest = ExecuteSetBreakpoint(theRequest);
+                  bool bSuccessBreakSetRequest = ExecuteSetBreakpoint(theRequest) == EnumResultCode.S_OK;
                   if(!bSuccessBreakSetRequest)
                      result = EnumResultCode.E_FAIL;
                   break;
                case EtcpRequestCode.IsaRemoveBreakpoint:
-                  bool bSuccessBreakDeleteRequest = ExecuteRemoveBreakpoint(theRequest);
+                  bool bSuccessBreakDeleteRequest = ExecuteRemoveBreakpoint(theRequest) == EnumResultCode.S_OK;
                   if(!bSuccessBreakDeleteRequest)
                      result = EnumResultCode.E_FAIL;
                   break;
                case EtcpRequestCode.IsaRemoveAllBreakpoint:
-                  bool bSuccessBreakDelAllRequest = ExecuteRemoveAllBreakpoint(theRequest);
+                  bool bSuccessBreakDelAllRequest = ExecuteRemoveAllBreakpoint(theRequest) == EnumResultCode.S_OK;
                   if(!bSuccessBreakDelAllRequest)
                      result = EnumResultCode.E_FAIL;
                   break;
                case EtcpRequestCode.IsaStepCommand:
-                  bool bStepRequestSuccess = ExecuteStepCommand(theRequest);
+                  bool bStepRequestSuccess = ExecuteStepCommand(theRequest) == EnumResultCode.S_OK;
                   if(!bStepRequestSuccess)
                      result = EnumResultCode.E_FAIL;
                   break;
                case EtcpRequestCode.IsaRestoreResource:
-                  bool bSuccess7 = ExecuteRestoreResource(theRequest);
+                  bool bSuccess7 = ExecuteRestoreResource(theRequest) == EnumResultCode.S_OK;
                   if (!bSuccess7)
                      result = EnumResultCode.E_FAIL;
                   break;
                case EtcpRequestCode.IsaSaveResourceCode:
-                  bool bSaveSuccess = ExecuteSaveResourceCode(theRequest);
+                  bool bSaveSuccess = ExecuteSaveResourceCode(theRequest) == EnumResultCode.S_OK;
                   if (!bSaveSuccess)
                      result = EnumResultCode.E_FAIL;
                   break;
                case EtcpRequestCode.IsaStartResource:
-                  bool bSuccess8 = ExecuteStartResource(theRequest);
+                  bool bSuccess8 = ExecuteStartResource(theRequest) == EnumResultCode.S_OK;
                   if (!bSuccess8)
                      result = EnumResultCode.E_FAIL;
                   break;
 					case EtcpRequestCode.IsaStopResource:
-						bool bSuccessStop = ExecuteStopResource(theRequest);
+						bool bSuccessStop = ExecuteStopResource(theRequest) == EnumResultCode.S_OK;
 						if (!bSuccessStop)
 							result = EnumResultCode.E_FAIL;
 						break;
@@ -839,7 +839,7 @@ namespace ZalveLia.OPC.DA
 					// NACK_MISMATCH puts the resource back into the loading state instead of
 					// flagging a communication error. Any other failure sets resourcesCommError
 					// for this resource.
-					if (myReadRequest.RetCheck == IsaReturnedCheck.NACK_MISMATCH)
+					if (myReadRequest.RetCheck == IsaReturnedCheck.ISA_RC_BADKERSTATE)
 					{
 						resourcesState[resourceNb] = IsaResourceState.IsaResStateLoading;
 					}

@@ -96,7 +96,7 @@ namespace ZalveLia.OPC.DA
     protected bool  isRestAccessOwnedManual = false;
 
     // Added for Persistent Events
-    protected IsaReturnedCheck                  lastIxlRcError = IsaReturnedCheck.IxlAppSDbOK;
+    protected IsaReturnedCheck                  lastIxlRcError = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
 
     private IClient                             _ixlClient = null;
     private IConnectionProvider                 _ixlConnectionProvider = null;
@@ -311,7 +311,7 @@ namespace ZalveLia.OPC.DA
         PingRetries = userParams.PingRetries;
 
         errNo = 0;
-        lastIxlRcError = IsaReturnedCheck.IxlAppSDbOK;
+        lastIxlRcError = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
         etcpStatus = EtcpError.Etcp_Err_OK;
 
         TIME_T_REF = new DateTime(1970, 1, 1);
@@ -348,7 +348,7 @@ namespace ZalveLia.OPC.DA
         if ((theNetStream == null) || (br == null))
         {
           errNo = 0;
-          lastIxlRcError = IsaReturnedCheck.IxlBadObject;
+          lastIxlRcError = IsaReturnedCheck.ISA_RC_BADPARAM;
           etcpStatus = EtcpError.Etcp_Err_BadParameter;
           return false;   
         }
@@ -357,7 +357,7 @@ namespace ZalveLia.OPC.DA
         // Status fields are reset before each exchange, so an error from an earlier dialog is not
         // reported for this one.
         errNo = 0;
-        lastIxlRcError = IsaReturnedCheck.IxlAppSDbOK;
+        lastIxlRcError = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
         etcpStatus = EtcpError.Etcp_Err_OK;
 
         try
@@ -403,7 +403,7 @@ namespace ZalveLia.OPC.DA
               etcpStatus = EtcpError.Etcp_Err_RxGenericError;
               isSuccess = false;
             }
-            if (rxBody.Rc_Trc != IsaReturnedCheck.IxlAppSDbOK)
+            if (rxBody.Rc_Trc != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
             {
               etcpStatus = EtcpError.Etcp_Err_RxBadRetCheck;
               isSuccess = false;
@@ -458,14 +458,14 @@ namespace ZalveLia.OPC.DA
         if ((theNetStream == null) || (br == null))
         {
           errNo = 0;
-          lastIxlRcError = IsaReturnedCheck.IxlBadObject;
+          lastIxlRcError = IsaReturnedCheck.ISA_RC_BADPARAM;
           etcpStatus = EtcpError.Etcp_Err_BadParameter;
           return false;   
         }
         
 
         errNo = 0;
-        lastIxlRcError = IsaReturnedCheck.IxlAppSDbOK;
+        lastIxlRcError = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
         etcpStatus = EtcpError.Etcp_Err_OK;
 
         try
@@ -510,7 +510,7 @@ namespace ZalveLia.OPC.DA
               etcpStatus = EtcpError.Etcp_Err_RxGenericError;
               isSuccess = false;            
             }
-            if (rxBody.Rc_Trc != IsaReturnedCheck.IxlAppSDbOK)
+            if (rxBody.Rc_Trc != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
             {
               etcpStatus = EtcpError.Etcp_Err_RxBadRetCheck;
               isSuccess = false;            
@@ -1298,7 +1298,7 @@ namespace ZalveLia.OPC.DA
         errNo = 0;
         // The CIP variants record the return check in retCheck, not in lastIxlRcError, so
         // LastIxlRcError does not reflect these dialogs.
-        retCheck = IsaReturnedCheck.IxlAppSDbOK;
+        retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
         etcpStatus = EtcpError.Etcp_Err_OK;
 
         try
@@ -1341,7 +1341,7 @@ namespace ZalveLia.OPC.DA
                 etcpStatus = EtcpError.Etcp_Err_RxGenericError;
                 isSuccess = false;
               }
-              if (rxBody.Rc_Trc != IsaReturnedCheck.IxlAppSDbOK)
+              if (rxBody.Rc_Trc != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
               {
                 etcpStatus = EtcpError.Etcp_Err_RxBadRetCheck;
                 isSuccess = false;
@@ -1401,7 +1401,7 @@ namespace ZalveLia.OPC.DA
         var isSuccess = true;
 
         errNo = 0;
-        retCheck = IsaReturnedCheck.IxlAppSDbOK;
+        retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
         etcpStatus = EtcpError.Etcp_Err_OK;
 
         try
@@ -1443,7 +1443,7 @@ namespace ZalveLia.OPC.DA
                 etcpStatus = EtcpError.Etcp_Err_RxGenericError;
                 isSuccess = false;
               }
-              if (rxBody.Rc_Trc != IsaReturnedCheck.IxlAppSDbOK)
+              if (rxBody.Rc_Trc != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
               {
                 etcpStatus = EtcpError.Etcp_Err_RxBadRetCheck;
                 isSuccess = false;

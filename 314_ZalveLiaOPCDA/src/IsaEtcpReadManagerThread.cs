@@ -11,7 +11,7 @@ using System.Collections.Generic;
 
 namespace ZalveLia.OPC.DA
 {
-    class IsaEtcpReadManagerThread : IsaComThread 
+    partial class IsaEtcpReadManagerThread : IsaComThread 
 	{
 		private ushort resourceNumber; 
 		private int clientCycleTime;
@@ -101,7 +101,7 @@ namespace ZalveLia.OPC.DA
 			aCreator.PersistETCPResourceCommunicationThread(myCommThread, inputListOfOthersRequest);
 			
 
-			theConfigCmgThread.ReconnectEvent += new ReconnectEventHandler(ReconnectLinkEvent); 
+			theConfigCmgThread.ReconnectEvent += new IsaComCmgThread.ReconnectEventHandler(ReconnectLinkEvent); 
 
 		} // Constructor
 
@@ -136,7 +136,7 @@ namespace ZalveLia.OPC.DA
                 vmCycleTime = new TimeSpan(10000*defaultVmCycleTime_ms);
 
                 readProcTime = new DurationStats(defaultVmCycleTime_ms);
-				ReadWriteRequest vaForLockRequestReady = new ReadWriteRequest(IsaVariableIXLSimpleType.UNKNOWN);
+				ReadWriteRequest vaForLockRequestReady = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUnknown);
 				vaForLockRequestReady.VA = ISA_VA_SPECIAL_FOR_LOCK;
 				vmTimeBaseMicrosec = false;
 				bool isPreviousOneMinuteFull = false;
@@ -240,11 +240,11 @@ namespace ZalveLia.OPC.DA
 						while (opcRequestVarList.Count > 0)
 						{
 							IsaRequest theFirstRequest = opcRequestVarList[0];
-							if (theFirstRequest.IsaTransactionType == IsaRequest.EtcpRequestCode.IsaRead)
+							if (theFirstRequest.IsaTransactionType == EtcpRequestCode.IsaRead)
 							{
 								AnswerReadRequest();
 							}	
-							else if (theFirstRequest.IsaTransactionType == IsaRequest.EtcpRequestCode.IsaGetLock)
+							else if (theFirstRequest.IsaTransactionType == EtcpRequestCode.IsaGetLock)
 							{
 								AnswerGetLockRequest(vaForLockRequestReady);
 							}
@@ -347,7 +347,7 @@ namespace ZalveLia.OPC.DA
             if(client != null)
             {
                 IIsaNetworkStream myIsaNetworkStream = client.GetIsaNetworkStream();
-                myIsaNetworkStream.ReadHeaderFromNet(br, theRxHeader, (int)resourceNumber);
+                myIsaNetworkStream.ReadHeaderFromNet(br, theRxHeader, (ushort)resourceNumber);
             }
 		}
 
@@ -428,7 +428,7 @@ namespace ZalveLia.OPC.DA
 			try
 			{
 				IsaRequest theCurrentRequest;
-				ReadWriteRequest  cacheReadRequest     = new ReadWriteRequest(IsaVariableIXLSimpleType.UNKNOWN);
+				ReadWriteRequest  cacheReadRequest     = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUnknown);
 				UInt32            numberOfMessage      = 0;
                 // The maximum VA is refreshed from the communication thread on every call, because
                 // a reconnect can change it.
@@ -440,7 +440,7 @@ namespace ZalveLia.OPC.DA
 					// variableRegistered reads. The outer loop in Run then dispatches the next
 					// kind.
 					for (; (opcRequestVarList.Count > 0 && (numberOfMessage < variableRegistered) ) &&
-						   opcRequestVarList[0].IsaTransactionType == IsaRequest.EtcpRequestCode.IsaRead; 
+						   opcRequestVarList[0].IsaTransactionType == EtcpRequestCode.IsaRead; 
 						numberOfMessage++)
 					{
 						theCurrentRequest = opcRequestVarList[0];
@@ -627,7 +627,7 @@ namespace ZalveLia.OPC.DA
 		private void AnswerGetLockRequest(ReadWriteRequest theVaForLockRequest)
 		{
 			IsaRequest theCurrentRequest;
-			ReadWriteRequest cacheLockRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.UNKNOWN);
+			ReadWriteRequest cacheLockRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUnknown);
 			
 			theCurrentRequest = opcRequestVarList[0];
 			// The rate is taken from the first lock request only and applies to the whole run of
@@ -636,7 +636,7 @@ namespace ZalveLia.OPC.DA
 
 			while ((opcRequestVarList.Count > 0) && 
 				   (opcRequestVarList[0].IsaTransactionType ==
-				    IsaRequest.EtcpRequestCode.IsaGetLock))
+				    EtcpRequestCode.IsaGetLock))
 			{
 				theCurrentRequest = opcRequestVarList[0];
 				// Find the cache
@@ -734,12 +734,12 @@ namespace ZalveLia.OPC.DA
 		private void AnswerAllOtherRequest()
 		{
 			while ((opcRequestVarList.Count > 0)              && 
-				(opcRequestVarList[0].IsaTransactionType != IsaRequest.EtcpRequestCode.IsaGetLock) && 
-				(opcRequestVarList[0].IsaTransactionType != IsaRequest.EtcpRequestCode.IsaRead)
+				(opcRequestVarList[0].IsaTransactionType != EtcpRequestCode.IsaGetLock) && 
+				(opcRequestVarList[0].IsaTransactionType != EtcpRequestCode.IsaRead)
 				)
 			{
 				IsaRequest theCurrentRequest = opcRequestVarList[0];
-				if (theCurrentRequest.IsaTransactionType == IsaRequest.EtcpRequestCode.IsaReadPerMinute)
+				if (theCurrentRequest.IsaTransactionType == EtcpRequestCode.IsaReadPerMinute)
 				{
 					theCurrentRequest.Value     = new ValueQT(totalReadRequestCountInLastMinute,
 						EnumQuality.GOOD,
@@ -750,7 +750,7 @@ namespace ZalveLia.OPC.DA
 					theCurrentRequest.Complete();
 					opcRequestVarList.RemoveAt(0);
 				}
-				else if (theCurrentRequest.IsaTransactionType == IsaRequest.EtcpRequestCode.IsaReadProcessingCapacity)
+				else if (theCurrentRequest.IsaTransactionType == EtcpRequestCode.IsaReadProcessingCapacity)
 				{
 					double average = 0;
 					// Load percent is average processing time over the fastest client interval. 20
@@ -773,7 +773,7 @@ namespace ZalveLia.OPC.DA
 					opcRequestVarList.RemoveAt(0);
 				}
 				else if (theCurrentRequest.IsaTransactionType ==
-					IsaRequest.EtcpRequestCode.IsaCommUsage)
+					EtcpRequestCode.IsaCommUsage)
 				{
 					DurationStats comStats = myCommThread.CommunicationStats;
 					float average = 0;
@@ -795,7 +795,7 @@ namespace ZalveLia.OPC.DA
 
 				}
 				else if (theCurrentRequest.IsaTransactionType ==
-						IsaRequest.EtcpRequestCode.IsaMaxMessagePerMinute)
+						EtcpRequestCode.IsaMaxMessagePerMinute)
 				{
 
 					UInt32 value = Convert.ToUInt32(lastMaxMessagePerMinute);
@@ -810,7 +810,7 @@ namespace ZalveLia.OPC.DA
 					opcRequestVarList.RemoveAt(0);
 				}
 				else if (theCurrentRequest.IsaTransactionType ==
-					IsaRequest.EtcpRequestCode.IsaReadCommQueueOverflow)
+					EtcpRequestCode.IsaReadCommQueueOverflow)
 				{
 					theCurrentRequest.Value     = new ValueQT((Int32)myOutReadRequestQueue.OverflowPercentage,
 						EnumQuality.GOOD,
@@ -822,7 +822,7 @@ namespace ZalveLia.OPC.DA
 					opcRequestVarList.RemoveAt(0);
 				}
                 else if (theCurrentRequest.IsaTransactionType ==
-                    IsaRequest.EtcpRequestCode.IsaGetCompileDate)
+                    EtcpRequestCode.IsaGetCompileDate)
                 {
                     ushort theGetResNb = theCurrentRequest.AddressSpaceElement.IsaTargetResNb;
                     string theGetIp    = theCurrentRequest.AddressSpaceElement.IsaTargetIp;
@@ -835,7 +835,7 @@ namespace ZalveLia.OPC.DA
                     {
                         Isa5Loader.Str_rdcc dataFromTable = (Isa5Loader.Str_rdcc)(Isa5Loader.resourceRdccTable[theIpAndResNb]);
                         // The stored date is a count of seconds from the loader's TIME_T_REF.
-                        DateTime time = Isa5Loader.TIME_T_REF.AddSeconds((double)dataFromTable.date);
+                        DateTime time = TIME_T_REF.AddSeconds((double)dataFromTable.date);
                         theCurrentRequest.Value = new ValueQT(time, EnumQuality.GOOD, DateTime.UtcNow);
                     }
                     else
@@ -849,7 +849,7 @@ namespace ZalveLia.OPC.DA
                     opcRequestVarList.RemoveAt(0);
                 }
                 else if (theCurrentRequest.IsaTransactionType ==
-                    IsaRequest.EtcpRequestCode.IsaGetCompileCrc)
+                    EtcpRequestCode.IsaGetCompileCrc)
                 {
                     ushort theGetResNb = theCurrentRequest.AddressSpaceElement.IsaTargetResNb;
                     string theGetIp = theCurrentRequest.AddressSpaceElement.IsaTargetIp;
@@ -872,7 +872,7 @@ namespace ZalveLia.OPC.DA
                     opcRequestVarList.RemoveAt(0);
                 }
                 else if (theCurrentRequest.IsaTransactionType ==
-                    IsaRequest.EtcpRequestCode.IsaGetCompileVersion)
+                    EtcpRequestCode.IsaGetCompileVersion)
                 {
                     ushort theGetResNb = theCurrentRequest.AddressSpaceElement.IsaTargetResNb;
                     string theGetIp = theCurrentRequest.AddressSpaceElement.IsaTargetIp;
@@ -896,7 +896,7 @@ namespace ZalveLia.OPC.DA
                     opcRequestVarList.RemoveAt(0);
                 }
                 else if (theCurrentRequest.IsaTransactionType ==
-                    IsaRequest.EtcpRequestCode.IsaGetDownloadResFile)
+                    EtcpRequestCode.IsaGetDownloadResFile)
                 {
                     Hashtable fileNamesList = myCmgThread.CurrentDownloadedResourceFileNames;
                     if (fileNamesList.Contains(resourceNumber))
@@ -914,7 +914,7 @@ namespace ZalveLia.OPC.DA
                     opcRequestVarList.RemoveAt(0);
                 }
                 else if (theCurrentRequest.IsaTransactionType ==
-                    IsaRequest.EtcpRequestCode.IsaGetDownloadResPercentage)
+                    EtcpRequestCode.IsaGetDownloadResPercentage)
                 {
                     Hashtable filePercentsList = myCmgThread.CurrentDownloadedResourceFilePercents;
                     if (filePercentsList.Contains(resourceNumber))
@@ -932,7 +932,7 @@ namespace ZalveLia.OPC.DA
                     opcRequestVarList.RemoveAt(0);
                 }
                 else if (theCurrentRequest.IsaTransactionType ==
-                    IsaRequest.EtcpRequestCode.IsaGetDownloadProjectFile)
+                    EtcpRequestCode.IsaGetDownloadProjectFile)
                 {
                     theCurrentRequest.Value = new ValueQT(myCmgThread.CurrentDownloadedProjectFileName, EnumQuality.GOOD, DateTime.UtcNow);
                     theCurrentRequest.Result = EnumResultCode.S_OK;
@@ -940,14 +940,14 @@ namespace ZalveLia.OPC.DA
                     opcRequestVarList.RemoveAt(0);
                 }
                 else if (theCurrentRequest.IsaTransactionType ==
-                    IsaRequest.EtcpRequestCode.IsaGetDownloadProjectPercentage)
+                    EtcpRequestCode.IsaGetDownloadProjectPercentage)
                 {
                     theCurrentRequest.Value = new ValueQT(myCmgThread.CurrentDownloadedProjectFilePercent, EnumQuality.GOOD, DateTime.UtcNow);
                     theCurrentRequest.Result = EnumResultCode.S_OK;
                     theCurrentRequest.Complete();
                     opcRequestVarList.RemoveAt(0);
                 }
-				else if (theCurrentRequest.IsaTransactionType == IsaRequest.EtcpRequestCode.IsaGetCycleTime)
+				else if (theCurrentRequest.IsaTransactionType == EtcpRequestCode.IsaGetCycleTime)
 				{
 					ExecuteGetCycleTime(theCurrentRequest);
 					theCurrentRequest.Result = EnumResultCode.S_OK;
@@ -956,7 +956,7 @@ namespace ZalveLia.OPC.DA
 					opcRequestVarList.RemoveAt(0);
 
 				}
-				else if (theCurrentRequest.IsaTransactionType == IsaRequest.EtcpRequestCode.IsaGetCurrentBreakFBname)
+				else if (theCurrentRequest.IsaTransactionType == EtcpRequestCode.IsaGetCurrentBreakFBname)
 				{
 					ExecuteGetBreakFbName(theCurrentRequest);
 					theCurrentRequest.Result = EnumResultCode.S_OK;
@@ -1095,11 +1095,11 @@ namespace ZalveLia.OPC.DA
 				ReadWriteRequest addInCacheIndirectRequest = null;
 				if (targetIsMemoryLarge)
 				{
-					addInCacheIndirectRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.INT_64_UNSIGN);
+					addInCacheIndirectRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUlint);
 				}
 				else
 				{
-					addInCacheIndirectRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.INT_16_UNSIGN);
+					addInCacheIndirectRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUint);
 				}
 				addInCacheIndirectRequest.VA        = indirectVa;
 				addInCacheIndirectRequest.Quality   = EnumQuality.BAD_WAITING_FOR_INITIAL_DATA;
@@ -1127,7 +1127,7 @@ namespace ZalveLia.OPC.DA
 		private void HandleRequestOverflow()
 		{
 			IsaRequest  theCurrentRequest;
-			ReadWriteRequest  cacheReadRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.UNKNOWN);
+			ReadWriteRequest  cacheReadRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUnknown);
             UInt32 theRequestedVa;
             bool isLocked;
 			
@@ -1169,11 +1169,11 @@ namespace ZalveLia.OPC.DA
                                 cacheReadRequest.Size = 4;
                             }
 						}
-						if (theCurrentRequest.IsaTransactionType == IsaRequest.EtcpRequestCode.IsaRead)
+						if (theCurrentRequest.IsaTransactionType == EtcpRequestCode.IsaRead)
 						{
 							GiveAnAnswerToOpcServer(theCurrentRequest, cacheReadRequest);
 						}
-						else if (theCurrentRequest.IsaTransactionType == IsaRequest.EtcpRequestCode.IsaGetLock)
+						else if (theCurrentRequest.IsaTransactionType == EtcpRequestCode.IsaGetLock)
 						{
 							isLocked = false;
 							if (myReadRequestCache.IsInCacheVA(theRequestedVa))
@@ -1185,7 +1185,7 @@ namespace ZalveLia.OPC.DA
 					}
 					else
 					{
-						if (theCurrentRequest.IsaTransactionType == IsaRequest.EtcpRequestCode.IsaGetLock) // Lock access
+						if (theCurrentRequest.IsaTransactionType == EtcpRequestCode.IsaGetLock) // Lock access
 						{
 							theCurrentRequest.Value = new ValueQT(0, EnumQuality.BAD_DEVICE_FAILURE, DateTime.UtcNow);
 						} 
@@ -1458,7 +1458,7 @@ namespace ZalveLia.OPC.DA
 				} // if AskSystemVariableValue
 			}
 
-			opcRequestVarList.CommandStatus = IsaRequest.ThreadCommandStatus.IDLE;
+			opcRequestVarList.CommandStatus = ThreadCommandStatus.IDLE;
 		}
 
 		private void ExecuteGetBreakFbName(IsaRequest theRequest)

@@ -13,5 +13,14 @@ namespace ZalveLia.OPC.DA
         }
 
         virtual internal EtcpRequestCode IsaTransactionType { get; set; }
+
+        /// <summary>
+        /// The element of the request as the server creates it (MyCreator makes every element a
+        /// ZalveLiaDaAddressSpaceElement), so the server's item fields can be read on it.
+        /// </summary>
+        public new ZalveLiaDaAddressSpaceElement AddressSpaceElement
+        {
+            get { return (ZalveLiaDaAddressSpaceElement)base.AddressSpaceElement; }
+        }
     }
 }

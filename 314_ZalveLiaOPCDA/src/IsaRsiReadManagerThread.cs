@@ -10,7 +10,7 @@ namespace ZalveLia.OPC.DA {
     using log4net;
 
     // This object as two tasks; manage the read cache, and execute the request from the OPC Server queue.
-    internal class IsaRsiReadManagerThread : IsaComThread {
+    internal partial class IsaRsiReadManagerThread : IsaComThread {
         private const uint ISA_SYSVA_TCYCYCTIME  = 268; // so called "system.ismapi.varwrite.tcycctime"
         private const uint ISA_SYSVA_CYCTIMEBASE = 364; // so called "system.ismapi.varwrite.cycctimebase"
         private const uint ISA_SYSVA_MICROTCYCYCTIME = 372; // so called "system.ismapi.varwrite.microtcycctime"
@@ -183,7 +183,7 @@ namespace ZalveLia.OPC.DA {
             // One request object per resource is shared by every lock refresh, so the queue can
             // refuse a second copy while one is still pending.
             foreach (ResourceDescriptor resDesc in resInProject) {
-                var tmpReadRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)P3_UBID.BYTE);
+                var tmpReadRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUsint);
                 tmpReadRequest.VA = 0xFAFAFAFA;
                 resourceLockListRequests.Add(resDesc.ResNumber, tmpReadRequest);
             }
@@ -229,7 +229,7 @@ namespace ZalveLia.OPC.DA {
             Form1.OPCLog.Info("IsaRsiReadManagerThread: STARTED : " + hostName);
             opcRequestVarList.MutexThreadEnd.WaitOne();
             try {
-                var dummyRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)P3_UBID.BYTE);
+                var dummyRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUsint);
                 Boolean firstTime = true;
 
                 
@@ -413,7 +413,7 @@ namespace ZalveLia.OPC.DA {
         /// set here. Every request is still completed with S_OK so no client call is left hanging.
         /// </summary>
         private void HandleRequestOverflow() {
-            var answer = new ReadWriteRequest((IsaVariableIXLSimpleType)P3_UBID.BYTE);
+            var answer = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUsint);
 
             lock (opcRequestVarList.AcquireLock()) {
                 // There is too much request.  Empty the queue with an error
@@ -475,7 +475,7 @@ namespace ZalveLia.OPC.DA {
             readProcTime.BeginCommUsage();
 
             try {
-                ReadWriteRequest answer = new ReadWriteRequest((IsaVariableIXLSimpleType)P3_UBID.BYTE);
+                ReadWriteRequest answer = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaUsint);
 
                 UInt32 readRequestCount = 0;
 
@@ -824,7 +824,7 @@ namespace ZalveLia.OPC.DA {
                     tmpHost += ",";
                     tmpHost += theResNumber.ToString(CultureInfo.InvariantCulture);
                     if (Isa5Loader.resourceRdccTable.Contains(tmpHost)) {
-                        var aRdccInfo = (Str_rdcc)Isa5Loader.resourceRdccTable[tmpHost];
+                        var aRdccInfo = (Isa5Loader.Str_rdcc)Isa5Loader.resourceRdccTable[tmpHost];
                         // The stored compile date is a count of seconds added to TIME_T_REF.
                         var rdccDate = TIME_T_REF.AddSeconds(aRdccInfo.date);
                         aRequest.Value = new Softing.OPCToolbox.ValueQT(rdccDate, Softing.OPCToolbox.EnumQuality.GOOD, DateTime.UtcNow);
@@ -851,7 +851,7 @@ namespace ZalveLia.OPC.DA {
                     tmpHost += ",";
                     tmpHost += theResNumber.ToString(CultureInfo.InvariantCulture);
                     if (Isa5Loader.resourceRdccTable.Contains(tmpHost)) {
-                        var aRdccInfo = (Str_rdcc)Isa5Loader.resourceRdccTable[tmpHost];
+                        var aRdccInfo = (Isa5Loader.Str_rdcc)Isa5Loader.resourceRdccTable[tmpHost];
                         aRequest.Value = new Softing.OPCToolbox.ValueQT(aRdccInfo.crc_rdcc, Softing.OPCToolbox.EnumQuality.GOOD, DateTime.UtcNow);
                     }
                     else {
@@ -874,7 +874,7 @@ namespace ZalveLia.OPC.DA {
                     tmpHost += ",";
                     tmpHost += theResNumber.ToString(CultureInfo.InvariantCulture);
                     if (Isa5Loader.resourceRdccTable.Contains(tmpHost)) {
-                        var aRdccInfo = (Str_rdcc)Isa5Loader.resourceRdccTable[tmpHost];
+                        var aRdccInfo = (Isa5Loader.Str_rdcc)Isa5Loader.resourceRdccTable[tmpHost];
                         aRequest.Value = new Softing.OPCToolbox.ValueQT(aRdccInfo.vers, Softing.OPCToolbox.EnumQuality.GOOD, DateTime.UtcNow);
                     }
                     else {
@@ -1066,10 +1066,10 @@ namespace ZalveLia.OPC.DA {
                 // The pointer entry is typed DINT on large-memory targets and INT otherwise,
                 // matching the width read above.
                 if (targetIsMemoryLarge) {
-                    newIndirectRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)P3_UBID.DINT, theResNumber);
+                    newIndirectRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaDint, theResNumber);
                 }
                 else {
-                    newIndirectRequest = new ReadWriteRequest((IsaVariableIXLSimpleType)P3_UBID.INT, theResNumber);
+                    newIndirectRequest = new ReadWriteRequest(IsaVariableIXLSimpleType.IsaInt, theResNumber);
                 }
                 newIndirectRequest.VA = theVAReadNumber;
                 newIndirectRequest.ResourceNumber = theResNumber;

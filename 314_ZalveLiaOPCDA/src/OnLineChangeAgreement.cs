@@ -37,10 +37,10 @@ namespace ZalveLia.OPC.DA
 
                 // A CmdNotAllowed answer is treated as success, and the status and check are reset
                 // so callers reading them afterwards see Ok.
-                if (!ret && this.RetCheck == IsaReturnedCheck.CmdNotAllowed)
+                if (!ret && this.RetCheck == IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                 {
                     etcpStatus = EtcpError.Etcp_Err_OK;
-                    retCheck = IsaReturnedCheck.Ok;
+                    retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
                     ret = true;
                 }
 

@@ -53,7 +53,7 @@ namespace ZalveLia.OPC.DA
                 //If the client was behind the retctl, we will get xcd31
                 //We have released our restrictive IXL connection, so this is ok.
 
-                if (!ret && this.RetCheck == IsaReturnedCheck.CmdNotAllowed)
+                if (!ret && this.RetCheck == IsaReturnedCheck.ISA_RC_INVALIDREQUEST)
                 {
                     return true;
                 }

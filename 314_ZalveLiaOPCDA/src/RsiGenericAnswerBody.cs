@@ -109,7 +109,7 @@ namespace ZalveLia.OPC.DA
 			// The wire holds the return check negated; negating and keeping the low byte gives the
 			// enum value, e.g. 0xFFFE becomes 2.
 			this.rc_Trc = (IsaReturnedCheck)(byte)(-this.negative_rc_Trc);
-			if (this.rc_Trc != IsaReturnedCheck.NO_ERROR)
+			if (this.rc_Trc != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
 			{
 				Form1.OPCLog.Warn(string.Concat(new object[]
 				{

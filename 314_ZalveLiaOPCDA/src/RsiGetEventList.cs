@@ -84,7 +84,7 @@ namespace ZalveLia.OPC.DA
 				// supported.
 				if (this.eventCountMax == 0)
 				{
-					base.retCheck = IsaReturnedCheck.RSI_OPCODE_NOT_SUPP;
+					base.retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_INVALIDREQUEST;
 					result = false;
 				}
 				else

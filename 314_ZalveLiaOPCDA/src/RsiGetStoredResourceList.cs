@@ -78,7 +78,7 @@ namespace ZalveLia.OPC.DA
 				// reported as not supported.
 				if (this.resourceCountMax == 0)
 				{
-					base.retCheck = IsaReturnedCheck.RSI_OPCODE_NOT_SUPP;
+					base.retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_INVALIDREQUEST;
 					result = false;
 				}
 				else

@@ -19,6 +19,9 @@ namespace ZalveLia.OPC.DA
         protected const byte NORMAL_MSG_PROC_ANS = 0x86;
         protected const byte GENERIC_MSG_PROC_ANS = 0xC6;
 
+        /// <summary>Size of a request without body: header, request code and checksum.</summary>
+        protected const uint RSI_REQ_MIN_SIZE = RsiCommonHeader.RSI_HEADER_SIZE + 1 + RsiCommonHeader.RSI_FOOTER_SIZE;
+
         protected byte requestCode;
         protected byte answerCode;
         protected uint requestSize;
@@ -35,7 +38,7 @@ namespace ZalveLia.OPC.DA
         {
             requestCode = 0x00;
             requestSize = 0x00;
-            retCheck = IsaReturnedCheck.Ok;
+            retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
             rsiStatus = RsiError.Rsi_Err_OK;
         }
 
@@ -73,6 +76,58 @@ namespace ZalveLia.OPC.DA
         }
 
         /// <summary>
+        /// SendMessage as the requests' Send methods run it: a time-out or other exception is
+        /// logged under the operation's name, recorded in RsiStatus and thrown again; the request
+        /// is disposed in every case.
+        /// </summary>
+        protected bool Send(string theOperation, Stream theNetStream, BinaryReader br, ushort destResNumber, ushort rsiChannel)
+        {
+            try
+            {
+                return SendMessage(theNetStream, br, destResNumber, rsiChannel);
+            }
+            catch (IOException e)
+            {
+                rsiStatus = RsiError.Rsi_Err_TimeOut;
+                Form1.OPCLog.Error(theOperation + " : Timeout ", e);
+                throw;
+            }
+            catch (Exception e)
+            {
+                rsiStatus = RsiError.Rsi_Err_SystemException;
+                Form1.OPCLog.Error(theOperation + " : Exception ", e);
+                throw;
+            }
+            finally
+            {
+                Dispose();
+            }
+        }
+
+        /// <summary>The 8-byte password encoding of the controller dialog, the one ETCP uses.</summary>
+        protected static byte[] EncryptPassword8(char[] thePassword)
+        {
+            return new EtcpPasswordCheck().EncryptPassword8(thePassword);
+        }
+
+        protected static void WriteUInt16(BinaryWriter writer, ushort value)
+        {
+            if (BitConverter.IsLittleEndian)
+            {
+                writer.WriteLittleEndianUInt16(value);
+            }
+            else
+            {
+                writer.Write(value);
+            }
+        }
+
+        protected static ushort ReadUInt16(BinaryReader reader)
+        {
+            return BitConverter.IsLittleEndian ? reader.ReadLittleEndianUInt16() : reader.ReadUInt16();
+        }
+
+        /// <summary>
         /// Sends the request and reads its answer; false with RsiStatus, RetCheck and ErrNo
         /// telling the failure.
         /// </summary>
@@ -80,7 +135,7 @@ namespace ZalveLia.OPC.DA
         {
             if (theNetStream == null || br == null)
             {
-                retCheck = IsaReturnedCheck.BadParameter;
+                retCheck = IsaReturnedCheck.ISA_RC_BADPARAM;
                 rsiStatus = RsiError.Rsi_Err_BadParameter;
                 return false;
             }
@@ -90,7 +145,7 @@ namespace ZalveLia.OPC.DA
             lock (serialLock)
             {
                 errNo = 0;
-                retCheck = IsaReturnedCheck.Ok;
+                retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
                 rsiStatus = RsiError.Rsi_Err_OK;
 
                 txMemStream = new MemoryStream();
@@ -151,12 +206,12 @@ namespace ZalveLia.OPC.DA
                 if (answerCode != requestCode)
                 {
                     Form1.OPCLog.Warn("RsiMessageProc: bad answer code (0x" + answerCode.ToString("X2") + ") from the target");
-                    retCheck = IsaReturnedCheck.BadRetCheck;
+                    retCheck = IsaReturnedCheck.ISA_RC_RC_BAD_RET;
                     rsiStatus = RsiError.Rsi_Err_RxBadRetCheck;
                     return false;
                 }
                 retCheck = (IsaReturnedCheck)rxReader.ReadByte();
-                if (retCheck != IsaReturnedCheck.Ok)
+                if (retCheck != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
                 {
                     Form1.OPCLog.Info("Command Code: " + requestCode.ToString("X2") + ", Result: " + TargetReturnedCodeManager.GetTargetReturnedCodeText(retCheck));
                     rsiStatus = RsiError.Rsi_Err_RxGenericError;
@@ -209,7 +264,7 @@ namespace ZalveLia.OPC.DA
             return sum;
         }
 
-        private static void WriteUInt32(BinaryWriter writer, uint value)
+        protected static void WriteUInt32(BinaryWriter writer, uint value)
         {
             if (BitConverter.IsLittleEndian)
             {
@@ -221,7 +276,7 @@ namespace ZalveLia.OPC.DA
             }
         }
 
-        private static uint ReadUInt32(BinaryReader reader)
+        protected static uint ReadUInt32(BinaryReader reader)
         {
             return BitConverter.IsLittleEndian ? reader.ReadLittleEndianUInt32() : reader.ReadUInt32();
         }

@@ -69,7 +69,7 @@ namespace ZalveLia.OPC.DA
             rxHeader = new RsiCommonHeader();
             rxVarBlock = new EtcpReadVariableBlock();
             errNo = 0;
-            retCheck = IsaReturnedCheck.IsaRc_Ok;
+            retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
             rsiStatus = RsiError.Rsi_Err_OK;
             txMemStream = new MemoryStream();
             bw = new BinaryWriter(txMemStream);
@@ -121,7 +121,7 @@ namespace ZalveLia.OPC.DA
             if ((theNetStream == null) || (brNet == null))
             {
                 errNo = 0;
-                retCheck = IsaReturnedCheck.IsaBadParameter;
+                retCheck = IsaReturnedCheck.ISA_RC_BADPARAM;
                 rsiStatus = RsiError.Rsi_Err_BadParameter;
                 return false;
             }
@@ -130,7 +130,7 @@ namespace ZalveLia.OPC.DA
             if (theRequestList.Count == 0)
             {
                 errNo = 0;
-                retCheck = IsaReturnedCheck.IsaRc_BadNbrOfVar;
+                retCheck = IsaReturnedCheck.ISA_RC_SRV_TOOMANYVAR;
                 rsiStatus = RsiError.Rsi_Err_BadParameter;
                 return false;
             }
@@ -159,7 +159,7 @@ namespace ZalveLia.OPC.DA
 
                 Form1.OPCLog.Debug("Send Read Request, number of read:" + txNumberOfVariable);
                 bodySize = RSI_RD_OVERHEAD_SIZE //overhead
-                            + RsiCommonHeader.RSI_COMMON_HEADER_SIZE //header
+                            + RsiCommonHeader.RSI_HEADER_SIZE //header
                             + RSI_RD_VAR_BLOCK_SIZE * (uint)txNumberOfVariable //variable block overhead
                             + 4u; //ChckSum
 
@@ -168,7 +168,7 @@ namespace ZalveLia.OPC.DA
 
                 //Initialize error
                 errNo = 0;
-                retCheck = IsaReturnedCheck.IsaRc_Ok;
+                retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
                 rsiStatus = RsiError.Rsi_Err_OK;
 
                 //Write outgoing packet
@@ -306,7 +306,7 @@ namespace ZalveLia.OPC.DA
 
                     // bytesRead counts the header so it can be compared with the total
                     // MessageLength at the end.
-                    bytesRead = RsiCommonHeader.RSI_COMMON_HEADER_SIZE;
+                    bytesRead = RsiCommonHeader.RSI_HEADER_SIZE;
 
 
                     // 0xC1 is GENERIC_MSG_PROC_ANS: the target refused the request. Every
@@ -346,7 +346,7 @@ namespace ZalveLia.OPC.DA
                     bodySize = rxHeader.MessageLength;
                     // The length must at least cover the header and the 4-byte checksum, otherwise
                     // rawData below would underflow.
-                    if (bodySize < RsiCommonHeader.RSI_COMMON_HEADER_SIZE + 4u)
+                    if (bodySize < RsiCommonHeader.RSI_HEADER_SIZE + 4u)
                     {
                         rsiStatus = RsiError.Rsi_Err_RxBadAnswerSize;
                         Form1.OPCLog.Error("ReadRequest : Message length too small, RX=" + bodySize);
@@ -354,7 +354,7 @@ namespace ZalveLia.OPC.DA
                     }
                     // Example: with a 16-byte header and MessageLength 40, 20 body bytes are read
                     // here and the checksum is read separately from the network.
-                    UInt32 rawData = bodySize - RsiCommonHeader.RSI_COMMON_HEADER_SIZE - 4; //Without checksum
+                    UInt32 rawData = bodySize - RsiCommonHeader.RSI_HEADER_SIZE - 4; //Without checksum
                     MemoryStream stmBody = new System.IO.MemoryStream();
                     BinaryWriter bwBody = new BinaryWriter(stmBody);
                     UInt32 remainingData = rawData;

@@ -352,9 +352,7 @@ namespace ZalveLia.OPC.DA
             // resNameLength is one byte, so the name is at most 255 characters; zero gives an
             // empty name.
             char[] nameReceived = new char[resNameLength];
-            // The name characters come from brMS, not br, so they advance a different reader than
-            // the one used for the surrounding fields.
-            nameReceived = brMS.ReadChars(nameReceived.Length);
+            nameReceived = br.ReadChars(nameReceived.Length);
             // The name is followed by a NUL terminator that is not counted in resNameLength.
             br.ReadByte(); // Skip a byte
             string newFileName = new string(nameReceived);

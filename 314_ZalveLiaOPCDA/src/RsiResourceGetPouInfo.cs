@@ -329,9 +329,7 @@ namespace ZalveLia.OPC.DA
             resNameLength = br.ReadByte();
 
             char[] nameReceived = new char[resNameLength];
-            // Characters are taken from brMS while the other fields use br, so the two readers
-            // must stay aligned on the same data.
-            nameReceived = brMS.ReadChars(nameReceived.Length);
+            nameReceived = br.ReadChars(nameReceived.Length);
             // Skips the NUL terminator that follows the name and is not counted in its length.
             br.ReadByte(); // Skip a byte
             string newFileName = new string(nameReceived);

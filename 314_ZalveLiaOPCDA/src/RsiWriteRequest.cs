@@ -49,7 +49,7 @@ namespace ZalveLia.OPC.DA
         MemoryStream txMemStream;
 
         uint errNo = 0;
-        ZalveLia.Opc.Api.IsaReturnedCheck retCheck = IsaReturnedCheck.IsaOK;
+        ZalveLia.Opc.Api.IsaReturnedCheck retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
 
         RsiError rsiStatus = RsiError.Rsi_Err_OK;
 
@@ -112,7 +112,7 @@ namespace ZalveLia.OPC.DA
             if (theNetStream == null || brNet == null)
             {
                 errNo = 0;
-                retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.IsaETCPSocketRxError;
+                retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_NET_ERROR;
                 rsiStatus = RsiError.Rsi_Err_BadParameter;
                 return false;
             }
@@ -121,7 +121,7 @@ namespace ZalveLia.OPC.DA
             if (theRequestList.Count == 0)
             {
                 errNo = 0;
-                retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.IsaInvalidArgument;
+                retCheck = ZalveLia.Opc.Api.IsaReturnedCheck.ISA_RC_BADPARAM;
                 rsiStatus = RsiError.Rsi_Err_BadParameter;
                 return false;
             }
@@ -207,7 +207,7 @@ namespace ZalveLia.OPC.DA
                 txHeader.MessageLength = xRsiWrSize;
 
                 errNo = 0;
-                retCheck = IsaReturnedCheck.IsaOK;
+                retCheck = IsaReturnedCheck.ISA_RC_SUCCESSFUL;
                 rsiStatus = RsiError.Rsi_Err_OK;
 
                 bool xREQ_S_OK = true;
@@ -655,7 +655,7 @@ namespace ZalveLia.OPC.DA
                         retFlag = false;
                     }
 
-                    if (rxBody.Rc_Trc != IsaReturnedCheck.IsaOK)
+                    if (rxBody.Rc_Trc != IsaReturnedCheck.ISA_RC_SUCCESSFUL)
                     {
                         errNo = rxBody.ErrNo;
                         retCheck = rxBody.Rc_Trc;

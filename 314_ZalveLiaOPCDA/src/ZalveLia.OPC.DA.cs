@@ -408,7 +408,7 @@ namespace ZalveLia.OPC.DA
 							{
 								num9 -= num10;
 								num8 += num10;
-								base.UpdateProgressInfo(currentDownloadedResourceFileNames, currentDownloadedResourceFilePercents, text11, num4 + num8, num3);
+								this.UpdateProgressInfo(currentDownloadedResourceFileNames, currentDownloadedResourceFilePercents, text11, num4 + num8, num3);
 							}
 						}
 						if (!flag9)
@@ -433,8 +433,8 @@ namespace ZalveLia.OPC.DA
 			{
 				// The agreement step asks the target whether it can apply the change. Only
 				// ISA_COM_RC_NONE allows ACCEPT.
-				onlineChangeStatus = base.GetOnlineChangeAgreement(MyNetStream, netRd, notificationID);
-				flag10 = (onlineChangeStatus == IsaReturnedCheck.ISA_COM_RC_NONE);
+				onlineChangeStatus = this.GetOnlineChangeAgreement(MyNetStream, netRd, notificationID);
+				flag10 = (onlineChangeStatus == IsaReturnedCheck.ISA_RC_SUCCESSFUL);
 			}
 			else
 			{
@@ -456,7 +456,7 @@ namespace ZalveLia.OPC.DA
 				}
 				if (!etcpOnLineChangeAccept.SendOnLineChangeAccept(MyNetStream, netRd, notificationID))
 				{
-					if (etcpOnLineChangeAccept.RetCheck == IsaReturnedCheck.ISA_COM_RC_MODIFICATION_DOWNLOAD_TARGET_NAME)
+					if (etcpOnLineChangeAccept.RetCheck == IsaReturnedCheck.ISA_RC_BADTGTNAME)
 					{
 						Form1.OPCLog.Error("IsaComResThread: DownloadModification : Project target name: " + myCmgThread.TargetName + " not the same as the target one");
 					}

@@ -490,7 +490,8 @@ namespace ZalveLia.OPC.DA
         /// </summary>
         public void GetPropertyValue(IsaRequest aRequest)
         {
-            if (aRequest.PropertyId == IsaOpcApi.OPC_PROPERTY_DESCRIPTION)
+            // 101 is the OPC DA item property "Item Description".
+            if (aRequest.PropertyId == 101)
             {
                 aRequest.Value = new ValueQT("description", EnumQuality.GOOD, DateTime.UtcNow);
                 aRequest.Result = EnumResultCode.S_OK;

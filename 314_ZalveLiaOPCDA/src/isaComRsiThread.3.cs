@@ -259,7 +259,7 @@ namespace ZalveLia.OPC.DA
                     {
                         RsiHotRestartCheck hc = new RsiHotRestartCheck();
                         // ISA_DWB_RESTART is the watchdog behaviour passed with the check.
-                        if (!hc.SendHotRestartCheck(this.myRsiStream, this.netRd, IsaWatchdogBehaviour.ISA_DWB_RESTART, isaResNb, rsiChannel))
+                        if (!hc.SendHotRestartCheck(this.myRsiStream, this.netRd, 2, isaResNb, rsiChannel))
                         {
                             outputError = true;
                             Form1.OPCLog.Error(string.Concat(new object[] { "IsaComRsiThread: ", this.hostName, " R:", isaResNb, ", EtcpHotRestartCheck ERROR: ", hc.RetCheck }));
@@ -473,8 +473,8 @@ ThreadCommandStatus.IDLE;
                     // are subtracted. For example, a 1024 limit with a 16-byte header and a 4-byte
                     // footer leaves 1004.
                     uint rsiDebugGetBreakListSize = this.serverToClientMaxSize;
-                    rsiDebugGetBreakListSize -= (uint) base.GetNetworkHeaderSize();
-                    rsiDebugGetBreakListSize -= (uint) base.GetNetworkFooterSize();
+                    rsiDebugGetBreakListSize -= (uint) this.GetNetworkHeaderSize();
+                    rsiDebugGetBreakListSize -= (uint) this.GetNetworkFooterSize();
                     RsiDebugGetBreakList rdgbl = new RsiDebugGetBreakList(rsiDebugGetBreakListSize);
                     // Seeded with the per-message maximum so the loop runs at least once. After
                     // the first reply it is recomputed from the target's totals.
@@ -567,7 +567,7 @@ ThreadCommandStatus.IDLE;
         /// </summary>
         private EnumResultCode ExecuteSetToGetPouInfoByNumber(IsaRequest theRequest)
         {
-            EvvoLor.ReturnedValue<string> pouInfoReturned = new EvvoLor.ReturnedValue<string>();
+            global::EvvoLor.ReturnedValue<string> pouInfoReturned = new global::EvvoLor.ReturnedValue<string>();
             EnumResultCode serverResult = EnumResultCode.S_OK;
             bool outputError = false;
             ushort isaResNb = (ushort) ((ZalveLiaDaAddressSpaceElement) theRequest.AddressSpaceElement).IsaTargetResNb;
@@ -593,7 +593,7 @@ ThreadCommandStatus.IDLE;
                     // state, and that is what gets stored.
                     if (this.DoGetPouInfo(theRequest, pouNumber, out pouInfoStr) == EnumResultCode.S_OK)
                     {
-                        pouInfoReturned = new EvvoLor.ReturnedValue<string>(pouInfoStr);
+                        pouInfoReturned = new global::EvvoLor.ReturnedValue<string>(pouInfoStr);
                     }
                 }
                 else
@@ -647,7 +647,7 @@ ThreadCommandStatus.IDLE;
             }
             if (this.resourcesPouInfo.ContainsKey(isaResNb))
             {
-                EvvoLor.ReturnedValue<string> retVal = this.resourcesPouInfo[isaResNb];
+                global::EvvoLor.ReturnedValue<string> retVal = this.resourcesPouInfo[isaResNb];
                 // A stored error is reported as BAD quality, but the call still returns S_OK
                 // because the read itself was handled.
                 if (retVal.Error)

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.IO.Ports;
 using RADrvWizardControls;
 using Kinetix3_Configuration_Wizard.My.Resources;
+using K3ParameterItem = Kinetix3_Configuration_Wizard;
 
 namespace Kinetix3_Configuration_Wizard
 {

@@ -1291,7 +1291,7 @@ namespace Kinetix3_Configuration_Wizard
         /// <param name="Unit"></param>
         public override void UpdateParamUnitScale(K3ConfigurationWizard form)
         {
-            UnitScaleFormatManager formatManager = form.ScaleUnitManager;
+            K3ScaleUnitManager formatManager = form.ScaleUnitManager;
 
             if (null != ListItem)
             {

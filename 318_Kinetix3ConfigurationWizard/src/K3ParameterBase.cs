@@ -6,12 +6,26 @@ using ZenmeTro;
 
 namespace Kinetix3_Configuration_Wizard
 {
-    /// <summary>How a parameter's row is edited in the list view.</summary>
-    public enum K3ParameterControlType
+    /// <summary>How a parameter's row is edited in the list view (the list items' control types;
+    /// a label is a read-only parameter, ParamAccessType.ReadOnly).</summary>
+    public static class K3ParameterControlType
     {
-        LABEL_CNTRL,
-        TXT_CNTRL,
-        COMBO_CNTRL
+        public const int LABEL_CNTRL = 0;
+        public const int TXT_CNTRL = 1;
+        public const int COMBO_CNTRL = 2;
+    }
+
+    /// <summary>A choice of an enumeration parameter: its text and its value.</summary>
+    public class K3EnumItem
+    {
+        public K3EnumItem(string text, int value)
+        {
+            EnumItemText = text;
+            EnumItemValue = value;
+        }
+
+        public string EnumItemText { get; private set; }
+        public int EnumItemValue { get; private set; }
     }
 
     /// <summary>
@@ -40,6 +54,13 @@ namespace Kinetix3_Configuration_Wizard
 
         public K3Parameter()
         {
+        }
+
+        /// <summary>A parameter with no register of its own, for reading and writing strings over
+        /// registers (ProcessReadStrParam).</summary>
+        public K3Parameter(DeviceAccess da)
+        {
+            m_deviceAccessObj = da;
         }
 
         public K3Parameter(DeviceAccess da, int paramAdr, int addressCount, ParamAccessType accessType, ref K3ListViewItem listItem, ParamUnitType unitType)
@@ -74,10 +95,23 @@ namespace Kinetix3_Configuration_Wizard
             get { return m_addressCount; }
         }
 
-        /// <summary>Read-only parameters are shown as labels, the others are edited in a box.</summary>
-        public virtual K3ParameterControlType AccessCtrlType
+        /// <summary>Read-only parameters are shown as labels, the others are edited.</summary>
+        public ParamAccessType AccessCtrlType
         {
-            get { return m_accessType == ParamAccessType.ReadOnly ? K3ParameterControlType.LABEL_CNTRL : K3ParameterControlType.TXT_CNTRL; }
+            get { return m_accessType; }
+            set { m_accessType = value; }
+        }
+
+        /// <summary>The wizard whose unit scales the parameter shows.</summary>
+        public K3ConfigurationWizard ParentWizard { get; set; }
+
+        protected string m_Unit = "";
+
+        /// <summary>Text shown after the value's units (for a scale: per user unit, per volt).</summary>
+        public string Unit
+        {
+            get { return m_Unit; }
+            set { m_Unit = value; }
         }
 
         public string MaxValueString
@@ -129,6 +163,12 @@ namespace Kinetix3_Configuration_Wizard
         public virtual ParamWriteResult WriteParamValue(string valueStr)
         {
             return ParamWriteResult.Failure;
+        }
+
+        /// <summary>Writes the choice at the given index of a list row; only choices have one.</summary>
+        public virtual bool WriteParamValue(int index)
+        {
+            return false;
         }
 
         public virtual void SetMaxMinValue(int MaxValue, int MinValue)
@@ -232,7 +272,7 @@ namespace Kinetix3_Configuration_Wizard
     public class K3ParameterFloat : K3Parameter
     {
         protected int m_paramIntValue;
-        protected int m_scale = 1;
+        protected double m_scale = 1;
         protected double m_unitScale = 1;
         protected string m_formatStr = "0";
         private string m_lastValueStr;
@@ -248,6 +288,11 @@ namespace Kinetix3_Configuration_Wizard
         {
         }
 
+        public K3ParameterFloat(DeviceAccess da, uint paramAdr, uint addressCount, ParamAccessType accessType, ref K3ListViewItem listItem, uint scale, ParamUnitType unitType)
+            : this(da, (int)paramAdr, (int)addressCount, accessType, ref listItem, (int)scale, unitType)
+        {
+        }
+
         /// <summary>The value in the drive's registers.</summary>
         public int ParamIntValue
         {
@@ -255,7 +300,7 @@ namespace Kinetix3_Configuration_Wizard
         }
 
         /// <summary>Sets the divisor of the shown value (1, 10, 100, ...).</summary>
-        public void SetScale(int scale)
+        public void SetScale(double scale)
         {
             m_scale = scale <= 0 ? 1 : scale;
             m_formatStr = m_scale <= 1 ? "0" : "0." + new string('0', (int)Math.Round(Math.Log10(m_scale)));
@@ -264,6 +309,19 @@ namespace Kinetix3_Configuration_Wizard
 
         /// <summary>Changes the unit type, its text and the divisor (a page that changes what the
         /// parameter holds).</summary>
+        public void SetParamUnitType(ParamUnitType type, string units, uint scale)
+        {
+            SetParamUnitType(type, units, (int)scale);
+        }
+
+        /// <summary>The row that shows a value worked out from this one and RelatedValueParam (an
+        /// indexing acceleration's time to reach the velocity).</summary>
+        public K3ListViewItem RelatedItem { get; set; }
+
+        /// <summary>The parameters whose related rows this one's value changes.</summary>
+        public K3ParameterFloat RelatedValueParam { get; set; }
+        public K3ParameterFloat Related1ValueParam { get; set; }
+
         public void SetParamUnitType(ParamUnitType type, string units, int scale)
         {
             m_unitType = type;
@@ -399,7 +457,7 @@ namespace Kinetix3_Configuration_Wizard
     /// </summary>
     public class K3ParameterEnum : K3Parameter
     {
-        protected readonly List<KeyValuePair<string, int>> m_enumItems = new List<KeyValuePair<string, int>>();
+        protected readonly List<K3EnumItem> m_enumItems = new List<K3EnumItem>();
         protected int m_beginDigit;
         protected int m_digitCount;
         protected int m_selectIndex = -1;
@@ -417,15 +475,21 @@ namespace Kinetix3_Configuration_Wizard
         {
         }
 
-        public override K3ParameterControlType AccessCtrlType
-        {
-            get { return m_accessType == ParamAccessType.ReadOnly ? K3ParameterControlType.LABEL_CNTRL : K3ParameterControlType.COMBO_CNTRL; }
-        }
-
         /// <summary>Index of the shown choice, -1 when the value has no text.</summary>
         public int SelectIndex
         {
             get { return m_selectIndex; }
+            set
+            {
+                m_selectIndex = value;
+                if (m_ListViewItem != null && value >= 0 && value < m_enumItems.Count) m_ListViewItem.SetValueString(m_enumItems[value].EnumItemText);
+            }
+        }
+
+        /// <summary>The choices, in the order of the list.</summary>
+        public List<K3EnumItem> EnumItemList
+        {
+            get { return m_enumItems; }
         }
 
         public int ParamIntValue
@@ -435,12 +499,17 @@ namespace Kinetix3_Configuration_Wizard
 
         public void AddEnumItem(string text, int value)
         {
-            m_enumItems.Add(new KeyValuePair<string, int>(text, value));
+            m_enumItems.Add(new K3EnumItem(text, value));
+        }
+
+        public void AddEnumItem(string text, uint value)
+        {
+            AddEnumItem(text, (int)value);
         }
 
         public void GetComboBoxList(List<string> list)
         {
-            foreach (KeyValuePair<string, int> item in m_enumItems) list.Add(item.Key);
+            foreach (K3EnumItem item in m_enumItems) list.Add(item.EnumItemText);
         }
 
         /// <summary>digitCount hex digits of value from beginDigit (the lowest is 0).</summary>
@@ -475,11 +544,11 @@ namespace Kinetix3_Configuration_Wizard
             return WriteSingleParaValue(SetDigits(raw, value, m_beginDigit, m_digitCount), m_paramAdr);
         }
 
-        private void Show(int value)
+        protected void Show(int value)
         {
             m_paramIntValue = value;
-            m_selectIndex = m_enumItems.FindIndex(item => item.Value == value);
-            if (m_ListViewItem != null) m_ListViewItem.SetValueString(m_selectIndex >= 0 ? m_enumItems[m_selectIndex].Key : value.ToString());
+            m_selectIndex = m_enumItems.FindIndex(item => item.EnumItemValue == value);
+            if (m_ListViewItem != null) m_ListViewItem.SetValueString(m_selectIndex >= 0 ? m_enumItems[m_selectIndex].EnumItemText : value.ToString());
         }
 
         public override bool UpdateParameterUI(bool isFirst)
@@ -495,19 +564,29 @@ namespace Kinetix3_Configuration_Wizard
         }
 
         /// <summary>Writes the choice at the given index of the list.</summary>
-        public bool WriteParamValue(int index)
+        public override bool WriteParamValue(int index)
         {
             if (index < 0 || index >= m_enumItems.Count) return false;
-            if (!WriteValue(m_enumItems[index].Value)) return false;
-            Show(m_enumItems[index].Value);
+            if (!WriteValue(m_enumItems[index].EnumItemValue)) return false;
+            Show(m_enumItems[index].EnumItemValue);
             ProcessOpEvent(this);
+            return true;
+        }
+
+        /// <summary>Writes the choice at the given index without raising the operation event (the
+        /// caller updates what depends on it).</summary>
+        public bool WriteParaValueNoOp(int index)
+        {
+            if (index < 0 || index >= m_enumItems.Count) return false;
+            if (!WriteValue(m_enumItems[index].EnumItemValue)) return false;
+            Show(m_enumItems[index].EnumItemValue);
             return true;
         }
 
         /// <summary>Writes the choice with the given text.</summary>
         public override ParamWriteResult WriteParamValue(string valueStr)
         {
-            int index = m_enumItems.FindIndex(item => item.Key == valueStr);
+            int index = m_enumItems.FindIndex(item => item.EnumItemText == valueStr);
             if (index < 0) return ParamWriteResult.ErrorStringFormat;
             return WriteParamValue(index) ? ParamWriteResult.Success : ParamWriteResult.Failure;
         }
@@ -545,6 +624,14 @@ namespace Kinetix3_Configuration_Wizard
         {
             get { return m_shared; }
         }
+
+        /// <summary>Sets the channel back to its first choice (unassigned), when another channel
+        /// took its function. The write raises no operation event, so the other channels are not
+        /// compared again.</summary>
+        public void ResetChannel()
+        {
+            WriteParaValueNoOp(0);
+        }
     }
 
     /// <summary>A string choice (the motor model): the texts are written as ASCII over the
@@ -566,7 +653,7 @@ namespace Kinetix3_Configuration_Wizard
             if (isFirst || text != m_lastValueStr)
             {
                 m_lastValueStr = text;
-                m_selectIndex = m_enumItems.FindIndex(item => item.Key == text);
+                m_selectIndex = m_enumItems.FindIndex(item => item.EnumItemText == text);
                 if (m_ListViewItem != null) m_ListViewItem.SetValueString(text);
                 ProcessOpEvent(this);
             }
@@ -575,8 +662,8 @@ namespace Kinetix3_Configuration_Wizard
 
         protected override bool WriteValue(int value)
         {
-            int index = m_enumItems.FindIndex(item => item.Value == value);
-            return index >= 0 && ProcessWriteStrParam(m_enumItems[index].Key, m_paramAdr, m_addressCount);
+            int index = m_enumItems.FindIndex(item => item.EnumItemValue == value);
+            return index >= 0 && ProcessWriteStrParam(m_enumItems[index].EnumItemText, m_paramAdr, m_addressCount);
         }
     }
 }

@@ -69,7 +69,8 @@ namespace Kinetix3_Configuration_Wizard
     {
         FloatType,
         StringType,
-        RatioType
+        RatioType,
+        IntType
     }
     # endregion
 

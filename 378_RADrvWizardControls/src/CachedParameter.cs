@@ -58,7 +58,7 @@ namespace RADrvWizardControls
     /// The wizard's copy of one drive parameter. It is read once from the drive; edits change the
     /// copy (InternalValue) and the wizard writes it to the drive when the changes are applied.
     /// </summary>
-    public class CachedParameter
+    public partial class CachedParameter
     {
         private readonly DeviceAccess da;
 
@@ -151,9 +151,11 @@ namespace RADrvWizardControls
             Refresh();
         }
 
-        public void GetDescriptorAttributes(out structParameterDescriptorAttributes attributes)
+        /// <summary>The parameter's descriptor attributes; 0 (no error) as the drive calls return.</summary>
+        public int GetDescriptorAttributes(out structParameterDescriptorAttributes attributes)
         {
             attributes = pi.descriptorAttributes;
+            return 0;
         }
 
         public string ToEng(int internalValue)

@@ -17,13 +17,20 @@ namespace RADrvWizardControls
     public class TimeChange : EventArgs
     {
         public readonly double TimeValue;
+        /// <summary>The step dragged, and its time when the drag began.</summary>
+        public readonly int WhichStep;
+        public readonly double PreDrag_TimeValue;
         public TimeChange(double timeValue) { TimeValue = timeValue; }
+        public TimeChange(int whichStep, double timeValue, double preDragTimeValue) { WhichStep = whichStep; TimeValue = timeValue; PreDrag_TimeValue = preDragTimeValue; }
     }
 
     public class Y_Change : EventArgs
     {
         public readonly double Y_Value;
+        /// <summary>The step dragged.</summary>
+        public readonly int WhichStep;
         public Y_Change(double yValue) { Y_Value = yValue; }
+        public Y_Change(int whichStep, double yValue) { WhichStep = whichStep; Y_Value = yValue; }
     }
 
     public class SubControlChange : EventArgs
@@ -54,6 +61,7 @@ namespace RADrvWizardControls
         {
             public List<PointF> Points = new List<PointF>();
             public bool TimeIndependent;
+            public string Title;
         }
 
         private class ControlLine
@@ -70,6 +78,7 @@ namespace RADrvWizardControls
         private readonly List<ControlLine> lines = new List<ControlLine>();
         private int currentStep;
         private bool dragging;
+        private double preDragTime;
         private const int LeftMargin = 60, RightMargin = 10, TopMargin = 16, AxisHeight = 18;
 
         public event StepChangeEventHandler StepChangeEvent;
@@ -102,6 +111,62 @@ namespace RADrvWizardControls
         public int Y_DigPostDec_Disp { get; set; } = 2;
         public int Y_SigDig_Disp { get; set; } = 4;
         public bool Allow_X_Dragging { get; set; }
+
+        /// <summary>When cleared, a drag reports no value (Y_ChangeEvent).</summary>
+        public bool Allow_Y_Dragging { get; set; } = true;
+
+        /// <summary>Significant digits and digits after the point that a dragged time is rounded
+        /// to by the page that takes it (a fraction of .5 or .2 rounds the last digit to steps of
+        /// 5 or 2).</summary>
+        public float X_SigDig_Drag { get; set; } = 2;
+        public int X_DigPostDec_Drag { get; set; } = 2;
+
+        private string yAxisTitle, actionStepTitle;
+
+        /// <summary>Title of the value axis, shown above it.</summary>
+        public string Y_AxisTitle
+        {
+            get { return yAxisTitle; }
+            set { yAxisTitle = value; Invalidate(); }
+        }
+
+        /// <summary>Text shown over the selected step (empty: none).</summary>
+        public string ActionStepTitle
+        {
+            get { return actionStepTitle; }
+            set { actionStepTitle = value; Invalidate(); }
+        }
+
+        /// <summary>The number of steps plotted; steps (and their controls) past it are dropped.</summary>
+        public int NumberOfSteps
+        {
+            get { return steps.Count; }
+            set
+            {
+                int n = Math.Max(0, value);
+                while (steps.Count > n)
+                {
+                    steps.RemoveAt(steps.Count - 1);
+                    foreach (ControlLine line in lines)
+                    {
+                        Control c = line.Controls[line.Controls.Count - 1];
+                        line.Controls.RemoveAt(line.Controls.Count - 1);
+                        Controls.Remove(c);
+                        c.Dispose();
+                    }
+                }
+                if (n > 0) GetStep(n - 1);
+                LayoutLines();
+                Invalidate();
+            }
+        }
+
+        /// <summary>The title over a step (in place of its number).</summary>
+        public void SetStepTitle(int step, string title)
+        {
+            GetStep(step).Title = title;
+            Invalidate();
+        }
 
         public int CurrentStep
         {
@@ -270,6 +335,7 @@ namespace RADrvWizardControls
             g.DrawLine(Pens.Gray, area.Left, zero, area.Right, zero);
             string yFormat = "F" + Y_DigPostDec_Disp;
             TextRenderer.DrawText(g, r.Bottom.ToString(yFormat), Font, new Point(2, area.Top - 6), ForeColor);
+            if (!string.IsNullOrEmpty(yAxisTitle)) TextRenderer.DrawText(g, yAxisTitle, Font, new Point(2, area.Top + area.Height / 2), ForeColor);
             TextRenderer.DrawText(g, r.Top.ToString(yFormat), Font, new Point(2, area.Bottom - 12), ForeColor);
             TextRenderer.DrawText(g, r.Left.ToString("F" + X_DigPostDec_Disp), Font, new Point(area.Left, area.Bottom + 2), ForeColor);
             TextRenderer.DrawText(g, r.Right.ToString("F" + X_DigPostDec_Disp), Font, new Point(area.Right - 40, area.Bottom + 2), ForeColor);
@@ -279,7 +345,9 @@ namespace RADrvWizardControls
                 float start = StepStart(i);
                 float sx = ToScreenX(start, area, r);
                 g.DrawLine(Pens.LightGray, sx, area.Top, sx, area.Bottom);
-                TextRenderer.DrawText(g, i.ToString(), Font, new Point((int)sx + 2, 0), ForeColor);
+                TextRenderer.DrawText(g, steps[i].Title ?? i.ToString(), Font, new Point((int)sx + 2, 0), ForeColor);
+                if (i == currentStep && !string.IsNullOrEmpty(actionStepTitle))
+                    TextRenderer.DrawText(g, actionStepTitle, Font, new Point((int)sx + 2, area.Top + 2), ForeColor);
                 using (var pen = new Pen(Color.Blue, 2))
                 {
                     if (steps[i].TimeIndependent) pen.DashStyle = DashStyle.Dash;
@@ -314,7 +382,11 @@ namespace RADrvWizardControls
                 CurrentStep = step;
                 StepChangeEvent?.Invoke(this, new CurrentStepChange(step));
             }
-            else dragging = PlotArea().Contains(e.Location);
+            else
+            {
+                dragging = PlotArea().Contains(e.Location);
+                preDragTime = StepDuration(steps[step]);
+            }
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
@@ -324,11 +396,11 @@ namespace RADrvWizardControls
             Rectangle area = PlotArea();
             RectangleF r = Range();
             double y = r.Top + (area.Bottom - e.Y) / (double)area.Height * r.Height;
-            Y_ChangeEvent?.Invoke(this, new Y_Change(Math.Round(y, Y_DigPostDec_Disp)));
+            if (Allow_Y_Dragging) Y_ChangeEvent?.Invoke(this, new Y_Change(currentStep, Math.Round(y, Y_DigPostDec_Disp)));
             if (Allow_X_Dragging && !steps[currentStep].TimeIndependent)
             {
                 double t = r.Left + (e.X - area.Left) / (double)area.Width * r.Width - StepStart(currentStep);
-                if (t > 0) TimeChangeEvent?.Invoke(this, new TimeChange(Math.Round(t, X_DigPostDec_Disp)));
+                if (t > 0) TimeChangeEvent?.Invoke(this, new TimeChange(currentStep, Math.Round(t, X_DigPostDec_Disp), preDragTime));
             }
         }
 

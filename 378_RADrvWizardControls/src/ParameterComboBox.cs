@@ -61,6 +61,7 @@ namespace RADrvWizardControls
             {
                 port = value.Port;
                 number = value.Number;
+                Rebind();
             }
         }
 

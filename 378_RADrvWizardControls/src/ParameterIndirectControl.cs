@@ -62,6 +62,7 @@ namespace RADrvWizardControls
         public ParameterIndirectControl()
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
+            DisplayMember = "Name";
         }
 
         public static int ToInternalValue(ParameterID link)
@@ -78,7 +79,12 @@ namespace RADrvWizardControls
         public ParameterID ParameterID
         {
             get { return parameterID; }
-            set { parameterID = value ?? new ParameterID(); }
+            set
+            {
+                parameterID = value ?? new ParameterID();
+                // Set while the control sits in a wizard: it shows the new parameter at once.
+                if (SDKForm != null) LoadFromCache();
+            }
         }
 
         public int PortNumber
@@ -165,9 +171,7 @@ namespace RADrvWizardControls
             {
                 BeginUpdate();
                 Items.Clear();
-                ParameterName_ID[] choices;
-                if (SDKForm.DeviceAccessObj.GetParametersForIndirects(parameterID.Port, parameterID, out choices) != 0 || choices == null)
-                    choices = new[] { new ParameterName_ID(ToParameterID(cp.InternalValue), cp.Value) };
+                ParameterName_ID[] choices = GetChoices(cp);
                 foreach (ParameterName_ID choice in choices)
                     if (!HideReserved || !(choice.Name ?? "").Trim().StartsWith("Reserved", StringComparison.OrdinalIgnoreCase))
                         Items.Add(choice);
@@ -179,6 +183,16 @@ namespace RADrvWizardControls
                 filling = false;
             }
             LinkChanged();
+        }
+
+        /// <summary>The parameters the indirect parameter may point at, as the drive lists them (or
+        /// the one it points at now, when the drive gives no list).</summary>
+        protected virtual ParameterName_ID[] GetChoices(CachedParameter cp)
+        {
+            ParameterName_ID[] choices;
+            if (SDKForm.DeviceAccessObj.GetParametersForIndirects(parameterID.Port, parameterID, out choices) != 0 || choices == null)
+                choices = new[] { new ParameterName_ID(ToParameterID(cp.InternalValue), cp.Value) };
+            return choices;
         }
 
         public void Initialize()

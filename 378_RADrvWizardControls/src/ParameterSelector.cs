@@ -10,10 +10,10 @@ namespace RADrvWizardControls
     /// List of the parameters of the wizard's drive (number and name), read from the drive when the
     /// control is created; the user picks one, or drags it onto another control.
     /// </summary>
-    public class ParameterSelector : UserControl
+    public partial class ParameterSelector : UserControl
     {
         private readonly ListView list = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HideSelection = false, MultiSelect = false };
-        private readonly Dictionary<int, structFullParameterInfo> infos = new Dictionary<int, structFullParameterInfo>();
+        private readonly Dictionary<long, structFullParameterInfo> infos = new Dictionary<long, structFullParameterInfo>();
         private ParameterID selected;
 
         public ParameterSelector()
@@ -49,29 +49,42 @@ namespace RADrvWizardControls
 
         public bool TryGetParameterFullInfo(ParameterID id, out structFullParameterInfo info)
         {
-            return infos.TryGetValue(id.Number, out info) && id.Port == PortOfList;
+            info = new structFullParameterInfo();
+            return id != null && infos.TryGetValue(((long)id.Port << 32) | (uint)id.Number, out info);
         }
 
-        private int PortOfList { get; set; }
+        private bool listed;
 
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
+            Initialize();
+        }
+
+        /// <summary>Reads the list of parameters from the wizard's drive, once the control sits in
+        /// the wizard: those of the wizard's port, or of each port in use that PortMask names.</summary>
+        public void Initialize()
+        {
             RADrvAPIForm form = ParameterControl.FindWizard(this);
-            if (form == null || form.DeviceAccessObj == null) return;
+            if (listed || form == null || form.DeviceAccessObj == null) return;
+            listed = true;
             DeviceAccess da = form.DeviceAccessObj;
-            PortOfList = form.PortNumber;
-            int last;
-            if (da.GetLastParameterNumber(PortOfList, out last) != 0) return;
+            int[] ports = { form.PortNumber };
+            if (PortMask != 0 && da.GetPortsInUse(out ports) != 0) ports = new[] { form.PortNumber };
             list.BeginUpdate();
-            for (int n = 1; n <= last; n++)
+            foreach (int port in ports)
             {
-                structFullParameterInfo info;
-                if (da.GetFullParameterDescription(PortOfList, n, out info) != 0) continue;
-                infos[n] = info;
-                ListViewItem item = new ListViewItem(new[] { n.ToString(), (info.strName ?? "").Trim() });
-                item.Tag = new ParameterID(PortOfList, n, OnlyVirtuals ? ParameterType.VirtualParameter : ParameterType.RealParameter);
-                list.Items.Add(item);
+                int last;
+                if ((PortMask != 0 && (port >= 64 || (PortMask & (1UL << port)) == 0)) || da.GetLastParameterNumber(port, out last) != 0) continue;
+                for (int n = 1; n <= last; n++)
+                {
+                    structFullParameterInfo info;
+                    if (da.GetFullParameterDescription(port, n, out info) != 0) continue;
+                    infos[((long)port << 32) | (uint)n] = info;
+                    ListViewItem item = new ListViewItem(new[] { (port == 0 ? "" : port + ":") + n, (info.strName ?? "").Trim() });
+                    item.Tag = new ParameterID(port, n, OnlyVirtuals ? ParameterType.VirtualParameter : ParameterType.RealParameter);
+                    list.Items.Add(item);
+                }
             }
             list.EndUpdate();
         }

@@ -84,7 +84,7 @@ namespace RADrvWizardControls
     /// is left or IsValid is called; a legal edit goes into the wizard's cache, an illegal one is
     /// flagged with the limits and not taken.
     /// </summary>
-    public class ParameterTextBox : TextBox, IParameterControl, IAuxiliaryError
+    public partial class ParameterTextBox : TextBox, IParameterControl, IAuxiliaryError
     {
         private int port;
         private int number;
@@ -109,6 +109,7 @@ namespace RADrvWizardControls
             {
                 port = value.Port;
                 number = value.Number;
+                Rebind();
             }
         }
 

@@ -18,13 +18,13 @@ namespace RADrvWizardControls
         protected IContainer formComponents = new Container();
         public ToolTip WizardToolTip;
         public ErrorProvider WizardInfoProvider;
-        public ErrorProvider WizardErrorProvider;
+        public ParameterErrorProvider WizardErrorProvider;
 
         public RADrvAPIForm()
         {
             WizardToolTip = new ToolTip(formComponents);
             WizardInfoProvider = new ErrorProvider(formComponents);
-            WizardErrorProvider = new ErrorProvider(formComponents);
+            WizardErrorProvider = new ParameterErrorProvider(formComponents);
         }
 
         public RADrvAPIForm(DeviceAccess da) : this()
@@ -76,7 +76,7 @@ namespace RADrvWizardControls
             CachedParameter cp;
             if (!cache.TryGetValue(Key(port, number), out cp))
             {
-                cp = new CachedParameter(DeviceAccessObj, port, number);
+                cp = new CachedParameter(DeviceAccessObj, port, number) { apiForm = this };
                 cache[Key(port, number)] = cp;
                 cp.ParameterValueChangeEvent += (s, e) => CheckWritesPending();
             }

@@ -288,6 +288,7 @@ namespace RADrvWizardControls
             WizardPage page = pages[index];
             if (page.Parent != pagePanel) pagePanel.Controls.Add(page);
             page.Visible = true;
+            if (!PageLoaded(page)) return false;
             page.BringToFront();
             page.OnPageShow();
             PageUpdated(page, PageChange.Shown);

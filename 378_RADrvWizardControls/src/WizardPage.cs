@@ -99,7 +99,7 @@ namespace RADrvWizardControls
         }
 
         /// <summary>The wizard's error provider, for errors beside the page's boxes.</summary>
-        protected ErrorProvider WizardErrorProvider
+        public ParameterErrorProvider WizardErrorProvider
         {
             get { return wizard == null ? null : wizard.WizardErrorProvider; }
         }

@@ -48,6 +48,19 @@ namespace SELDALOR.PipeServer
         private ManualResetEvent serverStop_ = new ManualResetEvent(false);
         private ManualResetEvent connectionStatusEvent_ = new ManualResetEvent(false);
 
+        /// <summary>
+        /// Whether a communication server is running: its ready event exists (the event lives
+        /// while the server runs; under Mono named events are seen in the same process only).
+        /// </summary>
+        public static bool ServerExists()
+        {
+            EventWaitHandle readyEvent;
+            if (!EventWaitHandle.TryOpenExisting(CCWServerReadyEvent, out readyEvent))
+                return false;
+            readyEvent.Dispose();
+            return true;
+        }
+
         public Server()
         {
             ConnectionStatus = ConnectionStatus.Closed;

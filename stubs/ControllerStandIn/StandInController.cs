@@ -15,7 +15,7 @@ using SELDALOR.Micro800.Security;
 
 namespace ControllerStandIn
 {
-    public class StandInController : IStandInDevice
+    public partial class StandInController : IStandInDevice
     {
         public const byte PathSegmentError = 0x04;
         public const byte PathDestinationUnknown = 0x05;
@@ -122,6 +122,9 @@ namespace ControllerStandIn
         public byte Answer(byte service, uint classNumber, uint? instance, uint? attribute, byte[] data, out byte[] reply)
         {
             reply = new byte[0];
+            byte status;
+            if (AnswerObjects(service, classNumber, instance, attribute, data, out reply, out status))
+                return status;
             if (instance != 1)
                 return PathDestinationUnknown;
 
@@ -253,8 +256,7 @@ namespace ControllerStandIn
                     Mode = data[21];
                     return 0;
             }
-            reply = new byte[0];
-            return ServiceNotSupported;
+            return AnswerRuntime(data, out reply);
         }
     }
 }

@@ -9,7 +9,7 @@ using ZenmeTro;
 
 namespace DriveStandIn
 {
-    public class StandInAcquisition : AcquisitionUpdate, IParametersAcquisition
+    public partial class StandInAcquisition : AcquisitionUpdate, IParametersAcquisition
     {
         private readonly StandInDrive drive;
         private readonly List<ParameterID> ids = new List<ParameterID>();
@@ -23,7 +23,7 @@ namespace DriveStandIn
         }
 
         public override IParametersAcquisition Parameters { get { return this; } }
-        public override StatusAcquisitionCollection Status { get { return null; } }
+        public override StatusAcquisitionCollection Status { get { return status ?? (status = new StandInStatusCollection(this, drive)); } }
         public override ControlAcquisitionCollection Control { get { return null; } }
 
         public int StartUpdates(int UpdateRate, UpdatePriority Priority)

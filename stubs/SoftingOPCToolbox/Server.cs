@@ -3,7 +3,9 @@
 // what the program registers: a creator makes the root, the elements, the requests and the
 // transactions; elements added under a parent get the item id parent.name; a client call on an
 // item id (through the client stand-in, in the same process) finds the element, or asks the root
-// for it (QueryAddressSpaceElementData), then runs a read or write transaction through the
+// for its data (QueryAddressSpaceElementData: the element the root keeps under the answer's user
+// data, else a new one from the creator), converts a written value to the item's data type, then
+// runs a read or write transaction through the
 // program's own HandleReadRequests/HandleWriteRequests and waits for its requests to complete.
 // COM registration and the OPC Foundation proxies are not rebuilt; the licence activation refuses.
 using System;
@@ -163,6 +165,12 @@ namespace Softing.OPCToolbox.Server
             Name = string.Empty;
         }
 
+        /// <summary>The element the root keeps under a user data, or null.</summary>
+        internal AddressSpaceElement Kept(uint userData)
+        {
+            return m_elements[userData] as AddressSpaceElement;
+        }
+
         /// <summary>Called for an item id the address space does not hold; the default knows none.</summary>
         public virtual int QueryAddressSpaceElementData(string anElementID, out AddressSpaceElement anAddressSpaceElement)
         {
@@ -297,10 +305,17 @@ namespace Softing.OPCToolbox.Server
 
         internal DaTransaction Transaction { get; set; }
 
-        /// <summary>Hands the request's value and result back to the client.</summary>
+        /// <summary>
+        /// Hands the request's value and result back to the client; the request leaves its
+        /// transaction's list.
+        /// </summary>
         public int Complete()
         {
             RequestState = EnumRequestState.COMPLETE;
+            if (Transaction != null)
+            {
+                Transaction.Requests.Remove(this);
+            }
             completed.Set();
             return (int)EnumResultCode.S_OK;
         }
@@ -341,20 +356,10 @@ namespace Softing.OPCToolbox.Server
             get { return requests; }
         }
 
-        /// <summary>True when no request of the transaction is still waiting for its answer.</summary>
+        /// <summary>True when every request of the transaction has been completed (completed requests leave the list).</summary>
         public bool IsEmpty
         {
-            get
-            {
-                foreach (DaRequest request in requests.ToArray())
-                {
-                    if (request.RequestState != EnumRequestState.COMPLETE)
-                    {
-                        return false;
-                    }
-                }
-                return true;
-            }
+            get { return requests.Count == 0; }
         }
 
         public virtual int HandleReadRequests()
@@ -372,10 +377,7 @@ namespace Softing.OPCToolbox.Server
         {
             foreach (DaRequest request in requests.ToArray())
             {
-                if (request.RequestState != EnumRequestState.COMPLETE)
-                {
-                    request.Complete();
-                }
+                request.Complete();
             }
             return (int)EnumResultCode.S_OK;
         }
@@ -568,8 +570,8 @@ namespace Softing.OPCToolbox.Server
         }
 
         /// <summary>
-        /// Finds the element of an item id: one added to the tree, one the root made on an earlier
-        /// query, or a new one from the root's QueryAddressSpaceElementData.
+        /// Finds the element of an item id: one added to the tree, one made on an earlier query, or
+        /// one for the data the root's QueryAddressSpaceElementData gives.
         /// </summary>
         internal int FindItem(string itemId, out DaAddressSpaceElement element)
         {
@@ -587,11 +589,22 @@ namespace Softing.OPCToolbox.Server
             }
             AddressSpaceElement found;
             int result = DaAddressSpaceRoot.QueryAddressSpaceElementData(itemId, out found);
-            element = found as DaAddressSpaceElement;
-            if (result < 0 || element == null)
+            DaAddressSpaceElement data = found as DaAddressSpaceElement;
+            if (result < 0 || data == null)
             {
-                element = null;
                 return result < 0 ? result : (int)EnumResultCode.E_INVALIDITEMID;
+            }
+            // As in a string-based address space: the root's answer gives the element's data; the
+            // element is the one the root keeps under that user data, else the creator makes one
+            // for the item id with that data.
+            element = DaAddressSpaceRoot.Kept(data.UserData) as DaAddressSpaceElement;
+            if (element == null)
+            {
+                element = Creator.CreateInternalDaAddressSpaceElement(itemId, data.Name, data.UserData, IntPtr.Zero, IntPtr.Zero);
+                element.IoMode = data.IoMode;
+                element.AccessRights = data.AccessRights;
+                element.Datatype = data.Datatype;
+                element.HasChildren = data.HasChildren;
             }
             lock (queried)
             {
@@ -652,6 +665,22 @@ namespace Softing.OPCToolbox.Server
             if ((element.AccessRights & EnumAccessRights.WRITEABLE) == 0)
             {
                 return (int)EnumResultCode.E_ACCESSDENIED;
+            }
+            // As the toolkit does, the written value reaches the program in the item's data type.
+            if (value.Data != null && element.Datatype != null && !element.Datatype.IsInstanceOfType(value.Data))
+            {
+                try
+                {
+                    value = new ValueQT(Convert.ChangeType(value.Data, element.Datatype, System.Globalization.CultureInfo.InvariantCulture), value.Quality, value.TimeStamp);
+                }
+                catch (Exception e)
+                {
+                    if (e is InvalidCastException || e is FormatException || e is OverflowException)
+                    {
+                        return (int)EnumResultCode.E_OPC_BADTYPE;
+                    }
+                    throw;
+                }
             }
             DaRequest request = Run(EnumTransactionType.WRITE, element, value);
             if (request.RequestState != EnumRequestState.COMPLETE)

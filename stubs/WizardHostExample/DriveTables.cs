@@ -28,8 +28,11 @@ namespace WizardHostExample
             if (dll.StartsWith("PF525StepLogic")) return CreatePowerFlex525Position();
             if (dll.StartsWith("PF40PStepLogic")) return CreatePowerFlex40Position();
             if (dll.StartsWith("PF70EC")) return CreatePowerFlex70();
+            if (dll.StartsWith("PF700VCProfile")) return CreatePowerFlex700VCProfile();
             if (dll.StartsWith("PF700VC")) return CreatePowerFlex700VC();
             if (dll.StartsWith("PF700S")) return CreatePowerFlex700S();
+            if (dll.StartsWith("HighSpeedTrend")) return CreateHighSpeedTrendDrive();
+            if (dll.StartsWith("PFDCStartupWizard")) return CreatePowerFlexDC();
             return null;
         }
 

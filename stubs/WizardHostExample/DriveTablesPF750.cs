@@ -11,6 +11,8 @@ namespace WizardHostExample
         private static StandInDrive PowerFlex750DriveFor(string dll)
         {
             if (dll.StartsWith("PF755HPC")) return CreatePowerFlex755HPC();
+            if (dll.StartsWith("PF755Profile")) return CreatePowerFlex755Profile();
+            if (dll.StartsWith("PF755PCAM")) return CreatePowerFlex755Cam();
             if (dll.StartsWith("PF755")) return CreatePowerFlex755();
             if (dll.StartsWith("PF753")) return CreatePowerFlex753();
             return null;

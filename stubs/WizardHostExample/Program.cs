@@ -1,7 +1,7 @@
 // Example of the host's part (stands in for the drive tool that loads wizard plug-ins): it creates
 // the stand-in drive, finds the wizard form in a plug-in assembly by its WizardType attribute,
 // opens it with the drive and, at the end, prints the drive's parameters and the writes it saw.
-//   WizardHostExample.exe [plug-in.dll] [script]
+//   WizardHostExample.exe [plug-in.dll[!WizardForm]] [script]
 // A script (steps separated by ';') drives the wizard without a user:
 //   next | back | finish | cancel | apply | set <parameter> <text> | write <parameter> <text> | shot <file.png>
 // "set" types into the page's box for the parameter; "write" writes to the drive at once.
@@ -22,12 +22,14 @@ namespace WizardHostExample
         [STAThread]
         private static int Main(string[] args)
         {
-            string dll = args.Length > 0 ? args[0] : "PF525StartupWizard.dll";
+            // "plug-in.dll!Form" picks one wizard form of a plug-in that holds several.
+            string[] plugIn = (args.Length > 0 ? args[0] : "PF525StartupWizard.dll").Split('!');
+            string dll = plugIn[0];
             string script = args.Length > 1 ? args[1] : null;
             StandInDrive drive = DriveFor(dll) ?? PowerFlex750DriveFor(dll) ?? (dll.StartsWith("PF700H") ? CreatePowerFlex700H() : dll.StartsWith("PF40StepLogic") ? CreatePowerFlex40() : dll.StartsWith("MSR57") ? CreateMsr57() : dll.StartsWith("SafeSpeedMonitor") ? CreateSafeSpeedMonitor() : CreatePowerFlex525());
 
             Assembly plugin = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll));
-            Type wizardType = plugin.GetTypes().First(t => typeof(Form).IsAssignableFrom(t) && t.IsDefined(typeof(WizardType), false));
+            Type wizardType = plugin.GetTypes().First(t => typeof(Form).IsAssignableFrom(t) && t.IsDefined(typeof(WizardType), false) && (plugIn.Length < 2 || t.Name == plugIn[1]));
             Form wizard = (Form)Activator.CreateInstance(wizardType, (DeviceAccess)drive);
             if (script != null) new ScriptRunner(wizard, script);
             DialogResult result = wizard.ShowDialog();

@@ -8,7 +8,7 @@ namespace AutomationInterface.Tests
 {
     /// <summary>
     /// The installation that AIFactory reads once a process: the install key in the registry and a
-    /// PackagesToLoad folder holding the safety plug-in (the only catalog plug-in in the build).
+    /// PackagesToLoad folder holding the safety and drive plug-ins.
     /// Every test that goes through AIFactory shares it.
     /// </summary>
     public sealed class CcwInstallation : IDisposable
@@ -20,6 +20,8 @@ namespace AutomationInterface.Tests
             var packages = Directory.CreateDirectory(Path.Combine(Root, "CCW", "PackagesToLoad")).FullName;
             var plugIn = typeof(GsrCatalogProvider).Assembly.Location;
             File.Copy(plugIn, Path.Combine(packages, Path.GetFileName(plugIn)));
+            // The drive plug-in: its project factory and drive catalog provider.
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SELDALOR.AutomationInterface.Drive.dll"), Path.Combine(packages, "SELDALOR.AutomationInterface.Drive.dll"));
             using (var key = Registry.LocalMachine.CreateSubKey(keyName))
             {
                 key.SetValue("InstallLocation", Root);

@@ -65,5 +65,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         {
             return (int)(((ulong)value >> low) & ((1UL << (high - low + 1)) - 1));
         }
+
+        /// <summary>
+        /// Replaces the bits of target that mask selects with those of value; the others stay.
+        /// </summary>
+        public static void MaskedCopy(ref byte target, byte value, byte mask)
+        {
+            target = (byte)((target & ~mask) | (value & mask));
+        }
     }
 }

@@ -20,5 +20,18 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 dte.Commands.Raise(cmdSetGuid, cmdId, ref input, ref output);
             }
         }
+
+        /// <summary>
+        /// Saves all open documents and the project (the shell's File.SaveAll). Outside the shell
+        /// nothing is saved.
+        /// </summary>
+        public static void ExecuteSave()
+        {
+            DTE dte = Package.GetGlobalService(typeof(DTE)) as DTE;
+            if (dte != null)
+            {
+                dte.ExecuteCommand("File.SaveAll");
+            }
+        }
     }
 }

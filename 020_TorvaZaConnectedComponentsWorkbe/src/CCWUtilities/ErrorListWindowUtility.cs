@@ -1,4 +1,6 @@
 using System;
+using EnvDTE;
+using EnvDTE80;
 using Microsoft.VisualStudio.Shell;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
@@ -25,6 +27,22 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             };
             provider.Tasks.Add(task);
             provider.Show();
+        }
+
+        /// <summary>
+        /// Opens the Error List window with its errors and warnings shown or hidden. Outside the
+        /// shell nothing is opened.
+        /// </summary>
+        public static void BringUpErrorListWindow(bool showErrors, bool showWarnings)
+        {
+            DTE2 dte = Package.GetGlobalService(typeof(DTE)) as DTE2;
+            if (dte == null)
+                return;
+
+            ErrorList errorList = dte.ToolWindows.ErrorList;
+            errorList.ShowErrors = showErrors;
+            errorList.ShowWarnings = showWarnings;
+            errorList.Parent.Activate();
         }
 
         /// <summary>

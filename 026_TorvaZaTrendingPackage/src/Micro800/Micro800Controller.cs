@@ -270,7 +270,7 @@ namespace TorvaZa.TrendingPackage.Micro800
 
                     // Both the session and each subscription are switched on before updates are
                     // expected.
-                    this.monitoringSession.IsActive = true;
+                    ((AcfMonitoringSession)this.monitoringSession).IsActive = true;
 
                     foreach (IAcfMonitoringSubscription subscription in this.monitoringSession.Subscriptions)
                     {
@@ -299,7 +299,7 @@ namespace TorvaZa.TrendingPackage.Micro800
             // so nothing is forwarded.
             if (e.PropertyName == Micro800Controller.LogicalValueType)
             {
-                if (subscription.GetValueQuality(AcfMonitoringValueType.LogicalValue) != AcfMonitoringSubscriptionQuality.Good)
+                if (subscription.GetValueQuality(AcfMonitoringValueType.LogicalValue) != AcfMonitoringValueQuality.Good)
                 {
                     return;
                 }

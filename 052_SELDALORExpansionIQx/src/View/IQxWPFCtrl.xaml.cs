@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Linq;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using SELDALOR.Expansion.IQx.ViewModel;
-using SELDALOR.Expansion.IQx.Properties;
 
 
 namespace SELDALOR.Expansion.IQx.View

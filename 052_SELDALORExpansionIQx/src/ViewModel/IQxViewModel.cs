@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
-using SELDALOR.Expansion.IQx.Properties;
 using SELDALOR.IOFramework;
 using SELDALOR.UIHelper;
 using System.Windows;

@@ -65,7 +65,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
             {
                 // When the prompt is skipped, only clear and set take the password from the
                 // manager; change has no path here and still goes through the prompt.
-                if (Manager.CurrentUserAction == Operation.OP_ClearPassword)
+                if (Manager.CurrentUserAction == Operation.ClearPassword)
                 {   
                     // The manager's password is copied, so disposing the manager's copy does not
                     // affect this transaction.
@@ -73,7 +73,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
                     CorrectiveActionTaken = true;
                     ValidInputEntry = true;                   
                 }
-                else if (Manager.CurrentUserAction == Operation.OP_SetPassword)
+                else if (Manager.CurrentUserAction == Operation.SetPassword)
                 {
                     NewPassword = Manager.Password.Copy();
                     CorrectiveActionTaken = true;
@@ -256,7 +256,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
 
             switch (Manager.CurrentUserAction)
             {
-                case Operation.OP_SetPassword:
+                case Operation.SetPassword:
                     {
                         // The password is copied before the provider is disposed at the end of the
                         // using block.
@@ -278,7 +278,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
                     }
                     break;
 
-                case Operation.OP_ChangePassword:
+                case Operation.ChangePassword:
                     {
                         using (SecureDataProvider provider = new ChallengeAndChangeKeySecurePasswordProvider(Manager.CurrentUserAction))
                         {
@@ -299,7 +299,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
                     }
                     break;
 
-                case Operation.OP_ClearPassword:
+                case Operation.ClearPassword:
                     {
                         using (SecureDataProvider provider = new ChallengeKeySecurePasswordProvider(Manager.CurrentUserAction))
                         {
@@ -329,15 +329,15 @@ namespace SELDALOR.Micro800Controller.ChangePassword
             // action that is not listed leaves AuthenticationError as it was.
             switch (Manager.CurrentUserAction)
             {
-                case Operation.OP_SetPassword:
+                case Operation.SetPassword:
                     Logger.DebugFormat("Calling AuthenticateConnection_SetPassword with {0}." , keyedState.ToString());
                     AuthenticationError = Manager.Controller.AuthenticateConnection_SetPassword(keyedState,NewPassword);
                     break;
-                case Operation.OP_ChangePassword:
+                case Operation.ChangePassword:
                     Logger.DebugFormat("Calling AuthenticateConnection_ChangePassword with {0}." , keyedState.ToString());
                     AuthenticationError = Manager.Controller.AuthenticateConnection_ChangePassword(keyedState,OldPassword,NewPassword);
                     break;
-                case Operation.OP_ClearPassword:
+                case Operation.ClearPassword:
                      Logger.DebugFormat("Calling AuthenticateConnection_ClearPassword with {0}." , keyedState.ToString());
                     AuthenticationError = Manager.Controller.AuthenticateConnection_ClearPassword(keyedState,OldPassword,Manager.UseConnectionHashAlgorithm);
                     break;
@@ -367,14 +367,14 @@ namespace SELDALOR.Micro800Controller.ChangePassword
             IXLConfigStandard.KeyedState uploadedState = Manager.Controller.ConnectedDeviceProtectionStatus.KeyedState;
             switch (Manager.CurrentUserAction)
             {
-                case Operation.OP_SetPassword:
-                case Operation.OP_ChangePassword:
+                case Operation.SetPassword:
+                case Operation.ChangePassword:
                     // Set and change must leave the controller keyed, and clear must leave it
                     // unkeyed; any other state counts as unverified.
-                    keyedOk = (uploadedState == IXLConfigStandard.KeyedState.Keyed);
+                    keyedOk = (uploadedState == IXLConfigStandard.KeyedState.Idle_Protected);
                     break;
-                case Operation.OP_ClearPassword:
-                    keyedOk = (uploadedState == IXLConfigStandard.KeyedState.UnKeyed);
+                case Operation.ClearPassword:
+                    keyedOk = (uploadedState == IXLConfigStandard.KeyedState.Idle_Unprotected);
                     break;
             }
 

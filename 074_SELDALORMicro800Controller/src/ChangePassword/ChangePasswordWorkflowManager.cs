@@ -258,13 +258,13 @@ namespace SELDALOR.Micro800Controller.ChangePassword
 
         public bool StartSetPassword()
         {
-          SELDALOR.Micro800.AuthenticationProtocol.Operation newUserAction = SELDALOR.Micro800.AuthenticationProtocol.Operation.Set;
+          SELDALOR.Micro800.AuthenticationProtocol.Operation newUserAction = SELDALOR.Micro800.AuthenticationProtocol.Operation.SetPassword;
           return this.InitiateUserAction(newUserAction);
         }
 
         public bool StartChangePassword()
         {
-          SELDALOR.Micro800.AuthenticationProtocol.Operation newUserAction = SELDALOR.Micro800.AuthenticationProtocol.Operation.Change;
+          SELDALOR.Micro800.AuthenticationProtocol.Operation newUserAction = SELDALOR.Micro800.AuthenticationProtocol.Operation.ChangePassword;
           return this.InitiateUserAction(newUserAction);
         }
 
@@ -275,7 +275,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
         public bool StartClearPassword(bool useConnectionHashAlgorithm = false)
         {
           this.UseConnectionHashAlgorithm = useConnectionHashAlgorithm;
-          SELDALOR.Micro800.AuthenticationProtocol.Operation newUserAction = SELDALOR.Micro800.AuthenticationProtocol.Operation.Clear;
+          SELDALOR.Micro800.AuthenticationProtocol.Operation newUserAction = SELDALOR.Micro800.AuthenticationProtocol.Operation.ClearPassword;
           return this.InitiateUserAction(newUserAction);
         }
 
@@ -350,7 +350,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
               SELDALOR.Micro800.AuthenticationProtocol.Operation currentUserAction = this.Manager.CurrentUserAction;
               // Manager properties take stateLock_ again. This is allowed because Monitor is
               // reentrant and ChangeState already holds it.
-              if (currentUserAction >= SELDALOR.Micro800.AuthenticationProtocol.Operation.Set && currentUserAction <= SELDALOR.Micro800.AuthenticationProtocol.Operation.Clear)
+              if (currentUserAction >= SELDALOR.Micro800.AuthenticationProtocol.Operation.SetPassword && currentUserAction <= SELDALOR.Micro800.AuthenticationProtocol.Operation.ClearPassword)
               {
                 ChangePasswordWorkflowManager.eVerbs operation = this.Manager.StateMachineOperation;
                 if (operation == ChangePasswordWorkflowManager.eVerbs.Go && this.Manager.Preapproved)
@@ -366,7 +366,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
             public SELDALOR.TransactionManager.ITransaction NextTransaction()
             {
               SELDALOR.Micro800.AuthenticationProtocol.Operation currentUserAction = this.Manager.CurrentUserAction;
-              if (currentUserAction >= SELDALOR.Micro800.AuthenticationProtocol.Operation.Set && currentUserAction <= SELDALOR.Micro800.AuthenticationProtocol.Operation.Clear)
+              if (currentUserAction >= SELDALOR.Micro800.AuthenticationProtocol.Operation.SetPassword && currentUserAction <= SELDALOR.Micro800.AuthenticationProtocol.Operation.ClearPassword)
               {
                 if (this.Manager.StateMachineOperation == ChangePasswordWorkflowManager.eVerbs.Go)
                   return (SELDALOR.TransactionManager.ITransaction) new ChangePasswordPreapproval(this.Manager);
@@ -402,7 +402,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
             public ChangePasswordWorkflowManager.IState NextState()
             {
               SELDALOR.Micro800.AuthenticationProtocol.Operation currentUserAction = this.Manager.CurrentUserAction;
-              if (currentUserAction >= SELDALOR.Micro800.AuthenticationProtocol.Operation.Set && currentUserAction <= SELDALOR.Micro800.AuthenticationProtocol.Operation.Clear)
+              if (currentUserAction >= SELDALOR.Micro800.AuthenticationProtocol.Operation.SetPassword && currentUserAction <= SELDALOR.Micro800.AuthenticationProtocol.Operation.ClearPassword)
               {
                 ChangePasswordWorkflowManager.eVerbs operation = this.Manager.StateMachineOperation;
                 // Both Completed and IXLVerified must be true. If either is false the state stays
@@ -419,7 +419,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
             public SELDALOR.TransactionManager.ITransaction NextTransaction()
             {
               SELDALOR.Micro800.AuthenticationProtocol.Operation currentUserAction = this.Manager.CurrentUserAction;
-              if (currentUserAction >= SELDALOR.Micro800.AuthenticationProtocol.Operation.Set && currentUserAction <= SELDALOR.Micro800.AuthenticationProtocol.Operation.Clear)
+              if (currentUserAction >= SELDALOR.Micro800.AuthenticationProtocol.Operation.SetPassword && currentUserAction <= SELDALOR.Micro800.AuthenticationProtocol.Operation.ClearPassword)
               {
                 if (this.Manager.StateMachineOperation == ChangePasswordWorkflowManager.eVerbs.Go)
                   return (SELDALOR.TransactionManager.ITransaction) new ChangePasswordAuthentication(this.Manager);
@@ -455,7 +455,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
             public ChangePasswordWorkflowManager.IState NextState()
             {
               SELDALOR.Micro800.AuthenticationProtocol.Operation currentUserAction = this.Manager.CurrentUserAction;
-              if (currentUserAction >= SELDALOR.Micro800.AuthenticationProtocol.Operation.Set && currentUserAction <= SELDALOR.Micro800.AuthenticationProtocol.Operation.Clear)
+              if (currentUserAction >= SELDALOR.Micro800.AuthenticationProtocol.Operation.SetPassword && currentUserAction <= SELDALOR.Micro800.AuthenticationProtocol.Operation.ClearPassword)
               {
                 ChangePasswordWorkflowManager.eVerbs operation = this.Manager.StateMachineOperation;
                 // Acknowledgement returns the machine to Idle, where ChangeState finishes or
@@ -469,7 +469,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
             public SELDALOR.TransactionManager.ITransaction NextTransaction()
             {
               SELDALOR.Micro800.AuthenticationProtocol.Operation currentUserAction = this.Manager.CurrentUserAction;
-              if (currentUserAction >= SELDALOR.Micro800.AuthenticationProtocol.Operation.Set && currentUserAction <= SELDALOR.Micro800.AuthenticationProtocol.Operation.Clear)
+              if (currentUserAction >= SELDALOR.Micro800.AuthenticationProtocol.Operation.SetPassword && currentUserAction <= SELDALOR.Micro800.AuthenticationProtocol.Operation.ClearPassword)
               {
                 if (this.Manager.StateMachineOperation == ChangePasswordWorkflowManager.eVerbs.Go)
                   return (SELDALOR.TransactionManager.ITransaction) new ChangePasswordAcknowledgement(this.Manager);

@@ -7,6 +7,8 @@ namespace PF755_PCAMWizard
 	{
 		Main = 0,
 		Aux = 1,
+		/// <summary>Cam one (Main), as the cam page names it.</summary>
+		One = Main,
 	}
 
 	public enum CamType : int

@@ -93,7 +93,7 @@ namespace SELDALOR.DeviceManager.DeviceObjects
                 new DirectToDeviceOperation(uploadWorkflow, new LORLEVEX.Utilities.WPF.RelayCommand(
                 (e) =>
                 {
-                    LongTask.AsResult(SetOperation(uploadWorkflow));
+                    LongTask.AsResult(SetOperation(uploadWorkflow), true);
                 })));
 
             #endregion
@@ -104,7 +104,7 @@ namespace SELDALOR.DeviceManager.DeviceObjects
                 new DirectToDeviceOperation(downloadWorkflow, new LORLEVEX.Utilities.WPF.RelayCommand(
                 (e) =>
                 {
-                    LongTask.AsResult(SetOperation(downloadWorkflow));
+                    LongTask.AsResult(SetOperation(downloadWorkflow), true);
                 })));
 
             #endregion
@@ -114,7 +114,7 @@ namespace SELDALOR.DeviceManager.DeviceObjects
                 new DirectToDeviceOperation(synchronizeWorkflow, new LORLEVEX.Utilities.WPF.RelayCommand(
                 (e) =>
                 {
-                    LongTask.AsResult(SetOperation(synchronizeWorkflow));
+                    LongTask.AsResult(SetOperation(synchronizeWorkflow), true);
                 })));
 
             #endregion
@@ -124,7 +124,7 @@ namespace SELDALOR.DeviceManager.DeviceObjects
                 new DirectToDeviceOperation(connectWorkflow, new LORLEVEX.Utilities.WPF.RelayCommand(
                 (e) =>
                 {
-                    LongTask.AsResult(SetOperation(connectWorkflow));
+                    LongTask.AsResult(SetOperation(connectWorkflow), true);
                 })));
 
             #endregion
@@ -226,7 +226,7 @@ namespace SELDALOR.DeviceManager.DeviceObjects
         }
         private async Task<Result> StartWorkflow()
         {
-            var currentResult = await LongTask.AsResult(WorkflowManager.StartWorkflow(m_currentOperation)).ConfigureAwait(true);
+            var currentResult = await LongTask.AsResult(WorkflowManager.StartWorkflow(m_currentOperation), true);
             m_currentOperation = null;
 
             if(currentResult.IsError())
@@ -279,7 +279,7 @@ namespace SELDALOR.DeviceManager.DeviceObjects
             {
                 foreach (var update in e.Writes)
                 {
-                    update.ChangingData.TryPushToNode(update.Data, WorkflowManager.Configuration.BaseNode, resultSet);
+                    DataExtensions.TryPushToNode(update.ChangingData, update.Data, WorkflowManager.Configuration.BaseNode, resultSet);
                 }
             }          
         }
@@ -424,7 +424,7 @@ namespace SELDALOR.DeviceManager.DeviceObjects
             {
                 IWorkflow connectWorkflow = GetConnectionWorkflow();
                 m_currentOperation = connectWorkflow;
-                var workflowCompleteResult = await LongTask.AsResult(WorkflowManager.StartWorkflow(connectWorkflow)).ConfigureAwait(true);
+                var workflowCompleteResult = await LongTask.AsResult(WorkflowManager.StartWorkflow(connectWorkflow), true);
 
                 if (workflowCompleteResult.IsSuccess() == false)
                 {
@@ -453,7 +453,7 @@ namespace SELDALOR.DeviceManager.DeviceObjects
                 connectSubroutines.Subroutines.Add(new LORLEVEX.OperationComponents.StdDrive.VerifyActiveConfiguredValues());
                 connectSubroutines.InitializeRecursive(WorkflowManager.Configuration);
 
-                return new AutoCompleteGenericWorkflow(OperationAttributes.VerifyDevice, true, connectSubroutines, WorkflowManager.Configuration, BlockingType.Device);
+                return new AutoCompleteGenericWorkflow(OperationAttributes.Connect, true, connectSubroutines, WorkflowManager.Configuration, BlockingType.FullBlock);
             }
 
             return new ConnectionBuilder(m_baseNode, WorkflowManager.Configuration).GetConnectionWorkflow(true, CreateConnectSubroutines());
@@ -486,9 +486,9 @@ namespace SELDALOR.DeviceManager.DeviceObjects
             var setupRoutine = new HostAddToProject(m_nodeInfo);
             setupRoutine.Initialize(WorkflowManager.Configuration,null);
 
-            return new OnlineGenericWorkflow(OperationAttributes.Connection, true,
+            return new OnlineGenericWorkflow(OperationAttributes.Connect, true,
                                               setupRoutine, WorkflowManager.Configuration,
-                                              BlockingType.Device,
+                                              BlockingType.FullBlock,
                                               new AutoCompletePresentationBuilder());
         }
     }

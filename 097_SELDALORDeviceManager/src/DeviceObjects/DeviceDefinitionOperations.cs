@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using LORLEVEX.Utilities.EventAggregator;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.WPF;
-using LORLEVEX.Model.Core.States;
 using LORLEVEX.Model.StdDrive.Node;
 using System.Threading.Tasks;
 
@@ -96,7 +95,7 @@ namespace SELDALOR.DeviceManager.DeviceObjects
 
         private async void StartWorkflow()
         {
-            var value = await LongTask.AsResult(WorkflowManager.StartWorkflow(m_currentOperation)).ConfigureAwait(true);
+            var value = await LongTask.AsResult(WorkflowManager.StartWorkflow(m_currentOperation), true);
             WorkflowCompleted(value);
         }
 

@@ -1,8 +1,6 @@
-using TELVEVIO.Common.DIB;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.StdDrive.Node;
 using LORLEVEX.OperationComponents;
-using LORLEVEX.OperationComponents.Utilities;
 using LORLEVEX.Utilities;
 using System;
 using CR = LORLEVEX.OperationComponents.Properties.Resources;
@@ -48,8 +46,8 @@ namespace SELDALOR.DeviceManager.DeviceObjects
             // the copy.
             WorkflowConfiguration.ConfiguredNode.Data.GetValue<LORLEVEX.Model.Core.AddIns.NameDescription.INameDescriptionClass>().DeviceDescription.WriteAsync(m_nodeInfo.Description);
 
-            // Only runtime changes are pushed into the offline copy.
-            WorkflowConfiguration.ConfiguredNode.PushToNode(targetNode, RecordTypes.RuntimeChanges);
+            // Only the volatile (runtime) data is pushed into the offline copy.
+            WorkflowConfiguration.ConfiguredNode.PushToNode(targetNode, RecordTypes.VolatileData);
 
             //point the temporary node info class at our new online node            
             m_nodeInfo.RootNode = targetNode;       

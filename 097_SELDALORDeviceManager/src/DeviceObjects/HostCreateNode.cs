@@ -2,15 +2,11 @@
 
 using System;
 using LORLEVEX.Model.Core;
-using RA.Common;
 using LORLEVEX.OperationComponents;
-using LORLEVEX.Messaging;
 using LORLEVEX.Comm;
 using LORLEVEX.Utilities;
 using LORLEVEX.Model.Core.UseComm;
-using LORLEVEX.OperationComponents.DPI;
 using LORLEVEX.Model.DPI;
-using LORLEVEX.OperationComponents.DSI;
 using LORLEVEX.Model.DSI;
 
 #endregion

@@ -49,7 +49,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
                 // The updater only raises property change for the bound UserText; with no user
                 // text value there is no updater and no notifications.
                 m_userTextUpdater = SingleUpdater.Create(UserText, Timeout.InfiniteTimeSpan, UserTextChanged, false);
-                m_userTextUpdater.CallbackData = CallbackData.None;
+                m_userTextUpdater.CallbackData = CallbackData.AllReturned;
             }
             // Deferred because PeripheralData.PortNumber is assigned after construction;
             // evaluating now would query the port manager with the default port number. The result

@@ -26,7 +26,7 @@ using LORLEVEX.Utilities.WPF;
 
 namespace SELDALOR.DeviceManager.PresentationModels
 {
-    internal class DSIPeripherals : NotifyPropertyChanged, IPeripherals
+    internal class DSIPeripherals : NotifyPropertyChanged, IPeripherals, LORLEVEX.PresentationModels.Repository.IRepositoryItem
     {
         //
         // variables
@@ -57,7 +57,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
 
             // The current peripherals are loaded once before the ports updater is created, so the
             // lists are filled even before any port arrangement change arrives.
-            LoadPeripherals().AsResult();
+            LoadPeripherals().AsResult(true);
 
             // Each change to the port arrangement reloads the current peripherals, and through
             // them the peripherals that can be added. DispatchInvoke is set on the callback so the
@@ -65,7 +65,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             m_portsUpdater = SingleUpdater.Create(m_workingNode.PortManagement,
                 Timeout.InfiniteTimeSpan,
                 (newData, updateInfo) => PortsChanged(newData, updateInfo), false);
-            m_portsUpdater.CallbackData = CallbackData.DispatchInvoke;
+            m_portsUpdater.CallbackData = CallbackData.OnlyChanged;
 
             // The database handler is static, so it is removed in CleanInstance; otherwise the
             // static event would keep this instance alive.
@@ -91,7 +91,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
 
         private async Task UpdatePeripheralsList()
         {
-            Response<ICollection<IPeripheralToAdd>> addPeripherals = await PopulateAvailablePeripherals().AsResponse();
+            Response<ICollection<IPeripheralToAdd>> addPeripherals = await PopulateAvailablePeripherals().AsResponse(true);
             // On failure the previous AvailablePeripherals are kept rather than replaced with an
             // empty list.
             if (addPeripherals.Result.IsSuccess())
@@ -115,7 +115,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             {
                 UpdatePortSwaps(updateInfo.Changes);
                 await LoadPeripherals();
-            }).AsResult();
+            }).AsResult(true);
         }
 
         private void UpdatePortSwaps(IEnumerable<PortChange> readOnlyCollection)
@@ -136,7 +136,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
 
         private async Task LoadPeripherals()
         {
-            Response<ICollection<IPeripheralObject>> addPeripherals = await CreateCurrentPeripherals().AsResponse();
+            Response<ICollection<IPeripheralObject>> addPeripherals = await CreateCurrentPeripherals().AsResponse(true);
             // If building the list fails, both the current list and the addable list keep their
             // previous values; the addable list is refreshed only after the current list succeeds.
             if (addPeripherals.Result.IsSuccess())
@@ -189,7 +189,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
                     IDsiDpiExtensionsClass dpiExtension = port.Value.DpiExtensions;
 
                     Response<List<MovePortData>> currentMoveResponse =
-                        await m_workingNode.PortManagement.GetPortMoves(peripheralInfo.PortNumber).AsResponse();
+                        await m_workingNode.PortManagement.GetPortMoves(peripheralInfo.PortNumber).AsResponse(true);
                     List<DsiPeripheralMove> availablePorts = new List<DsiPeripheralMove>();
                     // Each move target is named after the working node's module at that port when
                     // one exists, for example "4 - " followed by that module's device description,
@@ -373,7 +373,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
         private async Task<ICollection<IPeripheralToAdd>> PopulateAvailablePeripherals()
         {
             List<IPeripheralToAdd> ret = new List<IPeripheralToAdd>();
-            Response<List<AddPortData>> movePeripheralsResponse = await m_workingNode.PortManagement.GetNewPeripherals().AsResponse();
+            Response<List<AddPortData>> movePeripheralsResponse = await m_workingNode.PortManagement.GetNewPeripherals().AsResponse(true);
 
             if (movePeripheralsResponse.Result.IsSuccess())
             {
@@ -434,7 +434,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
                                     Name = name,
                                     PeripheralData = new PeripheralData { Tag = movePeripheralResponse.Data, Type = name },
                                     LoadInfo = ModuleCacheAdapter.Instance.GetData(
-                                        existingDrive.Data, RecordTypes.ModuleInfo, GetLiveDataOptions.None)
+                                        existingDrive.Data, RecordTypes.StaticData, GetLiveDataOptions.None)
                                 };
                                 ret.Add(peripheral);
                             }
@@ -469,7 +469,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
                 // continue with the delete.
                 ImageStringMessage question = new ImageStringMessage(
                     removeResponse.MainChangeDescription, removeResponse.GetConfirmationMessage(), MessageInputButtonData.GetOkCancel());
-                if (m_workingNode.UserConfirmation.RequestInput(question) && question.Response != MessageInputButtons.Ok)
+                if (m_workingNode.UserConfirmation.RequestInput(question) && question.Response != MessageInputButtons.OK)
                 {
                     return;  // Abort the move operation.
                 }
@@ -529,7 +529,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
                 // continue with the change.
                 ImageStringMessage question = new ImageStringMessage(
                     arrangement.MainChangeDescription, arrangement.GetConfirmationMessage());
-                if (m_workingNode.UserConfirmation.RequestInput(question) && question.Response != MessageInputButtons.Ok)
+                if (m_workingNode.UserConfirmation.RequestInput(question) && question.Response != MessageInputButtons.OK)
                 {
                     return false;  // Abort the operation.
                 }

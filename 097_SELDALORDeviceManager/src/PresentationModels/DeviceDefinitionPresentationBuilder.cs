@@ -98,10 +98,10 @@ namespace SELDALOR.DeviceManager.PresentationModels
                              new NodeWithHostConnection(m_radeviceNodeInfo.DeviceDefinitionNode, m_radeviceNodeInfo.DisplayNode.Connection));
             repositoryItemBuilders.Add(new KeyValuePair<IRepositoryItemBuilder, object>(
                 new HostPresentationBuilder_DeviceIdentity(),
-                PresentationModelNodeWrapper.BuildPresentationModelNodeWrapper(m_radeviceNodeInfo, m_radeviceNodeInfo.DeviceDefinitionNode)));
+                PresentationModelNodeWrapper.BuildPresentationModelNodeWrapper(m_radeviceNodeInfo, m_radeviceNodeInfo.DeviceDefinitionNode, null)));
 
             repositoryItemBuilders.Add(new KeyValuePair<IRepositoryItemBuilder, object>(new HostPresentationBuilder_Peripherals(),
-                PresentationModelNodeWrapper.BuildPresentationModelNodeWrapper(m_radeviceNodeInfo, m_radeviceNodeInfo.DeviceDefinitionNode)));
+                PresentationModelNodeWrapper.BuildPresentationModelNodeWrapper(m_radeviceNodeInfo, m_radeviceNodeInfo.DeviceDefinitionNode, null)));
 
             IDeviceDefinitionOperations ddOps = new DeviceDefinitionOperations(m_radeviceNodeInfo);
 
@@ -122,7 +122,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             // touch only the clone and not the source node.
             m_radeviceNodeInfo.DeviceDefinitionNode = sourceNode.CloneAndInitOffline();
             // Only configuration data records are copied into the clone.
-            sourceNode.PushToNode(m_radeviceNodeInfo.DeviceDefinitionNode, RecordTypes.ConfigurationData);
+            sourceNode.PushToNode(m_radeviceNodeInfo.DeviceDefinitionNode, RecordTypes.ConfigNvsData);
         }
 
         private async Task<Result> WriteDeviceDefinitionChangesToOnline()
@@ -136,7 +136,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             ConnectionBuilder connectionBuilder = new ConnectionBuilder(commNode, onlineWorkflowManager.Configuration);
             // Errors are logged, and CatalogUpdated fires only on success; the result is returned
             // either way.
-            Result result = await LongTask.AsResult(onlineWorkflowManager.StartWorkflow(connectionBuilder.GetCommitProjectChanges(true)));
+            Result result = await LongTask.AsResult(onlineWorkflowManager.StartWorkflow(connectionBuilder.GetCommitProjectChanges(true)), true);
             if (result.IsError())
             {
                 Logger.Instance.Error(result);

@@ -1,7 +1,6 @@
 using LORLEVEX.DrivePresentationModels.Models;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.AddIns.NameDescription;
-using LORLEVEX.Model.Core.Fieldbus;
 using LORLEVEX.Model.DPI;
 using LORLEVEX.Model.DPI.DeviceInfo;
 using LORLEVEX.Model.DPI.Node;
@@ -19,7 +18,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
     /// A peripheral on a drive port whose user text, name and description can be edited and which
     /// can be moved, replaced or removed through the owning peripheral list.
     /// </summary>
-    class DpiPeripheralObject : NotifyPropertyChanged, IPeripheralObject, IOnline
+    class DpiPeripheralObject : NotifyPropertyChanged, IPeripheralObject, IOnline, IPeripheralToAdd
     {
         #region Fields/Properties
         /// <summary>
@@ -68,7 +67,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             if (UserText.IsNotNull())
             {
                 m_userTextUpdater = SingleUpdater.Create(UserText, System.Threading.Timeout.InfiniteTimeSpan, this.UserTextChanged);
-                m_userTextUpdater.CallbackData = CallbackData.UpdateView;
+                m_userTextUpdater.CallbackData = CallbackData.OnlyChanged;
             }
 
             // Deferred until first read, so PortNumber comes from PeripheralData as assigned after

@@ -29,7 +29,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
     /// <summary>
     /// Klass sort peripherals
     /// </summary>
-    class DpiPeripherals : NotifyPropertyChanged, IPeripherals
+    class DpiPeripherals : NotifyPropertyChanged, IPeripherals, LORLEVEX.PresentationModels.Repository.IRepositoryItem
     {
         private IThreadInvoker m_mainInvoker = ThreadInvoker.Current;
         private IDpiNode m_workingNode;
@@ -57,7 +57,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             PortSwaps = new List<IPortSwap>();
             m_portsUpdater = SingleUpdater.Create(m_workingNode.PortManagement, Timeout.InfiniteTimeSpan,
                                                   PortsChanged);
-            m_portsUpdater.CallbackData = CallbackData.OnlyLast;
+            m_portsUpdater.CallbackData = CallbackData.OnlyChanged;
             LORLEVEX.Model.Core.DatabasesV2.DatabasesUpdated += DatabasesV2_DatabasesUpdated;
             SubscribeRatingListener();
         }
@@ -83,7 +83,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
         /// </summary>
         private async Task LoadPeripherals()
         {
-            var current = await LongTask.AsResponse(CreateCurrentPeripherals());
+            var current = await LongTask.AsResponse(CreateCurrentPeripherals(), true);
             if (current.Result.IsSuccess())
             {
                 CurrentPeripherals = current.Data;
@@ -106,7 +106,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             var requiredPorts = m_workingNode.PortManagement.GetRequiredPorts();
             
             bool ignore = false;
-            var primaryPort = m_workingNode.GetPort(m_workingNode.PrimaryModule, ref ignore);
+            var primaryPort = m_workingNode.GetPort(m_workingNode.PrimaryModule, out ignore);
 
             // Copies the port dictionary into a list before the awaits below, so the loop does not
             // walk the live collection while waiting.
@@ -117,8 +117,8 @@ namespace SELDALOR.DeviceManager.PresentationModels
                     continue;
                 var peripheralInfo = port.Value.DefaultModule.DeviceInfo;
                 var exchangeData = await
-                    LongTask.AsResponse(m_workingNode.PortManagement.GetPortReplacements(port.Key));
-                var availablePorts = await LongTask.AsResponse(m_workingNode.PortManagement.GetPortMoves(peripheralInfo.Port.Number));
+                    LongTask.AsResponse(m_workingNode.PortManagement.GetPortReplacements(port.Key), true);
+                var availablePorts = await LongTask.AsResponse(m_workingNode.PortManagement.GetPortMoves(peripheralInfo.Port.Number), true);
 
                 if (exchangeData.Data != null && availablePorts.Data != null)
                 {
@@ -245,7 +245,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
                 {
                     var peripheralInfo = port.Value.DefaultModule.DeviceInfo;
                     bool isTemporaryDevice = peripheralInfo.IsTemporaryDevice;
-                    bool isOptional = port.Value.DefaultModule.Data.GetValue<UDC.Model.Core.AddIns.NameDescription.INameDescriptionClass>().IsOptional.Data.Value;
+                    bool isOptional = port.Value.DefaultModule.Data.GetValue<LORLEVEX.Model.Core.AddIns.NameDescription.INameDescriptionClass>().IsOptional.Data.Value;
 
                     // Both flags must be set. A port that is only temporary or only optional is
                     // left out.
@@ -374,7 +374,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
                 // The write is cancelled only if the prompt was shown and answered with something
                 // other than Ok. If RequestInput returns false, the change goes ahead without an
                 // answer.
-                if((m_workingNode.UserConfirmation.RequestInput(question) && (question.Response != MessageInputButtons.Ok)))
+                if((m_workingNode.UserConfirmation.RequestInput(question) && (question.Response != MessageInputButtons.OK)))
                 {
                     return;
                 }
@@ -429,7 +429,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
                 // The write is cancelled only if the prompt was shown and answered with something
                 // other than Ok. If RequestInput returns false, the arrangement is written anyway.
                 if (m_workingNode.UserConfirmation.RequestInput(question) &&
-                    (question.Response != MessageInputButtons.Ok))
+                    (question.Response != MessageInputButtons.OK))
                 {
                     return false;
                 }
@@ -454,7 +454,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
         private async Task<ICollection<IPeripheralToAdd>> PopulateAvailablePeripherals()
         {
             List<IPeripheralToAdd> ret = new List<IPeripheralToAdd>();
-            var addPorts = await LongTask.AsResponse(m_workingNode.PortManagement.GetNewPeripherals());
+            var addPorts = await LongTask.AsResponse(m_workingNode.PortManagement.GetNewPeripherals(), true);
             if (addPorts.Result.IsSuccess())
             {
 
@@ -580,7 +580,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
         private async Task UpdatePeripheralsList()
         {
             var availabelPeripherals =
-                await LongTask.AsResponse(PopulateAvailablePeripherals());
+                await LongTask.AsResponse(PopulateAvailablePeripherals(), true);
             if (availabelPeripherals.Result.IsSuccess())
             {
                 AvailablePeripherals = availabelPeripherals.Data;
@@ -640,7 +640,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             var ratingTable = m_workingNode.PrimaryModule.RatingTable;
             m_ratingChangeUpdater = SingleUpdater.Create(ratingTable.RatingManagement, Timeout.InfiniteTimeSpan,
                                                   RatingChanged);
-            m_portsUpdater.CallbackData = CallbackData.OnlyLast;
+            m_portsUpdater.CallbackData = CallbackData.OnlyChanged;
         }
 
         /// <summary>

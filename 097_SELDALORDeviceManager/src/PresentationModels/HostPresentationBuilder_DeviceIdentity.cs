@@ -42,7 +42,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
     /// <summary>
     /// HostPresentationModel for the Device Identity page.
     /// </summary>
-    public class HostPresentationModel_DeviceIdentity : LORLEVEX.Utilities.WPF.NotifyPropertyChanged, IDeviceIdentity, System.ComponentModel.INotifyPropertyChanged
+    public class HostPresentationModel_DeviceIdentity : LORLEVEX.Utilities.WPF.NotifyPropertyChanged, IDeviceIdentity, System.ComponentModel.INotifyPropertyChanged, LORLEVEX.PresentationModels.Repository.IRepositoryItem
     {
         #region members
         /// <summary>
@@ -220,9 +220,9 @@ namespace SELDALOR.DeviceManager.PresentationModels
                 // filter that limits which characters the name field accepts.
                 return new IValidationRule[]
                 {
-                    new IsValidOnRule<string>("NameText", IsValidOn.ApplyClicked,
+                    new IsValidOnRule<string>("NameText", IsValidOn.Apply,
                         (Validate<string>) Validation.HostValidationRules.IsNameValidOnApply,
-                        ValidationSource.Any),
+                        ValidationSource.DataLayer),
                     new FilteredInputRule("NameText")
                     {Regex = "[^\\|:<>?/\\*\"\\\\]"}
                 };

@@ -12,7 +12,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
     {
         public IRepositoryItem Create(object source)
         {
-            IRepositoryItem operation = new HostPresentationModel_Operations((UDC.OperationComponents.IOperationManager)source);
+            IRepositoryItem operation = new HostPresentationModel_Operations((LORLEVEX.OperationComponents.IOperationManager)source);
             return operation;
         }
         public Type GetInterfaceItemType

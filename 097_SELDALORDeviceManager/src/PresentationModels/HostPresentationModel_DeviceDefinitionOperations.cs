@@ -6,7 +6,7 @@ using System;
 
 namespace SELDALOR.DeviceManager.PresentationModels
 {
-    public class HostPresentationModel_DeviceDefinitionOperations : IDeviceDefinitionOperationsModel
+    public class HostPresentationModel_DeviceDefinitionOperations : IDeviceDefinitionOperationsModel, LORLEVEX.PresentationModels.Repository.IRepositoryItem
     {
         #region Properties
         /// <summary>

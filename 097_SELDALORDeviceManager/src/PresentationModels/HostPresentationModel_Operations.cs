@@ -8,7 +8,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
     /// <summary>
     /// Wraps an operation manager that needs no device state, so it is always enabled.
     /// </summary>
-    public class HostPresentationModel_Operations : IOperations
+    public class HostPresentationModel_Operations : IOperations, LORLEVEX.PresentationModels.Repository.IRepositoryItem
     {
         #region Operations events
         /// <summary>
@@ -46,7 +46,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             }
         }
 
-        public void SetPresentationFramework(UDC.Framework.API.Objects.UDCFramework framework)
+        public void SetPresentationFramework(LORLEVEX.Framework.API.Objects.UDCFramework framework)
         {
             this.OperationManager.SetPresentationFramework(framework);
         }

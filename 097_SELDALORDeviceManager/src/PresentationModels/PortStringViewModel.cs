@@ -1,14 +1,9 @@
 namespace SELDALOR.DeviceManager.PresentationModels
 {
-    using global::TELVEVIO.Common.DIB.OperationClasses.UOM_Specific;
     using global::LORLEVEX.DrivePresentationModels.Models;
     using global::LORLEVEX.Model.Core;
     using global::LORLEVEX.Utilities;
     using global::LORLEVEX.Utilities.WPF;
-    using TELVEVIO.Common.DIB.UOM_Service;
-    using LORLEVEX.Model.StdDrive.Helpers;
-    using LORLEVEX.Model.StdDrive.Offline;
-    using LORLEVEX.PresentationModels.ModelQualifiers;
     using LORLEVEX.PresentationModels.Models;
     using LORLEVEX.Utilities.WinForms;
     using System;
@@ -52,7 +47,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             // An infinite period means ModelUpdated runs on model changes rather than on a timer.
             // The context callback data keeps the callback on the creating context.
             m_updater = SingleUpdater.Create(modelSource, global::System.Threading.Timeout.InfiniteTimeSpan, ModelUpdated);
-            m_updater.CallbackData = CallbackData.Context;
+            m_updater.CallbackData = CallbackData.OnlyChanged;
 
 
             ((INodeCacheable)modelSource.Manager).Node.CanWriteRefreshed += Node_CanWriteRefreshed;
@@ -160,11 +155,11 @@ namespace SELDALOR.DeviceManager.PresentationModels
 
                 m_activeEditingValue = value;
 
-                m_modelSource.ClearPendingCommitValue();
+                LORLEVEX.Model.Core.DataExtensions.ClearPendingCommitValue(m_modelSource);
 
                 RaisePropertyChanged("Value");
                 // Reports only errors of the editing-field kind while typing.
-                UpdateError(validationResponse.GetResult(ValidationErrorType.EditingField));
+                UpdateError(validationResponse.GetResult(ValidationErrorType.ReModableValidationOrConversion));
             }
         }
 
@@ -174,7 +169,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             {
                 // A value that failed validation earlier is shown in preference to the device
                 // value until it is cleared or committed.
-                if (m_modelSource.GetPendingCommitValue() != null)
+                if (LORLEVEX.Model.Core.DataExtensions.GetPendingCommitValue(m_modelSource) != null)
                 {
                     return PendingCommitValue;
                 }
@@ -196,7 +191,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
 
                 if (response.Result.IsSuccess())
                 {
-                    m_modelSource.ClearPendingCommitValue();
+                    LORLEVEX.Model.Core.DataExtensions.ClearPendingCommitValue(m_modelSource);
                     ModelValue = value;
                 }
                 else
@@ -219,11 +214,11 @@ namespace SELDALOR.DeviceManager.PresentationModels
         {
             get
             {
-                return m_modelSource.GetPendingCommitValue();
+                return LORLEVEX.Model.Core.DataExtensions.GetPendingCommitValue(m_modelSource);
             }
             set
             {
-                m_modelSource.SetPendingCommitValue(value);
+                LORLEVEX.Model.Core.DataExtensions.SetPendingCommitValue(m_modelSource, value);
             }
         }
 
@@ -262,10 +257,10 @@ namespace SELDALOR.DeviceManager.PresentationModels
         /// </summary>
         private async void WriteValue(string value)
         {
-            var result = await m_modelSource.WriteAsync(value);
+            var result = await LORLEVEX.Model.Core.DataExtensions.WriteAsync(m_modelSource, value);
             if (result.IsError())
             {
-                BasicMessageHelper.ShowMessageBox(new UDC.Utilities.ErrorMessage(result));
+                BasicMessageHelper.ShowMessageBox(new LORLEVEX.Utilities.ErrorMessage(result));
             }
         }
 
@@ -290,7 +285,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
                         // The value is copied before the clear, because the clear empties what
                         // PendingCommitValue returns.
                         string pendingCommitValue = PendingCommitValue;
-                        m_modelSource.ClearPendingCommitValue();
+                        LORLEVEX.Model.Core.DataExtensions.ClearPendingCommitValue(m_modelSource);
                         WriteValue(pendingCommitValue);
                     }
                 }
@@ -310,7 +305,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             if (m_activeEditingValue is string)
             {
                 var response = m_modelSource.Validate(ActiveEditingValue);
-                UpdateError(response.GetResult(ValidationErrorType.EditingField));
+                UpdateError(response.GetResult(ValidationErrorType.ReModableValidationOrConversion));
             }
             else
             {
@@ -327,7 +322,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
         {
             var validationResponse = m_modelSource.Validate(value);
 
-            return validationResponse.GetResult(ValidationErrorType.EditingField).IsSuccess();
+            return validationResponse.GetResult(ValidationErrorType.ReModableValidationOrConversion).IsSuccess();
         }
 
         

@@ -17,13 +17,12 @@ namespace SELDALOR.DeviceManager.Validation
             // Validate string
             if (value.IsNullOrWhiteSpace())
             {
-                // Null, empty and whitespace-only values all fail here, and the error is always a
-                // Result with the BadNameEntered code.
+                // Null, empty and whitespace-only values all fail here, with the empty-name
+                // message.
                 error = new Result(
                     "log text",
                     Resources.Validation_Header_Name,
-                    SELDALOR.DeviceManager.Resources.Validation_Message_Name_IsEmpty,
-                    (int)ResultTypes.BadNameEntered);
+                    SELDALOR.DeviceManager.Resources.Validation_Message_Name_IsEmpty);
                 return false;
             }
 

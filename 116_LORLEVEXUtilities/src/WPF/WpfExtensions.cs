@@ -42,6 +42,20 @@ namespace LORLEVEX.Utilities.WPF
         }
 
         /// <summary>
+        /// Whether the element shows on screen: it is visible and its bounds meet those of the
+        /// scroll viewer (else the window) that holds it.
+        /// </summary>
+        public static bool IsUserVisible(this Visual element)
+        {
+            FrameworkElement framework = element as FrameworkElement;
+            if (framework == null || !framework.IsVisible) return false;
+            FrameworkElement container = (FrameworkElement)framework.FindAncestor<System.Windows.Controls.ScrollViewer>() ?? Window.GetWindow(framework);
+            if (container == null) return true;
+            Rect bounds = framework.TransformToAncestor(container).TransformBounds(new Rect(0, 0, framework.ActualWidth, framework.ActualHeight));
+            return new Rect(0, 0, container.ActualWidth, container.ActualHeight).IntersectsWith(bounds);
+        }
+
+        /// <summary>
         /// The nearest TThen above the nearest TFirst of the element, such as the grid that owns
         /// the cell an element is in; null if either is missing.
         /// </summary>

@@ -13,5 +13,13 @@ namespace LORLEVEX.Utilities.WinForms
         {
             return MessageBox.Show(text, caption, buttons, icon, defaultButton, options);
         }
+
+        /// <summary>
+        /// A message with an OK button in front of the given window.
+        /// </summary>
+        public static DialogResult Show(IWin32Window owner, string text)
+        {
+            return MessageBox.Show(owner, text);
+        }
     }
 }

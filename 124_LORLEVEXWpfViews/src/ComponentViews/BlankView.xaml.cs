@@ -2,7 +2,6 @@ using System.Windows;
 
 using LORLEVEX.PresentationModels.ViewModels;
 using LORLEVEX.WpfViews.BaseTypes;
-using LORLEVEX.Utilities.StopWatch;
 
 namespace LORLEVEX.WpfViews.ComponentViews
 {

@@ -1,7 +1,6 @@
 using System;
 
 using LORLEVEX.PresentationModels.ViewModels;
-using LORLEVEX.PresentationModels.Presenters;
 using LORLEVEX.WpfViews.BaseTypes;
 using LORLEVEX.Utilities.EventAggregator;
 

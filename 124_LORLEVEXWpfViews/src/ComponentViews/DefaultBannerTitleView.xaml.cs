@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using LORLEVEX.PresentationModels.ViewModels;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.WPF;
-using LORLEVEX.Utilities.StopWatch;
 
 namespace LORLEVEX.WpfViews.ComponentViews
 {

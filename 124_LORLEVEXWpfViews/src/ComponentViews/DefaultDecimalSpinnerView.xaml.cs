@@ -142,7 +142,7 @@ namespace LORLEVEX.WpfViews.ComponentViews
             // disabled control skips it.
             if (IsReadOnly == false || IsEnabled == true)
             {
-                m_spinnerValue.PerformValidation(ValidationOptionsExtended.All);
+                m_spinnerValue.PerformValidation(ValidationOptionsExtended.Full);
                 if (m_spinnerValue.HasErrors == false)
                 {
                     // A value flagged as null counts as an error even when the rules pass.

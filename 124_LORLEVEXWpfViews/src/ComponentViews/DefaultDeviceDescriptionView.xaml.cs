@@ -4,11 +4,9 @@ using System.Windows;
 using System.Windows.Controls;
 
 using LORLEVEX.WpfViews.BaseTypes;
-using LORLEVEX.PresentationModels.Presenters;
 using LORLEVEX.PresentationModels.ViewModels;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.EventAggregator;
-using LORLEVEX.Utilities.StopWatch;
 using LORLEVEX.Utilities.WPF;
 
 

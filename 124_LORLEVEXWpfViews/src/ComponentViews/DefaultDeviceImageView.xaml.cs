@@ -1,7 +1,6 @@
 using LORLEVEX.PresentationModels.ViewModels;
 using System.Windows;
 using System.Windows.Controls;
-using TELVEVIO.Common.DIB.Data;
 using LORLEVEX.Utilities;
 using LORLEVEX.WpfViews.BaseTypes;
 using LORLEVEX.Model.DSI;

@@ -147,7 +147,7 @@ namespace LORLEVEX.WpfViews.ComponentViews
         {
             if (IsReadOnly == false)
             {
-                m_selectedDriveRatingOption.PerformValidation(ValidationOptionsExtended.All);
+                m_selectedDriveRatingOption.PerformValidation(ValidationOptionsExtended.Full);
                 // Reports the base control's error state after validating the selection.
                 return base.HasErrors;
             }

@@ -5,11 +5,9 @@ using System.Windows.Controls;
 using System.Windows.Data;
 
 using LORLEVEX.WpfViews.BaseTypes;
-using LORLEVEX.PresentationModels.Presenters;
 using LORLEVEX.PresentationModels.ViewModels;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.EventAggregator;
-using LORLEVEX.Utilities.StopWatch;
 using LORLEVEX.Utilities.WPF;
 
 namespace LORLEVEX.WpfViews.ComponentViews
@@ -253,7 +251,7 @@ namespace LORLEVEX.WpfViews.ComponentViews
             {
                 // Forcing error display shows the message even if the user never touched the
                 // field.
-                m_nameText.PerformValidation(LORLEVEX.Utilities.WPF.ValidationOptionsExtended.ForceErrorDisplay);
+                m_nameText.PerformValidation(LORLEVEX.Utilities.WPF.ValidationOptionsExtended.Full);
                 // The base error state is returned, so errors from any property of this view
                 // count, not only the name.
                 return base.HasErrors;

@@ -119,7 +119,7 @@ namespace LORLEVEX.WpfViews.ComponentViews
             if (AddressEdit.IsEnabled)
             {
                 // Force a full validation after the user has hit Accept button.
-                m_address.PerformValidation(ValidationOptionsExtended.ForceValidate);
+                m_address.PerformValidation(ValidationOptionsExtended.Full);
                 return m_address.HasErrors;
             }
 

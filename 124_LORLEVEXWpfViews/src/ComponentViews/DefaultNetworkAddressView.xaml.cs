@@ -112,16 +112,16 @@ namespace LORLEVEX.WpfViews.ComponentViews
         {
             switch (networkAddressType)
             {
-                case NetworkAddressType.PrivateIp:
+                case NetworkAddressType.PrivateNetworkEthernet:
                     return MakePrivateNetworkView();
-                case NetworkAddressType.IpAddress:
+                case NetworkAddressType.IPAddressEthernet:
                     return (MakeIpAddressView());
-                case NetworkAddressType.HostName:
+                case NetworkAddressType.HostNameEthernet:
                     return MakeHostNameView();
-                case NetworkAddressType.IndexedAddress:
+                case NetworkAddressType.CNETIndexed:
                     return MakeIndexedAddressView();
                 // Indexed and scoped indexed addresses share the same editor.
-                case NetworkAddressType.ScopedIndexedAddress:
+                case NetworkAddressType.SlotsIndexed:
                     return MakeIndexedAddressView();
                 // Unknown address types fall back to the IP address editor.
                 default:

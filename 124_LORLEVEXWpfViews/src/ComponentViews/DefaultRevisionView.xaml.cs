@@ -183,8 +183,8 @@ namespace LORLEVEX.WpfViews.ComponentViews
             if (IsReadOnly == false)
             {
                 // Force a full validation after the user has hit Accept button.
-                m_selectedMajor.PerformValidation(ValidationOptionsExtended.ForceValidate);
-                m_selectedMinor.PerformValidation(ValidationOptionsExtended.ForceValidate);
+                m_selectedMajor.PerformValidation(ValidationOptionsExtended.Full);
+                m_selectedMinor.PerformValidation(ValidationOptionsExtended.Full);
                 // Both are validated before the result is combined, so each one shows its own
                 // error state.
                 return m_selectedMajor.HasErrors || m_selectedMinor.HasErrors;

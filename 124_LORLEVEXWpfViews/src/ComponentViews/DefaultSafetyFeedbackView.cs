@@ -116,7 +116,7 @@ namespace LORLEVEX.WpfViews.ComponentViews
             {
                 // Validation runs first, so HasErrors reflects the current selection and not an
                 // earlier result.
-                this.m_selectedDeviceValidation.PerformValidation(ValidationOptionsExtended.None);
+                this.m_selectedDeviceValidation.PerformValidation(ValidationOptionsExtended.Full);
                 return this.HasErrors;
             }
 

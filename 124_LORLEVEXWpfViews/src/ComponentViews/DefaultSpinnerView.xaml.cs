@@ -165,7 +165,7 @@ namespace LORLEVEX.WpfViews.ComponentViews
 
             m_intervalErrorMessage = m_interval.AddControlErrorRule(errorMessage => new Result(
                 "log text",
-                Resources.Validation_Header_RPI,
+                Properties.Resources.Validation_Header_RPI,
                 errorMessage));
 
             m_viewModel.ViewModelChanged += ViewModelChanged;
@@ -245,11 +245,11 @@ namespace LORLEVEX.WpfViews.ComponentViews
 
             if (Interval > m_maxInterval)
             {
-                return Resources.Validation_Message_RPI_NoGreaterThan + m_maxInterval;
+                return Properties.Resources.Validation_Message_RPI_NoGreaterThan + m_maxInterval;
             }
             else
             {
-                return Resources.Validation_Message_RPI_NoLessThan + m_minInterval;
+                return Properties.Resources.Validation_Message_RPI_NoLessThan + m_minInterval;
             }
         }
 

@@ -121,7 +121,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViewModels
             // leave the previous value.
             var val = m_ethernetAddressViewModel.SelectedEthernetValue.Value;
 
-            if (val == EthernetType.StaticIPAddress)
+            if (val == EthernetType.IPAddress)
             {
                 string controllerIP = m_ethernetAddressViewModel.IPAddress.ToString();
                 if (controllerIP.IsNullOrEmpty())
@@ -182,7 +182,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViewModels
             else
             {
                 m_ethernetAddressViewModel.IPAddress = m_controllerIPAddress;
-                m_ethernetAddressViewModel.SelectedEthernetValue = new Datum<EthernetType>(EthernetType.StaticIPAddress, EthernetType.StaticIPAddress.ToLocalString(), DateTime.MinValue);
+                m_ethernetAddressViewModel.SelectedEthernetValue = new Datum<EthernetType>(EthernetType.IPAddress, EthernetType.IPAddress.ToLocalString(), DateTime.MinValue);
             }
         }
 

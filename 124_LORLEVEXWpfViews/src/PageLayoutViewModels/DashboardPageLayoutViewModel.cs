@@ -1,8 +1,5 @@
-using LORLEVEX.PresentationModels.Persistence.ModelLayout;
-using LORLEVEX.PresentationModels.Persistence.ProductModelLayout;
 using LORLEVEX.PresentationModels.Repository;
 using LORLEVEX.Utilities;
-using LORLEVEX.Utilities.DesignByContract;
 using LORLEVEX.Utilities.WPF;
 using System.Collections.ObjectModel;
 using LORLEVEX.PresentationModels.Models;

@@ -12,7 +12,6 @@ using LORLEVEX.Utilities.WPF;
 using LORLEVEX.WpfViews.ComponentViews;
 using LORLEVEX.WpfViews.PageLayoutViews;
 using LORLEVEX.WpfViews.Properties;
-using LORLEVEX.Framework.Exceptions;
 using LORLEVEX.Framework.UI;
 using LORLEVEX.Framework.Interfaces;
 using System.Collections.ObjectModel;
@@ -146,7 +145,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViewModels
             // shows, so edits made there are reflected on the page.
             dialog.BlockingContent = new UDCModalDialog(new AdvancedSafetyView(this, m_frameworkEventScopeModal, m_connectionItems.ConnectionItemViewModels), m_frameworkEventScopeModal);
             dialog.Width = 725;
-            dialog.Mode = BlockingMode.LeaveViewCode;
+            dialog.Mode = (int)Framework.API.Contracts.BlockingMode.Fitted;
             EventAggregatorSingleton.Instance.EventAggregator.Publish(dialog);
         }
 

@@ -1,4 +1,3 @@
-using LORLEVEX.PresentationModels.Persistence.ModelLayout;
 using LORLEVEX.PresentationModels.Repository;
 using LORLEVEX.PresentationModels.ViewModels;
 using LORLEVEX.Utilities;

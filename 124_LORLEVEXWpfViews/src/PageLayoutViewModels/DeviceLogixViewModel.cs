@@ -223,7 +223,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViewModels
             args.BlockingContent                         = new UDCModalDialog(view, m_frameworkModalEventScope);
             // Fixed dialog width in device-independent units.
             args.Width                                   = 450;
-            args.Mode                                    = BlockingMode.Normal;
+            args.Mode                                    = (int)Framework.API.Contracts.BlockingMode.Fitted;
             EventAggregatorSingleton.Instance.EventAggregator.Publish(args);
         }
 

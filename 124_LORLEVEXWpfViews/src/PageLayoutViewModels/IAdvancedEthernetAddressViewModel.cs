@@ -5,7 +5,6 @@ using LORLEVEX.Utilities.WPF;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using LORLEVEX.Utilities.WPF.Services;
 
 namespace LORLEVEX.WpfViews.PageLayoutViewModels
 {

@@ -14,7 +14,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViewModels
     /// Mode selection region; it also exposes validation state and can take focus, unlike a plain
     /// page layout.
     /// </summary>
-    public interface IModeSelectRegionViewModel : IPageLayoutViewModel, INotifyPropertyChanged, IValidationState, ISetFocus
+    public interface IModeSelectRegionViewModel : IPageLayoutViewModel, IDirtyState, INotifyPropertyChanged, IValidationState, ISetFocus
     {
         #region public properties
 

@@ -183,7 +183,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViews
         /// </summary>
         object ConstructNatAddressView()
         {
-            m_defaultNatAddressView = new DefaultNatAddressView(AdvancedEthernetAddressViewModel.NatAddressIPv4ViewModel, m_eventScopes, m_frameworkModalEventScope);
+            m_defaultNatAddressView = new DefaultNatAddressView(AdvancedEthernetAddressViewModel.NatAddressIPv4ViewModel, m_eventScopes, m_frameworkModalEventScope, IsImmediateCommitDialog);
 
             m_defaultNatAddressView.IsReadOnly = IsNatAddressEnabled;
             ((DefaultNatAddressView) m_defaultNatAddressView).IsAddressControlEnabled = IsAdvancedEthernetAddressEnabled;
@@ -218,7 +218,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViews
         /// </summary>
         void SubmitData(object obj)
         {
-            m_controllerIpAddress.PerformValidation();
+            m_controllerIpAddress.PerformValidation(ValidationOptionsExtended.Full);
 
             if (!m_controllerIpAddress.HasErrors && !m_defaultNatAddressView.HasValidationErrors())
             {

@@ -75,7 +75,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViews
             if (ViewModel != null && ViewModel.ModeSelectRegionViewModel != null)
             {
                 // A data-link enable error is checked before any field errors.
-                if (ViewModel.ModeSelectRegionViewModel.DatalinkEnableViewModel.IsInvalid)
+                if (((PresentationModels.ViewModels.IDatalinkEnableViewModel)ViewModel.ModeSelectRegionViewModel.DatalinkEnableViewModel).IsInvalid)
                 {
                     return true;
                 }

@@ -147,9 +147,9 @@ namespace LORLEVEX.WpfViews.PageLayoutViews
 
         public void OnEvent(IWorkflow e)
         {
-            // Only the device-creator workflow makes this page partly blocked; other workflows are
+            // Only the create-databases workflow makes this page partly blocked; other workflows are
             // ignored.
-            if ((e != null) && (e.OperationName == OperationAttributes.Device_Creator))
+            if ((e != null) && (e.OperationName == OperationAttributes.CreateDatabases))
             {
                 UdcPartialBlockingEventArgs udcPartial = new UdcPartialBlockingEventArgs(this);
                 udcPartial.EnableMixedBlocking();

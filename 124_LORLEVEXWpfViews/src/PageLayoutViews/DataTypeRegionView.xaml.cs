@@ -8,7 +8,6 @@ using LORLEVEX.Utilities.WPF;
 using LORLEVEX.WpfViews.BaseTypes;
 using LORLEVEX.WpfViews.PageLayoutViews;
 using LORLEVEX.WpfViews.PageLayoutViewModels;
-using TorvaZa.UI.Controls.TabControl;
 
 namespace LORLEVEX.WpfViews.PageLayoutViews
 {

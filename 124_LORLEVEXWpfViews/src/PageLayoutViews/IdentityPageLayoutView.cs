@@ -1,14 +1,12 @@
 using LORLEVEX.Framework.API.Contracts;
 using LORLEVEX.Framework.Interfaces;
 using LORLEVEX.Framework.UI;
-using LORLEVEX.PresentationModels.Helpers;
 using LORLEVEX.PresentationModels.Models;
 using LORLEVEX.PresentationModels.Repository;
 using LORLEVEX.PresentationModels.ViewModels;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.EventAggregator;
 using LORLEVEX.WpfViews.BaseTypes;
-using LORLEVEX.WpfViews.Interfaces;
 using LORLEVEX.WpfViews.Properties;
 using LORLEVEX.WpfViews.PageLayoutViewModels;
 using System;
@@ -58,7 +56,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViews
 
         public ObservableCollection<IFieldViewModel> FieldViewModels { get; private set; }
 
-        public string PageTitle { get { return Resources.IdentityPageLabel; } }
+        public string PageTitle { get { return Properties.Resources.IdentityPageLabel; } }
         public string HelpTopic { get { return "DeviceDefinition_Identity"; } }
 
         /// <summary>
@@ -223,7 +221,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViews
             {
                 BlockingContent = udcFramework.CreateUDCCoreView(modalDialog),
                 Width = 400,
-                Mode = BlockingMode.Immediate,
+                Mode = BlockingMode.FittedWithPosition,
                 VerticalScreenPosition = .4
             });
         }
@@ -251,7 +249,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViews
             var modalDialog = new UDCModalDialog( new EditSNNView( new PageLayouts.EditSNNViewModel( m_repository.Get<ISafetyNetworkNumber>()), m_frameworkModalEventScope ), m_frameworkModalEventScope );
             eventArgs.BlockingContent = modalDialog;
             eventArgs.Width = 300;
-            eventArgs.Mode = UdcFullBlockingMode.Modal;
+            eventArgs.Mode = (int)BlockingMode.Fitted;
             EventAggregatorSingleton.Instance.EventAggregator.Publish(eventArgs);
         }
 
@@ -431,7 +429,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViews
 
             eventArgs.BlockingContent = modalDialog;
             eventArgs.Width = 400;
-            eventArgs.Mode = UdcFullBlockingMode.Modal;
+            eventArgs.Mode = (int)BlockingMode.Fitted;
             EventAggregatorSingleton.Instance.EventAggregator.Publish(eventArgs);
         }
 

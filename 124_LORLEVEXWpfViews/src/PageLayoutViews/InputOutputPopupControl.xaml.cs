@@ -11,7 +11,6 @@ using System.Windows;
 using System.Windows.Controls;
 using TorvaZa.Client.Services.Query.AbstractItem;
 using LORLEVEX.WpfViews;
-using LORLEVEX.PresentationModels.Commands;
 using System.Windows.Threading;
 using LORLEVEX.Model.StdDrive.Parameters;
 using TorvaZa.UI.WindowsControl.DIBClient;
@@ -115,7 +114,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViews
             // Published with the page's modal scope so only listeners in that scope run the dirty
             // check.
             var eventArgs = new NavigationCollectionUpdateEventArgs(m_frameworkModalEventScope);
-            eventArgs.IsDirtyCheck = true;
+            eventArgs.IsDirtyCheck = 1;
             EventAggregatorSingleton.Instance.EventAggregator.Publish(eventArgs);
         }
 

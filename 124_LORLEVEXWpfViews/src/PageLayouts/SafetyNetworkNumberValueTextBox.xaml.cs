@@ -90,7 +90,7 @@ namespace LORLEVEX.WpfViews.PageLayouts
         {
             // Validates without moving focus, so checking a page for errors does not pull the
             // cursor into this box.
-            m_safetyNetworkNumber.PerformValidation(ValidationOptionsExtended.NoFocusChange);
+            m_safetyNetworkNumber.PerformValidation(ValidationOptionsExtended.Full);
             return HasErrors;
         }
 

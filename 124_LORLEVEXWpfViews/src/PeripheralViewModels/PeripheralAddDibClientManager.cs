@@ -8,7 +8,7 @@ using LORLEVEX.Utilities;
 using TorvaZa.Client.Services.Query.AbstractItem;
 using TorvaZa.UI;
 using TorvaZa.UI.DIBQuery;
-using TorvaZa.UI.DIBViewItemBase;
+using TorvaZa.UI.Models;
 using TorvaZa.UI.WindowsControl.DIBClient;
 
 namespace LORLEVEX.WpfViews.PeripheralViewModels

@@ -495,7 +495,7 @@ namespace LORLEVEX.WpfViews.PeripheralViewModels
             {
                 BlockingContent = content.CreateUDCCoreView(dialog),
                 Width = 400,
-                Mode = BlockingMode.Alert,
+                Mode = BlockingMode.FittedWithPosition,
                 VerticalScreenPosition = 0.4
             };
             m_udcFramework.BlockModal(blockingItem);

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Linq;
 using LORLEVEX.Model.Core;
+using LORLEVEX.Utilities;
 using LORLEVEX.PresentationModels.Models;
 using LORLEVEX.Utilities.WPF;
 using LORLEVEX.WpfViews.Properties;

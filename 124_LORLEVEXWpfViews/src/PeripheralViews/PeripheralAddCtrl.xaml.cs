@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Text;
+using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.WPF;
 using LORLEVEX.WpfViews.PeripheralViewModels;
 using TorvaZa.UI.Views;

@@ -1,3 +1,4 @@
+using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.WPF;
 using LORLEVEX.WpfViews.PeripheralViewModels;
 using TorvaZa.UI.Models;

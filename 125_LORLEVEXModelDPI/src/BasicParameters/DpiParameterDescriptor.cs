@@ -100,11 +100,14 @@ namespace LORLEVEX.Model.DPI.BasicParameters
         /// </summary>
         ExtendedDataTypeBit6 = 1<<18,
         /// <summary>
-        /// Bit 20 is left unassigned, so FormulaLink sits at bit 21. Any new flag there has to keep
-        /// the access-level bits at 22-24.
+        /// Bits 19 to 21 lie below the access-level bits at 22-24.
         /// </summary>
         [LocalizedDisplayName(typeof(Resources), "Descriptor_OfflineEditDisplayName")]
         ParameterExists = 1<<19,
+        /// <summary>
+        /// The parameter is the one that matches the drive's reference (bit 20, the free bit).
+        /// </summary>
+        MatchesReference = 1<<20,
         [LocalizedDisplayName(typeof(Resources), "Descriptor_FormulaLinksDisplayName")]
         FormulaLink = 1<<21,
         /// <summary>

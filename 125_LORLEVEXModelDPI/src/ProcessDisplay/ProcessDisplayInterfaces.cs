@@ -36,7 +36,11 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay {
         /// Zero means no action.
         /// </summary>
         NoFunction =0,
-        DefaultInitialization =1
+        DefaultInitialization =1,
+        /// <summary>
+        /// Stores the values the device holds (the next free number).
+        /// </summary>
+        Save =2
     } // DpiProcessDisplayProcessCommand
 
     /**************************************************************

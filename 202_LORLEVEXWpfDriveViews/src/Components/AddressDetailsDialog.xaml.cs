@@ -8,9 +8,9 @@ namespace LORLEVEX.WpfDriveViews.Components
     using System.Windows.Markup;
     using Framework.Interfaces;
     using LORLEVEX.DrivePresentationModels.PresentationModels;
-    using UDC.Utilities;
-    using UDC.Utilities.EventAggregator;
-    using UDC.Utilities.WPF;
+    using LORLEVEX.Utilities;
+    using LORLEVEX.Utilities.EventAggregator;
+    using LORLEVEX.Utilities.WPF;
     using ViewModels;
     using Properties;
 
@@ -97,7 +97,7 @@ namespace LORLEVEX.WpfDriveViews.Components
                     HeaderText = Properties.Resources.AddressPage_CopyAddress_HeaderText;
                 }
             }
-            else if (AddressPortViewModel.AddressSourceActual == IPNodeAddressSource.Bootp)
+            else if (AddressPortViewModel.AddressSourceActual == IPNodeAddressSource.BootP)
             {
                 HeaderText = Properties.Resources.AddressPage_Details_BOOTP_HeaderText;
             }
@@ -105,7 +105,7 @@ namespace LORLEVEX.WpfDriveViews.Components
             {
                 HeaderText = Properties.Resources.AddressPage_Details_DHCP_HeaderText;
             }
-            else if (AddressPortViewModel.AddressSourceActual == IPNodeAddressSource.MacDipSwitches)
+            else if (AddressPortViewModel.AddressSourceActual == IPNodeAddressSource.Switches)
             {
                 HeaderText = Properties.Resources.AddressPage_Details_Switches_HeaderText;
             }
@@ -131,7 +131,7 @@ namespace LORLEVEX.WpfDriveViews.Components
             {
                 var message = new ImageStringMessage(Properties.Resources.AddressPage_SuccessHeader, Properties.Resources.AddressPage_SuccessText, MessageInputButtonData.GetOk());
                 BasicMessageHelper.ShowMessageBox(message);
-                if (message.Response == MessageInputButtons.Ok)
+                if (message.Response == MessageInputButtons.OK)
                 {
                     AddressPortViewModel.VerifyIfIPMismatch();
                     AddressPortViewModel.VerifyIfNodeMismatch();

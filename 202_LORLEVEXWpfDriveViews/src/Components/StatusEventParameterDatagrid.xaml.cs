@@ -6,7 +6,7 @@ namespace LORLEVEX.WpfDriveViews.Components
     using System.Windows.Resources;
     using Properties;
     using LORLEVEX.DrivePresentationModels.PresentationModels;
-    using UDC.Utilities;
+    using LORLEVEX.Utilities;
 
     /// <summary>
     /// Interaction logic for StatusEventParameterDatagrid.xaml

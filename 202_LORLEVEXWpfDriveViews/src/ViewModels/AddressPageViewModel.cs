@@ -3,11 +3,9 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Controls;
-using LORLEVEX.DrivePresentationModels.Model;
 using LORLEVEX.DrivePresentationModels.PresentationModels;
 using LORLEVEX.PresentationModels.Models;
 using LORLEVEX.PresentationModels.Repository;
-using LORLEVEX.Utilities.Collections;
 using LORLEVEX.Utilities.WPF;
 using LORLEVEX.WpfDriveViews.Views;
 

@@ -297,7 +297,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
 		{
 			get
 			{
-				return this.AddressSourceActual == IPNodeAddressSource.MANUALLY_CONFIGURED;
+				return this.AddressSourceActual == IPNodeAddressSource.Manual;
 			}
 		}
 
@@ -402,7 +402,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
 			dialogContent.IsDialogBorderOn = true;
 			args.BlockingContent = dialogContent;
 			args.Width = 400.0;
-			args.Mode = UdcFullBlockingModeEnum.FullBlocking;
+			args.Mode = (int)Framework.API.Contracts.BlockingMode.Fitted;
 			EventAggregatorSingleton.Instance.EventAggregator.Publish<UdcFullBlockingEventArgs>(args);
 		}
 
@@ -425,7 +425,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
 
 				if (this.IsManuallyConfigureChecked.HasValue)
 				{
-					if (this.IsManuallyConfigureChecked.Value && this.AddressSourceActual == IPNodeAddressSource.MANUALLY_CONFIGURED)
+					if (this.IsManuallyConfigureChecked.Value && this.AddressSourceActual == IPNodeAddressSource.Manual)
 					{
 						if (this.GatewayAddress.ToString() == this.GatewayAddressActual)
 						{
@@ -460,7 +460,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
 		{
 			if (this.m_model.IsOnline)
 			{
-				if (this.AddressSourceActual == IPNodeAddressSource.SWITCHES)
+				if (this.AddressSourceActual == IPNodeAddressSource.Switches)
 				{
 					this.IsNodeAddrNoMatch = true;
 					this.NoMatchWarningText = Resources.AddressPage_IPAddressNoMatch_Switches;
@@ -504,11 +504,11 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
 		private string GetAddressSourceActualText()
 		{
 			string result = string.Empty;
-			if (this.AddressSourceActual == IPNodeAddressSource.MANUALLY_CONFIGURED)
+			if (this.AddressSourceActual == IPNodeAddressSource.Manual)
 			{
 				result = Resources.AddressPage_IPAddressNoMatch;
 			}
-			else if (this.AddressSourceActual == IPNodeAddressSource.BOOTP)
+			else if (this.AddressSourceActual == IPNodeAddressSource.BootP)
 			{
 				result = Resources.AddressPage_IPAddressNoMatch_BOOTP;
 			}
@@ -516,7 +516,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
 			{
 				result = Resources.AddressPage_IPAddressNoMatch_DHCP;
 			}
-			else if (this.AddressSourceActual == IPNodeAddressSource.SWITCHES)
+			else if (this.AddressSourceActual == IPNodeAddressSource.Switches)
 			{
 				result = Resources.AddressPage_IPAddressNoMatch_Switches;
 			}

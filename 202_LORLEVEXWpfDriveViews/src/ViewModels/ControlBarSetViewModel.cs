@@ -368,7 +368,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
             // Shown modally; the response is read only after the box closes.
             BasicMessageHelper.ShowMessageBox(selectionMessage);
 
-            if (selectionMessage.Response != MessageInputButtons.Ok)
+            if (selectionMessage.Response != MessageInputButtons.OK)
             {
                 e.Cancel = true;
                 // Declining is not an error, so e.Cancel tells the requester instead.

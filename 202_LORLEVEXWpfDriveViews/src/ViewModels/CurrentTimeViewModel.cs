@@ -81,7 +81,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
 			UDCModalDialog modalContent = new UDCModalDialog(modalDialog, this.m_frameworkModalEventScope);
 			args.BlockingContent = modalContent;
 			args.Width = 450.0;
-			args.Mode = UdcFullBlockingModeEnum.FullBlocking;
+			args.Mode = (int)Framework.API.Contracts.BlockingMode.Fitted;
 			EventAggregatorSingleton.Instance.EventAggregator.Publish<UdcFullBlockingEventArgs>(args);
 		}
 

@@ -214,8 +214,8 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
             UtcOffsetViewModel = new DefaultDecimalSpinnerViewModel
             {
                 Value = UtcOffset,
-                Maximum = rules.GetBoundsRuleLimit<int>("UTCOffset", Bounds.Maximum),
-                Minimum = rules.GetBoundsRuleLimit<int>("UTCOffset", Bounds.Minimum),
+                Maximum = rules.GetBoundsRuleLimit<int>("UTCOffset", Bounds.Max),
+                Minimum = rules.GetBoundsRuleLimit<int>("UTCOffset", Bounds.Min),
                 Rules = rules,
                 IsEnabled = true
             };
@@ -225,8 +225,8 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
             DstChangeViewModel = new DefaultDecimalSpinnerViewModel
             {
                 Value = DaylightSavingTimeChange,
-                Maximum = rules.GetBoundsRuleLimit<int>("DstBias", Bounds.Maximum),
-                Minimum = rules.GetBoundsRuleLimit<int>("DstBias", Bounds.Minimum),
+                Maximum = rules.GetBoundsRuleLimit<int>("DstBias", Bounds.Max),
+                Minimum = rules.GetBoundsRuleLimit<int>("DstBias", Bounds.Min),
                 Rules = rules,
                 IsEnabled = UsesDaylightSavingTime
             };

@@ -46,8 +46,8 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
         // Monitor control io, to show when the device is pulling forward
         private void StatusBits_DataChanged(Utilities.Datum<StdDriveCommonStatuses> data, UpdateInfo info)
         {
-            // Forward is true exactly when the clockwise direction bit is set in the status flags.
-            IsForward = data.Value.HasFlag(StdDriveCommonStatuses.DIR_SEL_CW);
+            // Forward is true exactly when the commanded-forward bit is set in the status flags.
+            IsForward = data.Value.HasFlag(StdDriveCommonStatuses.CommandForward);
             RaisePropertyChanged(nameof(IsForward));
         }
 

@@ -3,7 +3,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
     using System.Collections.Generic;
     using System.Windows.Input;
     using DrivePresentationModels.PresentationModels;
-    using UDC.Utilities;
+    using LORLEVEX.Utilities;
 
     /// <summary>
     /// AddressPortCard for each port.  

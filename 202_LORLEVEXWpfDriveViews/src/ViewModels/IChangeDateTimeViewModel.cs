@@ -5,8 +5,8 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
     using System.Windows.Input;
     using DrivePresentationModels.PresentationModels;
     using PresentationModels.ViewModels;
-    using UDC.Utilities;
-    using UDC.Utilities.WPF;
+    using LORLEVEX.Utilities;
+    using LORLEVEX.Utilities.WPF;
 
     /// <summary>
     /// Interface for presentation model for Change Date Time dialog.

@@ -2,7 +2,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
 {
     using System.Windows.Input;
 
-    using UDC.Utilities.WPF;
+    using LORLEVEX.Utilities.WPF;
 
     /// <summary>
     /// Interface for the Current clock time view model.

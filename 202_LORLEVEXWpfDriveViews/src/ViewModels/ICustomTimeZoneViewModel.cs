@@ -1,13 +1,14 @@
 namespace LORLEVEX.WpfDriveViews.ViewModels
 {
     using System;
-    using UDC.Utilities;
+    using LORLEVEX.Utilities;
+    using LORLEVEX.Utilities.EventAggregator;
     using PresentationModels.ViewModels;
 
     /// <summary>
     /// Presentation model for Custom TimeZone
     /// </summary>
-    public interface ICustomTimeZoneViewModel
+    public interface ICustomTimeZoneViewModel : IValidationState, ISetFocus
     {
         /// <summary>
         /// Gets the adjustment rule.

@@ -2,7 +2,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
 {
     using DrivePresentationModels.PresentationModels;
     using PresentationModels.ViewModels;
-    using UDC.Utilities;
+    using LORLEVEX.Utilities;
 
     /// <summary>
     /// Base Device Info View Model interface
@@ -19,6 +19,6 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
 
     public interface IDeviceInfoDetailsViewModel
     {
-        UDC.Utilities.WPF.NotifyTaskChanged<System.Collections.Generic.List<object>> TreeDetails { get; }
+        LORLEVEX.Utilities.WPF.NotifyTaskChanged<System.Collections.Generic.List<object>> TreeDetails { get; }
     }
 }

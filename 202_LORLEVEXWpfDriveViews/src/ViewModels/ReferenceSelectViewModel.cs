@@ -108,7 +108,8 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
         {
             // Awaited inside an async void method, so the error box is the only place a failure
             // shows up.
-            var result = await m_controlIo.Reference.ScaledValue.TryWrite(referenceText, false).AsResult(true);
+            var writeResults = await DataExtensions.TryWrite(m_controlIo.Reference.ScaledValue, referenceText, false);
+            var result = writeResults.ValidateResult ?? writeResults.WriteResult;
 
             if (!result.IsSuccess())
             {
@@ -161,7 +162,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
         /// This method is used to provide feedback in the GUI while the user type while typing the reference, and
         /// when the user attempts to save the reference
         /// </remarks>
-        public Result ValidateReference(string referenceText) => m_controlIo.Reference.ScaledValue.Validate(referenceText).Result;
+        public Result ValidateReference(string referenceText) => DataExtensions.Validate(m_controlIo.Reference.ScaledValue, referenceText).Result;
 
         /// <summary>
         /// Enable Live Updates for this view model.

@@ -108,7 +108,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
             // The dialog is fixed at 450 wide and published in modal mode within this view's
             // framework event scope.
             args.Width = 450;
-            args.Mode = BlockingMode.Modal;
+            args.Mode = (int)Framework.API.Contracts.BlockingMode.Fitted;
             EventAggregatorSingleton.Instance.EventAggregator.Publish<UdcFullBlockingEventArgs>(args);
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using LORLEVEX.DrivePresentationModels.PresentationModels;
-using LORLEVEX.DrivePresentationModels.ViewModel;
 using LORLEVEX.PresentationModels.Repository;
 using LORLEVEX.Utilities.EventAggregator;
 using LORLEVEX.Utilities.WPF;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Input;
 using LORLEVEX.DrivePresentationModels;
 using LORLEVEX.DrivePresentationModels.PresentationModels;
-using LORLEVEX.Framework.DriveComponents;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.WPF;
 using LORLEVEX.WpfDriveViews.Properties;
@@ -141,7 +140,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
 
         private bool IsWizardAvailableOnline()
         {
-            return m_wizard.SupportedConnections != SupportedConnections.HardWiriedOnly;
+            return m_wizard.SupportedConnections != SupportedConnections.Offline;
         }
 
         private bool IsWizardAvailableInReadOnly()

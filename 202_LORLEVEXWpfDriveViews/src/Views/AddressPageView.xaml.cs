@@ -6,7 +6,6 @@ using LORLEVEX.Utilities.EventAggregator;
 using LORLEVEX.Utilities.WPF;
 using LORLEVEX.WpfDriveViews.ViewModels;
 using LORLEVEX.WpfViews.Properties;
-using LORLEVEX.WpfViews.Views;
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -63,21 +62,21 @@ namespace LORLEVEX.WpfDriveViews.Views
 
         #region ISubscriber<IWorkflow> members
         /// <summary>
-        /// Event will be published from the UDC Framework if a Probe operation is selected.
+        /// Event will be published from the UDC Framework if a Connect operation is selected.
         /// UDC framework cannot handle multiple views doing something different in the same process
-        /// but we are assuming probe only has the power to break things. Probe should be given
+        /// but we are assuming a connection only has the power to break things. It should be given
         /// exclusive rights over the application.
         /// </summary>
         /// <param name="e"></param>
         public void OnEvent(IWorkflow e)
         {
-            // Only a probe operation makes this page ask for full blocking; other workflows pass
+            // Only a connect operation makes this page ask for full blocking; other workflows pass
             // through with no effect.
             if((e as IWorkflow).IsNotNull() &&
-                e.OperationName == OperationAttributes.Probe)
+                e.OperationName == OperationAttributes.Connect)
             {
                 UdcPartialBlockingEventArgs udPartialUISubscriberBlockingEventArgs = new UdcPartialBlockingEventArgs((object)this);
-                // Full blocking gives the probe exclusive use of the application while it runs.
+                // Full blocking gives the connection exclusive use of the application while it runs.
                 udPartialUISubscriberBlockingEventArgs.EnableFullBlocking();
                 this.m_repository.EventAggregator.Publish(udPartialUISubscriberBlockingEventArgs);
             }

@@ -56,12 +56,12 @@ namespace LORLEVEX.WpfDriveViews.Views
         }
 
         /// <summary>
-        /// A revert workflow asks the page for full blocking, which stops editing; any other
+        /// A synchronize workflow asks the page for full blocking, which stops editing; any other
         /// operation, or a null event, is ignored.
         /// </summary>
         public void OnEvent(IWorkflow e)
         {
-            if (e != null && e.OperationName == OperationAttributes.Revert)
+            if (e != null && e.OperationName == OperationAttributes.Synchronize)
             {
                 //20637 - fix that will need to be used by any ActionImages that lives outside of a workflow
                 //private members names may be different.

@@ -58,12 +58,12 @@ namespace LORLEVEX.WpfDriveViews.Views
         }
 
         /// <summary>
-        /// Publishes a full-blocking request through the shared aggregator when a revert workflow
+        /// Publishes a full-blocking request through the shared aggregator when a synchronize workflow
         /// arrives, so the page cannot be edited afterwards.
         /// </summary>
         public void OnEvent(IWorkflow e)
         {
-            if ((e != null) && (e.OperationName == OperationAttributes.Revert))
+            if ((e != null) && (e.OperationName == OperationAttributes.Synchronize))
             {
                 //20637 - fix that will need to be used by any ActionImages that lives outside of a workflow
                 //private members names may be different.

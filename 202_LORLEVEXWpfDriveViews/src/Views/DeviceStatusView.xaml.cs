@@ -48,9 +48,9 @@ namespace LORLEVEX.WpfDriveViews.Views
 
         public void OnEvent(IWorkflow e)
         {
-            // On revert, the page publishes a request to block itself fully; null events and other
+            // On synchronize, the page publishes a request to block itself fully; null events and other
             // operations change nothing.
-            if ((e != null) && (e.OperationName == OperationAttributes.Revert))
+            if ((e != null) && (e.OperationName == OperationAttributes.Synchronize))
             {
                 //20637 - fix that will need to be used by any ActionImages that lives outside of a workflow
                 //private members names may be different.

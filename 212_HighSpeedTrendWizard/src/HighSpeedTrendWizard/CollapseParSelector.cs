@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using RADrvWizardControls;
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 
 namespace HighSpeedTrendWizard
 {

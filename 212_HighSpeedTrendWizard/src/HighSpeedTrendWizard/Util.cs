@@ -202,7 +202,7 @@ namespace HighSpeedTrendWizard
                 // A null, unnumbered or untyped parameter disables the reference instead of
                 // storing slot or parameter 0.
                 if ((value == null) || (value.Number < 1) ||
-                    (value.Type == ParameterType.RealParameter))
+                    (value.Type == ParameterType.Undefined))
                 {
                     IsDisabled = true;
                     return;

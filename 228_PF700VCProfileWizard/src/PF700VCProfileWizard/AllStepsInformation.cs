@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using RADrvWizardControls;
+using ZenmeTro;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 
@@ -133,8 +134,8 @@ namespace PF700VCProfileWizard
 
       //Hook into the value changed event for the "Stop Control" parameter to check if positioning is allowed.
       //Hook into value changed event for digital inputs that select 
-      m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, 80, ParameterType.internalNumber)).ParameterValue_IDChangeEvent +=PositioningAvailable_ValueChanged;
-      m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, m_MotorCntrl_param, ParameterType.internalNumber)).ParameterValue_IDChangeEvent += PositioningAvailable_ValueChanged;
+      m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, 80, ParameterType.RealParameter)).ParameterValue_IDChangeEvent +=PositioningAvailable_ValueChanged;
+      m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, m_MotorCntrl_param, ParameterType.RealParameter)).ParameterValue_IDChangeEvent += PositioningAvailable_ValueChanged;
       // This is called once with null arguments to set the initial allowed state. The handler does
       // not use its arguments.
       PositioningAvailable_ValueChanged(null, null);
@@ -147,7 +148,7 @@ namespace PF700VCProfileWizard
       foreach (int dih in digInHookups)
       {
         CachedParameter cpDigIn = 
-        m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, dih, ParameterType.internalNumber));
+        m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, dih, ParameterType.RealParameter));
         cpDigIn.ParameterValue_IDChangeEvent += StartStep_ValueChanged;
         cpDigIn.ParameterValue_IDChangeEvent += DigIn_ValueChanged;
       }
@@ -156,7 +157,7 @@ namespace PF700VCProfileWizard
       int parameterInteralNumber = 705;
       // A change to the start-step bits of this parameter changes the chain head, so the order is
       // rebuilt.
-      m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, parameterInteralNumber, ParameterType.internalNumber)).ParameterValue_IDChangeEvent += StartStep_ValueChanged;
+      m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, parameterInteralNumber, ParameterType.RealParameter)).ParameterValue_IDChangeEvent += StartStep_ValueChanged;
     }
 
     /// <summary>
@@ -794,7 +795,7 @@ namespace PF700VCProfileWizard
         // Positioning requires both FVC vector motor control and an internal value of 3 on
         // parameter 80. The constructor subscribes to changes on both parameters.
         return ((MotorControl == MotorControlTypes.FVC_Vector) &&
-          (m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, 80, ParameterType.internalNumber)).InternalValue == 3));
+          (m_Wizard.GetCachedParameter(new ParameterID(m_Wizard.PortNumber, 80, ParameterType.RealParameter)).InternalValue == 3));
       }
     }
 

@@ -34,12 +34,12 @@ namespace PF700VCProfileWizard
                 m_AcqUpdate = this.DeviceAccessObj.GetNewAcquisitionUpdate(new CommLostEventHandler(LostCommEvent));
 
                 List<ParameterID> ids = new List<ParameterID>();
-                ids.Add(new ParameterID(this.portNumber, 700, ParameterType.RAM));  // Status Word
-                ids.Add(new ParameterID(this.portNumber, 701, ParameterType.RAM));  // Position Feedback
-                ids.Add(new ParameterID(this.portNumber, 25, ParameterType.RAM)); //Speed Feedback
-                ids.Add(new ParameterID(this.portNumber, 210, ParameterType.RAM));   // System OK Status
-                ids.Add(new ParameterID(this.portNumber, 211, ParameterType.RAM)); //Diagnostic Status
-                ids.Add(new ParameterID(this.portNumber, 212, ParameterType.RAM)); // Fault Status
+                ids.Add(new ParameterID(this.portNumber, 700, ParameterType.RealParameter));  // Status Word
+                ids.Add(new ParameterID(this.portNumber, 701, ParameterType.RealParameter));  // Position Feedback
+                ids.Add(new ParameterID(this.portNumber, 25, ParameterType.RealParameter)); //Speed Feedback
+                ids.Add(new ParameterID(this.portNumber, 210, ParameterType.RealParameter));   // System OK Status
+                ids.Add(new ParameterID(this.portNumber, 211, ParameterType.RealParameter)); //Diagnostic Status
+                ids.Add(new ParameterID(this.portNumber, 212, ParameterType.RealParameter)); // Fault Status
 
 
                 // Only these six RAM parameters are polled; a number handled in the update switch
@@ -58,7 +58,7 @@ namespace PF700VCProfileWizard
                 {
                     // Each ParameterTextBox reports its bound parameter; only the first ID is
                     // used, so each control is expected to bind exactly one.
-                    ParameterID[] paramIDs = paramCtrls[i].GetUsedParameterIDs();
+                    ParameterID[] paramIDs = paramCtrls[i].GetUsedParameterIDs().ToArray();
                     int paramID = paramIDs[0].Number;
                     ((RADrvAPIForm)this.Wizard).WizardToolTip.SetToolTip(labels[i], "[P" + paramID + " - " + ((RADrvAPIForm)this.Wizard).GetCachedParameter(0, paramID).pi.strName + "]");
                 }
@@ -234,14 +234,14 @@ namespace PF700VCProfileWizard
                 }
 
                 // The speed units follow the choice made in the wizard steps: Hz or RPM.
-                string speedUnitsStr = ((Wizard as PF700VC_ProfileWizard).StepsInformation.SpeedUnits == PF700VC_StartupWizard.PF700VC_SpeedUnits.Hz) ? My.Resources.PF700VC_Step_Page2.P721_Hz : My.Resources.PF700VC_Step_Page2.P721_RPM;
+                string speedUnitsStr = ((Wizard as PF700VC_ProfileWizard).StepsInformation.SpeedUnits == SpeedUnitsTypes.Hz) ? My.Resources.PF700VC_Step_Page2.P721_Hz : My.Resources.PF700VC_Step_Page2.P721_RPM;
 
                 SpeedFeedbackUnitsLabel.Text = speedUnitsStr;
 
                 // In read-only mode no save is offered; otherwise only changes made on pages
                 // before this one count, found through the page just before it in the list.
                 if ((this.DeviceAccessObj.ReadOnlyMode == false) &&
-                    (this.Wizard.GetPendingChangesPriorToPage(this.Wizard.GetPage(((ArrayList)this.Wizard.Pages).IndexOf(this) - 1), false).Count > 0))
+                    (this.Wizard.GetPendingChangesPriorToPage(this.Wizard.GetPage(this.Wizard.Pages.IndexOf(this) - 1), false).Count > 0))
                 {
                     // With validation errors the user is only told; monitoring still starts with
                     // the changes unsaved.
@@ -266,7 +266,7 @@ namespace PF700VCProfileWizard
                         {
                             // Stepping back one page leaves polling stopped, because the return
                             // happens before StartUpdates.
-                            this.Wizard.SetCurrentPage(((ArrayList)this.Wizard.Pages).IndexOf(this) - 1);
+                            this.Wizard.SetCurrentPage(this.Wizard.Pages.IndexOf(this) - 1);
                             return;
                         }
                     }
@@ -283,7 +283,7 @@ namespace PF700VCProfileWizard
 
                 // Polls every 500 ms; OnPageUnshow stops it so the drive is not polled while other
                 // pages are shown.
-                m_AcqUpdate.Parameters.StartUpdates(500, UpdatePriority.Normal);
+                m_AcqUpdate.Parameters.StartUpdates(500, UpdatePriority.UpdateAllAtRate);
 
                 base.OnPageShow();
             }
@@ -390,7 +390,7 @@ namespace PF700VCProfileWizard
                 resources.ApplyResources(this.UnitsTraveledTextBox, "UnitsTraveledTextBox");
                 this.UnitsTraveledTextBox.Name = "UnitsTraveledTextBox";
                 this.UnitsTraveledTextBox.OverrideParameterBounds = false;
-                this.UnitsTraveledTextBox.ParameterID = new ZenmeTro.ParameterID(0, 701, ZenmeTro.ParameterType.RAM);
+                this.UnitsTraveledTextBox.ParameterID = new ZenmeTro.ParameterID(0, 701, ZenmeTro.ParameterType.RealParameter);
                 this.UnitsTraveledTextBox.ParameterNumber = 701;
                 this.UnitsTraveledTextBox.PortNumber = 0;
                 this.UnitsTraveledTextBox.ReadOnly = true;
@@ -432,7 +432,7 @@ namespace PF700VCProfileWizard
                 resources.ApplyResources(this.SpeedFeedbackTextBox, "SpeedFeedbackTextBox");
                 this.SpeedFeedbackTextBox.Name = "SpeedFeedbackTextBox";
                 this.SpeedFeedbackTextBox.OverrideParameterBounds = false;
-                this.SpeedFeedbackTextBox.ParameterID = new ZenmeTro.ParameterID(0, 25, ZenmeTro.ParameterType.RAM);
+                this.SpeedFeedbackTextBox.ParameterID = new ZenmeTro.ParameterID(0, 25, ZenmeTro.ParameterType.RealParameter);
                 this.SpeedFeedbackTextBox.ParameterNumber = 25;
                 this.SpeedFeedbackTextBox.PortNumber = 0;
                 this.SpeedFeedbackTextBox.ReadOnly = true;

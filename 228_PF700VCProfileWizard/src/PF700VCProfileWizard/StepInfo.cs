@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using RADrvWizardControls;
+using ZenmeTro;
 
 namespace PF700VCProfileWizard
 {
@@ -78,7 +79,15 @@ namespace PF700VCProfileWizard
         }
         public enum IntraStepParts
         {
-            PreviousStep, RampUp, HoldToNext, RampDown, Dwell, NextStep
+            PreviousStep, RampUp, HoldToNext, RampDown, Dwell, NextStep,
+            // The names the step page's graphs give the parts: the velocity graph's hold is
+            // where the step runs at its velocity; on the position graph the parts lead to and
+            // hold the commanded position.
+            RampToVelocity = HoldToNext,
+            RampFromPos = RampUp,
+            CommandedPosition = HoldToNext,
+            FirstPosAfterHold = RampDown,
+            FinalPosAfterHold = Dwell
         }
         #endregion
         #region Events
@@ -1119,7 +1128,7 @@ namespace PF700VCProfileWizard
             if (this.PrevStep != null) start = this.PrevStep.EndVelocity;
 
             // This ramps from the previous step's end speed to this step's speed.
-            cons1 = this.GetVelAccelPoints(m_AllSteps.MaxSpeed, m_AllSteps.SCurve, start, VelTmpVar, AccelTmpVar, DecTmpVar);
+            cons1 = GetVelAccelPoints(m_AllSteps.MaxSpeed, m_AllSteps.SCurve, start, VelTmpVar, AccelTmpVar, DecTmpVar);
 
             if(m_EndVelocity != VelTmpVar)
                 changed = true;

@@ -60,7 +60,12 @@ namespace ZenmeTro
         eModbus = 256,
         eRoot = 512,
         eProfibus = 1024,
-        eProfibusMultiDrive = 2048
+        eProfibusMultiDrive = 2048,
+        /// <summary>
+        /// An inline connection: the device is edited through the port of a data endpoint table
+        /// entry (the wizard browser switches the active entry port for it; not one of All)
+        /// </summary>
+        Inline = 4096
     }
 
     /// <summary>

@@ -29,7 +29,7 @@ namespace NSNumSystemConverter
         public string ConvertValue()
         {
             string convertedValue = displayValue;
-            if (preNumBase == ConfigRadixEnumValue.ASCII)
+            if (preNumBase == ConfigRadixEnumValue.Ascii)
             {
                 convertedValue = ConvertAsciiValue(displayValue);
             }
@@ -47,7 +47,7 @@ namespace NSNumSystemConverter
             {
                 // After an ASCII source has been turned into decimal words, those words are parsed
                 // in base 10, because the enum value for ASCII is not a valid radix.
-                ushort transferToUInt16 = preNumBase != ConfigRadixEnumValue.ASCII ? Convert.ToUInt16(arr[i].Trim(), (int)preNumBase) : Convert.ToUInt16(arr[i].Trim());
+                ushort transferToUInt16 = preNumBase != ConfigRadixEnumValue.Ascii ? Convert.ToUInt16(arr[i].Trim(), (int)preNumBase) : Convert.ToUInt16(arr[i].Trim());
                 if (destNumBase == ConfigRadixEnumValue.Hex)
                 {
                     // Hex output is always four uppercase digits, for example 26 gives 0x001A.
@@ -58,7 +58,7 @@ namespace NSNumSystemConverter
                     // Binary output is always sixteen digits, so 5 gives 0000000000000101.
                     sbNumSystem.Append(Convert.ToString(transferToUInt16, (int)destNumBase).PadLeft(16, '0'));
                 }
-                else if (destNumBase == ConfigRadixEnumValue.ASCII)
+                else if (destNumBase == ConfigRadixEnumValue.Ascii)
                 {
                     sbNumSystem.Append(ConvertushortToAscii(transferToUInt16));
                 }
@@ -69,7 +69,7 @@ namespace NSNumSystemConverter
 
                 // ASCII output is joined with no separator, because each register gives a fixed
                 // two-byte escaped form.
-                if (i != arr.Length - 1 && destNumBase != ConfigRadixEnumValue.ASCII)
+                if (i != arr.Length - 1 && destNumBase != ConfigRadixEnumValue.Ascii)
                 {
                     sbNumSystem.Append(seperator);
                 }

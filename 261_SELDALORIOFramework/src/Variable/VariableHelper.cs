@@ -30,9 +30,9 @@ namespace SELDALOR.IOFramework.Variable
             }
             // The channel count includes the offset, so names start at index 0 and cover offset
             // slots too; e.g. 8 inputs with offset 2 give 10 entries, 00 to 09.
-            int count = inOut == ExpansionIODeviceTypeConstants.eInputOutput.Input ? module.NumOfInputs + module.InputsOffset : module.NumOfOutputs + module.OutputsOffset;
-            string type = inOut == ExpansionIODeviceTypeConstants.eInputOutput.Input ? "I" : "O";
-            string iotype = inOut == ExpansionIODeviceTypeConstants.eInputOutput.Input ? Resource.VariableInputCaption : Resource.VariableOutputCaption;
+            int count = inOut == ExpansionIODeviceTypeConstants.eInputOutput.input ? module.NumOfInputs + module.InputsOffset : module.NumOfOutputs + module.OutputsOffset;
+            string type = inOut == ExpansionIODeviceTypeConstants.eInputOutput.input ? "I" : "O";
+            string iotype = inOut == ExpansionIODeviceTypeConstants.eInputOutput.input ? Resource.VariableInputCaption : Resource.VariableOutputCaption;
 
             var expansionIOConfig = DeviceInfo.Instance.FindObject<ExpansionIOConfig>(SuperTDBConstants.GUID_ExpansionIOConfig);
             // The logical slot comes from the expansion config, not the raw slot index, so the
@@ -122,14 +122,14 @@ namespace SELDALOR.IOFramework.Variable
 
             if (module == null) return variableData;
 
-            int length = (direction == UPDeviceTypeConstants.eInputOutput.eInput) ? module.NumInputChan : module.NumOutputChan;
-            string type = (direction == UPDeviceTypeConstants.eInputOutput.eInput) ? "I" : "O";
+            int length = (direction == UPDeviceTypeConstants.eInputOutput.input) ? module.NumInputChan : module.NumOutputChan;
+            string type = (direction == UPDeviceTypeConstants.eInputOutput.input) ? "I" : "O";
 
-            string iotype = (direction == UPDeviceTypeConstants.eInputOutput.eInput) ? Resource.VariableInputCaption : Resource.VariableOutputCaption;
+            string iotype = (direction == UPDeviceTypeConstants.eInputOutput.input) ? Resource.VariableInputCaption : Resource.VariableOutputCaption;
 
             // High-speed counter plug-ins are named as discrete even when their product type is
             // not discrete.
-            string dateType = ((IUPModule)module).ProductType == (int)ProductType.Descrit || PPICDConstants.IsUPIOHSC((ushort)((IUPModule)module).PhysicalID) ? "D" : "A";
+            string dateType = ((IUPModule)module).ProductType == (int)ProductType.DigitalModule || PPICDConstants.IsUPIOHSC((ushort)((IUPModule)module).PhysicalID) ? "D" : "A";
 
             for (int i = 0; i < length; ++i)
             {

@@ -55,8 +55,10 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport.GUI.Model
 
     /// <summary>
     /// A configuration's check that an imported configuration's target fits it; offered by the
-    /// configuration as a service. Results with IsValid false refuse the import.
+    /// configuration as a service. Results with IsValid false refuse the import. Its GUID is the
+    /// service's key in a package's service container (no file gives it: this one is new).
     /// </summary>
+    [System.Runtime.InteropServices.Guid("1353f31b-57be-41c4-a5b1-2cd776171f23")]
     public interface IIsa5XmlImportValidator
     {
         IEnumerable<IAcfValidationResult> Validate(XElement targetElement, Isa5Configuration destination);

@@ -73,7 +73,7 @@ namespace SELDALOR.Mlge.CustomContainer.Controls
             this.rowPanel.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             this.rowPanel.RowDefinitions.Add(this.rowInstructionToolBar);
 
-            this.wbSplitContainer = new SELDALOR.Mlge.CustomContainer.Controls.WbSplitContainer.WbSplitContainer(this.debuggerListener != null && (ulong)this.debuggerListener.DebugMode != (ulong)AcfDBGMODE.ACFDBGMODE_OFF);
+            this.wbSplitContainer = new SELDALOR.Mlge.CustomContainer.Controls.WbSplitContainer.WbSplitContainer(this.debuggerListener != null && (ulong)this.debuggerListener.DebugMode != (ulong)AcfDBGMODE.DBGMODE_Design);
 
             if (instructionControl != null)
             {
@@ -140,7 +140,7 @@ namespace SELDALOR.Mlge.CustomContainer.Controls
         {
             if (instructionControl != null)
             {
-                this.instructionHideBar = new InstructionHideBar(this.rowPanel, this.debuggerListener != null && (ulong)this.debuggerListener.DebugMode != (ulong)AcfDBGMODE.ACFDBGMODE_OFF);
+                this.instructionHideBar = new InstructionHideBar(this.rowPanel, this.debuggerListener != null && (ulong)this.debuggerListener.DebugMode != (ulong)AcfDBGMODE.DBGMODE_Design);
                 this.instructionHideBar.ContentLocation = System.Windows.Controls.Dock.Bottom;
                 this.instructionHideBar.FlipPanesEnabled = false;
                 this.instructionHideBar.SwapPanesEnabled = false;
@@ -199,7 +199,7 @@ namespace SELDALOR.Mlge.CustomContainer.Controls
         /// </summary>
         private void OnDebugModeChanged(AcfDBGMODE newMode)
         {
-            if (newMode != AcfDBGMODE.ACFDBGMODE_OFF)
+            if (newMode != AcfDBGMODE.DBGMODE_Design)
             {
                 this.instructionHideBar?.SetInstructionToolBarPositonByConnectionStatus(true);
                 this.wbSplitContainer.SetSplitterBarPositonByConnectionStatus(true);

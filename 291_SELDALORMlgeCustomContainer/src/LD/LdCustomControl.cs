@@ -91,7 +91,7 @@ namespace SELDALOR.Mlge.CustomContainer.LD
                 languageContainer.Kind.ToString(),
                 (ILanguageInstructionLibrary)languateInstructionLibrary,
                 keyword => SetHelpContext(this.localHelpService, keyword),
-                DisplayMode.Default) as UserControl;
+                SELDALOR.InstructionLibrary.Interop.DisplayMode.Default) as UserControl;
         }
 
         /// <summary>

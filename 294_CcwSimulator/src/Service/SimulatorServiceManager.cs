@@ -124,13 +124,13 @@ namespace Ccw.Simulator.Service
 			{
 				if (controller.IsPowerOn)
 				{
-					return PowerOnFeedback.PowerAlreadyOpen;
+					return PowerOnFeedback.AlreadyPowerOn;
 				}
 				// While a message is being shown, power, mode, reset and bring-to-front requests
 				// are refused.
 				if (messageManager.IsMessageOpening)
 				{
-					return PowerOnFeedback.MessageOpen;
+					return PowerOnFeedback.MessageBlocked;
 				}
 				if (controller.CanExecutePowerOn())
 				{
@@ -138,12 +138,12 @@ namespace Ccw.Simulator.Service
 				}
 				// The state is read again after PowerOn, so a refused or failed power-on reports
 				// Fail.
-				return controller.IsPowerOn ? PowerOnFeedback.Success : PowerOnFeedback.Fail;
+				return controller.IsPowerOn ? PowerOnFeedback.SuccessPowerOn : PowerOnFeedback.FailPowerOn;
 			}
 			catch (Exception e)
 			{
 				Logger.Error("Exception happens when power on: " + e.ToString());
-				return PowerOnFeedback.SystemError;
+				return PowerOnFeedback.Exception;
 			}
 		}
 
@@ -161,16 +161,17 @@ namespace Ccw.Simulator.Service
 				}
 				if (messageManager.IsMessageOpening)
 				{
-					return PowerOffFeedback.MessageOpen;
+					return PowerOffFeedback.MessageBlocked;
 				}
 
-				// No power-off call is made here, so a controller that was on reports Fail.
-				return controller.IsPowerOn ? PowerOffFeedback.Fail : PowerOffFeedback.Success;
+				controller.PowerOff();
+				// The state is read again after PowerOff, so a controller still on reports Fail.
+				return controller.IsPowerOn ? PowerOffFeedback.FailPowerOff : PowerOffFeedback.SuccessPowerOff;
 			}
 			catch (Exception e)
 			{
 				Logger.Error("Exception happens when power off: " + e.ToString());
-				return PowerOffFeedback.SystemError;
+				return PowerOffFeedback.Exception;
 			}
 		}
 
@@ -184,19 +185,19 @@ namespace Ccw.Simulator.Service
 			{
 				if (messageManager.IsMessageOpening)
 				{
-					// A reset refused because a message is open reports SystemError, and an
-					// exception reports Fail. This mapping is reversed compared with the other
+					// A reset refused because a message is open reports Exception, and an
+					// exception reports FailReset. This mapping is reversed compared with the other
 					// operations.
-					return ResetFeedback.SystemError;
+					return ResetFeedback.Exception;
 				}
 
 				controller.ResetConfig();
-				return ResetFeedback.Success;
+				return ResetFeedback.SuccessReset;
 			}
 			catch (Exception e)
 			{
 				Logger.Error("Exception happens when reset: " + e.ToString());
-				return ResetFeedback.Fail;
+				return ResetFeedback.FailReset;
 			}
 		}
 
@@ -212,23 +213,23 @@ namespace Ccw.Simulator.Service
 				var previous = controller.GetSwitchMode();
 				if (mode == previous)
 				{
-					return SetModeFeedback.AlreadyMode;
+					return SetModeFeedback.AlreadySet;
 				}
 				if (messageManager.IsMessageOpening)
 				{
-					return SetModeFeedback.MessageOpen;
+					return SetModeFeedback.MessageBlocked;
 				}
 
 				controller.SetSwitchMode(mode);
 				// The mode is read back, so a switch the controller rejected reports Fail.
 				previous = controller.GetSwitchMode();
 
-				return mode == previous ? SetModeFeedback.Success : SetModeFeedback.Fail;
+				return mode == previous ? SetModeFeedback.SuccessSetMode : SetModeFeedback.FailSetMode;
 			}
 			catch (Exception e)
 			{
 				Logger.Error("Exception happens when set mode: " + e.ToString());
-				return SetModeFeedback.SystemError;
+				return SetModeFeedback.Exception;
 			}
 		}
 
@@ -257,7 +258,7 @@ namespace Ccw.Simulator.Service
 		{
 			try
 			{
-				return controller.IsPowerOn ? PowerStatus.On : PowerStatus.Off;
+				return controller.IsPowerOn ? PowerStatus.PowerOn : PowerStatus.PowerOff;
 			}
 			catch (Exception e)
 			{

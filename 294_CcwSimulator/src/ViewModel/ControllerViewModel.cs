@@ -5,6 +5,7 @@ using System.Linq;
 using Ccw.Simulator.Interface;
 using Ccw.Simulator.Enum;
 using Ccw.Simulator.Factory;
+using OptimusWrapper;
 using System.Net;
 using System.Windows;
 using System.Windows.Controls;

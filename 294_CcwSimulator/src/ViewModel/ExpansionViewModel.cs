@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using Ccw.Simulator.Control;
 using Ccw.Simulator.Factory;
 using Ccw.Simulator.Interface;
 

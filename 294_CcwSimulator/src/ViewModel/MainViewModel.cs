@@ -5,6 +5,7 @@ using System.Net;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using ZalveLia.Workbench.Wpf.Core;
 using System.Xml;
 
 using Ccw.Simulator.Factory;

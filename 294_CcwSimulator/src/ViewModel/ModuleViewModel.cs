@@ -2,6 +2,7 @@ using System;
 using Ccw.Simulator.Interface;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
+using ZalveLia.Workbench.Wpf.Core;
 using System.Collections.Generic;
 using Ccw.Simulator.Resources;
 using Ccw.Simulator.Enum;

@@ -6,7 +6,6 @@ using System.Windows.Media.Imaging;
 
 using Ccw.Simulator.Interface;
 using Ccw.Simulator.Resources;
-using Ccw.Simulator.Helper;
 using System;
 
 namespace Ccw.Simulator.ViewModel

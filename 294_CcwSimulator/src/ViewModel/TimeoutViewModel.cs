@@ -8,7 +8,6 @@ using System.Windows.Media.Imaging;
 using Ccw.Simulator.Interface;
 using Ccw.Simulator.Resources;
 using Timer = System.Timers.Timer;
-using Ccw.Simulator.Helper;
 
 namespace Ccw.Simulator.ViewModel
 {

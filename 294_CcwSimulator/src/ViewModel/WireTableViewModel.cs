@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
+using ZalveLia.Workbench.Wpf.Core;
 using Ccw.Simulator.Enum;
 using Ccw.Simulator.Interface;
-using Ccw.Simulator.View;
-using Ccw.Simulator.Views;
 
 namespace Ccw.Simulator.ViewModel
 {

@@ -7,7 +7,6 @@ using System.Windows.Media;
 using Ccw.Simulator.Interface;
 using Ccw.Simulator.Enum;
 using Ccw.Simulator.Resources;
-using Ccw.Simulator.Core.Controller;
 
 namespace Ccw.Simulator.ViewModel
 {

@@ -1,6 +1,6 @@
 using System.Reflection;
 using ZalveLia.Acf.Control;
-using ZalveLia.ZalveLia5.Internal.Control;
+using ZalveLia.ObviFen.Internal.Control;
 using SELDALOR.CCWShellUtilities;
 using SELDALOR.Logger;
 using SELDALOR.Micro800Controller;

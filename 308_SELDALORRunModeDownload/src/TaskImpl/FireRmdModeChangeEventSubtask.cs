@@ -16,7 +16,7 @@ namespace SELDALOR.RunModeDownload.TaskImpl
         {
             // This fires synchronously, so every handler has finished before the next subtask
             // runs.
-            eventManager.FireSync(RmdEventTypes.RmdModeChangedEvent, this,
+            eventManager.FireSync(RmdEventTypes.ModeChanged, this,
                 new RmdModeChangedEventArgs(rmdModeManager.GetMode()));
         }
     }

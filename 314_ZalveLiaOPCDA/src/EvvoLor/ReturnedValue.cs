@@ -1,7 +1,6 @@
 using System.Security.Principal;
 using Softing.OPCToolbox;
 using Softing.OPCToolbox.Server;
-using LogixToZalveLiaCommon;
 
 namespace EvvoLor
 {

@@ -25,6 +25,12 @@ namespace PF755ProfileWizard
         public AllStepsInformation StepsInformation;
         public GraphControl StepsGraph = new GraphControl();
         public ArrayList InitValueList = new ArrayList();
+
+        /// <summary>Values of the steps' information under the names the monitor page uses.</summary>
+        public static class Step_Information
+        {
+            public const SpeedUnitsTypes SU_HERTZ = SpeedUnitsTypes.Hz;
+        }
         public PF755_ProfileWizard(DeviceAccess DA)
             : base(DA)
         {

@@ -37,6 +37,10 @@ namespace PF755ProfileWizard
 
             m_ProfileWizard = Wizard as PF755_ProfileWizard;
             dataGridView1.DataSource = m_ProfileWizard.StepsInformation.Steps;
+            // Mono names the generated columns by their display names; the lookup below goes by
+            // property names.
+            foreach (DataGridViewColumn column in dataGridView1.Columns)
+                if (!string.IsNullOrEmpty(column.DataPropertyName)) { string header = column.HeaderText; column.Name = column.DataPropertyName; column.HeaderText = header; }
             //read index attribute from the steps and create a mapping for each column spec
             System.Reflection.PropertyInfo[] props = m_ProfileWizard.StepsInformation.Steps[0].GetType().GetProperties();
             foreach (System.Reflection.PropertyInfo p in props)

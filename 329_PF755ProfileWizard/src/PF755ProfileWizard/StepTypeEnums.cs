@@ -6,7 +6,10 @@ namespace PF755ProfileWizard
 	{
 		Speed,
 		Position_Abs,
-		Position_Incr
+		Position_Incr,
+		/// <summary>Not a type of the drive's list (P1230 takes 0-2): the value that the
+		/// profile wizard's InitializeValues compares a step's type with.</summary>
+		Positioning
 	}
 
 	public enum StepActionEnums

@@ -20,5 +20,13 @@ namespace PF755ProfileWizard.My.Resources {
         internal static string P_None {
             get { return ResourceManager.GetString("P_None", resourceCulture); }
         }
+    
+        internal static string WelcomeText {
+            get { return ResourceManager.GetString("WelcomeText", resourceCulture); }
+        }
+
+        internal static string WelcomeTitle {
+            get { return ResourceManager.GetString("WelcomeTitle", resourceCulture); }
+        }
     }
 }

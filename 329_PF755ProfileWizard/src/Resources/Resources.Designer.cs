@@ -68,5 +68,29 @@ namespace PF755ProfileWizard.My.Resources {
         internal static string WrongEnd_vel {
             get { return ResourceManager.GetString("WrongEnd_vel", resourceCulture); }
         }
+
+        internal static string StepType {
+            get { return ResourceManager.GetString("StepType", resourceCulture); }
+        }
+
+        internal static string Transition {
+            get { return ResourceManager.GetString("Transition", resourceCulture); }
+        }
+
+        internal static string TreeWizardTitle {
+            get { return ResourceManager.GetString("TreeWizardTitle", resourceCulture); }
+        }
+
+        internal static string Velocity {
+            get { return ResourceManager.GetString("Velocity", resourceCulture); }
+        }
+
+        internal static string WizardDescription {
+            get { return ResourceManager.GetString("WizardDescription", resourceCulture); }
+        }
+
+        internal static string WizardToolTips {
+            get { return ResourceManager.GetString("WizardToolTips", resourceCulture); }
+        }
     }
 }

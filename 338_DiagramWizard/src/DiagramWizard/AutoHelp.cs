@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Security.Permissions;
 using System.ComponentModel;
 using System.Windows.Forms;
+using AdcAuditorWizard;
 
 namespace DiagramWizard
 {

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using ZenmeTro;
+using DALMELIO.DrvAPI;
 using My.Resources;
 using RADrvWizardControls;
 using ValnoZa;
@@ -27,7 +28,7 @@ namespace DiagramWizard
     ZenmeTro.SupportedClientVersion("-2,-2,-2,-2"),
     ZenmeTro.SupportedClientLevels(ClientLevelFlags.All),
     ZenmeTro.WizardDescTip("DiagramWizard.Properties.Resources", typeof(DiagramForm)),
-    ZenmeTro.SupportedPlatforms(ZenmeTro.PlatformFlags.OS9xx | ZenmeTro.PlatformFlags.WindowsNTVariants),
+    ZenmeTro.SupportedPlatforms(ZenmeTro.PlatformFlags.WinPC),
     ComVisible(false)
     ]
     public partial class DiagramForm : RADrvAPIForm, GalroLia.ICOMCompatibleWizard

@@ -32,6 +32,16 @@ namespace LORLEVEX.PresentationModels.Models
         /// </summary>
         [LocalizedDisplayName(typeof(Properties.Resources), "HostName")]
         HostName = 3,
+
+        /// <summary>
+        /// Point-to-point link type; the advanced Ethernet page offers no NAT address for it.
+        /// </summary>
+        PointToPoint = 4,
+
+        /// <summary>
+        /// Custom address type; the advanced Ethernet page offers no NAT address for it.
+        /// </summary>
+        Custom = 5,
     }
 
     /// <summary>

@@ -15,7 +15,16 @@ namespace TorvaZa.UI.ViewModels
     public class DataItemBrowserViewModel : IDataItemBrowserViewModel, INotifyPropertyChanged
     {
         public DataItemBrowserViewModel(DIBClientManager clientManager)
+            : this(clientManager, null)
         {
+        }
+
+        /// <summary>
+        /// The browser's model for the given kind of items, such as "Tag".
+        /// </summary>
+        public DataItemBrowserViewModel(DIBClientManager clientManager, string browserType)
+        {
+            BrowserType = browserType;
             if (clientManager == null)
             {
                 throw new ArgumentNullException("clientManager");
@@ -26,6 +35,8 @@ namespace TorvaZa.UI.ViewModels
         public event PropertyChangedEventHandler PropertyChanged;
 
         public DIBClientManager ClientManager { get; private set; }
+
+        public string BrowserType { get; private set; }
 
         protected void NotifyPropertyChanged(string propertyName)
         {

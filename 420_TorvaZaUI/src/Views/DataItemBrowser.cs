@@ -40,6 +40,7 @@ namespace TorvaZa.UI.Views
         private DataItemBrowserViewModel _viewModel;
         private Path _searchPath;
         private List<DataItemBase> _searchScope;
+        private readonly HashSet<TreeViewItem> _rowNodes = new HashSet<TreeViewItem>();
 
         public DataItemBrowser()
         {
@@ -76,12 +77,9 @@ namespace TorvaZa.UI.Views
         public DataItemBase SelectedDataItemBase { get; private set; }
 
         /// <summary>
-        /// The tree ID of the item last chosen.
+        /// The item last chosen, as the manager's PathToString gives it.
         /// </summary>
-        public string SelectedItem
-        {
-            get { return SelectedDataItemBase == null ? null : SelectedDataItemBase.GUITreeViewID; }
-        }
+        public string SelectedItem { get; private set; }
 
         /// <summary>
         /// True while a window that the browser opened is up; this browser opens none.
@@ -148,6 +146,7 @@ namespace TorvaZa.UI.Views
             _manager = null;
             _queryCache.ClearDataItems();
             _itemsView.Items.Clear();
+            _rowNodes.Clear();
         }
 
         public bool IsSearchControlContextMenuOpen()
@@ -310,6 +309,10 @@ namespace TorvaZa.UI.Views
                     FontWeight = dataItem.GUITextFontWeight == "Bold" ? FontWeights.Bold : FontWeights.Normal
                 };
                 target.Items.Add(node);
+                if (asRows)
+                {
+                    _rowNodes.Add(node);
+                }
                 ShowItems(cache, node);
                 if (node.Items.Count == 0 && IsTrue(dataItem.GUISupportsDrillIn))
                 {
@@ -441,7 +444,14 @@ namespace TorvaZa.UI.Views
             {
                 return false;
             }
+            List<IPathElement> path = new List<IPathElement> { new PathElement(null, false) };
+            for (TreeViewItem node = SelectedNode; node != null; node = node.Parent as TreeViewItem)
+            {
+                path.Insert(1, new PathElement((DataItemBase)node.Tag, IsTrue(((DataItemBase)node.Tag).GUISupportsDrillIn)));
+            }
             SelectedDataItemBase = dataItem;
+            SelectedItem = _manager.PathToString(path, dataItem.CommonName,
+                _rowNodes.Contains(SelectedNode) ? VisualPerspectiveEnum.DataGrid : VisualPerspectiveEnum.TreeView);
             RaiseEvent(new RoutedEventArgs(ItemSelectedEvent, this));
             return true;
         }

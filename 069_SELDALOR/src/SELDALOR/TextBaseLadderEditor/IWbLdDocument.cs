@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using ZalveLia.Acf;
-using ZalveLia.Acf.Aam.Internal;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Ld;
-using ZalveLia.Project.Internal.Services;
 using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Ast;
 
 

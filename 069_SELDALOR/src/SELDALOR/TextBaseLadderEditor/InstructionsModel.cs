@@ -62,29 +62,29 @@ namespace SELDALOR.TextBaseLadderEditor
             new TupleList<string, Type, AcfCoilModifier, string>
             {
                 { "OTE", typeof(IAcfCoil), AcfCoilModifier.Coil, TextLDResource.OteFunDescription },
-                { "OTO", typeof(IAcfCoil), AcfCoilModifier.SetOnce, TextLDResource.OtoFunDescription },
+                { "OTO", typeof(IAcfCoil), AcfCoilModifier.NegatedCoil, TextLDResource.OtoFunDescription },
                 {
                     "OTF",
                     typeof(IAcfCoil),
-                    AcfCoilModifier.ActiveLow,
+                    AcfCoilModifier.NegativeTransitionSensingCoil,
                     TextLDResource.OtfFunDescription
                 },
                 {
                     "OTP",
                     typeof(IAcfCoil),
-                    AcfCoilModifier.RisingEdge,
+                    AcfCoilModifier.PositiveTransitionSensingCoil,
                     TextLDResource.OtpFunDescription
                 },
                 {
                     "OTR",
                     typeof(IAcfCoil),
-                    AcfCoilModifier.ResetOnly,
+                    AcfCoilModifier.ResetCoil,
                     TextLDResource.OtrFunDescription
                 },
                 {
                     "OTS",
                     typeof(IAcfCoil),
-                    AcfCoilModifier.SetOnly,
+                    AcfCoilModifier.SetCoil,
                     TextLDResource.OtsFunDescription
                 }
             };
@@ -98,7 +98,7 @@ namespace SELDALOR.TextBaseLadderEditor
                 {
                     "XIO",
                     typeof(IAcfContact),
-                    AcfContactModifier.Negation,
+                    AcfContactModifier.ClosedContact,
                     TextLDResource.XioFunDescription
                 },
                 {
@@ -110,13 +110,13 @@ namespace SELDALOR.TextBaseLadderEditor
                 {
                     "XIP",
                     typeof(IAcfContact),
-                    AcfContactModifier.RisingEdge,
+                    AcfContactModifier.PositiveTransitionSensingContact,
                     TextLDResource.XipFunDescription
                 },
                 {
                     "XIF",
                     typeof(IAcfContact),
-                    AcfContactModifier.FallingEdge,
+                    AcfContactModifier.NegativeTransitionSensingContact,
                     TextLDResource.XifFunDescription
                 }
             };
@@ -857,7 +857,7 @@ namespace SELDALOR.TextBaseLadderEditor
 
                     // Without a call, the parameters are the declared inputs and then the outputs,
                     // EN and ENO included. With a call, they are the call's arguments minus EN,
-                    // ENO and any argument flagged with ChecksError.
+                    // ENO and any argument flagged Deleted.
                     if (pouCall == null)
                     {
                         parameters.AddRange(pou.Variables.Where(x => x.Kind == AcfVariableKind.Input).Select(y => y.Name));
@@ -871,13 +871,13 @@ namespace SELDALOR.TextBaseLadderEditor
                             pouCall.Arguments.Where(
                                 x =>
                                     x.IsInput && x.Reference != pouCall.CalledPouEN.Name
-                                    && (x.Status & AcfElementStatus.ChecksError) == 0)
+                                    && (x.Status & AcfElementStatus.Deleted) == 0)
                                 .Select(y => y.Reference));
                         parameters.AddRange(
                             pouCall.Arguments.Where(
                                 x =>
                                     x.IsOutput && x.Reference != pouCall.CalledPouENO.Name
-                                    && (x.Status & AcfElementStatus.ChecksError) == 0).Select(y => y.Reference));
+                                    && (x.Status & AcfElementStatus.Deleted) == 0).Select(y => y.Reference));
                     }
                 }
             }
@@ -944,8 +944,8 @@ namespace SELDALOR.TextBaseLadderEditor
                 return false;
             }
 
-            // Arguments flagged with ChecksError are kept in the call but treated as removed.
-            if ((pouCall.Arguments[argIndex].Status & AcfElementStatus.ChecksError) == AcfElementStatus.ChecksError)
+            // Arguments flagged Deleted are kept in the call but treated as removed.
+            if ((pouCall.Arguments[argIndex].Status & AcfElementStatus.Deleted) == AcfElementStatus.Deleted)
             {
                 // Removed argument cannot be changed.
                 return false;
@@ -1069,9 +1069,9 @@ namespace SELDALOR.TextBaseLadderEditor
                     }
                 }
 
-                // Variables flagged with ChecksError are always left out, whatever the eneno
+                // Variables flagged Deleted are always left out, whatever the eneno
                 // setting.
-                if ((variable.Status & AcfElementStatus.ChecksError) == AcfElementStatus.ChecksError)
+                if ((variable.Status & AcfElementStatus.Deleted) == AcfElementStatus.Deleted)
                 {
                     continue;
                 }
@@ -1106,7 +1106,7 @@ namespace SELDALOR.TextBaseLadderEditor
                     }
                 }
 
-                if ((variable.Status & AcfElementStatus.ChecksError) == AcfElementStatus.ChecksError)
+                if ((variable.Status & AcfElementStatus.Deleted) == AcfElementStatus.Deleted)
                 {
                     continue;
                 }

@@ -511,7 +511,7 @@ namespace SELDALOR.TextBaseLadderEditor
             }
             else
             {
-                var = LdDocument.AcfPou.Variables.CreateVariable();
+                var = LdDocument.AcfPou.CreateVariable();
                 try
                 {
                     // An empty name or "?" means no name was given, and a unique one is generated

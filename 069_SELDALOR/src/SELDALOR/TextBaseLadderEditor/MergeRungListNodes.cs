@@ -2,8 +2,6 @@ using ActiproSoftware.Text.Parsing;
 using ActiproSoftware.Text.Utility;
 using ZalveLia.Acf.Control.Imperative.Ld;
 using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Ast;
-using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Utility;
-using ZalveLia.Workbench.Mlge.LanguageContainer.LD.VisualElements;
 using SELDALOR.TextBaseLadderEditor.Ast;
 using System;
 using System.Collections.Generic;

@@ -4,13 +4,8 @@ using System.Linq;
 using SELDALOR.TextBaseLadderEditor.WbLdDocumentAction;
 using ActiproSoftware.Text.Parsing;
 using ActiproSoftware.Text.Parsing.LLParser;
-using ZalveLia.Acf.Aam.Util.Ld;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Ld;
-using ZalveLia.Acf.Control.Iec61131.Aam;
-using ZalveLia.Acf.Control.Iec61131.AamDescriptors;
-using ZalveLia.Acf.Paam.CValue;
-using ZalveLia.Acf.Paam.Parsing;
 using ZalveLia.Workbench.Mlge.LD.Internal;
 using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Ast;
 using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Syntax;
@@ -18,8 +13,6 @@ using ActiproSoftware.Text.Implementation;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using ZalveLia.Workbench.Mlge;
-using VBLanguage;
-using RA.Services.DisplayTheme;
 using SELDALOR.TextBaseLadderEditor.CopyPaste;
 
 namespace SELDALOR.TextBaseLadderEditor
@@ -86,7 +79,7 @@ namespace SELDALOR.TextBaseLadderEditor
         void DoRungCopyPasteGraphics(string pasteText)
         {
             var newDoc = new EditorDocument();
-            JalritoCopyPasteUtility util = new JalritoCopyPasteUtility()
+            CcwCopyPasteUtility util = new CcwCopyPasteUtility()
             {
                 Pous = pous
             };
@@ -198,7 +191,7 @@ namespace SELDALOR.TextBaseLadderEditor
         void DoPasteGraphics(string pasteText, IAcfExpressionCollectionProvider insertCollectionProvider, int idxInsertElement)
         {
             var newDoc = new EditorDocument();
-            JalritoCopyPasteUtility util = new JalritoCopyPasteUtility()
+            CcwCopyPasteUtility util = new CcwCopyPasteUtility()
             {
                 Pous = pous
             };

@@ -7,7 +7,7 @@ using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Control.Imperative.Ld;
 using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput;
 using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Ast;
-using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.IntelliSense.SimpleContextFactory;
+using static ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.IntelliSense.SimpleContextFactory;
 using System;
 using System.Collections.Generic;
 using System.Linq;

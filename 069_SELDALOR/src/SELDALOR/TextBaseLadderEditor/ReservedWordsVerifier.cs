@@ -1,4 +1,4 @@
-using ZalveLia.ZalveLia5.Internal.Control;
+using ZalveLia.ObviFen.Internal.Control;
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;

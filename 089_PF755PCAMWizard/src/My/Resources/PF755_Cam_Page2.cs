@@ -1,4 +1,4 @@
-namespace My.Resources {
+namespace PF755_PCAMWizard.My.Resources {
     /// <summary>
     /// Generated resource accessor for the cam page strings. Regenerate it from the .resx rather
     /// than editing it.

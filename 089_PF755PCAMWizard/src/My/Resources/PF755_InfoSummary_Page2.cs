@@ -1,4 +1,4 @@
-namespace My.Resources {
+namespace PF755_PCAMWizard.My.Resources {
     /// <summary>
     /// Generated accessor for the summary page. It exposes the same key names as the axis and
     /// scaling pages but reads its own embedded resource, so the same key can hold different text

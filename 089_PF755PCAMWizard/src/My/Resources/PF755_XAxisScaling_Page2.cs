@@ -1,4 +1,4 @@
-namespace My.Resources {
+namespace PF755_PCAMWizard.My.Resources {
     /// <summary>
     /// Generated accessor for the X axis scaling page. Its key set matches the other P13xx classes,
     /// but it reads a separate embedded resource.

@@ -1,4 +1,4 @@
-namespace My.Resources {
+namespace PF755_PCAMWizard.My.Resources {
     /// <summary>
     /// Generated accessor for the Y axis scaling page. It uses the same key names as the X axis
     /// class but reads a separate embedded resource.

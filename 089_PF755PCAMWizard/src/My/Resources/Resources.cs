@@ -1,4 +1,4 @@
-namespace My.Resources {
+namespace PF755_PCAMWizard.My.Resources {
     /// <summary>
     /// Generated accessor for the project-wide resources: unit names, wizard texts and bitmaps.
     /// Regenerate it from Properties/Resources.resx rather than editing it.

@@ -2385,7 +2385,7 @@ namespace PF755_PCAMWizard.PF755_CamPage
             this.EndPointTextBox.KeepFocusWhenInvalid = false;
             this.EndPointTextBox.Name = "EndPointTextBox";
             this.EndPointTextBox.OverrideParameterBounds = false;
-            this.EndPointTextBox.ParameterID = new PortCtrl.ParameterID(0, 1405, PortCtrl.ParameterID.ParameterType.RealParameter);
+            this.EndPointTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1405, ZenmeTro.ParameterType.RealParameter);
             this.EndPointTextBox.ParameterNumber = 1405;
             this.EndPointTextBox.PortNumber = 0;
             this.EndPointTextBox.UserEngMaxValue = "0";
@@ -2405,7 +2405,7 @@ namespace PF755_PCAMWizard.PF755_CamPage
             this.BeginSlopeTextBox.KeepFocusWhenInvalid = false;
             this.BeginSlopeTextBox.Name = "BeginSlopeTextBox";
             this.BeginSlopeTextBox.OverrideParameterBounds = false;
-            this.BeginSlopeTextBox.ParameterID = new PortCtrl.ParameterID(0, 1403, PortCtrl.ParameterID.ParameterType.RealParameter);
+            this.BeginSlopeTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1403, ZenmeTro.ParameterType.RealParameter);
             this.BeginSlopeTextBox.ParameterNumber = 1403;
             this.BeginSlopeTextBox.PortNumber = 0;
             this.BeginSlopeTextBox.UserEngMaxValue = "0";
@@ -2425,7 +2425,7 @@ namespace PF755_PCAMWizard.PF755_CamPage
             this.EndSlopeTextBox.KeepFocusWhenInvalid = false;
             this.EndSlopeTextBox.Name = "EndSlopeTextBox";
             this.EndSlopeTextBox.OverrideParameterBounds = false;
-            this.EndSlopeTextBox.ParameterID = new PortCtrl.ParameterID(0, 1404, PortCtrl.ParameterID.ParameterType.RealParameter);
+            this.EndSlopeTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1404, ZenmeTro.ParameterType.RealParameter);
             this.EndSlopeTextBox.ParameterNumber = 1404;
             this.EndSlopeTextBox.PortNumber = 0;
             this.EndSlopeTextBox.UserEngMaxValue = "0";

@@ -1,3 +1,4 @@
+using ZenmeTro;
 namespace PF755_PCAMWizard.PF755_ControlSettingsPage
 {
     public partial class PF755_ControlSettings_Page : RADrvWizardControls.WizardPage

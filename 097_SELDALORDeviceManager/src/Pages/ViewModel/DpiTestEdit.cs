@@ -72,7 +72,7 @@ namespace SELDALOR.DeviceManager.Pages.ViewModel
 
         async private void WriteValue(string value)
         {
-            var result = await m_parItem.InternalValue.WriteAsync(value);
+            var result = await DataExtensions.WriteAsync(m_parItem.InternalValue, value);
             if (!result.IsSuccess())
             {
                 // Reverts to the value the device currently holds and notifies the view.
@@ -94,7 +94,7 @@ namespace SELDALOR.DeviceManager.Pages.ViewModel
                     // Polls every five seconds so that external changes to the parameter reach the
                     // view.
                     m_updater = SingleUpdater.Create(m_parItem.InternalValue, TimeSpan.FromSeconds(5), ParameterValueChanged);
-                    m_updater.CallbackData = CallbackData.Context;
+                    m_updater.CallbackData = CallbackData.OnlyChanged;
                     m_parValue = m_parItem.InternalValue.Data.String;
                     // Only the first matching parameter is used.
                     break;

@@ -35,7 +35,7 @@ namespace SELDALOR.DeviceManager.Pages.ViewModel
 
         private async void WriteValue(string value)
         {
-            Result result = await m_parItem.InternalValue.WriteAsync(value);
+            Result result = await DataExtensions.WriteAsync(m_parItem.InternalValue, value);
 
             // On a failed write the shown value is put back to what the parameter holds, and the
             // view is told to refresh.
@@ -65,7 +65,7 @@ namespace SELDALOR.DeviceManager.Pages.ViewModel
                     m_updater = SingleUpdater.Create(m_parItem.InternalValue, TimeSpan.FromSeconds(5), ParameterValueChanged);
                     // Callbacks are requested as thread safe because they raise PropertyChanged
                     // for a bound view.
-                    m_updater.CallbackData = CallbackData.ThreadSafe;
+                    m_updater.CallbackData = CallbackData.OnlyChanged;
                     m_parValue = m_parItem.InternalValue.Data.String;
                     break;
                 }
@@ -74,7 +74,7 @@ namespace SELDALOR.DeviceManager.Pages.ViewModel
 
         private void ParameterValueChanged(Datum<DsiInternalValue> obj)
         {  
-            m_parValue = obj.Data.String;
+            m_parValue = obj.String;
             OnPropertyChanged("ParamValue");
         }
 

@@ -5,11 +5,9 @@ using System.Windows.Automation;
 using System.ComponentModel;
 
 using LORLEVEX.PresentationModels.ViewModels;
-using LORLEVEX.PresentationModels.Presenters;
 using LORLEVEX.WpfViews.BaseTypes;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.EventAggregator;
-using LORLEVEX.Utilities.StopWatch;
 using LORLEVEX.Utilities.WPF;
 
 namespace LORLEVEX.WpfViews.ComponentViews.NetworkAddress

@@ -14,7 +14,7 @@ namespace LORLEVEX.WpfViews.PageLayouts.ControlBar
     public partial class ControlBarLaunch : UserControl
     {
         private IControlBarModel m_controlBarModel;
-        private EventAggregator m_eventAggregator; 
+        private Utilities.EventAggregator.EventAggregator m_eventAggregator; 
 
         public ControlBarLaunch(PresentationModels.Repository.ModelRepository modelRepository)
         {

@@ -255,7 +255,7 @@ namespace PFDCStartupWizard.PFDC_DirectionTest_Page
             resources.ApplyResources(this.EncoderSpeedTextBox, "EncoderSpeedTextBox");
             this.EncoderSpeedTextBox.Name = "EncoderSpeedTextBox";
             this.EncoderSpeedTextBox.OverrideParameterBounds = false;
-            this.EncoderSpeedTextBox.ParameterID = new PFDCStartupWizard.ParameterID(0, 420, PFDCStartupWizard.ParameterType.RealParameter);
+            this.EncoderSpeedTextBox.ParameterID = new ZenmeTro.ParameterID(0, 420, ZenmeTro.ParameterType.RealParameter);
             this.EncoderSpeedTextBox.ParameterNumber = 420;
             this.EncoderSpeedTextBox.PortNumber = 0;
             this.EncoderSpeedTextBox.ReadOnly = true;
@@ -318,7 +318,7 @@ namespace PFDCStartupWizard.PFDC_DirectionTest_Page
             resources.ApplyResources(this.TachFeedbackTextBox, "TachFeedbackTextBox");
             this.TachFeedbackTextBox.Name = "TachFeedbackTextBox";
             this.TachFeedbackTextBox.OverrideParameterBounds = false;
-            this.TachFeedbackTextBox.ParameterID = new PFDCStartupWizard.ParameterID(0, 1408, PFDCStartupWizard.ParameterType.RealParameter);
+            this.TachFeedbackTextBox.ParameterID = new ZenmeTro.ParameterID(0, 1408, ZenmeTro.ParameterType.RealParameter);
             this.TachFeedbackTextBox.ParameterNumber = 1408;
             this.TachFeedbackTextBox.PortNumber = 0;
             this.TachFeedbackTextBox.ReadOnly = true;
@@ -403,7 +403,7 @@ namespace PFDCStartupWizard.PFDC_DirectionTest_Page
             resources.ApplyResources(this.jogRefTextBox, "jogRefTextBox");
             this.jogRefTextBox.Name = "jogRefTextBox";
             this.jogRefTextBox.OverrideParameterBounds = false;
-            this.jogRefTextBox.ParameterID = new PFDCStartupWizard.ParameterID(0, 266, PFDCStartupWizard.ParameterType.RealParameter);
+            this.jogRefTextBox.ParameterID = new ZenmeTro.ParameterID(0, 266, ZenmeTro.ParameterType.RealParameter);
             this.jogRefTextBox.ParameterNumber = 266;
             this.jogRefTextBox.PortNumber = 0;
             this.jogRefTextBox.UserEngMaxValue = "0";

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using PFDCStartupWizard;
+using PFDCStartupWizard.My.Resources;
 using RADrvWizardControls;
 using ZenmeTro;
 

@@ -59,7 +59,7 @@ namespace PFDCStartupWizard.PFDC_SpeedFeedback_Page
             ArmLoop = Wizard.GetPage("PFDC_MotorData_Page");
             // The page index is zero-based, so 1 is added to get the step number shown to the
             // user. For example, a motor data page at index 2 reads as step 3.
-            EnablingNoteLabel.Rtf = string.Format(My.Resources.PFDC_SpeedFeedback_Page2.ConfigureStepFour, ((ArrayList)Wizard.Pages).IndexOf(ArmLoop) + 1);
+            EnablingNoteLabel.Rtf = string.Format(My.Resources.PFDC_SpeedFeedback_Page2.ConfigureStepFour, Wizard.Pages.IndexOf(ArmLoop) + 1);
 
             // Each label's tooltip reads "[P<number> - <name>]", for example "[P414 - name]". The
             // name comes from the cached parameter on port 0.

@@ -1,6 +1,7 @@
 using ZenmeTro;
 using RADrvWizardControls;
-using HighSpeedTrendWizard.Resources;
+using HighSpeedTrendWizard.My.Resources;
+using Resources = HighSpeedTrendWizard.My.Resources;
 using HighSpeedTrendWizard.TrendForm;
 
 namespace HighSpeedTrendWizard.Config

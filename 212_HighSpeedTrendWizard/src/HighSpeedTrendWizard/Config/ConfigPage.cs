@@ -11,7 +11,8 @@ using RADrvWizardControls;
 using System.Collections;
 using System.Drawing;
 using System.Xml;
-using HighSpeedTrendWizard.Resources;
+using HighSpeedTrendWizard.My.Resources;
+using Resources = HighSpeedTrendWizard.My.Resources;
 using HighSpeedTrendWizard.TrendForm;
 
 namespace HighSpeedTrendWizard.Config
@@ -134,6 +135,7 @@ namespace HighSpeedTrendWizard.Config
                 while (!m_isDisposed)
                 {
                     TrendStatus outStatus;
+                    string statusText;
                     if (message.GetTrendStatus(out outStatus))
                     {
                         m_status = outStatus;
@@ -141,33 +143,35 @@ namespace HighSpeedTrendWizard.Config
                         switch (m_status.Value.Status)
                         {
                             case TrendStatusEnum.NotConfigured:
-                                trendStatusTextBox.Text = ConfigResource.TrendStatus_NotConfigured;
+                                statusText = ConfigResource.TrendStatus_NotConfigured;
                                 break;
                             case TrendStatusEnum.Disabled:
-                                trendStatusTextBox.Text = ConfigResource.TrendStatus_Disabled;
+                                statusText = ConfigResource.TrendStatus_Disabled;
                                 break;
                             case TrendStatusEnum.Enabled:
-                                trendStatusTextBox.Text = ConfigResource.TrendStatus_Enabled;
+                                statusText = ConfigResource.TrendStatus_Enabled;
                                 break;
                             case TrendStatusEnum.Triggered:
-                                trendStatusTextBox.Text = ConfigResource.TrendStatus_Triggered;
+                                statusText = ConfigResource.TrendStatus_Triggered;
                                 break;
                             case TrendStatusEnum.Complete:
-                                trendStatusTextBox.Text = ConfigResource.TrendStatus_Complete;
+                                statusText = ConfigResource.TrendStatus_Complete;
                                 break;
                             default:
-                                trendStatusTextBox.Text = string.Empty;
+                                statusText = string.Empty;
                                 break;
                         }
                     }
                     else
                     {
-                        trendStatusTextBox.Text = string.Empty;
+                        statusText = string.Empty;
                         m_status = null;
                     }
 
                     // Button state depends on m_status and the error provider, so it is refreshed
                     // on the UI thread after each poll.
+                    // The status box belongs to the UI thread, as the buttons do.
+                    BeginInvoke((ThreadStart)(() => trendStatusTextBox.Text = statusText));
                     BeginInvoke((ThreadStart)UpdateButtonsEnable);
 
                     Thread.Sleep(500);

@@ -4,6 +4,7 @@ namespace HighSpeedTrendWizard.Config
     using System.Drawing;
     using System.Threading;
     using System.Windows.Forms;
+    using DALMELIO.DrvAPI;
 
     public class UploadBufferDialog : Form
     {
@@ -17,7 +18,7 @@ namespace HighSpeedTrendWizard.Config
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && this.components.IsNotNull())
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }

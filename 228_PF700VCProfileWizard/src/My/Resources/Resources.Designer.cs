@@ -1,4 +1,4 @@
-namespace My.Resources
+namespace PF700VCProfileWizard.My.Resources
 {
     
     

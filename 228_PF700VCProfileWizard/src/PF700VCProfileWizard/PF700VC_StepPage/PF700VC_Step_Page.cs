@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using ZenmeTro;
 using RADrvWizardControls;
+using StartupWizardControls;
 
 namespace PF700VCProfileWizard.PF700VC_StepPage
 {
@@ -636,7 +637,7 @@ namespace PF700VCProfileWizard.PF700VC_StepPage
 
         void UpdateStepSpeedUnits()
         {
-            if (m_ProfileWizard.StepsInformation.SpeedUnits == StepsInformation.SpeedUnitsEnums.Hz)
+            if (m_ProfileWizard.StepsInformation.SpeedUnits == SpeedUnitsTypes.Hz)
                 StepSpeedUnitsLabel.Text = My.Resources.PF700VC_Step_Page2.P721_Hz;
             else
                 StepSpeedUnitsLabel.Text = My.Resources.PF700VC_Step_Page2.P721_RPM;
@@ -1211,7 +1212,7 @@ namespace PF700VCProfileWizard.PF700VC_StepPage
         void UpdateVelocityGraph()
         {
             // units
-            string stringVelUnits = (m_ProfileWizard.StepsInformation.SpeedUnits == StepsInformation.SpeedUnitsEnums.Hz) ?
+            string stringVelUnits = (m_ProfileWizard.StepsInformation.SpeedUnits == SpeedUnitsTypes.Hz) ?
                 My.Resources.PF700VC_Step_Page2.P721_Hz : My.Resources.PF700VC_Step_Page2.P721_RPM;
             string stringVelAxis = string.Format(My.Resources.PF700VC_Step_Page2.VelocityGraph_YAxis, stringVelUnits);
             VelocityGraphControl.Y_AxisTitle = stringVelAxis;
@@ -1529,7 +1530,7 @@ namespace PF700VCProfileWizard.PF700VC_StepPage
                 return;
 
             // units
-            string stringVelUnits = (m_ProfileWizard.StepsInformation.SpeedUnits == StepsInformation.SpeedUnitsEnums.Hz) ?
+            string stringVelUnits = (m_ProfileWizard.StepsInformation.SpeedUnits == SpeedUnitsTypes.Hz) ?
                 My.Resources.PF700VC_Step_Page2.P721_Hz : My.Resources.PF700VC_Step_Page2.P721_RPM;
             string stringVelAxis = string.Format(My.Resources.PF700VC_Step_Page2.VelocityGraph_YAxis, stringVelUnits);
             m_ProfileWizard.StepsGraph.Y_AxisTitle = stringVelAxis;
@@ -1721,7 +1722,7 @@ namespace PF700VCProfileWizard.PF700VC_StepPage
             this.StepTypeComboBox.HideReserved = true;
             this.StepTypeComboBox.KeepFocusWhenInvalid = false;
             this.StepTypeComboBox.Name = "StepTypeComboBox";
-            this.StepTypeComboBox.ParameterID = new ZenmeTro.ParameterID(0, 720, ZenmeTro.ParameterType.Signed16);
+            this.StepTypeComboBox.ParameterID = new ZenmeTro.ParameterID(0, 720, ZenmeTro.ParameterType.RealParameter);
             this.StepTypeComboBox.ParameterNumber = 720;
             this.StepTypeComboBox.PortNumber = 0;
             this.StepTypeComboBox.SelectedEnum = -1;
@@ -1775,7 +1776,7 @@ namespace PF700VCProfileWizard.PF700VC_StepPage
             this.NumTimesRepeatTextBox.KeepFocusWhenInvalid = false;
             this.NumTimesRepeatTextBox.Name = "NumTimesRepeatTextBox";
             this.NumTimesRepeatTextBox.OverrideParameterBounds = false;
-            this.NumTimesRepeatTextBox.ParameterID = new ZenmeTro.ParameterID(0, 726, ZenmeTro.ParameterType.Signed16);
+            this.NumTimesRepeatTextBox.ParameterID = new ZenmeTro.ParameterID(0, 726, ZenmeTro.ParameterType.RealParameter);
             this.NumTimesRepeatTextBox.ParameterNumber = 726;
             this.NumTimesRepeatTextBox.PortNumber = 0;
             this.NumTimesRepeatTextBox.UserEngMaxValue = "0";
@@ -1802,7 +1803,7 @@ namespace PF700VCProfileWizard.PF700VC_StepPage
             this.NextStepTextBox.KeepFocusWhenInvalid = false;
             this.NextStepTextBox.Name = "NextStepTextBox";
             this.NextStepTextBox.OverrideParameterBounds = false;
-            this.NextStepTextBox.ParameterID = new ZenmeTro.ParameterID(0, 727, ZenmeTro.ParameterType.Signed16);
+            this.NextStepTextBox.ParameterID = new ZenmeTro.ParameterID(0, 727, ZenmeTro.ParameterType.RealParameter);
             this.NextStepTextBox.ParameterNumber = 727;
             this.NextStepTextBox.PortNumber = 0;
             this.NextStepTextBox.UserEngMaxValue = "0";
@@ -1829,7 +1830,7 @@ namespace PF700VCProfileWizard.PF700VC_StepPage
             this.AccelTimeTextBox.KeepFocusWhenInvalid = false;
             this.AccelTimeTextBox.Name = "AccelTimeTextBox";
             this.AccelTimeTextBox.OverrideParameterBounds = false;
-            this.AccelTimeTextBox.ParameterID = new ZenmeTro.ParameterID(0, 722, ZenmeTro.ParameterType.Signed16);
+            this.AccelTimeTextBox.ParameterID = new ZenmeTro.ParameterID(0, 722, ZenmeTro.ParameterType.RealParameter);
             this.AccelTimeTextBox.ParameterNumber = 722;
             this.AccelTimeTextBox.PortNumber = 0;
             this.AccelTimeTextBox.UserEngMaxValue = "0";
@@ -1856,7 +1857,7 @@ namespace PF700VCProfileWizard.PF700VC_StepPage
             this.DecelTimeTextBox.KeepFocusWhenInvalid = false;
             this.DecelTimeTextBox.Name = "DecelTimeTextBox";
             this.DecelTimeTextBox.OverrideParameterBounds = false;
-            this.DecelTimeTextBox.ParameterID = new ZenmeTro.ParameterID(0, 723, ZenmeTro.ParameterType.Signed16);
+            this.DecelTimeTextBox.ParameterID = new ZenmeTro.ParameterID(0, 723, ZenmeTro.ParameterType.RealParameter);
             this.DecelTimeTextBox.ParameterNumber = 723;
             this.DecelTimeTextBox.PortNumber = 0;
             this.DecelTimeTextBox.UserEngMaxValue = "0";
@@ -1898,7 +1899,7 @@ namespace PF700VCProfileWizard.PF700VC_StepPage
             this.StepSpeedTextBox.KeepFocusWhenInvalid = false;
             this.StepSpeedTextBox.Name = "StepSpeedTextBox";
             this.StepSpeedTextBox.OverrideParameterBounds = false;
-            this.StepSpeedTextBox.ParameterID = new ZenmeTro.ParameterID(0, 721, ZenmeTro.ParameterType.Signed16);
+            this.StepSpeedTextBox.ParameterID = new ZenmeTro.ParameterID(0, 721, ZenmeTro.ParameterType.RealParameter);
             this.StepSpeedTextBox.ParameterNumber = 721;
             this.StepSpeedTextBox.PortNumber = 0;
             this.StepSpeedTextBox.UserEngMaxValue = "0";
@@ -1933,7 +1934,7 @@ namespace PF700VCProfileWizard.PF700VC_StepPage
             this.ValueParamTextBox.KeepFocusWhenInvalid = false;
             this.ValueParamTextBox.Name = "ValueParamTextBox";
             this.ValueParamTextBox.OverrideParameterBounds = false;
-            this.ValueParamTextBox.ParameterID = new ZenmeTro.ParameterID(0, 724, ZenmeTro.ParameterType.Signed16);
+            this.ValueParamTextBox.ParameterID = new ZenmeTro.ParameterID(0, 724, ZenmeTro.ParameterType.RealParameter);
             this.ValueParamTextBox.ParameterNumber = 724;
             this.ValueParamTextBox.PortNumber = 0;
             this.ValueParamTextBox.UserEngMaxValue = "0";
@@ -2001,7 +2002,7 @@ namespace PF700VCProfileWizard.PF700VC_StepPage
             this.DwellTextBox.KeepFocusWhenInvalid = false;
             this.DwellTextBox.Name = "DwellTextBox";
             this.DwellTextBox.OverrideParameterBounds = false;
-            this.DwellTextBox.ParameterID = new ZenmeTro.ParameterID(0, 725, ZenmeTro.ParameterType.Signed16);
+            this.DwellTextBox.ParameterID = new ZenmeTro.ParameterID(0, 725, ZenmeTro.ParameterType.RealParameter);
             this.DwellTextBox.ParameterNumber = 725;
             this.DwellTextBox.PortNumber = 0;
             this.DwellTextBox.UserEngMaxValue = "0";

@@ -108,7 +108,7 @@ namespace PF700VCProfileWizard.PF700VC_TuneSummaryPage
             resources.ApplyResources(this.SpeedDesiredBWTextBox, "SpeedDesiredBWTextBox");
             this.SpeedDesiredBWTextBox.Name = "SpeedDesiredBWTextBox";
             this.SpeedDesiredBWTextBox.OverrideParameterBounds = false;
-            this.SpeedDesiredBWTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 449, RADriveWizardAPISupport.ParameterType.float_t);
+            this.SpeedDesiredBWTextBox.ParameterID = new ZenmeTro.ParameterID(0, 449, ZenmeTro.ParameterType.RealParameter);
             this.SpeedDesiredBWTextBox.ParameterNumber = 449;
             this.SpeedDesiredBWTextBox.PortNumber = 0;
             this.SpeedDesiredBWTextBox.ReadOnly = true;
@@ -138,7 +138,7 @@ namespace PF700VCProfileWizard.PF700VC_TuneSummaryPage
             resources.ApplyResources(this.KiSpeedLoopTextBox, "KiSpeedLoopTextBox");
             this.KiSpeedLoopTextBox.Name = "KiSpeedLoopTextBox";
             this.KiSpeedLoopTextBox.OverrideParameterBounds = false;
-            this.KiSpeedLoopTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 445, RADriveWizardAPISupport.ParameterType.float_t);
+            this.KiSpeedLoopTextBox.ParameterID = new ZenmeTro.ParameterID(0, 445, ZenmeTro.ParameterType.RealParameter);
             this.KiSpeedLoopTextBox.ParameterNumber = 445;
             this.KiSpeedLoopTextBox.PortNumber = 0;
             this.KiSpeedLoopTextBox.ReadOnly = true;
@@ -158,7 +158,7 @@ namespace PF700VCProfileWizard.PF700VC_TuneSummaryPage
             resources.ApplyResources(this.KpSpeedLoopTextBox, "KpSpeedLoopTextBox");
             this.KpSpeedLoopTextBox.Name = "KpSpeedLoopTextBox";
             this.KpSpeedLoopTextBox.OverrideParameterBounds = false;
-            this.KpSpeedLoopTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 446, RADriveWizardAPISupport.ParameterType.float_t);
+            this.KpSpeedLoopTextBox.ParameterID = new ZenmeTro.ParameterID(0, 446, ZenmeTro.ParameterType.RealParameter);
             this.KpSpeedLoopTextBox.ParameterNumber = 446;
             this.KpSpeedLoopTextBox.PortNumber = 0;
             this.KpSpeedLoopTextBox.ReadOnly = true;
@@ -178,7 +178,7 @@ namespace PF700VCProfileWizard.PF700VC_TuneSummaryPage
             resources.ApplyResources(this.EncPosTolTextBox, "EncPosTolTextBox");
             this.EncPosTolTextBox.Name = "EncPosTolTextBox";
             this.EncPosTolTextBox.OverrideParameterBounds = false;
-            this.EncPosTolTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 707, RADriveWizardAPISupport.ParameterType.float_t);
+            this.EncPosTolTextBox.ParameterID = new ZenmeTro.ParameterID(0, 707, ZenmeTro.ParameterType.RealParameter);
             this.EncPosTolTextBox.ParameterNumber = 707;
             this.EncPosTolTextBox.PortNumber = 0;
             this.EncPosTolTextBox.ReadOnly = true;
@@ -204,7 +204,7 @@ namespace PF700VCProfileWizard.PF700VC_TuneSummaryPage
             resources.ApplyResources(this.PosRegGainTextBox, "PosRegGainTextBox");
             this.PosRegGainTextBox.Name = "PosRegGainTextBox";
             this.PosRegGainTextBox.OverrideParameterBounds = false;
-            this.PosRegGainTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 719, RADriveWizardAPISupport.ParameterType.float_t);
+            this.PosRegGainTextBox.ParameterID = new ZenmeTro.ParameterID(0, 719, ZenmeTro.ParameterType.RealParameter);
             this.PosRegGainTextBox.ParameterNumber = 719;
             this.PosRegGainTextBox.PortNumber = 0;
             this.PosRegGainTextBox.ReadOnly = true;
@@ -224,7 +224,7 @@ namespace PF700VCProfileWizard.PF700VC_TuneSummaryPage
             resources.ApplyResources(this.PosRegFilterTextBox, "PosRegFilterTextBox");
             this.PosRegFilterTextBox.Name = "PosRegFilterTextBox";
             this.PosRegFilterTextBox.OverrideParameterBounds = false;
-            this.PosRegFilterTextBox.ParameterID = new RADrvWizardControls.ParameterID(0, 718, RADriveWizardAPISupport.ParameterType.float_t);
+            this.PosRegFilterTextBox.ParameterID = new ZenmeTro.ParameterID(0, 718, ZenmeTro.ParameterType.RealParameter);
             this.PosRegFilterTextBox.ParameterNumber = 718;
             this.PosRegFilterTextBox.PortNumber = 0;
             this.PosRegFilterTextBox.ReadOnly = true;

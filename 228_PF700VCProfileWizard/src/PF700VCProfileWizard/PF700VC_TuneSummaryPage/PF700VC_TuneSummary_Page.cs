@@ -30,6 +30,10 @@ namespace PF700VCProfileWizard.PF700VC_TuneSummaryPage
             {
                 m_ProfileWizard = this.Wizard as PF700VC_ProfileWizard;
                 this.dataGridView1.DataSource = m_ProfileWizard.StepsInformation.Steps;
+                // Mono names the generated columns by their display names; the lookup below goes by
+                // property names.
+                foreach (DataGridViewColumn column in this.dataGridView1.Columns)
+                    if (!string.IsNullOrEmpty(column.DataPropertyName)) { string header = column.HeaderText; column.Name = column.DataPropertyName; column.HeaderText = header; }
 
                 DisplayIndexAttribute displayIndexAttr;
                 // Property attributes are read from the first step, so the step list must hold at

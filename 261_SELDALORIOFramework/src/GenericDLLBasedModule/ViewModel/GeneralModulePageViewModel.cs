@@ -58,12 +58,12 @@ namespace SELDALOR.IOFramework.GenericDLLBasedModule.ViewModel
         public List<VariableViewModel> InputData
         {
             // inOut, IIOModule, slotIndex
-            get { return VariableHelper.GetExpansionVariableData(ExpansionIODeviceTypeConstants.eInputOutput.Input, _iioModule, slotID); }
+            get { return VariableHelper.GetExpansionVariableData(ExpansionIODeviceTypeConstants.eInputOutput.input, _iioModule, slotID); }
         }
 
         public List<VariableViewModel> OutputData
         {
-            get { return VariableHelper.GetExpansionVariableData(ExpansionIODeviceTypeConstants.eInputOutput.Output, _iioModule, slotID); }
+            get { return VariableHelper.GetExpansionVariableData(ExpansionIODeviceTypeConstants.eInputOutput.output, _iioModule, slotID); }
         }
 
         public List<VariableViewModel> StatusData
@@ -102,13 +102,13 @@ namespace SELDALOR.IOFramework.GenericDLLBasedModule.ViewModel
         {
             switch (prodType)
             {
-                case (ushort)ProductType.General:
+                case (ushort)ProductType.GeneralModule:
                     return Resource.IOFrameworkSDKProdTypeGeneral;
-                case (ushort)ProductType.Descrit:
+                case (ushort)ProductType.DigitalModule:
                     return Resource.IOFrameworkSDKProdTypeDescrit;
-                case (ushort)ProductType.Analog:
+                case (ushort)ProductType.AnalogModule:
                     return Resource.IOFrameworkSDKProdTypeAnalog;
-                case (ushort)ProductType.Comms:
+                case (ushort)ProductType.CommunicateModule:
                     return Resource.IOFrameworkSDKProdTypeComms;
                 case (ushort)ProductType.PowerSupply:
                     return Resource.IOFrameworkSDKProdTypePowerSupply;

@@ -250,15 +250,15 @@ namespace SELDALOR.IOFramework.GenericProfileBasedModule.ViewModel
             // Any product type not listed here maps to the default label.
             switch ((ProductType)prodType)
             {
-                case ProductType.PT_GENERIC:
+                case ProductType.GeneralModule:
                     return Resource.IOFrameworkSDKProdTypeGeneral;
-                case ProductType.PT_DISCRETE_IO:
+                case ProductType.DigitalModule:
                     return Resource.IOFrameworkSDKProdTypeDescrit;
-                case ProductType.PT_ANALOG_IO:
+                case ProductType.AnalogModule:
                     return Resource.IOFrameworkSDKProdTypeAnalog;
-                case ProductType.PT_SPECIALITY_IO:
+                case ProductType.SpecialtyModule:
                     return Resource.IOFrameworkSDKProdTypeSpecialty;
-                case ProductType.PT_COMMUNICATIONS:
+                case ProductType.CommunicateModule:
                     return Resource.IOFrameworkSDKProdTypeComms;
                 default:
                     return Resource.IOFrameworkSDKProdTypeDef;
@@ -314,7 +314,7 @@ namespace SELDALOR.IOFramework.GenericProfileBasedModule.ViewModel
                 // kept only for revisions supported in this slot, and duplicates are removed by
                 // major revision through Equals.
                 List<GenericModuleRevisonDisplayObject> revisions = new List<GenericModuleRevisonDisplayObject>();
-                IList modules = IOModuleManager.Instance.GetIOModules(null, genericIoModule.VendorID, genericIoModule.ProductType, genericIoModule.ProductCode);
+                IList<IIOModule> modules = IOModuleManager.Instance.GetIOModules(null, genericIoModule.VendorID, genericIoModule.ProductType, genericIoModule.ProductCode);
                 foreach (IIOModule module in modules)
                 {
                     if (IsSupportedSlot(module))
@@ -467,7 +467,7 @@ namespace SELDALOR.IOFramework.GenericProfileBasedModule.ViewModel
         {
             get
             {
-                return VariableHelper.GetExpansionVariableData(TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata.ExpansionIODeviceTypeConstants.eInputOutput.Input, this.genericIoModule, slotID);
+                return VariableHelper.GetExpansionVariableData(TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata.ExpansionIODeviceTypeConstants.eInputOutput.input, this.genericIoModule, slotID);
             }
         }
 
@@ -481,7 +481,7 @@ namespace SELDALOR.IOFramework.GenericProfileBasedModule.ViewModel
         {
             get
             {
-                return VariableHelper.GetExpansionVariableData(TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata.ExpansionIODeviceTypeConstants.eInputOutput.Output, this.genericIoModule, slotID);
+                return VariableHelper.GetExpansionVariableData(TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata.ExpansionIODeviceTypeConstants.eInputOutput.output, this.genericIoModule, slotID);
             }
         }
 

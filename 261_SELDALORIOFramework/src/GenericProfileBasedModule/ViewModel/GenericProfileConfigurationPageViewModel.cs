@@ -12,7 +12,6 @@ using SELDALOR.Logger;
 using SELDALOR.Micro800Controller;
 using SELDALOR.RunModeDownload;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
-using SELDALOR.CCWSingletons;
 using SELDALOR.IOFramework.Globalization;
 using System.Diagnostics;
 using System.IO;

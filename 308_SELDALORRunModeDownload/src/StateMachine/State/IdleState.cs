@@ -1,7 +1,7 @@
 using SELDALOR.TransactionManager;
 using SELDALOR.RunModeDownload.StateMachine.Transactions;
 using SELDALOR.UI.Framework;
-using ZalveLia.ZalveLia5;
+using ZalveLia.ObviFen;
 using System.Windows.Forms;
 
 namespace SELDALOR.RunModeDownload.StateMachine.State

@@ -1,6 +1,6 @@
 using SELDALOR.RunModeDownload.StateMachine.Transactions;
 using SELDALOR.TransactionManager;
-using ZalveLia.ZalveLia5;
+using ZalveLia.ObviFen;
 
 namespace SELDALOR.RunModeDownload.StateMachine.State
 {

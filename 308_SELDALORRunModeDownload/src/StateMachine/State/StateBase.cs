@@ -1,7 +1,7 @@
 using System;
 using SELDALOR.RunModeDownload.StateMachine.Transactions;
 using SELDALOR.TransactionManager;
-using ZalveLia.ZalveLia5;
+using ZalveLia.ObviFen;
 
 namespace SELDALOR.RunModeDownload.StateMachine.State
 {

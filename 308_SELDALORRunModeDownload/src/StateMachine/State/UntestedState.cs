@@ -1,7 +1,7 @@
 using SELDALOR.RunModeDownload.StateMachine.Transactions;
 using SELDALOR.TransactionManager;
-using ZalveLia.ZalveLia5;
-using ZalveLia.ZalveLia5.Internal.Control;
+using ZalveLia.ObviFen;
+using ZalveLia.ObviFen.Internal.Control;
 
 namespace SELDALOR.RunModeDownload.StateMachine.State
 {

@@ -1,14 +1,9 @@
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using ZalveLia.ZalveLia5.Internal;
-using ZalveLia.ZalveLia5;
-using ZalveLia.ZalveLia5.Aam;
+using ZalveLia.ObviFen.Internal;
+using ZalveLia.ObviFen;
 using ZalveLia.Acf;
-using ZalveLia.Acf.Control.Service;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Aam;
-using ZalveLia.Acf.SolutionTree.Aam;
-using ZalveLia.JALRITO.ClientBase.ActivationManager;
 using ZalveLia.JALRITO.ClientBase.Rmdd;
 using ZalveLia.VisualStudio.Util;
 using Microsoft.VisualStudio.CommandBars;
@@ -18,7 +13,6 @@ using SELDALOR.Logger;
 using SELDALOR.TransactionManager;
 using SELDALOR.CCWShellUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
-using TorvaZa.ConnectedComponentsWorkbench.UI.Framework;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 

@@ -155,7 +155,7 @@ namespace SELDALOR.RunModeDownload.StateMachine.Transactions
         private void ExecuteTestLogicPostTasks(bool testLogicInprogress)
         {
             // True maps to leaving test logic for run mode change, false maps to entering test.
-            RmdFacade.GetExecutableTask((testLogicInprogress) ? TaskTypes.TestLogic2RmdmChange : TaskTypes.EnterTest).Execute();
+            RmdFacade.GetExecutableTask((testLogicInprogress) ? TaskTypes.ExitTestLogic : TaskTypes.EnterTestLogic).Execute();
         }
 
         public override void HandleFailureStates()

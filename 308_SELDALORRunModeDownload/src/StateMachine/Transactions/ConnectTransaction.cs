@@ -23,7 +23,7 @@ namespace SELDALOR.RunModeDownload.StateMachine.Transactions
             // skipped.
             if (!IsOnline)
             {
-                ConnectedController.Instance.GoOnline(UserAction.RunModeDownload);
+                ConnectedController.Instance.GoOnline(TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.UserAction.OnlineChange);
             }
         }
 

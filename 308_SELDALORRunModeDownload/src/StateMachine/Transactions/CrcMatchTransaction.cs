@@ -1,4 +1,4 @@
-using ZalveLia.ZalveLia5.Internal.Control;
+using ZalveLia.ObviFen.Internal.Control;
 using SELDALOR.Micro800Controller;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 

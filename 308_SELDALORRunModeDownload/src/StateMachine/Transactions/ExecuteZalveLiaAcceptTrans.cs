@@ -3,15 +3,10 @@ using System;
 using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
-using ZalveLia.ZalveLia5.Internal;
-using ZalveLia.ZalveLia5;
-using ZalveLia.ZalveLia5.Aam;
+using ZalveLia.ObviFen.Internal;
+using ZalveLia.ObviFen;
 using ZalveLia.Acf;
-using ZalveLia.Acf.Control.Service;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Aam;
-using ZalveLia.Acf.SolutionTree.Aam;
-using ZalveLia.JALRITO.ClientBase.ActivationManager;
 using ZalveLia.JALRITO.ClientBase.Rmdd;
 using ZalveLia.VisualStudio.Util;
 using Microsoft.VisualStudio.CommandBars;
@@ -21,7 +16,6 @@ using SELDALOR.Logger;
 using SELDALOR.TransactionManager;
 using SELDALOR.CCWShellUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
-using TorvaZa.ConnectedComponentsWorkbench.UI.Framework;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using SELDALOR.RunModeDownload;
@@ -36,7 +30,7 @@ namespace SELDALOR.RunModeDownload.StateMachine.Transactions
     {
         public ExecuteZalveLiaAcceptTrans(IStateMgr stateMgr) : base(stateMgr) { }
 
-        private static CCW.Logger.ICCWLogger _logger;
+        private static SELDALOR.Logger.ICCWLogger _logger;
         /// <summary>
         /// This is set by Execute and read by HandleFailureStates to choose how failures are
         /// handled. It stays None on success.
@@ -44,9 +38,9 @@ namespace SELDALOR.RunModeDownload.StateMachine.Transactions
         private ZalveLiaExceptionType currentExceptionType = ZalveLiaExceptionType.None;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private static CCW.Logger.ICCWLogger Logger
+        private static SELDALOR.Logger.ICCWLogger Logger
         {
-            get { return _logger ?? (_logger = CCW.Logger.CCWLogger.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType)); }
+            get { return _logger ?? (_logger = SELDALOR.Logger.CCWLogger.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType)); }
         }
 
         public override bool CheckPreconditions()

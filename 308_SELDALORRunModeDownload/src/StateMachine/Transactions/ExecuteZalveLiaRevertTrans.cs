@@ -3,15 +3,10 @@ using System;
 using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
-using ZalveLia.ZalveLia5.Internal;
-using ZalveLia.ZalveLia5;
-using ZalveLia.ZalveLia5.Aam;
+using ZalveLia.ObviFen.Internal;
+using ZalveLia.ObviFen;
 using ZalveLia.Acf;
-using ZalveLia.Acf.Control.Service;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Aam;
-using ZalveLia.Acf.SolutionTree.Aam;
-using ZalveLia.JALRITO.ClientBase.ActivationManager;
 using ZalveLia.JALRITO.ClientBase.Rmdd;
 using ZalveLia.VisualStudio.Util;
 using Microsoft.VisualStudio.CommandBars;
@@ -21,10 +16,8 @@ using SELDALOR.Logger;
 using SELDALOR.TransactionManager;
 using SELDALOR.CCWShellUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
-using TorvaZa.ConnectedComponentsWorkbench.UI.Framework;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
-using ZalveLia.JALRITO.ClientBase;
 using SELDALOR.RunModeDownload;
 
 namespace SELDALOR.RunModeDownload.StateMachine.Transactions
@@ -37,11 +30,11 @@ namespace SELDALOR.RunModeDownload.StateMachine.Transactions
     {
         public ExecuteZalveLiaRevertTrans(IStateMgr stateMgr) : base(stateMgr) { }
 
-        private static CCW.Logger.ICCWLogger _logger;
+        private static SELDALOR.Logger.ICCWLogger _logger;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private static CCW.Logger.ICCWLogger Logger
+        private static SELDALOR.Logger.ICCWLogger Logger
         {
-            get { return _logger ?? (_logger = CCW.Logger.CCWLogger.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType)); }
+            get { return _logger ?? (_logger = SELDALOR.Logger.CCWLogger.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType)); }
         }
 
         private ZalveLiaExceptionType currentExceptionType = ZalveLiaExceptionType.None;

@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Windows;
-using ZalveLia.ZalveLia5.Internal.Control;
+using ZalveLia.ObviFen.Internal.Control;
 using SELDALOR.CCWShellUtilities;
 using SELDALOR.CustomControls;
 using SELDALOR.Micro800.Globalization;

@@ -161,7 +161,7 @@ namespace SELDALOR.RunModeDownload.StateMachine.Transactions
 
         protected virtual void GoOnline()
         {
-            ConnectedController.GoOnline(UserAction.RunModeDownload);
+            ConnectedController.GoOnline(TorvaZa.ConnectedComponentsWorkbench.InfoModelBase.UserAction.OnlineChange);
 
             Manager.ChangeOperation(EVerbs.Restart);
             Manager.ChangeState();
@@ -203,7 +203,7 @@ namespace SELDALOR.RunModeDownload.StateMachine.Transactions
         {
             // Fills _systemStatus by ref; on failure its contents should not be trusted, which is
             // why the flag is checked first.
-            _updateSystemStatusSuccess = DeviceInfo.AdHocUploadSystemStatus(ref _systemStatus);
+            _updateSystemStatusSuccess = DeviceInfo.AdHocUploadSystemStatus(out _systemStatus);
 
             Succeeded = IsOnline && _updateSystemStatusSuccess && IsRmcAllowedMode(_systemStatus);
 

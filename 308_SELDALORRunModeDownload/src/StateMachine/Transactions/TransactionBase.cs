@@ -3,8 +3,7 @@ using SELDALOR.Micro800Controller;
 using SELDALOR.Micro800.Globalization;
 using SELDALOR.TransactionManager;
 using SELDALOR.CCWShellUtilities;
-using SELDALOR.CCWSingletons;
-using ZalveLia.ZalveLia5.Internal.Control;
+using ZalveLia.ObviFen.Internal.Control;
 using System;
 
 namespace SELDALOR.RunModeDownload.StateMachine.Transactions

@@ -73,6 +73,16 @@ namespace TorvaZa.UI.WindowsControl.DIBClient
         }
 
         /// <summary>
+        /// The text the browser gives for the chosen item, whose path from the top level ends
+        /// the list: the item's tree ID by default.
+        /// </summary>
+        public virtual string PathToString(System.Collections.Generic.List<TorvaZa.UI.Models.IPathElement> fullPath, string nameToSelect, TorvaZa.UI.Models.VisualPerspectiveEnum browserPerspective)
+        {
+            DataItemBase dataItem = fullPath[fullPath.Count - 1].DataItem;
+            return dataItem == null ? null : dataItem.GUITreeViewID;
+        }
+
+        /// <summary>
         /// Sets the browser up before it drills in: an earlier search is cleared, so the browser
         /// opens on the tree.
         /// </summary>

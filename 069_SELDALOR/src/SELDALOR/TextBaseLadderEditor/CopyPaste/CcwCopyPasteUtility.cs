@@ -9,7 +9,7 @@ namespace SELDALOR.TextBaseLadderEditor.CopyPaste
 
     using ZalveLia.Acf.Control;
     using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Ast;
-    using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.IntelliSense.SimpleContextFactory;
+    using static ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.IntelliSense.SimpleContextFactory;
     using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Syntax;
 
     using System.Collections.Generic;

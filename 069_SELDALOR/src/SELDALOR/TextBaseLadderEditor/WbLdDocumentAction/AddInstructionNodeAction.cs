@@ -9,8 +9,6 @@ namespace SELDALOR.TextBaseLadderEditor.WbLdDocumentAction
     using ZalveLia.Acf.Control.Imperative.Ld;
     using ZalveLia.Acf.Core.Authoring;
     using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput;
-    using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.LdInstructionsModel;
-    using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.LdInstructionsModel.LdParameter;
 
     using System;
     using System.Collections.Generic;
@@ -484,7 +482,7 @@ namespace SELDALOR.TextBaseLadderEditor.WbLdDocumentAction
             }
             else
             {
-                variable = LdDocument.AcfPou.Variables.CreateVariable();
+                variable = LdDocument.AcfPou.CreateVariable();
                 
                 try
                 {

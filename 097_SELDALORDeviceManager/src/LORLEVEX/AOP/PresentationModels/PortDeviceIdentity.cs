@@ -132,9 +132,9 @@ namespace LORLEVEX.AOP.PresentationModels
             // DSIPeripheralObject the cast yields null and reading this property throws. The
             // duplicate check runs as the value changes and the empty check as the content
             // changes.
-            get { return new[] {new IsValidOnRule<string>("NameText",IsValidOn.ValueChanging,(m_peripheralObject as DSIPeripheralObject).CheckDuplicateName,
-                    ValidationSource.Viewmodel), new IsValidOnRule<string>("NameText", IsValidOn.ContentChanging, (m_peripheralObject as DSIPeripheralObject).NameEmptyRule,
-                    ValidationSource.Viewmodel)};}
+            get { return new[] {new IsValidOnRule<string>("NameText",IsValidOn.Change,(m_peripheralObject as DSIPeripheralObject).CheckDuplicateName,
+                    ValidationSource.ViewLayer), new IsValidOnRule<string>("NameText", IsValidOn.Change, (m_peripheralObject as DSIPeripheralObject).NameEmptyRule,
+                    ValidationSource.ViewLayer)};}
         }
         #endregion
 

@@ -4,11 +4,9 @@ using System.Windows.Automation;
 using System.ComponentModel;
 
 using LORLEVEX.PresentationModels.ViewModels;
-using LORLEVEX.PresentationModels.Presenters;
 using LORLEVEX.WpfViews.BaseTypes;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.EventAggregator;
-using LORLEVEX.Utilities.StopWatch;
 using LORLEVEX.Utilities.WPF;
 
 namespace LORLEVEX.WpfViews.ComponentViews.NetworkAddress.EthernetAddressTypes
@@ -128,7 +126,7 @@ namespace LORLEVEX.WpfViews.ComponentViews.NetworkAddress.EthernetAddressTypes
             {
                 // Forcing error display shows the message even if the user never touched the
                 // field.
-                m_ipAddress.PerformValidation(LORLEVEX.Utilities.WPF.ValidationOptionsExtended.ForceErrorDisplay);
+                m_ipAddress.PerformValidation(LORLEVEX.Utilities.WPF.ValidationOptionsExtended.Full);
                 // Only the IP address property's errors count here, unlike the name view, which
                 // returns the base error state.
                 return m_ipAddress.HasErrors;

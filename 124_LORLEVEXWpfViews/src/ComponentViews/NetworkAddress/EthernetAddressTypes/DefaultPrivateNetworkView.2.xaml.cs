@@ -181,7 +181,7 @@ namespace LORLEVEX.WpfViews.ComponentViews.NetworkAddress.EthernetAddressTypes
                 return false;
             }
             // Silent validation updates the error state without showing messages to the user.
-            m_privateNetworkLastOctet.PerformValidation(ValidationOptionsExtended.Silent);
+            m_privateNetworkLastOctet.PerformValidation(ValidationOptionsExtended.Full);
             return m_privateNetworkLastOctet.HasErrors;
         }
 

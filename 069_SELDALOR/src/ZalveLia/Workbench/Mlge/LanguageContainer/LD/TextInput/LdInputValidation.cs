@@ -6,7 +6,6 @@ namespace ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput
     using ZalveLia.Acf.Control;
     using ZalveLia.Acf.Control.Imperative.Ld;
     using ZalveLia.Acf.Core.Authoring;
-    using ZalveLia.Acf.Control.Iec61131.Aam;
     using System;
     using System.Linq;
 

@@ -47,9 +47,9 @@ namespace ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.IntelliSense
       // function token when it finds one.
       context.InitializationSnapshotRange = new TextSnapshotRange(snapshotOffset);
 
-      // Only a context still of type UserWord is refined further; any other type returns with just
+      // Only a context still of type Default (a plain word) is refined further; any other type returns with just
       // the caret range.
-      if (context.Type != SimpleContextType.UserWord)
+      if (context.Type != SimpleContextType.Default)
       {
         return;
       }

@@ -83,7 +83,7 @@ namespace ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.IntelliSense
             }
 
           // Plain user words get no content, so no session opens.
-          case SimpleContextType.UserWord:
+          case SimpleContextType.Default:
             {
               break;
             }

@@ -9,8 +9,6 @@ using ActiproSoftware.Text.Parsing.LLParser.Implementation;
 using ZalveLia.Acf.Control;
 using SELDALOR.TextBaseLadderEditor;
 using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Ast;
-using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Ast.Constants;
-using ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Ast.Operators;
 
 #endregion
 

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using SELDALOR.DataAccessor;
+using SELDALOR.IOFramework;
+using Xunit;
+
+namespace Micro800Controller.Tests
+{
+    /// <summary>
+    /// The I/O framework (261) with two expansion-module plug-ins in ModulesToLoad beside the
+    /// workbench's folder: the analog output module OF4 (249) and the digital input modules IQ16 and
+    /// IQ32T (052).
+    /// </summary>
+    public class IOModuleCatalogTests
+    {
+        private static readonly IIOModuleManager Manager = Install();
+
+        private static IIOModuleManager Install()
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            string modules = Directory.CreateDirectory(Path.Combine(Directory.GetParent(bin.TrimEnd(Path.DirectorySeparatorChar)).FullName, "ModulesToLoad")).FullName;
+            foreach (string plugIn in new[] { "SELDALOR.Expansion.OF4.dll", "SELDALOR.Expansion.IQx.dll" })
+                File.Copy(Path.Combine(bin, plugIn), Path.Combine(modules, plugIn), true);
+            return IOModuleManagerCreator.CreateIOModuleManager(new Keeper());
+        }
+
+        // The job: the catalog lists the modules of the installed plug-ins under their categories.
+        [Fact]
+        public void TheCatalogListsTheModulesOfThePlugIns()
+        {
+            Assert.NotNull(Manager);
+            var items = new CCWModuleCatalog().GetCatalogItems();
+            Assert.Equal(new[] { "Controllers/Expansion I/O/Analog 2085-OF4", "Controllers/Expansion I/O/Digital 2085-IQ16", "Controllers/Expansion I/O/Digital 2085-IQ32T" },
+                items.Select(i => i.Category + " " + i.Name));
+        }
+
+        // OF4 channel 0 (enabled, engineering units, 0 to 10 V) with its high clamp on: 12.000 V is
+        // past the range's end (10.500 V) and is refused with the validator's message; 9.000 V is kept.
+        [Fact]
+        public void AnOF4ClampPastItsRangeIsRefused()
+        {
+            byte[] config = new byte[40];
+            config[0] = 0x80;
+            config[1] = 0x80 | 0x10 | 0x04;
+            BitConverter.GetBytes((short)12000).CopyTo(config, 8);
+            List<string> errors;
+            Assert.False(Manager.ValidateModuleConfigData(null, 1, 10, 214, 0x0101, config, out errors));
+            Assert.StartsWith("Channel 0: The high clamp is above the highest output value 10.5.", errors.Single());
+
+            BitConverter.GetBytes((short)9000).CopyTo(config, 8);
+            Assert.True(Manager.ValidateModuleConfigData(null, 1, 10, 214, 0x0101, config, out errors));
+        }
+
+        /// <summary>
+        /// The module keeper that the workbench hands the framework when a controller project opens:
+        /// a 2080-LC50-24QWB at 12.11 in workbench 22.0, with its slots empty.
+        /// </summary>
+        private sealed class Keeper : IModuleKeeper
+        {
+            public bool IsOnline { get { return false; } }
+            public IIOModuleManager IOModuleMgr { get { return IOModuleManagerCreator.GetIOModuleManagerInstance(); } }
+#pragma warning disable 67
+            public event EventHandler<OnlineStateChangeEventArgs> OnlineStateChanged;
+            public event EventHandler<ControllerStateChangedEventArgs> ControllerStateChanged;
+            public event EventHandler ConfigDataRefreshed, CIPObjectDataChanged, StartBuild, BeforeDownload, AfterDownload, BeforeUpload, AfterUpload;
+            public event EventHandler<ProjectEventArgs> ProjectOpen, ProjectClosed, ProjectImproted, ProjectExported;
+#pragma warning restore 67
+            public Version GetCCWVersionInfo() { return new Version(22, 0); }
+            public Version GetControllerFWOSVersion() { return new Version(12, 11); }
+            public string GetControllerCatalogName() { return "2080-LC50-24QWB"; }
+            public int GetNumOfUPM() { return 3; }
+            public int GetNumOfNEO() { return 4; }
+            public bool IsEmptySlot(byte moduleID) { return true; }
+            public bool GetModuleInfoFromCCW(byte moduleID, ref ushort? upModuleID, ref ushort vendorID, ref ushort prodType, ref ushort prodCode, ref ushort revision, ref IConfigDataAccessor dataAccessor) { return false; }
+            public bool GetDataAccessor(byte moduleID, ref IConfigDataAccessor dataAccessor) { return false; }
+            public ushort GetModuleID(uint slot, ModuleType moduleType) { return (ushort)slot; }
+            public ushort GetModuleCount(ushort? upModuleID, ushort vendorID, ushort prodType, ushort prodCode, ushort revision, ModuleType moduleType) { return 0; }
+            public void GetPhysicalExpansionModuleInfo(ushort slot, out ushort vendorID, out ushort productType, out ushort productCode, out ushort revision) { vendorID = productType = productCode = revision = 0; }
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using SELDALOR.CommServer;
+using SELDALOR.PipeBase;
+using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
+using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
+using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
+using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
+
+namespace Micro800Controller.Tests
+{
+    /// <summary>
+    /// What the installation and the workbench set up before the controller's jobs run: the driver
+    /// list (read from CommonProgramFiles, empty under Mono, so relative to the working folder), the
+    /// connection path of the preferences, the bridge manager and the open project's controller, a
+    /// 2080-LC50-24QWB at 12.11 (the controller stand-in's). The run is a command-line one: no
+    /// dialogs, the password comes from the command line.
+    /// </summary>
+    internal static class Workbench
+    {
+        public const string ControllerPath = "AB_ETHIP-1\\127.0.0.1";
+        private static bool opened_;
+
+        public static void OpenProject()
+        {
+            if (opened_)
+                return;
+            opened_ = true;
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.SetCurrentDirectory(folder);
+            // The communication server's pipe is a socket in the temporary folder: this run keeps its own.
+            string temp = Path.Combine(folder, "tmp") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(temp);
+            Environment.SetEnvironmentVariable("TMPDIR", temp);
+            string config = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles), "Fenlevio", "IDF", "Config4", "CommConfig.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(config));
+            File.Copy(Path.Combine(folder, "CommConfig.xml"), config, true);
+
+            DteCommandLineFlags.IsCommandExecutedFromCommandLine = true;
+            DevicePreferenceManager.Instance.DevicePreferences.Micro800ConnectionPath = ControllerPath;
+            CCWSingleton.Instance.AddServiceProvider(CCWSingleton.Provider_CCWBridgeManager, CCWBridgeManager.Instance);
+            string project = Directory.CreateDirectory(Path.Combine(folder, "project")).FullName;
+            try
+            {
+                DeviceInfo.Instance.Initialize(CIPProductID.ABPLCProductID("2080-LC50-24QWB", 0xC0, new MajorMinorRevision(12, 11)), "test", project);
+            }
+            catch (ArgumentNullException)
+            {
+                // The last step asks the shell's feature matrix, which is not there outside the shell.
+            }
+        }
+
+        /// <summary>The communication server's trace, not kept.</summary>
+        public sealed class Trace : ITraceProvider
+        {
+            public void WriteInfo(string info) { }
+            public void WriteWarning(string warning) { }
+            public void WriteError(string error) { }
+            public void WriteMessage(SELDALOR.PipeBase.MessageType type, string message) { }
+            public void Clear() { }
+        }
+    }
+}

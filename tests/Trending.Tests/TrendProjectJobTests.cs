@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using CefSharp;
+using TorvaZa.TrendingPackage;
+using TorvaZa.TrendingPackage.ExtendedFileProtocol;
+using TorvaZa.TrendingPackage.Extensions;
+using TorvaZa.TrendingPackage.Nodes;
+using Trending.Common;
+using Trending.Common.Nodes;
+using Trending.JsProxy;
+using ZalveLia.Acf.Core.Authoring;
+using Xunit;
+
+namespace Trending.Tests
+{
+    /// <summary>
+    /// The trend project of the trending package: a trend added to it keeps its page's files beside
+    /// the project and saves them when the project saves. The project tree and the trend window are
+    /// the IDE's; their calls are made here as they make them.
+    /// </summary>
+    public class TrendProjectJobTests
+    {
+        private sealed class NoDevices : INodeProvider<ITrendDeviceNode>
+        {
+            public IEnumerable<ITrendDeviceNode> GetNodes() { return new ITrendDeviceNode[0]; }
+        }
+
+        private sealed class Request : IRequest
+        {
+            public string Url { get; set; }
+        }
+
+        private sealed class Callback : ICallback
+        {
+            public bool Continued;
+            public void Continue() { Continued = true; }
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void ATrendAddedToTheProjectSavesItsPageConfigurationWhenTheProjectSaves()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "TrendProject-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var lib = (TrendingLib)new TrendDocumentManager(null).Bind(folder + "\\Library.trendlib");
+
+            // TrendNodeType.CreateProjectNode on the node that the tree's factory made.
+            var node = new TrendNode { Name = new ReadOnlyCollection<IAcfTreeNode>(new List<IAcfTreeNode>()).FindAvaliableName(), CatalogName = "Trend" };
+            lib.TrendNodes.Add(node);
+            node.IsDirty = true;
+            Assert.Equal(folder, node.ProjectPath);
+            Assert.Equal("Trend1*", node.Caption);
+
+            // TrendWindow.LoadTrend and NodePropertiesChanged.
+            var proxy = new TrendJsProxy(new ITrendProvider[] { new Trending.Lanretec.UdcTrend() }, new NoDevices());
+            proxy.UpdatePaths(node.GetConfigurationFilePath(), node.GetDataDirectoryPath(), node.GetTempDataDirectoryPath());
+            proxy.NotifyFrontendIsLoaded();
+            node.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == TrendNodePropertyChangeTypes.SaveRequested)
+                {
+                    proxy.Save();
+                    node.IsDirty = false;
+                }
+            };
+
+            node.SaveRequested();
+
+            Assert.Equal("Trend1", node.Caption);
+            Assert.Contains("\"releaseVersion\":2", File.ReadAllText(Path.Combine(folder, "Trend1.trenddata")));
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void ThePageFilesAreServedFromTheFrontEndFolderAndMissingOnesRefused()
+        {
+            string frontEnd = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PackagesToLoad", "Trend");
+            Directory.CreateDirectory(frontEnd);
+            File.WriteAllText(Path.Combine(frontEnd, "index.html"), "<html></html>");
+
+            var page = new ExtendedFileProtocolSchemeHandler();
+            var served = new Callback();
+            Assert.True(page.ProcessRequestAsync(new Request { Url = "extendedfileprotocol://local-pc/index.html" }, served));
+            Assert.True(served.Continued);
+            Assert.Equal("text/html", page.MimeType);
+            Assert.Equal("<html></html>", new StreamReader(page.Stream).ReadToEnd());
+
+            var missing = new Callback();
+            Assert.False(new ExtendedFileProtocolSchemeHandler().ProcessRequestAsync(new Request { Url = "extendedfileprotocol://local-pc/main.js" }, missing));
+            Assert.False(missing.Continued);
+        }
+    }
+}

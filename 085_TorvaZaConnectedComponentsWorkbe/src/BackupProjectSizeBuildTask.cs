@@ -48,7 +48,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                     buildErrors.Add(new Micro800BuildError
                     {
                         Description = String.Format(PresentationAndUIRes.BackupProjectSizeExceedErrorMessage, actualProjectSize, MaxBackupProjectSizeMicro830AndMicro850),
-                        Type = CCWBuildErrorType.ConfigurationInvalid
+                        Type = CCWBuildErrorType.Error
                     });
                 }
             }
@@ -59,7 +59,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                     buildErrors.Add(new Micro800BuildError
                     {
                         Description = String.Format(PresentationAndUIRes.BackupProjectSizeExceedErrorMessage, actualProjectSize, MaxBackupProjectSizeMicro870),
-                        Type = CCWBuildErrorType.ConfigurationInvalid
+                        Type = CCWBuildErrorType.Error
                     });
                 }
             }

@@ -5,7 +5,7 @@ using SELDALOR.IOFramework;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using System.ComponentModel.Composition;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Acf.Control;
 using SELDALOR.CCWShellUtilities;
 

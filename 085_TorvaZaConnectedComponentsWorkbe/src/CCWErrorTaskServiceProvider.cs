@@ -42,7 +42,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                 Column = 0
             };
 
-            // Types other than Error, Warning and Info keep the task's default priority.
+            // Types other than Error, Warning and Message keep the task's default priority.
             switch (error.Type)
             {
                 case CCWBuildErrorType.Error:
@@ -51,7 +51,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                 case CCWBuildErrorType.Warning:
                     tasks.Priority = TaskPriority.Normal;
                     break;
-                case CCWBuildErrorType.Info:
+                case CCWBuildErrorType.Message:
                     tasks.Priority = TaskPriority.Low;
                     break;
             }

@@ -100,7 +100,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             // One error per program that uses the explicit function block, naming that program.
             micro800Errors.AddRange(programNameList.Select(programName => new Micro800BuildError()
             {
-                Type=CCWBuildErrorType.ERROR,
+                Type=CCWBuildErrorType.Error,
                 FeatureCategory = SuperTDBConstants.CAT_UPInstance,
                 Description = string.Format(PresentationAndUIRes.DNETExplictFuntionBlockUsedErrorMessage,programName)
             }));

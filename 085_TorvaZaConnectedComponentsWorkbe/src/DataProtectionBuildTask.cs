@@ -52,7 +52,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
         {
             Micro800BuildError buildError = new DataProtectionPageBuildError(variableName)
             {
-                Type = CCWBuildErrorType.CCW_BuildError_ErrorLevel,
+                Type = CCWBuildErrorType.Error,
                 Description = errorMessage
             };
 
@@ -100,15 +100,15 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
         {
             switch (errorFlag)
             {
-                case VAResolverErrorFlag.VA_RESOLVER_ERROR_SYMBOLTABLE_INVALID:
+                case VAResolverErrorFlag.SYMBOL_TABLE_NOT_FOUND:
                     return DataAndMetadataRes.VAResolverSymbolTableNotExistMessage;
-                case VAResolverErrorFlag.VA_RESOLVER_ERROR_GENERAL:
+                case VAResolverErrorFlag.CANNOT_GET_RESOURCE_FROM_HABPRO:
                     return DataAndMetadataRes.VAResolverGeneralFailMessage;
-                case VAResolverErrorFlag.VA_RESOLVER_ERROR_INVALID_BUFFER:
+                case VAResolverErrorFlag.CANNOT_GET_HANDLE:
                     return DataAndMetadataRes.VAResolverGeneralFailMessage;
-                case VAResolverErrorFlag.VA_RESOLVER_ERROR_ALREADY_RESOLVING:
+                case VAResolverErrorFlag.RESOURCE_NOT_FOUND:
                     return DataAndMetadataRes.VAResolverGeneralFailMessage;
-                case VAResolverErrorFlag.VA_RESOLVER_ERROR_CANNOT_RESOLVE:
+                case VAResolverErrorFlag.UNRESOLVED_VARIABLE_ADDRESS:
                     if (!String.IsNullOrEmpty(varName))
                     {
                         return string.Format(DataAndMetadataRes.VAResolverAddressCannotResolvedMessage, varName);
@@ -117,7 +117,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                     {
                         return string.Format(DataAndMetadataRes.VAResolverAddressCannotResolvedMessage, "Unknown");
                     }
-                case VAResolverErrorFlag.VA_RESOLVER_SUCCESS:
+                case VAResolverErrorFlag.NO_ERROR:
                 default:
                     return null;
             }
@@ -174,13 +174,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                     return false;
                 }
 
-                VAResolverErrorFlag retValue = VAResolverErrorFlag.VA_RESOLVER_SUCCESS;
+                VAResolverErrorFlag retValue = VAResolverErrorFlag.NO_ERROR;
 
                 // Begin and the VAResolverEnd call below bracket every address lookup; End is
                 // called on both paths inside the using block.
                 retValue = symbolTableUtils.VAResolverBegin();
 
-                if (retValue != VAResolverErrorFlag.VA_RESOLVER_SUCCESS)
+                if (retValue != VAResolverErrorFlag.NO_ERROR)
                 {
                     validation = false;
                     errList.Add(CreateBuildError(GetVAResolverErrorMessage(retValue)));
@@ -212,7 +212,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
 
                             // The same locals are reused across iterations; the later checks rely
                             // on this call refreshing them for the current name.
-                            Micro800Utility.GetVariableDetails(protectedVar.Name, ref dataTypeName, ref totalSize, ref bIsUserDefinedDataType, ref dimensions);
+                            Micro800Utility.GetVariableDetails(protectedVar.Name, out dataTypeName, out totalSize, out bIsUserDefinedDataType, out dimensions);
 
                             // Name length limits differ by firmware major revision, with a
                             // different maximum from R10 onwards.
@@ -267,7 +267,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                                 errList.Add(CreateBuildError(errorMsg, protectedVar.Name));
                                 InvalidateBuildObjects(errorMsg, protectedVar, ref validation);
                             }
-                            else if (Micro800Utility.VariableIsElementOfStructure(protectedVar.Name, ref bIsElement) != ZalveLia_RESULT.ZALVELIA5_ACF_RESULT_OK)
+                            else if (Micro800Utility.VariableIsElementOfStructure(protectedVar.Name, out bIsElement) != ZalveLia_RESULT.SUCCESS)
                             {
                                 Logger.ErrorFormat("Data Protection: Failed to check variable '{0}' is structure!", protectedVar.Name);
                                 continue;
@@ -293,7 +293,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                                 vaResolverRetValue = 0;  //Should be cleared before each call.
                                 retValue = symbolTableUtils.VAResolverGetVA(validVariableName, ref vaResolverRetValue);
 
-                                if (retValue == VAResolverErrorFlag.VA_RESOLVER_SUCCESS)
+                                if (retValue == VAResolverErrorFlag.NO_ERROR)
                                 {
                                     // Large-model controllers keep the full 32-bit address; others
                                     // keep only the low 16 bits, so 0x12345 becomes 0x2345.
@@ -347,7 +347,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             {
                 FeaturePageBuildError errorMsg = new FeaturePageBuildError()
                 {
-                    Type = CCWBuildErrorType.CCW_BuildError_ErrorLevel,
+                    Type = CCWBuildErrorType.Error,
                     Description = errorMsgTxt,
                     ErrorPath = string.Format("{0}{1}", "ExpansionIO", selectedExpansionId),
                     FeatureCategory = SuperTDBConstants.CAT_ExpansionIO
@@ -376,7 +376,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             if (!VerifyLCDVariables(filePath, resourceName, ref errorMessage))
             {
                 FeaturePageBuildError error = new FeaturePageBuildError();
-                error.Type = CCWBuildErrorType.CCW_BuildError_ErrorLevel;
+                error.Type = CCWBuildErrorType.Error;
                 error.Description = errorMessage;
                 error.ErrorPath = "General";
                 error.FeatureCategory = SuperTDBConstants.CAT_General;

@@ -52,7 +52,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
         {
             return new FeaturePageBuildError()
             {
-                Type = CCWBuildErrorType.BuildError,
+                Type = CCWBuildErrorType.Error,
                 Description = description,
                 ErrorPath = "Datalog",
                 FeatureCategory = SuperTDBConstants.CAT_Datalog,
@@ -146,15 +146,15 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
         {
             switch (errorFlag)
             {
-                case VAResolverErrorFlag.SymbolTableNotExist:
+                case VAResolverErrorFlag.SYMBOL_TABLE_NOT_FOUND:
                     return DataAndMetadataRes.VAResolverSymbolTableNotExistMessage;
-                case VAResolverErrorFlag.SymbolTableOutUpdate:
+                case VAResolverErrorFlag.CANNOT_GET_RESOURCE_FROM_HABPRO:
                     return DataAndMetadataRes.VAResolverGeneralFailMessage;
-                case VAResolverErrorFlag.TheSapBinOutUpdate:
+                case VAResolverErrorFlag.CANNOT_GET_HANDLE:
                     return DataAndMetadataRes.VAResolverGeneralFailMessage;
-                case VAResolverErrorFlag.AAM_UnregisterSymbolTableNotifyFailed:
+                case VAResolverErrorFlag.RESOURCE_NOT_FOUND:
                     return DataAndMetadataRes.VAResolverGeneralFailMessage;
-                case VAResolverErrorFlag.AddressCannotResolved:
+                case VAResolverErrorFlag.UNRESOLVED_VARIABLE_ADDRESS:
                     if (!string.IsNullOrEmpty(varName))
                         return string.Format(DataAndMetadataRes.VAResolverAddressCannotResolvedMessage, varName);
                     else
@@ -219,11 +219,11 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                     return false;
                 }
 
-                VAResolverErrorFlag flag = VAResolverErrorFlag.NoError;
+                VAResolverErrorFlag flag = VAResolverErrorFlag.NO_ERROR;
                 // The resolver must begin before any VAResolverGetVA call; if it fails, no dataset
                 // is checked, and VAResolverEnd is still called below.
                 flag = symTableUtils.VAResolverBegin();
-                if (flag != VAResolverErrorFlag.NoError)
+                if (flag != VAResolverErrorFlag.NO_ERROR)
                 {
                     result = false;
                     errList.Add(CreateBuildError(this.GetVAResolverErrorMessage(flag)));
@@ -286,12 +286,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                                 }
 
                                 #region Resolve Validation
-                                ZalveLia_RESULT ret = ZalveLia_RESULT.id_RESULT_OK;
+                                ZalveLia_RESULT ret = ZalveLia_RESULT.SUCCESS;
                                 bool isComplex = false;
                                 ret = Micro800Utility.VariableIsComplex(dlgVar.Name, out isComplex);
                                 // A failed query is treated the same as a complex variable, and
                                 // both are rejected.
-                                if (isComplex || ret != ZalveLia_RESULT.id_RESULT_OK)
+                                if (isComplex || ret != ZalveLia_RESULT.SUCCESS)
                                 {
                                     string errMsg = string.Format(DataAndMetadataRes.DatalogBuildVariableNotExistMessage, dlgVar.Name, dlgVar.ISaDataType, dlgSet.Name);
                                     errList.Add(CreateBuildError(errMsg, dlgSet.Name, dlgVar.Index));
@@ -300,7 +300,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                                 }
                                 bool isElementOfStructure = false;
                                 ret = Micro800Utility.VariableIsElementOfStructure(dlgVar.Name, out isElementOfStructure);
-                                if (isElementOfStructure || ret != ZalveLia_RESULT.id_RESULT_OK)
+                                if (isElementOfStructure || ret != ZalveLia_RESULT.SUCCESS)
                                 {
                                     string errMsg = string.Format(DataAndMetadataRes.DatalogBuildVariableNotExistMessage, dlgVar.Name, dlgVar.ISaDataType, dlgSet.Name);
                                     errList.Add(CreateBuildError(errMsg, dlgSet.Name, dlgVar.Index));
@@ -309,7 +309,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                                 }
                                 bool isUserDefine = false;
                                 ret = Micro800Utility.VariableDatatypeIsUserDefined(dlgVar.Name, out isUserDefine);
-                                if (isUserDefine || ret != ZalveLia_RESULT.id_RESULT_OK)
+                                if (isUserDefine || ret != ZalveLia_RESULT.SUCCESS)
                                 {
                                     string errMsg = string.Format(DataAndMetadataRes.DatalogBuildVariableNotExistMessage, dlgVar.Name, dlgVar.ISaDataType, dlgSet.Name);
                                     errList.Add(CreateBuildError(errMsg, dlgSet.Name, dlgVar.Index));
@@ -323,7 +323,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                                 ret = Micro800Utility.GetVariableDimension(dlgVar.Name, out dim);
                                 // Up to 3 dimensions are accepted; a fourth is rejected. A query
                                 // failure is also rejected.
-                                if (dim > 3 || ret != ZalveLia_RESULT.id_RESULT_OK)
+                                if (dim > 3 || ret != ZalveLia_RESULT.SUCCESS)
                                 {
                                     string errMsg = string.Format(DataAndMetadataRes.DatalogBuildVariableNotExistMessage, dlgVar.Name, dlgVar.ISaDataType, dlgSet.Name);
                                     errList.Add(CreateBuildError(errMsg, dlgSet.Name, dlgVar.Index));
@@ -350,8 +350,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                                 // The resolver is queried with the name generated by
                                 // DLGRCP_Helper, while error messages use the plain name.
                                 string fullVarName = DLGRCP_Helper.GenerateVariableName(dlgVar.Name);
-                                flag = symTableUtils.VAResolverGetVA(fullVarName, out VA);
-                                if (flag == VAResolverErrorFlag.NoError)
+                                flag = symTableUtils.VAResolverGetVA(fullVarName, ref VA);
+                                if (flag == VAResolverErrorFlag.NO_ERROR)
                                 {
                                     // The resolved address is truncated to 16 bits; higher bits
                                     // are dropped.
@@ -381,7 +381,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
 
             // Saves even when validation failed, so the Valid flags and error messages reach the
             // saved configuration. It is skipped only by the early returns above.
-            DLG_Manager.SaveToXMLFile();
+            DLG_Manager.SaveToXMLFile(null);
 
             return result;
         }

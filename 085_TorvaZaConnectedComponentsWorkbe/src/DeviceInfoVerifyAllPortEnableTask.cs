@@ -41,7 +41,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                 string errorPath = SuperTDB.Instance.IsMicro820 ? "Ethernet" : "USBPort";
                 Micro800BuildError errorResult = new FeaturePageBuildError
                 {
-                    Type = CCWBuildErrorType.BuildError,
+                    Type = CCWBuildErrorType.Error,
                     Description = errResult,
                     ErrorPath = errorPath,
                     FeatureCategory = SuperTDBConstants.CAT_EthernetPort

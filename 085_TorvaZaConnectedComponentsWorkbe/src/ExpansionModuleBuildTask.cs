@@ -5,7 +5,7 @@
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationPresenterInterface;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
-using TorvaZa.ConnectedComponentsWorkbench.Logger;
+using SELDALOR.Logger;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using SELDALOR.Micro800.Globalization;
@@ -113,7 +113,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             int slot = slotId - 1;
             ErrorDesPair nextError = new ErrorDesPair
             {
-                errType = CCWBuildErrorType.BuildError,
+                errType = CCWBuildErrorType.Error,
                 errorMessage = string.Format(message),
                 slotID = slot
             };
@@ -340,7 +340,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                             {
                                 ErrorDesPair errorDes = new ErrorDesPair()
                                 {
-                                    errType = CCWBuildErrorType.BuildError,
+                                    errType = CCWBuildErrorType.Error,
                                     pageID = SuperTDBConstants.CAT_ExpansionIO.ToString(),
                                     errorMessage = string.Format(PresentationAndUIRes.ExpansionIOOptionalModuleConfigError, catalogId, nSlotID.ToString()),
                                     slotID = nSlotID
@@ -351,7 +351,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                             {
                                 ErrorDesPair errorDes = new ErrorDesPair()
                                 {
-                                    errType = CCWBuildErrorType.BuildError,
+                                    errType = CCWBuildErrorType.Error,
                                     pageID = SuperTDBConstants.CAT_ExpansionIO.ToString(),
                                     errorMessage = string.Format(PresentationAndUIRes.ExpansionIORequiredModuleConfigError, catalogId, nSlotID.ToString()),
                                     slotID = nSlotID
@@ -447,7 +447,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                             expnConfigElem.ProductCode,
                             expnConfigElem.SeriesRev,
                             dataElem.Data,
-                            ref strErrors))
+                            out strErrors))
                 {
                     // Every message from the module manager becomes its own error on the same
                     // 0-based slot.
@@ -501,7 +501,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                 {
                     errorMessage = string.Format(DataAndMetadataRes.ExpansionUnknownModuleMessage, slotID),
                     slotID = slotID - 1,
-                    errType = CCWBuildErrorType.BuildWarning
+                    errType = CCWBuildErrorType.Warning
                 };
                 errorDesList.Add(errorDes);
 

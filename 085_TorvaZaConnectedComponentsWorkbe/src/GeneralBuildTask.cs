@@ -31,7 +31,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             }
             FeaturePageBuildError fpberr = new FeaturePageBuildError();
 
-            fpberr.Type = CCWBuildErrorType.BuildError;
+            fpberr.Type = CCWBuildErrorType.Error;
             fpberr.Description = error;
             // Every error from this task is tied to the General settings path.
             fpberr.ErrorPath = "General";  

@@ -42,7 +42,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                             buildErrors.Add(
                                 new FeaturePageBuildError
                                     {
-                                        Type = CCWBuildErrorType.BuildError,
+                                        Type = CCWBuildErrorType.Error,
                                         FeatureCategory = SuperTDBConstants.CAT_HscInstructionCounters,
                                         Description = string.Format(hscBuildErrorListMessage +
                                                                     DataAndMetadataRes.HscInstructionRateOutOfRangeMessage +
@@ -60,7 +60,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                             buildErrors.Add(
                                 new FeaturePageBuildError
                                     {
-                                        Type = CCWBuildErrorType.BuildError,
+                                        Type = CCWBuildErrorType.Error,
                                         FeatureCategory = SuperTDBConstants.CAT_HscInstructionCounters,
                                         Description = string.Format(hscBuildErrorListMessage +
                                                                     DataAndMetadataRes.HscInstructionRateOutOfRangeMessage +
@@ -78,7 +78,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                             buildErrors.Add(
                                 new FeaturePageBuildError
                                     {
-                                        Type = CCWBuildErrorType.BuildError,
+                                        Type = CCWBuildErrorType.Error,
                                         FeatureCategory = SuperTDBConstants.CAT_HscInstructionCounters,
                                         Description = string.Format(hscBuildErrorListMessage +
                                                                     DataAndMetadataRes.HscInstructionRateOutOfRangeMessage +

@@ -75,7 +75,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             uint memoryBytes = memoryUsageObject.MemoryUsageByCode + memoryUsageObject.MemoryUsageByData;
             if (memoryBytes > memoryUsageObject.MaxAvailableUserMemory)
             {
-                LogError(string.Format(PresentationAndUIRes.UserMemorySizeExceedErrorMessage, memoryBytes, memoryUsageObject.MaxAvailableUserMemory), CCWBuildErrorType.BuildError);
+                LogError(string.Format(PresentationAndUIRes.UserMemorySizeExceedErrorMessage, memoryBytes, memoryUsageObject.MaxAvailableUserMemory), CCWBuildErrorType.Error);
             }
         }
 
@@ -87,7 +87,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                 return;
             if (memoryUsageObject.MemoryUsageByData > memoryUsageObject.MaxAvailableMemoryForData)
             {
-                LogError(string.Format(PresentationAndUIRes.UserDataMemorySizeExceedErrorMessage, memoryUsageObject.MemoryUsageByData, memoryUsageObject.MaxAvailableMemoryForData), CCWBuildErrorType.BuildError);
+                LogError(string.Format(PresentationAndUIRes.UserDataMemorySizeExceedErrorMessage, memoryUsageObject.MemoryUsageByData, memoryUsageObject.MaxAvailableMemoryForData), CCWBuildErrorType.Error);
             }
         }
 
@@ -99,7 +99,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                 return;
             if (memoryUsageObject.MemoryUsageByCode > memoryUsageObject.MaxMemoryForCode)
             {
-                LogError(string.Format(PresentationAndUIRes.UserCodeMemorySizeExceedErrorMessage, memoryUsageObject.MemoryUsageByCode, memoryUsageObject.MaxMemoryForCode), CCWBuildErrorType.BuildError);
+                LogError(string.Format(PresentationAndUIRes.UserCodeMemorySizeExceedErrorMessage, memoryUsageObject.MemoryUsageByCode, memoryUsageObject.MaxMemoryForCode), CCWBuildErrorType.Error);
             }
         }
 
@@ -111,7 +111,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                 return;
             if (memoryUsageObject.MemoryUsageByEmbeddedFileSize > memoryUsageObject.MaxAvailableEmbeddedFileSize)
             {
-                LogError(string.Format(PresentationAndUIRes.EmbeddedProjectSizeExceedErrorMessage, memoryUsageObject.MemoryUsageByEmbeddedFileSize, memoryUsageObject.MaxAvailableEmbeddedFileSize), CCWBuildErrorType.BuildError);
+                LogError(string.Format(PresentationAndUIRes.EmbeddedProjectSizeExceedErrorMessage, memoryUsageObject.MemoryUsageByEmbeddedFileSize, memoryUsageObject.MaxAvailableEmbeddedFileSize), CCWBuildErrorType.Error);
             }
         }
 
@@ -128,12 +128,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             // Bytes and blocks are separate limits, and both errors can appear together.
             if (memoryUsageObject.MemoryUsageByRetainBytes > memoryUsageObject.MaxRententiveDataMemoryInBytes)
             {
-                LogError(string.Format(PresentationAndUIRes.UsedRetentiveMemoryBytesExceedMaximum, memoryUsageObject.MemoryUsageByRetainBytes, memoryUsageObject.MaxRententiveDataMemoryInBytes), CCWBuildErrorType.BuildError);
+                LogError(string.Format(PresentationAndUIRes.UsedRetentiveMemoryBytesExceedMaximum, memoryUsageObject.MemoryUsageByRetainBytes, memoryUsageObject.MaxRententiveDataMemoryInBytes), CCWBuildErrorType.Error);
             }
 
             if (memoryUsageObject.MemoryUsageByRetainBlocks > memoryUsageObject.MaxRententiveDataMemoryInBlocks)
             {
-                LogError(string.Format(PresentationAndUIRes.UsedRetentiveMemoryBlocksExceedMaximum, memoryUsageObject.MemoryUsageByRetainBlocks, memoryUsageObject.MaxRententiveDataMemoryInBlocks), CCWBuildErrorType.BuildError);
+                LogError(string.Format(PresentationAndUIRes.UsedRetentiveMemoryBlocksExceedMaximum, memoryUsageObject.MemoryUsageByRetainBlocks, memoryUsageObject.MaxRententiveDataMemoryInBlocks), CCWBuildErrorType.Error);
             }
         }
     }

@@ -5,8 +5,8 @@ using SELDALOR.Logger;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using System.ComponentModel.Composition;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Acf.Control;
 using SELDALOR.CCWShellUtilities;
 

@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using System.Security.Cryptography;
-using TorvaZa.ConnectedComponentsWorkbench.CCWShellUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;

@@ -43,7 +43,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             foreach(string errorMsg in errorList)
             {
                 FeaturePageBuildError localError = new FeaturePageBuildError();
-                localError.Type = CCWBuildErrorType.BuildError;
+                localError.Type = CCWBuildErrorType.Error;
                 localError.Description = errorMsg;
                 localError.ErrorPath = "ModbusMapping";
                 // The Modbus map GUID is set as the feature category so the error can be tied back
@@ -68,7 +68,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             {
                 // The validator fills errorList through the ref parameter; only a failed compile
                 // turns its messages into build errors.
-                bool isValid = new MBMappingValidator(mbMapTable).Compile(ref errorList);
+                bool isValid = new MBMappingValidator(mbMapTable).Compile(out errorList);
                 if (!isValid)
                 {
                     buildErrorList = GenerateBuildErrorFormat(errorList);

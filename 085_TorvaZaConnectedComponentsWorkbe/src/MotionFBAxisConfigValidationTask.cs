@@ -166,7 +166,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                 {
                     var motionError = new MotionBuildError
                     {
-                        Type = CCWBuildErrorType.ConfigurationInvalid,
+                        Type = CCWBuildErrorType.Error,
                         Description = mcEngIntervalError
                     };
                     
@@ -189,7 +189,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                     {
                         var motionError = new MotionBuildError
                         {
-                            Type = CCWBuildErrorType.ConfigurationInvalid,
+                            Type = CCWBuildErrorType.Error,
                             Description = string.Format("{0} '{1}': {2}", PresentationAndUIRes.MotionFBAxisCaption, fbAxis.Name, errorMessage),
                             AxisName = fbAxis.Name
                         };

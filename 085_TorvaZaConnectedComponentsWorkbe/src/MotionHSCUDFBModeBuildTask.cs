@@ -59,7 +59,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                         {
                             buildErrorList.Add(new FeaturePageBuildError
                             {
-                                Type = CCWBuildErrorType.BuildError,
+                                Type = CCWBuildErrorType.Error,
                                 FeatureCategory = SuperTDBConstants.CAT_UPInstance,
                                 Description =string.Format(PresentationAndUIRes.UnexpectedErrorInHscModule, slot + 1),
                                 ErrorPath = string.Format("{0}{1}", "Slot", slot)

@@ -29,7 +29,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
 
         public MotionIOConflictWarningTask()
         {
-            Micro800Utility.GetEmbeddedIOPorts(ref allInputChannels, ref allOutputChannels);
+            Micro800Utility.GetEmbeddedIOPorts(out allInputChannels, out allOutputChannels);
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                 {
                     // The warning is attached to the first conflicting axis only, so navigation
                     // goes to that axis's page.
-                    var motionWarning = new MotionBuildError() { AxisName = conflictPorts[0].AxisName, Type = CCWBuildErrorType.IOConflictWarning };
+                    var motionWarning = new MotionBuildError() { AxisName = conflictPorts[0].AxisName, Type = CCWBuildErrorType.Warning };
                     motionWarning.ErrorPath = String.Format("{0}\\{1}\\{2}", "Motion", motionWarning.AxisName, conflictPorts[0].FeaturePageName);
                     string conflictList = string.Empty;
                     for (int i = 0; i < conflictPorts.Count; i++)
@@ -121,7 +121,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             {
                 // Only enabled inputs that already pass their own validation are counted, so an
                 // invalid port yields its own error and not a duplicate conflict warning.
-                if (axis.Pto.ServoReadyEn == UseSelection.Enabled && string.IsNullOrEmpty(MotionValidators.Validate(axis.Pto, "DriveReadyInput")))
+                if (axis.Pto.ServoReadyEn == UseSelection.Use && string.IsNullOrEmpty(MotionValidators.Validate(axis.Pto, "DriveReadyInput")))
                 {
                     string driveReadyCaption = Validators.GetFriendlyLabelName(PresentationAndUIRes.MotionAxisGeneralDriveReadyInputCaption);
                     inputPorts.Add(new IOPort(axis.Pto.ServoReadyPort, driveReadyCaption, axis.Name, PresentationAndUIRes.MotionAxisConfigNodeGeneral));
@@ -140,7 +140,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             foreach (SELDALOR.Micro800.Motion.CIPMotion.Axis axis in CIPMotion.AssignedAxis)
             {
                 // Same filtering as for drive ready: enabled and individually valid outputs only.
-                if (axis.Pto.ServoOnEn == UseSelection.Enabled && string.IsNullOrEmpty(MotionValidators.Validate(axis.Pto, "DriveEnableOutput")))
+                if (axis.Pto.ServoOnEn == UseSelection.Use && string.IsNullOrEmpty(MotionValidators.Validate(axis.Pto, "DriveEnableOutput")))
                 {
                     string driveReadyCaption = Validators.GetFriendlyLabelName(PresentationAndUIRes.MotionAxisGeneralDriveEnableOutputCaption);
                     outputPorts.Add(new IOPort(axis.Pto.ServoOnPort, driveReadyCaption, axis.Name, PresentationAndUIRes.MotionAxisConfigNodeGeneral));

@@ -55,7 +55,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                             }
                         }
                         errDesPair.slotID = slotID;
-                        errDesPair.errType = CCWBuildErrorType.ConfigurationInvalid;
+                        errDesPair.errType = CCWBuildErrorType.Error;
                         errorDesPairList.Add(errDesPair);
                     }
                 }               
@@ -126,7 +126,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             {
                 var error = new ErrorDesPair
                 {
-                    errType = CCWBuildErrorType.ConfigurationInvalid,
+                    errType = CCWBuildErrorType.Error,
                     slotID = slotID,
                     errorMessage = string.Format(PresentationAndUIRes.ModuleSlotNotValid, module.CatalogName, slotID + 1)
                 };
@@ -159,7 +159,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             var error = new ErrorDesPair
             {
              
-                errType = CCWBuildErrorType.ConfigurationInvalid,
+                errType = CCWBuildErrorType.Error,
                 slotID = slotID,
                 errorMessage = string.Format(PresentationAndUIRes.ModuleInstanceCountExceed, ((IIOModule)module).MaxNumInSlots, module.CatalogName)
             };

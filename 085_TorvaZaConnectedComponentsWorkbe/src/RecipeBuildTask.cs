@@ -70,7 +70,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
         {
             return new FeaturePageBuildError()
             {
-                Type = CCWBuildErrorType.ERROR,
+                Type = CCWBuildErrorType.Error,
                 Description = description,
                 ErrorPath = "Recipe",
                 FeatureCategory = SuperTDBConstants.CAT_Recipe,
@@ -106,7 +106,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             }
 
             //First, get the recipe configuration object
-            ICIPConfigObject recipeConfigObj = DeviceInfo.Instance.FindObject(SuperTDBConstants.GUID_RecipeConfig);
+            ICIPConfigObject recipeConfigObj = DeviceInfo.Instance.FindObject<ICIPConfigObject>(SuperTDBConstants.GUID_RecipeConfig);
             if (recipeConfigObj != null)
             {
                 // If the found object is not a RecipeObject this cast gives null and the next line
@@ -166,22 +166,22 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
         }
 
         /// <summary>
-        /// Returns null for FAILED_NONE and any unlisted flag, so a caller passing an unlisted flag
+        /// Returns null for NO_ERROR and any unlisted flag, so a caller passing an unlisted flag
         /// adds an error with a null description.
         /// </summary>
         private string GetVAResolverErrorMessage(VAResolverErrorFlag errorFlag, string varName = null)
         {
             switch (errorFlag)
             {
-                case VAResolverErrorFlag.SYMBOLTABLE_NOT_EXIST:
+                case VAResolverErrorFlag.SYMBOL_TABLE_NOT_FOUND:
                     return DataAndMetadataRes.VAResolverSymbolTableNotExistMessage;
-                case VAResolverErrorFlag.INVALID_CONNECTION_TYPE:
+                case VAResolverErrorFlag.CANNOT_GET_RESOURCE_FROM_HABPRO:
                     return DataAndMetadataRes.VAResolverGeneralFailMessage;
-                case VAResolverErrorFlag.VARNAME_IS_NULL:
+                case VAResolverErrorFlag.CANNOT_GET_HANDLE:
                     return DataAndMetadataRes.VAResolverGeneralFailMessage;
-                case VAResolverErrorFlag.RESOLVE_VA_FAILED:
+                case VAResolverErrorFlag.RESOURCE_NOT_FOUND:
                     return DataAndMetadataRes.VAResolverGeneralFailMessage;
-                case VAResolverErrorFlag.VAR_NOT_EXIST:
+                case VAResolverErrorFlag.UNRESOLVED_VARIABLE_ADDRESS:
                     // A missing name still yields a readable message by substituting "Unknown"
                     // into the same format.
                     if (!string.IsNullOrEmpty(varName))
@@ -251,12 +251,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                     return false;
                 }
 
-                VAResolverErrorFlag errorFlag = VAResolverErrorFlag.FAILED_NONE;
+                VAResolverErrorFlag errorFlag = VAResolverErrorFlag.NO_ERROR;
                 //Get ZalveLia VA services.
                 errorFlag = stUtil.VAResolverBegin();
                 // If the resolver cannot start, no dataset is checked, but VAResolverEnd is still
                 // called below.
-                if (errorFlag != VAResolverErrorFlag.FAILED_NONE)
+                if (errorFlag != VAResolverErrorFlag.NO_ERROR)
                 {
                     validation = false;
                     //Add VA resolver error.
@@ -332,14 +332,14 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                                         continue;
                                     }
 
-                                    ZalveLia_RESULT isgResult = ZalveLia_RESULT.OK;
+                                    ZalveLia_RESULT isgResult = ZalveLia_RESULT.SUCCESS;
                                     //check the variable is complex variable.
                                     bool bComplex = false;
-                                    isgResult = Micro800Utility.VariableIsComplex(rcpVar.Name, ref bComplex);
+                                    isgResult = Micro800Utility.VariableIsComplex(rcpVar.Name, out bComplex);
                                     // A failed ZalveLia query is treated the same as an unsupported
                                     // variable, so an unknown answer never lets a variable
                                     // through.
-                                    if (bComplex || isgResult != ZalveLia_RESULT.OK)
+                                    if (bComplex || isgResult != ZalveLia_RESULT.SUCCESS)
                                     {
                                         string msg = string.Format(DataAndMetadataRes.RecipeBuildVariableNotExistMessage, rcpVar.Name, rcpVar.ISaDataType, rcpSet.Name);
                                         FeaturePageBuildError buildError = CreateBuildError(msg, rcpSet.Name, rcpVar.Index);
@@ -351,8 +351,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
 
                                     //check the variable is structure member variable which is not supported in recipe builder UI.
                                     bool bStruct = false;
-                                    isgResult = Micro800Utility.VariableIsElementOfStructure(rcpVar.Name, ref bStruct);
-                                    if (bStruct || isgResult != ZalveLia_RESULT.OK)
+                                    isgResult = Micro800Utility.VariableIsElementOfStructure(rcpVar.Name, out bStruct);
+                                    if (bStruct || isgResult != ZalveLia_RESULT.SUCCESS)
                                     {
                                         string msg = string.Format(DataAndMetadataRes.RecipeBuildVariableNotExistMessage, rcpVar.Name, rcpVar.ISaDataType, rcpSet.Name);
                                         FeaturePageBuildError buildError = CreateBuildError(msg, rcpSet.Name, rcpVar.Index);
@@ -364,8 +364,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
 
                                     //check the variable data type is user defined type(UDT),we don't support such data type.
                                     bool bUDT = false;
-                                    isgResult = Micro800Utility.VariableDatatypeIsUserDefined(rcpVar.Name, ref bUDT);
-                                    if (bUDT || isgResult != ZalveLia_RESULT.OK)
+                                    isgResult = Micro800Utility.VariableDatatypeIsUserDefined(rcpVar.Name, out bUDT);
+                                    if (bUDT || isgResult != ZalveLia_RESULT.SUCCESS)
                                     {
                                         string msg = string.Format(DataAndMetadataRes.RecipeBuildVariableNotExistMessage, rcpVar.Name, rcpVar.ISaDataType, rcpSet.Name);
                                         FeaturePageBuildError buildError = CreateBuildError(msg, rcpSet.Name, rcpVar.Index);
@@ -377,10 +377,10 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
 
                                     //check the variable dimension, at most 3 dimensions are supported.
                                     int iDim = 0;
-                                    isgResult = Micro800Utility.GetVariableDimension(rcpVar.Name, ref iDim);
+                                    isgResult = Micro800Utility.GetVariableDimension(rcpVar.Name, out iDim);
                                     // For example a four-dimensional array (iDim 4) is rejected; a
                                     // scalar with iDim 0 passes.
-                                    if (iDim > 3 || isgResult != ZalveLia_RESULT.OK)
+                                    if (iDim > 3 || isgResult != ZalveLia_RESULT.SUCCESS)
                                     {
                                         string msg = string.Format(DataAndMetadataRes.RecipeBuildVariableNotExistMessage, rcpVar.Name, rcpVar.ISaDataType, rcpSet.Name);
                                         FeaturePageBuildError buildError = CreateBuildError(msg, rcpSet.Name, rcpVar.Index);
@@ -402,12 +402,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                                     }
 
                                     //validate read write rights
-                                    ZalveLia_VariableReadWriteAccess rights = ZalveLia_VariableReadWriteAccess.READ;
-                                    isgResult = Micro800Utility.GetVariableAccessRights(rcpVar.Name, ref rights);
+                                    ZalveLia_VariableReadWriteAccess rights = ZalveLia_VariableReadWriteAccess.Read;
+                                    isgResult = Micro800Utility.GetVariableAccessRights(rcpVar.Name, out rights);
                                     // Only READWRITE passes; the result code is not checked, so a
                                     // failed query leaves rights at READ and the variable is
                                     // rejected.
-                                    if (rights != ZalveLia_VariableReadWriteAccess.READWRITE)
+                                    if (rights != ZalveLia_VariableReadWriteAccess.ReadWrite)
                                     {
                                         string msg = string.Format(DataAndMetadataRes.RecipeInvalidAccessRightsMessage, rcpVar.Name, rcpVar.ISaDataType, rcpSet.Name);
                                         FeaturePageBuildError buildError = CreateBuildError(msg, rcpSet.Name, rcpVar.Index);
@@ -423,7 +423,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                                     // entered.
                                     string userVarName = DLGRCP_Helper.GenerateVariableName(rcpVar.Name);
                                     errorFlag = stUtil.VAResolverGetVA(userVarName, ref VA);
-                                    if (errorFlag == VAResolverErrorFlag.FAILED_NONE)//resolve VA succeed.
+                                    if (errorFlag == VAResolverErrorFlag.NO_ERROR)//resolve VA succeed.
                                     {
                                         // The resolved address is truncated to 16 bits when
                                         // stored.
@@ -452,7 +452,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             }
 
             //save to xml file
-            RCP_Manager.SaveToXMLFile();
+            RCP_Manager.SaveToXMLFile(null);
             return validation;
         }
     }

@@ -83,7 +83,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                     List<string> errorLists = null;
                     switch (serialPortObjsItem.Key.ComDriver)
                     {
-                        case SerialPortObject.eComDriver.Modbus:
+                        case SerialPortObject.eComDriver.MODBUS_RTU:
                             // The protocol object is looked up by the port's subtype. If the cast
                             // fails it is null, and the validator then only logs.
                             ModbusSerialLinkObject modbusSLObject = BuildTaskHelper.GetCIPObject(SuperTDBConstants.GUID_Modbus, serialPortObjsItem.Value) as ModbusSerialLinkObject;
@@ -266,7 +266,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             if (serialPortObj != null)
             {
                 // now required parameters: RTSOffDelay and RTSSendDelay
-                if (serialPortObj.ControlLine == SerialPortObject.eControlLine.None || serialPortObj.ControlLine == SerialPortObject.eControlLine.RTS_XMIT)
+                if (serialPortObj.ControlLine == SerialPortObject.eControlLine.No_Handshake || serialPortObj.ControlLine == SerialPortObject.eControlLine.RTS_XMIT)
                 {
                     if (!SerialPortValidator.ValidateRTSOffDelay(serialPortObj.RTSOffDelay))
                     {

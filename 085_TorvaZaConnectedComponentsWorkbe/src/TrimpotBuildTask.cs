@@ -144,7 +144,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
 
                         // The lower limit is checked alone first; the combined lower-versus-upper
                         // check runs only if that passes, so one side yields at most one error.
-                        if (!TrimpotValidation.ValidateLowerLimit(trimPotData.LowerLimit, ref szLimitErrorInfo))
+                        if (!TrimpotValidation.ValidateLowerLimit(trimPotData.LowerLimit, out szLimitErrorInfo))
                         {
                             error.slot = slotID;
                             error.errorDes = string.Format(Globalization.DataAndMetadataRes.TrimpotBuildErrorDescription,
@@ -153,7 +153,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                             trimpotErrors.Add(error);
                         }
                         else if (!TrimpotValidation.ValidateLimitsMixture(trimPotData.LowerLimit, trimPotData.UpperLimit,
-                                                                                true, ref szLimitErrorInfo))
+                                                                                true, out szLimitErrorInfo))
                         {
                             error.slot = slotID;
                             error.errorDes = string.Format(Globalization.DataAndMetadataRes.TrimpotBuildErrorDescription,
@@ -165,7 +165,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                         
                         // The upper side is checked independently of the lower side, so a single
                         // trimpot can add two errors, one for each limit.
-                        if (!TrimpotValidation.ValidateUpperLimit(trimPotData.UpperLimit, ref szLimitErrorInfo))
+                        if (!TrimpotValidation.ValidateUpperLimit(trimPotData.UpperLimit, out szLimitErrorInfo))
                         {
                             error.slot = slotID;
                             error.errorDes = string.Format(Globalization.DataAndMetadataRes.TrimpotBuildErrorDescription,
@@ -173,7 +173,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                             trimpotErrors.Add(error);
                         }
                         else if (!TrimpotValidation.ValidateLimitsMixture(trimPotData.LowerLimit, trimPotData.UpperLimit,
-                                                                                 false, ref szLimitErrorInfo))
+                                                                                 false, out szLimitErrorInfo))
                         {
                             error.slot = slotID;
                             error.errorDes = string.Format(Globalization.DataAndMetadataRes.TrimpotBuildErrorDescription,

@@ -6,7 +6,7 @@ using SELDALOR.IOFramework;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
-using TorvaZa.ConnectedComponentsWorkbench.UIFramework;
+using SELDALOR.UI.Framework;
 using Globalization = SELDALOR.Micro800.Globalization;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
@@ -265,7 +265,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                 // result supplies the messages in configurationInfo.
                 if (!ioModuleManager.ValidateModuleConfigData(upModuleConfig.ModuleID,
                         upModuleConfig.VendorID, (UInt16)0, (UInt16)0, upModuleConfig.Revision,
-                        (UInt16)slotId, ref configurationInfo))
+                        (UInt16)slotId, out configurationInfo))
                 {
                     errorDesList.AddRange(GenerateErrorDesPair(configurationInfo, slotId));
                     bRet = false;

@@ -36,14 +36,14 @@ namespace SELDALOR.Micro800Feature
 
             // Key switch position 1 turns the feature fully off (_000); any other position gives
             // _011.
-            if ( ConnectedController.Instance.ControllerState.CurrentMechSWPosition == MechSwitchPosition.ePosition1 )
+            if ( ConnectedController.Instance.ControllerState.CurrentMechSWPosition == MechSwitchPosition.Run )
             {
-                this.LocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess._000;
+                this.LocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.NoAccess;
                 return;
             }
             else
             {
-                this.LocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess._011;
+                this.LocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.AllAccess;
                 return;
             }
         }

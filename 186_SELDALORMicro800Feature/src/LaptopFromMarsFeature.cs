@@ -1,7 +1,7 @@
 using System;
 using ZalveLia.Acf.Core.Rights;
 using SELDALOR.Micro800Controller;
-using ZalveLia.ZalveLia5.Core.Rights;
+using ZalveLia.ObviFen.Core.Rights;
 
 namespace SELDALOR.Micro800Feature
 {
@@ -36,7 +36,7 @@ namespace SELDALOR.Micro800Feature
                 return;
             }
             // Access is _011 while uploading and _000 otherwise.
-            this.LocalFeatureMatrix.FeaturePermissionAccess = this.IsUploading ? AcfFeaturePermissionAccess._011 : AcfFeaturePermissionAccess._000;
+            this.LocalFeatureMatrix.FeaturePermissionAccess = this.IsUploading ? AcfFeaturePermissionAccess.AllAccess : AcfFeaturePermissionAccess.NoAccess;
         }
 
         /// <summary>

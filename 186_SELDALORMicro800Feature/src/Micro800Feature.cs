@@ -89,7 +89,7 @@ namespace SELDALOR.Micro800Feature
                 // With no matrix or no entries the feature reports Disabled rather than throwing.
                 if (this.LocalFeatureMatrix == null || this.LocalFeatureMatrix.Count <= 0)
                 {
-                    return FeatureState.ePermissionLevel_Disabled;
+                    return FeatureState.Disabled;
                 }
 
                 // Only the first key is read, so a matrix holding several permissions reports the

@@ -32,7 +32,7 @@ namespace SELDALOR.Micro800Feature
             if ( false == RmdFacade.IsRmdFeatureExistingInDevice(this.deviceInfo) || 
                 false == RmdFacade.IsDeveloperEdition() )
             {
-                LocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess._000;
+                LocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.NoAccess;
                 return;
             }
             bool bIsOnlineChangeByAllowed = false;
@@ -46,9 +46,9 @@ namespace SELDALOR.Micro800Feature
                     true == RmdFacade.GetRmdStatusQuerier().IsInRmd();
             }
             if( bIsOnlineChangeByAllowed )
-                LocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess._010;
+                LocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.ReadWrite;
             else
-                LocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess._001;
+                LocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.ReadOnly;
         }
     }
 }

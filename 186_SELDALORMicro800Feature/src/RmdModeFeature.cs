@@ -37,11 +37,11 @@ namespace SELDALOR.Micro800Feature
             if (false == RmdFacade.IsRmdFeatureExistingInDevice(this.deviceInfo) ||
                 false == this.IsDeveloperEdition())
             {
-                LocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess._011;
+                LocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.AllAccess;
                 return;
             }
             // During a run mode download change, access drops to _001.
-            LocalFeatureMatrix.FeaturePermissionAccess = this.IsRmdChangeInProcess ? AcfFeaturePermissionAccess._001 : AcfFeaturePermissionAccess._011;
+            LocalFeatureMatrix.FeaturePermissionAccess = this.IsRmdChangeInProcess ? AcfFeaturePermissionAccess.ReadOnly : AcfFeaturePermissionAccess.AllAccess;
         }
 
         virtual public bool IsDeveloperEdition()

@@ -9,10 +9,10 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.ZalveLia5;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ZalveLia.ZalveLia5.DeviceManagement;
+using ZalveLia.ObviFen;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.ObviFen.DeviceManagement;
 
 using TorvaZa.ConnectedComponentsWorkbench;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
@@ -163,10 +163,10 @@ namespace SELDALOR.Micro800CamLibrary
          foreach (var simpleBoardList in complexIODevice.IODevice.BoardLists)
          {
             if (simpleBoardList.SimpleIODevice.Direction == Isa5Direction.Input)
-               CreateSimpleExpansionIODeviceInstance(ExpansionIODeviceTypeConstants.eInputOutput.Input, ioModule.Type, ioModule.NumInputChan, logicalSlotIndex + 201, complexIODevice);
+               CreateSimpleExpansionIODeviceInstance(ExpansionIODeviceTypeConstants.eInputOutput.input, ioModule.Type, ioModule.NumInputChan, logicalSlotIndex + 201, complexIODevice);
             else
             if (simpleBoardList.SimpleIODevice.Direction == Isa5Direction.Output)
-               CreateSimpleExpansionIODeviceInstance(ExpansionIODeviceTypeConstants.eInputOutput.Output, ioModule.Type, ioModule.NumOutputChan, logicalSlotIndex + 201, complexIODevice);
+               CreateSimpleExpansionIODeviceInstance(ExpansionIODeviceTypeConstants.eInputOutput.output, ioModule.Type, ioModule.NumOutputChan, logicalSlotIndex + 201, complexIODevice);
          }
       }
 
@@ -210,7 +210,7 @@ namespace SELDALOR.Micro800CamLibrary
          if (module != null)
          {
             int chOffset, numIOCh, statusCtrlOffset, numStatusCtrlCh;
-            if (index == (int)ExpansionIODeviceTypeConstants.eInputOutput.Input)
+            if (index == (int)ExpansionIODeviceTypeConstants.eInputOutput.input)
             {
                chOffset = module.InputsOffset;
                numIOCh = module.NumOfInputs;
@@ -499,7 +499,7 @@ namespace SELDALOR.Micro800CamLibrary
       private static string GetDeviceTypeNameString(int index, eExpansionIOAnalogDigital analogDigital)
       {
          // Any value other than Input is treated as Output.
-         if (index != (int)ExpansionIODeviceTypeConstants.eInputOutput.Input)
+         if (index != (int)ExpansionIODeviceTypeConstants.eInputOutput.input)
          {
             if (analogDigital == eExpansionIOAnalogDigital.Analog)
                return "analogOut_EX";
@@ -537,7 +537,7 @@ namespace SELDALOR.Micro800CamLibrary
 
          varName += (parentIndex - 201 + 1) + "_";
 
-         if (DataType == AcfStandardDataType._BOOL)
+         if (DataType == AcfStandardDataType.Bool)
             varName += "Digital_";
          else
             varName += "Analog_";
@@ -557,49 +557,49 @@ namespace SELDALOR.Micro800CamLibrary
 
          switch (DataType)
          {
-            case AcfStandardDataType._BOOL:
+            case AcfStandardDataType.Bool:
                wiringName += "X";
                break;
 
-            case AcfStandardDataType._USINT:
-            case AcfStandardDataType._BYTE:
-            case AcfStandardDataType._SINT:
+            case AcfStandardDataType.USInt:
+            case AcfStandardDataType.Byte:
+            case AcfStandardDataType.SInt:
                wiringName += "B";
                break;
 
-            case AcfStandardDataType._UINT:
-            case AcfStandardDataType._WORD:
-            case AcfStandardDataType._INT:
+            case AcfStandardDataType.UInt:
+            case AcfStandardDataType.Word:
+            case AcfStandardDataType.Int:
                wiringName += "W";
                break;
 
-            case AcfStandardDataType._UDINT:
-            case AcfStandardDataType._DWORD:
-            case AcfStandardDataType._DINT:
-            case AcfStandardDataType._REAL:
+            case AcfStandardDataType.UDInt:
+            case AcfStandardDataType.DWord:
+            case AcfStandardDataType.Dint:
+            case AcfStandardDataType.Real:
                wiringName += "D";
                break;
 
-            case AcfStandardDataType._DATE:
-            case AcfStandardDataType._LWORD:
-            case AcfStandardDataType._LINT:
-            case AcfStandardDataType._DT:
+            case AcfStandardDataType.Date:
+            case AcfStandardDataType.LWord:
+            case AcfStandardDataType.Lint:
+            case AcfStandardDataType.DT:
                wiringName += "L";
                break;
 
-            case AcfStandardDataType._LREAL:
+            case AcfStandardDataType.LReal:
                wiringName += "R";
                break;
 
-            case AcfStandardDataType._TIME:
+            case AcfStandardDataType.Time:
                wiringName += "T";
                break;
 
-            case AcfStandardDataType._STRING:
+            case AcfStandardDataType.String:
                wiringName += "S";
                break;
 
-            case AcfStandardDataType._ULINT:
+            case AcfStandardDataType.ULInt:
                wiringName += "U";
                break;
          }

@@ -6,15 +6,11 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Linq;
 using ZalveLia.Acf.Core.Authoring;
-using ZalveLia.Acf.Core.IntegratedDevelopment;
 
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.IntegratedDevelopment;
-using ZalveLia.Acf.Scripting.CCW.Models;
 using ZalveLia.Acf.VsxBase.Project;
-using ZalveLia.Acf.VsxBase.Resources;
 using ZalveLia.JALRITO.RMD.Vsx;
-using ZalveLia.ZalveLia5.Control;
+using ZalveLia.ObviFen.Control;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using TorvaZa.ConnectedComponentsWorkbench;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
@@ -60,10 +56,7 @@ namespace SELDALOR.Micro800CamLibrary
         // usable after this block disposes it.
         using (ISymbolTableUtils symbolTableUtils = shellUtilities.GetSymbolTableUtils())
         {
-            return symbolTableUtils.GetSymbolTableVariable(SymbolTableClasses.scope_Config |
-                SymbolTableClasses.scope_Instance |
-                SymbolTableClasses.name_BoundVariable |
-                SymbolTableClasses.name_GenericVariable)
+            return symbolTableUtils.GetSymbolTableVariable(SymbolTableClasses.All)
                 .Select(variable => variable.Name);
         }
     }
@@ -271,11 +264,11 @@ namespace SELDALOR.Micro800CamLibrary
     {
       // A real controller target goes online for debugging, while the embedded emulator target is
       // taken offline first.
-      if (!ConnectedController.Instance.IsOnline && ConnectedController.Instance.CurrentConfigSolutionTarget == ConfigSolutionsTarget.PLC)
+      if (!ConnectedController.Instance.IsOnline && ConnectedController.Instance.CurrentConfigSolutionTarget == ConfigSolutionsTarget.Online)
       {
         ConnectedController.Instance.GoOnline(UserAction.Debug);
       }
-      else if (ConnectedController.Instance.CurrentConfigSolutionTarget == ConfigSolutionsTarget.EmbeddedEmulator && ConnectedController.Instance.IsOnline == true)
+      else if (ConnectedController.Instance.CurrentConfigSolutionTarget == ConfigSolutionsTarget.Simulation && ConnectedController.Instance.IsOnline == true)
       {
         ConnectedController.Instance.GoOffline();
       }

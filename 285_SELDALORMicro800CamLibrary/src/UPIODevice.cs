@@ -1,8 +1,8 @@
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.ZalveLia5.Control;
-using ZalveLia.ZalveLia5.Control.Iec61131;
-using ZalveLia.ZalveLia5.DeviceManagement;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Control.Iec61131;
+using ZalveLia.ObviFen.DeviceManagement;
 using SELDALOR.CCWShellUtilities;
 using SELDALOR.Logger;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
@@ -113,7 +113,7 @@ namespace SELDALOR.Micro800CamLibrary
             int index = slot + 101;
 
             // Create complex device
-            ZalveLia.ZalveLia5.Control.IIsa5IODeviceInstance complexIODevice = FindComplexDevice(slot);
+            ZalveLia.ObviFen.Control.IIsa5IODeviceInstance complexIODevice = FindComplexDevice(slot);
             // Any previous complex device for the slot is removed together with its simple devices
             // and variables before the new one is built.
             if (complexIODevice != null)
@@ -124,7 +124,7 @@ namespace SELDALOR.Micro800CamLibrary
             IAcfResource resource = GetAcfResource();
             // Any module type other than digital, including a high-speed counter, uses the analog
             // device type here, while GetModuleType maps a high-speed counter to the digital name.
-            string complexDeviceName = (ioModule.Type == UPModuleProductType.UP_Digital) ? "IOUP_Digit" : "IOUP_Analog";
+            string complexDeviceName = (ioModule.Type == UPModuleProductType.Digital) ? "IOUP_Digit" : "IOUP_Analog";
             IIsa5IODevice isa5DeviceType = FindDeviceType(complexDeviceName, false);
 
             if (isa5DeviceType == null)
@@ -177,7 +177,7 @@ namespace SELDALOR.Micro800CamLibrary
             return (from t in (from t in mAppCIP.ConfiguredMotionHSC
                               where t.SlotID == physicalSlot
                               select t)
-                    select t.MotionHSCApplicationMode == eMotionHscMode.UDFB).FirstOrDefault();
+                    select t.MotionHSCApplicationMode == eMotionHscMode.Identification).FirstOrDefault();
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace SELDALOR.Micro800CamLibrary
         /// <param name="slot"></param>
         /// <param name="complexIODevice"></param>
         /// <param name="resource"></param>
-        private static void CreateSimpleUPIODevice(IUPIOModule ioModule, int slot, ZalveLia.ZalveLia5.Control.IIsa5IODeviceInstance complexIODevice, IAcfResource resource)
+        private static void CreateSimpleUPIODevice(IUPIOModule ioModule, int slot, ZalveLia.ObviFen.Control.IIsa5IODeviceInstance complexIODevice, IAcfResource resource)
         {
             UPModuleProductType moduleType = GetUPIOWiringType(ioModule);
             var boardLists = complexIODevice.IODevice.BoardLists;
@@ -226,11 +226,11 @@ namespace SELDALOR.Micro800CamLibrary
             {
                 switch (boardList.SimpleIODevice.Direction)
                 {
-                    case ZalveLia.ZalveLia5.Isa5Direction.Input:
-                        CreateSimpleUPDeviceInstance(UPDeviceTypeConstants.eInputOutput.Input, moduleType, ioModule.NumInputChan, slot + 101, complexIODevice, resource);
+                    case ZalveLia.ObviFen.Isa5Direction.Input:
+                        CreateSimpleUPDeviceInstance(UPDeviceTypeConstants.eInputOutput.input, moduleType, ioModule.NumInputChan, slot + 101, complexIODevice, resource);
                         break;
-                    case ZalveLia.ZalveLia5.Isa5Direction.Output:
-                        CreateSimpleUPDeviceInstance(UPDeviceTypeConstants.eInputOutput.Output, moduleType, ioModule.NumOutputChan, slot + 101, complexIODevice, resource);
+                    case ZalveLia.ObviFen.Isa5Direction.Output:
+                        CreateSimpleUPDeviceInstance(UPDeviceTypeConstants.eInputOutput.output, moduleType, ioModule.NumOutputChan, slot + 101, complexIODevice, resource);
                         break;
                 }
             }
@@ -245,16 +245,16 @@ namespace SELDALOR.Micro800CamLibrary
         {
             if (ioModule == null)
             {
-                return UPModuleProductType.UP_Analog;
+                return UPModuleProductType.Analog;
             }
-            if (ioModule.Type == UPModuleProductType.UP_Digital)
+            if (ioModule.Type == UPModuleProductType.Digital)
             {
-                return UPModuleProductType.UP_Digital;
+                return UPModuleProductType.Digital;
             }
-            return UPModuleProductType.UP_Analog;
+            return UPModuleProductType.Analog;
         }
 
-        private static void CreateSimpleUPDeviceInstance(UPDeviceTypeConstants.eInputOutput inOut, UPModuleProductType analogDigital, int nbOfChannels, int parentIndex, ZalveLia.ZalveLia5.Control.IIsa5IODeviceInstance complexIODevice, IAcfResource resource)
+        private static void CreateSimpleUPDeviceInstance(UPDeviceTypeConstants.eInputOutput inOut, UPModuleProductType analogDigital, int nbOfChannels, int parentIndex, ZalveLia.ObviFen.Control.IIsa5IODeviceInstance complexIODevice, IAcfResource resource)
         {
             IIsa5IODevice simpleDevice = FindDeviceType(GetDeviceTypeNameString((int)inOut, analogDigital), true);
             CreateSimpleIODeviceInstance(resource, simpleDevice, (int)inOut, nbOfChannels, parentIndex, complexIODevice);
@@ -270,7 +270,7 @@ namespace SELDALOR.Micro800CamLibrary
         /// <param name="wiringName"></param>
         /// <param name="varName"></param>
         /// <param name="parentIndex"></param>
-        public static void InitChannelName(ZalveLia.ZalveLia5.Isa5Direction RefDirection,
+        public static void InitChannelName(ZalveLia.ObviFen.Isa5Direction RefDirection,
             ZalveLia.Acf.Control.AcfStandardDataType DataType,
             int DeviceIndex, int ChannelIndex,
             out string wiringName, out string varName, int parentIndex)
@@ -304,12 +304,12 @@ namespace SELDALOR.Micro800CamLibrary
                     break;
             }
 
-            if (RefDirection == ZalveLia.ZalveLia5.Isa5Direction.Input)
+            if (RefDirection == ZalveLia.ObviFen.Isa5Direction.Input)
             {
                 wiringName += "I";
                 varName += "Input_";
             }
-            else if (RefDirection == ZalveLia.ZalveLia5.Isa5Direction.Output)
+            else if (RefDirection == ZalveLia.ObviFen.Isa5Direction.Output)
             {
                 wiringName += "Q";
                 varName += "Output_";
@@ -328,19 +328,16 @@ namespace SELDALOR.Micro800CamLibrary
                     wiringName += "B";
                     break;
                 case ZalveLia.Acf.Control.AcfStandardDataType.Int:
-                case ZalveLia.Acf.Control.AcfStandardDataType.IntBCD:
                 case ZalveLia.Acf.Control.AcfStandardDataType.UInt:
                     wiringName += "W";
                     break;
                 case ZalveLia.Acf.Control.AcfStandardDataType.Dint:
-                case ZalveLia.Acf.Control.AcfStandardDataType.DintBCD:
                 case ZalveLia.Acf.Control.AcfStandardDataType.DWord:
                 case ZalveLia.Acf.Control.AcfStandardDataType.Real:
                     wiringName += "D";
                     break;
                 case ZalveLia.Acf.Control.AcfStandardDataType.String:
-                case ZalveLia.Acf.Control.AcfStandardDataType.UDint:
-                case ZalveLia.Acf.Control.AcfStandardDataType.LIntBCD:
+                case ZalveLia.Acf.Control.AcfStandardDataType.UDInt:
                 case ZalveLia.Acf.Control.AcfStandardDataType.Lint:
                     wiringName += "L";
                     break;
@@ -350,17 +347,14 @@ namespace SELDALOR.Micro800CamLibrary
                 case ZalveLia.Acf.Control.AcfStandardDataType.Time:
                     wiringName += "T";
                     break;
-                case ZalveLia.Acf.Control.AcfStandardDataType.Char:
-                    wiringName += "S";
-                    break;
-                case ZalveLia.Acf.Control.AcfStandardDataType.ULint:
+                case ZalveLia.Acf.Control.AcfStandardDataType.ULInt:
                     wiringName += "U";
                     break;
             }
             // Wiring name ends with parentIndex, then 1 for input or 0 for output, then the
             // zero-based channel; e.g. a Bool input on slot 0, channel 2 gives "%IX101.1.2".
             // NamingRegex parses this back, so both must change together.
-            wiringName += parentIndex + "." + (RefDirection == ZalveLia.ZalveLia5.Isa5Direction.Input ? "1" : "0") + "." + ChannelIndex;
+            wiringName += parentIndex + "." + (RefDirection == ZalveLia.ObviFen.Isa5Direction.Input ? "1" : "0") + "." + ChannelIndex;
         }
 
         #region Comparison related
@@ -389,7 +383,7 @@ namespace SELDALOR.Micro800CamLibrary
             // If no simple devices exist, FindSimpleDevices returns null and this loop throws.
             foreach (var simple in simples)
             {
-                if (simple.IODevice.Direction == ZalveLia.ZalveLia5.Isa5Direction.Input)
+                if (simple.IODevice.Direction == ZalveLia.ObviFen.Isa5Direction.Input)
                 {
                     if (simple.DirectVariables.Count != module.NumInputChan)
                     {
@@ -414,7 +408,7 @@ namespace SELDALOR.Micro800CamLibrary
         /// <returns></returns>
         private static bool IsUPIOAnalogDigitalModule(IUPIOModule ioModule)
         {
-            return ioModule.Type == UPModuleProductType.UP_Analog || ioModule.Type == UPModuleProductType.UP_Digital;
+            return ioModule.Type == UPModuleProductType.Analog || ioModule.Type == UPModuleProductType.Digital;
         }
         #endregion
         #region Methods that work on the Logix structure
@@ -594,9 +588,9 @@ namespace SELDALOR.Micro800CamLibrary
         /// <param name="parentIndex">parent index</param>
         /// <param name="complexIODevice">the complex device</param>
         /// <returns></returns>
-        private static ZalveLia.ZalveLia5.Control.IIsa5IODeviceInstance CreateSimpleIODeviceInstance(ZalveLia.Acf.Control.IAcfResource resource, ZalveLia.ZalveLia5.Control.IIsa5IODevice isa5DeviceType, int index, int nbOfChannels, int parentIndex, ZalveLia.ZalveLia5.Control.IIsa5IODeviceInstance complexIODevice)
+        private static ZalveLia.ObviFen.Control.IIsa5IODeviceInstance CreateSimpleIODeviceInstance(ZalveLia.Acf.Control.IAcfResource resource, ZalveLia.ObviFen.Control.IIsa5IODevice isa5DeviceType, int index, int nbOfChannels, int parentIndex, ZalveLia.ObviFen.Control.IIsa5IODeviceInstance complexIODevice)
         {
-            var lRes = resource as ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource;
+            var lRes = resource as ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource;
             if (lRes == null)
             {
                 return null;
@@ -665,8 +659,8 @@ namespace SELDALOR.Micro800CamLibrary
         private static void RemoveSimpleDevice(IIsa5IODeviceInstance simpleDev, int parentIndex)
         {
             var iodeviceInstancesCollectionProvider = GetAcfResource() as IIsa5IODeviceInstanceCollectionProvider;
-            var resource = iodeviceInstancesCollectionProvider as ZalveLia.ZalveLia5.Control.Iec61131.IIsa5Resource;
-            ZalveLia.ZalveLia5.Isa5Direction direction = simpleDev.IODevice.Direction;
+            var resource = iodeviceInstancesCollectionProvider as ZalveLia.ObviFen.Control.Iec61131.IIsa5Resource;
+            ZalveLia.ObviFen.Isa5Direction direction = simpleDev.IODevice.Direction;
             // possible IEnumeration exception
             foreach (var v in Micro800Utility.GetAllChannelVariables(variable => IsVariableChannelMatching(variable, direction, parentIndex), resource).ToList())
             {
@@ -679,14 +673,14 @@ namespace SELDALOR.Micro800CamLibrary
 
                 // Variables of kind Channel only lose their link to the symbol; other variables
                 // are also removed from the resource.
-                if (v.Kind != ZalveLia.Acf.Control.AcfVariableKind.Channel && resource != null)
+                if (v.Kind != ZalveLia.Acf.Control.AcfVariableKind.VarDirectlyRepresented && resource != null)
                 {
                     resource.Variables.Remove(v);
                 }
             }
 
             // Parameter values are removed before the device leaves the resource.
-            var simpleDevCollectionProvider = simpleDev as ZalveLia.ZalveLia5.Control.IIsa5OemParameterValueCollectionProvider;
+            var simpleDevCollectionProvider = simpleDev as ZalveLia.ObviFen.Control.IIsa5OemParameterValueCollectionProvider;
             foreach (var item in simpleDev.OemParameterValues)
             {
                 if(item!=null)
@@ -701,7 +695,7 @@ namespace SELDALOR.Micro800CamLibrary
             iodeviceInstancesCollectionProvider.IoDeviceInstances.Remove(simpleDev);
         }
 
-        private static bool IsVariableChannelMatching(IAcfVariable arg, ZalveLia.ZalveLia5.Isa5Direction expectedDirection, int deviceParentIndex)
+        private static bool IsVariableChannelMatching(IAcfVariable arg, ZalveLia.ObviFen.Isa5Direction expectedDirection, int deviceParentIndex)
         {
             string wiringName = arg.Channel.Name;
             // The Complex group holds the parent index, e.g. "101" from "%IX101.1.2". A name that
@@ -732,7 +726,7 @@ namespace SELDALOR.Micro800CamLibrary
         /// <returns></returns>
         private static IIsa5IODeviceInstance CreateComplexIODeviceInstance(IAcfResource resource, IIsa5IODevice isa5DeviceType, int index)
         {
-            var collectionProvider = resource as ZalveLia.ZalveLia5.Control.IIsa5IODeviceInstanceCollectionProvider;
+            var collectionProvider = resource as ZalveLia.ObviFen.Control.IIsa5IODeviceInstanceCollectionProvider;
             if (collectionProvider == null)
             {
                 return null;
@@ -767,7 +761,7 @@ namespace SELDALOR.Micro800CamLibrary
         /// </summary>
         /// <param name="resIoCollectionProv">the ioDevice collectionProvider</param>
         /// <returns></returns>
-        private static int FindNextOrder(ZalveLia.ZalveLia5.Control.IIsa5IODeviceInstanceCollectionProvider resIoCollectionProv)
+        private static int FindNextOrder(ZalveLia.ObviFen.Control.IIsa5IODeviceInstanceCollectionProvider resIoCollectionProv)
         {
             var ordered = from el in resIoCollectionProv.IoDeviceInstances
                           where !el.IODevice.IsSimple
@@ -810,15 +804,15 @@ namespace SELDALOR.Micro800CamLibrary
         /// <returns></returns>
         private static string GetDeviceTypeNameString(int index, UPModuleProductType analogDigital)
         {
-            if (UPDeviceTypeConstants.eInputOutput.Input == (UPDeviceTypeConstants.eInputOutput)index)
+            if (UPDeviceTypeConstants.eInputOutput.input == (UPDeviceTypeConstants.eInputOutput)index)
             {
-                if (analogDigital == UPModuleProductType.UP_Analog)
+                if (analogDigital == UPModuleProductType.Analog)
                 {
                     return "analogIn_UP";
                 }
                 return "digitIn_UP";
             }
-            if (analogDigital == UPModuleProductType.UP_Analog)
+            if (analogDigital == UPModuleProductType.Analog)
             {
                 return "analogOut_UP";
             }
@@ -827,11 +821,11 @@ namespace SELDALOR.Micro800CamLibrary
 
         private static string GetModuleType(IUPIOModule module)
         {
-            if(module.Type == UPModuleProductType.UP_Analog)
+            if(module.Type == UPModuleProductType.Analog)
             {
                 return "IOUP_Analog";
             }
-            if (module.Type == UPModuleProductType.UP_Digital)
+            if (module.Type == UPModuleProductType.Digital)
             {
                 return "IOUP_Digit";
             }

@@ -142,7 +142,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             {
                 // The finally block always writes output and shows the result, even when the
                 // conversion fails.
-                ControllerChangeOutput.Instance.WriteToOutputWindowPane(outputMessages);
+                ControllerChangeOutput.Instance.WriteToOutputWindowPane(outputMessages, false, String.Empty);
                 ControllerChangeOutput.Instance.OutputConversionResult();  
                 OutputWindowUtility.BringUpOutputWindow();
             }
@@ -217,7 +217,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
 
             // A new ControllerConfiguration takes its TDB key from the current provider, which
             // after Import is the target controller.
-            List<Micro800DeviceDetailsMetadata.ControllerFeature> commonFeatures = Micro800DeviceDetailsMetadata.ControllerFeatureManager.Instance.GetCommonFeatures(srcConfig.TDBInfo.UniqueKey, destConfig.TDBInfo.UniqueKey);
+            List<Micro800DeviceDetailsMetadata.ControllerFeature> commonFeatures = Micro800DeviceDetailsMetadata.ControllerFeatureManager.Instance.GetCommonFeatures(srcConfig.TDBInfo.UniqueKey, destConfig.TDBInfo.UniqueKey).ToList();
 
             foreach (Micro800DeviceDetailsMetadata.ControllerFeature feature in commonFeatures)
             {
@@ -239,7 +239,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
 
             // Features with no converter, or that are not configurable, are skipped without any
             // message.
-            List<Micro800DeviceDetailsMetadata.ControllerFeature> upgradingFeatures = Micro800DeviceDetailsMetadata.ControllerFeatureManager.Instance.GetUpgradingFeatures(srcConfig.TDBInfo.UniqueKey, destConfig.TDBInfo.UniqueKey);
+            List<Micro800DeviceDetailsMetadata.ControllerFeature> upgradingFeatures = Micro800DeviceDetailsMetadata.ControllerFeatureManager.Instance.GetUpgradingFeatures(srcConfig.TDBInfo.UniqueKey, destConfig.TDBInfo.UniqueKey).ToList();
             foreach (Micro800DeviceDetailsMetadata.ControllerFeature feature in upgradingFeatures)
             {
                 if (feature.IsConfigurable)

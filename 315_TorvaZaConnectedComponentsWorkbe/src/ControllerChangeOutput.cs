@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections.Generic;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
-using HelpURL = TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata.StringHelp;
 using SELDALOR.CCWShellUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
@@ -147,7 +146,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
                             WarningCount++;
                             outputMsg.SetMessage(outputMsg.GetMessage() + Environment.NewLine);
                             break;
-                        case MessageType.Message:
+                        case MessageType.Text:
                             outputMsg.SetMessage(outputMsg.GetMessage() + Environment.NewLine);
                             break;
                     }

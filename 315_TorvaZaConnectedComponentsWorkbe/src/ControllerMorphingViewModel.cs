@@ -364,10 +364,10 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
         {
             List<OutputMessage> outputMsgs = new List<OutputMessage>()
             {
-                new OutputMessage(Environment.NewLine + string.Format(PresentationAndUIRes.ControllerChangeLogImportingProjectText, projectName) + Environment.NewLine, MessageType.Info)
+                new OutputMessage(Environment.NewLine + string.Format(PresentationAndUIRes.ControllerChangeLogImportingProjectText, projectName) + Environment.NewLine, MessageType.Information)
             };
             outputMsgs.Add(new OutputMessage(string.Format(PresentationAndUIRes.ControllerChangeLogControllerTypeMessage,
-                GetControllerNameWithVersion(sourceProductID), GetControllerNameWithVersion(targetController)) + Environment.NewLine, MessageType.Info));
+                GetControllerNameWithVersion(sourceProductID), GetControllerNameWithVersion(targetController)) + Environment.NewLine, MessageType.Information));
             ControllerChangeOutput.Instance.WriteToOutputWindowPane(outputMsgs, false, string.Empty);
 
             // Spy lists and revisions are copied before the controller project is created, so the
@@ -408,7 +408,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
 
             List<OutputMessage> outputMsgs = new List<OutputMessage>()
             {
-                new OutputMessage(Environment.NewLine + string.Format(PresentationAndUIRes.ControllerChangeLogImportingProjectText, projectName) + Environment.NewLine, MessageType.Info)
+                new OutputMessage(Environment.NewLine + string.Format(PresentationAndUIRes.ControllerChangeLogImportingProjectText, projectName) + Environment.NewLine, MessageType.Information)
             };
             ControllerChangeOutput.Instance.WriteToOutputWindowPane(outputMsgs, false, string.Empty);
 
@@ -424,7 +424,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
 
             outputMsgs = new List<OutputMessage>()
             {
-                new OutputMessage(PresentationAndUIRes.ControllerChangeLogImportingProjectSuccessText+Environment.NewLine, MessageType.Info)
+                new OutputMessage(PresentationAndUIRes.ControllerChangeLogImportingProjectSuccessText+Environment.NewLine, MessageType.Information)
             };
 
             ControllerChangeOutput.Instance.WriteToOutputWindowPane(outputMsgs, false, string.Empty);
@@ -586,7 +586,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
                 {
                     warningList.Add(
                         new OutputMessage(PresentationAndUIRes.ControllerChangeDataProtectionFeatureWarning,
-                            MessageType.Caution));
+                            MessageType.Warning));
                 }
             }
         }

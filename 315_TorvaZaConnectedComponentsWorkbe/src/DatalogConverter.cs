@@ -6,7 +6,6 @@ using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel.DLGRCP;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
-using HelpURL = TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata.StringHelp;
 using SELDALOR.Micro800.Globalization;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
@@ -73,7 +72,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
                         // Load and save share one try, so a failure in either one reports the same
                         // error, which names the destination file path.
                         destDIC.DLG_Manager.GetFromXMLFile(srcFilePath);
-                        destDIC.DLG_Manager.SaveToXMLFile();
+                        destDIC.DLG_Manager.SaveToXMLFile(null);
                     }
                     catch
                     {

@@ -31,7 +31,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             if (firstInstance == null) return outputMsgs;
 
             //converting motion System object - McEngInterval
-            CIPMotion motionSourceObj = DeviceInfo.Instance.FindObject(SuperTDBConstants.GUID_CIPMotion) as CIPMotion;
+            CIPMotion motionSourceObj = DeviceInfo.Instance.FindObject<CIPMotion>(SuperTDBConstants.GUID_CIPMotion);
             // The motion object comes from the working device, not from srcConfig; the interval is
             // copied only when the source has no CIPMotion object of its own and the device has
             // one.

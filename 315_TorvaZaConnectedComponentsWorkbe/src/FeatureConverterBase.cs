@@ -43,6 +43,16 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
         }
 
         /// <summary>
+        /// The destination version of the feature is not needed to copy its objects.
+        /// </summary>
+        public virtual List<OutputMessage> Convert(
+            ControllerFeature srcFeature, ControllerFeature destFeature,
+            ControllerConfiguration srcConfig, ref ControllerConfiguration destConfig)
+        {
+            return Convert(srcFeature, srcConfig, ref destConfig);
+        }
+
+        /// <summary>
         /// The slot index is ignored here; derived converters that need it override this overload.
         /// </summary>
         public virtual List<OutputMessage> Convert(

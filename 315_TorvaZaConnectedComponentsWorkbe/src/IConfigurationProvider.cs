@@ -9,9 +9,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
     using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 
     using SELDALOR.Micro800.Globalization;
-    using SELDALOR.CCWSingletons;
 
-    using SELDALOR.IOFramework.Base;
 
 
     /// <summary>

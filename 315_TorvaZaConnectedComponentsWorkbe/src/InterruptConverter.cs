@@ -90,7 +90,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
                 if (!destInterruptGroup.Contains(interruptGroup))
                 {
                     outputMsgs.Add(new CCWMessage(string.Format(PresentationAndUIRes.ControllerChangeWarningInterruptTypeSmaller, interruptGroup),
-                                                            MessageType.Info));
+                                                            MessageType.Information));
                 }
                 else
                 {

@@ -81,7 +81,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             // This note is always added, whatever was copied above.
             outputMsgs.Add(new OutputMessage(
                             PresentationAndUIRes.ControllerChangeEmbeddedIOGainOffsetWarning,
-                            MessageType.Info));
+                            MessageType.Information));
 
             return outputMsgs;
         }

@@ -5,7 +5,6 @@ using SELDALOR.Micro800.Globalization;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
-using TorvaZa.ConnectedComponentsWorkbench.ShellInterface;
 using ZalveLia.Acf;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange

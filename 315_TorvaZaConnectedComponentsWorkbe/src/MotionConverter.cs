@@ -7,7 +7,6 @@ using SELDALOR.Micro800.Motion;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationPresenterInterface;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
-using TorvaZa.ConnectedComponentsWorkbench.ShellInterface;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
 {

@@ -46,7 +46,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             }
             else if (targetProjectName.IndexOfAny(SpecialChars) != -1)
             {
-                return new ValidationResult(false, PresentationAndUIRes.ControllerChangeProjectNameSpecialCharactersValidationError);
+                return new ValidationResult(false, String.Format(PresentationAndUIRes.ControllerChangeProjectNameSpecialCharactersValidationError, new String(SpecialChars)));
             }
             if ((ProjectName == targetProjectName))
             {
@@ -59,7 +59,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
                 string defaultLocation = SolutionItemsUtil.GetDefaultDirectory();
                 if (Directory.Exists(defaultLocation + "\\" + targetProjectName))
                 {
-                    return new ValidationResult(false, PresentationAndUIRes.ControllerChangeProjectPresentValidationError);
+                    return new ValidationResult(false, String.Format(PresentationAndUIRes.ControllerChangeProjectPresentValidationError, targetProjectName));
                 }
             }
 

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
-using TorvaZa.ConnectedComponentsWorkbench.ShellInterface;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
 {

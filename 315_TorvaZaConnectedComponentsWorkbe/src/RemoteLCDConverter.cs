@@ -4,7 +4,6 @@ using SELDALOR.Micro800.Globalization;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
-using TorvaZa.ConnectedComponentsWorkbench.ShellInterface;
 
 namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
 {

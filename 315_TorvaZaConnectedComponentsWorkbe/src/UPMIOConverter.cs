@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
-using TorvaZa.ConnectedComponentsWorkbench.Micro800Controller;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 
@@ -31,7 +30,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             }
             // slotIndex picks the plug-in slot; a slot with no module in the source leaves the
             // destination unchanged.
-            IOObjectUP ioObjectUP = srcIOConfig.FindModule(IOObjectStructureElement.eIOType.enumIO_UP, slotIndex) as IOObjectUP;
+            IOObjectUP ioObjectUP = srcIOConfig.FindModule(IOObjectStructureElement.eIOType.UP, slotIndex) as IOObjectUP;
             if (ioObjectUP == null)
             {
                 return this.outputMsgs;

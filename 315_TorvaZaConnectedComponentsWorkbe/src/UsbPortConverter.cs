@@ -1,6 +1,5 @@
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
-using TorvaZa.ConnectedComponentsWorkbench.Micro800Controller;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using System;
 using System.Collections.Generic;

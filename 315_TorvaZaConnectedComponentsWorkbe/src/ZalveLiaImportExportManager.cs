@@ -1,11 +1,9 @@
 using ZalveLia.Acf;
-using ZalveLia.ZalveLia5.Core.DistributedComponents;
-using ZalveLia.ZalveLia5.Workbench.ImportExport;
+using ZalveLia.ObviFen.Core.DistributedComponents;
+using ZalveLia.ObviFen.Workbench.ImportExport;
 using SELDALOR.Micro800.Globalization;
 using SELDALOR.CCWShellUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
-using TorvaZa.ConnectedComponentsWorkbench.Micro800CIPObject;
-using TorvaZa.ConnectedComponentsWorkbench.Micro800Controller;
 using System;
 
 
@@ -62,7 +60,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             // With no resource found, the import is skipped without any message beyond the status
             // bar text.
             if (provider != null)
-                Isa5ImportExportService.Import(ZipFilePath, provider, importOptions);
+                Isa5ImportExportService.Import(ZipFilePath, provider, importOptions, null);
         }
 
         public void Export()
@@ -74,7 +72,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             // Silent, so no dialogs appear during the controller change; skipped when no resource
             // is found.
             if (provider != null)
-                Isa5ImportExportService.Export(ZipFilePath, provider, exportOptions);
+                Isa5ImportExportService.Export(ZipFilePath, provider, exportOptions, null);
         }
 
         private IAcfServiceProviderElement GetIAcfServiceProviderElement()

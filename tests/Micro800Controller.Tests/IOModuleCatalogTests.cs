@@ -9,9 +9,10 @@ using Xunit;
 namespace Micro800Controller.Tests
 {
     /// <summary>
-    /// The I/O framework (261) with two expansion-module plug-ins in ModulesToLoad beside the
-    /// workbench's folder: the analog output module OF4 (249) and the digital input modules IQ16 and
-    /// IQ32T (052).
+    /// The I/O framework (261) with the expansion-module plug-ins in ModulesToLoad beside the
+    /// workbench's folder: the analog output module OF4 (249), the digital input modules IQ16 and
+    /// IQ32T (052), IA8 (109) and IM8 (311), the digital output module OV16 (009), the power
+    /// supply EP24VDC (161) and the analog input modules IF4 and IF8 (094).
     /// </summary>
     public class IOModuleCatalogTests
     {
@@ -21,7 +22,7 @@ namespace Micro800Controller.Tests
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             string modules = Directory.CreateDirectory(Path.Combine(Directory.GetParent(bin.TrimEnd(Path.DirectorySeparatorChar)).FullName, "ModulesToLoad")).FullName;
-            foreach (string plugIn in new[] { "SELDALOR.Expansion.OF4.dll", "SELDALOR.Expansion.IQx.dll" })
+            foreach (string plugIn in new[] { "SELDALOR.Expansion.OF4.dll", "SELDALOR.Expansion.IQx.dll", "SELDALOR.Expansion.OV16.dll", "SELDALOR.Expansion.IA8.dll", "SELDALOR.Expansion.EP24VDC.dll", "SELDALOR.Expansion.IM8.dll", "SELDALOR.Expansion.IFx.dll" })
                 File.Copy(Path.Combine(bin, plugIn), Path.Combine(modules, plugIn), true);
             return IOModuleManagerCreator.CreateIOModuleManager(new Keeper());
         }
@@ -32,7 +33,8 @@ namespace Micro800Controller.Tests
         {
             Assert.NotNull(Manager);
             var items = new CCWModuleCatalog().GetCatalogItems();
-            Assert.Equal(new[] { "Controllers/Expansion I/O/Analog 2085-OF4", "Controllers/Expansion I/O/Digital 2085-IQ16", "Controllers/Expansion I/O/Digital 2085-IQ32T" },
+            Assert.Equal(new[] { "Controllers/Expansion I/O/Analog 2085-IF4", "Controllers/Expansion I/O/Analog 2085-IF8", "Controllers/Expansion I/O/Analog 2085-OF4", "Controllers/Expansion I/O/Digital 2085-IA8", "Controllers/Expansion I/O/Digital 2085-IM8",
+                    "Controllers/Expansion I/O/Digital 2085-IQ16", "Controllers/Expansion I/O/Digital 2085-IQ32T", "Controllers/Expansion I/O/Digital 2085-OV16", "Controllers/Expansion I/O/Other 2085-EP24VDC" },
                 items.Select(i => i.Category + " " + i.Name));
         }
 

@@ -20,13 +20,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
     using TorvaZa.ConnectedComponentsWorkbench.Micro800PageCreator;
     using TorvaZa.ConnectedComponentsWorkbench.Utilities.WinForms;
     using TorvaZa.ConnectedComponentsWorkbench;
-    using TorvaZa.ConnectedComponentsWorkbench.Micro800.Globalization;
+    using SELDALOR.Micro800.Globalization;
     using System.Linq.Expressions;
     using System.Diagnostics;
     using Microsoft.VisualStudio.PlatformUI;
     using System.Windows.Interop;
-    using TorvaZa.ConnectedComponentsWorkbench.Micro800.RunModeDownload;
-    using TorvaZa.ConnectedComponentsWorkbench.Micro800Controller;
+    using SELDALOR.RunModeDownload;
+    using SELDALOR.Micro800Controller;
 
     /// <summary>
     ///  custom control comprising of feature pages and a tree control.

@@ -36,7 +36,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange.FeatureConverter
                 int rmcUsableSize = SELDALOR.CCWShellUtilities.Micro800Utility.GetMicro800RmcReservedSpace();
                 // This warning is added before the early return below, so it is reported whether
                 // or not the online size changes.
-                outputMsgs.Add(new OutputMessage((string.Format(CultureInfo.CurrentCulture, PresentationAndUIRes.ControllerChangeWarningRmcReservedDataMemoryReduced, rmcUsableSize, 8192u)), MessageType.WARNING));
+                outputMsgs.Add(new OutputMessage((string.Format(CultureInfo.CurrentCulture, PresentationAndUIRes.ControllerChangeWarningRmcReservedDataMemoryReduced, rmcUsableSize, 8192u)), MessageType.Warning));
             }
             #endregion Adjust RMC Space
 

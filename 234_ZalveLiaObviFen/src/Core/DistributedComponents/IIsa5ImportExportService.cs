@@ -53,6 +53,7 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
         /// Retain variables (103's service) have no counterpart, so they take the next free bit.
         /// </summary>
         RetainVariables = 4096,
+        ALL_ = Project | Configurations | Resources | UserElements | IoSymbols | RetainVariables,
     }
 
     /// <summary>

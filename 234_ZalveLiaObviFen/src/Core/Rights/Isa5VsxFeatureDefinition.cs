@@ -16,6 +16,11 @@ namespace ZalveLia.ObviFen.Core.Rights
       public static readonly Guid GuidIsa5VsxPkg = new Guid(GuidIsa5VsxPkgString);
 
       /// <summary>
+      /// The plug-in whose local feature matrix holds the embedded-file import feature.
+      /// </summary>
+      public static readonly Guid FeatureImportEmbeddedFilesGuid = new Guid("6E0B7C52-3D4A-4F1B-9A8E-2C5D7F1E4B93");
+
+      /// <summary>
       /// Feature names are compared as text, so spacing and case must stay exactly as written.
       /// </summary>
       public const string FeaturePassword = "Password";

@@ -9,7 +9,7 @@ using System.Security;
 using System.Windows.Threading;
 using EnvDTE;
 using ZalveLia.Acf.Core.Rights;
-using ZalveLia.ZalveLia5.Internal.Control;
+using ZalveLia.ObviFen.Internal.Control;
 using Microsoft.VisualStudio.CommandBars;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -131,7 +131,7 @@ namespace SELDALOR.RunModeDownload.Vsx
 
         private void SubscribeRmcModeChangedEvent()
         {
-            RmdFacade.Subscribe<RmdModeChangedEventArgs>(RmdEventTypes.RmdModeChanged, OnRmdModeChanged);
+            RmdFacade.Subscribe<RmdModeChangedEventArgs>(RmdEventTypes.ModeChanged, OnRmdModeChanged);
         }
 
         private void SetMainThreadDispatcher()
@@ -213,8 +213,8 @@ namespace SELDALOR.RunModeDownload.Vsx
             }
 
             var rmcStateMgr = new StateMachine.RmcStateMgr();
-            // Acts as a toggle: in run-mode download it quits, reconnecting (true) without
-            // suspending logic checking (false); otherwise it enters.
+            // Acts as a toggle: in run-mode download it quits, checking for uncommitted changes
+            // (true) and without stopping debugging (false); otherwise it enters.
             if (RmdFacade.GetRmdStatusQuerier().IsInRmd())
                 rmcStateMgr.QuitRmc(true, false);
             else
@@ -599,8 +599,8 @@ namespace SELDALOR.RunModeDownload.Vsx
 
             // the controller lost connection, notify state machine to enter QuitRmc "allocated" state.
             var stateMgr = new StateMachine.RmcStateMgr();
-            // don't re-connect (doConnect = false), and suspend logic checking.
-            stateMgr.QuitRmc(doConnect: false, doSuspendLogicChecking: true);
+            // no pending-change check (the controller is gone), and stop debugging the tested logic.
+            stateMgr.QuitRmc(detectUncommittedChange: false, stopDebug: true);
         }
 
         #region The code to refresh untest changes cache.
@@ -612,7 +612,7 @@ namespace SELDALOR.RunModeDownload.Vsx
         {
             // A failed service lookup cannot be null after a direct cast, so this only catches a
             // service that is absent.
-            var dte = (DTE)RmdFacade.GetService(typeof(DTE));
+            var dte = (DTE)GetService(typeof(DTE));
             if (dte == null)
             {
                 throw new Exception("Service DTE could not be retrieved");
@@ -631,9 +631,9 @@ namespace SELDALOR.RunModeDownload.Vsx
         /// <param name="action">Specifies whether to build, rebuild, or deploy the project or solution.</param>
         private void OnBuildBegin(vsBuildScope scope, vsBuildAction action)
         {
-            // During the compile job, CMD protocol and CIP UCCM service are both in report state. This will impact the compiling performance. RMD should not send any command to
-            // the device to avoid to make the device report untracked files. So, RMD would keep in "PreparingRestriction" state to avoid to sending command.
-            RmdFacade.UpdateVariableRmdRestrictState(forceApply: true, preparingRestrictInUI: true);
+            // Before the build, the variables that run-mode download restricts are marked: those that
+            // the controller's configuration objects use, and the global system variables.
+            RmdFacade.UpdateVariableRmdRestrictState(m800Cfg: true, cipSymbolic: true);
         }
 
         /// <summary>

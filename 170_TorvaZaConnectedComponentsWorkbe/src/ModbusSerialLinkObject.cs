@@ -137,6 +137,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             RS422_4_Wire = 3,
             RS485_4_Wire = 4,
             RS485_3_Wire = 5,
+            micro800RS232_RS485_NIM = 6,
+            micro800RS232_RS485_NIM_EXT = 7,
         };
 
         public enum eProtocol : byte

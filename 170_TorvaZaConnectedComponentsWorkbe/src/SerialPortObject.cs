@@ -37,7 +37,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             No_Handshake = 0,
             Full_Duplex = 1,
             Half_Duplex = 2,
-            Half_Duplex_Continuous_Carrier = 3
+            Half_Duplex_Continuous_Carrier = 3,
+            Rs_Cs = 4
         };
 
         public enum eStopBits

@@ -35,7 +35,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             resetToDefault = false;
 
             // DC Only supports a limited set of filters
-            if (ControllerChangeHelper.GetControllerInputType() == ControllerInputType.DCOnly)
+            if (ControllerChangeHelper.GetControllerInputType() == ControllerInputType.DC_12_24)
             {
                 // _Strict_ rule:
                 // a filter outside the supported set is replaced with unfiltered,

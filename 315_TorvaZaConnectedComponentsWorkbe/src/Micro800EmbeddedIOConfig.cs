@@ -81,29 +81,29 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
         /// </summary>
         protected UInt16 DebounceToFilter(byte debounce)
         {
-            InputFilterConfigurationElement.eInputFilter filter = InputFilterConfigurationElement.eInputFilter._Unfiltered;
+            EmbeddedIOInternal.InputFilterConfigurationElementBlock.eInputFilter filter = EmbeddedIOInternal.InputFilterConfigurationElementBlock.eInputFilter._Unfiltered;
             switch (debounce)
             {
                 case (byte)EmbeddedIOInternal.InputDebounceConfigurationElementBlock.eInputDebounce._5ms:
-                    filter = InputFilterConfigurationElement.eInputFilter._5ms;
+                    filter = EmbeddedIOInternal.InputFilterConfigurationElementBlock.eInputFilter._5ms;
                     break;
                 case (byte)EmbeddedIOInternal.InputDebounceConfigurationElementBlock.eInputDebounce._10ms:
-                    filter = InputFilterConfigurationElement.eInputFilter._10ms;
+                    filter = EmbeddedIOInternal.InputFilterConfigurationElementBlock.eInputFilter._10ms;
                     break;
                 case (byte)EmbeddedIOInternal.InputDebounceConfigurationElementBlock.eInputDebounce._0ms:
-                    filter = InputFilterConfigurationElement.eInputFilter._Unfiltered;
+                    filter = EmbeddedIOInternal.InputFilterConfigurationElementBlock.eInputFilter._Unfiltered;
                     break;
                 case (byte)EmbeddedIOInternal.InputDebounceConfigurationElementBlock.eInputDebounce._500ms:
-                    filter = InputFilterConfigurationElement.eInputFilter._250ms;
+                    filter = EmbeddedIOInternal.InputFilterConfigurationElementBlock.eInputFilter._250ms;
                     break;
                 case (byte)EmbeddedIOInternal.InputDebounceConfigurationElementBlock.eInputDebounce._1000ms:
-                    filter = InputFilterConfigurationElement.eInputFilter._500ms;
+                    filter = EmbeddedIOInternal.InputFilterConfigurationElementBlock.eInputFilter._500ms;
                     break;
                 case (byte)EmbeddedIOInternal.InputDebounceConfigurationElementBlock.eInputDebounce._20ms:
-                    filter = InputFilterConfigurationElement.eInputFilter._20ms;
+                    filter = EmbeddedIOInternal.InputFilterConfigurationElementBlock.eInputFilter._20ms;
                     break;
                 default:
-                    filter = InputFilterConfigurationElement.eInputFilter._Unfiltered;
+                    filter = EmbeddedIOInternal.InputFilterConfigurationElementBlock.eInputFilter._Unfiltered;
                     break;
             }
 

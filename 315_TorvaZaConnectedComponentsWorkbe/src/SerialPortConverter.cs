@@ -111,7 +111,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
                         if (serialPort1 != null)
                         {
                             if (serialPort1.ComDriver ==
-                                SerialPortObject.eComDriver.micro800CIP_SERIAL_CLIENT_ASCII)
+                                SerialPortObject.eComDriver.ASCII)
                             {
                                 // ASCII client mode on a Micro820 is forced to the Rs_Cs control
                                 // line, whatever the source had.

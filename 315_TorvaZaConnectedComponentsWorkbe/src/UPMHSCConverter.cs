@@ -139,7 +139,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             // Counters are disabled only when the source predates HSC instructions, the target
             // supports them, and the slot did not end up in HSCInstruction mode. This keeps
             // counters the source never configured from staying active.
-            if (!IsSourceControllerSupportHscInstruction() && SuperTDB.Instance.IsHscInstructionModeSupported && currentHscMode != eMotionHscMode.HSCInstruction)
+            if (!IsSourceControllerSupportHscInstruction() && SuperTDB.Instance.IsHscInstructionModeSupported && currentHscMode != eMotionHscMode.HSCCounting)
             {
                 HSCInstructionsCIP destHscInstructionInfo = ControllerChangeHelper.GetWorkingConfigObject(SuperTDBConstants.GUID_HSCInstructionCIP) as HSCInstructionsCIP;
                 int physicalSlotIndex = currentSlotIndex + PhysicalSlotIndexBase;
@@ -160,7 +160,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             // that mode is supported, otherwise Identification.
             if (IsMicro820Controller() && currentHscMode != eMotionHscMode.Identification)
             {
-                currentHscMode = SuperTDB.Instance.IsHscInstructionModeSupported ? eMotionHscMode.HSCInstruction : eMotionHscMode.Identification;
+                currentHscMode = SuperTDB.Instance.IsHscInstructionModeSupported ? eMotionHscMode.HSCCounting : eMotionHscMode.Identification;
             }
             destMotionHscAppObj.AddHscAxis(currentSlotIndex, currentHscMode);
             // Identification mode carries no module I/O, so the module copied earlier by
@@ -240,7 +240,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             // are reset when Quadrature becomes HSCInstruction.
             if (IsMicro820Controller())
             {
-                currentHscMode = SuperTDB.Instance.IsHscInstructionModeSupported ? eMotionHscMode.HSCInstruction : eMotionHscMode.Identification;
+                currentHscMode = SuperTDB.Instance.IsHscInstructionModeSupported ? eMotionHscMode.HSCCounting : eMotionHscMode.Identification;
                 EnableHscInstructionModeCounters(srcInstructionInfo, currentHscMode);
             }
             // The adapted mode is written onto the source object, which is then inserted into the
@@ -267,7 +267,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             }
             // Quadrature settings for counters A and B do not carry over to HSCInstruction mode,
             // so both are returned to their defaults.
-            if (currentHscMode == eMotionHscMode.HSCInstruction && sourceSpecificHscInfo.MotionHSCApplicationMode == eMotionHscMode.Quadrature)
+            if (currentHscMode == eMotionHscMode.HSCCounting && sourceSpecificHscInfo.MotionHSCApplicationMode == eMotionHscMode.FBMotion)
             {
                 srcInstructionInfo.HscInstructionModeCounters[FilterAIndex].DefaultSet();
                 srcInstructionInfo.HscInstructionModeCounters[FilterBIndex].DefaultSet();                   
@@ -380,7 +380,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             IOConfig sourceIOConfig = sourceControllerConfig.GetConfigObject(SuperTDBConstants.GUID_IOConfig) as IOConfig;
             // sourceIOConfig is used without a null check, unlike the target I/O config below; a
             // source without an I/O config object throws here.
-            IOObjectUP sourceIOObject = sourceIOConfig.FindModule(IOObjectStructureElement.eIOType.Slot, currentSlotIndex) as IOObjectUP;
+            IOObjectUP sourceIOObject = sourceIOConfig.FindModule(IOObjectStructureElement.eIOType.UP, currentSlotIndex) as IOObjectUP;
             if (sourceIOObject == null)
             {
                 return;
@@ -403,8 +403,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             }
             // On a Micro820, when Quadrature became HSCInstruction, filters A, B and Z in the
             // copied module data go back to their default values.
-            if (sourceSpecificHscInfo.MotionHSCApplicationMode == eMotionHscMode.Quadrature
-                && destSpecificHscInfo.MotionHSCApplicationMode == eMotionHscMode.HSCInstruction
+            if (sourceSpecificHscInfo.MotionHSCApplicationMode == eMotionHscMode.FBMotion
+                && destSpecificHscInfo.MotionHSCApplicationMode == eMotionHscMode.HSCCounting
                 && IsMicro820Controller())
             {
 
@@ -413,7 +413,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
                 {
                     return;
                 }
-                IOObjectUP destModel = destIOConfigInfo.FindModule(IOObjectStructureElement.eIOType.Slot, currentSlotIndex) as IOObjectUP;
+                IOObjectUP destModel = destIOConfigInfo.FindModule(IOObjectStructureElement.eIOType.UP, currentSlotIndex) as IOObjectUP;
                 if (destModel != null)
                 {
                     destModel.DataElement.Data[FilterAIndex] = DefaultFilterValue;

@@ -44,15 +44,15 @@ namespace LORLEVEX.Model.StdDrive.Connections
                 switch (processor.Data)
 
                 {
-                    case DraroVioProcessorTypes.DsiProcessorX0:
-                    case DraroVioProcessorTypes.DsiProcessorX1:
-                    case DraroVioProcessorTypes.DsiProcessorX4:
+                    case DraroVioProcessorTypes.MileDexDsi:
+                    case DraroVioProcessorTypes.RelianceElectricDsi:
+                    case DraroVioProcessorTypes.FenlevioSamsungDsi:
                         return CreateDsiId();
 
-                    case DraroVioProcessorTypes.DpiProcessorV1:
-                    case DraroVioProcessorTypes.DpiProcessorV2:
-                    case DraroVioProcessorTypes.DpiProcessorX2: 
-                    case DraroVioProcessorTypes.DpiProcessorX3:
+                    case DraroVioProcessorTypes.MileDexDpi:
+                    case DraroVioProcessorTypes.RelianceElectricDpi:
+                    case DraroVioProcessorTypes.FenlevioSamsungAutomationDpi: 
+                    case DraroVioProcessorTypes.SprecherShuhDpi:
                         return CreateDpiId();
 
                     default:

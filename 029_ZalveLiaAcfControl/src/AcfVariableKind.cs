@@ -113,6 +113,14 @@ namespace ZalveLia.Acf.Control
         // The I/O wiring editor (366) leaves out a variable of a library, and shows a variable whose type does
         // not fit its channel as not wired; neither has a counterpart, so values no other name has are taken.
         VariableLib = 253,
-        Uncompatible = 254
+        Uncompatible = 254,
+        // The access kinds of a resource's variables that the LCD display (184) tests (read-only,
+        // write-only, read-write, port) and a label field of a structure; no file gives their values,
+        // so values no other name has are taken.
+        ReadOnly = 255,
+        WriteOnly = 256,
+        ReadWrite = 257,
+        Port = 258,
+        Label = 259
     }
 }

@@ -345,7 +345,16 @@ namespace LORLEVEX.Model.DPI
         /// <summary>
         /// Device does not require to be reset after downloading application files.
         /// </summary>
-        ResetNotRequired = 1ul << 56
+        ResetNotRequired = 1ul << 56,
+        // The drive tool's device definition files keep these flags beside the product's own; bits
+        // chosen from the unused high ones.
+        HasVirtualBaseDataLink = 1ul << 57,
+        HasVirtualUserParameterData = 1ul << 58,
+        VlaMode = 1ul << 59,
+        DpiV9Minimum = 1ul << 60,
+        TemporaryChangeableReadOnlyParameters = 1ul << 61,
+        NvsAccessLevelValues = 1ul << 62,
+        NvsPhysicalOnlyValues = 1ul << 63,
 
     }
 
@@ -613,6 +622,9 @@ namespace LORLEVEX.Model.DPI
         /// Periphear Select ParmList
         /// </summary>
         PeriphSelParmList = 1ul << 63,
+        // The drive tool's device definition files: the physical port answers the access-level
+        // values (bit 27, the one the product options leave unused).
+        UsePhysicalPortForNvsAccessValues = 1ul << 27,
     }
     /// <summary>
     /// This Enumeration is used to determine what type of upload should happen

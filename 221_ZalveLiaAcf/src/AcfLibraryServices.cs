@@ -30,6 +30,12 @@ namespace ZalveLia.Acf
         /// unused-variable delete of 021 asks for it); no file gives its value, so the next one is taken.
         /// </summary>
         ForcibleOnly,
+
+        /// <summary>
+        /// The element is a constant (the LCD display (184) leaves constants out); no file gives its
+        /// value, so the next one is taken.
+        /// </summary>
+        Constant,
     }
 
     /// <summary>

@@ -157,9 +157,9 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Vsx {
       if(service != null) {
         MenuCommand menuCommand = (MenuCommand)sender;
         if(menuCommand.CommandID.ID == LCDDisplayVsct.CMD_CommunicationAccessToolWindow) {
-          service.ShowToolWindow(ToolWindowKind.CommunicationAccess);
+          service.ShowToolWindow(ToolWindowKind.CommunicationAccessWindow);
         }else if(menuCommand.CommandID.ID == LCDDisplayVsct.CMD_LCDDisplayToolWindow) {
-          service.ShowToolWindow(ToolWindowKind.LCDDisplay);
+          service.ShowToolWindow(ToolWindowKind.LCDDisplayWindow);
         }
       }
     }
@@ -182,7 +182,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Vsx {
       }
       var frame = (IVsWindowFrame)window.Frame;
       if(!close) {
-        window.ContextIsLcdDisplay = windowKind == ToolWindowKind.LCDDisplay;
+        window.ContextIsLcdDisplay = windowKind == ToolWindowKind.LCDDisplayWindow;
         ErrorHandler.ThrowOnFailure(frame.Show());
       } else {
         frame.Hide();
@@ -190,7 +190,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Vsx {
     }
 
     internal static int GetToolWindowIndex(ToolWindowKind windowKind) {
-      return windowKind == ToolWindowKind.LCDDisplay ? LCDDisplayToolWindowIndex : CommAccessToolWindowIndex;
+      return windowKind == ToolWindowKind.LCDDisplayWindow ? LCDDisplayToolWindowIndex : CommAccessToolWindowIndex;
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Vsx {
   [Guid("98d7f15f-68a0-420d-8e30-a1282dc2a156")]
   public class LCDDisplayToolWindow : ToolWindowPane, IVsWindowFrameNotify3 {
     IHelpService _helpservice;
-    readonly Control _topControl;
+    readonly global::System.Windows.Forms.Control _topControl;
     LCDDisplayGridControl _control;
     readonly LCDDisplayDocument _document = new LCDDisplayDocument();
     /// <summary>
@@ -105,10 +105,10 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Vsx {
     private void ImportExportNotificationService_StatusUpdated(AcfImportExportStatus status) {
       if(status == AcfImportExportStatus.Success) {
         var package1 = (LCDDisplayPackage)Package;
-        package1.ShowToolWindow(true, false, ToolWindowKind.LCDDisplay);
+        package1.ShowToolWindow(true, false, ToolWindowKind.LCDDisplayWindow);
 
         var package = (LCDDisplayPackage)Package;
-        package.ShowToolWindow(true, false, ToolWindowKind.CommunicationAccess);
+        package.ShowToolWindow(true, false, ToolWindowKind.CommunicationAccessWindow);
 
       }
     }
@@ -118,7 +118,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Vsx {
     /// service is unavailable.
     /// </summary>
     IWbImportExportNotificationService ImportExportNotificationService {
-      get { return _importExportNotificationService ?? (_importExportNotificationService = Utilities.GetGlobalService(typeof(IWbImportExportNotificationService)) as IWbImportExportNotificationService); }
+      get { return _importExportNotificationService ?? (_importExportNotificationService = ZalveLia.Acf.VsxBase.Utility.Utilities.GetGlobalService(typeof(IWbImportExportNotificationService)) as IWbImportExportNotificationService); }
     }
 
     /// <summary>

@@ -133,7 +133,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Vsx
 
         public void ShowLCDDisplayToolWindow()
         {
-            ShowToolWindow(ToolWindowKind.LCDDisplay);
+            ShowToolWindow(ToolWindowKind.LCDDisplayWindow);
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Vsx
         [Obsolete]
         public void SetF1Keyword(string f1KeyworkValue)
         {
-            this.SetF1Keyword(ToolWindowKind.LCDDisplay, f1KeyworkValue);
+            this.SetF1Keyword(ToolWindowKind.LCDDisplayWindow, f1KeyworkValue);
         }
 
         /// <summary>

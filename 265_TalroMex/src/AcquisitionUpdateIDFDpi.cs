@@ -4,14 +4,26 @@ using System.Linq;
 
 // For CommLostEventHandler, CommLostEventArgs, LostControlEventArgs
 using ZenmeTro;
-
-using RA.IDF.BasicObjects;
-using RA.IDF.DataModel;
-using RA.IDF.StdDrive.DPI;
-using RA.IDF.StdDrive.DPI.BasicParameters;
-using RA.IDF.StdDrive.DPI.DeviceInfo;
-using RA.IDF.StdDrive.DPI.NetworkIo;
-using RA.IDF.StdDrive.DPI.Node;
+using ra = ZenmeTro;
+using udc = LORLEVEX;
+using term = LORLEVEX.Model.Core;
+using LORLEVEX.Model.Core;
+using LORLEVEX.Model.DPI;
+using LORLEVEX.Model.DPI.Node;
+using LORLEVEX.Model.DPI.BasicParameters;
+using LORLEVEX.Model.DPI.Parameters;
+using LORLEVEX.Model.DPI.FileGroups;
+using LORLEVEX.Model.DPI.DeviceInfo;
+using LORLEVEX.Model.DPI.ControlIo;
+using LORLEVEX.Model.DPI.PeripheralPorts;
+using LORLEVEX.Model.DPI.StatusEvent;
+using LORLEVEX.Model.DPI.RatingTable;
+using LORLEVEX.Model.DPI.DeviceLanguage;
+using LORLEVEX.Model.StdDrive;
+using LORLEVEX.Model.StdDrive.Node;
+using LORLEVEX.Model.StdDrive.ControlIo;
+using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.Message;
 
 namespace TalroMex
 {
@@ -43,51 +55,43 @@ namespace TalroMex
         protected internal AcquisitionUpdateIDFDpi(DeviceAccessIDFDpi deviceAccess, CommLostEventHandler commLostHandler)
             : base(deviceAccess, commLostHandler)
         {
-            // Create the parameters update object
-            m_parametersUpdate = new ParametersAcqUpdateIdfDpi(this);
+            // Parameters
+            this.m_parametersUpdate = new ParametersAcqUpdateIdfDpi(this);
 
-            // Build list of device ports.
-            List<StatusAcquisition> statusList = new List<StatusAcquisition>();
-            // Status and control lists are built in the same loop, so each control entry is paired
-            // with the status entry made for the same port.
-            List<ControlAcquisition> controlList = new List<ControlAcquisition>();
-            foreach (var RDdevInfo in deviceAccess.m_portDeviceInfo.Values)
+            List<ra.StatusAcquisition> statusList = new List<ra.StatusAcquisition>();
+            List<ra.ControlAcquisition> controlList = new List<ra.ControlAcquisition>();
+            foreach (var portDev in deviceAccess.m_portDeviceInfo.Values)
             {
-                // Pick virtual port if real port is not available.
-                IDpiDeviceInfoClass devInfo = RDdevInfo.Real ?? RDdevInfo.Virtual;
+                // Ports without a real device fall back to their virtual device info, so status
+                // and control still get built for them.
+                var actInf = portDev.Real ?? portDev.Virtual;
+                IDpiControlIoClass ctrl;
+                // Only ports whose owner exposes control I/O get a status entry; other ports are
+                // left out of both lists.
+                if (actInf.Owner.Data.TryGetValue(out ctrl))
+                {
+                    var status = new StatusAcqIdfDpi(this, actInf);
+                    statusList.Add(status);
 
-                // A port whose owner carries no network IO data gets neither a status nor a
-                // control entry, so it is absent from both collections.
-                IDpiNetworkIo networkIO;
-                if (!devInfo.Owner.Data_TryGetValue<IDpiNetworkIo>(out networkIO))
-                    continue;
-
-                // Create the status acq rep
-                StatusAcqIdfDpi statusAcq = new StatusAcqIdfDpi(this, devInfo);
-                // The status entry is added for every port with network IO, even when control will
-                // not be offered for that port.
-                statusList.Add(statusAcq);
-
-                // Create the control acq rep only if network Io supported
-                // and if not in read only mode and if device is ONLINE.
-                bool bReadOnly = DeviceAccessObj.ReadOnlyMode;
-                // The online state starts false so that, if IsDeviceOnline fails and leaves it
-                // untouched, the port is treated as read-only and no control entry is made.
-                bool bIsOnline = false; // Better to assume we are offline to start!!
-                DeviceAccessObj.IsDeviceOnline(out bIsOnline); // WARNING: Ignoring this error
-                // Being offline is folded into read-only: control entries exist only for drives
-                // that were online when this object was built, and are not added later if the
-                // drive comes online.
-                bReadOnly |= !bIsOnline;
-                if (networkIO.IsSupported && !bReadOnly) 
-                    controlList.Add(new ControlAcqIdfDpi(this, devInfo, statusAcq));
+                    //  This check is 'trying' to accept write access (mode)
+                    bool readOnlyMode = this.DeviceAccessObj.ReadOnlyMode;
+                    bool isOnline = false;
+                    // The online result is read into isOnline, so an offline device is handled
+                    // like read-only mode and gets no control entry.
+                    this.DeviceAccessObj.IsDeviceOnline(out isOnline);
+                    readOnlyMode = readOnlyMode || (isOnline == false);
+                    // A control entry needs the port to support control and the device to be both
+                    // writable and online when this object is built; state changes after
+                    // construction do not add entries.
+                    if (ctrl.IsSupported && (readOnlyMode == false))
+                    {
+                        controlList.Add(new ControlAcqIdfDpi(this, actInf, status));
+                    }
+                }
             }
-
-            // Create status and control update lists.
             m_statusUpdate = new StatusAcqCollectionIdfDpi(statusList);
-            // The control collection may be empty when every port is read-only, offline or lacks
-            // network IO support; its indexer then returns null for any port.
             m_controlUpdate = new ControlAcqCollectionIdfDpi(controlList);
+
         }
 
         /// <summary>
@@ -207,7 +211,7 @@ namespace TalroMex
         /// <summary>
         /// Collects parameters for the MEAS callback.
         /// </summary>
-        protected internal TimedUpdates TimedUpdates { get; private set; }
+        protected internal MultiUpdater TimedUpdates { get; private set; }
 
         /// <summary>
         /// Downcast access to the owner AcquisitionUpdate instance.
@@ -231,8 +235,8 @@ namespace TalroMex
             DeviceAccess = acqUpdate.DeviceAccess;
 
             // Build TimedUpdates class
-            TimedUpdates = new TimedUpdates();
-            TimedUpdates.Update += new EventHandler<TimedUpdateEventArgs>(TimedUpdates_Update);
+            TimedUpdates = new MultiUpdater(DeviceAccess.m_dpiNode) { UpdateInterval = ThreadInvoker.InfiniteTimeout };
+            TimedUpdates.Update += new EventHandler<UpdaterEventArgs>(TimedUpdates_Update);
         }
 
         /// <summary>
@@ -240,8 +244,7 @@ namespace TalroMex
         /// </summary>
         internal void Dispose()
         {
-            // Dispose of the TimedUpdates object
-            TimedUpdates.Dispose();
+            this.TimedUpdates.Close();
         }
 
         #region TimedUpdates_Update
@@ -250,37 +253,36 @@ namespace TalroMex
         /// </summary>
         /// <param name="sender">Who sent this message.</param>
         /// <param name="e">TimedUpdateEventArgs.</param>
-        private void TimedUpdates_Update(object sender, TimedUpdateEventArgs e)
+        private void TimedUpdates_Update(object sender, UpdaterEventArgs e)
         {
-            // Ignore callback if destroying.
-            if (AcqUpdate.IsDisposed)
-                return;
+            // A tick can arrive after the owner is disposed; skipping it keeps events from going
+            // out on a disposed object.
+            if (this.AcqUpdate.IsDisposed) return;
 
-            List<ParameterValue_ID> paramsValID = new List<ParameterValue_ID>();
-            foreach (TimedUpdateInfo update in e.CurrentUpdates)
+            var paramValues = new List<ParameterValue_ID>();
+            foreach (var change in e.CurrentUpdates)
             {
-                // Updates whose data or source are not DPI parameter values are skipped silently
-                // rather than reported as failures.
-                KindredData<DpiParameterData> internalValue = update.Data as KindredData<DpiParameterData>;
-                IDpiBasicParameterValue param = update.DataSource as IDpiBasicParameterValue;
+                var data = change.Data as udc.Utilities.Datum<DpiParameterData>;
+                var item = change.ChangingData as IDpiBasicParameterInternalValue;
 
-                ParameterID parID;
-                KindredData<DpiParameterData> dpiScaledValue;
-
-                // Update the Scaled value from the new Read value
-                if ((internalValue != null) && (param != null) && DeviceAccess.GetParameter(param.Owner, out parID)
-                    && param.Owner.TryConvertInternalToScaled(internalValue, false, out dpiScaledValue).IsSuccess)
+                //Find parameterID
+                ParameterID paraID;
+                // Changes that are not parameter data, or that have no matching parameter ID, are
+                // skipped and not reported.
+                if ((data != null) &&
+                    (item != null) && 
+                    this.DeviceAccess.GetParameter(item.ParameterItem, out paraID ))
                 {
-                    // The raw value is the internal data reinterpreted from unsigned to int, so
-                    // values above int.MaxValue come out negative.
-                    paramsValID.Add(new ParameterValue_ID(parID, dpiScaledValue.Value_String,
-                                                          (int)internalValue.Value_Data.GetUIntToWrite(), new ParameterID()));
+                    //Convert to udc internal value to drvApi Value
+                    var dpiParam = item.ParameterItem.ConvertInternalToScaled(data,
+                              MMDVType.Value);
+                    // The value is sent both as scaled text and as the raw internal word cast to
+                    // int; the last ID argument is always empty.
+                    paramValues.Add(new ParameterValue_ID(paraID, dpiParam.String, (int)data.Value.GetUIntToWrite(), new ParameterID()));
                 }
             }
-
-            // The event is raised even when no entry converted, so clients can receive an empty
-            // list.
-            AcqUpdate.FireParamUpdate(new Parameters_ValIDEventArgs(paramsValID));
+            // Create ra.ParameterValue_ID collection
+            this.AcqUpdate.FireParamUpdate(new ra.Parameters_ValIDEventArgs(paramValues));
         }
         #endregion
 
@@ -297,29 +299,17 @@ namespace TalroMex
         /// </returns>
         public int StartUpdates(int UpdateRate, UpdatePriority Priority)
         {
-            // UpdateRate is read as milliseconds; for example 250 gives a quarter-second interval,
-            // and a negative value gives a negative TimeSpan.
-            TimedUpdates.UpdateInterval = new TimeSpan(0, 0, 0, 0, UpdateRate);
+            //Thread callback running parameter update
+            this.TimedUpdates.UpdateInterval = new System.TimeSpan(0, 0, 0, 0, UpdateRate);
 
-            // At the shortest interval we get poor response to timeout messages.
-            if (Priority == UpdatePriority.MaxPriority)
+            if (Priority == ra.UpdatePriority.UpdateOnChange)
             {
-                // At MaxPriority callbacks are sent only when values change, to leave bus time for
-                // timeout messages.
-                TimedUpdates.CallbackData = CallbackData.BufferChanges;
-                TimedUpdates.CallbackFrequency = CallbackFrequency.IntervalIfChanges;
+                this.TimedUpdates.CallbackData = term.CallbackData.AllReturned;
             }
             else
             {
-                // At other priorities the latest values are sent every interval whether or not
-                // they changed.
-                TimedUpdates.CallbackData = CallbackData.LatestAlways;
-                TimedUpdates.CallbackFrequency = CallbackFrequency.IntervalAlways;
+                this.TimedUpdates.CallbackData = term.CallbackData.AllReturned;
             }
-
-            TimedUpdates.StartUpdates();
-
-            // Always 0; failures inside TimedUpdates are not reported through this return value.
             return 0;
         }
         #endregion
@@ -335,7 +325,9 @@ namespace TalroMex
         /// </returns>
         public int StopUpdates()
         {
-            TimedUpdates.StopUpdates();
+            // An infinite interval pauses polling but keeps the registered items, so StartUpdates
+            // resumes with the same set.
+            this.TimedUpdates.UpdateInterval = udc.Utilities.ThreadInvoker.InfiniteTimeout;
             return 0;
         }
         #endregion
@@ -350,18 +342,23 @@ namespace TalroMex
         /// <returns>0 = success. Negative = failure.</returns>
         public int AddUpdate(List<ParameterID> ParameterIDs)
         {
-            // An unknown ID does not stop the loop: the known IDs are still added and -1 is
-            // returned at the end.
-            int iResult = 0;
-            foreach (ParameterID iD in ParameterIDs)
+            int result = 0;
+
+            foreach (var item in ParameterIDs)
             {
-                IDpiBasicParameterItem par;
-                if (DeviceAccess.GetParDiag(iD, out par))
-                    TimedUpdates.ReadUpdates.Add(par.InternalValue);
+                udc.Model.DPI.BasicParameters.IDpiBasicParameterItem szItem;
+                if (DeviceAccess.GetParDiag(item, out szItem) == false)
+                {
+                    result = -1;
+                }
                 else
-                    iResult = -1;
+                {
+                    // Store the value as the internal value object            
+                    this.TimedUpdates.Items.Add(szItem.InternalValue);
+                }
             }
-            return iResult;
+
+            return result;
         }
         #endregion
 
@@ -375,17 +372,23 @@ namespace TalroMex
         /// <returns>0 = success. Negative = failure.</returns>
         public int RemoveUpdate(List<ParameterID> ParameterIDs)
         {
-            // As in AddUpdate, unknown IDs set -1 while the remaining IDs are still removed.
-            int iResult = 0;
-            foreach (ParameterID iD in ParameterIDs)
+            int result = 0;
+            
+            foreach (var item in ParameterIDs)
             {
-                IDpiBasicParameterItem par;
-                if (DeviceAccess.GetParDiag(iD, out par))
-                    TimedUpdates.ReadUpdates.Remove(par.InternalValue);
+                udc.Model.DPI.BasicParameters.IDpiBasicParameterItem szItem;
+                if (DeviceAccess.GetParDiag(item, out szItem) == false)
+                {
+                    result = -1;
+                }
                 else
-                    iResult = -1;
+                { 
+                    // Store the value as the internal value object            
+                    this.TimedUpdates.Items.Remove(szItem.InternalValue);
+                }
             }
-            return iResult;
+
+            return result;
         }
         #endregion
 
@@ -398,19 +401,28 @@ namespace TalroMex
         /// <returns>0 = success. Negative = failure.</returns>
         public int GetUpdate(out List<ParameterID> ParameterIDs)
         {
-            // The list is built fresh on every call; IDs that cannot be mapped back are left out
-            // and the result is -1.
+            //Start drv API return
             ParameterIDs = new List<ParameterID>();
-            int iResult = 0;
-            foreach (IDpiBasicParameterValue internalValue in TimedUpdates.ReadUpdates)
+
+            int IDResult = 0;
+            // Every item is cast to the parameter internal-value type, so only such values may be
+            // added to TimedUpdates.
+            foreach (udc.Model.DPI.BasicParameters.IDpiBasicParameterInternalValue item in this.TimedUpdates.Items)
             {
-                ParameterID id;
-                if (DeviceAccess.GetParameter(internalValue.Owner, out id))
-                    ParameterIDs.Add(id);
+                ParameterID tmpParaId;
+                if (!DeviceAccess.GetParameter(item.ParameterItem, out tmpParaId))
+                {
+                    IDResult = -1;
+
+                }
                 else
-                    iResult = -1;
+                {
+                    ParameterIDs.Add(tmpParaId);
+                }
             }
-            return iResult;
+
+
+            return IDResult;
         }
         #endregion
     }
@@ -454,9 +466,9 @@ namespace TalroMex
     {
         private AcquisitionUpdateIDFDpi m_AcqUpdate;
         private IDpiDeviceInfoClass m_devInfo;
-        private IDpiStatusBits m_statusInfo;
+        private IStdDriveStatusValue m_statusInfo;
         private IDpiStatusTextValue m_statusTextInfo;
-        private IDpiFeedback m_feedbackInfo;
+        private IStdDriveRefFdbkItem m_feedbackInfo;
         private bool m_StatusRunning;
         /// <summary>
         /// Status and control both share one TimedUpdates; these flags make sure it stops only when
@@ -477,7 +489,8 @@ namespace TalroMex
         /// <summary>
         /// Collects status and feedback for the MEAS callback.
         /// </summary>
-        protected internal TimedUpdates TimedUpdates { get; private set; }
+        protected internal MultiUpdater TimedUpdatesRead { get; private set; }
+        protected internal MultiUpdater TimedUpdatesListen { get; private set; }
 
         /// <summary>
         /// Ctor.
@@ -487,31 +500,41 @@ namespace TalroMex
         internal StatusAcqIdfDpi(AcquisitionUpdateIDFDpi acqUpdate, IDpiDeviceInfoClass devInfo)
             : base(acqUpdate.DeviceAccess, (int)devInfo.Port.Number)
         {
-            m_AcqUpdate = acqUpdate;
+            this.m_AcqUpdate = acqUpdate;
+            this.m_devInfo = devInfo;
 
-            m_devInfo = devInfo;
-
-            // Polls every 500 ms and calls back only when a change has been buffered during the
+            //Setup Timer for Feedback and Status text
+            this.TimedUpdatesRead = new udc.Model.Core.MultiUpdater(this.m_devInfo.Node);
+            // Both updaters start paused; StartUpdates or StartControlUpdates set their polling
             // interval.
-            TimedUpdates = new TimedUpdates(new TimeSpan(0, 0, 0, 0, 500), 
-                                   MessagePriority.MediumPriority, DataInvalidation.IgnoreInvalid, 
-                                   CallbackData.BufferChanges, CallbackFrequency.IntervalIfChanges);
+            this.TimedUpdatesRead.UpdateInterval = udc.Utilities.ThreadInvoker.InfiniteTimeout;
+            this.TimedUpdatesRead.MessagePriority = udc.Utilities.Message.MessagePriority.Low;
+            this.TimedUpdatesRead.CallbackData = term.CallbackData.AllReturned;
 
-            m_statusInfo = devInfo.Owner.Data_GetValue<IDpiNetworkIo>().StatusBits;
-            m_feedbackInfo = m_statusInfo.Owner.Feedback;
-            m_statusTextInfo = devInfo.StatusText;
+            this.TimedUpdatesListen = new udc.Model.Core.MultiUpdater(this.m_devInfo.Node);
+            this.TimedUpdatesListen.UpdateInterval = udc.Utilities.ThreadInvoker.InfiniteTimeout;
+            this.TimedUpdatesListen.MessagePriority = udc.Utilities.Message.MessagePriority.Low;
+            this.TimedUpdatesListen.CallbackData = term.CallbackData.AllReturned;
 
-            // Status bits and feedback are listened to, not read, so their values arrive through
-            // whatever else reads them.
-            TimedUpdates.ListenUpdates.Add(m_statusInfo);
-            TimedUpdates.ListenUpdates.Add(m_feedbackInfo.InternalValue);
-            
-            // The node's status feedback is read to drive the data that the listeners above
-            // receive; its own updates match none of the branches in the handler.
-            TimedUpdates.ReadUpdates.Add(devInfo.Node.StatusFeedback);
-            TimedUpdates.ReadUpdates.Add(m_statusTextInfo);
+            var ctrlIo = this.m_devInfo.Owner.Data.GetValue<IDpiControlIoClass>();
+            this.m_statusInfo = ctrlIo.Status;
+            this.m_feedbackInfo = ctrlIo.Feedback;
+            this.m_statusTextInfo = this.m_devInfo.StatusText;
+            // Feedback is registered only when a status value exists; the feedback item is assumed
+            // non-null here.
+            if (this.m_statusInfo.IsNotNull())
+            {
+                this.TimedUpdatesListen.Items.Add(this.m_statusInfo);
+                this.TimedUpdatesListen.Items.Add(this.m_feedbackInfo.InternalValue);
+            }
 
-            TimedUpdates.Update += TimedUpdates_Update;
+            this.TimedUpdatesRead.Items.Add(this.m_devInfo.Node.StatusFeedback);
+            this.TimedUpdatesRead.Items.Add(this.m_statusTextInfo);
+
+            // Set items and Callback Hookup
+            this.TimedUpdatesRead.Update += TimedUpdates_Update;
+            this.TimedUpdatesListen.Update += TimedUpdates_Update;
+
         }
 
         /// <summary>
@@ -519,7 +542,8 @@ namespace TalroMex
         /// </summary>
         internal void Dispose()
         {
-            TimedUpdates.Dispose();
+            this.TimedUpdatesRead.Close();
+            this.TimedUpdatesListen.Close();
         }
 
         #region TimedUpdates_Update
@@ -528,42 +552,42 @@ namespace TalroMex
         /// </summary>
         /// <param name="sender">Who sent this message.</param>
         /// <param name="e">TimedUpdateEventArgs.</param>
-        private void TimedUpdates_Update(object sender, TimedUpdateEventArgs e)
+        private void TimedUpdates_Update(object sender, UpdaterEventArgs e)
         {
-            // Ignore callback if destroying.
-            if (m_AcqUpdate.IsDisposed)
-                return;
+            if (this.m_AcqUpdate.IsDisposed) return;
 
-            bool bUpdated = false;
-            foreach (var update in e.CurrentUpdates)
+            bool valChanged = false;
+            foreach (var change in e.CurrentUpdates)
             {
-                if (update.DataSource == m_statusInfo)
+                if (change.ChangingData == this.m_statusInfo)
                 {
-                    m_status = (int)update.Data.Value_Integer;
-                    bUpdated = true;
+                    this.m_status = (int)((udc.Utilities.Datum<uint>)change.Data).Value;
+                    valChanged = true;
                 }
-                else if (update.DataSource == m_statusTextInfo)
+                else if (change.ChangingData == this.m_statusTextInfo)
                 {
-                    m_statusText = update.Data.Value_String;
-                    bUpdated = true;
+                    // A change in status text alone sets no flag, so it goes out only with the
+                    // next status or feedback change.
+                    this.m_statusText = change.Data.String;
                 }
-                else if (update.DataSource == m_feedbackInfo.InternalValue)
+                else if (this.m_feedbackInfo.IsNotNull() &&
+                         (change.ChangingData == this.m_feedbackInfo.InternalValue))
                 {
-                    // Feedback is taken from the last read values rather than from update.Data, so
-                    // the raw and scaled values come from the same read.
-                    m_feedback = (int)m_feedbackInfo.InternalValue.LastRead.Value_Data.GetUIntToWrite();
-                    m_fdbkText = m_feedbackInfo.ScaledValue.LastRead.Value_String;
-                    bUpdated = true;
+#pragma warning disable 0251
+                    this.m_feedback = this.m_feedbackInfo.InternalValue.Data.Value.Int32;
+                    this.m_fdbkText = this.m_feedbackInfo.ScaledValue.Data.String;
+#pragma warning restore 0251
+                    valChanged = true;
                 }
             }
-
-            // No callback is sent unless one of the three watched sources changed in this batch.
-            if (!bUpdated)
-                return;
-
-            // Issue an update client callback with all status and feedback.
-            m_AcqUpdate.FireStatusFeedbackUpdate(new StatusFeedbackEventArgs((int)m_devInfo.Port.Number, m_status,
-                                                                             m_statusText, m_feedback, m_fdbkText));
+            // Skipping the event here means text-only changes are not reported on their own.
+            if (!valChanged) return;
+            this.m_AcqUpdate.FireStatusFeedbackUpdate(
+                new ra.StatusFeedbackEventArgs((int)this.m_devInfo.Port.Number,
+                this.m_status,
+                this.m_statusText,
+                this.m_feedback,
+                this.m_fdbkText));
         }
         #endregion
 
@@ -575,12 +599,15 @@ namespace TalroMex
         /// <returns>0 = success. Negative = failure.</returns>
         public override int StartUpdates()
         {
-            // StartUpdates is called outside the lock, so a concurrent stop can run between
-            // setting the flag and starting the updates.
             lock (this)
+            {
                 m_StatusRunning = true;
+            }
+            // Both callers poll every 500 ms. TimedUpdatesListen never gets an interval in these
+            // files.
+            this.TimedUpdatesRead.UpdateInterval = new System.TimeSpan(0, 0, 0, 0, 500);
 
-            TimedUpdates.StartUpdates();
+
             return 0;
         }
 
@@ -590,8 +617,10 @@ namespace TalroMex
         internal void StartControlUpdates()
         {
             lock (this)
+            {
                 m_ControlRunning = true;
-            TimedUpdates.StartUpdates();
+            }
+            this.TimedUpdatesRead.UpdateInterval = new System.TimeSpan(0, 0, 0, 0, 500);
         }
         #endregion
 
@@ -606,11 +635,11 @@ namespace TalroMex
             lock (this)
             {
                 m_StatusRunning = false;
-
-                if (!m_StatusRunning && !m_ControlRunning) // If no updates are running
-                    TimedUpdates.StopUpdates();
+                if ((m_StatusRunning == false) && (m_ControlRunning == false))
+                {
+                    this.TimedUpdatesRead.UpdateInterval = udc.Utilities.ThreadInvoker.InfiniteTimeout;
+                }
             }
-
             return 0;
         }
 
@@ -622,9 +651,10 @@ namespace TalroMex
             lock (this)
             {
                 m_ControlRunning = false;
-
-                if (!m_StatusRunning && !m_ControlRunning) // If no updates are running
-                    TimedUpdates.StopUpdates();
+                if ((m_StatusRunning == false) && (m_ControlRunning == false))
+                {
+                    this.TimedUpdatesRead.UpdateInterval = udc.Utilities.ThreadInvoker.InfiniteTimeout;
+                }
             }
         }
         #endregion
@@ -638,19 +668,12 @@ namespace TalroMex
         /// <returns>0 = success. Negative = failure.</returns>
         public override int GetStatusText(out string strStatusText)
         {
-            // The text is empty on failure, so callers should check the return value before using
-            // it.
             strStatusText = string.Empty;
-
-            // Synchronously Read the text from the drive
-            // TalroMex does not offer a priority for this procedure so just choose
-            // a medium priority.
-            var driveMsgRsp = m_devInfo.StatusText.SynchronousRead(MessagePriority.MediumPriority);
-
-            if (!driveMsgRsp.ResultInfo.IsSuccess)
+            udc.Utilities.Response<udc.Utilities.Datum<string>> response = this.m_devInfo.StatusText.SynchronousRead();
+            if (!response.Result.IsSuccess())
                 return -1;
-
-            strStatusText = driveMsgRsp.ResponseData.Value_Data;
+            
+            strStatusText = response.Data.Value;
 
             return 0;
         }
@@ -700,10 +723,10 @@ namespace TalroMex
     {
         private AcquisitionUpdateIDFDpi m_AcqUpdate;
         private IDpiDeviceInfoClass m_devInfo;
-        private IDpiControl m_controlInfo;
-        private IDpiCommandBits m_commandInfo;
-        private IDpiReference m_referenceInfo;
-        private IDpiNetworkIo m_driveNetworkInfo;
+        private IStdDriveControl m_controlInfo;
+        private IStdDriveCommandValue m_commandInfo;
+        private IStdDriveReferenceItem m_referenceInfo;
+        private IStdDriveControlIoClass m_driveNetworkInfo;
         
         /// <summary>
         /// Ctor.
@@ -715,24 +738,24 @@ namespace TalroMex
                                   StatusAcquisition statusAcq)
             : base(acqUpdate.DeviceAccess, (int)devInfo.Port.Number, statusAcq)
         {
-            m_AcqUpdate = acqUpdate;
-            m_devInfo = devInfo;
-            m_controlInfo = m_devInfo.Node.Control;
-            m_driveNetworkInfo = devInfo.Owner.Data_GetValue<IDpiNetworkIo>();
-            m_commandInfo = m_driveNetworkInfo.CommandBits;
-            m_referenceInfo = m_driveNetworkInfo.Reference;
-
-            // Listen for lost control events.
-            m_controlInfo.LostControl += m_controlInfo_LostControl;
+            this.m_AcqUpdate = acqUpdate;
+            this.m_devInfo = devInfo;
+            this.m_controlInfo = this.m_devInfo.Node.Control;
+            this.m_driveNetworkInfo = this.m_devInfo.Owner.Data.GetValue<udc.Model.StdDrive.ControlIo.IStdDriveControlIoClass>();
+            this.m_commandInfo = this.m_driveNetworkInfo.Command;
+            this.m_referenceInfo = this.m_driveNetworkInfo.Reference;
+            this.m_controlInfo.LostControl += this.m_controlInfo_LostControl;
         }
 
         /// <summary>
         /// Event handler.
         /// </summary>
-        private void m_controlInfo_LostControl(object sender, ResponseMessage<Node> e)
+        private void m_controlInfo_LostControl(object sender, Result e)
         {
-            // Forward the event to the AcquisitionUpdateIDFDpiobject.
-            m_AcqUpdate.FireLostControl(new LostControlEventArgs(PortNumber, e.ResultInfo.ErrorMessage.Message));
+            if (e.IsError())
+            {
+                this.m_AcqUpdate.FireLostControl(new ra.LostControlEventArgs(this.PortNumber, e?.Message ?? string.Empty));
+            }
         }
 
         /// <summary>
@@ -750,16 +773,24 @@ namespace TalroMex
         /// <remarks>Overrides StopControl in DAPI, called from DriveControl::Stop()</remarks>
         public override int StopControl()
         {
-            // A zero command and reference is written before control is released; its result is
-            // ignored, so control is released even if this write fails.
-            SetLogicCommandAndReference(0, 0);
-            // Stop update
+            if (!this.m_controlInfo.IsControlling) return 0;
+
+            // Command and reference are zeroed while control is still held, because writes are
+            // ignored once control is lost.
+            this.SetLogicCommandAndReference(0, 0);
             ((m_AcqUpdate.Status[this.PortNumber]) as StatusAcqIdfDpi).StopControlUpdates();
 
-            // Control updates are stopped before control is released, so no more status is polled
-            // for control after this point.
-            if (!m_controlInfo.StopControl().ResultInfo.IsSuccess)
+            try
+            {
+                using (var token = new udc.Utilities.TaskToken())
+                {
+                    this.m_controlInfo.StopControl(token);
+                }
+            }
+            catch
+            {
                 return -1;
+            }
 
             return 0;
         }
@@ -777,21 +808,20 @@ namespace TalroMex
         /// </remarks>
         public override int StartControl(ref int DriveControlTimeout)
         {
-            // DAPI does not support the Severe Timeout ON/CLEAR command for this device to make timeout occur.
-            // Therefore we enable the drive do the timeouts.  If there is no communication in the drive timeout 
-            // period (1 second NTC default), the drive will cut the motor.
-
-            // Start list updates.
             ((m_AcqUpdate.Status[this.PortNumber]) as StatusAcqIdfDpi).StartControlUpdates();
 
-            // Make request and set control.
-            ResponseMessage driveRsp = m_controlInfo.StartControl(new TimeSpan(0, 0, Math.Max(1, DriveControlTimeout / 1000)));
-            // The base class is called even when the drive refused control, and the result is
-            // decided afterwards.
-            base.StartControl(ref DriveControlTimeout);
-                        
-            if (!driveRsp.ResultInfo.IsSuccess)
+            try
+            {
+                using (var token = new udc.Utilities.TaskToken())
+                {
+                    this.m_controlInfo.StartControl(token, new System.TimeSpan(0, 0, System.Math.Max(1, DriveControlTimeout / 1000)));
+                    base.StartControl(ref DriveControlTimeout);
+                }
+            }
+            catch
+            {
                 return -1;
+            }
 
             return 0;
         }
@@ -803,15 +833,14 @@ namespace TalroMex
         /// </summary>
         public override int Reference
         {
-            [System.Diagnostics.DebuggerStepThrough]
-            get { return (int)m_referenceInfo.InternalValue.LastWritten.Value_Data.GetUIntToWrite(); }
+            get { return this.m_referenceInfo.InternalValue.Data.Value.Int32; }
             set
             {
-                // The write throws on failure instead of returning a code, unlike
-                // SetLogicCommandAndReference.
-                var rspMsg = m_referenceInfo.InternalValue.SynchronousWrite(value.ToString(), MessagePriority.ImmediateOperation);
-                if (!rspMsg.ResultInfo.IsSuccess)
-                    throw new Exception(rspMsg.ResultInfo.ErrorMessage.Message);
+                // Writes done without control are dropped silently, while failed writes throw.
+                if (!this.m_controlInfo.IsControlling) return;
+                
+                var result = this.m_referenceInfo.InternalValue.SynchronousWrite(new udc.Utilities.Int32Float { Int32 = value });
+                if (!result.IsSuccess()) throw new System.Exception(result.Message);
             }
         }
         #endregion
@@ -822,13 +851,17 @@ namespace TalroMex
         /// </summary>
         public override string ReferenceText
         {
-            [System.Diagnostics.DebuggerStepThrough]
-            get { return m_referenceInfo.ScaledValue.LastWritten.Value_String; }
+            get { return this.m_referenceInfo.ScaledValue.Data.String; }
             set
             {
-                var rspMsg = m_referenceInfo.ScaledValue.SynchronousWrite(value, MessagePriority.ImmediateOperation);
-                if (!rspMsg.ResultInfo.IsSuccess)
-                    throw new Exception(rspMsg.ResultInfo.ErrorMessage.Message);
+                if (!this.m_controlInfo.IsControlling) return;
+                
+                udc.Utilities.Datum<double> datValue = null;
+                udc.Utilities.Result result = DataExtensions.TryGetData(this.m_referenceInfo.ScaledValue, value, System.DateTime.UtcNow, out datValue);
+                if (!result.IsSuccess()) throw new System.Exception(result.Message);
+
+                result = this.m_referenceInfo.ScaledValue.SynchronousWrite(datValue.Value);
+                if (!result.IsSuccess()) throw new System.Exception(result.Message);
             }
         }
         #endregion
@@ -840,12 +873,12 @@ namespace TalroMex
         public override int LogicCommand
         {
             [System.Diagnostics.DebuggerStepThrough]
-            get { return (int)m_commandInfo.LastWritten.Value_Data; }
+            get { return (int)this.m_commandInfo.Data.Value; }
             set
             {
-                // Send Message. Hook up does not happen here, but in SetLogicCommandAndReference()
-                // because LogicCommand and Reference should be written together.
-                m_commandInfo.SynchronousWrite((uint)value, MessagePriority.ImmediateOperation);
+                if (!this.m_controlInfo.IsControlling) return;
+                // The write result is ignored here, unlike Reference, which throws on failure.
+                this.m_commandInfo.SynchronousWrite((uint)value);
             }
         }
         #endregion
@@ -859,15 +892,12 @@ namespace TalroMex
         /// <returns>0 = success. Negative = failure.</returns>
         public override int SetLogicCommandAndReference(int nLogicCommand, int nReference)
         {
-            // One write carries both reference and command, so the drive never sees a new command
-            // paired with an old reference.
-            var driveRsp = m_referenceInfo.InternalValue.SynchronousWrite((uint)nReference, (uint)nLogicCommand, 
-                                                                          MessagePriority.ImmediateOperation);
-
-            if (!driveRsp.ResultInfo.IsSuccess)
-            {
-                return -1;
-            }
+            // Without control we are in passive mode so don't write any data
+            if (!this.m_controlInfo.IsControlling) return 0;
+            
+            var result = this.m_devInfo.Node.CommandReference.SynchronousWrite(
+                                    new udc.Model.DPI.Node.CommandReference((uint)nLogicCommand, (uint)nReference));
+            if (!result.IsSuccess()) return -1;
 
             return 0;
         }
@@ -882,11 +912,19 @@ namespace TalroMex
         /// <returns>0 = success. Negative = failure.</returns>
         public override int SetLogicCommandAndReference(int nLogicCommand, string strReference)
         {
-            var driveRsp = m_referenceInfo.ScaledValue.SynchronousWrite(strReference, (uint)nLogicCommand, 
-                                                                        MessagePriority.ImmediateOperation);
+            // Without control we are in passive mode so don't write any data
+            if (!this.m_controlInfo.IsControlling) return 0;
 
-            if (!driveRsp.ResultInfo.IsSuccess)
-                return -1;
+            udc.Utilities.Datum<double> scaledValue = null;
+            if (DataExtensions.TryGetData(this.m_referenceInfo.ScaledValue, strReference, System.DateTime.UtcNow, out scaledValue).IsError()) return -1;
+            udc.Utilities.Datum<udc.Utilities.Int32Float> internalValue;
+            if (this.m_referenceInfo.TryConvertScaledToInternal(scaledValue, out internalValue).IsError()) return -1;
+
+            // The internal reference is written as a float made from its Int32 value, while the
+            // int overload writes a uint.
+            var result = this.m_devInfo.Node.CommandReference.SynchronousWrite(
+                                    new udc.Model.DPI.Node.CommandReference((uint)nLogicCommand, (float)internalValue.Value.Int32));
+            if (!result.IsSuccess()) return -1;
 
             return 0;
         }
@@ -898,8 +936,7 @@ namespace TalroMex
         /// </summary>
         public override int LogicStatus
         {
-            [System.Diagnostics.DebuggerStepThrough]
-            get { return (int)m_driveNetworkInfo.StatusBits.LastRead.Value_Data; }
+            get { return (int)this.m_driveNetworkInfo.Status.Data.Value; }
         }
         #endregion
         
@@ -909,8 +946,7 @@ namespace TalroMex
         /// </summary>
         public override string StatusText 
         {
-            [System.Diagnostics.DebuggerStepThrough]
-            get { return m_devInfo.StatusText.LastRead.Value_Data; }
+            get { return this.m_devInfo.StatusText.Data.Value; }
         }
         #endregion
         
@@ -920,8 +956,7 @@ namespace TalroMex
         /// </summary>
         public override int Feedback
         {
-            [System.Diagnostics.DebuggerStepThrough]
-            get { return (int)m_driveNetworkInfo.Feedback.InternalValue.LastRead.Value_Data.GetUIntToWrite(); }
+            get { return this.m_driveNetworkInfo.Feedback.InternalValue.Data.Value.Int32; }
         }
         #endregion
         
@@ -931,8 +966,7 @@ namespace TalroMex
         /// </summary>
         public override string FeedbackText 
         {
-            [System.Diagnostics.DebuggerStepThrough]
-            get { return m_driveNetworkInfo.Feedback.ScaledValue.LastRead.Value_String; }
+            get { return this.m_driveNetworkInfo.Feedback.ScaledValue.Data.String; }
         }
         #endregion
     }

@@ -1,9 +1,23 @@
-using RA.IDF.BasicObjects;
-using RA.IDF.DataModel;
-using RA.IDF.StdDrive.DSI;
+using ZenmeTro;
+using LORLEVEX.Model.Core;
+using LORLEVEX.Model.DSI;
+using LORLEVEX.Model.DSI.ControlIo;
+using LORLEVEX.Model.DSI.DeviceInfo;
+using LORLEVEX.Model.DSI.Diagnostics;
+using LORLEVEX.Model.DSI.DpiExtensions;
+using LORLEVEX.Model.DSI.FileGroups;
+using LORLEVEX.Model.DSI.Faults;
+using LORLEVEX.Model.DSI.Node;
+using LORLEVEX.Model.DSI.Parameters;
+using LORLEVEX.Model.StdDrive;
+using LORLEVEX.Model.StdDrive.ControlIo;
+using LORLEVEX.Model.StdDrive.DeviceInfo;
+using LORLEVEX.Model.StdDrive.Node;
+using LORLEVEX.Model.StdDrive.Parameters;
+using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.Message;
 using System; // For Math
 using System.Collections.Generic; // For IList<T>
-using ZenmeTro; // For CommLostEventHandler, CommLostEventArgs, LostControlEventArgs
 
 namespace TalroMex
 {
@@ -43,10 +57,10 @@ namespace TalroMex
             // Build list of device ports.
             List<StatusAcquisition> statusList = new List<StatusAcquisition>();
             List<ControlAcquisition> controlList = new List<ControlAcquisition>();
-            foreach (IDsiDeviceInfo devInfo in deviceAccess.m_PortDeviceInfo.Values)
+            foreach (IDsiDeviceInfoClass devInfo in deviceAccess.m_PortDeviceInfo.Values)
             {
-                IDsiDriveNetworkIo driveNetworkIO;
-                if (!devInfo.Owner.Data_TryGetValue<IDsiDriveNetworkIo>(out driveNetworkIO))
+                IDsiControlIoClass driveNetworkIO;
+                if (!devInfo.Owner.Data.TryGetValue<IDsiControlIoClass>(out driveNetworkIO))
                     continue;
 
                 // Create the status acq rep
@@ -54,7 +68,7 @@ namespace TalroMex
                 statusList.Add(statusAcq);
 
                 // Create the control acq rep only if drive network io supported.
-                if (driveNetworkIO.Supported)
+                if (driveNetworkIO.IsSupported)
                     controlList.Add(new ControlAcqIdfDsi(this, devInfo, statusAcq));
             }
 
@@ -159,7 +173,7 @@ namespace TalroMex
         /// <summary>
         /// Collects parameters for the MEAS callback.
         /// </summary>
-        protected internal TimedUpdates TimedUpdates { get; private set; }
+        protected internal MultiUpdater TimedUpdates { get; private set; }
 
         /// <summary>
         /// Downcast access to the owner AcquisitionUpdate instance.
@@ -181,8 +195,8 @@ namespace TalroMex
             DeviceAccess = acqUpdate.DeviceAccess;
 
             // Build TimedUpdates class
-            TimedUpdates = new TimedUpdates();
-            TimedUpdates.Update += new EventHandler<TimedUpdateEventArgs>(TimedUpdates_Update);
+            TimedUpdates = new MultiUpdater(DeviceAccess.m_DsiNode) { UpdateInterval = ThreadInvoker.InfiniteTimeout };
+            TimedUpdates.Update += new EventHandler<UpdaterEventArgs>(TimedUpdates_Update);
         }
 
         /// <summary>
@@ -191,7 +205,7 @@ namespace TalroMex
         internal void Dispose()
         {
             // Dispose of the TimedUpdates object
-            TimedUpdates.Dispose();
+            TimedUpdates.Close();
         }
 
         #region TimedUpdates_Update
@@ -200,25 +214,25 @@ namespace TalroMex
         /// </summary>
         /// <param name="sender">Who sent this message.</param>
         /// <param name="e">TimedUpdateEventArgs.</param>
-        private void TimedUpdates_Update(object sender, TimedUpdateEventArgs e)
+        private void TimedUpdates_Update(object sender, UpdaterEventArgs e)
         {
             List<ParameterValue_ID> paramsValID = new List<ParameterValue_ID>();
-            foreach (TimedUpdateInfo update in e.CurrentUpdates)
+            foreach (UpdateInfo update in e.CurrentUpdates)
             {
-                KindredData<DsiInternalValue> internalValue = update.Data as KindredData<DsiInternalValue>;
-                IDsiParameterValue<DsiInternalValue> param = update.DataSource as IDsiParameterValue<DsiInternalValue>;
+                Datum<DsiInternalValue> internalValue = update.Data as Datum<DsiInternalValue>;
+                IDsiParameterInternalValue param = update.ChangingData as IDsiParameterInternalValue;
 
                 ParameterID parID;
-                KindredData<DsiScaledValue> dsiScaledValue;
+                Datum<DsiScaledValue> dsiScaledValue;
 
                 // Update the Scaled value from the new Read value
                 if ((internalValue != null) && (param != null) && DeviceAccess.GetParameter(param.ParameterItem, out parID)
-                    && param.ParameterItem.TryConvertInternalToScaled(internalValue, out dsiScaledValue).IsSuccess)
+                    && (dsiScaledValue = param.ParameterItem.ConvertInternalToScaled(internalValue, false)) != null)
                 {
                     // Only ports whose owner has drive network IO data get a status entry; unlike
                     // DPI, control is not limited by read-only mode or online state.
-                    paramsValID.Add(new ParameterValue_ID(parID, dsiScaledValue.Value_String,
-                                                          internalValue.Value_Data.Value, new ParameterID()));
+                    paramsValID.Add(new ParameterValue_ID(parID, dsiScaledValue.String,
+                                                          internalValue.Value.Value, new ParameterID()));
                 }
             }
 
@@ -244,18 +258,14 @@ namespace TalroMex
             TimedUpdates.UpdateInterval = new TimeSpan(0, 0, 0, 0, UpdateRate);
 
             // At the shortest interval we get poor response to timeout messages.
-            if (Priority == UpdatePriority.MaxPriority)
+            if (Priority == UpdatePriority.UpdateOnChange)
             {
-                TimedUpdates.CallbackData = CallbackData.BufferChanges;
-                TimedUpdates.CallbackFrequency = CallbackFrequency.IntervalIfChanges;
+                TimedUpdates.CallbackData = CallbackData.OnlyChanged;
             }
             else
             {
-                TimedUpdates.CallbackData = CallbackData.LatestAlways;
-                TimedUpdates.CallbackFrequency = CallbackFrequency.IntervalAlways;
+                TimedUpdates.CallbackData = CallbackData.AllReturned;
             }
-
-            TimedUpdates.StartUpdates();
 
             return 0;
         }
@@ -270,7 +280,7 @@ namespace TalroMex
         /// </returns>
         public int StopUpdates()
         {
-            TimedUpdates.StopUpdates();
+            TimedUpdates.UpdateInterval = ThreadInvoker.InfiniteTimeout;
             return 0;
         }
         #endregion
@@ -289,7 +299,7 @@ namespace TalroMex
             {
                 IDsiParameterItem par;
                 if (DeviceAccess.GetParDiag(iD, out par))
-                    TimedUpdates.ReadUpdates.Add(par.InternalValue);
+                    TimedUpdates.Items.Add(par.InternalValue);
                 else
                     iResult = -1;
             }
@@ -310,7 +320,7 @@ namespace TalroMex
             {
                 IDsiParameterItem par;
                 if (DeviceAccess.GetParDiag(iD, out par))
-                    TimedUpdates.ReadUpdates.Remove(par.InternalValue);
+                    TimedUpdates.Items.Remove(par.InternalValue);
                 else
                     iResult = -1;
             }
@@ -328,7 +338,7 @@ namespace TalroMex
         {
             ParameterIDs = new List<ParameterID>();
             int iResult = 0;
-            foreach (IDsiParameterValue<DsiInternalValue> internalValue in TimedUpdates.ReadUpdates)
+            foreach (IDsiParameterInternalValue internalValue in TimedUpdates.Items)
             {
                 ParameterID id;
                 if (DeviceAccess.GetParameter(internalValue.ParameterItem, out id))
@@ -341,6 +351,7 @@ namespace TalroMex
         #endregion
     }
     #endregion
+#if DUPLICATE_OF_SEPARATE_FILES // the status and control classes below stand in full in StatusAcqCollectionIdfDsi.cs and ControlAcqCollectionIdfDsi.cs
     #region StatusAcqCollectionIdfDsi
     /// <summary>
     /// DSI implementation of the StatusAcquisitionCollection class.
@@ -376,7 +387,7 @@ namespace TalroMex
     class StatusAcqIdfDsi : StatusAcquisition
     {
         private AcquisitionUpdateIDFDsi m_AcqUpdate;
-        private IDsiDeviceInfo m_devInfo;
+        private IDsiDeviceInfoClass m_devInfo;
         private IDsiStatusInternalValue m_statusInfo;
         private IDsiFeedbackScaledValue m_feedbackInfo;
         private bool m_StatusRunning;
@@ -398,7 +409,7 @@ namespace TalroMex
         /// </summary>
         /// <param name="acqUpdate">Owner AcquisitionUpdateIDFDsi instance.</param>
         /// <param name="devInfo">Drive network info associated with this status instance.</param>
-        internal StatusAcqIdfDsi(AcquisitionUpdateIDFDsi acqUpdate, IDsiDeviceInfo devInfo)
+        internal StatusAcqIdfDsi(AcquisitionUpdateIDFDsi acqUpdate, IDsiDeviceInfoClass devInfo)
             : base(acqUpdate.DeviceAccess, devInfo.Port.Number)
         {
             m_AcqUpdate = acqUpdate;
@@ -411,7 +422,7 @@ namespace TalroMex
                                             MessagePriority.LowPriority, DataInvalidation.IgnoreInvalid, 
                                             CallbackData.LatestAlways, CallbackFrequency.IntervalAlways);
 
-            IDsiDriveNetworkIo driveNetwork = devInfo.Owner.Data_GetValue<IDsiDriveNetworkIo>();
+            IDsiControlIoClass driveNetwork = devInfo.Owner.Data_GetValue<IDsiControlIoClass>();
             m_statusInfo = driveNetwork.StatusInfo_Internal;
             m_feedbackInfo = driveNetwork.Feedback_Scaled;
 
@@ -550,7 +561,7 @@ namespace TalroMex
     class ControlAcqIdfDsi : ControlAcquisition
     {
         private AcquisitionUpdateIDFDsi m_AcqUpdate;
-        private IDsiDeviceInfo m_devInfo;
+        private IDsiDeviceInfoClass m_devInfo;
         private IDsiCommandCode m_commandInfo;
         private IDsiReferenceScaledValue m_referenceInfo;
 
@@ -560,14 +571,14 @@ namespace TalroMex
         /// <param name="acqUpdate">Owner AcquisitionUpdateIDFDsi instance.</param>
         /// <param name="devInfo">Drive network info associated with this status instance.</param>
         /// <param name="statusAcq">StatusAcquisition associated with this Control.</param>
-        internal ControlAcqIdfDsi(AcquisitionUpdateIDFDsi acqUpdate, IDsiDeviceInfo devInfo, StatusAcquisition statusAcq)
+        internal ControlAcqIdfDsi(AcquisitionUpdateIDFDsi acqUpdate, IDsiDeviceInfoClass devInfo, StatusAcquisition statusAcq)
             : base((DeviceAccess)acqUpdate.DeviceAccess, devInfo.Port.Number, statusAcq)
         {
             m_AcqUpdate = acqUpdate;
 
             m_devInfo = devInfo;
 
-            IDsiDriveNetworkIo driveNetworkInfo = devInfo.Owner.Data_GetValue<IDsiDriveNetworkIo>();
+            IDsiControlIoClass driveNetworkInfo = devInfo.Owner.Data_GetValue<IDsiControlIoClass>();
             m_commandInfo = driveNetworkInfo.Command;
             m_referenceInfo = driveNetworkInfo.Reference_Scaled;
         }
@@ -728,7 +739,7 @@ namespace TalroMex
         public override int LogicStatus 
         {
             [System.Diagnostics.DebuggerStepThrough]
-            get { return m_devInfo.Owner.Data_GetValue<IDsiDriveNetworkIo>().StatusInfo_Internal.LastRead.Value_Data.Value; }
+            get { return m_devInfo.Owner.Data_GetValue<IDsiControlIoClass>().StatusInfo_Internal.LastRead.Value_Data.Value; }
         }
         #endregion
 
@@ -739,7 +750,7 @@ namespace TalroMex
         public override string StatusText 
         {
             [System.Diagnostics.DebuggerStepThrough]
-            get { return m_devInfo.Owner.Data_GetValue<IDsiDriveNetworkIo>().StatusInfo_Scaled.LastRead.Value_String; }
+            get { return m_devInfo.Owner.Data_GetValue<IDsiControlIoClass>().StatusInfo_Scaled.LastRead.Value_String; }
         }
         #endregion
 
@@ -750,7 +761,7 @@ namespace TalroMex
         public override int Feedback
         {
             [System.Diagnostics.DebuggerStepThrough]
-            get { return m_devInfo.Owner.Data_GetValue<IDsiDriveNetworkIo>().Feedback_Scaled.InternalValue.LastRead.Value_Data.Value; }
+            get { return m_devInfo.Owner.Data_GetValue<IDsiControlIoClass>().Feedback_Scaled.InternalValue.LastRead.Value_Data.Value; }
         }
         #endregion
 
@@ -761,9 +772,10 @@ namespace TalroMex
         public override string FeedbackText 
         {
             [System.Diagnostics.DebuggerStepThrough]
-            get { return m_devInfo.Owner.Data_GetValue<IDsiDriveNetworkIo>().Feedback_Scaled.LastRead.Value_String; }
+            get { return m_devInfo.Owner.Data_GetValue<IDsiControlIoClass>().Feedback_Scaled.LastRead.Value_String; }
         }
         #endregion
     }
     #endregion
+#endif
 }

@@ -2,12 +2,24 @@ using System ;
 using System.Collections.Generic ;
 using System.Linq ;
 
-using ZenmeTro ;
-using RA.IDF.DataModel ;
-using RA.IDF.BasicObjects ;
-using RA.IDF.Utilities ;
-using RA.IDF.StdDrive.DPI ;
-using RA.IDF.StdDrive.DSI ;
+using ZenmeTro;
+using LORLEVEX.Model.Core;
+using LORLEVEX.Model.DSI;
+using LORLEVEX.Model.DSI.ControlIo;
+using LORLEVEX.Model.DSI.DeviceInfo;
+using LORLEVEX.Model.DSI.Diagnostics;
+using LORLEVEX.Model.DSI.DpiExtensions;
+using LORLEVEX.Model.DSI.FileGroups;
+using LORLEVEX.Model.DSI.Faults;
+using LORLEVEX.Model.DSI.Node;
+using LORLEVEX.Model.DSI.Parameters;
+using LORLEVEX.Model.StdDrive;
+using LORLEVEX.Model.StdDrive.ControlIo;
+using LORLEVEX.Model.StdDrive.DeviceInfo;
+using LORLEVEX.Model.StdDrive.Node;
+using LORLEVEX.Model.StdDrive.Parameters;
+using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.Message;
 
 namespace TalroMex
 {
@@ -50,34 +62,34 @@ namespace TalroMex
 	{
     AcquisitionUpdateIDFDsi m_AcqUpdate;
 
-		IDsiDeviceInfo m_devInfo;
+		IDsiDeviceInfoClass m_devInfo;
 
-    IDsiControl m_controlInfo;
-    IDsiCommand m_commandInfo;
-    IDsiReference m_referenceInfo;
-    IDsiDriveNetworkIo m_driveNetworkInfo;
+    IStdDriveControl m_controlInfo;
+    IStdDriveCommandValue m_commandInfo;
+    IStdDriveReferenceItem m_referenceInfo;
+    IStdDriveControlIoClass m_driveNetworkInfo;
 
     internal ControlAcqIdfDsi(
       AcquisitionUpdateIDFDsi acqUpdate, 
-      IDsiDeviceInfo devInfo,
+      IDsiDeviceInfoClass devInfo,
       StatusAcquisition statusAcq)
-      :base(acqUpdate.DeviceAccess, (int)devInfo.Port, statusAcq) // Device Access, Port, StatusAcq
+      :base(acqUpdate.DeviceAccess, (int)devInfo.PortNumber, statusAcq) // Device Access, Port, StatusAcq
     {
 			m_AcqUpdate = acqUpdate;
 			m_devInfo = devInfo;
 
-      m_controlInfo = (m_devInfo.Node as IDsiNode).Control;
-      m_driveNetworkInfo = m_devInfo.Owner.Data_GetValue<IDsiDriveNetworkIo>();
-      m_commandInfo = m_driveNetworkInfo.CommandBits;
+      m_controlInfo = m_devInfo.Node.Control;
+      m_driveNetworkInfo = m_devInfo.Owner.Data.GetValue<IStdDriveControlIoClass>();
+      m_commandInfo = m_driveNetworkInfo.Command;
       m_referenceInfo = m_driveNetworkInfo.Reference;
 
       // Loss of control reported by the node is passed on as a LostControl event for this port.
       m_controlInfo.LostControl += m_controlInfo_LostControl;
 	  }
 
-    void m_controlInfo_LostControl(object sender, ResponseMessage<Node> e)
+    void m_controlInfo_LostControl(object sender, Result e)
     {
-      m_AcqUpdate.FireLostControl(new LostControlEventArgs(this.PortNumber, e.ResultInfo.ErrorMessage.Message));
+      m_AcqUpdate.FireLostControl(new LostControlEventArgs(this.PortNumber, e.Message));
     }
 
     internal void Dispose()
@@ -97,9 +109,14 @@ namespace TalroMex
       statusInfo.StopControlUpdates(); 
 
       // Tell the internal Idf to stop DSI/DPI comms
-      var rm = m_controlInfo.StopControl();
-
-      if (rm.ResultInfo.IsSuccess == false)
+      try
+      {
+        using (var task = new TaskToken())
+        {
+          m_controlInfo.StopControl(task);
+        }
+      }
+      catch
       {
         return -1;
       }
@@ -115,13 +132,24 @@ namespace TalroMex
       statusInfo.StartControlUpdates();
 
       // Tell the internal Idf to start DSI/DPI comms
-      var rm = m_controlInfo.StartControl(new TimeSpan(0, 0, Math.Max(1, DriveControlTimeout / 1000)));
+      bool started = true;
+      try
+      {
+        using (var task = new TaskToken())
+        {
+          m_controlInfo.StartControl(task, new TimeSpan(0, 0, Math.Max(1, DriveControlTimeout / 1000)));
+        }
+      }
+      catch
+      {
+        started = false;
+      }
 
       // The base is called even if starting control failed; the failure is reported only through
       // the return value.
       base.StartControl(ref DriveControlTimeout);
 
-      if (rm.ResultInfo.IsSuccess == false)
+      if (started == false)
       {
         return -1;
       }
@@ -133,19 +161,17 @@ namespace TalroMex
     {
       get
       {
-        int iValue = (int)m_referenceInfo.InternalValue.LastWritten.Value_Data.Value;
+        int iValue = m_referenceInfo.InternalValue.Data.Value.Int32;
         return iValue;
       }
       set
       {
-        // The internal reference is written as its decimal string, and any failure is raised as an
-        // exception, not a return code.
-        var resultInfo = m_referenceInfo.InternalValue.SynchronousWrite(value.ToString(), MessagePriority.Immediate)
-          .ResultInfo;
+        // Any failure is raised as an exception, not a return code.
+        var resultInfo = m_referenceInfo.InternalValue.SynchronousWrite(new Int32Float { Int32 = value });
 
-        if (resultInfo.IsSuccess == false)
+        if (resultInfo.IsSuccess() == false)
         {
-          throw new Exception(resultInfo.ErrorMessage.Message);
+          throw new Exception(resultInfo.Message);
         }
       }
     }
@@ -154,16 +180,20 @@ namespace TalroMex
     {
       get
       {
-        return m_referenceInfo.ScaledValue.LastWritten.Value_String;
+        return m_referenceInfo.ScaledValue.Data.String;
       }
       set
       {
-        var resultInfo = m_referenceInfo.ScaledValue.SynchronousWrite(value, MessagePriority.Immediate)
-          .ResultInfo;
-
-        if (resultInfo.IsSuccess == false)
+        Datum<double> data;
+        var resultInfo = DataExtensions.TryGetData(m_referenceInfo.ScaledValue, value, DateTime.UtcNow, out data);
+        if (resultInfo.IsSuccess())
         {
-          throw new Exception(resultInfo.ErrorMessage.Message);
+          resultInfo = m_referenceInfo.ScaledValue.SynchronousWrite(data.Value);
+        }
+
+        if (resultInfo.IsSuccess() == false)
+        {
+          throw new Exception(resultInfo.Message);
         }
       }
     }
@@ -172,22 +202,26 @@ namespace TalroMex
     {
       get
       {
-        return (int)m_commandInfo.LastWritten.Value_Data;
+        return (int)m_commandInfo.Data.Value;
       }
       set
       {
         // The result of the write is not checked; a failed command write goes unreported.
-        m_commandInfo.SynchronousWrite((DsiNetworkCommands)value, MessagePriority.Send);
+        m_commandInfo.SynchronousWrite((uint)value);
       }
     }
 
     public override int SetLogicCommandAndReference(int nLogicCommand, int nReference)
     {
-      // Reference and logic command go out in one write. The reference is truncated to 16 bits,
-      // and the int command is cast straight to DsiNetworkCommands.
-      var rm = m_referenceInfo.InternalValue.SynchronousWrite(new DsiInternalValue((ushort)nReference, DsiParameterType.UINT16), (DsiNetworkCommands)nLogicCommand, MessagePriority.Send);
+      // Reference and logic command go out in one write of the node's command/reference word,
+      // changing only this port's part. The reference is truncated to 16 bits, and the int
+      // command is cast straight to DsiCommonCommands.
+      var node = m_devInfo.Node;
+      var commandReference = node.CommandReference.Data.Value.SetPortCommand(m_devInfo.PortNumber, (DsiCommonCommands)nLogicCommand)
+                                 .SetPortReference(m_devInfo.PortNumber, (ushort)nReference);
+      var rm = node.CommandReference.SynchronousWrite(commandReference);
 
-      if (rm.ResultInfo.IsSuccess == false)
+      if (rm.IsSuccess() == false)
       {
         return -1;
       }
@@ -197,24 +231,23 @@ namespace TalroMex
 
     public override int SetLogicCommandAndReference(int nLogicCommand, string strReference)
     {
-      KindredData<DsiScaledValue> data;
+      Datum<double> data;
 
       // The text is first parsed with the reference's scaling; text that cannot be parsed returns
       // -1 before anything is sent.
-      var resultInfo = m_referenceInfo.ScaledValue.TryParse(strReference, out data);
-      if (resultInfo.IsSuccess == false)
+      var resultInfo = DataExtensions.TryGetData(m_referenceInfo.ScaledValue, strReference, DateTime.UtcNow, out data);
+      if (resultInfo.IsSuccess() == false)
       {
         return -1;
       }
 
-      var rm = m_referenceInfo.ScaledValue.SynchronousWrite(data.Value_Data, (DsiNetworkCommands)nLogicCommand, MessagePriority.Send);
-
-      if (rm.ResultInfo.IsSuccess == false)
+      Datum<Int32Float> internalData;
+      if (m_referenceInfo.TryConvertScaledToInternal(data, out internalData).IsSuccess() == false)
       {
         return -1;
       }
 
-      return 0;
+      return SetLogicCommandAndReference(nLogicCommand, internalData.Value.Int32);
     }
 
     public override int LogicStatus
@@ -222,7 +255,7 @@ namespace TalroMex
       get
       {
         // Enum to int
-        return (int)m_driveNetworkInfo.StatusBits.LastRead.Value_Data;
+        return (int)m_driveNetworkInfo.Status.Data.Value;
       }
     }
 
@@ -230,7 +263,7 @@ namespace TalroMex
 		{
 			get
 			{
-        return m_devInfo.StatusText.LastRead.Value_Data;
+        return m_devInfo.StatusText.Data.Value;
       }
     }
 
@@ -238,7 +271,7 @@ namespace TalroMex
     {
       get
       {
-        int value = (int)m_driveNetworkInfo.Feedback.InternalValue.LastRead.Value_Data.Value;
+        int value = m_driveNetworkInfo.Feedback.InternalValue.Data.Value.Int32;
         return value;
       }
     }
@@ -247,7 +280,7 @@ namespace TalroMex
     {
       get
       {
-        return m_driveNetworkInfo.Feedback.ScaledValue.LastRead.Value_String;
+        return m_driveNetworkInfo.Feedback.ScaledValue.Data.String;
       }
     }
 

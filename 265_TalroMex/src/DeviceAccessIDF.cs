@@ -3,11 +3,14 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using RA.IDF.BasicObjects ;
-using RA.IDF.DataModel ;
-using RA.IDF.GUI.IBaseUserControl ;
-using RA.IDF.StdDrive.DSI ;
-using RA.IDF.StdDrive.DPI ;
+using ZenmeTro;
+using LORLEVEX.Model.Core;
+using LORLEVEX.Model.DSI.Node;
+using LORLEVEX.Model.DPI.Node;
+using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.Message;
+using RA.IDF.GUI.IBaseUserControl;
+using LORLEVEX.DrivePresentationModels.PresentationModels;
 
 namespace TalroMex
 {
@@ -15,18 +18,18 @@ namespace TalroMex
 	/// Summary description for DeviceAccess.
 	/// </summary>
 	[Serializable]
-  public class DeviceAccessIDF : ZenmeTro.DeviceAccess
+  public abstract class DeviceAccessIDF : ZenmeTro.DeviceAccess
 	{
     public const int RADSDK_SUCCESS = 0;
 
     protected INode m_BaseNode;
-    protected Module m_BaseModule;
+    protected IModule m_BaseModule;
 
     // This is called externally to create a DeviceAccessIDF. This implements a factory method pattern.
-    public static new DeviceAccessIDF CreateInstance(Module idfModule, eClientApp New_eClientApp)
+    public static new DeviceAccessIDF CreateInstance(IModule idfModule, eClientApp New_eClientApp)
     {
-      // Only the RSSOLUTIONS_HOST client is served; any other client, or a null module, gets null.
-      if (null == idfModule || eClientApp.RSSOLUTIONS_HOST != New_eClientApp )
+      // Only the IDF client (the drive data model's host) is served; any other client, or a null module, gets null.
+      if (null == idfModule || eClientApp.IDF != New_eClientApp )
       {
         return null;
       }
@@ -78,9 +81,9 @@ namespace TalroMex
       return null;
     }
 
-    public static new DeviceAccessIDF CreateInstance(Module idfModule, eClientApp New_eClientApp, IUDCHost udcHost)
+    public static new DeviceAccessIDF CreateInstance(IModule idfModule, eClientApp New_eClientApp, IUDCHost udcHost)
     {
-      if (null == idfModule || eClientApp.RSSOLUTIONS_HOST != New_eClientApp)
+      if (null == idfModule || eClientApp.IDF != New_eClientApp)
       {
         return null;
       }
@@ -136,11 +139,25 @@ namespace TalroMex
       return null;
     }
 
-    private static bool IsModuleTypeDSI(Module idfModule, out int version)
+    /// <summary>
+    /// The wizard browser's form: the host application's type stands for the client, number for
+    /// number (UdcHostAppType and eClientApp share their numbering).
+    /// </summary>
+    public static DeviceAccessIDF CreateInstance(IModule idfModule, UdcHostAppType hostApp)
     {
-      ModuleData moduleData3;
-      ModuleData moduleData;
-      ModuleData moduleData2;
+      return CreateInstance(idfModule, (eClientApp)hostApp);
+    }
+
+    public static DeviceAccessIDF CreateInstance(IModule idfModule, UdcHostAppType hostApp, IUDCHost udcHost)
+    {
+      return CreateInstance(idfModule, (eClientApp)hostApp, udcHost);
+    }
+
+    private static bool IsModuleTypeDSI(IModule idfModule, out int version)
+    {
+      IModuleData moduleData3;
+      IModuleData moduleData;
+      IModuleData moduleData2;
       // Checked newest first, so a module holding data keys for several versions is reported as
       // the highest one.
       if (true == idfModule.Data.TryGetValue(new Guid("EBB762EF-35D4-41B2-B11F-92401AF34D83"), out moduleData3))
@@ -162,7 +179,7 @@ namespace TalroMex
       return false;
     }
 
-    private static bool IsModuleTypeDPI(Module idfModule, out int version)
+    private static bool IsModuleTypeDPI(IModule idfModule, out int version)
     {
       try
       {
@@ -178,7 +195,7 @@ namespace TalroMex
       {
       }
 
-      ModuleData moduleData;
+      IModuleData moduleData;
       // Fallback when the check above throws: the presence of this module-data key marks the
       // module as DPI version 1.
       if (true == idfModule.Data.TryGetValue(new Guid("e8bbf14d-f7d3-4bdf-8a80-6099ef6f550b"), out moduleData))
@@ -215,7 +232,7 @@ namespace TalroMex
 		/// </summary>
 		/// <param name="idfModule"></param>
 		/// <param name="New_eClientApp"></param>
-		protected DeviceAccessIDF(Module idfModule, eClientApp New_eClientApp) : base(New_eClientApp) 
+		protected DeviceAccessIDF(IModule idfModule, eClientApp New_eClientApp) : base(New_eClientApp) 
 		{
       m_BaseModule = idfModule;
       // The node is cached from the module, so the module must already be attached to a node when
@@ -251,7 +268,7 @@ namespace TalroMex
     {
       // Numbered-parameter calls are mapped onto ParameterID overloads that always use type
       // A1_INT32. Overloads for other parameter types have to be called directly.
-      return ConvertParameterInternalValueToEngineer(new ParameterID(nPortValue, nParameterNumber, ParameterType.A1_INT32),
+      return ConvertParameterInternalValueToEngineer(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter),
 		  nParameterValue,
 		  out strParameterEngineerValue);
     }
@@ -263,7 +280,7 @@ namespace TalroMex
        out int nParameterValue
      )
     {
-      return ConvertParameterEngineerValueStringToInternal(new ParameterID(nPortValue, nParameterNumber, ParameterType.A1_INT32),
+      return ConvertParameterEngineerValueStringToInternal(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter),
 				strParameterEngineerValue,
 				out nParameterValue);
     }
@@ -275,7 +292,7 @@ namespace TalroMex
       out int nParameterValue
     )
     {
-      return GetParameterValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.A1_INT32),
+      return GetParameterValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter),
 				out nParameterValue);
     }
 
@@ -286,7 +303,7 @@ namespace TalroMex
       int      nParameterValue
     )
     {
-      return SetParameterValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.A1_INT32), nParameterValue);
+      return SetParameterValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), nParameterValue);
     }
 
     public sealed override int GetParameterEngineerValueString(
@@ -295,7 +312,7 @@ namespace TalroMex
       out string strParameterEngineerValue
     )
     {
-      return GetParameterEngineerValueString(new ParameterID(nPortValue, nParameterNumber, ParameterType.A1_INT32),
+      return GetParameterEngineerValueString(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter),
 				out strParameterEngineerValue);
     }
  
@@ -306,7 +323,7 @@ namespace TalroMex
       string   strParameterEngineerValue
     )
     {
-      return SetParameterEngineerValueString(new ParameterID(nPortValue, nParameterNumber, ParameterType.A1_INT32),
+      return SetParameterEngineerValueString(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter),
 					strParameterEngineerValue);
     }
 
@@ -332,7 +349,7 @@ namespace TalroMex
       out string strEnumText
     )
     {
-      return GetEnumText(new ParameterID(nPortValue, nParameterNumber, ParameterType.A1_INT32), nEnumValue, out strEnumText);
+      return GetEnumText(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), nEnumValue, out strEnumText);
     }
 
     public sealed override int GetFileCount(
@@ -340,7 +357,7 @@ namespace TalroMex
       out int nFileCount
     )
     {
-      return GetFileCount(nPortValue, ParameterType.A1_INT32, out nFileCount);
+      return GetFileCount(nPortValue, ParameterType.RealParameter, out nFileCount);
     }
 
     public sealed override int GetFileName(
@@ -349,7 +366,7 @@ namespace TalroMex
       out string strFileName
     )
     {
-      return GetFileName(nPortValue, ParameterType.A1_INT32, nFileNumber, out strFileName);
+      return GetFileName(nPortValue, ParameterType.RealParameter, nFileNumber, out strFileName);
     }
 
     public sealed override int GetFullParameterDescription(
@@ -359,7 +376,7 @@ namespace TalroMex
     )
     {
       return GetFullParameterDescription(new ParameterID(nPortValue, nParameterNumber,
-				ParameterType.A1_INT32), out structFullParameter);
+				ParameterType.RealParameter), out structFullParameter);
     }
 
     public sealed override int GetGroupCount(
@@ -368,7 +385,7 @@ namespace TalroMex
       out int nGroupCount
     )
     {
-      return GetGroupCount(nPortValue, ParameterType.A1_INT32, nFileNumber, out nGroupCount);
+      return GetGroupCount(nPortValue, ParameterType.RealParameter, nFileNumber, out nGroupCount);
     }
 
     public sealed override int GetGroupName(
@@ -378,7 +395,7 @@ namespace TalroMex
       out string strGroupName
     )
     {
-      return GetGroupName(nPortValue, ParameterType.A1_INT32, nFileNumber, nGroupNumber, out strGroupName);
+      return GetGroupName(nPortValue, ParameterType.RealParameter, nFileNumber, nGroupNumber, out strGroupName);
     }
 
     public sealed override int GetLastParameterNumber(
@@ -387,7 +404,7 @@ namespace TalroMex
     )
     {
       ParameterID paramID;
-      int nLastParameterNumber = GetLastParameterNumber(nPortValue, ParameterType.A1_INT32, out paramID);
+      int nLastParameterNumber = GetLastParameterNumber(nPortValue, ParameterType.RealParameter, out paramID);
       // Only the number part of the returned ParameterID is passed out; the return value is the
       // inner call's status code.
       nParameterNumber = paramID.Number;
@@ -420,7 +437,7 @@ namespace TalroMex
        out int nOffsetLink
      )
     {
-      return GetParameterFormulaLinks(new ParameterID(nPortValue, nParameterNumber, ParameterType.A1_INT32),
+      return GetParameterFormulaLinks(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter),
 				out nMultiplierLink,
 				out nDivisorLink,
 				out nBaseLink,
@@ -433,7 +450,7 @@ namespace TalroMex
       out int nLinkValue
     )
     {
-      return GetParameterLinkValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.A1_INT32),
+      return GetParameterLinkValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter),
 				out nLinkValue);
     }
 
@@ -466,7 +483,7 @@ namespace TalroMex
     {
       // Answers from the cached node connection without asking the device, and always reports
       // success.
-      bDeviceIsOnline = m_BaseNode.Connection.IsOnline;
+      bDeviceIsOnline = !m_BaseNode.Connection.IsOffline();
       return 0;
     }
 
@@ -476,7 +493,7 @@ namespace TalroMex
       int      nSinkValue
     )
     {
-      return SetParameterLinkValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.A1_INT32), nSinkValue);
+      return SetParameterLinkValue(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), nSinkValue);
      }
 
     public override bool FastOfflineLaunch

@@ -5,15 +5,35 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using RA.IDF.BasicObjects;
-using RA.IDF.Comm.Message;
-using RA.IDF.DataModel;
-using RA.IDF.GUI.ParameterEditor.DsiParameterEditor;
-using RA.IDF.StdDrive;
-using RA.IDF.StdDrive.DSI;
-using RA.Utilities;
-
+using System.Windows.Interop;
+using LORLEVEX.Framework;
+using LORLEVEX.Framework.Interfaces;
+using LORLEVEX.Framework.UI;
+using LORLEVEX.Model.DSI.DeviceLanguage;
+using LORLEVEX.ParameterComponents.DeviceObjects.Parameter;
+using LORLEVEX.ParameterComponents.View;
+using LORLEVEX.ParameterComponents.ViewModel;
+using LORLEVEX.Utilities.WPF;
+using LORLEVEX.DrvApi;
 using ZenmeTro;
+using LORLEVEX.Model.Core;
+using LORLEVEX.Model.DSI;
+using LORLEVEX.Model.DSI.ControlIo;
+using LORLEVEX.Model.DSI.DeviceInfo;
+using LORLEVEX.Model.DSI.Diagnostics;
+using LORLEVEX.Model.DSI.DpiExtensions;
+using LORLEVEX.Model.DSI.FileGroups;
+using LORLEVEX.Model.DSI.Faults;
+using LORLEVEX.Model.DSI.Node;
+using LORLEVEX.Model.DSI.Parameters;
+using LORLEVEX.Model.StdDrive;
+using LORLEVEX.Model.StdDrive.ControlIo;
+using LORLEVEX.Model.StdDrive.DeviceInfo;
+using LORLEVEX.Model.StdDrive.Node;
+using LORLEVEX.Model.StdDrive.Parameters;
+using LORLEVEX.Utilities;
+using RA.Utilities;
+using LORLEVEX.Utilities.Message;
 
 namespace TalroMex {
     /// <summary>
@@ -23,14 +43,14 @@ namespace TalroMex {
     /// </summary>
     public class DeviceAccessIDFDsi : DeviceAccessIDF{
 
-        protected IDsiNode              m_DsiNode;
+        protected internal IDsiNode     m_DsiNode;
 
-        internal SortedList<byte, Module>            m_PortModule;
-        internal SortedList<int, IDsiDeviceInfo>     m_PortDeviceInfo;
-        internal SortedList<int, IDsiDpiExtensions>  m_PortDpiExtensions;
-        internal SortedList<int, IDsiParameters>     m_PortParameters;
-        internal SortedList<int, IDsiDiagnostics>    m_PortDiagnostics;
-        internal SortedList<int, IDsiDriveNetworkIo> m_PortNetworkIo;
+        internal IReadOnlyDictionary<byte, IDsiModule> m_PortModule;
+        internal SortedList<int, IDsiDeviceInfoClass>     m_PortDeviceInfo;
+        internal SortedList<int, IDsiDpiExtensionsClass>  m_PortDpiExtensions;
+        internal SortedList<int, IDsiParametersClass>     m_PortParameters;
+        internal SortedList<int, IDsiDiagnosticsClass>    m_PortDiagnostics;
+        internal SortedList<int, IDsiControlIoClass> m_PortNetworkIo;
 
         protected List<IRAAcquisitionUpdate>         m_UpdateClasses        = new List<IRAAcquisitionUpdate>();
 
@@ -38,7 +58,7 @@ namespace TalroMex {
         /// Throws when the base node is not a DSI node, so every instance holds a non-null
         /// m_DsiNode and no other method checks it again.
         /// </summary>
-        public DeviceAccessIDFDsi(Module module, eClientApp clientApp)
+        public DeviceAccessIDFDsi(IModule module, eClientApp clientApp)
             : base(module, clientApp){
             m_DsiNode = m_BaseNode as IDsiNode;
             if(m_DsiNode == null) {
@@ -46,37 +66,37 @@ namespace TalroMex {
             }
             // A copy of the node's port-to-module map is taken here. Ports added to the node later
             // are not seen until a new instance is built, for example through Clone.
-            m_PortModule = new SortedList<byte, Module>(m_DsiNode.Ports);
+            m_PortModule = m_DsiNode.Ports;
 
-            m_PortDeviceInfo = new SortedList<int, IDsiDeviceInfo>();
-            m_PortDpiExtensions = new SortedList<int, IDsiDpiExtensions>();
-            m_PortParameters = new SortedList<int, IDsiParameters>();
-            m_PortDiagnostics = new SortedList<int, IDsiDiagnostics>();
-            m_PortNetworkIo = new SortedList<int, IDsiDriveNetworkIo>();
+            m_PortDeviceInfo = new SortedList<int, IDsiDeviceInfoClass>();
+            m_PortDpiExtensions = new SortedList<int, IDsiDpiExtensionsClass>();
+            m_PortParameters = new SortedList<int, IDsiParametersClass>();
+            m_PortDiagnostics = new SortedList<int, IDsiDiagnosticsClass>();
+            m_PortNetworkIo = new SortedList<int, IDsiControlIoClass>();
 
-            IDsiDeviceInfo deviceInfo;
-            IDsiDpiExtensions dpiExtensions;
-            IDsiParameters parameters;
-            IDsiDiagnostics diagnostics;
-            IDsiDriveNetworkIo networkIo;
+            IDsiDeviceInfoClass deviceInfo;
+            IDsiDpiExtensionsClass dpiExtensions;
+            IDsiParametersClass parameters;
+            IDsiDiagnosticsClass diagnostics;
+            IDsiControlIoClass networkIo;
 
             // A module that lacks a service just adds nothing to that service's list. Ports are
             // unique keys, so Add cannot meet a duplicate.
-            foreach(KeyValuePair<byte, Module> kvp in m_PortModule) {
+            foreach(KeyValuePair<byte, IDsiModule> kvp in m_PortModule) {
 
-                if(kvp.Value.Data_TryGetValue(out deviceInfo)) {
+                if(kvp.Value.Data.TryGetValue(out deviceInfo)) {
                     m_PortDeviceInfo.Add(kvp.Key, deviceInfo);
                 }
-                if(kvp.Value.Data_TryGetValue(out dpiExtensions)) {
+                if(kvp.Value.Data.TryGetValue(out dpiExtensions)) {
                     m_PortDpiExtensions.Add(kvp.Key, dpiExtensions);
                 }
-                if(kvp.Value.Data_TryGetValue(out parameters)) {
+                if(kvp.Value.Data.TryGetValue(out parameters)) {
                     m_PortParameters.Add(kvp.Key, parameters);
                 }
-                if(kvp.Value.Data_TryGetValue(out diagnostics)) {
+                if(kvp.Value.Data.TryGetValue(out diagnostics)) {
                     m_PortDiagnostics.Add(kvp.Key, diagnostics);
                 }
-                if(kvp.Value.Data_TryGetValue(out networkIo)) {
+                if(kvp.Value.Data.TryGetValue(out networkIo)) {
                     m_PortNetworkIo.Add(kvp.Key, networkIo);
                 }
             }
@@ -85,276 +105,276 @@ namespace TalroMex {
         /// Returns -1 when the node reports a negative port for the base module. The out value
         /// still holds that negative port.
         /// </summary>
-        public override int GetPortValue(out int InitializePortValue) {
-            InitializePortValue = m_DsiNode.GetPort(m_BaseModule);
-            if(InitializePortValue < 0) { return -1; }
-            return 0;
-        }
-        public override int GetParameterValue(ParameterID pid, out int nParameterValue) {
-            nParameterValue = 0;
+        public override int GetPortValue(out int InitializePortValue) { 
+			byte? port = m_DsiNode.GetPort(m_BaseModule); 
+			if (port.HasValue) 
+				InitializePortValue = port.Value; 
+			else 
+				InitializePortValue = -1; 
 
-            IDsiParameterItem parameter;
-            if(!GetParDiag(pid, out parameter)) { return -1; }
-            ResponseMessage<KindredData<DsiInternalValue>> response = parameter.InternalValue.SynchronousRead();
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            nParameterValue = response.ResponseData.Value_Data.Value;
-            return 0;
-        }
+			if (InitializePortValue < 0) 
+				return -1; 
+			return 0; 
+		}
+        public override int GetParameterValue(ParameterID pid, out int nParameterValue) { 
+			nParameterValue = default(int); 
+			IDsiParameterItem parameter; 
+			if (!GetParDiag(pid, out parameter)) 
+				return -1; 
+			var result = parameter.InternalValue.SynchronousRead(); 
+			if (!result.Result.IsSuccess()) 
+			{ 
+				m_strLastError = result.Result.Message; 
+				return -1; 
+			} 
+			nParameterValue = result.Data.Value.Value; 
+			return 0; 
+		}
 
-        public override int SetParameterValue(ParameterID pid, int nParameterValue) {
-            IDsiParameterItem parameter;
-            if(!GetParDiag(pid, out parameter)) { return -1; }
-
-            // The value is cast to ushort, so only the low 16 bits go to the drive. For example -1
-            // is sent as 65535 and 70000 is sent as 4464.
-            ResponseMessage<KindredData<DsiInternalValue>> response = parameter.InternalValue.SynchronousWrite(new DsiInternalValue((ushort)nParameterValue, parameter.Descriptor.ParameterType));
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            return 0;
-        }
-        public override int GetParameterEngineerValueString(ParameterID pid, out string strParameterEngineerValue) {
-            strParameterEngineerValue = string.Empty;
-
-            IDsiParameterItem parameter;
-            if(!GetParDiag(pid, out parameter)) { return -1; }
-            ResponseMessage<KindredData<DsiScaledValue>> response = parameter.ScaledValue.SynchronousRead();
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            // For Integer and Word parameters every space is removed from the scaled string, so a
-            // string like "1 500" reaches callers as "1500". Other types pass through unchanged.
-            switch(parameter.Descriptor.ParameterType) {
-                case DsiParameterType.Integer:
-                case DsiParameterType.Word:
-                    strParameterEngineerValue = response.ResponseData.Value_String.Replace(" ", string.Empty);
-                    break;
-                default:
-                    strParameterEngineerValue = response.ResponseData.Value_String;
-                    break;
-            }
-            return 0;
-        }
-        public override int SetParameterEngineerValueString(ParameterID pid, string strParameterEngineerValue) {
-            IDsiParameterItem parameter;
-            if(!GetParDiag(pid, out parameter)) { return -1; }
-
-            ResponseMessage response = parameter.ScaledValue.SynchronousWrite(strParameterEngineerValue);
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            return 0;
-        }
-        public override int ConvertParameterInternalValueToEngineer(ParameterID pid, int nParameterValue, out string strParameterEngineerValue) {
-            strParameterEngineerValue = string.Empty;
-
-            IDsiParameterItem parameter;
-            if(!GetParDiag(pid, out parameter)) { return -1; }
-
-            // Same 16-bit truncation as in SetParameterValue. The value is wrapped with the
-            // current time only because the conversion expects full kindred data.
-            DsiInternalValue parameterValue = new DsiInternalValue((ushort)nParameterValue, parameter.Descriptor.ParameterType);
-            KindredData<DsiInternalValue> fullData = parameter.GetFullInternalData(parameterValue, DateTime.UtcNow);
-
-            KindredData<DsiScaledValue> scaledData;
-
-            ResultInfo resultInfo = parameter.TryConvertInternalToScaled(fullData, out scaledData);
-            if(!resultInfo.IsSuccess) {
-                m_strLastError = resultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            switch(parameter.Descriptor.ParameterType) {
-                case DsiParameterType.Integer:
-                case DsiParameterType.Word:
-                    strParameterEngineerValue = scaledData.Value_String.Replace(" ", string.Empty);
-                    break;
-                default:
-                    strParameterEngineerValue = scaledData.Value_String;
-                    break;
-            }
-            return 0;
-        }
-        public override int ConvertParameterEngineerValueStringToInternal(ParameterID pid, string strParameterEngineerValue, out int nParameterValue) {
-            nParameterValue = 0;
-
-            IDsiParameterItem parameter;
-            if(!GetParDiag(pid, out parameter)) { return -1; }
-
-            KindredData<DsiScaledValue> scaledData;
-            ResultInfo resultInfo = parameter.ScaledValue.TryParse(strParameterEngineerValue, out scaledData);
-            if(!resultInfo.IsSuccess) {
-                m_strLastError = resultInfo.ErrorMessage.Message;
-                return -1;
-            }
-
-            KindredData<DsiInternalValue> internalData;
-            resultInfo = parameter.TryConvertScaledToInternal(scaledData, out internalData);
-            // Failure is judged by the converted data being null, not by resultInfo.IsSuccess. A
-            // result that reports an error but still yields a value is treated as success.
-            if(internalData == null || internalData.Value_Data == null) {
-                m_strLastError = resultInfo.ErrorMessage.Message;
-                return -1;
-            }
-
-            nParameterValue = internalData.Value_Data.Value;
-            return 0;
-        }
+        public override int SetParameterValue(ParameterID pid, int nParameterValue) { 
+			IDsiParameterItem parameter; 
+			if (!GetParDiag(pid, out parameter)) 
+				return -1; 
+			// The internal value is truncated to 16 bits before writing. For example, 70000
+			// becomes 4464, and -1 becomes 65535.
+			var result = parameter.InternalValue.SynchronousWrite(new DsiInternalValue((ushort)nParameterValue, parameter.Descriptor.Data.Value.ParameterType)); 
+			if (!result.IsSuccess()) 
+			{ 
+				m_strLastError = result.Message; 
+				return -1; 
+			} 
+			return 0; 
+		}
+        public override int GetParameterEngineerValueString(ParameterID pid, out string strParameterEngineerValue) { 
+			strParameterEngineerValue = string.Empty; 
+			IDsiParameterItem parameter; 
+			if (!GetParDiag(pid, out parameter)) 
+				return -1; 
+			var result = parameter.ScaledValue.SynchronousRead(); 
+			if (!result.Result.IsSuccess()) 
+			{ 
+				m_strLastError = result.Result.Message; 
+				return -1; 
+			} 
+			switch (parameter.Descriptor.Data.Value.ParameterType) 
+			{ 
+				case DsiParameterType.ValueEnum: 
+				case DsiParameterType.Boolean: 
+					// Spaces are removed from Enum and Float text only, so "12.5 Hz" is returned
+					// as "12.5Hz". Other types keep their text exactly as read.
+					strParameterEngineerValue = result.Data.String.Replace(" ", string.Empty); 
+					break; 
+				default: 
+					strParameterEngineerValue = result.Data.String; 
+					break; 
+			} 
+			return 0; 
+		}
+        public override int SetParameterEngineerValueString(ParameterID pid, string strParameterEngineerValue) { 
+			IDsiParameterItem parameter; 
+			if (!GetParDiag(pid, out parameter)) 
+				return -1; 
+			// The text is parsed and checked against the parameter first, and the write happens
+			// only if parsing succeeds.
+			var result = DataExtensions.TryGetData(parameter.ScaledValue, strParameterEngineerValue, DateTime.UtcNow, out var val); 
+			if (!result.IsSuccess()) 
+			{ 
+				m_strLastError = result.Message; 
+				return -1; 
+			} 
+			result = parameter.ScaledValue.SynchronousWrite(val.Value); 
+			if (!result.IsSuccess()) 
+			{ 
+				m_strLastError = result.Message; 
+				return -1; 
+			} 
+			return 0; 
+		}
+        public override int ConvertParameterInternalValueToEngineer(ParameterID pid, int nParameterValue, out string strParameterEngineerValue) { 
+			strParameterEngineerValue = string.Empty; 
+			IDsiParameterItem parameter; 
+			if (!GetParDiag(pid, out parameter)) 
+				return -1; 
+			// As on write, only the low 16 bits of the caller's value are used.
+			var internalValue = new DsiInternalValue((ushort)nParameterValue, parameter.Descriptor.Data.Value.ParameterType); 
+			var fullInternal = parameter.GetFullInternalData(internalValue, false, DateTime.UtcNow); 
+			var scaledValue = parameter.ConvertInternalToScaled(fullInternal, false); 
+			switch (parameter.Descriptor.Data.Value.ParameterType) 
+			{ 
+				case DsiParameterType.ValueEnum: 
+				case DsiParameterType.Boolean: 
+					// This uses the same space stripping as GetParameterEngineerValueString, so
+					// the converted text matches the read text.
+					strParameterEngineerValue = scaledValue.String.Replace(" ", string.Empty); 
+					break; 
+				default: 
+					strParameterEngineerValue = scaledValue.String; 
+					break; 
+			} 
+			return 0; 
+		}
+        public override int ConvertParameterEngineerValueStringToInternal(ParameterID pid, string strParameterEngineerValue, out int nParameterValue) { 
+			nParameterValue = 0; 
+			IDsiParameterItem parameter; 
+			if (!GetParDiag(pid, out parameter)) 
+				return -1; 
+			var result = parameter.TryParseScaled(strParameterEngineerValue, DateTime.UtcNow, out var scaledValue); 
+			if (!result.IsSuccess()) 
+			{ 
+				m_strLastError = result.Message; 
+				return -1; 
+			} 
+			result = parameter.TryConvertScaledToInternal(scaledValue, false, out var val); 
+			// Success is judged by whether a value came back, not by the result code. When the
+			// value is null, the result message becomes the error text.
+			if (val == null || val.Value == null) 
+			{ 
+				m_strLastError = result.Message; 
+				return -1; 
+			} 
+			nParameterValue = val.Value.Value; 
+			return 0; 
+		}
         /// <summary>
         /// Service 0 means SetAttributeSingle and any other value means GetAttributeSingle. Only
         /// the first nDataSize bytes of DataArray are sent. When nDataSize is 0 or less, nothing is
         /// sent and DataArray may be null.
         /// </summary>
-        public override int SendGeneric(int nPortValue, bool bPortIsVirtual, int nService, int nClass, int nInstance, int nAttribute, ref byte[] DataArray, ref int nDataSize) {
+        public override int SendGeneric(int nPortValue, bool bPortIsVirtual, int nService, int nClass, int nInstance, int nAttribute, ref byte[] DataArray, ref int nDataSize) { 
+			List<byte> data = new List<byte>(); 
+			// The payload is cut to nDataSize bytes. If nDataSize is larger than the array, the
+			// whole array is sent. If it is zero or negative, nothing is sent.
+			if (nDataSize > 0) 
+			{ 
+				data.AddRange(DataArray); 
+				if (nDataSize < data.Count) 
+					data.RemoveRange(nDataSize, data.Count - nDataSize); 
+			} 
 
-            List<byte> data = new List<byte>();
-            if(nDataSize > 0) {
-                data.AddRange(DataArray);
-                if(nDataSize < data.Count) {
-                    // Trims the payload when the caller's array is longer than nDataSize. For
-                    // example, with a 10-byte array and nDataSize 4, bytes 4 to 9 are dropped.
-                    data.RemoveRange(nDataSize, data.Count - nDataSize);
-                }
-            }
-
-            DpiMessage msg = new DpiMessage {
-                Priority = MessagePriority.InterruptActionResponse,
-                Path = DpiMessage.GetDpiPathSegment(bPortIsVirtual ? PathSegmentType.VirtualPort : PathSegmentType.Port, true, (byte)nPortValue),
-                ServiceType = nService == 0 ? DpiService.SetAttributeSingle : DpiService.GetAttributeSingle,
-                ClassNumber = (byte)nClass,
-                InstanceNumber = (ushort)nInstance,
-                AttributeNumber = (byte)nAttribute,
-                ServiceData = data.ToArray()
-            };
-
-            OnlineResponseMessage response = m_DsiNode.SendGeneric(msg);
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            int index = 0;
-            // Steps past the base DPI header in the reply. Afterwards index points at the first
-            // payload byte.
-            ResultInfo resultI = DpiMessage.InterpretBaseDpi(response, -1, ref index);
-            if(!resultI.IsSuccess) {
-                m_strLastError = resultI.ErrorMessage.Message;
-                return -1;
-            }
-            // On success both ref arguments are replaced: DataArray becomes a new array holding
-            // only the payload and nDataSize is its length. For example, a 12-byte reply with a
-            // 4-byte header gives nDataSize 8.
-            nDataSize = response.ResponseData.Length - index;
-            DataArray = new byte[nDataSize];
-            int dataCount = 0;
-            for(int i = index; i < response.ResponseData.Length; ++i) {
-                DataArray[dataCount] = response.ResponseData[i];
-                ++dataCount;
-            }
-            return 0;
-        }
+			DpiMessage message = new DpiMessage() 
+			{ 
+				Path = DpiParsing.GetMessagePath((byte)nPortValue, bPortIsVirtual), 
+				ServiceType = (nService == 0) ? DpiService.DpiGet : DpiService.DpiSet, 
+				Priority = MessagePriority.Low, 
+				ClassNumber = (byte)nClass, 
+				InstanceNumber = (ushort)nInstance, 
+				AttributeNumber = (byte)nAttribute, 
+				ServiceData = data.ToArray() 
+			}; 
+			var result2 = m_DsiNode.SendGeneric(message); 
+			if (!result2.Result.IsSuccess()) 
+			{ 
+				m_strLastError = result2.Result.Message; 
+				return -1; 
+			} 
+			// offsetAfter is advanced past the DPI response header, and only the bytes after it
+			// are returned. For example, a 10-byte reply with a 4-byte header returns 6 bytes, and
+			// nDataSize is overwritten with 6.
+			int offsetAfter = 0; 
+			var result = DpiParsing.InterpretBaseDpi(result2, ref offsetAfter); 
+			if (!result.IsSuccess()) 
+			{ 
+				m_strLastError = result.Message; 
+				return -1; 
+			} 
+			// On success DataArray is replaced with a new array and no longer refers to the
+			// caller's buffer.
+			nDataSize = result2.Data.Length - offsetAfter; 
+			DataArray = new byte[nDataSize]; 
+			int k = 0; 
+			for (int i = offsetAfter; i < result2.Data.Length; i++) 
+			{ 
+				DataArray[k] = result2.Data[i]; 
+				k++; 
+			} 
+			return 0; 
+		}
         /// <summary>
         /// Virtual ports have no support bits and return -1. A failed support-bit read returns -1
         /// without setting m_strLastError.
         /// </summary>
-        public override int GetPortDeviceSupportBits(int nPortValue, bool bVirtual, out ProductOptionSupportBits supportBits) {
-
-            supportBits = default(ProductOptionSupportBits);
-
-            if(bVirtual) {
-                return -1;
-            }
-
-            IDsiDeviceInfo deviceInfo;
-            if(!GetDeviceInfo(nPortValue, out deviceInfo)) { return -1; }
-
-            DsiId id = deviceInfo.Owner.ModuleID as DsiId;
-            if(id == null) {
-                return -1;
-            }
-
-            DsiSupportBits productOptions;
-            ResponseMessage<KindredData<DsiSupportBits>> response = deviceInfo.SupportBits.OpeningRead();
-            if(!response.ResultInfo.IsSuccess) {
-                return -1;
-            }
-            productOptions = response.ResponseData.Value_Data;
-
-            // Only diagnostics, flash, boot mode, reset and routers come from the device's bits.
-            // Fault data and groups are always reported as supported, and every other flag is
-            // fixed false.
-            supportBits = new ProductOptionSupportBits {
-                AlarmClassSupported = false,
-                AlarmDataSupported = false,
-                ApplicationSetClassSupported = false,
-                BitEnumClassSupported = false,
-                CommonLogicStatusRedefSupported = false,
-                ConfigurationClassSupported = false,
-                CustomDeviceFunctionSupported = false,
-                DeviceIsPeripheral = id.FamilyCode == 0 || id.FamilyCode == 255,
-                DeviceSerialNumberSupported = false,
-                DiagnosticClassSupported = EnumHelper.IsBitSetUInt16(productOptions, DsiSupportBits.Diagnostics),
-                DPI_FunctionKeySupported = false,
-                DPI_LED_StatusSupported = false,
-                DPI_LimitsSupported = false,
-                EnumClassSupported = false,
-                ExtendedOptionBitsSupported = false,
-                FamilyCodeListSupported = false,
-                FaultDataSupported = true,
-                FlashClassSupported = EnumHelper.IsBitSetUInt16(productOptions, DsiSupportBits.Flash),
-                FlashObjectSupportsStatus = false,
-                FW_UUID_Supported = false,
-                GroupClassSupported = true,
-                HelpTextClassSupported = false,
-                InBootMode = EnumHelper.IsBitSetUInt16(productOptions, DsiSupportBits.Bootloader),
-                LanguageCodeListSupported = false,
-                LinkTableSupported = false,
-                LoBit27_DPI_Bit27 = false,
-                LongHelpTextSupported = false,
-                MFG_DataClassSupported = false,
-                MultipleUserSetsSupported = false,
-                MV_StartupSelectionSupported = false,
-                MV_StartupUsesConditionals = false,
-                MVStartupClassSupported = false,
-                NVS_CommandSelectSupported = false,
-                NVS_RecallRequired = false,
-                NVS_SaveRequired = false,
-                OnlyAlarmInst1Supported = false,
-                OnlyFaultInst1Supported = false,
-                ParameterAccess_PW_Supported = false,
-                ParameterAliasSupported = false,
-                ParameterErrorClassSupported = false,
-                ParameterMax_PW_ValSupported = false,
-                PasswordClassSupported = false,
-                PeripheralCtrlSourceSelParam = false,
-                PeripheralRefFdbkSupported = false,
-                ProcessDisplayBarGraphSupported = false,
-                ProcessDisplayClassSupported = false,
-                RealTimeClockSupported = false,
-                ResetCommandSupported = EnumHelper.IsBitSetUInt16(productOptions, DsiSupportBits.ResetSupported),
-                RouterClassSupported = EnumHelper.IsBitSetUInt16(productOptions, DsiSupportBits.Routers),
-                SelectionObjectClassSupported = false,
-                SmartListFunctionSupported = false,
-                SpeedProfileClassSupported = false,
-                StartupClassSupported = false,
-                StatusListFunctionSupported = false,
-                TechSupportTextSupported = false,
-                TimeClassSupported = false,
-                TrendClassSupported = false,
-                UserSetAccessSupported = false,
-                UserSetTextFunctionSupported = false,
-                WritableStatusListSupported = false,
-                WriteLongHelpTextSupported = false,
-                WriteSmartListFunctionSupported = false,
-                WriteTrendFileSupported = false,
-                XferBetweenUserSetsSupported = false
-            };
-            return 0;
-        }
+        public override int GetPortDeviceSupportBits(int nPortValue, bool bVirtual, out ProductOptionSupportBits supportBits) { 
+			supportBits = new ProductOptionSupportBits(); 
+			if (bVirtual) 
+				return -1; 
+			IDsiDeviceInfoClass di; 
+			if (!GetDeviceInfo(nPortValue, out di)) 
+				return -1; 
+			// Support bits are only reported for modules whose id is a DsiId; any other id returns
+			// -1.
+			DsiId dsiId = di.Owner.ModuleId as DsiId; 
+			if (dsiId == null) 
+				return -1; 
+			DsiSupportBits modes = di.SupportBits.Data.Value; 
+			supportBits = new ProductOptionSupportBits() 
+			{ 
+				AlarmClassSupported = false, 
+				AlarmDataSupported = false, 
+				ApplicationSetClassSupported = false, 
+				BitEnumClassSupported = false, 
+				CommonLogicStatusRedefSupported = false, 
+				ConfigurationClassSupported = false, 
+				CustomDeviceFunctionSupported = false, 
+				DeviceIsPeripheral = dsiId.FamilyCode == 0 || dsiId.FamilyCode == 255, 
+				DeviceSerialNumberSupported = false, 
+				DiagnosticClassSupported = modes.HasFlag(DsiSupportBits.Diagnostics), 
+				DPI_FunctionKeySupported = false, 
+				DPI_LED_StatusSupported = false, 
+				DPI_LimitsSupported = false, 
+				EnumClassSupported = false, 
+				ExtendedOptionBitsSupported = false, 
+				FamilyCodeListSupported = false, 
+				FaultDataSupported = true, 
+				FlashClassSupported = modes.HasFlag(DsiSupportBits.Flash), 
+				FlashObjectSupportsStatus = false, 
+				FW_UUID_Supported = false, 
+				GroupClassSupported = true, 
+				HelpTextClassSupported = false, 
+				InBootMode = modes.HasFlag(DsiSupportBits.BootMode), 
+				LanguageCodeListSupported = false, 
+				LinkTableSupported = false, 
+				LoBit27_DPI_Bit27 = false, 
+				LongHelpTextSupported = false, 
+				MFG_DataClassSupported = false, 
+				MultipleUserSetsSupported = false, 
+				MV_StartupSelectionSupported = false, 
+				MV_StartupUsesConditionals = false, 
+				MVStartupClassSupported = false, 
+				NVS_CommandSelectSupported = false, 
+				NVS_RecallRequired = false, 
+				NVS_SaveRequired = false, 
+				OnlyAlarmInst1Supported = false, 
+				OnlyFaultInst1Supported = false, 
+				ParameterAccess_PW_Supported = false, 
+				ParameterAliasSupported = false, 
+				ParameterErrorClassSupported = false, 
+				ParameterMax_PW_ValSupported = false, 
+				PasswordClassSupported = false, 
+				PeripheralCtrlSourceSelParam = false, 
+				PeripheralRefFdbkSupported = false, 
+				ProcessDisplayBarGraphSupported = false, 
+				ProcessDisplayClassSupported = false, 
+				RealTimeClockSupported = false, 
+				ResetCommandSupported = modes.HasFlag(DsiSupportBits.Reset), 
+				RouterClassSupported = modes.HasFlag(DsiSupportBits.Routing), 
+				SelectionObjectClassSupported = false, 
+				SmartListFunctionSupported = false, 
+				SpeedProfileClassSupported = false, 
+				StartupClassSupported = false, 
+				StatusListFunctionSupported = false, 
+				TechSupportTextSupported = false, 
+				TimeClassSupported = false, 
+				TrendClassSupported = false, 
+				UserSetAccessSupported = false, 
+				UserSetTextFunctionSupported = false, 
+				WritableStatusListSupported = false, 
+				WriteLongHelpTextSupported = false, 
+				WriteSmartListFunctionSupported = false, 
+				WriteTrendFileSupported = false, 
+				XferBetweenUserSetsSupported = false, 
+			}; 
+			return 0; 
+		}
         /// <summary>
         /// Only checks that the port is real and has device info. The extended bits are always left
         /// at their default.
@@ -366,7 +386,7 @@ namespace TalroMex {
                 return -1;
             }
 
-            IDsiDeviceInfo deviceInfo;
+            IDsiDeviceInfoClass deviceInfo;
             if(!GetDeviceInfo(nPortValue, out deviceInfo)) { return -1; }
 
             return 0;
@@ -374,164 +394,165 @@ namespace TalroMex {
         public override DeviceAccess Clone() {
             return new DeviceAccessIDFDsi(m_BaseModule, ClientAppType);
         }
-        public override int ClearDeviceFaultOrEvent(int nPortValue) {
-            IDsiFaults faults;
-            if(!GetFaults(nPortValue, out faults)) { return -1; }
-            ResponseMessage response = faults.FaultService.SynchronousWrite(DsiFaultService.ClearFault);
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-            }
-            // Success depends only on the write's result. The error text is stored just before
-            // this, so m_strLastError is set whenever -1 comes from a failed write.
-            if(!response.ResultInfo.IsSuccess) { return -1; }
-            return 0;
-        }
-        public override int ClearDeviceFaultOrEventQueue(int nPortValue) {
-            IDsiFaults faults;
-            if(!GetFaults(nPortValue, out faults)) { return -1; }
-            ResponseMessage response = faults.FaultService.SynchronousWrite(DsiFaultService.ClearEventQueue);
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-            }
-            if(!response.ResultInfo.IsSuccess) { return -1; }
-            return 0;
-        }
-        public override int GetBrandCode(int nPortValue, out int nBrandCode) {
-            nBrandCode = 0;
-
-            Module module;
-            if(!GetModule(nPortValue, out module)) { return -1; }
-
-            DsiId id = module.ModuleID as DsiId;
-            if(id == null) {
-                return -1;
-            }
-
-            nBrandCode = (int)id.BrandCode;
-            return 0;
-        }
-        public override int GetConfigCode(int nPortValue, out int nConfigCode) {
-            nConfigCode = 0;
-
-            Module module;
-            if(!GetModule(nPortValue, out module)) { return -1; }
-
-            DsiId id = module.ModuleID as DsiId;
-            if(id == null) {
-                return -1;
-            }
-
-            nConfigCode = (int)id.ConfigCode;
-            return 0;
-        }
-        public override int GetConnectedPortValue(out int nConnectedPortValue) {
-            nConnectedPortValue = m_DsiNode.GetPort(m_DsiNode.ConnectedModule);
-            return 0;
-        }
-        public override int GetCustomCode(int nPortValue, out int nCustomCode) {
-            nCustomCode = 0;
-
-            Module module;
-            if(!GetModule(nPortValue, out module)) { return -1; }
-
-            DsiId id = module.ModuleID as DsiId;
-            if(id == null) {
-                return -1;
-            }
-
-            nCustomCode = (int)id.CustomCode;
-            return 0;
-        }
+        public override int ClearDeviceFaultOrEvent(int nPortValue) { 
+			IDsiFaultsClass faults; 
+			if (!GetFaults(nPortValue, out faults)) 
+				return -1; 
+			var result = faults.ClearFaults.SynchronousWrite(true); 
+			if (!result.IsSuccess()) 
+				m_strLastError = result.Message; 
+			if (!result.IsSuccess()) 
+				return -1; 
+			return 0; 
+		}
+        public override int ClearDeviceFaultOrEventQueue(int nPortValue) { 
+			IDsiFaultsClass faults; 
+			if (!GetFaults(nPortValue, out faults)) 
+				return -1; 
+			var result = faults.ClearFaultQueue.SynchronousWrite(true); 
+			if (!result.IsSuccess()) 
+				m_strLastError = result.Message; 
+			if (!result.IsSuccess()) 
+				return -1; 
+			return 0; 
+		}
+        public override int GetBrandCode(int nPortValue, out int nBrandCode) { 
+			nBrandCode = default(int); 
+			IDsiModule module; 
+			if (!GetModule(nPortValue, out module)) 
+				return -1; 
+			var dsiId = module.ModuleId as DraroVioId; 
+			if (dsiId == null) 
+				return -1; 
+			nBrandCode = (int)dsiId.BrandCode; 
+			return 0; 
+		}
+        public override int GetConfigCode(int nPortValue, out int nConfigCode) { 
+			nConfigCode = default(int); 
+			IDsiModule module; 
+			if (!GetModule(nPortValue, out module)) 
+				return -1; 
+			var dsiId = module.ModuleId as DraroVioId; 
+			if (dsiId == null) 
+				return -1; 
+			nConfigCode = dsiId.ConfigCode; 
+			return 0; 
+		}
+        public override int GetConnectedPortValue(out int nConnectedPortValue) { 
+			var port = m_DsiNode.GetPort(m_DsiNode.ConnectedModule); 
+			if (port.HasValue) 
+				nConnectedPortValue = port.Value; 
+			else 
+				nConnectedPortValue = -1; 
+			// Always returns 0; the out value is -1 when the connected module has no port.
+			return 0; 
+		}
+        public override int GetCustomCode(int nPortValue, out int nCustomCode) { 
+			nCustomCode = default(int); 
+			IDsiModule module; 
+			if (!GetModule(nPortValue, out module)) 
+				return -1; 
+			var dsiId = module.ModuleId as DraroVioId; 
+			if (dsiId == null) 
+				return -1; 
+			nCustomCode = dsiId.CustomCode; 
+			return 0; 
+		}
         /// <summary>
         /// Only checks that the port exists. nCustomRev is always 0.
         /// </summary>
         public override int GetCustomRev(int nPortValue, out int nCustomRev) {
             nCustomRev = 0;
-            Module module;
+            IDsiModule module;
             if(!GetModule(nPortValue, out module)) { return -1; }
             return 0;
         }
-        public override int GetDescriptorAttributes(int nPortValue, int nParameterNumber, out structParameterDescriptorAttributes DescriptorAttributes) {
-            DescriptorAttributes = default(structParameterDescriptorAttributes);
-            structFullParameterInfo fullParInfo;
-            int nError = GetFullParameterDescription(new ParameterID(nPortValue, nParameterNumber), out fullParInfo);
-            if(nError != 0) { return nError; }
-            DescriptorAttributes = fullParInfo.descriptorAttributes;
-            return 0;
-        }
+        public override int GetDescriptorAttributes(int nPortValue, int nParameterNumber, out structParameterDescriptorAttributes DescriptorAttributes) { 
+			DescriptorAttributes = default(structParameterDescriptorAttributes); 
+			var result = GetFullParameterDescription(new ParameterID(nPortValue, nParameterNumber, ParameterType.RealParameter), out var full); 
+			if (result != 0) 
+				return result; 
+			DescriptorAttributes = full.descriptorAttributes; 
+			return 0; 
+		}
         public override int GetDeviceConfigurationText(int nPortValue, out string strConfigurationText) {
             strConfigurationText = string.Empty;
-            IDsiDeviceInfo deviceInfo;
+            IDsiDeviceInfoClass deviceInfo;
             if(!GetDeviceInfo(nPortValue, out deviceInfo)) { return -1; }
             strConfigurationText = deviceInfo.ConfigText;
             return 0;
         }
         public override int GetDeviceFamilyText(int nPortValue, out string strFamilyText) {
             strFamilyText = string.Empty;
-            IDsiDeviceInfo deviceInfo;
+            IDsiDeviceInfoClass deviceInfo;
             if(!GetDeviceInfo(nPortValue, out deviceInfo)) { return -1; }
             strFamilyText = deviceInfo.FamilyText;
             return 0;
         }
-        public override int GetDeviceStatusText(int nPortValue, out string strStatusText) {
-            strStatusText = string.Empty;
-            IDsiDeviceInfo deviceInfo;
-            if(!GetDeviceInfo(nPortValue, out deviceInfo)) { return -1; }
-            ResponseMessage<KindredData<string>> response = deviceInfo.StatusText.SynchronousRead();
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            strStatusText = response.ResponseData.Value_Data;
-            return 0;
-        }
-        public override int GetDeviceUserText(int nPortValue, out string strDeviceUserText) {
-            strDeviceUserText = string.Empty;
-            IDsiDpiExtensions dpiExtensions;
-            if(!GetDpiExtensions(nPortValue, out dpiExtensions)) { return -1; }
-            // A device without DPI extensions reports success with empty text. A failed read also
-            // returns 0 and leaves the text empty, and m_strLastError is not set.
-            if(!dpiExtensions.Supported) { return 0; }
-            ResponseMessage<KindredData<string>> response = dpiExtensions.UserText.SynchronousRead();
-            if(response.ResponseData != null) {
-                strDeviceUserText = response.ResponseData.Value_Data;
-            }
-            return 0;
-        }
-        public override int GetDoesParameterExists(ParameterID parameterID, out bool bDoesExist) {
-            bDoesExist = false;
-            IDsiParameterItem parameter;
-            if(!GetParDiag(parameterID, out parameter)) { return -1; }
-            // Hidden parameters count as not existing, even though the lookup found them.
-            bDoesExist = !parameter.Descriptor.Hidden; 
-            return 0;
-        }
-        public override int GetEnumText(ParameterID parameterID, int nEnumValue, out string strEnumText) {
-            strEnumText = string.Empty;
-            IDsiParameterItem parameter;
-            if(!GetParDiag(parameterID, out parameter)) { return -1; }
-            IDsiParameterEnumItem enumParameter = parameter as IDsiParameterEnumItem;
-            if(enumParameter == null) { return -1; }
-            // Enum keys are bytes, so values outside 0 to 255 fail here before the cast would wrap
-            // them.
-            if(nEnumValue < 0 || nEnumValue > byte.MaxValue) { return -1; }
-            if(!enumParameter.EnumValues.TryGetValue((byte)nEnumValue, out strEnumText)) { return -1; }
-            return 0;
-        }
-        public override int GetFamilyCode(int nPortValue, out int nFamilyCode) {
-            nFamilyCode = 0;
-
-            Module module;
-            if(!GetModule(nPortValue, out module)) { return -1; }
-
-            DsiId id = module.ModuleID as DsiId;
-            if(id == null) {
-                return -1;
-            }
-
-            nFamilyCode = (int)id.FamilyCode;
-            return 0;
-        }
+        public override int GetDeviceStatusText(int nPortValue, out string strStatusText) { 
+			strStatusText = string.Empty; 
+			IDsiDeviceInfoClass deviceInfo; 
+			if (!GetDeviceInfo(nPortValue, out deviceInfo)) 
+				return -1; 
+			var status = deviceInfo.StatusText.SynchronousRead(); 
+			if (!status.Result.IsSuccess()) 
+			{ 
+				m_strLastError = status.Result.Message; 
+				return -1; 
+			} 
+			strStatusText = status.Data.Value; 
+			return 0; 
+		}
+        public override int GetDeviceUserText(int nPortValue, out string strDeviceUserText) { 
+			strDeviceUserText = string.Empty; 
+			IDsiDpiExtensionsClass x; 
+			if (!GetDpiExtensions(nPortValue, out x)) 
+				return -1; 
+			// A device without DPI extensions reports empty text and success, not failure. A
+			// failed read also leaves the text empty and still returns success.
+			if (!x.IsSupported) 
+				return 0; 
+			var user = x.UserText.SynchronousRead(); 
+			if (user.Data != null) 
+				strDeviceUserText = user.Data.Value; 
+			return 0; 
+		}
+        public override int GetDoesParameterExists(ParameterID parameterID, out bool bDoesExist) { 
+			bDoesExist = false; 
+			IDsiParameterItem parameter; 
+			if (!GetParDiag(parameterID, out parameter)) 
+				return -1; 
+			// A parameter counts as existing only if it is found and is not hidden.
+			bDoesExist = !parameter.Descriptor.Data.Value.Hidden; 
+			return 0; 
+		}
+        public override int GetEnumText(ParameterID parameterID, int nEnumValue, out string strEnumText) { 
+			strEnumText = string.Empty; 
+			IDsiParameterItem parameter; 
+			if (!GetParDiag(parameterID, out parameter)) 
+				return -1; 
+			var e = parameter as IDsiParameterItemEnum; 
+			if (e == null) 
+				return -1; 
+			// Enum keys are bytes, so values outside 0 to 255 cannot match and are rejected before
+			// the cast.
+			if (nEnumValue < 0 || nEnumValue > 255) 
+				return -1; 
+			if (!e.EnumValues.TryGetValue((byte)nEnumValue, out strEnumText)) 
+				return -1; 
+			return 0; 
+		}
+        public override int GetFamilyCode(int nPortValue, out int nFamilyCode) { 
+			nFamilyCode = default(int); 
+			IDsiModule module; 
+			if (!GetModule(nPortValue, out module)) 
+				return -1; 
+			var dsiId = module.ModuleId as DraroVioId; 
+			if (dsiId == null) 
+				return -1; 
+			nFamilyCode = dsiId.FamilyCode; 
+			return 0; 
+		}
         public override int GetFileCount(int nPortValue, ParameterType Type, out int nFileCount) {
             nFileCount = 0;
             return 0;
@@ -540,21 +561,22 @@ namespace TalroMex {
         /// The descriptive fields are filled first. Then the live internal value is read, so one
         /// call costs at least one synchronous read on the link.
         /// </summary>
-        public override int GetFullParameterDescription(ParameterID parameterID, out structFullParameterInfo structFullParameter) {
-            int nError = GetNonValueOnlineParameterInfo(parameterID, out structFullParameter);
-            if(nError != 0) { return nError; }
-
-            IDsiParameterItem parameter;
-            if(!GetParDiag(parameterID, out parameter)) { return -1; }
-            ResponseMessage<KindredData<DsiInternalValue>> response = parameter.InternalValue.SynchronousRead();
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            structFullParameter.nValue = response.ResponseData.Value_Data.Value;
-
-            return 0;
-        }
+        public override int GetFullParameterDescription(ParameterID parameterID, out structFullParameterInfo structFullParameter) { 
+			int result = GetNonValueOnlineParameterInfo(parameterID, out structFullParameter); 
+			if (result != 0) 
+				return result; 
+			IDsiParameterItem parameter; 
+			if (!GetParDiag(parameterID, out parameter)) 
+				return -1; 
+			var data = parameter.InternalValue.SynchronousRead(); 
+			if (!data.Result.IsSuccess()) 
+			{ 
+				m_strLastError = data.Result.Message; 
+				return -1; 
+			} 
+			structFullParameter.nValue = data.Data.Value.Value; 
+			return 0; 
+		}
         public override int GetFullParameterOfflineDescription(ParameterID parameterID, out structFullParameterOfflineInfo structFullParameterOffline) {
             structFullParameterOffline = default(structFullParameterOfflineInfo);
 
@@ -606,52 +628,56 @@ namespace TalroMex {
             parameterIDs = null;
             return 0;
         }
-        public override int GetLanguageCode(out int nLanguageCode) {
-            nLanguageCode = -1;
-            IDsiDeviceInfo deviceInfo;
-            // The language is always read from port 0, the host drive, whatever port the caller
-            // has in mind.
-            if(!m_PortDeviceInfo.TryGetValue(0, out deviceInfo)) { return -1; }
-            ResponseMessage<KindredData<StdDrvLanguage>> response = deviceInfo.Language.SynchronousRead();
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            nLanguageCode = (int)response.ResponseData.Value_Data;
-            return 0;
-        }
+        public override int GetLanguageCode(out int nLanguageCode) { 
+			nLanguageCode = -1; 
+			IDsiDeviceLanguageClass language; 
+			if (!m_BaseModule.Data.TryGetValue(out language)) 
+				return -1; 
+			var data = language.Language.SynchronousRead(); 
+			if (!data.Result.IsSuccess()) 
+			{ 
+				m_strLastError = data.Result.Message; 
+				return -1; 
+			} 
+			nLanguageCode = (int)data.Data.Value; 
+			return 0; 
+		}
         /// <summary>
         /// Link and fault types return -1. A port without a parameter or diagnostic list returns
         /// -2. An empty list gives number 0 with success.
         /// </summary>
-        public override int GetLastParameterNumber(int nPortValue, ParameterType type, out ParameterID lastParameter) {
-            lastParameter = new ParameterID(nPortValue, -1);
-            if(IsDisposed) { return -1; }
-            if(type == ParameterType.Link || type == ParameterType.Fault) {
-                return -1;
-            }
-            IDsiDiagnostics diagnostics;
-            if(type == ParameterType.Diagnostic) {
-                if(!m_PortDiagnostics.TryGetValue(nPortValue, out diagnostics)) { return -2; }
-                if(diagnostics.Parameters.Count == 0) {
-                    lastParameter = new ParameterID(nPortValue, 0, type);
-                }
-                else {
-                    // Relies on Keys being sorted ascending, so the last key is the highest
-                    // parameter number.
-                    lastParameter = new ParameterID(nPortValue, diagnostics.Parameters.Keys[diagnostics.Parameters.Count - 1], type);
-                }
-                return 0;
-            }
-            IDsiParameters parameters;
-            if(!m_PortParameters.TryGetValue(nPortValue, out parameters)) { return -2; }
-            if(parameters.Parameters.Count == 0) {
-                lastParameter = new ParameterID(nPortValue, 0, type);
-                return 0;
-            }
-            lastParameter = new ParameterID(nPortValue, parameters.Parameters.Keys[parameters.Parameters.Count - 1], type);
-            return 0;
-        }
+        public override int GetLastParameterNumber(int nPortValue, ParameterType type, out ParameterID lastParameter) { 
+			// The number -1 is what the caller sees on any failure path. The code -2 means the
+			// port has no parameter or diagnostic class.
+			lastParameter = new ParameterID(nPortValue, -1, ParameterType.RealParameter); 
+			if (IsDisposed) 
+				return -1; 
+			if (type == ParameterType.Undefined || type == ParameterType.Undefined) 
+				return -1; 
+			if (type == ParameterType.RealDiagnostic) 
+			{ 
+				if (!m_PortDiagnostics.TryGetValue(nPortValue, out var diag)) 
+					return -2; 
+				if (diag.Items.Count == 0) 
+				{ 
+					// A diagnostics class with no items reports 0 as its last number.
+					lastParameter = new ParameterID(nPortValue, 0, type); 
+					return 0; 
+				} 
+				// Keys are indexed by position, so the highest key is the last one only because
+				// Items is kept in order.
+				lastParameter = new ParameterID(nPortValue, diag.Items.Keys[diag.Items.Count - 1], type); 
+				return 0; 
+			} 
+			else 
+			{ 
+				if (!m_PortParameters.TryGetValue(nPortValue, out var para)) 
+					return -2; 
+				// assumes items are sorted and 'completed' 
+				lastParameter = new ParameterID(nPortValue, para.Items.Keys[para.Items.Count - 1], type); 
+				return 0; 
+			} 
+		}
         public override int GetLogicStatusAndFeedBack(int nPort, out int nLogicStatusValue, out float fFeedBackValue) {
             fFeedBackValue = 0;
             int nFeedBackValue;
@@ -662,146 +688,150 @@ namespace TalroMex {
             fFeedBackValue = BitConverter.ToSingle(BitConverter.GetBytes(nFeedBackValue), 0);
             return 0;
         }
-        public override int GetLogicStatusAndFeedBack(int nPort, out int nLogicStatusValue, out int nFeedBackValue) {
+        public override int GetLogicStatusAndFeedBack(int nPort, out int nLogicStatusValue, out int nFeedBackValue) { 
+			nLogicStatusValue = 0; 
+			nFeedBackValue = 0; 
+			if (IsDisposed) 
+				return -1; 
+			if (!GetDriveNetworkIo(nPort, out var networkIo)) 
+				return -1; 
+			// This read is used only as a success check. The status and feedback values are then
+			// taken from the control I/O class's current data.
+			var result3 = m_DsiNode.StatusFeedback.SynchronousRead(); 
+			if (!result3.Result.IsSuccess()) 
+			{ 
+				m_strLastError = result3.Result.Message; 
+				return -1; 
+			} 
+			nLogicStatusValue = (int)networkIo.Status.Data.Value; 
+			nFeedBackValue = networkIo.Feedback.InternalValue.Data.Value.Int32; 
+			return 0; 
+		}
+        public override int GetNonValueOnlineParameterInfo(ParameterID parameterID, out structFullParameterInfo structFullParameter) { 
+			structFullParameter = default(structFullParameterInfo); 
+			// The struct is reset first, so fields that are not assigned below keep their
+			// defaults, even on an early return.
+			structFullParameter.SetToDefault(); 
+			if (IsDisposed) 
+				return -1; 
+			IDsiParameterItem parameter; 
+			if (!GetParDiag(parameterID, out parameter)) 
+				return -1; 
+			GetParameterDescriptorAttributes(parameter, out structFullParameter.descriptorAttributes); 
+			structFullParameter.enumTypeParameter = structFullParameter.descriptorAttributes.nParameterDataType; 
+			structFullParameter.Exists_Valid = true; 
+			structFullParameter.extendedDescriptorAttributes.SetToDefault(); 
+			structFullParameter.nBase = (short)parameter.Descriptor.Data.Value.ScaleBase; 
+			structFullParameter.nDefaultValue = parameter.DefaultInternalData.Data.Value.Value; 
+			// The divisor is fixed at 1. The scale divisor appears only as decimal digits in the
+			// descriptor attributes.
+			structFullParameter.nDivisor = 1; 
+			structFullParameter.nLinkValue = 0; 
+			structFullParameter.nMaxValue = parameter.MaximumInternalData.Data.Value.Value; 
+			structFullParameter.nMinValue = parameter.MinimumInternalData.Data.Value.Value; 
+			structFullParameter.nMultiplier = (short)parameter.Descriptor.Data.Value.ScaleMultiplier; 
+			IDsiParameterItem next; 
+			int value = parameterID.Number; 
+			// max bounds both wrap-around searches below, so it must come from the same port as
+			// the parameter.
+			if (GetLastParameterNumber(parameterID.Port, out int max) != 0) 
+				return -1; 
+			// Walks forward to the next visible parameter and wraps from max back to 1. If a
+			// number in the range has no parameter, the search stops and reports 1. The first
+			// lookup always happens before the hidden test, so a missing item never reaches the
+			// while condition.
+			do 
+			{ 
+				value = value + 1; 
+				if (value > max) 
+					value = 1; 
+				if (!GetParDiag(new ParameterID(parameterID.Port, value, parameterID.Type), out next)) 
+				{ 
+					value = 1; 
+					break; 
+				} 
+			} 
+			while (next.Descriptor.Data.Value.Hidden); 
+			structFullParameter.nNextParameterNumber = (short)value; 
+			value = parameterID.Number; 
+			// Walks backward to the previous visible parameter and wraps from 1 up to max. If a
+			// lookup fails, the loop stops and reports the number it failed on.
+			while (true) 
+			{ 
+				value = value - 1; 
+				if (value < 1) 
+					value = max; 
+				if (!GetParDiag(new ParameterID(parameterID.Port, value, parameterID.Type), out next)) 
+					break; 
+				if (!next.Descriptor.Data.Value.Hidden) 
+					break; 
+			} 
+			structFullParameter.nPreviousParameterNumber = (short)value; 
+			structFullParameter.nOffset = parameter.Descriptor.Data.Value.ScaleOffset; 
+			structFullParameter.nVersion = 1; 
+			structFullParameter.strName = parameter.Name.Data.Value; 
+			structFullParameter.strUnit = parameter.Units.Data.Value; 
 
-            nLogicStatusValue = 0;
-            nFeedBackValue = 0;
+			return 0; 
+		}
 
-            if(IsDisposed) { return -1; }
-
-            IDsiDriveNetworkIo networkIo;
-            if(!GetDriveNetworkIo(nPort, out networkIo)) { return -1; }
-
-            // A single node-wide read refreshes the status and feedback caches. The per-port
-            // values below are then taken from LastRead, so this read has to come first.
-            ResponseMessage response = m_DsiNode.StatusFeedback.SynchronousRead();
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            nLogicStatusValue = (int)networkIo.StatusBits.LastRead.Value_Data;
-            nFeedBackValue = networkIo.Feedback.InternalValue.LastRead.Value_Data.Value;
-            return 0;
-        }
-        public override int GetNonValueOnlineParameterInfo(ParameterID parameterID, out structFullParameterInfo structFullParameter) {
-            structFullParameter = default(structFullParameterInfo);
-            structFullParameter.SetToDefault();
-            if(IsDisposed) { return -1; }
-            IDsiParameterItem paramDesc;
-            if(!GetParDiag(parameterID, out paramDesc)) { return -1; }
-
-
-            GetParameterDescriptorAttributes(paramDesc, out structFullParameter.descriptorAttributes);
-            structFullParameter.enumTypeParameter = structFullParameter.descriptorAttributes.nParameterDataType;
-            structFullParameter.Exists_Valid = true;
-            structFullParameter.extendedDescriptorAttributes.SetToDefault();
-            structFullParameter.nBase = (short)paramDesc.Descriptor.ScaleBase;
-            structFullParameter.nDefaultValue = paramDesc.DefaultInternalData.Value_Data.Value;
-            structFullParameter.nDivisor = 1;
-            structFullParameter.nLinkValue = 0;
-            structFullParameter.nMaxValue = paramDesc.MaximumInternalData.Value_Data.Value;
-            structFullParameter.nMinValue = paramDesc.MinimumInternalData.Value_Data.Value;
-            structFullParameter.nMultiplier = (short)paramDesc.Descriptor.ScaleMultiplier;
-
-            IDsiParameterItem tempDesc;
-            int tempParNum = parameterID.Number;
-            // Calls the base class overload that takes only a port. Its result bounds the
-            // wrap-around search for the next and previous visible parameter.
-            if(GetLastParameterNumber(parameterID.Port, out int lastParameterNumber) != 0) { return -1; }
-            // Walks forward to the next non-hidden parameter, wrapping after the last one to 1. A
-            // gap in the numbering stops the walk and gives 1. If every parameter is hidden, the
-            // walk returns to the start parameter, whose own hidden flag ends the loop.
-            do {
-                ++tempParNum;
-                if(tempParNum > lastParameterNumber) {
-                    tempParNum = 1;
-                }
-
-                if(!GetParDiag(new ParameterID(parameterID.Port, tempParNum, parameterID.Type), out tempDesc)) {
-                    tempParNum = 1;
-                    break;
-                }
-            }
-            while(tempDesc.Descriptor.Hidden);
-            // The cast to short truncates parameter numbers above 32767.
-            structFullParameter.nNextParameterNumber = (short)tempParNum;
-
-            tempParNum = parameterID.Number;
-            // Walks backward from number 0 to the last number. A missing number ends the walk and
-            // is reported as is, so the previous number can point at a gap.
-            do {
-                --tempParNum;
-                if(tempParNum < 1) {
-                    tempParNum = lastParameterNumber;
-                }
-            }
-            while(GetParDiag(new ParameterID(parameterID.Port, tempParNum, parameterID.Type), out tempDesc) && tempDesc.Descriptor.Hidden);
-            structFullParameter.nPreviousParameterNumber = (short)tempParNum;
-
-            structFullParameter.nOffset = paramDesc.Descriptor.ScaleOffset;
-            structFullParameter.nVersion = 1;
-
-            structFullParameter.strName = paramDesc.Name;
-            structFullParameter.strUnit = paramDesc.Units;
-
-            return 0;
-        }
-
-        private bool GetParameterDescriptorAttributes(IDsiParameterItem parameter, out structParameterDescriptorAttributes paramAttrib) {
-            paramAttrib = default(structParameterDescriptorAttributes);
-            if(parameter == null) { return false; }
-            switch(parameter.Descriptor.ParameterType) {
-                case DsiParameterType.Integer:
-                    paramAttrib.nParameterDataType = eRADrvDataType.INT_U16;
-                    paramAttrib.bParameterSignedType = false;
-                    paramAttrib.bParameterEnumTextType = true;
-                    break;
-                case DsiParameterType.Word:
-                    paramAttrib.nParameterDataType = eRADrvDataType.INT_S16;
-                    paramAttrib.bParameterSignedType = false;
-                    paramAttrib.bParameterEnumTextType = false;
-                    break;
-                case DsiParameterType.Float:
-                    paramAttrib.nParameterDataType = eRADrvDataType.FLOAT;
-                    paramAttrib.bParameterSignedType = true;
-                    paramAttrib.bParameterEnumTextType = false;
-                    break;
-                case DsiParameterType.Long:
-                    paramAttrib.nParameterDataType = eRADrvDataType.INT_U32;
-                    paramAttrib.bParameterSignedType = false;
-                    paramAttrib.bParameterEnumTextType = false;
-                    break;
-                case DsiParameterType.Bit:
-                    paramAttrib.nParameterDataType = eRADrvDataType.BOOL;
-                    paramAttrib.bParameterSignedType = false;
-                    paramAttrib.bParameterEnumTextType = true;
-                    break;
-                default:
-                    paramAttrib.nParameterDataType = eRADrvDataType.UNDEFINED;
-                    paramAttrib.bParameterSignedType = false;
-                    paramAttrib.bParameterEnumTextType = false;
-                    break;
-            }
-            paramAttrib.bParameterHiddenType = parameter.Descriptor.Hidden;
-            paramAttrib.bParameterLinkSinkType = false;
-            paramAttrib.bParameterNVSRecallableType = !parameter.Descriptor.RamOnly;
-            paramAttrib.bParameterWritableType = !parameter.Descriptor.ReadOnly;
-            paramAttrib.bParameterWritableInRunType = !parameter.Descriptor.ReadOnlyIfRunning;
-            paramAttrib.bParameterIndexedType = false;
-            // Decimal digits come from the power-of-ten divisor. For example, a divisor of 100
-            // gives 2 and a divisor of 1 gives 0. A divisor that is not a power of ten is
-            // truncated, so 50 gives 1.
-            paramAttrib.nParameterDecimalDigits = (int)Math.Log10(parameter.Descriptor.ScaleDivisor);
-            paramAttrib.bParameterOfflineEditType = true;
-            paramAttrib.bParameterFormulaLinksType = false;
-            paramAttrib.bParameterWritableEnumsType = false;
-            paramAttrib.bParameterLinkSourceType = false;
-            paramAttrib.bParameterEnhancedBitEnumType = false;
-            paramAttrib.bParameterEnhancedEnumType = false;
-            paramAttrib.bParameterExtendedDescriptorType = false;
-            paramAttrib.bParameterAlwaysLoadType = false;
-            return true;
-        }
+        private bool GetParameterDescriptorAttributes(IDsiParameterItem parameter, out structParameterDescriptorAttributes paramAttrib) { 
+			paramAttrib = new structParameterDescriptorAttributes(); 
+			if (parameter == null) 
+				return false; 
+			switch (parameter.Descriptor.Data.Value.ParameterType) 
+			{ 
+				case DsiParameterType.ValueEnum: 
+					paramAttrib.nParameterDataType = eRADrvDataType._DATATYPE_UINT_16_ENUM; 
+					paramAttrib.bParameterSignedType = false; 
+					paramAttrib.bParameterEnumTextType = true; 
+					break; 
+				case DsiParameterType.Boolean: 
+					paramAttrib.nParameterDataType = eRADrvDataType._DATATYPE_BOOL_16; 
+					paramAttrib.bParameterSignedType = false; 
+					paramAttrib.bParameterEnumTextType = false; 
+					break; 
+				case DsiParameterType.SignedShort: 
+					paramAttrib.nParameterDataType = eRADrvDataType._DATATYPE_INT_16; 
+					paramAttrib.bParameterSignedType = true; 
+					paramAttrib.bParameterEnumTextType = false; 
+					break; 
+				case DsiParameterType.UnsignedShort: 
+					paramAttrib.nParameterDataType = eRADrvDataType._DATATYPE_UINT_16; 
+					paramAttrib.bParameterSignedType = false; 
+					paramAttrib.bParameterEnumTextType = false; 
+					break; 
+				case DsiParameterType.BitEnum: 
+					paramAttrib.nParameterDataType = eRADrvDataType._DATATYPE_BOOL_16_ENUM; 
+					paramAttrib.bParameterSignedType = false; 
+					paramAttrib.bParameterEnumTextType = true; 
+					break; 
+				default: 
+					paramAttrib.nParameterDataType = eRADrvDataType._DATATYPE_UNKNOWN; 
+					paramAttrib.bParameterSignedType = false; 
+					paramAttrib.bParameterEnumTextType = false; 
+					break; 
+			} 
+			paramAttrib.bParameterHiddenType = parameter.Descriptor.Data.Value.Hidden; 
+			paramAttrib.bParameterLinkSinkType = false; 
+			paramAttrib.bParameterNVSRecallableType = !parameter.Descriptor.Data.Value.RamOnly; 
+			paramAttrib.bParameterWritableType = !parameter.Descriptor.Data.Value.ReadOnly; 
+			paramAttrib.bParameterWritableInRunType = !parameter.Descriptor.Data.Value.ReadOnlyIfRunning; 
+			paramAttrib.bParameterIndexedType = false; 
+			// The decimal digits are taken from the power of ten in the divisor, so divisor 1000
+			// gives 3 and divisor 1 gives 0. A divisor that is not a power of ten is truncated, so
+			// 50 gives 1.
+			paramAttrib.nParameterDecimalDigits = (int)(Math.Log10((double)parameter.Descriptor.Data.Value.ScaleDivisor)); 
+			paramAttrib.bParameterOfflineEditType = true; 
+			paramAttrib.bParameterFormulaLinksType = false; 
+			paramAttrib.bParameterWritableEnumsType = false; 
+			paramAttrib.bParameterLinkSourceType = false; 
+			paramAttrib.bParameterEnhancedBitEnumType = false; 
+			paramAttrib.bParameterEnhancedEnumType = false; 
+			paramAttrib.bParameterExtendedDescriptorType = false; 
+			paramAttrib.bParameterAlwaysLoadType = false; 
+			return true; 
+		}
         public override IRAAcquisitionUpdate GetNewAcquisitionUpdate(CommLostEventHandler commLostEventHandler) {
             try {
                 if(IsDisposed) { return null; }
@@ -840,64 +870,59 @@ namespace TalroMex {
             parameterIDs = null;
             return 0;
         }
-        public override int GetPortDeviceInfo(int nPortValue, out int nVendorCode, out int nFamilyCode, out int nConfigurationCode, out bool bCurrentNodeConnection, out string strFamilyText, out string strConfigurationText) {
-            nVendorCode = 0;
-            nFamilyCode = -1;
-            nConfigurationCode = -1;
-            bCurrentNodeConnection = false;
-            strFamilyText = string.Empty;
-            strConfigurationText = string.Empty;
-
-            IDsiDeviceInfo deviceInfo;
-            if(!GetDeviceInfo(nPortValue, out deviceInfo)) { return -1; }
-
-            Module module;
-            if(!GetModule(nPortValue, out module)) { return -1; }
-
-            // The as-cast is not checked. A module ID that is not a DraroVioId throws here
-            // instead of returning -1.
-            DraroVioId id = module.ModuleID as DraroVioId;
-            nVendorCode = (int)id.BrandCode;
-            nFamilyCode = (int)id.FamilyCode;
-            nConfigurationCode = (int)id.ConfigCode;
-            bCurrentNodeConnection = m_DsiNode.GetPort(m_DsiNode.ConnectedModule) == nPortValue;
-            strFamilyText = deviceInfo.FamilyText;
-            strConfigurationText = deviceInfo.ConfigText;
-
-            return 0;
-        }
-        public override int GetPortDeviceInfo(int nPortValue, out int nVendorCode, out int nFamilyCode, out int nConfigurationCode, out bool bCurrentNodeConnection, out string strFamilyText, out string strConfigurationText, out int nRatingCode, out string strRatingText) {
-
-            nRatingCode = 0;
-            strRatingText = string.Empty;
-            nVendorCode = 0;
-            nFamilyCode = -1;
-            nConfigurationCode = -1;
-            bCurrentNodeConnection = false;
-            strFamilyText = string.Empty;
-            strConfigurationText = string.Empty;
-
-            IDsiDeviceInfo deviceInfo;
-            if(!GetDeviceInfo(nPortValue, out deviceInfo)) { return -1; }
-
-            Module module;
-            if(!GetModule(nPortValue, out module)) { return -1; }
-
-            DraroVioId id = module.ModuleID as DraroVioId;
-            nVendorCode = (int)id.BrandCode;
-            nFamilyCode = (int)id.FamilyCode;
-            nConfigurationCode = (int)id.ConfigCode;
-            bCurrentNodeConnection = m_DsiNode.GetPort(m_DsiNode.ConnectedModule) == nPortValue;
-            // This overload trims the family and config texts, unlike the shorter overload. Rating
-            // fields are always 0 and empty.
-            strFamilyText = deviceInfo.FamilyText.Trim();
-            strConfigurationText = deviceInfo.ConfigText.Trim();
-            return 0;
-        }
+        public override int GetPortDeviceInfo(int nPortValue, out int nVendorCode, out int nFamilyCode, out int nConfigurationCode, out bool bCurrentNodeConnection, out string strFamilyText, out string strConfigurationText) { 
+			nVendorCode = 0; 
+			nFamilyCode = -1; 
+			nConfigurationCode = -1; 
+			bCurrentNodeConnection = false; 
+			strFamilyText = string.Empty; 
+			strConfigurationText = string.Empty; 
+			IDsiDeviceInfoClass deviceInfo; 
+			if (!GetDeviceInfo(nPortValue, out deviceInfo)) 
+				return -1; 
+			IDsiModule module; 
+			if (!GetModule(nPortValue, out module)) 
+				return -1; 
+			var modId = module.ModuleId; 
+			nVendorCode = (int)modId.BrandCode; 
+			nFamilyCode = modId.FamilyCode; 
+			nConfigurationCode = modId.ConfigCode; 
+			// Marks whether this port holds the module the node is connected through.
+			bCurrentNodeConnection = m_DsiNode.GetPort(m_DsiNode.ConnectedModule) == nPortValue; 
+			strFamilyText = deviceInfo.FamilyText; 
+			strConfigurationText = deviceInfo.ConfigText; 
+			return 0; 
+		}
+        public override int GetPortDeviceInfo(int nPortValue, out int nVendorCode, out int nFamilyCode, out int nConfigurationCode, out bool bCurrentNodeConnection, out string strFamilyText, out string strConfigurationText, out int nRatingCode, out string strRatingText) { 
+			nRatingCode = 0; 
+			strRatingText = string.Empty; 
+			nVendorCode = 0; 
+			nFamilyCode = -1; 
+			nConfigurationCode = -1; 
+			bCurrentNodeConnection = false; 
+			strFamilyText = string.Empty; 
+			strConfigurationText = string.Empty; 
+			IDsiDeviceInfoClass deviceInfo; 
+			if (!GetDeviceInfo(nPortValue, out deviceInfo)) 
+				return -1; 
+			IDsiModule module; 
+			if (!GetModule(nPortValue, out module)) 
+				return -1; 
+			var modId = module.ModuleId; 
+			nVendorCode = (int)modId.BrandCode; 
+			nFamilyCode = modId.FamilyCode; 
+			nConfigurationCode = modId.ConfigCode; 
+			bCurrentNodeConnection = m_DsiNode.GetPort(m_DsiNode.ConnectedModule) == nPortValue; 
+			// This overload trims the family and configuration text; the shorter overload returns
+			// it untrimmed.
+			strFamilyText = deviceInfo.FamilyText.Trim(); 
+			strConfigurationText = deviceInfo.ConfigText.Trim(); 
+			return 0; 
+		}
         public override int GetPortDeviceType(int nPortValue, out bool bCurrentNodeConnection, out bool bHasRealPort, out bool bHasVirtualPort) {
             bCurrentNodeConnection = m_DsiNode.GetPort(m_DsiNode.ConnectedModule) == nPortValue;
 
-            IDsiDeviceInfo deviceInfo;
+            IDsiDeviceInfoClass deviceInfo;
             // A port counts as real only if its module exposed device info. Virtual ports are
             // never reported.
             bHasRealPort = GetDeviceInfo(nPortValue, out deviceInfo);
@@ -913,135 +938,129 @@ namespace TalroMex {
             IncludesIndirectTypesLists = false;
             return 0;
         }
-        public override int GetProductRev(int nPortValue, out int nMajorRev, out int nMinorRev, out string strProductRev) {
-            nMajorRev = -1;
-            nMinorRev = -1;
-            strProductRev = string.Empty;
-            Module module;
-            if(!GetModule(nPortValue, out module)) { return -1; }
-            nMajorRev = module.ModuleID.Version.Major;
-            nMinorRev = module.ModuleID.Version.Minor;
-            // The minor revision is padded to three digits with an invariant separator. For
-            // example, 2.5 formats as "2.005".
-            strProductRev = module.ModuleID.Version.Major + NumberFormatInfo.InvariantInfo.NumberDecimalSeparator + module.ModuleID.Version.Minor.ToString("D3");
-
-            return 0;
-        }
-        public override int GetProductSeries(int nPortValue, out int nSeries) {
-            nSeries = 0;
-            if(IsDisposed) { return -1; }
-
-            IDsiDeviceInfo deviceInfo;
-            if(!m_PortDeviceInfo.TryGetValue(nPortValue, out deviceInfo)) {
-                return -1;
-            }
-
-            nSeries = deviceInfo.SeriesNumber;
-            return 0;
-        }
-        public override int GetProtocol(out ProtocolFlags eProtocol) {
-            // More than one drive module on the link selects DSI multi-drive mode. Zero or one
-            // drive selects plain DPI.
-            if(NumberOfDrives() > 1) {
-                eProtocol = ProtocolFlags.DSI_ON;
-            }
-            else {
-                eProtocol = ProtocolFlags.DPI_ON;
-            }
-            return 0;
-        }
-        private int NumberOfDrives() {
-            DraroVioId id;
-            int driveCount = 0;
-            foreach(Module module in m_PortModule.Values) {
-                id = module.ModuleID as DraroVioId;
-                if(m_DsiNode.IsDrive(id)) {
-                    ++driveCount;
-                }
-            }
-            return driveCount;
-        }
-        public override int GetReference(int nPortValue, out int nReference) {
-            nReference = 0;
-
-            if(IsDisposed) { return -1; }
-            IDsiDriveNetworkIo networkIo;
-            if(!GetDriveNetworkIo(nPortValue, out networkIo)) { return -1; }
-            // Returns the last reference this instance wrote, not a value read from the drive. It
-            // is 0-based on whatever the cache held before any write.
-            nReference = networkIo.Reference.InternalValue.LastWritten.Value_Data.Value;
-
-            return 0;
-        }
-        protected override int GetReferenceOrFeedBackInfo(int nPortValue, out StructReferenceOrFeedBackInfo structRefenceFeedBackInfo) {
-
-            structRefenceFeedBackInfo = default(StructReferenceOrFeedBackInfo);
-            if(IsDisposed) { return -1; }
-
-            IDsiDriveNetworkIo networkIo;
-            if(!GetDriveNetworkIo(nPortValue, out networkIo)) { return -1; }
-
-            ResponseMessage<KindredData<DsiRefFdbkDefinitionData>> response = networkIo.RefFdbkDefinition.SynchronousRead();
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            DsiRefFdbkDefinitionData refFdbkDefData = response.ResponseData.Value_Data;
-
-            structRefenceFeedBackInfo = new StructReferenceOrFeedBackInfo {
-                BOOLArrayFeedbackDescriptor = GetDescriptorBits(refFdbkDefData.FeedbackDescriptor),
-                BOOLArrayRefDescriptor = GetDescriptorBits(refFdbkDefData.ReferenceDescriptor),
-                nFeedbackBase = (short)refFdbkDefData.FeedbackDescriptor.ScaleBase,
-                nFeedbackDivisor = 1,
-                nFeedbackMaxValue = refFdbkDefData.FeedbackMaximum,
-                nFeedbackMinValue = refFdbkDefData.FeedbackMinimum,
-                nFeedbackMutiplier = (short)refFdbkDefData.FeedbackDescriptor.ScaleMultiplier,
-                nFeedbackOffset = refFdbkDefData.FeedbackDescriptor.ScaleOffset,
-                nRefBase = (short)refFdbkDefData.ReferenceDescriptor.ScaleBase,
-                nRefDivisor = 1,
-                nRefMaxValue = refFdbkDefData.ReferenceMaximum,
-                nRefMinValue = refFdbkDefData.ReferenceMinimum,
-                nRefMultiplier = (short)refFdbkDefData.ReferenceDescriptor.ScaleMultiplier,
-                nRefOffset = refFdbkDefData.ReferenceDescriptor.ScaleOffset,
-                nRefValue = 0,
-                nVersion = 1,
-                strFeedbackUnit = refFdbkDefData.FeedbackUnits,
-                strRefUnit = refFdbkDefData.ReferenceUnits
-            };
-            return 0;
-        }
+        public override int GetProductRev(int nPortValue, out int nMajorRev, out int nMinorRev, out string strProductRev) { 
+			nMajorRev = -1; 
+			nMinorRev = -1; 
+			strProductRev = string.Empty; 
+			IDsiModule module; 
+			if (!GetModule(nPortValue, out module)) 
+				return -1; 
+			nMajorRev = module.ModuleId.Version.Major; 
+			nMinorRev = module.ModuleId.Version.Minor; 
+			// The minor revision is padded to three digits with an invariant separator, so 2.5
+			// becomes "2.005".
+			strProductRev = module.ModuleId.Version.Major + NumberFormatInfo.InvariantInfo.NumberDecimalSeparator + module.ModuleId.Version.Minor.ToString("D3"); 
+			return 0; 
+		}
+        public override int GetProductSeries(int nPortValue, out int nSeries) { 
+			nSeries = 0; 
+			if (IsDisposed) 
+				return -1; 
+			IDsiDeviceInfoClass deviceInfo; 
+			if (!m_PortDeviceInfo.TryGetValue(nPortValue, out deviceInfo)) 
+				return -1; 
+			nSeries = deviceInfo.SeriesNumber.Data.Value; 
+			return 0; 
+		}
+        public override int GetProtocol(out ProtocolFlags eProtocol) { 
+			// More than one drive module on the node selects multi-drive Ethernet mode.
+			if (NumberOfDrives() > 1) 
+				eProtocol = ProtocolFlags.DSI_Multi_Drive; 
+			else 
+				eProtocol = ProtocolFlags.DSI_Single_Drive; 
+			return 0; 
+		}
+        private int NumberOfDrives() { 
+			DraroVioId modid; 
+			int drives = 0; 
+			// Every port module is tested, and modules whose id is not a DraroVioId are passed
+			// to IsDrive as null.
+			foreach (var module in m_PortModule.Values) 
+			{ 
+				modid = module.ModuleId as DraroVioId; 
+				if (m_DsiNode.IsDrive(modid)) 
+					drives++; 
+			} 
+			return drives; 
+		}
+        public override int GetReference(int nPortValue, out int nReference) { 
+			nReference = 0; 
+			if (IsDisposed) 
+				return -1; 
+			if (!GetDriveNetworkIo(nPortValue, out var networkIo)) 
+				return -1; 
+			nReference = networkIo.Reference.InternalValue.Data.Value.Int32; 
+			return 0; 
+		}
+        protected override int GetReferenceOrFeedBackInfo(int nPortValue, out StructReferenceOrFeedBackInfo structRefenceFeedBackInfo) { 
+			structRefenceFeedBackInfo = default(StructReferenceOrFeedBackInfo); 
+			if (IsDisposed) 
+				return -1; 
+			if (!GetDriveNetworkIo(nPortValue, out var networkIo)) 
+				return -1; 
+			var data = networkIo.ReferenceFeedback.SynchronousRead(); 
+			if (!data.Result.IsSuccess()) 
+			{ 
+				m_strLastError = data.Result.Message; 
+				return -1; 
+			} 
+			var val = data.Data.Value; 
+			structRefenceFeedBackInfo = new StructReferenceOrFeedBackInfo() 
+			{ 
+				BOOLArrayFeedbackDescriptor = GetDescriptorBits(val.FeedbackDescriptor), 
+				BOOLArrayRefDescriptor = GetDescriptorBits(val.ReferenceDescriptor), 
+				nFeedbackBase = (short)val.FeedbackDescriptor.ScaleBase, 
+				nFeedbackDivisor = 1, 
+				nFeedbackMaxValue = val.FeedbackMaximum, 
+				nFeedbackMinValue = val.FeedbackMinimum, 
+				nFeedbackMutiplier = (short)val.FeedbackDescriptor.ScaleMultiplier, 
+				nFeedbackOffset = val.FeedbackDescriptor.ScaleOffset, 
+				nRefBase = (short)val.ReferenceDescriptor.ScaleBase, 
+				nRefDivisor = 1, 
+				nRefMaxValue = val.ReferenceMaximum, 
+				nRefMinValue = val.ReferenceMinimum, 
+				nRefMultiplier = (short)val.ReferenceDescriptor.ScaleMultiplier, 
+				nRefOffset = val.ReferenceDescriptor.ScaleOffset, 
+				nRefValue = 0, 
+				nVersion = 1, 
+				strFeedbackUnit = val.FeedbackUnits, 
+				strRefUnit = val.ReferenceUnits, 
+			}; 
+			return 0; 
+		}
 
         /// <summary>
         /// Builds the descriptor word as the caller's bit array expects: bits 0 and 1 are always
         /// set, bit 3 marks a float, and bits 12 and up hold the decimal digits. For example, a
         /// float with divisor 10 gives 0x100B.
         /// </summary>
-        private int GetDescriptorBits(DsiParameterDescriptor descriptor) {
-            int nOffset = 0;
-
-            if(descriptor.ParameterType == DsiParameterType.Float) {
-                nOffset |= (1 << 3);
-            }
-            nOffset |= 0x03;
-            nOffset |= ((int)(Math.Log10(descriptor.ScaleDivisor)) << 12);
-            return nOffset;
-        }
+        private int GetDescriptorBits(DsiParameterDescriptor descriptor) { 
+			int i = 0; 
+			if (descriptor.ParameterType == DsiParameterType.SignedShort) 
+				i = i | 8; 
+			// Bits 0 and 1 are set for every descriptor, whatever its type.
+			i = i | 3; 
+			// Shift binds tighter than OR, so the decimal-digit count lands at bit 12 and up. For
+			// example, divisor 100 gives 2 << 12 = 0x2000, and a signed value adds 8 | 3, for
+			// 0x200B in all. A divisor of 1 gives 0 digits.
+			i = i | (int)Math.Log10((double)descriptor.ScaleDivisor) << 12; 
+			return i; 
+		}
 
         protected override int GetSIReferenceOrFeedBackInfo(int nPortValue, out StructSIReferenceOrFeedBackInfo structSIRefenceFeedBackInfo) {
             structSIRefenceFeedBackInfo = default(StructSIReferenceOrFeedBackInfo);
             return 0;
         }
-        public override int IsMultiDriveMode(out bool bMultiDriveMode) {
-
-            bMultiDriveMode = false;
-            ProtocolFlags eProtocol;
-            if(GetProtocol(out eProtocol) < 0) { return -1; }
-            if(eProtocol == ProtocolFlags.DSI_ON) {
-                bMultiDriveMode = true;
-            }
-
-            return 0;
-        }
+        public override int IsMultiDriveMode(out bool bMultiDriveMode) { 
+			bMultiDriveMode = false; 
+			ProtocolFlags eProtocol; 
+			// Multi-drive mode follows the drive count used by GetProtocol.
+			if (GetProtocol(out eProtocol) < 0) 
+				return -1; 
+			if (eProtocol == ProtocolFlags.DSI_Multi_Drive) 
+				bMultiDriveMode = true; 
+			return 0; 
+		}
         public override int PortIsDualPort(int nPortValue, out bool bDualPort) {
             bDualPort = false;
             return 0;
@@ -1054,85 +1073,85 @@ namespace TalroMex {
             strParameterEngineerValue = string.Empty;
             return 0;
         }
-        public override int ResetDevice(int nPortValue) {
-            Module module;
-            if(!GetModule(nPortValue, out module)) { return -1; }
-            IDsiFaults faults;
-            if(!GetFaults(nPortValue, out faults)) { return -1; }
-            ResponseMessage<KindredData<DsiFaultService>> response = faults.FaultService.SynchronousWrite(DsiFaultService.Reset);
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-            }
-            if(!response.ResultInfo.IsSuccess) { return -1; }
-            return 0;
-        }
-        public override int SetControlState(int nApplicationTimeOutValue) {
-            if(IsDisposed) { return -1; }
-            // The timeout is taken as milliseconds.
-            ResponseMessage response = m_DsiNode.Control.StartControl(new TimeSpan(0, 0, 0, 0, nApplicationTimeOutValue));
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            return 0;
-        }
-        public override int SetDeviceUserText(int nPortValue, string strDeviceUserText) {
-            IDsiDpiExtensions dpiExtensions;
-            if(!GetDpiExtensions(nPortValue, out dpiExtensions)) { return -1; }
-            // When extensions are unsupported, the text is silently not written and success is
-            // returned.
-            if(!dpiExtensions.Supported) { return 0; }
-            ResponseMessage<KindredData<string>> response = dpiExtensions.UserText.SynchronousWrite(strDeviceUserText);
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-            }
-            if(!response.ResultInfo.IsSuccess) { return -1; }
-            return 0;
-        }
-        public override int SetLogicCommandAndReference(int nLogicCommandValue, int nReferenceValue) {
-            if(IsDisposed) { return -1; }
-
-            IDsiDriveNetworkIo networkIo;
-            // Command and reference always go to port 0, the host drive. Both are cut to 16 bits,
-            // and they are written in one message.
-            if(!GetDriveNetworkIo(0, out networkIo)) { return -1; }
-
-            ResponseMessage response = networkIo.Reference.InternalValue.SynchronousWrite(new DsiInternalValue((ushort)nReferenceValue, networkIo.Reference.Descriptor.ParameterType), (DsiNetworkCommands)(ushort)nLogicCommandValue);
-            if(!response.ResultInfo.IsSuccess) {
-                m_strLastError = response.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-
-            return 0;
-        }
+        public override int ResetDevice(int nPortValue) { 
+			if (!GetModule(nPortValue, out var module)) 
+				return -1; 
+			// Both the module and the device-info class must exist before the power cycle is
+			// requested.
+			if (!GetDeviceInfo(nPortValue, out var deviceInfo)) 
+				return -1; 
+			// The reset is done by writing true to the power-cycle attribute.
+			var result = deviceInfo.PowerCycle.SynchronousWrite(true); 
+			if (!result.IsSuccess()) 
+				m_strLastError = result.Message; 
+			if (!result.IsSuccess()) 
+				return -1; 
+			return 0; 
+		}
+        public override int SetControlState(int nApplicationTimeOutValue) { 
+			if (IsDisposed) 
+				return -1; 
+			using (var task = new TaskToken()) 
+			{ 
+				try 
+				{ 
+					// The timeout is given in milliseconds. Any exception from starting control
+					// gives -1, and the token is disposed either way.
+					m_DsiNode.Control.StartControl(task, new TimeSpan(0, 0, 0, 0, nApplicationTimeOutValue)); 
+				} 
+				catch (Exception) 
+				{ 
+					return -1; 
+				} 
+			} 
+			return 0; 
+		}
+        public override int SetDeviceUserText(int nPortValue, string strDeviceUserText) { 
+			IDsiDpiExtensionsClass extensions; 
+			if (!GetDpiExtensions(nPortValue, out extensions)) 
+				return -1; 
+			Datum<String> user = null; 
+			// The text is checked against the attribute first, and nothing is written if that
+			// check fails.
+			var result = DataExtensions.TryGetData(extensions.UserText, strDeviceUserText, DateTime.UtcNow, out user); 
+			if (!result.IsSuccess()) 
+			{ 
+				m_strLastError = result.Message; 
+				return -1; 
+			} 
+			result = extensions.UserText.SynchronousWrite(user.Value); 
+			if (!result.IsSuccess()) 
+				m_strLastError = result.Message; 
+			if (!result.IsSuccess()) 
+				return -1; 
+			return 0; 
+		}
+        public override int SetLogicCommandAndReference(int nLogicCommandValue, int nReferenceValue) { 
+			return 0; 
+		}
         public override int SetParameterLinkValue(ParameterID parameterID, int nSinkValue) {
             return 0;
         }
-        public override int ShowParameterPropertiesWindow(ParameterID parameterID) {
-            IDsiParameterItem parameter;
-            if(GetParDiag(parameterID, out parameter)) {
-                IDsiDeviceInfo deviceInfo;
-                if(GetDeviceInfo(0, out deviceInfo)) {
-                    // The v3 subclass also passes its host object to the editor. Both dialogs are
-                    // modal over the current process window and are disposed after closing. When
-                    // port 0 has no device info, no dialog opens but 0 is still returned.
-                    if(this is DeviceAccessIDFDsi_v3) {
-                        using(DsiParameterEditor dialog = new DsiParameterEditor(parameter, deviceInfo.DeviceHelpPath, ((DeviceAccessIDFDsi_v3)this).m_udcHost)) {
-                            dialog.ShowDialog(Win32WindowWrapper.CurrentProcessWindow);
-                        }
-                    }
-                    else {
-                        using(DsiParameterEditor dialog = new DsiParameterEditor(parameter, deviceInfo.DeviceHelpPath)) {
-                            dialog.ShowDialog(Win32WindowWrapper.CurrentProcessWindow);
-                        }
-                    }
-                }
-            }
-            else {
-                return -1;
-            }
-            return 0;
-        }
+        public override int ShowParameterPropertiesWindow(ParameterID parameterID) { 
+			IDsiParameterItem parameter; 
+			if (GetParDiag(parameterID, out parameter)) 
+			{ 
+				var cellType = GetCellType(parameter); 
+				var parameterProperties = new DsiParameterProperties(parameter, cellType); 
+				ParameterPropertiesDialogViewModel parameterPropertiesDialogViewModel = new ParameterPropertiesDialogViewModel(parameterProperties, null, Guid.Empty); 
+				ParameterPropertiesMoreDetailsViewModel parameterPropertiesMoreDetailsViewModel = new ParameterPropertiesMoreDetailsViewModel(parameterProperties); 
+				ParameterPropertiesDialog parameterPropertiesDialog = new ParameterPropertiesDialog(parameterPropertiesDialogViewModel); 
+				ParameterPropertiesMoreDetailsView parameterPropertiesMoreDetailsView = new ParameterPropertiesMoreDetailsView(parameterPropertiesMoreDetailsViewModel); 
+				ParameterPropertiesWindow wind = new ParameterPropertiesWindow(new UDCModalDialog(parameterPropertiesDialog, parameterPropertiesMoreDetailsView, Guid.Empty) { IsCloseXButtonVisible = false }, parameterPropertiesDialogViewModel); 
+				// The dialog is owned by the current process window, so it opens modally over it.
+				// The call blocks until the dialog closes.
+				WindowInteropHelper helper = new WindowInteropHelper(wind) { Owner = Win32WindowWrapper.CurrentProcessWindow.Handle }; 
+				wind.ShowDialog(); 
+			} 
+			else 
+				return -1; 
+			return 0; 
+		}
 
         #region Internal functions
 
@@ -1140,51 +1159,76 @@ namespace TalroMex {
         /// Diagnostic IDs look in the diagnostics list and all others in the parameter list.
         /// Numbers are cut to 16 bits, so 65537 finds parameter 1.
         /// </summary>
-        internal bool GetParDiag(ParameterID pid, out IDsiParameterItem parameter) {
-            parameter = null;
-            if(IsDisposed) { return false; }
-            IDsiDiagnostics diagnostics;
-            IDsiDiagnosticItem diagnotic;
-            if(pid.Diagnostic) {
-                if(!m_PortDiagnostics.TryGetValue(pid.Port, out diagnostics)) { return false; }
-                if(!diagnostics.Parameters.TryGetValue((ushort)pid.Number, out diagnotic)) { return false; }
-                parameter = diagnotic;
-                return true;
-            }
-            IDsiParameters parameters;
-            if(!m_PortParameters.TryGetValue(pid.Port, out parameters)) { return false; }
-            return parameters.Parameters.TryGetValue((ushort)pid.Number, out parameter);
-        }
-        internal bool GetParameter(IDsiParameterItem parameter, out ParameterID pid) {
-            pid = null;
-            if(IsDisposed || parameter == null) { return false; }
-            // The parameter's owner's owner is taken as the module whose port is looked up.
-            // Diagnostic items produce diagnostic IDs.
-            pid = new ParameterID(m_DsiNode.GetPort(parameter.Owner.Owner), (int)parameter.Number, parameter is IDsiDiagnosticItem, false);
-            return true;
-        }
-        internal bool GetDpiExtensions(int port, out IDsiDpiExtensions dpiExtensions) {
+        internal bool GetParDiag(ParameterID pid, out IDsiParameterItem parameter) { 
+			parameter = null; 
+			if (IsDisposed) 
+				return false; 
+			IDsiDiagnosticsClass diag; 
+			// Diagnostic IDs are looked up in the port's diagnostics class, and all other IDs in
+			// its parameters class. Numbers are cast to ushort, so a negative number wraps to a
+			// large key.
+			if (pid.Diagnostic) 
+			{ 
+				if (!m_PortDiagnostics.TryGetValue(pid.Port, out diag)) 
+					return false; 
+				IDsiParameterItem item; 
+				if (!diag.Items.TryGetValue((ushort)pid.Number, out item)) 
+					return false; 
+				parameter = item; 
+				return true; 
+			} 
+			IDsiParametersClass para; 
+			if (!m_PortParameters.TryGetValue(pid.Port, out para)) 
+				return false; 
+			return para.Items.TryGetValue((ushort)pid.Number, out parameter); 
+		}
+        internal bool GetParameter(IDsiParameterItem parameter, out ParameterID pid) { 
+			pid = null; 
+			if (IsDisposed || parameter == null) 
+				return false; 
+			// Builds the ID from the item's own manager, so diagnostic items come back flagged as
+			// diagnostic.
+			pid = new ParameterID(parameter.Manager.PortNumber, parameter.Number, parameter.Manager.IsDiagnostics, false); 
+			return true; 
+		}
+        internal bool GetDpiExtensions(int port, out IDsiDpiExtensionsClass dpiExtensions) {
             dpiExtensions = null;
             if(IsDisposed) { return false; }
             if(!m_PortDpiExtensions.TryGetValue(port, out dpiExtensions)) { return false; }
             return true;
         }
-        internal bool GetDeviceInfo(int port, out IDsiDeviceInfo deviceInfo) {
+        internal bool GetDeviceInfo(int port, out IDsiDeviceInfoClass deviceInfo) {
             deviceInfo = null;
             if(IsDisposed) { return false; }
             if(!m_PortDeviceInfo.TryGetValue(port, out deviceInfo)) { return false; }
             return true;
         }
-        internal bool GetDriveNetworkIo(int port, out IDsiDriveNetworkIo networkIo) {
-            networkIo = null;
-            if(IsDisposed) { return false; }
-            if(!m_PortNetworkIo.TryGetValue(port, out networkIo)) { return false; }
-            // A port with network I/O that reports itself unsupported is treated the same as a
-            // missing one.
-            if(!networkIo.Supported) { return false; }
-            return true;
+        internal bool GetDriveNetworkIo(int port, out IDsiControlIoClass networkIo) { 
+			networkIo = null; 
+			if (IsDisposed) 
+				return false; 
+			if (!m_PortNetworkIo.TryGetValue(port, out networkIo)) 
+				return false; 
+			// A port whose control I/O class is not supported is treated as having none, so
+			// reference and feedback calls fail for it.
+			if (!networkIo.IsSupported) 
+				return false; 
+			return true; 
+		}
+        private ParameterCellType GetCellType(IDsiParameterItem parameter)
+        {
+            switch (parameter.Descriptor.Data.Value.ParameterType)
+            {
+                case DsiParameterType.ValueEnum:
+                case DsiParameterType.Boolean:
+                    return ParameterCellType.ComboBox;
+                case DsiParameterType.BitEnum:
+                    return ParameterCellType.BitEnum;
+                default:
+                    return ParameterCellType.TextBlock;
+            }
         }
-        internal bool GetModule(int port, out Module module) {
+        internal bool GetModule(int port, out IDsiModule module) {
             // Ports outside the byte range are rejected before the cast, which would otherwise
             // wrap, for example turning 256 into port 0. This lookup does not check IsDisposed.
             if(port < byte.MinValue || port > byte.MaxValue) {
@@ -1194,19 +1238,23 @@ namespace TalroMex {
             if(!m_PortModule.TryGetValue((byte)port, out module)) { return false; }
             return true;
         }
-        internal bool GetFaults(int port, out IDsiFaults faults) {
-            if(port < byte.MinValue || port > byte.MaxValue) {
-                faults = null;
-                return false;
-            }
-            Module module;
-            if(!m_PortModule.TryGetValue((byte)port, out module)) {
-                faults = null;
-                return false;
-            }
-            if(!module.Data_TryGetValue(out faults)) { return false; }
-            return true;
-        }
+        internal bool GetFaults(int port, out IDsiFaultsClass faults) { 
+			// Port numbers are stored as bytes, so anything outside 0 to 255 is rejected before
+			// the cast, which could otherwise wrap onto another port.
+			if (port < 0 || port > 255) 
+			{ 
+				faults = null; 
+				return false; 
+			} 
+			if (!m_PortModule.TryGetValue((byte)port, out var module)) 
+			{ 
+				faults = null; 
+				return false; 
+			} 
+			if (!module.Data.TryGetValue(out faults)) 
+				return false; 
+			return true; 
+		}
         #endregion
     }
 }

@@ -3,21 +3,23 @@ using System.Collections;
 using System.Collections.Generic;
 
 using ZenmeTro;
-using RA.Utilities;
-using RA.Utilities.Math;
-using RA.Utilities.Serialize;
-using RA.Utilities.ComparableExtensions;
-
-using RA.IDF.BaseObjects;
-using RA.IDF.DataModel;
-using RA.IDF.Comm.Message;
-
-using RA.IDF.StdDrive;
-using RA.IDF.StdDrive.DSI;
-using RA.IDF.StdDrive.DPI;
-
-using RA.IDF.GUI.ParameterEditor.DpiParameterEditor;
-using RA.IDF.GUI.ParameterEditor.DsiParameterEditor;
+using LORLEVEX.Model.Core;
+using LORLEVEX.Model.DSI;
+using LORLEVEX.Model.DSI.ControlIo;
+using LORLEVEX.Model.DSI.DeviceInfo;
+using LORLEVEX.Model.DSI.Diagnostics;
+using LORLEVEX.Model.DSI.DpiExtensions;
+using LORLEVEX.Model.DSI.FileGroups;
+using LORLEVEX.Model.DSI.Faults;
+using LORLEVEX.Model.DSI.Node;
+using LORLEVEX.Model.DSI.Parameters;
+using LORLEVEX.Model.StdDrive;
+using LORLEVEX.Model.StdDrive.ControlIo;
+using LORLEVEX.Model.StdDrive.DeviceInfo;
+using LORLEVEX.Model.StdDrive.Node;
+using LORLEVEX.Model.StdDrive.Parameters;
+using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.Message;
 
 namespace TalroMex
 {
@@ -28,19 +30,19 @@ namespace TalroMex
     /// </summary>
     public class DeviceAccessIDFDsi_v2 : DeviceAccessIDFDsi
     {
-        internal SortedList<int, IDsiFileGroups> m_PortFileGroup;
-        public DeviceAccessIDFDsi_v2(RA.IDF.DataModel.Module module, eClientApp clientApp): base(module, clientApp)
+        internal SortedList<int, IDsiFileGroupsClass> m_PortFileGroup;
+        public DeviceAccessIDFDsi_v2(IModule module, eClientApp clientApp): base(module, clientApp)
         {
             // Built once here, so file groups that appear on a module after construction are not
             // seen until Clone builds a new instance.
-            m_PortFileGroup = new SortedList<int, IDsiFileGroups>();
+            m_PortFileGroup = new SortedList<int, IDsiFileGroupsClass>();
 
-            IDsiFileGroups fileGroups;
+            IDsiFileGroupsClass fileGroups;
             foreach (var item in m_PortModule)
             {
                 // Ports whose module carries no file-group data are left out, so later lookups on
                 // them fail with -1.
-                if (item.Value.Data_TryGetValue(out fileGroups))
+                if (item.Value.Data.TryGetValue(out fileGroups))
                 {
                     m_PortFileGroup.Add(item.Key, fileGroups);
                 }
@@ -55,18 +57,18 @@ namespace TalroMex
             nFileCount = 0;
 
             // Types supported ( relevant output ) ... 
-            if (Type != ParameterType.DSI)
+            if (Type != ParameterType.RealParameter)
             {
                 // No file is available to report. 
                 return 0;
             }
 
-            IDsiFileGroups fileGroups;
+            IDsiFileGroupsClass fileGroups;
             if(!(GetFileGroup(nPortValue, out fileGroups)))
                 return -1; // No drive available
 
             // Not supporting not when module is not initialized too!
-            if ( !fileGroups.Supported || fileGroups.InitResult.InitializedTo == Math2.Version0)
+            if ( !fileGroups.IsSupported || fileGroups.InitResult.InitializedTo == Math2.Version0)
             {
                 return 0;
             }
@@ -80,11 +82,11 @@ namespace TalroMex
         {
             strFileName = string.Empty;
 
-            IDsiFileGroups fileGroups;
+            IDsiFileGroupsClass fileGroups;
             if(!(GetFileGroup(nPortValue, out fileGroups)))
                 return -1; // No drive available
 
-            IDsiFile fileGroup;
+            IDsiFileItem fileGroup;
             // File and group numbers are cast to ushort before lookup, so values outside 0..65535
             // wrap; for example 65537 looks up 1.
             if (!fileGroups.Files.TryGetValue((ushort)nFileNumber, out fileGroup))
@@ -98,11 +100,11 @@ namespace TalroMex
         {
             nGroupCount = 0;
 
-            IDsiFileGroups fileGroups;
+            IDsiFileGroupsClass fileGroups;
             if(!(GetFileGroup(nPortValue, out fileGroups)))
                 return -1; // No drive available
 
-            IDsiFile fileGroup;
+            IDsiFileItem fileGroup;
             if (!fileGroups.Files.TryGetValue((ushort)nFileNumber, out fileGroup))
                 return -1;
 
@@ -115,15 +117,15 @@ namespace TalroMex
         {
             strGroupName = string.Empty;
 
-            IDsiFileGroups fileGroups;
+            IDsiFileGroupsClass fileGroups;
             if(!(GetFileGroup(nPortValue, out fileGroups)))
                 return -1; // No drive available
 
-            IDsiFile fileGroup;
+            IDsiFileItem fileGroup;
             if (!fileGroups.Files.TryGetValue((ushort)nFileNumber, out fileGroup))
                 return -1;
 
-            IDsiGroup group;
+            IDsiGroupItem group;
             if (!fileGroup.Groups.TryGetValue((ushort)nGroupNumber, out group))
                 return -1;
 
@@ -137,25 +139,25 @@ namespace TalroMex
             // Stays null on every -1 return; callers must check the code before using the array.
             ParameterNumbers = null;
 
-            IDsiFileGroups fileGroups;
+            IDsiFileGroupsClass fileGroups;
             if(!(GetFileGroup(nPortValue, out fileGroups)))
                 return -1; // No drive available
 
-            IDsiFile fileGroup;
+            IDsiFileItem fileGroup;
             if (!fileGroups.Files.TryGetValue((ushort)nFileNumber, out fileGroup))
                 return -1;
 
-            IDsiGroup group;
+            IDsiGroupItem group;
             if (!fileGroup.Groups.TryGetValue((ushort)nGroupNumber, out group))
                 return -1;
 
             // Capacity matches the group's parameter count, so the array keeps the group's order
             // and length, one entry per parameter number.
-            List<int> parameterNumbers = new List<int>(group.GroupParamters.Count);
+            List<int> parameterNumbers = new List<int>(group.CustomElements.Data.Value.Count);
 
-            foreach (var item in group.GroupParamters)
+            foreach (ushort item in group.CustomElements.Data.Value)
             {
-                parameterNumbers.Add((int)item.Number);
+                parameterNumbers.Add(item);
             }
 
             ParameterNumbers = parameterNumbers.ToArray();
@@ -167,24 +169,24 @@ namespace TalroMex
         {
             parameterIDs = null;
 
-            IDsiFileGroups fileGroups;
+            IDsiFileGroupsClass fileGroups;
             if(!(GetFileGroup(nPortValue, out fileGroups)))
                 return -1; // No drive available
 
-            IDsiFile fileGroup;
+            IDsiFileItem fileGroup;
             if (!fileGroups.Files.TryGetValue((ushort)nFileNumber, out fileGroup))
                 return -1;
 
-            IDsiGroup group;
+            IDsiGroupItem group;
             if (!fileGroup.Groups.TryGetValue((ushort)nGroupNumber, out group))
                 return -1;
 
-            List<ParameterID> list = new List<ParameterID>(group.GroupParamters.Count);
-            foreach (var item in group.GroupParamters)
+            List<ParameterID> list = new List<ParameterID>(group.CustomElements.Data.Value.Count);
+            foreach (ushort item in group.CustomElements.Data.Value)
             {
                 // Every ID is tagged DSI and carries the caller's port whatever Type was passed
                 // in.
-                list.Add(new ParameterID(nPortValue, (int)item.Number, ParameterType.DSI));
+                list.Add(new ParameterID(nPortValue, item, ParameterType.RealParameter));
             }
             parameterIDs = list.ToArray();
             
@@ -197,7 +199,7 @@ namespace TalroMex
         /// Fails when this instance is disposed, when the port has no cached file groups, or when
         /// its groups are not supported, so every public getter returns -1 in all three cases.
         /// </summary>
-        internal bool GetFileGroup(int port, out IDsiFileGroups fileGroup)
+        internal bool GetFileGroup(int port, out IDsiFileGroupsClass fileGroup)
         {
             fileGroup = null;
             if (IsDisposed)
@@ -207,7 +209,7 @@ namespace TalroMex
             if(!m_PortFileGroup.TryGetValue(port, out fileGroup))
                 return false;
 
-            if (!fileGroup.Supported)
+            if (!fileGroup.IsSupported)
                 return false;
 
             return true;

@@ -1,23 +1,25 @@
 using System;
 
 using ZenmeTro;
+using LORLEVEX.Model.Core;
+using LORLEVEX.Model.DSI;
+using LORLEVEX.Model.DSI.ControlIo;
+using LORLEVEX.Model.DSI.DeviceInfo;
+using LORLEVEX.Model.DSI.Diagnostics;
+using LORLEVEX.Model.DSI.DpiExtensions;
+using LORLEVEX.Model.DSI.FileGroups;
+using LORLEVEX.Model.DSI.Faults;
+using LORLEVEX.Model.DSI.Node;
+using LORLEVEX.Model.DSI.Parameters;
+using LORLEVEX.Model.StdDrive;
+using LORLEVEX.Model.StdDrive.ControlIo;
+using LORLEVEX.Model.StdDrive.DeviceInfo;
+using LORLEVEX.Model.StdDrive.Node;
+using LORLEVEX.Model.StdDrive.Parameters;
+using LORLEVEX.Utilities;
 using RA.Utilities;
-using RA.Utilities.Math;
-using RA.Utilities.Serialize;
-using RA.Utilities.ComparableExtensions;
-
-using RA.IDF.BaseObjects;
-using RA.IDF.DataModel;
-using RA.IDF.Comm.Message;
-
-using RA.IDF.StdDrive;
-using RA.IDF.StdDrive.DSI;
-using RA.IDF.StdDrive.DPI;
-
-using RA.IDF.GUI.ParameterEditor.DpiParameterEditor;
-using RA.IDF.GUI.ParameterEditor.DsiParameterEditor;
-
 using RA.IDF.GUI.IBaseUserControl;
+using LORLEVEX.Utilities.Message;
 
 namespace TalroMex
 {
@@ -27,7 +29,7 @@ namespace TalroMex
     public class DeviceAccessIDFDsi_v3 : DeviceAccessIDFDsi_v2
     {
         internal IUDCHost m_udcHost; 
-        public DeviceAccessIDFDsi_v3(RA.IDF.DataModel.Module module, eClientApp clientApp, IUDCHost udcHost)
+        public DeviceAccessIDFDsi_v3(IModule module, eClientApp clientApp, IUDCHost udcHost)
             : base(module, clientApp)
         {
             if (udcHost != null)

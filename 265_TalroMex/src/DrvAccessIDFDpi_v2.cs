@@ -1,7 +1,25 @@
 using System;
 using System.Windows.Forms;
 
+using ZenmeTro;
+using LORLEVEX.Model.Core;
+using LORLEVEX.Model.DPI;
+using LORLEVEX.Model.DPI.Node;
+using LORLEVEX.Model.DPI.BasicParameters;
+using LORLEVEX.Model.DPI.Parameters;
+using LORLEVEX.Model.DPI.FileGroups;
+using LORLEVEX.Model.DPI.DeviceInfo;
+using LORLEVEX.Model.DPI.ControlIo;
+using LORLEVEX.Model.DPI.PeripheralPorts;
+using LORLEVEX.Model.DPI.StatusEvent;
+using LORLEVEX.Model.DPI.RatingTable;
+using LORLEVEX.Model.DPI.DeviceLanguage;
+using LORLEVEX.Model.StdDrive;
+using LORLEVEX.Model.StdDrive.Node;
+using LORLEVEX.Utilities;
 using RA.Utilities;
+using RA.IDF.GUI.IBaseUserControl;
+using LORLEVEX.Utilities.Message;
 
 namespace TalroMex
 {
@@ -14,9 +32,9 @@ namespace TalroMex
 
   class DeviceAccessIDFDpi_v2 : DeviceAccessIDFDpi
   {
-    protected RA.IDF.GUI.IBaseUserControl.IUDCHost m_udcHost;
+    protected IUDCHost m_udcHost;
 
-    public DeviceAccessIDFDpi_v2(RA.IDF.DataModel.Module module, eClientApp clientApp, RA.IDF.GUI.IBaseUserControl.IUDCHost udcHost)
+    public DeviceAccessIDFDpi_v2(IModule module, eClientApp clientApp, IUDCHost udcHost)
       :base(module, clientApp)
     {
       // With a null host there is no support bit to check, so read-only falls back to the base.
@@ -24,9 +42,9 @@ namespace TalroMex
       {
         this.m_udcHost = udcHost;
         // Only IUDCHost2 hosts raise read-only changes; older hosts never notify.
-        if (this.m_udcHost is RA.IDF.GUI.IBaseUserControl.IUDCHost2)
+        if (this.m_udcHost is IUDCHost2)
         {
-          ((RA.IDF.GUI.IBaseUserControl.IUDCHost2)this.m_udcHost).OnHostReadOnlyStatusChanged += new EventHandler(this.m_udcHost_OnHostReadOnlyStatusChanged);
+          ((IUDCHost2)this.m_udcHost).OnHostReadOnlyStatusChanged += new EventHandler(this.m_udcHost_OnHostReadOnlyStatusChanged);
         }
       }
     }
@@ -46,7 +64,7 @@ namespace TalroMex
     /// </summary>
     public override bool IsDeviceReadOnly()
     {
-      return (m_udcHost != null && EnumHelper.IsBitSetUInt32(m_udcHost.SupportBits, RA.IDF.GUI.IBaseUserControl.UDCHostSupportBits.Mode));
+      return (m_udcHost != null && EnumHelper.IsBitSetUInt32(m_udcHost.SupportBits, UDCHostSupportBits.Mode));
     }
 
     public override bool ReadOnlyMode
@@ -55,7 +73,7 @@ namespace TalroMex
       {
         // Treats the drive as read-only whenever the host sets the Mode support bit, whatever the
         // base mode says. The base value is used only when there is no host or the bit is clear.
-        if (m_udcHost.IsNotNull() && EnumHelper.IsBitSetUInt32(m_udcHost.SupportBits, RA.IDF.GUI.IBaseUserControl.UDCHostSupportBits.Mode))
+        if (m_udcHost.IsNotNull() && EnumHelper.IsBitSetUInt32(m_udcHost.SupportBits, UDCHostSupportBits.Mode))
         {
           return true;//readonly mode
         }

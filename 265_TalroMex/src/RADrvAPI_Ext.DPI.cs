@@ -1,8 +1,34 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using ZenmeTro;
+using LORLEVEX.DrvApi;
+using Constants = LORLEVEX.DrvApi.Constants;
+using System.Linq;
+using System.Windows.Interop;
+using LORLEVEX.Framework.UI;
+using LORLEVEX.Framework.Interfaces;
+using LORLEVEX.ParameterComponents.DeviceObjects.Parameter;
+using LORLEVEX.ParameterComponents.View;
+using LORLEVEX.ParameterComponents.ViewModel;
+using LORLEVEX.Utilities.WPF;
+using LORLEVEX.Model.Core;
+using LORLEVEX.Model.DPI;
+using LORLEVEX.Model.DPI.Node;
+using LORLEVEX.Model.DPI.BasicParameters;
+using LORLEVEX.Model.DPI.Parameters;
+using LORLEVEX.Model.DPI.FileGroups;
+using LORLEVEX.Model.DPI.DeviceInfo;
+using LORLEVEX.Model.DPI.ControlIo;
+using LORLEVEX.Model.DPI.PeripheralPorts;
+using LORLEVEX.Model.DPI.StatusEvent;
+using LORLEVEX.Model.DPI.RatingTable;
+using LORLEVEX.Model.DPI.DeviceLanguage;
+using LORLEVEX.Model.StdDrive;
+using LORLEVEX.Model.StdDrive.Node;
+using LORLEVEX.Utilities;
 using RA.Utilities;
-using RA.IDF.StdDrive.DPI.BasicParameters;
+using LORLEVEX.Utilities.Message;
 
 namespace TalroMex
 {
@@ -14,28 +40,28 @@ namespace TalroMex
     {
         #region Fields
         #region Private Fields
-        private RA.IDF.StdDrive.DPI.Node.IDpiNode m_dpiNode;
+        internal LORLEVEX.Model.DPI.Node.IDpiNode m_dpiNode;
         private List<ZenmeTro.IRAAcquisitionUpdate> m_UpdateClasses = new List<ZenmeTro.IRAAcquisitionUpdate>();
         #endregion
 
         #region Internal Fields
-        internal SortedList<byte, RA.IDF.StdDrive.DPI.DpiPort> m_portModule;
-        internal SortedList<int, RealVirtData<RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass>> m_portDeviceInfo;
-        internal SortedList<int, RealVirtData<RA.IDF.StdDrive.DPI.Parameters.IDpiParameterClass>> m_portParameters;
-        internal SortedList<int, RealVirtData<RA.IDF.StdDrive.DPI.IDpiDiagnosticClass>> m_portDiagnostics;
-        internal SortedList<int, RealVirtData<RA.IDF.StdDrive.DPI.NetworkIo.IDpiNetworkIo>> m_portNetworkIo;
-        internal SortedList<int, RealVirtData<RA.IDF.StdDrive.DPI.FileGroups.IDpiFileGroupClass>> m_portFileGroup;
-        internal SortedList<int, RealVirtData<RA.IDF.StdDrive.DPI.RatingTable.IDpiRatingTable>> m_portRatingTable;
+        internal SortedList<byte, IDpiPort> m_portModule;
+        internal SortedList<int, RealVirtData<LORLEVEX.Model.DPI.DeviceInfo.IDpiDeviceInfoClass>> m_portDeviceInfo;
+        internal SortedList<int, RealVirtData<IDpiParametersClass>> m_portParameters;
+        internal SortedList<int, RealVirtData<LORLEVEX.Model.DPI.IDpiDiagnosticsClass>> m_portDiagnostics;
+        internal SortedList<int, RealVirtData<IDpiControlIoClass>> m_portNetworkIo;
+        internal SortedList<int, RealVirtData<IDpiFileGroupsClass>> m_portFileGroup;
+        internal SortedList<int, RealVirtData<LORLEVEX.Model.DPI.RatingTable.IDpiRatingTableClass>> m_portRatingTable;
         #endregion
         #endregion
 
         #region Constructors
-        public DeviceAccessIDFDpi(RA.IDF.DataModel.Module module, eClientApp clientApp)
+        public DeviceAccessIDFDpi(IModule module, eClientApp clientApp)
             : base(module, clientApp)
         {
             // Only DPI nodes are accepted. Any other base node makes the constructor throw, so
             // every later member can use m_dpiNode without a null check.
-            m_dpiNode = m_BaseNode as RA.IDF.StdDrive.DPI.Node.IDpiNode;
+            m_dpiNode = m_BaseNode as LORLEVEX.Model.DPI.Node.IDpiNode;
 
             if (m_dpiNode == null)
             {
@@ -44,63 +70,63 @@ namespace TalroMex
 
             // The port snapshot is taken once, at construction. Ports added to the node later are
             // not visible to this instance.
-            m_portModule = new SortedList<byte, RA.IDF.StdDrive.DPI.DpiPort>(m_dpiNode.Ports);
-            m_portDeviceInfo = new SortedList<int, RealVirtData<RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass>>();
-            m_portParameters = new SortedList<int, RealVirtData<RA.IDF.StdDrive.DPI.Parameters.IDpiParameterClass>>();
-            m_portDiagnostics = new SortedList<int, RealVirtData<RA.IDF.StdDrive.DPI.IDpiDiagnosticClass>>();
-            m_portNetworkIo = new SortedList<int, RealVirtData<RA.IDF.StdDrive.DPI.NetworkIo.IDpiNetworkIo>>();
-            m_portFileGroup = new SortedList<int, RealVirtData<RA.IDF.StdDrive.DPI.FileGroups.IDpiFileGroupClass>>();
-            m_portRatingTable = new SortedList<int, RealVirtData<RA.IDF.StdDrive.DPI.RatingTable.IDpiRatingTable>>();
+            m_portModule = new SortedList<byte, IDpiPort>(m_dpiNode.Ports.ToDictionary(kvp => kvp.Key, kvp => kvp.Value));
+            m_portDeviceInfo = new SortedList<int, RealVirtData<LORLEVEX.Model.DPI.DeviceInfo.IDpiDeviceInfoClass>>();
+            m_portParameters = new SortedList<int, RealVirtData<IDpiParametersClass>>();
+            m_portDiagnostics = new SortedList<int, RealVirtData<LORLEVEX.Model.DPI.IDpiDiagnosticsClass>>();
+            m_portNetworkIo = new SortedList<int, RealVirtData<IDpiControlIoClass>>();
+            m_portFileGroup = new SortedList<int, RealVirtData<IDpiFileGroupsClass>>();
+            m_portRatingTable = new SortedList<int, RealVirtData<LORLEVEX.Model.DPI.RatingTable.IDpiRatingTableClass>>();
 
-            RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterClass parameters;
-            RA.IDF.StdDrive.DPI.IDpiDiagnosticClass diagnostics;
-            RA.IDF.StdDrive.DPI.NetworkIo.IDpiNetworkIo networkIo;
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiFileGroupClass fileGroup;
-            RA.IDF.StdDrive.DPI.RatingTable.IDpiRatingTable ratingTable;
+            LORLEVEX.Model.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
+            IDpiParametersClass parameters;
+            LORLEVEX.Model.DPI.IDpiDiagnosticsClass diagnostics;
+            IDpiControlIoClass networkIo;
+            IDpiFileGroupsClass fileGroup;
+            LORLEVEX.Model.DPI.RatingTable.IDpiRatingTableClass ratingTable;
             // Every port gets an entry in every map, even when its modules carry no data of that
             // kind. A successful TryGetValue on a map therefore only means the port exists. The
             // Real or Virtual slot inside the entry can still be null.
             foreach (var kvp in m_portModule)
             {
-                m_portDeviceInfo.Add(kvp.Key, new RealVirtData<RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass>());
-                m_portParameters.Add(kvp.Key, new RealVirtData<RA.IDF.StdDrive.DPI.Parameters.IDpiParameterClass>());
-                m_portDiagnostics.Add(kvp.Key, new RealVirtData<RA.IDF.StdDrive.DPI.IDpiDiagnosticClass>());
-                m_portNetworkIo.Add(kvp.Key, new RealVirtData<RA.IDF.StdDrive.DPI.NetworkIo.IDpiNetworkIo>());
-                m_portFileGroup.Add(kvp.Key, new RealVirtData<RA.IDF.StdDrive.DPI.FileGroups.IDpiFileGroupClass>());
-                m_portRatingTable.Add(kvp.Key, new RealVirtData<RA.IDF.StdDrive.DPI.RatingTable.IDpiRatingTable>());
+                m_portDeviceInfo.Add(kvp.Key, new RealVirtData<LORLEVEX.Model.DPI.DeviceInfo.IDpiDeviceInfoClass>());
+                m_portParameters.Add(kvp.Key, new RealVirtData<IDpiParametersClass>());
+                m_portDiagnostics.Add(kvp.Key, new RealVirtData<LORLEVEX.Model.DPI.IDpiDiagnosticsClass>());
+                m_portNetworkIo.Add(kvp.Key, new RealVirtData<IDpiControlIoClass>());
+                m_portFileGroup.Add(kvp.Key, new RealVirtData<IDpiFileGroupsClass>());
+                m_portRatingTable.Add(kvp.Key, new RealVirtData<LORLEVEX.Model.DPI.RatingTable.IDpiRatingTableClass>());
 
                 // The real and virtual modules are read separately, so a port may end up with only
                 // one side filled for some data kinds.
                 if (kvp.Value.Real != null)
                 {
-                    RA.IDF.DataModel.Module module = kvp.Value.Real;
-                    if (module.Data_TryGetValue(out deviceInfo))
+                    IDpiModule portModule = kvp.Value.Real;
+                    if (portModule.Data.TryGetValue(out deviceInfo))
                     {
                         m_portDeviceInfo[kvp.Key].Real = deviceInfo;
                     }
 
-                    if (module.Data_TryGetValue(out parameters))
+                    if (portModule.Data.TryGetValue(out parameters))
                     {
                         m_portParameters[kvp.Key].Real = parameters;
                     }
 
-                    if (module.Data_TryGetValue(out diagnostics))
+                    if (portModule.Data.TryGetValue(out diagnostics))
                     {
                         m_portDiagnostics[kvp.Key].Real = diagnostics;
                     }
 
-                    if (module.Data_TryGetValue(out networkIo))
+                    if (portModule.Data.TryGetValue(out networkIo))
                     {
                         m_portNetworkIo[kvp.Key].Real = networkIo;
                     }
 
-                    if (module.Data_TryGetValue(out fileGroup))
+                    if (portModule.Data.TryGetValue(out fileGroup))
                     {
                         m_portFileGroup[kvp.Key].Real = fileGroup;
                     }
 
-                    if (module.Data_TryGetValue(out ratingTable))
+                    if (portModule.Data.TryGetValue(out ratingTable))
                     {
                         m_portRatingTable[kvp.Key].Real = ratingTable;
                     }
@@ -108,33 +134,33 @@ namespace TalroMex
 
                 if (kvp.Value.Virtual != null)
                 {
-                    RA.IDF.DataModel.Module module = kvp.Value.Virtual;
-                    if (module.Data_TryGetValue(out deviceInfo))
+                    IDpiModule portModule = kvp.Value.Virtual;
+                    if (portModule.Data.TryGetValue(out deviceInfo))
                     {
                         m_portDeviceInfo[kvp.Key].Virtual = deviceInfo;
                     }
 
-                    if (module.Data_TryGetValue(out parameters))
+                    if (portModule.Data.TryGetValue(out parameters))
                     {
                         m_portParameters[kvp.Key].Virtual = parameters;
                     }
 
-                    if (module.Data_TryGetValue(out diagnostics))
+                    if (portModule.Data.TryGetValue(out diagnostics))
                     {
                         m_portDiagnostics[kvp.Key].Virtual = diagnostics;
                     }
 
-                    if (module.Data_TryGetValue(out networkIo))
+                    if (portModule.Data.TryGetValue(out networkIo))
                     {
                         m_portNetworkIo[kvp.Key].Virtual = networkIo;
                     }
 
-                    if (module.Data_TryGetValue(out fileGroup))
+                    if (portModule.Data.TryGetValue(out fileGroup))
                     {
                         m_portFileGroup[kvp.Key].Virtual = fileGroup;
                     }
 
-                    if (module.Data_TryGetValue(out ratingTable))
+                    if (portModule.Data.TryGetValue(out ratingTable))
                     {
                         m_portRatingTable[kvp.Key].Virtual = ratingTable;
                     }
@@ -155,7 +181,7 @@ namespace TalroMex
         {
 
             bool isVirtual;
-            RA.IDF.StdDrive.DPI.DpiPort port = m_dpiNode.GetPort(m_BaseModule, out isVirtual);
+            IDpiPort port = m_dpiNode.GetPort(m_BaseModule, out isVirtual);
             if(port == null)
             {
                 InitializePortValue = -1;
@@ -172,25 +198,27 @@ namespace TalroMex
         public override int GetParameterValue(ParameterID pid, out int nParameterValue)
         {
             nParameterValue = 0;
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
+            IDpiBasicParameterItem parameter;
 
-            if (!GetParDiag(pid, out basicParameter))
+            // An unknown port, an unknown number, a missing side or disposal all end here with -1.
+            // GetParDiag sets no error text, so m_strLastError keeps its previous value.
+            if (!GetParDiag(pid, out parameter))
             {
                 return -1;
             }
 
-            RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterData>> ret =
-                basicParameter.InternalValue.SynchronousRead();
-
-            if (!ret.ResultInfo.IsSuccess)
+            //try to get current
+            var cpResult = parameter.ScaledValue.SynchronousRead();
+            if (!cpResult.Result.IsSuccess())
             {
-                m_strLastError = ret.ResultInfo.ErrorMessage.Message;
+                m_strLastError = cpResult.Result.Message;
                 return -1;
             }
 
-            // GetUIntToWrite yields the unsigned form. The cast keeps the bits unchanged, so
-            // 0xFFFFFFFF becomes -1.
-            nParameterValue = (int) ret.ResponseData.Value_Data.GetUIntToWrite();
+            // A value above int.MaxValue wraps to a negative int in this cast. For example,
+            // 0xFFFFFFFF comes back as -1.
+            nParameterValue = (int)cpResult.Data.Value.GetUIntToWrite();
+
             return 0;
         }
 
@@ -200,20 +228,23 @@ namespace TalroMex
         /// </summary>
         public override int SetParameterValue(ParameterID pid, int nParameterValue)
         {
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(pid, out basicParameter))
+            IDpiBasicParameterItem parameter;
+
+            if (!GetParDiag(pid, out parameter))
             {
                 return -1;
             }
-             RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterData>> ret =
-                basicParameter.InternalValue.SynchronousWrite(RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterData.Create((uint)nParameterValue, basicParameter.Descriptor));
 
-            if (!ret.ResultInfo.IsSuccess)
+            // Writes through the internal value, not the scaled one, so the caller's int goes to
+            // the device as a raw unsigned word with no unit conversion. For example, -1 is sent
+            // as 0xFFFFFFFF.
+            var cpResult = parameter.InternalValue.SynchronousWrite(DpiParameterData.Create((uint)nParameterValue, parameter.Descriptor));
+
+            if (!cpResult.IsSuccess())
             {
-                m_strLastError = ret.ResultInfo.ErrorMessage.Message;
+                m_strLastError = cpResult.Message;
                 return -1;
             }
-
             return 0;
         }
 
@@ -224,38 +255,42 @@ namespace TalroMex
         public override int GetParameterEngineerValueString(ParameterID pid, out string strParameterEngineerValue)
         {
             strParameterEngineerValue = string.Empty;
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(pid, out basicParameter))
+            IDpiBasicParameterItem parameter;
+            if (!GetParDiag(pid, out parameter))
             {
-                return -1;
-            }
-            RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterData>> ret =
-               basicParameter.ScaledValue.SynchronousRead();
-            if (!ret.ResultInfo.IsSuccess)
-            {
-                m_strLastError = ret.ResultInfo.ErrorMessage.Message;
                 return -1;
             }
 
-            // Indirect and extended-indirect parameters hold a reference, not a formatted
-            // quantity, so their numeric Value_Real is used instead of the display string.
-            if (basicParameter.ExtendedDescriptor.IsIndirect() ||
-                EnumHelper.IsBitSetUInt32(basicParameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.ExtendedIndirectReference_EX_DSC))
+            //try to get current
+            var cpResult = parameter.ScaledValue.SynchronousRead();
+            if (!cpResult.Result.IsSuccess())
             {
-                strParameterEngineerValue = ret.ResponseData.Value_Real.ToString();
+                m_strLastError = cpResult.Result.Message;
+                return -1;
+            }
+
+            // Indirect and linking parameters hold a reference rather than a measured value, so
+            // they are shown as the plain number of that reference instead of as formatted text.
+            if (parameter.ExtendedDescriptor.IsIndirect() || parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.ExtendedParameterRef))
+            {
+                // ToString() here follows the current culture, so the decimal separator can differ
+                // between machines.
+                strParameterEngineerValue = cpResult.Data.Value.GetValueAsDouble().ToString();
             }
             else
             {
-                switch(basicParameter.Descriptor.ParameterType())
+                switch (parameter.Descriptor.ParameterType())
                 {
-                    //strip spaces
-                    case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.String:
-                    case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.Real32:
-                    case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.Integer:
-                        strParameterEngineerValue = ret.ResponseData.Value_String.Replace(" ", string.Empty);
+                    // For bit-enum and float types, every space is stripped from the device text.
+                    // For example, "1 2.50" becomes "12.50". Other types return the text
+                    // unchanged.
+                    case DpiParameterType.Bool_16:
+                    case DpiParameterType.Single:
+                    case DpiParameterType.Bool_32:
+                        strParameterEngineerValue = cpResult.Data.String.Replace(" ", string.Empty);
                         break;
                     default:
-                        strParameterEngineerValue = ret.ResponseData.Value_String;
+                        strParameterEngineerValue = cpResult.Data.String;
                         break;
                 }
             }
@@ -269,18 +304,27 @@ namespace TalroMex
         /// </summary>
         public override int SetParameterEngineerValueString(ParameterID pid, string strParameterEngineerValue)
         {
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(pid, out basicParameter))
+            IDpiBasicParameterItem parameter;
+            if (!GetParDiag(pid, out parameter))
             {
                 return -1;
             }
 
-            RA.IDF.BasicObjects.ResponseMessage responseMessage;
-            responseMessage = RA.IDF.BasicObjects.UpdateValue.SynchronousWrite(basicParameter.ScaledValue, strParameterEngineerValue);
-
-            if (!responseMessage.ResultInfo.IsSuccess)
+            Datum<DpiParameterData> data = null;
+            // The timestamp passed here is the moment of parsing, in UTC. It is stored with the
+            // parsed datum.
+            var cpResult = DataExtensions.TryGetData(parameter.ScaledValue, strParameterEngineerValue, DateTime.UtcNow, out data);
+            if (!cpResult.IsSuccess())
             {
-                m_strLastError = responseMessage.ResultInfo.ErrorMessage.Message;
+                m_strLastError = cpResult.Message;
+                return -1;
+            }
+
+            var result = parameter.ScaledValue.SynchronousWrite(data.Value);
+
+            if (!result.IsSuccess())
+            {
+                m_strLastError = result.Message;
                 return -1;
             }
             return 0;
@@ -294,40 +338,36 @@ namespace TalroMex
         public override int ConvertParameterInternalValueToEngineer(ParameterID pid, int nParameterValue, out string strParameterEngineerValue)
         {
             strParameterEngineerValue = string.Empty;
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(pid, out basicParameter))
+            IDpiBasicParameterItem parameter;
+
+            if (!GetParDiag(pid, out parameter))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterData newData = RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterData.Create((uint)nParameterValue, basicParameter.Descriptor);
-            // The scaling needs the full internal data, not just the raw number, so it is built
-            // with the current UTC time as its timestamp.
-            RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterData> fullInternal = basicParameter.GetFullInternalData(newData, false, DateTime.UtcNow);
-            RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterData> scaled;
-            RA.IDF.BasicObjects.ResultInfo ret = basicParameter.TryConvertInternalToScaled(fullInternal, false, out scaled);
-            if(!ret.IsSuccess)
+            DpiParameterData internalData = DpiParameterData.Create((uint)nParameterValue, parameter.Descriptor);
+
+            // The raw word is first expanded to the parameter's full internal form and then
+            // scaled. Skipping the first step would hand the scaler a bare word that carries no
+            // descriptor context.
+            Datum<DpiParameterData> internalResult = parameter.GetFullInternalData(internalData, MMDVType.Value, DateTime.UtcNow);
+            Datum<DpiParameterData> scaledResult = parameter.ConvertInternalToScaled(internalResult, MMDVType.Value);
+
+            if (parameter.ExtendedDescriptor.IsIndirect() || parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.ExtendedParameterRef))
             {
-                m_strLastError = ret.ErrorMessage.Message;
-                return -1;
-            }
-            if (basicParameter.ExtendedDescriptor.IsIndirect() ||
-                EnumHelper.IsBitSetUInt32(basicParameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.ExtendedIndirectReference_EX_DSC))
-            {
-                strParameterEngineerValue = scaled.Value_Real.ToString();
+                strParameterEngineerValue = scaledResult.Value.GetValueAsDouble().ToString();
             }
             else
             {
-                switch (basicParameter.Descriptor.ParameterType())
+                switch (parameter.Descriptor.ParameterType())
                 {
-                    //strip spaces
-                    case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.String:
-                    case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.Real32:
-                    case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.Integer:
-                        strParameterEngineerValue = scaled.Value_String.Replace(" ", string.Empty);
+                    case DpiParameterType.Bool_16:
+                    case DpiParameterType.Single:
+                    case DpiParameterType.Bool_32:
+                        strParameterEngineerValue = scaledResult.String.Replace(" ", string.Empty);
                         break;
                     default:
-                        strParameterEngineerValue = scaled.Value_String;
+                        strParameterEngineerValue = scaledResult.String;
                         break;
                 }
             }
@@ -342,30 +382,32 @@ namespace TalroMex
         public override int ConvertParameterEngineerValueStringToInternal(ParameterID pid, string strParameterEngineerValue, out int nParameterValue)
         {
             nParameterValue = 0;
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(pid, out basicParameter))
+            IDpiBasicParameterItem parameter;
+            if (!GetParDiag(pid, out parameter))
             {
                 return -1;
             }
 
-            RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterData> newScaledData;
-            RA.IDF.BasicObjects.ResultInfo ret = basicParameter.ScaledValue.TryParse(strParameterEngineerValue, out newScaledData);
-            if (!ret.IsSuccess)
+            Datum<DpiParameterData> data = null;
+            var cpResult = DataExtensions.TryGetData(parameter.ScaledValue, strParameterEngineerValue, DateTime.UtcNow, out data);
+            if (!cpResult.IsSuccess())
             {
-                m_strLastError = ret.ErrorMessage.Message;
-                return -1;
-            }
-            RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterData> newInternal;
-            ret = basicParameter.TryConvertScaledToInternal(newScaledData, false, out newInternal);
-            // Success is judged by the presence of converted data, not by ret alone.
-            if ((newInternal == null) || (newInternal.Value_Data == null))
-            {
-                m_strLastError = ret.ErrorMessage.Message;
+                m_strLastError = cpResult.Message;
                 return -1;
             }
 
-            nParameterValue = (int) newInternal.Value_Data.GetUIntToWrite();
+            Datum<DpiParameterData> converted;
+            cpResult = parameter.TryConvertScaledToInternal(data, MMDVType.Value, out converted);
+            // Success is judged by whether a converted value came back, not by the result code. A
+            // value that did come back is returned even if the result code reports a problem.
+            if ((converted == null) || (converted.Value == null))
+            {
+                //something went wrong with conversion
+                m_strLastError = cpResult.Message;
+                return -1;
+            }
 
+            nParameterValue = (int)converted.Value.GetUIntToWrite();
             return 0;
         }
 
@@ -376,52 +418,61 @@ namespace TalroMex
         public override int SendGeneric(int nPortValue, bool bPortIsVirtual, int nService, int nClass, int nInstance, 
             int nAttribute, ref byte[] DataArray, ref int nDataSize)
         {
+            List<byte> messageData = new List<byte>();
 
-            List<byte> serviceData = new List<byte>();
-            // Only the first nDataSize bytes are sent. When nDataSize is larger than the array,
-            // the whole array is sent; when it is zero or negative, nothing is sent and DataArray
-            // is not read.
-            if(nDataSize > 0)
+            //just do what we need
+            if (nDataSize > 0)
             {
-                serviceData.AddRange(DataArray);
-                if(nDataSize < serviceData.Count)
+                messageData.AddRange(DataArray);
+                // Only the first nDataSize bytes are sent. For example, a 129-byte buffer with
+                // nDataSize 5 sends 5 bytes. A size larger than the buffer sends the whole buffer.
+                if (nDataSize < messageData.Count)
                 {
-                    serviceData.RemoveRange(nDataSize, serviceData.Count - nDataSize);
+                    messageData.RemoveRange(nDataSize, messageData.Count - nDataSize);
                 }
             }
 
-            RA.IDF.Comm.Message.DpiMessage message = new RA.IDF.Comm.Message.DpiMessage()
+            // nService 0 means set-attribute-single. Every other value becomes
+            // get-attribute-single.
+            DpiMessage requests = new DpiMessage()
             {
-                Path = RA.IDF.StdDrive.DPI.DpiCommTranslator.MessagePath((byte)nPortValue, bPortIsVirtual),
-                ServiceType = (nService == 0) ?RA.IDF.Comm.Message.DpiService.GetAttributeSingle : RA.IDF.Comm.Message.DpiService.SetAttributeSingle,
-                Priority = RA.IDF.BasicObjects.MessagePriority.Regular,
-                ClassNumber = (byte) nClass,
-                InstanceNumber = (ushort) nInstance,
-                AttributeNumber = (byte) nAttribute,
-                ServiceData = serviceData.ToArray()
+                Path = DpiParsing.GetMessagePath((byte)nPortValue, bPortIsVirtual),
+                ServiceType = (nService == 0) ? DpiService.DpiSet : DpiService.DpiGet,
+                Priority = MessagePriority.Normal,
+                ClassNumber = (byte)nClass,
+                InstanceNumber = (ushort)nInstance,
+                AttributeNumber = (byte)nAttribute,
+                ServiceData = messageData.ToArray()
             };
-            RA.IDF.BasicObjects.OnlineResponseMessage ret = m_dpiNode.SendGeneric(message);
-            if (!ret.ResultInfo.IsSuccess)
+
+            //execute synchronous
+            var cpResult = m_dpiNode.SendGeneric(requests);
+
+            if (!cpResult.Result.IsSuccess())
             {
-                m_strLastError = ret.ResultInfo.ErrorMessage.Message;
+                m_strLastError = cpResult.Result.Message;
                 return -1;
             }
 
-            int offset = 0;
-            // InterpretBaseDpi checks the DPI status and advances offset past the header, so the
-            // payload begins at offset.
-            RA.IDF.BasicObjects.ResultInfo translateResultInfo = RA.IDF.Comm.Message.DpiMessage.InterpretBaseDpi(ret, -1, ref offset);
-            if(!translateResultInfo.IsSuccess)
+            int responseOffset = 0;
+            // The reply starts with DPI header bytes. This call checks them and advances
+            // responseOffset to the first payload byte.
+            Result result = DpiParsing.InterpretBaseDpi(cpResult, ref responseOffset);
+
+            if (!result.IsSuccess())
             {
-                m_strLastError = translateResultInfo.ErrorMessage.Message;
+                m_strLastError = result.Message;
                 return -1;
             }
-            // Example: a 10-byte response with a 4-byte header gives nDataSize 6.
-            nDataSize = ret.ResponseData.Length - offset;
-            // The returned array is at least 129 bytes long, even for short payloads. Only the
-            // first nDataSize bytes are meaningful.
+
+            // Payload length is the reply length minus the header. For example, a 12-byte reply
+            // with offset 4 gives nDataSize 8.
+            nDataSize = cpResult.Data.Length - responseOffset;
+            // The returned array is at least 129 bytes long even for a short reply. Callers should
+            // read nDataSize bytes, not the array length. For example, an 8-byte payload arrives
+            // in a 129-byte array.
             DataArray = new byte[Math.Max(129, nDataSize)];
-            Buffer.BlockCopy(ret.ResponseData, offset, DataArray, 0, nDataSize);
+            Buffer.BlockCopy(cpResult.Data, responseOffset, DataArray, 0, nDataSize);
 
             return 0;
         }
@@ -433,95 +484,102 @@ namespace TalroMex
         public override int GetPortDeviceSupportBits(int nPortValue, bool bVirtual, out ProductOptionSupportBits supportBits)
         {
             supportBits = new ProductOptionSupportBits();
-            if(bVirtual)
+            if (bVirtual)
+            {
+                //need to error check that there is a virtual port
+                //This is a serious issue when the port is forced virtual to offline personalities
+                return -1;
+            }
+
+            IDpiDeviceInfoClass device;
+            if (!GetDeviceInfo(nPortValue, out device))
+            {
+                //need to error check for the case when the port exists but not this information
+                //This is a serious issue when the port is forced virtual to offline personalities
+                return -1;
+            }
+
+            // The owning module's id is needed for the family code test below, so a missing id
+            // fails the call even though the support mask itself may be present.
+            DraroVioId id = device.Owner.ModuleId;
+            if (id == null)
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
-            if(! GetDeviceInfo(nPortValue, out deviceInfo))
-            {
-                return -1;
-            }
+            var supportMask = device.SupportBits.Data.Value;
+            supportBits.AlarmClassSupported = supportMask.HasFlag(DpiProductSupportOptions.AlarmObj);
+            supportBits.AlarmDataSupported = supportMask.HasFlag(DpiProductSupportOptions.AlarmData);
+            supportBits.ApplicationSetClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ApplicationSetObj);
+            // BitEnumClassSupported is taken from the same EnumClass bit as EnumClassSupported.
+            supportBits.BitEnumClassSupported = supportMask.HasFlag(DpiProductSupportOptions.EnhancedEnumObj);
+            supportBits.CommonLogicStatusRedefSupported = supportMask.HasFlag(DpiProductSupportOptions.CmnLgcSts_2_3_Redifine);
+            supportBits.ConfigurationClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ConfigurationObj);
+            supportBits.CustomDeviceFunctionSupported = supportMask.HasFlag(DpiProductSupportOptions.CustomizedDevice); ;
+            // A device counts as a peripheral when its family code is 0x00 or 0xFF, or when it
+            // sets the peripheral bit. For example, family 0xFF with the bit clear is still a
+            // peripheral.
+            supportBits.DeviceIsPeripheral = (id.FamilyCode == 0x00) || (id.FamilyCode == 0xFF) || supportMask.HasFlag(DpiProductSupportOptions.DeviceIsPeripheral);
+            supportBits.DeviceSerialNumberSupported = supportMask.HasFlag(DpiProductSupportOptions.DeviceSerialNumber);
+            supportBits.DiagnosticClassSupported = supportMask.HasFlag(DpiProductSupportOptions.DiagnosticObj);
+            supportBits.DPI_FunctionKeySupported = supportMask.HasFlag(DpiProductSupportOptions.FunctionKeyObj);
+            supportBits.DPI_LED_StatusSupported = supportMask.HasFlag(DpiProductSupportOptions.LedStatusObj);
+            supportBits.DPI_LimitsSupported = supportMask.HasFlag(DpiProductSupportOptions.LimitsObj);
+            supportBits.EnumClassSupported = supportMask.HasFlag(DpiProductSupportOptions.EnhancedEnumObj);
+            supportBits.ExtendedOptionBitsSupported = supportMask.HasFlag(DpiProductSupportOptions.ExtendedProductOptions);
+            supportBits.FamilyCodeListSupported = supportMask.HasFlag(DpiProductSupportOptions.FamilyCodeListAttribute);
+            supportBits.FaultDataSupported = supportMask.HasFlag(DpiProductSupportOptions.FaultData);
+            supportBits.FlashClassSupported = supportMask.HasFlag(DpiProductSupportOptions.FlashObj);
+            supportBits.FlashObjectSupportsStatus = supportMask.HasFlag(DpiProductSupportOptions.FlashObjSupportsStsText);
+            supportBits.FW_UUID_Supported = supportMask.HasFlag(DpiProductSupportOptions.CustomerFirmwareUuid);
+            supportBits.GroupClassSupported = supportMask.HasFlag(DpiProductSupportOptions.GroupObj);
+            supportBits.HelpTextClassSupported = supportMask.HasFlag(DpiProductSupportOptions.HelpTextObj);
+            supportBits.InBootMode = supportMask.HasFlag(DpiProductSupportOptions.DeviceInBootMode);
+            supportBits.LanguageCodeListSupported = supportMask.HasFlag(DpiProductSupportOptions.LanguageCode_ReadOnly);
+            supportBits.LinkTableSupported = supportMask.HasFlag(DpiProductSupportOptions.ParmSupportsLinks);
+            supportBits.LoBit27_DPI_Bit27 = supportMask.HasFlag((DpiProductSupportOptions)(1ul << 27));
+            supportBits.LongHelpTextSupported = supportMask.HasFlag(DpiProductSupportOptions.LongHelpText);
+            supportBits.MFG_DataClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ManufactureDataAccessObj);
+            supportBits.MultipleUserSetsSupported = supportMask.HasFlag(DpiProductSupportOptions.UserSets);
+            supportBits.MV_StartupSelectionSupported = supportMask.HasFlag(DpiProductSupportOptions.MedVltStrt_CondInstance);
+            supportBits.MV_StartupUsesConditionals = supportMask.HasFlag(DpiProductSupportOptions.MedVltStart_Conditionals);
+            supportBits.MVStartupClassSupported = supportMask.HasFlag(DpiProductSupportOptions.MediumVltStartupObj);
+            supportBits.NVS_CommandSelectSupported = supportMask.HasFlag(DpiProductSupportOptions.ParmNvsCommandSelection);
+            supportBits.NVS_RecallRequired = supportMask.HasFlag(DpiProductSupportOptions.ParmNvsRecall);
+            supportBits.NVS_SaveRequired = supportMask.HasFlag(DpiProductSupportOptions.ParmRequireNvsSave);
+            supportBits.OnlyAlarmInst1Supported = supportMask.HasFlag(DpiProductSupportOptions.Alarm_OnlyInstance1); ;
+            supportBits.OnlyFaultInst1Supported = supportMask.HasFlag(DpiProductSupportOptions.Fault_OnlyInstance1);
+            supportBits.ParameterAccess_PW_Supported = supportMask.HasFlag(DpiProductSupportOptions.Parm_Access_PasswordAttr);
+            supportBits.ParameterAliasSupported = supportMask.HasFlag(DpiProductSupportOptions.ParameterAliases);
+            supportBits.ParameterErrorClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ParmProcessError);
+            supportBits.ParameterMax_PW_ValSupported = supportMask.HasFlag(DpiProductSupportOptions.Parm_Max_PasswordValue);
+            supportBits.PasswordClassSupported = supportMask.HasFlag(DpiProductSupportOptions.PasswordObj);
+            supportBits.PeripheralCtrlSourceSelParam = supportMask.HasFlag(DpiProductSupportOptions.PeriphSelParmList);
+            supportBits.PeripheralRefFdbkSupported = supportMask.HasFlag(DpiProductSupportOptions.PeriphClassReference);
+            supportBits.ProcessDisplayBarGraphSupported = supportMask.HasFlag(DpiProductSupportOptions.ProcessDisplayBarGraph);
+            supportBits.ProcessDisplayClassSupported = supportMask.HasFlag(DpiProductSupportOptions.ProcessDisplayObj);
+            supportBits.RealTimeClockSupported = supportMask.HasFlag(DpiProductSupportOptions.TimeObjSupportsRTC);
+            supportBits.ResetCommandSupported = supportMask.HasFlag(DpiProductSupportOptions.Reset);
+            supportBits.RouterClassSupported = supportMask.HasFlag(DpiProductSupportOptions.RouterObj_Routing);
+            supportBits.SelectionObjectClassSupported = supportMask.HasFlag(DpiProductSupportOptions.SelectionObj);
+            supportBits.SmartListFunctionSupported = supportMask.HasFlag(DpiProductSupportOptions.SmartListFunction);
+            supportBits.SpeedProfileClassSupported = supportMask.HasFlag(DpiProductSupportOptions.SpeedProfileObj);
+            supportBits.StartupClassSupported = supportMask.HasFlag(DpiProductSupportOptions.StartupObj);
+            supportBits.StatusListFunctionSupported = supportMask.HasFlag(DpiProductSupportOptions.StatusListFunction);
+            supportBits.TechSupportTextSupported = supportMask.HasFlag(DpiProductSupportOptions.TechSupportLine_1_2);
+            supportBits.TimeClassSupported = supportMask.HasFlag(DpiProductSupportOptions.TimeObj);
+            supportBits.TrendClassSupported = supportMask.HasFlag(DpiProductSupportOptions.TrendObj);
+            supportBits.UserSetAccessSupported = supportMask.HasFlag(DpiProductSupportOptions.UserSet_PeripheralInst);
+            supportBits.UserSetTextFunctionSupported = supportMask.HasFlag(DpiProductSupportOptions.WritableUserSetText);
+            // Always reported as false here, whatever the device mask holds.
+            supportBits.WritableStatusListSupported = false; // not supported anymore
+            supportBits.WriteLongHelpTextSupported = supportMask.HasFlag(DpiProductSupportOptions.WritableLongHelpText);
+            // Always reported as false here, whatever the device mask holds.
+            supportBits.WriteSmartListFunctionSupported = false; // not supported anymore
+            supportBits.WriteTrendFileSupported = supportMask.HasFlag(DpiProductSupportOptions.Trend_WriteFileSize);
+            supportBits.XferBetweenUserSetsSupported = supportMask.HasFlag(DpiProductSupportOptions.UserSet_NoActiveNeeded);
 
-            RA.IDF.StdDrive.DpiId id = deviceInfo.Owner.ModuleID as RA.IDF.StdDrive.DpiId;
-            if(id == null)
-            {
-                return -1;
-            }
-
-            // Uses the last value read and starts no device read, so the flags are only as current
-            // as the last refresh.
-            RA.IDF.StdDrive.DPI.DpiProductSupportOptions bits = deviceInfo.SupportBits.LastRead.Value_Data;
-            supportBits = new ProductOptionSupportBits()
-            {
-                AlarmClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.AlarmClassSupported),
-                AlarmDataSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.AlarmDataSupported),
-                ApplicationSetClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.ApplicationSetClassSupported),
-                BitEnumClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.BitEnumClassSupported),
-                CommonLogicStatusRedefSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.CommonLogicStatusRedefSupported),
-                ConfigurationClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.ConfigurationClassSupported),
-                CustomDeviceFunctionSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.CustomDeviceFunctionSupported),
-                DeviceIsPeripheral = (id.FamilyCode == 0) || (id.FamilyCode == 255) || EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.DeviceIsPeripheral),
-                DeviceSerialNumberSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.DeviceSerialNumberSupported),
-                DiagnosticClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.DiagnosticClassSupported),
-                DPI_FunctionKeySupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.DPI_FunctionKeySupported),
-                DPI_LED_StatusSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.DPI_LED_StatusSupported),
-                DPI_LimitsSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.DPI_LimitsSupported),
-                EnumClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.BitEnumClassSupported),
-                ExtendedOptionBitsSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.ExtendedOptionBitsSupported),
-                FamilyCodeListSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.FamilyCodeListSupported),
-                FaultDataSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.FaultDataSupported),
-                FlashClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.FlashClassSupported),
-                FlashObjectSupportsStatus = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.FlashObjectSupportsStatus),
-                FW_UUID_Supported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.FW_UUID_Supported),
-                GroupClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.GroupClassSupported),
-                HelpTextClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.HelpTextClassSupported),
-                InBootMode = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.InBootMode),
-                LanguageCodeListSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.LanguageCodeListSupported),
-                LinkTableSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.LinkTableSupported),
-                LoBit27_DPI_Bit27 = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.DPI_BIT_27),
-                LongHelpTextSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.LongHelpTextSupported),
-                MFG_DataClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.MFG_DataClassSupported),
-                MultipleUserSetsSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.MultipleUserSetsSupported),
-                MV_StartupSelectionSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.MV_StartupSelectionSupported),
-                MV_StartupUsesConditionals = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.MV_StartupUsesConditionals),
-                MVStartupClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.MVStartupClassSupported),
-                NVS_CommandSelectSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.NVS_CommandSelectSupported),
-                NVS_RecallRequired = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.NVS_RecallRequired),
-                NVS_SaveRequired = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.NVS_SaveRequired),
-                OnlyAlarmInst1Supported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.OnlyAlarmInst1Supported),
-                OnlyFaultInst1Supported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.OnlyFaultInst1Supported),
-                ParameterAccess_PW_Supported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.ParameterAccess_PW_Supported),
-                ParameterAliasSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.ParameterAliasSupported),
-                ParameterErrorClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.ParameterErrorClassSupported),
-                ParameterMax_PW_ValSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.ParameterMax_PW_ValSupported),
-                PasswordClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.PasswordClassSupported),
-                PeripheralCtrlSourceSelParam = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.PeripheralCtrlSourceSelParam),
-                PeripheralRefFdbkSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.PeripheralRefFdbkSupported),
-                ProcessDisplayBarGraphSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.ProcessDisplayBarGraphSupported),
-                ProcessDisplayClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.ProcessDisplayClassSupported),
-                RealTimeClockSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.RealTimeClockSupported),
-                ResetCommandSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.ResetCommandSupported),
-                RouterClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.RouterClassSupported),
-                SelectionObjectClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.SelectionObjectClassSupported),
-                SmartListFunctionSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.SmartListFunctionSupported),
-                SpeedProfileClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.SpeedProfileClassSupported),
-                StartupClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.StartupClassSupported),
-                StatusListFunctionSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.StatusListFunctionSupported),
-                TechSupportTextSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.TechSupportTextSupported),
-                TimeClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.TimeClassSupported),
-                TrendClassSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.TrendClassSupported),
-                UserSetAccessSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.UserSetAccessSupported),
-                UserSetTextFunctionSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.UserSetTextFunctionSupported),
-                WritableStatusListSupported = false,
-                WriteLongHelpTextSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.WriteLongHelpTextSupported),
-                WriteSmartListFunctionSupported = false,
-                WriteTrendFileSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.WriteTrendFileSupported),
-                XferBetweenUserSetsSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductSupportOptions.XferBetweenUserSetsSupported)
-            };
-
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -533,37 +591,39 @@ namespace TalroMex
             extendedSupportBits = new ExtendedProductOptionSupportBits();
             if (bVirtual)
             {
+                //need to error check that there is a virtual port
+                //This is a serious issue when the port is forced virtual to offline personalities
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
-            if (!GetDeviceInfo(nPortValue, out deviceInfo))
+            IDpiDeviceInfoClass device;
+            if (!GetDeviceInfo(nPortValue, out device))
             {
+                //need to error check for the case when the port exists but not this information
+                //This is a serious issue when the port is forced virtual to offline personalities
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions bits = deviceInfo.ExtendedSupportBits.LastRead.Value_Data;
-            extendedSupportBits = new ExtendedProductOptionSupportBits()
-            {
-                CIPAccessObjectSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.CIPAccessObjectSupported),
-                CIPSafetySupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.CIPSafetySupported),
-                DeviceHasRealObjects = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.DeviceHasRealObjects),
-                DeviceHasVirtualObjects = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.DeviceHasVirtualObjects),
-                DeviceLogixSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.DeviceLogixSupported),
-                DeviceObjectKeySupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.DeviceObjectKeySupported),
-                DPI_IO_ReferenceObjectSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.DPI_IO_ReferenceObjectSupported),
-                DPI_RAM_ParameterValueSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.DPI_RAM_ParameterValueSupported),
-                InternationalStringsSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.InternationalStringsSupported),
-                PortVerificationObjectSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.PortVerificationObjectSupported),
-                RatingTableObjectSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.RatingTableObjectSupported),
-                SafetyObjectsSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.SafetyObjectsSupported),
-                SecurityAwareDevice = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.SecurityAwareDevice),
-                SecurityEnabledDevice = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.SecurityEnabledDevice),
-                UnhiddenParameterListSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.UnhiddenParameterListSupported),
-                VirtualAccessSupported = EnumHelper.IsBitSetUInt64(bits, RA.IDF.StdDrive.DPI.DpiProductExtendedSupportOptions.VirtualAccessSupported),
-            };
+            var extendedSupportMask = device.ExtendedSupportBits.Data.Value;
+            extendedSupportBits.CIPAccessObjectSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.DeviceLogix_ViaNativeCip);
+            extendedSupportBits.CIPSafetySupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.CipSafety);
+            extendedSupportBits.DeviceHasRealObjects = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.RealObjects);
+            extendedSupportBits.DeviceHasVirtualObjects = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.VirtualObjects);
+            extendedSupportBits.DeviceLogixSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.DeviceLogix);
+            extendedSupportBits.DeviceObjectKeySupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.ObjectKeyInfo);
+            extendedSupportBits.DPI_IO_ReferenceObjectSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.IO_ReferenceObj);
+            extendedSupportBits.DPI_RAM_ParameterValueSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.ParmRamValueInstance);
+            extendedSupportBits.InternationalStringsSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.InternationalStrings);
+            extendedSupportBits.PortVerificationObjectSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.PortVerificationObj);
+            extendedSupportBits.RatingTableObjectSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.RatingTableObj);
+            extendedSupportBits.SafetyObjectsSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.SafetyObj);
+            extendedSupportBits.SecurityAwareDevice = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.SecurityAware);
+            extendedSupportBits.SecurityEnabledDevice = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.Obsolete_FactoryTalk);
+            // Always reported as false here, whatever the device mask holds.
+            extendedSupportBits.UnhiddenParameterListSupported = false; // not supported anymore
+            extendedSupportBits.VirtualAccessSupported = extendedSupportMask.HasFlag(DpiProductExtendedSupportOptions.VirtualAccess_Router);
 
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -581,26 +641,15 @@ namespace TalroMex
         /// </summary>
         public override int ClearDeviceFaultOrEvent(int nPortValue)
         {
-            RA.IDF.StdDrive.DPI.Faults.IDpiFaults faults;
-            if (!GetFaults(nPortValue, out faults))
-            {
-                return -1;
-            }
-            RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.Faults.DpiFaultService>> responseMessage;
+            //Send standard clear command
+            var result = m_dpiNode.Ports[(byte)nPortValue].DefaultModule.StatusEvent.Items[0].ClearEvent.SynchronousWrite(true);
 
-            responseMessage = faults.FaultCommand.SynchronousWrite(RA.IDF.StdDrive.DPI.Faults.DpiFaultService.Clear);
-            
-            if (!responseMessage.ResultInfo.IsSuccess)
-            {
-                m_strLastError = responseMessage.ResultInfo.ErrorMessage.Message;
-            }
-
-            if (!responseMessage.ResultInfo.IsSuccess)
+            if (!result.IsSuccess())
             {
                 return -1;
             }
 
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -608,25 +657,26 @@ namespace TalroMex
         /// </summary>
         public override int ClearDeviceFaultOrEventQueue(int nPortValue)
         {
-            RA.IDF.StdDrive.DPI.Faults.IDpiFaults faults;
-            if (!GetFaults(nPortValue, out faults))
-            {
-                return -1;
-            }
-            RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.Faults.DpiFaultService>> responseMessage;
-
-            responseMessage = faults.FaultCommand.SynchronousWrite(RA.IDF.StdDrive.DPI.Faults.DpiFaultService.Clear_Queue);
-
-            if (!responseMessage.ResultInfo.IsSuccess)
-            {
-                m_strLastError = responseMessage.ResultInfo.ErrorMessage.Message;
-            }
-            if (!responseMessage.ResultInfo.IsSuccess)
+            IDpiStatusEventItem statusObject;
+            if (!GetFaults(nPortValue, out statusObject))
             {
                 return -1;
             }
 
-            return 0;
+            //Send standard clear command
+            var result = statusObject.ClearEventQueue.SynchronousWrite(true);
+
+            if (!result.IsSuccess())
+            {
+                m_strLastError = result.Message;
+            }
+
+            if (!result.IsSuccess())
+            {
+                return -1;
+            }
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -637,13 +687,13 @@ namespace TalroMex
         {
             nBrandCode = 0;
 
-            RA.IDF.StdDrive.DPI.DpiPort port;
+            IDpiPort port;
             if(!GetDpiPort(nPortValue, out port))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DraroVioId id = port.BasicId;
+            LORLEVEX.Model.StdDrive.DraroVioId id = port.BasicId;
             if(id == null)
             {
                 return -1;
@@ -657,13 +707,13 @@ namespace TalroMex
         public override int GetConfigCode(int nPortValue, out int nConfigCode)
         {
             nConfigCode = 0;
-            RA.IDF.StdDrive.DPI.DpiPort port;
+            IDpiPort port;
             if (!GetDpiPort(nPortValue, out port))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DpiId id = port.BasicId;
+            LORLEVEX.Model.StdDrive.DpiId id = port.BasicId;
             if (id == null)
             {
                 return -1;
@@ -687,7 +737,7 @@ namespace TalroMex
             }
 
             bool isVirtual;
-            RA.IDF.StdDrive.DPI.DpiPort port = m_dpiNode.GetPort(m_dpiNode.ConnectedModule, out isVirtual);
+            IDpiPort port = m_dpiNode.GetPort(m_dpiNode.ConnectedModule, out isVirtual);
             if (port == null)
             {
                 nConnectedPortValue = -1;
@@ -701,13 +751,13 @@ namespace TalroMex
         {
             nCustomCode = 0;
 
-            RA.IDF.StdDrive.DPI.DpiPort port;
+            IDpiPort port;
             if (!GetDpiPort(nPortValue, out port))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DpiId id = port.BasicId;
+            LORLEVEX.Model.StdDrive.DpiId id = port.BasicId;
             if (id == null)
             {
                 return -1;
@@ -721,13 +771,13 @@ namespace TalroMex
         public override int GetCustomRev(int nPortValue, out int nCustomRev)
         {
             nCustomRev = 0;
-            RA.IDF.StdDrive.DPI.DpiPort port;
+            IDpiPort port;
             if (!GetDpiPort(nPortValue, out port))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DpiId id = port.BasicId;
+            LORLEVEX.Model.StdDrive.DpiId id = port.BasicId;
             if (id == null)
             {
                 return -1;
@@ -745,20 +795,24 @@ namespace TalroMex
         public override int GetDescriptorAttributes(int nPortValue, int nParameterNumber, out structParameterDescriptorAttributes DescriptorAttributes)
         {
             DescriptorAttributes = new structParameterDescriptorAttributes();
-            structFullParameterInfo nonValue;
-            int ret = GetFullParameterDescription(new ParameterID(nPortValue, nParameterNumber, ParameterType.Parameter), out nonValue);
-            if (ret != 0)
+            structFullParameterInfo fullInfo;
+            int retVal = GetFullParameterDescription(new ZenmeTro.ParameterID(nPortValue, nParameterNumber, ZenmeTro.ParameterType.RealParameter),
+                out fullInfo);
+
+            if (retVal != (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR)
             {
-                return ret;
+                return retVal;
             }
-            DescriptorAttributes = nonValue.descriptorAttributes;
-            return 0;
+
+            DescriptorAttributes = fullInfo.descriptorAttributes;
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         public override int GetDeviceConfigurationText(int nPortValue, out string strConfigurationText)
         {
             strConfigurationText = string.Empty;
-            RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
+            LORLEVEX.Model.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
             if(!GetDeviceInfo(nPortValue, out deviceInfo))
             {
                 return -1;
@@ -770,7 +824,7 @@ namespace TalroMex
         public override int GetDeviceFamilyText(int nPortValue, out string strFamilyText)
         {
             strFamilyText = string.Empty;
-            RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
+            LORLEVEX.Model.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
             if (!GetDeviceInfo(nPortValue, out deviceInfo))
             {
                 return -1;
@@ -782,36 +836,41 @@ namespace TalroMex
         public override int GetDeviceStatusText(int nPortValue, out string strStatusText)
         {
             strStatusText = string.Empty;
-            RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
-            if (!GetDeviceInfo(nPortValue, out deviceInfo))
+            IDpiDeviceInfoClass device;
+            if (!GetDeviceInfo(nPortValue, out device))
             {
                 return -1;
             }
-            RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<string>> ret =
-                deviceInfo.StatusText.SynchronousRead();
-            if (!ret.ResultInfo.IsSuccess)
-            {
-                m_strLastError = ret.ResultInfo.ErrorMessage.Message;
-                return -1;
-            }
-            strStatusText = ret.ResponseData.Value_Data;
 
-            return 0;
+            var result = device.StatusText.SynchronousRead();
+
+            if (!result.Result.IsSuccess())
+            {
+                m_strLastError = result.Result.Message;
+                return -1;
+            }
+
+            strStatusText = result.Data.Value;
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         public override int GetDeviceUserText(int nPortValue, out string strDeviceUserText)
         {
             strDeviceUserText = string.Empty;
-            RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
-            if (!GetDeviceInfo(nPortValue, out deviceInfo))
+            IDpiDeviceInfoClass device;
+            if (!GetDeviceInfo(nPortValue, out device))
             {
                 return -1;
             }
-            RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<string>> ret =
-                deviceInfo.UserText.SynchronousRead();
-            strDeviceUserText = ret.ResponseData.Value_Data;
 
-            return 0;
+            // Unlike GetDeviceStatusText, the read result is not checked. The value held in the
+            // returned data is passed on as it stands.
+            var result = device.UserText.SynchronousRead();
+
+            strDeviceUserText = result.Data.Value;
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -825,13 +884,13 @@ namespace TalroMex
             {
                 return 0;
             }
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
+            LORLEVEX.Model.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
             if (!GetParDiag(parameterID, out basicParameter))
             {
                 return -1;
             }
 
-            bDoesExist = !EnumHelper.IsBitSetUInt32(basicParameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.Hidden);
+            bDoesExist = !EnumHelper.IsBitSetUInt32(basicParameter.Descriptor, LORLEVEX.Model.DPI.BasicParameters.DpiParameterDescriptor.Hidden);
 
             return 0;
         }
@@ -843,13 +902,13 @@ namespace TalroMex
         public override int GetEnumText(ParameterID parameterID, int nEnumValue, out string strEnumText)
         {
             strEnumText = string.Empty;
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
+            LORLEVEX.Model.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
             if (!GetParDiag(parameterID, out basicParameter))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItemEnum basicParEnum = basicParameter as RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItemEnum;
+            LORLEVEX.Model.DPI.BasicParameters.IDpiBasicParameterItemEnum basicParEnum = basicParameter as LORLEVEX.Model.DPI.BasicParameters.IDpiBasicParameterItemEnum;
             if (basicParEnum == null)
             {
                 return -1;
@@ -869,13 +928,13 @@ namespace TalroMex
         {
             nFamilyCode = 0;
 
-            RA.IDF.StdDrive.DPI.DpiPort port;
+            IDpiPort port;
             if (!GetDpiPort(nPortValue, out port))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DpiId id = port.BasicId;
+            LORLEVEX.Model.StdDrive.DpiId id = port.BasicId;
             if (id == null)
             {
                 return -1;
@@ -891,26 +950,30 @@ namespace TalroMex
         public override int GetFileCount(int nPortValue, ParameterType Type, out int nFileCount)
         {
             nFileCount = 0;
-            if (Type != ParameterType.Parameter)
+
+            if(Type != ZenmeTro.ParameterType.RealParameter)
             {
-                return 0;
+                return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
             }
 
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiFileGroupClass fileGroup;
-            if (!GetFileGroup(nPortValue, Type, out fileGroup))
+            IDpiFileGroupsClass fileGroups;
+            if (!GetFileGroup(nPortValue, Type, out fileGroups))
             {
                 return -1;
             }
 
-            // A version of 0 in the init result means the file group was never loaded, so its
-            // Files collection is not used.
-            if ((fileGroup == null) || (!fileGroup.IsSupported) || (fileGroup.InitResult.InitializedTo == RA.Utilities.Math2.Version0))
+
+            if (fileGroups != null)
             {
-                return 0;
+                // Files count only when the file-group class is supported and has initialised to a
+                // version other than 0. Otherwise the count stays 0 and the call still succeeds.
+                if (fileGroups.IsSupported && (fileGroups.InitResult.InitializedTo != Math2.Version0))
+                {
+                    nFileCount = fileGroups.Files.Count;
+                }
             }
 
-            nFileCount = fileGroup.Files.Count;
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -920,20 +983,22 @@ namespace TalroMex
         public override int GetFileName(int nPortValue, ParameterType Type, int nFileNumber, out string strFileName)
         {
             strFileName = string.Empty;
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiFileGroupClass fileGroup;
-            if (!GetFileGroup(nPortValue, Type, out fileGroup))
+
+            IDpiFileGroupsClass fileGroups;
+            if (!GetFileGroup(nPortValue, Type, out fileGroups))
             {
                 return -1;
             }
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiFileInstance fileInstance;
-            // GetFileGroup can return true with a null group for types other than Parameter and
-            // PortZeroParameter.
-            if (!fileGroup.Files.TryGetValue((ushort)nFileNumber, out fileInstance))
+
+            IDpiFileItem item;
+            if (!fileGroups.Files.TryGetValue((ushort)nFileNumber, out item))
             {
                 return -1;
             }
-            strFileName = fileInstance.Name;
-            return 0;
+
+            strFileName = item.Name;
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -942,30 +1007,34 @@ namespace TalroMex
         /// </summary>
         public override int GetFullParameterDescription(ParameterID parameterID, out structFullParameterInfo structFullParameter)
         {
-            int ret = GetNonValueOnlineParameterInfo(parameterID, out structFullParameter);
-            if (ret != 0)
+            //first get the values which are on-line only.  This will also error check the parameter if it exists
+            int retVal = GetNonValueOnlineParameterInfo(parameterID, out structFullParameter);
+            if (retVal != (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR)
             {
-                return ret;
+                return retVal;
             }
 
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(parameterID, out basicParameter))
+            //If the parameter is a reserved, then we are complete
+            IDpiBasicParameterItem parameter;
+            // A number that passed the step above but has no item is a reserved slot. Its
+            // placeholder is returned as it stands and no device read is made.
+            if (!GetParDiag(parameterID, out parameter))
             {
-                return 0;
+                return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
             }
 
-            RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterData>> ret2
-                = basicParameter.InternalValue.SynchronousRead();
-
-            if (!ret2.ResultInfo.IsSuccess)
+            //now get the actual values
+            var result = parameter.InternalValue.SynchronousRead();
+            if (!result.Result.IsSuccess())
             {
-                m_strLastError = ret2.ResultInfo.ErrorMessage.Message;
+                m_strLastError = result.Result.Message;
                 return -1;
             }
 
-            structFullParameter.nValue = (int) ret2.ResponseData.Value_Data.GetUIntToWrite();
-
-            return 0;
+            // The value is read through the internal path, so nValue is the raw word, not the
+            // scaled one.
+            structFullParameter.nValue = (int)result.Data.Value.GetUIntToWrite();
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -1014,45 +1083,46 @@ namespace TalroMex
         public override int GetGroupCount(int nPortValue, ParameterType Type, int nFileNumber, out int nGroupCount)
         {
             nGroupCount = 0;
+            IDpiFileGroupsClass fileGroups;
+            if (!GetFileGroup(nPortValue, Type, out fileGroups))
+            {
+                return -1;
+            }
 
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiFileGroupClass fileGroup;
-            if (!GetFileGroup(nPortValue, Type, out fileGroup))
+            IDpiFileItem item;
+            if (!fileGroups.Files.TryGetValue((ushort)nFileNumber, out item))
             {
                 return -1;
             }
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiFileInstance fileInstance;
-            if (!fileGroup.Files.TryGetValue((ushort)nFileNumber, out fileInstance))
-            {
-                return -1;
-            }
-            nGroupCount =(int) fileInstance.Groups.Count;
-            return 0;
+
+            nGroupCount = item.Groups.Count;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         public override int GetGroupName(int nPortValue, ParameterType Type, int nFileNumber, int nGroupNumber, out string strGroupName)
         {
             strGroupName = string.Empty;
-
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiFileGroupClass fileGroup;
-            if (!GetFileGroup(nPortValue, Type, out fileGroup))
-            {
-                return -1;
-            }
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiFileInstance fileInstance;
-            if (!fileGroup.Files.TryGetValue((ushort)nFileNumber, out fileInstance))
-            {
-                return -1;
-            }
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiGroupInstance groupInstance;
-            if(! fileInstance.Groups.TryGetValue((ushort) nGroupNumber, out groupInstance))
+            IDpiFileGroupsClass fileGroups;
+            if (!GetFileGroup(nPortValue, Type, out fileGroups))
             {
                 return -1;
             }
 
-            strGroupName = groupInstance.Name;
+            IDpiFileItem item;
+            if (!fileGroups.Files.TryGetValue((ushort)nFileNumber, out item))
+            {
+                return -1;
+            }
 
+            IDpiGroupItem groupItem;
+            if (!item.Groups.TryGetValue((ushort)nGroupNumber, out groupItem))
+            {
+                return -1;
+            }
 
-            return 0;
+            strGroupName = groupItem.Name;
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -1062,65 +1132,65 @@ namespace TalroMex
         public override int GetGroupParameters(int nPortValue, int nFileNumber, int nGroupNumber, out int[] ParameterNumbers)
         {
             ParameterNumbers = null;
-
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiFileGroupClass fileGroup;
-            if (!GetFileGroup(nPortValue, ParameterType.Parameter, out fileGroup))
-            {
-                return -1;
-            }
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiFileInstance fileInstance;
-            if (!fileGroup.Files.TryGetValue((ushort)nFileNumber, out fileInstance))
-            {
-                return -1;
-            }
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiGroupInstance groupInstance;
-            if (!fileInstance.Groups.TryGetValue((ushort)nGroupNumber, out groupInstance))
+            IDpiFileGroupsClass fileGroups;
+            if (!GetFileGroup(nPortValue, ZenmeTro.ParameterType.RealParameter, out fileGroups))
             {
                 return -1;
             }
 
-            List<int> elements = new List<int>(groupInstance.Elements.Count);
-            foreach(ushort number in groupInstance.Elements.Values)
+            IDpiFileItem item;
+            if (!fileGroups.Files.TryGetValue((ushort)nFileNumber, out item))
             {
-                elements.Add(number);
+                return -1;
             }
 
-            ParameterNumbers = elements.ToArray();
+            IDpiGroupItem groupItem;
+            if (!item.Groups.TryGetValue((ushort)nGroupNumber, out groupItem))
+            {
+                return -1;
+            }
 
-            return 0;
+            List<int> parNumbers = new List<int>(groupItem.Elements.Count);
+            foreach (ushort parNumber in groupItem.Elements.Values)
+            {
+                parNumbers.Add(parNumber);
+            }
+
+            ParameterNumbers = parNumbers.ToArray();
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         public override int GetGroupParameters(int nPortValue, ParameterType Type, int nFileNumber, int nGroupNumber, out ParameterID[] parameterIDs)
         {
             parameterIDs = null;
-
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiFileGroupClass fileGroup;
-            if (!GetFileGroup(nPortValue, Type, out fileGroup))
-            {
-                return -1;
-            }
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiFileInstance fileInstance;
-            if (!fileGroup.Files.TryGetValue((ushort)nFileNumber, out fileInstance))
-            {
-                return -1;
-            }
-            RA.IDF.StdDrive.DPI.FileGroups.IDpiGroupInstance groupInstance;
-            if (!fileInstance.Groups.TryGetValue((ushort)nGroupNumber, out groupInstance))
+            IDpiFileGroupsClass fileGroups;
+            if (!GetFileGroup(nPortValue, Type, out fileGroups))
             {
                 return -1;
             }
 
-            List<ParameterID> elements = new List<ParameterID>(groupInstance.Elements.Count);
-            foreach (ushort number in groupInstance.Elements.Values)
+            IDpiFileItem item;
+            if (!fileGroups.Files.TryGetValue((ushort)nFileNumber, out item))
             {
-                // Group members are always reported as normal parameters of the given port, even
-                // when Type selects another kind.
-                elements.Add(new ParameterID(nPortValue, number, ParameterType.Parameter));
+                return -1;
             }
 
-            parameterIDs = elements.ToArray();
+            IDpiGroupItem groupItem;
+            if (!item.Groups.TryGetValue((ushort)nGroupNumber, out groupItem))
+            {
+                return -1;
+            }
 
-            return 0;
+            List<ZenmeTro.ParameterID> parNumbers = new List<ZenmeTro.ParameterID>(groupItem.Elements.Count);
+            foreach (ushort parNumber in groupItem.Elements.Values)
+            {
+                parNumbers.Add(new ZenmeTro.ParameterID(nPortValue, parNumber, ZenmeTro.ParameterType.RealParameter));
+            }
+
+            parameterIDs = parNumbers.ToArray();
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -1129,29 +1199,33 @@ namespace TalroMex
         /// </summary>
         public override int GetLanguageCode(out int nLanguageCode)
         {
+            IDpiDeviceInfoClass device;
             nLanguageCode = -1;
 
-            RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
-            if (!GetDeviceInfo(0, out deviceInfo))
+            if (!GetDeviceInfo(0, out device))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.DeviceLanguage.IDpiDeviceLanguageClass deviceLanguage;
-            if (!m_BaseModule.Data_TryGetValue(out deviceLanguage))
+            IDpiDeviceLanguageClass lang;
+            if (!m_BaseModule.Data.TryGetValue(out lang))
             {
                 return -1;
             }
 
-            RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.StdDrvLanguage>> ret =
-                deviceLanguage.Language.SynchronousRead();
-            if (!ret.ResultInfo.IsSuccess)
+            var result = lang.Language.SynchronousRead();
+
+            if(!result.Result.IsSuccess())
             {
-                m_strLastError = ret.ResultInfo.ErrorMessage.Message;
+                m_strLastError =result.Result.Message;
                 return -1;
             }
 
-            return (int)ret.ResponseData.Value_Data;
+            // Returns -1 in the out value on every failure path, so -1 never means a real language
+            // code here.
+            nLanguageCode = (int)result.Data.Value;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
+
         }
 
         /// <summary>
@@ -1160,29 +1234,31 @@ namespace TalroMex
         /// </summary>
         public override int GetLastParameterNumber(int nPortValue, ParameterType type, out ParameterID lastParameter)
         {
-            lastParameter = new ParameterID(nPortValue, -1, ParameterType.Parameter);
+            lastParameter = new ZenmeTro.ParameterID(nPortValue, -1, ZenmeTro.ParameterType.RealParameter);
+
             if (IsDisposed)
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameters parameters;
+            IDpiBasicParametersClass parameters;
             if (!GetParameters(nPortValue, type, out parameters))
             {
                 return -1;
             }
 
-            if (parameters.Parameters.Count == 0)
+            if (parameters.Items.Count == 0)
             {
-                lastParameter = new ParameterID(nPortValue, 0, type);
-                return 0;
+                lastParameter = new ZenmeTro.ParameterID(nPortValue, 0, type);
+                return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
             }
 
-            // Takes the last entry in Parameters, which is treated as the highest number.
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem lastParameterItem= parameters.Parameters.Values[parameters.Parameters.Count - 1];
-            lastParameter = new ParameterID(nPortValue, lastParameterItem.Number, type);
+            // The last entry is taken as the highest number. Gaps below it are reserved numbers,
+            // which callers treat as existing but reserved.
+            IDpiBasicParameterItem param = parameters.Items.Values[parameters.Items.Count - 1];
+            lastParameter = new ZenmeTro.ParameterID((int)nPortValue, param.Number, type);
 
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -1211,31 +1287,34 @@ namespace TalroMex
         {
             nLogicStatusValue = 0;
             nFeedBackValue = 0;
-
             if (IsDisposed)
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.NetworkIo.IDpiNetworkIo networkIo;
-            if (!GetNetworkIo(nPort, out networkIo))
+            IDpiControlIoClass networkIO;
+            if (!GetNetworkIo(nPort, out networkIO))
             {
                 return -1;
             }
-            // This read refreshes the LastRead values used below. Without it, the status and
-            // feedback would be stale.
-            RA.IDF.BasicObjects.ResponseMessage ret = m_dpiNode.StatusFeedback.SynchronousRead();
-            if(!ret.ResultInfo.IsSuccess)
+
+            // The node-wide read must succeed first. The values taken below are the cached ones it
+            // has just updated.
+            var statusResult = m_dpiNode.StatusFeedback.SynchronousRead();
+
+            if (!statusResult.Result.IsSuccess())
             {
-                m_strLastError = ret.ResultInfo.ErrorMessage.Message;
+                m_strLastError = statusResult.Result.Message;
                 return -1;
             }
 
-            nLogicStatusValue = (int) networkIo.StatusBits.LastRead.Value_Data;
+            //reference and feedback to be done manually based on the port number
+            //so we fetch the last known status response
+            nLogicStatusValue = (int)networkIO.Status.Data.Value;
+            // The feedback is returned as the raw 32-bit internal value, with no scaling.
+            nFeedBackValue = networkIO.Feedback.InternalValue.Data.Value.Int32;
 
-            nFeedBackValue = (int)networkIo.Feedback.InternalValue.LastRead.Value_Data.GetUIntToWrite();
-
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -1245,31 +1324,32 @@ namespace TalroMex
         public override int GetNonValueOnlineParameterInfo(ParameterID parameterID, out structFullParameterInfo structFullParameter)
         {
             structFullParameter = new structFullParameterInfo();
+            // Start from defaults, so the early -1 return hands back a struct in a known state.
             structFullParameter.SetToDefault();
+
             if (IsDisposed)
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if(!GetParDiag(parameterID, out basicParameter))
+            IDpiBasicParameterItem parameter;
+            if (!GetParDiag(parameterID, out parameter))
             {
-                // A number that has no parameter but is not above the last one is a gap. It is
-                // reported as "Reserved" with Exists_Valid false and return code 0.
-                ParameterID lastParameterInfo;
-                if(GetLastParameterNumber(parameterID.Port, parameterID.Type, out lastParameterInfo) !=0)
-                {
-                    return -1;
-                }
-                if (parameterID.Number > lastParameterInfo.Number)
+                ZenmeTro.ParameterID totalParCount;
+                // A missing number is accepted only when it falls within the port's highest
+                // parameter number. Beyond that it is an error. For example, with a last parameter
+                // of 200, number 150 gives a placeholder and number 250 gives -1.
+                if ((GetLastParameterNumber(parameterID.Port, parameterID.Type, out totalParCount) != (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR) ||
+                    (parameterID.Number > totalParCount.Number))
                 {
                     return -1;
                 }
 
-                //Fill in default values for a Reserved parameter.
+                // The placeholder name is padded to 16 characters and the unit to 4 spaces, so
+                // reserved rows line up with fixed-width text columns.
                 structFullParameter.strName = "Reserved        ";
                 structFullParameter.strUnit = "    ";
-                structFullParameter.enumTypeParameter = eRADrvDataType.RADrv_Type_Unsigned_Long_Integer;
+                structFullParameter.enumTypeParameter = ZenmeTro.eRADrvDataType._DATATYPE_UINT_16;
                 structFullParameter.nBase = 1;
                 structFullParameter.nDefaultValue = 0;
                 structFullParameter.nDivisor = 1;
@@ -1279,7 +1359,10 @@ namespace TalroMex
                 structFullParameter.nMultiplier = 1;
                 structFullParameter.nOffset = 0;
                 structFullParameter.nValue = 0;
-                structFullParameter.descriptorAttributes = new structParameterDescriptorAttributes();
+                
+                
+                structFullParameter.descriptorAttributes =
+                    new structParameterDescriptorAttributes();
                 structFullParameter.descriptorAttributes.nParameterDataType = structFullParameter.enumTypeParameter;
                 structFullParameter.descriptorAttributes.bParameterEnhancedBitEnumType = false;
                 structFullParameter.descriptorAttributes.bParameterEnhancedEnumType = false;
@@ -1298,7 +1381,9 @@ namespace TalroMex
                 structFullParameter.descriptorAttributes.nParameterDecimalDigits = 0;
                 structFullParameter.descriptorAttributes.bParameterExtendedDescriptorType = false;
                 structFullParameter.descriptorAttributes.bParameterAlwaysLoadType = false;
-                structFullParameter.extendedDescriptorAttributes = new ExtendedDescriptorAttributes();
+                
+                structFullParameter.extendedDescriptorAttributes =
+                    new ExtendedDescriptorAttributes();
                 structFullParameter.extendedDescriptorAttributes.FloatingPointMaxDecimals = 0;
                 structFullParameter.extendedDescriptorAttributes.IncludeAnalogInputList = false;
                 structFullParameter.extendedDescriptorAttributes.IncludeAnalogOutputList = false;
@@ -1320,96 +1405,109 @@ namespace TalroMex
                 structFullParameter.extendedDescriptorAttributes.UseRatingTable = false;
                 structFullParameter.extendedDescriptorAttributes.IsWritableReferencedParameter = false;
 
+                // Exists_Valid false is how callers tell a reserved placeholder from a real
+                // parameter. The next and previous numbers stay at their defaults in this case.
                 structFullParameter.Exists_Valid = false;
 
-                return 0;
+                return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
             }
 
-            //get parameter descriptor atrributes
-            GetParameterDescriptorAttributes(basicParameter, out structFullParameter.descriptorAttributes);
-
+            GetParameterDescriptorAttributes(parameter, out structFullParameter.descriptorAttributes);
             structFullParameter.enumTypeParameter = structFullParameter.descriptorAttributes.nParameterDataType;
             structFullParameter.Exists_Valid = true;
-            structFullParameter.extendedDescriptorAttributes = GetParameterExtendedDescriptorAttributes(basicParameter);
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstance realParameter = basicParameter as RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstance;
-            // Parameter instances trace their formula values through linked parameters in offline
-            // data. Other items, such as diagnostics, use their last-read values.
-            if (realParameter != null)
+
+            structFullParameter.extendedDescriptorAttributes = GetParameterExtendedDescriptorAttributes(parameter);
+
+            // Full parameter items take their scaling and limits from the offline-active data and
+            // also carry a link value. Basic items, such as diagnostics, use their live data and
+            // leave nLinkValue at its default.
+            IDpiParameterItem parameterEx = parameter as IDpiParameterItem;
+            if (parameterEx != null)
             {
-                structFullParameter.nBase = (short)realParameter.Base.TraceCurrentOfflineValue().Value_Data;
-                structFullParameter.nDefaultValue = (int)realParameter.DefaultInternalData.TraceCurrentOfflineValue().Value_Data.GetUIntToWrite();
-                structFullParameter.nDivisor = (short)realParameter.Divisor.TraceCurrentOfflineValue().Value_Data;
-                structFullParameter.nLinkValue = realParameter.Link.LastRead.Value_Data;
-                structFullParameter.nMaxValue = (int)realParameter.MaximumInternalData.TraceCurrentOfflineValue().Value_Data.GetUIntToWrite();
-                structFullParameter.nMinValue = (int)realParameter.MinimumInternalData.TraceCurrentOfflineValue().Value_Data.GetUIntToWrite();
-                structFullParameter.nMultiplier = (short)realParameter.Multiplier.TraceCurrentOfflineValue().Value_Data;
-                structFullParameter.nOffset = realParameter.Offset.TraceCurrentOfflineValue().Value_Data;
+                // Base, divisor and multiplier are cast to short. Values above 32767 wrap to
+                // negative numbers.
+                structFullParameter.nBase = (short)parameterEx.Base.OfflineActiveData.Value;
+                structFullParameter.nDefaultValue = (int)parameterEx.DefaultInternalData.OfflineActiveData.Value.GetUIntToWrite();
+                structFullParameter.nDivisor = (short)parameterEx.Divisor.OfflineActiveData.Value;
+                structFullParameter.nLinkValue = parameterEx.Link.Data.Value;
+                structFullParameter.nMaxValue = (int)parameterEx.MaximumInternalData.OfflineActiveData.Value.GetUIntToWrite();
+                structFullParameter.nMinValue = (int)parameterEx.MinimumInternalData.OfflineActiveData.Value.GetUIntToWrite();
+                structFullParameter.nMultiplier = (short)parameterEx.Multiplier.OfflineActiveData.Value;
+                structFullParameter.nOffset = parameterEx.Offset.OfflineActiveData.Value;
             }
             else
             {
-                structFullParameter.nBase = (short)basicParameter.Base.LastRead.Value_Data;
-                structFullParameter.nDefaultValue = (int)basicParameter.DefaultInternalData.LastRead.Value_Data.GetUIntToWrite();
-                structFullParameter.nDivisor = (short)basicParameter.Divisor.LastRead.Value_Data;
-                structFullParameter.nMaxValue = (int)basicParameter.MaximumInternalData.LastRead.Value_Data.GetUIntToWrite();
-                structFullParameter.nMinValue = (int)basicParameter.MinimumInternalData.LastRead.Value_Data.GetUIntToWrite();
-                structFullParameter.nMultiplier = (short)basicParameter.Multiplier.LastRead.Value_Data;
-                structFullParameter.nOffset = basicParameter.Offset.LastRead.Value_Data;
+                structFullParameter.nBase = (short)parameter.Base.Data.Value;
+                structFullParameter.nDefaultValue = (int)parameter.DefaultInternalData.Data.Value.GetUIntToWrite();
+                structFullParameter.nDivisor = (short)parameter.Divisor.Data.Value;
+                structFullParameter.nMaxValue = (int)parameter.MaximumInternalData.Data.Value.GetUIntToWrite();
+                structFullParameter.nMinValue = (int)parameter.MinimumInternalData.Data.Value.GetUIntToWrite();
+                structFullParameter.nMultiplier = (short)parameter.Multiplier.Data.Value;
+                structFullParameter.nOffset = parameter.Offset.Data.Value;
             }
 
-            structFullParameter.strName = basicParameter.Name.OfflineValue.Value_Data;
-            structFullParameter.strUnit = basicParameter.Units.OfflineValue.Value_Data;
+            structFullParameter.strName = parameter.Name.OfflineValue.Value;
+            structFullParameter.strUnit = parameter.Units.OfflineValue.Value;
 
-            //set to next parameter that is not marked hidden.
-            int nParameterNumber = parameterID.Number;
-            ParameterID lastParameterID;
-            if (GetLastParameterNumber(parameterID.Port, parameterID.Type, out lastParameterID) != 0)
+            int parCounter = parameterID.Number;
+            ZenmeTro.ParameterID lastParNumber;
+
+            // The forward and backward searches wrap at this number, so it must be known before
+            // either one starts.
+            int retVal = GetLastParameterNumber(parameterID.Port,
+                                            parameterID.Type,
+                                            out lastParNumber);
+            if (retVal != (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR)
             {
                 return -1;
             }
 
+            // Next non-reserved number, wrapping from the last to 1. For example, with last 200
+            // and current 200, the search tries 1 next. A gap with no item ends the search at 1,
+            // so the search never runs past a missing entry.
             do
             {
-                nParameterNumber++;
-                if (nParameterNumber > lastParameterID.Number)
+                parCounter++;
+                if (parCounter > lastParNumber.Number)
                 {
-                    nParameterNumber = 1;
+                    parCounter = 1;
                 }
-                if (!GetParDiag(new ParameterID(parameterID.Port, nParameterNumber, parameterID.Type), out basicParameter))
+                if (!GetParDiag(new ZenmeTro.ParameterID(parameterID.Port, parCounter, parameterID.Type), out parameter))
                 {
-                    nParameterNumber = 1;
+                    parCounter = 1;
                     break;
                 }
-            }
-            while (EnumHelper.IsBitSetUInt32(basicParameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.Hidden));
+            } while (parameter.Descriptor.HasFlag(DpiParameterDescriptor.Hidden));
 
-            // The result is narrowed to short, matching the field type.
-            structFullParameter.nNextParameterNumber = (short)nParameterNumber;
+            // Cast to short, so numbers above 32767 would wrap.
+            structFullParameter.nNextParameterNumber = (short)parCounter;
 
-            nParameterNumber = parameterID.Number;
-            //set to previous parameter that is not marked hidden.
+            parCounter = parameterID.Number;
+
+            // Previous non-reserved number, wrapping from 1 to the last. Unlike the forward
+            // search, a gap stops here at the missing number itself, and that number is returned.
             do
             {
-                nParameterNumber--;
-                if (nParameterNumber < 1)
+                parCounter--;
+                if (parCounter < 1)
                 {
-                    nParameterNumber = lastParameterID.Number;
+                    parCounter = lastParNumber.Number;
                 }
-            }
-            while (GetParDiag(new ParameterID(parameterID.Port, nParameterNumber, parameterID.Type),
-                out basicParameter) && EnumHelper.IsBitSetUInt32(basicParameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.Hidden));
+            } while (GetParDiag(new ZenmeTro.ParameterID(parameterID.Port, parCounter, parameterID.Type), out parameter) && 
+                     parameter.Descriptor.HasFlag(DpiParameterDescriptor.Hidden));
 
-            structFullParameter.nPreviousParameterNumber = (short)nParameterNumber;
+            structFullParameter.nPreviousParameterNumber = (short)parCounter;
 
             structFullParameter.nVersion = 1;
 
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
         /// Maps descriptor bits onto API attributes. Several flags are the inverse of a bit, so a
         /// clear bit means the feature is present.
         /// </summary>
-        private bool GetParameterDescriptorAttributes(RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem parameter, 
+        private bool GetParameterDescriptorAttributes(LORLEVEX.Model.DPI.BasicParameters.IDpiBasicParameterItem parameter, 
             out structParameterDescriptorAttributes paramAttrib)
         {
             if (parameter == null)
@@ -1418,114 +1516,118 @@ namespace TalroMex
                 return false;
             }
 
-            paramAttrib = new structParameterDescriptorAttributes();
-            paramAttrib.bParameterAlwaysLoadType = EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.AlwaysLoadWithDevice);
-            paramAttrib.bParameterEnhancedBitEnumType = EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.EnumIsEnhancedBitEnum);
-            paramAttrib.bParameterEnhancedEnumType = EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.EnumIsEnhancedEnum);
-            paramAttrib.bParameterEnumTextType = EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.EnumIsSimpleEnumList);
-            paramAttrib.bParameterExtendedDescriptorType = EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.HasExtendedDescriptor);
-            paramAttrib.bParameterFormulaLinksType = EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.NumberIsScaled);
-            paramAttrib.bParameterHiddenType = EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.Hidden);
-            paramAttrib.bParameterIndexedType = EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.StorageIsNotStandard);
-            // Link sink is allowed while UseNoFeaturesIcon is clear. SetParameterLinkValue checks
-            // the same bit.
-            paramAttrib.bParameterLinkSinkType = !EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.UseNoFeaturesIcon);
-            paramAttrib.bParameterLinkSourceType = !EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.DataLinksAreNotAllowed);
-            paramAttrib.bParameterNVSRecallableType = !EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.NotStorableInNVS);
-            paramAttrib.bParameterOfflineEditType = EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.ExtendedDescriptorIncludesOffline);
-            paramAttrib.bParameterSignedType = EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.TypeIsSigned);
-            paramAttrib.bParameterWritableEnumsType = EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.IndirectTypeMightChangeValue);
-            paramAttrib.bParameterWritableInRunType = !EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.DeviceCallsReadOnlyInRun);
-            paramAttrib.bParameterWritableType = EnumHelper.IsBitSetUInt32(parameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.DeviceCallsReadOnly);
-            paramAttrib.nParameterDecimalDigits = parameter.Descriptor.GetDecimalPlaces();
-
-            // Byte, Word and Long types depend on the enum and signed flags, with the enum flag
-            // checked first. Real32, Integer and String map to one type either way.
-            switch(parameter.Descriptor.ParameterType())
+            paramAttrib = new structParameterDescriptorAttributes()
             {
-                case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.Real32:
+                bParameterAlwaysLoadType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.AlwaysUploadAndDownload),
+                bParameterEnhancedBitEnumType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.EnhancedBitEnum),
+                bParameterEnhancedEnumType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.EnhancedEnum),
+                bParameterEnumTextType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.Enum),
+                bParameterExtendedDescriptorType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.ExtendedDescriptor),
+                bParameterFormulaLinksType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.FormulaLink),
+                bParameterHiddenType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.Hidden),
+                bParameterIndexedType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.Instance),
+                bParameterLinkSinkType = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.NotALinkSink),
+                bParameterLinkSourceType = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.NotALinkSource),
+                bParameterNVSRecallableType = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.NotRecallable),
+                bParameterOfflineEditType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.Writable),
+                bParameterSignedType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.SignType),
+                bParameterWritableEnumsType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.WritableEnums),
+                bParameterWritableInRunType = !parameter.Descriptor.HasFlag(DpiParameterDescriptor.NotWritableWhenEnabled),
+                bParameterWritableType = parameter.Descriptor.HasFlag(DpiParameterDescriptor.Writable),
+                nParameterDecimalDigits = parameter.Descriptor.GetDecimalPlaces(),
+            };
+
+            //converts type
+            switch (parameter.Descriptor.ParameterType())
+            {
+                // Each DPI base type selects an enum-text variant of the API type when the enum
+                // flag is set. For integer types, the signed flag picks between signed and
+                // unsigned when there is no enum text.
+                case DpiParameterType.Single:
                     if (paramAttrib.bParameterEnumTextType)
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Float;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_REAL_32;
                     }
                     else
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Float;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_REAL_32;
                     }
                     break;
-                case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.Integer:
+                case DpiParameterType.Bool_32:
                     if (paramAttrib.bParameterEnumTextType)
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Integer;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_BOOL_32_ENUM;
                     }
                     else
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Integer;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_BOOL_32;
                     }
                     break;
-                case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.String:
+                case DpiParameterType.Bool_16:
                     if (paramAttrib.bParameterEnumTextType)
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Text;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_BOOL_16_ENUM;
                     }
                     else
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Text;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_BOOL_16;
                     }
                     break;
-                case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.Byte:
+                case DpiParameterType.Byte:
                     if (paramAttrib.bParameterEnumTextType)
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Bit_Enum;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UINT_8_ENUM;
                     }
                     else if (paramAttrib.bParameterSignedType)
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Short_Integer;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_INT_8;
                     }
                     else
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Unsigned_Short_Short_Integer;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UINT_8;
                     }
                     break;
-                case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.IpAddress:
-                    paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_IP_Address;
+                case DpiParameterType.Char:
+                    paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_CHAR;
                     break;
-                case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.Word:
+                case DpiParameterType.Int16:
                     if (paramAttrib.bParameterEnumTextType)
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Bit_Integer;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UINT_16_ENUM;
                     }
                     else if (paramAttrib.bParameterSignedType)
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Long_Integer;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_INT_16;
                     }
                     else
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Unsigned_Long_Integer;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UINT_16;
                     }
                     break;
-                case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.Long:
+                case DpiParameterType.Int32:
                     if (paramAttrib.bParameterEnumTextType)
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Bit_Double_Integer;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UINT_32_ENUM;
                     }
                     else if (paramAttrib.bParameterSignedType)
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Double_Integer;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_INT_32;
                     }
                     else
                     {
-                        paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Unsigned_Double_Integer;
+                        paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UINT_32;
                     }
                     break;
-                case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.Uninitialized:
-                    paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Reserved;
+                case DpiParameterType.Invalid:
+                    paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UNKNOWN;
                     break;
-                case RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterType.DoubleWord:
-                    paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_DoubleWord;
+                case DpiParameterType.Bool_8:
+                    paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_BOOL_8_ENUM;
                     break;
+                // Any type not listed here is reported as reserved, so callers never receive an
+                // unmapped value.
                 default:
-                    paramAttrib.nParameterDataType = eRADrvDataType.RADrv_Type_Reserved;
+                    paramAttrib.nParameterDataType = ZenmeTro.eRADrvDataType._DATATYPE_UNKNOWN;
                     break;
             }
 
@@ -1536,39 +1638,41 @@ namespace TalroMex
         /// Maps each extended-descriptor bit to its API flag; the maximum number of float decimals
         /// is decoded separately.
         /// </summary>
-        private ExtendedDescriptorAttributes GetParameterExtendedDescriptorAttributes(RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem parameter)
+        private ExtendedDescriptorAttributes GetParameterExtendedDescriptorAttributes(LORLEVEX.Model.DPI.BasicParameters.IDpiBasicParameterItem parameter)
         {
-            ExtendedDescriptorAttributes extAttrib = new ExtendedDescriptorAttributes()
+            ExtendedDescriptorAttributes extended = new ExtendedDescriptorAttributes()
             {
-                CommandParameter = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.CommandParameter_EX_DSC),
-                CurrentValueIsDefault = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.CmdParamCurVal_EX_DSC),
-                DatalinkIn = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.DatalinkIn_EX_DSC),
-                DatalinkOut = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.DatalinkOut_EX_DSC),
-                HideDisableSelection = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.HideDisable_EX_DSC),
-                IncludeAnalogInputList = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef1Analog_EX_DSC),
-                IncludeAnalogOutputList = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef2Analog_EX_DSC),
-                IncludeDigitalInputList = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef1Digital_EX_DSC),
-                IncludeDigitalOutputList = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef2Digital_EX_DSC),
-                IncludeFeedbackList = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef4Generic_EX_DSC),
-                IncludeType05List = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef5User_EX_DSC),
-                IncludeType06List = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef6User_EX_DSC),
-                IncludeType07List = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef7User_EX_DSC),
-                IncludeType08List = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef8User_EX_DSC),
-                IncludeType09List = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef9User_EX_DSC),
-                IncludeType10List = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef10User_EX_DSC),
-                IncludeType11List = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef11User_EX_DSC),
-                IncludeType12List = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef12User_EX_DSC),
-                IncludeType13List = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef13User_EX_DSC),
-                IncludeType14List = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.BARef14User_EX_DSC),
-                IsDigitalIndirectSelector = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.DigIndirectSelector_EX_DSC),
-                IsExtendedParameterReference = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.ExtendedIndirectReference_EX_DSC),
-                IsWritableReferencedParameter = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.WritableIndirectReference_EX_DSC),
-                NotWritableWhileIOActive = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.NotWritableWhileIOActive_EX_DSC),
-                UseRatingTable = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.UseRatingTable_EX_DSC),
-                UseZeroText = EnumHelper.IsBitSetUInt32(parameter.ExtendedDescriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterExtendedDescriptor.UseZeroText),
-                FloatingPointMaxDecimals = parameter.ExtendedDescriptor.GetFPMaxDecimals()
+                CommandParameter = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.CommandParameter),
+                CurrentValueIsDefault = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.CurrentValueIsDefault),
+                DatalinkIn = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.DatalinkIn),
+                DatalinkOut = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.DatalinkOut),
+                HideDisableSelection = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.DisallowZero),
+                IncludeAnalogInputList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect00_AnalogInput),
+                IncludeAnalogOutputList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect03_AnalogOutput),
+                IncludeDigitalInputList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect01_DigitalInput),
+                IncludeDigitalOutputList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect04_DigitalOutput),
+                IncludeFeedbackList = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect02_Feedback),
+                IncludeType05List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect05),
+                IncludeType06List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect06),
+                IncludeType07List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect07),
+                IncludeType08List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect08),
+                IncludeType09List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect09),
+                IncludeType10List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect10),
+                IncludeType11List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect11),
+                IncludeType12List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect12),
+                IncludeType13List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect13),
+                IncludeType14List = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.Indirect14_ParamSpecific),
+                IsDigitalIndirectSelector = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.IndirectMode),
+                IsExtendedParameterReference = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.ExtendedParameterRef),
+                IsWritableReferencedParameter = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.WritableReferencedParam),
+                NotWritableWhileIOActive = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.NotWritableWhileIOActive),
+                UseRatingTable = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.UsesRatingTableObject),
+                UseZeroText = parameter.ExtendedDescriptor.HasFlag(DpiParameterExtendedDescriptor.UseZeroText),
             };
-            return extAttrib;
+
+            extended.FloatingPointMaxDecimals = parameter.ExtendedDescriptor.GetFPMaxDecimals();
+
+            return extended;
         }
 
         /// <summary>
@@ -1608,27 +1712,27 @@ namespace TalroMex
             nDivisorLink = 0;
             nBaseLink = 0;
             nOffsetLink = 0;
-
             if (IsDisposed)
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(parameterID, out basicParameter))
+            IDpiBasicParameterItem parameter;
+            if (!GetParDiag(parameterID, out parameter))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstance realParameter = basicParameter as RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstance;
-            if (realParameter != null)
+            IDpiParameterItem parameterEx = parameter as IDpiParameterItem;
+            if (parameterEx != null)
             {
-                nMultiplierLink = realParameter.Multiplier.ParameterInstance;
-                nDivisorLink = realParameter.Divisor.ParameterInstance;
-                nBaseLink = realParameter.Base.ParameterInstance;
-                nOffsetLink = realParameter.Offset.ParameterInstance;
+                nMultiplierLink = parameterEx.Multiplier.RefParameterInstance;
+                nDivisorLink = parameterEx.Divisor.RefParameterInstance;
+                nBaseLink = parameterEx.Base.RefParameterInstance;
+                nOffsetLink = parameterEx.Offset.RefParameterInstance;
             }
-            return 0;
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         public override int GetParameterLinkValue(ParameterID parameterID, out int nLinkValue)
@@ -1638,19 +1742,18 @@ namespace TalroMex
             {
                 return -1;
             }
-
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(parameterID, out basicParameter))
+            IDpiBasicParameterItem parameter;
+            if (!GetParDiag(parameterID, out parameter))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstance realParameter = basicParameter as RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstance;
-            if (realParameter != null)
+            IDpiParameterItem parameterEx = parameter as IDpiParameterItem;
+            if (parameterEx != null)
             {
-                nLinkValue = realParameter.Link.LastRead.Value_Data;
+                nLinkValue = parameterEx.Link.Data.Value;
             }
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -1660,34 +1763,47 @@ namespace TalroMex
         public override int GetParametersForIndirects(int nPortValue, ParameterID indirectParameter, out ParameterID[] parameterIDs)
         {
             parameterIDs = null;
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(indirectParameter, out basicParameter))
+            IDpiBasicParameterItem parameter;
+            if (!GetParDiag(indirectParameter, out parameter))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstanceIndirect instance = basicParameter as RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstanceIndirect;
-            if (instance != null)
+            IDpiParameterItemIndirect parameterEx = parameter as IDpiParameterItemIndirect;
+            if (parameterEx != null)
             {
-                List<ParameterID> parIDList = new List<ParameterID>();
-                RA.IDF.StdDrive.DPI.Parameters.DpiParRefList lists;
-                if(! instance.GetAllAvailableReferences().TryGetValue((ushort)nPortValue, out lists))
+                List<ZenmeTro.ParameterID> pars = new List<ZenmeTro.ParameterID>();
+                var refs = parameterEx.GetAllAvailableReferences();
+
+                IDpiBasicParametersClass parametersAll;
+                ZenmeTro.ParameterType type = ZenmeTro.ParameterType.RealParameter;
+                if (nPortValue == 0)
                 {
-                    return -1;
-                }
-                foreach(ushort parNumber in lists.Parameters)
-                {
-                    // References on any port other than 0 are marked virtual.
-                    parIDList.Add(new ParameterID(nPortValue, parNumber, false, nPortValue != 0));
-                }
-                foreach (ushort parNumber in lists.Diagnostics)
-                {
-                    parIDList.Add(new ParameterID(nPortValue, parNumber, true, nPortValue != 0));
+                    type = ZenmeTro.ParameterType.RealParameter;
                 }
 
-                parameterIDs = parIDList.ToArray();
+                // The port's parameter set must resolve before anything is listed. If it does not,
+                // the result is an empty array rather than an error.
+                if (GetParameters(nPortValue, type, out parametersAll))
+                {
+                    foreach (var item in refs)
+                    {
+                        //we only need the ones for this port
+                        if (nPortValue == item.Slot)
+                        {
+                            // Marked as diagnostic in this overload, unlike the named overload
+                            // below, which passes false.
+                            pars.Add(new ZenmeTro.ParameterID(nPortValue, item.Parameter, true, (nPortValue != 0)));
+                        }
+                    }
+                }
+
+                // A parameter that is not indirect leaves parameterIDs null with success, while an
+                // indirect one with no matches gives an empty array.
+                parameterIDs = pars.ToArray();
             }
-            return 0;
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -1697,60 +1813,40 @@ namespace TalroMex
         public override int GetParametersForIndirects(int nPortValue, ParameterID indirectParameter, out ParameterName_ID[] parameterIDs)
         {
             parameterIDs = null;
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(indirectParameter, out basicParameter))
+            IDpiBasicParameterItem parameter;
+            if (!GetParDiag(indirectParameter, out parameter))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstanceIndirect instance = basicParameter as RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstanceIndirect;
-            if (instance != null)
+            IDpiParameterItemIndirect parameterEx = parameter as IDpiParameterItemIndirect;
+            if (parameterEx != null)
             {
-                List<ParameterName_ID> parIDList = new List<ParameterName_ID>();
-                RA.IDF.StdDrive.DPI.Parameters.DpiParRefList lists;
-                if (!instance.GetAllAvailableReferences().TryGetValue((ushort)nPortValue, out lists))
-                {
-                    return -1;
-                }
-                RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameters parameters;
-                // Port 0 uses the normal parameter kinds and other ports use the port-zero kinds.
-                // GetParameters maps these to the real and virtual slots.
-                ParameterType type = ParameterType.PortZeroParameter;
+                List<ZenmeTro.ParameterName_ID> pars = new List<ZenmeTro.ParameterName_ID>();
+                var refs = parameterEx.GetAllAvailableReferences();
+
+                IDpiBasicParametersClass parametersAll;
+                ZenmeTro.ParameterType type = ZenmeTro.ParameterType.RealParameter;
                 if (nPortValue == 0)
                 {
-                    type = ParameterType.Parameter;
+                    type = ZenmeTro.ParameterType.RealParameter;
                 }
-                if (GetParameters(nPortValue, type, out parameters))
+
+                if (GetParameters(nPortValue, type, out parametersAll))
                 {
-                    foreach (ushort parNumber in lists.Parameters)
+                    foreach (var item in refs)
                     {
-                        if (parameters.Parameters.TryGetValue(parNumber, out basicParameter))
+                        if (nPortValue == item.Slot)
                         {
-                            parIDList.Add(new ParameterName_ID(new ParameterID(nPortValue, parNumber, false, nPortValue != 0),
-                                basicParameter.Name.OfflineValue.Value_Data));
-                        }
-                    }
-                }
-                type = ParameterType.PortZeroDiagnostic;
-                if (nPortValue == 0)
-                {
-                    type = ParameterType.Diagnostic;
-                }
-                if (GetParameters(nPortValue, type, out parameters))
-                {
-                    foreach (ushort diagNumber in lists.Diagnostics)
-                    {
-                        if (parameters.Parameters.TryGetValue(diagNumber, out basicParameter))
-                        {
-                            parIDList.Add(new ParameterName_ID(new ParameterID(nPortValue, diagNumber, true, nPortValue != 0),
-                                basicParameter.Name.OfflineValue.Value_Data));
+                            pars.Add(new ZenmeTro.ParameterName_ID(new ZenmeTro.ParameterID(nPortValue, item.Parameter, false, (nPortValue != 0)), item.ParameterItem.Name.OfflineValue.Value));
                         }
                     }
                 }
 
-                parameterIDs = parIDList.ToArray();
+                parameterIDs = pars.ToArray();
             }
-            return 0;
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -1767,18 +1863,18 @@ namespace TalroMex
             strFamilyText = string.Empty;
             strConfigurationText = string.Empty;
 
-            RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
+            LORLEVEX.Model.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
             if (!GetDeviceInfo(nPortValue, out deviceInfo))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.DpiPort port;
+            IDpiPort port;
             if(!GetDpiPort(nPortValue, out port))
             {
                 return -1;
             }
-            RA.IDF.StdDrive.DraroVioId id = port.BasicId;
+            LORLEVEX.Model.StdDrive.DraroVioId id = port.BasicId;
             nVendorCode = (int)id.BrandCode;
             nFamilyCode = (int)id.FamilyCode;
             nConfigurationCode = (int)id.ConfigCode;
@@ -1814,54 +1910,60 @@ namespace TalroMex
     out bool bCurrentNodeConnection, out string strFamilyText, out string strConfigurationText, out int nRatingCode,
     out string strRatingText)
         {
+            //initialize
             nRatingCode = 0;
             strRatingText = string.Empty;
             nVendorCode = 0;
             nFamilyCode = -1;
             nConfigurationCode = -1;
             bCurrentNodeConnection = false;
+
             strFamilyText = string.Empty;
             strConfigurationText = string.Empty;
 
-            RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
-            if (!GetDeviceInfo(nPortValue, out deviceInfo))
+            IDpiDeviceInfoClass device;
+            if (!GetDeviceInfo(nPortValue, out device))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.DpiPort port;
+            IDpiPort port;
             if (!GetDpiPort(nPortValue, out port))
             {
                 return -1;
             }
-            RA.IDF.StdDrive.DraroVioId id = port.BasicId;
-            nVendorCode = (int)id.BrandCode;
-            nFamilyCode = (int)id.FamilyCode;
-            nConfigurationCode = (int)id.ConfigCode;
-            strFamilyText = deviceInfo.FamilyText.Trim();
-            strConfigurationText = deviceInfo.ConfigText.Trim();
 
+            DraroVioId id = port.BasicId;
+            nVendorCode = (int)id.BrandCode;
+            nFamilyCode = id.FamilyCode;
+            nConfigurationCode = id.ConfigCode;
+            strFamilyText = device.FamilyText.Trim();
+            strConfigurationText = device.ConfigText.Trim();
+
+            //if there is connection, are they in this node?
+            bool isVirtual;
             if (m_dpiNode.ConnectedModule.IsNull())
             {
                 bCurrentNodeConnection = false;
             }
             else
             {
-                bool isVirtual;
-                port = m_dpiNode.GetPort(m_dpiNode.ConnectedModule, out isVirtual);
-                bCurrentNodeConnection = (port.Number == nPortValue);
+                IDpiPort connectedPort = m_dpiNode.GetPort(m_dpiNode.ConnectedModule, out isVirtual);
+                bCurrentNodeConnection = (connectedPort != null) && (connectedPort.Number == nPortValue);
             }
-            RA.IDF.StdDrive.DPI.RatingTable.IDpiRatingTable ratingTable;
+
+            IDpiRatingTableClass ratingTable;
             if (!GetRatingTable(nPortValue, out ratingTable))
             {
                 return -1;
             }
-            // An unsupported rating table leaves the rating code at 0 and the text empty, with
-            // success.
-            if (ratingTable.Supported)
+
+            // An unsupported rating table leaves code 0 and empty text, and the call still
+            // succeeds.
+            if(ratingTable.IsSupported)
             {
-                nRatingCode =(int) ratingTable.RatingCode.LastRead.Value_Data;
-                strRatingText = ratingTable.ActiveRatingText.LastRead.Value_Data;
+                nRatingCode = (int)ratingTable.RatingManagement.Data.Value.RatingCode;
+                strRatingText = ratingTable.ActiveRatingText.Data.Value;
             }
 
             return 0;
@@ -1876,7 +1978,7 @@ namespace TalroMex
             bHasRealPort = false;
             bHasVirtualPort = false;
 
-            RA.IDF.StdDrive.DPI.DpiPort port;
+            IDpiPort port;
             if (!GetDpiPort(nPortValue, out port))
             {
                 return 0;
@@ -1909,19 +2011,19 @@ namespace TalroMex
         public override int GetPortSupportsIndirectSelections(int nPortValue, ParameterID indirectParameter, out bool IncludesIndirectTypesLists)
         {
             IncludesIndirectTypesLists = false;
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(indirectParameter, out basicParameter))
+            IDpiBasicParameterItem parameter;
+            if (!GetParDiag(indirectParameter, out parameter))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstanceIndirect instance = basicParameter as RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstanceIndirect;
-            if (instance != null)
-            {
-                IncludesIndirectTypesLists = instance.GetAllAvailableReferences().ContainsKey((ushort)nPortValue);
-            }
+            IDpiParameterItemIndirect parameterEx = parameter as IDpiParameterItemIndirect;
 
-            return 0;
+            // True only for an indirect parameter that has at least one possible reference on
+            // nPortValue.
+            IncludesIndirectTypesLists = (parameterEx != null) && parameterEx.GetAllAvailableReferences().Any(a=>a.Slot == nPortValue);
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -1934,7 +2036,7 @@ namespace TalroMex
             nMinorRev = -1;
             strProductRev = string.Empty;
 
-            RA.IDF.StdDrive.DPI.DpiPort port;
+            IDpiPort port;
             if (!GetDpiPort(nPortValue, out port))
             {
                 return -1;
@@ -1948,19 +2050,25 @@ namespace TalroMex
         public override int GetProductSeries(int nPortValue, out int nSeries)
         {
             nSeries = 0;
-            if (IsDisposed)
+
+            if(IsDisposed)
             {
                 return -1;
             }
-            RealVirtData<RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass> portDevice;
-            if (!m_portDeviceInfo.TryGetValue(nPortValue, out portDevice))
+
+            RealVirtData<IDpiDeviceInfoClass> deviceInfo;
+            if (!m_portDeviceInfo.TryGetValue(nPortValue, out deviceInfo))
             {
                 return -1;
             }
-            // The real device info is preferred, falling back to the virtual one.
-            RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass classData = portDevice.Real ?? portDevice.Virtual;
-            nSeries = classData.ProductSeriesNumber;
-            return 0;
+
+            // The real side is preferred. The virtual side is used only when the real side is
+            // missing.
+            IDpiDeviceInfoClass deviceData = deviceInfo.Real ?? deviceInfo.Virtual;
+
+            nSeries = deviceData.SeriesNumber.Data.Value;
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         public override int GetProtocol(out ZenmeTro.ProtocolFlags eProtocol)
@@ -1980,102 +2088,108 @@ namespace TalroMex
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.NetworkIo.IDpiNetworkIo networkIo;
-            if(!GetNetworkIo(nPortValue, out networkIo))
+            IDpiControlIoClass dpiIO;
+
+            if (!GetNetworkIo(nPortValue, out dpiIO))
             {
                 return -1;
             }
-            nReference = (int) networkIo.Reference.InternalValue.LastWritten.Value_Data.GetUIntToWrite();
-            return 0;
+
+            // The reference is the raw 32-bit internal value from the last known data. No device
+            // read is made here.
+            nReference = dpiIO.Reference.InternalValue.Data.Value.Int32;
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         protected override int GetReferenceOrFeedBackInfo(int nPortValue, out StructReferenceOrFeedBackInfo structRefenceFeedBackInfo)
         {
             structRefenceFeedBackInfo = new StructReferenceOrFeedBackInfo();
+
             if (IsDisposed)
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.NetworkIo.IDpiNetworkIo networkIo;
-            if (!GetNetworkIo(nPortValue, out networkIo))
+            IDpiControlIoClass dpiIO;
+            if (!GetNetworkIo(nPortValue, out dpiIO))
             {
                 return -1;
             }
 
-            RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.PeripheralPorts.ReferenceAndFeedbackInformation>> ret
-                = networkIo.DpiRefFdbkDefinition.SynchronousRead();
-            if (!ret.ResultInfo.IsSuccess)
+            // Read live from the device, then copied field by field into the API struct.
+            var result = dpiIO.PeripheralPorts.ReferenceAndFeedbackInfo.SynchronousRead();
+            if (!result.Result.IsSuccess())
             {
-                m_strLastError = ret.ResultInfo.ErrorMessage.Message;
+                m_strLastError = result.Result.Message;
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.PeripheralPorts.ReferenceAndFeedbackInformation value = ret.ResponseData.Value_Data;
-
+            //populate return value
+            var refFB = result.Data.Value;
             structRefenceFeedBackInfo = new StructReferenceOrFeedBackInfo()
             {
-                BOOLArrayFeedbackDescriptor = (int) value.FeedbackDescriptor,
-                BOOLArrayRefDescriptor = (int) value.ReferenceDescriptor,
-                nFeedbackBase = (short) value.FeedbackBase,
-                nFeedbackDivisor = (short) value.FeedbackDivisor,
-                nFeedbackMaxValue = (int) value.FeedbackMaximumValue,
-                nFeedbackMinValue = (int) value.FeedbackMinimumValue,
-                nFeedbackMutiplier = (short) value.FeedbackMultiplier,
-                nFeedbackOffset = value.FeedbackOffset,
-                nRefBase = (short) value.ReferenceBase,
-                nRefDivisor = (short) value.ReferenceDivisor,
-                nRefMaxValue = (int) value.ReferenceMaximumValue,
-                nRefMinValue = (int) value.ReferenceMinimumValue,
-                nRefMultiplier = (short) value.ReferenceMultiplier,
-                nRefOffset = value.ReferenceOffset,
-                nRefValue =(int) value.ReferencePreloadValue,
-                nVersion = 1,
-                strFeedbackUnit = value.FeedbackUnits,
-                strRefUnit = value.ReferenceUnits
+                BOOLArrayFeedbackDescriptor = (int)refFB.FeedbackDescriptor,
+                BOOLArrayRefDescriptor = (int)refFB.ReferenceDescriptor,
+                nFeedbackBase = (short)refFB.FeedbackBase,
+                nFeedbackDivisor = (short)refFB.FeedbackDivisor,
+                nFeedbackMaxValue = (int)refFB.FeedbackMaximumValue,
+                nFeedbackMinValue = (int)refFB.FeedbackMinimumValue,
+                nFeedbackMutiplier = (short)refFB.FeedbackMultiplier,
+                nFeedbackOffset = refFB.FeedbackOffset,
+                nRefBase = (short)refFB.ReferenceBase,
+                nRefDivisor = (short)refFB.ReferenceDivisor,
+                nRefMaxValue = (int)refFB.ReferenceMaximumValue,
+                nRefMinValue = (int)refFB.ReferenceMinimumValue,
+                nRefMultiplier = (short)refFB.ReferenceMultiplier,
+                nRefOffset = refFB.ReferenceOffset ,
+                nRefValue = (int)refFB.ReferencePreloadValue,
+                nVersion = 1, //only one support, this is for 64 bit
+                strFeedbackUnit = refFB.FeedbackUnits,
+                strRefUnit = refFB.ReferenceUnits,
             };
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         protected override int GetSIReferenceOrFeedBackInfo(int nPortValue, out StructSIReferenceOrFeedBackInfo structSIRefenceFeedBackInfo)
         {
             structSIRefenceFeedBackInfo = new StructSIReferenceOrFeedBackInfo();
+
             if (IsDisposed)
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.NetworkIo.IDpiNetworkIo networkIo;
-            if (!GetNetworkIo(nPortValue, out networkIo))
+            IDpiControlIoClass dpiIO;
+            if (!GetNetworkIo(nPortValue, out dpiIO))
             {
                 return -1;
             }
 
-            RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.PeripheralPorts.SIReferenceAndFeedbackInformation>> ret
-                = networkIo.SiRefFdbkDefinition.SynchronousRead();
-            if (!ret.ResultInfo.IsSuccess)
+            var result = dpiIO.PeripheralPorts.SIReferenceAndFeedbackInfo.SynchronousRead();
+            if (!result.Result.IsSuccess())
             {
-                m_strLastError = ret.ResultInfo.ErrorMessage.Message;
+                m_strLastError = result.Result.Message;
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.PeripheralPorts.SIReferenceAndFeedbackInformation value = ret.ResponseData.Value_Data;
-
+            //populate return value
+            var refFB = result.Data.Value;
             structSIRefenceFeedBackInfo = new StructSIReferenceOrFeedBackInfo()
             {
-                fFeedbackMaxValue = value.FeedbackMaximumValue,
-                fFeedbackMinValue = value.FeedbackMinimumValue,
-                fRefMaxValue = value.ReferenceMaximumValue,
-                fRefMinValue = value.ReferenceMinimumValue,
-                fRefPreloadValue = value.ReferencePreloadValue,
-                nFeedbackMaxDecimals = value.FeedbackMaxDecimals,
-                nFeedbackSignificantDigits = value.FeedbackSignificantDigits,
-                nRefMaxDecimals = value.ReferenceMaxDecimals,
-                nRefSignificantDigits = value.ReferenceSignificantDigits,
-                sFeedbackUnits = value.FeedbackUnits,
-                sReferenceUnits = value.ReferenceUnits
+                fFeedbackMaxValue = refFB.FeedbackMaximumValue,
+                fFeedbackMinValue = refFB.FeedbackMinimumValue,
+                fRefMaxValue = refFB.ReferenceMaximumValue,
+                fRefMinValue = refFB.ReferenceMinimumValue,
+                fRefPreloadValue = refFB.ReferencePreloadValue,
+                nFeedbackMaxDecimals = refFB.FeedbackMaxDecimals,
+                nFeedbackSignificantDigits = refFB.FeedbackSignificantDigits,
+                nRefMaxDecimals = refFB.ReferenceMaxDecimals,
+                nRefSignificantDigits = refFB.ReferenceSignificantDigits,
+                sFeedbackUnits = refFB.FeedbackUnits,
+                sReferenceUnits = refFB.ReferenceUnits,
             };
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -2090,7 +2204,7 @@ namespace TalroMex
         public override int PortIsDualPort(int nPortValue, out bool bDualPort)
         {
             bDualPort = false;
-            RA.IDF.StdDrive.DPI.DpiPort port;
+            IDpiPort port;
             if (!GetDpiPort(nPortValue, out port))
             {
                 return -1;
@@ -2107,12 +2221,12 @@ namespace TalroMex
         {
             strParameterEngineerValue = string.Empty;
 
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameters parameters;
+            IDpiBasicParametersClass parameters;
             if (!GetParameters(parameterID.Port, parameterID.Type, out parameters))
             {
                 return -1;
             }
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterClass parameterClass = parameters as RA.IDF.StdDrive.DPI.Parameters.IDpiParameterClass;
+            IDpiParametersClass parameterClass = parameters as IDpiParametersClass;
             if(parameterClass !=null)
             {
                 strParameterEngineerValue = parameterClass.DisabledText;
@@ -2127,24 +2241,26 @@ namespace TalroMex
         public override int ReadZeroText(ParameterID parameterID, out string strParameterEngineerValue)
         {
             strParameterEngineerValue = string.Empty;
-
-            if (IsDisposed)
+            if(IsDisposed)
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(parameterID, out basicParameter))
+            IDpiBasicParameterItem parameter;
+            if (!GetParDiag(parameterID, out parameter))
             {
                 return -1;
             }
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstanceIndirect indirectInstance = basicParameter as RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstanceIndirect;
-            if(indirectInstance !=null)
+
+            // Only indirect parameters carry zero text. Any other parameter returns an empty
+            // string with success.
+            IDpiParameterItemIndirect parameterEx = parameter as IDpiParameterItemIndirect;
+            if (parameterEx != null)
             {
-                strParameterEngineerValue = indirectInstance.ZeroText;
+                strParameterEngineerValue = parameterEx.ZeroText;
             }
 
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -2153,25 +2269,21 @@ namespace TalroMex
         /// </summary>
         public override int ResetDevice(int nPortValue)
         {
-            RA.IDF.StdDrive.DPI.Faults.IDpiFaults faults;
-            if (!GetFaults(nPortValue, out faults))
+            IDpiDeviceInfoClass device;
+            if (!GetDeviceInfo(nPortValue, out device))
             {
                 return -1;
             }
 
-            RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<RA.IDF.StdDrive.DPI.Faults.DpiFaultService>> responseMessage;
+            var result = device.PowerCycle.SynchronousWrite(true);
 
-            responseMessage = faults.FaultCommand.SynchronousWrite(RA.IDF.StdDrive.DPI.Faults.DpiFaultService.Reset);
-            if (!responseMessage.ResultInfo.IsSuccess)
+            if (!result.IsSuccess())
             {
-                m_strLastError = responseMessage.ResultInfo.ErrorMessage.Message;
-            }
-            if (!responseMessage.ResultInfo.IsSuccess)
-            {
+                m_strLastError = result.Message;
                 return -1;
             }
 
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -2179,41 +2291,52 @@ namespace TalroMex
         /// </summary>
         public override int SetControlState(int nApplicationTimeOutValue)
         {
-            if (IsDisposed)
+            if(IsDisposed)
             {
                 return -1;
             }
 
-            RA.IDF.BasicObjects.ResponseMessage responseMessage = m_dpiNode.Control.StartControl(new TimeSpan(0, 0, 0, 0, nApplicationTimeOutValue));
-
-            if (!responseMessage.ResultInfo.IsSuccess)
+            // Tell network
+            using (TaskToken token = new TaskToken())
             {
-                m_strLastError = responseMessage.ResultInfo.ErrorMessage.Message;
-                return -1;
+                try
+                {
+                    m_dpiNode.Control.StartControl(token, new TimeSpan(0,0,0,0,nApplicationTimeOutValue));
+                }
+                catch (Exception)
+                {
+                    return -1;
+                }
             }
 
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         public override int SetDeviceUserText(int nPortValue, string strDeviceUserText)
         {
-            RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
-            if(!GetDeviceInfo(nPortValue, out deviceInfo))
-            {
-                return -1;
-            }
-            RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<string>> ret =
-                deviceInfo.UserText.SynchronousWrite(strDeviceUserText);
-            if (!ret.ResultInfo.IsSuccess)
-            {
-                m_strLastError = ret.ResultInfo.ErrorMessage.Message;
-            }
-            if (!ret.ResultInfo.IsSuccess)
+            IDpiDeviceInfoClass device;
+            if (!GetDeviceInfo(nPortValue, out device))
             {
                 return -1;
             }
 
-            return 0;
+            Datum<string> data = null;
+            var cpResult = DataExtensions.TryGetData(device.UserText, strDeviceUserText, DateTime.UtcNow, out data);
+            if (!cpResult.IsSuccess())
+            {
+                m_strLastError = cpResult.Message;
+                return -1;
+            }
+
+            var result = device.UserText.SynchronousWrite(data.Value);
+
+            if (!result.IsSuccess())
+            {
+                m_strLastError = result.Message;
+                return -1;
+            }
+
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -2227,21 +2350,20 @@ namespace TalroMex
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.NetworkIo.IDpiNetworkIo networkIo;
-            if(!GetNetworkIo(0, out networkIo))
+            IDpiControlIoClass networkIO;
+            if (!GetNetworkIo(0, out networkIO)) //port 0
             {
                 return -1;
             }
 
-            RA.IDF.BasicObjects.ResponseMessage responseMessages = networkIo.Reference.InternalValue.SynchronousWrite((uint)nReferenceValue, (uint)nLogicCommandValue);
-
-            if (!responseMessages.ResultInfo.IsSuccess)
+            var result = networkIO.Node.CommandReference.SynchronousWrite(new CommandReference((uint)nLogicCommandValue, (uint)nReferenceValue));
+            if (!result.IsSuccess())
             {
-                m_strLastError = responseMessages.ResultInfo.ErrorMessage.Message;
+                m_strLastError = result.Message;
                 return -1;
             }
 
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -2254,27 +2376,26 @@ namespace TalroMex
             {
                 return -1;
             }
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (!GetParDiag(parameterID, out basicParameter))
+
+            IDpiBasicParameterItem parameter;
+            if (!GetParDiag(parameterID, out parameter))
             {
                 return -1;
             }
 
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstance realParameter = basicParameter as RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstance;
-            if ((realParameter != null) && (!EnumHelper.IsBitSetUInt32(realParameter.Descriptor, RA.IDF.StdDrive.DPI.BasicParameters.DpiParameterDescriptor.UseNoFeaturesIcon)))
+            IDpiParameterItem parameterEx = parameter as IDpiParameterItem;
+            if ((parameterEx != null) &&
+                (!parameter.Descriptor.HasFlag(DpiParameterDescriptor.NotALinkSink)))
             {
-
-                RA.IDF.BasicObjects.ResponseMessage<RA.IDF.BasicObjects.KindredData<ushort>> ret =
-                    realParameter.Link.SynchronousWrite((ushort)nSinkValue);
-
-                if (!ret.ResultInfo.IsSuccess)
+                // The sink value is cast to ushort, so values above 65535 wrap.
+                var result = parameterEx.Link.SynchronousWrite((ushort)nSinkValue);
+                if (!result.IsSuccess())
                 {
-                    m_strLastError = ret.ResultInfo.ErrorMessage.Message;
+                    m_strLastError = result.Message;
                     return -1;
                 }
             }
-
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -2283,25 +2404,32 @@ namespace TalroMex
         /// </summary>
         public override int ShowParameterPropertiesWindow(ParameterID parameterID)
         {
-            RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem basicParameter;
-            if (GetParDiag(parameterID, out basicParameter))
+            IDpiBasicParameterItem parameter;
+            if (GetParDiag(parameterID, out parameter))
             {
-                RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo;
-                if (GetDeviceInfo(0, out deviceInfo))
-                {
-                    using (RA.IDF.GUI.ParameterEditor.DpiParameterEditor.DpiParameterEditorForm form =
-                        new RA.IDF.GUI.ParameterEditor.DpiParameterEditor.DpiParameterEditorForm(basicParameter, deviceInfo.DeviceHelpPath))
-                    {
-                        form.ShowDialog(RA.Utilities.Win32WindowWrapper.CurrentProcessWindow);
-                    }
-                }
+                ParameterCellType type = GetCellType(parameter);
+                DpiParameterProperties properties = 
+                    new DpiParameterProperties(parameter, type);
+
+                ParameterPropertiesDialogViewModel viewModel = new ParameterPropertiesDialogViewModel(properties, null, Guid.Empty);
+                ParameterPropertiesMoreDetailsViewModel moreDetailsViewModel = new ParameterPropertiesMoreDetailsViewModel(properties);
+                ParameterPropertiesDialog udcView = new ParameterPropertiesDialog(viewModel);
+                ParameterPropertiesMoreDetailsView moreDetailsView = new ParameterPropertiesMoreDetailsView(moreDetailsViewModel);
+                ParameterPropertiesWindow dialog = new ParameterPropertiesWindow(new UDCModalDialog(udcView, moreDetailsView, Guid.Empty) { IsCloseXButtonVisible = false }, viewModel);
+
+                System.Windows.Interop.WindowInteropHelper wih = new System.Windows.Interop.WindowInteropHelper(dialog);
+                // The owner is set before ShowDialog, so the WPF dialog stays above the host
+                // process window and is modal to it.
+                wih.Owner = Win32WindowWrapper.CurrentProcessWindow.Handle;
+
+                dialog.ShowDialog();
             }
             else
             {
                 return -1;
             }
 
-            return 0;
+            return (int)Constants.DRV.CONST_eERROR_CODE.eERROR_CODE_NO_ERROR;
         }
 
         /// <summary>
@@ -2309,7 +2437,7 @@ namespace TalroMex
         /// </summary>
         public override bool IsDeviceReadOnly()
         {
-            return !m_dpiNode.WriteEnabled.LastRead.Value_Data.CanWrite;
+            return !m_dpiNode.WriteEnabled.Data.Value.CanWrite;
         }
         #endregion
 
@@ -2318,51 +2446,61 @@ namespace TalroMex
         /// Resolves an ID against the real or virtual collection of its port, chosen by the ID's
         /// Virtual flag. Diagnostics and parameters are looked up in separate maps.
         /// </summary>
-        internal bool GetParDiag(ParameterID pid, out RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem parameter)
+        internal bool GetParDiag(ParameterID pid, out LORLEVEX.Model.DPI.BasicParameters.IDpiBasicParameterItem parameter)
         {
             parameter = null;
-            if(IsDisposed)
+            if (IsDisposed)
             {
                 return false;
             }
-            RealVirtData<RA.IDF.StdDrive.DPI.IDpiDiagnosticClass> portDiag;
-            RA.IDF.StdDrive.DPI.IDpiDiagnosticClass diagClass;
-            RA.IDF.StdDrive.DPI.IDpiDiagnosticInstance diagInstance;
+
+            RealVirtData<IDpiDiagnosticsClass> diagGroup;
+            IDpiDiagnosticsClass diagnostics;
+            IDpiDiagnosticItem diag;
             if (pid.Diagnostic)
             {
-                if(!m_portDiagnostics.TryGetValue(pid.Port, out portDiag))
+                if (!m_portDiagnostics.TryGetValue(pid.Port, out diagGroup))
                 {
                     return false;
                 }
-                diagClass = pid.Virtual ? portDiag.Virtual : portDiag.Real;
-                if(diagClass ==null)
+                diagnostics = (pid.Virtual) ? diagGroup.Virtual : diagGroup.Real;
+
+                if (diagnostics == null)
                 {
                     return false;
                 }
-                // Numbers are narrowed to ushort, so out-of-range numbers wrap before the lookup.
-                if(!diagClass.Items.TryGetValue((ushort) pid.Number, out diagInstance))
+
+                // Numbers are cast to ushort for the lookup, so a negative number wraps to a large
+                // one and is normally not found.
+                if (!diagnostics.Items.TryGetValue((ushort)pid.Number, out diag))
                 {
                     return false;
                 }
-                parameter = diagInstance;
+
+                parameter = diag;
                 return true;
             }
-            RealVirtData<RA.IDF.StdDrive.DPI.Parameters.IDpiParameterClass> portPar;
-            if(!m_portParameters.TryGetValue(pid.Port, out portPar))
+
+
+            RealVirtData<IDpiParametersClass> parGroup;
+            if (!m_portParameters.TryGetValue(pid.Port, out parGroup))
             {
                 return false;
             }
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterClass parClass = pid.Virtual ? portPar.Virtual : portPar.Real;
-            if(parClass ==null)
+            IDpiParametersClass parameters = (pid.Virtual) ? parGroup.Virtual : parGroup.Real;
+
+            if (parameters == null)
             {
                 return false;
             }
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterInstance parInstance;
-            if(!parClass.Parameters.TryGetValue((ushort) pid.Number, out parInstance))
+
+            IDpiParameterItem par;
+            if (!parameters.Items.TryGetValue((ushort)pid.Number, out par))
             {
                 return false;
             }
-            parameter = parInstance;
+            parameter = par;
+
             return true;
         }
 
@@ -2370,19 +2508,20 @@ namespace TalroMex
         /// The reverse of GetParDiag: the virtual flag comes from the owning device and the
         /// diagnostic flag from the item's type.
         /// </summary>
-        internal bool GetParameter(RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameterItem parameter, out ParameterID pid)
+        internal bool GetParameter(LORLEVEX.Model.DPI.BasicParameters.IDpiBasicParameterItem parameter, out ParameterID pid)
         {
             pid = null;
-            if (IsDisposed)
-            {
-                return false;
-            }
-            if (parameter == null)
+            if (IsDisposed ||
+                (parameter == null))
             {
                 return false;
             }
 
-            pid = new ParameterID(parameter.Owner.Port.Number, parameter.Number, parameter is RA.IDF.StdDrive.DPI.IDpiDiagnosticInstance, parameter.Owner.IsVirtualDevice);
+            pid = new ZenmeTro.ParameterID(
+                parameter.Manager.Port.Number,
+                parameter.Number,
+                parameter is IDpiDiagnosticItem,
+                parameter.Manager.IsVirtualDevice);
 
             return true;
         }
@@ -2390,14 +2529,14 @@ namespace TalroMex
         /// <summary>
         /// Any known port succeeds, even if both slots are null, in which case deviceInfo is null.
         /// </summary>
-        internal bool GetDeviceInfo(int port, out RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo)
+        internal bool GetDeviceInfo(int port, out LORLEVEX.Model.DPI.DeviceInfo.IDpiDeviceInfoClass deviceInfo)
         {
             deviceInfo = null;
             if (IsDisposed)
             {
                 return false;
             }
-            RealVirtData<RA.IDF.StdDrive.DPI.DeviceInfo.IDpiDeviceInfoClass> realVirt;
+            RealVirtData<LORLEVEX.Model.DPI.DeviceInfo.IDpiDeviceInfoClass> realVirt;
             if(! m_portDeviceInfo.TryGetValue(port, out realVirt))
             {
                 return false;
@@ -2406,14 +2545,14 @@ namespace TalroMex
             return true;
         }
 
-        internal bool GetNetworkIo(int port, out RA.IDF.StdDrive.DPI.NetworkIo.IDpiNetworkIo networkIo)
+        internal bool GetNetworkIo(int port, out IDpiControlIoClass networkIo)
         {
             networkIo = null;
             if (IsDisposed)
             {
                 return false;
             }
-            RealVirtData<RA.IDF.StdDrive.DPI.NetworkIo.IDpiNetworkIo> realVirtIo;
+            RealVirtData<IDpiControlIoClass> realVirtIo;
             if (!m_portNetworkIo.TryGetValue(port, out realVirtIo))
             {
                 return false;
@@ -2426,43 +2565,44 @@ namespace TalroMex
         /// Diagnostic and Parameter select the real slot; PortZeroDiagnostic and PortZeroParameter
         /// select the virtual slot.
         /// </summary>
-        internal bool GetParameters(int port, ParameterType parType, out RA.IDF.StdDrive.DPI.BasicParameters.IDpiBasicParameters parameters)
+        internal bool GetParameters(int port, ParameterType parType, out IDpiBasicParametersClass parameters)
         {
             parameters = null;
             if (IsDisposed)
             {
                 return false;
             }
-            RealVirtData<RA.IDF.StdDrive.DPI.IDpiDiagnosticClass> diagnostics;
-            if (parType == ParameterType.Diagnostic || parType==ParameterType.PortZeroDiagnostic)
+
+            if ((parType == ZenmeTro.ParameterType.RealDiagnostic) ||
+                (parType == ZenmeTro.ParameterType.VirtualDiagnostic))
             {
-                RA.IDF.StdDrive.DPI.IDpiDiagnosticClass diagClass;
-                if (!m_portDiagnostics.TryGetValue(port, out diagnostics))
+                RealVirtData<IDpiDiagnosticsClass> diagGroup;
+                if (!m_portDiagnostics.TryGetValue(port, out diagGroup))
                 {
                     return false;
                 }
-                diagClass = parType == ParameterType.Diagnostic ? diagnostics.Real : diagnostics.Virtual;
-                if (diagClass == null)
+
+                IDpiDiagnosticsClass diagnostics = ((parType == ZenmeTro.ParameterType.VirtualDiagnostic) ? diagGroup.Virtual : diagGroup.Real);
+                if (diagnostics == null)
                 {
                     return false;
                 }
-                parameters = diagClass;
+
+                parameters = diagnostics;
                 return true;
             }
-            RealVirtData<RA.IDF.StdDrive.DPI.Parameters.IDpiParameterClass> parameter;
-            if (!m_portParameters.TryGetValue(port, out parameter))
-            {
-                return false;
-            }
-            // Every type other than PortZeroParameter, including diagnostic kinds that reach this
-            // line, selects the real slot.
-            RA.IDF.StdDrive.DPI.Parameters.IDpiParameterClass parClass = parType != ParameterType.PortZeroParameter ?parameter.Real : parameter.Virtual ;
-            parameters = parClass;
-            if(parameters ==null)
-            {
-                return false;
-            }
 
+            RealVirtData<IDpiParametersClass> parGroup;
+            if (!m_portParameters.TryGetValue(port, out parGroup))
+            {
+                return false;
+            }
+            parameters = ((parType == ZenmeTro.ParameterType.VirtualParameter) ? parGroup.Virtual : parGroup.Real);
+
+            if(parameters == null)
+            {
+                return false;
+            }
             return true;
         }
 
@@ -2470,26 +2610,27 @@ namespace TalroMex
         /// Returns true for any known port. Types other than Parameter and PortZeroParameter leave
         /// fileGroup null, so callers must check for null.
         /// </summary>
-        internal bool GetFileGroup(int port, ParameterType parType, out RA.IDF.StdDrive.DPI.FileGroups.IDpiFileGroupClass fileGroup)
+        internal bool GetFileGroup(int port, ParameterType parType, out IDpiFileGroupsClass fileGroup)
         {
             fileGroup = null;
             if (IsDisposed)
             {
                 return false;
             }
-            RealVirtData<RA.IDF.StdDrive.DPI.FileGroups.IDpiFileGroupClass> realVirtFileGroup;
-            if (!m_portFileGroup.TryGetValue(port, out realVirtFileGroup))
+
+            RealVirtData<IDpiFileGroupsClass> fgGroup;
+            if (!m_portFileGroup.TryGetValue(port, out fgGroup))
             {
                 return false;
             }
 
-            if (parType == ParameterType.Parameter)
+            if (parType == ZenmeTro.ParameterType.RealParameter)
             {
-                fileGroup = realVirtFileGroup.Real;
+                fileGroup = fgGroup.Real;
             }
-            else if (parType == ParameterType.PortZeroParameter)
+            else if (parType == ZenmeTro.ParameterType.VirtualParameter)
             {
-                fileGroup = realVirtFileGroup.Virtual;
+                fileGroup = fgGroup.Virtual;
             }
 
             return true;
@@ -2499,7 +2640,32 @@ namespace TalroMex
         /// Port keys are bytes, so values outside 0 to 255 are rejected instead of wrapped by the
         /// cast.
         /// </summary>
-        internal bool GetDpiPort(int port, out RA.IDF.StdDrive.DPI.DpiPort dpiPort)
+        private LORLEVEX.ParameterComponents.ViewModel.ParameterCellType GetCellType(IDpiBasicParameterItem parameter)
+        {
+            switch (parameter.Descriptor.ParameterType())
+            {
+                case DpiParameterType.Bool_16:
+                case DpiParameterType.Single:
+                case DpiParameterType.Bool_32:
+                    return ParameterCellType.TextBlock;
+                case DpiParameterType.Byte:
+                case DpiParameterType.Int16:
+                case DpiParameterType.Int32:
+                    if (parameter.Descriptor.HasFlag(DpiParameterDescriptor.Enum))
+                    {
+                        return ParameterCellType.ComboBox;
+                    }
+                    else if ((parameter is IDpiParameterItemParRef) ||
+                        (parameter is IDpiParameterItemIndirect))
+                    {
+                        return ParameterCellType.DIB;
+                    }
+                    break;
+            }
+            return ParameterCellType.TextBlock;
+        }
+
+        internal bool GetDpiPort(int port, out IDpiPort dpiPort)
         {
             if ((port < 0) || (port > 255))
             {
@@ -2513,35 +2679,43 @@ namespace TalroMex
         /// The fault object is looked up on the port's default module, not through the per-port
         /// maps.
         /// </summary>
-        internal bool GetFaults(int port, out RA.IDF.StdDrive.DPI.Faults.IDpiFaults faults)
+        internal bool GetFaults(int port, out IDpiStatusEventItem faults)
         {
-            if ((port < 0) || (port > 255))
+            if ((port < byte.MinValue) ||
+                (port > byte.MaxValue))
             {
-                faults = null; return false;
-            }
-            RA.IDF.StdDrive.DPI.DpiPort dpiPort;
-            if (!m_portModule.TryGetValue((byte)port, out dpiPort))
-            {
-                faults = null; return false;
-            }
-
-            // The fault object is looked up on the port's default module, not through the per-port
-            // maps.
-            if(!dpiPort.DefaultModule.Data_TryGetValue(out faults))
-            {
+                faults = null;
                 return false;
             }
+
+            IDpiStatusEventClass statusEventClass;
+            IDpiPort dpiPort;
+            if (!m_portModule.TryGetValue((byte)port, out dpiPort))
+            {
+                faults = null;
+                return false;
+            }
+
+
+            if(!dpiPort.DefaultModule.Data.TryGetValue(out statusEventClass))
+            {
+                faults = null;
+                return false;
+            }
+            
+            //get the first one
+            faults = statusEventClass.Items.First();
             return true;
         }
 
-        internal bool GetRatingTable(int port, out RA.IDF.StdDrive.DPI.RatingTable.IDpiRatingTable ratingTable)
+        internal bool GetRatingTable(int port, out LORLEVEX.Model.DPI.RatingTable.IDpiRatingTableClass ratingTable)
         {
             ratingTable = null;
             if (IsDisposed)
             {
                 return false;
             }
-            RealVirtData<RA.IDF.StdDrive.DPI.RatingTable.IDpiRatingTable> realVirtTable;
+            RealVirtData<LORLEVEX.Model.DPI.RatingTable.IDpiRatingTableClass> realVirtTable;
             if (!m_portRatingTable.TryGetValue(port, out realVirtTable))
             {
                 return false;

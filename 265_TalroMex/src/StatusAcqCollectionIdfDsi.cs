@@ -2,18 +2,24 @@ using System ;
 using System.Collections.Generic ;
 using System.Timers ;
 
-using ZenmeTro ;
-using RA.IDF.DataModel ;
-using RA.IDF.BasicObjects ;
-using RA.IDF.Utilities ;
-using RA.IDF.StdDrive.DPI ;
-using RA.IDF.StdDrive.DSI ;
-using RA.IDF.Comm.Message ;
-using RA.IDF.GUI.IBaseUserControl ;
-using RA.IDF.GUI.ParameterEditor.IGenericParameterEditor ;
-using RA.IDF.GUI.ParameterEditor.IStdDriveParameterEditor ;
-using RA.IDF.GUI.ParameterEditor.DpiParameterEditor ;
-using RA.IDF.GUI.ParameterEditor.DsiParameterEditor ;
+using ZenmeTro;
+using LORLEVEX.Model.Core;
+using LORLEVEX.Model.DSI;
+using LORLEVEX.Model.DSI.ControlIo;
+using LORLEVEX.Model.DSI.DeviceInfo;
+using LORLEVEX.Model.DSI.Diagnostics;
+using LORLEVEX.Model.DSI.DpiExtensions;
+using LORLEVEX.Model.DSI.FileGroups;
+using LORLEVEX.Model.DSI.Faults;
+using LORLEVEX.Model.DSI.Node;
+using LORLEVEX.Model.DSI.Parameters;
+using LORLEVEX.Model.StdDrive;
+using LORLEVEX.Model.StdDrive.ControlIo;
+using LORLEVEX.Model.StdDrive.DeviceInfo;
+using LORLEVEX.Model.StdDrive.Node;
+using LORLEVEX.Model.StdDrive.Parameters;
+using LORLEVEX.Utilities;
+using LORLEVEX.Utilities.Message;
 
 namespace TalroMex
 {
@@ -55,11 +61,12 @@ namespace TalroMex
 	internal class StatusAcqIdfDsi : StatusAcquisition
 	{
     AcquisitionUpdateIDFDsi m_AcqUpdate;
-		IDsiDeviceInfo m_devInfo ;
+		IDsiDeviceInfoClass m_devInfo ;
 
-    IDsiStatus m_statusInfo;
+    IStdDriveStatusValue m_statusInfo;
     IDsiStatusText m_statusTextInfo;
-    IDsiFeedback m_feedbackInfo;
+    IStdDriveRefFdbkItem m_feedbackInfo;
+    MultiUpdater m_listenUpdates;
 
     string m_statusText = String.Empty;
     bool m_StatusRunning = false;
@@ -68,41 +75,42 @@ namespace TalroMex
     int m_status = 0;
     int m_feedback = 0;
 
-		internal StatusAcqIdfDsi(AcquisitionUpdateIDFDsi acqUpdate, IDsiDeviceInfo devInfo)
-      : base(acqUpdate.DeviceAccess, (int) devInfo.Port)
+		internal StatusAcqIdfDsi(AcquisitionUpdateIDFDsi acqUpdate, IDsiDeviceInfoClass devInfo)
+      : base(acqUpdate.DeviceAccess, (int) devInfo.PortNumber)
     {
 			m_AcqUpdate = acqUpdate;
 			m_devInfo = devInfo;
             
       // Polls every 500 ms. The same TimedUpdates object serves both status polling and control,
       // so its start and stop are reference-gated by the two running flags below.
-      this.TimedUpdates = new TimedUpdates(
-        new TimeSpan(0, 0, 0, 0, 500),
-        MessagePriority.Send,
-        DataInvalidation.Immediate,
-        CallbackData.Sequential,
-        CallbackFrequency.Frequent);
+      // The node's updaters read (TimedUpdates) and listen (m_listenUpdates); both wait at an
+      // infinite interval until StartUpdates sets the 500 ms one.
+      this.TimedUpdates = new MultiUpdater(devInfo.Node) { UpdateInterval = ThreadInvoker.InfiniteTimeout, MessagePriority = MessagePriority.High, CallbackData = CallbackData.AllReturned };
+      m_listenUpdates = new MultiUpdater(devInfo.Node) { UpdateInterval = ThreadInvoker.InfiniteTimeout, MessagePriority = MessagePriority.High, CallbackData = CallbackData.AllReturned };
 
-      m_statusInfo = devInfo.Owner.Data_GetValue<IDsiDriveNetworkIo>().StatusBits;
-      m_feedbackInfo = m_statusInfo.Owner.Feedback;
+      IDsiControlIoClass controlIo = devInfo.Owner.Data.GetValue<IDsiControlIoClass>();
+      m_statusInfo = controlIo.Status;
+      m_feedbackInfo = controlIo.Feedback;
       m_statusTextInfo = devInfo.StatusText;
 
       // Status bits and feedback are listened to, not read, because another read brings them in;
       // status text and the node's combined status/feedback are actively read.
-      this.TimedUpdates.ListenUpdates.Add(m_statusInfo);
-      this.TimedUpdates.ListenUpdates.Add(m_feedbackInfo.InternalValue);
+      m_listenUpdates.Items.Add(m_statusInfo);
+      m_listenUpdates.Items.Add(m_feedbackInfo.InternalValue);
 
-      this.TimedUpdates.ReadUpdates.Add((devInfo.Node as IDsiNode).StatusFeedback);
-      this.TimedUpdates.ReadUpdates.Add(m_statusTextInfo);
+      this.TimedUpdates.Items.Add(devInfo.Node.StatusFeedback);
+      this.TimedUpdates.Items.Add(m_statusTextInfo);
 
       this.TimedUpdates.Update += TimedUpdates_Update;
+      m_listenUpdates.Update += TimedUpdates_Update;
     }
 
-    internal protected TimedUpdates TimedUpdates { get; private set; }
+    internal protected MultiUpdater TimedUpdates { get; private set; }
 
     internal void Dispose()
     { 
-      this.TimedUpdates.Dispose();
+      this.TimedUpdates.Close();
+      m_listenUpdates.Close();
     }
 
     /// <summary>
@@ -110,55 +118,45 @@ namespace TalroMex
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    void TimedUpdates_Update(object sender, TimedUpdateEventArgs e)
+    void TimedUpdates_Update(object sender, UpdaterEventArgs e)
     {
       // Set when any of the three watched sources arrived in this batch; updates from other
       // sources leave the cached values untouched and fire nothing.
       bool statusChanged = false;
 
-      foreach (TimedUpdateInfo updateCompleted in e.CurrentUpdates)
+      foreach (UpdateInfo updateCompleted in e.CurrentUpdates)
       {
         // Get everyone's latest real-time.
-        if (updateCompleted.DataSource == m_statusInfo)
+        if (updateCompleted.ChangingData == m_statusInfo)
         {
-          m_status = (int)updateCompleted.Data.Value_Integer;                    
+          m_status = (int)((Datum<uint>)updateCompleted.Data).Value;
           statusChanged = true;
         }
-        else if (updateCompleted.DataSource == m_statusTextInfo)
+        else if (updateCompleted.ChangingData == m_statusTextInfo)
         {
-          m_statusText = updateCompleted.Data.Value_String;
+          m_statusText = updateCompleted.Data.String;
           statusChanged = true;
         }
-        else if (updateCompleted.DataSource == m_feedbackInfo.InternalValue)
+        else if (updateCompleted.ChangingData == m_feedbackInfo.InternalValue)
         {
-          m_feedback = (int)updateCompleted.Data.Value_Integer;
+          m_feedback = m_feedbackInfo.InternalValue.Data.Value.Int32;
           statusChanged = true;
         }
       }
 
       if (statusChanged == false) return; // Other cases that don't interest us.
 
-      KindredData<DsiInternalValue> internalData;
-
-      KindredData<DsiScaledValue> scaledData;
-
-      // Rebuilds the feedback from the cached internal value, truncated to 16 bits. For example,
-      // 70000 becomes 4464. It is stamped with the interval start so the scaled conversion uses
-      // that moment's scaling.
-      internalData = m_feedbackInfo.GetFullInternalData(new DsiInternalValue((ushort)m_feedback, m_feedbackInfo.Descriptor.ParameterType), e.IntervalStart);
-
-      { // Convert to scaled value using last internal
-        // If scaling fails, no event is raised for this batch even though status or text may have
-        // changed.
-        if (!m_feedbackInfo.TryConvertInternalToScaled(internalData, out scaledData).IsSuccess)
-        {
-          return;
-        }
+      // The feedback text is the model's scaled value of the feedback just read; with none, no
+      // event is raised for this batch.
+      Datum<double> scaledData = m_feedbackInfo.ScaledValue.Data;
+      if (scaledData == null)
+      {
+        return;
       }
 
       // Both raw and scaled feedback are reported, together with the last known status and text,
       // including values that did not change in this batch.
-      m_AcqUpdate.FireStatusFeedbackUpdate(new StatusFeedbackEventArgs((int)m_devInfo.Port, m_status, m_statusText, m_feedback, scaledData.Value_String));
+      m_AcqUpdate.FireStatusFeedbackUpdate(new StatusFeedbackEventArgs((int)m_devInfo.PortNumber, m_status, m_statusText, m_feedback, scaledData.String));
     }
 		// OK, we now have a TimedUpdates object that monitors the 3 resources we want to monitor.
 		// It starts when needed and stops when not.
@@ -173,7 +171,7 @@ namespace TalroMex
 			}
 
       // Delegates to the TimedUpdates class.
-      this.TimedUpdates.StartUpdates();
+      this.TimedUpdates.UpdateInterval = m_listenUpdates.UpdateInterval = new TimeSpan(0, 0, 0, 0, 500);
 
       return 0;
     }
@@ -186,7 +184,7 @@ namespace TalroMex
       }
 
       // Delegates to the TimedUpdates class.
-      this.TimedUpdates.StartUpdates();
+      this.TimedUpdates.UpdateInterval = m_listenUpdates.UpdateInterval = new TimeSpan(0, 0, 0, 0, 500);
 
     }
 
@@ -201,7 +199,7 @@ namespace TalroMex
         if (m_StatusRunning == false && m_ControlRunning == false)
         {
           // Delegates to the TimedUpdates class.
-          this.TimedUpdates.StopUpdates();
+          this.TimedUpdates.UpdateInterval = m_listenUpdates.UpdateInterval = ThreadInvoker.InfiniteTimeout;
         }
       }
 
@@ -217,7 +215,7 @@ namespace TalroMex
         if (m_StatusRunning == false && m_ControlRunning == false)
         {
           // Delegates to the TimedUpdates class.
-          this.TimedUpdates.StopUpdates();
+          this.TimedUpdates.UpdateInterval = m_listenUpdates.UpdateInterval = ThreadInvoker.InfiniteTimeout;
 				}
 			}
 		}
@@ -228,14 +226,14 @@ namespace TalroMex
  
       // Does a fresh synchronous read instead of returning the cached m_statusText, so it works
       // even when timed updates are stopped.
-      var rm = m_devInfo.StatusText.SynchronousRead(MessagePriority.Send);
+      var rm = m_devInfo.StatusText.SynchronousRead();
 
-      if (rm.ResultInfo.IsSuccess == false)
+      if (!rm.Result.IsSuccess())
       {
         return -1;
       }
 
-      strStatusText = rm.ResponseData.Value_Data;
+      strStatusText = rm.Data.Value;
 
       return 0;
 		} 

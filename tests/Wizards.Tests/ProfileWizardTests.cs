@@ -61,6 +61,45 @@ namespace Wizards.Tests
         }
 
         [Fact]
+        public void PF700VCPositionStepStopsAtItsValueAndTheEncoderBlendKeepsItsSpeed()
+        {
+            var drive = new StandInDrive();
+            drive.Add(53, "Motor Cntl Sel", "", 4, 0, 5);
+            drive.Add(80, "Speed Mode", "", 3, 0, 5);
+            drive.AddReal(82, "Maximum Speed", "Hz", 60, 0, 400, 2);
+            drive.Add(413, "Encoder PPR", "", 1024, 2, 20000);
+            drive.Add(708, "Counts per Unit", "", 4096, 1, 1000000);
+            // Step 1: absolute move to 10 at 30 Hz with 2 s ramps and 1 s dwell; step 2: encoder
+            // blend of 5 more at 20 Hz with 1 s ramps. Type, velocity, accel, decel, value, dwell, next.
+            double[][] steps = { new double[] { 6, 30, 2, 2, 10, 1, 2 }, new double[] { 5, 20, 1, 1, 5, 0, 0 } };
+            for (int s = 0; s < 16; s++)
+            {
+                double[] v = s < steps.Length ? steps[s] : new double[] { 0, 0, 1, 1, 0, 0, 0 };
+                int p = 720 + 10 * s;
+                drive.Add(p, "Step Type", "", (int)v[0], -1, 8);
+                for (int i = 1; i <= 5; i++)
+                    drive.AddReal(p + i, "Step Value " + i, "", v[i], -999998.96, 999998.96, 2);
+                drive.Add(p + 7, "Next Step", "", (int)v[6], 0, 16);
+            }
+            using (var wizard = new PF700VCProfileWizard.PF700VC_ProfileWizard(drive))
+            {
+                var all = new PF700VCProfileWizard.AllStepsInformation(wizard);
+                PF700VCProfileWizard.StepInfo move = all.ExecutionOrder[0], blend = all.ExecutionOrder[1];
+                // Too short to reach 30 Hz: the move peaks at sqrt(300) Hz, stops at 10 and dwells there.
+                Assert.Equal(System.Math.Sqrt(300), move.GetVelocityValues()[2].Last().Y, 3);
+                Assert.Equal(new PointF(0.5774f, 0), Round(move.GetVelocityValues()[3].Last()));
+                Assert.Equal(new PointF(1, 10), Round(move.GetPositionValues()[4].Last()));
+                Assert.Equal(20, blend.EndVelocity);
+                Assert.Equal(new PointF(0.0833f, 5), Round(blend.GetPositionValues()[2].Last()));
+            }
+        }
+
+        private static PointF Round(PointF p)
+        {
+            return new PointF((float)System.Math.Round(p.X, 4), (float)System.Math.Round(p.Y, 4));
+        }
+
+        [Fact]
         public void APageHoldsAnErrorUntilEachOfItsFieldsIsCleared()
         {
             using (var form = new Form())

@@ -126,7 +126,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveExplorer
                     return new Result(
                         "file format version is unsupported: " + Math2.ToDecString(FileFormatVersion), 
                         string.Empty, 
-                        Resources.FileFormatChangedError);
+                        string.Format(CultureInfo.CurrentCulture, Resources.FileFormatChangedError, m_strConnectionPath));
                 }
 
                 NumberOfInstances = (ushort)BitConverter.ToInt16(m_dataArray, 2);

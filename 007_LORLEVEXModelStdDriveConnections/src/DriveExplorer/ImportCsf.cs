@@ -50,7 +50,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveExplorer
         {
             // A null module means no target is chosen yet, so the file is reported as compatible
             // with a fresh import.
-            if (module.IsNull()) return FileCompatibility.Compatible;
+            if (module.IsNull()) return FileCompatibility.Node;
             return IsCompatibleModule(module);
         }
 
@@ -107,9 +107,9 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveExplorer
             // Only modules identified by an DraroVioId can take this data; any other module is
             // treated as a different file type.
             if (module.ModuleId as DraroVioId == null)
-                return FileCompatibility.DifferentFileType;
+                return FileCompatibility.Node;
 
-            return FileCompatibility.SameFileType;
+            return FileCompatibility.Node | FileCompatibility.Module;
         }
 
         private Response<INode> ImportDpiNode(CsfReader reader, Action<INode> nodeInitialized)

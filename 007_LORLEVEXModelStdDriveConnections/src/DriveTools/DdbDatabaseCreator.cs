@@ -33,7 +33,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             // With no module to import into, the file is always reported as supported.
             if (module.IsNull())
             {
-                return FileCompatibility.Supported;
+                return FileCompatibility.Node;
             }
 
             // A module is checked only by its id type, not by the file contents.
@@ -74,7 +74,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                     }
 
                     // make module
-                    Response<INode> mod = UDC.Utilities.ObjectCatalog.Default.GetNode(portRow.Data.ID, nodeInitialized);
+                    Response<INode> mod = LORLEVEX.Utilities.ObjectCatalog.Default.GetNode(portRow.Data.ID, nodeInitialized);
                     if (!mod.Result.IsSuccess())
                     {
                         return mod.Result;
@@ -131,10 +131,10 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             // warning.
             if ((module.ModuleId as DraroVioId).IsNull())
             {
-                return FileCompatibility.Warning;
+                return FileCompatibility.Node;
             }
 
-            return FileCompatibility.Preferred;
+            return FileCompatibility.Node | FileCompatibility.Module;
         }
 
         public static void UpdateDatabases(Model.StdDrive.Node.FullPortArrangement arrangement, StdDriveLanguage language)

@@ -84,13 +84,13 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             var data = new ProcessDisplayDefinitionData()
             {
                 Version = portInfo.GetSourceVersion(),
-                RecordType = RecordTypes.Definition,
+                RecordType = RecordTypes.Database,
             };
 
             UdcStoreHeader existingHeader;
             // This version check, shared by every section, returns when the stored version is
             // equal as well as newer. Re-reading the same source version therefore writes nothing.
-            if (moduleStore.TryGetModuleDataHeader(guid, RecordTypes.Definition, out existingHeader))
+            if (moduleStore.TryGetModuleDataHeader(guid, RecordTypes.Database, out existingHeader))
             {
                 // check if data is older than existing data, return without writing changes
                 if (existingHeader.Version >= data.Version)
@@ -100,7 +100,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             }
 
             // if device doesn't support process display, return
-            if (!portInfo.SupportBits.HasFlag(DpiProductSupportOptions.HasIntegratedHIM))
+            if (!portInfo.SupportBits.HasFlag(DpiProductSupportOptions.ProcessDisplayObj))
             {
                 return;
             }
@@ -122,7 +122,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             }));
 
 
-            moduleStore.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Definition);
+            moduleStore.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Database);
         }
 
         private static void UpdateDeviceInfoDefinition(ModuleStore store, DdbPortInfo portInfo, ModuleId id, bool isVirtual)
@@ -135,11 +135,11 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             var data = new DeviceInfoDefinitionData()
             {
                 Version = portInfo.GetSourceVersion(),
-                RecordType = RecordTypes.Definition,
+                RecordType = RecordTypes.Database,
             };
 
             UdcStoreHeader existingHeader;
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Definition, out existingHeader))
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.Database, out existingHeader))
             {
                 // check if data is older than existing data, return without writing changes
                 if (existingHeader.Version >= data.Version)
@@ -172,7 +172,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             // device's own support bits do not include it. The physical port never gets this.
             if (isVirtual && portInfo.VirtualFileGroupElementData != null && portInfo.VirtualFileGroupElementData.nNumberOfFiles > 0)
             {
-                data.SupportBits |= DpiProductSupportOptions.FileGroup;
+                data.SupportBits |= DpiProductSupportOptions.GroupObj;
             }
 
             // compatible drivers
@@ -184,7 +184,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 data.SupportedVirtualPorts.AddRange(portInfo.CompatibleDriversData.compatibleDrivers.Keys.Select(n => (byte)n));
             }
 
-            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Definition);
+            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Database);
         }
 
         private static void UpdateParametersDefinition(ModuleStore store, DdbPortInfo portInfo, ModuleId id, bool isVirtual)
@@ -197,11 +197,11 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             var data = new ParameterDefinitionData()
             {
                 Version = portInfo.GetSourceVersion(),
-                RecordType = RecordTypes.Definition,
+                RecordType = RecordTypes.Database,
             };
 
             UdcStoreHeader existingHeader;
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Definition, out existingHeader))
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.Database, out existingHeader))
             {
                 // check if data is older than existing data, return without writing changes
                 if (existingHeader.Version >= data.Version)
@@ -301,14 +301,14 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 }
             }
 
-            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Definition);
+            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Database);
         }
 
         private static void UpdateRatingTableDefinition(ModuleStore store, DdbPortInfo portInfo, DpiId id, bool isVirtual)
         {
             // Checked before the version check. When rating support is absent, the stored rating
             // record is never touched, even if it is out of date.
-            if (!portInfo.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.RatingSupport))
+            if (!portInfo.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.RatingTableObj))
             {
                 return;
             }
@@ -321,11 +321,11 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             var data = new RatingTableDefinitionData()
             {
                 Version = portInfo.GetSourceVersion(),
-                RecordType = RecordTypes.Definition,
+                RecordType = RecordTypes.Database,
             };
 
             UdcStoreHeader existingHeader;
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Definition, out existingHeader))
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.Database, out existingHeader))
             {
                 // check if data is older than existing data, return without writing changes
                 if (existingHeader.Version >= data.Version)
@@ -343,7 +343,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
               RatingTableDefinitionData.UnzipRatingTable(stream, data.RatingTableXmlString);
             }
 
-            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Definition);
+            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Database);
         }
 
         private static void UpdateDiagnosticDefinition(ModuleStore store, DdbPortInfo portInfo, DpiId id, bool isVirtual)
@@ -356,11 +356,11 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             var data = new DiagnosticDefinitionData()
                        {
                            Version = portInfo.GetSourceVersion(),
-                           RecordType = RecordTypes.Definition,
+                           RecordType = RecordTypes.Database,
                        };
 
             UdcStoreHeader existingHeader;
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Definition, out existingHeader))
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.Database, out existingHeader))
             {
                 // check if data is older than existing data, return without writing changes
                 if (existingHeader.Version >= data.Version)
@@ -403,8 +403,8 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 item.Base = (ushort)param.dwBaseValue;
                 item.Default = param.dwInitValue;
                 item.Divisor = (ushort)param.dwDivValue;
-                item.DpiDiagnosticDescriptor = param.ParameterDescriptor;
-                item.DpiDiagnosticExtendedDescriptor = param.ParameterExtendedDescriptor;
+                item.DpiDiagnosticDescriptor = (DpiDiagnosticDescriptor)param.ParameterDescriptor;
+                item.DpiDiagnosticExtendedDescriptor = (DpiDiagnosticExtendedDescriptor)param.ParameterExtendedDescriptor;
                 item.Maximum = param.dwMaxValue;
                 item.Minimum = param.dwMinValue;
                 item.Multiplier = (ushort)param.dwMultValue;
@@ -413,13 +413,13 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 data.Diagnostics.Add((ushort)pair.Key, item);
             }
 
-            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Definition);
+            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Database);
         }
 
         private static void UpdateDlxDefinition(ModuleStore store, DdbPortInfo portInfo, DpiId id)
         {
             // As with rating support, this flag is tested before the version check.
-            if (!portInfo.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.DeviceLogicX))
+            if (!portInfo.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.DeviceLogix))
             {
                 return;
             }
@@ -432,11 +432,11 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             var data = new DeviceLogixDefinitionData()
                        {
                            Version = portInfo.GetSourceVersion(),
-                           RecordType = RecordTypes.Definition,
+                           RecordType = RecordTypes.Database,
                        };
 
             UdcStoreHeader existingHeader;
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Definition, out existingHeader))
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.Database, out existingHeader))
             {
                 // check if data is older than existing data, return without writing changes
                 if (existingHeader.Version >= data.Version)
@@ -447,7 +447,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
         
             data.DlxCapabilities.AddRange(portInfo.DlxData.dlxCapabilities);
 
-            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Definition);
+            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Database);
         }
 
         // these flags determine whether a virtual port should be used
@@ -492,11 +492,11 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             var data = new FileGroupsDefinitionData()
             {
                 Version = portInfo.GetSourceVersion(),
-                RecordType = RecordTypes.Definition,
+                RecordType = RecordTypes.Database,
             };
 
             UdcStoreHeader existingHeader;
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Definition, out existingHeader))
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.Database, out existingHeader))
             {
                 // check if data is older than existing data, return without writing changes
                 if (existingHeader.Version >= data.Version)
@@ -537,12 +537,12 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             for (int fileIndex = 1; fileIndex <= fileGroups; fileIndex++)
             {
                 SFileInfo fileInfo;
-                // A file missing from the sequence gets a Reserved placeholder so that list
+                // A file missing from the sequence gets a hidden placeholder so that list
                 // position i-1 always matches file number i. The same rule applies to groups
                 // below.
                 if (!fileGroupStream.FileData.TryGetValue(fileIndex, out fileInfo))
                 {
-                    data.Files.Add(new FileGroupsDefinitionFileData() { Descriptor = DpiFileGroupDescriptor.Reserved, });
+                    data.Files.Add(new FileGroupsDefinitionFileData() { Descriptor = DpiFileGroupDescriptor.Hidden, });
                     continue;
                 }
 
@@ -557,7 +557,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                     SGroupInfo groupInfo;
                     if (!fileInfo.GroupData.TryGetValue(groupIndex, out groupInfo))
                     {
-                        fileGroupElement.Groups.Add(new FileGroupsDefinitionGroupData() { Descriptor = DpiFileGroupDescriptor.Reserved, });
+                        fileGroupElement.Groups.Add(new FileGroupsDefinitionGroupData() { Descriptor = DpiFileGroupDescriptor.Hidden, });
                         continue;
                     }
 
@@ -572,7 +572,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 }
             }
 
-            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Definition);
+            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Database);
         }
 
         private static void UpdateConfigDefinition(ModuleStore store, DdbPortInfo portInfo, DpiId id, bool isVirtual)
@@ -585,11 +585,11 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             var data = new ConfigDefinitionData()
             {
                 Version = portInfo.GetSourceVersion(),
-                RecordType = RecordTypes.Definition,
+                RecordType = RecordTypes.Database,
             };
 
             UdcStoreHeader existingHeader;
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Definition, out existingHeader))
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.Database, out existingHeader))
             {
                 // check if data is older than existing data, return without writing changes
                 if (existingHeader.Version >= data.Version)
@@ -598,7 +598,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 }
             }
 
-            if (!portInfo.SupportBits.HasFlag(DpiProductSupportOptions.ConfigurationObject))
+            if (!portInfo.SupportBits.HasFlag(DpiProductSupportOptions.ConfigurationObj))
             {
                 return;
             }
@@ -648,7 +648,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 
             data.OrderDependentInfo = new DpiConfigBlockData(configBlocks);
 
-            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Definition);
+            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Database);
         }
 
         private static List<DpiConfigBlock> CreateConfigObjectHeaderBlocks(DdbPortInfo portInfo, DpiId id, bool isVirtual, int dataBlockCount)
@@ -678,7 +678,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             }
             var DID_DDBtoDID_HEADER_BLOCK_TWO = new LORLEVEX.Model.DPI.Config.DpiConfigHeaderBlockTwo(
                 string.Empty,
-                isVirtual ? DpiConfigSourceType.VirtualPortFromDriver : DpiConfigSourceType.FilesFromDevice,
+                isVirtual ? DpiConfigSourceType.VirtualData : DpiConfigSourceType.RealData,
                 (byte)0 /* can only be the first object */,
                 (ushort)1 /* can only be 1 */,
                 hostDpiId,
@@ -711,11 +711,11 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             var data = new PeripheralPortsDefinitionData()
                        {
                            Version = portInfo.GetSourceVersion(),
-                           RecordType = RecordTypes.Definition,
+                           RecordType = RecordTypes.Database,
                        };
 
             UdcStoreHeader existingHeader;
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Definition, out existingHeader))
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.Database, out existingHeader))
             {
                 // check if data is older than existing data, return without writing changes
                 if (existingHeader.Version >= data.Version)
@@ -725,7 +725,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             }
 
             // if it doesn't support access levels
-            if (!portInfo.SchemaLevelData.ProductSupportBits.HasFlag(DpiProductSupportOptions.SupportsNvsAccessLevel))
+            if (!portInfo.SchemaLevelData.ProductSupportBits.HasFlag(DpiProductSupportOptions.Parm_Access_PasswordAttr))
             {
                 // enable them all
                 data.AccessLevelSelections.AddRange(portInfo.SchemaLevelData.AccessLevels.Keys.Select(i => (ushort)i));
@@ -805,7 +805,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             // AvailablePorts value taken from the catalog.
             data.AvailablePorts = (PortBitFlags)(portBitFlags | 1);  // or network which is port zero
 
-            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Definition);
+            store.SetData(type, id, guid, IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], data, RecordTypes.Database);
         }
     }
 }

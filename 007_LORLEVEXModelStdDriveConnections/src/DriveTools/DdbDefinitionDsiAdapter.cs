@@ -24,7 +24,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 
             // Opened writable because the update methods may write new definition records into the
             // store.
-            ModuleStore store = Model.Core.DatabasesV2.GetModuleDB(id, readOnly: false, modulePath: ((byte)portInfo.CurrentPort).GetPathToModule());
+            ModuleStore store = Model.Core.DatabasesV2.GetModuleDB(id, forceEmptyPackage: false, path: DSI.DsiExtensions.GetPathToModule((byte)portInfo.CurrentPort));
 
             // Device Info
             UpdateDeviceInfoDefinition(store, portInfo, id);
@@ -36,7 +36,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             // invalidated afterwards so later reads pick up the saved file.
             if (store.DataNeedsSaved)
             {
-                store.Save(Core.DatabasesV2.PathForDatabase(id.AllIdParts, createIfMissing: true));
+                store.Save(Core.DatabasesV2.PathForDatabase(id.AllIdParts, includeExtension: true));
                 Core.DatabasesV2.InvalidateDatabaseLevel(id.AllIdParts);
             }
         }
@@ -48,13 +48,13 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 
             DSI.DeviceInfo.DeviceInfoDefinitionData definition = new DSI.DeviceInfo.DeviceInfoDefinitionData();
             definition.Version = portInfo.GetSourceVersion();
-            definition.RecordType = Core.RecordTypes.DefinitionRootRecord;
+            definition.RecordType = Core.RecordTypes.Database;
 
             Core.Iuxml.UdcStoreHeader header;
             // Skip the update when the stored definition is as new as, or newer than, the imported
             // data. The version is set on the definition before this check so the two can be
             // compared.
-            if (store.TryGetModuleDataHeader(guid, Core.RecordTypes.DefinitionRootRecord, out header) && header.Version >= definition.Version)
+            if (store.TryGetModuleDataHeader(guid, Core.RecordTypes.Database, out header) && header.Version >= definition.Version)
             {
                 return;
             }
@@ -64,7 +64,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             definition.ProductSeriesNumber = portInfo.SeriesNumber;
             definition.SupportBits = InterpretSupportBits(portInfo.SupportBits);
 
-            store.SetData(type, id, guid, Core.Iuxml.IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], definition, Core.RecordTypes.DefinitionRootRecord);
+            store.SetData(type, id, guid, Core.Iuxml.IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], definition, Core.RecordTypes.Database);
         }
 
         /// <summary>
@@ -74,23 +74,23 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
         private static DSI.DeviceInfo.DsiSupportBits InterpretSupportBits(DPI.DpiProductSupportOptions dpiSupportBits)
         {
             DSI.DeviceInfo.DsiSupportBits dsiSupportBits = 0;
-            if (dpiSupportBits.HasFlag(DPI.DpiProductSupportOptions.Clock))
+            if (dpiSupportBits.HasFlag(DPI.DpiProductSupportOptions.TimeObjSupportsRTC))
             {
                 dsiSupportBits |= DSI.DeviceInfo.DsiSupportBits.RealTimeClock;
             }
-            if (dpiSupportBits.HasFlag(DPI.DpiProductSupportOptions.USAFlash))
+            if (dpiSupportBits.HasFlag(DPI.DpiProductSupportOptions.DeviceSerialNumber))
             {
                 dsiSupportBits |= DSI.DeviceInfo.DsiSupportBits.HaveSerialIdentification;
             }
-            if (dpiSupportBits.HasFlag(DPI.DpiProductSupportOptions.Diagnostics))
+            if (dpiSupportBits.HasFlag(DPI.DpiProductSupportOptions.DiagnosticObj))
             {
-                dsiSupportBits |= DSI.DeviceInfo.DsiSupportBits.DeviceHasDiagnostics;
+                dsiSupportBits |= DSI.DeviceInfo.DsiSupportBits.Diagnostics;
             }
-            if (dpiSupportBits.HasFlag(DPI.DpiProductSupportOptions.ProgrammableModule))
+            if (dpiSupportBits.HasFlag(DPI.DpiProductSupportOptions.FlashObj))
             {
-                dsiSupportBits |= DSI.DeviceInfo.DsiSupportBits.DeviceIsProgrammable;
+                dsiSupportBits |= DSI.DeviceInfo.DsiSupportBits.Flash;
             }
-            if (dpiSupportBits.HasFlag(DPI.DpiProductSupportOptions.CPSetupVia1747009))
+            if (dpiSupportBits.HasFlag(DPI.DpiProductSupportOptions.DeviceIsPeripheral))
             {
                 dsiSupportBits |= DSI.DeviceInfo.DsiSupportBits.RequiresFaultRackOptions;
             }
@@ -105,12 +105,12 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 
             ParametersDefinitionData definition = new ParametersDefinitionData();
             definition.Version = portInfo.GetSourceVersion();
-            definition.RecordType = Core.RecordTypes.DefinitionRootRecord;
+            definition.RecordType = Core.RecordTypes.Database;
 
             Core.Iuxml.UdcStoreHeader header;
             // Skip the update when the stored definition is as new as, or newer than, the imported
             // data.
-            if (store.TryGetModuleDataHeader(guid, Core.RecordTypes.DefinitionRootRecord, out header) && header.Version >= definition.Version)
+            if (store.TryGetModuleDataHeader(guid, Core.RecordTypes.Database, out header) && header.Version >= definition.Version)
             {
                 return;
             }
@@ -155,7 +155,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 definition.Parameters.Add((ushort)i, dsiParam);
             }
 
-            store.SetData(type, id, guid, Core.Iuxml.IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], definition, Core.RecordTypes.DefinitionRootRecord);
+            store.SetData(type, id, guid, Core.Iuxml.IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], definition, Core.RecordTypes.Database);
         }
 
         private static void UpdateParametersDefinition(ModuleStore store, DdbPortInfo portInfo, DsiId id)
@@ -165,12 +165,12 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 
             DSI.Parameters.ParametersDefinitionData definition = new DSI.Parameters.ParametersDefinitionData();
             definition.Version = portInfo.GetSourceVersion();
-            definition.RecordType = Core.RecordTypes.DefinitionRootRecord;
+            definition.RecordType = Core.RecordTypes.Database;
 
             Core.Iuxml.UdcStoreHeader header;
             // Skip the update when the stored definition is as new as, or newer than, the imported
             // data.
-            if (store.TryGetModuleDataHeader(guid, Core.RecordTypes.DefinitionRootRecord, out header) && header.Version >= definition.Version)
+            if (store.TryGetModuleDataHeader(guid, Core.RecordTypes.Database, out header) && header.Version >= definition.Version)
             {
                 return;
             }
@@ -208,7 +208,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 definition.Parameters.Add((ushort)i, dsiParam);
             }
 
-            store.SetData(type, id, guid, Core.Iuxml.IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], definition, Core.RecordTypes.DefinitionRootRecord);
+            store.SetData(type, id, guid, Core.Iuxml.IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], definition, Core.RecordTypes.Database);
         }
 
         internal static DsiParameterDescriptor GetParameterDescriptor(SParameter parameter, ref string enumTextBuffer)
@@ -225,11 +225,11 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                     {
                         if (parameter.bBitEnumerated && parameter.EnumData.IsNotNull())
                         {
-                            descriptor.ParameterType = DsiParameterType.BoolEnum;
+                            descriptor.ParameterType = DsiParameterType.BitEnum;
                         }
                         else
                         {
-                            descriptor.ParameterType = DsiParameterType.Bool;
+                            descriptor.ParameterType = DsiParameterType.Boolean;
                         }
                     }
                     break;
@@ -250,15 +250,15 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                     {
                         if (parameter.bEnumerated && parameter.EnumData.IsNotNull())
                         {
-                            descriptor.ParameterType = DsiParameterType.UInt16Enum;
+                            descriptor.ParameterType = DsiParameterType.ValueEnum;
                         }
                         else if (parameter.bNotSigned)
                         {
-                            descriptor.ParameterType = DsiParameterType.UInt16;
+                            descriptor.ParameterType = DsiParameterType.UnsignedShort;
                         }
                         else
                         {
-                            descriptor.ParameterType = DsiParameterType.Int16;
+                            descriptor.ParameterType = DsiParameterType.SignedShort;
                         }
                     }
                     break;
@@ -299,7 +299,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             // Decides whether an enumerated parameter is really a plain bit enumeration. It
             // becomes BitEnum only if every enum text is the generic "Bit n" label in one of the
             // recognised languages.
-            if (descriptor.ParameterType.HasFlag(DsiParameterType.AnyEnum))
+            if (descriptor.ParameterType.HasFlag(DsiParameterType.ValueEnum))
             {
                 bool pass = false;
                 string foundText = null;
@@ -361,12 +361,12 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 
             DSI.FileGroups.FileGroupsDefinitionData definition = new DSI.FileGroups.FileGroupsDefinitionData();
             definition.Version = portInfo.GetSourceVersion();
-            definition.RecordType = Core.RecordTypes.DefinitionRootRecord;
+            definition.RecordType = Core.RecordTypes.Database;
 
             Core.Iuxml.UdcStoreHeader header;
             // Skip the update when the stored definition is as new as, or newer than, the imported
             // data.
-            if (store.TryGetModuleDataHeader(guid, Core.RecordTypes.DefinitionRootRecord, out header) && header.Version >= definition.Version)
+            if (store.TryGetModuleDataHeader(guid, Core.RecordTypes.Database, out header) && header.Version >= definition.Version)
             {
                 return;
             }
@@ -390,9 +390,9 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 SFileInfo file;
                 if (!data.FileData.TryGetValue(i, out file))
                 {
-                    // Missing file numbers become NotUsed placeholders so each list position still
+                    // Missing file numbers become hidden placeholders so each list position still
                     // matches its file number.
-                    definition.Files.Add(new DSI.FileGroups.FileGroupsDefinitionFileData() { Descriptor = DPI.FileGroups.DpiFileGroupDescriptor.NotUsed });
+                    definition.Files.Add(new DSI.FileGroups.FileGroupsDefinitionFileData() { Descriptor = DPI.FileGroups.DpiFileGroupDescriptor.Hidden });
                         continue;
                 }
 
@@ -404,9 +404,9 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                     SGroupInfo group;
                     if (!file.GroupData.TryGetValue(j, out group))
                     {
-                        // Missing group numbers become NotUsed placeholders so each list position
+                        // Missing group numbers become hidden placeholders so each list position
                         // still matches its group number.
-                        fileData.Groups.Add(new DSI.FileGroups.FileGroupsDefinitionGroupData() { Descriptor = DPI.FileGroups.DpiFileGroupDescriptor.NotUsed });
+                        fileData.Groups.Add(new DSI.FileGroups.FileGroupsDefinitionGroupData() { Descriptor = DPI.FileGroups.DpiFileGroupDescriptor.Hidden });
                         continue;
                     }
 
@@ -417,7 +417,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 }
             }
 
-            store.SetData(type, id, guid, Core.Iuxml.IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], definition, Core.RecordTypes.DefinitionRootRecord);
+            store.SetData(type, id, guid, Core.Iuxml.IuxmlAdapters.IudxModuleDataDefinitionAdapters[guid], definition, Core.RecordTypes.Database);
         }
     }
 }

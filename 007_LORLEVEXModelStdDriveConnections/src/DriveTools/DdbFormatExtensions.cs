@@ -94,7 +94,7 @@ internal static class DdbFormatExtensions
             // Ports without link control, or below the V9 minimum, are always kept; only ports
             // with both are filtered by VLA mode.
             if (!portInfoResponse.Data.SchemaLevelData.ProductSupportBits.HasFlag(DpiProductSupportOptions
-                    .LinkControl))
+                    .ParmSupportsLinks))
             {
                 //no need to check continue
                 response.Data.Add(port);

@@ -81,12 +81,12 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             Guid guid = typeof(IDpiParametersClass).GUID;
             ParameterLanguageData data = new ParameterLanguageData();
             data.Version = portInfo.GetSourceVersion();
-            data.RecordType = RecordTypes.Base;
+            data.RecordType = RecordTypes.DeviceLanguage;
 
             UdcStoreHeader header;
             // The section is rebuilt only when no Base record exists or the stored version is
             // older than the source. An equal version counts as current and is skipped.
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Base, out header) && header.Version >= data.Version)
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.DeviceLanguage, out header) && header.Version >= data.Version)
             {
                 return;
             }
@@ -123,7 +123,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 }
                 else if (sourceParam.ParameterExtendedDescriptor.IsIndirect()
                     || sourceParam.ParameterExtendedDescriptor.HasFlag(
-                    DpiParameterExtendedDescriptor.UsesREF))
+                    DpiParameterExtendedDescriptor.ExtendedParameterRef))
                 {
                     ParameterLanguageItemReferenceData refData
                         = new ParameterLanguageItemReferenceData();
@@ -152,7 +152,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 guid,
                 StdDriveAdapters.IudxLangAdapters[guid],
                 data,
-                RecordTypes.Base);
+                RecordTypes.DeviceLanguage);
         }
 
         /// <summary>Updates the diagnostic language described by portInfo.</summary>
@@ -165,12 +165,12 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             Guid guid = typeof(IDpiDiagnosticsClass).GUID;
             DiagnosticLanguageData data = new DiagnosticLanguageData();
             data.Version = portInfo.GetSourceVersion();
-            data.RecordType = RecordTypes.Base;
+            data.RecordType = RecordTypes.DeviceLanguage;
 
             UdcStoreHeader header;
             // This header lookup uses the Language record type, while the record is saved as Base
             // further down.
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Language, out header) && header.Version >= data.Version)
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.DeviceLanguage, out header) && header.Version >= data.Version)
             {
                 return;
             }
@@ -218,7 +218,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 guid,
                 StdDriveAdapters.IudxLangAdapters[guid],
                 data,
-                RecordTypes.Base);
+                RecordTypes.DeviceLanguage);
         }
 
         /// <summary>Updates the file group language described by
@@ -234,10 +234,10 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             FileGroupsLanguageData data = new FileGroupsLanguageData();
 
             data.Version = portInfo.GetSourceVersion();
-            data.RecordType = RecordTypes.Base;
+            data.RecordType = RecordTypes.DeviceLanguage;
 
             UdcStoreHeader header;
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Base, out header) && header.Version >= data.Version)
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.DeviceLanguage, out header) && header.Version >= data.Version)
             {
                 return;
             }
@@ -314,7 +314,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 guid,
                 StdDriveAdapters.IudxLangAdapters[guid],
                 data,
-                RecordTypes.Base);
+                RecordTypes.DeviceLanguage);
         }
 
         /// <summary>Updates the peripheral ports language using the given information.</summary>
@@ -335,10 +335,10 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             PeripheralPortsLanguageData data = new PeripheralPortsLanguageData();
 
             data.Version = portInfo.GetSourceVersion();
-            data.RecordType = RecordTypes.Base;
+            data.RecordType = RecordTypes.DeviceLanguage;
 
             UdcStoreHeader header;
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Base, out header) && header.Version >= data.Version)
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.DeviceLanguage, out header) && header.Version >= data.Version)
             {
                 return;
             }
@@ -352,7 +352,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 guid,
                 StdDriveAdapters.IudxLangAdapters[guid],
                 data,
-                RecordTypes.Base);
+                RecordTypes.DeviceLanguage);
         }
     }
 }

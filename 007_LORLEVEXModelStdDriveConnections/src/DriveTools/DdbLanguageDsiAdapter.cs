@@ -19,16 +19,16 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             = new SortedList<StdDriveLanguage, string>()
             {
                 { StdDriveLanguage.English, "Reserved" },
-                { StdDriveLanguage.French, "Réservé" },
-                { StdDriveLanguage.Spanish, "Reservado" },
-                { StdDriveLanguage.Italian, "Riservato" },
-                { StdDriveLanguage.German, "Reserviert" },
-                { StdDriveLanguage.Japanese, "予約済み" },
-                { StdDriveLanguage.PortugueseBrazilian, "Reservado" },
-                { StdDriveLanguage.Chinese, "保留" },
-                { StdDriveLanguage.Russian, "Защищены" },
-                { StdDriveLanguage.Dutch, "Voorbehouden" },
-                { StdDriveLanguage.Korean, "예약됨" }
+                { StdDriveLanguage.Français, "Réservé" },
+                { StdDriveLanguage.Español, "Reservado" },
+                { StdDriveLanguage.Italiano, "Riservato" },
+                { StdDriveLanguage.Deutsch, "Reserviert" },
+                { StdDriveLanguage.日本語, "予約済み" },
+                { StdDriveLanguage.Português, "Reservado" },
+                { StdDriveLanguage.简体中文, "保留" },
+                { StdDriveLanguage.Русско, "Защищены" },
+                { StdDriveLanguage.Nederlands, "Voorbehouden" },
+                { StdDriveLanguage.한국어, "예약됨" }
             };
 
         /// <summary>Gets reserved text.</summary>
@@ -81,11 +81,11 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             Guid guid = typeof(IDsiDiagnosticsClass).GUID;
             ParametersLanguageData data = new ParametersLanguageData();
             data.Version = portInfo.GetSourceVersion();
-            data.RecordType = RecordTypes.Base;
+            data.RecordType = RecordTypes.DeviceLanguage;
 
             UdcStoreHeader header;
             // The header is looked up under the Language record type but saved as Base.
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Language, out header) && header.Version >= data.Version)
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.DeviceLanguage, out header) && header.Version >= data.Version)
             {
                 return;
             }
@@ -127,10 +127,10 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 
                     // For DSI, the enum decision comes from the parameter type in the descriptor
                     // rather than from the enumerated flags.
-                    if (desc.ParameterType == DsiParameterType.Enumeration
-                        || desc.ParameterType == DsiParameterType.BitEnumeration
+                    if (desc.ParameterType == DsiParameterType.ValueEnum
+                        || desc.ParameterType == DsiParameterType.BitEnum
 
-                        || desc.ParameterType == DsiParameterType.TwosCompEnumeration)
+                        || desc.ParameterType == DsiParameterType.ValueEnum)
                     {
                         ParametersLanguageItemEnumData enumData = new ParametersLanguageItemEnumData();
                         enumData.Enumerations.AddRange(param.EnumData);
@@ -156,7 +156,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 guid,
                 StdDriveAdapters.IudxLangAdapters[guid],
                 data,
-                RecordTypes.Base);
+                RecordTypes.DeviceLanguage);
         }
 
         /// <summary>Updates the parameters language using the given information.</summary>
@@ -168,10 +168,10 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             Guid guid = typeof(IDsiParametersClass).GUID;
             ParametersLanguageData data = new ParametersLanguageData();
             data.Version = portInfo.GetSourceVersion();
-            data.RecordType = RecordTypes.Base;
+            data.RecordType = RecordTypes.DeviceLanguage;
 
             UdcStoreHeader header;
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Language, out header) && header.Version >= data.Version)
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.DeviceLanguage, out header) && header.Version >= data.Version)
             {
                 return;
             }
@@ -203,9 +203,9 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                     DsiParameterDescriptor desc
                         = DdbDefinitionDsiAdapter.GetParameterDescriptor(param, ref reservedText);
 
-                    if (desc.ParameterType == DsiParameterType.Enumeration
-                        || desc.ParameterType == DsiParameterType.BitEnumeration
-                        || desc.ParameterType == DsiParameterType.TwosCompEnumeration)
+                    if (desc.ParameterType == DsiParameterType.ValueEnum
+                        || desc.ParameterType == DsiParameterType.BitEnum
+                        || desc.ParameterType == DsiParameterType.ValueEnum)
                     {
                         ParametersLanguageItemEnumData enumData = new ParametersLanguageItemEnumData();
                         enumData.Enumerations.AddRange(param.EnumData);
@@ -229,7 +229,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 guid,
                 StdDriveAdapters.IudxLangAdapters[guid],
                 data,
-                RecordTypes.Base);
+                RecordTypes.DeviceLanguage);
         }
 
         /// <summary>Updates the file group language described by [store, portInfo, id].</summary>
@@ -243,10 +243,10 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             FileGroupsLanguageData data = new FileGroupsLanguageData();
 
             data.Version = portInfo.GetSourceVersion();
-            data.RecordType = RecordTypes.Base;
+            data.RecordType = RecordTypes.DeviceLanguage;
 
             UdcStoreHeader header;
-            if (store.TryGetModuleDataHeader(guid, RecordTypes.Base, out header) && header.Version >= data.Version)
+            if (store.TryGetModuleDataHeader(guid, RecordTypes.DeviceLanguage, out header) && header.Version >= data.Version)
             {
                 return;
             }
@@ -313,7 +313,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 guid,
                 StdDriveAdapters.IudxLangAdapters[guid],
                 data,
-                RecordTypes.Base);
+                RecordTypes.DeviceLanguage);
         }
     }
 }

@@ -42,7 +42,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
         {
             // Only ports that report the process display capability carry display data worth
             // publishing.
-            if (!portInfo.SupportBits.HasFlag(DpiProductSupportOptions.ProcessDisplay))
+            if (!portInfo.SupportBits.HasFlag(DpiProductSupportOptions.ProcessDisplayObj))
             {
                 return;
             }
@@ -56,7 +56,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 
             Guid processDisplayDpiComponentGuid = typeof(IDpiProcessDisplayClass).GUID;
             var data = new ProcessDisplayLiveData();
-            data.RecordType = RecordTypes.Product;
+            data.RecordType = RecordTypes.ConfigNvsData;
             data.Version = portInfo.GetSourceVersion();
             // Custom text is trimmed because it comes from a fixed-width field; the scale factor
             // and parameter number are narrowed to 16 bits.
@@ -67,25 +67,25 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 ParameterInstanceNumber = (ushort)x.Value.nParameterNumber,
             }));
 
-            module.ProcessDisplay.SetLiveData(data, SetLiveDataOptions.Refresh, DateTime.UtcNow, updater);
+            module.ProcessDisplay.SetLiveData(data, SetLiveDataOptions.None, DateTime.UtcNow, updater);
         }
 
         private static void UpdateDeviceInfoData(IDpiModule module, DnoPortInfo portInfo, bool isVirtual, UpdatedDataSet updater)
         {
             Guid driveInfoDpiComponentGuid = typeof(IDpiDeviceInfoClass).GUID;
             var data = new DeviceInfoLiveData();
-            data.RecordType = RecordTypes.Product;
+            data.RecordType = RecordTypes.ConfigNvsData;
             data.Version = portInfo.GetSourceVersion();
             data.UserText = portInfo.UserProjectData.UserDefinedText;
 
-            module.DeviceInfo.SetLiveData(data, SetLiveDataOptions.Refresh, DateTime.UtcNow, updater);
+            module.DeviceInfo.SetLiveData(data, SetLiveDataOptions.None, DateTime.UtcNow, updater);
         }
 
         private static void UpdateParametersData(IDpiModule module, DnoPortInfo portInfo, bool isVirtual, UpdatedDataSet updater)
         {
             Guid parametersDpiComponentGuid = typeof(IDpiParametersClass).GUID;
             var data = new ParameterLiveData();
-            data.RecordType = RecordTypes.Product;
+            data.RecordType = RecordTypes.ConfigNvsData;
             data.Version = portInfo.GetSourceVersion();
             // Virtual parameter data is read only when the caller asks for it and the port reports
             // both required extended support bits; otherwise the base parameters are used even for
@@ -111,28 +111,28 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 data.Parameters[(ushort)item.Key] = parameter;
             }
 
-            module.Parameters.SetLiveData(data, SetLiveDataOptions.Refresh, DateTime.UtcNow, updater);
+            module.Parameters.SetLiveData(data, SetLiveDataOptions.None, DateTime.UtcNow, updater);
         }
 
         private static void UpdateRatingTableData(IDpiModule module, DnoPortInfo portInfo, UpdatedDataSet updater)
         {
             // Rating tables are published only for ports that report active rating tables in the
             // extended support bits.
-            if (!portInfo.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.ActiveRatingTables))
+            if (!portInfo.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.RatingTableObj))
             {
                 return;
             }
 
             Guid parametersDpiComponentGuid = typeof(IDpiRatingTableClass).GUID;
             var data = new RatingTableLiveData();
-            data.RecordType = RecordTypes.Product;
+            data.RecordType = RecordTypes.ConfigNvsData;
             data.Version = portInfo.GetSourceVersion();
             // The rating code and options are narrowed to uint and byte; option bits above the low
             // byte are dropped.
             data.RatingCode = (uint)portInfo.RatingTableData.nRatingCode;
             data.RatingOptions = (byte)portInfo.RatingTableData.nRatingOptions;
 
-            module.RatingTable.SetLiveData(data, SetLiveDataOptions.Refresh, DateTime.UtcNow, updater);
+            module.RatingTable.SetLiveData(data, SetLiveDataOptions.None, DateTime.UtcNow, updater);
         }
 
         private static void UpdateDeviceLogixData(IDpiModule module, DnoPortInfo portInfo, UpdatedDataSet updater)
@@ -146,12 +146,12 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 
             Guid parametersDpiComponentGuid = typeof(IDpiRatingTableClass).GUID;
             var data = new DeviceLogixLiveData();
-            data.RecordType = RecordTypes.Product;
+            data.RecordType = RecordTypes.ConfigNvsData;
             data.Version = portInfo.GetSourceVersion();
             // The helper block is appended as raw bytes with no parsing.
             data.DlxHlpData.AddRange(portInfo.DlxData.dlxHlpData);
 
-            module.DeviceLogix.SetLiveData(data, SetLiveDataOptions.Refresh, DateTime.UtcNow, updater);
+            module.DeviceLogix.SetLiveData(data, SetLiveDataOptions.None, DateTime.UtcNow, updater);
         }
         #endregion
     }

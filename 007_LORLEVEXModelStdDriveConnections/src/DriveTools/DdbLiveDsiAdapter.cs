@@ -30,18 +30,18 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
         {
             Guid driveInfoDpiComponentGuid = typeof(IDsiDpiExtensionsClass).GUID;
             var data = new DpiExtensionsLiveData();
-            data.RecordType = RecordTypes.Product;
+            data.RecordType = RecordTypes.ConfigNvsData;
             data.Version = portInfo.GetSourceVersion();
             data.UserText = portInfo.UserProjectData.UserDefinedText;
 
-            module.DpiExtensions.SetLiveData(data, SetLiveDataOptions.Refresh, DateTime.UtcNow, updater);
+            module.DpiExtensions.SetLiveData(data, SetLiveDataOptions.None, DateTime.UtcNow, updater);
         }
 
         private static void UpdateParametersData(IDsiModule module, DnoPortInfo portInfo, UpdatedDataSet updater)
         {
             Guid parameterDsiComponentGuid = typeof(IDsiParametersClass).GUID;
             var data = new ParametersLiveData();
-            data.RecordType = RecordTypes.Product;
+            data.RecordType = RecordTypes.ConfigNvsData;
             data.Version = portInfo.GetSourceVersion();
 
             // DSI ports always use the base parameter table; there is no virtual or link handling
@@ -56,7 +56,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 data.Parameters[(ushort)item.Key] = parameter;
             }
 
-            module.Parameters.SetLiveData(data, SetLiveDataOptions.Refresh, DateTime.UtcNow, updater);
+            module.Parameters.SetLiveData(data, SetLiveDataOptions.None, DateTime.UtcNow, updater);
         }
         #endregion
     }

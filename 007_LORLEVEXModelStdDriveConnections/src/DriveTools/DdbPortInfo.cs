@@ -284,7 +284,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             }
 
             if (this.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.TemporaryChangeableReadOnlyParameters) &&
-                this.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.VirtualParameters))
+                this.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.VirtualObjects))
             {
                 return true;
             }

@@ -8,6 +8,7 @@ using LORLEVEX.Model.StdDrive;
 using LORLEVEX.Model.StdDrive.Connections.Properties;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.ComMfc;
+using OpenMcdf;
 
 namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 {
@@ -66,7 +67,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 // The port number is set before GetPortStorage because the storage is looked up
                 // from CurrentPort.
                 ddbPort.CurrentPort = port;
-                MfcStorage portStorage = GetPortStorage(ddbPort.CurrentPort);
+                Storage portStorage = GetPortStorage(ddbPort.CurrentPort);
                 if (portStorage == null)
                 {
                     if (Logger.Instance.IsErrorEnabled)
@@ -82,7 +83,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 LoadPortUserParameterData(portStorage, ddbPort, PortType.Real);
                 LoadPortUserProjectData(portStorage, ddbPort);
 
-                if (ddbPort.SchemaLevelData.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.HasRatingData))
+                if (ddbPort.SchemaLevelData.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.RatingTableObj))
                 {
                     LoadRatingTableUserProjectData(portStorage, ddbPort);
                 }
@@ -94,7 +95,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 {
                     LoadPortUserParameterData(portStorage, ddbPort, PortType.Virtual);
                 }
-                if (ddbPort.SchemaLevelData.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.HasUDL))
+                if (ddbPort.SchemaLevelData.ExtendedSupportBits.HasFlag(DpiProductExtendedSupportOptions.DeviceLogix))
                 {
                     LoadPortDlxHlpData(portStorage, ddbPort);
                 }                
@@ -122,7 +123,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
         /// Storage older than the DL version has no logic help stream, so the data is left unset.
         /// The size is read as decimal text and the payload follows as a raw byte array.
         /// </summary>
-        private void LoadPortDlxHlpData(MfcStorage portStorage, DnoPortInfo portInfo)
+        private void LoadPortDlxHlpData(Storage portStorage, DnoPortInfo portInfo)
         {
             if (portInfo.PortStorageVersionInfo.StorageVersion < (int)StorageVersion.DL)
             {
@@ -131,7 +132,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             
             const string streamName = "DeviceLogixHLPData";
 
-            using (MfcStream stream = portStorage.OpenStream(streamName, MfcStorageFlags.ReadOnly))
+            using (Stream stream = portStorage.OpenStream(streamName, MfcStorageFlags.ReadOnly))
             {
                 BinaryReader binaryReader = new BinaryReader(stream, Encoding.Unicode);
 
@@ -144,7 +145,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
         /// Reads one text value per parameter, in the order of the ParameterData values, so the
         /// stream order has to match that collection's order.
         /// </summary>
-        private void LoadPortUserParameterData(MfcStorage portStorage, DnoPortInfo ddbPort, PortType portType)
+        private void LoadPortUserParameterData(Storage portStorage, DnoPortInfo ddbPort, PortType portType)
         {
             Guard.ArgumentNotNull(ddbPort, "ddbPort");
             
@@ -153,7 +154,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             {
                 streamName = "VirtualUserParameterData";
             }
-            using (MfcStream stream = portStorage.OpenStream(streamName, MfcStorageFlags.ReadOnly))
+            using (Stream stream = portStorage.OpenStream(streamName, MfcStorageFlags.ReadOnly))
             {
                 BinaryReader binaryReader = new BinaryReader(stream, Encoding.Unicode);
                 int count;
@@ -182,7 +183,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
         /// For storage older than the DL version both rating values become 0 and no stream is
         /// opened.
         /// </summary>
-        private void LoadRatingTableUserProjectData(MfcStorage portStorage, DnoPortInfo portInfo)
+        private void LoadRatingTableUserProjectData(Storage portStorage, DnoPortInfo portInfo)
         {
             if (portInfo.PortStorageVersionInfo.StorageVersion < (int)StorageVersion.DL)
             {
@@ -193,7 +194,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 
             const string streamName = "UserRatingTableData";
 
-            using (MfcStream stream = portStorage.OpenStream(streamName, MfcStorageFlags.ReadOnly))
+            using (Stream stream = portStorage.OpenStream(streamName, MfcStorageFlags.ReadOnly))
             {
                 BinaryReader binaryReader = new BinaryReader(stream, Encoding.Unicode);
              
@@ -208,13 +209,13 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
         /// Fields are read in a fixed order and each one consumes one string from the stream, so
         /// reordering or dropping a read shifts every later field.
         /// </summary>
-        private void LoadPortUserProjectData(MfcStorage portStorage, DnoPortInfo ddbPort)
+        private void LoadPortUserProjectData(Storage portStorage, DnoPortInfo ddbPort)
         {
             Guard.ArgumentNotNull(ddbPort, "ddbPort");
 
             const string streamName = "UserProjectData";
 
-            using (MfcStream stream = portStorage.OpenStream(streamName, MfcStorageFlags.ReadOnly))
+            using (Stream stream = portStorage.OpenStream(streamName, MfcStorageFlags.ReadOnly))
             {
                 BinaryReader binaryReader = new BinaryReader(stream, Encoding.Unicode);
                 Stream_UserProjectData userProjectData = new Stream_UserProjectData();

@@ -32,7 +32,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             // With no module to import into, the file is always reported as supported.
             if (module.IsNull())
             {
-                return FileCompatibility.Supported;
+                return FileCompatibility.Node;
             }
 
             return IsCompatibleModule(module);
@@ -69,7 +69,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                     }
 
                     // make module
-                    Response<INode> mod = UDC.Utilities.ObjectCatalog.Default.GetNode(portRow.Data.ID, nodeInitialized);
+                    Response<INode> mod = LORLEVEX.Utilities.ObjectCatalog.Default.GetNode(portRow.Data.ID, nodeInitialized);
                     if (!mod.Result.IsSuccess())
                     {
                         return new Response<INode>(mod.Result);
@@ -103,10 +103,10 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             // here.
             if ((((IModuleNode)module).ModuleId as DraroVioId).IsNull())
             {
-                return FileCompatibility.Warning;
+                return FileCompatibility.Node;
             }
 
-            return FileCompatibility.Preferred;
+            return FileCompatibility.Node | FileCompatibility.Module;
         }
 
         private Response<INode> InitDsiNode(DnoReader reader, LORLEVEX.Model.DSI.Node.IDsiNode node)

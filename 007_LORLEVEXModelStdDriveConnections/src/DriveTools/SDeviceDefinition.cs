@@ -227,7 +227,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 case 33:
                 case 35:
                     {
-                        this.usBrandCode = (DraroVioBrandCode)DraroVioBrandCodeValues.AllenBradley;
+                        this.usBrandCode = DraroVioBrandCode.AB;
                         this.usCustomizationCode = 0;
                         this.usCustomizationRevision = 0;
                         break;
@@ -236,7 +236,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
 
             // Object class corrections apply only to Allen-Bradley devices, after the brand
             // override above.
-            if (this.usBrandCode == (DraroVioBrandCode)DraroVioBrandCodeValues.AllenBradley)
+            if (this.usBrandCode == DraroVioBrandCode.AB)
             {
                 // Families 39 and 40 are treated as DSI regardless of the reported class.
                 if (this.usDeviceFamilyCode == 39 || this.usDeviceFamilyCode == 40)

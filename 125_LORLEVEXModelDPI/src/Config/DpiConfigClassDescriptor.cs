@@ -47,5 +47,7 @@ namespace LORLEVEX.Model.DPI.Config
 		/// this is set when this device supports Config Commands.
 		/// </summary>
 		SupportsConfigCommand = 1<<5,
+		// The configuration class sizes its objects at run time (bit chosen: the next free one).
+		HasDynamicObjectCapacity = 1<<6,
     }
 }

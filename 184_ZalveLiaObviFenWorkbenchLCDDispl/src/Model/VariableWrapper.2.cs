@@ -1,13 +1,9 @@
 using ZalveLia.Acf.ComponentModel;
-using ZalveLia.Acf.CoreVisual.ComponentModel;
-using ZalveLia.Acf.CoreVisual;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.DotNet.Acf.ComponentModel.Excel;
 using ZalveLia.ObviFen.Control.Common;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Workbench.LCDDisplay.Aam;
-using ZalveLia.ObviFen.Workbench.LCDDisplay.Localized;
 using ZalveLia.ObviFen.Workbench.LCDDisplay;
 using ZalveLia.Workbench.Dictionary.GUI;
 
@@ -317,7 +313,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Model
 					case AcfVariableKind.Port:
 					{
 						//If Input
-						if((var.Status & AcfStatus.UserWritable) != AcfStatus.UserWritable)
+						if((var.Status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)
 						{
 							return true;
 						}
@@ -371,7 +367,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Model
                     case AcfVariableKind.Port:
                         {
                             //If Input
-                            if ((var.Status & AcfStatus.UserWritable) != AcfStatus.UserWritable)
+                            if ((var.Status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)
                             {
                                 return false;
                             }

@@ -3,7 +3,6 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Model
     using ZalveLia.Acf;
     using ZalveLia.Acf.Control;
     using ZalveLia.Acf.Core.Authoring;
-    using ZalveLia.DotNet.Util.Configuration;
     using ZalveLia.ObviFen.Globalization;
     using ZalveLia.Workbench.ComponentModel.TypeDescription;
     using Linq = ZalveLia.Workbench.ObservablePartLinq;

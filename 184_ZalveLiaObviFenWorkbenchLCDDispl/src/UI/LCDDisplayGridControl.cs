@@ -87,7 +87,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.UI
       }
       catch (Exception ex)
       {
-        Utilities.ReportLocalError(GetType(), System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().Name, ex, null);
+        ZalveLia.Acf.VsxBase.Utility.Utilities.ReportLocalError(GetType(), System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().Name, ex, null);
       }
     }
 
@@ -100,7 +100,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.UI
       }
       catch (Exception ex)
       {
-        Utilities.ReportLocalError(GetType(), System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().Name, ex, null);
+        ZalveLia.Acf.VsxBase.Utility.Utilities.ReportLocalError(GetType(), System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, MethodBase.GetCurrentMethod().Name, ex, null);
       }
     }
 
@@ -1540,7 +1540,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.UI
 
       // Tick-all is enabled only while the controller is stopped. In any other state it stays
       // visible but disabled.
-      if (_status == OnlineStatus.Stop)
+      if (_status == OnlineStatus.Offline)
       {
         menuCommand.IsVisible = menuCommand.IsEnabled = true;
         return;
@@ -1568,7 +1568,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.UI
         return;
       }
 
-      if (_status == OnlineStatus.Stop)
+      if (_status == OnlineStatus.Offline)
       {
         menuCommand.IsVisible = menuCommand.IsEnabled = true;
         return;

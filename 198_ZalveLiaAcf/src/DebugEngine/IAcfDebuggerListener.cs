@@ -31,6 +31,10 @@ namespace ZalveLia.Acf.DebugEngine
         DBG_CONTROL_START_COLD = 5,
         DBG_CONTROL_POWER_UP = 6,
         DBG_MODE_INTERACTIVE_SOURCE_DEBUG_NOT_POSSIBLE = 7,
+        // The two simulation modes the LCD display (184) counts as running; no file gives their
+        // values, so the next free ones are taken.
+        ACF_BM_SIMULATION = 8,
+        ACF_BM_SIMU_ONLINE = 9,
         // Tracing, error and more debugging (068's resources) have no value in any file, so values no other name has are taken.
         TRACING = 0x100,
         ERROR = 0x200,

@@ -11,7 +11,7 @@ namespace PF700VCProfileWizard
   /// <summary>
   /// Contains information about all steps
   /// </summary>
-  public class AllStepsInformation
+  public partial class AllStepsInformation
   {
 
     /// <summary>

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 using RADrvWizardControls;
 using ZenmeTro;
+using VelPosCalculator = PF755ProfileWizard.VelPosCalculator;
 
 namespace PF700VCProfileWizard
 {
@@ -14,7 +15,7 @@ namespace PF700VCProfileWizard
     /// One step of the drive's motion profile. Its settings live in a block of cached drive
     /// parameters, and it turns them into velocity and position curve points for the profile graph.
     /// </summary>
-    public sealed class StepInfo
+    public sealed partial class StepInfo
     {
         #region Constants
         public const int FirstStepFirstParam = 720;

@@ -67,6 +67,14 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
         /// <summary>
         /// Indicates the device reports extended support bits.
         /// </summary>
-        ExtendedSupportBits = 0x8000
+        ExtendedSupportBits = 0x8000,
+
+        // Flags the drive tool's device definition files give for DSI devices; bits chosen from the
+        // unused ones.
+        RealTimeClock = 0x0010,
+
+        HaveSerialIdentification = 0x0020,
+
+        RequiresFaultRackOptions = 0x2000
     }
 }

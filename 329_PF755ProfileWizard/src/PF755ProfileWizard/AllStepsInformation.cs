@@ -12,7 +12,7 @@ using ZenmeTro;
     /// NextStep links, and caches drive limits read from parameters. A negative value or a marker
     /// value in a field means that field will be read again.
     /// </summary>
-    public class AllStepsInformation
+    public class AllStepsInformation : IProfileSteps
     {
         #region Members
         public event EventHandler PositioningAllowed_Change; //if PositioningAllowed has changed

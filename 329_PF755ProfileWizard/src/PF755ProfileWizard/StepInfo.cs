@@ -13,7 +13,7 @@ namespace PF755ProfileWizard
 	/// against the profile limits, and builds the velocity and position point blocks used for
 	/// graphing and for dragging ramps.
 	/// </summary>
-	public sealed class StepInfo
+	public sealed partial class StepInfo
 	{
 		/// <summary>
 		/// The Info keys carry notices and the Error keys carry errors. CalculateInfo keeps a key

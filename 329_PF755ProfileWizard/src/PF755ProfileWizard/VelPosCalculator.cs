@@ -10,10 +10,10 @@ namespace PF755ProfileWizard
 	/// segments, starting with a segment for the previous step and ending with a segment for the
 	/// next one.
 	/// </summary>
-	internal class VelPosCalculator
+	public class VelPosCalculator
 	{
-		private AllStepsInformation m_AllSteps;
-		private StepInfo m_EvaluateStep;
+		private IProfileSteps m_AllSteps;
+		private IProfileStep m_EvaluateStep;
 		
 		private double m_SpeedPositive;
 		private double m_SpeedNegative;
@@ -21,7 +21,7 @@ namespace PF755ProfileWizard
 		private List<PointsList> m_AllPoints;
 		private PointsList m_PointInEvaluation;
 		
-		public VelPosCalculator(AllStepsInformation allSteps, StepInfo evaluateStep)
+		public VelPosCalculator(IProfileSteps allSteps, IProfileStep evaluateStep)
 		{
 			m_AllSteps = allSteps;
 			m_EvaluateStep = evaluateStep;
@@ -678,7 +678,7 @@ namespace PF755ProfileWizard
 
 			private StepInfo.IntraStepParts m_StepPart; //Placement in step of this point group
 
-			private AllStepsInformation m_AllStepInfo;
+			private IProfileSteps m_AllStepInfo;
 
 			private double m_VelToPosConvert = 1.0;
 			public double VelToPosConvert
@@ -800,7 +800,7 @@ namespace PF755ProfileWizard
 			#endregion
 			#region "Constructors"
 
-			public PointsList(double startVelocity, double endVelocity, double startPosition, StepInfo.IntraStepParts stepPart, double linearCoef, AllStepsInformation allStepInfo)
+			public PointsList(double startVelocity, double endVelocity, double startPosition, StepInfo.IntraStepParts stepPart, double linearCoef, IProfileSteps allStepInfo)
 			{
 				m_StartVelocity = startVelocity;
 				m_EndVelocity = endVelocity;
@@ -814,7 +814,7 @@ namespace PF755ProfileWizard
 				UpdateEndPosition();
 			}
 
-			public PointsList(double startVelocity, double startPosition, StepInfo.IntraStepParts stepParts, double linearCoef, double endTime, AllStepsInformation allStepInfo)
+			public PointsList(double startVelocity, double startPosition, StepInfo.IntraStepParts stepParts, double linearCoef, double endTime, IProfileSteps allStepInfo)
 			{
 				m_StartVelocity = startVelocity;
 				m_StartPosition = startPosition;

@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
+using StoredValue = PF700HStartupWizard.StoredValue;
 
 namespace PF525StartupWizard
 {

@@ -8,6 +8,7 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using ZenmeTro;
 using RADrvWizardControls;
+using StoredValue = PF700HStartupWizard.StoredValue;
 
 namespace PF525StartupWizard
 {

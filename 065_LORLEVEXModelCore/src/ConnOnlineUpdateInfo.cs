@@ -26,7 +26,7 @@ namespace LORLEVEX.Model.Core
             internal DateTime m_timeoutTime_99;
             /// <summary>
             /// Bit i (1 &lt;&lt; i) marks that the item is queued at priority i. Other flags mark
-            /// RequestQueued, ReadyToRead and ResponsePending.
+            /// ReadyToRead and ResponsePending.
             /// </summary>
             internal ReadableUpdateStep m_updateStep_Z1;
             internal MessagePriority m_readPriority_Z1;
@@ -278,7 +278,7 @@ namespace LORLEVEX.Model.Core
                 if(!curRead.m_updateStep_Z1.HasFlag((ReadableUpdateStep)(1 << (Int32)priority_99r)))
                     m_toUpdate_Z1[(Int32)priority_99r].Enqueue(curRead);
 
-                curRead.m_updateStep_Z1 |= ReadableUpdateStep.RequestQueued | (ReadableUpdateStep)(1 << (Int32)priority_99r);
+                curRead.m_updateStep_Z1 |= ReadableUpdateStep.ReadyToRead | (ReadableUpdateStep)(1 << (Int32)priority_99r);
                 }
 
             // The signal goes out after the lock is released, matching the lock order of

@@ -51,7 +51,6 @@ namespace LORLEVEX.Model.Core
         /// The high bits are kept apart from the queue bits so they can be combined. 1u keeps bit
         /// 31 within the uint range.
         /// </summary>
-        RequestQueued = 1u << 29,
         ReadyToRead = 1u << 30,
         ResponsePending = 1u << 31
     }

@@ -64,7 +64,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
         {
             // Returns null, not an empty list, when the controller lacks the feature or has no
             // config; the manager skips null results.
-            if (!this.BuildTaskHelper.IsSupportDataProtection())
+            if (!BuildTaskHelper.IsSupportDataProtection())
             {
                 return null;
             }

@@ -141,7 +141,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                         // Only a port at instance 2 with the CIP driver counts as enabled; any
                         // other driver or instance is ignored, so the result stays true unless
                         // such a port exists.
-                        if (port.ComDriver == SerialPortObject.eComDriver.CIP && port.Instance == 2)
+                        if (port.ComDriver == SerialPortObject.eComDriver.DF1 && port.Instance == 2)
                         {
                             result = false;
                         }

@@ -25,7 +25,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
 
         private bool IsSerialPortSupported()
         {
-            return this.BuildTaskHelper.IsSerialPortSupported();
+            return BuildTaskHelper.IsSerialPortSupported();
         }
 
         public SerialPortBuildTask()
@@ -266,7 +266,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             if (serialPortObj != null)
             {
                 // now required parameters: RTSOffDelay and RTSSendDelay
-                if (serialPortObj.ControlLine == SerialPortObject.eControlLine.No_Handshake || serialPortObj.ControlLine == SerialPortObject.eControlLine.RTS_XMIT)
+                if (serialPortObj.ControlLine == SerialPortObject.eControlLine.No_Handshake || serialPortObj.ControlLine == SerialPortObject.eControlLine.Half_Duplex)
                 {
                     if (!SerialPortValidator.ValidateRTSOffDelay(serialPortObj.RTSOffDelay))
                     {

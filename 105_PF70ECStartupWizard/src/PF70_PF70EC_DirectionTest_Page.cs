@@ -11,6 +11,7 @@ using Microsoft.VisualBasic;
 using ZenmeTro;
 using RADrvWizardControls;
 using PF70ECStartupWizard.My.Resources;
+using StoredValue = PF700VCStartupWizard.StoredValue;
 
 namespace PF70ECStartupWizard
 {

@@ -10,6 +10,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using ZenmeTro;
 using RADrvWizardControls;
 using System.Resources;
+using StoredValue = PF700VCStartupWizard.StoredValue;
 
 namespace PF70ECStartupWizard
 {

@@ -65,7 +65,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             DF1 = 0xA2,
             ASCII = 0xA3,
             MODBUS_RTU = 0x46,
-            SHUTDOWN = 0x00
+            SHUTDOWN = 0x00,
+            AutoSense = 0xFF // the driver is found on the port; no file gives its code, so the last byte value is taken
         }
 
         public enum eHardwareImplementation

@@ -3,6 +3,7 @@ namespace SELDALOR.AutomationInterface.Safety
     
     using System.Runtime.Remoting.Messaging;
     using System.CodeDom.Compiler;
+    using GsrProjectTemplateBase = SELDALOR.AutomationInterface.CcwSolutionUtilities.T4Templates.CcwSolutionTemplateBase;
     
     /// <summary>
     /// Class to produce the template output

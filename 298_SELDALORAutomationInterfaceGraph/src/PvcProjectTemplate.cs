@@ -1,6 +1,7 @@
 namespace SELDALOR.AutomationInterface.GraphicTerminal
 {
     using System;
+    using PvcProjectTemplateBase = SELDALOR.AutomationInterface.CcwSolutionUtilities.T4Templates.CcwSolutionTemplateBase;
     
     /// <summary>
     /// Class to produce the template output

@@ -52,8 +52,15 @@ namespace TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationPresenterInter
         public void ChangeUPModule(IUPModule module, int slot, bool overwrite, bool resetAxisPT)
         {
             UniversalPortConfig config = Config;
-            if (config == null || module == null)
+            if (config == null || (module == null && !overwrite))
             {
+                return;
+            }
+            if (module == null)
+            {
+                // The editor deletes a plug-in by changing its slot to no module.
+                config.RemoveUPModule(slot, true);
+                PresenterData.Edited(config);
                 return;
             }
             UPModuleConfig current = config.Modules[slot];

@@ -53,5 +53,33 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             if (provider != null)
                 provider.Tasks.Clear();
         }
+
+        /// <summary>The number of errors the Error List shows; 0 outside the shell.</summary>
+        public static int GetBuildErrorNumber()
+        {
+            return CountErrorItems(vsBuildErrorLevel.vsBuildErrorLevelHigh);
+        }
+
+        /// <summary>The number of warnings the Error List shows; 0 outside the shell.</summary>
+        public static int GetBuildWarningNumber()
+        {
+            return CountErrorItems(vsBuildErrorLevel.vsBuildErrorLevelMedium);
+        }
+
+        private static int CountErrorItems(vsBuildErrorLevel level)
+        {
+            DTE2 dte = Package.GetGlobalService(typeof(DTE)) as DTE2;
+            if (dte == null)
+                return 0;
+
+            ErrorItems items = dte.ToolWindows.ErrorList.ErrorItems;
+            int count = 0;
+            for (int i = 1; i <= items.Count; i++)
+            {
+                if (items.Item(i).ErrorLevel == level)
+                    count++;
+            }
+            return count;
+        }
     }
 }

@@ -11,14 +11,14 @@ namespace ZalveLia.ObviFen.DeviceManagement
     /// </summary>
     public class Isa5ResourceTargetParameter : AcfSymbolicElement, IIsa5ResourceTargetParameter, IIsa5DatabaseWrapper
     {
-        private ProjectStructure.ResParaRow _row = null;
+        private protected IIsa5ParameterRow _row = null;
         private AcfElementStatus _status = Isa5Element.DefaultStatus;
 
         public Isa5ResourceTargetParameter()
         {
         }
 
-        internal void SetRow(ProjectStructure.ResParaRow row)
+        internal void SetRow(IIsa5ParameterRow row)
         {
             lock (SyncRoot)
             {
@@ -28,7 +28,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
         internal ProjectStructure.ResParaRow GetRow()
         {
-            return _row;
+            return (ProjectStructure.ResParaRow)_row;
         }
 
         protected override void Dispose(bool disposing)
@@ -57,7 +57,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             // Access denials from the parent are folded into the cached status before the row
             // state is applied, so a denied parent also shows on this element.
             _status = Isa5Element.FollowParentDenyAccesses(this, ref _status);
-            return Isa5RowWrapper.UpdateStatus(_row, ref _status);
+            return Isa5RowWrapper.UpdateStatus((DataRow)_row, ref _status);
         }
 
         protected override void SetParentCore(IAcfElement newParent)
@@ -70,7 +70,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             else
             {
-                AttachToTarget((Isa5Target)newParent);
+                AttachToTarget(newParent);
             }
 
             // Parent still holds the old value at this point. This is therefore true only when an
@@ -83,7 +83,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             base.SetParentCore(newParent);
         }
 
-        private void AttachToTarget(Isa5Target target)
+        private void AttachToTarget(IAcfElement target)
         {
             // Only a row not yet in a table is added. A row already tracked by the dataset is left
             // as it is, so attaching again never adds a second copy.
@@ -94,15 +94,14 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
             ProjectStructure database = ((IIsa5DatabaseWrapper)this).GetDatabase();
 
-            // The row takes the target's RefTarget key, which links it to that target once it is
-            // in the ResPara table.
-            _row.RefTarget = target.GetRow().RefTarget;
-            database.ResPara.AddResParaRow(_row);
+            // The row takes the target's RefTarget key (an I/O device's RefDevice for an OEM
+            // parameter), which links it to that parent once it is in its table.
+            _row.AttachTo(target, database);
         }
 
         private void DetachFromTarget()
         {
-            _row.SetRefTargetNull();
+            _row.SetParentKeyNull();
             _row.Delete();
         }
 

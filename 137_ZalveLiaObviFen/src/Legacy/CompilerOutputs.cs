@@ -7,11 +7,11 @@ namespace ZalveLia.ObviFen.Legacy
     public class CompilerOutputs
     {
         /// <summary>
-        /// Reads one value from an ini-format report file through the Win32 API; a missing file,
-        /// section or key yields the supplied default.
+        /// Reads one value from an ini-format report file; a missing file, section or key yields the
+        /// supplied default. The Win32 call goes to its stand-in (stubs/Kernel32StandIn).
         /// </summary>
-        [DllImport("kernel32.dll", EntryPoint = "GetPrivateProfileString", CharSet = CharSet.Unicode)]
-        private static extern uint GetPrivateProfileString(string lpAppName, string lpKeyName, string lpDefault, StringBuilder lpReturnedString, uint nSize, string lpFileName);
+        private static uint GetPrivateProfileString(string lpAppName, string lpKeyName, string lpDefault, StringBuilder lpReturnedString, uint nSize, string lpFileName)
+            => Kernel32StandIn.Kernel32.GetPrivateProfileString(lpAppName, lpKeyName, lpDefault, lpReturnedString, nSize, lpFileName);
 
         public static string GetResourceMdfLinkReportString(string resourcePath, string resourceName, string key)
         {

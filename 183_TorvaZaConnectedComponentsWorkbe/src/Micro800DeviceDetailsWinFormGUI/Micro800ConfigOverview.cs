@@ -3,11 +3,9 @@ using SELDALOR.IOFramework;
 using SELDALOR.Micro800.Globalization;
 using SELDALOR.RunModeDownload;
 using SELDALOR.UI.Framework;
-using SELDALOR.Utilities.WPF;
 using TorvaZa.ConnectedComponentsWorkbench.CCWHelpContext;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Utilities;
-using TorvaZa.ConnectedComponentsWorkbench.Utilities.CommonConstants;
 using SELDALOR.Micro800Controller;
 using System;
 using System.Collections.Generic;
@@ -549,7 +547,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
             if (device != null)
             {
                 IIOModule module = device.CatalogItemData as IIOModule;
-                if (module != null && ((module.Category & CatalogCategory.Micro800ExpansionModule) != 0))
+                if (module != null && ((module.Category & Categories.expansion) != 0))
                 {
                     HandleContolsDisplayedForExpansionIODragOver(targetOverLay, clientPoint);
                     // Clearing the image shows the slot as a blank target under the pointer.
@@ -680,7 +678,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
             IIOModule module = device.CatalogItemData as IIOModule;
             // Items that are not plug-in modules leave Effect as None, which was set by the
             // caller.
-            if (module == null || ((module.Category & CatalogCategory.Micro800Module) == 0))
+            if (module == null || ((module.Category & Categories.UPM) == 0))
             {
                 return;
             }

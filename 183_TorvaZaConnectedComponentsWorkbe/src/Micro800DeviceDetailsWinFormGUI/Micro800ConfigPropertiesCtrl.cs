@@ -13,7 +13,6 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
     using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationPresenterInterface;
     using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationPresenterInterface.ViewModel;
     using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
-    using TorvaZa.ConnectedComponentsWorkbench.Micro800.Micro800GeneratedModule;
     using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
     using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsFeaturePages;
     using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
@@ -90,7 +89,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
             ConnectedController.Instance.IsDebugModeChanged += Instance_IsDebugModeChanged;
             ConnectedController.Instance.IsOnlineChanged += Instance_IsOnlineChanged;
             ConnectedController.Instance.ControllerStateChanged += Instance_ControllerStateChanged;
-            RmdFacade.Subscribe<RmdModeChangedEventArgs>(RmdEventTypes.Mode, Instance_RmdModeChanged);
+            RmdFacade.Subscribe<RmdModeChangedEventArgs>(RmdEventTypes.ModeChanged, Instance_RmdModeChanged);
            // Other pages can ask this tree to select a view by category guid and optional slot.
            FeaturePagesUIFactory.EvtInvokeSpecificView += FeaturePagesUIFactory_evtInvokeSpecificView;
         }
@@ -924,7 +923,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
         private void CatalogViewSelected(object sender, ModuleSelectedEventArgs e)
         {
             if (ExpansionIOPresenter.IsSupport && ExpansionIOPresenter.IsAvailable &&
-               (e.Module.Category & ModuleCategory.Expansion_IO) != ModuleCategory.None)
+               (e.Module.Category & Categories.expansion) != Categories.none)
             {
                 // Modules cannot be added from the catalog while online or during run mode
                 // download. The same rule applies to plug-ins below.
@@ -986,7 +985,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
                 }
             }
             else if (UPConfigPresenter.IsUpmSupported && UPConfigPresenter.IsAvailable &&
-                (e.Module.Category & ModuleCategory.Universal_Port) != ModuleCategory.None)
+                (e.Module.Category & Categories.UPM) != Categories.none)
             {
                 if (ControllerPresenter.Instance.IsOnlineProp.GetCurrValue() ||
                      RmdFacade.GetRmdStatusQuerier().IsInRmd())
@@ -1384,7 +1383,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
                 {
                     SetRmdMode(ctrl);
                 }
-                else if (ControllerMode.Production == ConnectedController.Instance.GetCurrentControllerMode())
+                else if (ControllerMode.Run == ConnectedController.Instance.GetCurrentControllerMode())
                 {
                     SetRunMode(ctrl);
                 }

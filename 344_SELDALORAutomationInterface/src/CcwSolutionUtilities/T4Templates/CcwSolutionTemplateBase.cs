@@ -1,15 +1,19 @@
 namespace SELDALOR.AutomationInterface.CcwSolutionUtilities.T4Templates
 {
     using System;
+    using System.CodeDom.Compiler;
+    using System.Collections.Generic;
     using System.Globalization;
     using System.Text;
 
     /// <summary>
-    /// Base class of the preprocessed text template CcwSolutionTemplate: collects the written text.
+    /// Base class of the preprocessed text templates (CcwSolutionTemplate, and the safety and graphic
+    /// terminal project templates): collects the written text.
     /// </summary>
-    internal class CcwSolutionTemplateBase
+    public class CcwSolutionTemplateBase
     {
         private StringBuilder _generationEnvironment;
+        private CompilerErrorCollection _errors;
         private readonly ToStringInstanceHelper _toStringHelper = new ToStringInstanceHelper();
 
         /// <summary>The text written so far.</summary>
@@ -17,6 +21,15 @@ namespace SELDALOR.AutomationInterface.CcwSolutionUtilities.T4Templates
         {
             get { return _generationEnvironment ?? (_generationEnvironment = new StringBuilder()); }
         }
+
+        /// <summary>Errors raised while transforming.</summary>
+        public CompilerErrorCollection Errors
+        {
+            get { return _errors ?? (_errors = new CompilerErrorCollection()); }
+        }
+
+        /// <summary>Parameters handed to the template by name.</summary>
+        public virtual IDictionary<string, object> Session { get; set; }
 
         public ToStringInstanceHelper ToStringHelper
         {

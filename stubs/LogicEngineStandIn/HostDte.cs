@@ -1,0 +1,125 @@
+// Stands in for the development environment's automation object (DTE), which the IDE shell hands
+// its packages: the command table, whose Raise runs a command of the logic engine's package
+// (LogicEngine), the save command (File.SaveAll: the open project is saved), and the shell's service
+// provider, which gives the open solution (HostSolution). The other members the interfaces force
+// are not called by the project's code and throw.
+using System;
+using EnvDTE;
+using EnvDTE80;
+
+namespace LogicEngineStandIn
+{
+    /// <summary>The shell's automation object, as the project's code reaches it through the global service provider.</summary>
+    public sealed class HostDte : DTE2, Microsoft.VisualStudio.OLE.Interop.IServiceProvider
+
+    {
+        private readonly HostCommands commands_ = new HostCommands();
+
+        public int QueryService(ref Guid guidService, ref Guid riid, out IntPtr ppvObject)
+        {
+            return HostShell.Query(guidService == typeof(ZalveLia.Acf.Core.Authoring.IAcfSolution).GUID ? HostShell.Instance.Solution : null, out ppvObject);
+        }
+
+        private void ExecuteCommand(string name)
+        {
+            // The shell's File.SaveAll: the open project is written where it was opened from.
+            if (name == "File.SaveAll" && HostShell.Instance.Solution.Project != null)
+                HostShell.Instance.Solution.Project.Save();
+        }
+
+        void EnvDTE80.DTE2.Quit() { throw new NotImplementedException(); }
+        System.Object EnvDTE80.DTE2.GetObject(System.String Name) { throw new NotImplementedException(); }
+        EnvDTE.Window EnvDTE80.DTE2.OpenFile(System.String ViewKind, System.String FileName) { throw new NotImplementedException(); }
+        void DTE2.ExecuteCommand(String CommandName, String CommandArgs) { ExecuteCommand(CommandName); }
+        EnvDTE.wizardResult EnvDTE80.DTE2.LaunchWizard(System.String VSZFile, ref System.Object[] ContextParams) { throw new NotImplementedException(); }
+        System.String EnvDTE80.DTE2.SatelliteDllPath(System.String Path, System.String Name) { throw new NotImplementedException(); }
+        System.UInt32 EnvDTE80.DTE2.GetThemeColor(EnvDTE80.vsThemeColors Element) { throw new NotImplementedException(); }
+        System.String EnvDTE80.DTE2.Name { get { throw new NotImplementedException(); } }
+        System.String EnvDTE80.DTE2.FileName { get { throw new NotImplementedException(); } }
+        System.String EnvDTE80.DTE2.Version { get { throw new NotImplementedException(); } }
+        System.Object EnvDTE80.DTE2.CommandBars { get { throw new NotImplementedException(); } }
+        EnvDTE.Windows EnvDTE80.DTE2.Windows { get { throw new NotImplementedException(); } }
+        EnvDTE.Events EnvDTE80.DTE2.Events { get { throw new NotImplementedException(); } }
+        EnvDTE.AddIns EnvDTE80.DTE2.AddIns { get { throw new NotImplementedException(); } }
+        EnvDTE.Window EnvDTE80.DTE2.MainWindow { get { throw new NotImplementedException(); } }
+        EnvDTE.Window EnvDTE80.DTE2.ActiveWindow { get { throw new NotImplementedException(); } }
+        EnvDTE.vsDisplay EnvDTE80.DTE2.DisplayMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+        EnvDTE.Solution EnvDTE80.DTE2.Solution { get { throw new NotImplementedException(); } }
+        Commands DTE2.Commands { get { return commands_; } }
+        EnvDTE.Properties EnvDTE80.DTE2.get_Properties(System.String Category, System.String Page) { throw new NotImplementedException(); }
+        EnvDTE.SelectedItems EnvDTE80.DTE2.SelectedItems { get { throw new NotImplementedException(); } }
+        System.String EnvDTE80.DTE2.CommandLineArguments { get { throw new NotImplementedException(); } }
+        System.Boolean EnvDTE80.DTE2.get_IsOpenFile(System.String ViewKind, System.String FileName) { throw new NotImplementedException(); }
+        EnvDTE.DTE EnvDTE80.DTE2.DTE { get { throw new NotImplementedException(); } }
+        System.Int32 EnvDTE80.DTE2.LocaleID { get { throw new NotImplementedException(); } }
+        EnvDTE.WindowConfigurations EnvDTE80.DTE2.WindowConfigurations { get { throw new NotImplementedException(); } }
+        EnvDTE.Documents EnvDTE80.DTE2.Documents { get { throw new NotImplementedException(); } }
+        EnvDTE.Document EnvDTE80.DTE2.ActiveDocument { get { throw new NotImplementedException(); } }
+        EnvDTE.Globals EnvDTE80.DTE2.Globals { get { throw new NotImplementedException(); } }
+        EnvDTE.StatusBar EnvDTE80.DTE2.StatusBar { get { throw new NotImplementedException(); } }
+        System.String EnvDTE80.DTE2.FullName { get { throw new NotImplementedException(); } }
+        System.Boolean EnvDTE80.DTE2.UserControl { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+        EnvDTE.ObjectExtenders EnvDTE80.DTE2.ObjectExtenders { get { throw new NotImplementedException(); } }
+        EnvDTE.Find EnvDTE80.DTE2.Find { get { throw new NotImplementedException(); } }
+        EnvDTE.vsIDEMode EnvDTE80.DTE2.Mode { get { throw new NotImplementedException(); } }
+        EnvDTE.ItemOperations EnvDTE80.DTE2.ItemOperations { get { throw new NotImplementedException(); } }
+        EnvDTE.UndoContext EnvDTE80.DTE2.UndoContext { get { throw new NotImplementedException(); } }
+        EnvDTE.Macros EnvDTE80.DTE2.Macros { get { throw new NotImplementedException(); } }
+        System.Object EnvDTE80.DTE2.ActiveSolutionProjects { get { throw new NotImplementedException(); } }
+        EnvDTE.DTE EnvDTE80.DTE2.MacrosIDE { get { throw new NotImplementedException(); } }
+        System.String EnvDTE80.DTE2.RegistryRoot { get { throw new NotImplementedException(); } }
+        EnvDTE.DTE EnvDTE80.DTE2.Application { get { throw new NotImplementedException(); } }
+        EnvDTE.ContextAttributes EnvDTE80.DTE2.ContextAttributes { get { throw new NotImplementedException(); } }
+        EnvDTE.SourceControl EnvDTE80.DTE2.SourceControl { get { throw new NotImplementedException(); } }
+        System.Boolean EnvDTE80.DTE2.SuppressUI { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+        EnvDTE.Debugger EnvDTE80.DTE2.Debugger { get { throw new NotImplementedException(); } }
+        System.String EnvDTE80.DTE2.Edition { get { throw new NotImplementedException(); } }
+        EnvDTE80.ToolWindows EnvDTE80.DTE2.ToolWindows { get { throw new NotImplementedException(); } }
+        void EnvDTE.DTE.Quit() { throw new NotImplementedException(); }
+        System.Object EnvDTE.DTE.GetObject(System.String Name) { throw new NotImplementedException(); }
+        EnvDTE.Window EnvDTE.DTE.OpenFile(System.String ViewKind, System.String FileName) { throw new NotImplementedException(); }
+        void DTE.ExecuteCommand(String CommandName, String CommandArgs) { ExecuteCommand(CommandName); }
+        EnvDTE.wizardResult EnvDTE.DTE.LaunchWizard(System.String VSZFile, ref System.Object[] ContextParams) { throw new NotImplementedException(); }
+        System.String EnvDTE.DTE.SatelliteDllPath(System.String Path, System.String Name) { throw new NotImplementedException(); }
+        System.String EnvDTE.DTE.Name { get { throw new NotImplementedException(); } }
+        System.String EnvDTE.DTE.FileName { get { throw new NotImplementedException(); } }
+        System.String EnvDTE.DTE.Version { get { throw new NotImplementedException(); } }
+        System.Object EnvDTE.DTE.CommandBars { get { throw new NotImplementedException(); } }
+        EnvDTE.Windows EnvDTE.DTE.Windows { get { throw new NotImplementedException(); } }
+        EnvDTE.Events EnvDTE.DTE.Events { get { throw new NotImplementedException(); } }
+        EnvDTE.AddIns EnvDTE.DTE.AddIns { get { throw new NotImplementedException(); } }
+        EnvDTE.Window EnvDTE.DTE.MainWindow { get { throw new NotImplementedException(); } }
+        EnvDTE.Window EnvDTE.DTE.ActiveWindow { get { throw new NotImplementedException(); } }
+        EnvDTE.vsDisplay EnvDTE.DTE.DisplayMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+        EnvDTE.Solution EnvDTE.DTE.Solution { get { throw new NotImplementedException(); } }
+        Commands DTE.Commands { get { return commands_; } }
+        EnvDTE.Properties EnvDTE.DTE.get_Properties(System.String Category, System.String Page) { throw new NotImplementedException(); }
+        EnvDTE.SelectedItems EnvDTE.DTE.SelectedItems { get { throw new NotImplementedException(); } }
+        System.String EnvDTE.DTE.CommandLineArguments { get { throw new NotImplementedException(); } }
+        System.Boolean EnvDTE.DTE.get_IsOpenFile(System.String ViewKind, System.String FileName) { throw new NotImplementedException(); }
+        EnvDTE.DTE EnvDTE.DTE.DTE { get { throw new NotImplementedException(); } }
+        System.Int32 EnvDTE.DTE.LocaleID { get { throw new NotImplementedException(); } }
+        EnvDTE.WindowConfigurations EnvDTE.DTE.WindowConfigurations { get { throw new NotImplementedException(); } }
+        EnvDTE.Documents EnvDTE.DTE.Documents { get { throw new NotImplementedException(); } }
+        EnvDTE.Document EnvDTE.DTE.ActiveDocument { get { throw new NotImplementedException(); } }
+        EnvDTE.Globals EnvDTE.DTE.Globals { get { throw new NotImplementedException(); } }
+        EnvDTE.StatusBar EnvDTE.DTE.StatusBar { get { throw new NotImplementedException(); } }
+        System.String EnvDTE.DTE.FullName { get { throw new NotImplementedException(); } }
+        System.Boolean EnvDTE.DTE.UserControl { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+        EnvDTE.ObjectExtenders EnvDTE.DTE.ObjectExtenders { get { throw new NotImplementedException(); } }
+        EnvDTE.Find EnvDTE.DTE.Find { get { throw new NotImplementedException(); } }
+        EnvDTE.vsIDEMode EnvDTE.DTE.Mode { get { throw new NotImplementedException(); } }
+        EnvDTE.ItemOperations EnvDTE.DTE.ItemOperations { get { throw new NotImplementedException(); } }
+        EnvDTE.UndoContext EnvDTE.DTE.UndoContext { get { throw new NotImplementedException(); } }
+        EnvDTE.Macros EnvDTE.DTE.Macros { get { throw new NotImplementedException(); } }
+        System.Object EnvDTE.DTE.ActiveSolutionProjects { get { throw new NotImplementedException(); } }
+        EnvDTE.DTE EnvDTE.DTE.MacrosIDE { get { throw new NotImplementedException(); } }
+        System.String EnvDTE.DTE.RegistryRoot { get { throw new NotImplementedException(); } }
+        EnvDTE.DTE EnvDTE.DTE.Application { get { throw new NotImplementedException(); } }
+        EnvDTE.ContextAttributes EnvDTE.DTE.ContextAttributes { get { throw new NotImplementedException(); } }
+        EnvDTE.SourceControl EnvDTE.DTE.SourceControl { get { throw new NotImplementedException(); } }
+        System.Boolean EnvDTE.DTE.SuppressUI { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+        EnvDTE.Debugger EnvDTE.DTE.Debugger { get { throw new NotImplementedException(); } }
+        System.String EnvDTE.DTE.Edition { get { throw new NotImplementedException(); } }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
+using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationPresenterInterface;
+using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
+using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
+using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsFeaturePages;
+using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
+using TorvaZa.ConnectedComponentsWorkbench.Micro800PageCreator;
+using Xunit;
+
+namespace ControllerModel.Tests
+{
+    public class DeviceDetailsTreeTests
+    {
+        private static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
+        }
+
+        // The device-details editor's tree of a Micro850 follows its working configuration, and a
+        // page edits the working object and marks the configuration changed.
+        [Fact]
+        public void TheControllerTreeShowsTheConfigurationAndItsPagesEditIt()
+        {
+            var device = (DeviceInfo)DeviceInfo.Instance;
+            CCWSingleton.Instance.AddServiceProvider(CCWSingleton.Provider_CCWBridgeManager, CCWBridgeManager.Instance);
+            try
+            {
+                try
+                {
+                    device.Initialize(CIPProductID.ABPLCProductID("2080-LC50-24QWB", 0xC0, new MajorMinorRevision(12, 11)), "Micro850_Line1", Path.GetTempPath());
+                }
+                catch (ArgumentNullException)
+                {
+                    // The last step asks the IDE shell, which is not here; the configuration is built by then.
+                }
+                var tree = new TreeView();
+                new DeviceInfoTree().Refresh(tree);
+                List<string> names = All(tree.Nodes).Select(n => n.Name).ToList();
+                Assert.Contains("SerialPort", names);
+                Assert.Equal(new[] { "Slot1", "Slot2", "Slot3" }, names.Where(n => n.StartsWith("Slot")));
+                Assert.Equal(4, names.Count(n => n.StartsWith("ExpansionIO") && n.Length > "ExpansionIO".Length));
+                Assert.DoesNotContain("Motion", names); // no motion object in this controller's configuration
+                Assert.Equal(0, ExpansionIOPresenter.Instance.GetEmptyModuleIndex());
+
+                TreeNode serialNode = All(tree.Nodes).First(n => n.Name == "SerialPort");
+                var page = (FeatureConfigPage)new Micro800PageCreatorFactory().CreateCtrlEditor((DeviceInfoTreeTag)serialNode.Tag);
+                var serial = device.FindObject<SerialPortObject>(SuperTDBConstants.GUID_SerialPort);
+                Assert.Same(serial, page.ConfigObjects[0]);
+                Assert.False(device.IsWorkingConfigDirty);
+                serial.Parity = SerialPortObject.eParity.Even;
+                typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(page.Grids[0], new object[] { new PropertyValueChangedEventArgs(null, SerialPortObject.eParity.None) });
+                Assert.True(device.IsWorkingConfigDirty);
+            }
+            finally
+            {
+                device.Uninitialize();
+                device.WorkingConfiguration = new List<ICIPConfigObject>();
+            }
+        }
+    }
+}

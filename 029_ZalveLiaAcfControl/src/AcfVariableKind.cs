@@ -114,13 +114,8 @@ namespace ZalveLia.Acf.Control
         // not fit its channel as not wired; neither has a counterpart, so values no other name has are taken.
         VariableLib = 253,
         Uncompatible = 254,
-        // The access kinds of a resource's variables that the LCD display (184) tests (read-only,
-        // write-only, read-write, port) and a label field of a structure; no file gives their values,
-        // so values no other name has are taken.
-        ReadOnly = 255,
-        WriteOnly = 256,
-        ReadWrite = 257,
-        Port = 258,
+        // A label field of a structure, which the LCD display (184) leaves out of a variable's fields;
+        // no file gives its value, so a value no other name has.
         Label = 259
     }
 }

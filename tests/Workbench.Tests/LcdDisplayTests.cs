@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -7,7 +8,9 @@ using Syncfusion.Windows.Forms.Grid.Grouping;
 using Xunit;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
+using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Rights;
+using ZalveLia.ObviFen;
 using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Workbench.LCDDisplay.Model;
 using ZalveLia.ObviFen.Workbench.LCDDisplay.UI;
@@ -32,12 +35,49 @@ namespace Workbench.Tests
         {
             var type = new Fake(typeof(IAcfDataType)).Set("Name", "INT").Set("IsComplexType", false).As<IAcfDataType>();
             var fake = new Fake(typeof(IIsa5Variable), typeof(IAcfViewpointProvider), typeof(System.ComponentModel.INotifyPropertyChanged), typeof(IAcfSymbolicElement))
-                .Set("Name", name).Set("FullName", "Micro850." + name).Set("Kind", AcfVariableKind.ReadWrite).Set("DataType", type).Set("Status", status)
+                .Set("Name", name).Set("FullName", "Micro850." + name).Set("Kind", AcfVariableKind.Var).Set("DataType", type).Set("Status", status)
                 .Set("Attributes", 0).Set("Category", Isa5VariableCategories.Normal).Set("UserAddress", userAddress).Set("Parent", _resource.As<IAcfSymbolicElement>());
             fake.On("GetViewpoint", a => fake.GetTransparentProxy());
             var variable = fake.As<IIsa5Variable>();
             _variables.Items.Add(variable);
             return variable;
+        }
+
+        private static object Wrapper(DataRow row)
+        {
+            return row.GetType().GetMethod("GetWrapper", BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(row, null);
+        }
+
+        private static DataRow Add(DataTable table, params object[] values)
+        {
+            var row = table.NewRow();
+            for (int i = 0; i < values.Length; i += 2) row[(string)values[i]] = values[i + 1];
+            table.Rows.Add(row);
+            return row;
+        }
+
+        // A controller resource of the ObviFen model on a project's tables, with INT global variables that the resource
+        // makes itself, as the variable editor adds them.
+        private static IAcfVariableCollectionProvider ModelResource(params string[] names)
+        {
+            var data = new ProjectStructure();
+            data.AddCustomColumns();
+            var project = Add(data.Project, "Name", "Lcd");
+            var target = Add(data.Target, "Name", "2080-LC50-24QWB");
+            var configuration = Add(data.Configurations, "Name", "Micro850", "RefTarget", target["RefTarget"], "RefProject", project["RefProject"]);
+            var resourceRow = Add(data.Resources, "Name", "Res1", "RefConfiguration", configuration["RefConfiguration"]);
+            Add(data.Resource_properties, "RefResource", resourceRow["RefResource"]);
+            Add(data.ResIXDNet, "RefResource", resourceRow["RefResource"]);
+            var type = (IAcfDataType)Wrapper(Add(data.Definition_type, "Name", "INT", "RefDataType", 1));
+            var resource = (IAcfVariableCollectionProvider)((IAcfConfiguration)Wrapper(configuration)).Resources.First();
+            foreach (var name in names)
+            {
+                var variable = resource.CreateVariable();
+                variable.Name = name;
+                variable.DataType = type;
+                resource.Variables.Add(variable);
+            }
+            return resource;
         }
 
         private LCDDisplayDocument Open()
@@ -79,6 +119,28 @@ namespace Workbench.Tests
                 Assert.Equal(2, document.NbLCDVar);
                 control.BeforeDispose();
             }
+        }
+
+        // The job on the model's own variables: a resource's global variables are listed; given read-write access and
+        // ticked, three of them go on the LCD. The document gets the resource's variable collection: the configuration
+        // lists the resource without being its parent here, so the target's MaxLCDVar is not read.
+        [Fact]
+        public void AResourcesGlobalVariablesAreListedAndGoOnTheLcd()
+        {
+            AcfFeatureMatrixUtility.GlobalFeatureMatrix.New(AcfFeatureMatrixUtility.FeatureOnlineChangeEditRestricted).FeaturePermissionAccess = AcfFeaturePermissionAccess.AllAccess;
+            var resource = ModelResource("Start_PB", "Motor_Speed", "Tank_Level", "Setpoint");
+            var document = new LCDDisplayDocument();
+            document.OpenWindowPane(_resource.Set("Variables", resource.Variables).As<IAcfVariableCollectionProvider>());
+
+            Assert.Equal(new[] { "Start_PB", "Motor_Speed", "Tank_Level", "Setpoint" }, document.Variables.Select(w => ((IAcfSymbolicElement)w.AamVariable).Name));
+            foreach (var wrapper in document.Variables.Where(w => ((IAcfSymbolicElement)w.AamVariable).Name != "Tank_Level"))
+            {
+                wrapper.CommunicationAccess = CommunicationAccessValues.ReadWrite;
+                wrapper.LCDDisplay = true;
+            }
+
+            Assert.Equal(new[] { "5", "5", "", "5" }, resource.Variables.Cast<IIsa5Variable>().Select(v => v.UserAddress));
+            Assert.Equal(3, document.NbLCDVar);
         }
 
         [Fact]

@@ -304,13 +304,14 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Model
                 {
                     return true;
                 }
+				// The kinds a resource's own variables have; their read/write access is in AccessRights, not in the kind.
 				switch(var.Kind)
 				{
 					case AcfVariableKind.Private:
-					case AcfVariableKind.ReadOnly:
-					case AcfVariableKind.WriteOnly:
-					case AcfVariableKind.ReadWrite:
-					case AcfVariableKind.Port:
+					case AcfVariableKind.Var:
+					case AcfVariableKind.Input:
+					case AcfVariableKind.InOut:
+					case AcfVariableKind.VarAccessPath:
 					{
 						//If Input
 						if((var.Status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)
@@ -361,10 +362,10 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Model
                 switch (var.Kind)
                 {
                     case AcfVariableKind.Private:
-                    case AcfVariableKind.ReadOnly:
-                    case AcfVariableKind.WriteOnly:
-                    case AcfVariableKind.ReadWrite:
-                    case AcfVariableKind.Port:
+                    case AcfVariableKind.Var:
+                    case AcfVariableKind.Input:
+                    case AcfVariableKind.InOut:
+                    case AcfVariableKind.VarAccessPath:
                         {
                             //If Input
                             if ((var.Status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)

@@ -1,8 +1,8 @@
 // Stands in for the development environment's automation object (DTE), which the IDE shell hands
 // its packages: the command table, whose Raise runs a command of the logic engine's package
 // (LogicEngine), the save command (File.SaveAll: the open project is saved), and the shell's service
-// provider, which gives the open solution (HostSolution). The other members the interfaces force
-// are not called by the project's code and throw.
+// provider and its Solution, which give the open solution (HostSolution). The other members the
+// interfaces force are not called by the project's code and throw.
 using System;
 using EnvDTE;
 using EnvDTE80;
@@ -44,7 +44,7 @@ namespace LogicEngineStandIn
         EnvDTE.Window EnvDTE80.DTE2.MainWindow { get { throw new NotImplementedException(); } }
         EnvDTE.Window EnvDTE80.DTE2.ActiveWindow { get { throw new NotImplementedException(); } }
         EnvDTE.vsDisplay EnvDTE80.DTE2.DisplayMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        EnvDTE.Solution EnvDTE80.DTE2.Solution { get { throw new NotImplementedException(); } }
+        EnvDTE.Solution EnvDTE80.DTE2.Solution { get { return HostShell.Instance.Solution; } }
         Commands DTE2.Commands { get { return commands_; } }
         EnvDTE.Properties EnvDTE80.DTE2.get_Properties(System.String Category, System.String Page) { throw new NotImplementedException(); }
         EnvDTE.SelectedItems EnvDTE80.DTE2.SelectedItems { get { throw new NotImplementedException(); } }
@@ -91,7 +91,7 @@ namespace LogicEngineStandIn
         EnvDTE.Window EnvDTE.DTE.MainWindow { get { throw new NotImplementedException(); } }
         EnvDTE.Window EnvDTE.DTE.ActiveWindow { get { throw new NotImplementedException(); } }
         EnvDTE.vsDisplay EnvDTE.DTE.DisplayMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        EnvDTE.Solution EnvDTE.DTE.Solution { get { throw new NotImplementedException(); } }
+        EnvDTE.Solution EnvDTE.DTE.Solution { get { return HostShell.Instance.Solution; } }
         Commands DTE.Commands { get { return commands_; } }
         EnvDTE.Properties EnvDTE.DTE.get_Properties(System.String Category, System.String Page) { throw new NotImplementedException(); }
         EnvDTE.SelectedItems EnvDTE.DTE.SelectedItems { get { throw new NotImplementedException(); } }

@@ -61,6 +61,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationPresenterInter
                 // The editor deletes a plug-in by changing its slot to no module.
                 config.RemoveUPModule(slot, true);
                 PresenterData.Edited(config);
+                ChangeValue(new IdentifiedValue(PluginCatalogIDProp, slot, string.Empty), this); // the views show the slot empty
                 return;
             }
             UPModuleConfig current = config.Modules[slot];

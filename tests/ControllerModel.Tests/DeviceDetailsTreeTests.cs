@@ -57,6 +57,12 @@ namespace ControllerModel.Tests
                 typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(page.Grids[0], new object[] { new PropertyValueChangedEventArgs(null, SerialPortObject.eParity.None) });
                 Assert.True(device.IsWorkingConfigDirty);
+
+                // The first plug-in slot's menu lists the catalog's plug-in modules; choosing one puts it in the slot.
+                var menu = new ContextMenuStrip();
+                menu.PopulateWithUPCategories(0);
+                menu.Items.Cast<ToolStripItem>().First(i => i.Text == "2080-IF2").PerformClick();
+                Assert.Equal(96, device.FindObject<UniversalPortConfig>(SuperTDBConstants.GUID_UPConfig).Modules[0].ModuleID);
             }
             finally
             {

@@ -27,14 +27,22 @@ namespace Micro800Controller.Tests
             return IOModuleManagerCreator.CreateIOModuleManager(new Keeper());
         }
 
-        // The job: the catalog lists the modules of the installed plug-ins under their categories.
+        // The job: the catalog lists the modules of the installed plug-ins under their categories, and the
+        // controller's plug-in modules from the controller database.
         [Fact]
         public void TheCatalogListsTheModulesOfThePlugIns()
         {
             Assert.NotNull(Manager);
             var items = new CCWModuleCatalog().GetCatalogItems();
             Assert.Equal(new[] { "Controllers/Expansion I/O/Analog 2085-IF4", "Controllers/Expansion I/O/Analog 2085-IF8", "Controllers/Expansion I/O/Analog 2085-OF4", "Controllers/Expansion I/O/Digital 2085-IA8", "Controllers/Expansion I/O/Digital 2085-IM8",
-                    "Controllers/Expansion I/O/Digital 2085-IQ16", "Controllers/Expansion I/O/Digital 2085-IQ32T", "Controllers/Expansion I/O/Digital 2085-OV16", "Controllers/Expansion I/O/Other 2085-EP24VDC" },
+                    "Controllers/Expansion I/O/Digital 2085-IQ16", "Controllers/Expansion I/O/Digital 2085-IQ32T", "Controllers/Expansion I/O/Digital 2085-OV16", "Controllers/Expansion I/O/Other 2085-EP24VDC",
+                    "Controllers/Plug-in Modules/Analog 2080-IF2", "Controllers/Plug-in Modules/Analog 2080-IF4", "Controllers/Plug-in Modules/Analog 2080-OF2",
+                    "Controllers/Plug-in Modules/Analog 2080-RTD2", "Controllers/Plug-in Modules/Analog 2080-TC2",
+                    "Controllers/Plug-in Modules/Communication 2080-DNET20", "Controllers/Plug-in Modules/Communication 2080-SERIALISOL",
+                    "Controllers/Plug-in Modules/Digital 2080-IQ4", "Controllers/Plug-in Modules/Digital 2080-IQ4OB4", "Controllers/Plug-in Modules/Digital 2080-IQ4OV4",
+                    "Controllers/Plug-in Modules/Digital 2080-OB4", "Controllers/Plug-in Modules/Digital 2080-OV4", "Controllers/Plug-in Modules/Digital 2080-OW4I",
+                    "Controllers/Plug-in Modules/Other 2080-MEMBAK-RTC", "Controllers/Plug-in Modules/Other 2080-MEMBAK-RTC2", "Controllers/Plug-in Modules/Other 2080-MOT-HSC",
+                    "Controllers/Plug-in Modules/Other 2080-SDMEMRTC-SC", "Controllers/Plug-in Modules/Other 2080-TRIMPOT6" },
                 items.Select(i => i.Category + " " + i.Name));
         }
 

@@ -197,8 +197,25 @@ namespace TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationPresenterInter
                 connected.ProgramMode();
                 RefreshPropValue(ControllerModeProp, this);
             }
-            // The diagnose, password, axis-monitor and variables actions open the workbench's
-            // own windows; the toolbar's host binds to them through the views' Click handlers.
+            else if (action == SetPasswordAction || action == ChangePasswordAction || action == ClearPasswordAction)
+            {
+                // The connected controller's own password workflows.
+                SELDALOR.Micro800Controller.ConnectedController controller = connected as SELDALOR.Micro800Controller.ConnectedController;
+                if (controller != null && action == SetPasswordAction)
+                {
+                    controller.StartSetPassword();
+                }
+                else if (controller != null && action == ChangePasswordAction)
+                {
+                    controller.StartChangePassword();
+                }
+                else if (controller != null)
+                {
+                    controller.StartClearPassword();
+                }
+            }
+            // The diagnose, axis-monitor and variables actions open windows of the IDE, which is
+            // not in the tree.
             return null;
         }
 

@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -7,74 +6,16 @@ using ZenmeTro;
 
 namespace PF700HStartupWizard
 {
-    /// <summary>
-    /// Page that shows one row per parameter: a label, the parameter control and its units. The
-    /// pages of this wizard that were not kept with it are built on it.
-    /// </summary>
-    public class PF700H_ParameterListPage : WizardPage
-    {
-        private int rows;
-
-        protected PF700H_ParameterListPage(string title)
-        {
-            PageTitle = title;
-            Controls.Add(new Label { Name = "titleLabel", Text = title, Location = new Point(8, 8), AutoSize = true, Font = new Font(Font, FontStyle.Bold) });
-        }
-
-        protected Control AddRow(string label, Control parameterControl, int parameterNumber)
-        {
-            int top = 40 + rows++ * 30;
-            Controls.Add(new Label { Text = label, Location = new Point(8, top + 3), Size = new Size(200, 20) });
-            IParameterControl pc = (IParameterControl)parameterControl;
-            pc.ParameterNumber = parameterNumber;
-            ParameterDescUnits units = new ParameterDescUnits { Location = new Point(210, top), Size = new Size(300, 26) };
-            parameterControl.Location = new Point(0, 0);
-            parameterControl.Width = 200;
-            units.Controls.Add(parameterControl);
-            Controls.Add(units);
-            return units;
-        }
-
-        protected override void OnLoad(EventArgs e)
-        {
-            // The parameter controls follow the port of the drive that the wizard configures.
-            foreach (IParameterControl pc in GetParameterControlsInControl(this)) pc.PortNumber = portNumber;
-            base.OnLoad(e);
-        }
-    }
-
     /// <summary>Resets the drive's parameters to their defaults (P197 Reset To Defalts).</summary>
-    public class PF700H_ResetParameters_Page : PF700H_ParameterListPage
+    public class PF700H_ResetParameters_Page : ResetParametersPage
     {
-        private TreeWizardForm parentForm;
-
-        public PF700H_ResetParameters_Page() : base("Reset Parameters")
+        public PF700H_ResetParameters_Page() : base("Reset Parameters", "Reset to defaults", 197)
         {
-            AddRow("Reset to defaults", new ParameterComboBox { Name = "cmbReset" }, 197);
-        }
-
-        public void SetParent(ref TreeWizardForm wizardForm)
-        {
-            parentForm = wizardForm;
-        }
-
-        /// <summary>A reset is written at once, and every page then reads the drive again.</summary>
-        public override WriteResult ApplyChanges()
-        {
-            WriteResult result = base.ApplyChanges();
-            if (result.WriteCount > 0 && !result.HasMajorErrors && parentForm != null)
-            {
-                foreach (WizardPage page in parentForm.Pages)
-                    foreach (IParameterControl pc in page.GetParameterControlsInControl(page))
-                        if (pc.CachedParameter != null) pc.CachedParameter.Refresh();
-                parentForm.RefreshPages();
-            }
-            return result;
         }
     }
 
     /// <summary>Motor control mode (P53 Motor Cntl Sel).</summary>
-    public class PF700H_MotorControl_Page : PF700H_ParameterListPage
+    public class PF700H_MotorControl_Page : ParameterListPage
     {
         public PF700H_MotorControl_Page() : base("Motor Control")
         {
@@ -83,7 +24,7 @@ namespace PF700HStartupWizard
     }
 
     /// <summary>Stop and brake mode (P155 Stop/Brk Mode A).</summary>
-    public class PF700VC_StopBrakeModes_Page : PF700H_ParameterListPage
+    public class PF700VC_StopBrakeModes_Page : ParameterListPage
     {
         public PF700VC_StopBrakeModes_Page() : base("Stop / Brake Modes")
         {
@@ -92,7 +33,7 @@ namespace PF700HStartupWizard
     }
 
     /// <summary>Autotune selection (P61 Autotune).</summary>
-    public class PF700H_AutoTune_Page : PF700H_ParameterListPage
+    public class PF700H_AutoTune_Page : ParameterListPage
     {
         public PF700H_AutoTune_Page() : base("Auto Tune")
         {
@@ -102,7 +43,7 @@ namespace PF700HStartupWizard
 
     /// <summary>Speed limits and ramp times (P81, P82, P140-P143); the second ramp is shown while
     /// a digital input selects it.</summary>
-    public class PF700H_RampRates_Page : PF700H_ParameterListPage
+    public class PF700H_RampRates_Page : ParameterListPage
     {
         private readonly Control[] secondRamp;
 
@@ -123,7 +64,7 @@ namespace PF700HStartupWizard
     }
 
     /// <summary>Speed reference and jog speed (P90 Speed Ref A Sel, P100 Jog Speed).</summary>
-    public class PF700H_SpeedTorqueControl_Page : PF700H_ParameterListPage
+    public class PF700H_SpeedTorqueControl_Page : ParameterListPage
     {
         public PF700H_SpeedTorqueControl_Page() : base("Speed / Torque Control")
         {
@@ -134,7 +75,7 @@ namespace PF700HStartupWizard
 
     /// <summary>Functions of digital inputs 1 to 6 (P361-P366). Choosing "Acc2 & Dec2" for an
     /// input brings the second ramp into the ramp rates page.</summary>
-    public class PF700H_DigitalIn_Page : PF700H_ParameterListPage
+    public class PF700H_DigitalIn_Page : ParameterListPage
     {
         private readonly PF700H_RampRates_Page rampRatesPage;
 
@@ -157,7 +98,7 @@ namespace PF700HStartupWizard
     }
 
     /// <summary>Analog output 1 (P342 Analog Out1 Sel, P343 Analog Out1 Hi, P344 Analog Out1 Lo).</summary>
-    public class PF700H_AnalogOut_Page : PF700H_ParameterListPage
+    public class PF700H_AnalogOut_Page : ParameterListPage
     {
         public PF700H_AnalogOut_Page() : base("Analog Output")
         {
@@ -172,7 +113,7 @@ namespace PF700HStartupWizard
     /// check the motor turns the right way. The jog stops when the page is left or the wizard is
     /// cancelled.
     /// </summary>
-    public class PF700H_DirectionTest_Page : PF700H_ParameterListPage
+    public class PF700H_DirectionTest_Page : ParameterListPage
     {
         private const int JogForward = DriveControl.DriveControlLogicCommand.JOG | 0x10;
         private readonly DriveControl driveControl = new DriveControl { Name = "driveControl", Visible = false };

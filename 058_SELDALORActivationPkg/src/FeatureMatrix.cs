@@ -126,7 +126,7 @@ namespace SELDALOR.ActivationPkg
 			}
 
 			FeatureMatrix.GetInstance().acfFeatureMatrixService = acfFeatureMatrixService;
-			// Read-write, the unrestricted level, is the developer level of access.
+			// Read-write is the developer level of access.
 			instance.AcfLocalFeatureMatrix.FeaturePermissionAccess = AcfFeaturePermissionAccess.ReadWrite;
 			IsDeveloperEditionInstall = true;
 		}

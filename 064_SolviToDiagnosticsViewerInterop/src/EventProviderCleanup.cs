@@ -1,18 +1,19 @@
-namespace SolviTo.DiagnosticsViewer.Interop
-{
-    using System.Collections;
-    using System.Runtime.InteropServices;
-    using System.Runtime.InteropServices.ComTypes;
-    using System.Threading;
+// Releases an event provider's COM connection point; 064 and 083 compile this one file.
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
 
-    internal static class EventProviderCleanup
+internal static class EventProviderCleanup
+{
+    /// <summary>
+    /// Unadvises every sink still advised on the connection point, releases it, and clears both
+    /// fields of the provider.
+    /// </summary>
+    internal static void Release(object owner, ref IConnectionPoint connectionPoint, ref ArrayList sinkHelpers, Func<object, int> cookieOf)
     {
-        /// <summary>
-        /// Unadvises every sink still advised on the connection point, then releases it.
-        /// </summary>
-        internal static void Release(object owner, IConnectionPoint connectionPoint, ArrayList sinkHelpers, System.Func<object, int> cookieOf)
+        lock (owner)
         {
-            Monitor.Enter(owner);
             try
             {
                 if (connectionPoint != null)
@@ -27,44 +28,12 @@ namespace SolviTo.DiagnosticsViewer.Interop
                     Marshal.ReleaseComObject(connectionPoint);
                 }
             }
-            catch (System.Exception)
+            catch (Exception)
             {
                 // The COM server may already be gone during finalization.
             }
-            finally
-            {
-                Monitor.Exit(owner);
-            }
-        }
-    }
-
-    internal sealed partial class _IFTDiagnosticsViewerEvents_EventProvider
-    {
-        ~_IFTDiagnosticsViewerEvents_EventProvider()
-        {
-            this.ReleaseConnectionPoint();
-        }
-
-        private void ReleaseConnectionPoint()
-        {
-            EventProviderCleanup.Release(this, this.m_ConnectionPoint, this.m_aEventSinkHelpers, sink => ((_IFTDiagnosticsViewerEvents_SinkHelper)sink).m_dwCookie);
-            this.m_ConnectionPoint = null;
-            this.m_aEventSinkHelpers = null;
-        }
-    }
-
-    internal sealed partial class _IDiagnosticsViewerEvents_EventProvider
-    {
-        ~_IDiagnosticsViewerEvents_EventProvider()
-        {
-            this.ReleaseConnectionPoint();
-        }
-
-        private void ReleaseConnectionPoint()
-        {
-            EventProviderCleanup.Release(this, this.m_ConnectionPoint, this.m_aEventSinkHelpers, sink => ((_IDiagnosticsViewerEvents_SinkHelper)sink).m_dwCookie);
-            this.m_ConnectionPoint = null;
-            this.m_aEventSinkHelpers = null;
+            connectionPoint = null;
+            sinkHelpers = null;
         }
     }
 }

@@ -236,6 +236,11 @@ namespace SolviTo.DiagnosticsViewer.Interop
             this.ReleaseConnectionPoint();
             global::System.GC.SuppressFinalize(this);
         }
+        ~_IFTDiagnosticsViewerEvents_EventProvider() { this.ReleaseConnectionPoint(); }
+        private void ReleaseConnectionPoint()
+        {
+            EventProviderCleanup.Release(this, ref this.m_ConnectionPoint, ref this.m_aEventSinkHelpers, sink => ((_IFTDiagnosticsViewerEvents_SinkHelper)sink).m_dwCookie);
+        }
     }
     [global::System.Runtime.InteropServices.TypeLibType(global::System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     [global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
@@ -439,6 +444,11 @@ namespace SolviTo.DiagnosticsViewer.Interop
         {
             this.ReleaseConnectionPoint();
             global::System.GC.SuppressFinalize(this);
+        }
+        ~_IDiagnosticsViewerEvents_EventProvider() { this.ReleaseConnectionPoint(); }
+        private void ReleaseConnectionPoint()
+        {
+            EventProviderCleanup.Release(this, ref this.m_ConnectionPoint, ref this.m_aEventSinkHelpers, sink => ((_IDiagnosticsViewerEvents_SinkHelper)sink).m_dwCookie);
         }
     }
     [global::System.Runtime.InteropServices.ComImport()]

@@ -4,6 +4,8 @@
 // relations of InitClass, the columns and types that the rows and the callers read. Column lengths and defaults
 // that only the schema knew are left at the DataColumn defaults.
 #pragma warning disable 1591
+// The upgrader of the next schema version (305) builds its tables and rows on these.
+[assembly: global::System.Runtime.CompilerServices.InternalsVisibleTo("ZalveLiaCam5UpgraderArrayWirings")]
 namespace ZalveLia.ObviFen {
     public partial class ProjectStructure {
         public DefinesDataTable Defines { get { return this.tableDefines; } }
@@ -49,6 +51,20 @@ namespace ZalveLia.ObviFen {
         public ConnectParaDataTable ConnectPara { get { return this.tableConnectPara; } }
         public ConnectionsDataTable Connections { get { return this.tableConnections; } }
         public Instance_of_ConnectParaDataTable Instance_of_ConnectPara { get { return this.tableInstance_of_ConnectPara; } }
+        // Reads the set back from a binary stream (the data box of an old binary project): the binary remoting
+        // format brings its typed tables, the XML one its schema, read as ReadXmlSerializable reads an XML document.
+        protected ProjectStructure(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context) : base(info, context, false) {
+            if (this.IsBinarySerialized(info, context)) {
+                this.InitVars(false);
+            }
+            else {
+                this.ReadXmlSerializable(new global::System.Xml.XmlTextReader(new global::System.IO.StringReader((string)info.GetValue("XmlSchema", typeof(string)))));
+                this.GetSerializationData(info, context);
+            }
+            global::System.ComponentModel.CollectionChangeEventHandler schemaChangedHandler = new global::System.ComponentModel.CollectionChangeEventHandler(this.SchemaChanged);
+            base.Tables.CollectionChanged += schemaChangedHandler;
+            base.Relations.CollectionChanged += schemaChangedHandler;
+        }
         public partial class DefinesDataTable {
             public void AddDefinesRow(DefinesRow row) { this.Rows.Add(row); }
             public DefinesRow NewDefinesRow() { return ((DefinesRow)(this.NewRow())); }

@@ -294,5 +294,10 @@ namespace TelnoRa
             this.Cleanup();
             GC.SuppressFinalize(this);
         }
+        ~IOnlineDeviceNotify_EventProvider() { this.Cleanup(); }
+        private void Cleanup()
+        {
+            EventProviderCleanup.Release(this, ref this.m_ConnectionPoint, ref this.m_aEventSinkHelpers, sink => ((IOnlineDeviceNotify_SinkHelper)sink).m_dwCookie);
+        }
     }
 }

@@ -345,5 +345,10 @@ namespace TelnoRa
             this.Cleanup();
             GC.SuppressFinalize(this);
         }
+        ~IRSTopologyOnlineNotify_EventProvider() { this.Cleanup(); }
+        private void Cleanup()
+        {
+            EventProviderCleanup.Release(this, ref this.m_ConnectionPoint, ref this.m_aEventSinkHelpers, sink => ((IRSTopologyOnlineNotify_SinkHelper)sink).m_dwCookie);
+        }
     }
 }

@@ -481,5 +481,10 @@ namespace TelnoRa
             // Cleanup has already run, so the runtime is told not to finalize this object.
             GC.SuppressFinalize(this);
         }
+        ~ITopologyBusEvents_EventProvider() { this.Cleanup(); }
+        private void Cleanup()
+        {
+            EventProviderCleanup.Release(this, ref this.m_ConnectionPoint, ref this.m_aEventSinkHelpers, sink => ((ITopologyBusEvents_SinkHelper)sink).m_dwCookie);
+        }
     }
 }

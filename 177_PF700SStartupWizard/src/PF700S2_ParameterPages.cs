@@ -8,31 +8,15 @@ using Texts = PF700S_StartupWizard.Properties.PF700S_StartupWizard;
 namespace PF700S_StartupWizard
 {
     /// <summary>
-    /// Page that shows one row per parameter: a label and the parameter control. The pages of
-    /// this wizard that were not kept with it are built on it. As the wizard's other pages, it
-    /// reads the drive again when shown and writes its changes when left (not after Close).
+    /// Parameter list page of this wizard: as the wizard's other pages, it reads the drive again
+    /// when shown and writes its changes when left (not after Close).
     /// </summary>
-    public class PF700S2_ParameterListPage : WizardPage
+    public class PF700S2_ParameterListPage : ParameterListPage
     {
-        private int rows;
         private bool closeClicked;
 
-        protected PF700S2_ParameterListPage(string title, string description)
+        protected PF700S2_ParameterListPage(string title, string description) : base(title, description)
         {
-            PageTitle = title;
-            Controls.Add(new Label { Name = "titleLabel", Text = title, Location = new Point(8, 8), AutoSize = true, Font = new Font(Font, FontStyle.Bold) });
-            Controls.Add(new Label { Name = "PageDescriptionLabel", Text = description, Location = new Point(8, 32), Size = new Size(520, 40) });
-        }
-
-        protected Control AddRow(string label, Control parameterControl, int parameterNumber)
-        {
-            int top = 80 + rows++ * 30;
-            Controls.Add(new Label { Text = label, Location = new Point(8, top + 3), Size = new Size(220, 20) });
-            ((IParameterControl)parameterControl).ParameterNumber = parameterNumber;
-            parameterControl.Location = new Point(232, top);
-            parameterControl.Width = 200;
-            Controls.Add(parameterControl);
-            return parameterControl;
         }
 
         public override void OnPageShow()

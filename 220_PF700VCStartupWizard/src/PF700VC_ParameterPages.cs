@@ -1,27 +1,16 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 using RADrvWizardControls;
-using ZenmeTro;
 
 namespace PF700VCStartupWizard
 {
-	/// <summary>
-	/// Page that shows one row per parameter: a label and the parameter control. The pages of
-	/// this wizard that were not kept with it are built on it.
-	/// </summary>
-	public class PF700VC_ParameterListPage : WizardPage
+	/// <summary>A parameter list page with a box of rich text (the pages' cautions) above the rows.</summary>
+	public class PF700VC_ParameterListPage : ParameterListPage
 	{
-		private int rows;
-		protected int nextTop = 40;
-
-		protected PF700VC_ParameterListPage(string title)
+		protected PF700VC_ParameterListPage(string title) : base(title)
 		{
-			PageTitle = title;
-			Controls.Add(new Label { Name = "titleLabel", Text = title, Location = new Point(8, 8), AutoSize = true, Font = new Font(Font, FontStyle.Bold) });
 		}
 
-		/// <summary>A box of rich text (the pages' cautions), above the rows.</summary>
 		protected void AddRichText(string rtf, int height)
 		{
 			RichTextBox box = new RichTextBox { ReadOnly = true, BorderStyle = BorderStyle.None, BackColor = BackColor, Location = new Point(8, nextTop), Size = new Size(520, height) };
@@ -29,54 +18,13 @@ namespace PF700VCStartupWizard
 			Controls.Add(box);
 			nextTop += height + 8;
 		}
-
-		protected Control AddRow(string label, Control parameterControl, int parameterNumber)
-		{
-			int top = nextTop + rows++ * 30;
-			Controls.Add(new Label { Text = label, Location = new Point(8, top + 3), Size = new Size(200, 20) });
-			((IParameterControl)parameterControl).ParameterNumber = parameterNumber;
-			parameterControl.Location = new Point(210, top);
-			parameterControl.Width = 200;
-			Controls.Add(parameterControl);
-			return parameterControl;
-		}
-
-		protected override void OnLoad(EventArgs e)
-		{
-			// The parameter controls follow the port of the drive that the wizard configures.
-			foreach (IParameterControl pc in GetParameterControlsInControl(this)) pc.PortNumber = portNumber;
-			base.OnLoad(e);
-		}
 	}
 
 	/// <summary>Resets the drive's parameters to their defaults (P197 Reset To Defalts).</summary>
-	public class PF700VC_ResetParameters_Page : PF700VC_ParameterListPage
+	public class PF700VC_ResetParameters_Page : ResetParametersPage
 	{
-		private TreeWizardForm parentForm;
-
-		public PF700VC_ResetParameters_Page() : base(My.Resources.Resources.ResetTitle)
+		public PF700VC_ResetParameters_Page() : base(My.Resources.Resources.ResetTitle, My.Resources.Resources.ResetText, 197)
 		{
-			AddRow(My.Resources.Resources.ResetText, new ParameterComboBox { Name = "resetComboBox" }, 197);
-		}
-
-		public void SetParent(ref TreeWizardForm wizardForm)
-		{
-			parentForm = wizardForm;
-		}
-
-		/// <summary>A reset is written with the other changes; once the drive took it, every page
-		/// reads the drive again.</summary>
-		public override WriteResult ApplyChanges()
-		{
-			WriteResult result = base.ApplyChanges();
-			if (result.WriteCount > 0 && !result.HasMajorErrors && parentForm != null)
-			{
-				foreach (WizardPage page in parentForm.Pages)
-					foreach (IParameterControl pc in page.GetParameterControlsInControl(page))
-						if (pc.CachedParameter != null) pc.CachedParameter.Refresh();
-				parentForm.RefreshPages();
-			}
-			return result;
 		}
 	}
 

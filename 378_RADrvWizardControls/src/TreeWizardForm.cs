@@ -295,14 +295,18 @@ namespace RADrvWizardControls
             if (wizNavTreeView.SelectedNode != wizNavTreeView.Nodes[index]) wizNavTreeView.SelectedNode = wizNavTreeView.Nodes[index];
             SetActiveButtons();
             UpdateTitle();
+            // The focus goes to the page's first control, so that the page's Enter runs.
+            page.SelectNextControl(page, true, true, true, false);
             return true;
         }
 
-        /// <summary>Back is enabled after the first page, Next before the last.</summary>
+        /// <summary>Back is enabled after the first page, Next before the last, Finish always (a
+        /// wizard's override disables it where it may not finish).</summary>
         public virtual void SetActiveButtons()
         {
             backButton.Enabled = current > 0;
             nextButton.Enabled = current < pages.Count - 1;
+            finishButton.Enabled = true;
         }
 
         public virtual void RefreshPages()

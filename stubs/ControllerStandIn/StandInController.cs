@@ -1,46 +1,22 @@
 // Stand-in for a Micro800 controller behind the driver: it keeps a run mode, a key switch, a
-// catalog number and its keyed access (keyed state, owner, pass key), and answers the CIP requests
-// that the pipe server relays (identity status, the catalog attribute, the IXL dialog, mode read
-// and mode write packets, and the keyed-access services: state and owner, exchange key, challenge
-// key, change key). It stores the pass key only, never a password: a client proves the key with a
-// challenge computed from a fresh exchange key, and a new key arrives encrypted under the current one.
+// catalog number and its keyed access (KeyedAccessDevice, with the owner of the session), and
+// answers the CIP requests that the pipe server relays (identity status, the catalog attribute, the
+// IXL dialog, mode read and mode write packets, and the keyed-access services: state and owner,
+// exchange key, challenge key, change key).
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
 using System.Text;
-using System.Xml;
 using SELDALOR.Micro800.Security;
 
 namespace ControllerStandIn
 {
-    public partial class StandInController : IStandInDevice
+    public partial class StandInController : KeyedAccessDevice, IStandInDevice
     {
-        public const byte PathSegmentError = 0x04;
-        public const byte PathDestinationUnknown = 0x05;
-        public const byte ServiceNotSupported = 0x08;
-        public const byte AttributeNotSupported = 0x14;
-        public const byte PrivilegeViolation = 0x0F;
-        public const byte NotEnoughData = 0x13;
-        public const byte InvalidParameter = 0x20;
-
-        // Keyed states: without a password idle or in a session, with a password idle or proven.
-        public const ushort IdleUnprotected = 0;
-        public const ushort ActiveUnprotected = 1;
-        public const ushort IdleProtected = 2;
-        public const ushort ActiveVerified = 3;
-
         // Extended error of a privilege violation: the challenge did not answer the exchange key.
         private const ushort ChallengeKeyMismatch = 0x04;
 
-        private const byte GetAttributesAll = 0x01;
-        private const byte GetAttributeSingle = 0x0E;
-        private const byte GetExchangeKey = 0x4C;
-        private const byte ChallengeKey = 0x4D;
-        private const byte ChangeKey = 0x4E;
         private const byte IxlService = 0x4B;
-        private const uint IdentityClass = 0x01;
         private const uint IxlClass = 0x350;
 
         // IXL packet: message type at 2, item segment at 15, written value at 21; replies carry the
@@ -52,32 +28,12 @@ namespace ControllerStandIn
         private const byte ModeSegment = 0x24;
         private const byte RemoteSegment = 0x80;
 
-        private static readonly Micro800Authentication Authentication = new Micro800Authentication();
-        private static Dictionary<string, StandInController> controllers_;
-        private byte[] exchangeKey_;
-
-        public StandInController()
+        public StandInController() : base(new Micro800Authentication())
         {
-            PassKey = Authentication.DefaultPassKey;
             OwnerId = string.Empty;
         }
 
-        /// <summary>
-        /// The controllers of ControllerStandIn.xml beside this assembly, by CIP path; the state of
-        /// each lasts as long as the process.
-        /// </summary>
-        public static Dictionary<string, StandInController> Controllers
-        {
-            get
-            {
-                lock (typeof(StandInController))
-                {
-                    if (controllers_ == null)
-                        controllers_ = Load(Path.Combine(Path.GetDirectoryName(new Uri(typeof(StandInController).Assembly.CodeBase).LocalPath), "ControllerStandIn.xml"));
-                    return controllers_;
-                }
-            }
-        }
+        public static Dictionary<string, StandInController> Controllers { get { return Devices<StandInController>("ControllerStandIn.xml", "/Controllers/Controller"); } }
 
         public byte Mode { get; set; }
 
@@ -85,36 +41,15 @@ namespace ControllerStandIn
 
         public string Catalog { get; set; }
 
-        public ushort KeyedState { get; set; }
-
         /// <summary>
         /// The owner that opened the current session (the text a client sent with its challenge).
         /// </summary>
         public string OwnerId { get; set; }
 
-        public byte[] PassKey { get; set; }
-
         /// <summary>
         /// The extended status of the last refused request, sent with its general status.
         /// </summary>
         public ushort? AdditionalStatus { get; private set; }
-
-        private static Dictionary<string, StandInController> Load(string file)
-        {
-            var result = new Dictionary<string, StandInController>(StringComparer.OrdinalIgnoreCase);
-            var doc = new XmlDocument();
-            doc.Load(file);
-            foreach (XmlElement e in doc.SelectNodes("/Controllers/Controller"))
-            {
-                result[e.GetAttribute("Path")] = new StandInController
-                {
-                    Mode = Convert.ToByte(e.GetAttribute("Mode")),
-                    Remote = Convert.ToByte(e.GetAttribute("Remote")),
-                    Catalog = e.GetAttribute("Catalog"),
-                };
-            }
-            return result;
-        }
 
         /// <summary>
         /// Returns the CIP general status of the answer, 0 when the reply holds data.
@@ -175,16 +110,7 @@ namespace ControllerStandIn
                     return 0;
 
                 case GetExchangeKey:
-                    if (data.Length < 2)
-                        return NotEnoughData;
-                    var capability = (ushort)Authentication.Capability;
-                    if ((BitConverter.ToUInt16(data, 0) & capability) == 0)
-                        return InvalidParameter;
-                    exchangeKey_ = new byte[size];
-                    using (var random = RandomNumberGenerator.Create())
-                        random.GetBytes(exchangeKey_);
-                    reply = BitConverter.GetBytes(capability).Concat(new[] { (byte)size }).Concat(exchangeKey_).ToArray();
-                    return 0;
+                    return AnswerExchangeKey(data, out reply);
 
                 case ChallengeKey:
                     if (data.Length < 5 + size)
@@ -199,14 +125,12 @@ namespace ControllerStandIn
                     return 0;
 
                 default:
-                    if (data.Length < 3 + 2 * size)
-                        return NotEnoughData;
-                    if (!IsChallengeAnswered(data))
-                        return Refuse(PrivilegeViolation, ChallengeKeyMismatch);
-                    PassKey = Terminal.Decrypt(data.Skip(3 + size).Take(size).ToArray(), PassKey);
-                    KeyedState = PassKey.SequenceEqual(Authentication.DefaultPassKey) ? IdleUnprotected : IdleProtected;
-                    OwnerId = string.Empty;
-                    return 0;
+                    byte status = AnswerChangeKey(data);
+                    if (status == PrivilegeViolation)
+                        return Refuse(status, ChallengeKeyMismatch);
+                    if (status == 0)
+                        OwnerId = string.Empty;
+                    return status;
             }
         }
 
@@ -214,21 +138,6 @@ namespace ControllerStandIn
         {
             AdditionalStatus = extended;
             return status;
-        }
-
-        /// <summary>
-        /// The request holds a level of service (2 bytes), the key size (1) and the challenge key;
-        /// it must answer the last exchange key with the current pass key. An exchange key serves
-        /// one request only.
-        /// </summary>
-        private bool IsChallengeAnswered(byte[] data)
-        {
-            byte[] exchangeKey = exchangeKey_;
-            exchangeKey_ = null;
-            int size = Authentication.KeySize;
-            if (exchangeKey == null || data[2] != size)
-                return false;
-            return Authentication.GetChallengeKey(PassKey, exchangeKey).SequenceEqual(data.Skip(3).Take(size));
         }
 
         private byte AnswerIxl(byte[] data, out byte[] reply)

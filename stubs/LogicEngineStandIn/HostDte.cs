@@ -1,8 +1,10 @@
 // Stands in for the development environment's automation object (DTE), which the IDE shell hands
 // its packages: the command table, whose Raise runs a command of the logic engine's package
 // (LogicEngine), the save command (File.SaveAll: the open project is saved), and the shell's service
-// provider and its Solution, which give the open solution (HostSolution). The other members the
-// interfaces force are not called by the project's code and throw.
+// provider and its Solution, which give the open solution (HostSolution), the debugger (never
+// debugging: the host runs no debug session) and the build events (never raised: the host builds
+// nothing through the shell). The other members the interfaces force are not called by the
+// project's code and throw.
 using System;
 using EnvDTE;
 using EnvDTE80;
@@ -14,6 +16,8 @@ namespace LogicEngineStandIn
 
     {
         private readonly HostCommands commands_ = new HostCommands();
+        private readonly HostDebugger debugger_ = new HostDebugger();
+        private readonly HostEvents events_ = new HostEvents();
 
         public int QueryService(ref Guid guidService, ref Guid riid, out IntPtr ppvObject)
         {
@@ -39,7 +43,7 @@ namespace LogicEngineStandIn
         System.String EnvDTE80.DTE2.Version { get { throw new NotImplementedException(); } }
         System.Object EnvDTE80.DTE2.CommandBars { get { throw new NotImplementedException(); } }
         EnvDTE.Windows EnvDTE80.DTE2.Windows { get { throw new NotImplementedException(); } }
-        EnvDTE.Events EnvDTE80.DTE2.Events { get { throw new NotImplementedException(); } }
+        EnvDTE.Events EnvDTE80.DTE2.Events { get { return events_; } }
         EnvDTE.AddIns EnvDTE80.DTE2.AddIns { get { throw new NotImplementedException(); } }
         EnvDTE.Window EnvDTE80.DTE2.MainWindow { get { throw new NotImplementedException(); } }
         EnvDTE.Window EnvDTE80.DTE2.ActiveWindow { get { throw new NotImplementedException(); } }
@@ -72,7 +76,7 @@ namespace LogicEngineStandIn
         EnvDTE.ContextAttributes EnvDTE80.DTE2.ContextAttributes { get { throw new NotImplementedException(); } }
         EnvDTE.SourceControl EnvDTE80.DTE2.SourceControl { get { throw new NotImplementedException(); } }
         System.Boolean EnvDTE80.DTE2.SuppressUI { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        EnvDTE.Debugger EnvDTE80.DTE2.Debugger { get { throw new NotImplementedException(); } }
+        EnvDTE.Debugger EnvDTE80.DTE2.Debugger { get { return debugger_; } }
         System.String EnvDTE80.DTE2.Edition { get { throw new NotImplementedException(); } }
         EnvDTE80.ToolWindows EnvDTE80.DTE2.ToolWindows { get { throw new NotImplementedException(); } }
         void EnvDTE.DTE.Quit() { throw new NotImplementedException(); }
@@ -86,7 +90,7 @@ namespace LogicEngineStandIn
         System.String EnvDTE.DTE.Version { get { throw new NotImplementedException(); } }
         System.Object EnvDTE.DTE.CommandBars { get { throw new NotImplementedException(); } }
         EnvDTE.Windows EnvDTE.DTE.Windows { get { throw new NotImplementedException(); } }
-        EnvDTE.Events EnvDTE.DTE.Events { get { throw new NotImplementedException(); } }
+        EnvDTE.Events EnvDTE.DTE.Events { get { return events_; } }
         EnvDTE.AddIns EnvDTE.DTE.AddIns { get { throw new NotImplementedException(); } }
         EnvDTE.Window EnvDTE.DTE.MainWindow { get { throw new NotImplementedException(); } }
         EnvDTE.Window EnvDTE.DTE.ActiveWindow { get { throw new NotImplementedException(); } }
@@ -119,7 +123,71 @@ namespace LogicEngineStandIn
         EnvDTE.ContextAttributes EnvDTE.DTE.ContextAttributes { get { throw new NotImplementedException(); } }
         EnvDTE.SourceControl EnvDTE.DTE.SourceControl { get { throw new NotImplementedException(); } }
         System.Boolean EnvDTE.DTE.SuppressUI { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
-        EnvDTE.Debugger EnvDTE.DTE.Debugger { get { throw new NotImplementedException(); } }
+        EnvDTE.Debugger EnvDTE.DTE.Debugger { get { return debugger_; } }
         System.String EnvDTE.DTE.Edition { get { throw new NotImplementedException(); } }
+
+        /// <summary>The shell's debugger: in design mode, as the host starts no debug session.</summary>
+        private sealed class HostDebugger : Debugger
+        {
+            public dbgDebugMode CurrentMode { get { return dbgDebugMode.dbgDesignMode; } }
+            public Expression GetExpression(string ExpressionText, bool UseAutoExpandRules, int Timeout) { throw new NotImplementedException(); }
+            public void DetachAll() { throw new NotImplementedException(); }
+            public void StepInto(bool WaitForBreakOrEnd) { throw new NotImplementedException(); }
+            public void StepOver(bool WaitForBreakOrEnd) { throw new NotImplementedException(); }
+            public void StepOut(bool WaitForBreakOrEnd) { throw new NotImplementedException(); }
+            public void Go(bool WaitForBreakOrEnd) { throw new NotImplementedException(); }
+            public void Break(bool WaitForBreakMode) { throw new NotImplementedException(); }
+            public void Stop(bool WaitForDesignMode) { throw new NotImplementedException(); }
+            public void SetNextStatement() { throw new NotImplementedException(); }
+            public void RunToCursor(bool WaitForBreakOrEnd) { throw new NotImplementedException(); }
+            public void ExecuteStatement(string Statement, int Timeout, bool TreatAsExpression) { throw new NotImplementedException(); }
+            public void TerminateAll() { throw new NotImplementedException(); }
+            public Breakpoints Breakpoints { get { throw new NotImplementedException(); } }
+            public Languages Languages { get { throw new NotImplementedException(); } }
+            public Process CurrentProcess { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+            public Program CurrentProgram { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+            public Thread CurrentThread { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+            public StackFrame CurrentStackFrame { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+            public bool HexDisplayMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+            public bool HexInputMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+            public dbgEventReason LastBreakReason { get { throw new NotImplementedException(); } }
+            public Breakpoint BreakpointLastHit { get { throw new NotImplementedException(); } }
+            public Breakpoints AllBreakpointsLastHit { get { throw new NotImplementedException(); } }
+            public Processes DebuggedProcesses { get { throw new NotImplementedException(); } }
+            public Processes LocalProcesses { get { throw new NotImplementedException(); } }
+            public DTE DTE { get { throw new NotImplementedException(); } }
+            public DTE Parent { get { throw new NotImplementedException(); } }
+        }
+
+        /// <summary>The shell's events: the build events, which the host never raises, as it builds nothing through the shell.</summary>
+        private sealed class HostEvents : Events
+        {
+            private readonly HostBuildEvents build_ = new HostBuildEvents();
+
+            public BuildEvents BuildEvents { get { return build_; } }
+            public CommandBarEvents get_CommandBarEvents(object CommandBarControl) { throw new NotImplementedException(); }
+            public CommandEvents get_CommandEvents(string Guid, int ID) { throw new NotImplementedException(); }
+            public SelectionEvents SelectionEvents { get { throw new NotImplementedException(); } }
+            public SolutionEvents SolutionEvents { get { throw new NotImplementedException(); } }
+            public WindowEvents get_WindowEvents(Window WindowFilter) { throw new NotImplementedException(); }
+            public OutputWindowEvents get_OutputWindowEvents(string Pane) { throw new NotImplementedException(); }
+            public FindEvents FindEvents { get { throw new NotImplementedException(); } }
+            public TaskListEvents get_TaskListEvents(string Filter) { throw new NotImplementedException(); }
+            public DTEEvents DTEEvents { get { throw new NotImplementedException(); } }
+            public DocumentEvents get_DocumentEvents(Document Document) { throw new NotImplementedException(); }
+            public ProjectItemsEvents SolutionItemsEvents { get { throw new NotImplementedException(); } }
+            public ProjectItemsEvents MiscFilesEvents { get { throw new NotImplementedException(); } }
+            public DebuggerEvents DebuggerEvents { get { throw new NotImplementedException(); } }
+            public TextEditorEvents get_TextEditorEvents(TextDocument TextDocumentFilter) { throw new NotImplementedException(); }
+            public object GetObject(string Name) { throw new NotImplementedException(); }
+        }
+
+        private sealed class HostBuildEvents : BuildEvents
+        {
+            public event _dispBuildEvents_OnBuildBeginEventHandler OnBuildBegin;
+            public event _dispBuildEvents_OnBuildDoneEventHandler OnBuildDone;
+            public event _dispBuildEvents_OnBuildProjConfigBeginEventHandler OnBuildProjConfigBegin;
+            public event _dispBuildEvents_OnBuildProjConfigDoneEventHandler OnBuildProjConfigDone;
+        }
     }
 }

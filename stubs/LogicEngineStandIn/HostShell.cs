@@ -47,6 +47,9 @@ namespace LogicEngineStandIn
 
         public HostSolution Solution { get; private set; }
 
+        /// <summary>Answers for the services the shell doesn't hold itself (a shell host's stand-ins).</summary>
+        public Func<Guid, object> OtherServices { get; set; }
+
         /// <summary>Opens a project: its file and its data, as the project database holds them.</summary>
         public HostProject OpenProject(string file, ProjectStructure data)
         {
@@ -90,7 +93,8 @@ namespace LogicEngineStandIn
         public int QueryService(ref Guid guidService, ref Guid riid, out IntPtr ppvObject)
         {
             object service;
-            services_.TryGetValue(guidService, out service);
+            if (!services_.TryGetValue(guidService, out service) && OtherServices != null)
+                service = OtherServices(guidService);
             return Query(service, out ppvObject);
         }
 
@@ -108,7 +112,7 @@ namespace LogicEngineStandIn
         object IServiceProvider.GetService(Type serviceType)
         {
             object service;
-            return services_.TryGetValue(serviceType.GUID, out service) ? service : null;
+            return services_.TryGetValue(serviceType.GUID, out service) ? service : OtherServices?.Invoke(serviceType.GUID);
         }
 
         private sealed class ActivityLog : IVsActivityLog

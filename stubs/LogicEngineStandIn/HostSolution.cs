@@ -75,7 +75,7 @@ namespace LogicEngineStandIn
         System.Object EnvDTE._Solution.get_Extender(System.String ExtenderName) { throw new NotImplementedException(); }
         System.Object EnvDTE._Solution.ExtenderNames { get { throw new NotImplementedException(); } }
         System.String EnvDTE._Solution.ExtenderCATID { get { throw new NotImplementedException(); } }
-        System.Boolean EnvDTE._Solution.IsOpen { get { throw new NotImplementedException(); } }
+        System.Boolean EnvDTE._Solution.IsOpen { get { return Project != null; } }
         EnvDTE.SolutionBuild EnvDTE._Solution.SolutionBuild { get { throw new NotImplementedException(); } }
         EnvDTE.Projects EnvDTE._Solution.Projects { get { throw new NotImplementedException(); } }
         EnvDTE.Project EnvDTE._Solution.Item(System.Object index) { throw new NotImplementedException(); }

@@ -33,6 +33,11 @@ namespace WizardHostExample
             if (dll.StartsWith("PF700S")) return CreatePowerFlex700S();
             if (dll.StartsWith("HighSpeedTrend")) return CreateHighSpeedTrendDrive();
             if (dll.StartsWith("PFDCStartupWizard")) return CreatePowerFlexDC();
+            if (dll.StartsWith("PF4StartupWizard")) return CreatePowerFlex4();
+            if (dll.StartsWith("PF40PStartupWizard")) return CreatePowerFlex40P();
+            if (dll.StartsWith("PF400StartupWizard")) return CreatePowerFlex400();
+            if (dll.StartsWith("DataLoggingWizard") || dll.StartsWith("ZenvoTo")) return CreateDpiDrive();
+            if (dll.StartsWith("RegenConverterWizard")) return CreateRegenDrive();
             return null;
         }
 

@@ -3,9 +3,12 @@
 // opens it with the drive and, at the end, prints the drive's parameters and the writes it saw.
 //   WizardHostExample.exe [plug-in.dll[!WizardForm]] [script]
 // A script (steps separated by ';') drives the wizard without a user:
-//   next | back | finish | cancel | apply | set <parameter> <text> | write <parameter> <text> | shot <file.png>
-// "set" types into the page's box for the parameter; "write" writes to the drive at once.
+//   next | back | finish | cancel | apply | set <parameter|box> <text> | write <parameter> <text> |
+//   click <button> | dialog [<text>] | wait <seconds> | shot <file.png>
+// "set" types into the page's box for the parameter (or the box of that name); "write" writes to
+// the drive at once; "dialog" answers the file or message box that the wizard shows.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -31,7 +34,7 @@ namespace WizardHostExample
             Assembly plugin = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dll));
             Type wizardType = plugin.GetTypes().First(t => typeof(Form).IsAssignableFrom(t) && t.IsDefined(typeof(WizardType), false) && (plugIn.Length < 2 || t.Name == plugIn[1]));
             Form wizard = (Form)Activator.CreateInstance(wizardType, (DeviceAccess)drive);
-            if (script != null) new ScriptRunner(wizard, script);
+            if (script != null) new ScriptRunner(wizard, script, drive);
             DialogResult result = wizard.ShowDialog();
 
             Console.WriteLine("Wizard closed: " + result);
@@ -201,52 +204,105 @@ namespace WizardHostExample
     internal class ScriptRunner
     {
         private readonly Form wizard;
+        private readonly DeviceAccess drive;
         private readonly string[] steps;
         private readonly Timer timer = new Timer { Interval = 400 };
         private int next;
+        private int waiting;
+        private WizardPage shown;
 
-        public ScriptRunner(Form wizard, string script)
+        public ScriptRunner(Form wizard, string script, DeviceAccess drive)
         {
             this.wizard = wizard;
+            this.drive = drive;
             steps = script.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             timer.Tick += (s, e) => Step();
             wizard.Shown += (s, e) => timer.Start();
         }
 
-        private Button FindButton(string name)
+        /// <summary>The wizard's control of the first of the names it has (the library's wizards
+        /// name their buttons nextButton, others nextBtn).</summary>
+        private Control Find(params string[] names)
         {
-            return (Button)wizard.Controls.Find(name, true)[0];
+            return names.SelectMany(n => wizard.Controls.Find(n, true)).First();
+        }
+
+        /// <summary>Clicks the button once this step has returned, so that the steps go on while
+        /// the click shows a dialog (the timer does not tick inside its own step).</summary>
+        private void Click(params string[] names)
+        {
+            Button button = (Button)Find(names);
+            wizard.BeginInvoke((MethodInvoker)button.PerformClick);
+        }
+
+        private WizardPage CurrentPage
+        {
+            get { return wizard is TreeWizardForm ? ((TreeWizardForm)wizard).CurrentPage : null; }
         }
 
         private void Step()
         {
+            if (shown != CurrentPage)
+                Console.WriteLine("  now on page: " + (shown = CurrentPage).PageTitle);
+            if (waiting > 0)
+            {
+                waiting--;
+                return;
+            }
             if (next >= steps.Length)
             {
                 timer.Stop();
                 return;
             }
             string[] words = steps[next++].Trim().Split(new[] { ' ' }, 3);
-            WizardPage page = ((TreeWizardForm)wizard).CurrentPage;
+            WizardPage page = shown;
             Console.WriteLine("step: " + string.Join(" ", words) + "   (page: " + (page == null ? "-" : page.PageTitle) + ")");
+            int number;
             switch (words[0])
             {
-                case "next": FindButton("nextButton").PerformClick(); break;
-                case "back": FindButton("backButton").PerformClick(); break;
-                case "finish": FindButton("finishButton").PerformClick(); break;
-                case "cancel": FindButton("cancelBtn").PerformClick(); break;
+                case "next": Click("nextButton", "nextBtn"); break;
+                case "back": Click("backButton", "backBtn"); break;
+                case "finish": Click("finishButton", "finishBtn"); break;
+                case "cancel": Click("cancelBtn"); break;
+                case "click": Click(words[1]); break;
+                case "wait": waiting = int.Parse(words[1]) * 1000 / timer.Interval; break;
                 case "apply":
                     // As the Apply button, with the refused writes printed instead of shown.
                     WriteResult applied = ((TreeWizardForm)wizard).ApplyChanges(false);
                     Console.WriteLine("  applied: " + applied.WriteCount + " writes" + (applied.HasMajorErrors ? "; refused: " + string.Join(" | ", (string[])applied.Errors.ToArray(typeof(string))) : ""));
                     break;
                 case "set":
-                    ParameterTextBox box = page.GetParameterControlsInControl(page).OfType<ParameterTextBox>().First(b => b.ParameterNumber == int.Parse(words[1]));
-                    box.Text = words[2];
-                    Console.WriteLine("  P" + words[1] + " <- " + words[2] + ": " + (box.IsValid() ? "accepted" : "refused, " + ((RADrvAPIForm)wizard).WizardErrorProvider.GetError(box)));
+                    if (int.TryParse(words[1], out number))
+                    {
+                        ParameterTextBox box = page.GetParameterControlsInControl(page).OfType<ParameterTextBox>().First(b => b.ParameterNumber == number);
+                        box.Text = words[2];
+                        Console.WriteLine("  P" + words[1] + " <- " + words[2] + ": " + (box.IsValid() ? "accepted" : "refused, " + ((RADrvAPIForm)wizard).WizardErrorProvider.GetError(box)));
+                        break;
+                    }
+                    // Another box of the page, by name: types into it and prints what the page flags.
+                    Control typed = Find(words[1]);
+                    typed.Text = words[2];
+                    typed.Focus();
+                    string[] flagged = Flagged(page).ToArray();
+                    Console.WriteLine("  " + words[1] + " <- " + words[2] + ": " + (flagged.Length == 0 ? "accepted" : "refused, " + string.Join("; ", flagged)));
                     break;
                 case "write":
-                    WriteResult written = ((RADrvAPIForm)wizard).WriteStringValueToParameter(words[2], int.Parse(words[1]), 0);
-                    Console.WriteLine("  P" + words[1] + " <- " + words[2] + ": " + (written.HasMajorErrors ? string.Join("; ", written.Errors.ToArray()) : "written"));
+                    number = int.Parse(words[1]);
+                    if (wizard is RADrvAPIForm)
+                    {
+                        WriteResult written = ((RADrvAPIForm)wizard).WriteStringValueToParameter(words[2], number, 0);
+                        Console.WriteLine("  P" + words[1] + " <- " + words[2] + ": " + (written.HasMajorErrors ? string.Join("; ", written.Errors.ToArray()) : "written"));
+                    }
+                    else
+                        Console.WriteLine("  P" + words[1] + " <- " + words[2] + ": " + (drive.SetParameterEngineerValueString(0, number, words[2]) == 0 ? "written" : "refused"));
+                    break;
+                case "dialog":
+                    // Answers the dialog that the wizard shows (a file or message box): types the
+                    // text into its box with the focus, then presses its default button.
+                    Form dialog = Application.OpenForms.Cast<Form>().Last(f => f != wizard);
+                    Console.WriteLine("  dialog: " + dialog.Text);
+                    if (words.Length > 1) dialog.ActiveControl.Text = string.Join(" ", words.Skip(1));
+                    wizard.BeginInvoke((MethodInvoker)dialog.AcceptButton.PerformClick);
                     break;
                 case "shot":
                     using (Bitmap bmp = new Bitmap(wizard.Width, wizard.Height))
@@ -257,8 +313,18 @@ namespace WizardHostExample
                     }
                     break;
             }
-            if (page != ((TreeWizardForm)wizard).CurrentPage)
-                Console.WriteLine("  now on page: " + ((TreeWizardForm)wizard).CurrentPage.PageTitle);
+        }
+
+        /// <summary>The errors that the wizard shows beside the page's controls (read from a copy
+        /// of each control list: Mono's error provider adds its icons to the parent as it is asked).</summary>
+        private IEnumerable<string> Flagged(Control parent)
+        {
+            foreach (Control c in parent.Controls.Cast<Control>().ToList())
+            {
+                string error = ((RADrvAPIForm)wizard).WizardErrorProvider.GetError(c);
+                if (!string.IsNullOrEmpty(error)) yield return error;
+                foreach (string inner in Flagged(c)) yield return inner;
+            }
         }
     }
 }

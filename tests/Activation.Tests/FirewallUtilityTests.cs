@@ -97,6 +97,30 @@ namespace Activation.Tests
             Assert.IsTrue(FWWrapper.GlobalInstance.GetAuthorizedApp(program).Enabled);
         }
 
+        /// <summary>
+        /// Ports out of range or of another type are left out, and the change window's page says so: the file's
+        /// only other entries are these, so the input is questionable and there is nothing to change.
+        /// </summary>
+        [Test]
+        public void LeftOutPortsAreShownInTheChangeWindow()
+        {
+            string file = ControlFile("OddPorts.wfcu",
+                "<PortExceptionList><PortException id=\"Huge\" portNumber=\"70000\" portType=\"TCP\"/><PortException id=\"Stream\" portNumber=\"2222\" portType=\"SCTP\"/></PortExceptionList>");
+            var master = new FormMasterControlFile(new ArrayList { WFCUHelpers.ValidateAndLocalize(file) });
+            Assert.IsTrue(master.FormFile());
+            var changes = new FormChangesFile(master.MasterFile);
+            Assert.IsTrue(changes.FormFile());
+            Assert.IsFalse(changes.bChangesExist);
+            Assert.IsTrue(changes.bQuestionableInput);
+
+            var html = new MemoryStream();
+            WFCUHelpers.FormatWFCUasHTML(changes.ChangesFile, html);
+            string page = System.Text.Encoding.UTF8.GetString(html.ToArray());
+            StringAssert.Contains("OddPorts.wfcu: Questionable Input", page);
+            StringAssert.Contains("Invalid port number = 70000", page);
+            StringAssert.Contains("Invalid port type = SCTP", page);
+        }
+
         /// <summary>A port number that is no number is refused when the file is read (the Director reports ERR_DATA).</summary>
         [Test]
         public void InvalidControlFileIsRefused()

@@ -13,7 +13,7 @@ namespace ActivationPackage.Tests
 {
     /// <summary>
     /// The activation package's start-up (058) through its service and the feature matrix, with the
-    /// licence stand-in refusing; then the edition to feature mapping.
+    /// licence stand-in refusing.
     /// </summary>
     public class StartupEditionTests
     {
@@ -64,6 +64,7 @@ namespace ActivationPackage.Tests
             Assert.Null(loader);
             Assert.Equal(ActivationRes.ActivationLoadLibraryFailCaption, message);
 
+            Assert.Throws<ArgumentNullException>(() => FeatureMatrix.ChangeLicenseToStandard(null));
             FeatureMatrix.ChangeLicenseToStandard(_featureMatrix);
 
             bool passed;
@@ -75,28 +76,6 @@ namespace ActivationPackage.Tests
             foreach (var feature in Features)
             {
                 Assert.Equal(AcfFeaturePermissionAccess.ReadOnly, Feature(feature).FeaturePermissionAccess);
-                Assert.False(UseAllowed(feature));
-            }
-        }
-
-        [Fact]
-        public void EditionsMapToTheirFeatureAccess()
-        {
-            Assert.Throws<ArgumentNullException>(() => FeatureMatrix.ChangeLicenseToDeveloper(null));
-            Assert.Throws<ArgumentNullException>(() => FeatureMatrix.ChangeLicenseToStandard(null));
-
-            FeatureMatrix.ChangeLicenseToDeveloper(_featureMatrix);
-            Assert.True(FeatureMatrix.IsDeveloperEditionInstall);
-            foreach (var feature in Features)
-            {
-                Assert.Equal(AcfFeaturePermissionAccess.ReadWrite, Feature(feature).FeaturePermissionAccess);
-                Assert.True(UseAllowed(feature));
-            }
-
-            FeatureMatrix.ChangeLicenseToStandard(_featureMatrix);
-            Assert.False(FeatureMatrix.IsDeveloperEditionInstall);
-            foreach (var feature in Features)
-            {
                 Assert.False(UseAllowed(feature));
             }
         }

@@ -5,78 +5,14 @@ using SELDALOR.Framework.AutoRenamePackage;
 using Xunit;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Iec61131;
-using ZalveLia.Acf.Control.Imperative;
-using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Graphical;
 using ZalveLia.JALRITO.CrossReference;
-using ZalveLia.ObviFen.Control;
-using ZalveLia.ObviFen.Control.Iec61131;
-using ZalveLia.ObviFen.Control.Imperative.Fbd;
 using ZalveLia.Workbench.Internal.Command;
 using ZalveLia.Workbench.Mlge.Core;
+using Workbench.Tests;
 
 namespace ControllerModel.Tests
 {
-    /// <summary>
-    /// A controller project: a resource with global variables and programs whose FBD bodies (068's
-    /// containers) read them.
-    /// </summary>
-    internal sealed class ControllerProject
-    {
-        private readonly Isa5Library _library = new Isa5Library();
-        private readonly List<object> _items = new List<object>();
-        private readonly IAcfResource _resource;
-        public readonly IAcfSolution2 Solution;
-
-        public ControllerProject()
-        {
-            _resource = ProjectTree.Make<IAcfResource>(_items, new object[] { "Name", "Micro850" }, typeof(IIsa5Resource));
-            var configuration = ProjectTree.Make<IAcfConfiguration>(new List<object> { _resource }, new object[] { "Name", "Config" });
-            var cam = ProjectTree.Make<IAcfCamProject>(new List<object> { configuration }, new object[0]);
-            var project = ProjectTree.Make<IAcfProject>(null, new object[] { "CamProject", cam });
-            var projects = ProjectTree.Make<IAcfCollection<IAcfProject>>(new List<object> { project }, new object[0]);
-            Solution = ProjectTree.Make<IAcfSolution2>(null, new object[] { "Projects", projects }, typeof(IAcfSolution));
-        }
-
-        public IAcfVariable Global(string name)
-        {
-            return _items.OfType<IAcfVariable>().FirstOrDefault(v => v.Name == name) ?? Add(ProjectTree.Make<IAcfVariable>(null, new object[] { "Name", name, "Parent", _resource, "Attributes", 0 }, typeof(IIsa5Variable), typeof(IAcfAttributes)));
-        }
-
-        private IAcfVariable Add(IAcfVariable variable)
-        {
-            _items.Add(variable);
-            return variable;
-        }
-
-        public IAcfPou Program(string name, string[] locals, params string[] operands)
-        {
-            var containers = new List<object>();
-            var localVariables = new List<object>();
-            var pou = ProjectTree.Make<IAcfPou>(containers, new object[] { "Name", name, "Parent", _resource,
-                "Variables", ProjectTree.Make<IAcfCollection<IAcfVariable>>(localVariables, new object[0]),
-                "LangageContainers", ProjectTree.Make<IAcfCollection<IAcfLanguageContainer>>(containers, new object[0]) }, typeof(IIsa5Program));
-            localVariables.AddRange(locals.Select(l => ProjectTree.Make<IAcfVariable>(null, new object[] { "Name", l, "Parent", pou })));
-            var body = new Isa5FBDLanguageContainer(_library, new System.Drawing.Size(10, 10), new System.Drawing.Point(1, 1)) { Parent = pou };
-            var parser = (IAcfExpressionParser)_library.GetService(typeof(IAcfExpressionParser));
-            foreach (string operand in operands)
-            {
-                var access = (IAcfVariableAccess)parser.ParseExpression(null, operand);
-                body.Statements.Add(access);
-                access.Variable = Global(operand);
-            }
-            containers.Add(body);
-            _items.Add(pou);
-            return pou;
-        }
-
-        public static string[] Operands(IAcfPou pou)
-        {
-            return pou.GetCollectionsItems<Isa5FBDLanguageContainer>().Single().Statements.OfType<IAcfVariableAccess>().Select(a => a.Reference).ToArray();
-        }
-    }
-
     /// <summary>
     /// The editor windows (the IDE's, not here): each POU's edit runs through its logic editor
     /// document's command history; a refused rename is noted.

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SELDALOR.CrossReferenceBrowserPackage;
@@ -6,14 +5,12 @@ using SELDALOR.Framework.AutoRenamePackage;
 using SELDALOR.Micro800CrossReference;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel.DataProtection;
+using Workbench.Tests;
 using Xunit;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
-using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.JALRITO.CrossReference;
-using ZalveLia.ObviFen.Control;
-using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.Workbench.Internal.CrossReference;
 
 // These tests and the rename tests share the producers folder, one at a time.
@@ -27,26 +24,7 @@ namespace ControllerModel.Tests
     /// </summary>
     public class ControllerSettingsCrossReferenceTests
     {
-        private readonly List<object> _items = new List<object>();
-        private readonly IAcfResource _resource;
-        private readonly IAcfSolution2 _solution;
-
-        public ControllerSettingsCrossReferenceTests()
-        {
-            _resource = ProjectTree.Make<IAcfResource>(_items, new object[] { "Name", "Micro850", "Interrupts", ProjectTree.Make<IAcfCollection<IAcfVariable>>(new List<object>(), new object[0]) }, typeof(IIsa5Resource));
-            var configuration = ProjectTree.Make<IAcfConfiguration>(new List<object> { _resource }, new object[] { "Name", "Config" });
-            var cam = ProjectTree.Make<IAcfCamProject>(new List<object> { configuration }, new object[0]);
-            var project = ProjectTree.Make<IAcfProject>(null, new object[] { "Name", "Controller", "CamProject", cam });
-            var projects = ProjectTree.Make<IAcfCollection<IAcfProject>>(new List<object> { project }, new object[0]);
-            _solution = ProjectTree.Make<IAcfSolution2>(null, new object[] { "Projects", projects }, typeof(IAcfSolution));
-        }
-
-        private IAcfVariable Global(string name)
-        {
-            var variable = ProjectTree.Make<IAcfVariable>(null, new object[] { "Name", name, "FullName", name, "Parent", _resource, "Attributes", 0 }, typeof(IIsa5Variable), typeof(IAcfAttributes));
-            _items.Add(variable);
-            return variable;
-        }
+        private readonly ControllerProject _project = new ControllerProject();
 
         private static ModbusServerMapping Mapping(string name, string address)
         {
@@ -72,8 +50,8 @@ namespace ControllerModel.Tests
         [Fact]
         public void SettingsThatNameAVariableAreListedAndFollowItsRename()
         {
-            IAcfVariable tank = Global("Tank_Level");
-            Global("Pump_Speed");
+            IAcfVariable tank = _project.Global("Tank_Level");
+            _project.Global("Pump_Speed");
             var server = new MB_Server();
             server.MappingTable.Add(Mapping("Tank_Level", "400001"));
             var protection = new DataProtectionConfig();
@@ -85,11 +63,11 @@ namespace ControllerModel.Tests
             device.WorkingConfiguration.Add(protection);
             try
             {
-                var rows = new CrossReferenceCollector().CollectCrossReference(_solution).OfType<Micro800CrossReferenceBase>().Where(r => r.Name == "Tank_Level").ToList();
+                var rows = new CrossReferenceCollector().CollectCrossReference(_project.Solution).OfType<Micro800CrossReferenceBase>().Where(r => r.Name == "Tank_Level").ToList();
                 Assert.Equal(new[] { "Data Protection Row 2", "Modbus Mapping 400001" }, rows.Select(r => r.Container + " " + r.Location).OrderBy(s => s));
 
                 var service = new VariableRefactorService(new EditorWindows(), new CrossReferenceCollector(), new AutoRenameService());
-                service.PreVariableRename(tank, _solution);
+                service.PreVariableRename(tank, _project.Solution);
                 tank.Name = "Tank_Height";
                 service.PostVariableRename(tank);
 
@@ -110,14 +88,14 @@ namespace ControllerModel.Tests
         public void RenameKeepsMemberAndProgramOfTheMapping()
         {
             var mapping = Mapping("Drive.Speed@Main", "400010");
-            var reference = new Micro800ModBusVariableCrossReference(_resource, mapping.VariableName, mapping);
+            var reference = new Micro800ModBusVariableCrossReference(_project.Resource, mapping.VariableName, mapping);
 
-            reference.OnVariableRenamed(ProjectTree.Make<IAcfVariable>(null, new object[] { "Name", "Pump" }), "Drive");
+            reference.OnVariableRenamed(new Fake(typeof(IAcfVariable)).Set("Name", "Pump").As<IAcfVariable>(), "Drive");
             Assert.Equal("Pump.Speed@Main", mapping.VariableName);
-            reference.OnPouRenamed(ProjectTree.Make<IAcfPou>(null, new object[] { "Name", "Fast_Scan" }));
+            reference.OnPouRenamed(new Fake(typeof(IAcfPou)).Set("Name", "Fast_Scan").As<IAcfPou>());
             Assert.Equal("Pump.Speed@Fast_Scan", mapping.VariableName);
 
-            var other = ProjectTree.Make<IAcfProject>(null, new object[] { "Name", "Panel" });
+            var other = new Fake(typeof(IAcfProject)).Set("Name", "Panel").As<IAcfProject>();
             Assert.Empty(new ModBusCrossReferenceProducer().CollectCrossReferences(other));
         }
     }

@@ -8,6 +8,7 @@ using TorvaZa.UI.DIBQuery;
 using Xunit;
 using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
+using Workbench.Tests;
 
 namespace CrossReference.Tests
 {
@@ -18,7 +19,7 @@ namespace CrossReference.Tests
     {
         private static IAcfElement Element(string name)
         {
-            return (IAcfElement)ElementFake.Make(new object[0], new object[] { "Name", name }, typeof(IAcfVariable));
+            return new Fake(typeof(IAcfVariable)).Set("Name", name).As<IAcfElement>();
         }
 
         private static SolutionItemData Solution(out IAcfElement local)

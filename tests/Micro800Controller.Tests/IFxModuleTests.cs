@@ -2,15 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using SELDALOR.Expansion.IFx.ViewModel;
 using SELDALOR.IOFramework;
+using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
+using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using Xunit;
 
 namespace Micro800Controller.Tests
 {
     /// <summary>
     /// The analog input expansion modules IF4 and IF8 (094) in the I/O framework's catalog, checked by
-    /// their alarm validator through the module manager as the workbench's build does.
+    /// their alarm validator through the module manager as the workbench's build does, and an IF4 in
+    /// the open project's slot 1 configured through its channel page model.
     /// </summary>
+    [Collection("controller")]
     public class IFxModuleTests
     {
         private static IIOModuleManager Manager()
@@ -18,6 +24,43 @@ namespace Micro800Controller.Tests
             // The plug-ins are installed and the framework started once, by the catalog's tests.
             RuntimeHelpers.RunClassConstructor(typeof(IOModuleCatalogTests).TypeHandle);
             return IOModuleManagerCreator.GetIOModuleManagerInstance();
+        }
+
+        // The job: an IF4 put in slot 1 of the project, its page manager made for the module with the
+        // slot's project object as its data accessor (as the framework makes it for a module of a
+        // slot), channel 0's page model set to 0 to 10 V in engineering units, HH 8.5 V, LL 0.5 V:
+        // the project's module holds the channel's configuration word and alarms.
+        [Fact]
+        public void AnIF4ConfiguredInSlot1KeepsItsBytesInTheProject()
+        {
+            IIOModuleManager manager = Manager();
+            Workbench.OpenProject();
+            var config = DeviceInfo.Instance.FindObject<ExpansionIOConfig>(SuperTDBConstants.GUID_ExpansionIOConfig);
+            config.InsertExpansionIO(config.FormatExpasnionIOConfigData(manager.GetIOModule(null, 1, 10, 208, 0x0101), 1));
+            try
+            {
+                IIOModule module = manager.GetIOModule(null, 1, 10, 208, 0x0101);
+                ((IIOModuleEx)module).UpdateModuleConfigurationData((IOObjectExpansion)config.FindModule(1));
+                var channel = new IFxViewModel(manager.CreateModuleProfileInstance(module), 0, 10, CommDefs.IF4Page0ID);
+                channel.ChannelEnable = true;
+                using (new ControllerAccess.Tests.Setup.MessageBoxAnswer(DialogResult.Yes))
+                    channel.SelectedInputRange = channel.InputRange.Select(r => Convert.ToByte(r.Value)).ToList().IndexOf(0x04);
+                channel.SelectedDataFormat = channel.DataFormats.Select(f => Convert.ToByte(f.Value)).ToList().IndexOf(0x01);
+                channel.HHAlarmChecked = true;
+                channel.HHAlarmValue = 8.5M;
+                channel.LLAlarmChecked = true;
+                channel.LLAlarmValue = 0.5M;
+
+                // Channel 0's word (enabled, engineering units, 0 to 10 V), HH at 10, LL at 26.
+                byte[] data = (byte[])config.GetConfigDataFromDataModel(1)["Data"];
+                Assert.Equal(0x8140, BitConverter.ToUInt16(data, 0));
+                Assert.Equal(8500, BitConverter.ToInt16(data, 10));
+                Assert.Equal(500, BitConverter.ToInt16(data, 26));
+            }
+            finally
+            {
+                config.DeleteExpansionIOModule(1);
+            }
         }
 
         // IF4 channel 0 (enabled, engineering units, 0 to 10 V): an HH alarm of 12.000 V is past the

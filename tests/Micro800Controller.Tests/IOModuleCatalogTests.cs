@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using SELDALOR.DataAccessor;
 using SELDALOR.IOFramework;
+using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using Xunit;
 
 namespace Micro800Controller.Tests
@@ -24,7 +25,9 @@ namespace Micro800Controller.Tests
             string modules = Directory.CreateDirectory(Path.Combine(Directory.GetParent(bin.TrimEnd(Path.DirectorySeparatorChar)).FullName, "ModulesToLoad")).FullName;
             foreach (string plugIn in new[] { "SELDALOR.Expansion.OF4.dll", "SELDALOR.Expansion.IQx.dll", "SELDALOR.Expansion.OV16.dll", "SELDALOR.Expansion.IA8.dll", "SELDALOR.Expansion.EP24VDC.dll", "SELDALOR.Expansion.IM8.dll", "SELDALOR.Expansion.IFx.dll" })
                 File.Copy(Path.Combine(bin, plugIn), Path.Combine(modules, plugIn), true);
-            return IOModuleManagerCreator.CreateIOModuleManager(new Keeper());
+            var keeper = new Keeper();
+            CCWSingleton.Instance.AddServiceProvider(CCWSingleton.Provider_IOModuleKeeper, keeper);
+            return IOModuleManagerCreator.CreateIOModuleManager(keeper);
         }
 
         // The job: the catalog lists the modules of the installed plug-ins under their categories, and the

@@ -6,6 +6,7 @@ using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using TorvaZa.ConnectedComponentsWorkbench.CCWUtilities;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
+using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 
 namespace Micro800Controller.Tests
 {
@@ -48,6 +49,14 @@ namespace Micro800Controller.Tests
             {
                 // The last step asks the shell's feature matrix, which is not there outside the shell.
             }
+        }
+
+        /// <summary>The open project's controller at firmware major.11, connected at path.</summary>
+        public static void SelectController(string path, ushort major)
+        {
+            DevicePreferenceManager.Instance.DevicePreferences.Micro800ConnectionPath = path;
+            SuperTDB.Instance.Initialize(CIPProductID.ABPLCProductID("2080-LC50-24QWB", 0xC0, new MajorMinorRevision(major, 11)));
+            DeviceInfo.Instance.Controller.Initialize("2080-LC50-24QWB", "test");
         }
 
         /// <summary>The communication server's trace, not kept.</summary>

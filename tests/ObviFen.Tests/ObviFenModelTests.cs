@@ -3,13 +3,20 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Xunit;
+using ZalveLia.Acf;
+using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Imperative;
+using ZalveLia.Acf.Control.Imperative.Sfc;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Diagnostics;
 using ZalveLia.Acf.DataImport.FilePersistence;
+using ZalveLia.ObviFen;
 using ZalveLia.ObviFen.Build;
+using ZalveLia.ObviFen.Control;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Control.Imperative.Fbd;
+using ZalveLia.ObviFen.Control.Imperative.Sfc;
+using ZalveLia.ObviFen.Grammars.StfFrameParser;
 
 namespace ObviFen.Tests
 {
@@ -91,6 +98,47 @@ namespace ObviFen.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        // A library's POUs start with the operators that the code names, read from the embedded
+        // operator list: one POU each, the one-gain operator also as the FBD corner, each with
+        // its group and comment.
+        [Fact]
+        public void LibraryListsTheOperatorsThatTheCodeNames()
+        {
+            var pous = new Isa5Library().Pous.ToList();
+
+            var operators = pous.OfType<Isa5Operator>().Where(op => !(op is Isa5Corner)).ToList();
+            Assert.Equal(Isa5OperatorRelevantData.Families.Keys.OrderBy(k => k), operators.Select(op => op.Name.ToUpper()).OrderBy(n => n));
+            Assert.Contains(pous, pou => pou.Name == Isa5Operator.NegName);
+            Assert.Equal(Isa5Operator.OneGainName, Assert.Single(pous.OfType<Isa5Corner>()).Name);
+            var add = operators.Single(op => op.Name == "+");
+            Assert.Equal("Arithmetic", add.GroupName);
+            Assert.Equal("Addition", add.Comment);
+            Assert.Equal(AcfElementStatus.ReadOnly, operators.Single(op => op.Name == "NOT").Status & AcfElementStatus.ReadOnly);
+            Assert.Equal(AcfElementStatus.None, add.Status & AcfElementStatus.ReadOnly);
+        }
+
+        // The model's validator reports, rather than throws, an SFC action qualifier that the
+        // action's kind does not take, and a name that is no IEC identifier.
+        [Fact]
+        public void SfcActionQualifierAndBadNameAreReportedAsValidationResults()
+        {
+            string text = string.Join(Environment.NewLine, "PROGRAM Main", "INITIAL_STEP S1 :", "A1 (D, T#5s);",
+                "#info= COORD", "[ 2 , 3 ]", "#end_info", "END_STEP",
+                "ACTION A1 :", "#info= ST", "y := TRUE;", "#end_info", "END_ACTION", "END_PROGRAM");
+            var parser = new StfFrameParser(new AcfSymbolicElementTable(), Isa5Language.SFC) { Text = text };
+            Assert.True(parser.Parse());
+            var chart = (IAcfSfcStatementCollectionProvider)parser.StfContent.LangageContainers.Single();
+            var action = chart.SfcStatements.OfType<Isa5SfcAction>().Single();
+
+            var result = Assert.Single(action.Validator.Validate(action));
+            Assert.False(result.IsValid);
+            Assert.Equal("The qualifier of the action A1 is not valid; valid qualifiers: N, P, L, S, R.", result.Message);
+
+            var name = Assert.Single(((IAcfSymbolicElementValidator)action.Validator).Validate("9bad", action));
+            Assert.False(name.IsValid);
+            Assert.StartsWith("The name is not valid", name.Message);
         }
     }
 }

@@ -64,7 +64,10 @@ namespace Wizards.Tests
         public void DiagramWizardShowsTheConnectedDrivesDiagramWithItsValues()
         {
             string diagrams = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../342_ValnoZa/Diagrams"));
-            Microsoft.Win32.Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Fenlevio Automation\Common", "Diagrams Path", diagrams);
+            // What the product's setup writes: where the diagrams and the wizards' help files are.
+            const string common = @"HKEY_LOCAL_MACHINE\SOFTWARE\Fenlevio Automation\Common";
+            Microsoft.Win32.Registry.SetValue(common, "Diagrams Path", diagrams);
+            Microsoft.Win32.Registry.SetValue(common, "Wizards Path", AppDomain.CurrentDomain.BaseDirectory);
             StandInDrive drive = new StandInDrive { FamilyCode = 6, ConfigCode = 1 };
             drive.Add(25, "Motor NP Volts", "VAC", 4000, 100, 6900, 1);
             drive.Add(535, "Accel Time 1", "Secs", 100, 1, 36000, 2);
@@ -104,6 +107,11 @@ namespace Wizards.Tests
             finally
             {
                 StandInNetwork.Disconnect(path);
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Fenlevio Automation\Common", true))
+                {
+                    key.DeleteValue("Diagrams Path", false);
+                    key.DeleteValue("Wizards Path", false);
+                }
             }
         }
     }

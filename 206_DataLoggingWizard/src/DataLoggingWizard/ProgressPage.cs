@@ -559,7 +559,8 @@ namespace DataLoggingWizard
 		{
 			if (InvokeRequired)
 			{
-				Invoke(new AddToList(AddToLoggedList), new object[] { l_buf });
+				// Posted, not waited for: the caller holds the lock that the save on the UI thread takes.
+				BeginInvoke(new AddToList(AddToLoggedList), new object[] { l_buf });
 				return;
 			}
 

@@ -61,7 +61,7 @@ namespace SolviTo.WFCU
 			Base = String.Format("//{0}:{1}", 
 				"w", "PortExceptionList");
 			mgr.AddNamespace("w", 
-				"urn://www.firewall-tools.example/schema/2004/WFCU");
+				WFCUHelpers.WFCUNamespaceURI);
 			if (HaveWarnings())
 			{
 				sb.AppendFormat("{0}: ", Identifier);
@@ -113,7 +113,7 @@ namespace SolviTo.WFCU
 				{
 					Question = doc.CreateElement(
 						"faq", "Question", 
-						"urn://www.firewall-tools.example/schema/2004/WFCU/Results");
+						WFCUHelpers.FAQNamespaceURI);
 					Question.InnerText = String.Format("{0}: Questionable Input", Identifier);
 					// Prepending puts this entry ahead of anything already in the section.
 					Section.PrependChild(Question);
@@ -123,7 +123,7 @@ namespace SolviTo.WFCU
 					frag.InnerXml = sbAlert.ToString();
 					Answer = doc.CreateElement(
 						"faq", "Answer", 
-						"urn://www.firewall-tools.example/schema/2004/WFCU/Results");
+						WFCUHelpers.FAQNamespaceURI);
 					Answer.AppendChild(frag);
 					Question.AppendChild(Answer);
 				}

@@ -26,7 +26,7 @@ namespace TorvaZa.RA_CCW_RunModeDownload_Vsx
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("RockwellAutomation.RA_CCW_RunModeDownload_Vsx.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("TorvaZa.RA_CCW_RunModeDownload_Vsx.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -35,6 +35,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage
     [Guid(GuidList.GuidRA_CCW_CrossReferenceBrowserPackagePkgString)]
     [ProvideService(typeof(WbAam.CrossReference.SWbCrossReferenceService))]
     [ProvideService(typeof(SCrossReferenceDataService))]
+    [ProvideService(typeof(SELDALOR.DisplayThemeManagerService.IDisplayThemeManagerService))]
     [ProvideToolWindow(typeof(UnusedVariableBrowserWindow), MultiInstances = false, Style = VsDockStyle.Linked, Orientation = ToolWindowOrientation.Right, Window = "{34E76E81-EE4A-11D0-AE2E-00A0C90FFFC3}")]
     [ProvideAutoLoad(UIContextGuids80.NoSolution)]
     public sealed class RA_CCW_CrossReferenceBrowserPackage : Package , IVsSolutionEvents, IDisposable
@@ -326,6 +327,10 @@ namespace SELDALOR.CrossReferenceBrowserPackage
            // holds.
            _crossReferenceService = new CrossReferenceDataService(acfSolution, new CrossReferenceCollector());
            ((IServiceContainer)this).AddService(typeof(SCrossReferenceDataService), _crossReferenceService, true);
+
+           // The display theme (CCW or Logix instruction names) that the cross references, the ladder
+           // editor and the instruction library read.
+           ((IServiceContainer)this).AddService(typeof(SELDALOR.DisplayThemeManagerService.IDisplayThemeManagerService), new SELDALOR.ChangeThemePackage.DisplayThemeManager(), true);
        }
 
        /// <summary>

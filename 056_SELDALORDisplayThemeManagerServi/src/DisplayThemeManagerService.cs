@@ -41,6 +41,8 @@ namespace SELDALOR.DisplayThemeManagerService
     }
 
     ///The interface definition exposed for integration of CCW Instructions.   
+    // Services are found by GUID, and Mono gives a type with no Guid attribute the empty GUID: this one is new.
+    [System.Runtime.InteropServices.Guid("1b092318-f8cc-49cf-a288-5f23034bb91e")]
     public interface IDisplayThemeManagerService
     {
         //The event fired when the User changes the theme. 

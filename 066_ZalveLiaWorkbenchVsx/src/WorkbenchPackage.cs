@@ -11,6 +11,7 @@ using ZalveLia.Workbench.Aam.Core.Authoring;
 using ZalveLia.Workbench.Aam.Core.Menu;
 using ZalveLia.Workbench.Core.Authoring;
 using ZalveLia.Workbench.Core.Menu;
+using ZalveLia.Workbench.Internal.LogicalValues;
 using ZalveLia.Workbench.Vsx.ToolsOptions;
 using ZalveLia.Acf.Core.Shell;
 using Microsoft.VisualStudio.Shell;
@@ -33,6 +34,7 @@ namespace ZalveLia.Workbench.Vsx
 	[ProvideService(typeof (IWbMainUISourceManager))]
 	[ProvideService(typeof (IWbMainLanguageKindEditorManager))]
     [ProvideService(typeof(IWbBlockSelectorManager))]
+    [ProvideService(typeof(ZalveLia.Workbench.Aam.Dictionary.IWbVariableSelectorManager))]
 	[ProvideLoadKey("Standard", "1.0", "WorkbenchPackage", "ZalveLia", 1)]
 	[ProvideProfile(typeof (ToolsOptions.InterruptsSettingsPage), "ACP Settings", "Projects", 114, 117, true, DescriptionResourceID = 118)]
     [ProvideProfile(typeof(WbOptionsPageOnline), "Projects", "Online", 114, 115, true, DescriptionResourceID = 116)]
@@ -40,6 +42,8 @@ namespace ZalveLia.Workbench.Vsx
     [WorkBenchPackageRegistration]
     [ProvideService(typeof(SWbFormatOptions))]
     [ProvideService(typeof(IWbGlobalMenuService))]
+    [ProvideService(typeof(SLogicalValues))]
+    [ProvideService(typeof(ZalveLia.Workbench.Aam.SpyList.SWbSpyListService))]
     [ComVisible(false)]
     public sealed class WorkbenchPackage : AcfPackage
     {
@@ -86,6 +90,8 @@ namespace ZalveLia.Workbench.Vsx
         private void RegisterServices()
         {
             IServiceContainer container = this;
+            container.AddService(typeof(SLogicalValues), new LogicalValueProvider(this), true);
+            container.AddService(typeof(ZalveLia.Workbench.Aam.SpyList.SWbSpyListService), new ZalveLia.Workbench.SpyList.WbSpyListService(), true);
             // Each service is added with promote set to true, so it is offered to the whole
             // environment and not only to this package's own service container.
             container.AddService(typeof (IWbMainLanguageKindEditorManager),
@@ -100,6 +106,8 @@ namespace ZalveLia.Workbench.Vsx
                                  _globalMenuService, true);
             container.AddService(typeof (IWbBlockSelectorManager),
                                  new BlockSelectorDialogService(this), true);
+            container.AddService(typeof(ZalveLia.Workbench.Aam.Dictionary.IWbVariableSelectorManager),
+                                 new ZalveLia.Workbench.Controls.VariableSelector.VariableSelectorDialogService(this), true);
             container.AddService(typeof(WbOptionsPageOnline),
                                  OptionsOnline, true);
             // The format options receive the same page instance that was registered above as the

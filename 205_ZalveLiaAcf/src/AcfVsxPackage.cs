@@ -96,6 +96,9 @@ namespace ZalveLia.Acf
     [ProvideService(typeof(IAcfSolution2))]
     [ProvideService(typeof(IAcfSolution))]
     [ProvideService(typeof(IAcfStyleManager))]
+    [ProvideService(typeof(ZalveLia.Acf.ComponentModel.Composition.Hosting.IAcfComponentModel))]
+    [ProvideService(typeof(ZalveLia.Acf.Internal.Core.Shell.SAcfMessageBox))]
+    [ProvideService(typeof(SAcfFileWatcher))]
 
     [AcfTreeNodeType(typeof(NodeTypeConfig))]
     [AcfTreeNodeType(typeof(NodeTypeResource))]
@@ -197,6 +200,16 @@ namespace ZalveLia.Acf
 
             // register output window
             container.AddService(typeof(IAcfOutput), VsOutput.Instance, true);
+
+            // the component model: the exported parts of the assemblies beside this package
+            container.AddService(typeof(ZalveLia.Acf.ComponentModel.Composition.Hosting.IAcfComponentModel),
+                new ZalveLia.Acf.ComponentModel.Composition.Hosting.AcfComponentModel(Path.GetDirectoryName(typeof(AcfVsxPackage).Assembly.Location)), true);
+
+            // register message box
+            container.AddService(typeof(ZalveLia.Acf.Internal.Core.Shell.SAcfMessageBox), new ZalveLia.Acf.Internal.Core.Shell.AcfMessageBox(), true);
+
+            // files written outside the IDE
+            container.AddService(typeof(SAcfFileWatcher), new AcfFileWatcher(), true);
         }
 
         // Callback for the service-creation delegates: the feature matrix and UI shell are built

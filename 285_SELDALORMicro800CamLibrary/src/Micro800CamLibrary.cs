@@ -22,6 +22,9 @@ using TorvaZa.ConnectedComponentsWorkbench.Utilities;
 using SELDALOR.Micro800.Globalization;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using SELDALOR.CCWShellUtilities;
+using SELDALOR.Micro800Feature;
+using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
+using ZalveLia.Acf.Control.Network;
 
 namespace SELDALOR.Micro800CamLibrary
 {
@@ -256,6 +259,37 @@ namespace SELDALOR.Micro800CamLibrary
       }
 
       return result;
+    }
+
+    /// <summary>
+    /// The start of the project's controller, once the project is loaded: the controller that
+    /// the project's target names (with the configuration's name as its user name, kept beside the
+    /// project) becomes the workbench's device information, the shell utilities serve the controller's
+    /// transfers, the workbench's module keeper serves the I/O framework, and the controller's features join the feature matrix service, where
+    /// they follow the connected controller.
+    /// </summary>
+    protected override void CustomizeFeatureMatrix()
+    {
+      base.CustomizeFeatureMatrix();
+      CCWSingleton.Instance.AddServiceProvider(CCWSingleton.Provider_CCWShellUtilities, SELDALOR.CCWShellUtilities.CCWShellUtilities.Instance);
+      CCWSingleton.Instance.AddServiceProvider(CCWSingleton.Provider_IOModuleKeeper, ModuleKeeper.Instance);
+      SELDALOR.IOFramework.IOModuleManagerCreator.CreateIOModuleManager(ModuleKeeper.Instance);
+      IAcfDeviceInfo target = DeviceInfos.First();
+      string user = GetCollectionsItems<ZalveLia.Acf.Control.Iec61131.IAcfConfiguration>().First().Name;
+      CIPProductID controller = SuperTDB.CIPProductIDFromTargetName(target.Name);
+      SuperTDB.Instance.Initialize(controller);
+      if (controller == null)
+        return; // not a controller of the database: ValidateProject refuses the project
+      DeviceInfo.Instance.Initialize(controller, user, Path.Combine(_fileInfo.DirectoryName, user));
+
+      var matrix = (ZalveLia.Acf.Core.Rights.IAcfFeatureMatrix)GetService(typeof(ZalveLia.Acf.Core.Rights.SAcfFeatureMatrix));
+      SELDALOR.FeatureMatrix.ICcwFeatureMatrixService features = new SELDALOR.FeatureMatrix.FeatureMatrixPackage().CcwFeatureMatrixService;
+      foreach (SELDALOR.FeatureMatrix.ICcwFeature feature in new SELDALOR.FeatureMatrix.ICcwFeature[] { new IoLockFeature(matrix, this, target),
+          new RmdFeature(DeviceInfo.Instance, matrix), new RmdModeFeature(DeviceInfo.Instance, matrix), new LaptopFromMarsFeature(matrix) })
+      {
+        features.Unregister(feature.FeatureName);
+        features.Register(feature);
+      }
     }
 
     #region Cam/Device Online/Offline behavior

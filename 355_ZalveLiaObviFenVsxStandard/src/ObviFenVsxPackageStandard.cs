@@ -21,6 +21,9 @@ namespace ZalveLia.ObviFen.Vsx.Standard
     [ProvideLoadKey("Standard", "1.0", "ObviFenVsxPackageStandard", "ZalveLia", 1)]
 
     [ProvideService(typeof(Isa5DocumentManagerStandard))]
+    [ProvideService(typeof(IIsa5Cleaner))]
+    [ProvideService(typeof(ZalveLia.Workbench.Aam.Core.Authoring.IWbImportExportNotificationService))]
+    [ProvideService(typeof(ZalveLia.ObviFen.Core.Authoring.IISa5ImportDialogService))]
     [Guid(GuidList.guidZalveLia_ObviFen_Vsx_PackagePkgString)]
     [AcfDocumentManager(typeof(Isa5DocumentManagerStandard), 0)]
     [AcfTreeNodeType(typeof(ProgramsNodeType), AcfCamProjectType = typeof(Isa5LibraryStandard))]
@@ -71,6 +74,14 @@ namespace ZalveLia.ObviFen.Vsx.Standard
             // Promoted to the parent, so the document manager is reachable through the package's
             // service provider, matching the ProvideService registration.
             _services.AddService(typeof(Isa5DocumentManagerStandard), new Isa5DocumentManagerStandard(_services), true);
+            // The model's own services: the cleaner of the build's Clean step (on the open
+            // solution), the import/export notifications and the import dialog.
+            _services.AddService(typeof(IIsa5Cleaner),
+                (container, type) => new Isa5Cleaner { Solution = GetService(typeof(ZalveLia.Acf.Core.Authoring.IAcfSolution)) as ZalveLia.Acf.Core.Authoring.IAcfSolution }, true);
+            _services.AddService(typeof(ZalveLia.Workbench.Aam.Core.Authoring.IWbImportExportNotificationService),
+                new ZalveLia.ObviFen.Core.DistributedComponents.Isa5ImportExportNotificationService(), true);
+            _services.AddService(typeof(ZalveLia.ObviFen.Core.Authoring.IISa5ImportDialogService),
+                new ZalveLia.ObviFen.Workbench.ImportExport.Isa5ImportDialogService(), true);
         }
 
         // The container is disposed only on explicit disposal but always released, so a second

@@ -1,13 +1,20 @@
 // Stands in for the development environment's automation object (DTE), which the IDE shell hands
 // its packages: the command table, whose Raise runs a command of the logic engine's package
-// (LogicEngine), the save command (File.SaveAll: the open project is saved), and the shell's service
-// provider and its Solution, which give the open solution (HostSolution), the debugger (never
-// debugging: the host runs no debug session) and the build events (never raised: the host builds
-// nothing through the shell). The other members the interfaces force are not called by the
-// project's code and throw.
+// (LogicEngine), the save command (File.SaveAll: the open project is saved), the shell's service
+// provider (the shell's global services) and its Solution, which give the open solution (HostSolution), the debugger (never
+// debugging: the host runs no debug session), the build events (never raised: the host builds
+// nothing through the shell), the command events of a shell command (one source for each command, on
+// which a package hooks its before- and after-execute handlers) and the Tools/Options pages' properties (Properties(category, page): those
+// of the page that a loaded package registered, from its automation object). The other members the
+// interfaces force are not called by the project's code and throw.
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
 using EnvDTE;
 using EnvDTE80;
+using Microsoft.VisualStudio.Shell;
+using Microsoft.VisualStudio.Shell.Interop;
 
 namespace LogicEngineStandIn
 {
@@ -21,7 +28,9 @@ namespace LogicEngineStandIn
 
         public int QueryService(ref Guid guidService, ref Guid riid, out IntPtr ppvObject)
         {
-            return HostShell.Query(guidService == typeof(ZalveLia.Acf.Core.Authoring.IAcfSolution).GUID ? HostShell.Instance.Solution : null, out ppvObject);
+            if (guidService != typeof(ZalveLia.Acf.Core.Authoring.IAcfSolution).GUID)
+                return HostShell.Instance.QueryService(ref guidService, ref riid, out ppvObject);
+            return HostShell.Query(HostShell.Instance.Solution, out ppvObject);
         }
 
         private void ExecuteCommand(string name)
@@ -29,6 +38,24 @@ namespace LogicEngineStandIn
             // The shell's File.SaveAll: the open project is written where it was opened from.
             if (name == "File.SaveAll" && HostShell.Instance.Solution.Project != null)
                 HostShell.Instance.Solution.Project.Save();
+        }
+
+        /// <summary>
+        /// A Tools/Options page's properties: the shell finds the loaded package that registered the page
+        /// for that category and page and asks it for the page's automation object.
+        /// </summary>
+        private static EnvDTE.Properties Properties(string category, string page)
+        {
+            foreach (Package package in HostShell.Instance.Packages)
+                foreach (ProvideOptionPageAttribute registration in package.GetType().GetCustomAttributes(typeof(ProvideOptionPageAttribute), true))
+                {
+                    object automation;
+                    if (string.Equals(registration.CategoryName, category, StringComparison.OrdinalIgnoreCase)
+                        && string.Equals(registration.PageName, page, StringComparison.OrdinalIgnoreCase)
+                        && ((IVsPackage)package).GetAutomationObject(category + "." + page, out automation) == 0 && automation != null)
+                        return new PageProperties(automation);
+                }
+            throw new ArgumentException("no options page is registered for " + category + ", " + page);
         }
 
         void EnvDTE80.DTE2.Quit() { throw new NotImplementedException(); }
@@ -50,7 +77,7 @@ namespace LogicEngineStandIn
         EnvDTE.vsDisplay EnvDTE80.DTE2.DisplayMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
         EnvDTE.Solution EnvDTE80.DTE2.Solution { get { return HostShell.Instance.Solution; } }
         Commands DTE2.Commands { get { return commands_; } }
-        EnvDTE.Properties EnvDTE80.DTE2.get_Properties(System.String Category, System.String Page) { throw new NotImplementedException(); }
+        EnvDTE.Properties EnvDTE80.DTE2.get_Properties(System.String Category, System.String Page) { return Properties(Category, Page); }
         EnvDTE.SelectedItems EnvDTE80.DTE2.SelectedItems { get { throw new NotImplementedException(); } }
         System.String EnvDTE80.DTE2.CommandLineArguments { get { throw new NotImplementedException(); } }
         System.Boolean EnvDTE80.DTE2.get_IsOpenFile(System.String ViewKind, System.String FileName) { throw new NotImplementedException(); }
@@ -97,7 +124,7 @@ namespace LogicEngineStandIn
         EnvDTE.vsDisplay EnvDTE.DTE.DisplayMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
         EnvDTE.Solution EnvDTE.DTE.Solution { get { return HostShell.Instance.Solution; } }
         Commands DTE.Commands { get { return commands_; } }
-        EnvDTE.Properties EnvDTE.DTE.get_Properties(System.String Category, System.String Page) { throw new NotImplementedException(); }
+        EnvDTE.Properties EnvDTE.DTE.get_Properties(System.String Category, System.String Page) { return Properties(Category, Page); }
         EnvDTE.SelectedItems EnvDTE.DTE.SelectedItems { get { throw new NotImplementedException(); } }
         System.String EnvDTE.DTE.CommandLineArguments { get { throw new NotImplementedException(); } }
         System.Boolean EnvDTE.DTE.get_IsOpenFile(System.String ViewKind, System.String FileName) { throw new NotImplementedException(); }
@@ -125,6 +152,58 @@ namespace LogicEngineStandIn
         System.Boolean EnvDTE.DTE.SuppressUI { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
         EnvDTE.Debugger EnvDTE.DTE.Debugger { get { return debugger_; } }
         System.String EnvDTE.DTE.Edition { get { throw new NotImplementedException(); } }
+
+        /// <summary>An options page's properties: those of its automation object, by name or by position (from 1).</summary>
+        private sealed class PageProperties : EnvDTE.Properties
+        {
+            private readonly List<Property> properties_ = new List<Property>();
+
+            public PageProperties(object automation)
+            {
+                foreach (PropertyDescriptor descriptor in TypeDescriptor.GetProperties(automation))
+                    properties_.Add(new PageProperty(this, automation, descriptor));
+            }
+
+            public Property Item(object index)
+            {
+                Property property = index is int position ? properties_[position - 1] : properties_.Find(p => p.Name == (string)index);
+                if (property == null)
+                    throw new ArgumentException("no property " + index);
+                return property;
+            }
+
+            public int Count { get { return properties_.Count; } }
+            public IEnumerator GetEnumerator() { return properties_.GetEnumerator(); }
+            public object Application { get { throw new NotImplementedException(); } }
+            public object Parent { get { throw new NotImplementedException(); } }
+            public DTE DTE { get { throw new NotImplementedException(); } }
+        }
+
+        private sealed class PageProperty : Property
+        {
+            private readonly PageProperties collection_;
+            private readonly object automation_;
+            private readonly PropertyDescriptor descriptor_;
+
+            public PageProperty(PageProperties collection, object automation, PropertyDescriptor descriptor)
+            {
+                collection_ = collection;
+                automation_ = automation;
+                descriptor_ = descriptor;
+            }
+
+            public string Name { get { return descriptor_.Name; } }
+            public object Value { get { return descriptor_.GetValue(automation_); } set { descriptor_.SetValue(automation_, value); } }
+            public void let_Value(object lppvReturn) { Value = lppvReturn; }
+            public Properties Collection { get { return collection_; } }
+            public Properties Parent { get { return collection_; } }
+            public object get_IndexedValue(object Index1, object Index2, object Index3, object Index4) { throw new NotImplementedException(); }
+            public void set_IndexedValue(object Index1, object Index2, object Index3, object Index4, object Val) { throw new NotImplementedException(); }
+            public short NumIndices { get { return 0; } }
+            public object Application { get { throw new NotImplementedException(); } }
+            public object Object { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
+            public DTE DTE { get { throw new NotImplementedException(); } }
+        }
 
         /// <summary>The shell's debugger: in design mode, as the host starts no debug session.</summary>
         private sealed class HostDebugger : Debugger
@@ -159,14 +238,23 @@ namespace LogicEngineStandIn
             public DTE Parent { get { throw new NotImplementedException(); } }
         }
 
-        /// <summary>The shell's events: the build events, which the host never raises, as it builds nothing through the shell.</summary>
+        /// <summary>The shell's events: the build events, which the host never raises, as it builds nothing through the shell, and the command events.</summary>
         private sealed class HostEvents : Events
         {
             private readonly HostBuildEvents build_ = new HostBuildEvents();
+            private readonly Dictionary<string, HostCommandEvents> commands_ = new Dictionary<string, HostCommandEvents>();
 
             public BuildEvents BuildEvents { get { return build_; } }
             public CommandBarEvents get_CommandBarEvents(object CommandBarControl) { throw new NotImplementedException(); }
-            public CommandEvents get_CommandEvents(string Guid, int ID) { throw new NotImplementedException(); }
+            // The events of one command: the same source each time that command is asked for.
+            public CommandEvents get_CommandEvents(string Guid, int ID)
+            {
+                string key = new Guid(Guid).ToString("B") + ":" + ID;
+                HostCommandEvents events;
+                if (!commands_.TryGetValue(key, out events))
+                    commands_[key] = events = new HostCommandEvents();
+                return events;
+            }
             public SelectionEvents SelectionEvents { get { throw new NotImplementedException(); } }
             public SolutionEvents SolutionEvents { get { throw new NotImplementedException(); } }
             public WindowEvents get_WindowEvents(Window WindowFilter) { throw new NotImplementedException(); }
@@ -188,6 +276,12 @@ namespace LogicEngineStandIn
             public event _dispBuildEvents_OnBuildDoneEventHandler OnBuildDone;
             public event _dispBuildEvents_OnBuildProjConfigBeginEventHandler OnBuildProjConfigBegin;
             public event _dispBuildEvents_OnBuildProjConfigDoneEventHandler OnBuildProjConfigDone;
+        }
+
+        private sealed class HostCommandEvents : CommandEvents
+        {
+            public event _dispCommandEvents_BeforeExecuteEventHandler BeforeExecute;
+            public event _dispCommandEvents_AfterExecuteEventHandler AfterExecute;
         }
     }
 }

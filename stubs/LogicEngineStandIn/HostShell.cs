@@ -1,8 +1,9 @@
 // Stands in for the IDE shell that hosts the logic engine: the global service provider that the
 // shell sets up when it starts (Package.GetGlobalService: the automation object DTE, HostDte, and
-// the logic engine's image information services, LogicEngine), the shell's registration of the
+// the logic engine's services, LogicEngine: image information, custom commands, data values), the shell's registration of the
 // Micro800 project type (the bridge manager's Micro800CamLibraryType), and the opening of a project
-// into the solution (HostSolution, HostProject). Only one shell runs in a process.
+// into the solution (HostSolution, HostProject). It keeps the packages it has loaded, and its
+// asynchronous service provider answers the same services. Only one shell runs in a process.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -33,9 +34,14 @@ namespace LogicEngineStandIn
             typeof(ThreadHelper).GetMethod("SetUIThread", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             services_[typeof(SVsActivityLog).GUID] = new ActivityLog();
             services_[typeof(EnvDTE.DTE).GUID] = new HostDte();
+            services_[typeof(SAsyncServiceProvider).GUID] = new AsyncServices(this);
             services_[typeof(SIsa5CompiledImageInfoProvider).GUID] = LogicEngine.Instance;
             services_[typeof(SIsa5RunningImageInfoProvider).GUID] = LogicEngine.Instance;
             services_[typeof(SIsa5StoredImageInfoProvider).GUID] = LogicEngine.Instance;
+            // The development environment's feature matrix, which its project system offers.
+            services_[typeof(ZalveLia.Acf.Core.Rights.SAcfFeatureMatrix).GUID] = new ZalveLia.Acf.Core.Rights.AcfFeatureMatrix(this);
+            services_[typeof(IIsa5CustomCommandWriter).GUID] = LogicEngine.Instance;
+            services_[typeof(ZalveLia.DataUploadDownload.Api.SDataValueManager).GUID] = LogicEngine.Instance;
             ServiceProvider.CreateFromSetSite(this);
             CCWBridgeManager.Instance.SetValue(CCWBridgeManagerConstants.Micro800CamLibraryType, typeof(Micro800ProjectDocument));
         }
@@ -47,12 +53,16 @@ namespace LogicEngineStandIn
 
         public HostSolution Solution { get; private set; }
 
+        /// <summary>The packages the shell has loaded, in load order (the host adds each one as it sites it).</summary>
+        public List<Package> Packages { get; } = new List<Package>();
+
         /// <summary>Answers for the services the shell doesn't hold itself (a shell host's stand-ins).</summary>
         public Func<Guid, object> OtherServices { get; set; }
 
         /// <summary>Opens a project: its file and its data, as the project database holds them.</summary>
         public HostProject OpenProject(string file, ProjectStructure data)
         {
+            CloseProject(); // the solution holds one project
             var project = new HostProject(file, data);
             Solution.Open(project);
             return project;
@@ -113,6 +123,24 @@ namespace LogicEngineStandIn
         {
             object service;
             return services_.TryGetValue(serviceType.GUID, out service) ? service : OtherServices?.Invoke(serviceType.GUID);
+        }
+
+        /// <summary>
+        /// The shell's asynchronous service provider: the same services, at hand at once (its COM face, which a
+        /// package keeps when sited, is not asked by the packages here).
+        /// </summary>
+        private sealed class AsyncServices : Microsoft.VisualStudio.Shell.IAsyncServiceProvider, Microsoft.VisualStudio.Shell.Interop.COMAsyncServiceProvider.IAsyncServiceProvider
+        {
+            private readonly IServiceProvider shell_;
+
+            public AsyncServices(IServiceProvider shell) { shell_ = shell; }
+
+            public System.Threading.Tasks.Task<object> GetServiceAsync(Type serviceType)
+            {
+                return System.Threading.Tasks.Task.FromResult(shell_.GetService(serviceType));
+            }
+
+            public IVsTask QueryServiceAsync(ref Guid guidService) { throw new NotImplementedException(); }
         }
 
         private sealed class ActivityLog : IVsActivityLog

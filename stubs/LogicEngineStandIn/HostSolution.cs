@@ -1,8 +1,9 @@
 // Stands in for the project system's open solution (IAcfSolution), which the IDE shell gives through
 // its service provider, and for the same solution as the automation object gives it (DTE.Solution):
 // it holds the one project the host opened (HostProject) and is kept in that project's file. Its
-// project list, its full name and SaveAs (the project is saved) are called by the project's code; the
-// other members the interfaces force throw.
+// project list, its full name, SaveAs (the project is saved) and its build's state (never building: the
+// host builds nothing through the shell) are called by the project's code; the other members the
+// interfaces force throw.
 using System;
 using System.Collections.Generic;
 using ZalveLia.Acf;
@@ -76,7 +77,7 @@ namespace LogicEngineStandIn
         System.Object EnvDTE._Solution.ExtenderNames { get { throw new NotImplementedException(); } }
         System.String EnvDTE._Solution.ExtenderCATID { get { throw new NotImplementedException(); } }
         System.Boolean EnvDTE._Solution.IsOpen { get { return Project != null; } }
-        EnvDTE.SolutionBuild EnvDTE._Solution.SolutionBuild { get { throw new NotImplementedException(); } }
+        EnvDTE.SolutionBuild EnvDTE._Solution.SolutionBuild { get { return new HostSolutionBuild(); } }
         EnvDTE.Projects EnvDTE._Solution.Projects { get { throw new NotImplementedException(); } }
         EnvDTE.Project EnvDTE._Solution.Item(System.Object index) { throw new NotImplementedException(); }
         System.Collections.IEnumerator EnvDTE._Solution.GetEnumerator() { throw new NotImplementedException(); }
@@ -89,5 +90,24 @@ namespace LogicEngineStandIn
         EnvDTE.ProjectItem EnvDTE._Solution.FindProjectItem(System.String FileName) { throw new NotImplementedException(); }
         System.String EnvDTE._Solution.ProjectItemsTemplatePath(System.String ProjectKind) { throw new NotImplementedException(); }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { throw new NotImplementedException(); }
+    }
+
+    /// <summary>The solution's build: never started, as the host builds nothing through the shell.</summary>
+    internal sealed class HostSolutionBuild : EnvDTE.SolutionBuild
+    {
+        public EnvDTE.vsBuildState BuildState { get { return EnvDTE.vsBuildState.vsBuildStateNotStarted; } }
+        public EnvDTE.SolutionConfiguration ActiveConfiguration { get { throw new NotImplementedException(); } }
+        public void Build(bool WaitForBuildToFinish) { throw new NotImplementedException(); }
+        public EnvDTE.BuildDependencies BuildDependencies { get { throw new NotImplementedException(); } }
+        public void BuildProject(string SolutionConfiguration, string ProjectUniqueName, bool WaitForBuildToFinish) { throw new NotImplementedException(); }
+        public void Clean(bool WaitForCleanToFinish) { throw new NotImplementedException(); }
+        public EnvDTE.DTE DTE { get { throw new NotImplementedException(); } }
+        public void Debug() { throw new NotImplementedException(); }
+        public void Deploy(bool WaitForDeployToFinish) { throw new NotImplementedException(); }
+        public int LastBuildInfo { get { throw new NotImplementedException(); } }
+        public EnvDTE.Solution Parent { get { throw new NotImplementedException(); } }
+        public void Run() { throw new NotImplementedException(); }
+        public EnvDTE.SolutionConfigurations SolutionConfigurations { get { throw new NotImplementedException(); } }
+        public object StartupProjects { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
     }
 }

@@ -6,36 +6,47 @@
 // DAT_NEW, CRC_NEW), which the project reads to know that its compilation is up to date. It handles
 // the download and upload commands of its command set ({827ABD9B-ACBC-4d4f-935F-8CAF96EB6B9C},
 // 0x6001 and 0x6002) as the engine does: it has the connected controller (IMicro800ConnectedController)
-// start the operation, moves the image over the CIP file transfer (LogicImageFile), has the
-// controller leave download mode, then has the connected controller finish the operation. It answers
-// the compiled, running and stored image information; the running and stored ones are read back
-// from the controller.
+// start the operation, moves the image over the CIP file transfer (LogicImageFile), then has the
+// connected controller finish the operation, whose last step has the engine reset download mode
+// (custom command 27: the controller leaves download mode, in program). It answers the compiled,
+// running and stored image information; the running and stored ones are read back from the
+// controller. Its data value manager moves the logical values of a resource's variables (the
+// workbench's logical-values service) to the controller and back (DataValuesFile); the controller
+// runs no logic, so it keeps them as they were downloaded.
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using TorvaZa.ConnectedComponentsWorkbench.ConnectedControllerConfigComms;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
+using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
+using ZalveLia.DataUploadDownload.Api;
 using ZalveLia.ObviFen;
 using ZalveLia.ObviFen.Control.Iec61131;
 using ZalveLia.ObviFen.Internal.Control;
+using ZalveLia.Workbench.Internal.LogicalValues;
 
 namespace LogicEngineStandIn
 {
-    /// <summary>The logic engine: compiled image, download and upload of the logic, image information.</summary>
-    public sealed class LogicEngine : IIsa5CompiledImageInfoProvider, IIsa5RunningImageInfoProvider, IIsa5StoredImageInfoProvider
+    /// <summary>The logic engine: compiled image, download and upload of the logic and of the data values, image information.</summary>
+    public sealed class LogicEngine : IIsa5CompiledImageInfoProvider, IIsa5RunningImageInfoProvider, IIsa5StoredImageInfoProvider,
+        IIsa5CustomCommandWriter, IDataValueManager
     {
         public static readonly Guid TargetExecutionCommands = new Guid("827ABD9B-ACBC-4d4f-935F-8CAF96EB6B9C");
         public const int DownloadCommand = 0x6001;
         public const int UploadCommand = 0x6002;
+        /// <summary>The custom command that takes the controller out of download mode.</summary>
+        public const int ResetDownloadModeCommand = 27;
         // No file gives the image version: 1.
         private const uint ImageVersion = 1;
         private static readonly LogicEngine instance = new LogicEngine();
         private ImageInfo compiled_;
         private ImageInfo previous_;
+        private IAcfResource resource_;
 
         private LogicEngine() { }
 
@@ -72,9 +83,6 @@ namespace LogicEngineStandIn
             if (!Underway(controller, UserAction.Download))
                 return;
             CIPConnectionWrapper.ExecuteAction(SuperTDBConstants.GUID_Download, new LogicImageFile(info, image));
-            // With its logic in, the controller leaves download mode in program (the system status
-            // file's mode change, as the connection asks it).
-            CIPConnectionWrapper.ExecuteAction(SuperTDBConstants.GUID_Download, new SystemStatus { SoftModeChange = PPICDConstants.SoftModeChange.Program });
             controller.FinishDownload();
         }
 
@@ -173,6 +181,56 @@ namespace LogicEngineStandIn
         public IIsa5ResourceImageInfo GetControllerStoredImageInfo(IAcfResource resource)
         {
             return ControllerImageInfo();
+        }
+
+        /// <summary>
+        /// Command 27 resets download mode: the controller leaves it in program (the system status
+        /// file's mode change, as the connection asks it). Other commands are not the download's.
+        /// </summary>
+        public void WriteCustomCommand(int command, IAcfSymbolicElement element)
+        {
+            if (command == ResetDownloadModeCommand)
+                CIPConnectionWrapper.ExecuteAction(SuperTDBConstants.GUID_Download, new SystemStatus { SoftModeChange = PPICDConstants.SoftModeChange.Program });
+        }
+
+        public void Initialize(IAcfResource resource)
+        {
+            resource_ = resource;
+        }
+
+        private static ILogicalValueProvider LogicalValues()
+        {
+            return ((IServiceProvider)HostShell.Instance).GetService(typeof(SLogicalValues)) as ILogicalValueProvider;
+        }
+
+        /// <summary>The logical values of the resource's variables go to the controller, a line "name=value" each (an empty line without any).</summary>
+        public bool ExecuteDataDownload()
+        {
+            var variables = resource_ as IAcfVariableCollectionProvider;
+            ILogicalValueProvider values = LogicalValues();
+            if (variables == null || values == null)
+                return false;
+            var names = variables.Variables.ToDictionary(v => v.FullName, v => v.Name);
+            var lines = values.GetAllVariableAccess().Where(a => a.LogicalValue != null && names.ContainsKey(a.Variable.FullName))
+                .Select(a => names[a.Variable.FullName] + "=" + a.LogicalValue);
+            return CIPConnectionWrapper.ExecuteAction(SuperTDBConstants.GUID_Download, new DataValuesFile(Encoding.UTF8.GetBytes(string.Join("\n", lines) + "\n"))) == 0;
+        }
+
+        /// <summary>The values the controller holds become the logical values of the resource's variables.</summary>
+        public bool ExecuteDataUpload()
+        {
+            var variables = resource_ as IAcfVariableCollectionProvider;
+            ILogicalValueProvider values = LogicalValues();
+            var file = new DataValuesFile(null);
+            if (variables == null || values == null || CIPConnectionWrapper.ExecuteAction(SuperTDBConstants.GUID_Upload, file) != 0 || file.Content == null)
+                return false;
+            foreach (string[] line in Encoding.UTF8.GetString(file.Content).Split('\n').Select(l => l.Split(new[] { '=' }, 2)).Where(l => l.Length == 2))
+            {
+                IAcfVariable variable = variables.Variables.FirstOrDefault(v => v.Name == line[0]);
+                if (variable != null)
+                    values.SetLogicalValue(variable.FullName, new AcfValue(line[1], variable.DataType));
+            }
+            return true;
         }
     }
 }

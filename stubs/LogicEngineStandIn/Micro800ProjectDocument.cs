@@ -28,6 +28,7 @@ namespace LogicEngineStandIn
             _fileInfo = new FileInfo(file);
             typeof(Isa5Library).GetMethod("SetProject", Internal).Invoke(this, new object[] { data });
             typeof(ProjectStructure).GetMethod("SetWrapper", Internal).Invoke(data, new object[] { this });
+            CustomizeFeatureMatrix(); // the engine's load ends with the project's own setting up
         }
 
         /// <summary>The project's tables.</summary>

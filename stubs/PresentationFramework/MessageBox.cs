@@ -32,4 +32,14 @@ namespace System.Windows
         Asterisk = 64,
         Information = 64
     }
+
+    [System.Flags]
+    public enum MessageBoxOptions
+    {
+        None = 0,
+        DefaultDesktopOnly = 0x20000,
+        RightAlign = 0x80000,
+        RtlReading = 0x100000,
+        ServiceNotification = 0x200000
+    }
 }

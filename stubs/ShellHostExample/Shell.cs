@@ -1,10 +1,13 @@
 // Stands in for the shell's own services that the packages ask for (the shell is not rebuilt): the
 // service registry (IProfferService: a package's promoted services are printed and handed to the
-// packages that ask for them), the open solution (the host shell's), and, for any other shell
-// interface, a plain stand-in that prints each call with its text arguments and answers S_OK, with
-// stand-ins again for the interfaces it hands out (a tool window's frame, which shows its pane in a
-// window, an output pane). Also watches what a command leaves: the windows it
-// opens (printed with their titles and closed, as a user would), and the files it writes.
+// packages that ask for them, the first package's that offers one), the local registry
+// (LocalRegistry), the open solution (the host shell's, until a package offers one), and, for any
+// other shell interface, a plain stand-in that prints each call with its text arguments and answers
+// S_OK, with stand-ins again for the interfaces it hands out (a tool window's frame, which shows its
+// pane in a window, an output pane); the shell itself answers which packages are loaded and whether it
+// is still starting, and tells the packages that watch it when it has started. Also watches what a
+// command leaves: the windows it opens (printed with their titles and closed, as a user would), and
+// the files it writes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,7 +37,10 @@ namespace ShellHostExample
         public Shell()
         {
             HostShell.Instance.OtherServices = Answer;
+            StandIn.Quiet = StandIn.Started = false;
+            StandIn.Sinks.Clear();
             answers_[typeof(SProfferService).GUID] = this;
+            answers_[typeof(SLocalRegistry).GUID] = new LocalRegistry();
             // The open solution, which the shell's project-system package offers.
             answers_[typeof(ZalveLia.Acf.Core.Authoring.IAcfSolution).GUID] = HostShell.Instance.Solution;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
@@ -71,9 +77,11 @@ namespace ShellHostExample
 
         /// <summary>
         /// The shell's runtime gives each type without a [Guid] a GUID of its own; Mono gives them all the
-        /// empty GUID, by which the SDK keys a package's services. The package's table tells such types apart.
+        /// empty GUID, by which the SDK keys a package's services and asks the shell for the others. The
+        /// package's table tells such types apart, and notes the type it was last asked for: the one that
+        /// the package then asks the shell for, when it doesn't hold it.
         /// </summary>
-        public static void TellServiceTypesApart(Microsoft.VisualStudio.Shell.Package package)
+        public void Site(Microsoft.VisualStudio.Shell.Package package)
         {
             FieldInfo field = typeof(Microsoft.VisualStudio.Shell.Package).GetField("_services", BindingFlags.Instance | BindingFlags.NonPublic);
             var services = (Dictionary<Type, object>)field.GetValue(package);
@@ -82,12 +90,50 @@ namespace ShellHostExample
             foreach (KeyValuePair<Type, object> service in services)
                 apart.Add(service.Key, service.Value);
             field.SetValue(package, apart);
+            HostShell.Instance.Packages.Add(package);
         }
 
         private sealed class TypeComparer : IEqualityComparer<Type>
         {
-            public bool Equals(Type x, Type y) { return x == y || (x.GUID == y.GUID && x.GUID != Guid.Empty); }
-            public int GetHashCode(Type type) { return type.GUID == Guid.Empty ? type.GetHashCode() : type.GUID.GetHashCode(); }
+            [ThreadStatic]
+            public static Type Asked;
+
+            public bool Equals(Type x, Type y)
+            {
+                bool same = x == y || (x.GUID == y.GUID && x.GUID != Guid.Empty);
+                if (same)
+                    Asked = null; // the package holds it
+                return same;
+            }
+
+            public int GetHashCode(Type type)
+            {
+                if (type.GUID != Guid.Empty)
+                    return type.GUID.GetHashCode();
+                Asked = type;
+                return type.GetHashCode();
+            }
+        }
+
+        /// <summary>A promoted service of a type without [Guid] that a package asks for: the first sited package's that offers it.</summary>
+        private object WithoutGuid()
+        {
+            Type type = TypeComparer.Asked;
+            TypeComparer.Asked = null;
+            MethodBase caller = new System.Diagnostics.StackTrace().GetFrames().Select(f => f.GetMethod())
+                .FirstOrDefault(m => m != null && m.DeclaringType != typeof(Shell) && m.DeclaringType != typeof(HostShell) && m.DeclaringType != typeof(Microsoft.VisualStudio.Shell.ServiceProvider));
+            if (type == null || caller == null || caller.Name != "GetService" || caller.DeclaringType != typeof(Microsoft.VisualStudio.Shell.Package))
+                return null; // asked for through the shell's global provider alone: the type isn't known
+            FieldInfo field = typeof(Microsoft.VisualStudio.Shell.Package).GetField("_services", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (Microsoft.VisualStudio.Shell.Package package in HostShell.Instance.Packages)
+            {
+                var services = (Dictionary<Type, object>)field.GetValue(package);
+                object service;
+                if (services.TryGetValue(type, out service) && service != null && service.GetType().Name == "ProfferedService")
+                    return ((IServiceProvider)package).GetService(type);
+            }
+            Console.WriteLine("  asked for {0}: not here", type.FullName);
+            return null;
         }
 
         public static string Describe(Exception e)
@@ -115,10 +161,30 @@ namespace ShellHostExample
             }
         }
 
+        /// <summary>The shell has loaded the packages and leaves its zombie state: it tells the packages that watch its properties.</summary>
+        public void Start()
+        {
+            StandIn.Started = true;
+            Console.WriteLine("shell started");
+            foreach (IVsShellPropertyEvents sink in StandIn.Sinks)
+            {
+                try { sink.OnShellPropertyChange((int)__VSSPROPID.VSSPROPID_Zombie, false); }
+                catch (Exception e) { Console.WriteLine("  stops: " + Describe(e)); }
+            }
+            Report();
+        }
+
+        /// <summary>Closes the packages, the last loaded first, as the shell does when it exits; it prints no more calls.</summary>
         public void Close()
         {
             timer_.Stop();
             watchers_.ForEach(w => w.Dispose());
+            StandIn.Quiet = true;
+            for (int i = HostShell.Instance.Packages.Count - 1; i >= 0; i--)
+            {
+                Try(() => ((IVsPackage)HostShell.Instance.Packages[i]).Close());
+                HostShell.Instance.Packages.RemoveAt(i);
+            }
         }
 
         private void Written(string file)
@@ -142,8 +208,10 @@ namespace ShellHostExample
         private object Answer(Guid service)
         {
             object answer;
-            if (answers_.TryGetValue(service, out answer) || service == Guid.Empty)
-                return answer; // Mono's GUID of a type without [Guid]: no one service
+            if (service == Guid.Empty)
+                return WithoutGuid(); // Mono's GUID of a type without [Guid]
+            if (answers_.TryGetValue(service, out answer))
+                return answer;
             foreach (IOleServiceProvider provider in proffered_)
             {
                 Guid unknown = new Guid("00000000-0000-0000-C000-000000000046"), id = service;
@@ -153,7 +221,12 @@ namespace ShellHostExample
             }
             Type type = Find(service);
             Type contract = type == null ? null : type.Assembly.GetType(type.Namespace + ".I" + type.Name.Substring(1));
-            if (type != null && type.Namespace.StartsWith("Microsoft.VisualStudio") && contract != null && contract.IsInterface)
+            // A service whose interface is named otherwise (SVsShellMonitorSelection: IVsMonitorSelection) shares its GUID.
+            if (type != null && contract == null)
+                contract = Types(type.Assembly).FirstOrDefault(t => Try(() => t != type && t.IsInterface && t.GUID == service));
+            // The environment's dialog font (IUIHostLocale) is not handed: Mono's Font.FromLogFont, through
+            // which the packages apply it, takes only its own LOGFONT; without it they keep their own font.
+            if (type != null && type.Namespace.StartsWith("Microsoft.VisualStudio") && contract != null && contract.IsInterface && contract != typeof(IUIHostLocale))
                 answer = StandIn.For(contract);
             else
                 Console.WriteLine("  asked for {0}: not here", type != null ? type.FullName : service.ToString());
@@ -217,6 +290,13 @@ namespace ShellHostExample
 
             public string TypeName { get; set; }
 
+            public static bool Quiet { get; set; }
+
+            /// <summary>Whether the shell has started; the packages that watch its properties are told when it does.</summary>
+            public static bool Started { get; set; }
+
+            public static readonly List<IVsShellPropertyEvents> Sinks = new List<IVsShellPropertyEvents>();
+
             public bool CanCastTo(Type type, object o)
             {
                 return type.IsAssignableFrom(contract_) || (type.IsInterface && type.Namespace == contract_.Namespace && type.Name.StartsWith(contract_.Name)
@@ -242,17 +322,39 @@ namespace ShellHostExample
                     else if (args[i] is string text && text.Length > 0)
                         texts.Add("\"" + text + "\"");
                 }
-                // Properties are kept as set; a frame shows its pane in a window of its own: floating.
                 object value;
                 if (method.Name == "SetProperty" && args.Length == 2 && args[0] is int set)
                     properties_[set] = args[1];
                 else if (method.Name == "GetProperty" && args.Length == 2 && args[0] is int get)
-                    args[1] = properties_.TryGetValue(get, out value) ? value : get == (int)__VSFPROPID.VSFPROPID_FrameMode ? (object)VSFRAMEMODE.VSFM_Float : null;
+                    args[1] = properties_.TryGetValue(get, out value) ? value : Property(get);
+                // The packages loaded are the ones sited; no other package loads.
+                if ((method.Name == "IsPackageLoaded" || method.Name == "LoadPackage") && contract_ == typeof(IVsShell))
+                    args[1] = HostShell.Instance.Packages.FirstOrDefault(p => p.GetType().GUID == (Guid)args[0]);
+                if (method.Name == "AdviseShellPropertyChanges" && args[0] is IVsShellPropertyEvents sink)
+                    Sinks.Add(sink);
                 if (method.Name == "Show" && pane_?.Window is Control control)
                     new Form { Text = properties_.TryGetValue((int)__VSFPROPID.VSFPROPID_Caption, out value) ? value as string : "", Controls = { control } }.Show();
-                if (method.DeclaringType != typeof(object) && contract_ != typeof(IVsInvalidateCachedCommandState)) // the SDK's own bookkeeping
+                if (!Quiet && method.DeclaringType != typeof(object) && contract_ != typeof(IVsInvalidateCachedCommandState)) // the SDK's own bookkeeping
                     Console.WriteLine("  shell: {0}.{1}({2})", method.DeclaringType.Name, method.Name, string.Join(", ", texts));
+                // The shell sites a new tool window's pane with the provider it was given.
+                if (method.Name == "CreateToolWindow" && call.Args.OfType<IVsWindowPane>().FirstOrDefault() is IVsWindowPane pane)
+                    pane.SetSite(call.Args.OfType<IOleServiceProvider>().FirstOrDefault() ?? HostShell.Instance);
                 return new ReturnMessage(method.ReturnType == typeof(void) ? null : Default(method.ReturnType), args, args.Length, call.LogicalCallContext, call);
+            }
+
+            /// <summary>
+            /// Properties are kept as set. The shell is starting (a zombie) while it loads the packages; a
+            /// frame shows its pane in a window of its own: floating, with a user context of its own (the help keywords).
+            /// </summary>
+            private object Property(int id)
+            {
+                if (id == (int)__VSSPROPID.VSSPROPID_Zombie && contract_ == typeof(IVsShell))
+                    return !Started;
+                if (id == (int)__VSFPROPID.VSFPROPID_FrameMode)
+                    return VSFRAMEMODE.VSFM_Float;
+                if (id == (int)__VSFPROPID.VSFPROPID_UserContext && contract_ == typeof(IVsWindowFrame))
+                    return properties_[id] = For(typeof(IVsUserContext));
+                return null;
             }
 
             private static object Default(Type type)

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using LogicEngineStandIn;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using TorvaZa.ConnectedComponentsWorkbench.DeviceConfigurationPresenterInterface;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
@@ -22,7 +23,8 @@ namespace ControllerModel.Tests
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
         }
 
-        // The device-details editor's tree of a Micro850 follows its working configuration, and a
+        // The device-details editor's tree of a Micro850 (its project open: the project's start makes
+        // the device information) follows its working configuration, and a
         // page edits the working object and marks the configuration changed.
         [Fact]
         public void TheControllerTreeShowsTheConfigurationAndItsPagesEditIt()
@@ -31,14 +33,7 @@ namespace ControllerModel.Tests
             CCWSingleton.Instance.AddServiceProvider(CCWSingleton.Provider_CCWBridgeManager, CCWBridgeManager.Instance);
             try
             {
-                try
-                {
-                    device.Initialize(CIPProductID.ABPLCProductID("2080-LC50-24QWB", 0xC0, new MajorMinorRevision(12, 11)), "Micro850_Line1", Path.GetTempPath());
-                }
-                catch (ArgumentNullException)
-                {
-                    // The last step asks the IDE shell, which is not here; the configuration is built by then.
-                }
+                HostShell.Instance.NewProject(Path.Combine(Path.GetTempPath(), "Micro850_Line1", "Micro850_Line1.xml"), "2080-LC50-24QWB");
                 var tree = new TreeView();
                 new DeviceInfoTree().Refresh(tree);
                 List<string> names = All(tree.Nodes).Select(n => n.Name).ToList();
@@ -66,6 +61,7 @@ namespace ControllerModel.Tests
             }
             finally
             {
+                HostShell.Instance.CloseProject();
                 device.Uninitialize();
                 device.WorkingConfiguration = new List<ICIPConfigObject>();
             }

@@ -36,19 +36,19 @@ namespace ControllerModel.Tests
         [Fact]
         public void FeatureRegisteredByOnePackageIsSetAndReadByAnother()
         {
-            var feature = new AccessFeature("Run_Mode_Download");
+            var feature = new AccessFeature("Sample_Feature");
             Assert.True(new FeatureMatrixPackage().CcwFeatureMatrixService.Register(feature));
             ICcwFeatureMatrixService other = new FeatureMatrixPackage().CcwFeatureMatrixService;
 
-            Assert.True(other.SetState("Run_Mode_Download", FeatureState.Disabled));
-            Assert.Equal(FeatureState.Disabled, other.GetState("Run_Mode_Download"));
+            Assert.True(other.SetState("Sample_Feature", FeatureState.Disabled));
+            Assert.Equal(FeatureState.Disabled, other.GetState("Sample_Feature"));
             Assert.Equal(AcfFeaturePermissionAccess.ReadOnly, feature.Access);
 
             var controller = new Controller();
             SELDALOR.EventListener.EventListener.Instance.Register(controller);
             controller.Change("ControllerMode");
             Assert.Equal("ControllerMode", feature.LastNotice);
-            Assert.True(other.Unregister("Run_Mode_Download"));
+            Assert.True(other.Unregister("Sample_Feature"));
         }
 
         // A name registers once; an unknown name reads Unknown and cannot be set; each state

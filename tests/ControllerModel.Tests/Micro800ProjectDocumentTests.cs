@@ -1,7 +1,9 @@
 using System;
+using System.IO;
+using LogicEngineStandIn;
 using SELDALOR.Micro800CamLibrary;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
-using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
+using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using Xunit;
 using ZalveLia.Acf.Control;
 using ZalveLia.ObviFen;
@@ -19,21 +21,22 @@ namespace ControllerModel.Tests
             public object GetService(Type serviceType) { return null; }
         }
 
-        // The job: an unknown controller is refused (2), a known one with a sound project file
-        // passes (0), a damaged project file is refused with its message (3).
+        // The job: a project opened for a controller the database doesn't know is refused (2), one
+        // for a known controller with a sound project file passes (0), a damaged project file is
+        // refused with its message (3).
         [Fact]
         public void TheProjectIsCheckedAgainstItsControllerAndFile()
         {
-            var document = new Micro800CamLibrary(new Host());
+            string folder = Path.Combine(Path.GetTempPath(), "Micro800ProjectDocumentTests");
             string message;
             int flag;
             try
             {
-                SuperTDB.Instance.Initialize(null);
+                Micro800CamLibrary document = HostShell.Instance.NewProject(Path.Combine(folder, "Unknown.xml"), "2080-LC99").Document;
                 Assert.False(document.ValidateProject("22.0", out message, out flag));
                 Assert.Equal(2, flag);
 
-                SuperTDB.Instance.Initialize(CIPProductID.ABPLCProductID("2080-LC50-24QWB", 0xC0, new MajorMinorRevision(12, 11)));
+                document = HostShell.Instance.NewProject(Path.Combine(folder, "Known.xml"), "2080-LC50-24QWB").Document;
                 document.ProjectFileValid = true;
                 Assert.True(document.ValidateProject("22.0", out message, out flag));
                 Assert.Equal(0, flag);
@@ -46,7 +49,9 @@ namespace ControllerModel.Tests
             }
             finally
             {
-                SuperTDB.Instance.Initialize(null);
+                HostShell.Instance.CloseProject();
+                DeviceInfo.Instance.Uninitialize();
+                ((DeviceInfo)DeviceInfo.Instance).WorkingConfiguration = new System.Collections.Generic.List<ICIPConfigObject>();
             }
         }
 

@@ -14,8 +14,8 @@ using ZalveLia.Workbench.Internal.CrossReference;
 namespace SELDALOR.Micro800CamLibrary
 {
     // The browser lists a project only when its document's type has the name of 285's class, which
-    // can't list its configurations under Mono (its POU list reads the engine's operator list, not
-    // here; its configuration list needs WPF's CollectionChangedEventManager, which Mono lacks).
+    // can't list its configurations under Mono (its configuration list needs WPF's
+    // CollectionChangedEventManager, which Mono lacks).
     public interface Micro800CamLibrary : IAcfCamProject { }
 }
 

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
+using System.Reflection;
 using System.Windows.Forms;
 using SELDALOR.Expansion.IFx.ViewModel;
 using SELDALOR.IOFramework;
+using TorvaZa.ConnectedComponentsWorkbench.BuildTask;
+using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel;
 using TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata;
 using Xunit;
@@ -21,27 +23,26 @@ namespace Micro800Controller.Tests
     {
         private static IIOModuleManager Manager()
         {
-            // The plug-ins are installed and the framework started once, by the catalog's tests.
-            RuntimeHelpers.RunClassConstructor(typeof(IOModuleCatalogTests).TypeHandle);
+            Workbench.OpenProject();
             return IOModuleManagerCreator.GetIOModuleManagerInstance();
         }
 
-        // The job: an IF4 put in slot 1 of the project, its page manager made for the module with the
-        // slot's project object as its data accessor (as the framework makes it for a module of a
-        // slot), channel 0's page model set to 0 to 10 V in engineering units, HH 8.5 V, LL 0.5 V:
-        // the project's module holds the channel's configuration word and alarms.
+        // The job: an IF4 put in slot 1 of the project, its page manager made by the framework for the
+        // module of the slot (the module editor's, its WPF view aside), which the workbench's module
+        // keeper hands the slot's project object as its data accessor; channel 0's page model set
+        // to 0 to 10 V in engineering units, HH 8.5 V, LL 0.5 V: the project's module holds the
+        // channel's configuration word and alarms.
         [Fact]
         public void AnIF4ConfiguredInSlot1KeepsItsBytesInTheProject()
         {
             IIOModuleManager manager = Manager();
-            Workbench.OpenProject();
             var config = DeviceInfo.Instance.FindObject<ExpansionIOConfig>(SuperTDBConstants.GUID_ExpansionIOConfig);
             config.InsertExpansionIO(config.FormatExpasnionIOConfigData(manager.GetIOModule(null, 1, 10, 208, 0x0101), 1));
             try
             {
-                IIOModule module = manager.GetIOModule(null, 1, 10, 208, 0x0101);
-                ((IIOModuleEx)module).UpdateModuleConfigurationData((IOObjectExpansion)config.FindModule(1));
-                var channel = new IFxViewModel(manager.CreateModuleProfileInstance(module), 0, 10, CommDefs.IF4Page0ID);
+                var pages = (IModuleConfigPageMgr)typeof(IOModuleManager).GetMethod("GetModuleProfileInstance", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(IOModuleManager.Instance, new object[] { (byte)ExpansionIOConfig.GetNEOModuleID(1) });
+                var channel = new IFxViewModel(pages, 0, 10, CommDefs.IF4Page0ID);
                 channel.ChannelEnable = true;
                 using (new ControllerAccess.Tests.Setup.MessageBoxAnswer(DialogResult.Yes))
                     channel.SelectedInputRange = channel.InputRange.Select(r => Convert.ToByte(r.Value)).ToList().IndexOf(0x04);
@@ -56,6 +57,30 @@ namespace Micro800Controller.Tests
                 Assert.Equal(0x8140, BitConverter.ToUInt16(data, 0));
                 Assert.Equal(8500, BitConverter.ToInt16(data, 10));
                 Assert.Equal(500, BitConverter.ToInt16(data, 26));
+            }
+            finally
+            {
+                config.DeleteExpansionIOModule(1);
+            }
+        }
+
+        // The job: a build of the project whose IF4 in slot 1 has channel 0's HH alarm at 12.000 V,
+        // past its range's end: the expansion module build task reports the module's error.
+        [Fact]
+        public void ABuildReportsAnIF4AlarmPastItsRange()
+        {
+            IIOModuleManager manager = Manager();
+            var config = DeviceInfo.Instance.FindObject<ExpansionIOConfig>(SuperTDBConstants.GUID_ExpansionIOConfig);
+            IDictionary<string, object> module = config.FormatExpasnionIOConfigData(manager.GetIOModule(null, 1, 10, 208, 0x0101), 1);
+            var data = (byte[])module["Data"];
+            data[0] = 0x40;
+            data[1] = 0x80 | 0x01;
+            BitConverter.GetBytes((short)12000).CopyTo(data, 10);
+            config.InsertExpansionIO(module);
+            try
+            {
+                List<Micro800BuildError> errors = new ExpansionModuleBuildTask().Execute();
+                Assert.Contains(errors, e => e.Description.StartsWith("Channel 0: HHA input value exceeds input value range 10.5."));
             }
             finally
             {

@@ -1,33 +1,27 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using SELDALOR.DataAccessor;
 using SELDALOR.IOFramework;
-using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using Xunit;
 
 namespace Micro800Controller.Tests
 {
     /// <summary>
-    /// The I/O framework (261) with the expansion-module plug-ins in ModulesToLoad beside the
-    /// workbench's folder: the analog output module OF4 (249), the digital input modules IQ16 and
+    /// The I/O framework (261), as a controller project's start attaches it, with the expansion-module
+    /// plug-ins in ModulesToLoad beside the workbench's folder: the analog output module OF4 (249), the digital input modules IQ16 and
     /// IQ32T (052), IA8 (109) and IM8 (311), the digital output module OV16 (009), the power
     /// supply EP24VDC (161) and the analog input modules IF4 and IF8 (094).
     /// </summary>
     public class IOModuleCatalogTests
     {
-        private static readonly IIOModuleManager Manager = Install();
-
-        private static IIOModuleManager Install()
+        private static IIOModuleManager Manager
         {
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
-            string modules = Directory.CreateDirectory(Path.Combine(Directory.GetParent(bin.TrimEnd(Path.DirectorySeparatorChar)).FullName, "ModulesToLoad")).FullName;
-            foreach (string plugIn in new[] { "SELDALOR.Expansion.OF4.dll", "SELDALOR.Expansion.IQx.dll", "SELDALOR.Expansion.OV16.dll", "SELDALOR.Expansion.IA8.dll", "SELDALOR.Expansion.EP24VDC.dll", "SELDALOR.Expansion.IM8.dll", "SELDALOR.Expansion.IFx.dll" })
-                File.Copy(Path.Combine(bin, plugIn), Path.Combine(modules, plugIn), true);
-            var keeper = new Keeper();
-            CCWSingleton.Instance.AddServiceProvider(CCWSingleton.Provider_IOModuleKeeper, keeper);
-            return IOModuleManagerCreator.CreateIOModuleManager(keeper);
+            get
+            {
+                // The project's start hands the framework the workbench's module keeper.
+                Workbench.OpenProject();
+                return IOModuleManagerCreator.GetIOModuleManagerInstance();
+            }
         }
 
         // The job: the catalog lists the modules of the installed plug-ins under their categories, and the
@@ -64,33 +58,6 @@ namespace Micro800Controller.Tests
 
             BitConverter.GetBytes((short)9000).CopyTo(config, 8);
             Assert.True(Manager.ValidateModuleConfigData(null, 1, 10, 214, 0x0101, config, out errors));
-        }
-
-        /// <summary>
-        /// The module keeper that the workbench hands the framework when a controller project opens:
-        /// a 2080-LC50-24QWB at 12.11 in workbench 22.0, with its slots empty.
-        /// </summary>
-        private sealed class Keeper : IModuleKeeper
-        {
-            public bool IsOnline { get { return false; } }
-            public IIOModuleManager IOModuleMgr { get { return IOModuleManagerCreator.GetIOModuleManagerInstance(); } }
-#pragma warning disable 67
-            public event EventHandler<OnlineStateChangeEventArgs> OnlineStateChanged;
-            public event EventHandler<ControllerStateChangedEventArgs> ControllerStateChanged;
-            public event EventHandler ConfigDataRefreshed, CIPObjectDataChanged, StartBuild, BeforeDownload, AfterDownload, BeforeUpload, AfterUpload;
-            public event EventHandler<ProjectEventArgs> ProjectOpen, ProjectClosed, ProjectImproted, ProjectExported;
-#pragma warning restore 67
-            public Version GetCCWVersionInfo() { return new Version(22, 0); }
-            public Version GetControllerFWOSVersion() { return new Version(12, 11); }
-            public string GetControllerCatalogName() { return "2080-LC50-24QWB"; }
-            public int GetNumOfUPM() { return 3; }
-            public int GetNumOfNEO() { return 4; }
-            public bool IsEmptySlot(byte moduleID) { return true; }
-            public bool GetModuleInfoFromCCW(byte moduleID, ref ushort? upModuleID, ref ushort vendorID, ref ushort prodType, ref ushort prodCode, ref ushort revision, ref IConfigDataAccessor dataAccessor) { return false; }
-            public bool GetDataAccessor(byte moduleID, ref IConfigDataAccessor dataAccessor) { return false; }
-            public ushort GetModuleID(uint slot, ModuleType moduleType) { return (ushort)slot; }
-            public ushort GetModuleCount(ushort? upModuleID, ushort vendorID, ushort prodType, ushort prodCode, ushort revision, ModuleType moduleType) { return 0; }
-            public void GetPhysicalExpansionModuleInfo(ushort slot, out ushort vendorID, out ushort productType, out ushort productCode, out ushort revision) { vendorID = productType = productCode = revision = 0; }
         }
     }
 }

@@ -1,10 +1,9 @@
 using System;
 using System.ComponentModel.Design;
 using System.Linq;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using ControllerStandIn;
+using LogicEngineStandIn;
 using SELDALOR.CommServer;
 using SELDALOR.FeatureMatrix;
 using SELDALOR.Micro800.Security;
@@ -13,15 +12,13 @@ using SELDALOR.Micro800Feature;
 using SELDALOR.RunModeDownload;
 using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using Xunit;
-using ZalveLia.Acf.Control.Network;
-using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
 
 namespace Micro800Controller.Tests
 {
     /// <summary>
-    /// The controller's features (186) in the feature matrix service (142): registered there, they
-    /// follow the connected controller's state through the event listener; the run-mode download
+    /// The controller's features (186) in the feature matrix service (142): registered there by the
+    /// project's start, they follow the connected controller's state through the event listener; the run-mode download
     /// package (172) finds its feature there and reads the run-mode download status (308).
     /// </summary>
     [Collection("controller")]
@@ -39,14 +36,10 @@ namespace Micro800Controller.Tests
             device.Mode = 8;
             device.Remote = 1;
 
-            IAcfFeatureMatrix acf = new AcfFeatureMatrix(new ServiceContainer());
-            IAcfGlobalFeatureMatrix global = acf.GetGlobalFeatureMatrix();
-            var project = (IAcfCamProject)new IdOnly(typeof(IAcfCamProject), global.New(Guid.NewGuid())).GetTransparentProxy();
-            var acfDevice = (IAcfDeviceInfo)new IdOnly(typeof(IAcfDeviceInfo), global.New(Guid.NewGuid())).GetTransparentProxy();
-            IAcfGlobalFeatureMatrix deviceMatrix = acf.GetGlobalFeatureMatrix(project.Id, acfDevice.Id);
+            // A 12.11 project: its start registers the controller's features, the I/O lock one for the project's controller.
+            var document = HostShell.Instance.NewProject(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "project", "features.xml"), "2080-LC50-24QWB").Document;
+            IAcfGlobalFeatureMatrix deviceMatrix = new AcfFeatureMatrix(new ServiceContainer()).GetGlobalFeatureMatrix(document.Id, document.DeviceInfos.First().Id);
             ICcwFeatureMatrixService service = new FeatureMatrixPackage().CcwFeatureMatrixService;
-            Assert.True(service.Register(new IoLockFeature(acf, project, acfDevice)));
-            Assert.True(service.Register(new RmdFeature(null, acf)));
 
             var host = new PipeServerHost(new Workbench.Trace());
             Assert.Equal(0, host.Start());
@@ -63,8 +56,9 @@ namespace Micro800Controller.Tests
                     Thread.Sleep(250);
                 Assert.Equal(AcfFeaturePermissionAccess.NoAccess, deviceMatrix.Single().Value.FeaturePermissionAccess);
 
-                // The package's status service and command queries: run-mode download is not offered.
-                var rmd = service.Find(RmdFeature.RmdFeatureName) as RmdFeature;
+                // The run-mode download package's lookup (GetRmdFeature), its status service and
+                // command queries: run-mode download is not offered.
+                var rmd = service.Find("Run_Mode_Download") as RmdFeature;
                 Assert.NotNull(rmd.GlobalFeatureMatrix);
                 Assert.Equal(FeatureState.Hidden, service.GetState(RmdFeature.RmdFeatureName));
                 Assert.False(RmdFacade.GetRmdStatusQuerier().IsInRmd());
@@ -72,24 +66,11 @@ namespace Micro800Controller.Tests
             }
             finally
             {
-                service.Unregister(IoLockFeature.IoLockFeatureName);
-                service.Unregister(RmdFeature.RmdFeatureName);
                 device.Remote = 1;
                 device.Mode = 8;
                 ConnectedController.Instance.GoOffline();
                 host.Stop();
-            }
-        }
-
-        /// <summary>The project and the device as the shell hands them over: only their ids are read.</summary>
-        private sealed class IdOnly : RealProxy
-        {
-            private readonly object id_;
-            public IdOnly(Type type, object id) : base(type) { id_ = id; }
-            public override IMessage Invoke(IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                return new ReturnMessage(id_, null, 0, call.LogicalCallContext, call);
+                HostShell.Instance.CloseProject();
             }
         }
     }

@@ -28,7 +28,6 @@ namespace Micro800Controller.Tests
         public OldFirmwareTests()
         {
             Workbench.OpenProject();
-            Workbench.SelectController(ControllerPath, 6);
             StandInController.Controllers[ControllerPath].Mode = 8;
             host_ = new PipeServerHost(new Workbench.Trace());
             Assert.Equal(0, host_.Start());
@@ -50,6 +49,7 @@ namespace Micro800Controller.Tests
         public void TheDownloadRunsAndTheUploadAsksThenSavesTheProject()
         {
             HostProject project = HostShell.Instance.NewProject(file_, "2080-LC50-24QWB");
+            Workbench.SelectController(ControllerPath, 6);
             project.SetGlobalVariable("Count", "1");
             ConnectedController controller = ConnectedController.Instance;
             controller.GoOnline(UserAction.Download);

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Threading;
+using LogicEngineStandIn;
 using SELDALOR.CommServer;
 using SELDALOR.PipeBase;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
@@ -13,8 +15,8 @@ namespace Micro800Controller.Tests
     /// <summary>
     /// What the installation and the workbench set up before the controller's jobs run: the driver
     /// list (read from CommonProgramFiles, empty under Mono, so relative to the working folder), the
-    /// connection path of the preferences, the bridge manager and the open project's controller, a
-    /// 2080-LC50-24QWB at 12.11 (the controller stand-in's). The run is a command-line one: no
+    /// expansion-module plug-ins, the connection path of the preferences, the bridge manager and the
+    /// open project, whose controller is a 2080-LC50-24QWB at 12.11 (the controller stand-in's). The run is a command-line one: no
     /// dialogs, the password comes from the command line.
     /// </summary>
     internal static class Workbench
@@ -37,18 +39,17 @@ namespace Micro800Controller.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(config));
             File.Copy(Path.Combine(folder, "CommConfig.xml"), config, true);
 
+            // The expansion-module plug-ins, installed in ModulesToLoad beside the workbench's folder.
+            string modules = Directory.CreateDirectory(Path.Combine(Directory.GetParent(folder.TrimEnd(Path.DirectorySeparatorChar)).FullName, "ModulesToLoad")).FullName;
+            foreach (string plugIn in new[] { "SELDALOR.Expansion.OF4.dll", "SELDALOR.Expansion.IQx.dll", "SELDALOR.Expansion.OV16.dll", "SELDALOR.Expansion.IA8.dll", "SELDALOR.Expansion.EP24VDC.dll", "SELDALOR.Expansion.IM8.dll", "SELDALOR.Expansion.IFx.dll" })
+                File.Copy(Path.Combine(folder, plugIn), Path.Combine(modules, plugIn), true);
+
             DteCommandLineFlags.IsCommandExecutedFromCommandLine = true;
             DevicePreferenceManager.Instance.DevicePreferences.Micro800ConnectionPath = ControllerPath;
             CCWSingleton.Instance.AddServiceProvider(CCWSingleton.Provider_CCWBridgeManager, CCWBridgeManager.Instance);
-            string project = Directory.CreateDirectory(Path.Combine(folder, "project")).FullName;
-            try
-            {
-                DeviceInfo.Instance.Initialize(CIPProductID.ABPLCProductID("2080-LC50-24QWB", 0xC0, new MajorMinorRevision(12, 11)), "test", project);
-            }
-            catch (ArgumentNullException)
-            {
-                // The last step asks the shell's feature matrix, which is not there outside the shell.
-            }
+            // The connected controller keeps the workbench's UI context, which it first meets on the project's start.
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            HostShell.Instance.NewProject(Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "project")).FullName, "Project1.xml"), "2080-LC50-24QWB");
         }
 
         /// <summary>The open project's controller at firmware major.11, connected at path.</summary>

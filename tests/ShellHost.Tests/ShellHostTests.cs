@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
+// The tests play one shell in the process and read its console: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ShellHost.Tests
 {
     public class ShellHostTests
@@ -36,15 +39,28 @@ namespace ShellHost.Tests
             Assert.Contains("window opened: Form \"Actions\"", text);
         }
 
-        private static string Run(out int result, string package, params string[] commands)
+        /// <summary>
+        /// The ACF package and a package that uses its services, loaded after it: the device manager
+        /// registers its node styles with the ACF style manager as it initializes.
+        /// </summary>
+        [Fact]
+        public void PackageSitesWithTheServicesOfTheAcfPackage()
+        {
+            int result;
+            string text = Run(out result, "205_ZalveLiaAcf.dll", "SELDALOR.DeviceManager.dll");
+            Assert.Equal(0, result);
+            Assert.Contains("service registered: ZalveLia.Acf.Core.Authoring.IAcfStyleManager", text);
+            Assert.Matches(@"package: SELDALOR\.DeviceManager\.SeldaLorDeviceManagerPackage\n(  .*\n)*sited: SetSite returned 0", text.Replace("\r", ""));
+        }
+
+        private static string Run(out int result, params string[] args)
         {
             var output = new StringWriter();
             TextWriter console = Console.Out;
             Console.SetOut(output);
             try
             {
-                string[] args = new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, package) };
-                result = ShellHostExample.Program.Main(args.Concat(commands).ToArray());
+                result = ShellHostExample.Program.Main(args.Select(a => a.EndsWith(".dll") ? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, a) : a).ToArray());
             }
             finally
             {

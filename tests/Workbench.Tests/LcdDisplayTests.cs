@@ -21,7 +21,7 @@ namespace Workbench.Tests
     /// The LCD display of a resource (184): its document over the resource's variables and its grid. A
     /// variable's choice is kept in its user address: bits 0-1 the communication access, bits 2-3 the LCD.
     /// </summary>
-    public class LcdDisplayTests
+    public partial class LcdDisplayTests
     {
         private sealed class NoServices : IServiceProvider
         {

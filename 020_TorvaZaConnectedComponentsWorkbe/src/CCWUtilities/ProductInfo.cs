@@ -3,6 +3,9 @@ using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using System.Globalization;
 
+// The workbench's product version, which a host without one of its own reports (ProductVersion).
+[assembly: AssemblyInformationalVersion("22.0.0")]
+
 namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
 {
     [SuppressMessage("Microsoft.Design", "CA1053:StaticHolderTypesShouldNotHaveConstructors")]

@@ -1112,6 +1112,10 @@ namespace ZalveLia.ObviFen.Control
             {
                 return this.GetStfFrameParserService();
             }
+            else if (serviceType == typeof(IAcfDocumentFactory))
+            {
+                return this.DocumentFactory;
+            }
             else
             {
                 return base.GetServiceCustomCore(serviceType);

@@ -47,6 +47,8 @@ namespace ZalveLia.ObviFen.Core.Authoring
             : base(host)
         {
             this._hostServiceProvider = host;
+            // The build tasks (the clean task's cleaner) get their services from the same host.
+            LisensingGlobal._cam5ServiceProvider = host;
             _libraries = new Dictionary<string, Isa5Library>();
         }
         #endregion Construction and Initialization

@@ -101,9 +101,12 @@ namespace ZalveLia.Acf.Control
         HwModuleInput_OneBit = 201,
         HwModuleInput_MultipleBits = 202,
         HwModuleOutput = 203,
-        // An I/O module's variable (068's resource I/O device): not DeviceVar, whose name 210 writes into the CCW
-        // project, so a value no other name has.
-        Module = 250,
+        // An I/O module's variable (068's resource I/O device): a global variable of the resource, which 068 keeps
+        // and reads back as Var (not DeviceVar, whose name 210 writes into the CCW project).
+        Module = Var,
+        // The variable that stands for a channel when no other is wired to it (068's symbols): a global variable of
+        // the resource too.
+        DirectVariable = Var,
         // 103's export: an I/O address variable is a directly represented one; a resource's own
         // variable (user system variables, interrupts) has no counterpart, so a value no other name has.
         Resource = 251,

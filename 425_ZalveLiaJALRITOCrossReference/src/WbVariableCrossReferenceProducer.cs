@@ -7,6 +7,7 @@ using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
 using ZalveLia.Acf.Control.Imperative;
 using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.ObviFen.Core.Rights;
 using ZalveLia.Workbench.Internal.CrossReference;
 
 namespace ZalveLia.JALRITO.CrossReference
@@ -14,7 +15,9 @@ namespace ZalveLia.JALRITO.CrossReference
     /// <summary>
     /// The cross references of the program code: every variable access in the bodies of the
     /// POUs of a project's resources refers to its variable. An access is a write where it is the
-    /// left side of an assignment or an output argument of a call, else a read.
+    /// left side of an assignment or an output argument of a call, else a read. The body of a POU
+    /// locked by its password can't be searched: the POU gives one OtherConflict entry that refers
+    /// to it instead of its uses.
     /// </summary>
     [Export(typeof(IWbCrossReferenceProducer))]
     [ExportMetadata("Name", "Variables")]
@@ -50,6 +53,12 @@ namespace ZalveLia.JALRITO.CrossReference
                 .SelectMany(r => r.GetCollectionsItems<IAcfPou>());
             foreach (IAcfPou pou in pous)
             {
+                IIsa5PasswordProvider password = pou as IIsa5PasswordProvider;
+                if (password != null && password.IsLocked)
+                {
+                    references.Add(new WbCrossReference(WbCrossReferenceKind.OtherConflict, pou, pou));
+                    continue;
+                }
                 HashSet<IAcfElement> visited = new HashSet<IAcfElement>();
                 foreach (IAcfLanguageContainer container in pou.GetCollectionsItems<IAcfLanguageContainer>())
                 {

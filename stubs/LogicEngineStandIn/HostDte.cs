@@ -120,7 +120,8 @@ namespace LogicEngineStandIn
         EnvDTE.Events EnvDTE.DTE.Events { get { return events_; } }
         EnvDTE.AddIns EnvDTE.DTE.AddIns { get { throw new NotImplementedException(); } }
         EnvDTE.Window EnvDTE.DTE.MainWindow { get { throw new NotImplementedException(); } }
-        EnvDTE.Window EnvDTE.DTE.ActiveWindow { get { throw new NotImplementedException(); } }
+        // The host shows no window, so none is active.
+        EnvDTE.Window EnvDTE.DTE.ActiveWindow { get { return null; } }
         EnvDTE.vsDisplay EnvDTE.DTE.DisplayMode { get { throw new NotImplementedException(); } set { throw new NotImplementedException(); } }
         EnvDTE.Solution EnvDTE.DTE.Solution { get { return HostShell.Instance.Solution; } }
         Commands DTE.Commands { get { return commands_; } }

@@ -339,6 +339,9 @@ namespace ShellHostExample
                 // The shell sites a new tool window's pane with the provider it was given.
                 if (method.Name == "CreateToolWindow" && call.Args.OfType<IVsWindowPane>().FirstOrDefault() is IVsWindowPane pane)
                     pane.SetSite(call.Args.OfType<IOleServiceProvider>().FirstOrDefault() ?? HostShell.Instance);
+                // An enumerator of the shell's (running documents, hierarchies) holds nothing: S_FALSE at once.
+                if (method.Name == "Next" && contract_.Name.StartsWith("IEnum") && method.ReturnType == typeof(int))
+                    return new ReturnMessage(1, args, args.Length, call.LogicalCallContext, call);
                 return new ReturnMessage(method.ReturnType == typeof(void) ? null : Default(method.ReturnType), args, args.Length, call.LogicalCallContext, call);
             }
 

@@ -8,6 +8,8 @@ using Micro800ControlFlashWrapper;
 using Microsoft.Win32;
 using RSLinx;
 using SELDALOR.ControlFlash;
+using SELDALOR.Micro800Controller;
+using TorvaZa.ConnectedComponentsWorkbench.InfoModelBase;
 using Xunit;
 
 namespace ControllerAccess.Tests
@@ -108,7 +110,7 @@ namespace ControllerAccess.Tests
         [Fact]
         public void AnotherDeviceAtThePathIsRefused()
         {
-            var wrapper = new Micro800ControlFlash(new Device(0xC1)) { ControlFlashPath = new ControlFlashPathProvider().ControlFlashExecutablePath };
+            var wrapper = new Micro800ControlFlash(Controller(0xC1)) { ControlFlashPath = new ControlFlashPathProvider().ControlFlashExecutablePath };
             wrapper.SetActiveXControl(new StandInControlFlash());
             string error;
             Assert.False(wrapper.ValidateDeviceIdentity(Path, out error));
@@ -118,7 +120,7 @@ namespace ControllerAccess.Tests
 
         private Micro800ControlFlash Wrapper(StandInControlFlash flashTool)
         {
-            var wrapper = new Micro800ControlFlash(new Device(0xC0)) { ControlFlashPath = new ControlFlashPathProvider().ControlFlashExecutablePath };
+            var wrapper = new Micro800ControlFlash(Controller(0xC0)) { ControlFlashPath = new ControlFlashPathProvider().ControlFlashExecutablePath };
             wrapper.SetActiveXControl(flashTool);
             string error;
             Assert.True(wrapper.ValidateDeviceIdentity(Path, out error));
@@ -137,18 +139,14 @@ namespace ControllerAccess.Tests
             });
         }
 
-        private class Device : IFlashableDevice
+        /// <summary>
+        /// The device to flash as the identity check makes it: the project's controller (a
+        /// 2080-LC50-24QWB is 0xC0) by its product identity.
+        /// </summary>
+        private static FlashableController Controller(ushort productCode)
         {
-            public Device(ushort productCode)
-            {
-                ProductCode = productCode;
-            }
-
-            public ushort VendorId { get { return 1; } }
-            public ushort ProductCode { get; private set; }
-            public ushort ProductType { get { return 14; } }
-            public bool ReadyForFlash(string connectionPath, out string errorMessage) { errorMessage = string.Empty; return true; }
-            public void SetConnectionPath(string path) { }
+            var project = CIPProductID.ABPLCProductID("2080-LC50-24QWB", productCode, new MajorMinorRevision(12, 11));
+            return new FlashableController(project.VendorID, project.ProductCode, project.DeviceType);
         }
     }
 }

@@ -66,7 +66,7 @@ namespace ControllerModel.Tests
                 var rows = new CrossReferenceCollector().CollectCrossReference(_project.Solution).OfType<Micro800CrossReferenceBase>().Where(r => r.Name == "Tank_Level").ToList();
                 Assert.Equal(new[] { "Data Protection Row 2", "Modbus Mapping 400001" }, rows.Select(r => r.Container + " " + r.Location).OrderBy(s => s));
 
-                var service = new VariableRefactorService(new EditorWindows(), new CrossReferenceCollector(), new AutoRenameService());
+                var service = new VariableRefactorService(new DocumentWindowManager(), new CrossReferenceCollector(), new AutoRenameService());
                 service.PreVariableRename(tank, _project.Solution);
                 tank.Name = "Tank_Height";
                 service.PostVariableRename(tank);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SELDALOR.CrossReferenceBrowserPackage;
@@ -9,6 +8,7 @@ using ZalveLia.Acf;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.JALRITO.CrossReference;
+using ZalveLia.ObviFen.Core.Rights;
 using ZalveLia.Workbench.Internal.CrossReference;
 
 namespace SELDALOR.Micro800CamLibrary
@@ -55,31 +55,27 @@ namespace CrossReference.Tests
             Assert.Equal(new[] { "Spare_Timer" }, service.GetUnusedElements().Select(e => e.Name));
         }
 
-        private sealed class LockedPouCollector : ICrossReferenceCollector
-        {
-            private readonly IWbCrossReference _lock;
-            public LockedPouCollector(IWbCrossReference lockReference) { _lock = lockReference; }
-            public IEnumerable<IWbCrossReference> CollectCrossReference(IAcfSolution2 solution) { return new[] { _lock }; }
-            public void Dispose() { }
-        }
-
-        // A locked POU may hide uses of globals: none is then called unused, and the POU is
-        // listed without its locals.
+        // The job: a POU locked by its password can't be searched, so the producer gives it as one
+        // locked entry instead of its uses: no global is then called unused, and the POU is listed
+        // without its locals. The model is ControllerProject's, the POU answering IsLocked as 068's
+        // Isa5Pou does: under Mono a project's Isa5Resource.Pous stops in WPF's
+        // CollectionChangedEventManager.AddListener (its data-type list's sync).
         [Fact]
         public void LockedPouKeepsGlobalsOffTheUnusedList()
         {
             var project = new ControllerProject(typeof(SELDALOR.Micro800CamLibrary.Micro800CamLibrary));
-            IAcfPou locked = project.Program("Secret");
+            var locked = new Fake(typeof(IAcfPou), typeof(IIsa5PasswordProvider)).Set("Name", "Secret").Set("Parent", project.Resource).Set("IsLocked", true);
+            locked.Items.Add(new Fake(typeof(IAcfVariable)).Set("Name", "Key").Set("Parent", locked.As<IAcfPou>()).As<IAcfVariable>());
+            Fake.Of(project.Resource).Items.Add(locked.As<IAcfPou>());
             project.Global("Spare_Timer");
-            var lockReference = new Fake(typeof(IWbCrossReference)).Set("Kind", WbCrossReferenceKind.OtherConflict).Set("Referred", locked).As<IWbCrossReference>();
-            var service = new CrossReferenceDataService(project.Solution, new LockedPouCollector(lockReference));
+            var service = new CrossReferenceDataService(project.Solution, Collector());
 
             service.RefreshData(project.Solution);
 
-            Assert.True(service.HasLockedPous);
+            Assert.Same(locked.As<IAcfPou>(), service.LockedPous.Single());
             Assert.Empty(service.GetCrossReferences());
             Assert.Empty(service.GetUnusedElements());
-            Assert.Equal("Secret", service.GetSolutionData().ControllerProjectDataList.Single().PouList.Single().PouName);
+            Assert.Empty(service.GetSolutionData().ControllerProjectDataList.Single().PouList.Single(p => p.PouName == "Secret").LocalVars);
         }
     }
 }

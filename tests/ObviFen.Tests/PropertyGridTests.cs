@@ -1,42 +1,45 @@
-using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
+using LogicEngineStandIn;
 using Xunit;
-using ZalveLia.Acf;
-using ZalveLia.ObviFen.ComponentModel;
-using ZalveLia.ObviFen.ComponentModel.Attributes;
-using ZalveLia.ObviFen.Viewpoints;
+using ZalveLia.Acf.Control;
+using ZalveLia.Acf.Control.Iec61131;
+using ZalveLia.ObviFen.Control.Iec61131;
 
 namespace ObviFen.Tests
 {
     public class PropertyGridTests
     {
-        public sealed class ResourceViewpoint : ITypeProxy
-        {
-            public string Name { get; set; }
-
-            [CustomBrowsability(PropertyComplexityEnum.Basic)]
-            public string Comment { get; set; }
-
-            [CustomBrowsability(PropertyComplexityEnum.Advanced)]
-            public int CycleTime { get; set; }
-
-            public void Init(object component) { }
-
-            public string GetClassName() { return "Resource"; }
-        }
-
-        // 082: the property grid shows an element through its property-editor viewpoint, and
-        // hides the properties above the complexity that ZalveLia.ObviFen.dll.config sets (Basic).
+        // 082 and 068: the property grid shows the resource of a new project through the property-editor
+        // viewpoint that the library's viewpoint factory makes for it: its class name, its properties and the
+        // target's code-type entries, with the resource's values. (Typing a value stops under Mono: the setters
+        // reach the password dialog, a WPF UserControl.)
         [Fact]
-        public void PropertyGridShowsTheViewpointPropertiesUpToTheConfiguredComplexity()
+        public void PropertyGridShowsTheResourceThroughItsViewpoint()
         {
-            var factory = InterfaceFake<IIsa5ViewpointFactory>.With(new Dictionary<string, object> { { "CreateViewpoint", new ResourceViewpoint() } });
-            var element = InterfaceFake<IAcfServiceProviderElement>.With(new Dictionary<string, object> { { "GetService", factory } });
+            var project = HostShell.Instance.NewProject(Path.Combine(Path.GetTempPath(), "PropertyGridTests", "Project1.xml"), "2080-LC50-24QWB");
+            try
+            {
+                IAcfConfiguration configuration = project.Document.GetCollectionsItems<IAcfConfiguration>().Single();
+                IAcfResource resource = configuration.Resources.Single();
+                // The viewpoint factory is the library's, reached through the parents, which neither list joins here: the library's
+                // configuration list stops under Mono at CollectionChangedEventManager.AddListener (Isa5Library.GetConfigurationsCore),
+                // and the configuration's resource list doesn't join the resources it is made with.
+                configuration.Parent = project.Document;
+                resource.Parent = configuration;
 
-            var properties = new TypeDescriptionProviderProxy().GetTypeDescriptor(typeof(object), element).GetProperties();
+                PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(resource);
 
-            Assert.Equal(new[] { "Comment", "Name" }, properties.Cast<PropertyDescriptor>().Select(p => p.Name).OrderBy(n => n));
+                Assert.Superset(new[] { "Comment", "CycleTime", "ExecutionMode", "Name", "TIC code", "Structured C source code", "Target" }.ToHashSet(), properties.Cast<PropertyDescriptor>().Select(p => p.Name).ToHashSet());
+                Assert.Equal("Resource Res1", TypeDescriptor.GetClassName(resource));
+                Assert.Equal("Res1", properties["Name"].GetValue(resource));
+                Assert.Equal((double)((IIsa5Resource)resource).CycleTime, properties["CycleTime"].GetValue(resource));
+            }
+            finally
+            {
+                HostShell.Instance.CloseProject();
+            }
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using JALROTIX.CommonLibrary.Runtime.LocaleManager;
 using JALROTIX.CommonLibrary.Utility;
@@ -15,6 +16,7 @@ using JALROTIX.PVcCommonLibrary.Designtime.Enumerations;
 using JALROTIX.PVcFileTransferLibrary;
 using JALROTIX.PVcSettingsPackage;
 using JALROTIX.PVcSettingsPackage.Languages.VM;
+using Microsoft.VisualStudio.Shell.Interop;
 using MiniExcelLibs;
 using MvDesigntimeLib;
 using PVcBridgePackage.Interfaces;
@@ -25,13 +27,13 @@ namespace PanelComms.Tests
 {
     /// <summary>
     /// The language table of the settings package (030) exported to a spreadsheet and imported
-    /// again, as the Languages page's buttons do it; the shell, the file dialogs and the output
-    /// window are played by the classes below.
+    /// again, as the Languages page's buttons do it; the shell, the file dialogs and the shell's
+    /// output window are played by the classes below.
     /// </summary>
     public class LanguageTableTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "LanguageTableTests-" + Guid.NewGuid().ToString("N"));
-        private readonly List<string> output = new List<string>();
+        private readonly OutputWindow outputWindow = new OutputWindow();
         private readonly List<PVcBridgeServicesLocal> sessions = new List<PVcBridgeServicesLocal>();
 
         public LanguageTableTests()
@@ -67,26 +69,52 @@ namespace PanelComms.Tests
             public override DialogResult MessageBoxShow(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return DialogResult.Yes; }
         }
 
-        private class Output : IDownloadWindow
+        /// <summary>The shell's output window, with the one pane that the download window writes to.</summary>
+        private class OutputWindow : IVsOutputWindow, IVsOutputWindowPane
         {
-            public List<string> Lines;
+            public readonly StringBuilder Text = new StringBuilder();
+            private bool created;
 
-            public bool InitVFS(IXL ixl) { return true; }
-            public void BringUpOutputWindow() { }
-            public void Clear() { }
-            public void WriteOutput(string text, MessageType level = MessageType.Information) { if (text != "\n") Lines.Add(text); }
-            public void WriteOutputLine(string text, MessageType level = MessageType.Information) { WriteOutput(text, level); }
-            public bool TerminalProtected { get; set; }
-            public Action DownloadBegin { get; set; }
-            public Action DownloadEnd { get; set; }
+            public int GetPane(ref Guid rguidPane, out IVsOutputWindowPane ppPane) { ppPane = created ? this : null; return created ? 0 : -1; }
+            public int CreatePane(ref Guid rguidPane, string pszPaneName, int fInitVisible, int fClearWithSolution) { created = true; return 0; }
+            public int DeletePane(ref Guid rguidPane) { created = false; return 0; }
+            public int OutputString(string pszOutputString) { Text.Append(pszOutputString); return 0; }
+            public int OutputStringThreadSafe(string pszOutputString) { return OutputString(pszOutputString); }
+            public int Activate() { return 0; }
+            public int Hide() { return 0; }
+            public int Clear() { Text.Clear(); return 0; }
+            public int FlushToTaskList() { return 0; }
+            public int OutputTaskItemString(string pszOutputString, VSTASKPRIORITY nPriority, VSTASKCATEGORY nCategory, string pszSubcategory, int nBitmap, string pszFilename, uint nLineNum, string pszTaskItemText) { return OutputString(pszOutputString); }
+            public int OutputTaskItemStringEx(string pszOutputString, VSTASKPRIORITY nPriority, VSTASKCATEGORY nCategory, string pszSubcategory, int nBitmap, string pszFilename, uint nLineNum, string pszTaskItemText, string pszLookupKwd) { return OutputString(pszOutputString); }
+            public int GetName(ref string pbstrPaneName) { return 0; }
+            public int SetName(string pszPaneName) { return 0; }
+        }
+
+        /// <summary>The lines written to the output window.</summary>
+        private string[] Output
+        {
+            get { return outputWindow.Text.ToString().Split('\n'); }
+        }
+
+        /// <summary>
+        /// The download window on the shell's output window, as the Languages page makes it
+        /// (LanguagesEditorWPF.GetOutputWindow; the page, a WPF view, doesn't run under Mono, and its
+        /// project organizer only brings the output window to the front).
+        /// </summary>
+        private IDownloadWindow DownloadWindow()
+        {
+            var window = new PVcDownloadWindow();
+            window.iVsOutputWindow = outputWindow; // the shell's SVsOutputWindow
+            window.Clear();
+            return window;
         }
 
         /// <summary>The page's ExportImportDataToExcel (internal to the package) over the file.</summary>
-        private object Excel(string file)
+        private object Excel(string file, IDownloadWindow window)
         {
             Type type = typeof(LanguagesVM).Assembly.GetType("JALROTIX.PVcSettingsPackage.ExportImportDataToExcel");
             return Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
-                new object[] { new Dialogs { Path = file }, new Output { Lines = output } }, null);
+                new object[] { new Dialogs { Path = file }, window }, null);
         }
 
         private static object Call(object target, string method, params object[] args)
@@ -117,21 +145,20 @@ namespace PanelComms.Tests
             locale.SetTextString(id, "Halt");
             var languages = new LanguagesVM(new Shell { Services = services });
             string file = Path.Combine(folder, "Languages.xlsx");
-            var outputWindow = new Output { Lines = output };
-
-            Assert.True((bool)Call(languages, "DoExportLanguage", Excel(file), outputWindow));
+            Assert.True((bool)Call(languages, "DoExportLanguage", Excel(file, DownloadWindow()), DownloadWindow()));
             var rows = MiniExcel.Query(file, false, "Languages").Cast<IDictionary<string, object>>().Select(r => r.Values.Select(Convert.ToString).ToArray()).ToList();
             Assert.Equal(new[] { "Text id", "Location", "English - United States (1033)", "German - Germany (1031)" }, rows[0]);
             Assert.Equal(new[] { id.ToString(), "Screens", "Stop", "Halt" }, rows[1]);
 
             rows[1][3] = "Anhalten";
             WriteSheet(file, rows);
-            Assert.True((bool)Call(languages, "DoImportLanguage", Excel(file), outputWindow));
+            IDownloadWindow importWindow = DownloadWindow();
+            Assert.True((bool)Call(languages, "DoImportLanguage", Excel(file, importWindow), importWindow));
             List<TextRecord> texts;
             locale.SetLanguageFilter(EnumLanguage.GERMAN_GERMANY);
             Assert.True(locale.GetTextRecords(null, out texts));
             Assert.Equal("Anhalten", Assert.Single(texts).Text);
-            Assert.Contains("Import completed.", output);
+            Assert.Contains("Import completed.", Output);
         }
 
         private static void WriteSheet(string file, List<string[]> rows)
@@ -155,7 +182,7 @@ namespace PanelComms.Tests
                 new[] { "4", "Screens", "Go", "Again", "first" },
                 new[] { "x", "Screens", "Bad", "", "" }
             });
-            object excel = Excel(file);
+            object excel = Excel(file, DownloadWindow());
 
             Assert.True((bool)Call(excel, "OpenFile", file));
             var read = ((IEnumerable<ExcelLanguage>)Call(excel, "GetLanguages")).ToList();
@@ -163,8 +190,8 @@ namespace PanelComms.Tests
             var language = Assert.Single(read);
             Assert.Equal("English - United States (1033)", language.LanguageName);
             Assert.Equal("Go", Assert.Single(language.Texts).Value);
-            Assert.Contains("Text id x is not valid for English - United States (1033).", output);
-            Assert.Contains("English - United States (1033) is in the file more than once.", output);
+            Assert.Contains("Text id x is not valid for English - United States (1033).", Output);
+            Assert.Contains("English - United States (1033) is in the file more than once.", Output);
         }
     }
 }

@@ -3,14 +3,16 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using CefSharp;
+using CefSharp.WinForms;
+using Microsoft.VisualStudio.Shell;
+using PanelComms.Tests;
 using TorvaZa.TrendingPackage;
 using TorvaZa.TrendingPackage.ExtendedFileProtocol;
 using TorvaZa.TrendingPackage.Extensions;
 using TorvaZa.TrendingPackage.Nodes;
-using Trending.Common;
-using Trending.Common.Nodes;
 using Trending.JsProxy;
 using ZalveLia.Acf.Core.Authoring;
+using ZalveLia.Acf.ProjectType.Concrete;
 using Xunit;
 
 namespace Trending.Tests
@@ -18,15 +20,12 @@ namespace Trending.Tests
     /// <summary>
     /// The trend project of the trending package: a trend added to it keeps its page's files beside
     /// the project and saves them when the project saves. The project tree and the trend window are
-    /// the IDE's; their calls are made here as they make them.
+    /// the IDE's; their calls are made here as they make them. The shell offers the solution as the
+    /// project type package registers it (205's AcfSolution, on no IVsSolution of the host); the IDE's
+    /// project tree, which adds the projects to it, isn't run, so it holds no device.
     /// </summary>
     public class TrendProjectJobTests
     {
-        private sealed class NoDevices : INodeProvider<ITrendDeviceNode>
-        {
-            public IEnumerable<ITrendDeviceNode> GetNodes() { return new ITrendDeviceNode[0]; }
-        }
-
         private sealed class Request : IRequest
         {
             public string Url { get; set; }
@@ -44,6 +43,7 @@ namespace Trending.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "TrendProject-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
+            PanelShell.Instance.Set(typeof(IAcfSolution), new AcfSolution(new ServiceProvider(PanelShell.Instance), null));
             var lib = (TrendingLib)new TrendDocumentManager(null).Bind(folder + "\\Library.trendlib");
 
             // TrendNodeType.CreateProjectNode on the node that the tree's factory made.
@@ -53,8 +53,9 @@ namespace Trending.Tests
             Assert.Equal(folder, node.ProjectPath);
             Assert.Equal("Trend1*", node.Caption);
 
-            // TrendWindow.LoadTrend and NodePropertiesChanged.
-            var proxy = new TrendJsProxy(new ITrendProvider[] { new Trending.Lanretec.UdcTrend() }, new NoDevices());
+            // The proxy as TrendControl (a WPF view, which Mono can't make) has it made, then TrendWindow.LoadTrend and NodePropertiesChanged.
+            var proxy = (TrendJsProxy)typeof(TrendingLib).Assembly.GetType("TorvaZa.TrendingPackage.TrendDataProxyFactory").GetMethod("Create")
+                .Invoke(null, new object[] { new HelpViewer(), new ChromiumWebBrowser("") });
             proxy.UpdatePaths(node.GetConfigurationFilePath(), node.GetDataDirectoryPath(), node.GetTempDataDirectoryPath());
             proxy.NotifyFrontendIsLoaded();
             node.PropertyChanged += (s, e) =>

@@ -16,6 +16,9 @@ namespace Workbench.Tests
     /// One controller project as the project database would hand it over (Fake elements): a
     /// resource with global variables and programs whose FBD bodies (068's containers, read by
     /// 068's parser) use them. The Workbench, ControllerModel and CrossReference tests share it.
+    /// The model's own resource (HostShell.NewProject's) can't stand here under Mono: listing its
+    /// POUs, and renaming its variables, stop at CollectionChangedEventManager.AddListener
+    /// (Isa5Resource.DataTypes' sync with its POUs).
     /// </summary>
     internal sealed class ControllerProject
     {

@@ -14,7 +14,9 @@ namespace Workbench.Tests
     public class CrossReferenceServiceTests
     {
         /// <summary>
-        /// The POUs that refer to the symbol, from the producer of the variable cross references.
+        /// The POUs that refer to the symbol, from the producer of the variable cross references. (Over
+        /// ControllerProject's Fake resource: the producer's listing of a model resource's POUs stops
+        /// under Mono at CollectionChangedEventManager.AddListener.)
         /// </summary>
         private static IEnumerable<string> ReferringPous(ControllerProject controller, IAcfSymbolicElement symbol)
         {

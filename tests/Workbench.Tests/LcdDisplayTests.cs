@@ -31,6 +31,8 @@ namespace Workbench.Tests
         private readonly Fake _resource = new Fake(typeof(IAcfVariableCollectionProvider), typeof(IAcfSymbolicElement)).Set("Name", "Micro850").Set("FullName", "Micro850");
         private readonly Fake _variables = new Fake(typeof(IAcfCollection<IAcfVariable>));
 
+        // A variable of the grid's tests. The model's own shows its name through the library's viewpoint factory, which it
+        // reaches only through its resource's configuration (see the model test below for why that join is missing).
         private IIsa5Variable Variable(string name, string userAddress, AcfElementStatus status = AcfElementStatus.Readable | AcfElementStatus.Modifiable)
         {
             var type = new Fake(typeof(IAcfDataType)).Set("Name", "INT").Set("IsComplexType", false).As<IAcfDataType>();
@@ -43,33 +45,17 @@ namespace Workbench.Tests
             return variable;
         }
 
-        private static object Wrapper(DataRow row)
-        {
-            return row.GetType().GetMethod("GetWrapper", BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(row, null);
-        }
-
-        private static DataRow Add(DataTable table, params object[] values)
-        {
-            var row = table.NewRow();
-            for (int i = 0; i < values.Length; i += 2) row[(string)values[i]] = values[i + 1];
-            table.Rows.Add(row);
-            return row;
-        }
-
-        // A controller resource of the ObviFen model on a project's tables, with INT global variables that the resource
-        // makes itself, as the variable editor adds them.
+        // The resource of a new project, as the shell opens it, with INT global variables that the resource makes
+        // itself, as the variable editor adds them (the INT type in the project's tables).
         private static IAcfVariableCollectionProvider ModelResource(params string[] names)
         {
-            var data = new ProjectStructure();
-            data.AddCustomColumns();
-            var project = Add(data.Project, "Name", "Lcd");
-            var target = Add(data.Target, "Name", "2080-LC50-24QWB");
-            var configuration = Add(data.Configurations, "Name", "Micro850", "RefTarget", target["RefTarget"], "RefProject", project["RefProject"]);
-            var resourceRow = Add(data.Resources, "Name", "Res1", "RefConfiguration", configuration["RefConfiguration"]);
-            Add(data.Resource_properties, "RefResource", resourceRow["RefResource"]);
-            Add(data.ResIXDNet, "RefResource", resourceRow["RefResource"]);
-            var type = (IAcfDataType)Wrapper(Add(data.Definition_type, "Name", "INT", "RefDataType", 1));
-            var resource = (IAcfVariableCollectionProvider)((IAcfConfiguration)Wrapper(configuration)).Resources.First();
+            var project = LogicEngineStandIn.HostShell.Instance.NewProject(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Lcd", "Lcd.xml"), "2080-LC50-24QWB");
+            DataRow row = project.Document.Data.Definition_type.NewRow();
+            row["Name"] = "INT";
+            row["RefDataType"] = 1;
+            project.Document.Data.Definition_type.Rows.Add(row);
+            var type = (IAcfDataType)row.GetType().GetMethod("GetWrapper", BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(row, null);
+            var resource = (IAcfVariableCollectionProvider)project.Document.GetCollectionsItems<IAcfConfiguration>().Single().Resources.Single();
             foreach (var name in names)
             {
                 var variable = resource.CreateVariable();
@@ -122,8 +108,9 @@ namespace Workbench.Tests
         }
 
         // The job on the model's own variables: a resource's global variables are listed; given read-write access and
-        // ticked, three of them go on the LCD. The document gets the resource's variable collection: the configuration
-        // lists the resource without being its parent here, so the target's MaxLCDVar is not read.
+        // ticked, three of them go on the LCD. The document gets the resource's variable collection: the configuration's
+        // resource list doesn't join the resource to it, which the target's MaxLCDVar lookup needs; joined, a user
+        // address's check stops under Mono at CollectionChangedEventManager.AddListener (Isa5Resource.Pous).
         [Fact]
         public void AResourcesGlobalVariablesAreListedAndGoOnTheLcd()
         {

@@ -2,8 +2,14 @@ using System;
 using System.IO;
 using System.Text;
 using log4net;
+using LogicEngineStandIn;
+using Microsoft.VisualStudio.Shell;
+using Microsoft.VisualStudio.Shell.Interop;
 using Xunit;
+using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.Acf.Core.Rights;
+using ZalveLia.Acf.Core.Shell;
+using ZalveLia.Acf.VsxBase.Utility;
 using ZalveLia.MLConverter;
 using ZalveLia.MLConverter.Vsx;
 
@@ -11,32 +17,15 @@ namespace Workbench.Tests
 {
     public class LegacyConverterTests
     {
-        // The conversion's engine with only the CSV report attached, as the package's report service
-        // feeds it; starting it would need the workbench project open in the IDE.
-        private sealed class ReportOnlyEngine : IMlConverterEngine
-        {
-            private readonly ConversionReport _report = new ConversionReport { Verbosity = Microsoft.Build.Framework.LoggerVerbosity.Normal };
-            private readonly ReportGenerator _reports;
-            public bool Started;
-            public ReportOnlyEngine(ReportGenerator reports) { _reports = reports; }
-            public void Init(IMlConverterParameter parameters)
-            {
-                Singleton<ParameterProvider>.Instance.Parameter = parameters;
-                _report.Parameters = Path.Combine(parameters.ConversionReportDirectoryPath, ConversionLoader.ConversionReportName);
-                _report.Initialize(_reports);
-            }
-            public void Start() { Started = true; }
-            public void Shutdown() { _report.Shutdown(); Singleton<ParameterProvider>.Instance.Parameter = null; }
-        }
-
+        // The package's services: its report service and log; the others it asks the shell for.
         private sealed class Services : IServiceProvider
         {
-            public readonly ReportGenerator Reports = new ReportGenerator();
+            private readonly ReportGenerator _reports = new ReportGenerator();
             public object GetService(Type serviceType)
             {
-                if (serviceType == typeof(IReportGenerator)) return Reports;
+                if (serviceType == typeof(IReportGenerator)) return _reports;
                 if (serviceType == typeof(ILog)) return LogManager.GetLogger("LegacyConverterTests");
-                return null;
+                return Package.GetGlobalService(serviceType);
             }
         }
 
@@ -45,27 +34,31 @@ namespace Workbench.Tests
         [Fact]
         public void FileThatDoesNotParseIsRefusedWithItsPositionInTheReport()
         {
-            var services = new Services();
-            Singleton<ServiceProviderContainer>.Instance.ServiceProvider = services;
             var folder = Path.Combine(Path.GetTempPath(), "mlconv-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
+            // The workbench's shell with no project open: its solution, the output window that the
+            // project system registers, and its error list.
+            HostShell.Instance.CloseProject();
+            var errorList = new Fake(typeof(IVsTaskList), typeof(IVsErrorList)).As<IVsTaskList>();
+            HostShell.Instance.OtherServices = g => g == typeof(IAcfSolution).GUID ? HostShell.Instance.Solution
+                : g == typeof(IAcfOutput).GUID ? VsOutput.Instance : g == typeof(SVsErrorList).GUID ? errorList : (object)null;
+            Singleton<ServiceProviderContainer>.Instance.ServiceProvider = new Services();
             var file = Path.Combine(folder, "bad.slc");
             File.WriteAllText(file, "START Bul.1761 1761-L16BWA\r\n\"MicroLogix 1000\"\r\nPROJECT \"DEMO\"\r\n2 \"MAIN\"\r\n" +
                 "LADDER 2\r\n(RUNG 0)\r\nSOR XIC I:0/0 OTE OTE( O:0/0 EOR\r\n");
-            var engine = new ReportOnlyEngine(services.Reports);
             try
             {
                 var state = new MlConverter(new MlConverterParameter(folder, file, null, null, null, null, "2080-LC50-48QWB-SIM", false,
-                    Encoding.UTF8, false, false, 3, folder, "mapping.xml", "12.0"), engine).Convert();
+                    Encoding.UTF8, false, false, 3, folder, "mapping.xml", "12.0"), new ConversionLoader()).Convert();
 
                 Assert.Equal(FinishState.Error, state);
-                Assert.False(engine.Started);
                 var rows = File.ReadAllLines(Path.Combine(folder, ConversionLoader.ConversionReportName));
                 Assert.Equal("Order,Category,Program,Line,Column,Description", rows[0]);
                 Assert.StartsWith("1,Error," + file + ",7,22,", rows[1]);
             }
             finally
             {
+                HostShell.Instance.OtherServices = null;
                 Directory.Delete(folder, true);
                 Singleton<ServiceProviderContainer>.Instance.ServiceProvider = null;
             }

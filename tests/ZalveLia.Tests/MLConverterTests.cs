@@ -13,6 +13,7 @@ using ZalveLia.MLConverter.CAMCCW;
 using ZalveLia.MLConverter.Comments;
 using ZalveLia.MLConverter.Mapping;
 using ZalveLia.MLConverter.MicroLogix1000Parser;
+using ZalveLia.MLConverter.Vsx;
 
 namespace ZalveLia.Tests
 {
@@ -77,17 +78,11 @@ namespace ZalveLia.Tests
             Assert.Equal(new Point(5, 4), branch.Dimension);
         }
 
-        // The converter's report sink: it keeps the parse errors.
-        private sealed class Reports : IReportGenerator, IServiceProvider
+        // The package's role: it serves its report service.
+        private sealed class Package : IServiceProvider
         {
-            public readonly List<BuildErrorEventArgs> Errors = new List<BuildErrorEventArgs>();
-            public object GetService(Type serviceType) { return serviceType == typeof(IReportGenerator) ? this : null; }
-            public void LogConversionStartedEvent(ProjectStartedEventArgs e) { }
-            public void LogConversionFinishedEvent(ProjectFinishedEventArgs e) { }
-            public void LogErrorEvent(BuildErrorEventArgs e) { Errors.Add(e); }
-            public void LogWarningEvent(BuildWarningEventArgs e) { }
-            public void LogMessageEvent(BuildMessageEventArgs e) { }
-            public void LogCustomEvent(CustomBuildEventArgs e) { }
+            public readonly ReportGenerator Reports = new ReportGenerator();
+            public object GetService(Type serviceType) { return serviceType == typeof(IReportGenerator) ? Reports : null; }
         }
 
         // Job: a MicroLogix 1000 program file is read into its heading, program names, ladders
@@ -96,8 +91,10 @@ namespace ZalveLia.Tests
         [Fact]
         public void ProgramFileIsParsedAndABadOneRefusedAtItsPosition()
         {
-            var reports = new Reports();
-            Singleton<ServiceProviderContainer>.Instance.ServiceProvider = reports;
+            var package = new Package();
+            var errors = new List<BuildErrorEventArgs>();
+            package.Reports.ErrorRaised += (sender, e) => errors.Add(e);
+            Singleton<ServiceProviderContainer>.Instance.ServiceProvider = package;
             var file = Path.Combine(Path.GetTempPath(), "ml1000-" + Guid.NewGuid().ToString("N") + ".slc");
             Singleton<ParameterProvider>.Instance.Parameter = new MlConverterParameter(
                 "out", file, null, null, null, null, "2080-LC30-24QWB", false, Encoding.UTF8,
@@ -133,8 +130,8 @@ namespace ZalveLia.Tests
                 manager.SlcFilePath = file;
 
                 Assert.False(manager.IsParseSuccess);
-                Assert.Equal(9, reports.Errors.Single().LineNumber);
-                Assert.Equal(15, reports.Errors.Single().ColumnNumber);
+                Assert.Equal(9, errors.Single().LineNumber);
+                Assert.Equal(15, errors.Single().ColumnNumber);
             }
             finally
             {

@@ -2,8 +2,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using ZalveLia.Acf;
+using System.Windows.Media.Imaging;
 using ZalveLia.Acf.Control;
 using ZalveLia.Acf.Control.Iec61131;
+using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.ObviFen.DeviceManagement;
 
@@ -12,7 +14,7 @@ namespace ZalveLia.ObviFen.Control
     /// <summary>
     /// Implements the ZalveLia 5 I/O device
     /// </summary>
-    public class Isa5IODevice : AcfSymbolicElement, IIsa5IODevice, IIsa5DatabaseWrapper
+    public class Isa5IODevice : AcfSymbolicElement, IIsa5IODevice, IIsa5DatabaseWrapper, IAcfIoDeviceInfo
     {
         #region private attributes
 
@@ -333,6 +335,45 @@ namespace ZalveLia.ObviFen.Control
                 // RefDefType yields the default direction.
                 return _row.IsRefDefTypeNull() ? default(Isa5Direction) : (Isa5Direction)_row.RefDirection;
             }
+        }
+
+        /// <summary>
+        /// The variable kind of the device's channels, from its direction (the I/O wiring editor's device info)
+        /// </summary>
+        public AcfVariableKind ChannelKind
+        {
+            get
+            {
+                switch (Direction)
+                {
+                    case Isa5Direction.Input:
+                        return AcfVariableKind.InputVariable;
+                    case Isa5Direction.Output:
+                        return AcfVariableKind.OutputVariable;
+                }
+                return AcfVariableKind.Internal;
+            }
+        }
+
+        /// <summary>
+        /// An I/O device keeps no byte order, alignment or picture of its own: as for a target, these are
+        /// little endian, no alignment and no picture.
+        /// </summary>
+        public bool IsBigEndian
+        {
+            get { return false; }
+            set { }
+        }
+
+        public int Alignment
+        {
+            get { return 0; }
+            set { }
+        }
+
+        public BitmapSource Image
+        {
+            get { return null; }
         }
 
         /// <summary>

@@ -56,7 +56,8 @@ namespace ZalveLia.ObviFen.Control
         IIsa5DatabaseWrapper,
         IIsa5Cleanable,
         IAcfVscInfo,
-        IAcfFileSystemBound
+        IAcfFileSystemBound,
+        ZalveLia.ObviFen.Core.Rights.IIsa5PasswordProvider
     {
         /// <summary>
         /// Gets or sets the pou body. The pou body is a <see cref="ZalveLia.ObviFen.Core.Authoring.Isa5PouBodyDocument"/>.

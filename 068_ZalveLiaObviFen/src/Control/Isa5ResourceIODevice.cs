@@ -9,6 +9,7 @@ namespace ZalveLia.ObviFen.Control
 
 	using ZalveLia.Acf;
 	using ZalveLia.Acf.Control;
+	using ZalveLia.Acf.Control.Network;
 	using ZalveLia.Acf.Core.Authoring;
 	using ZalveLia.Acf.Core.Rights;
     using ZalveLia.ObviFen.Control.Iec61131;
@@ -24,6 +25,8 @@ namespace ZalveLia.ObviFen.Control
         , IIsa5OemParameterValueCollectionProvider
         , IIsa5ComplexInstanceListCollectionProvider
         , IIsa5DatabaseWrapper
+        , IAcfIoDeviceNode
+        , IAcfAlias
     {
         #region private members
         private ProjectStructure.Instance_of_deviceRow _row;
@@ -580,6 +583,45 @@ namespace ZalveLia.ObviFen.Control
                     NotifyPropertyChanged("Alias");
                 }
             }
+        }
+
+        #endregion
+
+        #region IAcfIoDeviceNode Members
+
+        /// <summary>
+        /// The device node's order is the instance's index; a new order moves the device and its channels.
+        /// </summary>
+        int IAcfIoDeviceNode.Order
+        {
+            get { return this.Index; }
+            set { this.ChangeDeviceIndex(value); }
+        }
+
+        public bool IsVirtual
+        {
+            get { return this.Virtual; }
+            set { this.Virtual = value; }
+        }
+
+        public IAcfDeviceInfo Info
+        {
+            get { return (IAcfDeviceInfo)this.IODevice; }
+            set { this.IODevice = (IIsa5IODevice)value; }
+        }
+
+        /// <summary>
+        /// An instance is named after its device; it has no name of its own to set.
+        /// </summary>
+        public string Name
+        {
+            get { return this.IODevice == null ? string.Empty : this.IODevice.Name; }
+            set { throw new NotSupportedException(); }
+        }
+
+        public string FullName
+        {
+            get { return this.IODevice == null ? string.Empty : this.IODevice.FullName; }
         }
 
         #endregion

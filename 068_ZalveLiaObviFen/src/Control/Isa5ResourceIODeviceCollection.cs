@@ -1,14 +1,20 @@
 using System;
 using System.Linq;
+using System.Collections;
 using System.Collections.Generic;
 using ZalveLia.Acf;
+using ZalveLia.Acf.Control.Network;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.FeatureMatrix;
 
 namespace ZalveLia.ObviFen.Control
 {
 	[Serializable]
-	public class Isa5ResourceIODeviceCollection : Isa5CollectionEx<IIsa5IODeviceInstance>
+	/// <summary>
+	/// The I/O device instances of a resource; the same list is the resource's device nodes (IAcfCollection of
+	/// IAcfDeviceNode) that the I/O wiring editor shows and removes.
+	/// </summary>
+	public class Isa5ResourceIODeviceCollection : Isa5CollectionEx<IIsa5IODeviceInstance>, IAcfCollection<IAcfDeviceNode>
 	{
 		public Isa5ResourceIODeviceCollection()
 		{
@@ -18,6 +24,67 @@ namespace ZalveLia.ObviFen.Control
 			: base(devices)
 		{
 		}
+
+		#region IAcfCollection<IAcfDeviceNode> Members
+
+		IAcfDeviceNode IList<IAcfDeviceNode>.this[int index]
+		{
+			get { return (IAcfDeviceNode)this[index]; }
+			set { this[index] = (IIsa5IODeviceInstance)value; }
+		}
+
+		bool ICollection<IAcfDeviceNode>.IsReadOnly
+		{
+			get { return false; }
+		}
+
+		int IList<IAcfDeviceNode>.IndexOf(IAcfDeviceNode item)
+		{
+			return IndexOf(item as IIsa5IODeviceInstance);
+		}
+
+		void IList<IAcfDeviceNode>.Insert(int index, IAcfDeviceNode item)
+		{
+			Insert(index, (IIsa5IODeviceInstance)item);
+		}
+
+		void ICollection<IAcfDeviceNode>.Add(IAcfDeviceNode item)
+		{
+			Add((IIsa5IODeviceInstance)item);
+		}
+
+		bool ICollection<IAcfDeviceNode>.Contains(IAcfDeviceNode item)
+		{
+			return Contains(item as IIsa5IODeviceInstance);
+		}
+
+		void ICollection<IAcfDeviceNode>.CopyTo(IAcfDeviceNode[] array, int arrayIndex)
+		{
+			Nodes().ToList().CopyTo(array, arrayIndex);
+		}
+
+		bool ICollection<IAcfDeviceNode>.Remove(IAcfDeviceNode item)
+		{
+			return Remove(item as IIsa5IODeviceInstance);
+		}
+
+		void IAcfCollection<IAcfDeviceNode>.AddRange(IEnumerable<IAcfDeviceNode> collection)
+		{
+			AddRange(collection.Cast<IIsa5IODeviceInstance>());
+		}
+
+		IEnumerator<IAcfDeviceNode> IEnumerable<IAcfDeviceNode>.GetEnumerator()
+		{
+			return Nodes().GetEnumerator();
+		}
+
+		// Cast would find this collection itself as the IEnumerable of device nodes and enumerate it again.
+		private IEnumerable<IAcfDeviceNode> Nodes()
+		{
+			return ((IEnumerable<IIsa5IODeviceInstance>)this).Select(d => (IAcfDeviceNode)d);
+		}
+
+		#endregion
 
 		protected override Type GetItemsTypeCore()
 		{

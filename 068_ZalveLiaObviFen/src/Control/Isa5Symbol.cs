@@ -1386,7 +1386,7 @@ namespace ZalveLia.ObviFen.Control
 
                 IAcfVariable newVariable = resource.CreateVariable();
                 newVariable.Name = library.MakeNameFromWiringProtocol(Wiring);
-                newVariable.Kind = AcfVariableKind.VarDirectlyRepresented;
+                newVariable.Kind = AcfVariableKind.DirectVariable;
                 newVariable.DataType = dataType;
                 newVariable.AccessRights = this.AccessRights;
                 resource.Variables.Add(newVariable);
@@ -1544,7 +1544,7 @@ namespace ZalveLia.ObviFen.Control
             if (_row == null || _row.RowState == DataRowState.Deleted)
                 return Isa5AttributesUtility.DefaultVariableAttributes;
 
-            if (Kind == AcfVariableKind.VarDirectlyRepresented && Channel is IAcfAttributes)
+            if (Kind == AcfVariableKind.DirectVariable && Channel is IAcfAttributes)
             {
                 return ((IAcfAttributes)Channel).Attributes;
             }
@@ -1734,7 +1734,7 @@ namespace ZalveLia.ObviFen.Control
 
             IAcfVariable newVariable = ((IAcfVariableCollectionProvider)resource).CreateVariable();
             newVariable.Name = name;
-            newVariable.Kind = AcfVariableKind.VarDirectlyRepresented;
+            newVariable.Kind = AcfVariableKind.DirectVariable;
             newVariable.DataType = directVar.IODevice.DataType;
             newVariable.AccessRights = AccessRights;
             ((IAcfVariableCollection)resource.Variables).Add(newVariable);

@@ -12,7 +12,7 @@ using ZalveLia.ObviFen.Control.Iec61499;
 
 namespace ZalveLia.ObviFen.Control
 {
-    public class Isa5VariableCollection : Isa5Collection<IAcfVariable>
+    public class Isa5VariableCollection : Isa5Collection<IAcfVariable>, IAcfVariableCollection
     {
         public Isa5VariableCollection() : this(null)
         {

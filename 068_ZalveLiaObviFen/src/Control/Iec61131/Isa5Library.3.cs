@@ -555,7 +555,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             {
                 return _helpLinkProvider ?? InitializeHelpLinkProvider();
             }
-            if (serviceType == typeof(IAcfCamProject))
+            if (serviceType == typeof(IAcfCamProject) || serviceType == typeof(IAcfQueryEditDependenciesProvider))
             {
                 return this;
             }

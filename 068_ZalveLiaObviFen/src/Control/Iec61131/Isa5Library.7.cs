@@ -195,7 +195,12 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         {
             if (this.IsPasswordSuspended || !this.IsLocked)
                 return;
+            AskPassword();
+        }
 
+        // The dialog is asked in a method of its own: Mono loads a method's WPF types when it compiles it.
+        private void AskPassword()
+        {
             Isa5PasswordDialog _passwordWindow;
             bool firstRun = true;
 

@@ -20,7 +20,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
     /// <summary>
     /// The Isa5Library class.
     /// </summary>
-    public partial class Isa5Library : AcfLibrary, IIsa5Library, IAcfSuspendableQueryEditPart
+    public partial class Isa5Library : AcfLibrary, IIsa5Library, IAcfSuspendableQueryEditPart, IAcfQueryEditDependenciesProvider
     {
         #region IIsa5Library Memberes
 
@@ -433,6 +433,17 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         IDisposable IAcfSuspendableQueryEditPart.SuspendQueryEdit(bool value)
         {
             return base.SuspendQueryEdit(value);
+        }
+
+        /// <summary>
+        /// The part that changes with an edited part of the library: the nearest library reference or
+        /// library at or above it, which holds the password and the source-control information.
+        /// </summary>
+        IEnumerable<IAcfQueryEditPart> IAcfQueryEditDependenciesProvider.GetDependencies(IAcfPart partForWhichToFindDependencies)
+        {
+            var element = partForWhichToFindDependencies as IAcfElement;
+            return element == null ? Enumerable.Empty<IAcfQueryEditPart>()
+                : element.GetThreadElements<IIsa5SuspendablePasswordProvider>().OfType<IAcfQueryEditPart>().Take(1);
         }
 
         #endregion

@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using ZalveLia.Acf;
+using ZalveLia.Acf.Control.Network;
 using ZalveLia.Acf.Core.Authoring;
 using ZalveLia.ObviFen.ComponentModel;
 using ZalveLia.ObviFen.DeviceManagement;
@@ -18,7 +19,8 @@ namespace ZalveLia.ObviFen.Control.Iec61131
     /// resource's rows on first use (see GetLocalCollections). A resource is also a file under
     /// source control (FileInfo, VscInfo).
     /// </summary>
-    public partial class Isa5Resource : ZalveLia.Acf.Core.Authoring.Vsc.IAcfVscInfo, IIsa5Cleanable
+    public partial class Isa5Resource : ZalveLia.Acf.Core.Authoring.Vsc.IAcfVscInfo, IIsa5Cleanable,
+        IAcfDeviceNodeCollectionProvider, IAcfDeviceInfoCollectionProvider, IAcfFactory<IAcfDeviceInfo, int, IAcfDeviceNode>
     {
         #region IIsa5IODeviceInstanceCollectionProvider
 
@@ -137,6 +139,51 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         public void RemoveSimpleIODevice(IIsa5IODeviceInstance deviceInstance)
         {
             RemoveIoDeviceInstanceAndChildren(deviceInstance);
+        }
+
+        #endregion
+
+        #region Device nodes (the I/O wiring editor)
+
+        /// <summary>
+        /// The I/O device instances, as device nodes.
+        /// </summary>
+        public IAcfCollection<IAcfDeviceNode> DevicesNodes
+        {
+            get { return (IAcfCollection<IAcfDeviceNode>)IoDeviceInstances; }
+        }
+
+        /// <summary>
+        /// The I/O devices of the resource's target (its configuration's device info), the devices an
+        /// instance can be added of.
+        /// </summary>
+        public IAcfCollection<IAcfDeviceInfo> DeviceInfos
+        {
+            get
+            {
+                var configuration = Parent as IIsa5Configuration;
+                var target = configuration == null ? null : configuration.Info as IIsa5Target;
+                return new AcfCollection<IAcfDeviceInfo>(target == null ? Enumerable.Empty<IAcfDeviceInfo>() : target.IODevices.Cast<IAcfDeviceInfo>());
+            }
+        }
+
+        /// <summary>
+        /// Asked as a service, the device infos stay the library's (its targets, which the online session looks
+        /// up from a resource); the resource's own are for the elements of its thread.
+        /// </summary>
+        protected override bool IsSelfServiceAvailable(Type serviceType)
+        {
+            return serviceType != typeof(IAcfDeviceInfoCollectionProvider) && base.IsSelfServiceAvailable(serviceType);
+        }
+
+        /// <summary>
+        /// Adds an instance of the device at the order as its index, with its channels: all of a simple
+        /// device's, the least of a compound one.
+        /// </summary>
+        IAcfDeviceNode IAcfFactory<IAcfDeviceInfo, int, IAcfDeviceNode>.CreatePart(IAcfDeviceInfo info, int order)
+        {
+            var ioDevice = (IIsa5IODevice)info;
+            return (IAcfDeviceNode)AddNewIoDeviceInstance(ioDevice, order, ioDevice.IsSimple ? ioDevice.NbMaxChannel : ioDevice.NbMinChannel);
         }
 
         #endregion

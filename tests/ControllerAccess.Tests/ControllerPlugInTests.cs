@@ -7,7 +7,7 @@ using Microsoft.Win32;
 using SELDALOR.ControlInfoCollector;
 using Xunit;
 
-namespace Workbench.Tests
+namespace ControllerAccess.Tests
 {
     public class ControllerPlugInTests : IDisposable
     {

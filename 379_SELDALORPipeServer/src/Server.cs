@@ -100,12 +100,17 @@ namespace SELDALOR.PipeServer
             return new NamedPipeServerStream(CCWServerPipeName, PipeDirection.InOut, -1, PipeTransmissionMode.Byte, PipeOptions.WriteThrough);
         }
 
+        /// <summary>
+        /// The ready event is one for every client, so a client waiting to be served next can take
+        /// the signal meant for this one: it is set again until this client's request has come.
+        /// </summary>
         private void ProcessPipeMessage(NamedPipeServerStream pipe)
         {
-            ServerReadyEvent.Set();
-
+            EventWaitHandle ready = ServerReadyEvent;
             BinaryFormatter bin = new BinaryFormatter();
-            PipeTransaction txn = (PipeTransaction)bin.Deserialize(pipe);
+            PipeTransaction txn;
+            using (new System.Threading.Timer(SetReady, ready, 0, ReadyRepeat))
+                txn = (PipeTransaction)bin.Deserialize(pipe);
             Trace(MessageType.Info, "Request: " + txn);
             txn.Execute(this);
             if (txn.ErrorObject != null)
@@ -115,6 +120,20 @@ namespace SELDALOR.PipeServer
 
             bin.Serialize(pipe, txn);
             WaitForPipeDrain(pipe);
+        }
+
+        private const int ReadyRepeat = 50;
+
+        private static void SetReady(object ready)
+        {
+            try
+            {
+                ((EventWaitHandle)ready).Set();
+            }
+            catch (ObjectDisposedException)
+            {
+                // The server has ended.
+            }
         }
 
         /// <summary>

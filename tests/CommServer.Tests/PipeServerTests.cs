@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Pipes;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
+using System.Threading.Tasks;
 using SELDALOR.CommServer;
 using SELDALOR.PipeBase;
 using SELDALOR.PipeClient;
@@ -45,6 +49,42 @@ namespace CommServer.Tests
             }
             Assert.Equal(0, host.Stop());
             lock (trace) Assert.Contains(trace, line => line.Contains("Stop requested"));
+        }
+
+        // Two clients at once (the connection scan during a download): the one waiting for its turn
+        // may take the ready signal of the one being served, which is still served, then the other.
+        [Fact]
+        public void AClientWaitingItsTurnDoesNotHoldUpTheOneBeingServed()
+        {
+            var host = new PipeServerHost(this);
+            Assert.Equal(0, host.Start());
+            try
+            {
+                using (var ready = EventWaitHandle.OpenExisting(SELDALOR.PipeServer.Server.CCWServerReadyEvent))
+                using (var served = new NamedPipeClientStream(".", SELDALOR.PipeServer.Server.CCWServerPipeName, PipeDirection.InOut))
+                {
+                    served.Connect(5000);
+                    Thread.Sleep(300);
+                    Task<bool> waiting = Task.Run(() =>
+                    {
+                        using (var client = new Client())
+                        {
+                            PipeTransaction question = new IsConnectedTransaction();
+                            return client.SendMessage(ref question);
+                        }
+                    });
+                    Thread.Sleep(500);
+                    Assert.True(ready.WaitOne(2000));
+                    var formatter = new BinaryFormatter();
+                    formatter.Serialize(served, new IsConnectedTransaction());
+                    Assert.Null(((PipeTransaction)formatter.Deserialize(served)).ErrorObject);
+                    Assert.True(waiting.Wait(5000) && waiting.Result);
+                }
+            }
+            finally
+            {
+                host.Stop();
+            }
         }
 
         [Fact]

@@ -101,12 +101,11 @@ namespace ZalveLia.Acf.Control
         HwModuleInput_OneBit = 201,
         HwModuleInput_MultipleBits = 202,
         HwModuleOutput = 203,
-        // An I/O module's variable (068's resource I/O device): a global variable of the resource, which 068 keeps
-        // and reads back as Var (not DeviceVar, whose name 210 writes into the CCW project).
-        Module = Var,
-        // The variable that stands for a channel when no other is wired to it (068's symbols): a global variable of
-        // the resource too.
-        DirectVariable = Var,
+        // The variable that stands for a channel while no other is wired to it (068's I/O module variables and
+        // symbols): a directly represented variable of the resource, which 068 keeps with its direct-variable type
+        // modifier and reads back as VarDirectlyRepresented, the kind a channel's own wiring test looks for.
+        Module = VarDirectlyRepresented,
+        DirectVariable = VarDirectlyRepresented,
         // 103's export: an I/O address variable is a directly represented one; a resource's own
         // variable (user system variables, interrupts) has no counterpart, so a value no other name has.
         Resource = 251,
@@ -119,6 +118,9 @@ namespace ZalveLia.Acf.Control
         Uncompatible = 254,
         // A label field of a structure, which the LCD display (184) leaves out of a variable's fields;
         // no file gives its value, so a value no other name has.
-        Label = 259
+        Label = 259,
+        // A kind that 285's plug-in module removal keeps on the resource: no channel's I/O variable and no variable
+        // wired by the user has it, and no file gives its value, so a value no other name has.
+        Channel = 260
     }
 }

@@ -29,9 +29,13 @@ namespace ZalveLia.Acf.Control
             return string.Join(".", names);
         }
 
+        /// <summary>
+        /// An array type is one whose standard type is Array: a model's type may offer the array interface for any
+        /// definition (068's definition types do).
+        /// </summary>
         public static bool IsAnArray(this IAcfVariable variable)
         {
-            return variable != null && variable.DataType is IAcfArrayType;
+            return variable != null && variable.DataType is IAcfArrayType && variable.DataType.StandardDataType == AcfStandardDataType.Array;
         }
 
         /// <summary>
@@ -54,10 +58,9 @@ namespace ZalveLia.Acf.Control
         public static AcfStandardDataType GetStandardDataType(this IAcfVariable variable)
         {
             IAcfDataType dataType = variable.DataType;
-            var arrayType = dataType as IAcfArrayType;
-            if (arrayType != null && arrayType.ElementDataType != null)
+            if (variable.IsAnArray() && ((IAcfArrayType)dataType).ElementDataType != null)
             {
-                dataType = arrayType.ElementDataType;
+                dataType = ((IAcfArrayType)dataType).ElementDataType;
             }
 
             return dataType == null ? AcfStandardDataType.Unknown : dataType.StandardDataType;

@@ -98,17 +98,17 @@ namespace ZalveLia.ObviFen
         };
 
         /// <summary>
-        /// Keyed by a pair of legacy codes; every pair whose first value is 4 yields AccessVariable
-        /// whatever the second value is, and pairs not listed have no mapping.
+        /// Keyed by a pair of legacy codes; every pair whose first value is 4 (a channel's I/O variable)
+        /// yields VarDirectlyRepresented whatever the second value is, and pairs not listed have no mapping.
         /// </summary>
         public static readonly Dictionary<KeyValuePair<Int32,Int32>, AcfVariableKind> VariableTypeModifierDirections = new Dictionary<KeyValuePair<int, int>, AcfVariableKind>
         {
             {new KeyValuePair<int,int>(1,3), AcfVariableKind.Var},
             {new KeyValuePair<int,int>(1,1), AcfVariableKind.InOut},
             {new KeyValuePair<int,int>(1,2), AcfVariableKind.Input},
-            {new KeyValuePair<int,int>(4,3), AcfVariableKind.VarAccessPath},
-            {new KeyValuePair<int,int>(4,1), AcfVariableKind.VarAccessPath},
-            {new KeyValuePair<int,int>(4,2), AcfVariableKind.VarAccessPath},
+            {new KeyValuePair<int,int>(4,3), AcfVariableKind.VarDirectlyRepresented},
+            {new KeyValuePair<int,int>(4,1), AcfVariableKind.VarDirectlyRepresented},
+            {new KeyValuePair<int,int>(4,2), AcfVariableKind.VarDirectlyRepresented},
             {new KeyValuePair<int,int>(2,3), AcfVariableKind.Var},
             {new KeyValuePair<int,int>(3,3), AcfVariableKind.Var},
         };

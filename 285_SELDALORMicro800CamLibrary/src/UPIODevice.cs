@@ -673,7 +673,7 @@ namespace SELDALOR.Micro800CamLibrary
 
                 // Variables of kind Channel only lose their link to the symbol; other variables
                 // are also removed from the resource.
-                if (v.Kind != ZalveLia.Acf.Control.AcfVariableKind.VarDirectlyRepresented && resource != null)
+                if (v.Kind != ZalveLia.Acf.Control.AcfVariableKind.Channel && resource != null)
                 {
                     resource.Variables.Remove(v);
                 }

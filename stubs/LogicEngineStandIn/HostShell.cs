@@ -69,13 +69,17 @@ namespace LogicEngineStandIn
         }
 
         /// <summary>
-        /// Opens a new project for a controller, as the project template makes it: the project, the
-        /// controller (target), its configuration and its resource (Res1), with no POU yet.
+        /// Opens a new project for a controller, as the project template makes it: the elementary data
+        /// types, the project, the controller (target), its configuration and its resource (Res1), with no
+        /// POU yet.
         /// </summary>
         public HostProject NewProject(string file, string controller)
         {
             var data = new ProjectStructure();
             data.AddCustomColumns();
+            int order = 0;
+            foreach (string type in Isa5ToAcfAssociations.ElementaryDataTypes.Keys)
+                Add(data.Definition_type, "Name", type, "RefDataType", 1, "Order", ++order);
             DataRow project = Add(data.Project, "Name", Path.GetFileNameWithoutExtension(file));
             DataRow target = Add(data.Target, "Name", controller);
             DataRow configuration = Add(data.Configurations, "Name", controller, "RefTarget", target["RefTarget"], "RefProject", project["RefProject"]);

@@ -50,10 +50,7 @@ namespace Workbench.Tests
         private static IAcfVariableCollectionProvider ModelResource(params string[] names)
         {
             var project = LogicEngineStandIn.HostShell.Instance.NewProject(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Lcd", "Lcd.xml"), "2080-LC50-24QWB");
-            DataRow row = project.Document.Data.Definition_type.NewRow();
-            row["Name"] = "INT";
-            row["RefDataType"] = 1;
-            project.Document.Data.Definition_type.Rows.Add(row);
+            DataRow row = project.Document.Data.Definition_type.Single(t => t.Name == "INT");
             var type = (IAcfDataType)row.GetType().GetMethod("GetWrapper", BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(row, null);
             var resource = (IAcfVariableCollectionProvider)project.Document.GetCollectionsItems<IAcfConfiguration>().Single().Resources.Single();
             foreach (var name in names)

@@ -946,6 +946,7 @@ namespace ZalveLia.ObviFen.Control
             {
                 case Isa5VariableTypeModifier.Variable:  // With extend
                 case Isa5VariableTypeModifier.SystemVariable:// With initialize layer
+                case Isa5VariableTypeModifier.DirectVariable:// A channel's I/O variable: a type of its own
                     SetVariableDataType(dataType);
                     break;
 
@@ -1008,6 +1009,7 @@ namespace ZalveLia.ObviFen.Control
                     {
                         case Isa5VariableTypeModifier.Variable:  // With extend
                         case Isa5VariableTypeModifier.SystemVariable:// With initialize layer
+                        case Isa5VariableTypeModifier.DirectVariable:// A channel's I/O variable: a type of its own
 
                             var typeRow =
                                 projectStructure.Definition_type.FindByRefDefType(_row.RefDefType);
@@ -1056,6 +1058,7 @@ namespace ZalveLia.ObviFen.Control
             {
                 case Isa5VariableTypeModifier.Variable:  // With extend
                 case Isa5VariableTypeModifier.SystemVariable:// With initialize layer
+                case Isa5VariableTypeModifier.DirectVariable:// A channel's I/O variable: a type of its own
                     return GetInitialVariableDataType();
 
                 case Isa5VariableTypeModifier.POUInstance:  // With extend and initialize

@@ -311,7 +311,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Model
 					case AcfVariableKind.Var:
 					case AcfVariableKind.Input:
 					case AcfVariableKind.InOut:
-					case AcfVariableKind.VarAccessPath:
+					case AcfVariableKind.VarDirectlyRepresented:
 					{
 						//If Input
 						if((var.Status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)
@@ -365,7 +365,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Model
                     case AcfVariableKind.Var:
                     case AcfVariableKind.Input:
                     case AcfVariableKind.InOut:
-                    case AcfVariableKind.VarAccessPath:
+                    case AcfVariableKind.VarDirectlyRepresented:
                         {
                             //If Input
                             if ((var.Status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)

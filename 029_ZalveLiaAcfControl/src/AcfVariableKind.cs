@@ -106,6 +106,8 @@ namespace ZalveLia.Acf.Control
         // modifier and reads back as VarDirectlyRepresented, the kind a channel's own wiring test looks for.
         Module = VarDirectlyRepresented,
         DirectVariable = VarDirectlyRepresented,
+        // The I/O wiring editor's (366) wirable kind: a resource's own variable, which 068 gives as Var.
+        GLOBAL = Var,
         // 103's export: an I/O address variable is a directly represented one; a resource's own
         // variable (user system variables, interrupts) has no counterpart, so a value no other name has.
         Resource = 251,

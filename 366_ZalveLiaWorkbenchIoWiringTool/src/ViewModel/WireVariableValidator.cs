@@ -58,8 +58,8 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
         private static void ValidateVariableKind(IAcfVariable variableToWire,
                                                  ICollection<WireVariableValidationResult> validationResults)
         {
-            // Only GLOBAL variables may be wired: a resource's own variables, whose kind the model (068) gives as Var.
-            if (variableToWire.Kind != AcfVariableKind.Var)
+            // Only GLOBAL variables may be wired.
+            if (variableToWire.Kind != AcfVariableKind.GLOBAL)
             {
                 validationResults.Add(new WireVariableValidationResult(
                     IoWiring.IncompatibleVariableType,

@@ -114,16 +114,16 @@ namespace ZalveLia.ObviFen
         };
 
         /// <summary>
-        /// Codes 2 (FUNCTION_BLOCK) and 4 (SYSTEM) both map to Block, so this mapping cannot be
-        /// reversed uniquely.
+        /// Keyed by the Isa5PouType codes. Codes 3 (FUNCTION_BLOCK) and 4 (CONVERSION) both map to
+        /// FunctionBlock, so this mapping cannot be reversed uniquely.
         /// </summary>
         public static readonly Dictionary<Int32, AcfPouKind> Iec61131PouTypes = new Dictionary<int, AcfPouKind>
         {
-            {1, AcfPouKind.Function},   // FUNCTION
-            {2, AcfPouKind.FunctionBlock},      // FUNCTION_BLOCK
-            {3, AcfPouKind.Program},    // PROGRAM
-            {5, AcfPouKind.ServiceInterface}, // INTERFACE
-            {4, AcfPouKind.FunctionBlock}, // SYSTEM
+            {1, AcfPouKind.Program},    // PROGRAM
+            {2, AcfPouKind.Function},   // FUNCTION
+            {3, AcfPouKind.FunctionBlock},      // FUNCTION_BLOCK
+            {5, AcfPouKind.ServiceInterface}, // OPERATOR
+            {4, AcfPouKind.FunctionBlock}, // CONVERSION
         };
 
         /// <summary>

@@ -16,6 +16,8 @@ namespace ZalveLia.Acf
             lock (_sync)
             {
                 SetAggregator(owner);
+                foreach (T item in Items)
+                    SubscribeToComponent(item);
             }
             _notifyChangeManager.PostInitialize(owner, onPropertyChanging, onPropertyChanged, onListChanged);
         }

@@ -26,11 +26,8 @@ namespace Micro800Controller.Tests
             IAcfVariable variable = resource.CreateVariable();
             variable.Name = "Speed";
             resource.Variables.Add(variable);
-            // The library's configuration list would hold the configuration (under Mono it stops at
-            // CollectionChangedEventManager.AddListener, Isa5Library.GetConfigurationsCore), the configuration's the resource.
-            IAcfConfiguration configuration = project.Document.GetCollectionsItems<IAcfConfiguration>().Single();
-            configuration.Parent = project.Document;
-            ((IAcfElement)resource).Parent = configuration;
+            // Under Mono the library's configuration list stops at CollectionChangedEventManager.AddListener (Isa5Library.GetConfigurationsCore).
+            project.Document.GetCollectionsItems<IAcfConfiguration>().Single().Parent = project.Document;
 
             Assert.Same(project.Document, variable.GetQueryEditDependentParts().Single());
         }

@@ -127,12 +127,9 @@ namespace ObviFen.Tests
             var library = (Isa5Library)project.Document;
             var configuration = (IIsa5Configuration)library.GetCollectionsItems<IAcfConfiguration>().Single();
             IAcfResource resource = configuration.Resources.Single();
-            // The parents, which neither the library's lists (under Mono they stop at CollectionChangedEventManager)
-            // nor the configuration's resource list join (see PropertyGridTests).
             var target = library.DeviceInfos.OfType<Isa5Target>().Single();
+            // Under Mono the library's configuration list stops at CollectionChangedEventManager.AddListener (Isa5Library.GetConfigurationsCore).
             configuration.Parent = library;
-            target.Parent = library;
-            resource.Parent = configuration;
             new XIODevices { Element = XElement.Parse("<IODevices>"
                 + "<IODevice Name='2080-IQ4' PackageName='Micro800' DriverName='IQ4' DataType='BOOL' MinChannel='4' MaxChannel='4' Direction='Input' IsSimple='true' />"
                 + "<IODevice Name='2080-OB4' PackageName='Micro800' DriverName='OB4' DataType='BOOL' MinChannel='4' MaxChannel='4' Direction='Output' IsSimple='true' /></IODevices>") }

@@ -23,11 +23,8 @@ namespace ObviFen.Tests
             {
                 IAcfConfiguration configuration = project.Document.GetCollectionsItems<IAcfConfiguration>().Single();
                 IAcfResource resource = configuration.Resources.Single();
-                // The viewpoint factory is the library's, reached through the parents, which neither list joins here: the library's
-                // configuration list stops under Mono at CollectionChangedEventManager.AddListener (Isa5Library.GetConfigurationsCore),
-                // and the configuration's resource list doesn't join the resources it is made with.
+                // Under Mono the library's configuration list stops at CollectionChangedEventManager.AddListener (Isa5Library.GetConfigurationsCore).
                 configuration.Parent = project.Document;
-                resource.Parent = configuration;
 
                 PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(resource);
 

@@ -52,7 +52,10 @@ namespace Workbench.Tests
             var project = LogicEngineStandIn.HostShell.Instance.NewProject(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Lcd", "Lcd.xml"), "2080-LC50-24QWB");
             DataRow row = project.Document.Data.Definition_type.Single(t => t.Name == "INT");
             var type = (IAcfDataType)row.GetType().GetMethod("GetWrapper", BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(row, null);
-            var resource = (IAcfVariableCollectionProvider)project.Document.GetCollectionsItems<IAcfConfiguration>().Single().Resources.Single();
+            var configuration = project.Document.GetCollectionsItems<IAcfConfiguration>().Single();
+            // Under Mono the library's configuration list stops at CollectionChangedEventManager.AddListener (Isa5Library.GetConfigurationsCore).
+            configuration.Parent = project.Document;
+            var resource = (IAcfVariableCollectionProvider)configuration.Resources.Single();
             foreach (var name in names)
             {
                 var variable = resource.CreateVariable();
@@ -104,27 +107,30 @@ namespace Workbench.Tests
             }
         }
 
-        // The job on the model's own variables: a resource's global variables are listed; given read-write access and
-        // ticked, three of them go on the LCD. The document gets the resource's variable collection: the configuration's
-        // resource list doesn't join the resource to it, which the target's MaxLCDVar lookup needs; joined, a user
-        // address's check stops under Mono at CollectionChangedEventManager.AddListener (Isa5Resource.Pous).
+        // The job on the model's own variables: a resource's global variables are listed; given an access and ticked,
+        // two of them go on the LCD. Each choice keeps a user address that no other variable of the configuration has,
+        // which 068's symbol validator checks.
         [Fact]
         public void AResourcesGlobalVariablesAreListedAndGoOnTheLcd()
         {
             AcfFeatureMatrixUtility.GlobalFeatureMatrix.New(AcfFeatureMatrixUtility.FeatureOnlineChangeEditRestricted).FeaturePermissionAccess = AcfFeaturePermissionAccess.AllAccess;
             var resource = ModelResource("Start_PB", "Motor_Speed", "Tank_Level", "Setpoint");
+            // The check searches the resource's POUs, whose list stops the first time under Mono at
+            // CollectionChangedEventManager.AddListener (Isa5Resource.InitializeDataTypesSync).
+            try { ((IAcfPouCollectionProvider)resource).Pous.ToList(); } catch (NotImplementedException) { }
             var document = new LCDDisplayDocument();
-            document.OpenWindowPane(_resource.Set("Variables", resource.Variables).As<IAcfVariableCollectionProvider>());
+            document.OpenWindowPane(resource);
 
             Assert.Equal(new[] { "Start_PB", "Motor_Speed", "Tank_Level", "Setpoint" }, document.Variables.Select(w => ((IAcfSymbolicElement)w.AamVariable).Name));
-            foreach (var wrapper in document.Variables.Where(w => ((IAcfSymbolicElement)w.AamVariable).Name != "Tank_Level"))
-            {
-                wrapper.CommunicationAccess = CommunicationAccessValues.ReadWrite;
-                wrapper.LCDDisplay = true;
-            }
+            var wrappers = document.Variables.ToDictionary(w => ((IAcfSymbolicElement)w.AamVariable).Name);
+            wrappers["Start_PB"].CommunicationAccess = CommunicationAccessValues.ReadWrite;
+            wrappers["Start_PB"].LCDDisplay = true;
+            wrappers["Motor_Speed"].CommunicationAccess = CommunicationAccessValues.ReadOnly;
+            wrappers["Motor_Speed"].LCDDisplay = true;
+            wrappers["Setpoint"].CommunicationAccess = CommunicationAccessValues.ReadWrite;
 
-            Assert.Equal(new[] { "5", "5", "", "5" }, resource.Variables.Cast<IIsa5Variable>().Select(v => v.UserAddress));
-            Assert.Equal(3, document.NbLCDVar);
+            Assert.Equal(new[] { "5", "F", "", "1" }, resource.Variables.Cast<IIsa5Variable>().Select(v => v.UserAddress));
+            Assert.Equal(2, document.NbLCDVar);
         }
 
         [Fact]

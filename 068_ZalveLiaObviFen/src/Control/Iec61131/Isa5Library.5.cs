@@ -28,7 +28,8 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         IIsa5SuspendablePasswordProvider,
         IIsa5Cleanable,
         IAcfDocument,
-        IAcfCamProject
+        IAcfCamProject,
+        IAcfLibraryCollectionProvider
     {
         #region Properties
         #region Events
@@ -386,7 +387,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         }
 
         /// <summary>
-        /// Implements <see cref="IAcfCamProject.Libraries"/>.
+        /// Implements <see cref="IAcfLibraryCollectionProvider.Libraries"/>.
         /// </summary>
         public IAcfCollection<IAcfLibrary> Libraries
         {

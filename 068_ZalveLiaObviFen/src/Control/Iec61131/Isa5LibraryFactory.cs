@@ -822,7 +822,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 			pouRow.SetInitialValues();
 			// Both row sets are made, but only the POU row is given its kind; the wrapper joins
 			// the POU row to the program row.
-			pouRow.RefPOUtype = (int)AcfPouKind.Program;
+			pouRow.RefPOUtype = (int)Isa5PouType.Program;
 			Isa5Pou retVal = pouRow.InitializeIec61499ProgramWrapper(programsRow);
 			retVal.AlternateServiceProvider = Context as IServiceProvider;
 
@@ -840,9 +840,9 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 			POUsRow pouRow = this.ProjectDataset.POUs.NewPOUsRow();
 
 			pouRow.SetInitialValues();
-			// The POU row carries the kind as an int cast from AcfPouKind, so it must match the
-			// enum value for Program.
-			pouRow.RefPOUtype = (int)AcfPouKind.Program;
+			// The POU row carries its type code (Isa5PouType), from which the wrapper and the kind
+			// are read.
+			pouRow.RefPOUtype = (int)Isa5PouType.Program;
 
 			Isa5Pou retVal = pouRow.InitializeProgramWrapper(programsRow);
 			retVal.AlternateServiceProvider = Context as IServiceProvider;
@@ -863,7 +863,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 			pouRow.SetInitialValues();
 			// Marks the shared POU row as a function, so the wrapper pairs it with the Functions
 			// row.
-			pouRow.RefPOUtype = (int)AcfPouKind.Function;
+			pouRow.RefPOUtype = (int)Isa5PouType.Function;
 
 			Isa5Function retVal = pouRow.InitializeFunctionWrapper(functionsRow);
 			retVal.AlternateServiceProvider = Context as IServiceProvider;
@@ -884,7 +884,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 			pouRow.SetInitialValues();
 			// Marks the shared POU row as a function block, matching the Function_blocks row it is
 			// paired with.
-			pouRow.RefPOUtype = (int)AcfPouKind.FunctionBlock;
+			pouRow.RefPOUtype = (int)Isa5PouType.FunctionBlock;
 
 			Isa5Pou retVal = pouRow.InitializeFunctionBlockWrapper(functionBlocksRow);
 			retVal.AlternateServiceProvider = Context as IServiceProvider;

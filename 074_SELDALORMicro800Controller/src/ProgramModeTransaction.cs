@@ -410,8 +410,7 @@ namespace SELDALOR.Micro800Controller
             if (!Manager.Controller.IsOnline)
             {
                 message = String.Format(ControllerStatusRes.ProgramModeTransactionNotConnectedMessage, UserActionName);
-                // In a command-line run a disconnected controller is left as it is, and no
-                // GoOffline or restart is done.
+                // In a command-line run nobody is asked: the operation stops, as on a "No".
                 if (CCWUtilities.DteCommandLineFlags.IsCommandExecutedFromCommandLine == false)
                 {
                     DialogResult result = ShowMessage(message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
@@ -429,6 +428,10 @@ namespace SELDALOR.Micro800Controller
                         logger_.DebugFormat("No: stop the {0}", UserActionNameToLog);
                         GoOffline();
                     }
+                }
+                else
+                {
+                    GoOffline();
                 }
             }
             else if (!Manager.ControllerStatusIsOK)

@@ -68,6 +68,28 @@ namespace Micro800Controller.Tests
             Assert.True(controller_.IsCrcMatchWithController(out versionMatch));
         }
 
+        // A command-line download whose controller goes offline before program mode stops, as the user's "No" does.
+        [Fact]
+        public void ACommandLineDownloadStopsWhenTheControllerGoesOfflineBeforeProgramMode()
+        {
+            controller_.GoOnline(UserAction.Download);
+            DownloadUploadManager manager = controller_.DownloadUploadMgr;
+            // The controller is taken away once the download has left Idle, as a failed scan does.
+            EventHandler takeAway = (s, e) => { if (manager.InProgress) controller_.GoOffline(); };
+            bool stoppedByWatchdog = false;
+            manager.InProgressChanged += takeAway;
+            // A download that would hand out program-mode transactions for ever is stopped here.
+            using (new Timer(_ => { stoppedByWatchdog = manager.InProgress; manager.ChangeOperation(DownloadUploadManager.eVerbs.Stop); }, null, 20000, Timeout.Infinite))
+            {
+                try { Micro800Utility.ExecuteDownload(); }
+                finally { manager.InProgressChanged -= takeAway; }
+            }
+            Assert.False(stoppedByWatchdog);
+            Assert.False(manager.InProgress);
+            Assert.False(controller_.IsOnline);
+            Assert.False(controller_.Downloading);
+        }
+
         private void Download()
         {
             // The build comes after the last edit: its report is dated later than the sources.

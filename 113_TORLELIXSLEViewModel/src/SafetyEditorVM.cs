@@ -1621,7 +1621,7 @@ namespace TORLELIX.SLE.ViewModel
 
                     // A block uses this terminal when the port it configures resolves to the same
                     // terminal object.
-                    if (item == IOVm.FindTerminalByNumber(IOSource.Embedded, IOPinType.Output, port))
+                    if (item == IOVm.FindTerminalByNumber(IOSource.Embedded, IOPinType.Multi_Functional, port))
                     {
                         fItems.Add(p.VMParent as FunctionBlockVM);
                     }
@@ -2269,7 +2269,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             foreach (TerminalItemVM terminalItemVM in outputVM.TerminalList)
             {
-                if ((terminalItemVM.Type == IOPinType.Output) &&
+                if ((terminalItemVM.Type == IOPinType.Multi_Functional) &&
                     (terminalItemVM.Available == true))
                 {
                     outputVM.SelectedItem = terminalItemVM;

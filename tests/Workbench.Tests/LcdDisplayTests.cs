@@ -108,16 +108,12 @@ namespace Workbench.Tests
         }
 
         // The job on the model's own variables: a resource's global variables are listed; given an access and ticked,
-        // two of them go on the LCD. Each choice keeps a user address that no other variable of the configuration has,
-        // which 068's symbol validator checks.
+        // three of them go on the LCD, two with the same choice.
         [Fact]
         public void AResourcesGlobalVariablesAreListedAndGoOnTheLcd()
         {
             AcfFeatureMatrixUtility.GlobalFeatureMatrix.New(AcfFeatureMatrixUtility.FeatureOnlineChangeEditRestricted).FeaturePermissionAccess = AcfFeaturePermissionAccess.AllAccess;
             var resource = ModelResource("Start_PB", "Motor_Speed", "Tank_Level", "Setpoint");
-            // The check searches the resource's POUs, whose list stops the first time under Mono at
-            // CollectionChangedEventManager.AddListener (Isa5Resource.InitializeDataTypesSync).
-            try { ((IAcfPouCollectionProvider)resource).Pous.ToList(); } catch (NotImplementedException) { }
             var document = new LCDDisplayDocument();
             document.OpenWindowPane(resource);
 
@@ -127,10 +123,12 @@ namespace Workbench.Tests
             wrappers["Start_PB"].LCDDisplay = true;
             wrappers["Motor_Speed"].CommunicationAccess = CommunicationAccessValues.ReadOnly;
             wrappers["Motor_Speed"].LCDDisplay = true;
+            wrappers["Tank_Level"].CommunicationAccess = CommunicationAccessValues.ReadWrite;
+            wrappers["Tank_Level"].LCDDisplay = true;
             wrappers["Setpoint"].CommunicationAccess = CommunicationAccessValues.ReadWrite;
 
-            Assert.Equal(new[] { "5", "F", "", "1" }, resource.Variables.Cast<IIsa5Variable>().Select(v => v.UserAddress));
-            Assert.Equal(2, document.NbLCDVar);
+            Assert.Equal(new[] { "5", "F", "5", "1" }, resource.Variables.Cast<IIsa5Variable>().Select(v => v.UserAddress));
+            Assert.Equal(3, document.NbLCDVar);
         }
 
         [Fact]

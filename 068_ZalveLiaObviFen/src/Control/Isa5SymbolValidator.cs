@@ -101,7 +101,7 @@ namespace ZalveLia.ObviFen.Control
                         IAcfFeaturePermission featurePermission = ((IAcfFeaturePermissionFactory)globalFeatureMatrix)
                             .New(((IAcfIdFactory)globalFeatureMatrix).New(
                                 Isa5VsxFeatureDefinition.GuidIsa5VsxPkg, "Check UserAddress Uniqueness"),
-                                AcfFeaturePermissionAccess.NoAccess);
+                                AcfFeaturePermissionAccess.Bypass);
                         // When the permission exists and reports not allowed, the duplicate search
                         // is skipped and no duplicate result is added.
                         if (featurePermission != null && !featurePermission.IsAllowed())

@@ -15,6 +15,10 @@ namespace ZalveLia.Acf.Core.Rights
         AllAccess = 0x03,
         // The shell's command package grants it with ReadOnly to allow building and downloading; no
         // file gives its value, so the next free bit is taken.
-        DownloadPrivate = 0x04
+        DownloadPrivate = 0x04,
+        // 068's symbol validator asks for it to skip its check that no two variables share a user
+        // address; no file gives its value, so the next free bit is taken, above every level that a
+        // final permission reaches unless a feature matrix grants it.
+        Bypass = 0x08
     }
 }

@@ -81,7 +81,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
             if (fso != null)
             {
                 // First , let's check if the node has path associated with it through IAcfFileSystemBound
-                folderInfo = fso.GetFileSystemPath(AcfFileSystemBindingKind.Active) as DirectoryInfo;
+                folderInfo = fso.GetFileSystemPath(AcfFileSystemBindingKind.Source) as DirectoryInfo;
             }
             else
             {

@@ -142,9 +142,9 @@ namespace ZalveLia.Setup
 
             if (VerifyIfConfigFileExists())
             {
-                IDictionary configDictionary = ReadConfig();
+                IDictionary configDictionary = ReadConfig() ?? new Hashtable();
                 // ReadConfig can return null here if the file exists but has no appSettings
-                // section or fails to parse.
+                // section or fails to parse; that is treated as an empty section.
                 if (!configDictionary.Contains(keyName))
                 {
                     if (throwExceptionOnError)
@@ -196,7 +196,7 @@ namespace ZalveLia.Setup
             IEnumerable<string> returnedValue = new List<string>();
             if (VerifyIfConfigFileExists())
             {
-                IDictionary configDictionary = ReadConfig();
+                IDictionary configDictionary = ReadConfig() ?? new Hashtable();
                 if (!configDictionary.Contains(keyName))
                 {
                     if (throwExceptionOnError)

@@ -85,7 +85,22 @@ namespace ZenvoTo
                 UploadSplashTextBox.Hide();
                 // The chosen path is kept so the next dialog opens with it.
                 fileName = myFileSaveDialog.FileName;
-                myStreamWriter = new StreamWriter(fileName);
+                try
+                {
+                    myStreamWriter = new StreamWriter(fileName);
+                }
+                catch (IOException ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    this.nextBtn.Enabled = true;
+                    return;
+                }
+                catch (UnauthorizedAccessException ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    this.nextBtn.Enabled = true;
+                    return;
+                }
                 // Each write reaches the file at once, without an explicit Flush.
                 myStreamWriter.AutoFlush = true;
                 UploadThread MyUpload = new UploadThread();

@@ -1878,7 +1878,7 @@ namespace ZenvoTo
                                                     // 100, which prints as "3.00", using the current
                                                     // culture's decimal separator.
                                                     float fwRev = Conversions.ToSingle(Operators.DivideObject(Operators.AddObject(buffer.GetValue(0), Operators.MultiplyObject(buffer.GetValue(1), 256)), 100));
-                                                    s = string.Format(My.Resources.UploadThread.MicroprocessorFirmwareVersion, i.ToString(), fwRev.ToString("0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "00")) + Environment.NewLine;
+                                                    s = string.Format(My.Resources.UploadThread.MicroprocessorFirmwareVersion, i.ToString(), fwRev.ToString("0.00")) + Environment.NewLine;
                                                     myMainForm.ThreadSafeAppendText(s);
                                                 }
                                                 if ((myMainForm.StopThread))
@@ -1896,7 +1896,7 @@ namespace ZenvoTo
                                                     // firmware revision above, so it prints the same
                                                     // number under the language label.
                                                     float language = Conversions.ToSingle(Operators.DivideObject(Operators.AddObject(buffer.GetValue(0), Operators.MultiplyObject(buffer.GetValue(1), 256)), 100));
-                                                    s = string.Format(My.Resources.UploadThread.MicroprocessorLanguage, i.ToString(), language.ToString("0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "00")) + Environment.NewLine;
+                                                    s = string.Format(My.Resources.UploadThread.MicroprocessorLanguage, i.ToString(), language.ToString("0.00")) + Environment.NewLine;
                                                     myMainForm.ThreadSafeAppendText(s);
                                                 }
                                                 if ((myMainForm.StopThread))

@@ -731,8 +731,8 @@ namespace PF700VCProfileWizard.PF700VC_StepPage
                         // use what is in the parameters for the min/max
                         ValueParamTextBox.OverrideParameterBounds = false;
                         Wizard.WizardToolTip.SetToolTip(ValueTextBox, String.Format(My.Resources.PF700VC_Step_Page2.Value_TB_ToolTip, ValueParamTextBox.ParameterNumber, Environment.NewLine,
-                            m_ProfileWizard.StepsInformation.ValueMin.ToString("0" + System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "00"),
-                            m_ProfileWizard.StepsInformation.ValueMax.ToString("0" + System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "00")));
+                            m_ProfileWizard.StepsInformation.ValueMin.ToString("0.00"),
+                            m_ProfileWizard.StepsInformation.ValueMax.ToString("0.00")));
                     }
                     break;
                 #endregion

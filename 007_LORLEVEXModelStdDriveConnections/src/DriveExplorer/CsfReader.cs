@@ -354,7 +354,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveExplorer
                 }
 
                 // Determine the start of the Device Instance Info.
-                index += vdOffset + (portInfo.InstanceHeaderInfo.TotalBlocks * 66); 
+                index = localIndex + Math.Max(0, portInfo.VirtualDualInfo.DeviceLogixSize);
 
                 if (portInfo.VirtualDualInfo.DeviceLogixSize > 0)
                 {

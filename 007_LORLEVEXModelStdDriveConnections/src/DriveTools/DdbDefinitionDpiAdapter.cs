@@ -689,7 +689,7 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             return new List<DpiConfigBlock>()
                    {
                        DID_DDBtoDID_HEADER_BLOCK_ONE.TryAssemble(0).Data,
-                       DID_DDBtoDID_HEADER_BLOCK_ONE.TryAssemble(1).Data,
+                       DID_DDBtoDID_HEADER_BLOCK_TWO.TryAssemble(1).Data,
                    };
         }
 

@@ -90,7 +90,8 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
             // Virtual parameter data is read only when the caller asks for it and the port reports
             // both required extended support bits; otherwise the base parameters are used even for
             // a virtual request.
-            var parameterData = portInfo.UseVirtual(isVirtual)
+            bool useVirtual = portInfo.UseVirtual(isVirtual);
+            var parameterData = useVirtual
                 ? portInfo.VirtualBaseParameterData.ParameterData
                 : portInfo.BaseParameterData.ParameterData;
 
@@ -100,8 +101,8 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
                 ParameterLiveItemData parameter = new ParameterLiveItemData();
                 parameter.Value = param.dwValue;
                 // A virtual parameter set carries no link source, so Link is left at its default
-                // when isVirtual is true.
-                if (!isVirtual)
+                // when virtual parameter data is read.
+                if (!useVirtual)
                 {
                     parameter.Link = (ushort)param.nSourceParameter;
                 }

@@ -469,12 +469,15 @@ namespace JALROTIX.PVcFileTransferLibrary
                 return;
             }
 
-            // mdesPath is an instance field that starts as the fonts folder. Once a screen saver
-            // download runs, it stays switched to the screen saver folder for every later call on
-            // this instance, fonts included.
+            // mdesPath is an instance field that starts as the fonts folder. It is set to the
+            // screen saver folder for a screen saver download and to the fonts folder otherwise.
             if (sFileType == DOWNLOAD_SCREENSAVER)
             {
                 mdesPath = "\\ScreenSaver\\";
+            }
+            else
+            {
+                mdesPath = "\\VFS\\Fonts\\";
             }
             // Only screen savers have a count limit. If the file already exists on the terminal,
             // the download counts as an overwrite and skips the limit check.
@@ -721,6 +724,10 @@ namespace JALROTIX.PVcFileTransferLibrary
             // These assignments feed the lazy FileManager and FileLength getters. mdriver has to
             // be set before FileManager is first touched, otherwise the getter creates its own
             // driver through the factory.
+            if (mdriver != driver)
+            {
+                mFileManager = null;
+            }
             mdriver = driver;
             sdownloadfilepath = downloadfilepath;
             sdownloadfilename = downloadfilename;
@@ -1358,7 +1365,8 @@ namespace JALROTIX.PVcFileTransferLibrary
                 WriteOutput(PVcFileTransferLibrary.SystemBusyWarning);
                 driver.CloseConnection();
                 driver.Disconnect();
-                // This failure writes a warning but does not invoke the callback.
+                // This failure writes a warning and reports a transfer failure to the callback.
+                appInfo.CallBack(this, new WorkflowEventArgs(-4));
                 return;
             }
 

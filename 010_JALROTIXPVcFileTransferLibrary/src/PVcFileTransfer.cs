@@ -29,6 +29,7 @@ namespace JALROTIX.PVcFileTransferLibrary
         private IDownloadWindow parentWindow;
         private IFileManager mFileManager;
         private ICIPTransport mdriver;
+        private ICIPTransport mFileManagerDriver;
         private long mfilelength;
         public ulong mbytesFreeSpace;
         private IRSLinxTransportDriverFactory m_transportDriverFactory;
@@ -100,6 +101,7 @@ namespace JALROTIX.PVcFileTransferLibrary
                         parentWindow.WriteOutput(PVcFileTransferLibrary.DownloadingApplication, MessageType.Information);
 
                         connectionErrorCode = pvcWebRequest.DownloadAppFromPCToDevice(ip_address, application_source_path, application_name, false);
+                        bSucceed = connectionErrorCode == 0;
                     }
                     else
                     {
@@ -437,6 +439,14 @@ namespace JALROTIX.PVcFileTransferLibrary
                     // for start-up.
                     AutoDownloadFont(fontNeedDownloadedList, fm, ixl, driver);
                 }
+                else
+                {
+                    parentWindow.WriteOutput(PVcFileTransferLibrary.DownloadFailed, MessageType.Information);
+                    fm.UnMount(bufferID);
+                    driver.CloseConnection();
+                    driver.Disconnect();
+                    return false;
+                }
 
                 //unmount drive before disconnecting (i.e. do not return before unmount!)
                 fm.UnMount(bufferID);
@@ -479,6 +489,10 @@ namespace JALROTIX.PVcFileTransferLibrary
         public bool IsInternalFreeSpace(ICIPTransport idriver, string appFontFilepath)
         {
             mdriver = idriver;
+            if (sdownloadfilepath != appFontFilepath)
+            {
+                mfilelength = 0;
+            }
             sdownloadfilepath = appFontFilepath;
 
             // An empty path cannot be measured, so it is rejected before FileLength would try to
@@ -496,9 +510,8 @@ namespace JALROTIX.PVcFileTransferLibrary
                 idriver.Disconnect();
                 return false;
             }
-            // FileLength is cached after its first read and is not reset when sdownloadfilepath
-            // changes, so later files in a loop are compared using the first file's length unless
-            // FileLength is set to 0 between calls.
+            // FileLength is cached after its first read and is reset when a different path is
+            // checked, so each file in a loop is compared using its own length.
             if ((ulong)FileLength > mbytesFreeSpace)
             {
                 parentWindow.WriteOutput(PVcFileTransferLibrary.InsufficientDiskSpace, MessageType.Information);
@@ -544,7 +557,7 @@ namespace JALROTIX.PVcFileTransferLibrary
             {
                 return false;
             }
-            // DOWNLOAD_FONT leaves the font defaults set in the field initialisers; only the
+            // DOWNLOAD_FONT selects the font messages and destination; only the
             // screen-saver type changes the messages and destination.
             GetOutputMessage(DOWNLOAD_FONT);  // download Font
             parentWindow.WriteOutput(mDownloading, MessageType.Information);
@@ -602,7 +615,7 @@ namespace JALROTIX.PVcFileTransferLibrary
 
         /// <summary>
         /// Sets the progress and result messages and the destination folder for the file type; any
-        /// type other than the screen saver keeps the font settings.
+        /// type other than the screen saver uses the font settings.
         /// </summary>
         private void GetOutputMessage(string sFileType)
         {
@@ -611,6 +624,12 @@ namespace JALROTIX.PVcFileTransferLibrary
                 mDownloading = PVcFileTransferLibrary.DownloadingScreenSaver;
                 mDownloadResult = PVcFileTransferLibrary.ScreenSaverDownloadedSuccessfully;
                 mDesPath = "\\ScreenSaver\\";
+            }
+            else
+            {
+                mDownloading = PVcFileTransferLibrary.DownloadingFont;
+                mDownloadResult = PVcFileTransferLibrary.FontDownloadedSuccessfully;
+                mDesPath = "\\VFS\\Fonts\\";
             }
         }
 
@@ -637,21 +656,23 @@ namespace JALROTIX.PVcFileTransferLibrary
         {
             get
             {
-                if (mFileManager == null)
+                if (mFileManager == null || (mFileManagerDriver != null && mFileManagerDriver != mdriver))
                 {
-                    // The lazily built file manager binds to whichever driver is in mdriver at
-                    // first access; later changes to mdriver do not rebuild it.
+                    // The lazily built file manager binds to whichever driver is in mdriver and is
+                    // rebuilt when mdriver changes, unless it was assigned through the setter.
                     if (mdriver == null)
                     {
                         mdriver = TransportDriverFactory.CreateRSLinxTransportDriver();
                     }
                     mFileManager = new FileManager(mdriver);
+                    mFileManagerDriver = mdriver;
                 }
                 return mFileManager;
             }
             set
             {
                 mFileManager = value;
+                mFileManagerDriver = null;
             }
         }
 

@@ -227,13 +227,16 @@ namespace JALROTIX.PVcFileTransferLibrary
             {                
                 JObject jObject = JObject.Parse(responseFromServer);
                 JArray jArray = (JArray)jObject["valBlock"];
-                // A response without "valBlock" makes jArray null and this loop throws.
-                for (int i = 0; i < jArray.Count; i++)
+                // A response without "valBlock" leaves the list empty.
+                if (jArray != null)
                 {
-                    JArray app = (JArray)jArray[i];
-                    string appName = (string)app[0];
-                    int iAppState = (int)app[1];                    
-                    ApplicationInfoList.Add(new PVcApplicationInfo(appName, iAppState));
+                    for (int i = 0; i < jArray.Count; i++)
+                    {
+                        JArray app = (JArray)jArray[i];
+                        string appName = (string)app[0];
+                        int iAppState = (int)app[1];                    
+                        ApplicationInfoList.Add(new PVcApplicationInfo(appName, iAppState));
+                    }
                 }
             }
         }

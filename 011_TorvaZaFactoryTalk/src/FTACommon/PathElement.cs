@@ -96,7 +96,7 @@ namespace TorvaZa.FactoryTalk.FTACommon
       /// </summary>
       public PathElement(string text, Boolean selected)
       {
-         this.Text = Clean(text);
+         this.Text = text;
          this.Selected = selected;
       }
       #endregion Constructor

@@ -24,6 +24,9 @@ namespace TorvaZa.FactoryTalk.FTACommon
       [DllImport("shell32.dll", CharSet=CharSet.Unicode)]
       private static extern int SHGetKnownFolderPath(ref Guid rfid, uint dwFlags, IntPtr hToken, out StringBuilder pszPath);
 
+      [DllImport("shell32.dll")]
+      private static extern int SHGetKnownFolderPath(ref Guid rfid, uint dwFlags, IntPtr hToken, out IntPtr pszPath);
+
       // Deprecated but for compatibility we need to maintain it.
       [DllImport("shell32.dll", CharSet=CharSet.Unicode)]
       private static extern int SHGetFolderPath(IntPtr hwnd, int nFolder, IntPtr hToken, uint dwFlags, [Out] StringBuilder pszPath);
@@ -155,9 +158,10 @@ namespace TorvaZa.FactoryTalk.FTACommon
       public static string LocalClean(string path)
       {
          // Trims and expands the path, then drops trailing separators; letter case is kept. For
-         // example, " c:\foo\bar\ " becomes "c:\foo\bar". A drive root "C:\" becomes "C:". Throws
-         // on input that GetFullPath rejects.
-         return Path.GetFullPath(path.Trim()).TrimEnd(Path.DirectorySeparatorChar);
+         // example, " c:\foo\bar\ " becomes "c:\foo\bar". A drive root "C:\" keeps its separator.
+         // Throws on input that GetFullPath rejects.
+         string fullPath = Path.GetFullPath(path.Trim());
+         return fullPath == Path.GetPathRoot(fullPath) ? fullPath : fullPath.TrimEnd(Path.DirectorySeparatorChar);
       }
       
       /// <summary>
@@ -267,7 +271,17 @@ namespace TorvaZa.FactoryTalk.FTACommon
                if(Environment.OSVersion.Version.Major >= 6)
                {
                   // Windows Vista or higher - Use SHGetKnownFolderPath()
-                  error = SHGetKnownFolderPath(ref FOLDERID_PublicDocuments, KF_FLAG_CREATE, IntPtr.Zero, out path); 
+                  IntPtr pathPtr = IntPtr.Zero;
+                  try
+                  {
+                     error = SHGetKnownFolderPath(ref FOLDERID_PublicDocuments, KF_FLAG_CREATE, IntPtr.Zero, out pathPtr);
+                     if (0 == error && IntPtr.Zero != pathPtr)
+                        path = new StringBuilder(Marshal.PtrToStringUni(pathPtr));
+                  }
+                  finally
+                  {
+                     Marshal.FreeCoTaskMem(pathPtr);
+                  }
                }
                else
                {

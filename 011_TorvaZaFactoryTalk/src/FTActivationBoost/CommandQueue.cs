@@ -107,6 +107,8 @@ namespace TorvaZa.FactoryTalk.FTActivationBoost
                 queueCount = Math.Min(queue.Count, maxThreads);
             }
 
+            // The starter holds one count of its own while launching, released after the loop.
+            Interlocked.Increment(ref threadCount);
             for (int i = 0; i < queueCount; ++i)
             {
                 // The running count is raised before the thread starts, so a worker finishing
@@ -115,10 +117,10 @@ namespace TorvaZa.FactoryTalk.FTActivationBoost
                 // launching.
                 Interlocked.Increment(ref threadCount);
                 long newCount = Interlocked.Read(ref threadCount);
-                if (newCount > maxThreads)
+                if (newCount - 1 > maxThreads)
                 {
                     Interlocked.Decrement(ref threadCount);
-                    return;
+                    break;
                 }
                 // No delay comes before the first worker, so only later workers are staggered by
                 // meteringDelay.
@@ -129,6 +131,10 @@ namespace TorvaZa.FactoryTalk.FTActivationBoost
                 Thread worker = new Thread(Worker);
                 worker.Name = string.Format("{0} worker", queueName);
                 worker.Start();
+            }
+            if (Interlocked.Decrement(ref threadCount) == 0)
+            {
+                DoCompletionMethod();
             }
         }
 

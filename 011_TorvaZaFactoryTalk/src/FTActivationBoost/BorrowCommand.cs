@@ -69,7 +69,7 @@ namespace TorvaZa.FactoryTalk.FTActivationBoost
             // broadcast is sent; a running Execute is not stopped.
             if (client == null || client == this.client)
             {
-                broadcast.BorrowCompleted(client, featureName, version, serialNumber, serverName, days, hours,
+                broadcast.BorrowCompleted(this.client, featureName, version, serialNumber, serverName, days, hours,
                     "error_cancel", null, null);
                 return true;
             }

@@ -83,7 +83,7 @@ namespace TorvaZa.FactoryTalk.FTActivationBoost
                 // to a pool event to track the status of its own request will be left hanging indefinitely until
                 // it times-out and moves on to a next step; here we signal that command X completed with status 'error'
 
-                broadcast.ReturnCompleted(client, featureName, "error_cancel", null, null);
+                broadcast.ReturnCompleted(this.client, featureName, "error_cancel", null, null);
 
                 return true;
             }

@@ -5,7 +5,8 @@ using System.Text;
 namespace TorvaZa.FactoryTalk.FTActivationBoost
 {
     /// <summary>
-    /// Starts a program with no window. Returns 0 once the program has started, or -1 for an empty
+    /// Starts a program with no window and collects its standard output, waiting up to timeout for
+    /// it to exit. Returns 0 if the program has started, or -1 for an empty
     /// file name.
     /// </summary>
     class Runner
@@ -28,12 +29,20 @@ namespace TorvaZa.FactoryTalk.FTActivationBoost
             p.StartInfo.UseShellExecute = false;
             p.StartInfo.CreateNoWindow = true;
             p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            p.StartInfo.RedirectStandardOutput = true;
+            p.OutputDataReceived += OutputHandler;
             try
             {
                 // An exception from Start propagates to the caller. Close releases the Process
                 // object in both cases without ending the started program.
                 p.Start();
                 returnCode = 0;
+                p.BeginOutputReadLine();
+                if (p.WaitForExit(timeout))
+                {
+                    // Waits for the asynchronous output handlers to finish.
+                    p.WaitForExit();
+                }
             }
             finally
             {

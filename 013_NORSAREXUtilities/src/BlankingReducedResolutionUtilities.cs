@@ -145,9 +145,9 @@ namespace NORSAREX.Utilities
                 // The next gap starts one lens after this zone ends.
                 tempFirstLensNo = zone.LastLensBlanking + 1;
 
-                // A trailing pure zone is always added after the last zone, even when it ends at
-                // lastLensNo. In that case its first lens is greater than its last lens.
-                if (i == blankingZones.Count - 1)
+                // A trailing pure zone is added after the last zone only when lenses remain
+                // between it and lastLensNo.
+                if (i == blankingZones.Count - 1 && tempFirstLensNo <= lastLensNo)
                 {
                     BlankingZoneInfo lastZone = CreatePureBlankingZone(hasRRMO21, hasRRMO22, zones.Count,
                         tempFirstLensNo, lastLensNo);

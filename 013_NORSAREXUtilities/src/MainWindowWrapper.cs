@@ -47,10 +47,11 @@ namespace NORSAREX.Utilities
                     _mainWnd = new MainWindowWrapper();
                 }
 
-                // Returns null while the shell has no window yet. The wrapper stays cached, so its
-                // zero handle persists.
+                // Returns null while the shell has no window yet. The wrapper is then dropped, so a
+                // later call reads the handle again.
                 if (_mainWnd.Handle == IntPtr.Zero)
                 {
+                    _mainWnd = null;
                     return null;
                 }
 

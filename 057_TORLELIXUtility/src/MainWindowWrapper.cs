@@ -30,7 +30,10 @@ namespace TORLELIX.Utility
             }
 
             if (mainWnd.Handle == ((IntPtr)0))
+            {
+                mainWnd = null;
                 return null;
+            }
 
             return mainWnd;
         }

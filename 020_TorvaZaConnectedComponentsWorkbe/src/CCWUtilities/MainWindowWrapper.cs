@@ -29,9 +29,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 mainWnd = new MainWindowWrapper();
             }
 
-            // The wrapper is created once and cached, but a zero handle yields null so callers
-            // fall back to no owner; the handle is never re-read after the first call.
-            return mainWnd.Handle.Equals(System.IntPtr.Zero) ? null : mainWnd;
+            // A zero handle yields null so callers fall back to no owner, and the wrapper is
+            // dropped so a later call reads the handle again.
+            if (mainWnd.Handle.Equals(System.IntPtr.Zero))
+            {
+                mainWnd = null;
+            }
+            return mainWnd;
         }
     }
 }

@@ -74,6 +74,12 @@ namespace NORSAREX.Utilities
             }
             try
             {
+                // Nullable types are unwrapped so the lookup uses the underlying type, e.g. int?
+                // converts as int.
+                if(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Nullable<>))
+                {
+                    t = Nullable.GetUnderlyingType(t);
+                }
                 if(t.IsEnum)
                 {
                     // Enum names are matched case-sensitively; unknown names are rethrown as
@@ -84,20 +90,13 @@ namespace NORSAREX.Utilities
                 {
                     return (T)Convert.ChangeType(strValue, t);
                 }
-                // Nullable types are unwrapped so the lookup uses the underlying type, e.g. int?
-                // converts as int.
-                if(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Nullable<>))
-                {
-                    t = Nullable.GetUnderlyingType(t);
-                }
             }
             catch
             {
                 throw new LcException(typeof(XMLUtil).ToString(), 
                                       string.Format("{0} can't be parsed.", strValue));
             }
-            // Only string and int have converters; bool? is not unwrapped into the bool branch
-            // above, so it reaches this check and returns null.
+            // Only string and int have converters; other types reaching this check return default(T).
             if(!DictConvertTypeAction.ContainsKey(t))
             {
                 return default(T);
@@ -121,9 +120,8 @@ namespace NORSAREX.Utilities
             }
             try
             {
-                // Encoding.Default is the system ANSI code page, so characters outside it may not
-                // round-trip before parsing.
-                using(var stream = new MemoryStream(Encoding.Default.GetBytes(str)))
+                // The string is read directly as text, so no byte encoding step is involved.
+                using(var stream = new StringReader(str))
                 {
                     using(var reader = XmlReader.Create(stream))
                     {

@@ -99,8 +99,10 @@ namespace TorvaZa.FactoryTalk.FTACommon
         public static string LocalClean(string path)
         {
             // Throws on null or malformed input because of GetFullPath; "C:\Foo\" becomes
-            // "C:\Foo", so a trailing separator does not affect equivalence.
-            return Path.GetFullPath(path.Trim()).TrimEnd(Path.DirectorySeparatorChar);
+            // "C:\Foo", so a trailing separator does not affect equivalence. A drive root such as
+            // "C:\" keeps its separator.
+            string fullPath = Path.GetFullPath(path.Trim());
+            return fullPath == Path.GetPathRoot(fullPath) ? fullPath : fullPath.TrimEnd(Path.DirectorySeparatorChar);
         }
 
         public override string Clean(string path)
@@ -147,7 +149,7 @@ namespace TorvaZa.FactoryTalk.FTACommon
         }
 
         [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
-        private static extern int SHGetKnownFolderPath([MarshalAs(UnmanagedType.LPStruct)]Guid rfid, uint dwFlags, IntPtr hToken, out StringBuilder pszPath); 
+        private static extern int SHGetKnownFolderPath([MarshalAs(UnmanagedType.LPStruct)]Guid rfid, uint dwFlags, IntPtr hToken, out IntPtr pszPath); 
         
         private static Guid FOLDERID_PublicDocuments = new Guid("ED4824AF-DCE4-45A8-81E2-FC7965083634");
         private const uint KF_FLAG_CREATE = 0x00008000;
@@ -180,7 +182,13 @@ namespace TorvaZa.FactoryTalk.FTACommon
                     {
                         // KF_FLAG_CREATE asks the shell to create the public documents folder if
                         // it does not exist.
-                        exitCode = SHGetKnownFolderPath(FOLDERID_PublicDocuments, KF_FLAG_CREATE, IntPtr.Zero, out ret);
+                        IntPtr pathPtr;
+                        exitCode = SHGetKnownFolderPath(FOLDERID_PublicDocuments, KF_FLAG_CREATE, IntPtr.Zero, out pathPtr);
+                        if (exitCode == 0)
+                        {
+                            ret = new StringBuilder(Marshal.PtrToStringUni(pathPtr));
+                        }
+                        Marshal.FreeCoTaskMem(pathPtr);
                     }
                     else
                     {

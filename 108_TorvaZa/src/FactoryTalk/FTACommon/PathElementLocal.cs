@@ -18,7 +18,7 @@ namespace TorvaZa.FactoryTalk.FTACommon
             ref Guid rfid,
             uint dwFlags,
             IntPtr hToken,
-            out StringBuilder pszPath);
+            out IntPtr pszPath);
 
 
         [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
@@ -135,12 +135,12 @@ namespace TorvaZa.FactoryTalk.FTACommon
 
         /// <summary>
         /// Normalizes the path and removes any trailing separators, so "d:\a\" and "d:\a" compare
-        /// equal. Throws on null or an invalid path.
+        /// equal; a drive root such as "C:\" keeps its separator. Throws on null or an invalid path.
         /// </summary>
         public static string LocalClean(string path)
         {
             var cleanedPath = Path.GetFullPath(path.Trim());
-            return cleanedPath.TrimEnd(Path.DirectorySeparatorChar);
+            return cleanedPath == Path.GetPathRoot(cleanedPath) ? cleanedPath : cleanedPath.TrimEnd(Path.DirectorySeparatorChar);
         }
 
         public override string Clean(string path)
@@ -211,11 +211,17 @@ namespace TorvaZa.FactoryTalk.FTACommon
                     if (Environment.OSVersion.Version.Major >= 6)
                     {
                         // Vista & later support for newer shell32 API call, known folders
+                        IntPtr pathPtr;
                         hRes = SHGetKnownFolderPath(
                             ref FOLDERID_PublicDocuments,           // GUID for Folder to retrieve path
                             KF_FLAG_CREATE,                       // Options; set to create directory if it doesn't exist
                             IntPtr.Zero,                        // default user will do just fine, not inpersonation capabilities needed
-                            out sbPath);                          // our output
+                            out pathPtr);                         // our output, freed by the caller
+                        if (hRes == 0)
+                        {
+                            sbPath = new StringBuilder(Marshal.PtrToStringUni(pathPtr));
+                        }
+                        Marshal.FreeCoTaskMem(pathPtr);
                     }
                     else // Windows XP must use shell32 SHGetFolderPath API
                     {

@@ -117,8 +117,8 @@ namespace TorvaZa.FactoryTalk.FTACommon
                     proposedLocal.Add(pe);
                 }
             }
-            // After filtering, any difference in count or any change in position means a restart
-            // is needed.
+            // After filtering, any difference in count or any path missing from the proposal means
+            // a restart is needed.
             if (local.Count != proposedLocal.Count)
             {
                 return true;
@@ -126,7 +126,7 @@ namespace TorvaZa.FactoryTalk.FTACommon
             int i = 0;
             foreach (PathElement pe in local)
             {
-                if (!pe.EquivalentDestination(proposedLocal[i]))
+                if (!proposedLocal.ContainsThisElement(pe))
                 {
                     return true;
                 }

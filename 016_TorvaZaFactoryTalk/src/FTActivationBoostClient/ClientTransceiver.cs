@@ -29,6 +29,7 @@ namespace TorvaZa.FactoryTalk.FTActivationBoostClient
 		private NetworkStream stream = null;
 		private Object synchronousResponseLock = new Object();
 		private Object synchronousSendLock = new Object();
+		private Object resetLock = new Object();
 		/// <summary>
 		/// Set by the receiver thread for every non-notification packet. As an auto-reset event it
 		/// releases one waiter, and a Set with no waiter stays pending for the next WaitOne.
@@ -167,8 +168,11 @@ namespace TorvaZa.FactoryTalk.FTActivationBoostClient
 
 		private void Reset()
 		{
-			Stop();
-			Start();
+			lock (resetLock)
+			{
+				Stop();
+				Start();
+			}
 		}
 
 		private void BeginWatchingForBoostStartup()
@@ -212,8 +216,8 @@ namespace TorvaZa.FactoryTalk.FTActivationBoostClient
 		}
 
 		/// <summary>
-		/// Runs on a WMI callback thread and calls Stop then Start there. That runs at the same
-		/// time as any SendPacket or receiver activity, with no lock around it.
+		/// Runs on a WMI callback thread and calls Stop then Start there, through Reset, which
+		/// serializes it with any other Reset.
 		/// </summary>
 		void BoostStarted(object sender, EventArrivedEventArgs e)
 		{
@@ -262,20 +266,20 @@ namespace TorvaZa.FactoryTalk.FTActivationBoostClient
 
 			Packet retPacket = null;
 
-			// Clears any response left from an earlier call before sending. A response that
-			// arrives after a timeout can still be sitting in commandResponseReceivedEvent,
-			// though.
-			lock (synchronousResponseLock)
-			{
-				synchronousResponse = null;
-			}
-
 			try
 			{
 				// Sends are serialized so that one caller waits on the response event at a time,
 				// and responses are matched to callers only by this order.
 				lock (synchronousSendLock)
 				{
+					// Clears any response, and any pending signal, left from an earlier call
+					// before sending.
+					lock (synchronousResponseLock)
+					{
+						synchronousResponse = null;
+						commandResponseReceivedEvent.Reset();
+					}
+
 					SendBytes(packet.GetBytes());
 
 					// After 10 s the helper service is restarted through net.exe and the packet is
@@ -298,17 +302,17 @@ namespace TorvaZa.FactoryTalk.FTActivationBoostClient
 							throw new Exception("ClientTransceiver.SendPacket: no valid response received from boost service");
 						}
 					}
-				}
 
-				lock (synchronousResponseLock)
-				{
-					// backup and deserialize packet
-					if (synchronousResponse != null)
+					lock (synchronousResponseLock)
 					{
-						// A copy is made by serializing and then parsing, so the caller's packet
-						// does not share its dictionary with the receiver thread.
-						retPacket = new Packet(synchronousResponse.GetBytes());
-						synchronousResponse = null; // don't leak objects
+						// backup and deserialize packet
+						if (synchronousResponse != null)
+						{
+							// A copy is made by serializing and then parsing, so the caller's packet
+							// does not share its dictionary with the receiver thread.
+							retPacket = new Packet(synchronousResponse.GetBytes());
+							synchronousResponse = null; // don't leak objects
+						}
 					}
 				}
 			}
@@ -524,8 +528,8 @@ namespace TorvaZa.FactoryTalk.FTActivationBoostClient
 									{
 										synchronousResponse = p;
 									}
+									commandResponseReceivedEvent.Set();
 								}
-								commandResponseReceivedEvent.Set();
 							}
 						}
 					}
@@ -563,14 +567,13 @@ namespace TorvaZa.FactoryTalk.FTActivationBoostClient
 					{
 						read = stream.Read(partialBuffer, 0, rxBufferSize);
 
-						// totalExpected is the length field, which leaves out its own 4 bytes. So,
-						// for example, a read of exactly 4 bytes stores nothing in memoryStream,
-						// and those header bytes are lost to the caller.
+						// totalExpected is the length field, which leaves out its own 4 bytes. The
+						// header bytes are always kept in memoryStream for the caller.
 						if ((0 == totalExpected) && (read >= 4))
 						{
 							totalExpected = BitConverter.ToInt32(partialBuffer, 0);
 
-							if (read > 4)
+							if (read >= 4)
 							{
 								memoryStream.Write(partialBuffer, 0, read);
 								bytesAccumulated = read;

@@ -15,9 +15,9 @@ namespace ModuleProfileToolBase
         public static readonly System.Windows.DependencyProperty MaskProperty =
             System.Windows.DependencyProperty.RegisterAttached("Mask", typeof(MaskType), typeof(CCWMaskTextBox), new System.Windows.FrameworkPropertyMetadata(MaskChangedCallback));
         /// <summary>
-        /// Shared by every masked TextBox: cleared by TextChanged and set again by PreviewKeyUp or
-        /// GotFocus, so input arriving after a text change but before the key is released is
-        /// swallowed.
+        /// Shared by every masked TextBox: cleared by TextChanged and set again by PreviewKeyDown,
+        /// PreviewKeyUp or GotFocus, so input arriving after a text change without a new key press
+        /// is swallowed.
         /// </summary>
         static private bool IsPreviewTextInputRequired = true;
 
@@ -33,21 +33,21 @@ namespace ModuleProfileToolBase
 
 
         /// <summary>
-        /// The unhook branch runs only when the old value is itself a TextBox, and the old value of
-        /// this property is a MaskType, so in practice handlers are only ever added, never removed.
+        /// Handlers attached for the previous mask are removed from the TextBox before any new
+        /// ones are attached.
         /// </summary>
         static void MaskChangedCallback(System.Windows.DependencyObject d, System.Windows.DependencyPropertyChangedEventArgs e)
         {
-            if (e.OldValue is System.Windows.Controls.TextBox)
+            if (d is System.Windows.Controls.TextBox)
             {
-                ((System.Windows.Controls.TextBox)e.OldValue).PreviewTextInput -= TextBox_PreviewTextInput;
-                ((System.Windows.Controls.TextBox)e.OldValue).PreviewKeyDown -= TextBox_PreviewKeyDown;
-                ((System.Windows.Controls.TextBox)e.OldValue).PreviewKeyUp -= TextBox_PreviewKeyUp;
-                ((System.Windows.Controls.TextBox)e.OldValue).TextChanged -= TextBox_TextChanged;
-                ((System.Windows.Controls.TextBox)e.OldValue).GotFocus -= TextBox_GotFocus;
-                ((System.Windows.Controls.TextBox)e.OldValue).LostKeyboardFocus -= TextBox_LostKeyboardFocus;
+                ((System.Windows.Controls.TextBox)d).PreviewTextInput -= TextBox_PreviewTextInput;
+                ((System.Windows.Controls.TextBox)d).PreviewKeyDown -= TextBox_PreviewKeyDown;
+                ((System.Windows.Controls.TextBox)d).PreviewKeyUp -= TextBox_PreviewKeyUp;
+                ((System.Windows.Controls.TextBox)d).TextChanged -= TextBox_TextChanged;
+                ((System.Windows.Controls.TextBox)d).GotFocus -= TextBox_GotFocus;
+                ((System.Windows.Controls.TextBox)d).LostKeyboardFocus -= TextBox_LostKeyboardFocus;
 
-                System.Windows.DataObject.RemovePastingHandler((System.Windows.DependencyObject)(e.OldValue as System.Windows.Controls.TextBox), TextBoxPastingEventHandler);
+                System.Windows.DataObject.RemovePastingHandler(d, TextBoxPastingEventHandler);
             }
 
             System.Windows.Controls.TextBox _this = d as System.Windows.Controls.TextBox;
@@ -129,7 +129,8 @@ namespace ModuleProfileToolBase
             {
                 if (CCWMaskTextBox.GetMask(_this) == MaskType.IEC61131Name)
                 {
-                    if (finalText.Length > IEAC61131MaxCharsLength)
+                    if (finalText.Length > IEAC61131MaxCharsLength
+                        || (pastedString != null && !System.Text.RegularExpressions.Regex.IsMatch(pastedString.Trim(), @"^[a-zA-Z0-9_\x08]*\z")))
                     {
                         e.CancelCommand();
                         e.Handled = true;
@@ -169,6 +170,7 @@ namespace ModuleProfileToolBase
         {
             var textBox = sender as System.Windows.Controls.TextBox;
 
+            IsPreviewTextInputRequired = true;
             e.Handled = false;
             var mask = CCWMaskTextBox.GetMask(textBox);
 

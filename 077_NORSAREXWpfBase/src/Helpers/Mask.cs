@@ -33,7 +33,7 @@ namespace NORSAREX.WpfBase.Helpers
 
         /// <summary>
         /// Shared by all masked boxes. TextChanged clears it, so a second text input before the
-        /// next key-up or focus change is dropped; key-up and focus set it again.
+        /// next key press or focus change is dropped; key-down, key-up and focus set it again.
         /// </summary>
         protected static bool IsPreviewTextInputRequired = true;
 
@@ -131,6 +131,7 @@ namespace NORSAREX.WpfBase.Helpers
             var thisTextbox = sender as TextBox;
             if (thisTextbox == null) return;
 
+            IsPreviewTextInputRequired = true;
             e.Handled = false;
             var mask = GetMaskType(thisTextbox);
             switch (mask)

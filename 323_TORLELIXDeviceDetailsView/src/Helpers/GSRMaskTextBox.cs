@@ -27,8 +27,8 @@ namespace TORLELIX.DeviceDetailsView.Helpers
         /// </summary>
         public static readonly DependencyProperty MaskProperty = DependencyProperty.RegisterAttached("Mask", typeof(MaskType), typeof(GSRMaskTextBox), new FrameworkPropertyMetadata(MaskChangedCallback));
         /// <summary>
-        /// A single static flag shared by every masked TextBox; TextChanged clears it and key-up or
-        /// focus sets it again, so only one composed input per key press is handled.
+        /// A single static flag shared by every masked TextBox; TextChanged clears it and key-down,
+        /// key-up or focus sets it again, so only one composed input per key press is handled.
         /// </summary>
         private static bool IsPreviewTextInputRequired = true;
         /// <summary>
@@ -70,17 +70,16 @@ namespace TORLELIX.DeviceDetailsView.Helpers
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Pattern does not allow changes as instructed by Jordan K.")]
         private static void MaskChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            // OldValue holds a MaskType, not a TextBox, so this unhook branch does not run when
-            // the mask changes.
-            if (e.OldValue is TextBox)
+            // Handlers attached for the previous mask are removed before any new ones are attached.
+            if (d is TextBox)
             {
-                (e.OldValue as TextBox).PreviewTextInput -= new TextCompositionEventHandler(TextBox_PreviewTextInput);
-                (e.OldValue as TextBox).PreviewKeyDown -= new KeyEventHandler(TextBox_PreviewKeyDown);
-                (e.OldValue as TextBox).PreviewKeyUp -= new KeyEventHandler(TextBox_PreviewKeyUp);
-                (e.OldValue as TextBox).TextChanged -= new TextChangedEventHandler(TextBox_TextChanged);
-                (e.OldValue as TextBox).GotFocus -= new RoutedEventHandler(TextBox_GotFocus);
-                (e.OldValue as TextBox).LostKeyboardFocus -= new KeyboardFocusChangedEventHandler(TextBox_LostKeyboardFocus);
-                DataObject.RemovePastingHandler(e.OldValue as TextBox, TextBoxPastingEventHandler);
+                (d as TextBox).PreviewTextInput -= new TextCompositionEventHandler(TextBox_PreviewTextInput);
+                (d as TextBox).PreviewKeyDown -= new KeyEventHandler(TextBox_PreviewKeyDown);
+                (d as TextBox).PreviewKeyUp -= new KeyEventHandler(TextBox_PreviewKeyUp);
+                (d as TextBox).TextChanged -= new TextChangedEventHandler(TextBox_TextChanged);
+                (d as TextBox).GotFocus -= new RoutedEventHandler(TextBox_GotFocus);
+                (d as TextBox).LostKeyboardFocus -= new KeyboardFocusChangedEventHandler(TextBox_LostKeyboardFocus);
+                DataObject.RemovePastingHandler(d, TextBoxPastingEventHandler);
             }
 
             TextBox TB = (d as TextBox);
@@ -208,6 +207,7 @@ namespace TORLELIX.DeviceDetailsView.Helpers
         {
 			TextBox textBox = sender as TextBox;
 
+            IsPreviewTextInputRequired = true;
             e.Handled = false;
             MaskType currentMask = GetMask(textBox);
             switch (currentMask)

@@ -107,6 +107,11 @@ namespace ModuleProfileToolBase
                 {
                     return Convert.ToSingle(value);
                 }
+                if (numDigsBeforeDecimal == 0)
+                {
+                    double divisor = Math.Pow(10, Math.Floor(Math.Log10(Math.Abs(value))));
+                    return Convert.ToSingle(ConvertToDouble(RoundValue(value / divisor, noOfSignificantDigits)) * divisor);
+                }
                 int digits = noOfSignificantDigits - numDigsBeforeDecimal;
                 if (numDigsAfterDecimal > digits)
                 {
@@ -205,8 +210,10 @@ namespace ModuleProfileToolBase
                     type = 0;
                     break;
             }
-            // Example: 12.3456789 with 7 digits and Up adds 0.5 × 10^(2−7) = 0.000005.
-            double roundingIncrement = (type) * (0.5) * Math.Pow(10, (numberOfDigitsBeforeDecimal - noOfSignificantDigits));
+            // Example: 12.3456789 with 7 digits and Up adds 0.5 × 10^(2−7) = 0.000005; values below
+            // 1 count their leading fractional zeros as negative digits.
+            int numberOfMagnitudeDigits = Math.Abs(value) < 1 ? (int)Math.Floor(Math.Log10(Math.Abs(value))) + 1 : numberOfDigitsBeforeDecimal;
+            double roundingIncrement = (type) * (0.5) * Math.Pow(10, (numberOfMagnitudeDigits - noOfSignificantDigits));
 
             // if the number of digits before decimal increase due to rounding, return zero.
             if (GetNoOfDigitsBeforeDecimal(value + roundingIncrement) != numberOfDigitsBeforeDecimal)

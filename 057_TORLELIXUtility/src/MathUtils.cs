@@ -141,6 +141,11 @@ namespace TORLELIX.Utility
                 {
                     return Convert.ToSingle(value);
                 }
+                if (noOfDigitsBeforeDecimal == 0)
+                {
+                    double divisor = Math.Pow(10, Math.Floor(Math.Log10(Math.Abs(value))));
+                    return Convert.ToSingle(ConvertToDouble(RoundValue(value / divisor, noOfSignificantDigits)) * divisor);
+                }
 
                 int reqdNoOfDigits = noOfSignificantDigits - noOfDigitsBeforeDecimal;
                 if (noOfDigitsAfterDecimal > reqdNoOfDigits)
@@ -241,7 +246,9 @@ namespace TORLELIX.Utility
                  break;
             }
 
-            double roundingNumber = 0.5 * Math.Pow(10, (noOfDigitsBeforeDecimal - noOfSignificantDigits)) * normalization;
+            // Values below 1 count their leading fractional zeros as negative digits.
+            int noOfMagnitudeDigits = Math.Abs(value) < 1 ? (int)Math.Floor(Math.Log10(Math.Abs(value))) + 1 : noOfDigitsBeforeDecimal;
+            double roundingNumber = 0.5 * Math.Pow(10, (noOfMagnitudeDigits - noOfSignificantDigits)) * normalization;
 
             if (GetNoOfDigitsBeforeDecimal(value + roundingNumber) != noOfDigitsBeforeDecimal)
             {

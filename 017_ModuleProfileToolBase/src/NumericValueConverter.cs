@@ -40,7 +40,7 @@ namespace ModuleProfileToolBase
                 }
                 else
                 {
-                    return value.ToString();
+                    return System.Convert.ToString(value);
                 }
 
                 // Adds ".0" only when there is no exponent and no separator past position 0.
@@ -51,15 +51,19 @@ namespace ModuleProfileToolBase
                 }
             }
             catch { }
-            return value.ToString();
+            return System.Convert.ToString(value);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // Empty input returns int 0 for every target type, not a value of that type.
+            // Empty input is read as zero of the target type; an Object target gets int 0.
             if (string.IsNullOrEmpty(value.ToString()))
             {
-                return 0;
+                if (Type.GetTypeCode(targetType) == TypeCode.Object)
+                {
+                    return 0;
+                }
+                value = "0";
             }
 
             TypeCode tc = Type.GetTypeCode(targetType);

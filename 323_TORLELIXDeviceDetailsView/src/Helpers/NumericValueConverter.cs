@@ -42,7 +42,7 @@ namespace TORLELIX.DeviceDetailsView.Helpers
                 }
                 else
                 {
-                    return value.ToString();
+                    return System.Convert.ToString(value);
                 }
 
                 // Appends the separator and "0" only when the text has no exponent and no
@@ -55,17 +55,22 @@ namespace TORLELIX.DeviceDetailsView.Helpers
                 }
             }
             catch{ }
-            return value.ToString();
+            return System.Convert.ToString(value);
         }
 
         /// <summary>
-        /// Empty text converts back to 0; unparsable text gives 0 for numeric targets, and other
-        /// target types get the value back unchanged.
+        /// Empty text converts back to zero of a float, double or decimal target and to int 0 for
+        /// others; unparsable text gives 0 for numeric targets, and other target types get the value
+        /// back unchanged.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (string.IsNullOrEmpty(value.ToString()))
-                return 0;
+            {
+                if (targetType != typeof(float) && targetType != typeof(double) && targetType != typeof(decimal))
+                    return 0;
+                value = "0";
+            }
             if (targetType == typeof(float))
             {
                 double result = 0.0;

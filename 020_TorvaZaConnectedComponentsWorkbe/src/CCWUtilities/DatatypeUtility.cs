@@ -124,10 +124,9 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                         IIsa5ArrayType aryType = dataType as IIsa5ArrayType;
                         if (aryType != null && aryType.Fields != null)
                         {
-                            // Array elements are sized with the general table rather than the
-                            // Modbus one, so an array of TIME or DATE gets a size here even though
-                            // a scalar TIME or DATE does not.
-                            return GetDataTypeSize(aryType.ElementDataType) * aryType.Fields.Count;
+                            // Array elements are sized with the Modbus table, so an array of TIME
+                            // or DATE gets no positive size, just like a scalar TIME or DATE.
+                            return GetDataTypeSizeForModbus(aryType.ElementDataType) * aryType.Fields.Count;
                         }
                         else
                         {

@@ -85,7 +85,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             using (RegistryKey clientRoot = VSRegistry.RegistryRoot(__VsLocalRegistryType.RegType_UserSettings))
             using (RegistryKey generalSettings = clientRoot.OpenSubKey("General", false))
             {
-                int configuredMruItems = (int)generalSettings.GetValue("MRUListItemCount", maxMruItemsToDisplay);
+                int configuredMruItems = generalSettings != null ? (int)generalSettings.GetValue("MRUListItemCount", maxMruItemsToDisplay) : maxMruItemsToDisplay;
                 if (configuredMruItems > 0)
                 {
                     m_MruItemsToDisplay = configuredMruItems;

@@ -24,12 +24,12 @@ namespace TorvaZa.TrendingPackage
         public static IAcfCamProject GetProject(this IAcfSolution solution, string projectTypeName)
         {
             // Matches on the short type name only; two matches throw, none returns null.
-            return solution.Projects.SingleOrDefault(p => p.CamProject.GetType().Name == projectTypeName)?.CamProject;
+            return solution.Projects.SingleOrDefault(p => p.CamProject?.GetType().Name == projectTypeName)?.CamProject;
         }
 
         public static bool AnyCamProjectOfType(this IAcfSolution solution, string camProjectType)
         {
-            return solution.Projects.Any(p => p.CamProject.GetType().Name == camProjectType);
+            return solution.Projects.Any(p => p.CamProject?.GetType().Name == camProjectType);
         }
     }
 }

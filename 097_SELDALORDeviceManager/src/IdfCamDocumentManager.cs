@@ -321,7 +321,7 @@ namespace SELDALOR.DeviceManager
             {
                 // An exact type match, so subclasses of this library are not found; when several
                 // projects match, the last one wins.
-                if (p.CamProject.GetType() == typeof(IdfCamLibrary))
+                if (p.CamProject?.GetType() == typeof(IdfCamLibrary))
                     lib = p;
             }
 
@@ -729,7 +729,7 @@ namespace SELDALOR.DeviceManager
 
 			foreach (IAcfProject p in projects)
 			{
-				if (p.CamProject.GetType() == typeof(IdfCamLibrary))
+				if (p.CamProject?.GetType() == typeof(IdfCamLibrary))
 					return p;
 			}
 			
@@ -798,7 +798,7 @@ namespace SELDALOR.DeviceManager
 			IAcfProject acfProject = null;
 			foreach (IAcfProject p in projects)
 			{
-                if (p.CamProject.GetType() == typeof(IdfCamLibrary))
+                if (p.CamProject?.GetType() == typeof(IdfCamLibrary))
 					acfProject = p;
 			}
 

@@ -22,7 +22,7 @@ namespace SELDALOR.DeviceManager
 			// Do this first, it sets up the Selection.CamProject property
 			base.PostInit();
 
-			if (Selection.CamProject.GetType() == typeof(IdfCamLibrary))
+			if (Selection.CamProject?.GetType() == typeof(IdfCamLibrary))
 			{
                 IdfCamLibrary library = Selection.CamProject as IdfCamLibrary;
 			}

@@ -1266,7 +1266,7 @@ namespace SELDALOR.DeviceManager
             {
                 // The solution must contain an IdfCamLibrary project. If it does not, the tree
                 // item is not deleted, although the node info has already been removed.
-                if (item.CamProject.GetType() == typeof(IdfCamLibrary))
+                if (item.CamProject?.GetType() == typeof(IdfCamLibrary))
                 {
                     project = item;
                     break;

@@ -478,7 +478,7 @@ namespace SELDALOR.DeviceManager
             {
                 // Matches on the exact runtime type of CamProject, so a subclass of camType does
                 // not match.
-                if (project.CamProject.GetType() == camType)
+                if (project.CamProject?.GetType() == camType)
                 {
                     // we found one so use it
                     return project;
@@ -535,7 +535,7 @@ namespace SELDALOR.DeviceManager
             // Hm, rescan for good project and return it
             foreach (ZalveLiaAcfSolutionTreeV1Project project in projects)
             {
-                if (project.CamProject.GetType() == camType)
+                if (project.CamProject?.GetType() == camType)
                 {
                     // we found one so use it
                     return project;

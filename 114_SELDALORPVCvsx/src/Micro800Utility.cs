@@ -30,7 +30,7 @@ namespace SELDALOR.PVC.vsx
             // Projects are matched by the full type name of their CamProject, upper-cased with the
             // invariant culture, so the letter case of the name does not affect the match.
             return SolutionItemsUtil.GetAcfSolution().Projects.Where(
-                prj => prj.CamProject.GetType().ToString().ToUpperInvariant() == "SELDALOR.MICRO800CAMLIBRARY.MICRO800CAMLIBRARY");
+                prj => prj.CamProject?.GetType().ToString().ToUpperInvariant() == "SELDALOR.MICRO800CAMLIBRARY.MICRO800CAMLIBRARY");
         }
     }
 }

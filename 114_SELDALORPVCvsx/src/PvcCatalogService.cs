@@ -216,7 +216,7 @@ namespace SELDALOR.PVC.vsx
 
             foreach (ACA.IAcfProject proj in solution.Projects)
             {
-                if (proj.CamProject.GetType() == item.CamType)
+                if (proj.CamProject?.GetType() == item.CamType)
                 {
                     return proj;
                 }
@@ -262,7 +262,7 @@ namespace SELDALOR.PVC.vsx
             //
             foreach (ACA.IAcfProject proj in solution.Projects)
             {
-                if (proj.CamProject.GetType() == item.CamType)
+                if (proj.CamProject?.GetType() == item.CamType)
                 {
                     return proj;
                 }
@@ -482,7 +482,7 @@ namespace SELDALOR.PVC.vsx
             foreach (ACA.IAcfProject proj in projects)
             {
                 // If several projects match, the last one's folder wins.
-                if (proj.CamProject.GetType().ToString().ToUpperInvariant() == "SELDALOR.PVC.VSX.PVCLIBRARY")
+                if (proj.CamProject?.GetType().ToString().ToUpperInvariant() == "SELDALOR.PVC.VSX.PVCLIBRARY")
                 {
                     newroot = proj.ProjectFolder;
                 }

@@ -375,7 +375,7 @@ namespace SELDALOR.PVC.vsx {
             foreach (IAcfProject project in projects) {
                 // An exact type match excludes subclasses; when several projects match, the last
                 // one in the collection wins.
-                if (project.CamProject.GetType() == typeof(PvcLibrary)) {
+                if (project.CamProject?.GetType() == typeof(PvcLibrary)) {
 					pvcProject = project;
                 }
 			}

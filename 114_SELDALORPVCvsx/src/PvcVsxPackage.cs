@@ -138,7 +138,7 @@ namespace SELDALOR.PVC.vsx
             IList<IAcfProject> projects = (GetGlobalService(typeof(IAcfSolution)) as IAcfSolution).Projects;
             foreach (IAcfProject acfProject in projects)
             {
-                if (acfProject.CamProject.GetType().ToString().ToUpperInvariant() == "SELDALOR.PVC.VSX.PVCLIBRARY")
+                if (acfProject.CamProject?.GetType().ToString().ToUpperInvariant() == "SELDALOR.PVC.VSX.PVCLIBRARY")
                 {
                     (acfProject.CamProject as PvcLibrary).CleanPvcTempAppDirectory = true;
                 }
@@ -1141,7 +1141,7 @@ namespace SELDALOR.PVC.vsx
                 foreach (IAcfProject acfProject in (solution as IAcfProjectCollectionProvider).Projects)
                 {
                     // Check if first found Micro800 Project
-                    if (acfProject.CamProject.GetType().ToString().ToUpperInvariant() == "SELDALOR.MICRO800CAMLIBRARY.MICRO800CAMLIBRARY")
+                    if (acfProject.CamProject?.GetType().ToString().ToUpperInvariant() == "SELDALOR.MICRO800CAMLIBRARY.MICRO800CAMLIBRARY")
                     {
                         isSoftmotionProjectFound = true;
                     }
@@ -1171,7 +1171,7 @@ namespace SELDALOR.PVC.vsx
             foreach (IAcfProject acfProject in projects)
             {
                 // Check if we found a PVc Project
-                if (acfProject.CamProject.GetType().ToString().ToUpperInvariant() == "SELDALOR.PVC.VSX.PVCLIBRARY")
+                if (acfProject.CamProject?.GetType().ToString().ToUpperInvariant() == "SELDALOR.PVC.VSX.PVCLIBRARY")
                 {
                     VSMessageBox.Show(SELDALOR.PVC.Globalization.ShellAndIFRes.PvcOnlyOneProjectSupportedMessage);
                     return;
@@ -1246,7 +1246,7 @@ namespace SELDALOR.PVC.vsx
             foreach (IAcfProject acfProject in projects)
             {
                 // Check if we found a PVc Project
-                if (acfProject.CamProject.GetType().ToString().ToUpperInvariant() == "SELDALOR.PVC.VSX.PVCLIBRARY")
+                if (acfProject.CamProject?.GetType().ToString().ToUpperInvariant() == "SELDALOR.PVC.VSX.PVCLIBRARY")
                 {
                     destPath = acfProject.ProjectFolder;
                 }
@@ -1285,7 +1285,7 @@ namespace SELDALOR.PVC.vsx
 
             foreach (IAcfProject project in solution.Projects)
             {
-                if (string.Compare(project.CamProject.GetType().ToString(), "SELDALOR.PVC.VSX.PVCLIBRARY", StringComparison.OrdinalIgnoreCase) == 0)
+                if (string.Compare(project.CamProject?.GetType().ToString(), "SELDALOR.PVC.VSX.PVCLIBRARY", StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     PvcLibrary pvcLib = project.CamProject as PvcLibrary;
                     if (pvcLib != null)

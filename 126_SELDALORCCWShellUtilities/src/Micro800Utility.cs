@@ -102,7 +102,7 @@ namespace SELDALOR.CCWShellUtilities
                 res = solution.Projects.Where
                 (
                     (IAcfProject prj) =>
-                    prj.CamProject.GetType().IsAssignableFrom(type as Type)
+                    prj.CamProject?.GetType().IsAssignableFrom(type as Type) == true
                 );
             }
 
@@ -603,7 +603,7 @@ namespace SELDALOR.CCWShellUtilities
             // Micro800 library type held by the bridge manager.
             return ((IAcfSolution)sp.GetService(typeof(IAcfSolution))).Projects.Where(
                 (IAcfProject prj) =>
-                prj.CamProject.GetType().IsAssignableFrom(type as Type));
+                prj.CamProject?.GetType().IsAssignableFrom(type as Type) == true);
         }
 
         /// <summary>

@@ -654,7 +654,7 @@ namespace TORLELIX.Vsx
                 var query =
                     from p in newItems.Cast<object>()
                     let gsrProject = p as IAcfProject
-                    where gsrProject != null && gsrProject.CamProject.GetType() == typeof(GSRLibrary)
+                    where gsrProject != null && gsrProject.CamProject?.GetType() == typeof(GSRLibrary)
                     select gsrProject;
 
                 return query.FirstOrDefault<IAcfProject>();

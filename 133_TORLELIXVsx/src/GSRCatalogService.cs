@@ -272,7 +272,7 @@ namespace TORLELIX.Vsx
             {
                 // Matches on the exact runtime type, so subclasses do not match. Only the first
                 // matching project is returned.
-                if (project.CamProject.GetType() == item.CamType)
+                if (project.CamProject?.GetType() == item.CamType)
                 {
                     return project;
                 }
@@ -331,7 +331,7 @@ namespace TORLELIX.Vsx
             IList<IAcfProject> acfProjects = solution.Projects;
             foreach (IAcfProject project in acfProjects)
             {
-                if (project.CamProject.GetType() == item.CamType)
+                if (project.CamProject?.GetType() == item.CamType)
                 {
                     return project;
                 }

@@ -383,7 +383,7 @@ namespace TORLELIX.Vsx
             {
                 // The exact type is compared, so subclasses of GSRLibrary are not matched, and
                 // when several projects match the last one wins.
-                if (project.CamProject.GetType() == typeof(GSRLibrary))
+                if (project.CamProject?.GetType() == typeof(GSRLibrary))
                 {
                     gsrProject = project;
                 }

@@ -89,7 +89,7 @@ namespace NORSAREX.Base
                     continue;
                 }
 
-                var camName = project.CamProject.GetType().ToString();
+                var camName = project.CamProject?.GetType().ToString();
 
                 if (!camName.EqualsOrdinal("NORSAREX.Vsx.LcLibrary", true))
                 {

@@ -251,7 +251,7 @@ namespace SELDALOR.Micro800CamLibrary
       
       foreach (IAcfProject prj in projs)
       {
-        if (prj.CamProject.GetType() == typeof(Micro800CamLibrary))
+        if (prj.CamProject?.GetType() == typeof(Micro800CamLibrary))
         {
           result = prj.CamProject as Micro800CamLibrary;
           break;

@@ -375,7 +375,7 @@ namespace NORSAREX.Vsx
             {
                 // The first project whose CAM project has exactly this runtime type is used, and
                 // subclasses do not match.
-                if (project.CamProject.GetType() == camType)
+                if (project.CamProject?.GetType() == camType)
                 {
                     return project;
                 }

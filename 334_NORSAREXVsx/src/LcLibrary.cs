@@ -517,7 +517,7 @@ namespace NORSAREX.Vsx
                 {
                     // This matches the exact LcLibrary type only, so subclasses are not matched.
                     // If several projects match, the last one is used.
-                    if (p.CamProject.GetType() == typeof(LcLibrary))
+                    if (p.CamProject?.GetType() == typeof(LcLibrary))
                         lcProj = p;
                 }
 

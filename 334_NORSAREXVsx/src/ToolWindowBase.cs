@@ -98,7 +98,7 @@ namespace NORSAREX.Vsx
                 foreach (IAcfProject proj in projs)
                 {
                     // Exact type match, so subclasses of LcLibrary are not picked.
-                    if (proj.CamProject.GetType() == typeof(LcLibrary))
+                    if (proj.CamProject?.GetType() == typeof(LcLibrary))
                     {
                         lcProj = proj;
                         break;

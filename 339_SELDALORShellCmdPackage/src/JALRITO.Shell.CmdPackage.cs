@@ -1094,7 +1094,7 @@ namespace SELDALOR.Shell.CmdPackage
                 {
                     // The Micro800 project is recognised by its full type name. A renamed or moved
                     // type would stop this match and the one in CheckForDebuggableProject.
-                    bool isMicroCam = (project.CamProject.GetType().ToString() == "SELDALOR.Micro800CamLibrary.Micro800CamLibrary");
+                    bool isMicroCam = (project.CamProject?.GetType().ToString() == "SELDALOR.Micro800CamLibrary.Micro800CamLibrary");
 
                     // If there is no unsaved data
                     if (!project.CamProject.Document.IsDirty)
@@ -1205,7 +1205,7 @@ namespace SELDALOR.Shell.CmdPackage
 
             foreach (var project in Solution.Projects)
             {
-                if (project.CamProject.GetType().ToString() == "SELDALOR.Micro800CamLibrary.Micro800CamLibrary")
+                if (project.CamProject?.GetType().ToString() == "SELDALOR.Micro800CamLibrary.Micro800CamLibrary")
                 {
                     return true;
                 }

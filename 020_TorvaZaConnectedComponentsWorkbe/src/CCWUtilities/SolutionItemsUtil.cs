@@ -355,7 +355,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                         return false;
                     }
 
-                    if (cleanTargetBeforeCopy)
+                    if (cleanTargetBeforeCopy && !string.Equals(targetDir.FullName, sourceDir.FullName, StringComparison.OrdinalIgnoreCase))
                     {
                         try
                         {
@@ -763,8 +763,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
 
             // Matching uses the full runtime type name of the CamProject, e.g.
             // "SELDALOR.Micro800CamLibrary.Micro800CamLibrary", compared with case; a project with a
-            // null CamProject throws here.
-            return acfsolution.Projects.Where(prj => (prj.CamProject).GetType().ToString().Equals(camProjectType)).Any();
+            // null CamProject does not match.
+            return acfsolution.Projects.Where(prj => prj.CamProject != null && (prj.CamProject).GetType().ToString().Equals(camProjectType)).Any();
         }
 
         /// <summary>
@@ -778,7 +778,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                 return 0;
             }
 
-            return acfsolution.Projects.Where(prj => (prj.CamProject).GetType().ToString().Equals(camProjectType)).Count();
+            return acfsolution.Projects.Where(prj => prj.CamProject != null && (prj.CamProject).GetType().ToString().Equals(camProjectType)).Count();
         }
 
         /// <summary>
@@ -795,7 +795,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
             // Only the first matching project is looked at; a CamProject that is not an
             // Isa5Library gives 0.
             IAcfProject camProject = acfsolution.Projects.Where(prj =>
-                (prj.CamProject).GetType().ToString().Equals(camProjectType)).FirstOrDefault();
+                prj.CamProject != null && (prj.CamProject).GetType().ToString().Equals(camProjectType)).FirstOrDefault();
 
             if (camProject == null)
             {

@@ -163,6 +163,15 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Utilities
                 return Convert.ToSingle(value);
             }
 
+            if (Math.Abs(value) < 1.0)
+            {
+                // Scales up to one integer digit, rounds, then scales back: 0.00012345678 becomes
+                // 1.2345678, then 1.234568, then 0.0001234568.
+                double smallDivisor = Math.Pow(10, Math.Floor(Math.Log10(Math.Abs(value))));
+                return Convert.ToSingle(ConvertToDouble(RoundValue(value / smallDivisor,
+                    noOfSignificantDigits)) * smallDivisor);
+            }
+
             int noOfIntDigits = GetNoOfDigitsBeforeDecimal(value);
             if (noOfIntDigits <= noOfSignificantDigits)
             {
@@ -302,9 +311,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Utilities
             }
 
             // Half a unit in the eighth significant digit, signed by mode: for 1.5555555 with Up
-            // the nudge is +0.00000005.
+            // the nudge is +0.00000005. Values below 1 count their leading fractional zeros as
+            // negative digits, as RoundValue does.
+            int noOfMagnitudeDigits = Math.Abs(value) < 1.0 ?
+                (int)Math.Floor(Math.Log10(Math.Abs(value))) + 1 : noOfIntDigits;
             double roundingNumber = 0.5 * Math.Pow(10,
-                noOfIntDigits - noOfSignificantDigits) * factor;
+                noOfMagnitudeDigits - noOfSignificantDigits - 1) * factor;
             // No nudge is applied if it would change the number of integer digits, for example
             // 9.99999995 crossing to 10.
             if (GetNoOfDigitsBeforeDecimal(value + roundingNumber) != noOfIntDigits)

@@ -32,9 +32,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Utilities
             XmlRootAttribute attr = new XmlRootAttribute();
             // The root name comes from the element, so the same T can be read from differently
             // named elements.
-            attr.ElementName = element.Name.ToString();
+            attr.ElementName = element.Name.LocalName;
+            if (element.Name.Namespace != XNamespace.None)
+            {
+                attr.Namespace = element.Name.NamespaceName;
+            }
             attr.IsNullable = true;
-            string serializerKey = type.AssemblyQualifiedName + "|" + attr.ElementName;
+            string serializerKey = type.AssemblyQualifiedName + "|" + element.Name.ToString();
             XmlSerializer serializer = null;
             if (!Serializers.ContainsKey(serializerKey))
             {

@@ -1184,12 +1184,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Utilities
             List<string> retList = new List<string>();
 
             //get the shortest array length.
-            int maxLen = 0;
+            int maxLen = objects.Length > 0 ? int.MaxValue : 0;
             // Rows are produced only up to the shortest array, so longer arrays are cut short; any
             // null array throws.
             for (int j = 0; j < objects.Length; j++)
             {
-                if (maxLen == 0 || objects[j].Length < maxLen)
+                if (objects[j].Length < maxLen)
                 {
                     maxLen = objects[j].Length;
                 }

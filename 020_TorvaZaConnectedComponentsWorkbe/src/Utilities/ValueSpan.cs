@@ -139,11 +139,11 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Utilities
 
         public override int GetHashCode()
         {
-            // A null Min or Max of reference type throws here, although Equals accepts null
+            // A null Min or Max of reference type hashes as zero, as Equals accepts null
             // bounds.
-            long minHash = Min.GetHashCode();
+            long minHash = Min == null ? 0 : Min.GetHashCode();
             long includeMinHash = IncludeMin.GetHashCode();
-            long maxHash = Max.GetHashCode();
+            long maxHash = Max == null ? 0 : Max.GetHashCode();
             long includeMaxHash = IncludeMax.GetHashCode();
             // The parts are spread out by shifting, then the upper 32 bits are folded into the
             // lower.

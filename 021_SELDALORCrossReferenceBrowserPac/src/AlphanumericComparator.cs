@@ -89,10 +89,12 @@ namespace SELDALOR.CrossReferenceBrowserPackage
                 // falls back to a string comparison.
                 if (char.IsDigit(space1[0]) && char.IsDigit(space2[0]))
                 {
-                    // int.Parse throws OverflowException on a digit run too large for an int.
-                    int thisNumericChunk = int.Parse(str1);
-                    int thatNumericChunk = int.Parse(str2);
-                    result = thisNumericChunk.CompareTo(thatNumericChunk);
+                    // Digit runs are compared by length without leading zeros, then digit by digit, so any length works.
+                    string thisNumericChunk = new string(space1, 0, loc1).TrimStart('0');
+                    string thatNumericChunk = new string(space2, 0, loc2).TrimStart('0');
+                    result = thisNumericChunk.Length != thatNumericChunk.Length
+                        ? thisNumericChunk.Length.CompareTo(thatNumericChunk.Length)
+                        : string.CompareOrdinal(thisNumericChunk, thatNumericChunk);
                 }
                 else
                 {

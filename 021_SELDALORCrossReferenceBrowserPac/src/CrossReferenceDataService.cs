@@ -287,7 +287,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage
                     }
                 }
 
-                // Only the root variable of each referenced user-defined variable is recorded, so
+                // Only the root variable of each referenced variable is recorded, so
                 // any use of a member marks the whole root as used.
                 _elementDictionary.Clear();
                 foreach (IWbCrossReference wbXref in _crossReferences)
@@ -296,7 +296,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage
                     if (variable != null)
                     {
                         IAcfVariable rootVar = VariableUtility.GetRootIAcfVariable(variable);
-                        if (VariableUtility.IsUserDefinedVar(rootVar) && !_elementDictionary.ContainsKey(rootVar))
+                        if (rootVar != null && !_elementDictionary.ContainsKey(rootVar))
                         {
                             // The dictionary acts as a set: key and value are the same element.
                             _elementDictionary.Add(rootVar, rootVar);

@@ -77,10 +77,9 @@ namespace SELDALOR.CrossReferenceBrowserPackage.DIB
                     }
                     else
                     {
-                        // Any other POU kind leaves the method at once, so no further POUs,
-                        // variables or folders are added for this controller or for those after
-                        // it.
-                        return;
+                        // Any other POU kind is skipped, along with its variables; the remaining
+                        // POUs and folders are still added.
+                        continue;
                     }
 
                     queryCache.AddDataItem(pouDib);

@@ -46,7 +46,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage.DIB
                 foreach (var pouData in controllerProjectData.PouList)
                 {
                     // This placeholder is always replaced by one of the branches below or the
-                    // method returns.
+                    // POU is skipped.
                     DataItemBase pouDib = new DataItemBase();
 
                     if (pouData.Kind == AcfPouKind.Program)
@@ -65,9 +65,9 @@ namespace SELDALOR.CrossReferenceBrowserPackage.DIB
                     }
                     else
                     {
-                        // An unrecognised POU kind ends the whole method, including later
-                        // controllers and the global variables of this one.
-                        return;
+                        // An unrecognised POU kind is skipped; the remaining POUs, the global
+                        // variables and later controllers are still added.
+                        continue;
                     }
 
                     queryCache.AddDataItem(pouDib);

@@ -65,21 +65,25 @@ namespace SELDALOR.CrossReferenceBrowserPackage
                 else
                 {
                     IAcfExpression first = varAccess.Statements.First();
-                    // With statements present, the first statement is taken to be a variable
-                    // access; anything else makes the cast yield null and throws on the member
-                    // access.
-                    seContext = (first as IAcfVariableAccess).Variable;
+                    // With statements present, the first statement is used when it is a variable
+                    // access; otherwise the access's own variable is used.
+                    IAcfVariableAccess firstAccess = first as IAcfVariableAccess;
+                    seContext = firstAccess != null ? firstAccess.Variable : varAccess.Variable;
                 }
             }
             else if (context is IAcfPouCall)
             {
                 seContext = (context as IAcfPouCall).CalledPou;
             }
+            else if (context is IAcfSymbolicElement)
+            {
+                seContext = context as IAcfSymbolicElement;
+            }
 
-            // seContext stays null for contexts that are neither variable accesses nor POU calls.
+            // seContext stays null for contexts that are not variable accesses, POU calls or symbolic elements.
             CrossRefServiceEventArgs args = new CrossRefServiceEventArgs(seContext);
-            // Throws InvalidCastException when context is not an IAcfExpression.
-            args.ContextAccess = (IAcfExpression)context;
+            // ContextAccess is null when context is not an IAcfExpression.
+            args.ContextAccess = context as IAcfExpression;
 
             // Any exception from a handler is swallowed and reported only as a false result.
             try
@@ -120,7 +124,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage
                     IAcfCamProject iacfCamProject = iacfProject.CamProject;
                     // Matched by the runtime type name of the cam project; the solution is
                     // rescanned on every call.
-                    if (iacfCamProject.GetType().ToString().Equals("SELDALOR.Micro800CamLibrary.Micro800CamLibrary"))
+                    if (iacfCamProject != null && iacfCamProject.GetType().ToString().Equals("SELDALOR.Micro800CamLibrary.Micro800CamLibrary"))
                     {
                         // If several projects match, only the last one's globals are kept.
                         lstMicro800CamLibraryGlobals = ZalveLia.Acf.AcfUtility

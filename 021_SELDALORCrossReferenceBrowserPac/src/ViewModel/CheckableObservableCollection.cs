@@ -130,9 +130,9 @@ namespace SELDALOR.CrossReferenceBrowserPackage.ViewModel
 
             if (item != null)
             {
-                // Equality needs both Value and IsChecked to match; a null Value in the argument
-                // throws here.
-                if (item.Value.Equals(this.Value) && item.IsChecked == this.IsChecked)
+                // Equality needs both Value and IsChecked to match; null Values compare equal
+                // only to each other.
+                if (object.Equals(item.Value, this.Value) && item.IsChecked == this.IsChecked)
                 {
                     return true;
                 }
@@ -277,8 +277,8 @@ namespace SELDALOR.CrossReferenceBrowserPackage.ViewModel
         {
             foreach (CheckWrapper<T> item in this)
             {
-                // Matches on value only, ignoring check state; throws if a stored Value is null.
-                if (item.Value.Equals(t))
+                // Matches on value only, ignoring check state; a null Value matches only null.
+                if (object.Equals(item.Value, t))
                 {
                     return true;
                 }

@@ -1060,7 +1060,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage.ViewModel
                 // Type matching is exact here, but the loop below is case-insensitive and also
                 // accepts member and index names. A count above zero may therefore still fall
                 // through to AllTypes if no row name matches.
-                int resultCount = _crossReferenceBrowserModel.GetCrossReferences().Where(
+                int resultCount = _crossReferenceBrowserModel.GetCrossReferences() == null ? 0 : _crossReferenceBrowserModel.GetCrossReferences().Where(
                     x => x != null && x.ReferredElement.Name == context.SelectedItemName).Count();                
 
                 if (resultCount > 0)

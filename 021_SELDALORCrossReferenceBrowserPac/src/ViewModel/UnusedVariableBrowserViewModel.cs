@@ -400,9 +400,6 @@ namespace SELDALOR.CrossReferenceBrowserPackage.ViewModel
         {
             foreach (var column in Columns)
             {
-                // Filters are cleared first, so the checked and unchecked checks below always find
-                // nothing and every value is added checked.
-                column.Value.Filters.Clear();
                 List<string> filterItems = CollectAllValuesUnderColumn(column.Key);
                 filterItems.Sort();
 

@@ -209,8 +209,8 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems
         private ConfiguredTaskAwaitable<Result> UpdatePortsChanged(
             UpdateInfo updateInfo)
         {
-            // Runs off the calling thread; the outcome is wrapped as a Result.
-            return LongTask.AsResult(Task.Run(() =>
+            // Runs on the calling thread; the outcome is wrapped as a Result.
+            var portsTask = new Task(() =>
             {
                 byte? selectedPort = null;
 
@@ -246,7 +246,9 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.DiagnosticItems
                     //// If the From-Port no longer exists, then use the first one
                     UpdatePortList(selectedPort);
                 }
-            }), true);
+            });
+            portsTask.RunSynchronously();
+            return LongTask.AsResult(portsTask, true);
         }
 
         private async void PortsChanged(Datum<FullPortArrangement> value, UpdateInfo updateInfo)

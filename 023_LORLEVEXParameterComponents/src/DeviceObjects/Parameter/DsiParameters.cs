@@ -475,9 +475,9 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
         /// <returns>ConfiguredTaskAwaitable Result</returns>
         private ConfiguredTaskAwaitable<Result> UpdatePortsChanged(UpdateInfo updateInfo)
         {
-            // The work runs on a thread-pool thread, away from the port-refresh callback. The list
-            // selector properties are still set from here.
-            return Task.Run(() =>
+            // The work runs on the port-refresh callback's thread; the outcome is wrapped as a
+            // Result.
+            var portsTask = new Task(() =>
             {
                 byte? selectedPort = null;
                 var portInfo = m_listSelector.SelectedPort as StdDrivePortInfo;
@@ -514,7 +514,9 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                     UpdatePortList(selectedPort);
                 }
 
-            }).AsResult(true);
+            });
+            portsTask.RunSynchronously();
+            return portsTask.AsResult(true);
         }
 
 

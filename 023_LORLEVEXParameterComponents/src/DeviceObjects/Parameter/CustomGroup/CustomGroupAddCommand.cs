@@ -92,6 +92,10 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter.CustomGroup
                                     break;
                                 }
                             }
+                            if (!result)
+                            {
+                                break;
+                            }
                         }
                     }
                 }

@@ -80,6 +80,10 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter.CustomGroup
                                     break;
                                 }
                             }
+                            if (!result)
+                            {
+                                break;
+                            }
                         }
                     }
                 }

@@ -171,7 +171,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
 			{
 				DisplayValue = DpiParameterData.Data.String;
 				// The model can replace EditValue only while the user has no pending change.
-				EditValue = DpiParameterData.Data.Value.GetUIntToWrite();
+				EditValue = (ulong)DpiParameterData.Data.Value.GetUIntToWrite();
 				IsDirty = false;
 			}
 		}

@@ -319,7 +319,7 @@ namespace LORLEVEX.ParameterComponents
                 {
                     CommonName = Resources.Diagnostics,
                     GUISupportsDrillIn = "True",
-                    GUITreeViewID = port0Assumed + "_AllParameters",
+                    GUITreeViewID = port0Assumed + "_Diagnostics",
                     CommonDataType = port0Assumed
                 };
                 noEntry.SetObjectMapValue(s_ViewResource, port0Params.Items.Values);

@@ -152,11 +152,15 @@ namespace LORLEVEX.ParameterComponents.View
                 // try to get the presenter again if the cells haven't loaded yet
                 if (presenter == null)
                 {
+                    row.ApplyTemplate();
                     presenter = GetVisualChild<DataGridCellsPresenter>(row);
                 }
 
-                // The presenter is assumed to exist here; a row whose cells are not in the visual
-                // tree yet would throw.
+                // A row whose cells are not in the visual tree yet has no cells to return.
+                if (presenter == null)
+                {
+                    return null;
+                }
                 var itemCount = presenter.Items.Count;
                 for (int i = 0; i < itemCount; i++)
                 {
@@ -340,9 +344,8 @@ namespace LORLEVEX.ParameterComponents.View
                         SelectedCells.Add(CurrentCell);
                     }
 
-                    // Reads the first selected cell, not necessarily the one just clicked, to
-                    // decide whether to begin editing.
-                    DataGridCellInfo currentParameterCell = ((ParameterListDataGrid) e.Source).SelectedCells[0];
+                    // Reads the cell just clicked to decide whether to begin editing.
+                    DataGridCellInfo currentParameterCell = CurrentCell;
                     if (currentParameterCell.Column?.CellStyle != null)
                     {
                         BeginEdit();
@@ -588,6 +591,10 @@ namespace LORLEVEX.ParameterComponents.View
         private void AddExistingSorting()
         {
             var collView = System.Windows.Data.CollectionViewSource.GetDefaultView(ItemsSource);
+            if (collView == null)
+            {
+                return;
+            }
             foreach (var column in Columns)
             {
                 if (column.SortMemberPath == m_sortDescriptions.First().PropertyName)

@@ -87,7 +87,7 @@ namespace LORLEVEX.ParameterComponents.ViewModel
             else
                 offset = m_TopicIDOffsetDefaultDiagnostic;
 
-            this.HelpFilePath = parItem.Manager.DeviceInfo.DeviceHelpPath;
+            this.HelpFilePath = parItem.Manager != null ? parItem.Manager.DeviceInfo.DeviceHelpPath : null;
             this.HelpTopicID = parItem.Instance + offset;
         }
 

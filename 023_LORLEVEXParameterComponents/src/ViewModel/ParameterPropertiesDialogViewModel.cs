@@ -594,22 +594,24 @@ namespace LORLEVEX.ParameterComponents.ViewModel
                 {
                     long tmpd = 0;
 
-                    // This decimal parse only checks that the text is all digits (as "0101" is);
-                    // the actual value is read as base 2 on the next line.
-                    if (long.TryParse(internalValue, out tmpd))
+                    // This check only accepts text made of 0s and 1s (as "0101" is) that fits in 64
+                    // bits; the actual value is read as base 2 on the next line.
+                    if (internalValue.Length <= 64 && internalValue.Trim('0', '1').Length == 0)
                     {
-                        // A signed type reads 64 binary digits with a leading 1 as negative;
-                        // shorter strings are always positive, for example "11111111" gives 255.
-                        return Convert.ToInt64(internalValue, 2).ToString(CultureInfo.CurrentCulture);
+                        // Signed 16- and 32-bit types read their full width with a leading 1 as
+                        // negative, matching the two's complement shown by ConvertToType.
+                        tmpd = Convert.ToInt64(internalValue, 2);
+                        return ToSignedText(tmpd);
                     }
                 }
                 else if (m_internalValueType == InternalValueType.Bin && m_propertiesModel.CanParameterTypeBeSigned == false)
                 {
                     ulong tmpul = 0;
 
-                    if (ulong.TryParse(internalValue, out tmpul))
+                    if (internalValue.Length <= 64 && internalValue.Trim('0', '1').Length == 0)
                     {
-                        return Convert.ToUInt64(internalValue, 2).ToString(CultureInfo.CurrentCulture);
+                        tmpul = Convert.ToUInt64(internalValue, 2);
+                        return tmpul.ToString(CultureInfo.CurrentCulture);
                     }
                 }
                 else if (m_internalValueType == InternalValueType.Hex && m_propertiesModel.CanParameterTypeBeSigned == true)
@@ -620,7 +622,7 @@ namespace LORLEVEX.ParameterComponents.ViewModel
                     // passed on unchanged.
                     if (long.TryParse(internalValue, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out tmpd))
                     {
-                        return Convert.ToInt64(internalValue, 16).ToString(CultureInfo.CurrentCulture);
+                        return ToSignedText(tmpd);
                     }
                 }
                 else if (m_internalValueType == InternalValueType.Hex && m_propertiesModel.CanParameterTypeBeSigned == false)
@@ -637,6 +639,25 @@ namespace LORLEVEX.ParameterComponents.ViewModel
                 // unchanged.
                 return internalValue;
             }
+        }
+
+        /// <summary>
+        /// Reads a value within the width of a signed 16- or 32-bit type as two's complement.
+        /// </summary>
+        /// <param name="value">The value read from the text.</param>
+        private string ToSignedText(long value)
+        {
+            if (m_propertiesModel.DataTypeSize == DataSize.SignedInt16 && value >= 0 && value <= ushort.MaxValue)
+            {
+                return unchecked((short)value).ToString(CultureInfo.CurrentCulture);
+            }
+
+            if (m_propertiesModel.DataTypeSize == DataSize.SignedInt32 && value >= 0 && value <= uint.MaxValue)
+            {
+                return unchecked((int)value).ToString(CultureInfo.CurrentCulture);
+            }
+
+            return value.ToString(CultureInfo.CurrentCulture);
         }
 
         /// <summary>

@@ -1049,9 +1049,9 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                     case DpiParameterType.Byte:
                         return DataSize.Byte;
                     case DpiParameterType.Int16:
-                        return DataSize.SignedInt16;
+                        return this.m_parItem.Descriptor.HasFlag(DpiParameterDescriptor.SignType) ? DataSize.SignedInt16 : DataSize.UnsignedInt16;
                     case DpiParameterType.Int32:
-                        return DataSize.SignedInt32;
+                        return this.m_parItem.Descriptor.HasFlag(DpiParameterDescriptor.SignType) ? DataSize.SignedInt32 : DataSize.UnsignedInt32;
                     case DpiParameterType.Single:
                         return DataSize.Float;
                 }

@@ -581,10 +581,9 @@ namespace JALROTIX.PVcValidationUIPackage
                             }
                             catch (ArgumentException)
                             {
-                                // If the controller type cannot be converted, the whole tag loop
-                                // ends. Later tags are not checked and the method still returns
-                                // true.
-                                break;
+                                // If the controller type cannot be converted, this tag is
+                                // skipped and the loop goes on to the next tag.
+                                continue;
                             }
 
                             object pAdvancedStuff = GetAdvancedRules(sController, eProtcol, eController);

@@ -32,8 +32,10 @@ namespace TorvaZa.TrendingPackage
         private static void UpdateDeviceNodeName(IAcfDeviceNode node)
         {
             var radeviceNode = node as RADeviceNode;
-            // Throws when the node has no drive display node, because GetDriveNode returns null.
-            GetDriveNode(node).ApplicationName = radeviceNode?.DeviceNodeInfo?.Name;
+            // Skipped when the node has no drive display node, because GetDriveNode returns null.
+            var driveNode = GetDriveNode(node);
+            if (driveNode != null)
+                driveNode.ApplicationName = radeviceNode?.DeviceNodeInfo?.Name;
         }
 
         private static IStdDriveNode GetDriveNode(IAcfDeviceNode node)

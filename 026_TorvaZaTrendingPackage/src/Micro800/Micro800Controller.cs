@@ -261,6 +261,8 @@ namespace TorvaZa.TrendingPackage.Micro800
                             localVars.Where(x => variableFullNames.Any(v => v.FullName == x.FullName))
                         );
 
+                    this.StopMonitoring();
+
                     this.monitoringSession = this.camProject.OnlineSessionManager.StartMonitoring(
                         allVars.ToList(),
                         (ushort)sampleRate,
@@ -371,6 +373,7 @@ namespace TorvaZa.TrendingPackage.Micro800
 
             // Subscriptions are detached before the session is stopped.
             this.camProject.OnlineSessionManager.StopMonitoring(this.monitoringSession);
+            this.monitoringSession = null;
         }
 
         private GroupSelectionItem CreateGlobalVariablesGroup(IAcfResource resource)

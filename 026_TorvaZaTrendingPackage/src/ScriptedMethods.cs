@@ -42,16 +42,15 @@ namespace TorvaZa.TrendingPackage
 
         public static void DispatchConnectionStatusChanged(this IFrame frame, string deviceId, bool? isConnected, ushort[] parameters)
         {
-            // bool?.ToString gives "True", "False" or an empty string; lowering makes them
-            // JavaScript literals, but null leaves an empty value. The parameters array is
-            // serialized to JSON, so null becomes null.
-            string eventStr = string.Format(CultureInfo.InvariantCulture, "var event  = new CustomEvent('ConnectionStatusChanged', {{detail:{{deviceId: \"{0}\", isConnected: {1}, parameters: {2} }} }}); document.dispatchEvent(event);", deviceId, isConnected.ToString().ToLower(CultureInfo.InvariantCulture), JsonConvert.SerializeObject(parameters));
+            // The connection flag is serialized to JSON, giving true, false or null. The parameters
+            // array is serialized to JSON, so null becomes null.
+            string eventStr = string.Format(CultureInfo.InvariantCulture, "var event  = new CustomEvent('ConnectionStatusChanged', {{detail:{{deviceId: \"{0}\", isConnected: {1}, parameters: {2} }} }}); document.dispatchEvent(event);", deviceId, JsonConvert.SerializeObject(isConnected), JsonConvert.SerializeObject(parameters));
             frame.ExecuteJavaScriptAsync(eventStr, AboutBlankUrl, 1);
         }
 
         public static void DispatchDeviceAdded(this IFrame frame, string deviceId, bool? isConnected)
         {
-            string eventStr = string.Format(CultureInfo.InvariantCulture, "var event  = new CustomEvent('DeviceAdded', {{detail:{{deviceId: \"{0}\", isConnected: {1} }} }}); document.dispatchEvent(event);", deviceId, isConnected.ToString().ToLower(CultureInfo.InvariantCulture));
+            string eventStr = string.Format(CultureInfo.InvariantCulture, "var event  = new CustomEvent('DeviceAdded', {{detail:{{deviceId: \"{0}\", isConnected: {1} }} }}); document.dispatchEvent(event);", deviceId, JsonConvert.SerializeObject(isConnected));
             frame.ExecuteJavaScriptAsync(eventStr, AboutBlankUrl, 1);
         }
 
@@ -72,11 +71,11 @@ namespace TorvaZa.TrendingPackage
         public static void DispatchTrendNodeRenamed(this IFrame frame, string trendNodeName, string trendProjectName)
         {
             // Strips the asterisk from the node name and the ".ccwsln" suffix from the project
-            // name, for example "Trend1*" becomes "Trend1". The results are then inserted without
-            // escaping.
+            // name, for example "Trend1*" becomes "Trend1". The results are then inserted through
+            // JSON serialization so quotes are escaped.
             trendNodeName = trendNodeName.Replace("*", string.Empty);
             trendProjectName = trendProjectName.Replace(".ccwsln", string.Empty);
-            string eventStr = string.Format(CultureInfo.InvariantCulture, "var event  = new CustomEvent('TrendProjectInfoChanged', {{detail:{{trendNodeName: \"{0}\", trendProjectName: \"{1}\" }} }}); document.dispatchEvent(event);", trendNodeName, trendProjectName);
+            string eventStr = string.Format(CultureInfo.InvariantCulture, "var event  = new CustomEvent('TrendProjectInfoChanged', {{detail:{{trendNodeName: {0}, trendProjectName: {1} }} }}); document.dispatchEvent(event);", JsonConvert.SerializeObject(trendNodeName), JsonConvert.SerializeObject(trendProjectName));
             frame.ExecuteJavaScriptAsync(eventStr, AboutBlankUrl, 1);
         }
     }

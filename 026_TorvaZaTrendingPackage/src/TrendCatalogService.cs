@@ -119,11 +119,11 @@ namespace TorvaZa.TrendingPackage
                 }
             }
 
-            // The project is looked up by the fixed name given to it at creation, so a newly
+            // The project is looked up by its TrendingLib CAM project, so a newly
             // created project and one already in the solution are found the same way.
             foreach (IAcfProject project in solution.Projects)
             {
-                if (project.Name == "Trend_Cam")
+                if (project.CamProject?.GetType() == typeof(TrendingLib))
                 {
                     trendProject = project;
                     break;
@@ -274,7 +274,7 @@ namespace TorvaZa.TrendingPackage
             // when creation did not produce one.
             foreach (var project in solution.Projects)
             {
-                if (project.CamProject.GetType() == item.CamType)
+                if (project.CamProject?.GetType() == item.CamType)
                 {
                     return project;
                 }

@@ -59,9 +59,12 @@ namespace TorvaZa.TrendingPackage
         {
             get
             {
-                // Each read creates a new session manager and replaces the stored one, so callers
-                // do not share a session across reads.
-                this.onlineSessionManager = new AcfOnlineSessionManager();
+                // The session manager is created on first read and shared across later reads.
+                if (this.onlineSessionManager == null)
+                {
+                    this.onlineSessionManager = new AcfOnlineSessionManager();
+                }
+
                 return this.onlineSessionManager;
             }
         }
@@ -307,12 +310,12 @@ namespace TorvaZa.TrendingPackage
             // Do trend project save(leaving Analyzer file for atomic save)
             TrendNodeSerializer nodeSerializer = new TrendNodeSerializer();
 
-            // The trend project is found by its fixed name Trend_Cam; if it is missing only stale
+            // The trend project is found by its TrendingLib CAM project; if it is missing only stale
             // node files are cleaned.
             IAcfProject trendProject = null;
             foreach (var project in VSPackageHelper.GetSolution().Projects)
             {
-                if (project.Name == "Trend_Cam")
+                if (project.CamProject?.GetType() == typeof(TrendingLib))
                 {
                     trendProject = project;
                     break;

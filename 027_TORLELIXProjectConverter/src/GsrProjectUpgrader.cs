@@ -25,6 +25,8 @@ namespace TORLELIX.ProjectConverter
     {
         private static GSRLogger logger_;
 
+        private bool upgradeSucceeded_;
+
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         private static GSRLogger Logger
         {
@@ -156,7 +158,7 @@ namespace TORLELIX.ProjectConverter
             // Sync ui to tree display
             DeviceDataMgr.ActiveDeviceConfiguration.OnConfigurationChanged(this, new EventArgs());
 
-            return true;
+            return upgradeSucceeded_;
         }
      
         private void Upgrade(IDeviceConfiguration srcConfiguration, IDeviceConfiguration desConfiguration)
@@ -225,7 +227,7 @@ namespace TORLELIX.ProjectConverter
                 backgroundWorker.DoWork += (sender, e) =>  UpgradeInternal(srcConfiguration, desConfiguration, e);
                 // Completion runs on the UI thread, which is why the indicator is closed here and
                 // not in DoWork.
-                backgroundWorker.RunWorkerCompleted += (sender, e) => { OnUpgradeCompleted(e); workingIndicator.Close(); };
+                backgroundWorker.RunWorkerCompleted += (sender, e) => { OnUpgradeCompleted(e); upgradeSucceeded_ = (bool)e.Result; workingIndicator.Close(); };
                 // Must start before ShowDialog, since ShowDialog blocks until the completion
                 // handler closes the indicator.
                 backgroundWorker.RunWorkerAsync();

@@ -28,7 +28,7 @@ namespace TORLELIX.ProjectConverter
                 return upgradePath;
             }
 
-            List<KeyValuePair<int, int>> matchedRules = upgradeRulesList.Where(rule => rule.Value == targetRev).ToList();
+            List<KeyValuePair<int, int>> matchedRules = upgradeRulesList.Where(rule => rule.Value == targetRev && rule.Key >= sourceRev).ToList();
 
             if (matchedRules.Count > 0)
             {

@@ -213,8 +213,8 @@ namespace SELDALOR.UserManual
                 return 1;
             }
 
-            string[] manualText1 = GetMenuText(firstManual);
-            string[] manualText2 = GetMenuText(secondManual);
+            string[] manualText1 = GetMenuText(firstManual) ?? new string[0];
+            string[] manualText2 = GetMenuText(secondManual) ?? new string[0];
 
             //Go through each menu item for first menu, sorting:
             int stopingPoint = Math.Min(manualText1.Length, manualText2.Length);
@@ -230,11 +230,16 @@ namespace SELDALOR.UserManual
                 }
             }
 
-            // If the first menu path is longer after an equal prefix, it sorts first; in every
-            // other case the titles decide.
+            // After an equal prefix the longer menu path sorts first; when both paths have the
+            // same length the titles decide.
             if (manualText1.Length > manualText2.Length)
             {
                 return -1;
+            }
+
+            if (manualText2.Length > manualText1.Length)
+            {
+                return 1;
             }
 
             int textCompare = string.Compare(GetTitle(firstManual), GetTitle(secondManual), StringComparison.CurrentCulture);

@@ -303,8 +303,11 @@ namespace JALROTIX.PVcSettingsPackage
             if (m_SetNetDeviceNameChkBox.IsChecked.Value) vm_RunTimeSettingService.NetworkDevName = "";
             else vm_RunTimeSettingService.NetworkDevName = null;
 
-            if (vm_RunTimeSettingService.NetworkDevName != null) m_Service.SetRuntimeProperty("NetworkDevName", vm_RunTimeSettingService.NetworkDevName);
-            else m_Service.SetRuntimeProperty("NetworkDevName", null);
+            if (m_Service != null)
+            {
+                if (vm_RunTimeSettingService.NetworkDevName != null) m_Service.SetRuntimeProperty("NetworkDevName", vm_RunTimeSettingService.NetworkDevName);
+                else m_Service.SetRuntimeProperty("NetworkDevName", null);
+            }
 
             UpdateUI();
         }
@@ -316,8 +319,11 @@ namespace JALROTIX.PVcSettingsPackage
             if (m_SetUSBIPAddrChkBox.IsChecked.Value) vm_RunTimeSettingService.USBIPAddress = "";
             else vm_RunTimeSettingService.USBIPAddress = null;
 
-            if (vm_RunTimeSettingService.USBIPAddress != null) m_Service.SetRuntimeProperty("USBIPAddress", vm_RunTimeSettingService.USBIPAddress);
-            else m_Service.SetRuntimeProperty("USBIPAddress", null);
+            if (m_Service != null)
+            {
+                if (vm_RunTimeSettingService.USBIPAddress != null) m_Service.SetRuntimeProperty("USBIPAddress", vm_RunTimeSettingService.USBIPAddress);
+                else m_Service.SetRuntimeProperty("USBIPAddress", null);
+            }
 
             UpdateUI();
         }
@@ -329,8 +335,11 @@ namespace JALROTIX.PVcSettingsPackage
             if (m_SetUSBSubnetMaskChkBox.IsChecked.Value) vm_RunTimeSettingService.USBIPSubnet = "";
             else vm_RunTimeSettingService.USBIPSubnet = null;
 
-            if (vm_RunTimeSettingService.USBIPSubnet != null) m_Service.SetRuntimeProperty("USBIPSubnet", vm_RunTimeSettingService.USBIPSubnet);
-            else m_Service.SetRuntimeProperty("USBIPSubnet", null);
+            if (m_Service != null)
+            {
+                if (vm_RunTimeSettingService.USBIPSubnet != null) m_Service.SetRuntimeProperty("USBIPSubnet", vm_RunTimeSettingService.USBIPSubnet);
+                else m_Service.SetRuntimeProperty("USBIPSubnet", null);
+            }
 
             UpdateUI();
         }
@@ -342,8 +351,11 @@ namespace JALROTIX.PVcSettingsPackage
             if (m_SetUSBDefaultGatewayChkBox.IsChecked.Value) vm_RunTimeSettingService.USBIPDefaultGateway = "";
             else vm_RunTimeSettingService.USBIPDefaultGateway = null;
 
-            if (vm_RunTimeSettingService.USBIPDefaultGateway != null) m_Service.SetRuntimeProperty("USBIPDefaultGateway", vm_RunTimeSettingService.USBIPDefaultGateway);
-            else m_Service.SetRuntimeProperty("USBIPDefaultGateway", null);
+            if (m_Service != null)
+            {
+                if (vm_RunTimeSettingService.USBIPDefaultGateway != null) m_Service.SetRuntimeProperty("USBIPDefaultGateway", vm_RunTimeSettingService.USBIPDefaultGateway);
+                else m_Service.SetRuntimeProperty("USBIPDefaultGateway", null);
+            }
 
             UpdateUI();
         }
@@ -358,8 +370,11 @@ namespace JALROTIX.PVcSettingsPackage
             if (m_SetEthernetUseDHCPChkBox.IsChecked.Value) vm_RunTimeSettingService.StaticIPDhcp = false;
             else vm_RunTimeSettingService.StaticIPDhcp = null;
 
-            if (vm_RunTimeSettingService.StaticIPDhcp.HasValue) m_Service.SetRuntimeProperty("StaticIPDhcp", vm_RunTimeSettingService.StaticIPDhcp);
-            else m_Service.SetRuntimeProperty("StaticIPDhcp", null);
+            if (m_Service != null)
+            {
+                if (vm_RunTimeSettingService.StaticIPDhcp.HasValue) m_Service.SetRuntimeProperty("StaticIPDhcp", vm_RunTimeSettingService.StaticIPDhcp);
+                else m_Service.SetRuntimeProperty("StaticIPDhcp", null);
+            }
 
             UpdateUI();
 
@@ -372,8 +387,11 @@ namespace JALROTIX.PVcSettingsPackage
             if (m_SetEthernetIPAddrChkBox.IsChecked.Value) vm_RunTimeSettingService.StaticIPAddress = "";
             else vm_RunTimeSettingService.StaticIPAddress = null;
 
-            if (vm_RunTimeSettingService.StaticIPAddress != null) m_Service.SetRuntimeProperty("StaticIPAddress", vm_RunTimeSettingService.StaticIPAddress);
-            else m_Service.SetRuntimeProperty("StaticIPAddress", null);
+            if (m_Service != null)
+            {
+                if (vm_RunTimeSettingService.StaticIPAddress != null) m_Service.SetRuntimeProperty("StaticIPAddress", vm_RunTimeSettingService.StaticIPAddress);
+                else m_Service.SetRuntimeProperty("StaticIPAddress", null);
+            }
 
             UpdateUI();
         }
@@ -385,8 +403,11 @@ namespace JALROTIX.PVcSettingsPackage
             if (m_SetEthernetSubnetMaskChkBox.IsChecked.Value) vm_RunTimeSettingService.StaticIPSubnet = "";
             else vm_RunTimeSettingService.StaticIPSubnet = null;
 
-            if (vm_RunTimeSettingService.StaticIPSubnet != null) m_Service.SetRuntimeProperty("StaticIPSubnet", vm_RunTimeSettingService.StaticIPSubnet);
-            else m_Service.SetRuntimeProperty("StaticIPSubnet", null);
+            if (m_Service != null)
+            {
+                if (vm_RunTimeSettingService.StaticIPSubnet != null) m_Service.SetRuntimeProperty("StaticIPSubnet", vm_RunTimeSettingService.StaticIPSubnet);
+                else m_Service.SetRuntimeProperty("StaticIPSubnet", null);
+            }
 
             UpdateUI();
         }
@@ -398,8 +419,11 @@ namespace JALROTIX.PVcSettingsPackage
             if (m_SetEthernetDefaultGatewayChkBox.IsChecked.Value) vm_RunTimeSettingService.StaticIPDefaultGateway = "";
             else vm_RunTimeSettingService.StaticIPDefaultGateway = null;
 
-            if (vm_RunTimeSettingService.StaticIPDefaultGateway != null) m_Service.SetRuntimeProperty("StaticIPDefaultGateway", vm_RunTimeSettingService.StaticIPDefaultGateway);
-            else m_Service.SetRuntimeProperty("StaticIPDefaultGateway", null);
+            if (m_Service != null)
+            {
+                if (vm_RunTimeSettingService.StaticIPDefaultGateway != null) m_Service.SetRuntimeProperty("StaticIPDefaultGateway", vm_RunTimeSettingService.StaticIPDefaultGateway);
+                else m_Service.SetRuntimeProperty("StaticIPDefaultGateway", null);
+            }
 
             UpdateUI();
         }

@@ -603,7 +603,7 @@ namespace JALROTIX.PVcSettingsPackage.Communication.CommXmlParser
                                                     // Each choice's sub-properties are added to one
                                                     // shared list, with paths that carry the choice name
                                                     // so they stay apart.
-                                                    childPath = childPropDesc.PropPath + ";" + choiceEle.Name;
+                                                    childPath = childPropDesc.PropPath;
                                                     GetCustProps(choiceEle,choiceProps2,childPath);
                                                 }
 

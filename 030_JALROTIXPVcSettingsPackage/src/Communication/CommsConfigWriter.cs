@@ -107,7 +107,7 @@ namespace JALROTIX.PVcSettingsPackage.Communication
             string baseStr = @"{""CHMIDriverName"":""DH485"",""CHMIConnection"":""Serial"",""CHMINameAnsi"":";
             baseStr += @"""true"",""CHMIDefaultDevice"":""PLC-1"",""CHMIPort"":""DHX2"",""CHMIDLL"":";
             baseStr += @"""allenbradley_dh485_ce.dll"",""KepwareDriverKey"":""allenbradley_dh485"",";
-            baseStr += @"""Project"":{""Title"":""Untitled"",""Comments"":""""},""ChannelList"":";
+            baseStr += @"""Project"":{""Title"":""Untitled"",""Comments"":"""",""ChannelList"":";
             baseStr += @"{""Channel"":{""Name"":""Channel1"",""Driver"":""Allen-Bradley DH485"",";
             baseStr += @"""CHMIDriverKey"":{""noini"":""true"",""value"":""allenbradley_dh485""},";
             baseStr += @"""WriteOptimizations"":{""Method"":""Write last value only"",";
@@ -227,7 +227,7 @@ namespace JALROTIX.PVcSettingsPackage.Communication
             string baseStr = @"{""CHMIDriverName"":""Modbus"",""CHMIConnection"":""Ethernet"",";
             baseStr += @"""CHMINameAnsi"":""true"",""CHMIDefaultDevice"":""PLC-1"",""CHMIPort"":";
             baseStr += @""""",""CHMIDLL"":""modbus_ethernet_ce.dll"",""KepwareDriverKey"":""modbus_ethernet"",";
-            baseStr += @"""Project"":{""Title"":""Untitled"",""Comments"":""""},""ChannelList"":";
+            baseStr += @"""Project"":{""Title"":""Untitled"",""Comments"":"""",""ChannelList"":";
             baseStr += @"{""Channel"":{""Name"":""Channel1"",""Driver"":""Modbus Ethernet"",""CHMIDriverKey"":";
             baseStr += @"{""noini"":""true"",""value"":""modbus_ethernet""},""CHMIConnection"":{""noini"":";
             baseStr += @"""true"",""value"":""Ethernet""},""Ethernet"":{""NetworkAdapter"":""Default""},";

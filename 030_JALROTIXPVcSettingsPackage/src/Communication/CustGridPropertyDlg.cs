@@ -89,7 +89,7 @@ namespace JALROTIX.PVcSettingsPackage.Communication
                 int startIndex = _custProperty.PropPath.IndexOf("CustomDeviceProperties");
                 findStr = findStr.Substring(startIndex);
                 JToken curJToken = CommsConfigReader.GetJTokenByPathNoJArray(device, findStr);
-                string curValue = curJToken.ToString();
+                string curValue = curJToken != null ? curJToken.ToString() : "";
                 CommsConfigReader.RemoveDoubleQuotationFromJsonValue(ref curValue);
                 // A list stored as "" or "[]" produces no rows.
                 if (curJToken != null && curValue != "" && curValue != "[]")
@@ -217,7 +217,7 @@ namespace JALROTIX.PVcSettingsPackage.Communication
                 {
                     //Special specifix logic for "Slot"
                     //Get the stored value in Tag and Get the string value in Value
-                    if (row.Cells["Slot"].Value.ToString().Trim() == valueInput.ToString().Trim())
+                    if (Convert.ToString(row.Cells["Slot"].Value).Trim() == valueInput.ToString().Trim())
                     {
                         isUnique = false;
                         break;

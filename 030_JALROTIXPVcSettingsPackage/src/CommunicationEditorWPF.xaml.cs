@@ -3408,7 +3408,11 @@ namespace JALROTIX.PVcSettingsPackage
                             System.Windows.MessageBoxImage.Warning, 
                             System.Windows.MessageBoxResult.No) == System.Windows.MessageBoxResult.No)
                         {
+                            _isSerialComboxDummyClick = true;
+                            _isEthernetComboxDummyClick = true;
                             m_driverComboBox.SelectedItem = e.RemovedItems[0];
+                            _isSerialComboxDummyClick = false;
+                            _isEthernetComboxDummyClick = false;
                             return;
                         }
                     }

@@ -159,7 +159,7 @@ namespace JALROTIX.PVcSettingsPackage.Languages.VM
                     record.Text1 = record.Text2;
                 }
             }
-            else
+            else if (m_LocaleSvc != null)
             {
                 m_LocaleSvc.SetLanguageFilter(m_Text1Lang);
                 List<int> ids;
@@ -186,6 +186,10 @@ namespace JALROTIX.PVcSettingsPackage.Languages.VM
         /// </summary>
         private void UpdateTextRecordText2()
         {
+            if (m_LocaleSvc == null)
+            {
+                return;
+            }
             m_LocaleSvc.SetLanguageFilter(m_Text2Lang);
             if (m_Text2Lang == m_Text1Lang)
             {
@@ -382,7 +386,7 @@ namespace JALROTIX.PVcSettingsPackage.Languages.VM
                 var items1 = m_TerminalLanguageList.OrderBy(item => item.DisplayName);
                 // The replacement for any lost language is the first terminal language by display
                 // name, not by list order.
-                var items2 = m_TerminalLanguageList.Where(item => item.LangId == startupLang.LangId);
+                var items2 = m_TerminalLanguageList.Where(item => startupLang != null && item.LangId == startupLang.LangId);
                 if (items2 == null || items2.Count() == 0)
                 {
                     StartupAppLang = items1.First();
@@ -739,8 +743,9 @@ namespace JALROTIX.PVcSettingsPackage.Languages.VM
             }
             dataTable.Rows.Add(row);
             // ToArray runs the iterator now, switching the language filter once per terminal
-            // language; the filter ends on the last language read.
+            // language; the filter is then put back on Text2's language.
             var langTexts = GetLanguagesTexts().ToArray();
+            m_LocaleSvc.SetLanguageFilter(m_Text2Lang);
             for (var i = 0; i < TextList.Count; i++)
             {
                 row = dataTable.NewRow();

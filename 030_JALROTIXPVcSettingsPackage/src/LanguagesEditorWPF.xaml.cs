@@ -245,7 +245,9 @@ namespace JALROTIX.PVcSettingsPackage
             m_LanguagesVM.ManageLanguage();
 
             // refresh startup application language combcobox
+            m_StartupLangCboBox.SelectionChanged -= new SelectionChangedEventHandler(m_StartupLangCboBox_SelectedIndexChanged);
             RefreshStartupLangCboBox();
+            m_StartupLangCboBox.SelectionChanged += new SelectionChangedEventHandler(m_StartupLangCboBox_SelectedIndexChanged);
         }
 
         /// <summary>
@@ -755,7 +757,9 @@ namespace JALROTIX.PVcSettingsPackage
             {
                 m_LanguagesVM.RefreshTextList();
                 // refresh startup application language combcobox
+                m_StartupLangCboBox.SelectionChanged -= new SelectionChangedEventHandler(m_StartupLangCboBox_SelectedIndexChanged);
                 RefreshStartupLangCboBox();
+                m_StartupLangCboBox.SelectionChanged += new SelectionChangedEventHandler(m_StartupLangCboBox_SelectedIndexChanged);
             }
         }
     }

@@ -108,7 +108,7 @@ namespace JALROTIX.PVcSettingsPackage
             // of the cached application. Only the Version is copied back; every other cached field
             // keeps its value.
             IPVcApplicationManager appManager = Package.GetGlobalService(typeof(SPVcBridgeServices)) as IPVcApplicationManager;
-            if (null != appManager)
+            if (null != appManager && null != this.PVcApplication)
             {
                 IPVcGlobalDataService data = Package.GetGlobalService(typeof(SPVcGlobalDataService)) as IPVcGlobalDataService;
                 PVcApplication tempApp = new PVcApplication(data);
@@ -467,7 +467,7 @@ namespace JALROTIX.PVcSettingsPackage
             {
                 TreeViewModel model = (TreeViewModel)this.SettingsTreeView.SelectedItem;
 
-                if (model.Key == TreeViewModel.Items.Languages) // LanguagesEditorWPF view
+                if (null != model && model.Key == TreeViewModel.Items.Languages) // LanguagesEditorWPF view
                 {
                     if (this.LanguagesEditorWPF != null)
                         bEnabled = this.LanguagesEditorWPF.CanCopy();
@@ -508,7 +508,7 @@ namespace JALROTIX.PVcSettingsPackage
             {
                 TreeViewModel model = (TreeViewModel)this.SettingsTreeView.SelectedItem;
 
-                if (model.Key == TreeViewModel.Items.Languages) // LanguagesEditorWPF view
+                if (null != model && model.Key == TreeViewModel.Items.Languages) // LanguagesEditorWPF view
                 {
                     if (this.LanguagesEditorWPF != null)
                         bEnabled = this.LanguagesEditorWPF.CanCut();
@@ -550,7 +550,7 @@ namespace JALROTIX.PVcSettingsPackage
             {
                 TreeViewModel model = (TreeViewModel)this.SettingsTreeView.SelectedItem;
 
-                if (model.Key == TreeViewModel.Items.Languages) // LanguagesEditorWPF view
+                if (null != model && model.Key == TreeViewModel.Items.Languages) // LanguagesEditorWPF view
                 {
                     if (this.LanguagesEditorWPF != null)
                         bEnabled = this.LanguagesEditorWPF.CanPaste();

@@ -84,8 +84,8 @@ namespace JALROTIX.PVcSettingsPackage.VM
                 // An empty value clears the selected path but keeps the saved history.
                 if (string.IsNullOrEmpty(value))
                 {
-                    // Writes happen only when the application has a folder; without one the set
-                    // does nothing but still raises the change.
+                    // Clearing writes only when the application has a folder; without one the
+                    // set does nothing but still raises the change.
                     if (!string.IsNullOrEmpty(_application.Path))
                     {
                         string appPath = Path.Combine(_application.Path, _application.Name);
@@ -100,6 +100,10 @@ namespace JALROTIX.PVcSettingsPackage.VM
                         // The true flag here differs from the false passed in
                         // ConnectionPathViewModel.
                         ApplicationSettingUtil.SaveAppDevicePath(appPath, value, true);
+                    }
+                    else
+                    {
+                        ApplicationSettingUtil.SaveAppDevicePath(_application.Name, value, true);
                     }
                 }
                 OnPropertyChange("CommunicationPath");

@@ -112,7 +112,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata.Fea
         {
             if (IsCipObjectSupportedByExternalInfo(uniqueKey))
             {
-                List<Guid> cipObjects = GetCipObjects(SuperTDB.Instance.UniqueKey);
+                List<Guid> cipObjects = GetCipObjects(uniqueKey);
                 if (cipObjects.Any(cipGuid.Equals))
                 {
                     return true;

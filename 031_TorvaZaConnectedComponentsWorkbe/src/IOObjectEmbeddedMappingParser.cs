@@ -44,12 +44,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata
                 {
                     string mappingXml = Resource.IOObjectEmbeddedMapping;
 
-                    mappingXmlDoc = new XmlDocument();
-                    mappingXmlDoc.LoadXml(mappingXml);
+                    XmlDocument doc = new XmlDocument();
+                    doc.LoadXml(mappingXml);
 
                     // get data from db and merge with embedded data
-                    MergeManager.MergeEmbeddedInfo(mappingXmlDoc);
+                    MergeManager.MergeEmbeddedInfo(doc);
 
+                    mappingXmlDoc = doc;
                     return mappingXmlDoc;
                 }
                 catch (Exception)

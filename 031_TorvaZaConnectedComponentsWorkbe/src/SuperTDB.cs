@@ -424,7 +424,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata
                     return el;
                 }
                 return null;
-            });
+            }).Where(el => el != null);
         }
 
         public IEnumerable<XElement> GetUPElements(ushort venderID, ushort productType, ushort productCode)
@@ -438,7 +438,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata
                     return el;
                 }
                 return null;
-            });
+            }).Where(el => el != null);
         }
 
         /// <summary>

@@ -513,9 +513,8 @@ namespace Micro800CommunicationWrapper
 
             moduleStatusResponseValue = GetCorrespondValue(dnetCommConnectionPath, ScannerConfigurationObjClassCode,
                 DNETModuleInstanceID, DNETModuleStatusAttr);
-            // Unlike the other readers this does not check for a null response before reading
-            // Result.
-            return moduleStatusResponseValue.Result.IsSuccess();
+            // A missing response counts as a failed read.
+            return moduleStatusResponseValue != null && moduleStatusResponseValue.Result.IsSuccess();
         }
 
         /// <summary>
@@ -625,9 +624,8 @@ namespace Micro800CommunicationWrapper
         /// </summary>
         private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Cancelled is used as the failure flag; an exception thrown in DoWork leaves
-            // Cancelled false, so it would still read as success.
-            this.getAttributeResult = !e.Cancelled;
+            // Cancellation or an exception thrown in DoWork marks the read as failed.
+            this.getAttributeResult = !e.Cancelled && e.Error == null;
         }
 
         /// <summary>

@@ -245,7 +245,7 @@ namespace CommonInstallPlugin
             Direct = 2,
             Create = 3,
             CreateDirect = 4,
-            PatchFile = 8
+            PatchFile = 16
         }
 
         //

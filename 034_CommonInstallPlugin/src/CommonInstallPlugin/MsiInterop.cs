@@ -273,7 +273,7 @@ namespace CommonInstallPlugin
 			Direct = 2,// open database read/write, in direct mode
 			Create = 3,// create new database, transact mode read/write
 			CreateDirect = 4,// create new database, direct mode read/write
-			PatchFile = 8// open patch for printing
+			PatchFile = 16// open patch for printing
 		}
 
 

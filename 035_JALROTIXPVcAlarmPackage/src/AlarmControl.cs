@@ -32,7 +32,7 @@ namespace JALROTIX.PVcAlarmPackage
         private bool m_TagListChanged = false;
         private bool m_AppLanguageTextChanged = false;
         public AlarmsVM AlarmsVM;
-        private const int TOTAL_ALARM_COLUMNS = 12;
+        private const int TOTAL_ALARM_COLUMNS = 15;
         private DataGridViewComboBoxColumn m_TriggerCol;
         private DataGridViewComboBoxColumn m_TriggDataTypeCol;
         private DataGridViewComboBoxColumn m_EdgeDetectCol;
@@ -91,8 +91,8 @@ namespace JALROTIX.PVcAlarmPackage
                 projService.SubscribePVcProjectOrganizerEvent(PVcPrjOrgPackage.Interfaces.PVcProjectOrganizerEventType.PVcApplicationSaved, saveAppHdlr);
             }
 			
-			// This service is also read directly in UpdateColVisible without a null check, so that
-			// method expects it to be present.
+			// This service is also read in UpdateColVisible; when it is missing, that method treats
+			// the driver as a different one.
 			m_settingSvc = Package.GetGlobalService(typeof(SSettingsService)) as ISettingsService;
             if (m_settingSvc != null)
             {
@@ -1046,7 +1046,7 @@ namespace JALROTIX.PVcAlarmPackage
 
             m_bPvcProject = (appInfo.Platform.Series == 0);   //pvc app
 
-            var chmiProtocol = m_settingSvc.GetCurrentCHMIDriverName();
+            var chmiProtocol = m_settingSvc != null ? m_settingSvc.GetCurrentCHMIDriverName() : "";
             
             m_bCompactLogix = chmiProtocol.Equals("Allen-Bradley CompactLogix");
             if (m_bCompactLogix)

@@ -187,14 +187,13 @@ namespace JALROTIX.PVcSettingsPackage
                     IVsWindowFrame windowFrame = null;
                     Guid toolWindowId = this.GetType().GUID;
                     shellService.FindToolWindow(FindToolWindowFlags, ref toolWindowId, out windowFrame);
-                    // m_IsClosing stops repeated OnShow calls from starting several close threads
-                    // before the first one finishes.
+                    // m_IsClosing stops repeated OnShow calls from queuing several hides before the
+                    // first one runs.
                     if (windowFrame != null && m_IsClosing == false)
                     {
                         m_IsClosing = true;
-                        //Thread must not be executed directly as the thread is no longer the same as UI thread
-                        var closeThread = new Thread(CloseToolWindow);
-                        closeThread.Start();
+                        // The hide is queued on the UI thread rather than run inside this notification
+                        ThreadHelper.Generic.BeginInvoke(new Action(CloseToolWindow));
                     }
                 }
             }
@@ -214,7 +213,6 @@ namespace JALROTIX.PVcSettingsPackage
         {
             try
             {
-                //Thread must not be executed directly as the thread is no longer the same as UI thread
                 IVsUIShell shellService = this.GetService(typeof(SVsUIShell)) as IVsUIShell;
                 if (shellService != null)
                 {

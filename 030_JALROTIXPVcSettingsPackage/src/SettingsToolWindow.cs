@@ -258,13 +258,12 @@ namespace JALROTIX.PVcSettingsPackage
 
                 if (frame != null)
                 {
-                    // The hide runs on a new thread, not inside this notification. The flag stops
-                    // repeated OnShow calls from starting a second thread while one is pending.
+                    // The hide is queued on the UI thread, not run inside this notification. The
+                    // flag stops repeated OnShow calls from queuing a second hide while one is pending.
                     if (m_IsClosing == false)
                     {
                         m_IsClosing = true;
-                        Thread thrd = new Thread(CloseToolWindow);
-                        thrd.Start();
+                        ThreadHelper.Generic.BeginInvoke(new Action(CloseToolWindow));
                     }
                 }
             }

@@ -365,7 +365,7 @@ namespace JALROTIX.PVcAlarmPackage
 
         /// <summary>
         /// Showing the window while no project is open triggers a hide. The flag check keeps a
-        /// burst of OnShow calls from starting more than one closing thread.
+        /// burst of OnShow calls from queuing more than one close request.
         /// </summary>
         public int OnShow(int fShow)
         {
@@ -382,10 +382,9 @@ namespace JALROTIX.PVcAlarmPackage
                     if (windowFrame != null && !m_IsClosing)
                     {
                         m_IsClosing = true;
-                        // The hide runs on a separate thread so that it does not happen inside the
+                        // The hide is queued on the UI thread so that it does not happen inside the
                         // shell's own show notification.
-                        System.Threading.Thread TW = new System.Threading.Thread(CloseToolWindow);
-                        TW.Start();
+                        ThreadHelper.Generic.BeginInvoke(new Action(CloseToolWindow));
                     }
                 }
             }

@@ -224,7 +224,7 @@ namespace JALROTIX.PVcScreenEditorPackage
         }
 
         /// <summary>
-        /// When the window is shown with no application open, a hide is scheduled on another thread
+        /// When the window is shown with no application open, a hide is queued on the UI thread
         /// instead of hiding the frame inside its own show notification. With an application open,
         /// the User Defined Objects group node is selected.
         /// </summary>
@@ -242,13 +242,12 @@ namespace JALROTIX.PVcScreenEditorPackage
                         Guid windowGuid = new Guid("75A74BB5-4972-4f30-ADFB-22B122299DED");
                         shellService.FindToolWindow(FindFirstToolWindowFlag, ref windowGuid, out frame);
 
-                        // m_IsClosing stops a second thread from being started while an earlier
-                        // one has not yet finished.
+                        // m_IsClosing stops a second hide from being queued while an earlier
+                        // one has not yet run.
                         if (frame != null && !m_IsClosing)
                         {
                             m_IsClosing = true;
-                            System.Threading.Thread th = new System.Threading.Thread(CloseToolWindow);
-                            th.Start();
+                            ThreadHelper.Generic.BeginInvoke(new Action(CloseToolWindow));
                         }
                     }
                 }
@@ -273,7 +272,7 @@ namespace JALROTIX.PVcScreenEditorPackage
         #endregion
 
         /// <summary>
-        /// Runs on a worker thread. Any exception is swallowed, which leaves m_IsClosing set, so
+        /// Runs on the UI thread. Any exception is swallowed, which leaves m_IsClosing set, so
         /// later shows start no further close attempts.
         /// </summary>
         private void CloseToolWindow()

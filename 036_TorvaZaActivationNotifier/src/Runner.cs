@@ -38,14 +38,16 @@ namespace TorvaZa.ActivationNotifier
                 try
                    {
                    proc.Start();
-                   // The timeout is not enforced. ReadToEnd still blocks until the process closes
-                   // its output, and ExitCode throws if the process has not exited.
-                   proc.WaitForExit( timeout );
+                   // Output is read while waiting, and the exit code is only read once the
+                   // process has exited within the timeout.
+                   var readTask = proc.StandardOutput.ReadToEndAsync();
+                   if (proc.WaitForExit( timeout ))
+                      {
+                      output = readTask.Result;
 
-                   output = proc.StandardOutput.ReadToEnd();
-
-                   // lets get the return code from checkActivation
-                   retVal = proc.ExitCode;
+                      // lets get the return code from checkActivation
+                      retVal = proc.ExitCode;
+                      }
                    }
                 catch( System.ComponentModel.Win32Exception )
                    {

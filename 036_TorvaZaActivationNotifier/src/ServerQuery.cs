@@ -119,7 +119,7 @@ namespace TorvaZa.ActivationNotifier
 			try
 				{
 				this.serverStatusList.Clear();
-				ServerStatusList statusList = e.Result as ServerStatusList;
+				ServerStatusList statusList = e.Error == null ? e.Result as ServerStatusList : null;
 				if( statusList != null )
 					{
 					foreach( ServerStatusItem item in statusList )

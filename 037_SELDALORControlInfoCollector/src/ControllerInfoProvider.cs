@@ -39,8 +39,8 @@ namespace SELDALOR.ControlInfoCollector
     }
 
     /// <summary>
-    /// Takes the first childNodeName under nodeName from each plug-in; if any plug-in lacks one,
-    /// First throws and the whole result is empty, not just that plug-in's entry.
+    /// Takes the first childNodeName under nodeName from each plug-in; a plug-in that lacks one
+    /// is skipped.
     /// </summary>
     private IEnumerable<XElement> GetNodeElementsInfo(string nodeName, string childNodeName)
     {
@@ -49,7 +49,7 @@ namespace SELDALOR.ControlInfoCollector
       {
         try
         {
-          controllerInfoList.AddRange(controllerInfoElement.Values.Select(value => value.Descendants(nodeName).Descendants(childNodeName).First()));
+          controllerInfoList.AddRange(controllerInfoElement.Values.Select(value => value.Descendants(nodeName).Descendants(childNodeName).FirstOrDefault()).Where(element => element != null));
         }
         catch (Exception)
         {

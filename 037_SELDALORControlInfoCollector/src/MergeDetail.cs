@@ -27,7 +27,6 @@ namespace SELDALOR.ControlInfoCollector
     {
       Logger.Info("Start Merge Detail Info!");
       var controllerParentNode = catalogDetailElement.SelectSingleNode(CollectorConstants.DevicesNodeName);
-      // A null result from GetExtendedCatalogDetailElements would make this loop throw.
       foreach (var element in GetExtendedCatalogDetailElements())
       {
         XmlDocument xmlDoc = new XmlDocument();
@@ -66,8 +65,8 @@ namespace SELDALOR.ControlInfoCollector
           var detailAttribute = element.Attribute(CollectorConstants.Id);
           if (attribute == null || detailAttribute == null)
           {
-              // Any entry missing Id aborts the whole merge with null, not just that entry.
-              return null;
+              // An entry missing Id is never matched, so it is kept as an entry of its own.
+              continue;
           }
 
           if (detailAttribute.Value.Equals(attribute.Value, StringComparison.CurrentCultureIgnoreCase))
@@ -76,7 +75,8 @@ namespace SELDALOR.ControlInfoCollector
             var supportedProjectVersionNode = element.Element(CollectorConstants.SupportedProjectVersion);
             if (supportedProjectVersion == null || supportedProjectVersionNode == null)
             {
-                return null;
+                controllerTypeIsExist = true;
+                break;
             }
 
             // This edits the kept element in place, which is the same XElement held by the info

@@ -106,9 +106,9 @@ namespace SELDALOR.ControlInfoCollector
           {
             if (IsExistChildNode(controllerChild, controllersNode))
             {
-              // The first plug-in entry whose TypeCode already exists stops the whole merge, so
-              // later plug-in entries are not added.
-              return;
+              // A plug-in entry whose TypeCode already exists is skipped; later plug-in entries
+              // are still added.
+              continue;
             }
 
             controllersNode.AppendChild(controllersNode.OwnerDocument.ImportNode(controllerChild, true));
@@ -162,7 +162,7 @@ namespace SELDALOR.ControlInfoCollector
       var targetsNode = GetParentElement(controllerChange, CollectorConstants.TargetsNodeName);
       foreach (var targetInfo in InfoProvider.GetTargetInfo())
       {
-        var attribute = targetInfo.Attribute(CollectorConstants.UniqueKeyAttributName);
+        var attribute = targetInfo == null ? null : targetInfo.Attribute(CollectorConstants.UniqueKeyAttributName);
         if (attribute != null && !IsElementExist(targetsNode, CollectorConstants.TargetNodeName, CollectorConstants.UniqueKeyAttributName, attribute.Value))
         {
           targetsNode.Add(targetInfo);
@@ -173,6 +173,11 @@ namespace SELDALOR.ControlInfoCollector
     private static void MergeTargetGroupElement(XElement controllerChange)
     {
       var targetGroups = GetParentElement(controllerChange, CollectorConstants.TargetGroupsNodeName);
+      if (targetGroups == null)
+      {
+        return;
+      }
+
       foreach (var element in InfoProvider.GetTargetGroupInfo())
       {
         var targetInfoAttribute = element.Attribute(CollectorConstants.Name);
@@ -202,8 +207,7 @@ namespace SELDALOR.ControlInfoCollector
         }
         else
         {
-          // Unlike the other merges, this has no null check on the parent, so a missing
-          // TargetGroups node throws.
+          // A missing TargetGroups node is skipped above, like the other merges.
           targetGroups.Add(element);
         }
       }

@@ -71,12 +71,12 @@ namespace LORLEVEX.Comm
 					{
 						return;
 					}
-					// Closed is set before OnCommStatusChange so the notification sees the old
-					// value as Closed and still raises the event, and no later status change can
-					// reopen it.
+					// Closed is set before the notification is raised directly, so no later
+					// status change can reopen it.
 					m_status = StatusConnection.Closed;
 				}
-				OnCommStatusChange(StatusConnection.Closed);
+				ThreadInvoker.BeginInvoke(m_statusChanged.Invoke, this,
+				                          new EventArgs<StatusConnection>(StatusConnection.Closed));
 			}
 		}
 

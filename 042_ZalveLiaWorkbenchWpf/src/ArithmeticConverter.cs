@@ -37,7 +37,7 @@ namespace ZalveLia.Workbench.Wpf
 
             double parameterDouble;
 
-            if (!double.TryParse(parameterString, out parameterDouble)) return null;
+            if (!double.TryParse(parameterString, NumberStyles.Float, CultureInfo.InvariantCulture, out parameterDouble)) return null;
 
             var valueDouble = (double)value;
 

@@ -332,7 +332,7 @@ namespace ZalveLia.Workbench.Wpf.Controls
                     return;
                 }
 
-                Point newPos = e.GetPosition(null);
+                Point newPos = e.GetPosition(ChildList);
                 Vector diff = _dragStartPosition.Value - newPos;
 
                 if (_dragStartPosition.Value != new Point(0, 0))

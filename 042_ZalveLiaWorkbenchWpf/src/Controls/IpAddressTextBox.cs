@@ -199,8 +199,8 @@ namespace ZalveLia.Workbench.Wpf.Controls
 
             // Advances once no further digit fits: three digits, or two starting with 3 to 9,
             // since any third digit would exceed 255.
-            if (textBox.Text.Length >= 3
-             || textBox.Text.Length == 2 && textBox.Text[0] >= '3')
+            if (textBox.IsKeyboardFocused && (textBox.Text.Length >= 3
+             || textBox.Text.Length == 2 && textBox.Text[0] >= '3'))
                 MoveNext(textBox, true);
         }
 

@@ -204,9 +204,8 @@ namespace ZalveLia.Workbench.Wpf.Controls {
             var grid = View as GridView;
             if (menuItem == null || grid == null) { return; }
 
-            // Every column Header must be a GridViewColumnHeader with a non-null Tag, or the cast
-            // or Equals throws.
-            var columnHeader = grid.Columns.Select(column => (GridViewColumnHeader)column.Header).FirstOrDefault(chColumnHeader => chColumnHeader.Tag.Equals(menuItem.Name));
+            // Every GridViewColumnHeader must have a non-null Tag, or Equals throws.
+            var columnHeader = grid.Columns.Select(column => column.Header).OfType<GridViewColumnHeader>().FirstOrDefault(chColumnHeader => chColumnHeader.Tag.Equals(menuItem.Name));
             if (columnHeader != null) {
                 // The visibility handler is attached only for this one change, so only changes
                 // made from the menu resize the column and save the layout.
@@ -226,7 +225,7 @@ namespace ZalveLia.Workbench.Wpf.Controls {
             var grid = View as GridView;
             if (menuItem == null || grid == null) { return; }
 
-            var columnHeader = grid.Columns.Select(column => (GridViewColumnHeader)column.Header).FirstOrDefault(chColumnHeader => chColumnHeader.Tag.Equals(menuItem.Name));
+            var columnHeader = grid.Columns.Select(column => column.Header).OfType<GridViewColumnHeader>().FirstOrDefault(chColumnHeader => chColumnHeader.Tag.Equals(menuItem.Name));
             if (columnHeader != null) {
                 if (_isVisibleChangedHandler != null) { columnHeader.IsVisibleChanged += _isVisibleChangedHandler; }
 
@@ -274,6 +273,7 @@ namespace ZalveLia.Workbench.Wpf.Controls {
             var gridView = View as GridView;
 
             if (persistable) {
+                if (gridView == null) { return; }
                 _columnsResizeHandler = ((sender, e) => {
                                             // Only drags of a header Thumb that the grid has
                                             // already handled, meaning a finished resize, save the
@@ -329,7 +329,7 @@ namespace ZalveLia.Workbench.Wpf.Controls {
                         // Key for a column: the binding path when DisplayMemberBinding is set,
                         // otherwise the header Tag string or its content. Saved entries carry the
                         // Tag, so the two must agree.
-                        var displayMemberTag = column.DisplayMemberBinding == null ? header.Tag as string ?? header.Content.ToString() : ((Binding)column.DisplayMemberBinding).Path.Path;
+                        var displayMemberTag = column.DisplayMemberBinding == null || ((Binding)column.DisplayMemberBinding).Path == null ? header.Tag as string ?? header.Content.ToString() : ((Binding)column.DisplayMemberBinding).Path.Path;
                         var loadedColumn = loadedColumns.FirstOrDefault(loadedColumn2 => {
                                                                                        var loadedHeader = (GridViewColumnHeader)(loadedColumn2.Header);
                                                                                        return loadedHeader != null && loadedHeader.Tag.Equals(displayMemberTag);

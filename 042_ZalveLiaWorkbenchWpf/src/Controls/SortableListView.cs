@@ -319,7 +319,7 @@ namespace ZalveLia.Workbench.Wpf.Controls
         // Use column display binding path to sort elements
         var binding = headerToSort.Column.DisplayMemberBinding as Binding;
 
-        if (binding != null)
+        if (binding != null && binding.Path != null)
         {
           tagPropertyName = binding.Path.Path;
         }

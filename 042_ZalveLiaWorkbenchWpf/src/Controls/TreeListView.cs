@@ -246,10 +246,10 @@ namespace ZalveLia.Workbench.Wpf.Controls
 			if (e.Key == Key.A && Keyboard.Modifiers == ModifierKeys.Control)
 			{
 				_selectedItems.Clear();
-				// Walks ItemsSource plus all children, so the whole tree is selected even when
+				// Walks Items plus all children, so the whole tree is selected even when
 				// MultipleSelection is false. UpdateSelectedItems keeps the flat sorted list from
 				// adding duplicates.
-				foreach (ITreeListViewItem item in ItemsSource.OfType<ITreeListViewItem>())
+				foreach (ITreeListViewItem item in Items.OfType<ITreeListViewItem>())
 				{
 					SelectRecursive(item, true);
 				}
@@ -357,7 +357,7 @@ namespace ZalveLia.Workbench.Wpf.Controls
 			// Tag wins over Content as the property name to sort by. An empty name marks the
 			// column as unsortable.
 			object content = headerClicked.Tag ?? headerClicked.Content;
-			if (string.IsNullOrEmpty(content.ToString()))
+			if (content == null || string.IsNullOrEmpty(content.ToString()))
 			{
 				return;
 			}
@@ -580,7 +580,7 @@ namespace ZalveLia.Workbench.Wpf.Controls
 					// selects A, A1, A2, B.
 					IList<ITreeListViewItem> flattenedSource = new List<ITreeListViewItem>();
 					{
-						foreach (ITreeListViewItem sourceItem in _sourceCollection.OfType<ITreeListViewItem>())
+						foreach (ITreeListViewItem sourceItem in (_sourceCollection ?? Items).OfType<ITreeListViewItem>())
 						{
 							FlattenByChild(sourceItem, flattenedSource);
 						}

@@ -134,7 +134,10 @@ namespace ZalveLia.Workbench.Wpf.Utility
                 {
                     encoder.Save(bitmapStream);
                     bitmapStream.Seek(0, SeekOrigin.Begin);
-                    return new Bitmap(bitmapStream);
+                    using (Bitmap decoded = new Bitmap(bitmapStream))
+                    {
+                        return new Bitmap(decoded);
+                    }
                 }
             }
         }

@@ -1059,14 +1059,14 @@ namespace PF525StartupWizard
             {
                 // Strips the last two characters, which are the trailing Environment.NewLine (CR
                 // LF on Windows). The trimmed text is stored back in the field.
-                if (APPLIEDCHANGESTESTS.LastIndexOf(Environment.NewLine) > -1)
+                if (APPLIEDCHANGESTESTS.EndsWith(Environment.NewLine))
                     APPLIEDCHANGESTESTS = APPLIEDCHANGESTESTS.Substring(0, (APPLIEDCHANGESTESTS.Length - 2));
                 newList.Add(APPLIEDCHANGESTESTS);
             }
 
             if (APPLIEDCHANGESCHANGES != "")
             {
-                if (APPLIEDCHANGESCHANGES.LastIndexOf(Environment.NewLine) > -1)
+                if (APPLIEDCHANGESCHANGES.EndsWith(Environment.NewLine))
                     APPLIEDCHANGESCHANGES = APPLIEDCHANGESCHANGES.Substring(0, (APPLIEDCHANGESCHANGES.Length - 2));
                 newList.Add(APPLIEDCHANGESCHANGES);
             }
@@ -1271,9 +1271,9 @@ namespace PF525StartupWizard
 
         protected void StopDrive()
         {
-            // Pulses RESET_FAULT and then NULL. The steps that call this poll the drive status
-            // afterwards to see the drive stop.
-            driveControl.DriveLogicCommand = DriveControl.DriveControlLogicCommand.RESET_FAULT;
+            // Pulses STOP with RESET_FAULT and then NULL. The steps that call this poll the drive
+            // status afterwards to see the drive stop.
+            driveControl.DriveLogicCommand = DriveControl.DriveControlLogicCommand.STOP | DriveControl.DriveControlLogicCommand.RESET_FAULT;
             driveControl.DriveLogicCommand = DriveControl.DriveControlLogicCommand.NULL;
         }
 

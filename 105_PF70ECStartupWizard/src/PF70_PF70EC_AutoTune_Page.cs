@@ -574,14 +574,14 @@ namespace PF70ECStartupWizard
             {
                 // Removes the final two characters, which is the trailing Environment.NewLine
                 // ("\r\n" on Windows) added by the code that builds these strings. The trimmed
-                // value is written back, so later calls trim again only if a newline remains.
-                if (this.APPLIEDCHANGESTESTS.LastIndexOf(System.Environment.NewLine) > -1)
+                // value is written back, so later calls trim again only if it still ends with one.
+                if (this.APPLIEDCHANGESTESTS.EndsWith(System.Environment.NewLine))
                     this.APPLIEDCHANGESTESTS = this.APPLIEDCHANGESTESTS.Substring(0, this.APPLIEDCHANGESTESTS.Length - 2);
                 response.Add(this.APPLIEDCHANGESTESTS);
             }
             if (this.APPLIEDCHANGESCHANGES != "")
             {
-                if (this.APPLIEDCHANGESCHANGES.LastIndexOf(System.Environment.NewLine) > -1)
+                if (this.APPLIEDCHANGESCHANGES.EndsWith(System.Environment.NewLine))
                     this.APPLIEDCHANGESCHANGES = this.APPLIEDCHANGESCHANGES.Substring(0, this.APPLIEDCHANGESCHANGES.Length - 2);
                 response.Add(this.APPLIEDCHANGESCHANGES);
             }

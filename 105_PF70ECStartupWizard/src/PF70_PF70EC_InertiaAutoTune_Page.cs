@@ -642,14 +642,16 @@ namespace PF70ECStartupWizard
 			ArrayList arrayList = new ArrayList();
 			if (StringType.StrCmp(this.APPLIEDCHANGESTESTS, "", false) != 0)
 			{
-				// checked arithmetic throws if the text is shorter than 2 characters. The text is
-				// either empty, and skipped, or ends with a newline.
-				this.APPLIEDCHANGESTESTS = this.APPLIEDCHANGESTESTS.Substring(0, checked(this.APPLIEDCHANGESTESTS.Length - 2));
+				// The trailing newline is cut only while it is still there, so a later call keeps
+				// the text whole.
+				if (this.APPLIEDCHANGESTESTS.EndsWith(Environment.NewLine))
+					this.APPLIEDCHANGESTESTS = this.APPLIEDCHANGESTESTS.Substring(0, checked(this.APPLIEDCHANGESTESTS.Length - 2));
 				arrayList.Add(this.APPLIEDCHANGESTESTS);
 			}
 			if (StringType.StrCmp(this.APPLIEDCHANGESCHANGES, "", false) != 0)
 			{
-				this.APPLIEDCHANGESCHANGES = this.APPLIEDCHANGESCHANGES.Substring(0, checked(this.APPLIEDCHANGESCHANGES.Length - 2));
+				if (this.APPLIEDCHANGESCHANGES.EndsWith(Environment.NewLine))
+					this.APPLIEDCHANGESCHANGES = this.APPLIEDCHANGESCHANGES.Substring(0, checked(this.APPLIEDCHANGESCHANGES.Length - 2));
 				arrayList.Add(this.APPLIEDCHANGESCHANGES);
 			}
 			return arrayList;

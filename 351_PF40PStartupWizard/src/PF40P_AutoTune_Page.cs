@@ -334,7 +334,7 @@ namespace PF40PStartupWizard
 			ArrayList arrayList = new ArrayList();
 			if (Operators.CompareString(this.APPLIEDCHANGESTESTS, "", false) != 0)
 			{
-				if (this.APPLIEDCHANGESTESTS.LastIndexOf(Environment.NewLine) > -1)
+				if (this.APPLIEDCHANGESTESTS.EndsWith(Environment.NewLine))
 				{
 					this.APPLIEDCHANGESTESTS = this.APPLIEDCHANGESTESTS.Substring(0, this.APPLIEDCHANGESTESTS.Length - 2);
 				}
@@ -342,7 +342,7 @@ namespace PF40PStartupWizard
 			}
 			if (Operators.CompareString(this.APPLIEDCHANGESCHANGES, "", false) != 0)
 			{
-				if (this.APPLIEDCHANGESCHANGES.LastIndexOf(Environment.NewLine) > -1)
+				if (this.APPLIEDCHANGESCHANGES.EndsWith(Environment.NewLine))
 				{
 					this.APPLIEDCHANGESCHANGES = this.APPLIEDCHANGESCHANGES.Substring(0, this.APPLIEDCHANGESCHANGES.Length - 2);
 				}

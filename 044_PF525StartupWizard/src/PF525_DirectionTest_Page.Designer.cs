@@ -1126,6 +1126,7 @@ namespace PF525StartupWizard
 				//Give the drive some time to setup these parameters
 				System.Threading.Thread.Sleep(250);
 			}
+			bMouseDown = true;
 			checkStartSource();
 
 			driveControl.DriveLogicCommand = 20;

@@ -741,6 +741,7 @@ namespace PF525StartupWizard
                 // SelectedEnum -1.
                 cmbBootP.Initialize();
                 toggleIPBoxes();
+                cmbENCommFltActn.Initialize();
                 cmbEnIdleFltActn.Initialize();
                 // toggleFltCfg reads the SelectedIndex of both cmbENCommFltActn and
                 // cmbEnIdleFltActn.

@@ -645,13 +645,14 @@ namespace PF525StartupWizard
                 DeviceAccessObj.GetParameterValue(portNumber, 53, out curValue);
 
                 // Writes the option number (1, 2 or 3) into parameter 53; the button handlers
-                // decide which value is sent. A non-zero return is treated as failure, but
-                // execution still continues into the wait loop below.
+                // decide which value is sent. A non-zero return is treated as failure and ends
+                // the attempt before the wait loop below.
                 if (DeviceAccessObj.SetParameterValue(portNumber, 53, number) != 0)
 				{
 
 					Interaction.MsgBox(My.Resources.PF525_ResetParameters_Page2.ErrorOnReset, MsgBoxStyle.OkOnly);
 					completedLabel.Text = "";
+					return;
 				}
 
 				Cursor.Current = Cursors.WaitCursor;
@@ -674,8 +675,7 @@ namespace PF525StartupWizard
 				}
 
 				// trip only exceeds 10 when the loop ran out of attempts, so this branch means bit
-				// 128 was seen within the retry budget. It is reached even when SetParameterValue
-				// failed above, since that error path does not return.
+				// 128 was seen within the retry budget.
 				if (trip <= 10) //power cycled
 				{
 					// A second fault clear after the drive reports ready, then the wizard's other

@@ -572,7 +572,7 @@ namespace PF525StartupWizard
                     dcbraketimeLabel.Enabled = true;
                     dcbraketimeLabel2.Enabled = true;
                 }
-                else if (stopmodeComboBox.SelectedEnum == 10 | stopmodeComboBox.SelectedEnum == 11)
+                else if (stopmodeComboBox.SelectedEnum == 8 | stopmodeComboBox.SelectedEnum == 9)
                 {
                     EMBrakeOffDelayLabel.Enabled = true;
                     EMBrakeOffDelayLabel2.Enabled = true;

@@ -283,8 +283,11 @@ namespace LORLEVEX.Comm.RSLinx
             valuePairClass.ResetEvent.WaitOne();
 
             // The probe timer fires every 5 s starting 5 s from now.
-            m_statusTimer.Change(5000, 5000);
-            OnCommStatusChange(StatusConnection.Online);
+            if (valuePairClass.Response.Result.IsSuccess())
+            {
+                m_statusTimer.Change(5000, 5000);
+                OnCommStatusChange(StatusConnection.Online);
+            }
             if (Logger.Instance.IsDebugEnabled) { Logger.Instance.Debug("Exiting Open() method"); }
             return valuePairClass.Response.Result;
         }
@@ -536,6 +539,11 @@ namespace LORLEVEX.Comm.RSLinx
                     ServiceNumber = 14,
                     IOI = CipMessage.CreateIoi(1, 1, 1, true)
                 };
+            }
+
+            if (message == null)
+            {
+                return Task.FromResult(this.Status);
             }
 
             var tcs = new TaskCompletionSource<StatusConnection>();
@@ -1071,6 +1079,11 @@ namespace LORLEVEX.Comm.RSLinx
                 {
                     MessageHandler msgHandler = kp.Value;
 
+                    if (msgHandler.Handler == null)
+                    {
+                        continue;
+                    }
+
                     msgHandler.Message.Result = Result.GetCancelResult();
 
                     // log and make callback
@@ -1136,6 +1149,7 @@ namespace LORLEVEX.Comm.RSLinx
                 if (messageHandler.Handler == null)
                 {
                     if (Logger.Instance.IsDebugEnabled) { Logger.Instance.Debug("Received Callback, but no handler is available"); }
+                    m_threadData.Context.Post(SendNextMessage);
                     return;
                 }
 
@@ -1368,8 +1382,9 @@ namespace LORLEVEX.Comm.RSLinx
 
             if (errorCode != 0)
             {
-                // This throws before ResetEvent is set, so the constructor's 15 s wait times out.
-                throw new CommException("Could not initialize RSLinx.");
+                // This returns before ResetEvent is set, so the constructor's 15 s wait times out.
+                if (Logger.Instance.IsErrorEnabled) { Logger.Instance.Error("Could not initialize RSLinx."); }
+                return;
             }
 
             ThreadData threadData = (ThreadData)o;

@@ -260,10 +260,12 @@ namespace LORLEVEX.Comm.RSLinxEnterprise
             // worker thread, because the posted OpenThread could never run and this wait would
             // deadlock.
             message.ResetEvent.WaitOne();
-            // The status timer and the Active status are set even when the returned Result is a
-            // failure.
-            m_statusTimer.Change(5000, 5000);
-            OnCommStatusChange(StatusConnection.Active);
+            // The status timer and the Active status are set only when the open succeeded.
+            if (message.Response.Result.IsSuccess())
+            {
+                m_statusTimer.Change(5000, 5000);
+                OnCommStatusChange(StatusConnection.Active);
+            }
             if (Logger.Instance.IsDebugEnabled)
             {
                 Logger.Instance.Debug("Exiting Open() method");
@@ -488,8 +490,8 @@ namespace LORLEVEX.Comm.RSLinxEnterprise
         public override Task<StatusConnection> TestConnection()
         {
             OnlineMessage message = null;
-            // If PrimaryConnectionType matches none of the three message types, message stays null
-            // and the next line throws.
+            // If PrimaryConnectionType matches none of the three message types, no probe is sent
+            // and the current status is returned.
             if (PrimaryConnectionType == typeof(PcccMessage).GUID || PrimaryConnectionType == typeof(DpiMessage).GUID)
             {
                 PcccMessage pcccMessage = new PcccMessage();
@@ -503,6 +505,10 @@ namespace LORLEVEX.Comm.RSLinxEnterprise
                     ServiceNumber = (Byte)CipCommonServices.GetAttributeSingle,
                     IOI = CipMessage.CreateIoi(1, 1, 1, true)
                 };
+            }
+            if (message == null)
+            {
+                return Task.FromResult(this.Status);
             }
             TaskCompletionSource<StatusConnection> result = new TaskCompletionSource<StatusConnection>();
             message.ExpectedCommError = ExpectedCommError.DontTrackAsCommError;
@@ -842,6 +848,7 @@ namespace LORLEVEX.Comm.RSLinxEnterprise
                     {
                         Logger.Instance.Debug("Received Callback, but no handler is available");
                     }
+                    m_threadData.Context.Post(SendNextMessage);
                     return;
                 }
                 bool isCommError;
@@ -1018,14 +1025,18 @@ namespace LORLEVEX.Comm.RSLinxEnterprise
                 Logger.Instance.Debug("RSLinxThread started");
             }
             // Driver initialization and uninitialization must run on the same thread that makes
-            // all the other driver calls. An exception here leaves ResetEvent unset, so the
+            // all the other driver calls. A failure here returns with ResetEvent unset, so the
             // constructor times out after 15 s.
             int result = NativeMethods.DTL_INIT_RSI_EX(10, 0x38110905, 0x20002);
             if (result != 0)
             {
                 StringBuilder errorString = new StringBuilder(1024);
                 NativeMethods.DTL_ERROR_S((uint)result, errorString, 1024);
-                throw new CommException("Could not initialize RSLinx." + errorString);
+                if (Logger.Instance.IsErrorEnabled)
+                {
+                    Logger.Instance.Error("Could not initialize RSLinx." + errorString);
+                }
+                return;
             }
             ThreadData threadData = (ThreadData)o;
             //Make thread's culture and UI culture same as main thread

@@ -248,6 +248,11 @@ namespace LORLEVEX.Comm.EtherNetIP
                 message = new CipMessage() { ServiceNumber = 0x0e, IOI = CipMessage.CreateIoi(1, 1, 1, true) };
             }
 
+            if (message == null)
+            {
+                return Task.FromResult(this.Status);
+            }
+
             TaskCompletionSource<StatusConnection> promise = new TaskCompletionSource<StatusConnection>();
             // Marks a not-open link as expected, so the probe's failure is not reported as a comm
             // error.

@@ -631,12 +631,12 @@ namespace TorvaZa.Client.Services.Query.AbstractItem
             // Two items are treated as equal when their "Name" values are equal, using ordinal
             // string comparison. The hash code is taken from the same value so hash-based
             // collections stay consistent with Equals.
-            return lhs.CommonName.GetHashCode();
+            return lhs.CommonName == null ? 0 : lhs.CommonName.GetHashCode();
         }
 
         public bool Equals(DataItemBase lhs, DataItemBase rhs)
         {
-            return lhs.CommonName.Equals(rhs.CommonName);
+            return string.Equals(lhs.CommonName, rhs.CommonName);
         }
     } // class DataItemBase
 

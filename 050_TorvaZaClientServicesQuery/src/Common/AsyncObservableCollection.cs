@@ -56,7 +56,8 @@ namespace TorvaZa.Client.Services.Query.Common
 
             int startingIndex = this.Count;
 
-            foreach (T item in items)
+            List<T> itemsAdded = new List<T>(items);
+            foreach (T item in itemsAdded)
             {
                 Items.Add(item);
             }
@@ -67,14 +68,11 @@ namespace TorvaZa.Client.Services.Query.Common
             ShouldSuspendPropertyNotifications = false;
             OnPropertyChanged(new PropertyChangedEventArgs("Count"));
             OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
-            // items is enumerated a second time here, so a one-shot or lazily computed sequence
-            // can yield different or no items in the notice than were added above.
-            List<T> itemsAdded = new List<T>(items);
+            // items was enumerated once into itemsAdded above, so the added items match exactly.
 
-            // One Add notice with a list and the old Count as starting index replaces one notice
-            // per item; listeners that only accept single-item changes will reject this range
-            // notice.
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, itemsAdded, startingIndex));
+            // One Reset notice replaces one notice per item; listeners that only accept
+            // single-item changes still accept this notice.
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 
             ShouldSuspendAddRemoveNotifications = shouldSuspendAddRemoveNotificationsOld;
             ShouldSuspendPropertyNotifications = shouldSuspendPropertyNotificationsOld; ;

@@ -246,7 +246,8 @@ namespace TorvaZa.Client.Services.Query.Common
             try
             {
                 RequestLock(lockRequest);
-                return _collection.Equals(obj);
+                var other = obj as TSObservableCollection<T>;
+                return other != null && _collection.Equals(other._collection);
             }
             finally
             {
@@ -649,15 +650,13 @@ namespace TorvaZa.Client.Services.Query.Common
 
                 var args = (SyncContextAddRangeArgs)(passedArgs);
 
-                foreach (T item in args._items)
+                List<T> newItems = new List<T>(args._items);
+                foreach (T item in newItems)
                     _collection.Add(item);
 
                 OnPropertyChanged(PropertyStringCount);
                 OnPropertyChanged(PropertyStringIndexer);
-                // The sequence is enumerated a second time to build the event list. A source that
-                // yields different items on each pass would report items that differ from what was
-                // added.
-                List<T> newItems = new List<T>(args._items);
+                // The sequence is enumerated once, so the event reports exactly the items added.
                 OnCollectionChanged(NotifyCollectionChangedAction.Add, newItems, oldCount);
 
             }

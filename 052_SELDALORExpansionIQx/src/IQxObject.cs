@@ -252,8 +252,8 @@ namespace SELDALOR.Expansion.IQx
            // Only the bits selected by the mask are replaced, which keeps the other nibble of the
            // shared byte.
            BitMath.MaskedCopy(ref _configData[dataindex], byteValue, mask);
-           // The whole array is written back after every single change.
-           _configDataAccessor.SetConfigItemValue("7DD0EB59-6620-4c2e-8BE3-29B3BBE332ED", _configData);
+           // When an accessor is present, the whole array is written back after every single change.
+           _configDataAccessor?.SetConfigItemValue("7DD0EB59-6620-4c2e-8BE3-29B3BBE332ED", _configData);
         }
     }
 }

@@ -629,7 +629,7 @@ namespace SELDALOR.Expansion.IFx {
 		/// Write the config data mirror array to the data accessor.
 		/// </summary>
 		private void SetConfigData() {
-			_configDataAccessor.SetConfigItemValue("7DD0EB59-6620-4c2e-8BE3-29B3BBE332ED", _configData);
+			_configDataAccessor?.SetConfigItemValue("7DD0EB59-6620-4c2e-8BE3-29B3BBE332ED", _configData);
 		}
 
 		/// <summary>

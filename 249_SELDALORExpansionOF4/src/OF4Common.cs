@@ -81,7 +81,7 @@ namespace SELDALOR.Expansion.OF4
         {
             // Every setter writes the whole array back at once, so one property change also stores
             // any unsaved bytes of every channel.
-            _configDataAccessor.SetConfigItemValue("7DD0EB59-6620-4c2e-8BE3-29B3BBE332ED", _configData);
+            _configDataAccessor?.SetConfigItemValue("7DD0EB59-6620-4c2e-8BE3-29B3BBE332ED", _configData);
         }
 
         protected virtual int ChannelCount { get { return 4; } }

@@ -218,6 +218,7 @@ namespace ModuleProfileTool
             set
             {
                 createdModuleInfo.VendorID = value;
+                RaisePropertyChanged("IsCreatedButtonEnable");
             }
         }
 
@@ -616,6 +617,7 @@ namespace ModuleProfileTool
                        isMajorRevisionValid &&
                        isMinorRevisionValid &&
                        isDefaultConfigValid &&
+                       string.IsNullOrWhiteSpace(Validator.ValidateVendorID(VendorId)) &&
                        string.IsNullOrWhiteSpace(Validator.ValidateMaximumLength(MaximumLength)) &&
                        string.IsNullOrWhiteSpace(Validator.ValidateCatalogName(CatalogName)) &&
                        string.IsNullOrWhiteSpace(Validator.ValidateProfileRevision(ProfileRevision)) &&
@@ -2525,6 +2527,7 @@ namespace ModuleProfileTool
             if (!IsSecondExpanderShown)
             {
                 SecondExpanderSelectedItem = item;
+                oldSecondExpanderSelectedItem = item;
                 IsSecondExpanderShown = true;
                 return;
             }
@@ -2532,6 +2535,7 @@ namespace ModuleProfileTool
             if (!IsThirdExpanderShown)
             {
                 ThirdExpanderSelectedItem = item;
+                oldThirdExpanderSelectedItem = item;
                 IsThirdExpanderShown = true;
                 return;
             }
@@ -2539,6 +2543,7 @@ namespace ModuleProfileTool
             if (!IsFourthExpanderShown)
             {
                 FourthExpanderSelectedItem = item;
+                oldFourthExpanderSelectedItem = item;
                 IsFourthExpanderShown = true;
                 return;
             }
@@ -2546,6 +2551,7 @@ namespace ModuleProfileTool
             if (!IsFifthExpanderShown)
             {
                 FifthExpanderSelectedItem = item;
+                oldFifthExpanderSelectedItem = item;
                 IsFifthExpanderShown = true;
                 return;
             }
@@ -2553,6 +2559,7 @@ namespace ModuleProfileTool
             if (!IsSixthExpanderShown)
             {
                 SixthExpanderSelectedItem = item;
+                oldSixthExpanderSelectedItem = item;
                 IsSixthExpanderShown = true;
                 return;
             }
@@ -2560,6 +2567,7 @@ namespace ModuleProfileTool
             if (!IsSeventhExpanderShown)
             {
                 SeventhExpanderSelectedItem = item;
+                oldSeventhExpanderSelectedItem = item;
                 IsSeventhExpanderShown = true;
             }
         }
@@ -2675,10 +2683,10 @@ namespace ModuleProfileTool
                         {
                             return saveResult;
                         }
-
-                        // Only the file name is stored, relative to the profile folder.
-                        createdModuleInfo.HelpFileCollections[helpFileItem.Key] = Path.GetFileName(helpFileItem.Value);
                     }
+
+                    // Only the file name is stored, relative to the profile folder.
+                    createdModuleInfo.HelpFileCollections[helpFileItem.Key] = Path.GetFileName(helpFileItem.Value);
                 }
             }
 
@@ -3120,10 +3128,6 @@ namespace ModuleProfileTool
 
                 ReDefineModuleProfilePathResource(moduleProfilePath);
                 RefreshModuleList();
-            }
-            else if (result != CreateProfileResult.ModuleExist)
-            {
-                DeleteSpecificDirectory(moduleProfilePath);
             }
 
             return result;

@@ -90,7 +90,7 @@ namespace ModuleProfileTool
             }
 
             List<string> ret = new List<string>();
-            string[] fileInGenericModuleProfileFolder = Directory.GetFiles(filePath, "*.xml", SearchOption.AllDirectories);
+            string[] fileInGenericModuleProfileFolder = Directory.GetFiles(filePath, "*.xml", SearchOption.TopDirectoryOnly);
             foreach (var file in fileInGenericModuleProfileFolder)
             {
                 try

@@ -632,8 +632,8 @@ namespace ModuleProfileTool
         }
 
         /// <summary>
-        /// Used both for descriptions and for help files. Each value is cut to Path.GetFileName, so
-        /// a description containing a path separator keeps only its last segment. A blank value
+        /// Used both for descriptions and for help files. Help file values are cut to
+        /// Path.GetFileName, while description text is kept whole. A blank value
         /// becomes an empty element.
         /// </summary>
         private CreateProfileResult CreateModuleCollectionInfo(XmlNode descriptionNode, string nodeName, IDictionary<string, string> moduleInfoCollection)
@@ -653,7 +653,7 @@ namespace ModuleProfileTool
                 }
                 else
                 {
-                    absorbedDescription.InnerText = Path.GetFileName(multiDefinition.Value);
+                    absorbedDescription.InnerText = string.Equals(nodeName, NodeNameHelpFile, StringComparison.Ordinal) ? Path.GetFileName(multiDefinition.Value) : multiDefinition.Value;
                 }
 
                 absorbedDescription.SetAttribute("LCID", multiDefinition.Key);

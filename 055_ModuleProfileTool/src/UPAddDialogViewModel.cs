@@ -508,7 +508,8 @@ namespace ModuleProfileTool
                     return false;
                 }
 
-                if (!string.IsNullOrWhiteSpace(Validator.ValidateMaximumLength(this.MaximumLength)) ||
+                if (!string.IsNullOrWhiteSpace(Validator.ValidateVendorID(this.VendorId)) ||
+                    !string.IsNullOrWhiteSpace(Validator.ValidateMaximumLength(this.MaximumLength)) ||
                     !string.IsNullOrWhiteSpace(Validator.ValidateCatalogName(this.CatalogName)) ||
                     !string.IsNullOrWhiteSpace(Validator.ValidateProfileRevision(this.ProfileRevision)) ||
                     !string.IsNullOrWhiteSpace(Validator.ValidateVendorName(this.VendorName)) ||
@@ -2346,6 +2347,7 @@ namespace ModuleProfileTool
             if (!this.IsSecondExpanderShown)
             {
                 this.SecondExpanderSelectedItem = item;
+                this.oldSecondExpanderSelectedItem = item;
                 this.IsSecondExpanderShown = true;
                 return;
             }
@@ -2353,6 +2355,7 @@ namespace ModuleProfileTool
             if (!this.IsThirdExpanderShown)
             {
                 this.ThirdExpanderSelectedItem = item;
+                this.oldThirdExpanderSelectedItem = item;
                 this.IsThirdExpanderShown = true;
                 return;
             }
@@ -2360,6 +2363,7 @@ namespace ModuleProfileTool
             if (!this.IsFourthExpanderShown)
             {
                 this.FourthExpanderSelectedItem = item;
+                this.oldFourthExpanderSelectedItem = item;
                 this.IsFourthExpanderShown = true;
                 return;
             }
@@ -2367,6 +2371,7 @@ namespace ModuleProfileTool
             if (!this.IsFifthExpanderShown)
             {
                 this.FifthExpanderSelectedItem = item;
+                this.oldFifthExpanderSelectedItem = item;
                 this.IsFifthExpanderShown = true;
                 return;
             }
@@ -2374,6 +2379,7 @@ namespace ModuleProfileTool
             if (!this.IsSixthExpanderShown)
             {
                 this.SixthExpanderSelectedItem = item;
+                this.oldSixthExpanderSelectedItem = item;
                 this.IsSixthExpanderShown = true;
                 return;
             }
@@ -2381,6 +2387,7 @@ namespace ModuleProfileTool
             if (!this.IsSeventhExpanderShown)
             {
                 this.SeventhExpanderSelectedItem = item;
+                this.oldSeventhExpanderSelectedItem = item;
                 this.IsSeventhExpanderShown = true;
                 return;
             }
@@ -2482,7 +2489,7 @@ namespace ModuleProfileTool
                 }
                 else
                 {
-                    // Only new or changed help files are copied into the folder. In both cases the
+                    // Only new or changed help files are copied into the folder. In every case the
                     // stored value becomes the bare file name, so the saved XML refers to the file
                     // relative to the profile folder.
                     if (this.IsHelpFileChanged(helpFileItem))
@@ -2492,9 +2499,9 @@ namespace ModuleProfileTool
                         {
                             return saveHelpFileResult;
                         }
-
-                        this.createdModuleInfo.HelpFileCollections[helpFileItem.Key] = Path.GetFileName(helpFileItem.Value);
                     }
+
+                    this.createdModuleInfo.HelpFileCollections[helpFileItem.Key] = Path.GetFileName(helpFileItem.Value);
                 }
             }
 
@@ -2927,12 +2934,6 @@ namespace ModuleProfileTool
                 this.ReDefineModuleProfilePathResource(moduleProfilePath);
                 this.RefreshModuleList();
                 return editResult;
-            }
-            else if (editResult != CreateProfileResult.ModuleExist)
-            {
-                // This deletes the existing profile folder when the save fails, so a failed edit
-                // removes the profile that was being edited.
-                this.DeleteSpecificDirectory(moduleProfilePath);
             }
 
             return editResult;

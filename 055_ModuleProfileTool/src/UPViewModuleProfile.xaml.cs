@@ -113,6 +113,13 @@ namespace ModuleProfileTool
             {
                 return;
             }
+            for (var i = resourcesGrid.Children.Count - 1; i >= 0; i--)
+            {
+                if (resourcesGrid.Children[i] is CustomLanguageDisplay)
+                {
+                    resourcesGrid.Children.RemoveAt(i);
+                }
+            }
             var startRowIndex = OtherLanguageDefaultStartRowIndex;
             // The English help file is looked up once, before the loop, because only the English
             // key uses it.

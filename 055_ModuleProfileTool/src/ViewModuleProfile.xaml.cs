@@ -1,5 +1,6 @@
 using CustomControls;
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -25,6 +26,7 @@ namespace ModuleProfileTool
         private readonly int EnglishLanguageRowIndex = 3;
         private readonly int LanguageColIndex = 1;
         private readonly int LangugeRowIncreaseUnit = 2;
+        private readonly List<UIElement> languageControls = new List<UIElement>();
 
         /// <summary>
         /// Constructor
@@ -113,6 +115,11 @@ namespace ModuleProfileTool
             {
                 return;
             }
+            foreach (var oldControl in languageControls)
+            {
+                resourcesGrid.Children.Remove(oldControl);
+            }
+            languageControls.Clear();
             var startRowIndex = OtherLanguageDefaultStartRowIndex;
             // The English help file is looked up once, before the loop, because only the English
             // key uses it.
@@ -128,6 +135,7 @@ namespace ModuleProfileTool
                     Grid.SetRow(englishControl, EnglishLanguageRowIndex);
                     Grid.SetColumn(englishControl, LanguageColIndex);
                     resourcesGrid.Children.Add(englishControl);
+                    languageControls.Add(englishControl);
                 }
                 else
                 {
@@ -136,6 +144,7 @@ namespace ModuleProfileTool
                     Grid.SetRow(uiControl, startRowIndex);
                     Grid.SetColumn(uiControl, LanguageColIndex);
                     resourcesGrid.Children.Add(uiControl);
+                    languageControls.Add(uiControl);
                     // Only non-English entries move the next free row forward.
                     startRowIndex += LangugeRowIncreaseUnit;
                 }

@@ -236,16 +236,47 @@ namespace TORLELIX.Utility
                 return result;
             }
 
-            // Loops until Replace finds no match; if newItem itself matches the predicate, the
-            // loop never ends.
-            bool y = true;
+            // A List is overwritten in place by index, so a new item that matches the predicate
+            // is not visited again.
+            List<T> list = coll as List<T>;
+            if (list != null)
+            {
+                for (int i = 0; i < list.Count; i++)
+                {
+                    if (predicate(list[i]))
+                    {
+                        list[i] = newItem;
+                        result = true;
+                    }
+                }
+                return result;
+            }
+
+            // Other collections: the matches are counted and removed first, then the new item is
+            // added once per removed match.
+            int count = 0;
+            foreach (T item in coll)
+            {
+                if (predicate(item))
+                {
+                    count++;
+                }
+            }
+            int removed = 0;
+            bool y = count > 0;
             while (y)
             {
-                y = coll.Replace(predicate, newItem);
+                y = coll.RemoveFirst(predicate);
                 if (y)
                 {
+                    removed++;
                     result = true;
                 }
+                y = y && removed < count;
+            }
+            for (int i = 0; i < removed; i++)
+            {
+                coll.Add(newItem);
             }
             return result;
         }

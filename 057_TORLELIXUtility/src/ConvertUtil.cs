@@ -711,10 +711,9 @@ namespace TORLELIX.Utility
             int length = 0;
             for (int i = 0; i < objects.Length; i++)
             {
-                // The number of output rows is the length of the shortest array; an empty array
-                // still counts only as the first one seen, and if it is zero-length the next
-                // array's length replaces it.
-                if (length == 0 || objects[i].Length < length)
+                // The number of output rows is the length of the shortest array, so an empty
+                // array gives no rows.
+                if (i == 0 || objects[i].Length < length)
                 {
                     length = objects[i].Length;
                 }

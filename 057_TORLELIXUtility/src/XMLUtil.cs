@@ -137,6 +137,8 @@ namespace TORLELIX.Utility
                     // Nullable<T> is unwrapped so it uses the underlying type's parser. Because
                     // the dictionary returns the underlying value, the cast back to T still works.
                     type = Nullable.GetUnderlyingType(type);
+                    if (type.IsEnum) return (T)Enum.Parse(type, strValue);
+                    if (type == typeof(bool)) return (T)Convert.ChangeType(strValue, type);
                 }
             }
             catch

@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Globalization;
+using System.Collections.Generic;
 
 using TorvaZa.FactoryTalk.FTAManagedApp;
 
@@ -89,6 +90,8 @@ namespace SELDALOR.ActivationPkg
 
         }
 
+        private static readonly Dictionary<string, Assembly> loadedResourceAssemblies = new Dictionary<string, Assembly>();
+
         /// <summary>
         /// Serves assembly loads that the runtime could not resolve by loading a matching embedded
         /// resource.
@@ -117,14 +120,21 @@ namespace SELDALOR.ActivationPkg
             if (foundExecutingAssemblyResourceName == null)
                 return null;
 
-            // Each resolve reads the resource again, so repeated requests for the same name load
-            // separate copies.
-            using (Stream byteStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(foundExecutingAssemblyResourceName))
+            // Each resource is loaded once; repeated requests for the same name return that copy.
+            lock (loadedResourceAssemblies)
             {
-                byte[] block = new byte[byteStream.Length];
-                // Assumes a single Read fills the whole buffer.
-                byteStream.Read(block, 0, block.Length);
-                return Assembly.Load(block);
+                Assembly cached;
+                if (loadedResourceAssemblies.TryGetValue(foundExecutingAssemblyResourceName, out cached))
+                    return cached;
+                using (Stream byteStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(foundExecutingAssemblyResourceName))
+                {
+                    byte[] block = new byte[byteStream.Length];
+                    // Assumes a single Read fills the whole buffer.
+                    byteStream.Read(block, 0, block.Length);
+                    cached = Assembly.Load(block);
+                    loadedResourceAssemblies[foundExecutingAssemblyResourceName] = cached;
+                    return cached;
+                }
             }
         }
     }

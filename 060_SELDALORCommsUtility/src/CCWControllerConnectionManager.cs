@@ -213,8 +213,8 @@ namespace SELDALOR.CommsUtility
                 throw new ObjectDisposedException("CCWControllerConnectionManager was disposed.");
             }
 
-            // Checked before taking the write lock, so two threads can both get past it; the mutex
-            // wait below settles which one holds the lock.
+            // Checked before taking the write lock, so two threads can both get past it; it is
+            // checked again once the write lock is held.
             if (HasConnPermission)
             {
                 return true;
@@ -223,6 +223,10 @@ namespace SELDALOR.CommsUtility
             try
             {
                 connectionLock.EnterWriteLock();
+                if (this.hasConnPermission)
+                {
+                    return true;
+                }
                 // The mutex is taken on the UI thread. Mutex ownership belongs to a thread, so it
                 // must later be released on that same thread, which is why UIThread is stored.
                 uiContext.Send(delegate(object o)
@@ -230,7 +234,15 @@ namespace SELDALOR.CommsUtility
                     UIThread = Thread.CurrentThread;
                     // Waits at most 10 ms. When another process holds the mutex, false is returned
                     // at once and no pipe server is started.
-                    this.hasConnPermission = this.connectionMutex.WaitOne(WaitOneTimeout);
+                    try
+                    {
+                        this.hasConnPermission = this.connectionMutex.WaitOne(WaitOneTimeout);
+                    }
+                    catch (AbandonedMutexException)
+                    {
+                        // The wait completed and this thread now owns the mutex.
+                        this.hasConnPermission = true;
+                    }
                 }, null);
 
                 if (this.hasConnPermission)
@@ -242,8 +254,7 @@ namespace SELDALOR.CommsUtility
             }
             catch (AbandonedMutexException)
             {
-                // An abandoned mutex is now owned by this thread, but hasConnPermission was not
-                // set, so false is returned and the mutex is not released here.
+                // The wait above takes an abandoned mutex as granted, so this only logs.
                 logger.Debug(
                      @"Mutex Global\SELDALOR.Controller.Micro.Connection.Mutex - The wait completed because a thread exited without releasing a mutex.");
             }
@@ -289,9 +300,17 @@ namespace SELDALOR.CommsUtility
                     }
                     else // Caller,destructor, is not in the UI thread,do operation on mutex in the UI thread
                     {
-                        // Send blocks until the UI thread runs the delegate; a UI thread that is
-                        // itself waiting on this lock would deadlock here.
-                        uiContext.Send(delegate(object o) { this.connectionMutex.ReleaseMutex(); }, null);
+                        // Send blocks until the UI thread runs the delegate, so the write lock is
+                        // let go meanwhile for a UI thread that is waiting on it.
+                        connectionLock.ExitWriteLock();
+                        try
+                        {
+                            uiContext.Send(delegate(object o) { this.connectionMutex.ReleaseMutex(); }, null);
+                        }
+                        finally
+                        {
+                            connectionLock.EnterWriteLock();
+                        }
                     }
                 }
             }
@@ -362,8 +381,8 @@ namespace SELDALOR.CommsUtility
 
                 logger.Info("Restart CCW Pipe Communication Server Process...");
                 
-                // CodeBase is a file URI; Path.GetDirectoryName is applied to it as is.
-                string location = Assembly.GetExecutingAssembly().CodeBase;
+                // CodeBase is a file URI, so its local path is used.
+                string location = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
                 Process.Start(Path.Combine(Path.GetDirectoryName(location), "SELDALOR.CommServer.exe"), "");
             }
             catch (WaitHandleCannotBeOpenedException)
@@ -449,7 +468,7 @@ namespace SELDALOR.CommsUtility
             {
                 logger.Info("Start CCW Pipe Communication Server Process...");
                 
-                string location = Assembly.GetExecutingAssembly().CodeBase;
+                string location = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
                 Process.Start(Path.Combine(Path.GetDirectoryName(location), "SELDALOR.CommServer.exe"), "");
             }
 
@@ -521,18 +540,19 @@ namespace SELDALOR.CommsUtility
                 if (disposing)
                 {
                     //dispose managed resources 
+                    ReleaseConnPermission();
                     StopPipeServerAndClient();
 
-                    // The lock is static, so disposing it here breaks every later property access,
-                    // and Instance would build a new manager whose calls fail on a null lock.
+                    // The lock is static, so a fresh one replaces it for any manager that Instance
+                    // builds later.
                     if(connectionLock != null)
                     {
                         connectionLock.Dispose();
-                        connectionLock = null;
+                        connectionLock = new ReaderWriterLockSlim();
                     }
 
-                    // The mutex is disposed without being released; permission must be released
-                    // first, or the handle closes while the lock is still owned.
+                    // Permission is released above, so the handle is not closed while the lock is
+                    // still owned.
                     if (connectionMutex != null)
                     {
                         connectionMutex.Dispose();

@@ -41,7 +41,7 @@ namespace NORSAREX.ContextHelper
         /// <summary>
         /// Help keyword for Device workspace
         /// </summary>
-        public const string DeviceWorkspace = "450L_WorkspaceWindow ";
+        public const string DeviceWorkspace = "450L_WorkspaceWindow";
 
         /// <summary>
         /// Help keyword for Revision Selection

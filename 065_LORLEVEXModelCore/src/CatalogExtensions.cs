@@ -299,8 +299,8 @@ namespace LORLEVEX.Model.Core
 		/// <returns>Returns the set of ModuleData GUIDs with the current UTC time</returns>
 		public static Response<HashSet<Guid>> GetModuleDataGuid_NoVer(this ObjectCatalog catalog, ModuleId id)
 		{
-			// This reads ObjectCatalog.Default, not the catalog passed in.
-			var response = ObjectCatalog.Default.GetObjectsInfoOnly(id.AllIdParts, (s, f) => s.Equals(s_DeviceFilePrefix + f.Hash.ToString("X8", CultureInfo.InvariantCulture), StringComparison.Ordinal), "ModuleData");
+			// This reads the catalog passed in.
+			var response = catalog.GetObjectsInfoOnly(id.AllIdParts, (s, f) => s.Equals(s_DeviceFilePrefix + f.Hash.ToString("X8", CultureInfo.InvariantCulture), StringComparison.Ordinal), "ModuleData");
 			if (!response.Result.IsSuccess())
 				return new Response<HashSet<Guid>>(response.Result);
 

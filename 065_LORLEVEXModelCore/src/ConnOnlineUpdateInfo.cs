@@ -113,8 +113,8 @@ namespace LORLEVEX.Model.Core
 
             lock(m_Z1_connectionLock)
                 {
-                // Because this uses >, up to maxPending+1 reads can be outstanding.
-                if(m_readPending_Z1.Count > m_maxPending_99r)
+                // Because this uses >=, at most maxPending reads can be outstanding.
+                if(m_readPending_Z1.Count >= m_maxPending_99r)
                     return false;
 
                 // Keep looking for things to update until we find a single message with values to update

@@ -312,6 +312,7 @@ namespace LORLEVEX.Model.Core
                     // thread.
                     ev.Wait();
                     token.Progress.Report(1);
+                    wait.Item2.Result.ThrowIfEnding(token);
                 }
             }
         }
@@ -404,9 +405,9 @@ namespace LORLEVEX.Model.Core
                 canWriteResult = ex.GetAsResult();
             }
 
-            // Shown even on success, because the message is built from whatever CanWrite returned;
-            // under RetryLoop the retry prompt reports instead.
-            if (options.HasFlag(WriteOptions.NotifyWriteFailure) && !options.HasFlag(WriteOptions.RetryLoop))
+            // Shown only when CanWrite did not succeed; under RetryLoop the retry prompt reports
+            // instead.
+            if (!canWriteResult.IsSuccess() && options.HasFlag(WriteOptions.NotifyWriteFailure) && !options.HasFlag(WriteOptions.RetryLoop))
             {
                 var m = new ErrorMessage(canWriteResult, MessageInputButtonData.GetOk());
                 await userInput.RequestInputTask(m).ConfigureAwait(false);

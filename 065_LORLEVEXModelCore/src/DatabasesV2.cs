@@ -565,7 +565,7 @@ namespace LORLEVEX.Model.Core
         return;
       }
 
-      if (!changedDirectory.StartsWith(m_DatabaseDirectory, StringComparison.OrdinalIgnoreCase))
+      if (!(changedDirectory.TrimEnd('\\') + @"\").StartsWith(m_DatabaseDirectory, StringComparison.OrdinalIgnoreCase))
       {
         return;
       }
@@ -833,9 +833,9 @@ namespace LORLEVEX.Model.Core
           {
             m_hasDatabase = File.Exists(DatabasePathV2);
           }
-        }
 
-        return m_hasDatabase.Value;
+          return m_hasDatabase.Value;
+        }
       }
     }
 

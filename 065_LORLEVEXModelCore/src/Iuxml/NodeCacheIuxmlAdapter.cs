@@ -205,16 +205,16 @@ namespace LORLEVEX.Model.Core.Iuxml
         /// <param name="records"></param>
         public virtual void Download(TaskToken token, INode nodeToWrite, NodeRecordInfo records)
         {
-            // Ratios come only from modules the node can resolve, while Zip walks all records in
-            // order. If an earlier record's module is missing, later tokens shift onto the wrong
-            // modules and the trailing records are dropped.
+            // Ratios come only from modules the node can resolve, so a token is taken only when a
+            // record's module is resolved, keeping tokens paired with their modules.
             List<TaskToken> moduleRatiosList = token.Split(GetModuleDownloadRatios(nodeToWrite, records.Modules));
-            foreach (var x in records.Modules.Zip(moduleRatiosList, (x, y) => Tuple.Create(x, y)))
+            int tokenIndex = 0;
+            foreach (ModuleRecordInfo moduleRecord in records.Modules)
             {
                 IModule module;
-                if(nodeToWrite.TryGetModule (x.Item1.NodePath, out module))
+                if(nodeToWrite.TryGetModule (moduleRecord.NodePath, out module))
                 {
-                    ModuleCacheAdapter.Instance.Download(x.Item2, module, x.Item1);
+                    ModuleCacheAdapter.Instance.Download(moduleRatiosList[tokenIndex++], module, moduleRecord);
                 }
             }
         }

@@ -63,7 +63,7 @@ namespace LORLEVEX.Model.Core.Iuxml
             lock (s_1_PackagesLock)
             {
                 Lazy<PackageData> temp;
-                if (s_openPackages_1.TryGetValue(filePath, out temp))
+                if (s_openPackages_1.TryGetValue(filePath, out temp) && temp.Value.IsNotNull())
                 {
                     // An open shared package may have unsaved changes, so its current contents are
                     // copied instead of reading the file on disk.
@@ -453,7 +453,10 @@ namespace LORLEVEX.Model.Core.Iuxml
                 // the same way.
                 bool isNowOpen = m_packageData_99r.Package_2.FileOpenAccess != FileAccess.Read;
 
-                m_packageData_99r.Package_2.Flush();
+                if (isNowOpen)
+                {
+                    m_packageData_99r.Package_2.Flush();
+                }
                 m_packageData_99r.Package_2.Close();
                 // The whole package is cleared as saved even though only the stream was written.
                 m_packageData_99r.DataNeedsSaved_2 = false;
@@ -754,9 +757,10 @@ namespace LORLEVEX.Model.Core.Iuxml
         {
             lock (m_packageData_99r._2_lock)
             {
-                // Only the package part is deleted; the directory tree still lists the path until
-                // DeletePath removes it.
+                // The package part is deleted and the directory tree is updated to match.
                 m_packageData_99r.Package_2.DeletePart(new Uri("/" + path, UriKind.Relative));
+                m_packageData_99r.DeletePath(path);
+                m_packageData_99r.DataNeedsSaved_2 = true;
             }
         }
 

@@ -120,7 +120,13 @@ namespace LORLEVEX.Model.Core.Iuxml
 
       if (CustomXmlTag.IsNotNull()) {
         writer.WriteStartElement(XmlTag_CustomXmlTag);
-        CustomXmlTag.WriteTo(writer);
+        // A tag loaded by Load is the CustomXmlTag element itself, so only its content is written.
+        if (CustomXmlTag.Name == XmlTag_CustomXmlTag) {
+          CustomXmlTag.WriteContentTo(writer);
+        }
+        else {
+          CustomXmlTag.WriteTo(writer);
+        }
         writer.WriteEndElement();
       }
 

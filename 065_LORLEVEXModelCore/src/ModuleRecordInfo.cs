@@ -134,7 +134,7 @@ namespace LORLEVEX.Model.Core
         return false;
         
       // Module ids are compared part by part, not by reference.
-      if (!ModuleId.AllIdParts.SequenceEqual(other.ModuleId.AllIdParts))
+      if (ModuleId.IsNull() || other.ModuleId.IsNull() ? !(ModuleId.IsNull() && other.ModuleId.IsNull()) : !ModuleId.AllIdParts.SequenceEqual(other.ModuleId.AllIdParts))
         return false;
       if (NodePath != other.NodePath)
         return false;

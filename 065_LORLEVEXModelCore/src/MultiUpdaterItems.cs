@@ -490,20 +490,21 @@ namespace LORLEVEX.Model.Core
 
                 // Add new items
                 List<Tuple<ItemInfo, bool>> newItems = new List<Tuple<ItemInfo, bool>>();
+                // Every item is checked before the list is cleared, so a bad item leaves it whole.
+                foreach (var item in newValues)
+                {
+                    if (item == null)
+                        throw new ArgumentNullException("item", "Cannot add null to collection");
+                    if (!item.Item1.Manager.Node.RefEquals(m_timedUpdate_99r.Node))
+                        throw new InvalidOperationException("Item is not a child of correct Node.");
+                }
+
                 // The list is rebuilt in the order of newValues. Records for items that are kept
                 // are reused, so their update state and counter entries carry over unchanged.
                 m_updateList_C1.Clear();
 
                 foreach (var item in newValues)
                 {
-                    if (item == null)
-                        throw new ArgumentNullException("item", "Cannot add null to collection");
-
-                    // Throwing here leaves the list only partly rebuilt and skips the notices,
-                    // because the list was cleared before this loop.
-                    if (!item.Item1.Manager.Node.RefEquals(m_timedUpdate_99r.Node))
-                        throw new InvalidOperationException("Item is not a child of correct Node.");
-
                     // We didn't remove it, thus it should go to new set
                     ItemInfo info;
                     if (removedObjects.TryGetValue(item.Item1, out info))

@@ -12,7 +12,7 @@ using LORLEVEX.Utilities.WPF;
 namespace LORLEVEX.Model.Core
 {
   /// <summary>
-  /// Refreshes the item group on a shared timer and raises one Update event per received data set
+  /// Refreshes the item group on a shared timer and raises one Update event per received data set with qualifying items
   /// on MainInvoker. Writes are ignored.
   /// </summary>
   public sealed class TrendUpdater : NotifyPropertyChanged, IDataUpdater
@@ -206,11 +206,14 @@ namespace LORLEVEX.Model.Core
         if (!m_isUpdating_D1)
           return;
 
-        Items.HandleDataUpdate_D1(set);
+        var filtered = Items.HandleDataUpdate_D1(set);
+
+        if (filtered.Count == 0)
+          return;
 
         // The Update delegate is captured under the lock. After Close nulls it, nothing more is
         // queued, because m_isDisposed_D1 is checked first.
-        m_mainInvoker_99.BeginThreadInvoke(Update, this, new UpdaterEventArgs(set));
+        m_mainInvoker_99.BeginThreadInvoke(Update, this, new UpdaterEventArgs(filtered));
       }
     }
 

@@ -174,8 +174,11 @@ namespace LORLEVEX.Model.Core
         /// </summary>
         internal IEnumerable<UpdateInfo> GetNewItems_V1()
         {
-            // Wraps the live list without copying; the sync loop reads it and then clears it.
-            return new ReadOnlyCollection<UpdateInfo>(m_newInfo_Z1);
+            // Copies the list under the lock; the sync loop reads it and then clears it.
+            lock (m_Z1_dataSetLock)
+            {
+                return new ReadOnlyCollection<UpdateInfo>(m_newInfo_Z1.ToList());
+            }
         }
         
         [System.Diagnostics.DebuggerStepThrough]

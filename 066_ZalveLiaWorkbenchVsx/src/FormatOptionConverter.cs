@@ -174,7 +174,7 @@ namespace ZalveLia.Workbench.Vsx
       new Tuple<string, string, FormatOption>(ZalveLia.Workbench.Globalization.Common.OptionRealDisplay_5, "12345.67",new FormatOption(10, "F2")),
       new Tuple<string, string, FormatOption>(ZalveLia.Workbench.Globalization.Common.OptionRealDisplay_6, "123456.7",new FormatOption(10, "F1")),
 
-      new Tuple<string, string, FormatOption>(ZalveLia.Workbench.Globalization.Common.OptionLRealDisplay_1, "1.23456789012345E+12",new FormatOption(10, "E")),
+      new Tuple<string, string, FormatOption>(ZalveLia.Workbench.Globalization.Common.OptionLRealDisplay_1, "1.23456789012345E+12",new FormatOption(10, "E14")),
       new Tuple<string, string, FormatOption>(ZalveLia.Workbench.Globalization.Common.OptionLRealDisplay_2, "12.3456789012345",new FormatOption(10, "F13")),
       new Tuple<string, string, FormatOption>(ZalveLia.Workbench.Globalization.Common.OptionLRealDisplay_3, "123.456789012345",new FormatOption(10, "F12")),
       new Tuple<string, string, FormatOption>(ZalveLia.Workbench.Globalization.Common.OptionLRealDisplay_4, "1234.56789012345",new FormatOption(10, "F11")),

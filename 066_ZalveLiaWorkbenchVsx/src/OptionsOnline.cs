@@ -317,6 +317,10 @@ namespace ZalveLia.Workbench.Vsx
         /// </summary>
         private void HandleCustomEvent(object sender, PropertyChangedEventArgs e)
         {
+        if (this.customOptionsPage == null)
+        {
+          return;
+        }
         checkboxLockConfirmation.Checked = (this.customOptionsPage.LockConfirmation == 0 ? false : true);
         // The stored number is used directly as the list index. It must lie in 0..2, or be -1 for
         // no selection, or the ComboBox throws.

@@ -485,9 +485,10 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         /// <returns>IAcfPartFactory.</returns>
         protected override IAcfPartFactory CreateFactoryCore()
         {
-            // The cached factory is disposed before the null check; when it exists, the disposed
-            // instance is the one returned.
+            // The cached factory is disposed and cleared before the null check, so a new factory
+            // is the one returned.
             Isa5Element.DisposePart(_factory);
+            _factory = null;
             return _factory ?? new Isa5LibraryFactory(this);
         }
 
@@ -611,7 +612,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         /// <returns>System.String.</returns>
         protected override string GetCommentCore()
         {
-            if (GetProjectRow().IsSingleTextLineNull())
+            if (GetProjectRow() == null || GetProjectRow().IsSingleTextLineNull())
             {
                 return string.Empty;
             }

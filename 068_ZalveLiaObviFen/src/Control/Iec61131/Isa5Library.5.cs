@@ -259,7 +259,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             get
             {
                 // A null VersionNb column reports version 0.
-                if (GetProjectRow().IsVersionNbNull())
+                if (GetProjectRow() == null || GetProjectRow().IsVersionNbNull())
                     return 0;
                 else
                     return GetProjectRow().VersionNb;
@@ -291,7 +291,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             get
             {
                 // A null DBVersion column reports an empty string rather than null.
-                if (GetProjectRow().IsDBVersionNull())
+                if (GetProjectRow() == null || GetProjectRow().IsDBVersionNull())
                     return string.Empty;
                 else
                     return GetProjectRow().DBVersion;

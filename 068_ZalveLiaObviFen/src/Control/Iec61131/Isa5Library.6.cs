@@ -255,9 +255,9 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
         public virtual AcfOnlineBehavior OnlineBehavior
         {
-            // A null column in the project row reads as Auto; other values are cast straight to
+            // A missing project row or a null column reads as Auto; other values are cast straight to
             // the enum.
-            get { return GetProjectRow().IsOnlineBehaviorNull() ? AcfOnlineBehavior.Auto : (AcfOnlineBehavior)GetProjectRow().OnlineBehavior; }
+            get { return GetProjectRow() == null || GetProjectRow().IsOnlineBehaviorNull() ? AcfOnlineBehavior.Auto : (AcfOnlineBehavior)GetProjectRow().OnlineBehavior; }
             set { GetProjectRow().OnlineBehavior = (int)value; }
         }
 

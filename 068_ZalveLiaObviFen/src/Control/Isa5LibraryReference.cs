@@ -1550,7 +1550,7 @@ namespace ZalveLia.ObviFen.Control
                     first = false;
                 }
             }
-            while (IsLocked && dialog.Settings.Result == PasswordResult.Ok);
+            while ((IsLocked || fail) && dialog.Settings.Result == PasswordResult.Ok);
         }
 
         /// <summary>

@@ -1461,9 +1461,8 @@ namespace ZalveLia.ObviFen.Control
             {
                 lock (this.SyncRoot)
                 {
-                    // The comparison reads the raw row column, so a null column reaches this point
-                    // only if the typed row accessor allows it.
-                    if (this.GetPouRow().GenerateDebugInfo == value)
+                    // A null column never counts as equal, so the value is stored.
+                    if (!this.GetPouRow().IsGenerateDebugInfoNull() && this.GetPouRow().GenerateDebugInfo == value)
                     {
                         return;
                     }
@@ -2296,7 +2295,7 @@ namespace ZalveLia.ObviFen.Control
                     isFirstAttempt = false;
                 }
             }
-            while (this.IsLocked && dialog.Settings.Result == PasswordResult.Ok);
+            while ((this.IsLocked || saveFailed) && dialog.Settings.Result == PasswordResult.Ok);
         }
 
         /// <summary>

@@ -156,7 +156,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
                 }
                 firstRun = false;
-            }while (this.IsLocked && _passwordWindow.Settings.Result == PasswordResult.OK);
+            }while ((this.IsLocked || changeFailed) && _passwordWindow.Settings.Result == PasswordResult.OK);
             
         }
 

@@ -171,20 +171,23 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             adapter.Fill(dataTable);
 
             var symbols = app.Variables.OfType<Isa5VariableProxy>().ToList();
-            // When the stored row count matches the current variables, the existing variables are
-            // left in place. Only a count mismatch triggers a rebuild.
-            if (dataTable.Rows.Count == symbols.Count)
+            // When the stored rows match the current variables, the existing variables are
+            // left in place. A count mismatch or a changed variable triggers a rebuild.
+            var rebuild = dataTable.Rows.Count != symbols.Count;
+            if (!rebuild)
             {
                 foreach (var proxy in symbols)
                 {
                     var r = ((Isa5Symbol)proxy.GetVariable()).GetRow();
                     if (!dataTable.OfType<ProjectStructure.SymbolsRow>().Any(row => row.RefSymbols == r.RefSymbols && row.s_GUID == r.s_GUID && row.Name == r.Name && row.HasDimension == r.HasDimension))
                     {
+                        rebuild = true;
                         break;
                     }
                 }
             }
-            else
+
+            if (rebuild)
             {
                 // The rebuild drops every current variable and deletes its dimension rows. It then
                 // recreates the variables from the database rows.

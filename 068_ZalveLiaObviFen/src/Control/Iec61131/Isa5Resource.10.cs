@@ -195,7 +195,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                     }
                 }
             }
-            while (IsLocked && dlg.Settings.Result == PasswordResult.Ok);
+            while ((IsLocked || errorToCloseOut) && dlg.Settings.Result == PasswordResult.Ok);
 
             return;
         }

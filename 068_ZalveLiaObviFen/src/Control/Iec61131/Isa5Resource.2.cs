@@ -210,8 +210,9 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
             // Links where this resource is either the start or the destination are removed.
             var resourceLinkRows = database.Resource_links.Where(resourceLinkRow =>
-                        resourceLinkRow.RefStartResource == _row.RefResource ||
-                        resourceLinkRow.RefDesResource == _row.RefResource);
+                        resourceLinkRow.RowState != DataRowState.Deleted &&
+                        (resourceLinkRow.RefStartResource == _row.RefResource ||
+                        resourceLinkRow.RefDesResource == _row.RefResource)).ToList();
 
             foreach (var resourceLinkRow in resourceLinkRows)
             {
@@ -226,7 +227,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             // Groups that are already deleted are filtered out. Reading RefResource on a deleted
             // row would throw.
             var groupRows = database.Group.Where(groupRow => groupRow.RowState != DataRowState.Deleted
-                        && groupRow.RefResource == _row.RefResource);
+                        && groupRow.RefResource == _row.RefResource).ToList();
             foreach (var groupRow in groupRows)
             {
                 groupRow.Delete();
@@ -386,7 +387,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 // when the EditResource feature is denied.
                 lock (SyncRoot)
                 {
-                    if (_row.GenerateDebugInfo == value)
+                    if (!_row.IsGenerateDebugInfoNull() && _row.GenerateDebugInfo == value)
                         return;
 
                     if (!DemandFeature("SetIsGenerateDebugInfo",

@@ -347,8 +347,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
         /// <summary>
         /// Equality is compared against the raw column rather than through the getter's null
-        /// handling. Because of that, a null column is expected to be read by the column accessor
-        /// itself.
+        /// handling. Because of that, a null column never counts as equal and the value is stored.
         /// </summary>
         public int NumVersionCompil
         {
@@ -360,7 +359,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
             {
                 lock (SyncRoot)
                 {
-                    if (_row.NumVersionCompil == value) { return; }
+                    if (!_row.IsNumVersionCompilNull() && _row.NumVersionCompil == value) { return; }
                     SetNumVersionCompilCore(value);
                 }
             }

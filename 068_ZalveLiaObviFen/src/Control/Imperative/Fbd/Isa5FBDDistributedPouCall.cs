@@ -145,7 +145,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd
                     // Reference to called pou: project-wide qualified name first
                     SetCalledPou(symbolsTable.Find<IAcfPou>(qualifiedCalledPouName));
 
-                    if (!string.IsNullOrEmpty(calledPouName))
+                    if (CalledPou == null)
                     {
                         SetCalledPou(symbolsTable.Find<IAcfPou>(calledPouName));
                     }
@@ -156,7 +156,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd
                 // Reference to called pou: project-wide qualified name first
                 SetCalledPou(symbolsTable.Find<IAcfPou>(qualifiedCalledPouName));
 
-                if (!string.IsNullOrEmpty(calledPouName))
+                if (CalledPou == null)
                 {
                     SetCalledPou(symbolsTable.Find<IAcfPou>(calledPouName));
                 }
@@ -200,14 +200,14 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd
 			get { return string.IsNullOrEmpty(InstanceName); }
 			set
 			{
-				if (value)
+				if (!value)
 				{
-					if (!IsAutomaticInstance)
+					if (IsAutomaticInstance)
 					{
 						InstanceName = CalledPouName + BoxNumber;
 					}
 				}
-				else if (IsAutomaticInstance)
+				else if (!IsAutomaticInstance)
 				{
 					InstanceName = string.Empty;
 				}

@@ -83,7 +83,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd
 				this._monitoringAccess.Variable = this._monitoring;
 				base.PostInitializeChild(this._monitoringAccess);
 			}
-			if (this._orCall == null)
+			if (this._orCall == null || base.Condition == null)
 			{
 				this._orCall = Isa5PouBodyFactory.CreateInvisiblePouCall(this.Context);
 				this._orCall.CalledPouName = "OR";

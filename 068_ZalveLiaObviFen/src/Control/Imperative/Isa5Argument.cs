@@ -150,7 +150,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
 
             // check for operator call definition
             // if found, we know that argument is input or output parameter of some operator
-            if (PouCall.CalledPou.Kind == AcfPouKind.Operator)
+            if (PouCall.CalledPou != null && PouCall.CalledPou.Kind == AcfPouKind.Operator)
             {
                 _compositeReference = argument;
                 return GetOperatorCallVariableReference(argument);

@@ -163,6 +163,9 @@ namespace ZalveLia.ObviFen.Control.Imperative
               // The closing bracket search skips nested brackets and quoted text, so "a[b[1]]"
               // takes "b[1]" as the whole subscript.
               delimiter = IndexOfClosingBrace(subscriptDelimiterIndex, expression);
+              if (delimiter == -1)
+                throw new AcfMalformedExpressionException(String.Format(CultureInfo.CurrentCulture,
+                  "Missing closing bracket in expression '{0}'.", expression));
               var arrayExpression = expression.Substring(subscriptDelimiterIndex, delimiter - subscriptDelimiterIndex);
               access = CreateArrayItem(arrayExpression, access);
               // Steps past the closing bracket so the next pass reads the character after it.

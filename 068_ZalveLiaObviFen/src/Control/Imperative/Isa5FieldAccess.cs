@@ -121,7 +121,7 @@ namespace ZalveLia.ObviFen.Control.Imperative
 			if (functionBlockVariable == null)
 			{
 				// Le FB appartient à une collection et n'a pas encore été validé
-				var fbPou = (Isa5Pou)pouInstanceType;
+				var fbPou = (Isa5Pou)pouInstanceType.Pou;
 				fbPou.InitiliazeLangageContainersWithoutPassword();
 
 				subCollectionVariables =

@@ -343,9 +343,9 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
 
             if (pouElement != null && pouElement.IsGenerateDebugInfo == true)
             {
-                // Only expressions stored directly in the top-level Statements collection qualify.
-                // Nested expressions found by the tracer fail this test and produce no breakpoint.
-                if (((ICollection<IAcfExpression>)this.Statements).Contains(expression))
+                // Any expression found by the tracer in this container qualifies, including
+                // expressions nested inside a rung.
+                if (new Isa5QldExpressionTracer().Trace(this).Contains(expression))
                 {
                     // The breakpoint is always attached to a rung. This is either the expression
                     // itself or the nearest rung above it, so every position inside a rung breaks

@@ -182,6 +182,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Fbd
             {
                 {typeof(Isa5ExpressionParser), ExpressionParserCreator},
                 {typeof(IAcfRectangle), RectangleCreator},
+                {typeof(Isa5FBDRectangle), RectangleCreator},
                 {typeof(IAcfPouCall), PouCallCreator},
                 {typeof(AcfPouCall), PouCallCreator},
                 {typeof(Isa5PouCall), PouCallCreator},

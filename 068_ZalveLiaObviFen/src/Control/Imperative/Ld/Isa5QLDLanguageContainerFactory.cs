@@ -147,6 +147,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
                 {typeof (AcfRung), RungCreator},
                 {typeof (Isa5QLDRung), RungCreator},
                 {typeof (IAcfRectangle), RectangleCreator},
+                {typeof (Isa5QLDRectangle), RectangleCreator},
                 {typeof (IAcfVariable), VariableProxyCreator},
                 {typeof (AcfVariable), VariableProxyCreator},
                 {typeof(Isa5VariableProxy), VariableProxyCreator},

@@ -38,9 +38,8 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
     public override void UpdatePorts()
     {
-      // With fewer than two points the line is padded to four, so indices 1 and 2 exist below; a
-      // line that already has exactly two points is not padded and index 2 would fail.
-      if (BrokenLine.Points.Count() < 2)
+      // With fewer than three points the line is padded to four, so indices 1 and 2 exist below.
+      if (BrokenLine.Points.Count() < 3)
       {
         for (var i = BrokenLine.Points.Count; i < 4; i++)
         {

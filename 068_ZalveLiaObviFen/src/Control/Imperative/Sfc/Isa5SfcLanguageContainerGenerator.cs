@@ -47,7 +47,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
          GenerateTransitionGt0(languageContainer, writer);
 
          // Actions with a user-defined SFC body that share a name are written only once. The
-         // comparer's hash is per instance, so in practice only equal-hash duplicates collapse.
+         // comparer hashes actions by name, so such duplicates collapse.
          var sfcElementsWithoutDuplicatedActions = languageContainer.SfcStatements.Distinct(new Isa5SfcActionDuplicationComparer());
 
          foreach (var sfcElement in sfcElementsWithoutDuplicatedActions)
@@ -213,8 +213,14 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
          public int GetHashCode(IAcfSfcElement obj)
          {
-            // This uses instance hashes, so Distinct compares only objects that are in the same
-            // hash bucket.
+            // Actions hash by name so that same-named actions meet in Equals. Other elements use
+            // instance hashes.
+            var action = obj as IAcfAction;
+            if (action != null && action.Name != null)
+            {
+               return StringComparer.Ordinal.GetHashCode(action.Name);
+            }
+
             return obj.GetHashCode();
          }
       }

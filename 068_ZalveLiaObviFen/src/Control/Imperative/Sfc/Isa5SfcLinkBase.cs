@@ -31,8 +31,8 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
     public IAcfPoint GetFromPoint()
     {
-      // Returns null when fewer than two points exist. The field is read directly, so the line
-      // must already be created through BrokenLine, or this throws.
+      // Returns null when fewer than two points exist. The field is read directly, so a line
+      // not yet created through BrokenLine also gives null.
       return !IsLinkPointsValid() ? null : _brokenLine.Points.First();
     }
 
@@ -106,7 +106,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
       _to = to;
     }
 
-    private bool IsLinkPointsValid() { return _brokenLine.Points.Count >= 2; }
+    private bool IsLinkPointsValid() { return _brokenLine != null && _brokenLine.Points.Count >= 2; }
 
     #endregion
 

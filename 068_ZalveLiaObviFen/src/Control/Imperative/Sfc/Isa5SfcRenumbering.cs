@@ -67,7 +67,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 			// Initial steps come first, so S1 always belongs to the topmost, then leftmost,
 			// initial step.
 			IEnumerable<IAcfStep> initialSteps = GetOrderedInitialSteps();
-			foreach (IAcfStep initialStep in initialSteps)
+			foreach (IAcfStep initialStep in initialSteps.Where(step => !IsProcessed(step)))
 			{
 				RenumberByStep(initialStep);
 			}

@@ -111,6 +111,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
 		private AcfSequenceQualifier? _qualifier;
 		private IAcfBrokenLine _brokenLine;
+		private bool _updatingLinkedPorts;
 
 		#endregion // Fields
 
@@ -387,11 +388,19 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
 				Isa5SfcElement connectedElement = (index < sfcLinks.Count) ? (sfcLinks[index].From as Isa5SfcElement) : null;
 
-				if (connectedElement != null)
+				if ((connectedElement != null) && !_updatingLinkedPorts)
 				{
 					// The linked element is refreshed first so the port X copied from it below is
 					// current.
-					connectedElement.UpdatePorts();
+					_updatingLinkedPorts = true;
+					try
+					{
+						connectedElement.UpdatePorts();
+					}
+					finally
+					{
+						_updatingLinkedPorts = false;
+					}
 				}
 
 				// Point.IsEmpty is true only at (0,0), so a port placed exactly at the origin is
@@ -498,9 +507,17 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
 				Isa5SfcElement connectedElement = (index < sfcLinks.Count) ? (sfcLinks[index].To as Isa5SfcElement) : null;
 
-				if (connectedElement != null)
+				if ((connectedElement != null) && !_updatingLinkedPorts)
 				{
-					connectedElement.UpdatePorts();
+					_updatingLinkedPorts = true;
+					try
+					{
+						connectedElement.UpdatePorts();
+					}
+					finally
+					{
+						_updatingLinkedPorts = false;
+					}
 				}
 
 				// Point.IsEmpty is true only at (0,0), so a port placed exactly at the origin is

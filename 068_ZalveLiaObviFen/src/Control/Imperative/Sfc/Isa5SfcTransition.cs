@@ -120,7 +120,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc {
       // function blocks.
       if (ReferenceEquals(sender, LangageContainers) && e.Action == NotifyCollectionChangedAction.Add && CanHaveEvent()) {
         string currentEventName = ValidateIsEventTransition();
-        if (!Event.Reference.Equals(currentEventName)) {
+        if (!String.Equals(Event.Reference, currentEventName)) {
           Event.Reference = currentEventName;
         }
       }
@@ -608,7 +608,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc {
         string eventName = ValidateIsEventTransition();
         // Only a rebinding of a variable access matters here. Other property changes on rung
         // statements are ignored.
-        if (!Event.Reference.Equals(eventName)) {
+        if (!String.Equals(Event.Reference, eventName)) {
           Event.Reference = eventName;
         }
       }

@@ -397,6 +397,12 @@ namespace ZalveLia.ObviFen.Control
                 Isa5OrderedElement.SetOrder(
                     _arrayDimensions.BindingList, e.NewIndex, _arrayDimensions.SyncRoot);
             }
+
+            if (this._fields != null)
+            {
+                UpdateArrayFields();
+                NotifyPropertyChanged("Fields");
+            }
         }
         #endregion
     }

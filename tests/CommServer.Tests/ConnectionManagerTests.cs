@@ -37,5 +37,21 @@ namespace CommServer.Tests
                 host.Stop();
             }
         }
+
+        [Fact]
+        public void InstanceAfterDisposeGivesAManagerThatWorks()
+        {
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            CCWControllerConnectionManager.Instance.Dispose();
+            CCWControllerConnectionManager manager = CCWControllerConnectionManager.Instance;
+            try
+            {
+                Assert.False(manager.HasConnPermission);
+            }
+            finally
+            {
+                manager.Dispose();
+            }
+        }
     }
 }

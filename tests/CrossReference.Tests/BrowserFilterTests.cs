@@ -74,6 +74,18 @@ namespace CrossReference.Tests
             Assert.Null(cache.Find("1 gain"));
         }
 
+        // A POU of another kind gets no folder, and the POUs and globals after it are still offered.
+        [Fact]
+        public void VariableTreeSkipsOtherPouKinds()
+        {
+            IAcfElement local;
+            var solution = Solution(out local);
+            solution.ControllerProjectDataList[0].PouList.Insert(0, new PouData { PouName = "Adapter", Kind = AcfPouKind.BasicFunctionBlock });
+            var cache = DrillIn(CrossReferenceType.Variables, solution);
+
+            Assert.Equal(new[] { "Count", "Motor_Speed" }, cache.DataItems.Where(DIBQueryCache.IsSelectable).Select(i => i.CommonName));
+        }
+
         [Fact]
         public void TypeWithoutTreeIsRefused()
         {

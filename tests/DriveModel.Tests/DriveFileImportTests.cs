@@ -89,6 +89,28 @@ namespace DriveModel.Tests
         }
 
         [Fact]
+        public void AnInstanceAfterDeviceLogixDataIsReadFromItsOwnHeader()
+        {
+            OpenParameters(WriteDno());
+            byte[] single = File.ReadAllBytes(WriteCsf(7, 123, 456, 400));
+            var data = new List<byte>(single);
+            // two instances; the first carries 4 bytes of DeviceLogix data after its blocks
+            data[2] = 2;
+            data[38] = 4;
+            data.AddRange(new byte[] { 1, 0, 0, 0 });
+            // the second is the same port again, which the reader passes over
+            var instance = new byte[single.Length - 14];
+            Array.Copy(single, 14, instance, 0, instance.Length);
+            data.AddRange(instance);
+            string path = Path.Combine(m_folder, "drive-logix.csf");
+            File.WriteAllBytes(path, data.ToArray());
+
+            IDsiParametersClass parameters = OpenParameters(path);
+            Assert.Equal("12.3", parameters.Items[1].ScaledValue.Data.String);
+            Assert.Equal("400", parameters.Items[3].ScaledValue.Data.String);
+        }
+
+        [Fact]
         public void FilesThatAreNotDriveFilesAreRefused()
         {
             string text = Path.Combine(m_folder, "list.csf");

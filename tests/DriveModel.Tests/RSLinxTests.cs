@@ -74,5 +74,26 @@ namespace DriveModel.Tests
                 Assert.Equal("Driver not found", open.Message);
             }
         }
+
+        [Fact]
+        public void FailedOpenDoesNotGoOnline()
+        {
+            RSLinxServer.Reset();
+            using (CommConnection connection = new RSLinxCommBrowser().CreateComm())
+            {
+                Assert.False(connection.Open("PC!AB_DF1-1\\1").IsSuccess());
+                Assert.Equal(StatusConnection.Offline, connection.Status);
+            }
+        }
+
+        [Fact]
+        public void TestWithoutAPrimaryConnectionTypeGivesTheStatus()
+        {
+            RSLinxServer.Reset();
+            using (CommConnection connection = new RSLinxCommBrowser().CreateComm())
+            {
+                Assert.Equal(connection.Status, connection.TestConnection().Result);
+            }
+        }
     }
 }

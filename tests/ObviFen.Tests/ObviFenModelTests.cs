@@ -140,5 +140,31 @@ namespace ObviFen.Tests
             Assert.False(name.IsValid);
             Assert.StartsWith("The name is not valid", name.Message);
         }
+
+        // An operand whose bracket is never closed is reported as a malformed expression.
+        [Fact]
+        public void UnclosedSubscriptIsAMalformedExpression()
+        {
+            Assert.Throws<AcfMalformedExpressionException>(() => Parse("Motor[2"));
+        }
+
+        // Switching a distributed call's automatic instance off names it after the called unit.
+        [Fact]
+        public void DistributedCallTurnedNamedGetsAnInstanceName()
+        {
+            var call = new Isa5FBDDistributedPouCall(new Isa5Library()) { CalledPouName = "TON" };
+            call.IsAutomaticInstance = false;
+            Assert.False(call.IsAutomaticInstance);
+            Assert.StartsWith("TON", call.InstanceName);
+        }
+
+        // A library with no project loaded reports version 0 and an empty database version.
+        [Fact]
+        public void LibraryWithoutProjectReportsEmptyVersions()
+        {
+            var library = new Isa5Library();
+            Assert.Equal(0, library.Version);
+            Assert.Equal(string.Empty, library.DBVersion);
+        }
     }
 }

@@ -161,6 +161,32 @@ namespace PanelComms.Tests
             Assert.Contains("Import completed.", Output);
         }
 
+        [Fact]
+        public void ATextEditedAfterAnExportGoesToTheLanguageOfItsColumn()
+        {
+            var local = new PVcBridgeServicesLocal();
+            sessions.Add(local);
+            Assert.True(((IPVcLocalServices)local).StartBridge());
+            var services = new PVcBridgeServices(local);
+            int appId;
+            Assert.True(((IPVcApplicationManager)services).SetPlatformType("2711R-T7T_L"));
+            Assert.True(((IPVcApplicationManager)services).CreateNewApplication(out appId));
+            var locale = (IPVcLocaleManager)services;
+            List<bool> added;
+            locale.AddLocalePreferences(new List<EnumLanguage> { EnumLanguage.ENGLISH_UNITED_STATES, EnumLanguage.GERMAN_GERMANY }, out added);
+            ((IPVcLocalServices)local).SendBridgeCommand("/Applications/" + appId + "/TextManager/TextRecords", "Cmd=Add",
+                "[\"IMvTextRecord\",[\"TextLocationType\"],[0]]", "POST");
+            var languages = new LanguagesVM(new Shell { Services = services });
+            Assert.True((bool)Call(languages, "DoExportLanguage", Excel(Path.Combine(folder, "Languages.xlsx"), DownloadWindow()), DownloadWindow()));
+
+            languages.TextList.Single().Text2 = "Start";
+
+            List<TextRecord> texts;
+            locale.SetLanguageFilter(EnumLanguage.ENGLISH_UNITED_STATES);
+            Assert.True(locale.GetTextRecords(null, out texts));
+            Assert.Equal("Start", Assert.Single(texts).Text);
+        }
+
         private static void WriteSheet(string file, List<string[]> rows)
         {
             var table = new DataTable();

@@ -211,6 +211,11 @@ namespace ZalveLia.ObviFen.Control
                     return 0;
                 }
 
+                if (_row.IsStartNull())
+                {
+                    return 0;
+                }
+
                 return _row.Start;
             }
             set
@@ -244,6 +249,11 @@ namespace ZalveLia.ObviFen.Control
             {
                 // Without a live row in a table the bound reads as 0.
                 if (_row == null || _row.RowState == System.Data.DataRowState.Deleted || _row.RowState == System.Data.DataRowState.Detached)
+                {
+                    return 0;
+                }
+
+                if (_row.IsEndNull())
                 {
                     return 0;
                 }

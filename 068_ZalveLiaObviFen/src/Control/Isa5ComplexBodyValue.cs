@@ -118,7 +118,7 @@ namespace ZalveLia.ObviFen.Control
             DecodeComplexString(values, complexValue);
             while (values.Count > _fields.Count)
             {
-                values.Remove(values.Last());
+                values.RemoveAt(values.Count - 1);
             }
             while (values.Count < _fields.Count)
             {
@@ -605,7 +605,7 @@ namespace ZalveLia.ObviFen.Control
                             {
                                 // At the top level, the text before '(' becomes the count and the
                                 // body starts fresh.
-                                numStr = current;
+                                numStr = current.Trim();
                                 current = string.Empty;
                             }
                             ++expression_depth;

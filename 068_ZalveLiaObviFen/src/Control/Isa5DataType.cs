@@ -346,9 +346,10 @@ namespace ZalveLia.ObviFen.Control
 
         protected void InvalidateCRC()
         {
-            // A type with no parent keeps its checksum when it changes; only types attached to a
-            // parent are reset to the "not computed" marker.
-            if (Parent == null)
+            // A stored checksum is reset to the "not computed" marker whenever the type changes; a
+            // type with no parent and no checksum stored (the marker, or 0 as read from a deleted,
+            // detached or unset row) has nothing to reset.
+            if (Parent == null && (GetCRCCore() == Isa5CRC32.ToInt(uint.MaxValue) || GetCRCCore() == 0))
             {
                 return;
             }

@@ -448,7 +448,8 @@ namespace ZalveLia.ObviFen.Control
             if (attributes == GetAttributes())
                 return;
 
-            DemandFeature("SetAttributes", AcfControlFeatures.EditDataType, AcfFeatureArgs.Empty);
+            if (!DemandFeature("SetAttributes", AcfControlFeatures.EditDataType, AcfFeatureArgs.Empty))
+                return;
 
             SetAttributesCore(attributes);
             DeferPropertyChanged("Attributes");

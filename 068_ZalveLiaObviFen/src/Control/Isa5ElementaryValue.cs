@@ -106,10 +106,15 @@ namespace ZalveLia.ObviFen.Control
 
 				var stringBuilder = new System.Text.StringBuilder();
 				stringBuilder.Append("T#");
+				if(timeValue < TimeSpan.Zero)
+				{
+					stringBuilder.Append("-");
+					timeValue = timeValue.Negate();
+				}
 
 				// Zero components are left out. For example, 1 hour 30 seconds gives "T#1h30s" and
-				// 250 ms gives "T#250ms". Negative components are also skipped, so the sign of a
-				// negative span is lost.
+				// 250 ms gives "T#250ms". A negative span is written with a leading sign, followed
+				// by its magnitude.
 				if(timeValue.Days > 0)
 				{
 					stringBuilder.Append(timeValue.Days + "d");

@@ -309,18 +309,21 @@ namespace ZalveLia.Acf.Control
             if (timeValue.TotalMilliseconds == 0)
                 return ret + "0s";
 
-            // Each component is emitted only when greater than zero, so negative spans produce
-            // "T#" with no units.
-            if (timeValue.Days > 0)
-                ret = ret + timeValue.Days + "d";
-            if (timeValue.Hours > 0)
-                ret = ret + timeValue.Hours + "h";
-            if (timeValue.Minutes > 0)
-                ret = ret + timeValue.Minutes + "m";
-            if (timeValue.Seconds > 0)
-                ret = ret + timeValue.Seconds + "s";
-            if (timeValue.Milliseconds > 0)
-                ret = ret + timeValue.Milliseconds + "ms";
+            // Each component is emitted only when greater than zero; a negative span is written
+            // with a leading sign, followed by its magnitude.
+            TimeSpan span = timeValue.Duration();
+            if (timeValue < TimeSpan.Zero)
+                ret = ret + "-";
+            if (span.Days > 0)
+                ret = ret + span.Days + "d";
+            if (span.Hours > 0)
+                ret = ret + span.Hours + "h";
+            if (span.Minutes > 0)
+                ret = ret + span.Minutes + "m";
+            if (span.Seconds > 0)
+                ret = ret + span.Seconds + "s";
+            if (span.Milliseconds > 0)
+                ret = ret + span.Milliseconds + "ms";
 
             return ret;
         }

@@ -66,9 +66,9 @@ namespace ZalveLia.ObviFen.Control
             {
                 lock (SyncRoot)
                 {
-                    // A detached row or a null RefNet has no network row to follow, so no network
-                    // is reported.
-                    if (_row.RowState == DataRowState.Detached || _row.IsRefNetNull())
+                    // A detached or deleted row or a null RefNet has no network row to follow, so no
+                    // network is reported.
+                    if (_row.RowState == DataRowState.Detached || _row.RowState == DataRowState.Deleted || _row.IsRefNetNull())
                         return null;
                     else
                         return _row.NetworkRow.GetWrapper();
@@ -449,7 +449,7 @@ namespace ZalveLia.ObviFen.Control
 
             // Group ids must be unique across all exported groups of the project, ignoring this
             // group's own row.
-            if (database.ExportedBindingGroups.Any(g => (g.GroupID == newId) && (!ReferenceEquals(g, _row))))
+            if (database.ExportedBindingGroups.Any(g => (g.RowState != DataRowState.Deleted) && (g.GroupID == newId) && (!ReferenceEquals(g, _row))))
                 throw new InvalidOperationException("Duplicated IDs are not allowed within a project.");
 
             NotifyPropertyChanging("GroupId");

@@ -331,9 +331,8 @@ namespace ZalveLia.ObviFen.Control
         {
             get
             {
-                // The null check tests RefDefType while the value comes from RefDirection; a null
-                // RefDefType yields the default direction.
-                return _row.IsRefDefTypeNull() ? default(Isa5Direction) : (Isa5Direction)_row.RefDirection;
+                // A null RefDirection yields the default direction.
+                return _row.IsRefDirectionNull() ? default(Isa5Direction) : (Isa5Direction)_row.RefDirection;
             }
         }
 

@@ -628,7 +628,10 @@ namespace ZalveLia.ObviFen.Control
                 }
 
                 // The last segment of relativeTo is appended without a trailing separator.
-                sb.Append(relativeDirectories[relativeDirectories.Length - 1]);
+                if (lastCommonRoot < relativeDirectories.Length - 1)
+                {
+                    sb.Append(relativeDirectories[relativeDirectories.Length - 1]);
+                }
             }
 
             return sb.ToString();
@@ -988,15 +991,20 @@ namespace ZalveLia.ObviFen.Control
             }
 
             // Otherwise the search falls back to the networks of the first resource above the
-            // exported group, matched by name without regard to case. First throws when no network
-            // matches.
-            var resource = this.ExportedGroup.GetThreadElements<IAcfNetworkInfoCollectionProvider>().FirstOrDefault();
+            // exported group, matched by name without regard to case. Null is returned when no
+            // network matches.
+            var exportedGroup = this.ExportedGroup;
+            if (exportedGroup == null)
+            {
+                return null;
+            }
+            var resource = exportedGroup.GetThreadElements<IAcfNetworkInfoCollectionProvider>().FirstOrDefault();
             if (resource == null)
             {
                 return null;
             }
 
-            return resource.NetworksInfos.First(info => info.Name.Equals(name, StringComparison.OrdinalIgnoreCase)) as Isa5NetworkInfo; 
+            return resource.NetworksInfos.FirstOrDefault(info => info.Name.Equals(name, StringComparison.OrdinalIgnoreCase)) as Isa5NetworkInfo; 
         }
 
         /// <summary> 

@@ -122,7 +122,7 @@ namespace ZalveLia.ObviFen.Control
                     }
 					
                     // The cache is refreshed from the row, so it holds what was actually stored.
-                    _defaultValue = new AcfValue(_row.DefaultValue);
+                    _defaultValue = new AcfValue(_row.IsDefaultValueNull() ? String.Empty : _row.DefaultValue);
                 }
             }
         }
@@ -439,6 +439,11 @@ namespace ZalveLia.ObviFen.Control
                     // Writing an equal value is skipped, so the row is not marked modified without
                     // a change.
                     if (ComplexMemberName == value) return;
+
+                    if(false == DemandFeature("ComplexMemberName", Isa5ControlFeatures.EditBindingVariable, AcfFeatureArgs.Empty))
+                    {
+                        return;
+                    }
 
                     GetRow().ComplexMemberName = value;
                 }

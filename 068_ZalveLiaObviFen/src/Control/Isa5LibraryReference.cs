@@ -444,7 +444,7 @@ namespace ZalveLia.ObviFen.Control
                     var diffUri = uri2.MakeRelativeUri(uri1);
                     // Uri.MakeRelativeUri returns forward slashes, which are turned back into
                     // Windows separators.
-                    fullPath = diffUri.ToString().Replace("/", "\\");
+                    fullPath = Uri.UnescapeDataString(diffUri.ToString()).Replace("/", "\\");
                 }
             }
 

@@ -109,8 +109,14 @@ namespace ZalveLia.ObviFen.Control
     {
       // A row that is already in a table is not added again, so attaching twice does not duplicate
       // it.
+      // A deleted row is restored and relinked to the new device instead.
       if ((_row.RowState != DataRowState.Detached))
+      {
+        if (_row.RowState == DataRowState.Deleted)
+          _row.RejectChanges();
+        _row.Instance_of_deviceRow = res.GetRow();
         return;
+      }
 
       // The OEM parameter reference must be set before the row joins the table, which rejects rows
       // without one.

@@ -90,10 +90,13 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
         private void AttachToResource(Isa5Resource res)
         {
-            // Only a detached row is added, so re-attaching an element whose row already lives in
-            // a table does not add it twice.
+            // A deleted row is restored and takes the new resource's key; only a detached row is
+            // added.
+            if (_row.RowState == DataRowState.Deleted)
+                _row.RejectChanges();
             if (_row.RowState != DataRowState.Detached)
             {
+                if (_row.IsRefResourceNull() || _row.RefResource != res.GetRow().RefResource) _row.RefResource = res.GetRow().RefResource;
                 return;
             }
 

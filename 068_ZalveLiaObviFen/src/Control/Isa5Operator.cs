@@ -707,7 +707,12 @@ namespace ZalveLia.ObviFen.Control
 
         public static bool operator ==(Isa5Operator obj1, Isa5Operator obj2)
         {
-            // Any null operand gives false, so null == null is false as well.
+            // Two null operands are equal; a single null operand gives false.
+            if (ReferenceEquals(obj1, null) && ReferenceEquals(obj2, null))
+            {
+                return true;
+            }
+
             if (ReferenceEquals(obj1, null) || ReferenceEquals(obj2, null))
             {
                 return false;

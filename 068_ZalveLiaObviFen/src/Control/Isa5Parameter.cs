@@ -722,6 +722,7 @@ namespace ZalveLia.ObviFen.Control
             switch (this.TypeModifier)
             {
                 case Isa5VariableTypeModifier.None:
+                case Isa5VariableTypeModifier.Variable:
                     return GetInitialVariableDataType();
                 case Isa5VariableTypeModifier.POUInstance:
                     return GetInitialPouInstanceDataType();
@@ -729,8 +730,8 @@ namespace ZalveLia.ObviFen.Control
 
             }
 
-            // TypeModifier.Parameter is not handled here, so a parameter with that modifier throws
-            // when its type is first built.
+            // TypeModifier.Variable is handled like None; any other modifier throws when its type
+            // is first built.
             throw new InvalidOperationException("RefParamInstance");
         }
 
@@ -793,6 +794,7 @@ namespace ZalveLia.ObviFen.Control
                 return;
             }
 
+            bool isSizedString = acfDataType is Isa5StringType;
             if (acfDataType is Isa5StringType)
             {
                 // The size is taken from the sized string before it is replaced by its equivalent
@@ -810,9 +812,11 @@ namespace ZalveLia.ObviFen.Control
 
                 if (acfDataType.StandardDataType == AcfStandardDataType.String)
                 {
-                    // A string definition type gets 80 characters by default, and every non-string
-                    // type gets 0, in line with the StringSize contract.
-                    StringSize = 80;
+                    // A string definition type gets 80 characters by default unless a sized string
+                    // supplied its length, and every non-string type gets 0, in line with the
+                    // StringSize contract.
+                    if (!isSizedString)
+                        StringSize = 80;
                 }
                 else
                 {

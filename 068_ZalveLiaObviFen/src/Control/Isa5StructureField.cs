@@ -365,6 +365,7 @@ namespace ZalveLia.ObviFen.Control
 			// rebuilds it from the row.
 			ResetDataType();
 			_libraryReferentCompanion.ResetLibraryReference();
+			var stringWrapper = dataType as Isa5StringType;
 			// A string wrapper is unwrapped to its equivalent definition type before validation,
 			// since only Isa5DefinitionType rows can be referenced by the row.
 			if (dataType is Isa5StringType)
@@ -382,10 +383,10 @@ namespace ZalveLia.ObviFen.Control
 			Isa5DefinitionType definitionType = (Isa5DefinitionType)dataType;
 			_row.RefDefType1 = definitionType.GetRow().RefDefType;
 			_libraryReferentCompanion.SetLibraryReference(Isa5LibraryReference.FindElementAmongReferencedLibraries(this, dataType));
-			// A new string type resets the length to 80 and any other type clears it to 0,
-			// overriding the length taken from a string wrapper earlier in this method.
+			// A string type keeps the length of a given string wrapper, otherwise it defaults to 80;
+			// any other type clears it to 0.
 			if (dataType.StandardDataType == AcfStandardDataType.String)
-				StringSize = 80;
+				StringSize = stringWrapper != null ? stringWrapper.Length : 80;
 			else
 				StringSize = 0;
 			NotifyPropertyChanged("DataType");

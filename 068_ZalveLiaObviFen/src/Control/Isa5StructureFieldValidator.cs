@@ -22,7 +22,7 @@ namespace ZalveLia.ObviFen.Control
             if (scope == null) return;
 
             bool hasDuplicate = scope.Fields.Where(field => (field.Status & Acf.AcfElementStatus.Deleted) != Acf.AcfElementStatus.Deleted
-                                                            && field.Name.Equals(sourceName, System.StringComparison.OrdinalIgnoreCase)
+                                                            && field.Name != null && field.Name.Equals(sourceName, System.StringComparison.OrdinalIgnoreCase)
                                                             && !ReferenceEquals(field, source))
                                             .Any();
             if (!hasDuplicate) return;

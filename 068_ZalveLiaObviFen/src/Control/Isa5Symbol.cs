@@ -1125,6 +1125,7 @@ namespace ZalveLia.ObviFen.Control
                 return;
             }
 
+            bool isSizedString = acfDataType is Isa5StringType;
             if (acfDataType is Isa5StringType)
             {
                 StringSize = ((Isa5StringType)acfDataType).Length;
@@ -1142,8 +1143,10 @@ namespace ZalveLia.ObviFen.Control
 
                 if (acfDataType.StandardDataType == AcfStandardDataType.String)
                 {
-                    // Standard string definitions default to size 80; other types use size 0.
-                    StringSize = 80;
+                    // Standard string definitions default to size 80 unless a sized string gave
+                    // its length; other types use size 0.
+                    if (!isSizedString)
+                        StringSize = 80;
                 }
                 else
                 {
@@ -2060,7 +2063,7 @@ namespace ZalveLia.ObviFen.Control
 
                 // Existing dimensions are cleared before the flag flips, so the cached type must
                 // still be an array.
-                if (_row.HasDimension != value)
+                if (HasDimension != value)
                 {
                     if (HasDimension)
                     {

@@ -282,8 +282,8 @@ namespace ZalveLia.ObviFen.Control
         {
             get
             {
-                // Unlike the other dimension wrappers, a null order is not mapped to 0 here.
-                return _row.Order;
+                // As in the other dimension wrappers, a null order is mapped to 0.
+                return _row.IsOrderNull() ? 0 : _row.Order;
             }
             set
             {

@@ -70,6 +70,7 @@ namespace ZalveLia.ObviFen.Control
             }
             catch (FormatException) { }
             catch (OverflowException) { }
+            catch (ArgumentException) { }
 
             // Reached only when the parse threw, for non-hex text or more digits than an Int32
             // holds.
@@ -147,7 +148,7 @@ namespace ZalveLia.ObviFen.Control
 
             // Addresses are compared as text after trimming, so " 1A " matches "1A". The source
             // itself is excluded by reference.
-            return variables.Where(variable => (object)variable != sourceVariable && variable.UserAddress.Trim() == userAddress.Trim());
+            return variables.Where(variable => (object)variable != sourceVariable && variable.UserAddress != null && variable.UserAddress.Trim() == userAddress.Trim());
         }
     }
 }

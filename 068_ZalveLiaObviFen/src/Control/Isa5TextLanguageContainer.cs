@@ -89,13 +89,13 @@ namespace ZalveLia.ObviFen.Control
 		}
 
 		/// <summary>
-		/// First throws when no POU is among the thread elements, even though the table is built
+		/// No POU is required among the thread elements, since the table is built
 		/// from this container alone.
 		/// </summary>
 		public override IAcfSymbolicElementTable CreateSymbolicElementTable()
 		{
 			// Search for a POU
-			var pou = GetThreadElements<IAcfPou>().First();
+			var pou = GetThreadElements<IAcfPou>().FirstOrDefault();
 
 			// Create symbol table
 			return new Isa5TextSymbolicElementTable(this);

@@ -26,8 +26,8 @@ namespace ZalveLia.ObviFen.Control
         /// </summary>
         public int GetHashCode(IAcfVariable obj)
         {
-            // The hash combines Name and DataType with XOR. A null argument throws.
-            return obj.Name.GetHashCode() ^ obj.DataType.GetHashCode();
+            // The hash is taken from FullName, matching Equals. A null argument throws.
+            return obj.FullName.GetHashCode();
         }
         #endregion
     }

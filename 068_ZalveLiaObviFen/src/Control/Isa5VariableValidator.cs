@@ -59,8 +59,8 @@ namespace ZalveLia.ObviFen.Control
             {
                 uint maxLength = defaultMaxNameLength;
                 IIsa5TargetCustomField customField = target.CustomFields.FirstOrDefault(field => field.Name == customFieldMaxNameLength);
-                if (customField != null)
-                    uint.TryParse(customField.Value, out maxLength);
+                if (customField != null && !uint.TryParse(customField.Value, out maxLength))
+                    maxLength = defaultMaxNameLength;
 
                 // With the default of 128, a 129-character name fails and a 128-character name
                 // passes.

@@ -202,12 +202,25 @@ namespace ZalveLia.ObviFen.Core.Authoring
 
         public void SaveStream()
         {
-            TrySaveAs(FullPath);
+            SaveOrThrow(FullPath);
         }
 
         public void SaveStreamAs(string fullPath)
         {
-            TrySaveAs(fullPath);
+            SaveOrThrow(fullPath);
+        }
+
+        private void SaveOrThrow(string fullPath)
+        {
+            lock (SyncRoot)
+            {
+                TrySaveAs(fullPath);
+                // A successful write drops the cache, so content still cached means nothing was written.
+                if (_content != null && _content.Length > 0)
+                {
+                    throw new IOException("The document could not be saved to " + fullPath + ".");
+                }
+            }
         }
 
         #endregion Stream members

@@ -119,8 +119,8 @@ namespace ZalveLia.ObviFen.Core.Authoring
                         // The instance's complex value is searched for a field with the
                         // parameter's name.
                         IAcfField field = values.Keys.FirstOrDefault(fld => fld.Name.Equals(parameter.Name));
-                        IAcfValue value = values[field];
-                        if (!String.IsNullOrEmpty(value.ToString()))
+                        IAcfValue value = field != null ? values[field] : null;
+                        if (value != null && !String.IsNullOrEmpty(value.ToString()))
                         {
                             paramInitialValue = value.ToString();
                         }

@@ -32,10 +32,11 @@ namespace ZalveLia.ObviFen.Core.Authoring
     {
       if (_row != null)
       {
-        // A row already deleted is kept in _row and not touched again, which avoids an exception
+        // A row already deleted is released from _row and not touched again, which avoids an exception
         // from the deleted row.
         if (_row.RowState == DataRowState.Deleted)
         {
+          _row = null;
           return;
         }
         // The resource reference is cleared before Delete so the deleted row no longer points at

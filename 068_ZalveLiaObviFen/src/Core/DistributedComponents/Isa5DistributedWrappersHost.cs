@@ -65,7 +65,7 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
             // Remove temporary file
             if (Directory.Exists(destinationPath))
             {
-                Directory.Delete(destinationPath);
+                Directory.Delete(destinationPath, true);
             }
 
             // Always true; failures surface as exceptions instead.

@@ -100,7 +100,8 @@ namespace ZalveLia.ObviFen.DataAccess
 					if (!projectFile.Exists)
 						throw new FileNotFoundException(projectFile.FullName);
 
-					OpenPassword(projectFile, Isa5PasswordEncryption.DecryptPassword(library.Password.ToCharArray()));
+					if (!OpenPassword(projectFile, Isa5PasswordEncryption.DecryptPassword(library.Password.ToCharArray())))
+						throw new InvalidOperationException(projectFile.FullName);
 				}
 			}
 			catch (Exception e)
@@ -883,6 +884,7 @@ namespace ZalveLia.ObviFen.DataAccess
 			{
 				DataTable table = row.Table;
 				OleDbDataAdapter adapter = GenerateAdapter( table );
+				adapter.RowUpdated += OnRowUpdate;
 				UpdateRow( row, adapter );
 
 				_transaction.Commit();
@@ -1000,7 +1002,7 @@ namespace ZalveLia.ObviFen.DataAccess
 				return _traversedSources.OfType<DataTable>();
 			}
 
-			private void Traverse(IEnumerable<IAcfDataConstraintSource> roots)
+			private void Traverse(IEnumerable<IAcfDataConstraintSource> roots, HashSet<IAcfDataConstraintSource> referencingPath = null)
 			{
 				var queue = new Queue<IAcfDataConstraintSource>();
 				foreach (IAcfDataConstraintSource root in roots)
@@ -1011,16 +1013,21 @@ namespace ZalveLia.ObviFen.DataAccess
 				while (queue.Any())
 				{
 					IAcfDataConstraintSource constraintSource = queue.Dequeue();
+					// Only the first table of a call is reached through a foreign key, so only it
+					// extends the path of referencing tables; a table on that path is not entered again.
+					var path = new HashSet<IAcfDataConstraintSource>(referencingPath ?? new HashSet<IAcfDataConstraintSource>());
+					referencingPath = null;
+					path.Add(constraintSource);
 
 					var foreignKeys = constraintSource.ForeignKeyConstraints;
 					foreach (var foreignKey in foreignKeys)
 					{
 						var referenceBeforeTable = foreignKey.Foreign.Table as IAcfDataConstraintSource;
-						// Self-references are skipped so the recursion cannot loop on a table that
-						// refers to itself.
-						if (referenceBeforeTable == null || referenceBeforeTable == constraintSource)
+						// Self-references and tables already on the path are skipped so the recursion
+						// cannot loop on a table that refers to itself or on a cycle of references.
+						if (referenceBeforeTable == null || referenceBeforeTable == constraintSource || path.Contains(referenceBeforeTable))
 							continue;
-						Traverse(new[] { referenceBeforeTable });
+						Traverse(new[] { referenceBeforeTable }, path);
 					}
 
 					if (!_traversedSources.Contains(constraintSource))

@@ -749,7 +749,7 @@ namespace ZalveLia.ObviFen.DataImport
                         AssociateDestinationRow(lhsParentRow, rhsParentRow);
                     }
                 }
-                AssociateAncestors(pouRow.ResourcesRow, pouRow.ResourcesRow.GetOwner());
+                AssociateAncestors(pouRow.ResourcesRow, tmpResource.GetOwner());
             }
             else
             {
@@ -1435,8 +1435,8 @@ namespace ZalveLia.ObviFen.DataImport
                 return false;
             }
 
-            // Every segment is checked, not only the first one that differs. The result is false
-            // whenever any source segment is numerically greater than the matching destination
+            // Segments are compared in order and the first one that differs numerically decides. The
+            // result is false when that source segment is numerically greater than the matching destination
             // segment, e.g. "05.31.27" against "05.30.27". A segment that is not a number makes
             // UInt32.Parse throw.
             for (int i = 0; i < serverDbVersionSplit.Length; i++)
@@ -1450,6 +1450,10 @@ namespace ZalveLia.ObviFen.DataImport
                     {
                         return false;
                     }                
+                    if (localVersionNumber < serverDbVersionNumber)
+                    {
+                        return true;
+                    }
                 }
             }
 

@@ -101,8 +101,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml.Model
         {
             get
             {
-                // Child POUs are loaded once and get no resource file, so dependency queries on
-                // them would fail on a null ResourceFile.
+                // Child POUs are loaded once and share the resource file of this POU.
                 if (_pous == null)
                 {
                     var dirPath = Path.GetDirectoryName(_filePath);
@@ -110,7 +109,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml.Model
                     foreach (var pouRef in Pou.Childs.Collection)
                     {
                         var filePath = PathWithin(dirPath, Path.Combine(dirPath, pouRef.Name + ".isaxml"));
-                        _pous.Add(new XPouFile(filePath, pouRef, null));
+                        _pous.Add(new XPouFile(filePath, pouRef, _resourceFile));
                     }
                 }
                 return _pous;

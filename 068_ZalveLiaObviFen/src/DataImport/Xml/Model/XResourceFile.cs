@@ -76,6 +76,10 @@ namespace ZalveLia.ObviFen.DataImport.Xml.Model
                     _pous = new List<XPouFile>();
                     foreach (var pouRef in Resource.Pous.Pous)
                     {
+                        if (string.IsNullOrEmpty(pouRef.Name) || Path.GetFileName(pouRef.Name) != pouRef.Name)
+                        {
+                            throw new InvalidDataException("Invalid unit name: " + pouRef.Name);
+                        }
                         var file = Path.Combine(dir, pouRef.Name + ".isaxml");
                         // Only 61499 programs live outside the resource folder, two levels up
                         // under DATA_IEC61499; every other unit sits beside the resource file.

@@ -30,8 +30,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml.Summary
             var destination = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName().Replace(".", "_"));
             if (!Isa5Settings.Current.UseLegacyConverter)
             {
-                UpdateBinaryToXml(binaryFile, destination);
-                return destination;
+                return UpdateBinaryToXml(binaryFile, destination);
             }
             var startInfo = new ProcessStartInfo();
             // The legacy converter must sit in a LegacyConverter subfolder next to the calling

@@ -75,6 +75,8 @@ namespace ZalveLia.ObviFen.DataImport.Xml.Target
 
             foreach (ProjectStructure.TargetFeatureDefinitionRow defRow in ps.TargetFeatureDefinition.Rows)
                 {
+                if (defRow.RowState == System.Data.DataRowState.Deleted)
+                    continue;
                 // Features are matched by name only; the first match wins if names repeat.
                 Isa5TargetFeature af = target.TargetFeatures.FirstOrDefault(f => f.Name == defRow.Name) as Isa5TargetFeature;
                 if (af == null)

@@ -67,9 +67,8 @@ namespace ZalveLia.ObviFen.DataImport.Xml
             foreach (IXConfigRef xConfigRef in this.Configurations.Where(c=>!c.IsExcluded))
             {
                 string configName = xConfigRef.Name;
-                // Name matching is case-insensitive here, but Clean and Validate compare names
-                // with ordinal equality. Two names that differ only in case match here yet can
-                // still be removed by Clean.
+                // Name matching is case-insensitive here and in Clean, but Validate compares
+                // names with ordinal equality.
                 var config = (Isa5Configuration)library.Configurations.FirstOrDefault(c=>c.Name.Equals(configName, StringComparison.OrdinalIgnoreCase));
                 if (config != null)
                 {
@@ -164,7 +163,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
         {
             // Removes every library configuration whose name has no non-excluded reference. An
             // empty or missing element therefore removes all configurations.
-            IAcfConfiguration[] configsToRemove = library.Configurations.Where(c=>!this.Configurations.Where(c2 => !c2.IsExcluded).Any(c1=>c1.Name==c.Name)).ToArray();
+            IAcfConfiguration[] configsToRemove = library.Configurations.Where(c=>!this.Configurations.Where(c2 => !c2.IsExcluded).Any(c1=>string.Equals(c1.Name, c.Name, StringComparison.OrdinalIgnoreCase))).ToArray();
             foreach(var config in configsToRemove)
             {
                 library.Configurations.Remove(config);

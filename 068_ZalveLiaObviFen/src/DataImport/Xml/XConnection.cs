@@ -204,10 +204,10 @@ namespace ZalveLia.ObviFen.DataImport.Xml
         public void Clean(Isa5Configuration config, ImportOptions options)
         {
             // Materialised with ToArray before removing, because removing while enumerating
-            // config.Connections would change the sequence being read. This covers every
-            // connection type, not only Isa5Connection, so any connection whose network name is
-            // absent from the XML is removed.
-            var connectionsToRemove = config.Connections.Where(e => !this.Collection.Any(xe => xe.NetworkName == e.Network.Name)).ToArray();
+            // config.Connections would change the sequence being read. This covers only
+            // Isa5Connection, the type that is exported, so any such connection whose network name
+            // is absent from the XML is removed.
+            var connectionsToRemove = config.Connections.OfType<Isa5Connection>().Where(e => e.Network != null && !this.Collection.Any(xe => xe.NetworkName == e.Network.Name)).ToArray();
             foreach (var connection in connectionsToRemove)
             {
                 config.Connections.Remove(connection);

@@ -98,9 +98,9 @@ namespace ZalveLia.ObviFen.DataImport.Xml
                 {
                     // Existing bindings are kept as they are, so importing the same file twice
                     // adds no duplicates.
-                    var varBinding = bindingGroup.BindingVariables.FirstOrDefault(v => v.Variable.FullName == symbol.FullName);
+                    var varBinding = bindingGroup.BindingVariables.FirstOrDefault(v => v.Variable != null && v.Variable.FullName == symbol.FullName);
 
-                    if (varBinding == null)
+                    if (varBinding == null && symbol.GetVariable() is Isa5Symbol)
                     {
                         varBinding = bindingGroup.CreateExportedBindingVariable((Isa5Symbol)symbol.GetVariable());
                         bindingGroup.BindingVariables.Add(varBinding);

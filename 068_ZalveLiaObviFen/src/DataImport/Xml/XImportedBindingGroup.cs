@@ -140,9 +140,13 @@ namespace ZalveLia.ObviFen.DataImport.Xml
                     }
                     else
                     {
-                        // The cast assumes a resolved proxy wraps an Isa5Symbol.
-                        variable = bindingGroup.CreateImportedBindingVariable((Isa5Symbol)proxy.GetVariable(), xVariable.SourceSymbol, xVariable.DefaultValue, xVariable.LastValue);
-                        bindingGroup.BindingVariables.Add(variable);
+                        // Only a resolved proxy that wraps an Isa5Symbol gets a new binding variable.
+                        var symbol = proxy.GetVariable() as Isa5Symbol;
+                        if (symbol != null)
+                        {
+                            variable = bindingGroup.CreateImportedBindingVariable(symbol, xVariable.SourceSymbol, xVariable.DefaultValue, xVariable.LastValue);
+                            bindingGroup.BindingVariables.Add(variable);
+                        }
                     }
                 }
             }

@@ -159,9 +159,9 @@ namespace ZalveLia.ObviFen.DataImport.Xml
         /// <param name="options">Import options</param>
         public void Clean(Isa5Library library, ImportOptions options)
         {
-            // Removes every network, of any type, whose name is not in the XML, including ones
+            // Removes every DPM network whose name is not in the XML, including ones
             // just reported as not changeable. ToArray snapshots before removal.
-            var networksToRemove = library.Networks.Where(n => !this.Collection.Any(xn => xn.Name == n.Name)).ToArray();
+            var networksToRemove = library.Networks.OfType<Isa5DPMNetwork>().Where(n => !this.Collection.Any(xn => xn.Name == n.Name)).ToArray();
             foreach (var network in networksToRemove)
             {
                 library.Networks.Remove(network);

@@ -269,6 +269,8 @@ namespace ZalveLia.ObviFen.DataImport.Xml
             // Password checks are suspended so that protected fields can be read while they are
             // written out. The flag is cleared again at the end of this method.
             pou.IsPasswordSuspended = true;
+            try
+            {
 
             // This fixed version string is what XmlVersion parses on the way back in.
             FileVersion = "200.00.002";
@@ -340,7 +342,11 @@ namespace ZalveLia.ObviFen.DataImport.Xml
             {
                 ExportDependentFiles(pou, options);
             }
-            pou.IsPasswordSuspended = false;
+            }
+            finally
+            {
+                pou.IsPasswordSuspended = false;
+            }
         }
 
         protected virtual void ExportDependentFiles(Isa5Pou pou, ExportOptions options)

@@ -169,7 +169,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
             {
                 this.Comment = library.Documentation;
             }
-            SingleTextLine = projectRow.SingleTextLine;
+            SingleTextLine = projectRow.IsSingleTextLineNull() ? null : projectRow.SingleTextLine;
             this.DbVersion = library.DBVersion;
             this.LibraryType = (ProjectType)library.LibraryType;
             // Null database flags are written as false, so the attribute is always present.
@@ -341,11 +341,11 @@ namespace ZalveLia.ObviFen.DataImport.Xml
                     }
                     message += "\nA recursive import is not possible, only the project will be imported. \nDo you want to continue?";
                     MessageBoxResult result = MessageBox.Show(message, "I/E errors", MessageBoxButton.YesNo, MessageBoxImage.Question);
-                    // Yes imports the project without the missing configuration files, but
-                    // Recursive stays set, so configurations are still imported and those files
-                    // get reported as missing.
+                    // Yes imports the project without the missing configuration files, so
+                    // Recursive is cleared and configurations are not imported.
                     if (result == MessageBoxResult.Yes)
                     {
+                        options.Recursive = false;
                         return true;   
                     }
                     return false;
@@ -371,9 +371,13 @@ namespace ZalveLia.ObviFen.DataImport.Xml
                     var result = MessageBox.Show(@"Some of the configurations of the project version you're trying to import do not exist in the actual project.
                             To make sure the project still coherent after the import, you should import the project recursively.
                             Do you want to make a recursive import of the project?", "I/E errors",MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
-                    // Yes turns this into a recursive import. No and Cancel both import the
-                    // project alone, because the method still returns true.
+                    // Yes turns this into a recursive import. No imports the project alone,
+                    // and Cancel skips the project data.
                     options.Recursive = (result==MessageBoxResult.Yes);
+                    if (result == MessageBoxResult.Cancel)
+                    {
+                        return false;
+                    }
                 }
                 return true;
             }

@@ -124,8 +124,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
         /// <param name="value">The value.</param>
         public void WriteElement(string name, object value)
         {
-            // The value is converted before lookup; a null value reaches the TypeConverter branch
-            // of ConvertValue, which dereferences it.
+            // The value is converted before lookup; a null value is written as empty text.
             string newValue = this.ConvertValue(value);
             // Element(name) finds only the first direct child with that name, so duplicate
             // children after the first are left untouched.
@@ -169,7 +168,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
             XAttribute attribute = this.Element.Attribute(name);
             if (attribute == null)
             {
-                attribute = new XAttribute(name, value);
+                attribute = new XAttribute(name, value ?? string.Empty);
                 this.Element.Add(attribute);
             }
 
@@ -278,7 +277,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
             {
                 strValue = value.ToString();
             }
-            else
+            else if (value != null)
             {
                 // Fallback for any other type; it uses the type's TypeConverter with invariant
                 // culture.
@@ -417,8 +416,7 @@ namespace ZalveLia.ObviFen.DataImport.Xml
                     // enum type itself for the Parse below to match.
                     if (defaultValue is Enum)
                     {
-                        // An empty enum text keeps the default instead of letting Enum.Parse throw
-                        // an ArgumentException, which is not caught here.
+                        // An empty enum text keeps the default without calling Enum.Parse.
                         if(string.IsNullOrEmpty(value))
                         {
                             return defaultValue;
@@ -442,6 +440,14 @@ namespace ZalveLia.ObviFen.DataImport.Xml
                 return (T)convertedValue;
             }
             catch (FormatException)
+            {
+                return (T)convertedValue;
+            }
+            catch (OverflowException)
+            {
+                return (T)convertedValue;
+            }
+            catch (ArgumentException)
             {
                 return (T)convertedValue;
             }

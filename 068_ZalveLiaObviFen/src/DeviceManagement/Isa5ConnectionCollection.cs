@@ -90,9 +90,12 @@ namespace ZalveLia.ObviFen.DeviceManagement
         /// <param name="index">The zero-based index of the element to remove.</param>
         protected override void RemoveItemCore(int index)
         {
-            // Inner collections are cleared while the item can still be read by index, before the
-            // base removes it.
-            RemoveDependencies(this[index]);
+            // Inner collections of an owned item are cleared while the item can still be read by
+            // index, before the base removes it.
+            if (IsAggregatorOwnsItem(this[index]))
+            {
+                RemoveDependencies(this[index]);
+            }
             base.RemoveItemCore(index);
         }
 
@@ -101,10 +104,13 @@ namespace ZalveLia.ObviFen.DeviceManagement
         /// </summary>
         protected override void ClearItemsCore()
         {
-            // Dependencies are cleared for every connection before the base clears the list.
+            // Dependencies are cleared for every owned connection before the base clears the list.
             foreach (IAcfConnection connection in this)
             {
-                RemoveDependencies(connection);
+                if (IsAggregatorOwnsItem(connection))
+                {
+                    RemoveDependencies(connection);
+                }
             }
 
             base.ClearItemsCore();

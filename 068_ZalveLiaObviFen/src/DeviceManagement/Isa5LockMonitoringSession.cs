@@ -226,7 +226,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                 {
                                     // Find out if a variable is global:
                                     IAcfVariable variableOfInterest = symbolTable1.Find<IAcfVariable>(lockVarName);
-                                    if (variableOfInterest.DataType.StandardDataType == AcfStandardDataType.TBOOLEAN)    // workaround : No global BOOL type allowed.
+                                    if (variableOfInterest != null && variableOfInterest.DataType.StandardDataType == AcfStandardDataType.TBOOLEAN)    // workaround : No global BOOL type allowed.
                                     {
                                         fConfigSingleMemberLocking = true;  // local variable, workaround needed.
                                     }

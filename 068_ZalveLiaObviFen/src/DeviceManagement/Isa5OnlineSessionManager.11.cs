@@ -114,9 +114,12 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     }
                 }
             }
-            // userChoice starts as No and becomes Yes only from the dialog, so without a prompt
-            // the project is never saved or built here, even when the download option is set to
-            // Always.
+            else if (build && DeviceManagementOption.Instance.GetDownloadOptionChoice() == DeviceManagementOption.OnDownloadChoice.AlwaysBuild)
+            {
+                userChoice = DialogResult.Yes;
+            }
+            // userChoice starts as No and becomes Yes from the dialog, or when a build is needed
+            // and the download option is set to AlwaysBuild.
             if (userChoice == DialogResult.Yes)
             {
                 // Save every open document first so the build compiles the current editor contents

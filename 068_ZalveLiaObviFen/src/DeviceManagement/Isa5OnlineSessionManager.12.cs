@@ -224,7 +224,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                             // so the breakpoint is resolved from current values rather than from
                             // this notification. A failed read ends the batch through the outer
                             // handler only if the exception type is one it catches.
-                            // InvalidOperationException is not caught.
+                            // InvalidOperationException is caught there as well.
                             if (ResultCode.FAILED(debugSession.DaSubscription.Read(10000, pouNumItems, out pouNumItemListValues, out pouNumResults, null)))
                             {
                                 throw new InvalidOperationException(DeviceManagementText.PouNumFailed);
@@ -273,6 +273,10 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 Log(ex);
             }
             catch (OverflowException ex)
+            {
+                Log(ex);
+            }
+            catch (InvalidOperationException ex)
             {
                 Log(ex);
             }

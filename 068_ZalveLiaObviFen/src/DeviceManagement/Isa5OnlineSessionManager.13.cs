@@ -76,7 +76,10 @@ namespace ZalveLia.ObviFen.DeviceManagement
                             // Add throws ArgumentException when the key is already present; that
                             // is caught below, so a duplicate is reported as false even though the
                             // write to the server has already succeeded.
-                            resource.DebugSession.BreakpointHashtable.Add(key, obj);
+                            if (resource != null)
+                            {
+                                resource.DebugSession.BreakpointHashtable.Add(key, obj);
+                            }
 
                             return true;
                         }

@@ -61,7 +61,7 @@ namespace ZalveLia.ObviFen.DeviceManagement {
                     {
                         // A running simulator is killed so that the new one can be started with
                         // freshly generated ISP files.
-                        localByName.FirstOrDefault().Kill();
+                        localFirst.First().Kill();
                     }
                 }
 
@@ -147,7 +147,10 @@ namespace ZalveLia.ObviFen.DeviceManagement {
                             int timeout = ZalveLia.ObviFen.Isa5Settings.Current.TimeoutPerIsaVm * currenttime;
                             if (!this._isaVmCompleted.WaitOne(timeout)) {
                                 logger.Error("Start Simulation timeout on waiting for ISaVM.exe processes to start. TimeoutPerVm = " + ZalveLia.ObviFen.Isa5Settings.Current.TimeoutPerIsaVm);
+                                w.Stop();
+                                w.EventArrived -= new EventArrivedEventHandler(this.watcher_EventArrived);
                             }
+                            w.Dispose();
 
                             if (this.DaSession == null) {
                                 logger.Debug("Start OPC connection for " + conf.Resources.FirstOrDefault().Name + " Simulate");

@@ -34,6 +34,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
     {
         #region Api
 
+        private readonly System.Collections.Generic.Dictionary<string, long> systemEventsFileOffsets = new System.Collections.Generic.Dictionary<string, long>(StringComparer.OrdinalIgnoreCase);
+
         public void CleanController(Isa5Resource resource)
         {
             try
@@ -109,6 +111,10 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 }
 
                 this.systemEventsFilelength = 0;
+                lock (this.systemEventsFileOffsets)
+                {
+                    this.systemEventsFileOffsets.Clear();
+                }
                 foreach (string directoryEntry in System.IO.Directory.GetFiles(pathFileSystemEventsLogger))
                 {
                     foreach (string line in System.IO.File.ReadAllLines(directoryEntry))
@@ -123,11 +129,15 @@ namespace ZalveLia.ObviFen.DeviceManagement
                             }
                         }
                     }
-                    // The stored length becomes the size of this file. After the loop it holds the
-                    // size of the last file, which is where the watcher resumes reading.
+                    // The size of this file is stored for it, which is where the watcher resumes
+                    // reading this file.
                     System.IO.FileStream fs = System.IO.File.Open(directoryEntry, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
                     this.systemEventsFilelength = fs.Seek(0, SeekOrigin.End);
                     fs.Close();
+                    lock (this.systemEventsFileOffsets)
+                    {
+                        this.systemEventsFileOffsets[System.IO.Path.GetFileName(directoryEntry)] = this.systemEventsFilelength;
+                    }
                     if (first)
                     {
                         first = false;
@@ -136,8 +146,14 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 // This sends the first request right away. The timer then repeats it every 30000
                 // ms (30 s).
                 StartSystemEvents();
-                // A second call to the public overload replaces this field without stopping the
-                // earlier timer, so both timers keep firing.
+                // A second call to the public overload stops and releases the earlier timer
+                // before this field is replaced.
+                if (this.systemEventsTimer != null)
+                {
+                    this.systemEventsTimer.Stop();
+                    this.systemEventsTimer.Elapsed -= new ElapsedEventHandler(systemEventsTimer_Elapsed);
+                    this.systemEventsTimer.Dispose();
+                }
                 this.systemEventsTimer = new System.Timers.Timer(30000);
                 this.systemEventsTimer.Elapsed += new ElapsedEventHandler(systemEventsTimer_Elapsed);
                 this.systemEventsTimer.Start();
@@ -360,15 +376,24 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     using (System.IO.FileStream fs = System.IO.File.Open(e.FullPath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     {
                         byte[] temp = new byte[5000];
-                        // The offset is relative to the current position, which is zero on a fresh
-                        // open, so this seeks to the stored length. That length is taken from
-                        // whichever file was read last in StartSystemEvents, so with several log
-                        // files it is shared by all of them.
-                        fs.Seek(this.systemEventsFilelength, SeekOrigin.Current);
+                        // Each log file has its own stored offset. A file not seen before is
+                        // read from its start.
+                        string fileKey = System.IO.Path.GetFileName(e.FullPath);
+                        long offset;
+                        lock (this.systemEventsFileOffsets)
+                        {
+                            this.systemEventsFileOffsets.TryGetValue(fileKey, out offset);
+                        }
+                        fs.Seek(offset, SeekOrigin.Begin);
                         // At most 5000 bytes are read per change event. A larger append is
                         // finished on the next Changed event, since the offset only advances by
                         // what was actually read.
-                        this.systemEventsFilelength += fs.Read(temp, 0, temp.Length);
+                        int read = fs.Read(temp, 0, temp.Length);
+                        this.systemEventsFilelength = offset + read;
+                        lock (this.systemEventsFileOffsets)
+                        {
+                            this.systemEventsFileOffsets[fileKey] = offset + read;
+                        }
                         // The whole buffer is decoded, including unused bytes. Those bytes are
                         // zero because the array is new on every call, and the TrimEnd of '\0'
                         // below removes them.

@@ -65,7 +65,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 // running on the pool thread.
                 if (!commThread.Wait(_readTimeout))
                     resultValue = true; // timeout
-                commThread.Dispose();
+                else
+                    commThread.Dispose();
                 // resultValue is checked first, so on a timeout arrResults[0] is not read. The
                 // initial array is empty, and reading it would throw IndexOutOfRangeException,
                 // which none of the catch blocks handle.
@@ -100,7 +101,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
                 if (!commThread.Wait(_readTimeout))
                     resultValue = true; // timeout
-                commThread.Dispose();
+                else
+                    commThread.Dispose();
                 if (resultValue || arrResults[0] != 0)
                 {
                     exception = new InvalidOperationException(
@@ -118,7 +120,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
                 if (!commThread.Wait(_readTimeout))
                     resultValue = true; // timeout
-                commThread.Dispose();
+                else
+                    commThread.Dispose();
                 if (resultValue || arrResults[0] != 0)
                 {
                     exception = new InvalidOperationException(
@@ -260,9 +263,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
                         var prefix = string.Empty;
                         // Left-pads the hex number to 3 digits. Example: Number 26 gives "1A",
                         // then "01A", so the file is "ISP01A01". With 4 or more hex digits, idx
-                        // starts at 0 or below and the loop does not stop, because the condition
-                        // is idx != 0.
-                        for (int idx = (3 - isaResource.Number.ToString("X").Length); idx != 0; idx--)
+                        // starts at 0 or below and no padding is added.
+                        for (int idx = (3 - isaResource.Number.ToString("X").Length); idx > 0; idx--)
                         {
                             prefix += "0";
                         }
@@ -311,7 +313,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 if (File.Exists(resConf))
                 {
                     var prefix = string.Empty;
-                    for (int idx = (3 - isaResource.Number.ToString("X").Length); idx != 0; idx--)
+                    for (int idx = (3 - isaResource.Number.ToString("X").Length); idx > 0; idx--)
                     {
                         prefix += "0";
                     }

@@ -434,13 +434,21 @@ namespace ZalveLia.ObviFen.DeviceManagement
                         if (ResultCode.FAILED(DaSession.Write(new string[1] { configFullName + Downloaduserfiles.ToLower() }, resultString, writeValue, out resultInt, null)))
                         {
                             ex = new InvalidOperationException(Globalization.DeviceManagement.DownloadUserFilesFailed);
-                            // This early return comes before the restart below, so the EtherCAT
-                            // master stays stopped when sending the user files fails.
+                            // The EtherCAT master is restarted before this early return, so it
+                            // does not stay stopped when sending the user files fails.
+                            if (ConfigurationSupportsEthercat(conf))
+                            {
+                                EtherCatMasterManagement(conf, IsaSrvCmdRqEcatRestart);
+                            }
                             return ex;
                         }
                         if (resultInt[0] != 0)
                         {
                             ex = new InvalidOperationException(Globalization.DeviceManagement.DownloadUserFilesFailed);
+                            if (ConfigurationSupportsEthercat(conf))
+                            {
+                                EtherCatMasterManagement(conf, IsaSrvCmdRqEcatRestart);
+                            }
                             return ex;
                         }
 

@@ -510,6 +510,7 @@ namespace ZalveLia.ObviFen.DeviceManagement {
                     File.Copy(opcLogPath, tmppath, true);     // Copy the file and overwrite if it exists.
                 } catch (IOException re) {
                     logger.Error(re.Message, re);
+                    return errorfound;
                 }
                 string[] lines = File.ReadAllLines(tmppath);
 

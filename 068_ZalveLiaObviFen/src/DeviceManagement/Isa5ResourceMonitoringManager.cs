@@ -802,9 +802,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
             {
                 IEnumerable<IAcfPouCall> pouCalls;
 
-                // Operators are counted among all calls of the same name. For other pous the
-                // Arguments collections must also be equal, and that comparison uses the
-                // collection's Equals.
+                // Operators are counted among all calls of the same name. Other pous are
+                // counted the same way.
                 if (pouCall.CalledPou.Kind == AcfPouKind.Operator)
                 {
                     pouCalls = Tracers.GetPouCalls(StatementLanguageContainer)
@@ -815,8 +814,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 {
                     pouCalls = Tracers.GetPouCalls(StatementLanguageContainer)
                         .Where(powerFlowPouCall => powerFlowPouCall.CalledPou != null
-                                                   && powerFlowPouCall.CalledPou.Name.Equals(pouCall.CalledPou.Name)
-                                                   && powerFlowPouCall.Arguments.Equals(pouCall.Arguments));
+                                                   && powerFlowPouCall.CalledPou.Name.Equals(pouCall.CalledPou.Name));
                 }
                 
                 int logicalPosition = 1;
@@ -1500,11 +1498,13 @@ namespace ZalveLia.ObviFen.DeviceManagement
         {
             // While this flag is set, StartMonitoringPou and StopMonitoringPou return at once, so
             // an initialization event raised while the document is loaded for instance creation
-            // does not start or stop monitoring. An exception inside the block leaves the flag
-            // set.
+            // does not start or stop monitoring. The flag is cleared even if an exception is
+            // thrown inside the block.
             _noMonitoring = true;
             IAcfVariable variable = null;
 
+            try
+            {
             using (pou.CreateNotificationSuspendToken())
             {
 				// AddNewPouMonitoring returns any monitoring already held for this pou, so the
@@ -1527,7 +1527,11 @@ namespace ZalveLia.ObviFen.DeviceManagement
 				    refreshedPou.Document.Close();
 			    }
             }
-            _noMonitoring = false;
+            }
+            finally
+            {
+                _noMonitoring = false;
+            }
             return variable;
         }
 

@@ -164,9 +164,12 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
         private void AttachToNetworkInfo(Isa5NetworkInfo networkInfo)
         {
-            // A row already in a table keeps its current RefNet and is not added again.
+            // A deleted row is restored; a row already in a table only takes a differing RefNet and
+            // is not added again.
+            if (_row.RowState == System.Data.DataRowState.Deleted) _row.RejectChanges();
             if (_row.RowState != System.Data.DataRowState.Detached)
             {
+                if (_row.IsNull("RefNet") || _row.RefNet != networkInfo.GetRow().RefNet) _row.RefNet = networkInfo.GetRow().RefNet;
                 return;
             }
             var database = ((IIsa5DatabaseWrapper)this).GetDatabase();

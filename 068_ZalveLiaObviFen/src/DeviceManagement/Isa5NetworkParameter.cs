@@ -69,10 +69,12 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
 		private void AttachToNetworkInfo(Isa5NetworkInfo networkInfo)
 		{
-			// Only a detached row is linked and added; a row already in the table keeps its
-			// RefNet.
+			// A deleted row is restored; a row already in the table only takes a differing RefNet,
+			// and only a detached row is added.
+			if (DataRowState.Deleted == _row.RowState) _row.RejectChanges();
 			if (DataRowState.Detached != _row.RowState)
 			{
+				if (_row.IsRefNetNull() || _row.RefNet != networkInfo.GetRow().RefNet) _row.RefNet = networkInfo.GetRow().RefNet;
 				return;
 			}
 

@@ -88,9 +88,15 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
         private void AttachToNetworkInfo(Isa5NetworkInfo target)
         {
-            // Only a detached row is added, so re-parenting a row that is already in a table
-            // neither re-adds it nor updates RefNet.
-            if (_row.RowState != System.Data.DataRowState.Detached) return;
+            // A deleted row is restored first; a row that is already in a table only takes the new
+            // network's RefNet when it differs, so an unchanged row is not marked modified, and
+            // only a detached row is added.
+            if (_row.RowState == System.Data.DataRowState.Deleted) _row.RejectChanges();
+            if (_row.RowState != System.Data.DataRowState.Detached)
+            {
+                if (_row.IsRefNetNull() || _row.RefNet != target.GetRow().RefNet) _row.RefNet = target.GetRow().RefNet;
+                return;
+            }
 
             // The database is taken from the row's own table before the row is added, so a
             // detached row must still come from a table that belongs to the project DataSet.

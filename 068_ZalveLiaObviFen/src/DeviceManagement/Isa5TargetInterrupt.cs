@@ -221,9 +221,9 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 var database = ((IIsa5DatabaseWrapper)this).GetDatabase();
                 TargetRow targetRow = database.Target.FindByRefTarget(_row.RefTarget);
 
-                // FindByRefTarget returns null for an unknown key, and this call is then made on
+                // FindByRefTarget returns null for an unknown key; the target is then reported as
                 // null.
-                return targetRow.GetWrapper();
+                return targetRow == null ? null : targetRow.GetWrapper();
             }
 
             set
@@ -345,11 +345,12 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
         private void SetVariableDataType(IAcfDataType acfDataType)
         {
+            int? explicitLength = null;
             if (acfDataType is Isa5StringType)
             {
-                // The wrapper's length is stored first, but the branch below then overwrites
-                // StringSize (80 for strings), so an explicit length does not survive.
-                StringSize = ((Isa5StringType)acfDataType).Length;
+                // The wrapper's length is kept and stored below once the row references the
+                // string definition.
+                explicitLength = ((Isa5StringType)acfDataType).Length;
 
                 // The string wrapper is unwrapped to its base definition, which is what the row
                 // references.
@@ -365,7 +366,10 @@ namespace ZalveLia.ObviFen.DeviceManagement
                 if (acfDataType.StandardDataType == AcfStandardDataType.String)
                 {
                     // Default values
-                    StringSize = 80;
+                    StringSize = explicitLength ?? 80;
+
+                    // Drop the wrapper cached while checking the type so it is rebuilt with the new size.
+                    ResetDataType();
                 }
                 else
                 {

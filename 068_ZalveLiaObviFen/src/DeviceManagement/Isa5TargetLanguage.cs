@@ -20,6 +20,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                             IIsa5DatabaseWrapper
    {
       private ProjectStructure.TargetLanguageSupportRow _row;
+      // Set once the element is detached; reported instead of the status inherited from the parent.
+      private AcfElementStatus? _deletedStatus;
 
       ///<summary>Defines a new instance of the class.</summary>
       public Isa5TargetLanguage()
@@ -155,12 +157,17 @@ namespace ZalveLia.ObviFen.DeviceManagement
          if (Parent != null && newParent == null)
          {
             AcfElementStatus status = Status;
-            Isa5RowWrapper.UpdateDeletedStatus(ref status);
+            _deletedStatus = Isa5RowWrapper.UpdateDeletedStatus(ref status);
          }
 
          // Row attach or delete happens before the base parent changes, so the row is in place
          // once the new parent is visible.
          base.SetParentCore(newParent);
+      }
+
+      protected override AcfElementStatus GetStatusCore()
+      {
+         return _deletedStatus ?? base.GetStatusCore();
       }
 
       private void AttachToTarget(Isa5Target target)

@@ -177,9 +177,9 @@ namespace ZalveLia.ObviFen.DeviceManagement
                // a negative size throws.
                if (value > 0)
                {
-                  // This reads DataType, which may lazily build the data type from the row on
-                  // first use.
-                  if (DataType.Name == "STRING")
+                  // This reads the data type named by the row's current RefDefType without
+                  // caching it.
+                  if (GetInitialVariableDataType().Name == "STRING")
                      _row.StringSize = value;
                   else
                      throw new InvalidOperationException("The DataType should be STRING to set the string size.");
@@ -318,11 +318,12 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
       private void SetVariableDataType(IAcfDataType acfDataType)
       {
-         // A string type is unwrapped to its equivalent definition type, and its length is stored
-         // first.
+         // A string type is unwrapped to its equivalent definition type, and its length is kept
+         // until the definition type is stored.
+         int stringLength = 0;
          if (acfDataType is Isa5StringType)
          {
-            StringSize = ((Isa5StringType)acfDataType).Length;
+            stringLength = ((Isa5StringType)acfDataType).Length;
             acfDataType = ((Isa5StringType)acfDataType).EquivalentStringType;
          }
 
@@ -333,9 +334,9 @@ namespace ZalveLia.ObviFen.DeviceManagement
 
             if (acfDataType.StandardDataType == AcfStandardDataType.String)
             {
-               // A plain STRING definition gets a size of 80 and a non-string type gets 0; this
-               // also overwrites a length set from an Isa5StringType just above.
-               StringSize = 80;
+               // A plain STRING definition gets a size of 80, a length from an Isa5StringType is
+               // kept, and a non-string type gets 0.
+               StringSize = stringLength > 0 ? stringLength : 80;
             }
             else
             {
@@ -452,8 +453,9 @@ namespace ZalveLia.ObviFen.DeviceManagement
             return;
 
          NotifyPropertyChanging("InitialValue");
-         // The row is not written here; InitValue is updated only when the value later raises
+         // The row is written here; InitValue is also updated when the value later raises
          // PropertyChanged.
+         _row.InitValue = value.ToString();
          _initialValue = value;
          PostInitializeChild(_initialValue);
          NotifyPropertyChanged("InitialValue");

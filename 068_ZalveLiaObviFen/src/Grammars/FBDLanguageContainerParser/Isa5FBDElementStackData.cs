@@ -472,6 +472,7 @@ namespace ZalveLia.ObviFen.Grammars.FBDLanguageContainerParser
                 // known POU at all.
                 if (String.IsNullOrEmpty(_altName)) { return String.Empty; }
                 if (_altName == OperatorOrFunctionQualifier) { return String.Empty; }
+                if (SymbolsTable == null) { return Name; }
                 IAcfVariable vi = SymbolsTable.Find<IAcfVariable>(Name);
                 if (vi != null) { return Name; }
                 IAcfPou pi = SymbolsTable.Find<IAcfPou>(Name);
@@ -562,6 +563,7 @@ namespace ZalveLia.ObviFen.Grammars.FBDLanguageContainerParser
             // PostInitializeStatementCore reads this property again, while _statement is still
             // unset. Any change to the creation order must keep that reentry in mind.
             IAcfPouCall expression = (IAcfPouCall)Statement;
+            if (_inputParameters != null) { return _inputParameters; }
             List<IAcfArgument> result = new List<IAcfArgument>(
                 checked(InputEvent.Length + InputData.Length));
             // A box whose PouName equals OneGainName, when OneGainName differs from CornerName, is
@@ -603,6 +605,7 @@ namespace ZalveLia.ObviFen.Grammars.FBDLanguageContainerParser
         private IAcfArgument[] InitializeOutputParameters()
         {
             IAcfPouCall expression = (IAcfPouCall)Statement;
+            if (_outputParameters != null) { return _outputParameters; }
             List<IAcfArgument> result = new List<IAcfArgument>(
                 checked(OutputEvent.Length + OutputData.Length));
             result.AddRange(EnumParameters(Context, OutputData, false));

@@ -27,12 +27,13 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser
 
         /// <summary>
         /// Chaining to the other constructor runs InitializeStatement before _symbolTable is set,
-        /// so the body is built with a null table.
+        /// so the body is built again once the table is set.
         /// </summary>
         public Isa5SfcLanguageInfoStackData(IAcfSymbolicElementTable symbolTable, AcfTokenStackData identifier) :
             this(identifier, null)
         {
             _symbolTable = symbolTable;
+            InitializeStatement();
         }
 
         public Isa5SfcLanguageInfoStackData(AcfTokenStackData identifier, StackData body)

@@ -57,14 +57,14 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser {
 
         /// <summary>
         /// A jump without a source is still added to the statement list. Its target is set only
-        /// when the element after it is a branch bar.
+        /// when the element after it is a non-normalized branch bar.
         /// </summary>
         private void AggregateFloatingJumps() {
             var jumps = ExtractLinks().OfType<Isa5SfcJump>();
             foreach (var jump in jumps) {
                 if (jump.From == null) {
                     var succeedingElement = FindSucceedingElement(jump);
-                    if (succeedingElement is Isa5SfcSequenceControl) {
+                    if (succeedingElement is Isa5SfcSequenceControl && !((Isa5SfcSequenceControl)succeedingElement).IsNormalized) {
                         jump.To = FindSucceedingStep((Isa5SfcSequenceControl)succeedingElement);
                     }
                     _container.SfcStatements.Add(jump);
@@ -257,10 +257,9 @@ namespace ZalveLia.ObviFen.Grammars.SfcLanguageContainerParser {
                     result.Add(element);
                 }
                 
-                // Set even when the element was merged, so a third link in a row is also tested
-                // against the link before it. Its points still go to the first link of the run,
-                // because later links never enter the result.
-                preceedingElement = element;
+                // Kept at the last element of the result, so a third link in a row is also merged
+                // into the first link of the run.
+                preceedingElement = result.Last();
             }
 
             return result;

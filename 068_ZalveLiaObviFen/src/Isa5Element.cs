@@ -55,12 +55,12 @@ namespace ZalveLia.ObviFen
                 // that its parent doesn't have access to.
                 AcfElementStatus parentStatus = (parent == null) ? (AcfElementStatus.Readable | AcfElementStatus.Modifiable | AcfElementStatus.Deletable) : parent.Status;
 
-                // A read-only parent marks the child as New before the row status is merged in by
+                // A read-only parent marks the child as ReadOnly before the row status is merged in by
                 // UpdateStatus.
                 bool isParentReadOnly = (parentStatus & AcfElementStatus.ReadOnly) == AcfElementStatus.ReadOnly;
                 if (isParentReadOnly)
                 {
-                    status |= AcfElementStatus.New;
+                    status |= AcfElementStatus.ReadOnly;
                 }
 
                 // Let's take a look at our current row status etc.

@@ -894,7 +894,7 @@ namespace ZalveLia.ObviFen {
 			public Binding_error_symbolsRow FindByRefResourceRefGroup(int RefResource, int RefGroup) {
 				foreach (Binding_error_symbolsRow row in this.Rows)
 				{
-					if (row.RowState != System.Data.DataRowState.Deleted && row.RefResource == RefResource
+					if (row.RowState != System.Data.DataRowState.Deleted && !row.IsRefResourceNull() && row.RefResource == RefResource
 						&& (row.IsRefImportedBindingGroupNull() || row.RefImportedBindingGroup == RefGroup))
 					{
 						return row;

@@ -534,7 +534,7 @@ namespace ZalveLia.ObviFen {
             }
 
             /// <summary>
-            /// Convert the current date time to an int value from a specific 'reference date'.
+            /// Convert the given date time to an int value from a specific 'reference date'.
             /// A reference date is a date in 1970.
             /// </summary>
             /// <param name="dateTime">The date time.</param>
@@ -543,7 +543,7 @@ namespace ZalveLia.ObviFen {
             {
                 DateTime referenceTime = new DateTime(1970, 1, 1);
 
-                DateTime utcDateTime = DateTime.UtcNow;
+                DateTime utcDateTime = dateTime.ToUniversalTime();
                 Int64 ticksLastModifDate = Math.Max(0, utcDateTime.Ticks - referenceTime.Ticks);
                 TimeSpan timeSpan = new TimeSpan(ticksLastModifDate);
 

@@ -68,6 +68,10 @@ namespace ZalveLia.ObviFen.Utilities
                         end = temp.Substring(numer + 2, roundBraket - (numer + 2));
                         indice = roundBraket;
                     }
+                    else
+                    {
+                        throw new ArgumentException(Viewpoints.ERROR_MESSAGE_ParseDimension);
+                    }
                 }
 
                 // Convert.ToInt32 tolerates surrounding spaces, so "[1..5, 0..3]" parses too;

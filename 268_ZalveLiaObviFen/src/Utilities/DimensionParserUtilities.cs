@@ -43,7 +43,7 @@ namespace ZalveLia.ObviFen.Utilities
             string lowerRangeLimit = string.Empty;
             string upperRangeLimit = string.Empty;
 
-            // Runs until "]" is found; without a "]" after the last range the loop does not end.
+            // Runs until "]" is found; a missing "]" after the last range throws.
             while (indexEndOfDimensions == -1)
             {
                 indexSeparatorRangeLimits = remainingDimensions.IndexOf("..");
@@ -73,6 +73,10 @@ namespace ZalveLia.ObviFen.Utilities
                     {
                         upperRangeLimit = remainingDimensions.Substring(indexSeparatorRangeLimits + 2, indexEndOfDimensions - (indexSeparatorRangeLimits + 2));
                         indexLowerRangeLimitEnd = indexEndOfDimensions;
+                    }
+                    else
+                    {
+                        throw new ArgumentException(Globalization.Viewpoints.ERROR_MESSAGE_ParseDimension);
                     }
                 }
 

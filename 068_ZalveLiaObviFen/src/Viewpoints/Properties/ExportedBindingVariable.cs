@@ -89,13 +89,17 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
 
         /// <summary>
         /// Lists only parameters with RefNet 2 that are DistributedNet. Each property name is
-        /// para.Name, which comes back as the index in GetValue and SetValue. The parent must be a
-        /// binding group, since there is no null check here.
+        /// para.Name, which comes back as the index in GetValue and SetValue. A variable outside a
+        /// binding group gives an empty list.
         /// </summary>
         public virtual IList<TypeProxyProperty> GetProperties()
         {
             IList<TypeProxyProperty> list = new List<TypeProxyProperty>();
             Isa5ExportedBindingGroup parent = this._variable.Parent as Isa5ExportedBindingGroup;
+            if (parent == null)
+            {
+                return list;
+            }
             IIsa5NetworkInfo networkInfo = parent.NetworkInfo;
             foreach (IIsa5VarNetPara para in networkInfo.VarNetParaCollection)
             {

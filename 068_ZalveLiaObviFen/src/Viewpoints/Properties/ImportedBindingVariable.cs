@@ -186,7 +186,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
             if (_exportedVariable != null)
             {
                 var group = _exportedVariable.Parent as Isa5ExportedBindingGroup;
-
+                if (group == null || group.NetworkInfo == null) { return pList; }
                 var exportedNetwork = group.NetworkInfo;
 
                 foreach (var param in exportedNetwork.VarNetParaCollection)

@@ -301,8 +301,10 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
         {
             var result = base.EditValue(context, provider, value);
             // The commit runs even when the dialog was cancelled. In that case the result is the
-            // unchanged input, so the merge writes nothing new.
-            CommitValue((IIsa5Resource)context.Instance, (IEnumerable<OemParameterValue>)result);
+            // unchanged input, so the merge writes nothing new. A selection that cannot be edited
+            // is only shown, never committed.
+            if (Acf.VsxBase.Utility.OnlineBehavior.IsSelectionEditable())
+                CommitValue((IIsa5Resource)context.Instance, (IEnumerable<OemParameterValue>)result);
             return result;
         }
 

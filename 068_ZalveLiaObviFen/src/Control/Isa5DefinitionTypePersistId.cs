@@ -26,7 +26,7 @@ namespace ZalveLia.ObviFen.Control
         {
             var queryResults = from ProjectStructure.Definition_typeRow row 
                                in database.Definition_type 
-                               where row.RefDefType == refId select row;
+                               where row.RowState != System.Data.DataRowState.Deleted && row.RefDefType == refId select row;
             return queryResults.FirstOrDefault(); 
         }
 

@@ -47,7 +47,7 @@ namespace ZalveLia.ObviFen.Control
             // Rows whose RefParameter equals refId are matched; when several match, the first in
             // table order wins.
             var rows = from parameter in database.Functions_and_FB_Parameters
-                       where parameter.RefParameter == refId
+                       where parameter.RowState != System.Data.DataRowState.Deleted && parameter.RefParameter == refId
                        select parameter;
 
             // Null when no row matches, which BindCore passes on as an unbound element.

@@ -48,7 +48,7 @@ namespace ZalveLia.ObviFen.Control
         {
             var all =
                 from symbol in database.Symbols
-                where symbol.RefSymbols == refId
+                where symbol.RowState != System.Data.DataRowState.Deleted && symbol.RefSymbols == refId
                 select symbol;
             if (all.Count() != 1)
             { return null; }

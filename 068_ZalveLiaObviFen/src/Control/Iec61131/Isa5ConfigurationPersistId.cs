@@ -49,7 +49,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
         /// </summary>
         internal static ProjectStructure.ConfigurationsRow FindRow(ProjectStructure database, int refId)
         {
-            var found = from configuration in database.Configurations where configuration.RefConfiguration == refId select configuration;
+            var found = from configuration in database.Configurations where configuration.RowState != System.Data.DataRowState.Deleted && configuration.RefConfiguration == refId select configuration;
 
             if (found.Count() != 1)
             {

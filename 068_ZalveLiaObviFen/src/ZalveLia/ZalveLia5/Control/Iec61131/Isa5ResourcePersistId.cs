@@ -29,7 +29,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
 
         private ProjectStructure.ResourcesRow FindRow(ProjectStructure database, int refId)
         {
-            var rows = database.Resources.Where(resource => (resource.RefResource == refId) && !(resource.RowState == DataRowState.Deleted));
+            var rows = database.Resources.Where(resource => !(resource.RowState == DataRowState.Deleted) && (resource.RefResource == refId));
             // Requires exactly one live matching row; zero or duplicate rows both give null, so an
             // ambiguous id never binds.
             if (rows.Count() != 1)

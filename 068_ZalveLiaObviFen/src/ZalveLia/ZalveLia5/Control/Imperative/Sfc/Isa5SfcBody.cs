@@ -22,19 +22,20 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
         private string _bodySource;
         private IAcfSymbolicElementTable _symbolTable;
         private IAcfCollection<IAcfLanguageContainer> _languageContainers;
+        private IAcfElement _context;
 
         public IAcfElement GetContext()
         {
             if (_symbolTable != null)
             {
                 // The context is the first program found in the symbol table; the cast assumes the
-                // concrete table type and throws otherwise. It returns null once the table has
-                // been released.
+                // concrete table type and throws otherwise. Once the table has been released, it
+                // returns the context kept at release.
                 var pou = (_symbolTable as AcfSymbolicElementTable).Symbols.OfType<AcfPou>().FirstOrDefault();
                 if (pou != null)
                     return pou;
             }
-            return null;
+            return _context;
         }
 
         public int InitialIdMax { get; internal set; }
@@ -129,6 +130,8 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
         private void ResetSymbolTable()
         {
+            if (_symbolTable is AcfSymbolicElementTable)
+                _context = GetContext();
             _symbolTable = null;
         }
 

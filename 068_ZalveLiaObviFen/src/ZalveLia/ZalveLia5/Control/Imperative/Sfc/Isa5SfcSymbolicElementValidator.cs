@@ -63,7 +63,7 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
             // The search walks from the element itself up through every ancestor, so a match in
             // any enclosing variable list counts as a clash.
-            if (GetScopeVariables(source, sourceName).Any())
+            if (GetScopeVariables(source, sourceName).Any(variable => !ReferenceEquals(variable, source)))
                 results.Add(new Isa5ValidationResult(source, Validation.DuplicatedVariableName, false, "Name"));
         }
 

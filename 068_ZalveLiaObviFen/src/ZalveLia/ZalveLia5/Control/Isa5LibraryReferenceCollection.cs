@@ -99,13 +99,15 @@ namespace ZalveLia.ObviFen.Control
         }
 
         /// <summary>
-        /// Clearing does not reset owner dependencies or remove library owners; it only purges and
-        /// detaches each reference.
+        /// Clearing resets owner dependencies, removes library owners, and purges and detaches each
+        /// reference.
         /// </summary>
         protected override void ClearItemsCore()
         {
             foreach (var dependency in this)
             {
+                RefreshDependencyProjectOwnerReferences(dependency);
+                RemoveDependencyLibProjectOwner(dependency);
                 RemoveDependencies(dependency);
             }
 

@@ -19,11 +19,6 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
     public class Isa5Compression : IDisposable
     {
         private static bool _initializedSevenZipDll = false;
-        /// <summary>
-        /// Static and shared by all instances, so concurrent compressions in separate instances can
-        /// wake each other's waits.
-        /// </summary>
-        private static readonly AutoResetEvent AutoEvent = new AutoResetEvent(false);
         private readonly string _tempPath = string.Empty;
         private string _password = string.Empty;
         private bool _setpassword;
@@ -121,11 +116,12 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
             _zipPath = zipPath;
             // The worker writes _error and _errorMessage; they are read only after the event is
             // signalled.
-            ThreadPool.QueueUserWorkItem(Compress, AutoEvent);
+            AutoResetEvent done = new AutoResetEvent(false);
+            ThreadPool.QueueUserWorkItem(Compress, done);
 
-            // 120000 ms = 2 minutes. On timeout the worker keeps running and may later set the
-            // shared event, releasing a following call early.
-            if (AutoEvent.WaitOne(120000, false)) //Two mins timeouts
+            // 120000 ms = 2 minutes. On timeout the worker keeps running and later sets only
+            // this call's event.
+            if (done.WaitOne(120000, false)) //Two mins timeouts
             {
                 return !_error;
             }
@@ -137,8 +133,9 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
         public bool DecompressZip(String zipPath)
         {
             _zipPath = zipPath;
-            ThreadPool.QueueUserWorkItem(Decompress, AutoEvent);
-            if (AutoEvent.WaitOne(120000, false)) //Two mins timeouts
+            AutoResetEvent done = new AutoResetEvent(false);
+            ThreadPool.QueueUserWorkItem(Decompress, done);
+            if (done.WaitOne(120000, false)) //Two mins timeouts
             {
                 return !_error;
             }
@@ -228,7 +225,14 @@ namespace ZalveLia.ObviFen.Core.DistributedComponents
             // already be elsewhere.
             if (!string.IsNullOrEmpty(_tempPath) && Directory.Exists(_tempPath))
             {
-                Directory.Delete(_tempPath, true);
+                try
+                {
+                    Directory.Delete(_tempPath, true);
+                }
+                catch (Exception ex)
+                {
+                    Isa5Logger.Logger.Warn("Isa5Compression.Compress()", ex);
+                }
             }
             ((AutoResetEvent)stateinfo).Set();
         }

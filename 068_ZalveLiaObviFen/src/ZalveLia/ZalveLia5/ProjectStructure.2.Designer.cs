@@ -165,12 +165,14 @@ namespace ZalveLia.ObviFen {
                 if ((this.Table.Columns.Contains(InstanceOfResNetParaRefExportedBindingGroupColumnName) == false)) {
                     global::System.Data.DataColumn column = new global::System.Data.DataColumn(InstanceOfResNetParaRefExportedBindingGroupColumnName, typeof(int));
                     column.AllowDBNull = false;
+                    column.DefaultValue = 0;
                     this.Table.Columns.Add(column);
                 }
 
                 if ((this.Table.Columns.Contains(InstanceOfResNetParaRefImportedBindingGroupColumnName) == false)) {
                     global::System.Data.DataColumn column = new global::System.Data.DataColumn(InstanceOfResNetParaRefImportedBindingGroupColumnName, typeof(int));
                     column.AllowDBNull = false;
+                    column.DefaultValue = 0;
                     this.Table.Columns.Add(column);
                 }
                 

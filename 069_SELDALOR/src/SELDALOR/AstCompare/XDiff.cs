@@ -75,6 +75,10 @@ namespace SELDALOR.AstCompare {
                             }
 
                             if (exceedIndex != -1) {
+                                if (currList.Count > maxList.Length) {
+                                    maxList = currList.ToArray();
+                                }
+
                                 currList.RemoveRange(exceedIndex, currList.Count - exceedIndex);
                                 currList.Add(node);
 
@@ -111,6 +115,10 @@ namespace SELDALOR.AstCompare {
                         }
                     }
                 }
+            }
+
+            if (currList.Count > maxList.Length) {
+                maxList = currList.ToArray();
             }
 
             // Nodes outside the longest run keep their existing NeedExport value.

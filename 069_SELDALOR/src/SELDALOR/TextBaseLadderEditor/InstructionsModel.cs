@@ -631,8 +631,8 @@ namespace SELDALOR.TextBaseLadderEditor
             functionName = GetMapingName(functionName);
             var pou = FindPou(functionName);
             // This is true when the POU's first input or first output is Boolean, meaning EN/ENO
-            // can be shown. It dereferences pou, so a name that is not found throws here.
-            var hasEneno = !HasEnEnoProvidedReadonly(pou);
+            // can be shown. A name with no POU gives false.
+            var hasEneno = pou != null && !HasEnEnoProvidedReadonly(pou);
             var isInputPouName = IsInputPouName(functionName);
             if (isInputPouName)
             {

@@ -962,6 +962,14 @@ namespace SELDALOR.TextBaseLadderEditor
 			{
 				refreshTimer.Dispose();
 				statementsChangedTimer.Dispose();
+				if (displayThemeManager != null)
+				{
+					displayThemeManager.ThemeChangedHandeler -= DisplayThemeChanged;
+				}
+				if (debuggerListener != null)
+				{
+					debuggerListener.OnDebugModeChanged -= OnDebugModeChanged;
+				}
 			}
 			disposed = true;
 		}

@@ -231,6 +231,8 @@ namespace SELDALOR.TextBaseLadderEditor
                         {
                             subBranchNode.Part = branch.SubBranches[0];
                         }
+
+                        subBranchNode = nodeElement as SubBranchAstNode;
                     }
                 }
             }
@@ -375,7 +377,7 @@ namespace SELDALOR.TextBaseLadderEditor
                 if (Pous.IsInputPouName(pouName) && paramList[0].StartsWith(Pous.InuptsCount, StringComparison.OrdinalIgnoreCase))
                 {
                     string number = paramList[0].Substring(Pous.InuptsCount.Length, paramList[0].Length - Pous.InuptsCount.Length);
-                    if (number.All(char.IsDigit))
+                    if (number.Length > 0 && number.All(char.IsDigit))
                     {
                         numInputParams = (int)Convert.ToUInt32(number);
                         paramList.RemoveAt(0);
@@ -540,7 +542,7 @@ namespace SELDALOR.TextBaseLadderEditor
             var typedMember = pou as IAcfInitializedData;
             if (typedMember == null)
             {
-                return null;
+                return var;
             }
 
             // The block's initial value is cloned when possible, so the variable does not share

@@ -94,10 +94,10 @@ namespace SELDALOR.TextBaseLadderEditor
         // `--( ( ) (branch2) ... (branch etc.) )--|`
         private void MergeBranch(BranchAstNode branchNode)
         {
-            using (var branchEnumerator = branchNode.Children.GetEnumerator())
+            using (var branchEnumerator = branchNode.Children.ToList().AsEnumerable().GetEnumerator())
             {
-                // The enumerator reads branchNode.Children while members are added and removed
-                // below, so it walks a list that changes during iteration.
+                // The enumerator reads a copy of branchNode.Children, since members are added and
+                // removed below.
                 branchEnumerator.MoveNext();
 
                 var insertIndex = 0;
@@ -106,9 +106,10 @@ namespace SELDALOR.TextBaseLadderEditor
                     var subBranchNode = branchEnumerator.Current as SubBranchAstNode;
                     if (subBranchNode == null)
                     {
-                        // A non-SubBranch child is never advanced past here, so this continue
-                        // repeats on the same element; in practice every child is expected to be a
-                        // SubBranchAstNode.
+                        // A non-SubBranch child is skipped and keeps its place; in practice every
+                        // child is expected to be a SubBranchAstNode.
+                        insertIndex += 1;
+                        branchEnumerator.MoveNext();
                         continue;
                     }
 
@@ -497,7 +498,7 @@ namespace SELDALOR.TextBaseLadderEditor
                 return;
             }
 
-            using (var astEnumerator = rungListNode.Children.GetEnumerator())
+            using (var astEnumerator = rungListNode.Children.ToList().AsEnumerable().GetEnumerator())
             {
                 astEnumerator.MoveNext();
                 var currentNode = astEnumerator.Current;
@@ -516,8 +517,8 @@ namespace SELDALOR.TextBaseLadderEditor
                     if (this.IsRungNodeGenerateFromSameLine(currentNode, nextAstNode))
                     {
                         this.CopyRungChildern(nextAstNode, currentNode);
-                        // Removing the member while this enumerator walks the same collection
-                        // relies on it tolerating that change.
+                        // The enumerator walks a copy of the collection, so removing the member
+                        // here does not disturb it.
                         rungListNode.RemoveMember(nextAstNode as RungAstNode);
                         astEnumerator.MoveNext();
                         nextAstNode = astEnumerator.Current;

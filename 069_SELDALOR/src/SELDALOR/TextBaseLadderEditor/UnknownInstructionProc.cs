@@ -139,6 +139,11 @@ namespace SELDALOR.TextBaseLadderEditor
                     if (bIsWrong)
                     {
                         FindUnknownEnd(reader, ref isLineEnd);
+                        if (isLineEnd)
+                        {
+                            this.IsMustFunction = true;
+                        }
+
                         return true;
                     }
                 }
@@ -166,13 +171,14 @@ namespace SELDALOR.TextBaseLadderEditor
             while (!isLineEnd && !reader.IsAtEnd)
             {
                 char readChar = reader.Peek();
-                while (IsSeparator(readChar))
+                while (IsSeparator(readChar) || char.IsWhiteSpace(readChar))
                 {
                     reader.Read();
                     // A newline always ends the span, even though it has been consumed.
                     // IgnoreSpaceKey then moves back before the trailing separators.
                     if (readChar == '\n')
                     {
+                        isLineEnd = true;
                         IgnoreSpaceKey(reader);
                         return;
                     }
@@ -331,7 +337,7 @@ namespace SELDALOR.TextBaseLadderEditor
             // non-separator character.
             reader.Offset--;
             char readChar = reader.Peek();
-            while (IsSeparator(readChar))
+            while (IsSeparator(readChar) || char.IsWhiteSpace(readChar))
             {
                 reader.Offset--;
                 readChar = reader.Peek();

@@ -118,8 +118,8 @@ namespace SELDALOR.TextBaseLadderEditor.WbLdDocumentAction
         private IAcfExpression AddUnKnowAstNode()
         {
             // Only element 0 of the parameter list is passed as the unknown block's text. An empty
-            // list throws here.
-            if (!NodeElementName.Equals(UnKnowAstNode, StringComparison.CurrentCultureIgnoreCase) || this.NodeElementParamList == null)
+            // list gives no block.
+            if (!NodeElementName.Equals(UnKnowAstNode, StringComparison.CurrentCultureIgnoreCase) || this.NodeElementParamList == null || !this.NodeElementParamList.Any())
             {
                 return null;
             }
@@ -521,11 +521,11 @@ namespace SELDALOR.TextBaseLadderEditor.WbLdDocumentAction
 
             var initializeData = pou as IAcfInitializedData;
 
-            // The variable is returned only when the POU also supplies initial data; otherwise
-            // null is returned even though the variable may already have been added.
+            // The initial value is set only when the POU also supplies initial data; otherwise
+            // the variable is returned as it is.
             if (initializeData == null)
             {
-                return null;
+                return variable;
             }
 
             var cloneable = initializeData.InitialValue as System.ICloneable;

@@ -29,6 +29,7 @@ namespace SELDALOR.TextBaseLadderEditor
             this.containerView = containerView;
             this.document = this.containerView.LanguageContainerDocument;
             this.document.DocumentReloaded += new ZalveLia.Workbench.Mlge.Aam.DocumentReloadedEventHandler(this.OnHandleDocumentReloaded);
+            this.AttachSaveHandlers();
 
             // If the document provides no command factory or invoker, construction returns early
             // and cmdFactory and cmdInvoker stay null. The DocumentReloaded subscription above is
@@ -75,7 +76,14 @@ namespace SELDALOR.TextBaseLadderEditor
             // The field is set before Do so that commands run inside this compound command's
             // execution are pushed into it through CommandDo.
             this.compoundCommand = command;                        
-            this.cmdInvoker.Do(command);            
+            try
+            {
+                this.cmdInvoker.Do(command);            
+            }
+            finally
+            {
+                this.compoundCommand = null;
+            }
         }
 
         public void CreateDeleteCommands(ZalveLia.Acf.Control.Imperative.IAcfExpression expression)
@@ -401,7 +409,7 @@ namespace SELDALOR.TextBaseLadderEditor
         /// <summary>
         /// Runs the command at once, then adds it to the compound command last passed to
         /// CompoundCommandDo, if any, so the whole batch undoes as one step. That reference is
-        /// never cleared here, so every later edit keeps joining the same compound command.
+        /// cleared once the compound command has run, so later edits stay separate.
         /// </summary>
         private void CommandDo(IWbCommand command)
         {
@@ -485,16 +493,25 @@ namespace SELDALOR.TextBaseLadderEditor
 
         private void OnHandleDocumentReloaded(ZalveLia.Workbench.Mlge.Aam.IWbDocument sender)
         {
-            // Save and saving handlers are attached only here, on the container's document as it
-            // is after a reload. DocumentSave and DocumentSaving are therefore raised only after
-            // at least one reload, and each reload attaches them again.
-            this.document.PouLanguageContainer.Document.DocumentSaved += new EventHandler<AcfDocumentSavedEventArgs>(OnDocumentSaved);
-            this.document.PouLanguageContainer.Document.DocumentSaving += new EventHandler<AcfDocumentSavingEventArgs>(OnDocumentSaving);  
+            // Save and saving handlers are attached at construction and again here, on the
+            // container's document as it is after a reload, without attaching them twice.
+            this.AttachSaveHandlers();
 
             if (this.DocumentReloaded != null)
                 this.DocumentReloaded(this, EventArgs.Empty);
         }
 
+
+        private void AttachSaveHandlers()
+        {
+            var container = this.document.PouLanguageContainer;
+            if (container == null || container.Document == null)
+                return;
+            container.Document.DocumentSaved -= new EventHandler<AcfDocumentSavedEventArgs>(OnDocumentSaved);
+            container.Document.DocumentSaving -= new EventHandler<AcfDocumentSavingEventArgs>(OnDocumentSaving);
+            container.Document.DocumentSaved += new EventHandler<AcfDocumentSavedEventArgs>(OnDocumentSaved);
+            container.Document.DocumentSaving += new EventHandler<AcfDocumentSavingEventArgs>(OnDocumentSaving);
+        }
 
         public string GetComment(IAcfRung rung)
         {

@@ -57,12 +57,8 @@ namespace ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Ast
     /// <param name="index">The index at which the astNode should be inserted.</param>
     public void AddMemberAt(InstructionAstNode astNode, int index)
     {
-      // Insert and remove do nothing until the list exists, so add the first member through
-      // Members.
-      if (this.MembersValue != null)
-      {
-        this.MembersValue.Insert(index, astNode);
-      }
+      // Insert creates the list through Members when it does not exist yet.
+      this.Members.Insert(index, astNode);
     }
 
     /// <summary>

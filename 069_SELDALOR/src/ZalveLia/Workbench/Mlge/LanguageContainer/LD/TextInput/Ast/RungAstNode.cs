@@ -14,12 +14,11 @@ namespace ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Ast
         }
 
         /// <summary>
-        /// Silently drops the member while the backing list has not been created yet.
+        /// Adds the member, creating the backing list through Members if it does not exist yet.
         /// </summary>
         public void AddMember(InstructionAstNode instructionAstNode)
         {
-            if (MembersValue != null)
-                MembersValue.Add(instructionAstNode);
+            Members.Add(instructionAstNode);
         }
     }
 }

@@ -21,17 +21,17 @@ namespace ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Ast
 
         public IList<RungAstNode> Members
         {
-            // Reading Members creates the list, and only after that does AddMember store anything.
+            // Reading Members creates the list if it does not exist yet.
             get { return membersValue ?? (membersValue = new List<RungAstNode>()); }
         }
 
         /// <summary>
-        /// Does nothing until Members has been read at least once, because the list is created
-        /// lazily.
+        /// Adds the rung, creating the list if it has not been created yet, because the list is
+        /// created lazily.
         /// </summary>
         public void AddMember(RungAstNode rungAstNode)
         {
-            if (membersValue != null) membersValue.Add(rungAstNode);
+            Members.Add(rungAstNode);
         }
 
         public void RemoveMember(RungAstNode rungAstNode)

@@ -130,8 +130,8 @@ namespace ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.IntelliSense
 
       // Continues for auto-correct, or for a space typed inside an optional parameter list when no
       // session is open yet.
-      if (!isAutoTyping && (!isSpaceTyping || exitSession != null)
-          && (!isSpaceTyping || !IsOptionalParamterList(editor.ActiveView)))
+      if (!isAutoTyping && (!isSpaceTyping || exitSession != null
+          || !IsOptionalParamterList(editor.ActiveView)))
       {
         return;
       }

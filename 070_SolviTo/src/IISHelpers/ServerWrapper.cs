@@ -180,6 +180,8 @@ namespace IISHelpers
 			}
 
 			// Connect to the XML file containing global IIS configuration, and load it to memory
+			try
+			{
 			XmlDocument xmlDoc = new XmlDocument();
 			// Determine the system directory in case the Windows installation is on a drive other than C:
 			String filename = System.Environment.SystemDirectory + "\\INETSRV\\Config\\applicationHost.config";
@@ -202,10 +204,12 @@ namespace IISHelpers
 
 						// Create a new server.
 						server = new ServerWrapper(siteName);
-						String[] bindingTokens = bindingInformationString.Split(delims);
-						server._ip = bindingTokens[0];
-						server._port = ushort.Parse(bindingTokens[1]);
-						server._host = bindingTokens[2];
+						// The IP part may itself contain colons, so port and host are taken from the end.
+						int hostSep = bindingInformationString.LastIndexOf(':');
+						int portSep = bindingInformationString.LastIndexOf(':', hostSep - 1);
+						server._ip = bindingInformationString.Substring(0, portSep);
+						server._port = ushort.Parse(bindingInformationString.Substring(portSep + 1, hostSep - portSep - 1));
+						server._host = bindingInformationString.Substring(hostSep + 1);
 
 						/// Add it to the array listing.
 						servers.Add(server);
@@ -217,12 +221,16 @@ namespace IISHelpers
 			if (servers.Count > 0)
 				results = (ServerWrapper[])servers.ToArray(server.GetType());
 
+			}
+			finally
+			{
 			// Revert back to Wow64 Filesystem Redirection if we had to turn it off for 64-bit OS before.
 			if (SolviTo.WFCU.Wow64RedirectionHelper.Is64BitOS())
 			{
 				// ppvOldValue holds the value returned by the disable call and must be passed back
 				// unchanged.
 				SolviTo.WFCU.Wow64RedirectionHelper.Wow64RevertWow64FsRedirection(ppvOldValue);
+			}
 			}
 			return results;
 		}

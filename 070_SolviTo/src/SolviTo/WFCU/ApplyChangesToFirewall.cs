@@ -123,11 +123,17 @@ namespace SolviTo.WFCU
 							// resolve to the native file. pOldValue carries the previous state to
 							// the revert call.
 							Wow64RedirectionHelper.Wow64DisableWow64FsRedirection( ref pOldValue );
-							m_FWWrapper.AddAuthorizedApp( file.Name, sAppPathAndName,
-								true, NET_FW_SCOPE_.NET_FW_SCOPE_ALL );
-							// Restores the thread's redirection so later file access in this
-							// process is redirected again.
-							Wow64RedirectionHelper.Wow64RevertWow64FsRedirection( pOldValue );
+							try
+							{
+								m_FWWrapper.AddAuthorizedApp( file.Name, sAppPathAndName,
+									true, NET_FW_SCOPE_.NET_FW_SCOPE_ALL );
+							}
+							finally
+							{
+								// Restores the thread's redirection so later file access in this
+								// process is redirected again.
+								Wow64RedirectionHelper.Wow64RevertWow64FsRedirection( pOldValue );
+							}
 						}
 						else
 						{

@@ -143,6 +143,8 @@ namespace SolviTo.WFCU
             this.m_bOSAndSecurityOK = this.CheckOSAndSecurity();
             if (this.m_bSwitchCommandLine)
             {
+                this.m_ControlFileList.Clear();
+                this.m_ValidatedLocalizedList.Clear();
                 this.m_bSwitchControl = this.SwitchControl();
             }
             // The /? and /V runs stop after switch handling; they never validate, merge or compare

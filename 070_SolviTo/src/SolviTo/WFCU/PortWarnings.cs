@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Security;
 using System.Text;
 using System.Xml;
 using Microsoft.Win32;
@@ -65,7 +66,7 @@ namespace SolviTo.WFCU
 			if (HaveWarnings())
 			{
 				sb.AppendFormat("{0}: ", Identifier);
-				sbAlert.AppendFormat("<p>{0}</p>", sb.ToString());
+				sbAlert.AppendFormat("<p>{0}</p>", SecurityElement.Escape(sb.ToString()));
 				String warning = WFCUHelpers.GetStringFromResourceID(
 					"PORTS_WARNING", // Resource ID from English resx file
 					"GeneralStrings");
@@ -78,7 +79,7 @@ namespace SolviTo.WFCU
 						"GeneralStrings");
 					String s = String.Format("{0}: {1}", PortName, port.PortName);
 					sb.AppendFormat(" {0}", s);
-					sbAlert.AppendFormat("<ul type = \"disk\">{0}", s);
+					sbAlert.AppendFormat("<ul type = \"disk\">{0}", SecurityElement.Escape(s));
 					sbAlert.AppendFormat("<ul type = \"disk\">");
 					// Valid port numbers run from 1 to 65535, so 0 and 65536 are both reported.
 					if (port.PortNumber < 1 || port.PortNumber > 65535)
@@ -100,7 +101,7 @@ namespace SolviTo.WFCU
 						sb.AppendFormat(" {0} = {1}",
 							PortTypeString, port.PortType);
 						sbAlert.AppendFormat("<li>Invalid port type = {0}</li>",
-							port.PortType);
+							SecurityElement.Escape(port.PortType));
 					}
 					sbAlert.AppendFormat("</ul>");
 					sbAlert.AppendFormat("</ul>");

@@ -1165,7 +1165,7 @@ namespace SolviTo.WFCU
         StringBuilder sw = new StringBuilder();
         StringBuilder sw2 = new StringBuilder();
         sw.AppendFormat("{0}: ", Identifier);
-        sw2.AppendFormat("<p>{0}</p>", sw.ToString());
+        sw2.AppendFormat("<p>{0}</p>", System.Security.SecurityElement.Escape(sw.ToString()));
 
         string headerMsg = WFCUHelpers.GetStringFromResourceID("PATH_RESOLUTION_WARNING", "GeneralStrings");
         // The header is used as a format string, so braces in the localized text would throw here.
@@ -1183,7 +1183,7 @@ namespace SolviTo.WFCU
           foreach (string path in _badPaths)
           {
             sw.AppendFormat(" {0}", path);
-            sw2.AppendFormat(@"<li>{0}</li>", path);
+            sw2.AppendFormat(@"<li>{0}</li>", System.Security.SecurityElement.Escape(path));
           }
           sw2.AppendFormat(@"</ul>");
           sw2.AppendFormat(@"</ul>");
@@ -1199,7 +1199,7 @@ namespace SolviTo.WFCU
           foreach (string regKey in _badRegKeys)
           {
             sw.AppendFormat(" {0}", regKey);
-            sw2.AppendFormat(@"<li>{0}</li>", regKey);
+            sw2.AppendFormat(@"<li>{0}</li>", System.Security.SecurityElement.Escape(regKey));
           }
           sw2.AppendFormat(@"</ul>");
           sw2.AppendFormat(@"</ul>");
@@ -1222,8 +1222,8 @@ namespace SolviTo.WFCU
           xnode.PrependChild(eventElem);
 
           XmlDocumentFragment xdf = doc.CreateDocumentFragment();
-          // Paths and key names are inserted into the fragment unescaped, so a name containing '<'
-          // or '&' makes this assignment throw XmlException.
+          // Paths and key names are escaped before they are inserted into the fragment, so a name
+          // containing '<' or '&' stays text.
           xdf.InnerXml = sw2.ToString();
 
           answerElem = doc.CreateElement(

@@ -299,15 +299,18 @@ namespace XFormz
 		{
 			FileStream	fsOut	= new FileStream(sOutFile, FileMode.Create);
 			Init(sIn, fsOut);
+			FixupConnectors();
 		}
 		public void				ReWire(string sInFile, Stream sOut)
 		{
 			FileStream	fsIn = new FileStream(sInFile, FileMode.Open);
 			Init(fsIn, sOut);
+			FixupConnectors();
 		}
 		public void				ReWire(Stream sIn, Stream sOut)
 		{
 			Init(sIn, sOut);
+			FixupConnectors();
 		}
 		#endregion
 

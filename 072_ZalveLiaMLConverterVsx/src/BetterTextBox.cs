@@ -195,11 +195,11 @@ namespace ZalveLia.MLConverter.Vsx
         {
             get
             {
-                // True when the text equals DefaultText, or when DefaultText is null or empty.
+                // True when the text equals DefaultText, or when both are null or empty.
                 // Null and empty are not equal strings, so the second clause handles an empty
                 // placeholder.
                 return (this.DefaultText == this.Text) ||
-                    (String.IsNullOrEmpty(this.DefaultText) || String.IsNullOrEmpty(this.Text)) && String.IsNullOrEmpty(this.DefaultText);
+                    (String.IsNullOrEmpty(this.DefaultText) && String.IsNullOrEmpty(this.Text));
             }
         }
         #endregion
@@ -271,7 +271,8 @@ namespace ZalveLia.MLConverter.Vsx
             }
 
             // Changes while focused are typed input and are committed on lost focus or Enter.
-            // Changes while unfocused come from code or binding and are committed at once.
+            // Changes while unfocused come from code or binding and are committed at once,
+            // unless they show the placeholder.
             if (this.IsFocused == false)
             {
                 //if the text property is changed, switch BetterTextBox to normal, because the text has changed and the user has finished it
@@ -281,7 +282,10 @@ namespace ZalveLia.MLConverter.Vsx
                     SetStyleToNormal(false);
                 }
 
-                UpdateSource();
+                if (String.IsNullOrEmpty(this.DefaultText) || this.Text != this.DefaultText)
+                {
+                    UpdateSource();
+                }
             }
         }
 
@@ -318,19 +322,16 @@ namespace ZalveLia.MLConverter.Vsx
         private void SetStyleToInitial()
         {
             //only set back if initialstate is different
-            if ((this.Foreground.Equals(this.DefaultForeground)) == false)
+            // The normal style is saved when the foreground or the font style differs from
+            // the defaults. Otherwise the previously saved style is kept.
+            if ((this.Foreground.Equals(this.DefaultForeground)) == false ||
+                (this.FontStyle.Equals(this.DefaultFontStyle)) == false)
             {
-                // The normal style is saved only when both the foreground and the font style
-                // differ from the defaults. Otherwise the previously saved style is kept.
-                if ((this.FontStyle.Equals(this.DefaultFontStyle)) == false)
-                {
-                    _normalForeground = this.Foreground;
-                    _normalFontStyle = this.FontStyle;
-                }
+                _normalForeground = this.Foreground;
+                _normalFontStyle = this.FontStyle;
             }
 
-            // Setting Text raises TextChanged, which pushes the placeholder to the source if the
-            // box is not focused.
+            // Setting Text raises TextChanged, which does not push the placeholder to the source.
             this.Text = this.DefaultText;
             this.Foreground = this.DefaultForeground;
             this.FontStyle = this.DefaultFontStyle;

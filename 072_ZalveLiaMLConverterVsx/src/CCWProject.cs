@@ -48,7 +48,9 @@ namespace ZalveLia.MLConverter.Vsx
 
                 // The solution file is named after the folder, for example C:\CCW\Foo gives
                 // C:\CCW\Foo\Foo.ccwsln.
-                SolutionItemsUtil.OpenSolutionFile(Path.ChangeExtension(Path.Combine(solutionFolderName, Path.GetFileNameWithoutExtension(solutionFolderName) ?? string.Empty), SolutionFileExtention));
+                var solutionName = ValidFileName(Path.GetFileNameWithoutExtension(solutionFolderName));
+                var solutionFolder = Path.Combine(Directory.GetParent(solutionFolderName).FullName, solutionName);
+                SolutionItemsUtil.OpenSolutionFile(Path.ChangeExtension(Path.Combine(solutionFolder, solutionName), SolutionFileExtention));
                 Save();
             }
             else

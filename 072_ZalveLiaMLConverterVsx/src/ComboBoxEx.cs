@@ -20,11 +20,13 @@ namespace ZalveLia.MLConverter.Vsx
 			// Loaded.
 			_selected = SelectedIndex;
 			SelectedIndex = -1;
+			Loaded -= ComboBoxExLoaded;
 			Loaded += ComboBoxExLoaded;
 		}
 
 		void ComboBoxExLoaded(object sender, RoutedEventArgs e)
 		{
+			Loaded -= ComboBoxExLoaded;
 			var popup = GetTemplateChild("PART_Popup") as Popup;
 			if (popup != null)
 			{

@@ -527,10 +527,11 @@ namespace ZalveLia.MLConverter.Vsx
                 {
                     // Checks the trimmed path rather than the typed text, so surrounding quotes do
                     // not fail validation.
-                    result = MlConverterParameter.ValidateSlcSourceProjectFilePath(this.SlcSourceProjectFilePath);
+                    string sourceResult = MlConverterParameter.ValidateSlcSourceProjectFilePath(this.SlcSourceProjectFilePath);
                     // Combines with the earlier result, so an invalid documentation name keeps the
                     // whole result invalid.
-                    valid = (result == null) && valid;
+                    valid = (sourceResult == null) && valid;
+                    result = sourceResult ?? result;
                 }
                 else
                 {

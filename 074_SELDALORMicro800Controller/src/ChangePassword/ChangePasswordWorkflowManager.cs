@@ -144,8 +144,8 @@ namespace SELDALOR.Micro800Controller.ChangePassword
         }
 
         /// <summary>
-        /// Does nothing when already in Idle. Otherwise it only clears the flags and password. It
-        /// does not replace state_, so the current state object stays in place.
+        /// Does nothing when already in Idle. Otherwise it replaces state_ with Idle, sets the verb
+        /// to Stop, clears the user action, and clears the flags and password.
         /// </summary>
         public void CauseJumpToIdle()
         {
@@ -154,6 +154,9 @@ namespace SELDALOR.Micro800Controller.ChangePassword
             if (!(this.state_.GetType() != typeof (ChangePasswordWorkflowManager.Idle)))
               return;
             ChangePasswordWorkflowManager.logger_.Debug((object) "Returning to Idle");
+            this.state_ = (ChangePasswordWorkflowManager.IState) new ChangePasswordWorkflowManager.Idle(this.state_);
+            this.operation_ = ChangePasswordWorkflowManager.eVerbs.Stop;
+            this.currentUserAction_ = default(SELDALOR.Micro800.AuthenticationProtocol.Operation);
             this.Reset();
           }
         }
@@ -395,7 +398,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
             {
               get
               {
-                return false;
+                return true;
               }
             }
 
@@ -448,7 +451,7 @@ namespace SELDALOR.Micro800Controller.ChangePassword
             {
               get
               {
-                return false;
+                return true;
               }
             }
 

@@ -15,6 +15,8 @@ namespace SELDALOR.Micro800Controller
 
         private static CCWLogger logger_ = CCWLogger.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 
+        private bool uploadCompleted_;
+
         #endregion Fields
 
         #region Public Methods
@@ -39,20 +41,21 @@ namespace SELDALOR.Micro800Controller
         {
             logger_.DebugFormat("Execute the action: upload the controller configuration (DeviceInfo).");
 
-            if (Manager.Controller.PerformUpload())
+            uploadCompleted_ = Manager.Controller.PerformUpload();
+            if (uploadCompleted_)
             {
                 Manager.SetDeviceInfoXchgCompleted();
             }
      
-            // Unlike the download, no status refresh runs here, and the post-condition does not
-            // check DeviceInfoXchgCompleted, so a failed upload can still count as success.
+            // Unlike the download, no status refresh runs here. The post-condition also checks
+            // that the upload completed, so a failed upload does not count as success.
             Succeeded = Manager.ChangeState();
         }
 
         public override bool CheckPostconditions()
         {
             logger_.DebugFormat("Check Postconditions");
-            return Succeeded;
+            return Succeeded && uploadCompleted_;
         }
 
         public override void HandleFailureStates()

@@ -1113,13 +1113,14 @@ namespace SELDALOR.Micro800Controller
         }
 
         /// <summary>
-        /// Subscribed only while a non-Build action is in progress. An online change matters only
+        /// Subscribed only while a non-Build action is in progress. Going offline matters only
         /// between SetYieldToZalveLia and the completion of the yield; outside that window it is
         /// ignored.
         /// </summary>
         private void Controller_IsOnlineChanged_EventHandler(object sender, System.EventArgs e)
         {
-            if (this.yieldToZalveLia_ &&
+            if (!this.Controller.IsOnline &&
+                this.yieldToZalveLia_ &&
                 !this.yieldOperationCompleted_)
             {
                 // Terminate marks the yield as complete and then switches to Stop, so the pushed

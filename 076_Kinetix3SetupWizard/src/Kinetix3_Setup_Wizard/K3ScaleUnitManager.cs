@@ -153,10 +153,10 @@ namespace Kinetix3_Setup_Wizard
                     m_positionUnits = Kinetix3_Setup_Wizard.My.Resources.Resources.Counts;//muCounts => [unit]
                     m_accelerationUnits = Kinetix3_Setup_Wizard.My.Resources.Resources.MPerSec2;//acceleration => [m/s^2]
 
-                    // Neither linear built-in case sets m_posDiv. It keeps the value from the last
-                    // rotary or user-unit calculation, or 0 if none has run.
+                    // Position is shown in counts, so it uses a divisor of 1.
                     m_velDiv = 1000;
                     m_aclDiv = 1000;
+                    m_posDiv = 1;
 
                     m_velScale = 1;
                     m_posScale = 1;
@@ -170,6 +170,7 @@ namespace Kinetix3_Setup_Wizard
 
                     m_velDiv = 1000;
                     m_aclDiv = 1000;
+                    m_posDiv = 1;
 
                     // 39.37 turns metres into inches, so 1 m/s is shown as 39.37 in/s.
                     m_velScale = 39.37;

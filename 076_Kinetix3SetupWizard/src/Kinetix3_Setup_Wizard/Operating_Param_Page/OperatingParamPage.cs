@@ -382,7 +382,14 @@ namespace Kinetix3_Setup_Wizard.Operating_Param_Page
             }
             // Example: 123.45 becomes 1234.5, which Convert rounds half to even to 1234.
             value = 10 * value;
-            intValue = Convert.ToInt32(value);
+            try
+            {
+                intValue = Convert.ToInt32(value);
+            }
+            catch (OverflowException)
+            {
+                intValue = value < 0 ? int.MinValue : int.MaxValue;
+            }
             if (intValue > 20000) 
             {
                 string str = 2000.ToString();
@@ -428,7 +435,15 @@ namespace Kinetix3_Setup_Wizard.Operating_Param_Page
                 return;
             }
             // Convert.ToInt32 on a decimal rounds half to even: 12.25 becomes 122.
-            int intScalue = Convert.ToInt32(decValue * curScaleDiv);
+            int intScalue;
+            try
+            {
+                intScalue = Convert.ToInt32(decValue * curScaleDiv);
+            }
+            catch (OverflowException)
+            {
+                intScalue = decValue < 0 ? int.MinValue : int.MaxValue;
+            }
             if (intScalue > 1000)
             {
                 string str = 100.ToString();

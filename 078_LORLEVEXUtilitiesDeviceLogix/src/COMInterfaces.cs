@@ -198,6 +198,7 @@ namespace LORLEVEX.Utilities.DeviceLogix
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     internal interface IPersist
     {
+        [PreserveSig]
         int GetClassID(out Guid pClassID);
     }
 
@@ -209,8 +210,10 @@ namespace LORLEVEX.Utilities.DeviceLogix
         /// This is declared again so that GetClassID keeps the first slot after IUnknown ahead of
         /// the IPersistStream methods.
         /// </summary>
+        [PreserveSig]
         new int GetClassID(out Guid pClassID);
 
+        [PreserveSig]
         int IsDirty();
 
         void Load(LORLEVEX.Utilities.ComMfc.IMfcStream pstm);
@@ -246,7 +249,7 @@ namespace LORLEVEX.Utilities.DeviceLogix
         /// respDataLen tells how many bytes of respDataBuffer hold response data.
         /// </summary>
         [PreserveSig]
-        HResult TransmitResponse(uint msgId, uint status, ushort respDataLen, [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)]byte[] respDataBuffer, ushort cipGenErrorCode, ushort cipAddErrorCode, [MarshalAs(UnmanagedType.BStr)] string errorString);
+        HResult TransmitResponse(uint msgId, uint status, ushort respDataLen, [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1, SizeParamIndex = 2)]byte[] respDataBuffer, ushort cipGenErrorCode, ushort cipAddErrorCode, [MarshalAs(UnmanagedType.BStr)] string errorString);
     }
 
     #endregion

@@ -48,7 +48,10 @@ namespace LORLEVEX.Utilities.DeviceLogix
             // The finalizer runs the same teardown as an explicit Dispose, so the editor thread is
             // asked to exit and plugin COM references are released even if no caller disposed the
             // singleton.
-            Dispose();
+            if (this.m_threadData.ResetEvent != null)
+            {
+                Dispose();
+            }
         }
 
         #endregion Constructors
@@ -1136,9 +1139,17 @@ namespace LORLEVEX.Utilities.DeviceLogix
             // is shared, so the Plugin set by CreateOnlineEditorInstance or
             // CreateOfflineEditorInstance is visible through it.
             PluginInstanceData plugin = new PluginInstanceData();
+            bool registered;
             lock (this)
             {
-                plugin = this.Plugins[key];
+                registered = this.Plugins.TryGetValue(key, out plugin);
+            }
+
+            if (!registered)
+            {
+                callback(new Response(null, new Result("ThreadLaunchDeviceLogixEditor - Plugins does not have provided key - " + key.ToString(), Properties.Resources.DlxPluginErr_Header, Properties.Resources.NoPluginRegisteredForTheProvidedKey), DateTime.UtcNow));
+                this.IsAnEditorLaunched = false;
+                return;
             }
 
             try
@@ -1178,11 +1189,16 @@ namespace LORLEVEX.Utilities.DeviceLogix
                 ComMfc.HResult hr = plugin.Plugin.StartEditor();
                 plugin.Plugin.BringEditorToForeground();
 
-                // If StartEditor does not return S_OK, the launch claim is released. The callback
-                // below still reports success.
+                // If StartEditor does not return S_OK, the launch claim is released and the
+                // callback reports the failure.
                 if (hr != ComMfc.HResult.S_OK)
                 {
                     this.IsAnEditorLaunched = false;
+                    callback(new Response(null, new Result(
+                        string.Format(CultureInfo.InvariantCulture, "Plugin.StartEditor returned HRESULT 0x{0:X}", hr),
+                        Properties.Resources.CantLaunchDlxEditor_Header,
+                        Properties.Resources.FailedToCreateDlxEditor_Message), DateTime.UtcNow));
+                    return;
                 }
 
                 callback(new Response(null, Result.GetSuccessResult(), DateTime.UtcNow));
@@ -1296,7 +1312,12 @@ namespace LORLEVEX.Utilities.DeviceLogix
             PluginInstanceData plugin = new PluginInstanceData();
             lock (this)
             {
-                plugin = this.Plugins[vp.Key];
+                if (!this.Plugins.TryGetValue(vp.Key, out plugin))
+                {
+                    vp.Response = new Response<byte[]>(new Result("GetDeviceLogixHlpData - Plugins does not have provided key - " + vp.Key.ToString(), Properties.Resources.DlxPluginErr_Header, Properties.Resources.NoPluginRegisteredForTheProvidedKey));
+                    vp.ResetEvent.Set();
+                    return;
+                }
             }
 
             try
@@ -1408,7 +1429,12 @@ namespace LORLEVEX.Utilities.DeviceLogix
             PluginInstanceData plugin = new PluginInstanceData();
             lock (this)
             {
-                plugin = this.Plugins[vp.Key];
+                if (!this.Plugins.TryGetValue(vp.Key, out plugin))
+                {
+                    vp.Response = new Response<byte[]>(new Result("GetPaddedConfigData - Plugins does not have provided key - " + vp.Key.ToString(), Properties.Resources.DlxPluginErr_Header, Properties.Resources.NoPluginRegisteredForTheProvidedKey));
+                    vp.ResetEvent.Set();
+                    return;
+                }
             }
 
             try

@@ -29,6 +29,6 @@ namespace LORLEVEX.Utilities.DeviceLogix
         /// </summary>
         [PreserveSig]
         HResult GetDeviceLogixCapabilitiesBlob(out uint length, 
-            [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1)] out byte[] dlxCapablilities);
+            [Out] [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.U1, SizeParamIndex = 0)] out byte[] dlxCapablilities);
     }
 }

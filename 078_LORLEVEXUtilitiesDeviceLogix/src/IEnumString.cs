@@ -12,10 +12,13 @@ namespace LORLEVEX.Utilities.DeviceLogix
         /// rgelt needs room for at least celt entries. The return value is S_FALSE (1), not S_OK
         /// (0), when fewer than celt are fetched.
         /// </summary>
-        int Next(uint celt, string[] rgelt, out uint pceltFetched);
+        [PreserveSig]
+        int Next(uint celt, [Out, MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPWStr, SizeParamIndex = 0)] string[] rgelt, out uint pceltFetched);
 
+        [PreserveSig]
         int Skip(uint celt);
 
+        [PreserveSig]
         int Reset();
 
         void Clone(out IEnumString ppEnum);

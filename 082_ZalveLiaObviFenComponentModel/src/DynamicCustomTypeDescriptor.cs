@@ -24,6 +24,7 @@ namespace ZalveLia.ObviFen.ComponentModel {
         }
 
         private PropertyDescriptorCollection _customPropertyDescriptors;
+        private Attribute[] _customPropertyDescriptorsAttributes;
 
         public DynamicCustomTypeDescriptor( ICustomTypeDescriptor parentTypeDescriptor )
             : base( parentTypeDescriptor ) {
@@ -46,14 +47,18 @@ namespace ZalveLia.ObviFen.ComponentModel {
         }
 
         private PropertyDescriptorCollection GetCustomPropertyDescriptors( Attribute[] attributes ) {
-            // The cache ignores the attributes: the first call decides the collection, and later
-            // calls with other filters get the same result back.
-            return _customPropertyDescriptors ?? InitializeCustomPropertyDescriptors(attributes);
+            // The cache is reused only when the attributes match those of the call that built it.
+            if ( _customPropertyDescriptors != null
+                && _customPropertyDescriptorsAttributes.SequenceEqual( attributes ?? new Attribute[0] ) ) {
+                return _customPropertyDescriptors;
+            }
+            return InitializeCustomPropertyDescriptors(attributes);
         }
 
         private PropertyDescriptorCollection InitializeCustomPropertyDescriptors( Attribute[] attributes ) {
             // Set custom descriptors
             _customPropertyDescriptors = CreateCustomPropertyDescriptors(attributes);
+            _customPropertyDescriptorsAttributes = attributes.ToArray();
             return _customPropertyDescriptors;
         }
 

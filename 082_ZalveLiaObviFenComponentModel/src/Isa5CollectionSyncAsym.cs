@@ -174,11 +174,18 @@ namespace ZalveLia.ObviFen.ComponentModel
         {
             var asymSource = source as Isa5CollectionSyncAsym;
 
-            // Nothing is re-added here; the target and both maps are simply left empty.
+            // The target and both maps are emptied, then rebuilt from the items the source still holds.
             Target.BindingList.Clear();
             if (asymSource != null)
                 asymSource._indexes.Clear();
             _indexes.Clear();
+
+            IList items = asymSource != null
+                ? (asymSource.Target != null ? asymSource.Target.BindingList : null)
+                : Source as IList;
+            if (items != null && items.Count > 0)
+                SyncInsertItems(source, new NotifyCollectionChangedEventArgs(
+                    NotifyCollectionChangedAction.Add, new ArrayList(items), 0));
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace ZalveLia.ObviFen.ComponentModel
 		}
 
 		protected PropertyDescriptorProxyBase(string displayName, Attribute[] attibutes)
-			: base(displayName, null)
+			: base(displayName, attibutes)
 		{
 		}
 

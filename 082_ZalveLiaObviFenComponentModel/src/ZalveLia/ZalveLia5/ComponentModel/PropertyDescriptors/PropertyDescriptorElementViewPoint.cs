@@ -93,9 +93,8 @@ namespace ZalveLia.ObviFen.ComponentModel.PropertyDescriptors
         IAcfElement SymbolicElementOwner
         {
             get {
-                // Cached after the first non-null lookup, so a later SetViewPointInstance call
-                // does not change the owner that was already found. A null result is looked up
-                // again on every access.
+                // Cached after the first non-null lookup until SetViewPointInstance clears it. A
+                // null result is looked up again on every access.
                 _symbolicElementOwner = _symbolicElementOwner ?? GetOwnerSymbolicElement(VpInstance);
                 return _symbolicElementOwner;
             }
@@ -223,6 +222,7 @@ namespace ZalveLia.ObviFen.ComponentModel.PropertyDescriptors
         public void SetViewPointInstance(IAcfElement vpInstance)
         {
             _vpInstance = vpInstance;
+            _symbolicElementOwner = null;
         }
 
     }

@@ -424,6 +424,7 @@ namespace ZalveLia.ObviFen.ComponentModel.PropertyDescriptors
         public void SetViewPointInstance(IAcfElement vpInstance)
         {
             _vpInstance = vpInstance;
+            _symbolicElementOwner = null;
         }
 
         #region ForceReadOnly //Nov-12-2014

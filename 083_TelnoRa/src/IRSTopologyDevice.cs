@@ -25,7 +25,7 @@ public interface IRSTopologyDevice : IRSTopologyObject
 	new void GetClass([In] ref Guid iid, out nint ppIClassUnknown);
 
 	[MethodImpl(MethodImplOptions.InternalCall)]
-	new void GetName([Out][MarshalAs(UnmanagedType.LPWStr)] string Name, [In] uint Count);
+	new void GetName([Out][MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [In] uint Count);
 
 	[MethodImpl(MethodImplOptions.InternalCall)]
 	new void GetObjectID(out Guid pobjectid);

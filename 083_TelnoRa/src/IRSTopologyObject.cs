@@ -22,7 +22,7 @@ public interface IRSTopologyObject
 	void GetClass([In] ref Guid iid, out nint ppIClassUnknown);
 
 	[MethodImpl(MethodImplOptions.InternalCall)]
-	void GetName([Out][MarshalAs(UnmanagedType.LPWStr)] string Name, [In] uint Count);
+	void GetName([Out][MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [In] uint Count);
 
 	[MethodImpl(MethodImplOptions.InternalCall)]
 	void GetObjectID(out Guid pobjectid);

@@ -292,7 +292,7 @@ namespace TelnoRa {
         /// must not write past it.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void GetName([Out()] [MarshalAs(UnmanagedType.LPWStr)] string Name, [In()] uint Count);
+        public virtual extern void GetName([Out()] [MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [In()] uint Count);
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetObjectID([Out()] out System.Guid pobjectid);

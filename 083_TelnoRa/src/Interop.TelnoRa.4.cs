@@ -309,7 +309,7 @@ namespace TelnoRa
         /// Like AddressToString, the native side writes into a buffer of Count characters.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void GetName([Out] [MarshalAs(UnmanagedType.LPWStr)] string Name, [In] System.UInt32 Count);
+        public virtual extern void GetName([Out] [MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [In] System.UInt32 Count);
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetObjectID(out System.Guid pobjectid);

@@ -211,7 +211,7 @@ namespace TelnoRa {
         /// wide-character buffer.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void GetName([MarshalAs(UnmanagedType.LPWStr), Out] string Name, [In] uint Count);
+        public virtual extern void GetName([MarshalAs(UnmanagedType.LPWStr), Out] System.Text.StringBuilder Name, [In] uint Count);
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetObjectID(out Guid pobjectid);
         [MethodImpl(MethodImplOptions.InternalCall)]

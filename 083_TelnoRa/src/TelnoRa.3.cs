@@ -298,11 +298,10 @@ namespace TelnoRa {
         public extern virtual void GetClass([In()] ref Guid iid, out IntPtr ppIClassUnknown);
 
         /// <summary>
-        /// Same Out LPWStr pattern as AddressToString: Count is the buffer size, and text the
-        /// native side writes is not visible in the managed string.
+        /// Same Out LPWStr pattern as AddressToString: Count is the buffer size.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern virtual void GetName([Out()] [MarshalAs(UnmanagedType.LPWStr)] string Name, [In()] uint Count);
+        public extern virtual void GetName([Out()] [MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [In()] uint Count);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         public extern virtual void GetObjectID(out Guid pobjectid);

@@ -106,7 +106,7 @@ namespace TelnoRa
         public virtual extern void GetClass([In] ref Guid iid, out IntPtr ppIClassUnknown);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public virtual extern void GetName([Out, MarshalAs(UnmanagedType.LPWStr)] string Name, [In] uint Count);
+        public virtual extern void GetName([Out, MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [In] uint Count);
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void GetObjectID(out Guid pobjectid);

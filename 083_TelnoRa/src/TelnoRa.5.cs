@@ -151,12 +151,11 @@ namespace TelnoRa {
         public virtual extern void GetClass([In()] ref Guid iid, out IntPtr ppIClassUnknown);
         
         /// <summary>
-        /// The name buffer is declared as an out LPWStr string with a character count. A .NET
-        /// string is immutable, so text written by the server is not visible to the caller through
-        /// this parameter.
+        /// The name buffer is an out LPWStr string builder with a character count; the text
+        /// written by the server is copied back into it.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        public virtual extern void GetName([Out()] [MarshalAsAttribute(UnmanagedType.LPWStr)] string Name, [In()] uint Count);
+        public virtual extern void GetName([Out()] [MarshalAsAttribute(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [In()] uint Count);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
         public virtual extern void GetObjectID(out Guid pobjectid);

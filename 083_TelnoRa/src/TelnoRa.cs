@@ -152,10 +152,9 @@ namespace TelnoRa
         new void GetClassID(out System.Guid pClsId);
         new void GetClass([System.Runtime.InteropServices.In] ref System.Guid iid, out IntPtr ppIClassUnknown);
         /// <summary>
-        /// The string is passed by value as an out buffer of Count characters; the marshaller does
-        /// not copy any text written into it back into the managed string.
+        /// The string builder is an out buffer of Count characters that receives the name.
         /// </summary>
-        new void GetName([System.Runtime.InteropServices.Out, System.Runtime.InteropServices.MarshalAs(UnmanagedType.LPWStr)] string Name, [System.Runtime.InteropServices.In] uint Count);
+        new void GetName([System.Runtime.InteropServices.Out, System.Runtime.InteropServices.MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [System.Runtime.InteropServices.In] uint Count);
         new void GetObjectID(out System.Guid pobjectid);
         new void GetOID(out uint pOID);
         [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.Interface)]
@@ -186,7 +185,7 @@ namespace TelnoRa
     {
         new void GetClassID(out System.Guid pClsId);
         new void GetClass([System.Runtime.InteropServices.In] ref System.Guid iid, out IntPtr ppIClassUnknown);
-        new void GetName([System.Runtime.InteropServices.Out, System.Runtime.InteropServices.MarshalAs(UnmanagedType.LPWStr)] string Name, [System.Runtime.InteropServices.In] uint Count);
+        new void GetName([System.Runtime.InteropServices.Out, System.Runtime.InteropServices.MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [System.Runtime.InteropServices.In] uint Count);
         new void GetObjectID(out System.Guid pobjectid);
         new void GetOID(out uint pOID);
         [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.Interface)]

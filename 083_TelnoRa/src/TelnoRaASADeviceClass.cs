@@ -149,12 +149,11 @@ namespace TelnoRa
         public virtual extern void GetClass([In] ref Guid iid, out IntPtr ppIClassUnknown);
 
         /// <summary>
-        /// The string is marked Out and LPWStr but passed by value, so text the native side writes
-        /// into it is not copied back into a fresh managed string; Count is the capacity given in
-        /// characters.
+        /// The text the native side writes into the Out LPWStr buffer is copied back into the
+        /// string builder; Count is the capacity given in characters.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void GetName([Out, MarshalAs(UnmanagedType.LPWStr)] string Name, [In] uint Count);
+        public virtual extern void GetName([Out, MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [In] uint Count);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetObjectID(out Guid pobjectid);

@@ -310,7 +310,7 @@ namespace TelnoRa
                             /// fills.
                             /// </summary>
                             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public extern virtual void GetName([Out()] [MarshalAs(UnmanagedType.LPWStr)] string Name, [In()] uint Count);
+        public extern virtual void GetName([Out()] [MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [In()] uint Count);
         
                             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         public extern virtual void GetObjectID(out System.Guid pobjectid);

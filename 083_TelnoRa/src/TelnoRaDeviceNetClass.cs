@@ -294,7 +294,7 @@ public class TelnoRaDeviceNetClass : ITopologyNetwork, TelnoRaDeviceNet, ITopolo
 	public virtual extern void GetClass([In] ref Guid iid, out IntPtr ppIClassUnknown);
 
 	[MethodImpl(MethodImplOptions.InternalCall)]
-	public virtual extern void GetName([MarshalAs(UnmanagedType.LPWStr)] [Out] string Name, [In] uint Count);
+	public virtual extern void GetName([MarshalAs(UnmanagedType.LPWStr)] [Out] System.Text.StringBuilder Name, [In] uint Count);
 
 	[MethodImpl(MethodImplOptions.InternalCall)]
 	public virtual extern void GetObjectID(out Guid pobjectid);

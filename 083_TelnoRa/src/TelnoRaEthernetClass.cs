@@ -284,7 +284,7 @@ namespace TelnoRa {
         /// Name in characters.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        public virtual extern void GetName([Out, MarshalAs(UnmanagedType.LPWStr)] string Name, [In] uint Count);
+        public virtual extern void GetName([Out, MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [In] uint Count);
 
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
         public virtual extern void GetObjectID([Out] out System.Guid pobjectid);

@@ -2,6 +2,7 @@ namespace TelnoRa
 {
 	using System.Runtime.CompilerServices;
 	using System.Runtime.InteropServices;
+	using System.Text;
 	
 	
 	/// <summary>
@@ -152,7 +153,7 @@ namespace TelnoRa
 		public virtual extern void GetClass([InAttribute()] ref System.Guid iid, out System.IntPtr ppIClassUnknown);
 		
 		[MethodImplAttribute(MethodImplOptions.InternalCall)]
-		public virtual extern void GetName([OutAttribute(), MarshalAsAttribute(UnmanagedType.LPWStr)] string Name, [InAttribute()] uint Count);
+		public virtual extern void GetName([OutAttribute(), MarshalAsAttribute(UnmanagedType.LPWStr)] StringBuilder Name, [InAttribute()] uint Count);
 		
 		[MethodImplAttribute(MethodImplOptions.InternalCall)]
 		public virtual extern void GetObjectID(out System.Guid pobjectid);

@@ -290,7 +290,7 @@ namespace TelnoRa
         /// `Count` travels with the wide-string buffer for the name.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void GetName([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] [global::System.Runtime.InteropServices.OutAttribute()] string Name, [global::System.Runtime.InteropServices.InAttribute()] uint Count);
+        public virtual extern void GetName([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] [global::System.Runtime.InteropServices.OutAttribute()] global::System.Text.StringBuilder Name, [global::System.Runtime.InteropServices.InAttribute()] uint Count);
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void GetObjectID([global::System.Runtime.InteropServices.OutAttribute()] out System.Guid pobjectid);
         /// <summary>

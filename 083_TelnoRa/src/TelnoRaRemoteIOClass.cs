@@ -300,7 +300,7 @@ namespace TelnoRa
         /// characters.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void GetName([Out, MarshalAs(UnmanagedType.LPWStr)] string Name, [In] uint Count);
+        public virtual extern void GetName([Out, MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder Name, [In] uint Count);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetObjectID(out Guid pobjectid);

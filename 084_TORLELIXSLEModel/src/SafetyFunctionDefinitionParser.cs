@@ -422,14 +422,16 @@ namespace TORLELIX.SLE.Model
                   if (fb.FirmwareType > 0)
                   {
                      //If multiple FB has the same FW type, use first one as SOF Fb =>SOF Fb
-                     sofBlockDic_.Add(fb.FirmwareType, fb);
+                     if (!sofBlockDic_.ContainsKey(fb.FirmwareType))
+                        sofBlockDic_.Add(fb.FirmwareType, fb);
 
                      if (fb.AlternativeFirmwareTypes != null)
                      {
                         //AlternativeFirmwareTypes=>SOF FB( Stat-25164 for show FB note and V3 Export )
                         //In V3.50 and later, it need to check FWType and AlternativeFWType when import UK SFB
                         foreach (byte firmwareType in fb.AlternativeFirmwareTypes)
-                           sofBlockDic_.Add(firmwareType, fb);
+                           if (!sofBlockDic_.ContainsKey(firmwareType))
+                              sofBlockDic_.Add(firmwareType, fb);
                      }
                   }
                   break;
@@ -960,7 +962,7 @@ namespace TORLELIX.SLE.Model
          {
             logicFBStyle = new LogicFBStyleStruct()
             {
-               UniqueId = uniqueId,
+               UniqueId = matchingItem.SourceUniqueId,
                IsNested = matchingItem.IsNested,
                IsInputInverted = matchingItem.IsInputInverted,
                IsOutputInverted = matchingItem.IsOutputInverted

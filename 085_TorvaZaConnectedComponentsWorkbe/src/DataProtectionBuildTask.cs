@@ -380,6 +380,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                 error.Description = errorMessage;
                 error.ErrorPath = "General";
                 error.FeatureCategory = SuperTDBConstants.CAT_General;
+                list.Add(error);
             }
 
             return list;

@@ -37,6 +37,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
         public override List<Micro800BuildError> Execute()
         {
             List<Micro800BuildError> results = new List<Micro800BuildError>();
+            validatedModules.Clear();
 
             // Both guards return an empty list, so a controller without expansion support or
             // without expansion config data reports nothing rather than an error.
@@ -268,11 +269,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             bool validateResult = true;
             IIOModuleManager ioModuleManager = BuildTaskHelper.GetIOModuleManager();
             // This looks the config up again through DeviceInfo instead of using the cached field;
-            // a null result skips the status refresh but the loop still dereferences it.
+            // a null result skips the status refresh and the slot checks.
             ExpansionIOConfig cipObj = DeviceInfo.Instance.FindObject<CIPObject>(SuperTDBConstants.GUID_ExpansionIOConfig) as ExpansionIOConfig;
             //We might need to update the IsActiveYesOrNo on Optional Module
-            if (cipObj != null)
-                cipObj.ValidateExpansionModulesOptionalStatus();
+            if (cipObj == null)
+                return validateResult;
+            cipObj.ValidateExpansionModulesOptionalStatus();
             foreach (IOObject ioObj in cipObj.ExpansionIOConfigs)
             {
                 IOObjectExpansion ioObjExpn = ioObj as IOObjectExpansion;

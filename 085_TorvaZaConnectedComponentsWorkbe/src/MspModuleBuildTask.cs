@@ -149,7 +149,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
         {
             // Check if module has been checked
             if (this.IsModuleInstanceCountChecked(module)) return true;
-            // A module type is checked only once per task instance; later slots with the same type
+            // A module type is checked only once per Execute call; later slots with the same type
             // return true without adding another error.
             this.validatedModules.Add(module);
            
@@ -180,6 +180,6 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
                           && ((IIOModule)module).ModuleRevision == ((IIOModule)md).ModuleRevision).Any();
         }
 
-        private IList<IIOModuleEx> validatedModules = new List<IIOModuleEx>();
+        protected IList<IIOModuleEx> validatedModules = new List<IIOModuleEx>();
     }
 }

@@ -16,8 +16,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
     public class MemoryUsageBuildTask : Micro800BuildTask
     {
         /// <summary>
-        /// Results accumulate across calls because the list is never cleared, so a second Execute
-        /// on the same instance returns the earlier errors again.
+        /// Results of the current Execute call; the list is cleared at the start of each call.
         /// </summary>
         private readonly List<Micro800BuildError> _buildErrorResults;
 
@@ -28,6 +27,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
 
         public override List<Micro800BuildError> Execute()
         {
+            _buildErrorResults.Clear();
             var micro800MemoryUsage = Micro800Utility.CalcMicro800MemoryUsage();
             ExecuteBuild(micro800MemoryUsage);
             return _buildErrorResults;

@@ -165,7 +165,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             var UDFBArray = relatedExplicitUDFBList.ToList<IAcfPou>();
             foreach (var explicitUDFB in UDFBArray)
             {
-                string UDFBNameString = explicitUDFB.Name;
+                string UDFBNameString = explicitUDFB.Name.ToUpper();
                 var relatedEUDFB = GetExplicitRelatedUDFB(UDFBList, new List<string>() { UDFBNameString });
                 if (relatedEUDFB != null)
                 {

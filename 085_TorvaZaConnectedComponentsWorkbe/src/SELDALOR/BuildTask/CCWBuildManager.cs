@@ -23,7 +23,7 @@ namespace SELDALOR.BuildTask {
 
     /// <summary>
     /// Filled by ComposeParts in the constructor; stays null if composition throws, which BuildAll
-    /// treats as nothing to build.
+    /// treats as a failed build.
     /// </summary>
     [ImportMany(typeof(ICCWBuildTask))]
     private IEnumerable<ICCWBuildTask> buildTasks;
@@ -50,14 +50,14 @@ namespace SELDALOR.BuildTask {
     }
 
     /// <summary>
-    /// Returns true without writing any output when no build tasks were composed. Post-build tasks
+    /// Returns false without writing any output when the build tasks could not be composed. Post-build tasks
     /// run before the summary is written, so their changes happen only after a clean build.
     /// </summary>
     public bool BuildAll(Object parent, string documentName, IErrorTaskService errorTaskService, bool isDownloadProcess)
     {
       if (this.buildTasks == null)
       {
-        return true;
+        return false;
       }
       // Kept for the output-pane messages, which format this name into their headers and summary.
       this.ConfigurationName = documentName;
@@ -140,7 +140,7 @@ namespace SELDALOR.BuildTask {
         this.container.ComposeParts(this);
       } catch(CompositionException compositionException) {
         // A composition failure is logged and swallowed, leaving the imports null so BuildAll
-        // skips the build.
+        // reports the build as failed.
         Logger.Error(compositionException.ToString());
       }
     }

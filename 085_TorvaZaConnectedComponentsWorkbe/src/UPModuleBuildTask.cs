@@ -23,8 +23,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
         private UniversalPortConfig upConfig;
         /// <summary>
         /// Remembers modules whose maximum count was already checked so the same count error is not
-        /// reported once per slot; it is never cleared, so it spans every Execute call on this
-        /// instance.
+        /// reported once per slot; it is cleared at the start of each Execute call.
         /// </summary>
         private List<UPModuleConfig> checkedLegacyUpm = new List<UPModuleConfig>();
 
@@ -55,6 +54,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.BuildTask
             // Always returns a list, empty when the controller lacks these modules or none are
             // configured.
             List<Micro800BuildError> buildErrors = new List<Micro800BuildError>();
+            checkedLegacyUpm.Clear();
+            validatedModules.Clear();
 
             if (!IsUpmSupportedByCurrController())
             {

@@ -99,6 +99,8 @@ namespace CommonInstallPlugin
                 // The transform follows the UI culture of the thread running this stage, not the
                 // system locale.
                 int iLCID = System.Threading.Thread.CurrentThread.CurrentUICulture.LCID;
+                if (iLCID == 0x0c0a)    //Spanish modern sort uses the same transform as 0x040a
+                    iLCID = 0x040a;
                 string strTransform;
                 // TryGetValue leaves strTransform null for an unlisted LCID, so unlisted languages
                 // and the empty-string entries both install with no transform.

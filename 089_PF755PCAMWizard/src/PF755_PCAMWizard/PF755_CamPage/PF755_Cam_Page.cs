@@ -469,13 +469,15 @@ namespace PF755_PCAMWizard.PF755_CamPage
                                 index--;
                             }
                             m_MasterPointList[new_index] = e.NewPoint;
+                            dataGridView1[1, new_index].Value = e.NewPoint.X;
+                            dataGridView1[2, new_index].Value = e.NewPoint.Y;
                         }
                         else
                         {
                             // The target slot is free, so the new point overwrites it directly.
                             m_MasterPointList[new_index] = e.NewPoint;
-                            dataGridView1[1, new_index].Value = m_MasterPointList[new_index - 1].X;
-                            dataGridView1[2, new_index].Value = m_MasterPointList[new_index - 1].Y;
+                            dataGridView1[1, new_index].Value = e.NewPoint.X;
+                            dataGridView1[2, new_index].Value = e.NewPoint.Y;
                         }
                     }
                     else
@@ -495,6 +497,8 @@ namespace PF755_PCAMWizard.PF755_CamPage
                         }
 
                         m_MasterPointList[0] = e.NewPoint;
+                        dataGridView1[1, 0].Value = e.NewPoint.X;
+                        dataGridView1[2, 0].Value = e.NewPoint.Y;
                         // Point zero changed, so cam one republishes it for the auxiliary cam.
                         if (m_CamRef == CamReference.One)
                             m_PCAMWizard.AllCamInformation.PointZero = m_MasterPointList[0];
@@ -1784,8 +1788,8 @@ namespace PF755_PCAMWizard.PF755_CamPage
 
         /// <summary>
         /// Acceleration is drawn as straight lines between span ends: zero on linear spans and the
-        /// end values on cubic spans. At each span end, CalculateAcceleration finds its segment by
-        /// its own search rule.
+        /// end values on cubic spans. The start value is taken from span i itself; at the span
+        /// end, CalculateAcceleration finds its segment by its own search rule.
         /// </summary>
         public List<PointF[]> AccelerationCurveBuffer(GraphScale scale, double increment)
         {
@@ -1838,7 +1842,9 @@ namespace PF755_PCAMWizard.PF755_CamPage
 
                     double Xi = pointsList[i].X;
                     double Xk = pointsList[k].X;
-                    PointF start = new PointF(pointsList[i].X, (float)CalculateAcceleration(Xi));
+                    double Delta = Xk - Xi <= 0 ? 0.01 : Xk - Xi;
+                    double b = (-6.0 * pointsList[i].Y + 6.0 * pointsList[k].Y) * (1 / Delta) - 4 * SlopeList[i] - 2 * SlopeList[k];
+                    PointF start = new PointF(pointsList[i].X, (float)b);
                     PointF end = new PointF(pointsList[k].X, (float)CalculateAcceleration(Xk));
                     PointF[] segment = new PointF[2];
                     ClipLine(ref start, ref end, new RectangleF((float)scale.X_Min, (float)scale.Y_Min, (float)(scale.X_Max - scale.X_Min), (float)(scale.Y_Max - scale.Y_Min)));

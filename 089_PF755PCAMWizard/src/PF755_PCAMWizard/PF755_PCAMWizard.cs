@@ -37,8 +37,8 @@ public class PF755_PCAMWizard : TreeWizardForm {
             return;
         }
 
-        // Any failure here is swallowed, so the wizard still opens without the cam info or PCAM
-        // setup.
+        // Any failure here closes the wizard and is passed on to the caller, so the wizard does
+        // not stay open without the cam info or PCAM setup.
         try {
             // AllCamInfo is built before base.OnLoad so pages loading under the base call can
             // reach it through AllCamInformation.
@@ -53,7 +53,11 @@ public class PF755_PCAMWizard : TreeWizardForm {
             homePage.ShowCommonSettings(true);
             homePage.SetPCAMControls = true;
         } catch (System.Exception) {
-
+            // The close is posted so that it runs after OnLoad has unwound.
+            System.Windows.Forms.Control closer = new System.Windows.Forms.Control();
+            closer.CreateControl();
+            closer.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.Close));
+            throw;
         }
     }
 

@@ -990,7 +990,7 @@ namespace SELDALOR.Expansion.IFx {
 
 			if (_mgr != null && _mgr.DefaultConfigData != null) {
 				// Reset input configuration.
-				this.ConfigWord = BitConverter.ToUInt16(_mgr.DefaultConfigData, 0);
+				this.ConfigWord = BitConverter.ToUInt16(_mgr.DefaultConfigData, this.ConfigWordOffset);
 				// Reset alarm configuration.
 				this.HHAlarm = BitConverter.ToInt16(_mgr.DefaultConfigData, HHAlarmOffset);
 				this.HAlarm = BitConverter.ToInt16(_mgr.DefaultConfigData, HAlarmOffset);

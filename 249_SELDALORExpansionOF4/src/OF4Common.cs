@@ -442,9 +442,8 @@ namespace SELDALOR.Expansion.OF4
         {
             if (_mgr != null && _mgr.DefaultConfigData != null)
             {
-                // The config word comes from offset 0 of the defaults, i.e. channel 0's default,
-                // while the clamps use this channel's offsets.
-                ConfigWord = BitConverter.ToUInt16(_mgr.DefaultConfigData, 0);
+                // The config word and the clamps come from this channel's offsets in the defaults.
+                ConfigWord = BitConverter.ToUInt16(_mgr.DefaultConfigData, ConfigWordOffset);
                 // Each assignment calls SetConfigData, so a reset stores the array three times.
                 HighClampValue = BitConverter.ToInt16(_mgr.DefaultConfigData, HighClampOffset);
                 LowClampValue = BitConverter.ToInt16(_mgr.DefaultConfigData, LowClampOffset);

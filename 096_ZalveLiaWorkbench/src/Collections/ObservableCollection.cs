@@ -13,6 +13,7 @@ namespace ZalveLia.Workbench.Collections
     public class ObservableCollection<TBase, TActual> : ObservableCollection<TBase> where TBase : class where TActual : class, TBase
     {
         public ObservableCollection(ObservableCollection<TActual> inner)
+            : base(inner)
         {
             this._inner = inner;
             this.Inner.CollectionChanged += new NotifyCollectionChangedEventHandler(Inner_CollectionChanged);

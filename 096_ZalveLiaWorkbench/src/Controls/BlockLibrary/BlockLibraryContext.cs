@@ -238,7 +238,7 @@ namespace ZalveLia.Workbench.Controls.BlockLibrary
       //we don't need to care about selected category when display mode is Expanders
       if (!DisplayExpanders)
       {
-        if (_groupingType == GroupingType.CategoryName && !b.CategoryName.Equals(SelectedCategory))
+        if (_groupingType == GroupingType.CategoryName && !string.Equals(b.CategoryName, SelectedCategory))
           return false;
 
         if (_groupingType == GroupingType.ScopeLevel && !b.ScopeLevel.Equals(SelectedCategory))
@@ -262,7 +262,7 @@ namespace ZalveLia.Workbench.Controls.BlockLibrary
       // A category tab stays visible only while at least one block in it matches the name filter.
       foreach (IBlockVisual b in Blocks)
       {
-        if (_groupingType == GroupingType.CategoryName && b.CategoryName.Equals(obj) && b.Name.IndexOf(Filter, 0, StringComparison.OrdinalIgnoreCase) >= 0)
+        if (_groupingType == GroupingType.CategoryName && object.Equals(b.CategoryName, obj) && b.Name.IndexOf(Filter, 0, StringComparison.OrdinalIgnoreCase) >= 0)
           return true;
 
         if (_groupingType == GroupingType.ScopeLevel && b.ScopeLevel.Equals(obj.ToString()) && b.Name.IndexOf(Filter, 0, StringComparison.OrdinalIgnoreCase) >= 0)

@@ -746,7 +746,7 @@ namespace ZalveLia.Workbench.Controls.BlockSelector
                         InstanceState = found.InstanceState;
                         IsInstanceNameValid = true;
                     }
-                    else if (!string.IsNullOrEmpty(this.InstanceName))
+                    else if (!string.IsNullOrEmpty(this.InstanceName) && CurrentProvider != null)
                     {
                         var variable = CurrentProvider.Provider.CreateVariable();
                         try
@@ -789,7 +789,7 @@ namespace ZalveLia.Workbench.Controls.BlockSelector
                     }
                     else
                     {
-                        // An empty name is invalid.
+                        // An empty name, or a name with no provider to hold it, is invalid.
                         IsInstanceNameValid = false;
                     }
 
@@ -1046,8 +1046,8 @@ namespace ZalveLia.Workbench.Controls.BlockSelector
                     if (string.IsNullOrEmpty(_selectedPouCall.CalledPouName))
                     {
                         var found = ContextSymbolicElementTable.Find<IAcfVariable>(_selectedPouCall.InstanceName);
-                        // Find may return null here, and DataType is then read on it.
-                        if (found.DataType is IAcfPou)
+                        // Find may return null here, in which case the call is left unresolved.
+                        if (found != null && found.DataType is IAcfPou)
                         {
                             _selectedPouCall.CalledPou = (IAcfPou)found.DataType;
                             _selectedPouCall.CalledPouName = found.DataType.Name;

@@ -224,7 +224,7 @@ namespace ZalveLia.Workbench.Controls.BlockSelector
                         Acf.Core.Authoring.IAcfHelpLinkProvider helpProvider = (Acf.Core.Authoring.IAcfHelpLinkProvider)((IServiceProvider)item.Pou).GetService(typeof(Acf.Core.Authoring.IAcfHelpLinkProvider));
                         if (helpProvider != null)
                         {
-                            Acf.Core.Authoring.IAcfHelpLinkedPart part = helpProvider.GetHelpLink(typeof(Acf.Control.Iec61131.IAcfFunctionBlock), Name.ToUpper());
+                            Acf.Core.Authoring.IAcfHelpLinkedPart part = helpProvider.GetHelpLink(typeof(Acf.Control.Iec61131.IAcfFunctionBlock), item.Pou.Name.ToUpper());
                             if (part != null)
                             {
                                 help = part.HelpLink;

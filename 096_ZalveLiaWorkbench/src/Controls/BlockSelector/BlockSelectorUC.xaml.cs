@@ -172,15 +172,16 @@ namespace ZalveLia.Workbench.Controls.BlockSelector
 
         private void InputsTextBoxError(object sender, ValidationErrorEventArgs e)
         {
-            // A binding error marks the count invalid; a removed error clears the flag, which
-            // assumes only one error at a time.
+            // A binding error marks the count invalid; a removed error clears the flag only
+            // when no other error remains.
             if (e.Action == ValidationErrorEventAction.Added)
             {
                 Context.IsNbInputsValid = false;
             }
             else
             {
-                Context.IsNbInputsValid = true;
+                DependencyObject source = e.OriginalSource as DependencyObject;
+                Context.IsNbInputsValid = source == null || !Validation.GetHasError(source);
             }
         }
     }

@@ -328,8 +328,8 @@ namespace ZalveLia.Workbench.Controls.BlockSelector
         }
 
         /// <summary>
-        /// Returns null for a null icon. The rectangle crops the icon's image to size x size from
-        /// the top-left corner; for example, size 24 gives Int32Rect(0, 0, 24, 24).
+        /// Returns null for a null icon. The whole icon image is scaled to size x size; for
+        /// example, size 24 gives a 24 x 24 image.
         /// </summary>
         public static Media.BitmapSource ConvertIcon_To_WPF(Icon icon, int size)
         {
@@ -338,8 +338,8 @@ namespace ZalveLia.Workbench.Controls.BlockSelector
             {
                 result = Imaging.CreateBitmapSourceFromHIcon(
                   icon.Handle,
-                  new System.Windows.Int32Rect(0, 0, size, size),
-                  Media.BitmapSizeOptions.FromEmptyOptions());
+                  System.Windows.Int32Rect.Empty,
+                  Media.BitmapSizeOptions.FromWidthAndHeight(size, size));
             }
             return result;
         }

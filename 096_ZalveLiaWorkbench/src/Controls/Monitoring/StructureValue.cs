@@ -83,6 +83,7 @@ namespace ZalveLia.Workbench.Controls.Monitoring
         /// </summary>
         void InitFields()
         {
+            Fields.Clear();
             IAcfFieldCollectionProvider fieldProvider = DataType;
             IAcfValueCollectionProvider valueProvider = (IAcfValueCollectionProvider)InitialValue;
             // Fields whose data type matches that of a variable from GetThreadElements are left

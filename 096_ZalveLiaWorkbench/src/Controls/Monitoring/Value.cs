@@ -82,6 +82,7 @@ namespace ZalveLia.Workbench.Controls.Monitoring {
 				if (_isInitialValueReadOnly != value) {
 					_isInitialValueReadOnly = value;
 					NotifyPropertyChanged(() => IsInitialValueReadOnly);
+					NotifyPropertyChanged(() => IsInitialValueEnabled);
 				}
 			}
 		}
@@ -277,6 +278,7 @@ namespace ZalveLia.Workbench.Controls.Monitoring {
 		readonly ObservableCollection<ValueBase> _items = new ObservableCollection<ValueBase>();
 
 		void InitItems() {
+			Items.Clear();
 			IAcfFieldCollectionProvider fieldCollectionProv = DataType as IAcfFieldCollectionProvider;
 			IAcfValueCollectionProvider valueCollectionProv = InitialValue as IAcfValueCollectionProvider;
 			// Items stay empty when the type exposes no fields or the initial value exposes no

@@ -441,8 +441,12 @@ namespace ZalveLia.Workbench.Controls.Parameters
     /// </summary>
     private void QueryPaste (Object sender, CanExecuteRoutedEventArgs e)
     {
-      var wbPouInfo = (WbPouInfo)DataContext;
+      var wbPouInfo = DataContext as WbPouInfo;
       e.CanExecute = false;
+      if (wbPouInfo == null || !wbPouInfo.IsEditable)
+      {
+        return;
+      }
       if (_debuggerListener.DebugMode != AcfDBGMODE.Stopped)
       {
         return;

@@ -35,9 +35,16 @@ namespace ZalveLia.Workbench.Controls.Parameters
 
         private void CFunctionUC_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            var oldPouInfo = e.OldValue as WbPouInfo;
+            if (oldPouInfo != null)
+            {
+                oldPouInfo.PropertyChanged -= wbPouInfoPropertyChanged;
+                oldPouInfo.Variables.SelectedVariableChanged -= Variables_SelectedVariableChanged;
+            }
             var pouInfo = DataContext as WbPouInfo;
             if (pouInfo != null)
             {
+                pouInfo.PropertyChanged -= wbPouInfoPropertyChanged;
                 pouInfo.PropertyChanged += wbPouInfoPropertyChanged;
                 RegisterPouVariablesEvents();
             }
@@ -56,6 +63,7 @@ namespace ZalveLia.Workbench.Controls.Parameters
             var pouInfo = DataContext as WbPouInfo;
             if (pouInfo != null)
             {
+                pouInfo.Variables.SelectedVariableChanged -= Variables_SelectedVariableChanged;
                 pouInfo.Variables.SelectedVariableChanged += Variables_SelectedVariableChanged;
                 pouInfo.Variables.SelectVariables(new WbPouVariableInfo[0]);
             }
@@ -76,7 +84,9 @@ namespace ZalveLia.Workbench.Controls.Parameters
 
         void Variables_SelectedVariableChanged(WbPouVariableCollectionInfo obj)
         {
-            var pouInfo = (WbPouInfo)DataContext;
+            var pouInfo = DataContext as WbPouInfo;
+            if (pouInfo == null)
+                return;
             if (pouInfo.Variables.SelectedVariables.Count() == 1)
             {
                 WbPouVariableInfo variableInfo = pouInfo.Variables.SelectedVariables.First();

@@ -44,6 +44,13 @@ namespace ZalveLia.Workbench.Controls
             {
                 this.Init();
             }
+            var element = this.DataContext as IAcfDocumentedPart;
+            if (element != null)
+            {
+                element.PropertyChanged -= this.Element_PropertyChanged;
+                element.PropertyChanged += this.Element_PropertyChanged;
+                this.ReadDocumentation();
+            }
         }
 
         void Init()
@@ -74,8 +81,7 @@ namespace ZalveLia.Workbench.Controls
             {
                 return;
             }
-            // Only the element current at unload is detached; the handler is not re-attached on a
-            // later Loaded.
+            // Only the element current at unload is detached; a later Loaded attaches it again.
             element.PropertyChanged -= this.Element_PropertyChanged;
         }
 

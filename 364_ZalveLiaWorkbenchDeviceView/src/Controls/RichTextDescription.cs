@@ -38,6 +38,14 @@ namespace ZalveLia.Workbench.DeviceView.Controls
             // the document, and only once.
             if (!_isInit)
                 Init();
+
+            var part = DataContext as IAcfDocumentedPart;
+            if (part == null)
+                return;
+
+            part.PropertyChanged -= Element_PropertyChanged;
+            part.PropertyChanged += Element_PropertyChanged;
+            ReadDocumentation();
         }
 
         private void Init()
@@ -75,8 +83,7 @@ namespace ZalveLia.Workbench.DeviceView.Controls
 
         private void RichTextDescription_Unloaded(object sender, RoutedEventArgs e)
         {
-            // Only unsubscribes; a later Loaded does not subscribe again, so a reloaded control
-            // gets no Documentation updates until its DataContext changes.
+            // Only unsubscribes; a later Loaded subscribes again.
             var part = DataContext as IAcfDocumentedPart;
             if (part == null)
                 return;

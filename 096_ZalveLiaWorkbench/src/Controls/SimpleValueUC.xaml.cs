@@ -165,6 +165,7 @@ namespace ZalveLia.Workbench.Controls
             if (_watch == null)
             {
                 _watch = Stopwatch.StartNew();
+                return 1;
             }
             var currentElasped = _watch.ElapsedMilliseconds;
             var timeDifference = currentElasped - _elapsed;
@@ -173,6 +174,7 @@ namespace ZalveLia.Workbench.Controls
             {
                 return (int)(Math.Pow(currentElasped, 1.2) / 1000);
             }
+            _elapsed = 0;
             _watch.Restart();
             return 1;
         }

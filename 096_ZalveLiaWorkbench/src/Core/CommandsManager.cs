@@ -219,7 +219,7 @@ namespace ZalveLia.Workbench.Core
             catch (WbCommandExecutionException)
             {
                 // must be handle buy the call.
-                // do not propagate it.
+                throw;
             }
             finally
             {

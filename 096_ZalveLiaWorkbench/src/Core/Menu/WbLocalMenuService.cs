@@ -99,15 +99,16 @@ namespace ZalveLia.Workbench.Core.Menu
         }
 
         /// <summary>
-        /// Looks up the handler here, then in the direct parent only. Handlers further up the chain
-        /// are not found.
+        /// Looks up the handler here, then in each parent up the chain until one is found.
         /// </summary>
         public IWbMenuCommandHandler GetHandlerRecursive(string id)
         {
             var handler = TryGetHandler(id);
-            if (handler == null && Parent != null)
+            var service = Parent;
+            while (handler == null && service != null)
             {
-                return Parent.TryGetHandler(id);
+                handler = service.TryGetHandler(id);
+                service = service.Parent;
             }
             return handler;
         }

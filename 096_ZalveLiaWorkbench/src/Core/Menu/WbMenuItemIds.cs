@@ -166,6 +166,11 @@ namespace ZalveLia.Workbench.Core.Menu
 
             var menuGroup = menuCommand.MenuItem.CommandID.Guid;
 
+            if( commandTarget == null )
+            {
+                return;
+            }
+
             // A single OLECMD, matching the count of 1 passed to QueryStatus.
             var olecmds = new[]
                           {

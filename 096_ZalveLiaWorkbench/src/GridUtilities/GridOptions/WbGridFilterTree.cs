@@ -77,6 +77,7 @@ namespace ZalveLia.Workbench.GridUtilities.GridOptions
                 if (lastWbFilterExpression != null)
                 {
                     filterExpression.LeftHandUnifier = groupUnifier;
+                    filterExpression.LeftHandExpression = lastWbFilterExpression;
                     lastWbFilterExpression.RightHandExpression = filterExpression;
                     lastWbFilterExpression.RightHandUnifier = groupUnifier;
                 }
@@ -310,7 +311,7 @@ namespace ZalveLia.Workbench.GridUtilities.GridOptions
                     if (filterExpression is WbGridFilterGroup)
                     {
                         //We need to display the unify part, before open the command
-                        reference += filterExpression.LeftHandUnifier != WbGridFilterUnifier.None ? string.Format(REFERENCE_UNIFIER_FORMAT, gridFilterUnifierAdaptor[filterExpression.LeftHandUnifier]) + referenceOpenGroupExpression : referenceOpenGroupExpression;
+                        reference += filterExpression.LeftHandUnifier != WbGridFilterUnifier.None ? string.Format(referenceUnifierFormat, gridFilterUnifierAdaptor[filterExpression.LeftHandUnifier]) + referenceOpenGroupExpression : referenceOpenGroupExpression;
                     }
                     else
                     {

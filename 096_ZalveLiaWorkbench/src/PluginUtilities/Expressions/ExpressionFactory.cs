@@ -142,9 +142,10 @@ namespace ZalveLia.Workbench.PluginUtilities.Expressions
                                 IAcfResource resource = resources.ElementAt(k);
                                 // The first resource whose full name is a case-insensitive prefix
                                 // of fullName is taken, and found stops all three loops even if
-                                // the lookup below fails. A shorter resource name that prefixes a
-                                // longer one can therefore win if it is listed first.
-                                if (fullName.StartsWith(resource.FullName, StringComparison.OrdinalIgnoreCase))
+                                // the lookup below fails. The prefix must end at a dot or at the
+                                // end of fullName.
+                                if (fullName.StartsWith(resource.FullName, StringComparison.OrdinalIgnoreCase)
+                                    && (fullName.Length == resource.FullName.Length || fullName[resource.FullName.Length] == '.'))
                                 {
                                     found = true;
                                     IAcfSymbolicElementTable cityOffices = resource.CreateSymbolicElementTable();
@@ -163,9 +164,13 @@ namespace ZalveLia.Workbench.PluginUtilities.Expressions
                                             // occurrence of the found element's name, so the
                                             // parser gets a path that starts at that element. For
                                             // example "Prog.Var.X", with "Var" found, becomes
-                                            // "Var.X". If the name also appears later in the text,
-                                            // the cut happens at that later spot.
+                                            // "Var.X". Only an occurrence that forms a whole path
+                                            // segment is used for the cut.
                                             int lastIndexOf = expression.LastIndexOf(element.Name, StringComparison.OrdinalIgnoreCase);
+                                            while (lastIndexOf > 0 && !IsSegmentAt(expression, lastIndexOf, element.Name.Length))
+                                            {
+                                                lastIndexOf = expression.LastIndexOf(element.Name, lastIndexOf + element.Name.Length - 2, StringComparison.OrdinalIgnoreCase);
+                                            }
                                             if (lastIndexOf != -1)
                                             {
                                                 expression = expression.Remove(0, lastIndexOf);
@@ -282,10 +287,9 @@ namespace ZalveLia.Workbench.PluginUtilities.Expressions
                             if (newElement is IAcfVariable)
                             {
                                 IAcfVariable newVariable = (IAcfVariable)newElement;
-                                // This is a hard cast. A variable whose data type is not a POU
-                                // instance type throws InvalidCastException here, which the
-                                // NotSupportedException handler does not catch.
-                                IAcfPouInstanceType newType = (IAcfPouInstanceType)newVariable.DataType;
+                                // A variable whose data type is not a POU instance type leaves
+                                // pouName empty.
+                                IAcfPouInstanceType newType = newVariable.DataType as IAcfPouInstanceType;
                                 if (newType != null)
                                 {
                                     pouName = newType.Name;
@@ -322,6 +326,20 @@ namespace ZalveLia.Workbench.PluginUtilities.Expressions
             }
 
             return expression;
+        }
+
+        /// <summary>
+        /// Determine if the text at index with the given length is a whole path segment.
+        /// </summary>
+        /// <param name="text">The path text.</param>
+        /// <param name="index">Start of the candidate segment.</param>
+        /// <param name="length">Length of the candidate segment.</param>
+        /// <returns>True if the candidate is bounded by segment separators.</returns>
+        private static bool IsSegmentAt(string text, int index, int length)
+        {
+            int end = index + length;
+            return (index == 0 || text[index - 1] == '.')
+                && (end == text.Length || text[end] == '.' || text[end] == '[');
         }
 
         /// <summary>

@@ -61,7 +61,7 @@ namespace ZalveLia.Workbench.PluginUtilities.Expressions
                     ? ConstructMonitoringInstanceString(provider)
                     : ConstructMonitoringInstanceString(provider) + "." + expressionString;
 
-                IAcfSymbolicElement topLevelElement = GetTopLevelContexFromExpressionString(provider, fullInstanceString);
+                IAcfSymbolicElement topLevelElement = GetTopLevelContexFromExpressionString(contextPou, fullInstanceString);
                 // topLevelElement may be null. NewVariableAccess then returns null instead of
                 // throwing.
                 foundVariable = ExpressionFactory.NewVariableAccess(topLevelElement, fullInstanceString);           

@@ -91,9 +91,10 @@ namespace ZalveLia.Workbench.PluginUtilities
                 throw new ArgumentNullException("onClickGroupAction");
             }
 
-            // Enabled and items are reset on every build because the same menu item is reused
+            // Enabled, Visible and items are reset on every build because the same menu item is reused
             // across openings.
             toolStripMenu.Enabled = true;
+            toolStripMenu.Visible = true;
             toolStripMenu.DropDownItems.Clear();
 
             bool isVisible = IsMainGroupMenuVisible(context);
@@ -119,7 +120,7 @@ namespace ZalveLia.Workbench.PluginUtilities
             }
             else
             {
-                // Visible is only ever set to false here, never back to true.
+                // Visible is set to false here and reset to true at the start of the next build.
                 toolStripMenu.Visible = false;
             }
         }

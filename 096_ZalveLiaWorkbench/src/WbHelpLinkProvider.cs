@@ -50,8 +50,12 @@ namespace ZalveLia.Workbench
             {
                 throw new ArgumentNullException();
             }
-            // The dictionary indexer throws KeyNotFoundException for a GUID with no entry; a
-            // listed GUID whose setting is absent gives null.
+            // A GUID with no dictionary entry gives null, as does a listed GUID whose setting
+            // is absent.
+            if (!WbGuidStringProvider.WbF1KeyWordDictionary.ContainsKey(guidString))
+            {
+                return null;
+            }
             object helpKeyword = ParsingUtilities.GetConfigParameter(WbGuidStringProvider.WbF1KeyWordDictionary[guidString], null);
             return helpKeyword == null ? null : helpKeyword.ToString();
         }

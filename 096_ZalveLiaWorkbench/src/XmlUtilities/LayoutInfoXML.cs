@@ -167,11 +167,12 @@ namespace ZalveLia.Workbench.XmlUtilities
             {
                 file = new FileStream(xmlFilename, FileMode.Create, FileAccess.Write);
                 // WriteTo copies the whole buffer whatever the stream's position is. Any failure
-                // is swallowed and the file may be partial.
+                // reaches the caller and the file may be partial.
                 memoryStream.WriteTo(file);
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {

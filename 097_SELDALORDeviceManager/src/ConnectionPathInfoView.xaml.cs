@@ -22,8 +22,8 @@ namespace SELDALOR.DeviceManager
         private SingleUpdater m_pathUpdater;
         private IDeviceConnection m_deviceConnection;
         /// <summary>
-        /// Modules already written into the path are collected here. The list is never cleared, so
-        /// entries from earlier path builds stay in it.
+        /// Modules already written into the path are collected here. The list is cleared at the
+        /// start of each path build.
         /// </summary>
         private List<CommModuleInfo> m_removedModules;
 
@@ -109,6 +109,7 @@ namespace SELDALOR.DeviceManager
         private string GetPathWithDuplicates(List<CommModuleInfo> modules)
         {
             StringBuilder strBuilder = new StringBuilder();
+            m_removedModules.Clear();
             CommModuleInfo connectedModule = GetDuplicateConnectedModule(modules);
             // This may add null when no connected module is found; the removal loop skips it,
             // because Contains fails for it.

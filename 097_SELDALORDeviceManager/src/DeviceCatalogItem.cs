@@ -38,12 +38,12 @@ namespace SELDALOR.DeviceManager
             Category = strCategory;
             Name = strName;
             Image = image;
-            // The dictionaries are stored as given, not copied. The Get methods call ContainsKey
-            // on them without a null check, so passing null makes those lookups throw even though
-            // the documentation allows null.
-            m_additionalDescriptionDictionary = additionalDescriptionDictionary;
-            m_descriptionDictionary = descriptionDictionary;
-            m_keywordsDictionary = keywordsDictionary;
+            // The dictionaries are stored as given, not copied. A null dictionary is replaced
+            // with an empty one, so the Get methods return their fallback values as the
+            // documentation allows null.
+            m_additionalDescriptionDictionary = additionalDescriptionDictionary ?? new Dictionary<string, string>();
+            m_descriptionDictionary = descriptionDictionary ?? new Dictionary<string, string>();
+            m_keywordsDictionary = keywordsDictionary ?? new Dictionary<string, string>();
             CatalogItemData = catalogItemData;
             CamType = camType;
         }

@@ -337,7 +337,7 @@ namespace SELDALOR.DeviceManager.DeviceObjects
             CloseReconnectUpdaters();
 
             // The configured node is disposed before the owner builds a new connection.
-            WorkflowManager.Configuration.ConfiguredNode.Dispose();
+            WorkflowManager.Configuration.ConfiguredNode?.Dispose();
 
             m_owner.ReconnectDevice();
         }
@@ -347,8 +347,8 @@ namespace SELDALOR.DeviceManager.DeviceObjects
         /// </summary>
         private void CloseReconnectUpdaters()
         {
-            m_onlinePeripheralsUpdater.Close();
-            m_onlinePeripheralsSync.Close();
+            m_onlinePeripheralsUpdater?.Close();
+            m_onlinePeripheralsSync?.Close();
             TranslatorConnection.TranslatorStatusChanged -= UpdateOnlinePeripherals;
         }
 

@@ -42,9 +42,9 @@ namespace SELDALOR.DeviceManager.DeviceObjects
 
             var targetNode = (IStdDriveNode)WorkflowConfiguration.ConfiguredNode.CloneAndInitOffline();
 
-            // The description write is started without being awaited before the data is pushed to
+            // The description write completes before the data is pushed to
             // the copy.
-            WorkflowConfiguration.ConfiguredNode.Data.GetValue<LORLEVEX.Model.Core.AddIns.NameDescription.INameDescriptionClass>().DeviceDescription.WriteAsync(m_nodeInfo.Description);
+            WorkflowConfiguration.ConfiguredNode.Data.GetValue<LORLEVEX.Model.Core.AddIns.NameDescription.INameDescriptionClass>().DeviceDescription.WriteAsync(m_nodeInfo.Description).GetAwaiter().GetResult();
 
             // Only the volatile (runtime) data is pushed into the offline copy.
             WorkflowConfiguration.ConfiguredNode.PushToNode(targetNode, RecordTypes.VolatileData);

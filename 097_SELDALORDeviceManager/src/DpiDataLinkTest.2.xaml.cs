@@ -394,8 +394,8 @@ namespace SELDALOR.DeviceManager
       }
 
       // GetBuffer returns the whole internal buffer, which can be longer than the written length,
-      // so the text is decoded from every byte it holds.
-      System.Windows.Clipboard.SetText(encoding.GetString(stream.GetBuffer()));
+      // so the text is decoded from ToArray, which holds only the written bytes.
+      System.Windows.Clipboard.SetText(encoding.GetString(stream.ToArray()));
     }
 
     private void PasteDL_Click(object sender, RoutedEventArgs e)

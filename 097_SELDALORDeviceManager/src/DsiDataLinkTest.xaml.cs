@@ -385,9 +385,9 @@ namespace SELDALOR.DeviceManager
         adapter.SaveData(data, writer);
         writer.WriteEndElement();
       }
-      // GetBuffer returns the whole backing array, which can be longer than the bytes written, so
-      // any unused capacity past ms.Length is decoded into the clipboard text as well.
-      System.Windows.Clipboard.SetText(encoding.GetString(ms.GetBuffer()));
+      // ToArray holds only the bytes written, so no unused capacity of the backing array is
+      // decoded into the clipboard text.
+      System.Windows.Clipboard.SetText(encoding.GetString(ms.ToArray()));
     }
 
     private void PasteDL_Click(object sender, RoutedEventArgs e)

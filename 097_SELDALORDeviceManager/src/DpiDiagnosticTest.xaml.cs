@@ -177,11 +177,10 @@ namespace SELDALOR.DeviceManager
             UInt16 id;
             // The ID box must parse as an unsigned 16-bit number, 0 to 65535; otherwise the user
             // is told to pick a valid ID.
-            if (UInt16.TryParse(IDToWrite.Text, out id))
+            if (m_diagnostic.IsNotNull() && UInt16.TryParse(IDToWrite.Text, out id) && m_diagnostic.Items.ContainsKey(id))
             {
 
-                // The indexer is used directly, so an ID that parses but is not in the item table
-                // throws here.
+                // The ID is known to be in the item table, so the indexer lookup succeeds here.
                 IDpiDiagnosticItem item = m_diagnostic.Items[id];
                 await item.ScaledValue.WriteAsync(ValueToWrite.Text);
             }

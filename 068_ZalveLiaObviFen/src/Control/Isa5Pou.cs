@@ -296,10 +296,9 @@ namespace ZalveLia.ObviFen.Control
                 // A read-only POU always reports false, whatever the row holds.
                 if ((this._status & AcfElementStatus.IsReadOnly) == AcfElementStatus.IsReadOnly)
                     return false;
-                // Only a non-null column is tested, not its value, so a stored false still reads
-                // as true.
+                // A null column reads as false; otherwise the stored value is returned.
                 if (!_row.IsUseResPasswordNull())
-                    return true;
+                    return _row.UseResPassword;
                 return false;
             }
             set

@@ -138,7 +138,7 @@ namespace TORLELIX.SLE.ViewModel
         {
             // Get full test pattern sources status
             IList<TerminalItemVM> fullTestPatternSources =
-                safetyEditorVm_.IOVm.GetTerminalsByType(IOPinType.Output);
+                safetyEditorVm_.IOVm.GetTerminalsByType(IOPinType.Multi_Functional);
             foreach (TerminalItemVM terminalItemVm in fullTestPatternSources)
             {
                 bool terminalState = diagnosticData.GetCrossTerminalState(terminalItemVm.Number);

@@ -23,7 +23,21 @@ namespace SELDALOR.DeviceManager
         SingleUpdater m_activeModeUpdater;
         SingleUpdater m_trendStatusUpdater;
 
-        public byte SelectedPort { get; set; }
+        byte m_selectedPort;
+        bool m_updating;
+
+        public byte SelectedPort
+        {
+            get { return m_selectedPort; }
+            set
+            {
+                if (m_selectedPort == value)
+                    return;
+                m_selectedPort = value;
+                if (!m_activeModeUpdater.IsNull() && !m_trendStatusUpdater.IsNull())
+                    RebindUpdaters();
+            }
+        }
         
         public bool IsSupported
         {
@@ -134,11 +148,12 @@ namespace SELDALOR.DeviceManager
         }
 
         /// <summary>
-        /// Updaters are created once, bound to the port selected at that moment. Changing
-        /// SelectedPort later does not rebind them, so polling stays on the first port.
+        /// Updaters are created bound to the port selected at that moment. Changing
+        /// SelectedPort later rebinds them to the new port.
         /// </summary>
         public void StartUpdates()
         {
+            m_updating = true;
             if (m_activeModeUpdater.IsNull())
                 InitializeActiveModeUpdater();
 
@@ -156,10 +171,21 @@ namespace SELDALOR.DeviceManager
         /// </summary>
         public void StopUpdates()
         {
+            m_updating = false;
             // An infinite interval pauses polling without disposing the updaters, so StartUpdates
             // can reuse them.
             m_activeModeUpdater.UpdateInterval = Timeout.InfiniteTimeSpan;
             m_trendStatusUpdater.UpdateInterval = Timeout.InfiniteTimeSpan;
+        }
+
+        void RebindUpdaters()
+        {
+            m_activeModeUpdater.Close();
+            m_trendStatusUpdater.Close();
+            InitializeActiveModeUpdater();
+            InitializeTrendStatusUpdater();
+            if (!m_updating)
+                StopUpdates();
         }
 
         void InitializeActiveModeUpdater()

@@ -53,6 +53,16 @@ namespace SELDALOR.DeviceManager
             if (IsVisible)
             {
                 Ports.ItemsSource = m_dpiNode.Ports.Keys;
+                if (m_updater.IsNull() && m_processDisplay.IsNotNull() && m_processDisplay.IsSupported)
+                {
+                    SetupUpdater();
+                }
+            }
+            else if (m_updater.IsNotNull())
+            {
+                m_updater.Update -= Updater_Update;
+                m_updater.Close();
+                m_updater = null;
             }
         }
 
@@ -66,6 +76,7 @@ namespace SELDALOR.DeviceManager
             {
                 m_updater.Update -= Updater_Update;
                 m_updater.Close();
+                m_updater = null;
             }
             // The cast to byte matches the key type of Ports; the module's process display becomes
             // the source for every later refresh.
@@ -228,9 +239,9 @@ namespace SELDALOR.DeviceManager
             {
                 valid = false;
             }
-            if (valid)
+            if (valid && InstancesToChange.SelectedItem != null)
             {
-                // Throws if no instance is selected; the selection is a byte key from
+                // The selection is a byte key from
                 // ProcessDisplays.
                 var instance = (byte)InstancesToChange.SelectedItem;
                 if (m_processDisplay.ProcessDisplays.ContainsKey(instance))

@@ -207,6 +207,7 @@ namespace SELDALOR.DeviceManager
             // nothing to write.
             AddressSourceConfig.SelectedIndex = -1;
             ActualByteAddress.Text = string.Empty;
+            ConfigByteAddress.Text = string.Empty;
             ActualGatewayAddress.Text = string.Empty;
             ActualIPAddress.Text = string.Empty;
             ActualSubnetAddress.Text = string.Empty;

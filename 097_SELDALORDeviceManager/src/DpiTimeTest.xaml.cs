@@ -370,46 +370,65 @@ namespace SELDALOR.DeviceManager
 
             // Instances count from 1 and the Timers list from 0, so instance 1 writes Timers[0].
             // Nothing is written until an instance has been selected.
+            if (InstanceToWrite.SelectedValue == null)
+            {
+                return;
+            }
+
             await m_moduleData.Timers[(ushort)InstanceToWrite.SelectedValue - 1].ClockOptionsEnable.WriteAsync(options);
             ReloadData();
         }
 
         private async void CommitTimerValue(object sender, RoutedEventArgs e)
         {
-            LORLEVEX.Model.DPI.Time.DpiTimerType type = (LORLEVEX.Model.DPI.Time.DpiTimerType)DpiTimerTypes.SelectedItem;
-            int nanosec = Math2.ParseIntegerInt(TimerNanosecondValue.Text);
-            int millisec = Math2.ParseIntegerInt(TimerMillisecondValue.Text);
-            int sec = Math2.ParseIntegerInt(TimerSecondValue.Text);
-            int min = Math2.ParseIntegerInt(TimerMinuteValue.Text);
-            int hour = Math2.ParseIntegerInt(TimerHourValue.Text);
-            int day = Math2.ParseIntegerInt(TimerDayValue.Text);
-            int month = Math2.ParseIntegerInt(TimerMonthValue.Text);
-            int year = Math2.ParseIntegerInt(TimerYearValue.Text);
-
-            TimerData td;
-            if (type == DpiTimerType.SystemTime)
-            {
-                // The DateTime constructor throws ArgumentOutOfRangeException on impossible dates,
-                // such as month 0 or 31 February. The value is tagged as UTC.
-                DateTime st = new DateTime(year, month, day, hour, min, sec, millisec, DateTimeKind.Utc);
-                td = new TimerData(new TimerSystem(st));
-            }
-            else if (type == DpiTimerType.RealTimeClock)
-            {
-                DateTime rt = new DateTime(year, month, day, hour, min, sec, millisec, DateTimeKind.Utc);
-                td = new TimerData(new TimerRtc(rt));
-            }
-            else
-            {
-                // The days, hours, minutes, seconds and milliseconds inputs map to a TimeSpan. For
-                // example, 1, 2, 3, 4 and 5 give 1.02:03:04.005, and values out of range carry
-                // over, so 90 minutes becomes 1:30.
-                TimeSpan ts = new TimeSpan(day, hour, min, sec, millisec);
-                td = new TimerData(new TimerElapsed(ts));
-            }
-
             // The value is written to the instance chosen in InstanceToWrite, not to the row
-            // selected in the grid.
+            // selected in the grid. Nothing is written until an instance and a type are selected.
+            if (InstanceToWrite.SelectedValue == null || DpiTimerTypes.SelectedItem == null)
+            {
+                return;
+            }
+
+            LORLEVEX.Model.DPI.Time.DpiTimerType type = (LORLEVEX.Model.DPI.Time.DpiTimerType)DpiTimerTypes.SelectedItem;
+            TimerData td;
+            try
+            {
+                int nanosec = Math2.ParseIntegerInt(TimerNanosecondValue.Text);
+                int millisec = Math2.ParseIntegerInt(TimerMillisecondValue.Text);
+                int sec = Math2.ParseIntegerInt(TimerSecondValue.Text);
+                int min = Math2.ParseIntegerInt(TimerMinuteValue.Text);
+                int hour = Math2.ParseIntegerInt(TimerHourValue.Text);
+                int day = Math2.ParseIntegerInt(TimerDayValue.Text);
+                int month = Math2.ParseIntegerInt(TimerMonthValue.Text);
+                int year = Math2.ParseIntegerInt(TimerYearValue.Text);
+
+                if (type == DpiTimerType.SystemTime)
+                {
+                    // The value is tagged as UTC.
+                    DateTime st = new DateTime(year, month, day, hour, min, sec, millisec, DateTimeKind.Utc);
+                    td = new TimerData(new TimerSystem(st));
+                }
+                else if (type == DpiTimerType.RealTimeClock)
+                {
+                    DateTime rt = new DateTime(year, month, day, hour, min, sec, millisec, DateTimeKind.Utc);
+                    td = new TimerData(new TimerRtc(rt));
+                }
+                else
+                {
+                    // The days, hours, minutes, seconds and milliseconds inputs map to a TimeSpan. For
+                    // example, 1, 2, 3, 4 and 5 give 1.02:03:04.005, and values out of range carry
+                    // over, so 90 minutes becomes 1:30.
+                    TimeSpan ts = new TimeSpan(day, hour, min, sec, millisec);
+                    td = new TimerData(new TimerElapsed(ts));
+                }
+            }
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is ArgumentOutOfRangeException)
+            {
+                // An empty or non-numeric box, or an impossible date such as month 0 or
+                // 31 February, writes nothing.
+                MessageBox.Show("The timer value entered is not valid");
+                return;
+            }
+
             await m_moduleData.Timers[(ushort)InstanceToWrite.SelectedValue - 1].TimerValue.WriteAsync(td);
             ReloadData();
         }

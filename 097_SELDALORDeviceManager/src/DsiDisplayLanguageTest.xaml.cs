@@ -72,7 +72,7 @@ namespace SELDALOR.DeviceManager
             get { return m_displayLanguageClass.CurrentLanguage; }
             // The device value is set first, so listeners see the new language when they read it
             // back.
-            set { m_displayLanguageClass.CurrentLanguage = value; PropertyChanged(this, new PropertyChangedEventArgs("CurrentLanguage")); }
+            set { m_displayLanguageClass.CurrentLanguage = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("CurrentLanguage")); }
         }
 
 

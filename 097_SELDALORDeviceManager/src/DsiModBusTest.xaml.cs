@@ -299,11 +299,14 @@ namespace SELDALOR.DeviceManager
             }
 
             // Null entries are skipped here, so they are never watched for changes.
-            foreach (IWritableByte item in this.m_hostModbus.DriveAddresses)
+            if (this.m_hostModbus.DriveAddresses.IsNotNull())
             {
-                if (item.IsNotNull())
+                foreach (IWritableByte item in this.m_hostModbus.DriveAddresses)
                 {
-                    this.m_multiUpdater.Items.Add(item);
+                    if (item.IsNotNull())
+                    {
+                        this.m_multiUpdater.Items.Add(item);
+                    }
                 }
             }
         }

@@ -50,6 +50,10 @@ namespace SELDALOR.DeviceManager
         {
             // The selected key is parsed back to a byte to index the port dictionary; a port
             // without peripheral info leaves m_module null.
+            if (Ports.SelectedItem == null)
+            {
+                return;
+            }
             m_dsiNode.Ports[Byte.Parse(Ports.SelectedItem.ToString(), System.Globalization.CultureInfo.CurrentCulture)].Data.TryGetValue<IDsiPeriphInfoClass>(out m_module);
 
             if (m_module.IsNull())

@@ -53,6 +53,8 @@ namespace SELDALOR.DeviceManager
        /// </summary>
        private void PortSelect(object sender, SelectionChangedEventArgs e)
         {
+            if (Ports.SelectedItem == null)
+                return;
             m_dsiNode.Ports[Byte.Parse(Ports.SelectedItem.ToString(), System.Globalization.CultureInfo.CurrentCulture)].TryGetRouter(out m_router);
 
             if (m_router.IsNull())
@@ -160,15 +162,12 @@ namespace SELDALOR.DeviceManager
             }
         }
 
-        /// <summary>
-        /// ConfigByteAddress is not cleared here, so its previous text stays until a successful
-        /// read overwrites it.
-        /// </summary>
         private void ClearValues()
         {
             AddressSourceActual.Text = string.Empty;
             AddressSourceConfig.SelectedIndex = -1;
             ActualByteAddress.Text = string.Empty;
+            ConfigByteAddress.Text = string.Empty;
             ActualGatewayAddress.Text = string.Empty;
             ActualIPAddress.Text = string.Empty;
             ActualSubnetAddress.Text = string.Empty;

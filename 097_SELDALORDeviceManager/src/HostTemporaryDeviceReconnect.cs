@@ -26,9 +26,8 @@ namespace SELDALOR.DeviceManager
         {
             m_devices = devices;
             m_commConnection = commConnection;
-            // The constructor reads commConnection without a check, so a null connection throws
-            // here even though Run tests it for null later.
-            m_previousConnection = commConnection.ConnectionPath;
+            // The constructor tolerates a null commConnection, which Run tests for null later.
+            m_previousConnection = commConnection?.ConnectionPath;
         }
         public override void Run(TaskToken token)
         {

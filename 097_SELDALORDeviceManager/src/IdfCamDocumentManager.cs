@@ -601,8 +601,8 @@ namespace SELDALOR.DeviceManager
 		{
 			try
 			{
-                // create a writer and open the file
-                StreamWriter writer = projectFile.CreateText();
+                // collect the manifest lines before opening the file
+                var lines = new List<string>();
 
                 for (int i = 0; i < projectOwnedRADeviceNodes.RADeviceNodes.Count; i++)
                 {
@@ -615,15 +615,22 @@ namespace SELDALOR.DeviceManager
                     {
                         /* This will return the node name with ".iuux" extension */
                         string fileExt = Path.GetFileName(currentNodeInfo.FullFileNameNoExtension + ".iuux");
-                        writer.WriteLine(fileExt);
+                        lines.Add(fileExt);
                     }
                 }
 
-                //close the stream
-                writer.Close();
+                //open the file, write the lines and close the stream
+                using (StreamWriter writer = projectFile.CreateText())
+                {
+                    foreach (var line in lines)
+                    {
+                        writer.WriteLine(line);
+                    }
+                }
 			}
 			catch(Exception)
 			{
+				throw;
 			}
 		}
 

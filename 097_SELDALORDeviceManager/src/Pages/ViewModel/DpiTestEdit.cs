@@ -72,6 +72,7 @@ namespace SELDALOR.DeviceManager.Pages.ViewModel
 
         async private void WriteValue(string value)
         {
+            if (m_parItem == null) { return; }
             var result = await DataExtensions.WriteAsync(m_parItem.InternalValue, value);
             if (!result.IsSuccess())
             {

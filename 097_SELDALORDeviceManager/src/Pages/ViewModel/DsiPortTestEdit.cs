@@ -35,6 +35,11 @@ namespace SELDALOR.DeviceManager.Pages.ViewModel
 
         private async void WriteValue(string value)
         {
+            if (m_parItem.IsNull())
+            {
+                return;
+            }
+
             Result result = await DataExtensions.WriteAsync(m_parItem.InternalValue, value);
 
             // On a failed write the shown value is put back to what the parameter holds, and the

@@ -553,13 +553,15 @@ namespace SELDALOR.DeviceManager.PresentationModels
 
         /// <summary>
         /// Called both from Dispose and when the node is disposed, so it detaches from the node and
-        /// database events and closes the port updater.
+        /// database events and closes the port and rating updaters.
         /// </summary>
         private void CleanInstance()
         {
             m_workingNode.Disposed -= Node_Disposed;
             LORLEVEX.Model.Core.DatabasesV2.DatabasesUpdated -= DatabasesV2_DatabasesUpdated;
             m_portsUpdater.Close();
+            if (m_ratingChangeUpdater != null)
+                m_ratingChangeUpdater.Close();
         }
 
         private void Node_Disposed(object sender, EventArgs e)
@@ -636,6 +638,8 @@ namespace SELDALOR.DeviceManager.PresentationModels
         /// </summary>
         private void SubscribeRatingListener()
         {
+            if (m_ratingChangeUpdater != null)
+                m_ratingChangeUpdater.Close();
             m_ratingChangeUpdater = null;
             var ratingTable = m_workingNode.PrimaryModule.RatingTable;
             m_ratingChangeUpdater = SingleUpdater.Create(ratingTable.RatingManagement, Timeout.InfiniteTimeSpan,

@@ -59,6 +59,16 @@ namespace SELDALOR.DeviceManager.PresentationModels
         /// WeakEvent for the event to be triggered when the model is changed.
         /// </summary>
         private WeakEvent<EventArgs> m_modelChangedEvent = new WeakEvent<EventArgs>();
+
+        /// <summary>
+        /// Name last written to the node through this model.
+        /// </summary>
+        private string m_lastWrittenName;
+
+        /// <summary>
+        /// Description last written to the node through this model.
+        /// </summary>
+        private string m_lastWrittenDescription;
         #endregion members
 
         #region public properties
@@ -108,6 +118,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             // old value, and a failed write is not reported here.
             set
             {
+                m_lastWrittenDescription = value;
                 ((IModuleNode)m_node).Data.GetValue<LORLEVEX.Model.Core.AddIns.NameDescription.INameDescriptionClass>().DeviceDescription.WriteAsync(value);
             }
         }
@@ -133,6 +144,7 @@ namespace SELDALOR.DeviceManager.PresentationModels
             }
             set
             {
+                m_lastWrittenName = value;
                 ((IModuleNode)m_node).Data.GetValue<LORLEVEX.Model.Core.AddIns.NameDescription.INameDescriptionClass>().DeviceName.WriteAsync(value);
             }
         }
@@ -199,10 +211,10 @@ namespace SELDALOR.DeviceManager.PresentationModels
         /// </summary>
         public void UpdateToSourceObject()
         {
-            // Copies the node's current values back, so an async write that has not finished yet
-            // may leave the node info with an older value.
-            m_deviceNodeInfo.Name = NameText;
-            m_deviceNodeInfo.Description = DeviceDescription;
+            // Copies the values last written through this model, or the node's current values when
+            // none were written, so an async write that has not finished yet is not lost.
+            m_deviceNodeInfo.Name = m_lastWrittenName ?? NameText;
+            m_deviceNodeInfo.Description = m_lastWrittenDescription ?? DeviceDescription;
         }
 
         #endregion public methods

@@ -243,10 +243,11 @@ namespace SELDALOR.DeviceManager
             }
             catch
             {
+                return filesToLoad.ToArray();
             }
 
-            // The file passed second is always deleted after reading, whether or not reading
-            // succeeded. It is therefore used at most once.
+            // The file passed second is deleted after it has been read successfully. It is
+            // therefore used at most once.
             if(version2Manifest.Exists)
             {
                 version2Manifest.Delete();
@@ -1106,21 +1107,21 @@ namespace SELDALOR.DeviceManager
 
             var taskSource = new TaskCompletionSource<int>();
 
-            // The window frame is shown on its own background STA thread, which then runs a
-            // dispatcher loop. The returned task completes once Show has returned or thrown, not
-            // when the window closes.
+            // The window frame is shown on the main thread from a background STA thread, which
+            // then runs a dispatcher loop. The returned task completes once Show has returned or
+            // thrown, not when the window closes.
             Thread launcher = new Thread(() =>
             {
                 try
                 {
-                    Microsoft.VisualStudio.ErrorHandler.ThrowOnFailure(windowFrame.Show());
-                }
-                finally
-                {
-                    // Setting the result in finally means awaiting callers are released even if
-                    // Show throws. The exception itself stays on the launcher thread and never
-                    // reaches the caller.
+                    ThreadHelper.Generic.Invoke(() => Microsoft.VisualStudio.ErrorHandler.ThrowOnFailure(windowFrame.Show()));
                     taskSource.SetResult(0);
+                }
+                catch (Exception ex)
+                {
+                    // Awaiting callers are released even if Show throws, and the exception is
+                    // passed to them through the returned task.
+                    taskSource.SetException(ex);
                 }
                 Dispatcher.Run();
             });

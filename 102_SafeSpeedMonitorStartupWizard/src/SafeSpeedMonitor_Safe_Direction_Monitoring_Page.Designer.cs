@@ -454,9 +454,9 @@ namespace SafeSpeedMonitorStartupWizard
             int CurrentSafeDirectionMonitoringValue = ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, Param_DirectionMonitoring).InternalValue;
 
             // Setup widgets used by wizard page based on initial parameter value
+            SetupSafeDirectionMonitoring(CurrentSafeDirectionMonitoringValue);
             SetupDuringRadioButton(CurrentSafetyModeValue);
             SetupFeedbackUnits(CurrentFeedbackUnitsValue);
-            SetupSafeDirectionMonitoring(CurrentSafeDirectionMonitoringValue);
 
             base.OnLoad(e);
         }

@@ -432,7 +432,7 @@ namespace SafeSpeedMonitorStartupWizard
 				// Single or First options
 				case DeviceMode.SingleDevice:
 				case DeviceMode.FirstDevice:
-					if (this.SafetyFunctionsBox.Enabled)
+					if (! this.SafetyFunctionsBox.Enabled)
 					{
 						this.SafetyFunctionsBox.Enabled = true;
 						this.StopType_SafeStop.Checked = true;
@@ -490,7 +490,7 @@ namespace SafeSpeedMonitorStartupWizard
 					break;
 				// Middle or Last options
 				default:
-					if (this.SafetyFunctionsBox.Enabled)
+					if (! this.SafetyFunctionsBox.Enabled)
 					{
 						this.SafetyFunctionsBox.Enabled = true;
 						this.StopType_SafeStop.Checked = true;

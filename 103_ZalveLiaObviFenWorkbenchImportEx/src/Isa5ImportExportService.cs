@@ -910,9 +910,9 @@ namespace ZalveLia.ObviFen.Workbench.ImportExport
             {
                 if (Directory.Exists(tempPath))
                 {
-                    // Directory.Delete without recursion throws when the directory still holds
-                    // files, and that exception replaces any earlier one from the try block.
-                    Directory.Delete(tempPath);
+                    // Directory.Delete removes the directory together with its files; an exception
+                    // here replaces any earlier one from the try block.
+                    Directory.Delete(tempPath, true);
                 }
             }
 

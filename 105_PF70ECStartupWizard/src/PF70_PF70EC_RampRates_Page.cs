@@ -978,9 +978,9 @@ namespace PF70ECStartupWizard
 			if (Modify) {
 				Modify = false;
 				if (acceltime1TextBox.IsValid()) {
-					fval = this.acceltime2TextBox.Text;
+					fval = this.acceltime1TextBox.Text;
 					// The displayed value is only recomputed when the current text of the
-					// actual-time box parses as a number; factor itself is not used after the
+					// ramp-time box parses as a number; factor itself is not used after the
 					// parse.
 					if (double.TryParse(fval, out factor)) {
 						double S_Curve = Convert.ToDouble(((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 146).piEng.strEngValue);
@@ -1012,7 +1012,7 @@ namespace PF70ECStartupWizard
 			if (Modify) {
 				Modify = false;
 				if (deceltime1TextBox.IsValid()) {
-					fval = this.deceltime2TextBox.Text;
+					fval = this.deceltime1TextBox.Text;
 					if (double.TryParse(fval, out factor)) {
 						double S_Curve = Convert.ToDouble(((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 146).piEng.strEngValue);
 						// Same as for acceleration: P142 times (1 + S-curve / 100), rounded to

@@ -1161,7 +1161,7 @@ namespace PF700VCStartupWizard
 			if (Modify) {
 				Modify = false;
 				if (acceltime1TextBox.IsValid()) {
-					string tempActTime = acceltime2TextBox.Text;
+					string tempActTime = acceltime1TextBox.Text;
 					double actTime = -1;
 					if (Double.TryParse(tempActTime, out actTime)) {
 						double scurveMultiplier = System.Convert.ToDouble(this.Wizard.GetCachedParameter(this.portNumber, 146).piEng.strEngValue);
@@ -1193,7 +1193,7 @@ namespace PF700VCStartupWizard
 			if (Modify) {
 				Modify = false;
 				if (deceltime1TextBox.IsValid()) {
-					string tempActTime = acceltime2TextBox.Text;
+					string tempActTime = deceltime1TextBox.Text;
 					double actTime = -1;
 					if (Double.TryParse(tempActTime, out actTime)) {
 						double scurveMultiplier = System.Convert.ToDouble(this.Wizard.GetCachedParameter(this.portNumber, 146).piEng.strEngValue);

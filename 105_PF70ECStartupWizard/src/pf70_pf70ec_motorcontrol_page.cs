@@ -756,9 +756,9 @@ namespace PF70ECStartupWizard
 					this.Wizard.WizardToolTip.SetToolTip(this.regulationLabel, "[P88 - " + this.Wizard.GetCachedParameter(this.portNumber, 88).pi.strName + "]");
 					this.Wizard.WizardToolTip.SetToolTip(this.motorfeedbackLabel, "[P412 - " + this.Wizard.GetCachedParameter(this.portNumber, 412).pi.strName + "]");
 					this.Wizard.WizardToolTip.SetToolTip(this.encoderPPRLabel, "[P413 - " + this.Wizard.GetCachedParameter(this.portNumber, 413).pi.strName + "]");
-					// The encoder choice starts at index 0 when the cached P412 value is 3, and at
+					// The encoder choice starts at index 0 when the cached P80 value is 3, and at
 					// index 1 otherwise.
-					if (this.Wizard.GetCachedParameter(this.portNumber, 412).pi.nValue == 3) {
+					if (this.Wizard.GetCachedParameter(this.portNumber, 80).pi.nValue == 3) {
 						this.encoderComboBox.SelectedIndex = 0;
 					} else {
 						this.encoderComboBox.SelectedIndex = 1;

@@ -67,13 +67,16 @@ namespace Trending.Controller
         {
             // pendingReads exists only after StartTrendDataCollection, so this handler relies on
             // collection having started.
-            if (pendingReads.Keys.Contains(parameterGuid))
+            lock (pendingReads)
             {
-                pendingReads[parameterGuid].Value = value;
-            }
-            else
-            {
-                pendingReads.Add(parameterGuid, new ParameterData { Guid = parameterGuid, Value = value });
+                if (pendingReads.Keys.Contains(parameterGuid))
+                {
+                    pendingReads[parameterGuid].Value = value;
+                }
+                else
+                {
+                    pendingReads.Add(parameterGuid, new ParameterData { Guid = parameterGuid, Value = value });
+                }
             }
         }
 
@@ -88,6 +91,7 @@ namespace Trending.Controller
             // Providers are stopped first so that a restart does not leave a previous collection
             // running alongside the new one.
             trendProviders?.ForEach(x => x?.StopTrendDataCollection());
+            timeStampThread?.Abort();
             trigger = triggerFactory.Create(currentConfiguration.Trigger);
             status = TrendStatus.Running;
             readsCount = 0;
@@ -270,9 +274,10 @@ namespace Trending.Controller
         }
 
         /// <summary>
-        /// Runs for the life of a capture and never exits on its own; only StopTrendDataCollection
-        /// ends it, by aborting the thread. Each pass stamps every pending value with one shared
-        /// time, so all parameters of a tick carry an identical ReadTime.
+        /// Runs for the life of a capture and never exits on its own; a restart,
+        /// StopTrendDataCollection or Dispose ends it, by aborting the thread. Each pass stamps
+        /// every pending value with one shared time, so all parameters of a tick carry an
+        /// identical ReadTime.
         /// </summary>
         private void UnifyTimeStamps()
         {
@@ -461,6 +466,7 @@ namespace Trending.Controller
             }
 
             var outputRead = new List<ParameterData>();
+            lock (pendingReads)
             lock (reads)
             {
                 UpdateTriggerStatus();
@@ -526,6 +532,7 @@ namespace Trending.Controller
             if (disposing)
             {
                 trendProviders.ForEach(x => x?.StopTrendDataCollection());
+                timeStampThread?.Abort();
                 trendProviders.ForEach(x => x?.Dispose());
             }
             disposed = true;

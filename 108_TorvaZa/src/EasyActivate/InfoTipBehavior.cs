@@ -75,9 +75,21 @@ namespace TorvaZa.EasyActivate
                 return;
             }
 
-            // Window.GetWindow returns null for an element not yet in a window; GetInfoTipWindow
-            // would then throw, so the message should be set once the element is loaded.
+            // Window.GetWindow returns null for an element not yet in a window; the message is then
+            // applied once the element is loaded.
             Window window = Window.GetWindow(element);
+            if (window == null)
+            {
+                RoutedEventHandler onLoaded = null;
+                onLoaded = (s, args) =>
+                {
+                    element.Loaded -= onLoaded;
+                    OnInfoTipMessageChanged(element, e);
+                };
+                element.Loaded += onLoaded;
+                return;
+            }
+
             EAInfoTip infoTip = GetInfoTipWindow(window);
             string message = e.NewValue as string;
 

@@ -156,9 +156,15 @@ namespace TorvaZa.EasyActivate
 				// Some dongle drivers take a while to get everything in place.
 				if (EAModel.eDongleStatus.OneDongleWithoutStorage == this.model.GetDongleStatus())
 				{
-					// This runs off the UI thread and touches the wait dialog directly. It assumes
-					// the dialog exists, which holds only while the wait loop is showing it.
-					this.dongleWaitDialog.PopupText = Properties.EAResources.DongleDriveWaitPrompt;
+					// This runs off the UI thread, so the wait dialog is updated through the
+					// dispatcher, and only while the wait loop is showing it.
+					Dispatcher.Invoke(new Action(() =>
+					{
+						if (this.dongleWaitDialog != null)
+						{
+							this.dongleWaitDialog.PopupText = Properties.EAResources.DongleDriveWaitPrompt;
+						}
+					}));
 					// Blocks the calling thread, not the UI, for 10 * 1000 = 10000 ms so a drive
 					// can appear before the status is checked again.
 					Thread.Sleep(SecondsToWaitForDongleDriveRecognition * 1000);

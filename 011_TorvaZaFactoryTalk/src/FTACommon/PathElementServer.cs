@@ -71,22 +71,23 @@ namespace TorvaZa.FactoryTalk.FTACommon
         /// 
         public override bool IsLocalServer()
         {
-            // The Text is compared as written, so "27000@localhost" is not treated as local; only
-            // a bare name or address matches.
-            if (text.Trim().Equals("127.0.0.1"))
+            // In the port@host form only the host is compared, so "27000@localhost" is local.
+            string host = text.Trim();
+            host = host.Substring(host.LastIndexOf('@') + 1).Trim();
+            if (host.Equals("127.0.0.1"))
                 return true;
 
-            if (text.Trim().Equals("localhost", StringComparison.OrdinalIgnoreCase))
+            if (host.Equals("localhost", StringComparison.OrdinalIgnoreCase))
                 return true;
 
-            if (text.Trim().Equals(Dns.GetHostName(), StringComparison.OrdinalIgnoreCase))
+            if (host.Equals(Dns.GetHostName(), StringComparison.OrdinalIgnoreCase))
                 return true;
 
             // This performs a DNS lookup on every call, and lookup failures propagate to the
             // caller.
             foreach (IPAddress ip in Dns.GetHostEntry(Dns.GetHostName()).AddressList)
             {
-                if (text.Trim().Equals(ip.ToString()))
+                if (host.Equals(ip.ToString()))
                     return true;
             }
             return false;

@@ -45,19 +45,20 @@ namespace TorvaZa.FactoryTalk.FTACommon
 
         public override bool IsLocalServer()
         {
+            // In the port@host form only the host is compared.
+            string host = text.Trim();
+            host = host.Substring(host.LastIndexOf('@') + 1).Trim();
             // The loopback address and localhost are checked first, so the common cases need no
             // DNS lookup.
-            if (text.Trim().Equals(IPAddress.Loopback.ToString())) // 127.0.0.1
+            if (host.Equals(IPAddress.Loopback.ToString())) // 127.0.0.1
             {
                 return true;
             }
-            if (text.Trim().Equals("localhost", StringComparison.OrdinalIgnoreCase))
+            if (host.Equals("localhost", StringComparison.OrdinalIgnoreCase))
             {
                 return true;
             }
-            // The comparison is against the whole trimmed text, so a port@host form never matches
-            // as local.
-            if (text.Trim().Equals(Dns.GetHostName(), StringComparison.OrdinalIgnoreCase))
+            if (host.Equals(Dns.GetHostName(), StringComparison.OrdinalIgnoreCase))
             {
                 return true;
             }
@@ -65,7 +66,7 @@ namespace TorvaZa.FactoryTalk.FTACommon
             IPAddress[] localIps = Dns.GetHostEntry(Dns.GetHostName()).AddressList;
             foreach (IPAddress ip in localIps)
             {
-                if (text.Trim().Equals(ip.ToString()))
+                if (host.Equals(ip.ToString()))
                 {
                     return true;
                 }

@@ -46,15 +46,17 @@ namespace TorvaZa.FactoryTalk.FTACommon
         {
             // Checks in turn for loopback, "localhost", this machine's name, and then this
             // machine's addresses. The DNS calls can block or throw.
-            if (text.Trim().Equals("127.0.0.1"))
+            string host = text.Trim();
+            host = host.Substring(host.LastIndexOf('@') + 1).Trim();
+            if (host.Equals("127.0.0.1"))
             {
                 return (true);
             }
-            if (text.Trim().Equals("localhost", StringComparison.OrdinalIgnoreCase))
+            if (host.Equals("localhost", StringComparison.OrdinalIgnoreCase))
             {
                 return (true);
             }
-            if (text.Trim().Equals(System.Net.Dns.GetHostName(), StringComparison.OrdinalIgnoreCase))
+            if (host.Equals(System.Net.Dns.GetHostName(), StringComparison.OrdinalIgnoreCase))
             {
                 return (true);
             }
@@ -64,7 +66,7 @@ namespace TorvaZa.FactoryTalk.FTACommon
 
             foreach (System.Net.IPAddress ip in ipAddr)
             {
-                if (text.Trim().Equals(ip.ToString()))
+                if (host.Equals(ip.ToString()))
                 {
                     return (true);
                 }

@@ -219,16 +219,18 @@ namespace TORLELIX.SLE.ViewModel
         {
             get
             {
-                // Only a missing configuration is guarded. The selected type, the override view
-                // model and its input type are read without a null check.
-                if (this.MutingConfigVm == null)
+                // A missing configuration, selected type or override view model gives no
+                // definition. With override disabled the input type is null and None is looked up.
+                if (this.MutingConfigVm == null
+                    || this.MutingConfigVm.SelectedMuteType == null
+                    || this.MutingConfigVm.OverrideVm == null)
                 {
                     return null;
                 }
 
                 return VMBase.FunctionDefs.GetMutingDefinition(this.MutingConfigVm.SelectedMuteType.Value,
                                                                         this.MutingConfigVm.SelectedOverrideOption, 
-                                                                        this.MutingConfigVm.OverrideVm.SelectedInputsType.Value);
+                                                                        this.MutingConfigVm.OverrideVm.SelectedInputsType.GetValueOrDefault());
             }
         }
 

@@ -146,7 +146,7 @@ namespace TORLELIX.SLE.ViewModel
                     UpdateMuteConfigs();
 
                     // Update Definition
-                    IFunctionBlock fbDef = FunctionDefs.GetMutingDefinition(SelectedMuteType.Value, SelectedOverrideOption, OverrideVm.SelectedInputsType.Value);
+                    IFunctionBlock fbDef = FunctionDefs.GetMutingDefinition(SelectedMuteType.Value, SelectedOverrideOption, OverrideVm.SelectedInputsType.GetValueOrDefault());
                     if (fbDef != null)
                         ParentFunctionBlockVm.UpdateDefinition(fbDef, oldMuteType, newMuteType, SelectedOverrideOption, OverrideVm);
 

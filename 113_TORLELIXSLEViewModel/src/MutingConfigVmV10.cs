@@ -165,7 +165,7 @@ namespace TORLELIX.SLE.ViewModel
             if (this.IsMuteEnableOn)
             {
                 // For example, mute-enable on with no terminal selected gives Param2 = 255.
-                LightCurtainParams.Param2 = muteEnableInput.HasValue ? muteEnableInput.Value : (byte)255;
+                LightCurtainParams.Param2 = muteEnableInput.HasValue && muteEnableInput.Value != 0 ? muteEnableInput.Value : (byte)255;
             }
             else
             {
@@ -176,7 +176,7 @@ namespace TORLELIX.SLE.ViewModel
             // unassigned, otherwise the terminal.
             if (this.IsMuteFaultResetOn)
             {
-                LightCurtainParams.Param1 = muteFaultResetInput.HasValue ? muteFaultResetInput.Value : (byte)255;
+                LightCurtainParams.Param1 = muteFaultResetInput.HasValue && muteFaultResetInput.Value != 0 ? muteFaultResetInput.Value : (byte)255;
             }
             else
             {

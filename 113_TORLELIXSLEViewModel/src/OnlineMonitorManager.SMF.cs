@@ -39,9 +39,9 @@ namespace TORLELIX.SLE.ViewModel
                     // The running count is passed on so message numbering carries on across parts
                     // instead of restarting.
                     sfMsgList.AddRange(SMFFaultMatrix.GetSMFFaultMessageList(fbTypeIDs[faultCodeIndex], faultCode, prefixList[faultCodeIndex], sfMsgList.Count));
-                    // Packs the codes by shifting 1 bit per part, so parts overlap unless every
-                    // code is 0 or 1. Example: codes 1,0,1 give 101 binary = 5.
-                    retELFaultCode <<= 1;
+                    // Packs the codes by shifting 8 bits per part, one byte each. Example: codes
+                    // 1,0,1 give 0x010001.
+                    retELFaultCode <<= 8;
                     retELFaultCode += faultCodes[faultCodeIndex];
                 }
 

@@ -94,9 +94,9 @@ namespace TORLELIX.SLE.ViewModel
             foreach (TerminalVMBase termialVM in terminalList)
             {
                 // Status items are numbered per instance, so the block type is also compared to
-                // tell apart terminals with the same number. Assumes every matched terminal has a
-                // connected block; a null one throws.
-                if (fBType == termialVM.ConnectedFBVM.Type)
+                // tell apart terminals with the same number. A terminal with no connected block is
+                // skipped.
+                if (termialVM.ConnectedFBVM != null && fBType == termialVM.ConnectedFBVM.Type)
                 {
                     termialVM.IsHighLevel = isHigh;
                 }
@@ -114,7 +114,7 @@ namespace TORLELIX.SLE.ViewModel
             List<TerminalVMBase> terminalList = this.EditorVM.TerminalVMList.FindAll(e => e.SelectedItem is SMFStatusTerminalItemVM && (e.SelectedItem.Number == smfInstanceId));
             foreach (TerminalVMBase termialVM in terminalList)
             {
-                if (fBType == termialVM.ConnectedFBVM.Type)
+                if (termialVM.ConnectedFBVM != null && fBType == termialVM.ConnectedFBVM.Type)
                 {
                     termialVM.IsHighLevel = isHigh;
                 }
@@ -245,7 +245,7 @@ namespace TORLELIX.SLE.ViewModel
                     testSrcVM = muteCfgVm.OverrideVm;
                 }
             }
-            else
+            else if (fbVm != null)
             {
                 testSrcVM = fbVm.ParamsConfigVM as TestSrcsWithAdvSettingsVM;
             }

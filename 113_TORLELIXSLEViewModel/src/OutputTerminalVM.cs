@@ -164,12 +164,16 @@ namespace TORLELIX.SLE.ViewModel
         {
             get
             {
-                // This assumes a line exists at this terminal's pin; with no line, Find returns
-                // null and the access throws.
-                return EditorVM.ConnectLineVMList.Find(line =>
+                // With no line at this terminal's pin, Find returns null and so does this getter.
+                var connectLine = EditorVM.ConnectLineVMList.Find(line =>
                 {
                     return line.VMInputID == this.PinVM.VMID;
-                }).VMOutput.VMParent as FunctionBlockVM;
+                });
+                if (connectLine == null)
+                {
+                    return null;
+                }
+                return connectLine.VMOutput.VMParent as FunctionBlockVM;
             }
         }
 		public override TerminalItemVM SelectedItem
@@ -208,6 +212,10 @@ namespace TORLELIX.SLE.ViewModel
         {
              get
              {
+                if (ConnectedFBVM == null)
+                {
+                    return false;
+                }
                 StatusOutConfigVM statusOutConfigVm = ConnectedFBVM.ParamsConfigVM as StatusOutConfigVM;
                  // IsPulse is true only when online, the connected block's config asks for pulse,
                  // and that block is at high level.

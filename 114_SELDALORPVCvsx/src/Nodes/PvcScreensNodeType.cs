@@ -406,7 +406,8 @@ namespace SELDALOR.PVC.vsx.Nodes
             {
                 //Before screen node is created all the fim c node attributes of screen node - name property will be null. 
                 //At that time, any attempt to set the name of screen node will cause exception. Hence the check for pvcScreensNode.Nodes.Count
-                PvcScreenNodeProperties prevPvcScreenNodeProperties = pvcScreensNode.Nodes.Single(x => ((PvcScreenNodeProperties)x.Selection.Tag).ScreenNum == prevStartupScreenNum).Selection.Tag as PvcScreenNodeProperties;
+                IAcfTreeNode prevStartupScreenNode = pvcScreensNode.Nodes.SingleOrDefault(x => ((PvcScreenNodeProperties)x.Selection.Tag).ScreenNum == prevStartupScreenNum);
+                PvcScreenNodeProperties prevPvcScreenNodeProperties = prevStartupScreenNode != null ? prevStartupScreenNode.Selection.Tag as PvcScreenNodeProperties : null;
                 if (prevPvcScreenNodeProperties != null)
                 {
                     prevPvcScreenNodeProperties.Name = prevPvcScreenNodeProperties.Name; //causes icon to update to PvcScreenNodeIcon

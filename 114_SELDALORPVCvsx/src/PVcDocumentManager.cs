@@ -48,17 +48,17 @@ namespace SELDALOR.PVC.vsx
 			if(SELDALOR.PVC.vsx.Nodes.PvcNode.PVcInstalledPath != null)
 				SELDALOR.PVC.vsx.Nodes.PvcNode.SetProjectPath(moniker.Replace(@"\Library.pvc", ""));
 
-            // The lowered string is discarded, so cache keys keep the moniker's original casing.
-            moniker.ToLower();
+            // Cache keys use the lowered moniker, so casing differences map to one entry.
+            string key = moniker.ToLower();
 
             PvcLibrary project = null;
-            m_libraries.TryGetValue(moniker, out project);
+            m_libraries.TryGetValue(key, out project);
 
             if (project == null || project.IsClosed)
             {
 			    project = new PvcLibrary(m_hostServiceProvider);
 				project.Load(moniker); 
-				m_libraries[moniker] = project;
+				m_libraries[key] = project;
 
             }
 

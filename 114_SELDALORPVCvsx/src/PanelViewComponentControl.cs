@@ -453,7 +453,7 @@ namespace SELDALOR.PVC.vsx
         public bool PVCAppModified()
         {
             // Tab 0 is taken to be the dashboard; a null script result counts as not modified.
-            if (tabBrowser.TabCount > 0 )
+            if (tabBrowser.TabCount > 0 && ((ExtendedWebBrowser)tabBrowser.TabPages[0].Controls[0]).Document != null)
             {
                 object objProjectIsDirty = ((ExtendedWebBrowser)tabBrowser.TabPages[0].Controls[0]).Document.InvokeScript("AppModified", null);
 
@@ -509,10 +509,18 @@ namespace SELDALOR.PVC.vsx
             string strTranslatedData = "";
 
             // A null XmlResolver stops LoadXml from fetching external entities or DTDs; malformed
-            // XML throws out of the drop handler.
+            // XML is reported to the user and gives an empty string.
             System.Xml.XmlDocument xDoc = new System.Xml.XmlDocument();
             xDoc.XmlResolver = null;
-            xDoc.LoadXml(strSourceData);
+            try
+            {
+                xDoc.LoadXml(strSourceData);
+            }
+            catch (System.Xml.XmlException)
+            {
+                MessageBox.Show(SELDALOR.PVC.Globalization.ShellAndIFRes.PvcControlNoDropDataMessage);
+                return strTranslatedData;
+            }
 
             System.Xml.XmlNodeList nNCTagRowName = xDoc.GetElementsByTagName("Name");
             System.Xml.XmlNodeList nNCTagRowType = xDoc.GetElementsByTagName("DataType");

@@ -135,6 +135,8 @@ namespace SELDALOR.PVC.vsx
             #endregion
 
 		    PvcPrjOrgPackageInterface.IPVcPrjOrgService pvcPrjOrgService = Package.GetGlobalService(typeof (PvcPrjOrgPackageInterface.SPVcPrjOrgService)) as PvcPrjOrgPackageInterface.IPVcPrjOrgService;
+		    if (pvcPrjOrgService == null)
+		        return;
 
 		    // The browser type name depends on the RSLinx edition chosen in preferences, and it
 		    // must be set before the upload begins.

@@ -230,16 +230,22 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWSingletons
             get
             {
                 lock_.EnterReadLock();
-                // The getter runs on each read, under the read lock. A null getter gives null.
-                object value = getValue_ == null ? null : getValue_();
-                lock_.ExitReadLock();
+                object value;
+                try
+                {
+                    // The getter runs on each read, under the read lock. A null getter gives null.
+                    value = getValue_ == null ? null : getValue_();
+                }
+                finally
+                {
+                    lock_.ExitReadLock();
+                }
 
                 return value;
             }
             set
             {
-                // Values here can only be read. SetValue on a key bound to this object throws and
-                // leaves the manager's write lock held.
+                // Values here can only be read. SetValue on a key bound to this object throws.
                 throw new NotSupportedException("Set not supported");
             }
         }

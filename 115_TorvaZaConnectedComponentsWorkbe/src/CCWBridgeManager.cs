@@ -92,12 +92,18 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWSingletons
             // two cases apart.
             object value = null;
             this.lock_.EnterReadLock();
-            if(this.dataDict_.ContainsKey(key))
+            try
             {
-                // Reading Object can run a delegate getter while this read lock is held.
-                value = this.dataDict_[key].Object;
+                if(this.dataDict_.ContainsKey(key))
+                {
+                    // Reading Object can run a delegate getter while this read lock is held.
+                    value = this.dataDict_[key].Object;
+                }
             }
-            this.lock_.ExitReadLock();
+            finally
+            {
+                this.lock_.ExitReadLock();
+            }
             return value;
         }
 
@@ -112,21 +118,27 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWSingletons
             // its existing subscribers keep getting notified.
             IBridgedObject bridgedObject = null;
             this.lock_.EnterWriteLock();
-            this.dataDict_.TryGetValue(key, out bridgedObject);
+            try
+            {
+                this.dataDict_.TryGetValue(key, out bridgedObject);
 
-            if (bridgedObject == null)
-            {
-                bridgedObject = new BridgedObjectCached(value);
-                this.dataDict_[key] = bridgedObject;
+                if (bridgedObject == null)
+                {
+                    bridgedObject = new BridgedObjectCached(value);
+                    this.dataDict_[key] = bridgedObject;
+                }
+                else
+                {
+                    // The cached setter raises client notifications on this thread while this write
+                    // lock is still held.
+                    bridgedObject.Object = value;
+                }
             }
-            else
+            finally
             {
-                // The cached setter raises client notifications on this thread while this write
-                // lock is still held.
-                bridgedObject.Object = value;
+                // The write lock is released even if the setter throws.
+                this.lock_.ExitWriteLock();
             }
-            // If the setter throws, this line is skipped and the write lock is never released.
-            this.lock_.ExitWriteLock();
         }
 
         /// <summary>
@@ -201,15 +213,19 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWSingletons
 
         private IBridgedObject GetBridgedObject(string key)
         {
-            // This uses the lock object's monitor, not its reader/writer state, so it does not
-            // exclude threads that hold the read or write lock.
-            lock (this.lock_)
+            // This takes the read lock, so it excludes threads that hold the write lock.
+            this.lock_.EnterReadLock();
+            try
             {
 
                 if (this.dataDict_.ContainsKey(key))
                 {
                     return this.dataDict_[key];
                 }
+            }
+            finally
+            {
+                this.lock_.ExitReadLock();
             }
 
             return null;
@@ -223,8 +239,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWSingletons
         /// <returns>Success</returns>
         public bool Subscribe(string key, Action<object> changed)
         {
-            // The monitor is re-entered by GetBridgedObject on the same thread, which C# monitors
-            // allow.
+            // GetBridgedObject takes the read lock while this monitor is held.
             lock (this.lock_)
             {
                 IBridgedObject bridgedObject = GetBridgedObject(key);

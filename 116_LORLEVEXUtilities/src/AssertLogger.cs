@@ -61,8 +61,14 @@ namespace LORLEVEX.Utilities
             m_messageContext.Post(
                 (mre2, msg2) =>
                 {
-                    BasicMessageHelper.ShowMessageBox(msg2);
-                    mre2.Set();
+                    try
+                    {
+                        BasicMessageHelper.ShowMessageBox(msg2);
+                    }
+                    finally
+                    {
+                        mre2.Set();
+                    }
                 }, mre, msg);
 
             mre.WaitOne();

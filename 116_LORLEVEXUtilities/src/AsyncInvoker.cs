@@ -416,6 +416,9 @@ namespace LORLEVEX.Utilities
         public void RunEventOnMainThread<T>(EventHandler<T> method, object sender, T args)
         {
             // Runs the handler directly on the calling thread.
+            if (method.IsNull())
+                return;
+
             method(sender, args);
         }
 

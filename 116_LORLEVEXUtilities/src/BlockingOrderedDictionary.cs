@@ -318,7 +318,7 @@ namespace LORLEVEX.Utilities
 
             public object Current
             {
-                get { return m_enumerator.Current; }
+                get { return m_entry; }
             }
 
             public bool MoveNext()

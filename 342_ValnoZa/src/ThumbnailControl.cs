@@ -57,7 +57,7 @@ namespace ValnoZa
         /// <summary>
         /// Native interface identity is the GUID; members must keep the native method order.
         /// </summary>
-        int Next(uint celt, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0)] out System.Runtime.InteropServices.ComTypes.STATSTG[] rgelt, out uint pceltFetched);
+        int Next(uint celt, [Out, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0)] System.Runtime.InteropServices.ComTypes.STATSTG[] rgelt, out uint pceltFetched);
         
         int Skip(uint celt);
 

@@ -17,7 +17,7 @@ namespace LORLEVEX.Utilities.ComMfc
         /// </summary>
         [PreserveSig]
         HResult Next(uint celt, 
-            [Out, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0)] out System.Runtime.InteropServices.ComTypes.STATSTG[] rgelt, 
+            [Out, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0)] System.Runtime.InteropServices.ComTypes.STATSTG[] rgelt, 
             out uint pceltFetched);
 
         [PreserveSig]

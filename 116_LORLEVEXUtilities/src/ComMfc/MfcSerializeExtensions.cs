@@ -188,7 +188,7 @@ namespace LORLEVEX.Utilities.ComMfc
                 writer.Write((byte) 0xFF);
                 writer.Write((ushort) 0xFFFE);
             }
-            // 254 fits in one byte; 255 needs FF plus a ushort. Lengths of 65535 or more use FF FF
+            // 254 fits in one byte; 255 needs FF plus a ushort. Lengths of 65534 or more use FF FF
             // FF plus a uint32.
             if (length < 0xFF)
             {
@@ -196,7 +196,7 @@ namespace LORLEVEX.Utilities.ComMfc
                 return;
             }
             writer.Write((byte) 0xFF);
-            if (length < 0xFFFF)
+            if (length < 0xFFFE)
             {
                 writer.Write((ushort) length);
                 return;

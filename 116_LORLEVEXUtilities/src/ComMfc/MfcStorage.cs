@@ -47,7 +47,7 @@ namespace LORLEVEX.Utilities.ComMfc
         {
             // StgCreateDocfile does not create folders, so a missing parent directory is made
             // first.
-            if (!Directory.Exists(Path.GetDirectoryName(file)))
+            if (!string.IsNullOrEmpty(Path.GetDirectoryName(file)) && !Directory.Exists(Path.GetDirectoryName(file)))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
             }

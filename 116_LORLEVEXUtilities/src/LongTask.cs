@@ -114,8 +114,10 @@ namespace LORLEVEX.Utilities
             //this could either be a Task or a Task<T>
             //check for result direct result
             var temp = task.GetType();
+            while (temp != null && !(temp.IsGenericType && temp.GetGenericTypeDefinition() == typeof(Task<>)))
+                temp = temp.BaseType;
             //fail if this is just a task
-            if (temp.IsGenericType &&
+            if (temp != null && temp.IsGenericType &&
                 temp.GetGenericTypeDefinition() == typeof(Task<>))
             {
                 var tRes = temp.GenericTypeArguments[0];

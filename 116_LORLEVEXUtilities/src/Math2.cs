@@ -289,7 +289,7 @@ namespace LORLEVEX.Utilities
         public static ulong BitFill(int maximumBit) {
             // Shifting all ones left by n leaves n zero bits at the bottom, and inverting turns
             // exactly those into ones. BitFill(4) gives ~0xFFFFFFFFFFFFFFF0 = 0xF.
-            return ~(ulong.MaxValue << maximumBit);
+            return maximumBit >= 64 ? ulong.MaxValue : ~(ulong.MaxValue << maximumBit);
         }
 
         #region Preserve Bits
@@ -1046,6 +1046,9 @@ namespace LORLEVEX.Utilities
                 return Math.Round(value, (int)scale, MidpointRounding.AwayFromZero);
             } else {
                 // we have digits to the left of zero.  (significant digits to the left)
+                if (significantDigits > 15) {
+                    return value; // no rounding possible
+                }
                 double shift = Math.Pow(10, Math.Ceiling(Math.Log10(Math.Abs(value))));
                 // Rounds the shifted value to significantDigits places and scales it back:
                 // 0.12342578 rounds to 0.12, and 0.12 * 10000 = 1200. The result carries the usual
@@ -1138,6 +1141,9 @@ namespace LORLEVEX.Utilities
 			}
 
 			double rounded = value.Round(significantDigits, maxPastDecimalPoint);
+			if (significantDigits == 0 && maxPastDecimalPoint == 0) {
+				return rounded.ToString("R", formatProvider);
+			}
 
             // find out where to set fixed point decimal
             double scaleNum = significantDigits - 1 - Math.Floor(Math.Log10(Math.Abs(value)));
@@ -3618,7 +3624,7 @@ namespace LORLEVEX.Utilities
 				// go back by |value| days. A date earlier than that would fall below the range.
 				// Example: date = MinValue + 10 days with value -20 gives MinValue + 20 days >
 				// date, so MinValue is returned.
-				if (testDate.AddDays(-value) > date) {
+				if (value < -(DateTime.MaxValue - DateTime.MinValue).TotalDays || testDate.AddDays(-value) > date) {
 					// if this computes true, that means we would pass the lower bounds so short circuit...
 					return DateTime.MinValue;
 				}
@@ -3629,7 +3635,7 @@ namespace LORLEVEX.Utilities
 				// Subtracting value days from MaxValue gives the latest date that can still move
 				// forward by value days. Any later date would pass the range, so the result is
 				// pinned to MaxValue.
-				if (testDate.AddDays(-value) < date) {
+				if (value > (DateTime.MaxValue - DateTime.MinValue).TotalDays || testDate.AddDays(-value) < date) {
 					// if this computes true, that means we would pass the upper bounds so short circuit...
 					return DateTime.MaxValue;
 				}
@@ -3714,14 +3720,14 @@ namespace LORLEVEX.Utilities
 				testDate = DateTime.MinValue;
 				// Same lower-bound test in years: MinValue plus |value| years is the earliest date
 				// allowed to step back by that many years.
-				if (testDate.AddYears(-value) > date) {
+				if (value < DateTime.MinValue.Year - DateTime.MaxValue.Year || testDate.AddYears(-value) > date) {
 					// if this computes true, that means we would pass the lower bounds so short circuit...
 					return DateTime.MinValue;
 				}
 			} else {
 				testDate = DateTime.MaxValue;
 				// Same upper-bound test in years, measured back from MaxValue.
-				if (testDate.AddYears(-value) < date) {
+				if (value > DateTime.MaxValue.Year - DateTime.MinValue.Year || testDate.AddYears(-value) < date) {
 					// if this computes true, that means we would pass the upper bounds so short circuit...
 					return DateTime.MaxValue;
 				}

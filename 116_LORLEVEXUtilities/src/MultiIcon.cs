@@ -165,7 +165,8 @@ namespace LORLEVEX.Utilities
 
           int size;
           // Strictly greater, so on equal areas the first image read stays the largest.
-          if ((size = info.IconDirectory.Height * info.IconDirectory.Width) > maxSize)
+          if ((size = (info.IconDirectory.Height == 0 ? 256 : info.IconDirectory.Height)
+            * (info.IconDirectory.Width == 0 ? 256 : info.IconDirectory.Width)) > maxSize)
           {
             m_largest = m_icons[m_icons.Count - 1];
             maxSize = size;
@@ -293,27 +294,27 @@ namespace LORLEVEX.Utilities
       if (alignment == ContentAlignment.MiddleCenter || alignment == ContentAlignment.MiddleLeft
         || alignment == ContentAlignment.MiddleRight)
       {
-        // Alignment offsets are relative to the rectangle size only and do not add rectangle.Y;
+        // Alignment offsets are measured from rectangle.Y;
         // top alignments keep rectangle.Y.
-        r.Y = (rectangle.Height - r.Height) / 2;
+        r.Y = rectangle.Y + (rectangle.Height - r.Height) / 2;
       }
       else if (alignment == ContentAlignment.BottomCenter || alignment == ContentAlignment.BottomLeft
         || alignment == ContentAlignment.BottomRight)
       {
-        r.Y = rectangle.Height - r.Height;
+        r.Y = rectangle.Y + rectangle.Height - r.Height;
       }
 
       // Set x.
       if (alignment == ContentAlignment.BottomCenter
         || alignment == ContentAlignment.MiddleCenter || alignment == ContentAlignment.TopCenter)
       {
-        // As with y, centred and right positions ignore rectangle.X.
-        r.X = (rectangle.Width - r.Width) / 2;
+        // As with y, centred and right positions are measured from rectangle.X.
+        r.X = rectangle.X + (rectangle.Width - r.Width) / 2;
       }
       else if (alignment == ContentAlignment.BottomRight
         || alignment == ContentAlignment.MiddleRight || alignment == ContentAlignment.TopRight)
       {
-        r.X = rectangle.Width - r.Width;
+        r.X = rectangle.X + rectangle.Width - r.Width;
       }
 
       g.DrawIcon(closest, r);

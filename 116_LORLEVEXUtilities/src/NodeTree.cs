@@ -136,7 +136,7 @@ namespace LORLEVEX.Utilities
         internal void SetNewParent(NodeTree<TKey, TValue> parent, NodeTree<TKey, TValue> root)
         {
             var hasParent = Parent != null;
-            if (hasParent && Parent != parent)
+            if (Parent != parent)
             {
                 // detect cyclical
                 var ancestor = parent;
@@ -148,7 +148,10 @@ namespace LORLEVEX.Utilities
                     }
                     ancestor = ancestor.Parent;
                 }
+            }
 
+            if (hasParent && Parent != parent)
+            {
                 // The old parent's counter and its ancestors' are bumped before the key is
                 // removed, so walks started anywhere above the old position fail on their next
                 // step.
@@ -417,13 +420,20 @@ namespace LORLEVEX.Utilities
             }
 
             /// <summary>
-            /// Removing by key only drops the entry. The removed node keeps its Parent, Root and
-            /// Level.
+            /// Removing by key drops the entry and detaches the removed node, which becomes its
+            /// own root with Level 0.
             /// </summary>
             public bool Remove(TKey key)
             {
                 Owner.IncrementModification();
-                return InternalValues.Remove(key);
+                NodeTree<TKey, TValue> node;
+                if (!InternalValues.TryGetValue(key, out node))
+                {
+                    return false;
+                }
+                InternalValues.Remove(key);
+                node.SetNewParent(null, node);
+                return true;
             }
 
             public bool TryGetValue(TKey key, out TValue value)
@@ -555,9 +565,17 @@ namespace LORLEVEX.Utilities
                 }
                 Owner.IncrementModification();
                 // The node is stored before SetNewParent runs. If the cycle check throws, the
-                // entry remains even though the node was not moved.
+                // entry is taken out again.
                 InternalValues.Add(key, value);
-                value.SetNewParent(Owner, Owner.Root);
+                try
+                {
+                    value.SetNewParent(Owner, Owner.Root);
+                }
+                catch (ArgumentException)
+                {
+                    InternalValues.Remove(key);
+                    throw;
+                }
             }
 
             /// <summary>
@@ -568,7 +586,15 @@ namespace LORLEVEX.Utilities
             {
                 Owner.IncrementModification();
                 InternalValues.Add(value.Key, value);
-                value.SetNewParent(Owner, Owner.Root);
+                try
+                {
+                    value.SetNewParent(Owner, Owner.Root);
+                }
+                catch (ArgumentException)
+                {
+                    InternalValues.Remove(value.Key);
+                    throw;
+                }
             }
 
             public bool TryGetValue(TKey key, out NodeTree<TKey, TValue> value)
@@ -595,10 +621,23 @@ namespace LORLEVEX.Utilities
                     }
 
                     Owner.IncrementModification();
-                    // A node already stored under this key is overwritten in the dictionary but
-                    // not detached, so it keeps its old Parent.
+                    // A node already stored under this key is detached before it is overwritten
+                    // in the dictionary.
+                    NodeTree<TKey, TValue> replaced;
+                    if (InternalValues.TryGetValue(key, out replaced) && replaced != value)
+                    {
+                        Remove(key);
+                    }
                     InternalValues[key] = value;
-                    value.SetNewParent(Owner, Owner.Root);
+                    try
+                    {
+                        value.SetNewParent(Owner, Owner.Root);
+                    }
+                    catch (ArgumentException)
+                    {
+                        InternalValues.Remove(key);
+                        throw;
+                    }
                 }
             }
             #endregion
@@ -612,7 +651,15 @@ namespace LORLEVEX.Utilities
                 }
                 Owner.IncrementModification();
                 InternalValues.Add(item.Key, item.Value);
-                item.Value.SetNewParent(Owner, Owner.Root);
+                try
+                {
+                    item.Value.SetNewParent(Owner, Owner.Root);
+                }
+                catch (ArgumentException)
+                {
+                    InternalValues.Remove(item.Key);
+                    throw;
+                }
             }
 
             bool ICollection<KeyValuePair<TKey, NodeTree<TKey, TValue>>>.Contains(KeyValuePair<TKey, NodeTree<TKey, TValue>> item)
@@ -626,12 +673,17 @@ namespace LORLEVEX.Utilities
             }
 
             /// <summary>
-            /// Goes straight to the dictionary, so a removed node is not detached and no
-            /// modification is counted.
+            /// A removed node is detached and the modification is counted.
             /// </summary>
             bool ICollection<KeyValuePair<TKey, NodeTree<TKey, TValue>>>.Remove(KeyValuePair<TKey, NodeTree<TKey, TValue>> item)
             {
-                return ((ICollection<KeyValuePair<TKey, NodeTree<TKey, TValue>>>)InternalValues).Remove(item);
+                if (!((ICollection<KeyValuePair<TKey, NodeTree<TKey, TValue>>>)InternalValues).Remove(item))
+                {
+                    return false;
+                }
+                Owner.IncrementModification();
+                item.Value.SetNewParent(null, item.Value);
+                return true;
             }
 
             IEnumerator<KeyValuePair<TKey, NodeTree<TKey, TValue>>> IEnumerable<KeyValuePair<TKey, NodeTree<TKey, TValue>>>.GetEnumerator()

@@ -176,9 +176,17 @@ namespace LORLEVEX.Utilities
                 return;
             }
 
-            // The moved entry only sifts downward from here. It is never compared with the parent
-            // of index.
+            // The moved entry first climbs while its key is smaller than its parent's, then sifts
+            // downward from where it stops.
             m_list[index] = save;
+            int half = index >> 1;
+            while (index != 1 && m_keyComparer.Compare(save.Key, m_list[half].Key) < 0)
+            {
+                m_list[index] = m_list[half];
+                m_list[half] = save;
+                index = half;
+                half = index >> 1;
+            }
 
             //A human comes up with a description, then some clever mathematician creates a formule out of the description
             int successorOrSelf;

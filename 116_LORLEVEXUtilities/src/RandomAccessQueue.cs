@@ -194,7 +194,7 @@ namespace LORLEVEX.Utilities
                 if (m_count >= (int.MaxValue - 1) / 2)
                     Capacity = int.MaxValue - 1;
                 else
-                    Capacity *= 2;
+                    Capacity = Math.Max(1, Capacity * 2);
             }
         }
 
@@ -243,9 +243,11 @@ namespace LORLEVEX.Utilities
             lock (m_lockObject)
             {
                 AdjustCapacityForAdd_Unlocked();
-                // The checked mapping requires index < Count, so this method cannot append at the
-                // end. Add and Enqueue cover that case.
-                int internalIndex = GetArrayIndexForPublicIndex_Unlocked(index);
+                // The checked mapping requires index < Count, so index == Count (append at the
+                // end) uses the unchecked mapping.
+                int internalIndex = index == m_count
+                    ? GetArrayIndexForPublicIndex_Unlocked_Unchecked(index)
+                    : GetArrayIndexForPublicIndex_Unlocked(index);
                 int stopIndex = GetArrayIndexForPublicIndex_Unlocked_Unchecked(m_count);
                 int curIndex = stopIndex;
                 m_modifyIndex++;
@@ -297,13 +299,19 @@ namespace LORLEVEX.Utilities
         {
             get
             {
-                // The indexer does not take m_lockObject. Its bounds check and mapping read the
-                // shared fields without synchronisation.
-                return m_array[GetArrayIndexForPublicIndex_Unlocked(index)];
+                // The indexer takes m_lockObject so its bounds check and mapping read the
+                // shared fields consistently.
+                lock (m_lockObject)
+                {
+                    return m_array[GetArrayIndexForPublicIndex_Unlocked(index)];
+                }
             }
             set
             {
-                m_array[GetArrayIndexForPublicIndex_Unlocked(index)] = value;
+                lock (m_lockObject)
+                {
+                    m_array[GetArrayIndexForPublicIndex_Unlocked(index)] = value;
+                }
             }
         }
 

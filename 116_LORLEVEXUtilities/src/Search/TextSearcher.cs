@@ -457,7 +457,7 @@ namespace LORLEVEX.Utilities.Search
                 char valueAt = SearchPattern[index_Pattern];
                 if (IsOpenQuote(index_Pattern) >= 0
                     || valueAt == ':'
-                    || IsHyphen(index_Pattern, previousEntry)
+                    || IsHyphen(index_Pattern, index_Pattern == lastIndex ? previousEntry : new Tuple<StringType, string>(StringType.NormalString, SearchPattern.Substring(lastIndex, index_Pattern - lastIndex)))
                     || IsNot(index_Pattern)
                     || char.IsWhiteSpace(valueAt)
                     || IsListSeparator(index_Pattern)

@@ -42,7 +42,7 @@ namespace LORLEVEX.Utilities
                 offset = str.IndexOf(value, offset, StringComparison.Ordinal);
                 if (offset < 0)
                 {
-                    break;
+                    return -1;
                 }
                 // Moving just one character past the hit is what allows overlapping matches. The
                 // final -1 below undoes this step for the last hit.
@@ -394,7 +394,7 @@ namespace LORLEVEX.Utilities
                     return false;
                 }
 
-                stringSections.Add(ss);
+                stringSections.Add(ss.Replace("{{", "{").Replace("}}", "}"));
                 sectionMap.Add(partNumber);
 
                 while (formats.Count <= partNumber)
@@ -492,7 +492,7 @@ namespace LORLEVEX.Utilities
 
             if (prefixIndex < formatString.Length - 1 && formatString[prefixIndex + 1] == '{')
             {
-                startIndex = prefixIndex + 2;
+                return TryFindNextFormat(formatString, prefixIndex + 2, out endIndex, out format, out partNumber);
             }
 
             startIndex = prefixIndex;
@@ -1314,6 +1314,10 @@ namespace LORLEVEX.Utilities
             // DisplayNameAttribute wins over DescriptionAttribute, and the name itself is the
             // fallback.
             var fieldInfo = @enum.GetType().GetField(enumName);
+            if (fieldInfo == null)
+            {
+                return enumName;
+            }
             var displayNameAttribute = (DisplayNameAttribute[])fieldInfo.GetCustomAttributes(typeof(DisplayNameAttribute), true);
             if (displayNameAttribute.Any())
             {

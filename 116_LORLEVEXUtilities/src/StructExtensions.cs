@@ -117,7 +117,12 @@ namespace LORLEVEX.Utilities
             // This is the marshaled size, which can differ from the managed size, and matches what
             // GetBytes writes.
             var count = Marshal.SizeOf(typeof(T));
-            return GetStruct<T>(reader.ReadBytes(count));
+            var bytes = reader.ReadBytes(count);
+            if (bytes.Length < count)
+            {
+                throw new EndOfStreamException();
+            }
+            return GetStruct<T>(bytes);
         }
 
         /// <summary>
@@ -190,11 +195,11 @@ namespace LORLEVEX.Utilities
         {
             Guard.ArgumentNotNull(value, "value");
             var info = value.GetType().GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-            var ivalue = ((IConvertible)value).ToUInt64(null);
+            var ivalue = ToRawUInt64(value);
             foreach (var i in info)
             {
                 // The first field with an equal value wins, so aliases share its text.
-                if (((IConvertible)i.GetRawConstantValue()).ToUInt64(null) == ivalue)
+                if (ToRawUInt64(i.GetRawConstantValue()) == ivalue)
                 {
                     return GetDescription(i,value);
                 }
@@ -202,6 +207,21 @@ namespace LORLEVEX.Utilities
             // A value that matches no single member, such as a combination of flags, gives an
             // empty string.
             return string.Empty;
+        }
+
+        private static ulong ToRawUInt64(object v)
+        {
+            var c = (IConvertible)v;
+            switch (c.GetTypeCode())
+            {
+                case TypeCode.SByte:
+                case TypeCode.Int16:
+                case TypeCode.Int32:
+                case TypeCode.Int64:
+                    return unchecked((ulong)c.ToInt64(null));
+                default:
+                    return c.ToUInt64(null);
+            }
         }
 
         private static string GetDescription(FieldInfo info, Enum value)

@@ -315,9 +315,11 @@ namespace HighSpeedTrendWizard
         public static T ReadStruct<T>(BinaryReader reader) where T : struct
         {
             int bytesNeeded = Marshal.SizeOf(typeof(T));
-            // ReadBytes returns fewer bytes at the end of the stream, and the result goes
-            // unchecked into GetStruct.
+            // ReadBytes returns fewer bytes at the end of the stream; such a short read throws
+            // instead of reaching GetStruct.
             byte[] buffer = reader.ReadBytes(bytesNeeded);
+            if (buffer.Length < bytesNeeded)
+                throw new EndOfStreamException();
             return GetStruct<T>(buffer);
         }
     }

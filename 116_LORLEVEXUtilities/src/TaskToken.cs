@@ -1611,6 +1611,8 @@ namespace LORLEVEX.Utilities
                         // This one should essentially vanish
                         return;
                     }
+                    // Only the first outcome of a run is handled; later ones for it vanish too.
+                    info.HasBeenAborted_A1 = true;
 
                     info.Result_A1 = result;
                     m_activeTasks_A1.Remove(info.TaskIndex_A1);
@@ -1811,9 +1813,12 @@ namespace LORLEVEX.Utilities
                 lock (m_A1_lockObject)
                 {
                     // The data is stored before the outcome is handled. A response from an aborted
-                    // run can therefore still overwrite this index's slot, and a failed response
+                    // or already completed run is dropped, and a failed response
                     // also leaves its data here.
-                    m_return_A1[rti.TaskIndex_A1] = response.Data;
+                    if (!rti.HasBeenAborted_A1)
+                    {
+                        m_return_A1[rti.TaskIndex_A1] = response.Data;
+                    }
                 }
 
                 CallbackHandler_A1(rti, response.Result);
@@ -1876,7 +1881,10 @@ namespace LORLEVEX.Utilities
                 if (rti.IsNull()) { return; }
                 lock (m_A1_lockObject)
                 {
-                    m_return_A1[rti.TaskIndex_A1] = response.Data;
+                    if (!rti.HasBeenAborted_A1)
+                    {
+                        m_return_A1[rti.TaskIndex_A1] = response.Data;
+                    }
                 }
 
                 CallbackHandler_A1(rti, response.Result);
@@ -1938,7 +1946,10 @@ namespace LORLEVEX.Utilities
                 if (rti.IsNull()) { return; }
                 lock (m_A1_lockObject)
                 {
-                    m_return_A1[rti.TaskIndex_A1] = response.Data;
+                    if (!rti.HasBeenAborted_A1)
+                    {
+                        m_return_A1[rti.TaskIndex_A1] = response.Data;
+                    }
                 }
 
                 CallbackHandler_A1(rti, response.Result);
@@ -1989,7 +2000,10 @@ namespace LORLEVEX.Utilities
                 if (rti.IsNull()) { return; }
                 lock (m_A1_lockObject)
                 {
-                    m_return_A1[rti.TaskIndex_A1] = response.Data;
+                    if (!rti.HasBeenAborted_A1)
+                    {
+                        m_return_A1[rti.TaskIndex_A1] = response.Data;
+                    }
                 }
 
                 CallbackHandler_A1(rti, response.Result);

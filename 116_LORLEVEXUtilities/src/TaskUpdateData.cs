@@ -26,9 +26,9 @@ namespace LORLEVEX.Utilities
             PercentDone = percentDone;
             UserToken = userToken;
 
-            // The search starts at index 1, so currentTask must be non-null and not empty.
+            // The search starts at index 1 (0 for an empty string), so currentTask must be non-null.
             // "Copying\r\nfile.dll" gives TopLevelTask "Copying".
-            int index = currentTask.IndexOf(Environment.NewLine, 1, StringComparison.Ordinal);
+            int index = currentTask.IndexOf(Environment.NewLine, Math.Min(1, currentTask.Length), StringComparison.Ordinal);
 
             if(index >= 0)
             {

@@ -100,7 +100,7 @@ namespace LORLEVEX.Utilities
             // not take it, so it can be called while this lock is held.
             using(await m_lock.Lock().ConfigureAwait(false))
             {
-                return await RequestInputTaskAgain(request);
+                return await RequestInputTaskAgain(request).ConfigureAwait(false);
             }
         }
 

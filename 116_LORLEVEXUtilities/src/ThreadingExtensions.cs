@@ -216,9 +216,10 @@ namespace LORLEVEX.Utilities
         {
             // WaitAny returns 0 for the handle, 1 for the token, or WaitTimeout.
             int indexNotTimedout = WaitHandle.WaitAny(new WaitHandle[] { handle, cancelToken.WaitHandle }, timeout);
-            // Throws whenever the token is canceled, even if index 0 was returned and the handle
+            // Throws when the token is canceled, unless index 0 was returned and the handle
             // was acquired.
-            cancelToken.ThrowIfCancellationRequested();
+            if (indexNotTimedout != 0)
+                cancelToken.ThrowIfCancellationRequested();
 
             return indexNotTimedout == 0;
         }

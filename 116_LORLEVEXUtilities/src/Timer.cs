@@ -224,7 +224,7 @@ namespace LORLEVEX.Utilities
                 // once without waiting.
                 if (waitInterval != TimeSpan.Zero)
                 {
-                    s_resetEvent.WaitOne(waitInterval);
+                    s_resetEvent.WaitOne(waitInterval.TotalMilliseconds > int.MaxValue ? TimeSpan.FromMilliseconds(int.MaxValue) : waitInterval);
                 }
 
                 lock (s_timerQueue)

@@ -35,8 +35,8 @@ namespace LORLEVEX.Utilities.WPF
 
 		public static void EnsureApplicationResources(Assembly assembly)
 		{
-			// Uses the full assembly name in the pack URI.
-			EnsureApplicationResources(assembly.FullName);
+			// Uses the short assembly name in the pack URI.
+			EnsureApplicationResources(assembly.GetName().Name);
 		}
 
 		static bool s_isHosted = false;

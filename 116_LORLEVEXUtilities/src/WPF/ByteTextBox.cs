@@ -737,6 +737,7 @@ namespace LORLEVEX.Utilities.WPF
                 sender.m_formatter = new ByteTextFormatter16(sender);
             else
                 sender.m_formatter = new ByteTextFormatter08(sender);
+            sender.CoerceValue(TextProperty);
             sender.OnBytesPerRowChanged((DisplayByteCount)e.OldValue, newValue);
         }
         private static object CoerceBytesPerRow(DependencyObject d, object value)

@@ -191,7 +191,7 @@ namespace LORLEVEX.Utilities.WPF
 
                 // A child that would push the running height past ProperHeight starts a new
                 // column; a single child taller than ProperHeight still sits alone in its column.
-                if (sumHight + child.DesiredSize.Height > ProperHeight)
+                if (sumHight > 0 && sumHight + child.DesiredSize.Height > ProperHeight)
                 {
                     totalCols++;
                     sumHight = child.DesiredSize.Height;

@@ -127,8 +127,10 @@ namespace LORLEVEX.Utilities.WPF
 				source.DropDownOpened -= new EventHandler(Source_DropDownOpened);
 				source.Loaded -= new RoutedEventHandler(Source_SingleLoaded);
 				source.Loaded -= new RoutedEventHandler(Source_ReLoaded);
+				System.ComponentModel.DependencyPropertyDescriptor.FromProperty(ComboBox.TemplateProperty, typeof(ComboBox))
+					.RemoveValueChanged(source, new EventHandler(PreStopCutPaste));
 
-				if (source.IsLoaded)
+				if (source.IsLoaded || source.Template.IsNotNull())
 				{
 					// This cast throws if PART_Popup exists but is not a Popup. A missing part
 					// gives null and is skipped.

@@ -14,6 +14,8 @@ namespace LORLEVEX.Utilities.WPF
         {
             // Both values must be non-null. The second is converted to the runtime type of the
             // first, using the invariant culture.
+            if (values[0] == DependencyProperty.UnsetValue || values[1] == DependencyProperty.UnsetValue)
+                return DependencyProperty.UnsetValue;
             var value1 = (IComparable)values[0];
             var value2 = (IComparable)System.Convert.ChangeType(values[1], values[0].GetType(), CultureInfo.InvariantCulture);
 

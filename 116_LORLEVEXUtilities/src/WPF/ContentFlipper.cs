@@ -648,6 +648,14 @@ namespace LORLEVEX.Utilities.WPF
 				};
 		}
 
+		/// <summary>
+		/// Gives each instance its own <see cref="BackFlips"/> set.
+		/// </summary>
+		public ContentFlipper()
+		{
+			SetValue(BackFlipsProperty, new HashSet<object>());
+		}
+
 		#region Template
 
 		public override void OnApplyTemplate()
@@ -1171,7 +1179,7 @@ namespace LORLEVEX.Utilities.WPF
 
 			pady = 0.5 * Vxy.Height - 2 * qSqrt * dist * f / Vxy.Width;
 
-			if (double.IsInfinity(pady) || pady < 0)
+			if (double.IsInfinity(pady) || pady < 0 || double.IsNaN(pady))
 				pady = 0.0;
 
 			r = ((Vxy.Height - 2 * pady)) / qSqrt;

@@ -261,7 +261,7 @@ namespace LORLEVEX.Utilities.WPF
         /// False if the column should be editable on the cells that it belongs to.
         /// </returns>
         protected override bool OnCoerceIsReadOnly(bool baseValue) =>
-            EditingBinding.IsOneWay();
+            baseValue || EditingBinding.IsOneWay();
 
         /// <summary>
         /// Prepares the cell for editing and returns an editing Element.

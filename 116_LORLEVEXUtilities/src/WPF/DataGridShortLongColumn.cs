@@ -91,7 +91,7 @@ namespace LORLEVEX.Utilities.WPF
             // The column is cast but not used; coercion only changes the binding itself.
             DataGridShortLongTextColumn col = (DataGridShortLongTextColumn)d;
             Binding value = baseValue as Binding;
-            if (value.IsNotNull())
+            if (value.IsNotNull() && !value.NotifyOnTargetUpdated)
             {
                 // NotifyOnTargetUpdated is forced on so TargetUpdated fires on the cell text
                 // blocks and BindingTargetChanged can remeasure when values arrive. This mutates
@@ -129,7 +129,7 @@ namespace LORLEVEX.Utilities.WPF
         {
             DataGridShortLongTextColumn col = (DataGridShortLongTextColumn)d;
             Binding value = baseValue as Binding;
-            if (value.IsNotNull())
+            if (value.IsNotNull() && !value.NotifyOnTargetUpdated)
             {
                 value.NotifyOnTargetUpdated = true;
             }

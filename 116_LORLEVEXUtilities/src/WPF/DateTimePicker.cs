@@ -73,10 +73,10 @@ namespace LORLEVEX.Utilities.WPF
         {
             // 10s initial difference + current leap second offset
             int secondOffset = LeapSeconds?.Count(t => t < utcTime) ?? 0;
-            // The 10-second base offset applies only once at least one leap second precedes the
-            // time. Without a table, or before the first entry, UTC and TAI are treated as equal.
+            // The 10-second base offset applies whenever the table has entries. Without a table,
+            // UTC and TAI are treated as equal.
             // Example: with three entries earlier than utcTime, the offset is 3 + 10 = 13 seconds.
-            if (secondOffset > 0)
+            if (!LeapSeconds.IsNullOrEmpty())
                 secondOffset += 10;
 
             // The unchecked add lets times near DateTime.MaxValue be converted without throwing.

@@ -191,6 +191,8 @@ namespace LORLEVEX.Utilities.WPF
 			{
 				decimal raw = ((decimal)value) + Increment;
 				decimal remainder = raw % Increment;
+				if (remainder < 0)
+					remainder += Increment;
 				return raw - remainder;
 			}
 			return Minimum;
@@ -214,6 +216,8 @@ namespace LORLEVEX.Utilities.WPF
 			if (value.HasValue)
 			{
 				decimal remainder = ((decimal)value) % Increment;
+				if (remainder < 0)
+					remainder += Increment;
 				if (remainder != decimal.Zero)
 				{
 					return ((decimal)value) - remainder;

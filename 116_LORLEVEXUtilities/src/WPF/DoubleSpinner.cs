@@ -80,7 +80,7 @@ namespace LORLEVEX.Utilities.WPF
 		protected virtual ushort CoerceMinPastDecimalPoint(object value)
 		{
 			// A non-ushort value falls back to the current maximum rather than throwing.
-			return (value is ushort) ? ((ushort)value) : MaxPastDecimalPoint;
+			return (value is ushort) ? Math.Min((ushort)value, (ushort)17) : MaxPastDecimalPoint;
 		}
 
 		protected virtual void OnMinPastDecimalPointChanged(ushort oldValue, ushort newValue)
@@ -345,6 +345,8 @@ namespace LORLEVEX.Utilities.WPF
 				// Snaps up to the next multiple of Increment: with Increment 0.5, 1.2 gives 1.7 -
 				// 0.2 = 1.5.
 				double roundingOff = (value.Value + Increment) % Increment;
+				if (roundingOff < 0)
+					roundingOff += Increment;
 
 				// Increment and round to the final place.
 				double v = Math2.Round((double)((value.Value + Increment) - roundingOff), ushort.MaxValue, MaxPastDecimalPoint);
@@ -399,6 +401,8 @@ namespace LORLEVEX.Utilities.WPF
 				// A value off the Increment grid first drops to the grid below; only a value on
 				// the grid steps down a whole Increment.
 				double roundingOff = value.Value % Increment;
+				if (roundingOff < 0)
+					roundingOff += Increment;
 
 				if (roundingOff != 0)
 					return Math2.Round(value.Value - roundingOff, ushort.MaxValue, MaxPastDecimalPoint);

@@ -48,7 +48,7 @@ namespace LORLEVEX.Utilities.WPF
         /// </summary>
         protected virtual ushort CoerceMinPastDecimalPoint(object value)
         {
-            return !(value is ushort) ? MaxPastDecimalPoint : (ushort)value;
+            return !(value is ushort) ? MaxPastDecimalPoint : Math.Min((ushort)value, (ushort)17);
         }
 
         /// <summary>

@@ -77,6 +77,8 @@ namespace LORLEVEX.Utilities.WPF
         public FilterDropDown()
             : base()
         {
+            SetCurrentValue(EnumerationsProperty, new Dictionary<decimal, string>());
+            SetCurrentValue(EnumToolTipsProperty, new Dictionary<decimal, string>());
         }
 
         /// <summary>Builds the visual tree for this control when a new template is applied.</summary>

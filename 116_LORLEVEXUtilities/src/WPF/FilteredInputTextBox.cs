@@ -43,8 +43,8 @@ public class FilteredInputTextBox : TextBox
                                    typeof( FilteredInputTextBox ),
                                    new PropertyMetadata( false,
                                                          UpdateAllowedRegex ) );
-   private static readonly Char s_UserNegativeCharacter = Convert.ToChar( CultureInfo.CurrentCulture.NumberFormat.NegativeSign,
-                                                                          CultureInfo.CurrentCulture );
+   private static readonly Char s_UserNegativeCharacter = CultureInfo.CurrentCulture.NumberFormat.NegativeSign[
+                                                             CultureInfo.CurrentCulture.NumberFormat.NegativeSign.Length - 1 ];
    public static readonly DependencyProperty AllowNegativeSignProperty =
       DependencyProperty.Register( "AllowNegativeSign",
                                    typeof( Boolean ),

@@ -70,9 +70,6 @@ public partial class HelpImage : UserControl
                                HelpFilePath,
                                WinFormHelpNavigator.TopicId,
                                HelpTopicID.ToString() );
-         
-         WinFormHelp.ShowHelp( null,
-                               HelpFilePath );
          }
       else if ( !String.IsNullOrEmpty( HelpTopic ) )
          {
@@ -80,9 +77,6 @@ public partial class HelpImage : UserControl
                                HelpFilePath,
                                WinFormHelpNavigator.Topic,
                                HelpTopic );
-
-         WinFormHelp.ShowHelp( null,
-                               HelpFilePath );
          }
       }
 

@@ -317,7 +317,7 @@ internal class IPv4SegmentEditBox : TextBox
    protected override void OnPreviewTextInput(TextCompositionEventArgs e)
       {
       // The candidate text is built as it would look after replacing the selection, then must
-      // parse as an unsigned 16-bit number. FormKD folds full-width digits to ASCII so they parse.
+      // parse as a number from 0 to 255. FormKD folds full-width digits to ASCII so they parse.
       int newEnd = SelectionStart + SelectionLength;
       ushort newValueFull;
 
@@ -326,7 +326,7 @@ internal class IPv4SegmentEditBox : TextBox
                           Text.Substring(newEnd, Text.Length - newEnd) ).Normalize( NormalizationForm.FormKD );
       // An empty result cannot parse, but deletions do not raise text input, so the box can still
       // become empty.
-      if (!ushort.TryParse( textFull, out newValueFull ))
+      if (!ushort.TryParse( textFull, out newValueFull ) || (newValueFull > 255))
          {
          e.Handled = true;
          }
@@ -346,7 +346,7 @@ internal class IPv4SegmentEditBox : TextBox
       else
          {
          string normalizedText = Text.Normalize( NormalizationForm.FormKD );
-         m_value = ushort.Parse(normalizedText, CultureInfo.InvariantCulture);
+         ushort.TryParse(normalizedText, NumberStyles.Integer, CultureInfo.InvariantCulture, out m_value);
 
          // Auto-advance happens when the caret reaches position 3, the full width.
          if (SelectionStart == 3)

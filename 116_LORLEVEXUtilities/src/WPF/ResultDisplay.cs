@@ -186,7 +186,7 @@ namespace LORLEVEX.Utilities.WPF
 		
 		Inline GetInlineWithHyperlinks(string text)
 		{
-			var urlFind = new Regex(@"(https?|ftp|):\/\/[\w\-_]+(\.[\w\-_]+)+([\w\-\.,@?^=%&amp;:/~\+#]*[\w\-\@?^=%&amp;/~\+#])?");
+			var urlFind = new Regex(@"(https?|ftp):\/\/[\w\-_]+(\.[\w\-_]+)+([\w\-\.,@?^=%&amp;:/~\+#]*[\w\-\@?^=%&amp;/~\+#])?");
             var result = new Span();
 
 			var startIndex = 0;
@@ -298,8 +298,9 @@ namespace LORLEVEX.Utilities.WPF
 					}
 				}
 
-				// Create mode fails if the chosen file exists, which lands in the error message
-				// box below.
+				// An existing file was confirmed for overwrite in the dialog, so it is replaced
+				// before Create mode opens the archive.
+				File.Delete(zipFileName);
 				using (var archive = ZipFile.Open(zipFileName, ZipArchiveMode.Create))
 				{
 					archive.CreateFlatEntriesFromFiles(logFilePaths, CompressionLevel.Optimal);

@@ -102,6 +102,7 @@ namespace LORLEVEX.Utilities.WPF
                 NotifyOnSourceUpdated = NotifyOnSourceUpdated,
                 NotifyOnTargetUpdated = NotifyOnTargetUpdated,
                 NotifyOnValidationError = NotifyOnValidationError,
+                UpdateSourceTrigger = UpdateSourceTrigger,
                 ValidatesOnDataErrors = ValidatesOnDataErrors,
                 ValidatesOnExceptions = ValidatesOnExceptions,
                 ValidatesOnNotifyDataErrors = ValidatesOnNotifyDataErrors

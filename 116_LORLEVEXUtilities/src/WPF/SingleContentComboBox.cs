@@ -50,7 +50,7 @@ namespace LORLEVEX.Utilities.WPF
 		}
 
 		/// <summary>
-		/// True when the item source or the items just added hold at most s_MaximumNumberOfElements
+		/// True when the item source or the items hold at most s_MaximumNumberOfElements
 		/// entries; the template can use it to show Content instead.
 		/// </summary>
 		public bool DisplayContent
@@ -70,15 +70,11 @@ namespace LORLEVEX.Utilities.WPF
 		}
 
 		/// <summary>
-		/// Only added items are inspected, so removals and resets with no new items leave
-		/// DisplayContent unchanged.
+		/// The whole item collection is inspected after every change, including removals and resets.
 		/// </summary>
 		private void SetDisplayContent(NotifyCollectionChangedEventArgs e)
 		{
-			if (e.NewItems != null)
-			{
-				DisplayContent = e.NewItems.Cast<object>().AtMostXElements(s_MaximumNumberOfElements);
-			}
+			DisplayContent = Items.Cast<object>().AtMostXElements(s_MaximumNumberOfElements);
 		}
 
 		/// <summary>

@@ -173,7 +173,7 @@ namespace LORLEVEX.Utilities.WPF
                 // Required zeros then optional digits. With Min 2 and Max 4 the format is
                 // "0.00##": 1.5 shows as "1.50" and 1.23456 as "1.2346".
                 format += "." + (new string('0', MinPastDecimalPoint)) +
-                          (new string('#', MaxPastDecimalPoint - MinPastDecimalPoint));
+                          (new string('#', Math.Max(0, MaxPastDecimalPoint - MinPastDecimalPoint)));
 
                 return d.ToString(format, CultureInfo.CurrentCulture);
             }
@@ -222,6 +222,8 @@ namespace LORLEVEX.Utilities.WPF
                 // Snaps up to the next multiple of Increment. With Increment 0.5, 1.2 gives 1.2 +
                 // 0.5 - 0.2 = 1.5.
                 float _badNums = (value.Value + Increment) % Increment;
+                if (_badNums < 0)
+                    _badNums += Increment;
 
                 float result = (value.Value + Increment - _badNums).Round(65535, MaxPastDecimalPoint);
 
@@ -258,6 +260,8 @@ namespace LORLEVEX.Utilities.WPF
                 // An off-grid value first snaps down to the multiple below. With Increment 0.5,
                 // 1.2 becomes 1.0.
                 float _badNums = value.Value % Increment;
+                if (_badNums < 0)
+                    _badNums += Increment;
 
                 if (_badNums != 0)
                     return (value.Value - _badNums).Round(65535, MaxPastDecimalPoint);

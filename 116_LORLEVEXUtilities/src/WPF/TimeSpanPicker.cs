@@ -444,10 +444,11 @@ namespace LORLEVEX.Utilities.WPF
             {
                 Value = value;
                 e.Handled = true;
+                return;
             }
 
-            // This runs even after an exact-format match, so text that parses both ways ends up
-            // with the general parse result.
+            // This runs only when the exact-format parse fails, so an exact-format match keeps
+            // its own result.
             if (TimeSpan.TryParse(text, CultureInfo.CurrentCulture, out value))
             {
                 Value = value;

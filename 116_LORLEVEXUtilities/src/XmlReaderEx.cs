@@ -23,6 +23,7 @@ namespace LORLEVEX.Utilities
         {
             XmlReaderEx m_reader = null;
             int m_depth;
+            bool m_includeCurrent;
 
             /// <summary>
             /// Constructor for when a new xml search is starting
@@ -41,8 +42,8 @@ namespace LORLEVEX.Utilities
                 //   <root> <- Element - None - <- It is important to know where we are
                 if (reader.NodeType == XmlNodeType.XmlDeclaration && !reader.Read()) { throw new System.InvalidOperationException(); }
 
-                // Now removing Whitespace
-                while (reader.NodeType == XmlNodeType.Whitespace) { if (!reader.Read()) { throw new System.InvalidOperationException(); } }
+                // Now removing Whitespace, comments, doctype and processing instructions before the content
+                while (reader.NodeType == XmlNodeType.Whitespace || reader.NodeType == XmlNodeType.Comment || reader.NodeType == XmlNodeType.DocumentType || reader.NodeType == XmlNodeType.ProcessingInstruction) { if (!reader.Read()) { throw new System.InvalidOperationException(); } }
 
                 // And, then handling elements (opening elements, declarations etc.) that aren't actually part of the content
                 if (reader.NodeType != XmlNodeType.Element && !reader.MoveToElement()) { throw new System.InvalidOperationException(); }
@@ -68,6 +69,8 @@ namespace LORLEVEX.Utilities
                     return;
                 }
 
+                bool atStart = reader.NodeType == XmlNodeType.None || reader.NodeType == XmlNodeType.XmlDeclaration;
+
                 if (reader.NodeType == XmlNodeType.None && !reader.Read()) { throw new System.InvalidOperationException(); }
 
                 // We can be entering in a document anywhere, or partially completed in our iteration of the elements
@@ -79,8 +82,16 @@ namespace LORLEVEX.Utilities
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     // Positioned on an element, its children are enumerated; otherwise siblings at
-                    // the current depth are.
-                    m_depth = reader.Depth + 1;
+                    // the current depth are. At the start of the document the root itself is included.
+                    if (atStart)
+                    {
+                        m_depth = reader.Depth;
+                        m_includeCurrent = true;
+                    }
+                    else
+                    {
+                        m_depth = reader.Depth + 1;
+                    }
                 }
                 else
                 {
@@ -98,13 +109,13 @@ namespace LORLEVEX.Utilities
             public IEnumerator<string> GetEnumerator()
             {
                 // An empty element has no child nodes to enumerate
-                if (m_reader.IsEmptyElement)
+                if (!m_includeCurrent && m_reader.IsEmptyElement)
                 {
                     yield break;
                 }
 
                 // Move forward to the first node at the depth we are enumerating
-                while (m_reader.Read())
+                while (!m_includeCurrent && m_reader.Read())
                 {
                     // An end tag above the target depth means the element had no child elements.
                     if (m_reader.Depth < m_depth && m_reader.NodeType == XmlNodeType.EndElement)

@@ -77,8 +77,8 @@ namespace CommonInstallPlugin
             {
                 WriteToLog("PostInstall stage starts.");
 
-                // Configuration is skipped only in Silent mode when at least one adapter
-                // configuration is found; in every other mode it runs.
+                // Configuration is skipped only in Silent mode when more than one enabled adapter
+                // is found; in every other mode it runs.
                 if (enumInstallMode != InstallUIMode.Silent || !MultiAdaptorExist())//"SWT" mode not show RSLinx Driver dialog
                 {
                     // The folder is relative, for example "12.00.00-CCW", so the tool path
@@ -114,8 +114,8 @@ namespace CommonInstallPlugin
             RegistryKey rslcUninstallKey = Registry.LocalMachine.OpenSubKey(keypath);
             if (rslcUninstallKey != null)
             {
-                // GetValue returns null when the value is missing, so ToString throws here.
-                version = rslcUninstallKey.GetValue(displayVersionName).ToString();
+                // GetValue returns null when the value is missing, which gives an empty string here.
+                version = Convert.ToString(rslcUninstallKey.GetValue(displayVersionName));
             }
             if (version.Length == 0)
             {
@@ -124,7 +124,7 @@ namespace CommonInstallPlugin
                 RegistryKey rslc5UninstallKey = Registry.LocalMachine.OpenSubKey(keypath);
                 if (rslc5UninstallKey != null)
                 {
-                    version = rslc5UninstallKey.GetValue(displayVersionName).ToString();
+                    version = Convert.ToString(rslc5UninstallKey.GetValue(displayVersionName));
                 }
             }
 
@@ -172,8 +172,8 @@ namespace CommonInstallPlugin
         }
 
         /// <summary>
-        /// Counts every Win32_NetworkAdapterConfiguration instance, enabled or not, so this is true
-        /// whenever WMI returns any entry at all. It does not check for more than one adapter.
+        /// Counts the Win32_NetworkAdapterConfiguration instances that are IP enabled, and is true
+        /// only when there is more than one.
         /// </summary>
         private bool MultiAdaptorExist()
         {
@@ -184,10 +184,10 @@ namespace CommonInstallPlugin
 
             foreach (ManagementObject objMO in objMOC)
             {
-                enableNICs.Add(objMO);
+                if (Convert.ToBoolean(objMO["IPEnabled"])) enableNICs.Add(objMO);
             }
             
-            if (enableNICs.Count() > 0) return true;
+            if (enableNICs.Count() > 1) return true;
             else return false;
         }
 

@@ -42,8 +42,9 @@ namespace CommonInstallPlugin
                     try
                     {
                         rslinxprocess.Kill();
-                        // Kill only starts termination, so HasExited may still be false here and
-                        // the result can stay false even though the process is exiting.
+                        // Kill only starts termination, so wait up to 5 seconds for the process
+                        // to exit before checking HasExited.
+                        rslinxprocess.WaitForExit(5000);
                         if (rslinxprocess.HasExited)
                         {
                             result = true;

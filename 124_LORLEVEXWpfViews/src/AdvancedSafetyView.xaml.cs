@@ -114,6 +114,7 @@ namespace LORLEVEX.WpfViews
         {
             // First check for errors in any of the advanced safety connection view if we find an error, we cannot 
             // close the dialog
+            var committedAny = false;
             foreach (var connection in m_viewModel.ConnectionsViews)
             {
                 // Only the rows built as AdvancedSafetyConnectionView carry cached values, so
@@ -136,11 +137,27 @@ namespace LORLEVEX.WpfViews
                                     Image = System.Drawing.SystemIcons.Error.ToBitmap(),
                                 });
 
+                        // Rows committed before this one are reflected in the views and flagged
+                        // dirty so they are not lost silently.
+                        if (committedAny)
+                        {
+                            foreach (var connectionViewModel in m_connectionViewModels)
+                            {
+                                if (connectionViewModel is ISafetyConnectionViewModel)
+                                {
+                                    ((ISafetyConnectionViewModel)connectionViewModel).UpdateView();
+                                }
+                            }
+
+                            m_connectionPage.AddDirtyFlag();
+                        }
+
                         // Returning here keeps the dialog open so the user can correct the
-                        // out-of-range value; no dirty flag is set and no close event is
-                        // published.
+                        // out-of-range value; no close event is published.
                         return;
                     }
+
+                    committedAny = true;
                 }
             }
 

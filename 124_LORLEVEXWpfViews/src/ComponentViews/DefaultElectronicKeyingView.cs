@@ -129,9 +129,9 @@ namespace LORLEVEX.WpfViews.ComponentViews
 
         private void ViewModelChanged(object sender, EventArgs e)
         {
-            // Goes through the public setter, so an update from the view model also calls
-            // PropertyDirty.
-            SelectedElectronicKeying = m_viewModel.SelectedElectronicKeying;
+            // Sets the validation property directly, so an update from the view model does not
+            // call PropertyDirty.
+            m_selectedElectronicKeying.Value = m_viewModel.SelectedElectronicKeying;
             m_isElectronicKeyingEnabled = m_viewModel.IsElectronicKeyingEnabled;
             RaisePropertyChanged("SelectedElectronicKeying");
             RaisePropertyChanged("IsElectronicKeyingEnabled");

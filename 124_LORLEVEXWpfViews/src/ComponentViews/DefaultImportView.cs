@@ -18,8 +18,8 @@ namespace LORLEVEX.WpfViews.ComponentViews
             get
             {
                // The workflow is only set when the view model has an operation manager; without
-               // one this getter has nothing to read.
-               return m_importWorkflow.CanRun;
+               // one the button stays disabled.
+               return m_importWorkflow != null && m_importWorkflow.CanRun;
             }
         }
 

@@ -35,9 +35,8 @@ namespace LORLEVEX.WpfViews.ComponentViews
             m_viewModel = (INetworkAddressViewModel)networkAddressViewModel;
             m_eventScopes = eventScopes;
             m_frameworkModalEventScope = frameworkModalEventScope;
-            // Called before the field is assigned, so it compares against the enum default; if the
-            // view model already holds that default, no sub-view is built here.
-            SetDisplayControl();
+            // The initial sub-view is always built here, whatever the starting address type.
+            NetworkAddressControl.Content = DetermineWhichControlToUse(m_viewModel.NetworkAddressType);
 
             m_currentNetworkAddressType = m_viewModel.NetworkAddressType;
 

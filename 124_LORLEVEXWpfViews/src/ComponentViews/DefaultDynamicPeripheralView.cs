@@ -83,7 +83,10 @@ namespace LORLEVEX.WpfViews.ComponentViews
                 // ConfirmAndValidate runs before the change check, so a rejected selection leaves
                 // the stored value and dirty flag untouched even when the value differs.
                 if (!m_viewModel.ConfirmAndValidate(value as IDynamicPeripheralSelection, true))
-                { return; }
+                {
+                    Dispatcher.BeginInvoke((Action)(() => RaisePropertyChanged("PrimaryPortSelection")));
+                    return;
+                }
 
                 // Check to see if the selection has been changed and the Save and Ok Button should be enabled
                 if (m_primaryPortValidation.Value != value)
@@ -109,7 +112,10 @@ namespace LORLEVEX.WpfViews.ComponentViews
                 // The false argument marks this as the secondary port; the primary setter passes
                 // true to the same check.
                 if (!m_viewModel.ConfirmAndValidate(value as IDynamicPeripheralSelection, false))
-                { return; }
+                {
+                    Dispatcher.BeginInvoke((Action)(() => RaisePropertyChanged("SecondaryPortSelection")));
+                    return;
+                }
 
                 // Check to see if the selection has been changed and the Save and Ok Button should be enabled
                 if (m_secondaryPortValidation.Value != value)

@@ -67,7 +67,10 @@ namespace LORLEVEX.WpfViews.ComponentViews
                 // If confirmation or validation is refused, the view model keeps its old value and
                 // the page is not marked dirty.
                 if (!m_viewModel.ConfirmAndValidate(value))
+                {
+                    this.Dispatcher.BeginInvoke((Action)(() => this.RaisePropertyChanged("SelectedDeviceTypeVariation")));
                     return;
+                }
 
                 m_viewModel.SelectedDeviceTypeVariation = value;
 

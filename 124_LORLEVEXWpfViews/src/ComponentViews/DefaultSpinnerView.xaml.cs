@@ -22,7 +22,7 @@ namespace LORLEVEX.WpfViews.ComponentViews
         private bool m_isFeatureEnabled;
         private IIntervalDataViewModel m_viewModel;
 
-        private readonly ControlErrorMessage<double?> m_intervalErrorMessage;
+        private ControlErrorMessage<double?> m_intervalErrorMessage;
 
         public double IncrementValue { get; private set; }
 
@@ -182,6 +182,11 @@ namespace LORLEVEX.WpfViews.ComponentViews
                 m_viewModel.Interval = value;
             }, rules, m_viewModel.Interval, false);
 
+            m_intervalErrorMessage = m_interval.AddControlErrorRule(errorMessage => new Result(
+                "log text",
+                Properties.Resources.Validation_Header_RPI,
+                errorMessage));
+
             RaisePropertyChanged("Interval");
             RaisePropertyChanged("IsFeatureEnabled");
             RaisePropertyChanged("IsRpiReadOnly");
@@ -212,7 +217,7 @@ namespace LORLEVEX.WpfViews.ComponentViews
             }
             else
             {
-                IntervalDisplayValue = Interval.Value.ToString(CultureInfo.CurrentCulture);
+                IntervalDisplayValue = Interval != null ? Interval.Value.ToString(CultureInfo.CurrentCulture) : string.Empty;
                 RaisePropertyChanged("IntervalDisplayValue");
             }
         }

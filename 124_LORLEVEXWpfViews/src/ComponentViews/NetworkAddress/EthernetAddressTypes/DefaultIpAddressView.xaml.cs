@@ -32,7 +32,7 @@ namespace LORLEVEX.WpfViews.ComponentViews.NetworkAddress.EthernetAddressTypes
         /// <summary>
         /// The IP address error message.
         /// </summary>
-        private readonly ControlErrorMessage<IPv4Address?> m_ipAddressErrorMessage;
+        private ControlErrorMessage<IPv4Address?> m_ipAddressErrorMessage;
 
         /// <summary>
         /// Gets or sets the AutomationName value.
@@ -97,6 +97,11 @@ namespace LORLEVEX.WpfViews.ComponentViews.NetworkAddress.EthernetAddressTypes
                 this.m_viewModel.Rules,
                 this.m_viewModel.IPAddress,
                 false);
+
+            m_ipAddressErrorMessage = m_ipAddress.AddControlErrorRule(e => new Result(
+                    "log text",
+                    "Invalid Address",
+                    e));
 
             // Any view model property change marks the view dirty, even when the IP address itself
             // did not change.

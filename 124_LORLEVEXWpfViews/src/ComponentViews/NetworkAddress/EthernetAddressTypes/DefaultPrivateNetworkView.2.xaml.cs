@@ -207,9 +207,10 @@ namespace LORLEVEX.WpfViews.ComponentViews.NetworkAddress.EthernetAddressTypes
         private void ViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // Any view model property change, not only the octet, marks the view dirty and
-            // refreshes both bound values.
+            // refreshes the bound values.
             PropertyDirty();
             RaisePropertyChanged("PrivateNetworkLastOctet");
+            RaisePropertyChanged("ReadOnlyAddressValue");
             RaisePropertyChanged("IsPrivateAddressEnabled");
         }
     }

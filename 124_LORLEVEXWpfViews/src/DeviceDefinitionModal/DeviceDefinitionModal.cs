@@ -364,14 +364,16 @@ namespace LORLEVEX.WpfViews.DeviceDefinitionModal
         /// <summary>
         /// This is async void, so exceptions from the commit are not seen by the publisher. Source
         /// objects are saved before the project commit. The window closes only if the commit
-        /// reports success; otherwise it stays open.
+        /// reports success, or at once when there are no builders to commit; otherwise it stays open.
         /// </summary>
         async void ISubscriber<SaveToPresentationModelArgs>.OnEvent(SaveToPresentationModelArgs e)
         {
             if (e.DoSaveRepositoryToSourceObjects && e.ScopeIdentifier == m_deviceDefinitionModalEventScopeId)
             {
                 m_deviceDefinitionRepository.SaveToSourceObjects();
-                if((await LongTask.AsResult(PresentationBuilders.CommitChangesToProject(), true)).IsSuccess())
+                if (PresentationBuilders is null)
+                    CloseDeviceDefintionWindow(m_relayCommandObject);
+                else if((await LongTask.AsResult(PresentationBuilders.CommitChangesToProject(), true)).IsSuccess())
                     CloseDeviceDefintionWindow(m_relayCommandObject);
             }
         }
@@ -413,6 +415,7 @@ namespace LORLEVEX.WpfViews.DeviceDefinitionModal
                 eventScopes.DeviceDefinitionModalScope = m_deviceDefinitionModalEventScopeId;
 
                 m_deviceDefinitionRepository = CreateModalRepository(true);
+                m_bootstrapper.SetModelRepository(m_deviceDefinitionRepository);
                 m_deviceDefinitionRepository.AddItemToRepository<IEventScopes>(eventScopes);
 
                 m_bootstrapper.ModalEventScope = m_deviceDefinitionModalEventScopeId;

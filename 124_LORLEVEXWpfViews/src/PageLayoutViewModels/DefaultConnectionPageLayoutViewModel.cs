@@ -208,13 +208,13 @@ namespace LORLEVEX.WpfViews.PageLayoutViewModels
 
 
         /// <summary>
-        /// False for zero or one connection; the null case from GetConnectionItemPages is avoided
-        /// because the constructor only calls this after m_connectionItems is set, but an empty
-        /// list still returns null.
+        /// False for zero or one connection; the null that GetConnectionItemPages returns for an
+        /// empty list counts as zero.
         /// </summary>
         private bool DetermineMultipleConnections()
         {
-            if (ConnectionViews.Count <= 1)
+            ICollection<Object> views = ConnectionViews;
+            if (views == null || views.Count <= 1)
             {
                 return false;
             }

@@ -22,7 +22,7 @@ namespace LORLEVEX.WpfViews.PageLayoutViewModels
         IFieldSetModel              m_fieldSet;
 
         public IComponentViewModel DatalinkEnableViewModel { get; }
-        public IReadOnlyList<IFieldViewModel> FieldViewModels { get;  private set; }
+        public IReadOnlyList<IFieldViewModel> FieldViewModels { get;  private set; } = new ObservableCollection<IFieldViewModel>();
 
         public bool HasBeenLoaded { get; } = true;
 
@@ -33,8 +33,8 @@ namespace LORLEVEX.WpfViews.PageLayoutViewModels
             DatalinkEnableViewModel = DefaultDatalinkEnableViewModel.BuildDefaultDatalinkEnableViewModel(repository);
 
             m_fieldSet = repository.Get<IFieldSetModel>();
-            // With no field set, FieldViewModels stays null and IsDirty, HasValidationErrors and
-            // SetFocus throw.
+            // With no field set, FieldViewModels stays empty and only the datalink enable is
+            // checked.
             if (m_fieldSet.IsNotNull())
             {
                 m_fieldSet.PropertyChanged += FieldSet_PropertyChanged;

@@ -93,7 +93,10 @@ namespace LORLEVEX.WpfViews.PageLayoutViews
                         {
                             // Tab content is cast to InputOutputView, so every created tab must
                             // hold that type or this throws.
-                            return ((InputOutputView)item.TabItemContent).HasValidationErrors();
+                            if (((InputOutputView)item.TabItemContent).HasValidationErrors())
+                            {
+                                return true;
+                            }
                         }
                     }
                 }

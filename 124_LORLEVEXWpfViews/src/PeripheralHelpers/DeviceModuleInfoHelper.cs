@@ -131,8 +131,8 @@ namespace LORLEVEX.WpfViews.PeripheralHelpers
         }
 
         /// <summary>
-        /// Searches the tree for a "ModuleInfo" element. Only the result of the last child is kept,
-        /// so a match under an earlier sibling is overwritten by a later one.
+        /// Searches the tree for a "ModuleInfo" element. The first child whose search finds
+        /// entries ends the search, so later siblings do not overwrite that result.
         /// </summary>
         private static List<DeviceModuleInfo> GetDeserializedChildNodes(XmlNode childNodes)
         {
@@ -148,6 +148,10 @@ namespace LORLEVEX.WpfViews.PeripheralHelpers
                 foreach (XmlNode child in childNodes.ChildNodes)
                 {
                     result = GetDeserializedChildNodes(child);
+                    if (result.Count > 0)
+                    {
+                        break;
+                    }
                 }
             }
             return result;

@@ -64,12 +64,11 @@ namespace LORLEVEX.WpfViews.PeripheralViews
 
       private void PeripheralCard_Collapsed(object sender, RoutedEventArgs e)
       {
-         // Collapsing before Loaded, or when no name view was built, leaves IsExpanderValid
-         // unchanged.
-         if (NameView.Content.IsNotNull() && IsLoaded)
+         // Collapsing before Loaded leaves IsExpanderValid unchanged.
+         if (IsLoaded)
          {
             //If the validation state has changed update
-            PeripheralIdentityViewModel.IsExpanderValid = !((DefaultNameView)NameView.Content).HasValidationErrors();
+            PeripheralIdentityViewModel.IsExpanderValid = !HasValidationErrors();
          }
       }
 

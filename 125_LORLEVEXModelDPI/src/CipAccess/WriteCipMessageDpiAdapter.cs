@@ -44,6 +44,10 @@ namespace LORLEVEX.Model.DPI.CipAccess
         /// response, failure included, is reused afterwards.
         /// </summary>
         private Lazy<Response<ushort>> m_fragmentSizeLazy;
+        /// <summary>
+        /// Serialises the fragment writes and response reads of one full CIP message exchange.
+        /// </summary>
+        private readonly object m_sendLock = new object();
 
         #endregion Fields
 
@@ -185,6 +189,8 @@ namespace LORLEVEX.Model.DPI.CipAccess
                 return new Response<byte[]>(fragmentSizeRead);
 
             var messages = GetDpiWrappedCipMessages(portNumber, virtualDevice, connectedPort.Number, data, fragmentSizeRead.Data);
+            lock (m_sendLock)
+            {
             // Every fragment but the last is sent only to check for errors; their replies carry no
             // response data.
             for (ushort i = 0; i < messages.Count - 1; i++)
@@ -217,6 +223,7 @@ namespace LORLEVEX.Model.DPI.CipAccess
 
                 message = MessageReadResponseMessageData(portNumber, virtualDevice, connectedPort.Number, (ushort)(fragment + 1), data.Priority);
                 response = m_connection.SendSyncIfValid(message);
+            }
             }
 
             return new Response<byte[]>(allFragments.ToArray(), DateTime.UtcNow);

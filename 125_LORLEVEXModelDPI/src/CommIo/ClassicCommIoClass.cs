@@ -151,7 +151,11 @@ namespace LORLEVEX.Model.DPI.CommIo
             if (disposing)
             {
                 // Closing the sync stops PortsUpdated from firing on a disposed object.
-                m_portsSync.Close();
+                m_portsSync?.Close();
+                if (Node.IsNotNull())
+                {
+                    Node.TestCanWrite -= TestCanWriteHandeler;
+                }
             }
         }
 
@@ -756,14 +760,13 @@ namespace LORLEVEX.Model.DPI.CommIo
             var loadOfflines = data.RecordType.HasFlag(RecordTypes.VolatileData);
             var loadFactoryDefaults = options.HasAnyFlag(SetLiveDataOptions.None);
 
-            foreach (IDpiParameterItem param in GetCommIoParametersForThisPort(m_blockingSet))
+            foreach (IDpiParameterItem param in GetCommIoParametersForThisPort(StdDrive.CommIo.IoParameterSetType.Controller))
             {
                 if ((param.IsConfigParameter && loadConfigs) || (!param.IsConfigParameter && loadOfflines))
                 {
-                    // The key includes the virtual-device flag, while GetLiveData always builds
-                    // keys with false; on a virtual device saved values do not match and defaults
-                    // load instead.
-                    var key = new IoParameterKey(param.Manager.PortNumber, param.Instance, param.Manager.IsVirtualDevice,
+                    // The key is built the same way as in GetLiveData, with the virtual-device
+                    // flag false, so saved values match.
+                    var key = new IoParameterKey(param.Manager.PortNumber, param.Instance, false,
                         false, false);
 
                     uint def;
@@ -792,10 +795,10 @@ namespace LORLEVEX.Model.DPI.CommIo
             var loadFactoryDefaults = options.HasAnyFlag(GetLiveDataOptions.None);
 
             var hostClass = m_hostClass;
-            var ioParams = GetCommIoParametersForThisPort(m_blockingSet);
+            var ioParams = GetCommIoParametersForThisPort(StdDrive.CommIo.IoParameterSetType.Controller);
 
-            // Returns null when unsupported, with no host, or when the current block set has no
-            // I/O parameters; callers must handle null.
+            // Returns null when unsupported, with no host, or when there are no I/O parameters;
+            // callers must handle null.
             if (!IsSupported || hostClass.IsNull() || (!hostClass.IsSupported) || ioParams.Count == 0)
             {
                 return null;
@@ -842,6 +845,7 @@ namespace LORLEVEX.Model.DPI.CommIo
                 outputParameters.Add(ControllerIoConfig.ControllerIOParameter);
                 outputParameters.Add(ControllerIoConfig.MasterSlaveInputParameter);
                 outputParameters.Add(ControllerIoConfig.MasterSlaveOutputParameter);
+                outputParameters.Remove(null);
             }
 
             return outputParameters.ToList();

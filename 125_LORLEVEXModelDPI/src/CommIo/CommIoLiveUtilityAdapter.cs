@@ -61,7 +61,7 @@ namespace LORLEVEX.Model.DPI.CommIo
                     ushort link = 0;
 
                     IDpiParameterItem destValue;
-                    if(device.Parameters.Items.TryGetValue(key.Parameter, out destValue))
+                    if(device != null && device.Parameters.Items.TryGetValue(key.Parameter, out destValue))
                     {
                         // A parameter the device knows supplies its current link; otherwise the
                         // source module's default link is used.

@@ -74,23 +74,25 @@ namespace LORLEVEX.Model.DPI.CommIo
             Action<Response> internalCallback = delegate(Response r)
             {
                 Action<Response> cb = null;
+                Result combined = r.Result;
                 lock ( lockObj )
                 {
                     returnCount++;
                     result |= r.Result;
-                    cb = callback;
                     // After the last expected response, callback is set to null so later calls see
                     // nothing to invoke. That includes the catch block after a partial start.
                     if (returnCount == (writeSecond ? 2 : 1))
                     {
+                        cb = callback;
+                        combined = result;
                         callback = null;
                     }
                 }
                 if ( cb.IsNotNull() )
                 {
-                    // cb is the caller's callback, so it is invoked with each response until the
-                    // last one.
-                    cb(r);
+                    // cb is the caller's callback, so it is invoked once with the combined
+                    // result of all responses.
+                    cb(new Response(userToken, combined, DateTime.UtcNow));
                 }
             };
             try

@@ -365,8 +365,8 @@ namespace LORLEVEX.Model.DPI.CommIo
 
             // Cleanup to avoid duplicates
             Node.ValidateValue -= Node_ValidateValue;
-            // Dispose removes only the validate handler, so the write handler stays on the node
-            // until blocking is called again with a successful result.
+            // Dispose removes both handlers, so neither stays on the node after this object is
+            // disposed.
             Node.TestCanWrite -= TestCanWriteHandeler;
 
             if (m_blockingSet != IoParameterSetType.None)
@@ -407,7 +407,7 @@ namespace LORLEVEX.Model.DPI.CommIo
                 if ((param.IsConfigParameter && needConfigParam)
                     || (!param.IsConfigParameter && needCommandCtrl))
                 {
-                    var key = new IoParameterKey(param.Manager.PortNumber, param.Instance, param.Manager.IsVirtualDevice, false, false);
+                    var key = new IoParameterKey(param.Manager.PortNumber, param.Instance, false, false, false);
                     uint dataValue;
                     // A missing value falls back to the parameter's offline default unless invalid
                     // entries are to be ignored, in which case the parameter is left as it is.
@@ -466,9 +466,8 @@ namespace LORLEVEX.Model.DPI.CommIo
                         continue;
                     }
 
-                    // Keys here always set the virtual-device flag to false, while SetLiveData
-                    // reads keys with the manager's real flag; for a virtual device the two keys
-                    // do not match.
+                    // Keys here always set the virtual-device flag to false, and SetLiveData
+                    // reads keys the same way, so the two keys match.
                     var key = new IoParameterKey(param.Manager.PortNumber, param.Instance, false, false, false);
                     data.ParameterValues[key] = value;
                 }
@@ -513,6 +512,7 @@ namespace LORLEVEX.Model.DPI.CommIo
             if (Node.IsNotNull())
             {
                 Node.ValidateValue -= Node_ValidateValue;
+                Node.TestCanWrite -= TestCanWriteHandeler;
             }
 
             base.Dispose(disposing);

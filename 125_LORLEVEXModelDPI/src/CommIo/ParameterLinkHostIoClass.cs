@@ -536,9 +536,10 @@ namespace LORLEVEX.Model.DPI.CommIo
         {
             if (this.Node.IsNotNull())
             {
-                // Only the validation handler is detached here; the TestCanWrite handler that
-                // BlockParameters attaches is not removed.
+                // Both the validation handler and the TestCanWrite handler that BlockParameters
+                // attaches are detached here.
                 this.Node.ValidateValue -= Node_ValidateValue;
+                this.Node.TestCanWrite -= this.TestCanWriteHandeler;
             }
             base.Dispose(disposing);
         }

@@ -35,9 +35,14 @@ namespace LORLEVEX.Model.DPI.CommIo
         /// <param name="callback">A <see cref="Action&lt;Response&gt;" />delegate to callback method that
         /// will be invoked when the write value request has completed.</param>
         //************************************************************************
-        public async void BeginWrite(uint value, object userToken, Action<Response> callback)
+        public void BeginWrite(uint value, object userToken, Action<Response> callback)
         {
             Guard.ArgumentNotNull(callback, "callback");
+            BeginWriteAsync(value, userToken, callback);
+        }
+
+        private async void BeginWriteAsync(uint value, object userToken, Action<Response> callback)
+        {
             using (TaskToken token = new TaskToken())
             {
                 // Every parameter whose link currently points at this datalink's Int or Real
@@ -86,9 +91,12 @@ namespace LORLEVEX.Model.DPI.CommIo
                 itemToWrite = m_datalinkValue.IntParameter.Instance;
                 isRealData = false;
             }
-            // pi comes from TryGetValue and is null when the number is unknown, so this line needs
-            // the number to name an existing parameter.
-            pi.Link.WriteSource.WriteRetry(userToken, itemToWrite, true);
+            // pi comes from TryGetValue and is null when the number is unknown, such as zero for
+            // no link; then there is no parameter to link and only the old links stay cleared.
+            if (pi.IsNotNull())
+            {
+                pi.Link.WriteSource.WriteRetry(userToken, itemToWrite, true);
+            }
             if (m_datalinkValue.DatalinkTypeParameter.IsNotNull())
             {
                 // The type parameter keeps one bit per datalink, indexed by DatalinkIndex: set

@@ -30,7 +30,7 @@ namespace LORLEVEX.Model.DPI.CommIo
         /// will be invoked when the write value request has completed.</param>
         /// <exception cref="ArgumentNullException">Thrown if callback function is null.</exception>
         //************************************************************************
-        public async void BeginWrite(uint value, object userToken, Action<Response> callback)
+        public void BeginWrite(uint value, object userToken, Action<Response> callback)
         {
             // The callback is required because the response carries the result, and without it
             // nothing would see success or failure.
@@ -45,9 +45,14 @@ namespace LORLEVEX.Model.DPI.CommIo
             {
                 throw new ArgumentException("Parameter Id is outside of range");
             }
+            BeginWriteAsync((ushort)value, userToken, callback);
+        }
+
+        private async void BeginWriteAsync(ushort value, object userToken, Action<Response> callback)
+        {
             using (TaskToken token = new TaskToken())
             {
-                Result result = await LongTask.AsResult(LongTask.StartAction(WriteValues, token, (ushort)value), false);
+                Result result = await LongTask.AsResult(LongTask.StartAction(WriteValues, token, value), false);
                 callback(new Response(userToken, result, DateTime.UtcNow));
             }
         }

@@ -419,13 +419,14 @@ namespace LORLEVEX.Model.DPI.CommIo
         }
 
         /// <summary>
-        /// Only the ValidateValue handler is removed here.
+        /// The ValidateValue and TestCanWrite handlers are removed here.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (this.Node.IsNotNull())
             {
                 this.Node.ValidateValue -= this.Node_ValidateValue;
+                this.Node.TestCanWrite -= this.TestCanWriteHandeler;
             }
             base.Dispose(disposing);
         }
@@ -624,7 +625,11 @@ namespace LORLEVEX.Model.DPI.CommIo
                 type = databaseItem.DpiDiagnosticDescriptor.ParameterType();
                 name = languageItem.Name;
                 offlineMaximum = databaseItem.Maximum;
-                bitEnumerations = ((DiagnosticLanguageItemEnumData)languageItem).Enumerations;
+                var dpiDiagEnglish = languageItem as DiagnosticLanguageItemEnumData;
+                if (dpiDiagEnglish != null)
+                {
+                    bitEnumerations = dpiDiagEnglish.Enumerations;
+                }
             }
 
             // A null name here means neither branch matched, so the item type is not handled.

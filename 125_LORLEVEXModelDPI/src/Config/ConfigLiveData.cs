@@ -68,7 +68,7 @@ namespace LORLEVEX.Model.DPI.Config
         {
             ConfigLiveData retVal = new ConfigLiveData();
             retVal.m_itemData.AddRange(
-                m_itemData.Select(a => (ConfigLiveItemData)a.CloneUnfrozen()));
+                (m_itemData ?? Enumerable.Empty<ConfigLiveItemData>()).Select(a => (ConfigLiveItemData)a.CloneUnfrozen()));
             return retVal;
         }
 

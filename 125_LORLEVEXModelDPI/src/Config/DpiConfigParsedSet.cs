@@ -103,9 +103,9 @@ namespace LORLEVEX.Model.DPI.Config
             {
                 return new Response<DpiConfigParsedData>(new Result("cannot get single port data config block set except from a node worth of data", string.Empty, Properties.Resources.IncorrectConfigType_Message));
             }
-            // Only the first store with the port is checked. If that store is the wrong kind, a
-            // matching store later in the list is not found.
-            var data = DataStores.FirstOrDefault(a => a.HeaderBlock2.SourcePortNumber == port);
+            // The first store with the port and the requested kind is taken, so a real and a
+            // virtual store sharing a port number are both found.
+            var data = DataStores.FirstOrDefault(a => a.HeaderBlock2.SourcePortNumber == port && (virtualPort ? a.HeaderBlock2.SourceType == DpiConfigSourceType.VirtualData : (a.HeaderBlock2.SourceType == DpiConfigSourceType.OriginalFormat || a.HeaderBlock2.SourceType == DpiConfigSourceType.RealData)));
             if (data.IsNotNull())
             {
                 var type = data.HeaderBlock2.SourceType;

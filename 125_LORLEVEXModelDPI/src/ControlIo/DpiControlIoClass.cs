@@ -83,13 +83,13 @@ namespace LORLEVEX.Model.DPI.ControlIo
 			if (pathId.StartsWith("Reference_", StringComparison.Ordinal))
 			{
 				pathId = pathId.Substring("Reference_".Length);
-				return m_referenceItem.TryGetChangingData(pathId, out changingData);
+				return m_referenceItem != null && m_referenceItem.TryGetChangingData(pathId, out changingData);
 			}
 
 			if (pathId.StartsWith("Feedback_", StringComparison.Ordinal))
 			{
 				pathId = pathId.Substring("Feedback_".Length);
-				return m_feedbackItem.TryGetChangingData(pathId, out changingData);
+				return m_feedbackItem != null && m_feedbackItem.TryGetChangingData(pathId, out changingData);
 			}
 
 			// Unknown paths match no case, so changingData stays null and false is returned.

@@ -57,7 +57,9 @@ namespace LORLEVEX.Model.DPI.ControlIo
 
       public override string Description => Resources.RefFdbkInfo_DpiClass;
 
-      public override Data Default => GetData(m_default, DateTime.MinValue);
+      public override Data Default => m_default == null
+         ? new Data(m_default, string.Empty, DateTime.MinValue)
+         : GetData(m_default, DateTime.MinValue);
 
       private void PortsUpdated(Datum<FullPortArrangement> data, UpdatedDataSet updater)
       {

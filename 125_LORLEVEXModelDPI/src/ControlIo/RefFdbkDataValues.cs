@@ -38,8 +38,8 @@ namespace LORLEVEX.Model.DPI.ControlIo
         {
             this.m_owner = owner;
             this.m_description = description;
-            // Always false here, so every member of this class takes the feedback branch.
-            this.m_isReference = false;
+            // True only when the owner is a reference item, so its members take the reference branch.
+            this.m_isReference = owner is IStdDriveReferenceItem;
         }
 
         /// <summary>
@@ -203,8 +203,8 @@ namespace LORLEVEX.Model.DPI.ControlIo
         {
             this.m_owner = owner;
             this.m_description = description;
-            // Always false here, so every member of this class takes the feedback branch.
-            this.m_isReference = false;
+            // True only when the owner is a reference item, so its members take the reference branch.
+            this.m_isReference = owner is IStdDriveReferenceItem;
         }
 
         /// <summary>

@@ -417,14 +417,14 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 		/// </returns>
 		public override int GetHashCode()
 		{
-			// CustomMajorRevisions and CompatibleTypes are passed as objects, not sequence hashes
-			// as CompatibleFamilyCodes is, so equal lists that are separate instances may hash
-			// differently.
+			// CustomMajorRevisions and CompatibleTypes are passed as sequence hashes, as
+			// CompatibleFamilyCodes is, so equal lists that are separate instances hash the
+			// same.
 			return IntHashAlgorithm.GetHashCode(AddPeriphDesc, BadCfgUserText, BadTimeObject, BadRatingTable,
 				IntHashAlgorithm.GetSequenceHash(CompatibleFamilyCodes), DownloadOptions, DefaultConfigText,
 				ExtraFamilyText, CompatibleFamilyName, IsTemporaryDevice, KnownGoodChecksum,
-				OverrideSiDriverCode, PreferredDefaultPort, UploadOptions, CustomMajorRevisions,
-				CompatibleTypes, IsSafetyCard, WriteMaskConfigParameter, PeripheralsInHostQueues,
+				OverrideSiDriverCode, PreferredDefaultPort, UploadOptions, IntHashAlgorithm.GetSequenceHash(CustomMajorRevisions),
+				IntHashAlgorithm.GetSequenceHash(CompatibleTypes), IsSafetyCard, WriteMaskConfigParameter, PeripheralsInHostQueues,
 				IsUnicastSupported, HzConfigParameter, HzActualParameter);
 		}
 

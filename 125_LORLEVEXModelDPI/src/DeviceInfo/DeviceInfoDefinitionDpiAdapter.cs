@@ -666,8 +666,8 @@ namespace LORLEVEX.Model.DPI.DeviceInfo
 				return;
 			}
 
-			// When the device is read here, its value replaces any override written above.
-			if (info.Data.Version < DpiModuleData.VersionDdbV8)
+			// The device is read here only when no catalog override was written above.
+			if (info.Data.Version < DpiModuleData.VersionDdbV8 && info.Owner.CatalogData.OverrideSiDriverCode == -1)
 			{
 				Response<ushort> response = ReadSiDriverCode(info.Connection, info.Port, info.IsVirtual);
 				info.Token.ThrowIfEnding(response.Result);

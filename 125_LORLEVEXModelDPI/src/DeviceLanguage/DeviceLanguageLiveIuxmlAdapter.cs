@@ -30,8 +30,9 @@ namespace LORLEVEX.Model.DPI.DeviceLanguage
         {
             DeviceLanguageLiveData liveData = (DeviceLanguageLiveData)databaseData;
 
-            // Throws if Language is null, because the cast reads Value from an empty Nullable.
-            writer.WriteElementString(s_XmlLanguage, ((Byte)liveData.Language).ToHexString());
+            // The element is omitted when Language is null, so loading leaves Language null.
+            if (liveData.Language.HasValue)
+                writer.WriteElementString(s_XmlLanguage, ((Byte)liveData.Language).ToHexString());
         }
 
         public RecordInfo LoadData(XmlReaderEx reader)

@@ -107,6 +107,7 @@ namespace LORLEVEX.Model.DPI.DeviceLogix
         internal void Dispose()
         {
             m_portSync?.Close();
+            m_resetDefaultSync?.Close();
             Manager.Node.ValidateValue -= this.Node_ValidateValue;
         }
 

@@ -213,7 +213,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
 
 
         /// <summary>
-        /// The copy is unfrozen and editable; ItemType is not copied and returns to empty.
+        /// The copy is unfrozen and editable.
         /// </summary>
         protected override RecordInfo CloneUnfrozenOverride()
         {
@@ -227,7 +227,8 @@ namespace LORLEVEX.Model.DPI.Diagnostics
                 Maximum = Maximum,
                 Minimum = Minimum,
                 Multiplier = Multiplier,
-                Offset = Offset
+                Offset = Offset,
+                ItemType = ItemType
             };
         }
     }

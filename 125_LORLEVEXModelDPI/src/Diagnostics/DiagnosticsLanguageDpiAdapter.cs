@@ -204,8 +204,15 @@ namespace LORLEVEX.Model.DPI.Diagnostics
                     data = new DiagnosticLanguageItemData();
                 }
 
-                // Existing entries are replaced, so any names from a previous pass are discarded
-                // before reloading.
+                // Existing entries of a suitable kind are kept, so names from a previous pass
+                // survive when no reload is issued.
+                DiagnosticLanguageItemData existing;
+                if (info.LanguageData.Diagnostics.TryGetValue(pair.Key, out existing) &&
+                    (!(data is DiagnosticLanguageItemEnumData) || existing is DiagnosticLanguageItemEnumData))
+                {
+                    continue;
+                }
+
                 info.LanguageData.Diagnostics[pair.Key] = data;
             }
 
@@ -281,6 +288,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
                         TryParseInternationalItemText(((Response<byte[]>)response).Data, ref startIndex, out diagText).AppendOriginalMessageToLog(response.OriginalMessage).ThrowIfEnding(initInfo.Token);
                         initInfo.LanguageData.Diagnostics[instance].Name = diagText.Name;
                         initInfo.LanguageData.Diagnostics[instance].Units = diagText.Units;
+                        initInfo.UpdatedDataFromConnection = true;
                     },
                     item);
             }
@@ -303,6 +311,7 @@ namespace LORLEVEX.Model.DPI.Diagnostics
                         DiagnosticsOnlineFullDpiAdapter.TryParseData(((Response<byte[]>)response).Data, initInfo.IsInternational, ref startIndex, out diagData).AppendOriginalMessageToLog(response.OriginalMessage).ThrowIfEnding(initInfo.Token);
                         initInfo.LanguageData.Diagnostics[instance].Name = diagData.DiagnosticName;
                         initInfo.LanguageData.Diagnostics[instance].Units = diagData.Units;
+                        initInfo.UpdatedDataFromConnection = true;
                     },
                     item);
             }

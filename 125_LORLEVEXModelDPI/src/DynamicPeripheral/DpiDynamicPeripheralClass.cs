@@ -367,13 +367,15 @@ namespace LORLEVEX.Model.DPI.DynamicPeripheral
                 record.SelectorParameterValue = Manager.Parameters.Items.TryGetValueOrDefault(SelectorParameterNumberConfig)?.InternalValue.Data.Value.GetUIntToWrite();
             }
             
-            // When both flags are set, the actual selector value overwrites the configuration
-            // selector value read above.
+            // When both flags are set, the configuration selector value read above is kept.
             if(loadTypes.HasFlag(RecordTypes.VolatileData))
             {
                 record.FirstSelectionParameterValueActual = Manager.Parameters.Items.TryGetValueOrDefault(FirstActualParameterNumber)?.InternalValue.Data.Value.GetUIntToWrite();
                 record.SecondSelectionParameterValueActual = Manager.Parameters.Items.TryGetValueOrDefault(SecondActualParameterNumber)?.InternalValue.Data.Value.GetUIntToWrite();
-                record.SelectorParameterValue = Manager.Parameters.Items.TryGetValueOrDefault(SelectorParameterNumberActual)?.InternalValue.Data.Value.GetUIntToWrite();
+                if (!loadTypes.HasFlag(RecordTypes.ConfigNvsData))
+                {
+                    record.SelectorParameterValue = Manager.Parameters.Items.TryGetValueOrDefault(SelectorParameterNumberActual)?.InternalValue.Data.Value.GetUIntToWrite();
+                }
             }
 
             return record;

@@ -97,8 +97,8 @@ namespace LORLEVEX.Model.DPI.File
 
             if (Byte.TryParse(valueString, out value))
             {
-                // The given timestamp is ignored and the current UTC time is used.
-                data = this.GetData((FileWriteCommand)value, DateTime.UtcNow);
+                // The given timestamp is kept on the datum.
+                data = this.GetData((FileWriteCommand)value, utcTimeStamp);
                 return Result.GetSuccessResult();
             }
 

@@ -59,9 +59,8 @@ namespace LORLEVEX.Model.DPI.File {
             // as equal.
             if (recordType.HasFlag(RecordTypes.Database))
             {
-                // Stream.Equals compares references, so two separately filled manifests are not
-                // equal.
-                isEqual &= this.FileManifest.Equals(fileDefinitionData.FileManifest);
+                // Manifests are compared by content, from the start of each stream.
+                isEqual &= StreamContentEquals(this.FileManifest, fileDefinitionData.FileManifest);
                 isEqual &= this.SupportBits.Equals(fileDefinitionData.SupportBits);
                 isEqual &= this.Items.DictionaryEqual(fileDefinitionData.Items);
             }
@@ -70,12 +69,47 @@ namespace LORLEVEX.Model.DPI.File {
         }
 
         //====================================================================
+        internal static Boolean StreamContentEquals(Stream first, Stream second)
+        {
+            if (ReferenceEquals(first, second))
+            {
+                return true;
+            }
+            if (first.Length != second.Length)
+            {
+                return false;
+            }
+
+            long firstPosition = first.Position;
+            long secondPosition = second.Position;
+            try
+            {
+                first.Position = 0;
+                second.Position = 0;
+                int firstByte;
+                do
+                {
+                    firstByte = first.ReadByte();
+                    if (firstByte != second.ReadByte())
+                    {
+                        return false;
+                    }
+                } while (firstByte != -1);
+                return true;
+            }
+            finally
+            {
+                first.Position = firstPosition;
+                second.Position = secondPosition;
+            }
+        }
+
+        //====================================================================
         public override int GetHashCode()
         {
-            // Uses the manifest stream's reference hash, in line with the reference comparison in
-            // Equals.
+            // Uses the manifest's length, so records with equal manifests hash alike.
             return IntHashAlgorithm.GetHashCode(
-                this.FileManifest.GetHashCode(),
+                this.FileManifest.Length.GetHashCode(),
                 IntHashAlgorithm.GetSequenceHash(this.Items),
                 this.SupportBits.GetHashCode());
         }
@@ -86,9 +120,11 @@ namespace LORLEVEX.Model.DPI.File {
             // Make a new definition info with the same properties as this one
             FileDefinitionData fileDefinitionData = new FileDefinitionData();          
             fileDefinitionData.SupportBits = this.SupportBits;
-            // CopyTo copies from the current position, so the manifest is copied in full only when
-            // it sits at the start.
+            // The manifest is copied in full from the start, and its position is kept.
+            long manifestPosition = this.FileManifest.Position;
+            this.FileManifest.Position = 0;
             this.FileManifest.CopyTo(fileDefinitionData.FileManifest);
+            this.FileManifest.Position = manifestPosition;
             // Each item is cloned unfrozen so the copy can be edited.
             fileDefinitionData.Items.AddRange(this.Items.Select(a => new KeyValuePair<ushort, FileDefinitionItemData>(a.Key, (FileDefinitionItemData)a.Value.CloneUnfrozen())));
 

@@ -60,9 +60,8 @@ namespace LORLEVEX.Model.DPI.File
                 return false;
             }
 
-            // Data is compared by stream reference, so equal bytes in different streams are not
-            // equal.
-            return (this.Data.Equals(other.Data)) 
+            // Data is compared by content, from the start of each stream.
+            return (FileDefinitionData.StreamContentEquals(this.Data, other.Data)) 
                 && (this.SupportBits == other.SupportBits);
         }
 
@@ -70,7 +69,7 @@ namespace LORLEVEX.Model.DPI.File
         public override int GetHashCode()
         {
             return IntHashAlgorithm.GetHashCode(
-                this.Data.GetHashCode(),
+                this.Data.Length.GetHashCode(),
                 this.m_supportBits);
         }
 
@@ -79,8 +78,11 @@ namespace LORLEVEX.Model.DPI.File
         {
             FileDefinitionItemData fileData = new FileDefinitionItemData();
             fileData.SupportBits = this.SupportBits;
-            // The copy starts at the source's current position.
+            // The copy starts at the beginning of the source; its position is kept.
+            long position = this.Data.Position;
+            this.Data.Position = 0;
             this.Data.CopyTo(fileData.Data);
+            this.Data.Position = position;
 
             return fileData;
         }

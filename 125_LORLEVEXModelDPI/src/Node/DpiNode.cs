@@ -553,7 +553,7 @@ namespace LORLEVEX.Model.DPI.Node
                 difference |= DpiPortDifference.Revision;
 
                 // Are we talking about different series?
-                if ((object)firstInfo.SeriesNumber != (object)secondInfo.SeriesNumber)
+                if (firstInfo.SeriesNumber.Data.Value != secondInfo.SeriesNumber.Data.Value)
                 {
                     difference |= DpiPortDifference.Series;
                 }
@@ -1397,9 +1397,9 @@ namespace LORLEVEX.Model.DPI.Node
 
                             if (changedPort.IsNotNull())
                             {
-                                // A negative new port number marks a removed port, so its
-                                // properties are dropped instead of being moved.
-                                if (changedPort.NewPort < 0) // removed
+                                // A deleted port has its properties dropped instead of
+                                // being moved.
+                                if (changedPort.IsDelete) // removed
                                 {
                                     this.m_owner.AttachedNodeProperties.RemoveAllProperties(valueMigrate);
                                     continue;

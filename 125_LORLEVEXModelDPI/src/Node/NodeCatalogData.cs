@@ -77,10 +77,10 @@ namespace LORLEVEX.Model.DPI.Node
             groupNameFoundIn = string.Empty;
             string[] outGroupNamePath;
             var answer = this.PeripheralModules.IsFamilyCodeInRange(familyCode, out outGroupNamePath);
-            if (answer)
+            if (answer && outGroupNamePath.Length > 0)
             {
-                // The path can be empty if no group on the matching branch has a name, so indexing
-                // [0] then throws.
+                // The path can be empty if no group on the matching branch has a name, so the name
+                // then stays empty.
                 groupNameFoundIn = outGroupNamePath[0];
             }
             return answer;
@@ -91,7 +91,7 @@ namespace LORLEVEX.Model.DPI.Node
             groupNameFoundIn = string.Empty;
             string[] outGroupNamePath;
             var answer = this.PeripheralModules.IsConfigCodeInRange(familyCode, configCode, out outGroupNamePath);
-            if (answer)
+            if (answer && outGroupNamePath.Length > 0)
             {
                 groupNameFoundIn = outGroupNamePath[0];
             }

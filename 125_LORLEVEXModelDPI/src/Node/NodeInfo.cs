@@ -51,15 +51,36 @@ namespace LORLEVEX.Model.DPI.Node
                 PeripheralInfo = PeripheralInfo,
                 OriginalArrangement = OriginalArrangement,
             };
-            // Changes is copied with the original references, so entries here point at this
-            // instance's PortInfo objects, not the clones.
-            ret.Changes.AddRange(Changes);
-
             CloneManyToOnePortInfoCollection(ret, ret.CurrentCondition, CurrentCondition);
 
             ClonePortInfo(ret, ret.DeletedPorts, DeletedPorts);
             ClonePortInfo(ret, ret.RemainderPorts, RemainderPorts);
+
+            // Changes entries point at the cloned PortInfo objects; a repeated entry reuses the
+            // same clone.
+            for (int i = 0; i < Changes.Count; i++)
+            {
+                int first = Changes.FindIndex(c => c.RefEquals(Changes[i]));
+                ret.Changes.Add(first < i ? ret.Changes[first] : FindClonedPortInfo(ret, Changes[i]));
+            }
             return ret;
+        }
+
+        private PortInfo FindClonedPortInfo(NodeInfo ret, PortInfo change)
+        {
+            foreach (KeyValuePair<PortInfo, ICollection<byte>> kvp in CurrentCondition.ValueKeys)
+            {
+                if (kvp.Key.RefEquals(change)) return ret.CurrentCondition[kvp.Value.First()];
+            }
+            foreach (KeyValuePair<byte, PortInfo> kvp in DeletedPorts)
+            {
+                if (kvp.Value.RefEquals(change)) return ret.DeletedPorts[kvp.Key];
+            }
+            foreach (KeyValuePair<byte, PortInfo> kvp in RemainderPorts)
+            {
+                if (kvp.Value.RefEquals(change)) return ret.RemainderPorts[kvp.Key];
+            }
+            return change.Clone();
         }
 
         private void CloneManyToOnePortInfoCollection(NodeInfo ret, ManyToOneDictionary<byte, PortInfo> retPortInfoSet, ManyToOneDictionary<byte, PortInfo> thisPortInfoSet)

@@ -106,7 +106,7 @@ namespace LORLEVEX.Model.DPI.Parameters
             {
                 foreach (IDpiParameterItem item in m_owner.Manager.Items.Values)
                 {
-                    if (item.Name.OfflineValue.Value.Equals(valueString, StringComparison.OrdinalIgnoreCase))
+                    if (((Datum)item.Name.OfflineValue).IsNotNull() && String.Equals(item.Name.OfflineValue.Value, valueString, StringComparison.OrdinalIgnoreCase))
                     {
                         return new ValidateResponse<UInt16>(item.Instance, Result.GetSuccessResult());
                     }

@@ -120,7 +120,7 @@ namespace LORLEVEX.Model.DPI.Parameters
             {
                 bool valueChanged = false;
                 bool flag3 = false;
-                if (data.UpdatedInstances.TryGetValue(item.Instance, out valueChanged) || data2.UpdatedInstances.TryGetValue(item.Instance, out flag3))
+                if (data.UpdatedInstances.TryGetValue(item.Instance, out valueChanged) | data2.UpdatedInstances.TryGetValue(item.Instance, out flag3))
                 {
                     item.AnyInstanceData.InstanceValueUpdated(valueChanged | flag3, timestamp, updater);
                 }

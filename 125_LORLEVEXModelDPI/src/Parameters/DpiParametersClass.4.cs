@@ -58,7 +58,7 @@ namespace LORLEVEX.Model.DPI.Parameters
                     return;
                 }
 
-                Datum<DpiParameterData> previousData = element.Data;
+                Datum<DpiParameterData> previousData = element.OfflineActiveData;
                 bool changed = previousData.Value != newDataValue;
 
                 // An unchanged value that already carries this pass's timestamp needs no write and

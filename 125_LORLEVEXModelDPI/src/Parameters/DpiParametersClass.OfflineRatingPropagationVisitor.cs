@@ -303,7 +303,7 @@ namespace LORLEVEX.Model.DPI.Parameters
                     return;
                 }
 
-                var oldData = internalData.Data;
+                var oldData = internalData.OfflineActiveData;
                 // Compared as BaseMultiTypeValue, so the overloaded operator is used rather than
                 // reference equality.
                 bool isValueUpdated = (BaseMultiTypeValue<DpiParameterData>)oldData.Value != (BaseMultiTypeValue<DpiParameterData>)value;

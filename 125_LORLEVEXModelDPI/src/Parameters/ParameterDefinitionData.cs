@@ -148,7 +148,8 @@ namespace LORLEVEX.Model.DPI.Parameters
 
             return
                 this.Parameters.SequenceEqual(other.Parameters) &&
-                this.IndirectLists.SequenceEqual(other.IndirectLists) &&
+                this.IndirectLists.Keys.SequenceEqual(other.IndirectLists.Keys) &&
+                this.IndirectLists.Values.Zip(other.IndirectLists.Values, (a, b) => a.SequenceEqual(b)).All(x => x) &&
                 this.NumberOfSiDatalinks == other.NumberOfSiDatalinks &&
                 this.MaximumPasswordValue == other.MaximumPasswordValue;
         }

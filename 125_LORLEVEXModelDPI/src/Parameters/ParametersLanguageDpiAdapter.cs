@@ -188,6 +188,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 
 					initInfo.Data.Parameters[initParameter].Name = newValues.Name;
 					initInfo.Data.Parameters[initParameter].Units = newValues.Units;
+					initInfo.UpdatedDataFromConnection = true;
 				}, parameter);
 			}
 			else
@@ -205,6 +206,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 
 					initInfo.Data.Parameters[initParameter].Name = fullInfo.ParameterName;
 					initInfo.Data.Parameters[initParameter].Units = fullInfo.Units;
+					initInfo.UpdatedDataFromConnection = true;
 				}, parameter);
 			}
 		}

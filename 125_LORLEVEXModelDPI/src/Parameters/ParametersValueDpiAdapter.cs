@@ -80,7 +80,7 @@ namespace LORLEVEX.Model.DPI.Parameters
             Result result = DpiParsing.VerifyMinMaxSize(data, startIndex, dataLength, dataLength);
             if (result.IsSuccess())
             {
-                value = DpiParameterData.Create(data, 0, descriptor);
+                value = DpiParameterData.Create(data, startIndex, descriptor);
                 startIndex += dataLength;
             }
 

@@ -156,7 +156,7 @@ namespace LORLEVEX.Model.DPI.Password
             }
 
             IDpiPasswordItem item;
-            if (!Items.TryGetAtReadOnly(instance, out item))
+            if (!Items.TryGetAtReadOnly(instance - 1, out item))
             {
                 return false;
             }

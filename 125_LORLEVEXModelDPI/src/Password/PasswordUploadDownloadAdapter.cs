@@ -114,7 +114,9 @@ namespace LORLEVEX.Model.DPI.Password
             else
             {
                var toUpload = Manager.Items[i].Value;
-               // An item with no read source is skipped. Its slot is then absent from liveData.
+               // An empty entry keeps this item's slot in liveData, so later slots stay aligned.
+               liveData.Passwords.Add(new PasswordLiveItemData());
+               // An item with no read source is not read.
                if (toUpload.ReadSource.IsNotNull())
                {
                   toRead.Add(new Tuple<IReadable, string>(toUpload.ReadSource, toUpload.UploadingLine()));

@@ -116,8 +116,9 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
                 {
                     IChangingData info = item.FullAllInfo;
                     var via = info.ReadSource;
-                    // Items without a read source are skipped, so they are neither uploaded nor
-                    // read.
+                    // The item's current value keeps its slot in liveData, so later slots stay
+                    // aligned. Items without a read source are not read.
+                    liveData.ProcessDisplays.Add(((DpiProcessDisplayItem)item).GetLiveData());
                     if (via.IsNotNull())
                     {
                         toRead.Add(new Tuple<IReadable, string>(via, info.UploadingLine()));

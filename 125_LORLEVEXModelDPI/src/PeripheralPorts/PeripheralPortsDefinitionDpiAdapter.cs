@@ -533,9 +533,9 @@ namespace LORLEVEX.Model.DPI.PeripheralPorts
                     return new Response<SortedList<ushort, string>>(selection);
                 }
 
-                // Keys are the choice indices 0 to count - 1, not the value read from the device;
-                // the callers keep only these keys.
-                result.Add(index, selection.Data.Item2);
+                // Keys are the selection values read from the device; the callers keep only these
+                // keys.
+                result[selection.Data.Item1] = selection.Data.Item2;
             }
 
             return new Response<SortedList<ushort, string>>(result, DateTime.UtcNow);

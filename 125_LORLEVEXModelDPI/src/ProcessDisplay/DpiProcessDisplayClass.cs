@@ -216,14 +216,15 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
             changingData = null;
 
             byte instanceValue;
-            // Only paths such as "Instance_3_ScalingFactor" reach a slot. The parsed number is the
-            // 0-based path index, while the dictionary is keyed 1-based.
+            // Only paths such as "Instance_3_ScalingFactor" reach a slot. The number before the next
+            // underscore is the 0-based path index, while the dictionary is keyed 1-based.
             if (pathId.StartsWith(s_InstancePrefix, StringComparison.Ordinal) &&
-                Math2.TryParseInteger(pathId.Substring(s_InstancePrefix.Length), out instanceValue))
+                Math2.TryParseInteger(pathId.Substring(s_InstancePrefix.Length).Split('_')[0], out instanceValue))
             {
                 DpiProcessDisplayItem toUse = null;
-                if (ProcessDisplays.ContainsKey(instanceValue))
-                    toUse = ProcessDisplays[instanceValue] as DpiProcessDisplayItem;
+                byte instanceKey = (byte)(instanceValue + 1);
+                if (ProcessDisplays.ContainsKey(instanceKey))
+                    toUse = ProcessDisplays[instanceKey] as DpiProcessDisplayItem;
                 if (toUse.IsNotNull())
                     return toUse.TryGetChangingData(pathId, out changingData);
             }

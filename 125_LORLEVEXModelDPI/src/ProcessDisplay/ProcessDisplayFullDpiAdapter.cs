@@ -184,9 +184,9 @@ namespace LORLEVEX.Model.DPI.ProcessDisplay
             //Just pad the string out to the maximum supported length.
             else
             {
-                // PadRight only lengthens, so text over 8 characters is sent in full and makes the
-                // payload longer than 12 bytes.
-                s = value.CustomTextString.PadRight(8);
+                // Text is padded or cut to exactly 8 characters so the payload stays at the fixed
+                // 12 bytes.
+                s = value.CustomTextString.PadRight(8).Substring(0, 8);
                 allData.AddRange(OtherEncoding.WestEurope.GetBytes(s));
             }
 

@@ -30,9 +30,8 @@ namespace LORLEVEX.Model.DPI.RatingTable
 
 		public void Read(TaskToken token, UpdatedDataSet updater)
 		{
-            // Reads the code directly on the connection and takes Data without checking the
-            // response.
-            uint ratingCode = ReadRatingCode().Data;
+            // Reads the code through the token so that a failed response is not taken as data.
+            uint ratingCode = token.TryResponse(ReadRatingCode);
 			byte ratingData = ReadRatingOptions(token);
 
 			m_owner.SetData(m_owner.GetData(new FullRatingData(ratingCode, ratingData), DateTime.UtcNow), updater);

@@ -30,10 +30,11 @@ namespace LORLEVEX.Model.DPI.RatingTable
         public void Read(TaskToken token, UpdatedDataSet updater)
         {
             // The code is read before the options; each read is synchronous, so the second message
-            // is sent only after the first reply is parsed.
-            uint ratingCode = ReadRatingCode().Data;
+            // is sent only after the first reply is parsed. A failed read ends the task with its
+            // result.
+            uint ratingCode = ReadRatingCode().GetIfValid(token);
 
-            byte ratingOptions = ReadRatingOptions().Data;
+            byte ratingOptions = ReadRatingOptions().GetIfValid(token);
 
             // stuff in the data to be returned
             {

@@ -57,8 +57,8 @@ namespace LORLEVEX.Model.DPI.RatingTable
       }
 
       /// <summary>
-      /// Only the rating options are copied; compatible drivers, rating code and the virtual-device
-      /// fields start at their defaults in the clone, so a clone need not equal its source.
+      /// Rating options are cloned; compatible driver lists are copied, along with the rating code
+      /// and the virtual-device fields, so a clone equals its source.
       /// </summary>
       public override IFreezable CloneUnfrozen()
       {
@@ -68,6 +68,15 @@ namespace LORLEVEX.Model.DPI.RatingTable
          {
             result.RatingOptions.Add(ratingOption.Key, (RatingOption)ratingOption.Value.CloneUnfrozen());
          }
+
+         foreach (var drivers in m_compatibleDrivers)
+         {
+            result.CompatibleDrivers.Add(drivers.Key, new List<DriverInfo>(drivers.Value));
+         }
+
+         result.m_ratingCode = m_ratingCode;
+         result.m_requiredVirtualDevicesDefined = m_requiredVirtualDevicesDefined;
+         result.m_requiredVirtualDevices = m_requiredVirtualDevices;
 
          return result;
       }

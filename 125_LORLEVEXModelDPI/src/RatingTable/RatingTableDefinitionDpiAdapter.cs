@@ -226,14 +226,10 @@ namespace LORLEVEX.Model.DPI.RatingTable
 
         private List<byte[]> ReadAllRatingTableData(InitializationInformation initInfo, TaskToken token)
         {
-            List<byte[]> result = new List<byte[]>();
             Response<uint> compressedSize = ReadRatingTableCompressedSize(initInfo.Connection, initInfo.Port, initInfo.IsVirtual, 1);
-            // On cancellation or a failed size read this returns an empty list, and the caller
-            // then decompresses an empty stream.
-            if (token.IsCancellationRequested || !compressedSize.Result.IsSuccess())
-            {
-                return result;
-            }
+            // On cancellation or a failed size read the upgrade is stopped before any block is
+            // read.
+            token.ThrowIfEnding(compressedSize.Result);
 
             const uint BlockSize = 96;
             // Rounds up so a partial last block is also fetched, e.g. a size of 200 gives ceil(200

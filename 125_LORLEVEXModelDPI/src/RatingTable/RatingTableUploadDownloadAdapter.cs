@@ -202,15 +202,15 @@ namespace LORLEVEX.Model.DPI.RatingTable
             IDpiRatingTableClass module = (IDpiRatingTableClass)target;
 
             // Reads the current value before writing, presumably so the data is initialised. The
-            // result is discarded.
-            var _ = module.RatingManagement.Data.Value;
+            // result supplies the rating code when the record has none.
+            var current = module.RatingManagement.Data.Value;
             RatingTableLiveData liveData = (RatingTableLiveData)data;
 
-            // Only the options decide whether a write happens. A missing rating code is written as
-            // 0.
+            // Only the options decide whether a write happens. A missing rating code keeps the
+            // current device value.
             if (liveData.RatingOptions.HasValue)
             {
-                var ratingData = new FullRatingData(liveData.RatingCode ?? 0, liveData.RatingOptions.Value);
+                var ratingData = new FullRatingData(liveData.RatingCode ?? current.RatingCode, liveData.RatingOptions.Value);
 
                 module.RatingManagement.WriteSource.WriteRetry(token, ratingData);
             }

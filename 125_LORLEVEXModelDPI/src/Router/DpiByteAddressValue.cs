@@ -110,8 +110,8 @@ namespace LORLEVEX.Model.DPI.Router
         {
             get
             {
-                // Throws if the parameter was not found, because m_parameterItem is not checked
-                // here.
+                // Without a parameter the default is 0, as for Minimum.
+                if (m_parameterItem.IsNull()) return GetData(0, DateTime.MinValue);
                 byte defaultValue = (byte)m_parameterItem.DefaultInternalData.Data.Value.GetUIntToWrite();
 
                 return GetData(defaultValue, DateTime.MinValue);

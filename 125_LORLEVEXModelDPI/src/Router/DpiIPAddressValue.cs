@@ -74,9 +74,9 @@ namespace LORLEVEX.Model.DPI.Router
                 m_sync.Items.AddRange(m_parameters.Select(a => a.InternalValue));
                 m_sync.Update += Sync_Update;
 
-                // The proxy reader is installed only when the parameter class's first item has a
+                // The proxy reader is installed only when the first octet's parameter has a
                 // read source; otherwise ReadSource and WriteSource stay unset.
-                if (bpCls.Items.Values[0].InternalValue.ReadSource.IsNotNull())
+                if (m_parameters[0].InternalValue.ReadSource.IsNotNull())
                 {
                     DpiIPAddressValueProxyReader
                         rdr = new DpiIPAddressValueProxyReader(this);

@@ -73,10 +73,12 @@ namespace LORLEVEX.Model.DPI.Router
                 if (dataToUpdate.ActualGatewayAddress == sourceData.ActualGatewayAddress)
                     dataToUpdate.ActualGatewayAddress = null;
             }
-            // ControlNet and DeviceNet use a one-byte address, so only ActualSingleByteAddress is
-            // compared for them.
+            // ControlNet and DeviceNet use a one-byte address, so only the single-byte address fields
+            // are compared for them.
             if(sourceRouterManager.Network == NetworkType.ControlNet || sourceRouterManager.Network == NetworkType.DeviceNet)
             {
+                if(dataToUpdate.ConfigSingleByteAddress == sourceData.ConfigSingleByteAddress)
+                    dataToUpdate.ConfigSingleByteAddress = null;
                 if(dataToUpdate.ActualSingleByteAddress == sourceData.ActualSingleByteAddress)
                     dataToUpdate.ActualSingleByteAddress = null;
             }

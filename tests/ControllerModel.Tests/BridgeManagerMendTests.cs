@@ -1,0 +1,34 @@
+using System;
+using System.Threading.Tasks;
+using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
+using Xunit;
+
+namespace ControllerModel.Tests
+{
+    /// <summary>
+    /// The workbench's bridge manager (115), which the controller parts share values through.
+    /// </summary>
+    public class BridgeManagerMendTests
+    {
+        [Fact]
+        public void AFailingSubscriberLeavesTheBridgeUsableFromOtherThreads()
+        {
+            const string key = "BridgeManagerMendTests.Value";
+            Action<object> failing = value => { throw new InvalidOperationException(); };
+            CCWBridgeManager.Instance.SetValue(key, 1);
+            CCWBridgeManager.Instance.Subscribe(key, failing);
+            try
+            {
+                Assert.Throws<InvalidOperationException>(() => CCWBridgeManager.Instance.SetValue(key, 2));
+            }
+            finally
+            {
+                CCWBridgeManager.Instance.Unsubscribe(key, failing);
+            }
+
+            Task<object> read = Task.Run(() => CCWBridgeManager.Instance.GetValue(key));
+            Assert.True(read.Wait(5000));
+            Assert.Equal(2, read.Result);
+        }
+    }
+}

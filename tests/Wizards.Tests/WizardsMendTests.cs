@@ -27,5 +27,22 @@ namespace Wizards.Tests
                 Assert.Equal(3, wizard.GetCachedParameter(0, 80).InternalValue);
             }
         }
+
+        [Fact]
+        public void SafeDirectionMonitoringPageResetsADuringModeThatTheSafetyModeRefuses()
+        {
+            // Safety mode (P21) 1 allows direction monitoring only "always"; P42 3 is forward
+            // "during", which the page must reset to 0.
+            StandInDrive drive = new StandInDrive();
+            drive.Add(21, "Safety Mode", "", 1, 0, 8, 0, "Disabled", "Safe Stop", "Safe Stop DM", "Lim Speed", "Lim Spd DM", "Lim Spd Enbl", "Lim Spd Stat", "Slave Safe Stop", "Slave Lim Spd");
+            drive.Add(29, "Fdbk 1 Units", "", 0, 0, 1, 0, "Rotary", "Linear");
+            drive.Add(42, "Direction Mon", "", 3, 0, 4, 0, "Disabled", "Pos Always", "Neg Always", "Pos Limit", "Neg Limit");
+            using (var wizard = new SafeSpeedMonitorStartupWizard.SafeSpeedMonitorStartupWizard(drive))
+            {
+                wizard.Show();
+                wizard.SetCurrentPage(wizard.Pages.First(p => p.GetType().Name == "SafeSpeedMonitor_Safe_Direction_Monitoring_Page"));
+                Assert.Equal(0, wizard.GetCachedParameter(0, 42).InternalValue);
+            }
+        }
     }
 }

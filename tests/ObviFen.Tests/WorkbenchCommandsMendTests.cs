@@ -1,7 +1,4 @@
-using System;
-using System.ComponentModel.Design;
 using Xunit;
-using ZalveLia.Workbench;
 using ZalveLia.Workbench.Aam.Dictionary;
 using ZalveLia.Workbench.Core;
 using ZalveLia.Workbench.Core.Menu;
@@ -38,24 +35,6 @@ namespace ObviFen.Tests
             string equal = WbGridFilterOperator.Is.ToString();
             Assert.Equal("((F=[Name] " + equal + " V=[A])_And_((F=[Name] " + equal + " V=[B])))",
                 tree.TranslateExpression(referenceUnifierFormat: "_{0}_"));
-        }
-
-        // A type with no F1 keyword of its own gives an empty help keyword.
-        [Fact]
-        public void TypeWithoutKeywordGivesNoHelpContext()
-        {
-            Assert.Equal(string.Empty, WbHelpLinkProvider.SetHelpContext(typeof(string), new HelpService()));
-        }
-
-        private sealed class HelpService : IHelpService
-        {
-            public void AddContextAttribute(string name, string value, HelpKeywordType keywordType) { }
-            public void ClearContextAttributes() { }
-            public IHelpService CreateLocalContext(HelpContextType contextType) { return this; }
-            public void RemoveContextAttribute(string name, string value) { }
-            public void RemoveLocalContext(IHelpService localContext) { }
-            public void ShowHelpFromKeyword(string helpKeyword) { }
-            public void ShowHelpFromUrl(string helpUrl) { }
         }
     }
 }

@@ -196,6 +196,7 @@ namespace LORLEVEX.Model.DPI.StatusEvent
 				var response = ReadAlarmDataList(initInfo);
 
 				initInfo.Token.ThrowIfEnding(response.Result);
+				initInfo.DefinitionData.AlarmDataList.Clear();
 				AddAlarmData(initInfo, response);
 				initInfo.UpdatedFromConnection = true;
 			}

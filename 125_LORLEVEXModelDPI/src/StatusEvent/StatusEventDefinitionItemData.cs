@@ -37,13 +37,17 @@ namespace LORLEVEX.Model.DPI.StatusEvent
         private IList<UInt16> m_parameterList = new List<UInt16>();
 
         /// <summary>
-        /// This setter skips FailIfImmutable, so StatusSupported can still change after freezing,
-        /// and Equals and GetHashCode change with it.
+        /// This setter calls FailIfImmutable, so StatusSupported cannot change after freezing,
+        /// and Equals and GetHashCode stay fixed.
         /// </summary>
         public Boolean StatusSupported
         {
             get { return m_statusSupported; }
-            set { m_statusSupported = value; }
+            set
+            {
+                FailIfImmutable();
+                m_statusSupported = value;
+            }
         }
         private Boolean m_statusSupported;
 

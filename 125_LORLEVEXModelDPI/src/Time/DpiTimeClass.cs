@@ -514,9 +514,9 @@ namespace LORLEVEX.Model.DPI.Time
       {
         dpiTimeZone = TimeZones.FirstOrDefault(a => a.ID == dpiTimeZoneId);
 
-        // If the mapped ID has no matching entry in TimeZones, FirstOrDefault gives null and this
-        // line throws.
-        if (dpiTimeZone.TimeZoneData.Equals(data))
+        // If the mapped ID has no matching entry in TimeZones, FirstOrDefault gives null and the
+        // custom zone below is used instead.
+        if (dpiTimeZone.IsNotNull() && dpiTimeZone.TimeZoneData.Equals(data))
           return true;
       }
 

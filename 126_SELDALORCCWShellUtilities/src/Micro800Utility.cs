@@ -67,7 +67,7 @@ namespace SELDALOR.CCWShellUtilities
         {
             get
             {
-                IAcfProject MicroProject = Micro800Utility.GetMicro800Projects().Cast<IAcfProject>().FirstOrDefault();
+                IAcfProject MicroProject = (Micro800Utility.GetMicro800Projects() ?? Enumerable.Empty<IAcfProject>()).Cast<IAcfProject>().FirstOrDefault();
 
                 if (MicroProject != null)
                 {

@@ -24,12 +24,11 @@ namespace SELDALOR.CCWShellUtilities
         }
 
         /// <summary>
-        /// A zero handle means invalid. ToInt32 throws OverflowException on 64-bit if the pointer
-        /// value does not fit in 32 bits.
+        /// A zero handle means invalid. The comparison works for any pointer size.
         /// </summary>
         public override bool IsInvalid
         {
-            get { return handle.ToInt32() == 0; }
+            get { return handle == IntPtr.Zero; }
         }
 
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.MayFail)]

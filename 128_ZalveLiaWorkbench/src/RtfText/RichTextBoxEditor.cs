@@ -63,11 +63,11 @@ namespace ZalveLia.Workbench.RtfText
                             else if (tempString != null)
                                 editorDialog.TextBox.Rtf = new RtfText(tempString, (string s) => tempString = s).RtfTextString; 
                             else
-                                editorDialog.TextBox.Rtf = RtfText.ConvertToRtf(value.ToString());
+                                editorDialog.TextBox.Rtf = RtfText.ConvertToRtf(Convert.ToString(value));
                         }
                         catch (ArgumentException)
                         {
-                            editorDialog.TextBox.Text = value.ToString();
+                            editorDialog.TextBox.Text = Convert.ToString(value);
                         }
                     }
                     editorService.ShowDialog(editorDialog);
@@ -103,14 +103,15 @@ namespace ZalveLia.Workbench.RtfText
                                 {
                                     try
                                     {
-                                        // A new string is stored only in the local array and is
-                                        // not written back through the descriptor.
+                                        // A new string is stored in the local array and then
+                                        // written back through the descriptor.
                                         originalValues[index] = editorDialog.TextBox.Rtf;
                                     }
                                     catch (ArgumentException)
                                     {
                                         originalValues[index] = editorDialog.TextBox.Text;
                                     }
+                                    descriptor.SetValue(controls[index], originalValues[index]);
                                 }
                             }
                         }

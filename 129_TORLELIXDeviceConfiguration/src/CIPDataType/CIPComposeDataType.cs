@@ -142,7 +142,7 @@ namespace TORLELIX.DeviceConfiguration.CIPDataType
         {
             // Items that are null or have no name are skipped. When nothing matches, the default
             // pair is returned, so the result is null.
-            var item = ItemsList.FirstOrDefault(d => d.Value.Name != null && d.Value.Name.Equals(name, StringComparison.Ordinal));
+            var item = ItemsList.FirstOrDefault(d => d.Value != null && d.Value.Name != null && d.Value.Name.Equals(name, StringComparison.Ordinal));
 
             return item.Value;
         }

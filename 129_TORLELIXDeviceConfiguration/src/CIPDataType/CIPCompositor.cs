@@ -56,8 +56,12 @@ namespace TORLELIX.DeviceConfiguration.CIPDataType
         /// <param name="value">The value to be set.<param>
         public override void SetValue(string name, string value)
         {
-            // When no item has that name, the key falls back to 0, so the value goes to index 0 if
-            // it exists.
+            // When no item has that name, nothing is set.
+            if (!ItemsList.Any(d => d.Value.Name == name))
+            {
+                return;
+            }
+
             var item = ItemsList.FirstOrDefault(d => d.Value.Name == name);
             SetValue(item.Key, value);
         }

@@ -166,13 +166,14 @@ namespace TORLELIX.DeviceConfiguration.CIPDataType
                 return strErr;
             }
 
-            // An out-of-range length is only logged; this method still returns null.
+            // An out-of-range length is logged and its message is returned.
             if (Length < MinLength || Length > MaxLength)
             {
                 string err = string.Format("Range for data block of {0} is ({1}, {2}), but actual value is {3}.",
                             strDisplayName, MinLength.ToString(), MaxLength.ToString(), Length.ToString());
 
                 Logger.Error(err);
+                return err;
             }
 
             return null;

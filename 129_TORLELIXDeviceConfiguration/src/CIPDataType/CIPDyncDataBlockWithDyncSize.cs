@@ -44,18 +44,18 @@ namespace TORLELIX.DeviceConfiguration.CIPDataType
             {
                 // This length field counts elements of LengthBytesSizeType, not bytes. For
                 // example, 8 bytes with a UInt16 element type gives 4. The result is then written
-                // using the width of LengthBytesValueType.
+                // in the width of LengthBytesSizeType, which LengthBytesValueType caps.
                 long bufferLen = (long)Length / Marshal.SizeOf(LengthBytesSizeType);
                 object lenTemp = Convert.ChangeType(bufferLen, LengthBytesSizeType);
                 return ConvertUtil.ToBytes(lenTemp, Marshal.SizeOf(LengthBytesValueType));
             }
             set
             {
-                // The count is read with LengthBytesSizeType but multiplied by the size of
-                // LengthBytesValueType; the getter uses those two types the other way round.
+                // The count is read with LengthBytesSizeType and multiplied by its size, matching
+                // the getter.
                 object bufferLen = ConvertUtil.ToType(value, LengthBytesSizeType);
                 long length = (long)Convert.ChangeType(bufferLen, typeof(long));
-                int elementSize = Marshal.SizeOf(LengthBytesValueType);
+                int elementSize = Marshal.SizeOf(LengthBytesSizeType);
                 // The check divides the whole buffer, length prefix included, by the element size.
                 if (length < 0 || length > value.Length / elementSize)
                 {

@@ -220,6 +220,14 @@ namespace TORLELIX.DeviceConfiguration.CIPDataType
                 // The original error is only logged; the new exception carries no message.
                 throw new System.Exception();
             }
+            finally
+            {
+                // Entry 0 always exists; GetValue, SetValue and Validate all read and write it.
+                if (InternationalStrings.Count == 0)
+                {
+                    InternationalStrings.Add(new InternationalString(String.Empty, MinLength, MaxLength));
+                }
+            }
         }
 
         /// <summary>

@@ -59,14 +59,19 @@ namespace TORLELIX.DeviceConfiguration.CIPDataType
         }
 
         /// <summary>
-        /// The type argument is not stored, so the structure stays Normal_string2 whatever is
-        /// passed.
+        /// The string object is rebuilt for the given structure type, with the limits set before
+        /// the value.
         /// </summary>
         public InternationalString(string value, uint min, uint max, string lang, StringStructType type, CharSet charSet)
             :this(value, min, max)
         {
             language_ = lang;
             charSet_ = charSet;
+            stringStructType_ = type;
+            string_ = null;
+            CIPString.MinLength = min;
+            CIPString.MaxLength = max;
+            Value = value;
         }
 
         /// <summary>
@@ -216,9 +221,15 @@ namespace TORLELIX.DeviceConfiguration.CIPDataType
 
                 byte[] strBuf = new byte[length];
                 Buffer.BlockCopy(buffer, offset, strBuf, 0, length);
-                // The string object is rebuilt from the received structure type, so limits set
-                // earlier on the old object are not carried over.
+                // The string object is rebuilt from the received structure type, and limits set
+                // earlier on the old object are carried over.
+                CIPStringBase oldString = string_;
                 string_ = CreateStringValue(stringStructType_);
+                if (oldString != null)
+                {
+                    string_.MinLength = oldString.MinLength;
+                    string_.MaxLength = oldString.MaxLength;
+                }
                 string_.SetBuffer(strBuf);
             }
             catch (Exception ex)

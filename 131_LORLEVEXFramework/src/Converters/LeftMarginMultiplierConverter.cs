@@ -51,7 +51,7 @@ namespace LORLEVEX.Framework.Converters
             var parent = VisualTreeHelper.GetParent(item);
             // Walks up the visual tree past the intermediate elements until it reaches an item or
             // the tree itself; reaching the TreeView returns null, so root items have depth 0.
-            while (!(parent is TreeViewItem || parent is TreeView))
+            while (parent != null && !(parent is TreeViewItem || parent is TreeView))
             {
                 parent = VisualTreeHelper.GetParent(parent);
             }

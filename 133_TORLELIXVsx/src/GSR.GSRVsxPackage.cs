@@ -527,6 +527,7 @@ namespace TORLELIX.Vsx
                 // during Initialize.
                 Solution.Projects.CollectionChanged += HandleProjectCollectionChanged;
             }
+            AdviseListenVsSolutionEvents();
         }
 
         private void HandleProjectCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)

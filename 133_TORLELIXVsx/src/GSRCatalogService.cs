@@ -544,7 +544,7 @@ namespace TORLELIX.Vsx
             // known when the device nodes are added.
             GsrServicesProvider.Instance.AddCatalogIdAndRevision(catalogItem.Name, major, minor);
             
-            IAcfProject project = CreateCamProject(catalogItem, solution);
+            IAcfProject project = GetExistAcfProject(catalogItem, solution) ?? CreateCamProject(catalogItem, solution);
             if (project == null)
             {
                 Logger.ErrorFormat("CreateFromCatalogItem - failed to find or create a project");

@@ -462,6 +462,7 @@ namespace TORLELIX.Vsx.Nodes
                 // match is processed.
                 if (string.Compare(project.Name, this.Selection.Project.Name, StringComparison.OrdinalIgnoreCase) == 0)
                 {
+                    var projectFullName = project.FullName;
                     try
                     {
                         // The project is removed before its file is written, so the file is no
@@ -494,7 +495,7 @@ namespace TORLELIX.Vsx.Nodes
                     }
 
                     // Deletes the whole folder that holds the project file, recursively.
-                    var fi = new FileInfo(project.FullName);
+                    var fi = new FileInfo(projectFullName);
                     if (fi.Exists)
                     {
                         fi.Directory.Delete(true);

@@ -66,8 +66,11 @@ namespace LORLEVEX.Model.Core.AddIns.NameDescription
         /// </summary>
         protected override Version Initialize(TaskToken token)
         {
-            Owner.RecordCacheAdapters[DataGuid] = new NameDescriptionLiveCacheAdapter(this);
             this.IsNodeNameDescription = Owner.IsNull();
+            if (!this.IsNodeNameDescription)
+            {
+                Owner.RecordCacheAdapters[DataGuid] = new NameDescriptionLiveCacheAdapter(this);
+            }
             return this.ObjectVersion;
         }
 

@@ -494,6 +494,8 @@ namespace LORLEVEX.DefaultPresentationBuilders
       /// </summary>
       public void Dispose()
       {
+         DatabasesV2.DatabasesUpdated -= DatabasesV2_DatabasesUpdated;
+         m_node.CanWriteRefreshed -= CanWriteRefreshed;
          m_portsUpdater.Close();
       }
    }

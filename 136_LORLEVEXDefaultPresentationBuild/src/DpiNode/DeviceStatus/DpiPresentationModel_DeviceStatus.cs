@@ -75,31 +75,31 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode.DeviceStatus
                 if (item.ChangingData is IStdDriveRefFdbkDataValue<Double>)
                 {
                     FeedbackValue = (item.ChangingData as IStdDriveRefFdbkDataValue<Double>).Data.String;
-                    // Raised with a null sender.
-                    PropertyChanged?.Invoke(null, new PropertyChangedEventArgs("FeedbackValue"));
+                    // Raised with this model as the sender.
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("FeedbackValue"));
                 }
                 if (item.ChangingData is IStdDriveRefFdbkDataValue<String>)
                 {
                     FeedbackUnits = item.ChangingData.Data.String;
-                    PropertyChanged?.Invoke(null, new PropertyChangedEventArgs("FeedbackUnits"));
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("FeedbackUnits"));
                 }
                 if (item.ChangingData is IDpiStatusValue)
                 {
                     Status = item.ChangingData.Data.String;
-                    PropertyChanged?.Invoke(null, new PropertyChangedEventArgs("Status"));
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("Status"));
                 }
                 if (item.ChangingData is IDpiCommonStatus)
                 {
                     IsFaulted =
                         (item.ChangingData as IDpiCommonStatus).Data.Value.HasFlag(DpiCommonStatuses.Fault);
-                    PropertyChanged?.Invoke(null, new PropertyChangedEventArgs("IsFaulted"));
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("IsFaulted"));
                 }
                 if (item.ChangingData is IDsiRefFdbkDefinitionValue)
                 {
                     // Re-reads the scaled feedback because a definition change can alter its
                     // scaling or text.
                     FeedbackValue = (m_controlIo.Feedback.ScaledValue as IStdDriveRefFdbkDataValue<Double>).Data.String;
-                    PropertyChanged?.Invoke(null, new PropertyChangedEventArgs("FeedbackValue"));
+                    PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("FeedbackValue"));
                 }
             }
         }

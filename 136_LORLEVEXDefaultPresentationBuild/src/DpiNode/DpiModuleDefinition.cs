@@ -107,6 +107,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
             // read.
             base.RefreshAll(portChanges);
             UpdateAllDriveRatingValues();
+            m_driveRatingChangedEventArgs.Invoke(this, EventArgs.Empty);
         }
 
         protected void SelectedDriveRatingChanged(int value)

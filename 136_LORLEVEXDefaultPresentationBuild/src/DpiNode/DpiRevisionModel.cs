@@ -71,9 +71,15 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
         /// </summary>
         private async void DatabasesV2_DatabasesUpdated(object sender, EventArgs e)
         {
-            // An empty change list is passed, and UpdatePortsChanged skips empty lists, so a
-            // database update currently refreshes nothing.
-            await UpdatePortsChanged(new ReadOnlyList<PortChange>(new List<PortChange>()));
+            // A database update refreshes all data for the current port; no port has changed.
+            await LongTask.AsResult(
+                Task.Run(() =>
+            {
+                if (m_dpiNode.IsDisposed) return;
+                RefreshAll(new ReadOnlyList<PortChange>(new List<PortChange>()));
+                ModelChangedInvocation();
+            }),
+            true);
         }
 
         private async void PortsChanged(Datum<FullPortArrangement> obj, UpdateInfo updateInfo)
@@ -331,9 +337,10 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
             }
             set
             {
-                // A new filter is used only at the next port or database refresh; the major
-                // options on show now stay as they are.
+                // A new filter rebuilds the major options on show.
                 m_majorIntersectFilter = value;
+                MajorOptions = UpdateMajorOptions();
+                ModelChangedInvocation();
             }
         }
 

@@ -369,8 +369,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode
         }
 
         /// <summary>
-        /// The filter applies only at the next UpdateOptionalValues call; setting it does not
-        /// refresh MajorOptions.
+        /// A new filter rebuilds the major options on show.
         /// </summary>
         public IEnumerable<int> MajorIntersectFilter
         {
@@ -382,6 +381,8 @@ namespace LORLEVEX.DefaultPresentationBuilders.DsiNode
             set
             {
                 m_majorIntersectFilter = value;
+                MajorOptions = UpdateMajorOptions();
+                ModelChangedInvocation();
             }
         }
 

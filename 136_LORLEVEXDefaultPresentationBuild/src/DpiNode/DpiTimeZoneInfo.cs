@@ -99,7 +99,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
             // Keeps only the first adjustment rule of the given zone, matching what WriteTimeZone
             // sends to the drive.
             this.m_modelTimeZoneInfo = TimeZoneInfo.CreateCustomTimeZone(timezoneInfo.Id, timezoneInfo.BaseUtcOffset, timezoneInfo.DisplayName,
-                timezoneInfo.StandardName, timezoneInfo.DaylightName, new TimeZoneInfo.AdjustmentRule[] { timezoneInfo.GetAdjustmentRules()[0] });
+                timezoneInfo.StandardName, timezoneInfo.DaylightName, timezoneInfo.GetAdjustmentRules().Take(1).ToArray());
         }
 
         public static bool operator ==(DpiTimeZoneInfo first, DpiTimeZoneInfo second)

@@ -263,7 +263,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
 
          get
          {
-            if (!IsEtherNetCommModule)
+            if (!IsEtherNetCommModule && m_routerClass.SingleByte.IsNotNull())
             {
                return m_routerClass.SingleByte.SingleByteAddressConfig.Data.Value;
             }
@@ -291,7 +291,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
       {
          get
          {
-            if (!IsEtherNetCommModule)
+            if (!IsEtherNetCommModule && m_routerClass.SingleByte.IsNotNull())
             {
                return m_routerClass.SingleByte.SingleByteAddressActual.Data.Value;
             }
@@ -558,14 +558,16 @@ namespace LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList
       public void StartUpdates()
       {
          // Polls the registered config items every 500 ms.
-         m_ipAddressUpdater.UpdateInterval = TimeSpan.FromMilliseconds(500);
+         if (m_ipAddressUpdater != null)
+            m_ipAddressUpdater.UpdateInterval = TimeSpan.FromMilliseconds(500);
       }
 
       public void StopUpdates()
       {
          // An infinite interval stops polling without disposing the updater, so StartUpdates can
          // resume it later.
-         m_ipAddressUpdater.UpdateInterval = System.Threading.Timeout.InfiniteTimeSpan;
+         if (m_ipAddressUpdater != null)
+            m_ipAddressUpdater.UpdateInterval = System.Threading.Timeout.InfiniteTimeSpan;
       }
 
       private void SetupUpdater()

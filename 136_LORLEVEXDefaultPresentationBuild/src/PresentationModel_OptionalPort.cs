@@ -88,12 +88,16 @@ namespace LORLEVEX.DefaultPresentationBuilders
 
             set
             {
-                // The write is started but not awaited, so ModelChanged below can fire before the
-                // new value is stored, and a getter called from a handler may still return the old
-                // value.
-                m_port.Data.GetValue<INameDescriptionClass>().IsOptional.WriteAsync(value);
-                m_modelChangedEvent.Invoke(this, EventArgs.Empty);
+                // The write is awaited before ModelChanged is raised, so a getter called from a
+                // handler returns the new value.
+                WriteIsOptional(value);
             }
+        }
+
+        private async void WriteIsOptional(bool value)
+        {
+            await m_port.Data.GetValue<INameDescriptionClass>().IsOptional.WriteAsync(value);
+            m_modelChangedEvent.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>

@@ -36,10 +36,13 @@ namespace LORLEVEX.DefaultPresentationBuilders
             Form diagram;
             
             // The form comes back through an out parameter; if the browser cannot supply one,
-            // diagram stays null and ShowDialog throws.
-            WizardBrowseReference.GetWizardBrowser().GetDiagramsForm(m_node.PrimaryModule, DetermineHostAppType(), out diagram);
+            // diagram stays null and nothing is shown.
+            var browser = WizardBrowseReference.GetWizardBrowser();
+            if (browser == null)
+                return;
+            browser.GetDiagramsForm(m_node.PrimaryModule, DetermineHostAppType(), out diagram);
 
-            diagram.ShowDialog();
+            diagram?.ShowDialog();
         }
 
         /// <summary>

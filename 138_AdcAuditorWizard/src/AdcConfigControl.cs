@@ -47,8 +47,8 @@ namespace AdcAuditorWizard
 
             for (int row = 0; row < adcSettingsDataGrid.Rows.Count; ++row)
             {
-                // Rows are matched to ports by position, so row N must show PortInfo.Values[N].
-                AdcPortInfo portInfo = m_adcInfo.PortInfo.Values[row];
+                // Each row keeps its port in Tag.
+                AdcPortInfo portInfo = (AdcPortInfo)adcSettingsDataGrid.Rows[row].Tag;
                 // The S3 safety card port stays disabled whatever the header says.
                 if (portInfo.PortNumber != S3SafetyCardPort)
                 {
@@ -89,7 +89,7 @@ namespace AdcAuditorWizard
 
             for (int row = 0; row < adcSettingsDataGrid.Rows.Count; ++row)
             {
-                AdcPortInfo portInfo = m_adcInfo.PortInfo.Values[row];
+                AdcPortInfo portInfo = (AdcPortInfo)adcSettingsDataGrid.Rows[row].Tag;
                 // Port 0 and both safety ports keep their own fail-on-error setting when the
                 // header is clicked.
                 if (portInfo.PortNumber == 0 ||
@@ -114,8 +114,15 @@ namespace AdcAuditorWizard
         public void Init(AdcInfo info)
         {
             m_adcInfo = info;
-            // Adds one empty row per port, before the rows are filled by position.
-            adcSettingsDataGrid.Rows.Add(m_adcInfo.PortInfo.Count);
+            // Adds one empty row per port that exists offline, before the rows are filled by position.
+            int offlineCount = 0;
+            foreach (AdcPortInfo portInfo in m_adcInfo.PortInfo.Values)
+            {
+                if (portInfo.ExistsOffline)
+                    ++offlineCount;
+            }
+            if (offlineCount > 0)
+                adcSettingsDataGrid.Rows.Add(offlineCount);
 
             UpdateGuiForSettings();
         }

@@ -30,7 +30,7 @@ namespace AdcAuditorWizard
         string m_RegistryKeyPath;
         string m_RegistryKeyValue;
         /// <summary>
-        /// Either empty or a directory prefix; the registry branch ends it with a backslash.
+        /// Either empty or a directory prefix ending with a backslash.
         /// </summary>
         string m_HelpFilePath = "";
         bool m_UseLocalPath;
@@ -223,7 +223,7 @@ namespace AdcAuditorWizard
 
         /// <summary>
         /// Throws ArgumentException when both registry fields are set but the value is empty or
-        /// missing. Only the RegistryKeyValue setter catches it.
+        /// missing, unless the local path is in use. Only the RegistryKeyValue setter catches it.
         /// </summary>
         private void SetupHelpFilePath()
         {
@@ -234,7 +234,7 @@ namespace AdcAuditorWizard
             {
                 System.IO.FileInfo fileInfo = new System.IO.FileInfo(
                     new System.Diagnostics.StackFrame(2).GetMethod().DeclaringType.Assembly.Location);
-                m_HelpFilePath = fileInfo.DirectoryName;
+                m_HelpFilePath = fileInfo.DirectoryName + "\\";
             }
             // Until both registry fields are set, the local path (or empty) stays in effect.
             if(string.IsNullOrEmpty(m_RegistryKeyPath) || string.IsNullOrEmpty(m_RegistryKeyValue))
@@ -242,6 +242,8 @@ namespace AdcAuditorWizard
             string installHelpFile = Registry.GetValue(this.m_RegistryKeyPath, this.m_RegistryKeyValue, "") as string;
             if (string.IsNullOrEmpty(installHelpFile))
             {
+                if (m_UseLocalPath)
+                    return;
                 throw new System.ArgumentException();
             }
             // A registry value is used in preference to the local path when both are available.

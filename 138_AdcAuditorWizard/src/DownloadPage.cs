@@ -90,6 +90,7 @@ namespace AdcAuditorWizard
         private void BeginDownload(object o)
         {
             List<WriteInfo> writes = new List<WriteInfo>();
+            CancelToken cancelToken = m_cancelToken;
             try
             {
                 AdcInfo adcInfo = o as AdcInfo;
@@ -136,14 +137,14 @@ namespace AdcAuditorWizard
                         AdcPortInfo port = adcInfo.PortInfo[item.Port];
                         // Cancellation is checked only between ports; a write already under way is
                         // not interrupted here.
-                        if (m_cancelToken.IsCancelled)
+                        if (cancelToken.IsCancelled)
                         {
                             port.DownloadSucceeded = false;
                             m_form.FinishSuccessful = false;
                             return;
                         }
 
-                        var failed = safe.TryWriteMessages(item.ToDownload, m_cancelToken, DownloadCallback);
+                        var failed = safe.TryWriteMessages(item.ToDownload, cancelToken, DownloadCallback);
                         port.FailedMessages.AddRange(failed);
                         // A port counts as succeeded only when none of its messages failed.
                         // Failures are kept for the error page.
@@ -164,7 +165,7 @@ namespace AdcAuditorWizard
             {
                 // After a cancel the Finish handler has already moved on to the summary, so there
                 // is no navigation here.
-                if (!m_cancelToken.IsCancelled)
+                if (!cancelToken.IsCancelled)
                 {
                     m_mainInvoker.TryThreadInvoke(TimeSpan.FromSeconds(12), (Action<List<WriteInfo>>)((written) =>
                    {

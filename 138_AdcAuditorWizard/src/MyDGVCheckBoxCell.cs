@@ -46,8 +46,8 @@ namespace AdcAuditorWizard
 			if (readOnly)
 			{
 				// Indeterminate or null values are drawn unchecked.
-				bool isChecked = (this.Value != null) && ((this.Value.Equals(true))
-					|| (this.Value.Equals(CheckState.Checked)));
+				bool isChecked = (value != null) && ((value.Equals(true))
+					|| (value.Equals(CheckState.Checked)));
 				CheckBoxRenderer.DrawCheckBox(graphics,
 					new Point(cellBounds.X + glyphBounds.X, cellBounds.Y + glyphBounds.Y),
 					(isChecked) ? CheckBoxState.CheckedDisabled

@@ -300,6 +300,7 @@ namespace SELDALOR.SimulatorManager.Vsx
         private CommandBarButton GetRmdCommandButton(uint commandID)
         {
             var bar = GetTargetCommandBar();
+            if (bar == null) return null;
             var dte = (DTE)VsServiceUtils.GetGlobalService(typeof(DTE));
 
             foreach (CommandBarControl ctrl in bar.Controls)

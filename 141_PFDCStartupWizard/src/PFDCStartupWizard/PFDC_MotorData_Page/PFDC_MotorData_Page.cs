@@ -164,7 +164,7 @@ namespace PFDCStartupWizard.PFDC_MotorData_Page
                 m_DipSwitchMessage = String.Format(My.Resources.PFDC_MotorData_Page2.S14_DIP_Switch_Settings, "S14", str.ToString(), Environment.NewLine);
             }
 
-            if (DipSwitchError == true)
+            if (DipSwitchError == true || flScaleRating == 0)
             {
                 m_DipSwitchMessage = "";
             }

@@ -85,9 +85,13 @@ namespace TORLELIX.SLE.SafetyLogicValidator
          // and the result false.
          if ((sofParam != null) && (sofParam.Type != 0) && (sofParam.Type != 16) && (sofParam.Param0 != 255))
          {
-            // The returned LLB is used without a null check, so a SOF whose Param0 names an
-            // unconfigured LLB throws here.
+            // A SOF whose Param0 names an unconfigured LLB has no chain to trace, so the result
+            // is false.
             llbParam = SafetyConfigDataModel.AppConfigPart2.GetLLBParams(sofParam.Param0);
+            if (llbParam == null)
+            {
+               return false;
+            }
             FWMatrixHelper.ConvertLLBParamsToInputsList(llbParam.Type, llbParam.Param0, llbParam.Param1, llbParam.Param2, llbParam.Param3, llbParam.Param4, out src1IDs, out src2IDs);
             destIDs.AddRange(src1IDs);
             // The second source list holds LLA instance IDs, not SMF IDs, so each one is expanded

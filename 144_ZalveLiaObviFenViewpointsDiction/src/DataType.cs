@@ -309,6 +309,8 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary
                 // An empty or null entry is treated as a single dimension 0..0, so the length
                 // check below never sees an empty string.
                 var safeValue = (string.IsNullOrEmpty(value)) ? "0..0" : value;
+                if (safeValue == Dimension)
+                    return;
 
                 // Types that are not arrays ignore the value.
                 var ut = iSaElement as IAcfArrayType;

@@ -540,7 +540,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary
         {
             get
             {
-                if (IsDeleted())
+                if (IsDeleted() || DataType == null)
                 {
                     return null;
                 }
@@ -563,7 +563,10 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary
                 return;
             }
             UnSubscribeFromListenerPropertyChanged(dataType, null);
-            UnSubscribeFromListenerPropertyChanged(dataType.InitialValue, null);
+            if (_oldInitialValue != null)
+            {
+                UnSubscribeFromListenerPropertyChanged(_oldInitialValue, null);
+            }
         }
 
         private void SubscribeToDataType(IAcfDataType dataType)
@@ -1024,7 +1027,7 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary
                     {
                         // The setter does no index or bounds check; an index of -1 or an
                         // out-of-range index throws here.
-                        var retain = (IAcfComplexValue) variable.RetainFlags;
+                        var retain = (IAcfComplexValue) ParentField.RetainFlags;
                         var local = (IAcfElementaryValue) retain.Values[((IAcfField)this).Index];
                         local.StringValue = ((IAcfElementaryValue)value).StringValue;   
                     }
@@ -1163,10 +1166,10 @@ namespace ZalveLia.ObviFen.Viewpoints.Dictionary
 
                         if (acfTagProvider != null)
                         {
-                            // Names are split on commas without trimming, so "A, B" creates a tag
-                            // named " B". A tag missing from the resource is created with an Order
+                            // Names are split on commas and trimmed, so "A, B" names tags "A" and
+                            // "B". A tag missing from the resource is created with an Order
                             // one above the highest existing Order, or 1 if the resource has none.
-                            var groups = value.Split(',');
+                            var groups = value.Split(',').Select(g => g.Trim()).ToArray();
                             foreach (var tag in groups)
                             {
                                 var name = tag;

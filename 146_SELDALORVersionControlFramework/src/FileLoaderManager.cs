@@ -110,6 +110,7 @@ namespace SELDALOR.VersionControlFramework
             }
             catch (Exception exception)
             {
+                loaders = new Lazy<IFileLoader, IFileLoaderCapabilities>[0];
                 if (logger != null)
                 {
                     // Catalog or composition errors are logged and never rethrown to the caller.

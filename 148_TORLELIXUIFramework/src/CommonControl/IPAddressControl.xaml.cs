@@ -295,8 +295,9 @@ namespace TORLELIX.UIFramework.CommonControl
 
                 // Every edit, including the rewrites above, pushes the combined text back into the
                 // dependency property.
-                IPAddress = string.Format("{0}.{1}.{2}.{3}", IPTextBox1.Text, IPTextBox2.Text, IPTextBox3.Text,
-                                          IPTextBox4.Text);
+                SetCurrentValue(IPAddressProperty,
+                                string.Format("{0}.{1}.{2}.{3}", IPTextBox1.Text, IPTextBox2.Text, IPTextBox3.Text,
+                                              IPTextBox4.Text));
             }
         }
 

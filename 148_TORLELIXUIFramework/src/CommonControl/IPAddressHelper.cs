@@ -137,16 +137,8 @@ namespace TORLELIX.UIFramework.CommonControl
                 }
             }
 
-            if (currentTextBox.Text.Length > 0)
-            {
-                int end = currentTextBox.Text.Length - 1;
-                // This runs only when the caret is at 0 with no selection, yet it still removes
-                // the last character instead of doing nothing.
-                currentTextBox.Text = currentTextBox.Text.Substring(0, end);
-            }
-
-            // This places the caret at the end after the manual delete. For an empty box the
-            // result is 0.
+            // Nothing lies before the caret at position 0, so no character is removed; the key is
+            // consumed and the caret goes to the end. For an empty box the result is 0.
             currentTextBox.SelectionStart = currentTextBox.Text.Length;
             return true;
         }

@@ -211,7 +211,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.InfoModelBase
 
             IControllerManifestEntry controller = null;
 
-            if (IsPackageOpen)
+            if (IsPackageOpen || this.FileInfo.Exists)
                 controller = this.Manifest.GetController(controllerID);
 
             return controller;

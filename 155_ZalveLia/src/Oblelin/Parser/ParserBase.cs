@@ -303,8 +303,8 @@ namespace Oblelin.Parser
                     pCell = pDfaInfo.m_pDfaCell;
 
                     // An error token cached with a resolve position means background parsing only
-                    // got through by skipping text; the client is told, and parsing stops if it
-                    // returns true.
+                    // got through by skipping text; the client is told, and parsing stops unless
+                    // it returns true.
                     if (pCell.IndexInDfaRow == pRow.GetErrorTokenCellIndex()
                         && pDfaInfo.m_nErrPos > -1 && pDfaInfo.m_pErrRow != null)
                     {
@@ -325,9 +325,10 @@ namespace Oblelin.Parser
                         // production items.
                         pStack.ClearStackData(pStack.Size());
 
-                        if (OnErrorStop(stopInfo, true))
+                        if (!OnErrorStop(stopInfo, true))
                         {
                             m_pCache.RemoveAll();
+                            retValue = false;
                             return (retValue);
                         }
                     }

@@ -54,10 +54,10 @@ namespace ZalveLia.Acf
             }
 
             int bi = beginInfo.startPos.nOffs;
-            // The span runs from the first item's offset to the end of the last item, plus one
-            // extra character. For example, begin at 10 and end at 14 with length 3 gives 1 + 14 +
-            // 3 - 10 = 8 characters, so Text must reach offset 17 or Substring throws.
-            int len = 1 + endInfo.startPos.nOffs + endInfo.nLength - bi;
+            // The span runs from the first item's offset to the end of the last item.
+            // For example, begin at 10 and end at 14 with length 3 gives 14 +
+            // 3 - 10 = 7 characters, so Text must reach offset 16 or Substring throws.
+            int len = endInfo.startPos.nOffs + endInfo.nLength - bi;
             string text = Text.Substring(bi, len);
             int ln = beginInfo.startPos.nLine;
             int cn = beginInfo.startPos.nCol;

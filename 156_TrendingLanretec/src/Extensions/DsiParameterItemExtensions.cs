@@ -39,10 +39,15 @@ namespace Trending.Lanretec.Extensions
                            }).ToList();
 
                 // Named bits are padded up to 16 with generic "Bit n" entries. For example, 5
-                // named bits give 11 more numbered 5 to 15. This assumes the named keys are 0 to
-                // Count-1, and with 16 or more named bits nothing is added.
-                for (ushort i = (ushort)bits.Count; i < 16; ++i)
+                // named bits 0 to 4 give 11 more numbered 5 to 15. Only bit numbers 0 to 15 that
+                // have no named entry are added.
+                for (ushort i = 0; i < 16; ++i)
                 {
+                    if (bits.Any(b => b.Bit == i))
+                    {
+                        continue;
+                    }
+
                     bits.Add(new BitSelectionItem(DeviceType.Drive)
                              {
                                  Id = param.Number,

@@ -58,6 +58,7 @@ namespace Trending.Lanretec
 
             // Initialize must run before the trigger is resolved and parameters bound, since
             // binding fills the fresh collections it creates.
+            readInterval = TimeSpan.FromMilliseconds(configuration.SampleRate.ToMiliseconds());
             Initialize();
             // The trigger is resolved first so AddParametersToTrend can append it to the
             // per-device parameter lists.
@@ -150,9 +151,11 @@ namespace Trending.Lanretec
             if (updaters == null)
                 return;
 
-            // Throws KeyNotFoundException if the device has no updater, e.g. when it was already
+            // Nothing to do if the device has no updater, e.g. when it was already
             // removed by an earlier loss.
-            var updater = updaters[trendNode.DeviceIdentifier];
+            MultiUpdater updater;
+            if (!updaters.TryGetValue(trendNode.DeviceIdentifier, out updater))
+                return;
             // Detach and park the updater before closing so no late callback reports values for a
             // lost device.
             updater.Update -= ParameterUpdateHandler;
@@ -295,6 +298,7 @@ namespace Trending.Lanretec
             }
 
             observedParameters.RemoveAll(param => param.Guid == triggerParameter.Guid);
+            triggerParameter = null;
             // Tells listeners that no separate trigger parameter remains.
             UpdateTriggerParameter?.Invoke(null);
         }

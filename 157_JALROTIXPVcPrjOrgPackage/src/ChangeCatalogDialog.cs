@@ -130,8 +130,10 @@ namespace JALROTIX.PVcPrjOrgPackage
             // Setting SelectedItem raises cmbTargetPlatform_SelectedIndexChanged, which fills the
             // target version, name and grid. This happens before the orientation list is bound, so
             // ShowTargetImage returns early on that pass. If the string is not in the list,
-            // nothing is selected.
+            // the first entry is selected.
             cmbTargetPlatform.SelectedItem = "2711R-T10T";   
+            if (cmbTargetPlatform.SelectedIndex < 0 && cmbTargetPlatform.Items.Count > 0)
+                cmbTargetPlatform.SelectedIndex = 0;
 
             List<OrientationItem> orientationDs = new List<OrientationItem>();
             orientationDs.Add(new OrientationItem(PVcPrjOrgPkgStrRes.Landscape, PlatformOrientation.Landscape));

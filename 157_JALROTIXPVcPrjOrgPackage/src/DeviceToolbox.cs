@@ -53,7 +53,7 @@ namespace JALROTIX.PVcPrjOrgPackage
         #region Static Methods
         /// <summary>
         /// The platform list is fetched once per AppDomain and shared by every DeviceToolbox. If
-        /// the service is not available yet, the list stays null.
+        /// the service is not available yet, the list stays null until a DeviceToolbox is built.
         /// </summary>
         static DeviceToolbox()
         {
@@ -185,6 +185,15 @@ namespace JALROTIX.PVcPrjOrgPackage
             InitializeComponent();
 
             m_ParentToolWnd = parentToolWnd;
+
+            if (m_PlatformInfoList == null)
+            {
+                IPVcPrjOrgService PVcPrjOrgService = Package.GetGlobalService(typeof(SPVcPrjOrgService)) as IPVcPrjOrgService;
+                if (PVcPrjOrgService != null)
+                {
+                    PVcPrjOrgService.GetPlatformInfoList(out m_PlatformInfoList);
+                }
+            }
 
             InitDevToolboxImgList();
 

@@ -958,8 +958,12 @@ namespace JALROTIX.PVcPrjOrgPackage
                         if (bModifiedFlag || m_PVcShellEnvironment == PVcShellEnvironment.PVcinCCW)
                         {
                             IPVcPrjOrgService projOrgSvs = this;
-                            // Nothing is written when the folder no longer exists, and yet the
-                            // method still reports success.
+                            // Nothing is written when the folder no longer exists, and the
+                            // method then reports failure.
+                            if (projOrgSvs.IsApplicationModified() && !Directory.Exists(m_Application.Path))
+                            {
+                                bSuccess = false;
+                            }
                             if (projOrgSvs.IsApplicationModified() && Directory.Exists(m_Application.Path))
                             {
                                 if (bAppChangeName)
@@ -2081,7 +2085,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     maxSupportedVersion = pSvcSysInfo.GetPlatformVersion(1);
                     // maxSupportedVersion is filled in as soon as the system-info service exists,
                     // even when the result is false, so callers can show it in a message.
-                    if (CompareVersions(pSvcSysInfo.GetPlatformVersion(1), appInfo.Version))
+                    if (!CompareVersions(appInfo.Version, pSvcSysInfo.GetPlatformVersion(1)))
                     {
                         bCanOpenApp = true;
                     }
@@ -2471,6 +2475,8 @@ namespace JALROTIX.PVcPrjOrgPackage
             bSuccess = pPVcPrjOrg.SaveApplication(projectPath);
             if (!bSuccess)
             {
+                if (turnedOffSecurity)
+                    securityManager.SetSecuritySessionProperty("DesignEnvironmentSecure", true);
                 return false;
             }
 
@@ -2480,11 +2486,15 @@ namespace JALROTIX.PVcPrjOrgPackage
             bSuccess = pPVcPrjOrg.CloseApplication();
             if (!bSuccess)
             {
+                if (turnedOffSecurity)
+                    securityManager.SetSecuritySessionProperty("DesignEnvironmentSecure", true);
                 return false;
             }
             bSuccess = pPVcPrjOrg.OpenApplication(applicationName, appPath);
             if (!bSuccess)
             {
+                if (turnedOffSecurity)
+                    securityManager.SetSecuritySessionProperty("DesignEnvironmentSecure", true);
                 return false;
             }
             //After opening the app again, the last saved security status will be set,
@@ -2545,14 +2555,23 @@ namespace JALROTIX.PVcPrjOrgPackage
 
             // before downloading, we are going to validate
             m_AppValidationInProgress = true;
+            var bValidationStarted = PVcPackage.GetGlobalService(typeof(SValidationUIService)) is IValidationUIService;
             ((IPVcPrjOrgService)this).ValidateApplication();
             // Blocks the calling thread until OnValidationComplete calls Set on this event. It
             // only calls Set while m_AppValidationInProgress is true, which is why that flag is
-            // raised before Validate is called. If the validation service is missing,
-            // ValidateApplication returns false and no completion event arrives, so this wait
-            // never returns. The event is an AutoResetEvent, so one Set releases exactly one wait
-            // and then resets on its own.
-            m_autoEvent.WaitOne();
+            // raised before Validate is called. ValidateApplication returns false even when the
+            // validation has started, so the wait is skipped only when the validation service is
+            // missing, and the flag and event are then cleared. The event is an AutoResetEvent,
+            // so one Set releases exactly one wait and then resets on its own.
+            if (bValidationStarted)
+            {
+                m_autoEvent.WaitOne();
+            }
+            else
+            {
+                m_AppValidationInProgress = false;
+                m_autoEvent.Reset();
+            }
             var settingSvc = PVcPackage.GetGlobalService(typeof(SSettingsService)) as ISettingsService;
             if (settingSvc == null)
             {
@@ -3486,7 +3505,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                     pfc.AddFontFile(fontFile);
                     //validate the font file
                     if (!pfc.Families.Any())
-                        break;
+                        continue;
                     foreach (var ff in pfc.Families)
                     {
                         if (ff.Name == val)
@@ -3644,7 +3663,7 @@ namespace JALROTIX.PVcPrjOrgPackage
                         pfc.AddFontFile(fontFile);
                         //validate the font file
                         if (!pfc.Families.Any())
-                            break;
+                            continue;
 
                         var i = 0;
                         foreach (var f in pfc.Families)

@@ -12,9 +12,11 @@ namespace Trending.FileManager
 		public static string ConvertDirectory(string pathToConvert)
 		{
 			string withTrailingSlashTrimmed = pathToConvert.TrimEnd(Path.DirectorySeparatorChar);
-			// Split applies to the whole path, so an underscore in a parent folder cuts the path
-			// there.
-			string preSplitDirectory = withTrailingSlashTrimmed.Split('_')[0];
+			// Split applies only to the last folder name, so underscores in parent folders are
+			// kept.
+			int lastSeparator = withTrailingSlashTrimmed.LastIndexOf(Path.DirectorySeparatorChar);
+			string preSplitDirectory = withTrailingSlashTrimmed.Substring(0, lastSeparator + 1)
+				+ withTrailingSlashTrimmed.Substring(lastSeparator + 1).Split('_')[0];
 			return preSplitDirectory + R1EndDirectoryName;
 		}
 

@@ -95,6 +95,7 @@ namespace Trending.FileManager
 							// written keeps the last 50 points of this file, then stops.
 							long amountLeft = maxPointsToKeep.Value - numberOfPointsWritten;
 							WriteToFile(dataPoints.Skip(dataPoints.Count() - (int)amountLeft), avroFileName);
+							File.SetLastWriteTimeUtc(avroFileName, tempFile.LastWriteTimeUtc);
 							break;
 						}
 						else

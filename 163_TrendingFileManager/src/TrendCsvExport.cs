@@ -16,10 +16,10 @@ namespace Trending.FileManager
 	public class TrendCsvExport
 	{
 		/// <summary>
-		/// "hh" is the 12-hour clock with no AM/PM field, so morning and afternoon times print
-		/// alike.
+		/// "HH" is the 24-hour clock, so morning and afternoon times print
+		/// distinctly.
 		/// </summary>
-		public const string DateFormatString = "yyyy-MM-dd hh:mm:ss.fff";
+		public const string DateFormatString = "yyyy-MM-dd HH:mm:ss.fff";
 
 		/// <summary>
 		/// Exports the specified trend data to csv.
@@ -203,9 +203,8 @@ namespace Trending.FileManager
 		}
 
 		/// <summary>
-		/// One row per distinct time. The i-th sample of each parameter is put on the i-th time
-		/// row, so every parameter must have a sample at every time in the same order, or values
-		/// shift or ElementAt throws.
+		/// One row per distinct time. Each parameter's sample read at that time is put on the row,
+		/// or an empty field when the parameter has no sample at that time.
 		/// </summary>
 		private static void WriteTrendData(CsvWriter csvWriter, TrendConfiguration configuration, IEnumerable<ParameterData> allParameterData)
 		{
@@ -227,7 +226,9 @@ namespace Trending.FileManager
 
 				foreach (var parameter in configuration.SelectedParameters)
 				{
-					var value = individualParameterReads[parameter.Guid].ElementAt(i).Value;
+					DateTime rowTime = allTimes[i];
+					var read = individualParameterReads[parameter.Guid].FirstOrDefault(x => x.ReadTime == rowTime);
+					var value = read?.Value;
 					if (value != null)
 					{
 						csvWriter.WriteField(value);

@@ -104,7 +104,7 @@ namespace Trending.FileManager
 				this.tempCapturePaths.Add(tempCapture, capturePath);
 			}
 				//Only recalculate the capture path if the projects were saved in different locations
-			else if (!tempCapturePaths[tempCapture].Contains(destinationPath))
+			else if (!string.Equals(Path.GetFullPath(Path.GetDirectoryName(tempCapturePaths[tempCapture])).TrimEnd(Path.DirectorySeparatorChar), Path.GetFullPath(destinationPath).TrimEnd(Path.DirectorySeparatorChar)))
 			{
 				tempCapturePaths[tempCapture] = GetUpdatedCapturePath(destinationPath, tempCapturePaths[tempCapture]);
 			}
@@ -198,9 +198,10 @@ namespace Trending.FileManager
 			trendCapture.StopSavingTrendData();
 
 			//Do not allow empty captures to clutter the record
-			if (tempCapturePaths.Any() && trendCapture.IsCaptureEmpty(tempCapturePaths.Keys.Last()))
+			if (tempCaptures.Any() && trendCapture.IsCaptureEmpty(tempCaptures.Last()))
 			{
-				tempCapturePaths.Remove(tempCapturePaths.Keys.Last());
+				tempCapturePaths.Remove(tempCaptures.Last());
+				tempCaptures.RemoveAt(tempCaptures.Count - 1);
 			}
 		}
 

@@ -298,10 +298,15 @@ namespace SELDALOR.MSP.PackageInstall
             Console.WriteLine(MSPPackageInstall.INFO_SELECT_PACKAGE_INDEX);
             int index = 0;
             // Blank lines are ignored and invalid entries re-prompt; the loop ends only on a valid
-            // number or "exit" (any case), which aborts through ArgumentException.
+            // number, or on "exit" (any case) or end of input, which abort through ArgumentException.
             while (true)
             {
                 string line = Console.ReadLine();
+                if (line == null)
+                {
+                    throw new ArgumentException(MSPPackageInstall.INFO_USER_EXIT);
+                }
+
                 if (string.IsNullOrWhiteSpace(line))
                 {
                     continue;

@@ -461,23 +461,26 @@ namespace PelreVo
             // m_UpdateParams is signalled only if at least one link read succeeded. If every read
             // fails, the entries stay in the dictionary until another update signals the worker.
             bool bRan = false;
-            foreach( ParameterID p in parameters )
+            lock (m_ParameterUpdates)
             {
-                // look for it again because the call back thread for more complete parameter information may have updated already
-                if (m_ParameterUpdates.ContainsKey(p))
+                foreach( ParameterID p in parameters )
                 {
-                    ParameterValue_ID value = m_ParameterUpdates[p];
-                    int nLinkValue;
-                    // A nonzero return means the link read failed. The entry then keeps its old
-                    // link and is not marked as received.
-                    if (m_DeviceAccessObj.GetParameterLinkValue(p, out nLinkValue) == 0)
+                    // look for it again because the call back thread for more complete parameter information may have updated already
+                    if (m_ParameterUpdates.ContainsKey(p))
                     {
-                        // The link is stored as a ParameterID with the same port and type. The
-                        // link value takes the place of the parameter number.
-                        value = new ParameterValue_ID(p, value.EngineeringValue, value.InternalValue, new ParameterID(p.Port, nLinkValue, p.Type));
-                        m_ParameterUpdates[p] = value;
-                        m_NeedHaveParams.SetHave(p, true);
-                        bRan = true;
+                        ParameterValue_ID value = m_ParameterUpdates[p];
+                        int nLinkValue;
+                        // A nonzero return means the link read failed. The entry then keeps its old
+                        // link and is not marked as received.
+                        if (m_DeviceAccessObj.GetParameterLinkValue(p, out nLinkValue) == 0)
+                        {
+                            // The link is stored as a ParameterID with the same port and type. The
+                            // link value takes the place of the parameter number.
+                            value = new ParameterValue_ID(p, value.EngineeringValue, value.InternalValue, new ParameterID(p.Port, nLinkValue, p.Type));
+                            m_ParameterUpdates[p] = value;
+                            m_NeedHaveParams.SetHave(p, true);
+                            bRan = true;
+                        }
                     }
                 }
             }
@@ -737,9 +740,8 @@ namespace PelreVo
                         Connect();
 
                         // This sets the interval for both the timer and the driver
-                        m_ParameterUpdateTimer.Interval = UpdateRate;
-                        // The driver rate is kept at 1 or more, while the timer takes the value
-                        // unchanged.
+                        m_ParameterUpdateTimer.Interval = Math.Max(UpdateRate, 1);
+                        // The driver rate and the timer interval are both kept at 1 or more.
                         m_ClientDataCallBack.UpdateRate = Math.Max(UpdateRate, 1);
                         m_ClientDataCallBack.UpdatePriority = Priority;
 

@@ -149,6 +149,12 @@ namespace PelreVo
 					return -2;
 				}
 
+				if (nReturn != 0)
+				{
+					structFullParameter.Exists_Valid = false;
+					return nReturn;
+				}
+
 				// Unsigned raw values are cast to int, so anything above int.MaxValue reads as
 				// negative; the signed attribute read below tells callers how to interpret them.
 				structFullParameter.nValue = (int)(nValueFullRead);

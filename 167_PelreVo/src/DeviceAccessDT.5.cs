@@ -861,7 +861,7 @@ namespace PelreVo
                 structFullParameterOffline.nDefaultValue = (int)m_nDefault;
                 structFullParameterOffline.nDefautParameterInstance = (short)m_nDefaultInstance;
                 structFullParameterOffline.nDivisor = (short)m_nDivValue;
-                structFullParameterOffline.nDivisorParameterInstance = (short)m_nDefaultInstance;
+                structFullParameterOffline.nDivisorParameterInstance = (short)m_nDivisorLink;
                 structFullParameterOffline.nFormulaNumber = (byte)m_nFormulaNumber;
                 structFullParameterOffline.nHelpInstance = m_nHelpInstance;
                 structFullParameterOffline.nMaxParameterInstance = (short)m_nMaxInstance;

@@ -77,9 +77,10 @@ namespace ZalveLia.ObviFen.Build {
       if (_messages.TryDequeue(out ret)) {
         return ret;
       }
-      // Blocks while the watched process lives, waking at least every 10 seconds to recheck
-      // HasExited; once it exits, a null return means no more messages.
-      while (!_processToWatch.HasExited) {
+      // Blocks while the watched process lives, or while the reader thread still reads bytes
+      // it left in the pipe, waking at least every 10 seconds to recheck; after that, a null
+      // return means no more messages.
+      while (!_processToWatch.HasExited || (_thread.IsAlive && _pipeServer.IsConnected)) {
         // The event is never reset, so after the first message this wait returns at once and the
         // loop polls TryDequeue without blocking until a message arrives or the process exits.
         if (_evtReader.WaitOne(10000)) {
@@ -88,7 +89,8 @@ namespace ZalveLia.ObviFen.Build {
           }
         }
       }
-      // ret is null here, because TryDequeue sets its out value to null when it fails.
+      // A message queued just before the process exited is still returned; otherwise ret is null.
+      _messages.TryDequeue(out ret);
       return ret;
     }
 
@@ -142,7 +144,7 @@ namespace ZalveLia.ObviFen.Build {
         _pipeServer.WaitForConnection();
         List<Byte> singleMessage = new List<Byte>();
         // The loop also ends when Dispose sets _pipeServer to null from another thread.
-        while (!_processToWatch.HasExited && _pipeServer != null) {
+        while (_pipeServer != null) {
           int b = _pipeServer.ReadByte();
           // End of stream means the client closed its end; the server disconnects and waits for a
           // new client, so one watched process may connect several times.
@@ -150,6 +152,8 @@ namespace ZalveLia.ObviFen.Build {
             _pipeServer.Disconnect();
             if (!_processToWatch.HasExited) {
               _pipeServer.WaitForConnection();
+            } else {
+              break;
             }
           } else if (b == 0) {
             String message = _encoding.GetString(singleMessage.ToArray());

@@ -18,7 +18,7 @@ namespace ZalveLia.ObviFen.Legacy
         private const sbyte DEFAULT_MODULO = (sbyte)100;
         private static sbyte _m_cInitialValue;
     	private static sbyte _m_cMultiplying;
-	    private static sbyte _m_cModulo;
+	    private static sbyte _m_cModulo = DEFAULT_MODULO;
 	    private static sbyte _m_cMask;
 	    private static sbyte _m_cInitialMask;
         internal static string AutomaticPassword { get; set; }
@@ -286,7 +286,7 @@ namespace ZalveLia.ObviFen.Legacy
                         {
                             UnCryptKey(pBuffer, ref pUnCryptBuffer, CJC_CRYPTFILE_TOTAL_KEYSIZE);
 
-                            string lpcstrTestKey = Encoding.ASCII.GetString(pUnCryptBuffer).Substring(0, 16);
+                            string lpcstrTestKey = Encoding.ASCII.GetString(pUnCryptBuffer).Substring(0, 16).TrimEnd('\0');
                             if (lpcstrKey.Equals(lpcstrTestKey))
                                 InitCryptConstants(pUnCryptBuffer);
                             else
@@ -455,7 +455,7 @@ namespace ZalveLia.ObviFen.Legacy
             if (lpcstrKey != null)
             {
                 int nKeyLength = lpcstrKey.Length;
-                if (nKeyLength > 0)
+                if (nKeyLength > 0 && nKeyLength <= CJC_CRYPTFILE_TOTAL_KEYSIZE)
                 {
                     System.Text.Encoding.ASCII.GetBytes(lpcstrKey.ToCharArray()).CopyTo(pCryptBuffer, 0);
 

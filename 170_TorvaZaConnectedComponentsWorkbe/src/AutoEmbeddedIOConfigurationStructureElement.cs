@@ -162,7 +162,10 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         /// <returns>Hash code value for type</returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (this.ControllerType | (this.Series << 16)) ^
+                   (this.NumberOfDigitInputChannel | (this.NumberOfDigitOutputChannel << 8) |
+                    (this.NumOfEIIInput << 16) | (this.NumberOfInputFilterGroups << 24)) ^
+                   (this.NumberOfLatchGroups << 4);
         }
 
         /// <summary>

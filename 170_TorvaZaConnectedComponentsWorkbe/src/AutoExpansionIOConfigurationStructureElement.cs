@@ -142,7 +142,10 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         /// <returns>Hash code value for type</returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ModuleNumber ^ (NumberOfInputWords << 16) ^ NumberOfDiscreteInputBits ^ (DataEcho << 16) ^
+                   NumberOfOutputWords ^ (NumberOfDiscreteOutputWords << 16) ^ NumberOfConfigurationWords ^
+                   (VendorID << 16) ^ ProductType ^ (ProductCode << 16) ^ SeriesRevision ^
+                   (FeaturesWord0 << 16) ^ FeaturesWord1;
         }
 
         /// <summary>

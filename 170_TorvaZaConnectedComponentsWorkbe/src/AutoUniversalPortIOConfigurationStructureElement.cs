@@ -52,7 +52,18 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = ModuleNumber;
+                hash = hash * 31 + NumberOfInputChannel;
+                hash = hash * 31 + NumberOfOutputChannel;
+                hash = hash * 31 + NumberOfConfigurationBytes;
+                hash = hash * 31 + VendorID;
+                hash = hash * 31 + ProductType;
+                hash = hash * 31 + ProductCode;
+                hash = hash * 31 + SeriesRevision;
+                return hash;
+            }
         }
         /// <summary>
         /// Compares all eight fields by value. A null or an object of another type gives false.

@@ -182,8 +182,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         {
             // Word 0 holds the axis count, big-endian.
             FBAxisNum = BigEndian.SwapUInt16(BitConverter.ToUInt16(data, 0));
-            // Bytes 2 and 3 are shown as "first.second".
-            McCfgVersion = string.Format("{0}.{1}", data[2], data[3]);
+            // Byte 3 holds the major part and byte 2 the minor, as ToPacketFileHeader writes them.
+            McCfgVersion = string.Format("{0}.{1}", data[3], data[2]);
             McEngInterval = BigEndian.SwapUInt16(BitConverter.ToUInt16(data, 4));
         }
 
@@ -253,7 +253,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             dataItemOffset = (fb_motionTDB._LinearMode._Mode.WordOffset + axisOffset) * BytePerWord;
             fbAxis.RotaryMode = (SELDALOR.Micro800.Motion.RotaryMode)ReadFromBit(BitConverter.ToUInt16(data, dataItemOffset), fb_motionTDB._LinearMode._Mode.BitOffset, fb_motionTDB._LinearMode._Mode.BitLength);
             dataItemOffset = (fb_motionTDB._NumberOfPLSConfiguration.WordOffset + axisOffset) * BytePerWord;
-            fbAxis.NumberOfPLSConfiguration = BigEndian.SwapUInt16((ushort)ReadFromBit(BitConverter.ToUInt16(data, dataItemOffset), fb_motionTDB._NumberOfPLSConfiguration.BitOffset, fb_motionTDB._NumberOfPLSConfiguration.BitLength));
+            fbAxis.NumberOfPLSConfiguration = (ushort)ReadFromBit(BitConverter.ToUInt16(data, dataItemOffset), fb_motionTDB._NumberOfPLSConfiguration.BitOffset, fb_motionTDB._NumberOfPLSConfiguration.BitLength);
         }
 
         private void ToPacketFileHeader(byte[] data)

@@ -117,8 +117,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 if (other != null)
                 {
                     // Two objects are equal when version, class and instance match, regardless of
-                    // their attribute values; GetHashCode below does not follow this rule, so
-                    // equal objects can hash differently in a dictionary or set.
+                    // their attribute values; GetHashCode below uses the same three values.
                     equals = ((other.CIPVersion() == this.CIPVersion()) && (other.CIPClass() == this.CIPClass()) && (other.CIPInstance() == this.CIPInstance()));
                 }
             }
@@ -128,7 +127,10 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                return ((CIPVersion() * 397) ^ CIPClass()) * 397 ^ CIPInstance();
+            }
         }
         #endregion Comparison
         #endregion Methods

@@ -25,8 +25,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel.Da
     {
         #region Properites
         /// <summary>
-        /// At most 60 variables. The count is written as a ushort but read back as one byte after a
-        /// reserved byte, so the two sides line up as long as the count stays below 256.
+        /// At most 60 variables. The count is written and read back as a ushort in the
+        /// controller's byte order.
         /// </summary>
         [XmlIgnore]
         public static int MaxArrayDimensionSupport
@@ -103,8 +103,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel.Da
             using (MemoryStream stream = new MemoryStream(data))
             using (OptimusReader reader = new OptimusReader(stream, SuperTDB.Instance.IsBigEndianController))
             {
-                byte reserved = reader.ReadByte();
-                ushort unVarCount = reader.ReadByte();
+                ushort unVarCount = reader.ReadUInt16();
 
                 this.MajorVer = reader.ReadByte();
                 this.MinorVer = reader.ReadByte();
@@ -319,9 +318,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel.Da
 
             OptimusWriter writer = new OptimusWriter(SuperTDB.Instance.IsBigEndianController);
 
-            // The count is written as a ushort, which fills the reserved byte and the count byte
-            // that FromPacket reads. Which byte holds the count depends on the writer's byte
-            // order.
+            // The count is written as a ushort in the controller's byte order, as FromPacket reads
+            // it.
             writer.Add((ushort)VarList.Count);
             writer.Add(MajorVer);
             writer.Add(MinorVer);

@@ -1335,9 +1335,11 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 if (commsObj.GetGuid() == SuperTDBConstants.GUID_TCPIP)
                 {
                     ICIPConfigObject linkObj = FindObject(SuperTDBConstants.GUID_EthernetLink, CurrentLinkType.Instance);
-                    // The Ethernet link object for the same instance is added even when it is
-                    // null, so callers may see a null entry.
-                    commsObjs.Add(linkObj);
+                    // The Ethernet link object for the same instance is added when it exists.
+                    if (linkObj != null)
+                    {
+                        commsObjs.Add(linkObj);
+                    }
                 }
                 else if (commsObj.GetGuid() == SuperTDBConstants.GUID_SerialPort)
                 {

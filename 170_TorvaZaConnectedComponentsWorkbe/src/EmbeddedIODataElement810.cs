@@ -209,20 +209,21 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             this.m_NumberOfCalibrationConfigurationGroups = reader.ReadByte();
             this.m_NumberOfDebounceConfigurationGroups = reader.ReadByte();
 
-            // Entries are stored by index, so the collections must already hold at least as many
-            // entries as the counts read.
+            // The collections are rebuilt so they hold exactly as many entries as the counts read.
+            this.inputDebounces_ = new InputDebounceCollection();
             for (int i = 0; i < this.m_NumberOfDebounceConfigurationGroups; i++)
             {
                 var entry = new InputDebounceConfigurationElement();
                 entry.FromPacket(reader);
-                this.inputDebounces_[i] = entry;
+                this.inputDebounces_.Add(entry);
       
             }
+            this.inputCalibrations_ = new InputCalibrationCollection();
             for (int i = 0; i < this.m_NumberOfCalibrationConfigurationGroups; i++)
             {
                 var entry = new InputCalibrationConfigurationElement();
                 entry.FromPacket(reader);
-                this.inputCalibrations_[i] = entry;
+                this.inputCalibrations_.Add(entry);
             }
         }
     }    

@@ -322,7 +322,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             // the packet leaves the list short and the indexed stores below fail.
             if (inputDebounces.Count != m_DebounceGroupNumber)
                 ResetInputGroups(CONFIG_GROUPS_ID_DEBOUNCE, m_DebounceGroupNumber);
-            if (inputCalibrations.Count < m_CalibrationGroupNumber)
+            if (inputCalibrations.Count != m_CalibrationGroupNumber)
                 ResetInputGroups(CONFIG_GROUPS_ID_CALIBRATION, m_CalibrationGroupNumber);
             for (int i = 0; i < this.m_DebounceGroupNumber; i++)
             {

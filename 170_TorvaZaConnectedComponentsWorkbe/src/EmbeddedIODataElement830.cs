@@ -70,8 +70,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             {
                 case CONFIG_GROUPS_ID_FILTER:
                     // The upper limit reads the global controller when ControllerData is null,
-                    // which requires a current controller.
-                    if (newSize >= 0 && newSize <= (ControllerData == null ? DeviceInfo.Instance.Controller.NumberOfFilterGroups : ControllerData.NumberOfFilterGroups))
+                    // and no limit applies when neither controller is known.
+                    if (newSize >= 0 && newSize <= (ControllerData != null ? ControllerData.NumberOfFilterGroups : DeviceInfo.Instance.Controller != null ? DeviceInfo.Instance.Controller.NumberOfFilterGroups : int.MaxValue))
                     {
                         InputFilterCollection filterCollection = new InputFilterCollection();
                         int max = inputFilters_ == null ? 0 : inputFilters_.Count;
@@ -90,11 +90,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                     if (newSize == 0)
                     {
                         inputLatch_ = null;
+                        this.m_NumberOfInputLatchConfigurationGroups = 0;
                         return true;
                     }
                     else if (newSize <= this.m_NumberOfInputLatchConfigurationGroups)
                     {
                         this.inputLatch_ = new InputLatchConfigurationElement(0, 0);
+                        this.m_NumberOfInputLatchConfigurationGroups = (Byte)newSize;
                         return true;
                     }
                     break;

@@ -195,10 +195,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         public int SyncWithExpansionIOConfig()
         {
             int rtn = 0;
-            // This may be null. The delete step then returns an empty list, and the add step
-            // treats every detected module as new, so the later calls on expansionIOCfg are
-            // reached with a null value.
+            // This may be null. There is then no project list to sync, so nothing is deleted or
+            // added and 0 is returned.
             ExpansionIOConfig expansionIOCfg = DeviceInfo.Instance.FindObject<ExpansionIOConfig>(SuperTDBConstants.GUID_ExpansionIOConfig);
+            if (expansionIOCfg == null)
+            {
+                return rtn;
+            }
 
             foreach (IOObjectExpansion expansionIOModule in this.GetDeleteModuleList(expansionIOCfg))
             {

@@ -140,7 +140,22 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         /// <returns>Hash code value for type</returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + ModuleNumber;
+                hash = hash * 31 + NumberOfOutputChannel;
+                hash = hash * 31 + NumberOfInputChannel;
+                hash = hash * 31 + NumberOfWord;
+                hash = hash * 31 + VendorID;
+                hash = hash * 31 + ProductType;
+                hash = hash * 31 + ProductCode;
+                hash = hash * 31 + SeriesRevision;
+                hash = hash * 31 + (int)DataEcho;
+                hash = hash * 31 + FeaturesWord0;
+                hash = hash * 31 + FeaturesWord1;
+                return hash;
+            }
         }
 
         /// <summary>

@@ -503,6 +503,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 {
                     if (this.expansionIOConfigs_[i].GetSlotID() >= slotID)
                     {
+                        lastSlotIndex = i;
                         if (oldSlotID.HasValue && (this.expansionIOConfigs_[i].GetSlotID() > oldSlotID.Value))
                         {
                             continue;

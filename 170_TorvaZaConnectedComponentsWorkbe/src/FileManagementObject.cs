@@ -157,9 +157,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             UInt32 nextEntry = 0;
             if (_fileManager.FindFirst(fileExtension, out _pot, out flags, out size, out accessedTime, out modifiedTime, out creationTime, out directoryIndex, out nextEntry, out filename) == SUCCESS)
             {
-                // A null, "." or ".." entry returns null, the same result as no further entries.
+                // A null entry returns null, the same result as no further entries. A "." or ".."
+                // entry is skipped.
                 if ((filename != null) && (!filename.Equals(".")) && (!filename.Equals("..")))
                     return new FileParameters(Path.Combine(_directoryServicePath, filename), flags, creationDate);
+                else if (filename != null)
+                    return FindNext(creationDate);
             }
 
             return null;
@@ -182,6 +185,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             {
                 if ((filename != null) && (!filename.Equals(".")) && (!filename.Equals("..")))
                     return new FileParameters(Path.Combine(_directoryServicePath, filename), flags, creationDate);
+                else if (filename != null)
+                    return FindNext(creationDate);
             }
 
             return null;
@@ -383,11 +388,11 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             // example, "C:\A\B\C" gives "C:\A".
             string root = Path.GetPathRoot(path);
             string p = path;
-            string parent = Directory.GetParent(p).FullName;
-            while (string.Compare(root, parent) != 0)
+            string parent = Path.GetDirectoryName(p);
+            while ((parent != null) && (string.Compare(root, parent) != 0))
             {
                 p = parent;
-                parent = Directory.GetParent(p).FullName;
+                parent = Path.GetDirectoryName(p);
             }
             return p;
         }

@@ -257,11 +257,11 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             {
                 StringBuilder sb = new StringBuilder();
                 // Trailing zero bytes are padding and are trimmed; a name made only of zero bytes
-                // runs the index below zero and throws.
+                // gives an empty string.
                 if (this.productname_ != null && this.productname_.Length != 0)
                 {
                     int length = this.productname_.Length;
-                    while (this.productname_[length - 1] == 0)
+                    while (length > 0 && this.productname_[length - 1] == 0)
                     {
                         length--;
                     }

@@ -432,6 +432,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 errType = InvalidMBAddr.InvalidFormat;
                 return false;
             }
+            catch (ArgumentException ex)
+            {
+                Logger.ErrorFormat(ex.Message);
+                errType = InvalidMBAddr.InvalidFormat;
+                return false;
+            }
 
             // The register type is checked before the span, so a type mismatch reports
             // InvalidRegType first.

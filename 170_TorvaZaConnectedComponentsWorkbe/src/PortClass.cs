@@ -357,6 +357,9 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 									index = index + 8;
 								}
 								break;
+								default: // format not handled, stop parsing
+									index = path.Length;
+								break;
 							}
 						}
 						else if (pathElement[logicalType] == 1)
@@ -379,6 +382,9 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
 									index = index + 4;
 								}
+								break;
+								default: // format not handled, stop parsing
+									index = path.Length;
 								break;
 							}
 						}

@@ -68,8 +68,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
         public bool UserConfigured          //0 - Onboard only, 1 - Onboard + Remote
         {
             get { return serialPortForRemoteLCD; }
-            // Setting true only adds the serial-port bit; setting false resets the whole control
-            // word to the boot-message bit alone, dropping any colour and backlight-mode bits.
+            // Setting true only adds the serial-port bit; setting false clears only that bit,
+            // keeping any colour and backlight-mode bits.
             set
             {
                 serialPortForRemoteLCD = value; //keep the device state in sync
@@ -79,7 +79,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 }
                 else
                 {
-                    ControlWord = CUSTOMIZED_BOOT_MSG_ENABLE;
+                    ControlWord = (UInt16) (ControlWord & ~SERIALPORT_FOR_REMOTE_LCD_ENABLE);
                 }
             }
         }

@@ -754,8 +754,8 @@ namespace SELDALOR.Micro800.Motion
             // Header layout mirrors ToPacket: word 0 is the axis count, bytes 2-3 the
             // configuration version, and word 2 the engine interval, all big-endian.
             this.AxisNum = BigEndian.SwapUInt16(BitConverter.ToUInt16(data, 0));
-            // Header bytes 2 and 3 are read back as "byte2.byte3".
-            this.McCfgVersion = string.Format("{0}.{1}", data[2], data[3]);
+            // Header byte 3 holds the first part and byte 2 the second, as ToPacket writes them.
+            this.McCfgVersion = string.Format("{0}.{1}", data[3], data[2]);
             this.McEngInterval = BigEndian.SwapUInt16(BitConverter.ToUInt16(data, 4));
 
             // Build the configured Axis

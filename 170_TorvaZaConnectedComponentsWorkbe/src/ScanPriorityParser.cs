@@ -60,9 +60,9 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                             scanInit = (ushort)(prior.ScanInit + 1);   
                         }
                         var theScanInterval = (ushort)Math.Pow(ScanIntervalPowBase, (int)priority - 1);
-                        // An offset past this priority's interval wraps to 0; for Priority3
-                        // (interval 4), 5 becomes 0 while 4 is kept.
-                        if (scanInit > theScanInterval)
+                        // An offset reaching this priority's interval wraps to 0; for Priority3
+                        // (interval 4), 4 becomes 0 while 3 is kept.
+                        if (scanInit >= theScanInterval)
                             scanInit = 0;
                     }
                 }

@@ -23,9 +23,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 
         public override bool IsInvalid
         {
-            // ToInt32 throws OverflowException for a pointer above 32 bits when running in a
-            // 64-bit process.
-            get { return this.handle.ToInt32() == 0; }
+            // Compares the full pointer width, so the check also works in a 64-bit process.
+            get { return this.handle == IntPtr.Zero; }
         }
 
         [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.MayFail)]
@@ -86,13 +85,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 return;
             }
 
-            // The loop has no end test other than a name match, and the return value of
-            // asGetResDescription is ignored inside it.
+            // The loop ends on a name match, or when no further resource description can be read.
             while (!string.Equals(rd.szResourceName, resource.Name, StringComparison.OrdinalIgnoreCase))
             {
                 // Replacing the wrapper is fine here because releasing a SafeResHandle is a no-op.
                 resHandle = new SafeResHandle(HabProInvoke.hplcGetNextRes(resHandle.Handle));
-                HabProInvoke.asGetResDescription(resHandle.Handle, ref rd);
+                if (resHandle.IsInvalid || !HabProInvoke.asGetResDescription(resHandle.Handle, ref rd))
+                    break;
             }
         }
 

@@ -118,7 +118,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             
             if (Size > 0)
             {
-                writer.AddRange(data_);
+                writer.AddRange(data_.Take(Size).ToArray());
 
                 // Odd sizes are padded with one zero byte to keep whole 16-bit words: a size of 5
                 // writes 6 bytes.

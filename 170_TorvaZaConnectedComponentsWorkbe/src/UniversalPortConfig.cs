@@ -209,9 +209,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 return upModule;
             }
 
-            // The reshaped module returned here is discarded, so the caller always gets back the
-            // module it passed in.
-            FormatHSCModulePerWorkingMode(upModule, motionHscInfo.MotionHSCApplicationMode);
+            // The caller gets back the module reshaped for the configured working mode.
+            upModule = FormatHSCModulePerWorkingMode(upModule, motionHscInfo.MotionHSCApplicationMode);
             return upModule;
         }
 
@@ -493,7 +492,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
             {
                 throw new ArgumentException();
             }
-            if (m_NumberOfUP != numberOfUP)
+            if (m_Modules == null || m_NumberOfUP != numberOfUP)
             {
                 if (numberOfUP == 0)
                 {

@@ -102,7 +102,10 @@ namespace JALROTIX.PVcTagEditorPackage
     {
         protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
         {
-
+            if (this.OwningRow.Index == -1)
+            {
+                return base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+            }
             string accType = (string)this.OwningRow.Cells["AccType"].Value;
             // This is a plain string comparison with the localized resource text, so AccType must
             // store exactly that text for the cell to lock.

@@ -159,7 +159,7 @@ namespace JALROTIX.PVcTagEditorPackage
                          select dataValue).Select(r => r).FirstOrDefault();
                 if (tagLen == null)
                     return;
-                sub_variable.Address = sub_variable.TagName + ".Data/" + GetAttributeValue(tagLen, "Value");
+                sub_variable.Address = sub_variable.Address + ".Data/" + GetAttributeValue(tagLen, "Value");
             }
 
             if (string.IsNullOrEmpty(GetAttributeValue(des.Element("Structure"), "DataType")))

@@ -282,6 +282,11 @@ namespace JALROTIX.PVcTagEditorPackage
 
             foreach (VariableVM variable in this.Variables)
             {
+                if (!variable.IsFilter)
+                {
+                    continue;
+                }
+
                 ICollection<VariableVM> temp = variable.GetAllSelectVariables();
                 if (temp != null && temp.Count > 0)
                 {

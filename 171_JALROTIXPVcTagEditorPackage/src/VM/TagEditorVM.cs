@@ -455,9 +455,10 @@ namespace JALROTIX.PVcTagEditorPackage.VM
                         continue;
                     UndoableActions undoPasteActions = new UndoableActions(ActionType.ItemAdd);
                     // The service assigns the id and may return a different name, which
-                    // CreateExternalTag copies back. The result is not checked, so the tag is
-                    // inserted whether or not the service accepted it.
-                    CreateExternalTag(vmExtTag);
+                    // CreateExternalTag copies back. A tag the service refuses is skipped and
+                    // not counted as processed.
+                    if (!CreateExternalTag(vmExtTag))
+                        continue;
                     // The tag is appended at the end, and that row index is reported through
                     // rowsModified.
                     extTagIndex = _extTags.Count;

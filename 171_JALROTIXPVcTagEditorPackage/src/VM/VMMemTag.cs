@@ -250,6 +250,7 @@ namespace JALROTIX.PVcTagEditorPackage.VM
                 _initValue = SetValue(_dtype, _lastInitValue);
                 _lastInitValue = tmpVal;
                 // Need to notify that the initial value has changed as well
+                NotifyPropertyChanged("Type");
                 NotifyPropertyChanged("InitialValue");
             }
             else if (propertName == "Retentive")

@@ -644,9 +644,12 @@ namespace SELDALOR.RunModeDownload.Vsx
         private void OnBuildDone(vsBuildScope scope, vsBuildAction action)
         {
             #region  Refresh untest uncommitted changes cache.
-            // Instance is used without a null check here, so a build with no controller object
-            // throws on RunningImageInfo.
+            // With no controller object there is no running image to compare, so nothing is done.
             var controller = SELDALOR.Micro800Controller.ConnectedController.Instance;
+            if (null == controller)
+            {
+                return;
+            }
 
             /*
              * Benefit for querying data from plugin at the beginning, not in the function to use them.

@@ -16,8 +16,8 @@ namespace TORLELIX.Reporting
 {
   /// <summary>
   /// Builds one Word document with one A4 section, saved over ReportFullName and opened afterwards.
-  /// The Insert methods write into the current paragraph, which header, footer and table insertion
-  /// replace.
+  /// The Insert methods write into the current paragraph, which footer and table insertion replace;
+  /// header insertion restores it.
   /// </summary>
   public class WordGenerator : ReportingGenerator
   {
@@ -158,6 +158,7 @@ namespace TORLELIX.Reporting
         throw new GsrException(ToString(), "The header data is null");
       }
 
+      var bodyParagraph = wordParagraph_;
       // The header goes into every section: a borderless one-row table with the date on the left
       // and the page text plus a page-number field on the right.
       foreach (WSection section in wordDocument_.Sections)
@@ -169,8 +170,8 @@ namespace TORLELIX.Reporting
         table.TableFormat.Borders.BorderType = BorderStyle.None;
 
         WTableRow row = table.Rows[0];
-        // After this, the current paragraph is inside the header, so later text lands there until
-        // another method sets it again.
+        // While the header is filled, the current paragraph is inside it; the body paragraph is
+        // restored afterwards.
         wordParagraph_ = row.Cells[0].AddParagraph();
         wordParagraph_.AppendText(reportingHeader.CreatingDate.ToShortDateString());
         wordParagraph_.ParagraphFormat.HorizontalAlignment = HorizontalAlignment.Left;
@@ -180,6 +181,7 @@ namespace TORLELIX.Reporting
         wordParagraph_.AppendField(reportingHeader.Page, FieldType.FieldPage);
         wordParagraph_.ParagraphFormat.HorizontalAlignment = HorizontalAlignment.Right;
       }
+      wordParagraph_ = bodyParagraph;
     }
 
     public override void InsertFooter(IReportingData reportingData)

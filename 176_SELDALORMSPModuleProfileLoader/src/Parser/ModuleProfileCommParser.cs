@@ -557,9 +557,14 @@ namespace SELDALOR.MSP.ModuleProfileLoader.Parser
             var major = attrValue.Substring(0, indexOfDot);
             var minor = attrValue.Substring(indexOfDot + 1);
 
-            ushort wMajor = ConvertString2UShort(major).Value;
-            ushort wMinor = ConvertString2UShort(minor).Value;
-            value = ModuleProfileUtilities.GenerateRevisionValue(wMajor, wMinor);
+            ushort? wMajor = ConvertString2UShort(major);
+            ushort? wMinor = ConvertString2UShort(minor);
+            if (wMajor == null || wMinor == null)
+            {
+                return false;
+            }
+
+            value = ModuleProfileUtilities.GenerateRevisionValue(wMajor.Value, wMinor.Value);
 
             return true;
         }
@@ -757,7 +762,7 @@ namespace SELDALOR.MSP.ModuleProfileLoader.Parser
             {
                 // An empty attribute and a float.Parse failure both give the default version of 1.
                 // The catch keeps a bad attribute from failing the whole instance load.
-                return (string.IsNullOrEmpty(toolVersion.Value)) ? DefaultModuleProfileToolVersion : float.Parse(toolVersion.Value);
+                return (string.IsNullOrEmpty(toolVersion.Value)) ? DefaultModuleProfileToolVersion : float.Parse(toolVersion.Value, CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -1048,7 +1053,7 @@ namespace SELDALOR.MSP.ModuleProfileLoader.Parser
                     }
                 case DataType.DINT:
                     {
-                        uint value;
+                        int value;
                         if (ConvertTo(defConfigData, out value))
                         {
                             tempBuffer.AddRange(BitConverter.GetBytes(value));
@@ -1875,6 +1880,11 @@ namespace SELDALOR.MSP.ModuleProfileLoader.Parser
             int lcid = Thread.CurrentThread.CurrentUICulture.LCID;
 
             XElement helpFilesElement = GetElementNodeWithNamespace(moduleInstanceEle, nodeName_HelpFiles);
+            if (helpFilesElement == null)
+            {
+                return null;
+            }
+
             IEnumerable<XElement> helpFileElements = helpFilesElement.Elements(nodeName_HelpFile);
             string HelpFileValue = null;
 
@@ -2181,7 +2191,13 @@ namespace SELDALOR.MSP.ModuleProfileLoader.Parser
             }
 
             // Every HelpTopicID element must carry an ID attribute.
-            return GetHelpTopics(moduleInfoRoot).Select(helpTopicNode => helpTopicNode.Attribute(AttrNameId).Value).ToList();
+            var helpTopics = GetHelpTopics(moduleInfoRoot);
+            if (helpTopics == null)
+            {
+                return null;
+            }
+
+            return helpTopics.Select(helpTopicNode => helpTopicNode.Attribute(AttrNameId).Value).ToList();
         }
 
         #endregion
@@ -2224,7 +2240,13 @@ namespace SELDALOR.MSP.ModuleProfileLoader.Parser
             }
 
             // Every FeaturePageID element must carry an ID attribute.
-            return GetFeaturePageLayouts(moduleInfoRoot).Select(featurePageNode => featurePageNode.Attribute(AttrNameId).Value).ToList();
+            var featurePageLayouts = GetFeaturePageLayouts(moduleInfoRoot);
+            if (featurePageLayouts == null)
+            {
+                return null;
+            }
+
+            return featurePageLayouts.Select(featurePageNode => featurePageNode.Attribute(AttrNameId).Value).ToList();
         }
 
         #endregion
@@ -2267,8 +2289,14 @@ namespace SELDALOR.MSP.ModuleProfileLoader.Parser
             }
 
             // Every ConfigDataID element must carry an ID attribute.
+            var configDataDefs = GetConfigDataDef(moduleInfoRoot);
+            if (configDataDefs == null)
+            {
+                return null;
+            }
+
             return
-                GetConfigDataDef(moduleInfoRoot).Select(
+                configDataDefs.Select(
                     configNodeNode => configNodeNode.Attribute(AttrNameId).Value).ToList();
         }
 

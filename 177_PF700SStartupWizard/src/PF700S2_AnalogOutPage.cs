@@ -320,14 +320,21 @@ namespace PF700S_StartupWizard
             // Write out DINT link
             if (analogOutputDINTLinkTextBox.Enabled == true)
             {
-                // An empty box falls back to the loaded value. int.Parse then gets digits, and no
-                // write is sent because the value is unchanged.
+                // An empty box falls back to the loaded or last written value. int.TryParse then
+                // gets digits, and no write is sent because the value is unchanged.
                 if (analogOutputDINTLinkTextBox.Text.Length == 0)
                 {
                     analogOutputDINTLinkTextBox.Text = oldAnalogOutputDINTLink.ToString();
                 }
-                int newValue = int.Parse(analogOutputDINTLinkTextBox.Text);
-                if (oldAnalogOutputDINTLink != newValue)
+                int newValue;
+                if (!int.TryParse(analogOutputDINTLinkTextBox.Text, out newValue))
+                {
+                    analogOutputDINTLinkTextBox.Focus();
+                    analogOutputDINTLinkTextBox.SelectAll();
+                    localWriteResult.ResultType = localWriteResult.ResultType | RADrvWizardControls.WriteResult.WriteResultType.Range;
+                    localWriteResult.ControlWithError = analogOutputDINTLinkTextBox;
+                }
+                else if (oldAnalogOutputDINTLink != newValue)
                 {
                     var res = DeviceAccessObj.SetParameterLinkValue(0, analogOutputDINTParameterNumber, newValue);
                     // A nonzero result is reported as a range error, and focus returns to the box
@@ -340,6 +347,10 @@ namespace PF700S_StartupWizard
                         localWriteResult.ResultType = localWriteResult.ResultType | RADrvWizardControls.WriteResult.WriteResultType.Range;
                         localWriteResult.ControlWithError = analogOutputDINTLinkTextBox;
                     }
+                    else
+                    {
+                        oldAnalogOutputDINTLink = newValue;
+                    }
                 }
             }
 
@@ -351,8 +362,15 @@ namespace PF700S_StartupWizard
                 {
                     analogOutputREALLinkTextBox.Text = oldAnalogOutputREALLink.ToString();
                 }
-                int newValue = int.Parse(analogOutputREALLinkTextBox.Text);
-                if(oldAnalogOutputREALLink != newValue)
+                int newValue;
+                if (!int.TryParse(analogOutputREALLinkTextBox.Text, out newValue))
+                {
+                    analogOutputREALLinkTextBox.Focus();
+                    analogOutputREALLinkTextBox.SelectAll();
+                    localWriteResult.ResultType = localWriteResult.ResultType | RADrvWizardControls.WriteResult.WriteResultType.Range;
+                    localWriteResult.ControlWithError = analogOutputREALLinkTextBox;
+                }
+                else if(oldAnalogOutputREALLink != newValue)
                 {
                     var res = DeviceAccessObj.SetParameterLinkValue(0, analogOutputREALParameterNumber, newValue);
                     if(res != 0)
@@ -361,6 +379,10 @@ namespace PF700S_StartupWizard
                         analogOutputREALLinkTextBox.SelectAll();
                         localWriteResult.ResultType = localWriteResult.ResultType | RADrvWizardControls.WriteResult.WriteResultType.Range;
                         localWriteResult.ControlWithError = analogOutputREALLinkTextBox;
+                    }
+                    else
+                    {
+                        oldAnalogOutputREALLink = newValue;
                     }
                 }
             }

@@ -208,6 +208,8 @@ namespace PF700S_StartupWizard
             // reset the workaround logic state machine
             this.DisableDriveControl();
             this.DisableTuning();
+            testState = TestState.TEST_NOT_BEGUN;
+            tuningState = TuningState.NotTuning;
             this.EnableDriveControl();
 
             // Finished

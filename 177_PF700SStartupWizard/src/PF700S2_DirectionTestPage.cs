@@ -233,26 +233,27 @@ namespace PF700S_StartupWizard
             double feedback1 = -1;
             double feedback2 = -1;
             double feedback3 = -1;
+            bool feedbackRead = true;
 
             if (this.primarySpeedFeedbackParameterNumber != 0)
             {
                 string engStr;
                 DeviceAccessObj.GetParameterEngineerValueString(0, (int)(this.primarySpeedFeedbackParameterNumber), out engStr);
-                double.TryParse(engStr, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out feedback1);
+                feedbackRead &= double.TryParse(engStr, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out feedback1);
             }
 
             if (this.secondarySpeedFeedbackParameterNumber != 0)
             {
                 string engStr;
                 DeviceAccessObj.GetParameterEngineerValueString(0, (int)(this.secondarySpeedFeedbackParameterNumber), out engStr);
-                double.TryParse(engStr, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out feedback2);
+                feedbackRead &= double.TryParse(engStr, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out feedback2);
             }
 
             if (this.tertiarySpeedFeedbackParameterNumber != 0)
             {
                 string engStr;
                 DeviceAccessObj.GetParameterEngineerValueString(0, (int)(this.tertiarySpeedFeedbackParameterNumber), out engStr);
-                double.TryParse(engStr, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out feedback3);
+                feedbackRead &= double.TryParse(engStr, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo, out feedback3);
             }
 
             // Check if alarms were generated.
@@ -341,6 +342,13 @@ namespace PF700S_StartupWizard
                         }
                         return;
                     }
+                }
+
+                if (!feedbackRead)
+                {
+                    completedPicture.Visible = false;
+                    completedLabel.Text = My.Resources.PF700S2_DirectionTestPage2.TestFailed;
+                    return;
                 }
 
                 //Otherwise test was successful

@@ -149,9 +149,9 @@ namespace PF700S_StartupWizard
 			int intVal = ((RADrvWizardControls.RADrvAPIForm)this.Wizard).GetCachedParameter(0, 263).pi.nValue;
 			//Endat filter sample size
 			intVal &= ~0x1C00; //clear bits 10-12
-			// SelectedIndex goes straight into bits 10-12, so only indices 0 to 7 fit the three
-			// bits; index 5 gives 5 << 10 = 0x1400.
-			intVal |= (this.heidenhainFilterSampleSizeComboBox.SelectedIndex << 10);
+			// SelectedIndex goes into bits 10-12, masked so that indices 8 to 15 cannot reach the
+			// bits above; index 5 gives 5 << 10 = 0x1400.
+			intVal |= ((this.heidenhainFilterSampleSizeComboBox.SelectedIndex << 10) & 0x1C00);
 			((RADrvWizardControls.RADrvAPIForm)this.Wizard).GetCachedParameter(0, 263).SetInternalValue(intVal);
 			return base.ApplyChanges();
 		}

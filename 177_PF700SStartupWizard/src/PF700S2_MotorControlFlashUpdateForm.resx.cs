@@ -243,7 +243,7 @@ namespace PF700S_StartupWizard
             flashMonitorThread = null;
             if (stopThread)
             {
-                this.Close();
+                this.Invoke(new myVoidDelegate(this.Close));
             }
             else if (ElapsedTime.TotalSeconds > MaxTime)
             {

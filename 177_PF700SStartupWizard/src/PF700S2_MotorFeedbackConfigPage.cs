@@ -220,6 +220,14 @@ namespace PF700S_StartupWizard
 
             SetupEncoderPrimarySelections();
             SetupEncoderSecondarySelections();
+
+            // A rewritten value is shown by reloading the combo boxes, and a second Setup pass
+            // inserts the pages for it.
+            motorFeedbackSelectSecondaryComboBox.LoadParameterComboBox();
+            motorFeedbackSelectPrimaryComboBox.LoadParameterComboBox();
+
+            SetupEncoderPrimarySelections();
+            SetupEncoderSecondarySelections();
         }
 
         #endregion

@@ -92,7 +92,7 @@ public partial class PF700S2_ResetDefaultsPage : WizardPage
                 // Only these client apps check firmware; below the limit the page is disabled and
                 // the text matches the app.
                 withBlock.GetProductRev(0, out maj, out min, out build);
-                if (maj < 4 && min < 4)
+                if (maj < 4)
                 {
                     completedLabel.Enabled = false;
                     completedPicture.Enabled = false;

@@ -157,10 +157,13 @@ namespace PF700S_StartupWizard
 
             // Replaces only bits 10 to 12, mask 0x1C00, with the selected index; index 3 becomes 3
             // << 10 = 0xC00.
-            tempInt &= ~0x1C00;
             // The eight items fill the whole three-bit field, indexes 0 to 7. With no selection
-            // the index is -1, and shifted it sets every bit from 10 up.
-            tempInt |= (this.stegmannFIRFilterComboBox.SelectedIndex << 10);
+            // the index is -1, and the field keeps its cached value.
+            if (this.stegmannFIRFilterComboBox.SelectedIndex >= 0)
+            {
+                tempInt &= ~0x1C00;
+                tempInt |= (this.stegmannFIRFilterComboBox.SelectedIndex << 10);
+            }
 
             ((RADrvAPIForm)Wizard).GetCachedParameter(0,259).SetInternalValue(tempInt);
 

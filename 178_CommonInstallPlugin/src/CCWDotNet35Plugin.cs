@@ -199,6 +199,7 @@ namespace CommonInstallPlugin
 				//
 				bRetVal = processCustom.Start();
 				
+				processCustom.StandardOutput.ReadToEnd();
 				processCustom.WaitForExit();
 				
 				//

@@ -246,6 +246,8 @@ namespace PF40StepLogicWizard
 			AddPage(pg);
 			// Steps may be left unvisited, so finishing does not warn about uncompleted steps.
 			WarnIfStepsNotCompleted = false; // don't all have to complete
+
+			this.wizNavTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.wizNavTreeView_AfterSelect);
 		}
 		#endregion
 

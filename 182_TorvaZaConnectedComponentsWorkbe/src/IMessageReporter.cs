@@ -36,7 +36,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
     {
         /// <summary>
         /// These members take the implicit values 0 to 3 in this order. Reordering them changes the
-        /// stored numbers, and OutputMessage.ToString gives Text no prefix and returns null for it.
+        /// stored numbers, and OutputMessage.ToString returns a Text message's text with no prefix.
         /// </summary>
         Error, Warning, Information, Text
     }

@@ -32,7 +32,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
         /// </summary>
         public override string ToString()
         {
-            // A message of type Text, or any value outside the named members, makes this return
+            // Any value outside the named members makes this return
             // null instead of a string. Callers that print the result must handle null.
             switch (Type)
             {
@@ -44,6 +44,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities
                     return InfoReporterBaseRes.OutPutMsgInformationType +": " + Text;
                 case MessageType.Warning:
                     return InfoReporterBaseRes.OutPutMsgWarningType + ": " + Text;
+                case MessageType.Text:
+                    return Text;
                 default:
                     return null;
             }

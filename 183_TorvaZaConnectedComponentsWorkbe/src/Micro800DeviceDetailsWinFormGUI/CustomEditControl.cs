@@ -99,7 +99,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
         public bool IsValidChar(char c)
         {
             // With no pattern, every character counts as valid, including control characters.
-            if (ValidExpression == null)
+            if (ValidExpression == null || c == '\b')
             {
                 return true;
             }

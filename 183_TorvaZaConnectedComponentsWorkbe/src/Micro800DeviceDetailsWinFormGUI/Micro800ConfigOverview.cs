@@ -864,9 +864,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
                                                         .Where(o => o.OverlayRegion.Category == "expansionIO")
                                                         .OrderBy(o => o.Index);
             //adjust the expansionIOCap location
-            this.expansionIOCap.Location = new Point(expansionOverLabels.Last().Location.X + expansionOverLabels.Last().Width
-                                                        , expansionOverLabels.Last().Location.Y);
-            this.expansionIOCap.SendToBack();
+            if (this.expansionIOCap != null && expansionOverLabels.Any())
+            {
+                this.expansionIOCap.Location = new Point(expansionOverLabels.Last().Location.X + expansionOverLabels.Last().Width
+                                                            , expansionOverLabels.Last().Location.Y);
+                this.expansionIOCap.SendToBack();
+            }
 
             foreach (OverlayLabel overLabel in expansionOverLabels)
             {
@@ -1872,6 +1875,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
                 {
                     components.Dispose();
                 }
+
+                ConnectedController.Instance.IsOnlineChanged -= this.ConnectedController_IsOnlineChanged;
 
                 // The timer is disposed with the control. A callback that is already queued may
                 // still call BeginInvoke.

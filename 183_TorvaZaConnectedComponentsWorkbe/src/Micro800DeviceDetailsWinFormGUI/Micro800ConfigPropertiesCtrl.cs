@@ -939,7 +939,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
                 if (e.RevisionChange)
                 {
                     TreeNode defaultView = this.configPropsTree.SelectedNode; 
-                    if (defaultView.Tag is DeviceInfoTreeTagNEO)
+                    if (defaultView != null && defaultView.Tag is DeviceInfoTreeTagNEO)
                     {
                         foreach (TreeNode child in defaultView.Nodes)
                         {
@@ -951,8 +951,8 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
                             }
                         }
                     }
-                    DeviceInfoTreeTagNEOPage neoTag = defaultView.Tag as DeviceInfoTreeTagNEOPage;
-                    emptyModuleSlot = neoTag.Index;
+                    DeviceInfoTreeTagNEOPage neoTag = defaultView?.Tag as DeviceInfoTreeTagNEOPage;
+                    emptyModuleSlot = neoTag?.Index;
                 }
                 else
                 {
@@ -998,7 +998,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
                     TreeNode defaultView = this.configPropsTree.SelectedNode;
                     // For plug-ins, a revision change needs a UP node to be selected. Otherwise
                     // the slot stays null and nothing happens.
-                    if (defaultView.Tag is DeviceInfoTreeTagUP)
+                    if (defaultView != null && defaultView.Tag is DeviceInfoTreeTagUP)
                     {
                         DeviceInfoTreeTagUP upTag = defaultView.Tag as DeviceInfoTreeTagUP;
                         emptyModuleSlot = upTag.Slot;
@@ -1649,6 +1649,14 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsWinFormGUI
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
+            }
+            if (disposing)
+            {
+                ConnectedController.Instance.IsDebugModeChanged -= Instance_IsDebugModeChanged;
+                ConnectedController.Instance.IsOnlineChanged -= Instance_IsOnlineChanged;
+                ConnectedController.Instance.ControllerStateChanged -= Instance_ControllerStateChanged;
+                RmdFacade.Unsubscribe<RmdModeChangedEventArgs>(RmdEventTypes.ModeChanged, Instance_RmdModeChanged);
+                FeaturePagesUIFactory.EvtInvokeSpecificView -= FeaturePagesUIFactory_evtInvokeSpecificView;
             }
             base.Dispose(disposing);
         }

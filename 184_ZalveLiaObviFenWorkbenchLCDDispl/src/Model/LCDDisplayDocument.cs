@@ -302,9 +302,9 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Model{
             for (int i = 0; i < e.NewItems.Count; i++){
                 var wrapper = new VariableWrapper();
                 wrapper.AamVariable = _variableProvider.Variables[i + e.NewStartingIndex];
-                // Appended at the end, not at NewStartingIndex, so alignment holds only for
-                // additions at the end of the collection.
-                _wrapperSource.Add(wrapper);
+                // Inserted at NewStartingIndex, so alignment holds for additions anywhere in the
+                // collection.
+                _wrapperSource.Insert(i + e.NewStartingIndex, wrapper);
                 // The document is set after the add, so the view has already filtered the wrapper
                 // by then.
                 wrapper.Document = this;

@@ -284,8 +284,8 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Model
             if (var != null)
 			{
 				// Axis and motion diagnostic types never get an editable communication access.
-				// DataType is dereferenced here without a null check.
-				_isDatatypeAllowEdit = !string.Equals(AamVariable.DataType.Name, "AXIS_REF", System.StringComparison.OrdinalIgnoreCase) && !string.Equals(AamVariable.DataType.Name, "MOTION_DIAG", System.StringComparison.OrdinalIgnoreCase);
+				// A missing DataType does not allow edits.
+				_isDatatypeAllowEdit = AamVariable.DataType != null && !string.Equals(AamVariable.DataType.Name, "AXIS_REF", System.StringComparison.OrdinalIgnoreCase) && !string.Equals(AamVariable.DataType.Name, "MOTION_DIAG", System.StringComparison.OrdinalIgnoreCase);
 				_isVariableReadOnly = IsVariableReadOnly();
 				_isCommunicationAccessVisible = IsVariableCommunicationAccessVisible();
 			}

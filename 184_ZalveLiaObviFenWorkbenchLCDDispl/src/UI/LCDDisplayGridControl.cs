@@ -54,6 +54,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.UI
 
     private void RegisterBehaviorEventHandlers()
     {
+      UnregisterBehaviorEventHandlers();
       _gridGroupingControl.TableControlCurrentCellStartEditing += GridGroupingControl_TableControlCurrentCellStartEditing;
       _gridGroupingControl.TableControlCurrentCellChanged += GridGroupingControl_TableControlCurrentCellChanged;
       _gridGroupingControl.RecordExpanding += gridGroupingControl_RecordExpanding;
@@ -1350,6 +1351,7 @@ namespace ZalveLia.ObviFen.Workbench.LCDDisplay.UI
 
     private void RegisterTableDescriptorEventHandlers()
     {
+      LayoutOptions.Instance.UpdatedFromSettings -= Instance_UpdatedFromSettings;
       LayoutOptions.Instance.UpdatedFromSettings += Instance_UpdatedFromSettings;
       var editableGridControl = _gridGroupingControl;
       if (editableGridControl != null)

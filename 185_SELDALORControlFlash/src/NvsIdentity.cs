@@ -64,9 +64,9 @@ namespace SELDALOR.ControlFlash
                         maskedDeviceProductCode == _productCodeInNvs);
             }
 
-            // Without a mask the short is compared with the ushort as int, so a device value with
-            // the high bit set (negative) never matches.
-            return deviceVendorId == _vendorIdInNvs && deviceProductType == _productTypeInNvs && deviceProductCode == _productCodeInNvs;
+            // Without a mask the short is cast to ushort before the compare, so a device value with
+            // the high bit set (negative) matches its unsigned stored value.
+            return (ushort)deviceVendorId == _vendorIdInNvs && (ushort)deviceProductType == _productTypeInNvs && (ushort)deviceProductCode == _productCodeInNvs;
         }
     }
 }

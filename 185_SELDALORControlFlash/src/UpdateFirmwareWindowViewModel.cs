@@ -97,7 +97,7 @@ namespace SELDALOR.ControlFlash
 
             set
             {
-                // Null is ignored, so an emptied list keeps the previous selection.
+                // Null is ignored; RefreshProperties clears the selection before it rebuilds the list.
                 if (value != null && value != _selectedTargetRevision)
                 {
                     _selectedTargetRevision = value;
@@ -283,6 +283,7 @@ namespace SELDALOR.ControlFlash
             try
             {
                 _stringToNvsScriptDictionary = new Dictionary<int, INVSScript5>();
+                _selectedTargetRevision = null;
                 _firmwareTargetRevisionValues.Clear();
                 if (_model.NvsScripts != null)
                 {
@@ -315,7 +316,7 @@ namespace SELDALOR.ControlFlash
                         // notice, so the later FirmwareTargetRevisionValues notice is what
                         // refreshes bindings.
                         _firmwareTargetRevisionValues = new ObservableCollection<CustomComboBoxViewModel>(
-                            _firmwareTargetRevisionValues.OrderByDescending(x => float.Parse(x.DisplayName)));
+                            _firmwareTargetRevisionValues.OrderByDescending(x => float.TryParse(x.DisplayName, out temp) ? temp : float.MinValue));
                     }
                 }
 

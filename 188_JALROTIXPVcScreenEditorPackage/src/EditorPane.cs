@@ -121,9 +121,9 @@ namespace JALROTIX.PVcScreenEditorPackage
                 evtPub.SubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.PannelDeviceNameChanged,onTrendDirRename );
             }
 
-            // This lookup goes through the pane's service provider, which differs from the global
-            // lookups used for the bridge and the settings service.
-            IValidationUIService validationService = GetService(typeof(SValidationUIService)) as IValidationUIService;
+            // This lookup uses the global service provider, like the lookups used for the bridge
+            // and the settings service.
+            IValidationUIService validationService = Package.GetGlobalService(typeof(SValidationUIService)) as IValidationUIService;
             if (validationService != null)
             {
                 //subscirbe for vvalidation started event
@@ -552,7 +552,7 @@ namespace JALROTIX.PVcScreenEditorPackage
                 evtPub.UnsubscribePVcPanelDevicesEvent<NameEventArgs>(PVcPanelDevicesEventType.PannelDeviceNameChanged, onTrendDirRename);
             }
 
-            IValidationUIService validationService = GetService(typeof(SValidationUIService)) as IValidationUIService;
+            IValidationUIService validationService = Package.GetGlobalService(typeof(SValidationUIService)) as IValidationUIService;
             if (validationService != null)
             {
                 //unsubscribe for validation started event
@@ -563,6 +563,10 @@ namespace JALROTIX.PVcScreenEditorPackage
                 EventHandler<EventArgs> ValidationCompleteHandler = new EventHandler<EventArgs>(OnValidationComplete);
                 validationService.UnsubscribePVcValidationEvent<EventArgs>(PVcValidationUIPackageEventType.ValidationComplete, ValidationCompleteHandler);
             } 
+            if (m_settingSvc != null)
+            {
+                m_settingSvc.UnSubscribePVcCommSettingEvent<EventArgs>(PVcCommSettingEventType.CommProtocolChangedEvent, OnProtocolChanged);
+            }
             // This runs after every unsubscribe, so no tag, security, trend or validation event
             // reaches the screen editor once it has been deleted.
             m_ScreenEditor.Delete();

@@ -752,12 +752,11 @@ namespace JALROTIX.PVcScreenEditorPackage
                         ErrorHandler.ThrowOnFailure(runningDocTable.GetDocumentInfo(docCookie[0], out grfRDTFlags, out dwReadLocks, out dwEditLocks, out moniker, out hierarchy, out pdwItemid, out documentData));
                         if (documentData != IntPtr.Zero)
                         {
-                            // Any running document with this flag bit set ends the scan
-                            // immediately, so documents after it are never inspected and the flags
-                            // keep whatever an earlier document set.
+                            // Any running document with this flag bit set is skipped, and the scan
+                            // goes on with the documents after it.
                             if ((grfRDTFlags & 0x40000u) != 0)
                             {
-                                break;
+                                continue;
                             }
                             EditorPane pEditor = Marshal.GetObjectForIUnknown(documentData) as EditorPane;
                             if (pEditor != null)
@@ -773,10 +772,10 @@ namespace JALROTIX.PVcScreenEditorPackage
 
                                 bIsScreenOpen = true;
                                 int pfShow = 0;
-                                // Only the last editor pane visited decides visibility; an earlier
-                                // on-screen pane is overwritten by a later hidden one.
+                                // Any editor pane visited that is on screen makes the screen count
+                                // as visible; a later hidden one does not clear it.
                                 windowFrame.IsOnScreen(out pfShow);
-                                bIsScreenOnScreen = Convert.ToBoolean(pfShow);
+                                bIsScreenOnScreen |= Convert.ToBoolean(pfShow);
                             }
                         }
                     }

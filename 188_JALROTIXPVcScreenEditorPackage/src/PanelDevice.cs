@@ -268,8 +268,9 @@ namespace JALROTIX.PVcScreenEditorPackage
                 // Reading through a stream that is closed at once keeps the PNG from staying
                 // locked; a missing file throws FileNotFoundException to the caller.
                 using (System.IO.FileStream fStream = new System.IO.FileStream(szPath, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                using (Image streamImage = Image.FromStream(fStream))
                 {
-                    BackImage = Image.FromStream(fStream);
+                    BackImage = new Bitmap(streamImage);
                 }
                 m_bIsTransparent = IsImageTransparent(szPath);
 
@@ -540,7 +541,9 @@ namespace JALROTIX.PVcScreenEditorPackage
             if (!m_bIsTransparent)
                 return;
 
-            // A new bitmap and Graphics are made on every paint and neither is disposed here.
+            // A new bitmap and Graphics are made on every paint; the previous bitmap is released first.
+            if (backgroundCache != null)
+                backgroundCache.Dispose();
             backgroundCache = new Bitmap(this.Width, this.Height);
             // Draw underlying parent and controls
             Graphics g = Graphics.FromImage(backgroundCache);
@@ -626,6 +629,7 @@ namespace JALROTIX.PVcScreenEditorPackage
             Graphics g2 = e.Graphics;
 
             g2.DrawImage(backgroundCache, 0, 0);
+            g.Dispose();
 
         }
 

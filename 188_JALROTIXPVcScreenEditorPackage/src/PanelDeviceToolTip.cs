@@ -20,10 +20,10 @@ namespace JALROTIX.PVcScreenEditorPackage
         private const int PADDING = 12;
         private PanelDevice m_Parent;
         /// <summary>
-        /// The fonts are static, so disposing one tooltip disposes them for every instance.
+        /// Each tooltip owns its fonts, so disposing one tooltip leaves other instances intact.
         /// </summary>
-        private static Font m_Font = new Font("Consolas", 9.0f);
-        private static Font m_CaptionFont = new Font("Consolas", 11.0f, FontStyle.Bold);
+        private Font m_Font = new Font("Consolas", 9.0f);
+        private Font m_CaptionFont = new Font("Consolas", 11.0f, FontStyle.Bold);
         private StringFormat m_TextFormat = new StringFormat();
         private Brush m_BackColorBrush = new SolidBrush(Color.LightYellow);
         private Brush m_TextBrush = new SolidBrush(Color.Black);

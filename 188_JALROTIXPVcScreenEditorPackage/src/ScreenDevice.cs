@@ -294,6 +294,8 @@ namespace JALROTIX.PVcScreenEditorPackage
 			}
 			catch (System.Exception ex)
 			{
+				rtn = false;
+				ResumeLayout();
 			}
 			m_bScreenIsInitializing = false;
 			return rtn;

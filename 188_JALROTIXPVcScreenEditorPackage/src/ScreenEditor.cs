@@ -105,8 +105,7 @@ namespace JALROTIX.PVcScreenEditorPackage
 
 			// Initialize Screen and PanelDevice highlighting Color and Pen
 			m_BorderPen = new Pen(Color.Crimson, 4f);
-			// The pens are static but Delete() disposes them. A second editor instance would
-			// therefore share pens that one instance may already have disposed.
+			// Each editor instance owns its pens, and Delete() disposes them.
 			m_BorderPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 			m_BorderPenBanner = new Pen(Color.Gray, 4f);
 			m_BorderPenBanner.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
@@ -146,12 +145,12 @@ namespace JALROTIX.PVcScreenEditorPackage
 		private bool m_AppLanguageTextChanged;
 
 		// The pen object with which we'll perform drawing
-		private static Pen m_BorderPen;
+		private Pen m_BorderPen;
 		/// <summary>
 		/// Gray marker used for the diagnostics (1001) and alarm banner (1002) screens, which are
 		/// framed via the banner frame. Crimson is used for normal screens.
 		/// </summary>
-		private static Pen m_BorderPenBanner;
+		private Pen m_BorderPenBanner;
 
 		/// <summary>
 		/// Cookie returned by AdviseSelectionEvents. It must be passed unchanged to

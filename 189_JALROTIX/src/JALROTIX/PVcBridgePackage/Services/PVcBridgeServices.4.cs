@@ -505,20 +505,25 @@ namespace JALROTIX.PVcBridgePackage.Services
                 RespObj = JObject.Parse(dataValues);
                 JArray ValBlockArr = (JArray)RespObj["valBlock"];
 
+                bool bFound = false;
                 for (int i = 0; i < ValBlockArr.Count; i++)
                 {
                     JArray tmpArr = (JArray)ValBlockArr[i];
 
                     string tmpAppName = (string)tmpArr[0];
                     // Matches the name to the device at the same index, which relies on valBlock
-                    // rows coming back in the same order as lstDevices. If no name matches, appId
-                    // stays 0 and m_AppId keeps its earlier value, which the status and mode calls
-                    // below then use.
+                    // rows coming back in the same order as lstDevices. If no name matches, the
+                    // method returns false and m_AppId keeps its earlier value.
                     if (fileName.Equals(tmpAppName))
                     {
                         appId = lstDevices[i].Id;
                         m_AppId = appId;
+                        bFound = true;
                     }
+                }
+                if (!bFound)
+                {
+                    return false;
                 }
 
                 // Finally, if everything is good. Set the application to edit mode. i.e. EDIT Status
@@ -565,6 +570,10 @@ namespace JALROTIX.PVcBridgePackage.Services
                 // the save that follows is carried out.
                 value = @"[[""AppSaveToLocation""],[""" + ((int)ApplicationSaveToLocEnumList.SaveToFile).ToString() + @"""]]";
                 res = cLocalSvc.SendBridgeCommand(devUid, CMD_SETPROPERTY, value, REQ_POST);
+                if (IsResponseError(res))
+                {
+                    return false;
+                }
 
                 //
                 // Actually Save the application
@@ -578,10 +587,10 @@ namespace JALROTIX.PVcBridgePackage.Services
                 {
                     value = @"[[""Save""],[" + JsonConvert.ToString(fileName) + @"]]";
                 }
-                // Replies from both set-property calls are ignored; once a local service is found
-                // the method returns true even if the engine reported an error.
+                // Replies from both set-property calls are checked; an error reply from the engine
+                // makes the method return false.
                 res = cLocalSvc.SendBridgeCommand(devUid, CMD_SETPROPERTY, value, REQ_POST);
-                retVal = true;
+                retVal = !IsResponseError(res);
             }
             return retVal;
         }

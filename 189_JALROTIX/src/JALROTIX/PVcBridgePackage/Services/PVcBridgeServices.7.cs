@@ -137,10 +137,9 @@ namespace JALROTIX.PVcBridgePackage.Services
                     string passwordModifiable_label = "PasswordModifiable";
 
                     ret = this.SetProperty(propPath, password_label, password);
-                    ret = this.SetProperty(propPath, passwordModifiable_label, passwordModifiable);
+                    ret = this.SetProperty(propPath, passwordModifiable_label, passwordModifiable) && ret;
 
                     SetApplicationInvalid();
-                    ret = true;
                 }
             }
             catch (Exception exc)
@@ -232,7 +231,7 @@ namespace JALROTIX.PVcBridgePackage.Services
                     SetApplicationInvalid();
                 }
 
-                return true;
+                return !IsResponseError(res);
             }
         }
         bool IPVcSecurityManager.GetRightList(ref List<string> rightList)
@@ -283,9 +282,9 @@ namespace JALROTIX.PVcBridgePackage.Services
                 rightListString = rightList[0];
                 for (int i = 1; i < rightList.Count; i++)
                 {
-                    // Entries after the first are upper-cased and the first is sent as given. For
-                    // example [op, admin, guest] is written as "op,ADMIN,GUEST".
-                    rightListString = rightListString + "," + (rightList[i]).ToUpper();
+                    // Every entry is sent as given. For
+                    // example [op, admin, guest] is written as "op,admin,guest".
+                    rightListString = rightListString + "," + (rightList[i]);
                 }
             }
 

@@ -550,9 +550,9 @@ namespace JALROTIX.PVcBridgePackage.Services
                                 tag.Name != SYSEMAILACCOUNT && tag.Name != SYSEMAILPASSWORD &&
                                 tag.Name != SYSEMAILADDRESS && tag.Name != SYSEMAILALARMTO &&
                                 tag.Name != SYSEMAILALARMCC && tag.Name != SYSEMAILALARMBCC) {
-                                continue;
+                                tags.Add(tag);
                             }
-                            return true;
+                            continue;
                         }
                         tags.Add(tag);
                     }

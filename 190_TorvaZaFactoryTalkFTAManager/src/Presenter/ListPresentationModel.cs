@@ -54,9 +54,9 @@ namespace TorvaZa.FactoryTalk.FTAManager.Presenter
                 // predicates are tested against it.
                 control.UpdateAtIndex(i, item);
 
-                // Matched by the new item's Equals, so if that does not equal the old entry, the
-                // old entry stays listed for removal at EndUpdates.
-                int untouchedUpdateMatch = untouchedItems.FindIndex(item.Equals);
+                // Matched against the old entry itself, so the entry the predicate found is no
+                // longer listed for removal at EndUpdates.
+                int untouchedUpdateMatch = untouchedItems.FindIndex(untouched => ReferenceEquals(untouched, items[i]));
 
                 // don't resort this item; the update should have handled the sort already.
                 // Remove it from the conditional-removal list, too.

@@ -220,6 +220,10 @@ namespace TorvaZa.FactoryTalk.FTAManager.Presenter
             // Reset before starting so a Set left over from the previous borrow run cannot end
             // this wait early.
             this.borrowListCompleted.Reset();
+            lock (this.borrowListExceptionLock)
+            {
+                this.borrowListException = null;
+            }
 
             this.featuresBeingBorrowed.Clear();
             foreach (FeatureInfo feature in features)
@@ -2016,6 +2020,12 @@ namespace TorvaZa.FactoryTalk.FTAManager.Presenter
                     {
                         string transactionResult = null;
 
+                        // Updates bound to other computers were not offered for confirmation.
+                        if (update.GetBinding(Dns.GetHostName().ToUpperInvariant()) == null)
+                        {
+                            continue;
+                        }
+
                         // Different updates for FLEX vs. CM so do switch based on update type.
                         bool codemeter = BindingInfo.IsCodeMeterBindingByTypeCodeString(update.BindingTypeString);
                         bool neo = BindingInfo.IsFlexBindingByTypeCodeString(update.BindingTypeString);
@@ -2376,7 +2386,7 @@ namespace TorvaZa.FactoryTalk.FTAManager.Presenter
         private void ReturnBackgroundTask(List<FeatureInfo> features)
         {
             this.featuresBeingReturned.Clear();
-            // Cleared here because a later error check reads it; unlike borrowing, a stale error
+            // Cleared here because a later error check reads it; as with borrowing, a stale error
             // from a previous run cannot leak into this one.
             this.returnListException = null;
             this.returnListCompleted.Reset();

@@ -463,6 +463,9 @@ namespace TorvaZa.FactoryTalk.FTAManager.View
 
         void buttonSave_Click(object sender, EventArgs e)
         {
+            if (sender == this)
+                return;
+
             if (actionHandler.SearchPath.WouldRequireServerRestart(this.workingPath))
             {
                 using (DialogRestartWarning warning = new DialogRestartWarning())

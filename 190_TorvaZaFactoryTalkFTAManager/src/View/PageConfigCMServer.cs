@@ -98,8 +98,11 @@ namespace TorvaZa.FactoryTalk.FTAManager.View
 			// pending.
 			if (forceRead || !this.buttonCMApply.Enabled)
 			{
-				this.isNetworkServer = (this.chkboxRunNetworkServer.Checked = Singleton<AppPreference>.SharedInstance.RunCMNetworkServer);
-				this.isServerSecure = (this.chkboxSecureServer.Checked = Singleton<AppPreference>.SharedInstance.SecureCMServer);
+				this.isNetworkServer = Singleton<AppPreference>.SharedInstance.RunCMNetworkServer;
+				this.isServerSecure = Singleton<AppPreference>.SharedInstance.SecureCMServer;
+				this.chkboxRunNetworkServer.Checked = this.isNetworkServer;
+				this.chkboxSecureServer.Checked = this.isServerSecure;
+				this.UpdateCMApplyProperties();
 			}
 		}
 

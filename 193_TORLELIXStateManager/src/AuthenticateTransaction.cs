@@ -134,8 +134,8 @@ namespace TORLELIX.StateManager
         }
 
         /// <summary>
-        /// Offline, cancel already happens inside HandleOfflineFailure, and the code below changes
-        /// state a second time. With a user-quota error, that device message is shown; a dialog
+        /// Offline, cancel already happens inside HandleOfflineFailure, so nothing more is done
+        /// here. With a user-quota error, that device message is shown; a dialog
         /// close without cancel shows access denied; a user cancel shows nothing.
         /// </summary>
         public override void HandleFailureStates()
@@ -144,6 +144,7 @@ namespace TORLELIX.StateManager
             if (!Manager.Session.IsConnected)
             {
                 HandleOfflineFailure(false);                
+                return;
             }
             else
             {

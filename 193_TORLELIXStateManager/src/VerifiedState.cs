@@ -47,6 +47,7 @@ namespace TORLELIX.StateManager
                 case StateMachineVerbs.Fail:
                     return new AuthenticateTransaction(Manager);
                 case StateMachineVerbs.Cancel:
+                case StateMachineVerbs.Offline:
                     return new IdleTransaction(Manager);
                 default:
                     return null;

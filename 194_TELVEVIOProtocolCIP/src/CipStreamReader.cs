@@ -154,10 +154,10 @@ namespace TELVEVIO.Protocol.CIP
             if (StringEncoding == CipStringEncoding.String2)
             {
                 UInt16 len = ReadUInt16();
-                // A zero-length string is rejected instead of being returned as empty.
+                // A zero-length string is returned as empty.
                 if (len == 0)
                 {
-                    throw new ArgumentOutOfRangeException();
+                    return string.Empty;
                 }
                 Encoding enc = Encoding.Unicode;
                 byte[] sbuffer = new byte[len << 1];

@@ -229,11 +229,10 @@ namespace TELVEVIO.Protocol.CIP
                 // The STRING2 length counts UTF-16 characters, not bytes. Example: length 3
                 // consumes 2 + 6 = 8 bytes.
                 ushort length = ReadUInt16();
-                // A zero length is rejected, so an empty STRING2 cannot be read even though the
-                // writer can produce one.
+                // A zero length is returned as empty, as the writer produces for an empty string.
                 if (length == 0)
                 {
-                    throw new ArgumentOutOfRangeException();
+                    return string.Empty;
                 }
                 Encoding enc = Encoding.Unicode;
                 byte[] temp = new byte[length * 2];

@@ -80,8 +80,8 @@ namespace TELVEVIO.Protocol.CIP
             return Internal_UnMount(sessionID);
         }
         /// <summary>
-        /// Lists names matching option. The entry returned by FindFirst is not added; only the
-        /// FindNext results are.
+        /// Lists names matching option. The entry returned by FindFirst is added, followed by the
+        /// FindNext results.
         /// </summary>
         public UInt32 FindAll(string option, out List<string> names)
         {
@@ -112,6 +112,11 @@ namespace TELVEVIO.Protocol.CIP
                     return rs;
                 }
             }
+            if (rs != 0)
+            {
+                return rs;
+            }
+            names.Add(name);
             while (true)
             {
                 rs = FindNext(pot, out flags, out timeCreate, out timeLastAccess, out timeLastWrite, out fileSize, out uniqueID, out crc, out name);
@@ -208,10 +213,13 @@ namespace TELVEVIO.Protocol.CIP
                     byte[] chunk = new byte[remains];
                     System.Buffer.BlockCopy(data, offset, chunk, 0, remains);
                     rs = Internal_Write(handle, (UInt16)(remains), chunk, out written);
-                    // A short write stops the loop but returns rs, which is 0, so the caller must
-                    // not treat 0 as meaning every byte was written.
+                    // A short write stops the loop and returns 0xff.
                     if (rs != 0 || written != remains)
                     {
+                        if (rs == 0)
+                        {
+                            rs = 0xff;
+                        }
                         break;
                     }
                     offset += remains;
@@ -535,9 +543,8 @@ namespace TELVEVIO.Protocol.CIP
         /// </summary>
         public UInt32 FindFirst(string search, out UInt32 pot, out UInt32 flags, out UInt64 timestampCreate, out UInt64 timestampLastAccess, out UInt64 timestampLastWrite, out UInt64 fielsize, out UInt64 uniqueID, out UInt32 crc, out string name)
         {
-            // rs starts at 0, so any failure other than 0x8003 also returns 0 with name null;
-            // callers cannot tell it from success.
-            UInt32 rs = 0;
+            // rs starts at 0xff, so any failure other than 0x8003 returns 0xff.
+            UInt32 rs = 0xff;
 
             if (TransportDriver == null)
             {
@@ -567,6 +574,7 @@ namespace TELVEVIO.Protocol.CIP
                 uniqueID = read.ReadUInt64();
                 crc = read.ReadUInt32();
                 name = read.ReadString();
+                rs = 0;
             }
             else if (cr.ErrorCode == 31 && cr.AdditionalStatus == 0x8003)
             {

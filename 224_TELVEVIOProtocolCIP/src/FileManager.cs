@@ -323,8 +323,19 @@ namespace TELVEVIO.Protocol.CIP
                 if (stat != 0) return stat;
             }
 
-            // The entry returned by FindFirst is not added; collecting starts with FindNext and
-            // stops at the first non-zero status.
+            // The entry returned by FindFirst is added first (a failed FindFirst leaves name null);
+            // collecting goes on with FindNext and stops at the first non-zero status.
+            if (name != null)
+            {
+                if ((flags & FileManagerConstants.FileFlagAttribute_Directory) != 0)
+                {
+                    folders.Add(name);
+                }
+                else
+                {
+                    files.Add(name);
+                }
+            }
             while (true)
             {
                 stat = FindNext(pot, out flags, out timestamp_create, out timestamp_lastAccess, out timestamp_lastWrite, out fielsize, out uniqueID,
@@ -430,9 +441,9 @@ namespace TELVEVIO.Protocol.CIP
         }
 
         /// <summary>
-        /// Stops at the first failed request or short write, returning that status. An empty array
-        /// returns 0 without any request. A null array is not caught by the first check and fails
-        /// on data.Length.
+        /// Stops at the first failed request or short write, returning that status, or Error_General
+        /// for a short write. An empty array returns 0 without any request. A null array is not
+        /// caught by the first check and fails on data.Length.
         /// </summary>
         public UInt32 WriteFile(UInt32 handle, byte[] data, Action<int> cb)
         {
@@ -458,10 +469,14 @@ namespace TELVEVIO.Protocol.CIP
                 Buffer.BlockCopy(data, current_written_index, data2write, 0, written);
 
                 stat = Internal_Write(handle, (UInt16)written, data2write, out bytesWrite, cb);
-                // A short write counts as an error, even though stat is 0 in that case, and no
-                // more chunks are sent.
+                // A short write counts as an error and returns Error_General, and no more chunks
+                // are sent.
                 if (stat != 0 || bytesWrite != written)
                 {
+                    if (stat == 0)
+                    {
+                        stat = FileManagerConstants.Error_General;
+                    }
                     break;//Write error
                 }
 

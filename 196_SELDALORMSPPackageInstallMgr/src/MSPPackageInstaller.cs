@@ -52,7 +52,12 @@ namespace SELDALOR.MSP.PackageInstallMgr
         public MSPPackageInstaller(IMSPFileSystem fileSystem)
         {
             MSPFileSystem = fileSystem;
+            SrcPkgHelpInfoList = new List<String>();
+            TargetPkgHelpInfoList = new List<String>();
+            TargetPkgUserManualInfoList = new List<PackageUserManualFileInfoCollection>();
+            PackageUserManualInfoCollectionList = new List<PackageUserManualFileInfoCollection>();
             Logger = MSPPkgLogger.GetInstallLogger();
+            MSPRegisterSystem = new MSPRegisterSystem();
             ErrorIssues = new List<ValidationIssue>();
         }
 
@@ -86,6 +91,11 @@ namespace SELDALOR.MSP.PackageInstallMgr
                 // it is null when the registry value is missing, and the error issue has already
                 // been recorded.
                 TargetPackageDir = GetPackageInstallDirectory(SrcPackageId.Vendor, SrcPackageId.PackageName);
+                if (null == TargetPackageDir)
+                {
+                    DeletePackageTempFolder();
+                    throw new MSPPackageException(ErrorIssues);
+                }
             }
             InstallMSPPackage(isRestoreAll);
             Logger.Info(Globalization.MSPPackageInstallMgr.INFO_END_INSTALL);
@@ -415,7 +425,16 @@ namespace SELDALOR.MSP.PackageInstallMgr
         private void CompareInstalledPacakge()
         {
             ShowProgressAction(Globalization.MSPPackageInstallMgr.INFO_PROCESS_FIND_INSTALLED_PACKAGE);
-            IDictionary<String, PackageIdentifyInfo> allPackagesInDirectory = GetPackagesEnumerator().GetInstalledPackages();
+            IDictionary<String, PackageIdentifyInfo> allPackagesInDirectory;
+            try
+            {
+                allPackagesInDirectory = GetPackagesEnumerator().GetInstalledPackages();
+            }
+            catch(MSPPackageException)
+            {
+                DeletePackageTempFolder();
+                throw;
+            }
             if (allPackagesInDirectory.Count() != 0)
             {
                 foreach (var packageInfo in allPackagesInDirectory)

@@ -387,7 +387,8 @@ namespace SELDALOR.CatalogPackage
             {
                 // BeginInvoke runs the handlers asynchronously on a thread-pool thread, not on the
                 // UI thread. Subscribers must not touch controls directly.
-                handler.BeginInvoke(this, e, null, null);
+                foreach (BeginItemDragEventHandler h in handler.GetInvocationList())
+                    h.BeginInvoke(this, e, null, null);
             }
         }
 
@@ -397,7 +398,8 @@ namespace SELDALOR.CatalogPackage
 
             if (handler != null)
             {
-                handler.BeginInvoke(this, e, null, null);
+                foreach (BeginItemDragEventHandler h in handler.GetInvocationList())
+                    h.BeginInvoke(this, e, null, null);
             }
         }
 
@@ -407,7 +409,8 @@ namespace SELDALOR.CatalogPackage
 
             if (handler != null)
             {
-                handler.BeginInvoke(this, e, null, null);
+                foreach (AfterItemSelectEventHandler h in handler.GetInvocationList())
+                    h.BeginInvoke(this, e, null, null);
             }
         }
         public delegate void AfterItemSelectEventHandler(object sender, TreeViewEventArgs e);

@@ -48,6 +48,11 @@ namespace SELDALOR.CatalogPackage
             // The browser is looked up again on every call so that a change of edition preference
             // takes effect.
             deviceBrowser = GetRsLinxBrowser();
+            if (deviceBrowser == null)
+            {
+                Logger.ErrorFormat("Unable to get RSLinx Browser. Reason: {0}", "no browser matches the current edition");
+                return;
+            }
             var handler = (responseHandler ?? new Action<Response<CommConnection>>(GetOnlineDeviceDetails));
 
             // The browse callback can arrive off the UI thread, so the handler is marshalled

@@ -35,7 +35,8 @@ namespace LORLEVEX.DrvApi
             : base(deviceAccess, commLostHandler)
         {
             // Parameters
-            this.m_parametersUpdate = new ParametersAcqUpdateUdc4Dpi(this, deviceAccess.m_portDeviceInfo.Values.First().Real.Node);
+            var firstPort = deviceAccess.m_portDeviceInfo.Values.First();
+            this.m_parametersUpdate = new ParametersAcqUpdateUdc4Dpi(this, (firstPort.Real ?? firstPort.Virtual).Node);
 
             List<ra.StatusAcquisition> statusList = new List<ra.StatusAcquisition>();
             List<ra.ControlAcquisition> controlList = new List<ra.ControlAcquisition>();
@@ -524,6 +525,7 @@ namespace LORLEVEX.DrvApi
         private udc.Model.StdDrive.ControlIo.IStdDriveCommandValue m_commandInfo;
         private udc.Model.StdDrive.ControlIo.IStdDriveReferenceItem m_referenceInfo;
         private udc.Model.StdDrive.ControlIo.IStdDriveControlIoClass m_driveNetworkInfo;
+        private StatusAcqIdfDpi m_statusAcq;
         #endregion
 
         internal ControlAcqIdfDpi(AcquisitionUpdateUdc4Dpi acqUpdate, IDpiDeviceInfoClass devInfo, ra.StatusAcquisition statusAcq)
@@ -531,6 +533,7 @@ namespace LORLEVEX.DrvApi
         {
             this.m_AcqUpdate = acqUpdate;
             this.m_devInfo = devInfo;
+            this.m_statusAcq = statusAcq as StatusAcqIdfDpi;
             this.m_controlInfo = this.m_devInfo.Node.Control;
             this.m_driveNetworkInfo = this.m_devInfo.Owner.Data.GetValue<udc.Model.StdDrive.ControlIo.IStdDriveControlIoClass>();
             this.m_commandInfo = this.m_driveNetworkInfo.Command;
@@ -557,7 +560,7 @@ namespace LORLEVEX.DrvApi
             // Command and reference are zeroed while control is still held, because writes are
             // ignored once control is lost.
             this.SetLogicCommandAndReference(0, 0);
-            ((m_AcqUpdate.Status[this.PortNumber]) as StatusAcqIdfDpi).StopControlUpdates();
+            this.m_statusAcq.StopControlUpdates();
 
             try
             {
@@ -580,7 +583,7 @@ namespace LORLEVEX.DrvApi
         /// </summary>
         public override int StartControl(ref int DriveControlTimeout)
         {
-            ((m_AcqUpdate.Status[this.PortNumber]) as StatusAcqIdfDpi).StartControlUpdates();
+            this.m_statusAcq.StartControlUpdates();
 
             try
             {
@@ -634,8 +637,9 @@ namespace LORLEVEX.DrvApi
             set
             {
                 if (!this.m_controlInfo.IsControlling) return;
-                // The write result is ignored here, unlike Reference, which throws on failure.
-                this.m_commandInfo.SynchronousWrite((uint)value);
+                // A failed write throws, as Reference does.
+                var result = this.m_commandInfo.SynchronousWrite((uint)value);
+                if (!result.IsSuccess()) throw new System.Exception(result.Message);
             }
         }
 

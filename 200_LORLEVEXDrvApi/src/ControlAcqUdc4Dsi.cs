@@ -116,8 +116,11 @@ namespace LORLEVEX.DrvApi {
                 return (int)this.m_commandInfo.Data.Value;
             }
             set {
-                // The write result is not checked, so a failed write raises nothing here.
-                this.m_commandInfo.SynchronousWrite((uint)value);
+                // A failed write throws with the write result's message.
+                var cmdSet = this.m_commandInfo.SynchronousWrite((uint)value);
+                if (!cmdSet.IsSuccess()) {
+                    throw new Exception(cmdSet.Message);
+                }
             }
         }
 

@@ -695,6 +695,11 @@ namespace LORLEVEX.DrvApi
 			{ 
 				if (!m_PortParameters.TryGetValue(nPortValue, out var para)) 
 					return -2; 
+				if (para.Items.Count == 0) 
+				{ 
+					lastParameter = new ParameterID(nPortValue, 0, type); 
+					return 0; 
+				} 
 				// assumes items are sorted and 'completed' 
 				lastParameter = new ParameterID(nPortValue, para.Items.Keys[para.Items.Count - 1], type); 
 				return 0; 

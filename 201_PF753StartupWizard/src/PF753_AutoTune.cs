@@ -327,8 +327,24 @@ namespace PF753_StartupWizard
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    if (TuneType == Tune_Type.Static)
+                    {
+                        StaticTuneButton.Text = PF753_AutoTuneResources.PF753_AutoTune_Page2.StaticTune;
+                        RotateTuneButton.Enabled = true;
+                    }
+                    else if (TuneType == Tune_Type.Rotate)
+                    {
+                        RotateTuneButton.Text = PF753_AutoTuneResources.PF753_AutoTune_Page2.RotateTune;
+                        StaticTuneButton.Enabled = true;
+                    }
+                    TuneStep = 0;
+                    TuneType = Tune_Type.Ready;
+                    Counter = 0;
+                    Cursor.Current = System.Windows.Forms.Cursors.Default;
+                    MessageBox.Show(ex.Message);
+                    return;
                 }
 
                 // The enum value is written to parameter 70, so the enum order matters. Ready is
@@ -516,9 +532,10 @@ namespace PF753_StartupWizard
         protected void CheckMaxFwdSpdSet(bool showUI)
         {
             bool warnConditionExists = false;
-            // This is cleared on every call, so only a write made by this call is restored on
-            // unshow.
-            StoredMaxFwdSpeed.NeedToWrite = false;
+            // A write made by an earlier call on this show stays marked, so the value from
+            // before the first write is restored on unshow.
+            bool alreadyStored = StoredMaxFwdSpeed.NeedToWrite;
+            int originalInternalVal = (int)StoredMaxFwdSpeed.Value;
             // The choice between the two motor speed parameters uses the original value of
             // parameter 300, not a pending edit.
             bool motor1use = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 300, ParameterType.RealParameter)).OriginalInternalValue == 0;
@@ -568,7 +585,7 @@ namespace PF753_StartupWizard
                     // original back. For example, a motor speed of 1750 gives a target of 0.7 ×
                     // 1750 = 1225. That 1225 goes to the drive, and the earlier internal value is
                     // kept for the restore.
-                    int saveInternalVal = ((RADrvAPIForm)Wizard).GetCachedParameter(StoredMaxFwdSpeed.PID).InternalValue;
+                    int saveInternalVal = alreadyStored ? originalInternalVal : ((RADrvAPIForm)Wizard).GetCachedParameter(StoredMaxFwdSpeed.PID).InternalValue;
                     ((RADrvAPIForm)Wizard).WriteStringValueToParameter(StoredMaxFwdSpeed.Value.ToString(), StoredMaxFwdSpeed.PID);
                     // From here on Value holds an internal value, not engineering units. That is
                     // why OnPageUnshow casts it to int and writes it as an internal value.

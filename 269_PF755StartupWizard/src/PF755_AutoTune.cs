@@ -657,8 +657,8 @@ namespace PF755_StartupWizard
                             CheckMaxFwdSpdSet(false);
                         }
                         // Writes the wizard's cached values of the snapshot parameters to the
-                        // drive so the test runs with the edited settings. Any failure ends the
-                        // loop silently, and the test still starts.
+                        // drive so the test runs with the edited settings. Any failure shows the
+                        // error and puts the page back to idle, and the test is not started.
                         try
                         {
                             foreach (StoredValue stv in STOREDVALUES)
@@ -670,9 +670,24 @@ namespace PF755_StartupWizard
                                 }
                             }
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
-
+                            if (TuneType == Tune_Type.Static)
+                            {
+                                this.StaticTuneButton.Text = PF755_AutoTuneResources.PF755_AutoTune_Page2.StaticTune;
+                                this.RotateTuneButton.Enabled = true;
+                            }
+                            else if (TuneType == Tune_Type.Rotate)
+                            {
+                                this.RotateTuneButton.Text = PF755_AutoTuneResources.PF755_AutoTune_Page2.RotateTune;
+                                UpdateStaticTuneButton();
+                            }
+                            TuneStep = 0;
+                            TuneType = Tune_Type.Ready;
+                            Counter = 0;
+                            Cursor.Current = Cursors.Default;
+                            MessageBox.Show(ex.Message);
+                            break;
                         }
                         // Writing the tune type to parameter 70 arms the test. The drive is
                         // started only after the changes are applied.
@@ -894,9 +909,10 @@ namespace PF755_StartupWizard
         protected void CheckMaxFwdSpdSet(bool showUI)
         {
             bool needChange = false;
-            // Cleared first, so a call that changes nothing also cancels an earlier pending
-            // restore.
-            StoredMaxFwdSpeed.NeedToWrite = false;
+            // A write made by an earlier call on this show stays marked, so the value from
+            // before the first write is restored on unshow.
+            bool alreadyStored = StoredMaxFwdSpeed.NeedToWrite;
+            int originalInternalVal = (int)StoredMaxFwdSpeed.Value;
 
             bool lowRPM = ((RADrvAPIForm)Wizard).GetCachedParameter(new ParameterID(0, 300, ParameterType.RealParameter)).OriginalInternalValue == 0;
             double newMaxFwdEngineeringValue = 0.0;
@@ -938,7 +954,7 @@ namespace PF755_StartupWizard
                     StoredMaxFwdSpeed.NeedToWrite = true;
                     // The current internal value is saved before the write. Value is then set back
                     // to it, so OnPageUnshow restores the original instead of the 70% value.
-                    int temp = ((RADrvAPIForm)Wizard).GetCachedParameter(StoredMaxFwdSpeed.PID).InternalValue;
+                    int temp = alreadyStored ? originalInternalVal : ((RADrvAPIForm)Wizard).GetCachedParameter(StoredMaxFwdSpeed.PID).InternalValue;
                     ( (RADrvAPIForm)Wizard ).WriteStringValueToParameter(StoredMaxFwdSpeed.Value.ToString(), StoredMaxFwdSpeed.PID);
                     StoredMaxFwdSpeed.Value= temp;
                 }

@@ -92,8 +92,10 @@ namespace PF753_StartupWizard
                 AddAnalogOutputsPages();
                 AddPage(new PendingChangesPage());
             }
-            catch(Exception)
-            { }
+            catch(Exception ex)
+            {
+                MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             
         }
 

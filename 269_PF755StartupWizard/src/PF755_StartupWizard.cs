@@ -209,9 +209,9 @@ namespace PF755_StartupWizard
                 page = new PendingChangesPage();
                 AddPage(page);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -68,8 +68,9 @@ namespace PF755HHP_StartupWizard
 				// PendingChangesPage is added last so it follows every configuration page.
 				AddPage(new PendingChangesPage());
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
+				MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 

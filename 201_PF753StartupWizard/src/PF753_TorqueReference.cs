@@ -44,6 +44,11 @@ namespace PF753_StartupWizard
             public override void OnPageShow()
             {
                  base.OnPageShow();
+
+                 if ((PID_ActualVal != null) && !m_bActualValUpdateStarted)
+                 {
+                     StartActualValUpdate();
+                 }
             }
 
             public override void OnPageUnshow()
@@ -579,7 +584,7 @@ namespace PF753_StartupWizard
                         }
                         else
                         {
-                            dNormalizedInput = (Math.Sqrt(x / m_LineInputMax) * (m_LineInputMax) + (m_LineInputMax));
+                            dNormalizedInput = (Math.Sqrt(x / m_LineInputMax) * (m_LineInputMax) - (m_LineInputMin));
                         }
 
                         // Convert the normalized forumla to byte slope.

@@ -87,6 +87,11 @@ namespace PF755_StartupWizard
         public override void OnPageShow()
         {
             base.OnPageShow();
+
+            if ((PID_ActualVal != null) && !m_bActualValUpdateStarted)
+            {
+                StartActualValUpdate();
+            }
         }
 
         /// <summary>
@@ -583,7 +588,7 @@ namespace PF755_StartupWizard
                     // Some ugly math here
                     //	I divide m_LineLinearOutputRange by m_LineInputRange here and above and should only
                     //	need to be calculated on pg-1st load (since it can only change on validate id)
-                    temp = (((Math.Sqrt((x / m_LineInputMax)) * m_LineInputMax) + m_LineInputMax) * m_LineLinearOutputRange / m_LineInputRange) + m_LineLinearOutputAtInputMin;
+                    temp = (((Math.Sqrt((x / m_LineInputMax)) * m_LineInputMax) - m_LineInputMin) * m_LineLinearOutputRange / m_LineInputRange) + m_LineLinearOutputAtInputMin;
                 }
 
                 // now clip

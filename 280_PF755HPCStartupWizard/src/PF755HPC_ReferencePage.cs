@@ -689,7 +689,7 @@ namespace PF755HPC_StartupWizard
 						correctOut = ((Math.Sqrt(x / m_lineInputMin) * m_lineInputMin - m_lineInputMin)
 							* m_lineLinearOutputRange / (m_lineInputRange) + m_lineLinearOutputAtInputMin);
 					else
-						correctOut = ((Math.Sqrt(x / m_lineInputMax) * m_lineInputMax + m_lineInputMax)
+						correctOut = ((Math.Sqrt(x / m_lineInputMax) * m_lineInputMax - m_lineInputMin)
 							* m_lineLinearOutputRange / (m_lineInputRange) + m_lineLinearOutputAtInputMin);
 					// The square-root result is clamped to the span between Ref A High and Ref A
 					// Low.

@@ -237,7 +237,8 @@ namespace LORLEVEX.WpfDriveViews
 					// Replaces the current selection only after the confirmation. Cancelling
 					// leaves the selection unchanged.
 					SelectedItems.Clear();
-					SelectedItems.AddRange( indirects );
+					indirects.Sort( CompareIndirects );
+					SelectedItems.AddRange( indirects.Where( ( a, i ) => i == 0 || CompareIndirects( indirects[ i - 1 ], a ) != 0 ).ToList() );
 				}
 				catch( Exception ex )
 				{
@@ -288,9 +289,9 @@ namespace LORLEVEX.WpfDriveViews
 
 					var json = new SoftwareDlxJson( SelectedItems.Select( a => new SoftwareDlxJsonItem( SoftwareDlxJsonDpiPath.FromIndirect( a, node ) ) ) ).ToJson();
 
-					// OpenWrite does not truncate the file. Writing shorter JSON over a longer
-					// existing file leaves the old trailing bytes in place.
-					using( var outputStream = File.OpenWrite( fileDialog.FileName ) )
+					// Create truncates an existing file, so no old trailing bytes remain after
+					// the new JSON.
+					using( var outputStream = File.Create( fileDialog.FileName ) )
 					{
 						using( var outputWriter = new BinaryWriter( outputStream, Encoding.UTF8, true ) )
 						{
@@ -456,8 +457,8 @@ namespace LORLEVEX.WpfDriveViews
 				return false;
 		
 			// SelectedItems must stay sorted by CompareIndirects for this binary search to work;
-			// Initialize sorts once and AddSelected inserts at the sorted position. Import,
-			// though, inserts the parsed items in file order without sorting.
+			// Initialize sorts once and AddSelected inserts at the sorted position. Import
+			// sorts the parsed items and drops duplicates.
 			if( SelectedItems.BinarySearch( indirect, CompareIndirects ) >= 0 )
 				return false;
 

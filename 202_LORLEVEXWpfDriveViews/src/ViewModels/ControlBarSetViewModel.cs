@@ -38,8 +38,8 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
         /// </summary>
         private IStdDriveControl m_control;
         /// <summary>
-        /// Stays null when the node is offline, because Initialize returns before assigning it;
-        /// Dispose checks for that, but starting or stopping control does not.
+        /// Left empty when the node is offline, because Initialize returns before any control bar is built;
+        /// it is null only until Initialize has run.
         /// </summary>
         private List<ControlBarViewModel> m_controlBars;
         /// <summary>
@@ -103,10 +103,11 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
             // Create the control bar model collection.
             var controlBars = new List<ControlBarViewModel>();
 
-            // When offline, no control bars are built, m_controlBars stays null and the
+            // When offline, no control bars are built, m_controlBars is left empty and the
             // lost-control handler is never attached.
             if (dataModelNode.Connection.IsOffline())
             {
+                m_controlBars = controlBars;
                 return;
             }
 
@@ -291,7 +292,7 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
         /// </summary>
         public void Dispose()
         {
-            // Null when Initialize returned early for an offline node.
+            // Null when Initialize has not run.
             if (m_controlBars == null)
             {
                 return;
@@ -345,7 +346,16 @@ namespace LORLEVEX.WpfDriveViews.ViewModels
             if (startControl)
             {
                 // Start the control
-                await ConfirmThenStart(e);
+                result = await ConfirmThenStart(e);
+                if (!result.IsSuccess())
+                {
+                    // Tell the user and release whatever part of control did start.
+                    ControlInfo_LostControl(this, result);
+                    using (var token = new TaskToken())
+                    {
+                        await LongTask.StartAction(StopControl, token).AsResult(true);
+                    }
+                }
             }
             else
             {

@@ -32,7 +32,7 @@ namespace LORLEVEX.WpfDriveViews.Views
 
         private void FormatAutoToolTipContent()
         {
-            AutoToolTip.Content = this.Value;
+            if (AutoToolTip != null) AutoToolTip.Content = this.Value;
         }
 
         bool m_isDragging;

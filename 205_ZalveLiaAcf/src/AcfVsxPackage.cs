@@ -571,9 +571,9 @@ namespace ZalveLia.Acf
         public object[] GetObjects(
             ISelectionContainer container)
         {
-            // 1 is GETOBJS_SELECTED, so only selected objects are counted and fetched, not every
+            // 2 is GETOBJS_SELECTED, so only selected objects are counted and fetched, not every
             // object in the container.
-            UInt32 itemsSelected = 1;
+            UInt32 itemsSelected = 2;
             // for single mode expect to see just one obj even if
             // multiple objects selected.
             UInt32 ppcActual;

@@ -126,9 +126,8 @@ namespace ZalveLia.Acf.Core.Authoring
 			if (!IsInit())
 				Init();
 
-			// This non-generic enumerator yields KeyValuePair entries of the dictionary, not
-			// stencils, unlike the generic GetEnumerator.
-			return _stencils.GetEnumerator();
+			// This non-generic enumerator yields the stencils, like the generic GetEnumerator.
+			return _stencils.Values.GetEnumerator();
 		}
 
 		#endregion Public Methods

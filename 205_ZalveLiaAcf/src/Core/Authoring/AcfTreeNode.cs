@@ -493,9 +493,17 @@ namespace ZalveLia.Acf.Core.Authoring
                             if (fileSystemWatcher != null) fileSystemWatcher.SuspendFileToWatch(null);
 
                             // The element is renamed before any file is touched. If validation
-                            // throws here, nothing has moved on disk, and the watcher is never
-                            // resumed because the exception leaves before the resume call.
-                            RenameAcfTreeNode(newName);
+                            // throws here, nothing has moved on disk, and the watcher is
+                            // resumed before the exception is passed on.
+                            try
+                            {
+                                RenameAcfTreeNode(newName);
+                            }
+                            catch
+                            {
+                                if (fileSystemWatcher != null) fileSystemWatcher.ResumeFileToWatch(null);
+                                throw;
+                            }
 
                             try
                             {
@@ -628,7 +636,7 @@ namespace ZalveLia.Acf.Core.Authoring
                         File.Move(oldFilePath, newFilePath);
                     }
                 }
-                else if (File.Exists(oldFilePath))
+                else if (File.Exists(oldFilePath) && !string.Equals(oldFilePath, newFilePath, StringComparison.OrdinalIgnoreCase))
                 {
                     FileInfo fileToRemove = new FileInfo(oldFilePath);
                     // FileSystem.DeleteFileSystemInfo is a project helper, so its flag arguments

@@ -87,8 +87,12 @@ namespace ZalveLia.Acf.Core.Shell {
 
         protected override string GetSettingsLocationCore() {
             string localRegistryRoot = LocalRegistryRoot;
-            // OpenSubKey returns null for a missing key, and GetValue is then called on that null.
+            if (localRegistryRoot == null)
+                return string.Empty;
+            // OpenSubKey returns null for a missing key, and an empty location is then returned.
             using (var key = Registry.CurrentUser.OpenSubKey(localRegistryRoot)){
+                if (key == null)
+                    return string.Empty;
                 var val = (string) key.GetValue("VisualStudioLocation");
                 return string.IsNullOrEmpty(val) ? 
                     string.Empty : Environment.ExpandEnvironmentVariables(val);

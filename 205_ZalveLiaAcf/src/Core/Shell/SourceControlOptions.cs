@@ -33,8 +33,8 @@ namespace ZalveLia.Acf.Core.Shell
                                 if (key2 != null)
                                 {
                                     // GetValue returns null if the default value is absent, and
-                                    // ToString would then throw.
-                                    string strA = key2.GetValue(string.Empty).ToString();
+                                    // Convert.ToString then yields an empty string.
+                                    string strA = Convert.ToString(key2.GetValue(string.Empty));
                                     // When the stored value already equals the empty GUID, nothing
                                     // is written.
                                     if (strA != Guid.Empty.ToString())

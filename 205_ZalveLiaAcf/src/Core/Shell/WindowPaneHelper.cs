@@ -183,7 +183,7 @@ namespace ZalveLia.Acf.Core.Shell {
             // mirroring WPF's own routing.
             if (focusedElement != null) {
                 int timeStamp = GetMessageTime();
-                int delta = HiWord(msg.WParam.ToInt32());
+                int delta = HiWord(unchecked((int)msg.WParam.ToInt64()));
                 MouseWheelEventArgs args = new MouseWheelEventArgs(Mouse.PrimaryDevice, timeStamp, delta);
                 args.RoutedEvent = Mouse.PreviewMouseWheelEvent;
                 focusedElement.RaiseEvent(args);

@@ -89,7 +89,7 @@ namespace ZalveLia.Acf.ProjectType
       }
 
       foreach (SolutionConfiguration config in dte.Solution.SolutionBuild.SolutionConfigurations.Cast<SolutionConfiguration>()
-        .Where(config => config.Name != Debugger.Online && config.Name != Debugger.Simulation))
+        .Where(config => config.Name != Debugger.Online && config.Name != Debugger.Simulation).ToList())
       {
         config.Delete();
         _saveNeeded = true;

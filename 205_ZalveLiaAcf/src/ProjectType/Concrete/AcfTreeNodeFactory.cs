@@ -186,22 +186,28 @@ namespace ZalveLia.Acf.ProjectType.Concrete
                         }
                     }
                     trackDoc.BeginBatch();
-                    // The directory is reported inside the same batch as the files, using the
-                    // node's own path at index 0.
-                    node.DirectoryOnAfterAdd(trackDoc, nodeFiles[0]);
-                    var flags = new VSADDFILEFLAGS[nodeFiles.Length];
-                    for (int i = 0; i < nodeFiles.Length; i++)
+                    try
                     {
-                        flags[i] = VSADDFILEFLAGS.VSADDFILEFLAGS_NoFlags;
-                    }
-                    AcfVscLogger.Log("AcfTreeFactory, OnAfterAddFilesEx: File=" + nodeFiles + ", flags=" + VSADDFILEFLAGS.VSADDFILEFLAGS_NoFlags);
-                    ErrorHandler.ThrowOnFailure(trackDoc.OnAfterAddFilesEx(projectNode, nodeFiles.Length, nodeFiles, flags));
-                    trackDoc.EndBatch();
-                    if (watcher != null)
-                    {
-                        foreach (string f in nodeFiles)
+                        // The directory is reported inside the same batch as the files, using the
+                        // node's own path at index 0.
+                        node.DirectoryOnAfterAdd(trackDoc, nodeFiles[0]);
+                        var flags = new VSADDFILEFLAGS[nodeFiles.Length];
+                        for (int i = 0; i < nodeFiles.Length; i++)
                         {
-                            watcher.ResumeFileToWatch(f);
+                            flags[i] = VSADDFILEFLAGS.VSADDFILEFLAGS_NoFlags;
+                        }
+                        AcfVscLogger.Log("AcfTreeFactory, OnAfterAddFilesEx: File=" + nodeFiles + ", flags=" + VSADDFILEFLAGS.VSADDFILEFLAGS_NoFlags);
+                        ErrorHandler.ThrowOnFailure(trackDoc.OnAfterAddFilesEx(projectNode, nodeFiles.Length, nodeFiles, flags));
+                    }
+                    finally
+                    {
+                        trackDoc.EndBatch();
+                        if (watcher != null)
+                        {
+                            foreach (string f in nodeFiles)
+                            {
+                                watcher.ResumeFileToWatch(f);
+                            }
                         }
                     }
                     AcfTreeNode parentNode = node.FindVscParent();

@@ -174,9 +174,14 @@ namespace ZalveLia.Acf.ProjectType.Concrete
                         AcfTreeNodeBaseType nodeType = GetNodeType(parentGuid) as AcfTreeNodeBaseType;
                         if (nodeType != null)
                         {
-                            // The child set for this project type was made in the loop above, so
-                            // every known parent has one.
-                            HashSet<AcfTreeNodeBaseType> childs = nodeType.ChildNodeTypes[camProjectType] as HashSet<AcfTreeNodeBaseType>;
+                            // A parent created on lookup here has no child set for this project
+                            // type yet, so one is made for it.
+                            HashSet<AcfTreeNodeBaseType> childs = null;
+                            if (!nodeType.ChildNodeTypes.TryGetValue(camProjectType, out childs) || childs == null)
+                            {
+                                childs = new HashSet<AcfTreeNodeBaseType>();
+                                nodeType.ChildNodeTypes[camProjectType] = childs;
+                            }
                             childs.Add(node.BaseType);
                         }
                     }
@@ -241,7 +246,10 @@ namespace ZalveLia.Acf.ProjectType.Concrete
             {
                 using (RegistryKey nodeTypeKey = root.OpenSubKey(AcfTreeNodeTypeAttribute.RegKeyName, false))
                 {
-                    CreateNodeTypes(nodeTypeKey);
+                    if (nodeTypeKey != null)
+                    {
+                        CreateNodeTypes(nodeTypeKey);
+                    }
                 }
             }
         }

@@ -357,9 +357,12 @@ namespace ZalveLia.Acf.ProjectType.Nodes
         public override void CloseInternal()
         {
 
-            TreeSingleton.Instance.Solution.Projects.Remove(_acfProject);
-            _acfProject.Dispose();
-            _acfProject = null;
+            if (_acfProject != null)
+            {
+                TreeSingleton.Instance.Solution.Projects.Remove(_acfProject);
+                _acfProject.Dispose();
+                _acfProject = null;
+            }
 
             var node = ((HierarchyNodeWrapper)HierarchyRoot).AcfNode;
             node.Dispose();
@@ -1066,7 +1069,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
         /// <summary>
         /// Nesting is allowed only while no controller project is loaded.
         /// </summary>
-        protected override bool CanHaveNestedProject { get { return _acfProject.CamProject == null; } }
+        protected override bool CanHaveNestedProject { get { return _acfProject == null || _acfProject.CamProject == null; } }
 
         #endregion
 

@@ -507,7 +507,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
 
         private IntPtr GetDocData(string mkDocument)
         {
-            IVsRunningDocumentTable runningDocumentTable = base.ManagerNode.GetService(typeof(IVsRunningDocumentTable)) as IVsRunningDocumentTable;
+            IVsRunningDocumentTable runningDocumentTable = base.ManagerNode.GetService(typeof(SVsRunningDocumentTable)) as IVsRunningDocumentTable;
 
             IVsHierarchy ownerHierarchy;
             uint itemId;

@@ -44,7 +44,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
 		public override void PostInit()
 		{
 			var includePath = FileSystemInfo;
-			var include = _data.BuildItem.Include.Format(true);
+			var include = _data.BuildItem != null ? _data.BuildItem.Include.Format(true) : null;
 
 			// A parent folder checks its build item again because it now has a child.
 			var parent = Parent as NodeFolder;

@@ -98,6 +98,10 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
 
 			// The folder moves first; the Include is updated only if the folder has its own build
 			// item.
+			if (caseChange)
+			{
+				folderInfo.MoveTo(System.IO.Path.Combine(folderInfo.Parent.FullName, System.IO.Path.GetRandomFileName()));
+			}
 			folderInfo.MoveTo(newFolder.FullName);
 
 			if (_data.BuildItem != null)
@@ -169,6 +173,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
 			{
 				// Remove the build item
 				ProjectMgr.BuildProject.RemoveItem(_data.BuildItem);
+				_data.BuildItem = null;
 			}
 		}
 	}

@@ -368,7 +368,8 @@ namespace DataLoggingWizard
 
       if (FromBox)
       {
-        Int32 num = Convert.ToInt32(Box.Text);
+        Int32 num;
+        Int32.TryParse(Box.Text, out num);
         minutes = 100; //ms in second
         hours = num / (minutes * minutes);
         mins = (num - (hours * (minutes * minutes))) / minutes;
@@ -729,7 +730,7 @@ namespace DataLoggingWizard
         this.UseWaitCursor = false;
       }
       if (goodSettings)
-        saveFileDialog1.FileName = openFileDialog1.FileName;
+        saveFileDialog1.FileName = Path.ChangeExtension(openFileDialog1.FileName, ".dlwx");
     }
 
 
@@ -763,6 +764,7 @@ namespace DataLoggingWizard
     {
       if (DialogResult.OK != saveFileDialog1.ShowDialog(this))
         return;
+      saveFileDialog1.FileName = Path.ChangeExtension(saveFileDialog1.FileName, ".dlwx");
       try
       {
         var fi = new FileInfo(saveFileDialog1.FileName);

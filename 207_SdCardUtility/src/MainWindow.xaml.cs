@@ -502,7 +502,8 @@ namespace SdCardUtility
         #region Click Event
         private void TransferBtn_Click(object sender, RoutedEventArgs e)
         {
-            if (this.comboBoxCatalogSelection.SelectedIndex == -1 || this.revisionList.SelectedIndex == -1)
+            if (this.comboBoxCatalogSelection.SelectedIndex == -1 || this.revisionList.SelectedIndex == -1 ||
+                this.selectSdCardComBox.SelectedItem == null)
             {
                 return;
             }

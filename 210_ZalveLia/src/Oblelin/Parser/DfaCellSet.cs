@@ -87,7 +87,7 @@ namespace Oblelin.Parser
 
 			// Copies references over the whole buffer, not only the filled part; the cells are
 			// shared, not cloned.
-			for (int i = 0; i < m_pCommonBuffer.Length; i++) {
+			for (int i = 0; i < m_nMaxDfaCellCount; i++) {
 				m_pCommonBuffer[i] = source.m_pCommonBuffer[i];
 				m_pKeywordBuffer[i] = source.m_pKeywordBuffer[i];
 			}

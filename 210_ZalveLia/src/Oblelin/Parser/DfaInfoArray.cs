@@ -101,7 +101,7 @@ namespace Oblelin.Parser
 			if ((m_nCount = source.m_nCount) > 0) {
 				SetMaxSize(source.m_bMaxBufSize);
 
-				for (int i = 0; i < m_bMaxBufSize; i++) {
+				for (int i = 0; i < source.m_bMaxBufSize; i++) {
 					m_pDfaInfoArr[i].Copy(source.m_pDfaInfoArr[i]);
 				}
 			}

@@ -208,6 +208,7 @@ namespace Oblelin.Parser
                         if (OnErrorStop(errorInfo, true))
                         {
                             m_pCache.RemoveAll();
+                            bSuccess = false;
                             return bSuccess;
                         }
                     }

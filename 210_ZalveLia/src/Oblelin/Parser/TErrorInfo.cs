@@ -24,8 +24,9 @@ namespace Oblelin.Parser
 			errorPos.Copy(ei.errorPos);
 			errorTokenInfo.Copy(ei.errorTokenInfo);
 			nStackPopUpCounter = ei.nStackPopUpCounter;
-			// CopyTo needs this array to be at least as long as the source, and it is empty by
-			// default, so a non-empty source throws.
+			// CopyTo needs this array to be at least as long as the source, so it is sized
+			// to match the source first.
+			anLookAheadTokenIndices = new int[ei.anLookAheadTokenIndices.Length];
 			ei.anLookAheadTokenIndices.CopyTo(anLookAheadTokenIndices, 0);
 		}
 

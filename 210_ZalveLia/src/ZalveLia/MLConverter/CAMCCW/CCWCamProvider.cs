@@ -72,9 +72,9 @@ namespace ZalveLia.MLConverter.CAMCCW
                 throw new System.InvalidOperationException("IAcfSolution service is unavailable.");
             }
 
-            // Prefers the project whose CAM id matches by serialized form; every project's
-            // CamProject must be non-null or this predicate throws.
-            return acfSolution.Projects.FirstOrDefault(prj=>prj.CamProject.CamId.Serialize() == Isa5Info.Cam5Id.Serialize())
+            // Prefers the project whose CAM id matches by serialized form; projects without a
+            // CamProject are skipped.
+            return acfSolution.Projects.FirstOrDefault(prj=>prj.CamProject != null && prj.CamProject.CamId.Serialize() == Isa5Info.Cam5Id.Serialize())
                 // no project with the expected CAM id, fall back to the first project.
                 ?? acfSolution.Projects.FirstOrDefault();
         }

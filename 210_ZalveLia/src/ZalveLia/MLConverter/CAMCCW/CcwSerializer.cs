@@ -383,20 +383,27 @@ namespace ZalveLia.MLConverter.CAMCCW
 									if(!string.IsNullOrEmpty(xudfbFileName))
 									{
 										var xFb = Pou.Load(xudfbFileName);
+										var isXFbAdded = xmlResource.XPous.Any(p => p.Name.Equals(xFb.Name));
 										// A condition whose rule maps to a function instance goes
 										// into the function list; all others become function
 										// blocks and also bring in their dependency POUs.
 										if(this.IsFunction(condition, udfbMapping))
 										{
 											var xFunction = CreateFunctionDefinition(xFb);
-											xmlFunctions.Add(xFunction);
-											xmlResource.XPous.Add(xFb);
+											if(!isXFbAdded)
+											{
+												xmlFunctions.Add(xFunction);
+												xmlResource.XPous.Add(xFb);
+											}
 										}
 										else
 										{
 											var xFbMaker = CreateFBDefinition(xFb);
-											xmlFunctionblocks.Add(xFbMaker);
-											xmlResource.XPous.Add(xFb);
+											if(!isXFbAdded)
+											{
+												xmlFunctionblocks.Add(xFbMaker);
+												xmlResource.XPous.Add(xFb);
+											}
 
 											// An empty body is reported once per STF file name, so
 											// a wrapper reached through several conditions warns
@@ -926,7 +933,7 @@ namespace ZalveLia.MLConverter.CAMCCW
 													MessageImportance.Normal));
 									}
 								}
-								else
+								else if(variable != null)
 								{
 									iec61131Variable.Comment = variable.Comment;
 									iec61131Variable.Alias = variable.Alias;

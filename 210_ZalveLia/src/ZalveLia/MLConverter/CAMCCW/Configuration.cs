@@ -116,7 +116,7 @@ namespace ZalveLia.MLConverter.CAMCCW {
                 configuration = (Configuration)serializer.Deserialize(fs);
             }
 
-            foreach (ConfigurationResource res in configuration.Resource)
+            foreach (ConfigurationResource res in configuration.Resource ?? new ConfigurationResource[0])
             {
                 string pathOfOtherXmlFile = System.IO.Path.GetDirectoryName(path);
                 if (pathOfOtherXmlFile is null)

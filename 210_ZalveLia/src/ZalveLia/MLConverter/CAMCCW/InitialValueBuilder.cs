@@ -190,10 +190,18 @@ namespace ZalveLia.MLConverter.CAMCCW
         private static MicroLogixTokenData GetBoolToken(ProjectDataTypesDataTypeStructVariable structItem, IList<MicroLogixTokenData> initValueTokens)
         {
             // Throws InvalidInitialValue unless the source token parses as a 16-bit signed
-            // integer.
+            // integer (hexadecimal for Hexa tokens).
             var srcToken = initValueTokens[structItem.TokenArrayID];
+            string srcValue = srcToken.TokValue;
+            var srcStyles = System.Globalization.NumberStyles.Integer;
+            if (srcToken.TokType == MicroLogixTokenType.Hexa && srcValue != null)
+            {
+                srcStyles = System.Globalization.NumberStyles.HexNumber;
+                if (srcValue.StartsWith("0X", System.StringComparison.InvariantCultureIgnoreCase))
+                    srcValue = srcValue.Remove(0, 2);
+            }
             short int16Value;
-            if (short.TryParse(srcToken.TokValue, System.Globalization.NumberStyles.Integer, System.Globalization.NumberFormatInfo.InvariantInfo, out int16Value))
+            if (short.TryParse(srcValue, srcStyles, System.Globalization.NumberFormatInfo.InvariantInfo, out int16Value))
             {
                 var val = GetBitValue(int16Value, structItem.TokenBitID);
                 return new MicroLogixTokenData(srcToken.Line, srcToken.Column, MicroLogixTokenType.Int16) { TokValue = val };

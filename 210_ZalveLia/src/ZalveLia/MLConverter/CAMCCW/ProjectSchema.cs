@@ -104,7 +104,7 @@ namespace ZalveLia.MLConverter.CAMCCW {
                 System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(Project));
                 result = (Project)serializer.Deserialize(fileStream);
             }
-            foreach (ProjectConfigurationsConfiguration oProjectConfigurationsConfigurationPou in result.Configurations) {
+            foreach (ProjectConfigurationsConfiguration oProjectConfigurationsConfigurationPou in result.Configurations ?? new ProjectConfigurationsConfiguration[0]) {
                 string dir = System.IO.Path.GetDirectoryName(path);
                 if (dir != null)
                     result.XConfigurations.Add(Configuration.Load(System.IO.Path.Combine(dir, oProjectConfigurationsConfigurationPou.Name, System.IO.Path.ChangeExtension(oProjectConfigurationsConfigurationPou.Name, ZalveLia.Acf.Core.Rights.Singleton<XOptions>.Instance.FileDefaultExtension))));

@@ -130,7 +130,7 @@ namespace ZalveLia.MLConverter.CAMCCW {
                 System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(Resource));
                 result = (Resource)serializer.Deserialize(fileStream);
             }
-            foreach (ResourcePous oResourcePous in result.Pous) {
+            foreach (ResourcePous oResourcePous in result.Pous ?? new ResourcePous[0]) {
                 if (oResourcePous.Program != null) {
                     foreach (ResourcePousProgram oResourcePou in oResourcePous.Program) {
                         if (oResourcePou != null) {

@@ -88,6 +88,7 @@ namespace ZalveLia.MLConverter
 			{
 				logger.Shutdown();
 			}
+			loggers.Clear();
             Singleton<ZalveLia.MLConverter.Mapping.ElementNameMapping>.Instance.Shutdown();
 			Singleton<ZalveLia.MLConverter.Mapping.Mapping>.Instance.Shutdown();
             // Clearing the parameter is what allows the next Init to pass its guard.

@@ -177,6 +177,10 @@ namespace ZalveLia.MLConverter
                     }
                     else 
                     {
+                        if (punkDocData != IntPtr.Zero)
+                        {
+                            Marshal.Release(punkDocData);
+                        }
                         hr = docEnum.Next(1, rgelt, out cEleFetched);
                         // Clears the data of a non-matching entry so the method returns
                         // IntPtr.Zero when nothing matches.

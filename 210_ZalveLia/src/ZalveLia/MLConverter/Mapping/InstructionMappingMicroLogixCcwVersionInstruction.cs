@@ -123,7 +123,7 @@ namespace ZalveLia.MLConverter.Mapping
             Rule rule = null;
             Condition rCond = null;
             if (instructionSlc != null && instructionSlc.ArgList != null
-                 && Conditions != null && Conditions.Length > 1)
+                 && Conditions != null && Conditions.Length > 0)
             {
                 //判断条件。
                 foreach (Condition condition in Conditions.Where((conditionParam) => ((conditionParam != null) && (conditionParam.Clauses != null))))

@@ -319,9 +319,11 @@ namespace ZalveLia.MLConverter
             IVsTextManager mgr = ServiceProvider.GetService(typeof(VsTextManagerClass)) as IVsTextManager;
             if (mgr == null)
                 return false;
-            // The task's 1-based line and column are passed unchanged, and start and end are the
-            // same point, so the caret is placed without a selection.
-            mgr.NavigateToLineAndColumn(buffer, ref logView, task.Line, task.Column, task.Line, task.Column);
+            // The task's 1-based line and column are shifted to 0-based (0, no position, stays at
+            // the start), and start and end are the same point, so the caret is placed without a
+            // selection.
+            int line = Math.Max(task.Line - 1, 0), column = Math.Max(task.Column - 1, 0);
+            mgr.NavigateToLineAndColumn(buffer, ref logView, line, column, line, column);
 
             return true;
         }

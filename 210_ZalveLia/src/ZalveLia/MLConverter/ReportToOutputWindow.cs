@@ -4,6 +4,7 @@ using ZalveLia.Acf.Core.Rights;
 using ZalveLia.MLConverter.Globalization;
 using Microsoft.Build.Framework;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace ZalveLia.MLConverter
@@ -138,14 +139,17 @@ namespace ZalveLia.MLConverter
             _outputWindow.PrintToOutputWindow(UIResources.OutputWindowStartPrefix + @" " + e.Message + @" " + UIResources.OutputWindowStartPrefix, true);
             _outputWindow.PrintToOutputWindow(ConversionReportDecorate.Source + @": ");
 
-            // Only string-to-string properties are listed, such as those from ConstructProperties;
-            // other property collections print no sources.
-            IDictionary<string, string> properties = e.Properties as IDictionary<string, string>;
+            // Properties supplied as string-to-string pairs, such as those from ConstructProperties,
+            // or as dictionary entries are listed.
+            IEnumerable properties = e.Properties;
             if (properties != null)
             {
-                foreach (KeyValuePair<string, string> de in properties)
+                foreach (object item in properties)
                 {
-                    _outputWindow.PrintToOutputWindow(@"  " + de.Value);
+                    if (item is KeyValuePair<string, string>)
+                        _outputWindow.PrintToOutputWindow(@"  " + ((KeyValuePair<string, string>)item).Value);
+                    else if (item is DictionaryEntry)
+                        _outputWindow.PrintToOutputWindow(@"  " + ((DictionaryEntry)item).Value);
                 }
             }
 

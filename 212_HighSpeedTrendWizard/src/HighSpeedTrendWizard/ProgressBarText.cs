@@ -13,6 +13,9 @@ namespace HighSpeedTrendWizard
     {
         private System.ComponentModel.IContainer components;
 
+        // Set while the nested repaint triggered from WM_PAINT is running.
+        private bool inPaint;
+
         #region C'Tor
         public ProgressBarText()
         {
@@ -58,11 +61,19 @@ namespace HighSpeedTrendWizard
 
             // 0x000F is WM_PAINT; the text is drawn after the base control has painted, otherwise
             // the native paint would cover it.
-            if (m.Msg == 0x000F) // Trap WM_PAINT
+            if (m.Msg == 0x000F && !inPaint) // Trap WM_PAINT
             {
                 // Refresh forces the native bar to repaint fully before the text goes on top, so
                 // older text does not build up across partial repaints.
-                Refresh();
+                inPaint = true;
+                try
+                {
+                    Refresh();
+                }
+                finally
+                {
+                    inPaint = false;
+                }
                 DoPaint();
             }
         }

@@ -107,7 +107,8 @@ namespace TORLELIX.PipeServer
                        this.KeepAlive = new KeepAlive(this);
                      });
 
-      new System.Threading.Thread(() =>
+      if (ServerReadyEvent != null && ServerStop != null && ServerQuit != null)
+        new System.Threading.Thread(() =>
                                   {
                                     ProcessPipeLoop();
                                     ServerQuit.Set();
@@ -214,7 +215,8 @@ namespace TORLELIX.PipeServer
 
     public void Disconnect()
     {
-      KeepAlive.Stop();
+      if (KeepAlive != null)
+        KeepAlive.Stop();
 
       ICipConnectedMessaging pccc = CommDriver as ICipConnectedMessaging;
       if (pccc != null && pccc.IsCipConnected)
@@ -424,6 +426,11 @@ namespace TORLELIX.PipeServer
 
     private void StopServerThread()
     {
+      // Without the events the constructor failed and started no server thread, so there is
+      // nothing to stop.
+      if (ServerStop == null || ServerQuit == null)
+        return;
+
       PipeTransaction emptyPTxn = new EmptyTransaction();
 
       // lets make the reference valid while it is being used inside closure

@@ -328,7 +328,10 @@ namespace NORSAREX.Base
                         if (n == 0)
                         {
                             items = Regex.Split(line, template);
-                            break;
+                            if (items.Length > 1)
+                            {
+                                break;
+                            }
                         }
                     }
                 }

@@ -278,8 +278,8 @@ namespace PF700VCStartupWizard
                 // If the Drive is Enabled it has to be disabled befor leaving this page
                 DisableDriveControl();
             }
-            // wMouseDown is set only by the start button, so a session that used jog alone skips
-            // this wait and leaves DigInsSet true with the inputs still zeroed.
+            // wMouseDown is set by the start and jog buttons, so any session that ran the drive
+            // waits here before the saved inputs are restored.
             if (wMouseDown == true)
             {
                 wMouseDown = false;
@@ -574,6 +574,7 @@ namespace PF700VCStartupWizard
 
         protected void jogBtn_MouseDown(object sender, MouseEventArgs e)
         {
+            wMouseDown = true;
             if (speedReferenceComboBox.Visible == true)
             {
                 // The reference selection is locked while jogging. The status handler unlocks it

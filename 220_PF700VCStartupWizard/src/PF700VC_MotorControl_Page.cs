@@ -1497,13 +1497,13 @@ namespace PF700VCStartupWizard
 			if (this.speedunitsComboBox.Enabled)
 			{
 				// Index 0 writes P79 = 0 and any other index writes 1, while OnLoad maps both 0
-				// and 2 to index 0. A loaded value of 2 is therefore only replaced when the
-				// selection changes.
+				// and 2 to index 0. Index 0 writes only over a 1, so a loaded value of 2 is
+				// only replaced when the selection changes.
 				if (this.speedunitsComboBox.SelectedIndex != 0)
 				{
 					((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, 79).SetInternalValue(1);
 				}
-				else
+				else if (((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, 79).pi.nValue == 1)
 				{
 					((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, 79).SetInternalValue(0);
 				}

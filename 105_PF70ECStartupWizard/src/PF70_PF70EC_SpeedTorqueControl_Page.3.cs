@@ -325,12 +325,12 @@ namespace PF70ECStartupWizard
 			
 		
 		/// <summary>
-		/// Called from the polling thread. It marshals to the UI thread, and returns 0 if the
-		/// handle does not exist yet.
+		/// Called from the polling thread. It marshals to the UI thread, and returns -1 (no
+		/// selection) if the handle does not exist yet.
 		/// </summary>
 		protected int GetSpeedControlComboBox_SelIndex()
 		{
-			int retInt = 0;
+			int retInt = -1;
 
 			if ((speedcontrolComboBox.InvokeRequired))
 			{

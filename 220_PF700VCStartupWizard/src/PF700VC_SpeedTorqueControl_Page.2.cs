@@ -358,11 +358,11 @@ namespace PF700VCStartupWizard
 
         /// <summary>
         /// Marshals to the UI thread through Invoke when needed. If the handle does not exist yet,
-        /// it returns 0, so the caller treats the selection as index 0.
+        /// it returns -1, so the caller treats it as no selection.
         /// </summary>
         protected int GetSpeedControlComboBox_SelIndex()
         {
-            int result = 0;
+            int result = -1;
             bool invokeRequired = this.speedcontrolComboBox.InvokeRequired;
             if (invokeRequired)
             {

@@ -332,6 +332,7 @@ namespace ZalveLia.Acf
 				if (newIndex > oldIndex)
 				{ Items.Insert(newIndex, item);
 					Items.RemoveAt(oldIndex);
+					newIndex--;
 				}
 				else
 				{ Items.RemoveAt(oldIndex);
@@ -345,14 +346,14 @@ namespace ZalveLia.Acf
 		}
 
 		/// <summary>
-		/// newIndex is clamped to the range -1 to Count before the move; equal indexes do nothing.
+		/// newIndex is clamped to the range 0 to Count before the move; equal indexes do nothing.
 		/// </summary>
 		public void Move(int newIndex, int oldIndex)
 		{
 			if (newIndex == oldIndex)
 			{ return; }
 
-			MoveItem(Items[oldIndex], Math.Min(Math.Max(-1, newIndex), Items.Count), oldIndex);
+			MoveItem(Items[oldIndex], Math.Min(Math.Max(0, newIndex), Items.Count), oldIndex);
 		}
 
 		#endregion [ Move ]

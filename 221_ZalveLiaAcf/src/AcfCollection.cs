@@ -239,6 +239,7 @@ namespace ZalveLia.Acf
             }
             catch (ArgumentException)
             {
+                throw;
             }
         }
 
@@ -363,10 +364,9 @@ namespace ZalveLia.Acf
         {
             T item = this[oldIndex];
 
-            // Without this step, moving forward would overshoot by one. For example, oldIndex 1
-            // and newIndex 4 insert at 3, because removing index 1 first shifts the later items
-            // down.
-            int okNewIndex = oldIndex < newIndex ? newIndex - 1 : newIndex;
+            // newIndex is the item's final position. For example, oldIndex 1 and newIndex 4
+            // insert at 4 after removing index 1, so the item ends at index 4.
+            int okNewIndex = newIndex;
 
             // base.RemoveItem and base.InsertItem skip the overrides, so a move fires no
             // ItemDeleted/ItemAdded pair, keeps the item's subscriptions and keeps its Parent.

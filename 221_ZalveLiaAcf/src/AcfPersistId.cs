@@ -286,12 +286,27 @@ namespace ZalveLia.Acf
       string[] datas = value.Split(';');
       // Returns null rather than throwing when the type name cannot be resolved.
       Type type = Type.GetType(datas[0], false);
+      if (type == null)
+      {
+        foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+        {
+          type = assembly.GetType(datas[0], false);
+          if (type != null)
+          {
+            break;
+          }
+        }
+      }
+
       if (type != null)
       {
         // Requires a parameterless constructor reachable by Activator.
         AcfPersistId node = (AcfPersistId)Activator.CreateInstance(type);
         StringDeserialiser deserialiser = GetDeserialiser(type);
-        deserialiser(datas, node);
+        if (deserialiser != null)
+        {
+          deserialiser(datas, node);
+        }
         return node;
       }
 
@@ -321,12 +336,13 @@ namespace ZalveLia.Acf
                                 string serializedValue = datas[index];
                                 // Converts text back with Convert.ChangeType, so each field type
                                 // must support conversion from string.
-                                object value = Convert.ChangeType(serializedValue, fInfo.FieldType, CultureInfo.InvariantCulture);
+                                object value = serializedValue.Length == 0 && fInfo.FieldType != typeof(string) && (!fInfo.FieldType.IsValueType || Nullable.GetUnderlyingType(fInfo.FieldType) != null)
+                                  ? null
+                                  : Convert.ChangeType(serializedValue, fInfo.FieldType, CultureInfo.InvariantCulture);
                                 setHandler(a, value);
                               };
           }
-          // For a type with no fields the delegate stays null and calling it in Deserialize
-          // throws.
+          // For a type with no fields the delegate stays null and Deserialize skips it.
           _deserializers[type] = deserialiser;
         }
       }

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Threading;
 using ZalveLia.Acf.Core.Authoring;
@@ -355,6 +356,12 @@ namespace ZalveLia.Acf
 		private System.Collections.Generic.List<RetainedEventsQueue> _retainedEventsQueues = new System.Collections.Generic.List<RetainedEventsQueue>();
 		[NonSerialized]
 		private int[] _notifyingThreads;
+
+		[OnDeserialized]
+		private void OnDeserializedRetainedEvents(StreamingContext context)
+		{
+			_retainedEventsQueues = new System.Collections.Generic.List<RetainedEventsQueue>();
+		}
 
 		#endregion
 	}

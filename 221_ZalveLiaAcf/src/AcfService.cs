@@ -55,7 +55,7 @@ namespace ZalveLia.Acf
                 System.Threading.Monitor.Enter(gate = SyncRoot, ref lockTaken);
                 // GUID lookup takes precedence over type lookup. A result that is not an IT comes
                 // back as null instead of throwing.
-                return (GetServiceCore(serviceType.GUID, typeof(IT).GUID) ?? GetService(serviceType)) as IT;
+                return (GetServiceCore(typeof(IT).GUID, serviceType.GUID) ?? GetService(serviceType)) as IT;
             }
             finally
             {

@@ -87,15 +87,15 @@ namespace ZalveLia.Acf
         }
 
         /// <summary>
-        /// Tries prefix1, prefix2 and so on until the validator reports no results at all, so any
-        /// result, not only a name error, moves on to the next number. Example: with "Motor1" and
+        /// Tries prefix1, prefix2 and so on until the validator reports no invalid result tagged
+        /// "Name", so only a name error moves on to the next number. Example: with "Motor1" and
         /// "Motor2" taken, "Motor3" is returned.
         /// </summary>
         private static string GenerateNameUsingValidator(IAcfSymbolicElementValidator validator, string namePrefix, IAcfElement context, IAcfSymbolicElement symbolicElement)
         {
             var counter = 1;
             var result = namePrefix + counter;
-            while (validator.Validate(result, symbolicElement, context).Any()) {
+            while (validator.Validate(result, symbolicElement, context).Any(r => !r.IsValid && r.Tag.Equals("Name", StringComparison.OrdinalIgnoreCase))) {
                 // checked makes the counter throw OverflowException instead of wrapping to a
                 // negative suffix once Int32.MaxValue is passed.
                 counter = checked(counter + 1);

@@ -241,7 +241,11 @@ namespace ZalveLia.Acf
             var ms = new MemoryStream();
             encoder.Save(ms);
 
-            var wfBitmap = new Bitmap(ms);
+            Bitmap wfBitmap;
+            using (var streamBitmap = new Bitmap(ms))
+            {
+                wfBitmap = new Bitmap(streamBitmap);
+            }
 
             // The stream is closed right after the Bitmap is constructed from it.
             ms.Close();
@@ -503,8 +507,12 @@ namespace ZalveLia.Acf
             AcfSymbolicElementTable acfSymbolicElementTable =
                 GetSymbolicElementTable(context);
 
-            // Unlike the other lookups, a null table is not checked here, so a context without an
-            // Aam viewpoint throws NullReferenceException.
+            // Like the other lookups, a context without an Aam viewpoint yields null.
+            if (acfSymbolicElementTable == null)
+            {
+                return null;
+            }
+
             var propositions = acfSymbolicElementTable.FindAll<IAcfDefinedWord>(null).ToList();
             if (!propositions.Any())
             {
@@ -602,8 +610,13 @@ namespace ZalveLia.Acf
         /// </returns>
         public static double TruncateToSignificantDigits(this double d, int digits)
         {
-            // For d = 1234.5 and digits 2, the scale is 100 and the result is 1200; with d = 0 the
-            // scale is infinite, so the result is NaN.
+            // Zero is handled separately because Log10(0) is negative infinity.
+            if (d.Equals(0))
+            {
+                return 0d;
+            }
+
+            // For d = 1234.5 and digits 2, the scale is 100 and the result is 1200.
             double scale = Math.Pow(10, Math.Floor(Math.Log10(Math.Abs(d))) + 1 - digits);
             // Truncate goes toward zero, so -1299 with two digits gives -1200.
             return scale * Math.Truncate(d / scale);

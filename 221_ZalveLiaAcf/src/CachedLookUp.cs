@@ -104,13 +104,13 @@ namespace ZalveLia.Acf
 		
 		private void BindingListListChanged(object sender, ListChangedEventArgs e)
 		{
-			// Only changes to membership drop the entry; changes to an item leave the lookup in
-			// place.
+			// Changes to membership or to an item drop the entry.
 			switch (e.ListChangedType)
 			{
 				case ListChangedType.Reset:
 				case ListChangedType.ItemAdded:
 				case ListChangedType.ItemDeleted:
+				case ListChangedType.ItemChanged:
 					CachedLookUp.Remove(this.Scope);
 					break;
 			}

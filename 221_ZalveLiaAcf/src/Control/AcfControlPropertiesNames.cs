@@ -119,7 +119,7 @@ namespace ZalveLia.Acf.Control
         /// <summary>
         /// Additional output properties for LD and FBD call.
         /// </summary>
-        public const string AdditionalEno = "AdditionalEN";
+        public const string AdditionalEno = "AdditionalENO";
 
         /// <summary>
         /// Label name properties for LD and FBD label.

@@ -175,8 +175,9 @@ namespace ZalveLia.Acf.Control
         {
             // Everything after the first "D#" (any case) is parsed with the current culture. A
             // string without "D#" gives IndexOf -1, so the whole string is parsed.
+            int prefixIndex = value.IndexOf("D#", StringComparison.InvariantCultureIgnoreCase);
             dateValue =
-                DateTime.Parse(value.Substring(value.IndexOf("D#", StringComparison.InvariantCultureIgnoreCase) + 2));
+                DateTime.Parse(prefixIndex < 0 ? value : value.Substring(prefixIndex + 2));
 
             // Dates after this limit throw, but dateValue has already been overwritten by then.
             if (dateValue > new DateTime(2038, 1, 19, 3, 14, 7))
@@ -639,11 +640,11 @@ namespace ZalveLia.Acf.Control
                     str = lWordValue.ToString();
                     break;
                 case AcfStandardDataType.String:
-                    // A String or WString value that was never set is null, so these lines throw.
-                    str = stringValue.ToString();
+                    // A String or WString value that was never set is null and is written as an empty string.
+                    str = stringValue ?? String.Empty;
                     break;
                 case AcfStandardDataType.WString:
-                    str = wStringValue.ToString();
+                    str = wStringValue ?? String.Empty;
                     break;
                 case AcfStandardDataType.Date:
                     str = GetIEC61131DateValueCore();

@@ -72,10 +72,9 @@ namespace ZalveLia.Acf.Control
 
         public override String ToString()
         {
-            // Null and NoValue both print as an empty string.
-            if (IsNullOrNoValue(this))
+            // Null, NoValue and a null wrapped value all print as an empty string.
+            if (IsNullOrNoValue(this) || (_value == null))
                 return string.Empty;
-            // A null wrapped value that is not NoValue throws here.
             return _value.ToString();
         }
 
@@ -90,9 +89,9 @@ namespace ZalveLia.Acf.Control
 
         public override int GetHashCode()
         {
-            // The hash stays reference based, so two values that are equal by wrapped object can
-            // still produce different hashes.
-            return base.GetHashCode();
+            // The hash follows the wrapped object, matching Equals; when it is null, the hash is
+            // reference based.
+            return (_value != null) ? _value.GetHashCode() : base.GetHashCode();
         }
     }
 }

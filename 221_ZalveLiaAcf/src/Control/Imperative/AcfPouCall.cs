@@ -126,7 +126,7 @@ namespace ZalveLia.Acf.Control.Imperative
 		/// </summary>
 		private static bool IsPowerFlowArgument(IAcfArgument argument)
 		{
-			var pouCall = argument.PouCall.Parent as IAcfPouCall;
+			var pouCall = argument.PouCall as IAcfPouCall;
 			if (pouCall != null)
 			{
 				if (ReferenceEquals(argument.Variable, pouCall.CalledPouEN))
@@ -787,9 +787,9 @@ namespace ZalveLia.Acf.Control.Imperative
 			}
 			if (_forceAdditionalENO != value)
 			{
-				NotifyPropertyChanging("AdditionalEN");
+				NotifyPropertyChanging("AdditionalENO");
 				_forceAdditionalENO = value;
-				NotifyPropertyChanged("AdditionalEN");
+				NotifyPropertyChanged("AdditionalENO");
 			}
 		}
 	}

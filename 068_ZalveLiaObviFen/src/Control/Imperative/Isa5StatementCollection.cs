@@ -52,6 +52,12 @@ namespace ZalveLia.ObviFen.Control.Imperative {
       // Parent is cleared only once the removal has succeeded, so a refused removal leaves the
       // item attached.
       item.Parent = null;
+      // The new first statement no longer has a predecessor to link to.
+      if (index == 0 && Count > 0 && item is IAcfPowerFlowStatement && !(item is IAcfRung)) {
+        var next = this[0] as IAcfPowerFlowStatement;
+        if (next != null && !(next is IAcfRung))
+          next.EN = null;
+      }
       // The removed statement's EN is cleared so it keeps no input from its old neighbour.
       AdjustPowerFlow(item as IAcfPowerFlowStatement);
     }

@@ -47,6 +47,17 @@ namespace ZalveLia.Acf.Control.Imperative
 			IAcfExpression item = this[index];
 
 			base.RemoveItemCore(index);
+
+			// The new first statement no longer has a predecessor to link to
+			if ((index == 0) && (this.Count > 0) &&
+				(item is IAcfPowerFlowStatement) && !(item is Ld.IAcfRung))
+			{
+				IAcfPowerFlowStatement next = this[0] as IAcfPowerFlowStatement;
+				if ((next != null) && !(next is Ld.IAcfRung))
+				{
+					next.EN = null;
+				}
+			}
 			
 			// Detach item
 			item.Parent = null;

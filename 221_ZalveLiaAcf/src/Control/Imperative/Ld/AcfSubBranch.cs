@@ -111,7 +111,8 @@ using System.Linq;
 			foreach( IAcfExpression statement in GetStatements() )
 			{
 				//Validate the statement.
-				statement.Validator.Validate( statement, results );
+				if( statement.Validator != null )
+					statement.Validator.Validate( statement, results );
 			}
 		}
 

@@ -47,7 +47,7 @@ namespace ZalveLia.Acf.Core.Rights
             _seDeny = new PermissionSet(PermissionState.None);
             _seDemanded = new PermissionSet(PermissionState.Unrestricted);
             // Here Parent and FinalPermission are still null, so IsFinal is false and the setter
-            // only stores the value locally. A change then reads FinalPermission, which is null.
+            // only stores the value locally. With no final permission, a change is not passed on.
             FeaturePermissionState = state;
         }
 
@@ -171,8 +171,8 @@ namespace ZalveLia.Acf.Core.Rights
         {
             if (target == null)
             {
-                // With a null target only full ReadWrite counts as a subset.
-                return _flags == AcfFeaturePermissionAccess.ReadWrite;
+                // With a null target only NoAccess counts as a subset.
+                return _flags == AcfFeaturePermissionAccess.NoAccess;
             }
 
             AcfFeaturePermission targetAndCheck = VerifyTypeMatch(target);
@@ -375,7 +375,7 @@ namespace ZalveLia.Acf.Core.Rights
                 {
                     RaiseFeaturePermissionChanged();
                 }
-                else
+                else if (FinalPermission != null)
                 {
                     // A local change is passed on to the final permission, which then recomputes
                     // and raises the event itself.

@@ -769,6 +769,11 @@ namespace ZalveLia.Acf.Core.Shell
             /// </summary>
             private Container _nested;
 
+            /// <summary>
+            /// Sites assigned by the nested container, kept until the component is removed
+            /// </summary>
+            private readonly Dictionary<IComponent, ISite> _nestedSites = new Dictionary<IComponent, ISite>();
+
             #region Construction and destruction
 
             /// <summary>
@@ -848,6 +853,7 @@ namespace ZalveLia.Acf.Core.Shell
                 lock (SyncRoot)
                 {
                     _nested.Add(component, name);
+                    _nestedSites[component] = component.Site;
                     // Overwrites whatever site Container.Add assigned, so every component sees the
                     // shell as its site.
                     component.Site = _site;
@@ -863,6 +869,7 @@ namespace ZalveLia.Acf.Core.Shell
                 lock (SyncRoot)
                 {
                     _nested.Add(component);
+                    _nestedSites[component] = component.Site;
                     component.Site = _site;
                 }
             }
@@ -890,6 +897,12 @@ namespace ZalveLia.Acf.Core.Shell
             {
                 lock (SyncRoot)
                 {
+                    ISite nestedSite;
+                    if (_nestedSites.TryGetValue(component, out nestedSite))
+                    {
+                        _nestedSites.Remove(component);
+                        component.Site = nestedSite;
+                    }
                     _nested.Remove(component);
                     // The check avoids invoking the Site setter when it is already null;
                     // components that throw on assigning a site would otherwise fail here.

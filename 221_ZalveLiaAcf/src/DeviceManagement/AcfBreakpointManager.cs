@@ -303,7 +303,7 @@ namespace ZalveLia.Acf.DeviceManagement
          {
             if (string.Compare(args.PropertyName, "Status", StringComparison.Ordinal) == 0)
             {
-               if ((Status & AcfElementStatus.Bound) == 0)
+               if ((breakpoint.Status & AcfElementStatus.Bound) == 0)
                {
                   RemoveCore(breakpoint);
                   return;

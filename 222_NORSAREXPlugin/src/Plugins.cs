@@ -93,6 +93,7 @@ namespace NORSAREX.Plugin
                     PluginFeature.Diagnostic |
                     PluginFeature.StartMode |
                     PluginFeature.EDM |
+                    PluginFeature.Blanking |
                     PluginFeature.Test |
                     PluginFeature.BeamCodeing |
                     PluginFeature.Range

@@ -152,8 +152,8 @@ namespace TELVEVIO.Protocol.CIP
         }
 
         /// <summary>
-        /// The capacity only grows. Growing replaces the buffer with a new empty array, so bytes
-        /// already written are lost and the position is not reset.
+        /// The capacity only grows. Growing moves the bytes already written into a larger array,
+        /// and the position is not reset.
         /// </summary>
         public int Capacity
         {
@@ -166,7 +166,7 @@ namespace TELVEVIO.Protocol.CIP
                 if (this.capacity < value)
                 {
                     capacity = value;
-                    internalBuffer = new byte[value];
+                    Array.Resize(ref internalBuffer, value);
                 }
             }
         }

@@ -201,12 +201,12 @@ namespace TELVEVIO.Protocol.CIP
             }
             set
             {
-                // Can only grow. Growing allocates a fresh buffer and drops any bytes already
-                // written, but position is kept.
+                // Can only grow. Growing allocates a larger buffer that keeps any bytes already
+                // written, and position is kept.
                 if (_Capacity < value)
                 {
                     _Capacity = value;
-                    _internalBuffer = new byte[value];
+                    Array.Resize(ref _internalBuffer, value);
                 }
             }
         }

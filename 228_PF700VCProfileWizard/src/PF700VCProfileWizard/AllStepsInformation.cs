@@ -193,6 +193,7 @@ namespace PF700VCProfileWizard
     /// <param name="e">Arguments for the event method</param>
     private void PositioningAvailable_ValueChanged(object sender, ParameterValue_IDChangeEventArgs e)
     {
+      m_MotorCntrl = (MotorControlTypes)(-1);
       bool bNewPosAllowed = this.PositioningAllowed;
       // The event fires only on a real change of state. The previous value starts at true, so the
       // first call from the constructor fires only when positioning is not allowed.

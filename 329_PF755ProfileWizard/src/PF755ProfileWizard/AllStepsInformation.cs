@@ -616,6 +616,7 @@ using ZenmeTro;
         /// </summary>
         private void PositioningAvailable_ValueChanged(Object sender, ParameterValue_IDChangeEventArgs e)
         {
+            m_MotorCntrl = (MotorControlTypes)(-1);
             bool bCurrVal = PositioningAllowed;
             if (m_bPrev_PositioningAllowed != bCurrVal)
             {

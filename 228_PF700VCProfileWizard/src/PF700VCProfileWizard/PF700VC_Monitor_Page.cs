@@ -150,7 +150,17 @@ namespace PF700VCProfileWizard
                             // a status of 0x0123 (291) gives 291 & 31 = 3, and bit 8 (256) is also
                             // set, so Sts08 lights.
                             int activeStep = e.ParameterInfo[i].InternalValue & 31;
-                            ActiveStepTextBox.Text = activeStep.ToString();
+                            if (ActiveStepTextBox.InvokeRequired)
+                            {
+                                if (this.IsHandleCreated == true)
+                                {
+                                    this.Invoke(new MethodInvoker(delegate { ActiveStepTextBox.Text = activeStep.ToString(); }));
+                                }
+                            }
+                            else
+                            {
+                                ActiveStepTextBox.Text = activeStep.ToString();
+                            }
                             // Masks 256 through 32768 test bits 8 to 15, matching the bit numbers
                             // used for the Sts08 to Sts15 tooltips in OnLoad; change both places
                             // together.
@@ -175,9 +185,9 @@ namespace PF700VCProfileWizard
                             SetBackColorPicBox(InternalDBOH_Indicator, ((e.ParameterInfo[i].InternalValue & 32) != 0));
                             break;
                         case 212:
-                            // 8192 is bit 13 of P212, but the tooltip for this indicator is built
-                            // from bit 17, so the two do not name the same bit.
-                            SetBackColorPicBox(ProfileStepConflictIndicator, ((e.ParameterInfo[i].InternalValue & 8192) != 0));
+                            // 131072 is bit 17 of P212, the same bit named in the
+                            // ProfileStepConflict tooltip.
+                            SetBackColorPicBox(ProfileStepConflictIndicator, ((e.ParameterInfo[i].InternalValue & 131072) != 0));
                             break;
                         default:
                             break;

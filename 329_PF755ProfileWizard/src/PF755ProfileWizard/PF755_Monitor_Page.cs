@@ -171,7 +171,13 @@ namespace PF755ProfileWizard
                         // value of 0x00000305 shows step 5 while bits 8 and 9 light their
                         // indicators.
                         int iActiveStep = e.ParameterInfo[i].InternalValue & 31;
-                        ActiveStepTextBox.Text = iActiveStep.ToString();
+                        if (ActiveStepTextBox.InvokeRequired)
+                        {
+                            if (IsHandleCreated)
+                                Invoke(new MethodInvoker(delegate { ActiveStepTextBox.Text = iActiveStep.ToString(); }));
+                        }
+                        else
+                            ActiveStepTextBox.Text = iActiveStep.ToString();
                         // Masks 256 through 524288 are bits 8 to 19, one per indicator; they sit
                         // above the step field, so a change of step does not touch these lights.
                         SetBackColorPicBox(sts08Indicator, ((e.ParameterInfo[i].InternalValue & 256) != 0));

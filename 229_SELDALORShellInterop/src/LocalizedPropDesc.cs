@@ -127,13 +127,15 @@ namespace SELDALOR.ShellInterop
                     table = ((LocalizedPropertyAttribute)attr).Table;
                 }
             }
-            // Every property wrapped must carry LocalizedProperty with Name, Description and
-            // Table, or reading its name throws. In the dialog, GetProperties wraps every
+            // A property wrapped without LocalizedProperty carrying Name, Description and
+            // Table shows its own name and description. In the dialog, GetProperties wraps every
             // property, including ShowDeviceGraphics, DatalogFolderHierarchyStructure and
             // CommunicationTimeout, which carry none.
             if (table == null || string.IsNullOrEmpty(id) || string.IsNullOrEmpty(id2))
             {
-                throw new ArgumentNullException("Preferences Property Error");
+                name = basePropertyDescriptor.DisplayName;
+                desc = basePropertyDescriptor.Description;
+                return;
             }
 
             // The resource set is looked up in the assembly of the component type, not in the

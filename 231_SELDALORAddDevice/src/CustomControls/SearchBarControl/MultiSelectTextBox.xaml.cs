@@ -244,7 +244,7 @@ namespace SELDALOR.AddDevice.CustomControls.SearchBarControl
                 // AllowNewItems is not checked here, so text that matches no entry is never added.
                 foreach (IMultiSelctTextBoxData item in AvailableList)
                 {
-                    if (item != null && item.DisplayText.Equals(strText, StringComparison.InvariantCultureIgnoreCase))
+                    if (item != null && !SelectedList.OfType<IMultiSelctTextBoxData>().Any(s => s.DisplayText == item.DisplayText) && item.DisplayText.Equals(strText, StringComparison.InvariantCultureIgnoreCase))
                     {
                         newItem = item;
                         break;
@@ -580,6 +580,7 @@ namespace SELDALOR.AddDevice.CustomControls.SearchBarControl
                         tag.IsSelected = true;
 
                         SelectedList.Add(tag);
+                        Refresh();
                     }
                     else if (SelectedList.Cast<SearchTag>().Any(i => i.DisplayText == toggleButton.Content.ToString()))
                     {

@@ -14,6 +14,7 @@ namespace SELDALOR.AddDevice.View
         {
             // Creates the label and progress bar declared in the XAML.
             this.InitializeComponent();
+            this.DataContext = viewModel;
         }
     }
 }

@@ -496,13 +496,15 @@ namespace SELDALOR.AddDevice.ViewModel
                 // Validation is done here itself after device browsing because the device catalog item node is available here.  
                 if (ValidateSelectedDevices(p.Value))
                 {
+                    // The browsed major version is applied to the node before the cart add; it
+                    // becomes "major.0", e.g. 10 gives 10.0. As in the SelectedProjectVersion
+                    // setter, a node without a selected version keeps none.
+                    if (p.Value.SelectedProjectVersion != null)
+                    {
+                        p.Value.SelectedProjectVersion = new Version(majorVersion, 0);
+                    }
                     this.SelectedDevices.Add(new CartItemViewModel(p.Value));
                     IsOnlineDeviceSelected = true;
-                    // This runs after the cart add and with selectedTreeNode cleared by
-                    // BrowseDevice, so the setter only changes a node when the failing branch has
-                    // just selected one; the browsed major version becomes "major.0", e.g. 10
-                    // gives 10.0.
-                    SelectedProjectVersion = new Version(majorVersion, 0);
                     OnPropertyChanged("IsItemSelctedOrAdded");
                 }
                 else
@@ -872,28 +874,34 @@ namespace SELDALOR.AddDevice.ViewModel
                             }
                             else
                             {
-                                // Later segments attach the device under an existing child with
-                                // that name or under a new one; parentTreeNodeViewModel is not
-                                // advanced, so with three or more segments each deeper segment is
-                                // added under the first root and the device is attached once per
-                                // segment.
+                                // Later segments reuse an existing child with that name or
+                                // create one, and parentTreeNodeViewModel advances to it; the
+                                // device is attached once, under the last segment.
                                 var categorySibling = new DeviceNode(categoryHierachy[i], item, indexHelper);
                                 categorySibling.Selected += OnSelectedItemChanged;
                                 if (parentTreeNodeViewModel.Children.Any(x => x.Name.Equals(categoryHierachy[i])))
                                 {
                                     var nextParent = parentTreeNodeViewModel.Children.First(x => x.Name.Equals(categoryHierachy[i]));
-                                    var deviceCatalogItem = new DeviceNode(item.Name, item, indexHelper);
-                                    AddToCatalogDictionary(item.Name, deviceCatalogItem);
-                                    deviceCatalogItem.Selected += OnSelectedItemChanged;
-                                    nextParent.Children.Add(deviceCatalogItem);
+                                    if (i == categoryHierachy.Length - 1)
+                                    {
+                                        var deviceCatalogItem = new DeviceNode(item.Name, item, indexHelper);
+                                        AddToCatalogDictionary(item.Name, deviceCatalogItem);
+                                        deviceCatalogItem.Selected += OnSelectedItemChanged;
+                                        nextParent.Children.Add(deviceCatalogItem);
+                                    }
+                                    parentTreeNodeViewModel = nextParent;
                                 }
                                 else
                                 {
-                                    var deviceCatalogItem = new DeviceNode(item.Name, item, indexHelper);
-                                    AddToCatalogDictionary(item.Name, deviceCatalogItem);
-                                    deviceCatalogItem.Selected += OnSelectedItemChanged;
-                                    categorySibling.Children.Add(deviceCatalogItem);
+                                    if (i == categoryHierachy.Length - 1)
+                                    {
+                                        var deviceCatalogItem = new DeviceNode(item.Name, item, indexHelper);
+                                        AddToCatalogDictionary(item.Name, deviceCatalogItem);
+                                        deviceCatalogItem.Selected += OnSelectedItemChanged;
+                                        categorySibling.Children.Add(deviceCatalogItem);
+                                    }
                                     parentTreeNodeViewModel.Children.Add(categorySibling);
+                                    parentTreeNodeViewModel = categorySibling;
                                 }
                             }
                             

@@ -327,12 +327,16 @@ namespace SELDALOR.AddDevice.ViewModel
                 // Also, make sure that all of them are expanded.
                 IsMatch = true;
                 // A matching descendant marks every node on its path as matched and expanded.
-                // Because expanding also re-matches that node's children, siblings that failed the
-                // search can reappear.
+                // Ancestors are expanded here without re-matching their children, so siblings that
+                // failed the search stay hidden.
                 foreach (var node in ancestors)
                 {
                     node.IsMatch = true;
-                    node.IsExpanded = true;
+                    if (!node._expanded)
+                    {
+                        node._expanded = true;
+                        node.OnPropertyChanged("IsExpanded");
+                    }
                 }
             }
             else

@@ -372,9 +372,9 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.CommonSettings
 					if (selectedDelayedSafetyOutputNo_)
 					{
 						DelayTime = DefaultDelayTime;
-						// value is true inside this branch, so this enables the delay-time field
-						// even though "No" was chosen.
-						IsDelayTimeEnabled = value;
+						// value is true inside this branch, so this disables the delay-time field
+						// because "No" was chosen.
+						IsDelayTimeEnabled = !value;
 					}
 
 					OnPropertyChanged("SelectedDelayedSafetyOutputNo");
@@ -447,11 +447,11 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.CommonSettings
 				{
 					selectedSiiNo_ = value;
 					// Same pattern as the delayed output: only choosing "No" resets the SII time,
-					// and the field is then enabled with true.
+					// and the field is then disabled.
 					if (selectedSiiNo_)
 					{
 						SiiTime = DefaultSiiTime;
-						IsSiiTimeEnabled = value;
+						IsSiiTimeEnabled = !value;
 					}
 
 					OnPropertyChanged("SelectedSiiNo");
@@ -548,8 +548,8 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.CommonSettings
 			SelectedSiiYes = false;
 			SelectedMultipleScanNo = true;
 			SelectedMultipleScanYes = false;
-			// Setting "No" again enables the delay field through its own setter, so the effective
-			// enabled state depends on whether this value actually changed.
+			// Setting "No" again disables the delay field through its own setter when this value
+			// actually changes.
 			SelectedDelayedSafetyOutputNo = true;
 			SelectedDelayedSafetyOutputYes = false;
 			// The order matters: if the mode changes, its setter resets EDM time and disables EDM

@@ -295,8 +295,8 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
         #endregion
 
         /// <summary>
-        /// Returns null unless all four times are filled in. Text that fails to parse counts as 0
-        /// and does not block the sum.
+        /// Returns null unless all four times are filled in. Text that fails to parse also gives
+        /// null.
         /// </summary>
         private string UpdateTotalResponseTime()
         {
@@ -308,13 +308,16 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
             {
 
                 double lightCurtain;
-                double.TryParse(LightCurtainTime, out lightCurtain);
                 double safetyRelay;
-                double.TryParse(SafetyRelayTime, out safetyRelay);
                 double stopRelay;
-                double.TryParse(StopRelayTime, out stopRelay);
                 double machineRelay;
-                double.TryParse(MachineRelayTime, out machineRelay);
+                if (!double.TryParse(LightCurtainTime, out lightCurtain) ||
+                    !double.TryParse(SafetyRelayTime, out safetyRelay) ||
+                    !double.TryParse(StopRelayTime, out stopRelay) ||
+                    !double.TryParse(MachineRelayTime, out machineRelay))
+                {
+                    return null;
+                }
                 var time = lightCurtain + safetyRelay + stopRelay + machineRelay;
                 // Rounds the sum up to one decimal, e.g. 10 + 5.5 + 3.22 + 2 = 20.72 → 20.8.
                 time = Math.Ceiling(time*10)/10;

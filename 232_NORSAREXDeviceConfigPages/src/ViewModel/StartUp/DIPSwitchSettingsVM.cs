@@ -196,7 +196,7 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
 
 				int value;
 				// A stored value that does not parse as an int yields null here, and
-				// UpdateDipSwtichList then indexes that null list. The whitespace check below can
+				// UpdateDipSwtichList then returns an empty list. The whitespace check below can
 				// only see strings that already parsed.
 				if (!int.TryParse(settingsValue, out value))
 				{
@@ -327,7 +327,7 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
 		private List<DipSwitchSettingDefinition.DipInfo> UpdateDipSwtichList()
 		{
 			var returnValue = new List<DipSwitchSettingDefinition.DipInfo>();
-			if (RxBottomPlugin == null || HwStickType == null)
+			if (RxBottomPlugin == null || HwStickType == null || DipSwitchSettings == null)
 			{
 				return returnValue;
 			}

@@ -50,7 +50,7 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
 
             set
             {
-                if (this.Length != value)
+                if (this.Length != value && value.HasValue)
                 {
                     // Characters 1–4 of the enum name are the four length digits, e.g. L0060 gives
                     // 0060.

@@ -178,13 +178,15 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
 
         private void SetCascadingVisibility(System.Nullable<CascadingPluginType> pluginType, int currentPluginNumber)
         {
+            // Each pair after the changed one is shown while the pair before it cascades, e.g. a
+            // cascading type on pair 1 shows pair 2, and pair 3 too when pair 2 cascades.
+            bool visible = GetNextCascadingVisiblility(pluginType);
             foreach (CascadingVM cascadingElement in this.CascadingList)
             {
-                // Every pair after the changed one is hidden, whatever the plugin type is; the
-                // pluginType argument is not used for this.
                 if (cascadingElement != null && cascadingElement.PairNumber > currentPluginNumber)
                 {
-                    cascadingElement.Visibility = false;
+                    cascadingElement.Visibility = visible;
+                    visible = visible && GetNextCascadingVisiblility(cascadingElement.CascadingPlugin);
                 }
             }
 

@@ -214,10 +214,11 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
           }
 
           // Only Enhanced hardware follows configuration file changes, because only it has
-          // blanking zones. Adding the handler again on a repeated Enhanced notification
-          // subscribes it twice.
+          // blanking zones. The handler is removed before it is added, so a repeated Enhanced
+          // notification keeps a single subscription.
           if (type != null && type.Value.Equals(HwType.Enhanced))
           {
+              onlineSessionManager.ConfigurationFileChanged -= this.OnConfigurationFileChanged;
               onlineSessionManager.ConfigurationFileChanged += this.OnConfigurationFileChanged;
           }
           else
@@ -284,9 +285,9 @@ namespace NORSAREX.DeviceConfigPages.ViewModel.StartUp
                     int topPluginTypeNumber;
                     ConvertUtil.StringToNumber(fromDeviceTopPluginType, out topPluginTypeNumber);
 
-                    // Values above 16 are taken as combined Tx*16+Rx codes and split the same way
-                    // as offline.
-                    if (topPluginTypeNumber > 16)
+                    // Values of 16 and above are taken as combined Tx*16+Rx codes and split the
+                    // same way as offline.
+                    if (topPluginTypeNumber >= 16)
                     {
                         ConnectionPluginRxType? invalidTop;
                         ConnectionPluginTxType? txTopPluginType;

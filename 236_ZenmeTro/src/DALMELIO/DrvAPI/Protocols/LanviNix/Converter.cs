@@ -139,7 +139,9 @@ namespace DALMELIO.DrvAPI.Protocols.LanviNix
                // there.
                if (m_parameterIDType != null) //If we are using a non-native Runtime Reflection Type
                 {
-                    ci = m_parameterIDType.GetConstructor(new Type[] { typeof(int), typeof(int), typeof(ParameterType) });
+                    object foreignType = ToForeignType(id.Type);
+                    ci = m_parameterIDType.GetConstructor(new Type[] { typeof(int), typeof(int), foreignType.GetType() });
+                    return new InstanceDescriptor(ci, new object[] { id.Port, id.Number, foreignType });
                 }
                 else
                     ci = typeof(ParameterID).GetConstructor(new Type[] { typeof(int), typeof(int), typeof(ParameterType) });
@@ -214,13 +216,19 @@ namespace DALMELIO.DrvAPI.Protocols.LanviNix
             type = converter.ConvertFromString(val.Trim());
 
              if (m_parameterIDType != null)
-                m_parameterIDType.InvokeMember(null,BindingFlags.CreateInstance, null, null, new object[] { port, num, type });
+                return m_parameterIDType.InvokeMember(null,BindingFlags.CreateInstance, null, null, new object[] { port, num, ToForeignType(type) });
 
             id = new ParameterID();
             id = new ParameterID(port, num, type);
             
             return id;
 
+        }
+
+        private object ToForeignType(ParameterType type)
+        {
+            Type foreignEnum = m_parameterIDType.Assembly.GetType(typeof(ParameterType).FullName);
+            return Enum.Parse(foreignEnum, type.ToString());
         }
 
       /// <summary>

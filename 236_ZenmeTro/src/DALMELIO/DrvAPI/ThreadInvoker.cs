@@ -221,7 +221,7 @@ namespace DALMELIO.DrvAPI
             // one.
             if (Equals(Current))
             {
-                method.DynamicInvoke(args);
+                retValue = method.DynamicInvoke(args);
                 return true;
             }
 
@@ -703,10 +703,17 @@ namespace DALMELIO.DrvAPI
                 }
                 else
                 {
-                    lock (owner.Owner.m_DelInfo)
+                    if (Monitor.TryEnter(owner.Owner.m_DelInfo))
                     {
-                        GC.SuppressFinalize(owner);
-                        owner.Owner.m_DelInfo.Remove(owner);
+                        try
+                        {
+                            GC.SuppressFinalize(owner);
+                            owner.Owner.m_DelInfo.Remove(owner);
+                        }
+                        finally
+                        {
+                            Monitor.Exit(owner.Owner.m_DelInfo);
+                        }
                     }
                 }
             }
@@ -721,6 +728,8 @@ namespace DALMELIO.DrvAPI
         private List<EventHandler<T>> m_ToAdd = new List<EventHandler<T>>();
 
         private List<EventHandler<T>> m_ToRemove = new List<EventHandler<T>>();
+
+        private int m_InvokeDepth;
 
         public WeakEventHandler()
         {
@@ -740,29 +749,37 @@ namespace DALMELIO.DrvAPI
 
             lock (m_DelInfo)
             {
-                for (loop = m_DelInfo.Count - 1; loop >= 0; --loop)
+                m_InvokeDepth++;
+                try
                 {
-                    DelegateInfo2 delInfo = (DelegateInfo2)m_DelInfo[loop].WeakDelInfo.Target;
-
-                    if (delInfo == null)
+                    for (loop = m_DelInfo.Count - 1; loop >= 0; --loop)
                     {
-                        if (!m_DelInfo[loop].WeakListener.IsAlive)
+                        DelegateInfo2 delInfo = (DelegateInfo2)m_DelInfo[loop].WeakDelInfo.Target;
+
+                        if (delInfo == null)
                         {
-                            m_DelInfo.RemoveAt(loop);
-                            continue;
+                            if (!m_DelInfo[loop].StaticTarget && !m_DelInfo[loop].WeakListener.IsAlive)
+                            {
+                                m_DelInfo.RemoveAt(loop);
+                                continue;
+                            }
+
+                            // The delegate holder may have been collected before its finalizer
+                            // re-registered it. Waiting lets the finalizer store a fresh weak
+                            // reference, which is then read again.
+                            GC.WaitForPendingFinalizers();
+
+                            delInfo = (DelegateInfo2)m_DelInfo[loop].WeakDelInfo.Target;
+                            if (delInfo == null)
+                                continue;
                         }
 
-                        // The delegate holder may have been collected before its finalizer
-                        // re-registered it. Waiting lets the finalizer store a fresh weak
-                        // reference, which is then read again.
-                        GC.WaitForPendingFinalizers();
-
-                        delInfo = (DelegateInfo2)m_DelInfo[loop].WeakDelInfo.Target;
-                        if (delInfo == null)
-                            continue;
+                        delInfo.del(sender, e);
                     }
-
-                    delInfo.del(sender, e);
+                }
+                finally
+                {
+                    m_InvokeDepth--;
                 }
             }
         }
@@ -855,6 +872,10 @@ namespace DALMELIO.DrvAPI
 
             try
             {
+                // While Invoke is walking the list on this thread, the queue is kept for later.
+                if (m_InvokeDepth > 0)
+                    return;
+
                 lock (m_ToRemove)
                 {
                     // Remove delegates in queue

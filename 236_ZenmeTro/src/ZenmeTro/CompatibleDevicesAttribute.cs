@@ -48,9 +48,9 @@ namespace ZenmeTro
 			foreach (string aItem in astrItems)
 			{
 				string strStrippedString = aItem.Trim();
-				// Entries of one character or less after trimming are skipped silently, so a
+				// Entries that are empty after trimming are skipped silently, so a
 				// trailing comma does no harm.
-				if (strStrippedString.Length <= 1)
+				if (strStrippedString.Length < 1)
 					continue;
 
 				Device deviceItem;

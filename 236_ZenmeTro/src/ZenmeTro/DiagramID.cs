@@ -78,7 +78,7 @@ namespace ZenmeTro
 
         public override bool Equals(object obj)
         {
-            return this.Equals((DiagramID)obj);
+            return this.Equals(obj as DiagramID);
         }
 
         public override int GetHashCode()

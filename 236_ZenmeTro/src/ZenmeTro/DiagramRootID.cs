@@ -69,7 +69,7 @@ namespace ZenmeTro
 
         public override bool Equals(object obj)
         {
-            return this.Equals((DiagramRootID)obj);
+            return this.Equals(obj as DiagramRootID);
         }
 
         public override int GetHashCode()

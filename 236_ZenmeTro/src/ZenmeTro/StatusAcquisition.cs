@@ -237,15 +237,19 @@ namespace ZenmeTro
                     }
                 }
             }
+            catch (Exception)
+            {
+                if (rtnValue == 0)
+                    rtnValue = -1;
+            }
             finally
             {
                 // we must include bases, multipliers, and divisors since these many not come in from the reference by drive only by param connection
                 // because unity is the default for null parameter connections.
                 if ((IsPeripheral) || (rtnValue != 0))
                 {
-                    // The finally block runs even when an exception leaves the try. Peripherals
-                    // and failed calls therefore end with unity scaling before the exception
-                    // propagates.
+                    // Peripherals and failed calls, a caught exception included, end with unity
+                    // scaling.
                     m_RefAndFdbkInfo.nFeedbackBase = 1;
                     m_RefAndFdbkInfo.nFeedbackDivisor = 1;
                     m_RefAndFdbkInfo.nFeedbackMutiplier = 1;
@@ -392,8 +396,7 @@ namespace ZenmeTro
                 fDepAlarm = (((ConvertIntToFloatBitwise(nReference)
                     + (int)Last_ReferenceAndFeedbackInfo.nRefOffset)
                     * (ushort)Last_ReferenceAndFeedbackInfo.nRefMultiplier
-                    * (ushort)Last_ReferenceAndFeedbackInfo.nRefBase)
-                    + (ushort)Last_ReferenceAndFeedbackInfo.nRefDivisor / 2)
+                    * (ushort)Last_ReferenceAndFeedbackInfo.nRefBase))
                     / (ushort)Last_ReferenceAndFeedbackInfo.nRefDivisor;
                 dDepAlarm = (double)fDepAlarm;
             }
@@ -466,8 +469,7 @@ namespace ZenmeTro
                 fDepAlarm = (((ConvertIntToFloatBitwise(nFeedback)
                     + (int)Last_ReferenceAndFeedbackInfo.nFeedbackOffset)
                     * (ushort)Last_ReferenceAndFeedbackInfo.nFeedbackMutiplier
-                    * (ushort)Last_ReferenceAndFeedbackInfo.nFeedbackBase)
-                    + (ushort)Last_ReferenceAndFeedbackInfo.nFeedbackDivisor / 2)
+                    * (ushort)Last_ReferenceAndFeedbackInfo.nFeedbackBase))
                     / (ushort)Last_ReferenceAndFeedbackInfo.nFeedbackDivisor;
 
                 dDepAlarm = (double)fDepAlarm;

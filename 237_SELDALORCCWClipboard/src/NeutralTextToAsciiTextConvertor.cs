@@ -120,6 +120,7 @@ namespace SELDALOR.CCWClipboard
             var returnSb = new List<string>();
             var parameterListSb = new List<string>();
             var appendCount = 0;
+            var removedCount = 0;
             for (var index = 0; index < functionBodyList.Count; index++)
             {
                 var functionBody = functionBodyList[index];
@@ -132,6 +133,7 @@ namespace SELDALOR.CCWClipboard
                 var parameterList = GetParameterList(functionBody);
                 foreach (var parameter in parameterList)
                 {
+                    removedCount += parameter.Length - parameter.Replace(Common.NeturalSepartorForParameters, "").Length;
                     // A parameter holding a space would otherwise split into several tokens in the
                     // editor, so it is kept together with quotes.
                     if (parameter.Contains(Common.SpaceCharacter) && !parameter.Contains(Common.Apostrophe))
@@ -150,10 +152,10 @@ namespace SELDALOR.CCWClipboard
             var returnString = string.Join(Common.SpaceCharacter, returnSb);
 
             // Text after the last instruction is copied from the divided text; each added pair of
-            // quotes is subtracted so the cut point lines up.
-            if (returnString.Length - appendCount * 2 < divide.Length)
+            // quotes is subtracted and each removed double quote is added back so the cut point lines up.
+            if (returnString.Length - appendCount * 2 + removedCount < divide.Length)
             {
-                var str = divide.Substring(returnString.Length - appendCount * 2);
+                var str = divide.Substring(returnString.Length - appendCount * 2 + removedCount);
                 returnString += str;
             }
 

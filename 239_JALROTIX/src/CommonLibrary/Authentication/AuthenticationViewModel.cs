@@ -87,15 +87,14 @@ namespace JALROTIX.CommonLibrary.Authentication
                     this.CommunicationPath = path;
                 }
 
-                // An existing driver blocks a new connection attempt, so a driver left over from a
-                // failed attempt must be cleared first.
+                // An existing driver blocks a new connection attempt.
                 if (!string.IsNullOrEmpty(this.CommunicationPath) && _driver == null)
                 {
                     ReportStatus(0,PVcCommonLibraryStrRes.ConnectToTerminal);
 
                     _driver = new RSLinxTransportDriver();
-                    // The driver stays assigned even if Connect or OpenConnection fails, so a
-                    // later call skips the connection until DisConnect runs.
+                    // A failed Connect or OpenConnection releases the driver, so a later call
+                    // can try the connection again.
                     result = _driver.Connect(this.CommunicationPath);
                     if (result == 0)
                     {
@@ -115,7 +114,14 @@ namespace JALROTIX.CommonLibrary.Authentication
                         else
                         {
                             ReportStatus(0, PVcCommonLibraryStrRes.ConnectFailed);
+                            _driver.CloseConnection();
+                            _driver.Disconnect();
+                            _driver = null;
                         }
+                    }
+                    else
+                    {
+                        _driver = null;
                     }
                 }
             }

@@ -265,7 +265,7 @@ namespace JALROTIX.CommonLibrary.Designtime.DataGridView
                 else
                 {
                     //Check the color. If black draw white color else black button
-                    Color cellValue = ColorPalette.TranslateColor((uint)Value);
+                    Color cellValue = (Value is uint) ? ColorPalette.TranslateColor((uint)Value) : cellStyle.BackColor;
                     Color col = Color.FromArgb(248, 248, 248);
                     SolidBrush fillBrush;
                     if ((cellValue.R == 0) && (cellValue.G == 0) && (cellValue.B == 0))
@@ -353,7 +353,7 @@ namespace JALROTIX.CommonLibrary.Designtime.DataGridView
                     if (ColorPalette.IsMono == false)
                     {
                         ColorPicker colorPicker = new ColorPicker();
-                        Color temp = ColorPalette.TranslateColor((uint)Value);
+                        Color temp = (Value is uint) ? ColorPalette.TranslateColor((uint)Value) : this.InheritedStyle.BackColor;
                         if (colorPicker.PopupColorPicker(temp))
                         {
                             Value = colorPicker.PickedColorUnit;
@@ -363,7 +363,7 @@ namespace JALROTIX.CommonLibrary.Designtime.DataGridView
                     {
                         // Mono mode has no picker; any non-black colour toggles to black, and
                         // black toggles to near-white.
-                        Color cellValue = ColorPalette.TranslateColor((uint)Value);
+                        Color cellValue = (Value is uint) ? ColorPalette.TranslateColor((uint)Value) : this.InheritedStyle.BackColor;
                         if (cellValue.R > 0 || cellValue.G > 0 || cellValue.B > 0)
                             Value = ColorPalette.TranslateColor(Color.Black);
                         else

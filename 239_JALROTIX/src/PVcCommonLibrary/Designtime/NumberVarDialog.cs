@@ -160,7 +160,7 @@ namespace JALROTIX.PVcCommonLibrary.Designtime
                 // Get from controls
 
                 // get tag name
-                this.m_Tag = this.TagComboBox.SelectedItem as string;
+                this.m_Tag = this.TagComboBox.SelectedItem as string ?? string.Empty;
 
                 //Get number of digits
                 uint.TryParse(this.NumOfDigitsTextBox.Text, out this.m_NumOfDigits);

@@ -23,6 +23,10 @@ namespace JALROTIX.PVcCommonLibrary.Designtime.TypeConverters
        Type iType    = eValue.GetType( );
        // Combined flag values or undefined numbers have no matching field, so iFi is null there.
        FieldInfo iFi = iType.GetField( eValue.ToString( ) );
+       if( iFi == null )
+       {
+         return eValue.ToString( );
+       }
        var aAttrs    = (EnumDescription[]) iFi.GetCustomAttributes( typeof(EnumDescription), false );
 
        // Values without the attribute fall back to their enum name.

@@ -136,7 +136,7 @@ namespace JALROTIX.PVcCommonLibrary.Designtime
             }
             else if (e.KeyCode == Keys.Back)
             {
-                if (IsVariable(caretPos - 1, out varStart, out varEnd))
+                if (m_RichTextBox.SelectionLength == 0 && IsVariable(caretPos - 1, out varStart, out varEnd))
                 {
                     // Moving the start to the placeholder start makes the selection set below
                     // cover it from its first character.

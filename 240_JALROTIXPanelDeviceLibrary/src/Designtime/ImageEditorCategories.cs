@@ -47,7 +47,9 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                     owner.Owner = hwnd;
                 }
             }
-            if (win.ShowDialog() == false)
+            bool? result = win.ShowDialog();
+            win.Content = null;
+            if (result == false)
             {
                 imagePath = "";
                 return false;

@@ -463,15 +463,12 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             return GetBitmapSourcePixelDepth(bitmapSource);
         }
 
-        // Generates a GDI bitmap from the BitmapSource and then outputs to a stream.
-        // This stream is then fed to the method to calculate bit pixels.
+        // Reads the bits per pixel from the pixel format of the decoded BitmapSource.
         private int GetBitmapSourcePixelDepth(BitmapSource bitmapSource)
         {
-            // Depth is read from the GDI+ bitmap after the BMP round trip, so it is the format the
-            // BMP encoder wrote.
-            System.Drawing.Bitmap bitmap = GenerateGDIBitmap(bitmapSource);
-            // Gives bits per pixel, e.g. 24 for Format24bppRgb and 32 for Format32bppArgb.
-            var PixelCount = Image.GetPixelFormatSize(bitmap.PixelFormat);
+            // Depth is read from the decoded frame's own format, e.g. 24 for Bgr24 and 64 for
+            // Rgba64.
+            var PixelCount = bitmapSource.Format.BitsPerPixel;
 
             return PixelCount;
         }
@@ -627,8 +624,9 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                             }
 
                             using (var fs = new FileStream(thumbnailResult, FileMode.Open, FileAccess.Read))
+                            using (var img = Image.FromStream(fs))
                             {
-                                m_previewPicBox.Image = Image.FromStream(fs);
+                                m_previewPicBox.Image = new System.Drawing.Bitmap(img);
                             }
 
                         }
@@ -663,8 +661,9 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                             }
 
                             using (var fs = new FileStream(thumbnailResult, FileMode.Open, FileAccess.Read))
+                            using (var img = Image.FromStream(fs))
                             {
-                                m_previewPicBox.Image = Image.FromStream(fs);
+                                m_previewPicBox.Image = new System.Drawing.Bitmap(img);
                             }
                         }
 

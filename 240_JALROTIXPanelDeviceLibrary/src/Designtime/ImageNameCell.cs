@@ -244,7 +244,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
 	            Rectangle EditButtonBounds = GetEditButtonBounds(cellBounds);
 	
 	            // When selected, only the width left beside the button is available for text.
-	            int drawWidthWithEditButton = cellBounds.Width - EditButtonBounds.Width;
+	            int drawWidthWithEditButton = Math.Max(0, cellBounds.Width - EditButtonBounds.Width);
 	
 	
 	            if (drawWidthWithEditButton < sf.Width)

@@ -49,10 +49,10 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             System.Drawing.Font _Font = new Font("Arial", 8);
 
             //assign a starting X co-ordinate a set distance from the left edge
-            int _nameX = this.Location.X + m_DistanceFromEdge;
+            int _nameX = m_DistanceFromEdge;
 
             //assign a starting Y co-ordinate a set distance from the top
-            int _nameY = this.Location.Y + 1;
+            int _nameY = 1;
 
             //the length of the string
             int _nameSize = this.Height - 4 - m_DistanceFromEdge;
@@ -60,13 +60,14 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             // Spans from 2 pixels inside the left edge to 2 inside the right, and Height - 6 high.
             // The default 124 by 27 gives 120 by 21, starting one pixel down.
             _nameRectangle = RectangleF.FromLTRB(_nameX, _nameY,
-                                      this.Location.X + this.Width - m_DistanceFromEdge,
+                                      this.Width - m_DistanceFromEdge,
                                       _nameY + _nameSize);
 
-            System.Drawing.Graphics g = this.CreateGraphics();
-
-            //how should the text be drawn?
-            g.DrawString(m_ImageName, _Font, Brushes.Black, _nameRectangle);
+            using (System.Drawing.Graphics g = this.CreateGraphics())
+            {
+                //how should the text be drawn?
+                g.DrawString(m_ImageName, _Font, Brushes.Black, _nameRectangle);
+            }
 
             modalButton.Location = new Point(this.Location.X + this.Width - modalButton.Width - 3, this.Location.Y);
         }

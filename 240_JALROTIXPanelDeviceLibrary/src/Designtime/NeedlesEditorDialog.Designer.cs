@@ -423,7 +423,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
         /// <param name="e">A FormClosedEventArgs that contains the event data.</param>
         private void NeedlesEditorDialog_FormClosed(object sender, FormClosedEventArgs e)
         {
-            if (this.saveFormClosed)
+            if (this.saveFormClosed && this.DialogResult == DialogResult.OK)
                 this.m_NeedlesOrignal.Items = this.m_NeedlesWithFlag;
         }
         #endregion
@@ -839,7 +839,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             var cloneStateWithFlag = new MetaObjects.Needle();
             CopyToDestination(this.m_Needles[copyFromIndex], ref cloneStateWithFlag, true, false);
             cloneStateWithFlag.Flag = PVcCommonLibrary.Designtime.Enumerations.EditFlagEnum.N;
-            this.m_NeedlesWithFlag.Insert(copyFromIndex + 1, cloneStateWithFlag);
+            this.m_NeedlesWithFlag.Insert(GetPositionInListWithFlag(copyFromIndex) + 1, cloneStateWithFlag);
         }
 
         /// <summary>

@@ -104,7 +104,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
 
         private void cancelButton_Click(object sender, EventArgs e)
         {
-            // Only this path stops FormClosed from saving.
+            // This path, like any other cancel, stops FormClosed from saving.
             this.saveFormClosed = false;
             this.DialogResult = DialogResult.Cancel;
         }
@@ -472,13 +472,13 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
 		}
 
 		/// <summary>
-		/// Items are replaced with the flagged list unless the Cancel button cleared
-		/// saveFormClosed; Items then includes Delete-flagged pens for the saver.
+		/// Items are replaced with the flagged list unless the dialog was cancelled, by the
+		/// Cancel button or otherwise; Items then includes Delete-flagged pens for the saver.
 		/// </summary>
 		private void PensEditorDialog_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			//do nothing when cancel
-			if (this.saveFormClosed)
+			if (this.saveFormClosed && this.DialogResult != DialogResult.Cancel)
 			{
 				//do save in final processing
                 this.m_TrendPens.Items = this.m_PensWithFlag;
@@ -543,7 +543,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             CopyToDestination(m_Pens[copyFromIndex], ref newOneWithFlag, true, false);
             // New marks the pen as one the saver must create.
             newOneWithFlag.Flag = EditFlagEnum.N;
-            m_PensWithFlag.Insert(copyFromIndex + 1, newOneWithFlag);
+            m_PensWithFlag.Insert(GetPositionInListWithFlag(copyFromIndex) + 1, newOneWithFlag);
 		}
 
         //copy an original object to a destination for data grid view
@@ -936,6 +936,7 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             foreach (int rowNumber in clipboardValue.Keys)
             {
                 bool curRowValueChanged = false;
+                EnumLineStyle? pendingLineStyle = null;
                 int curPosInListWithFlag = GetPositionInListWithFlag(iRowIndex);
                 int curColumnIndex = startCell.ColumnIndex;
 
@@ -994,6 +995,10 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                                             curRowValueChanged = true;
                                         }
                                     }
+                                    else
+                                    {
+                                        pendingLineStyle = valueEnum;
+                                    }
                                 }
                                 catch (Exception)
                                 {
@@ -1016,6 +1021,12 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                                         {
                                             this.m_Pens[iRowIndex].LineWeight = intValue;
                                             this.m_PensWithFlag[curPosInListWithFlag].LineWeight = intValue;
+                                            curRowValueChanged = true;
+                                        }
+                                        if (pendingLineStyle.HasValue && intValue == MINIMUM_LINE_WIDTH)
+                                        {
+                                            this.m_Pens[iRowIndex].LineStyle = pendingLineStyle.Value;
+                                            this.m_PensWithFlag[curPosInListWithFlag].LineStyle = pendingLineStyle.Value;
                                             curRowValueChanged = true;
                                         }
                                     }

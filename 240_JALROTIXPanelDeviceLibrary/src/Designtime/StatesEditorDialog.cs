@@ -660,9 +660,9 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
 
         private void StatesEditorDialog_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Cancel clears saveFormClosed, so only OK or any other close writes back. The caller
-            // then gets the flag list, including deleted entries.
-            if (saveFormClosed)
+            // Cancel, by the button or otherwise, writes nothing back; OK gives the caller the flag
+            // list, including deleted entries.
+            if (saveFormClosed && DialogResult != DialogResult.Cancel)
             {
                 m_DeviceStates.CurrentItemIndex = m_CurStateIndexLocalValue;
                 m_DeviceStates.Items = m_StatesWithFlag;
@@ -1299,6 +1299,11 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            //remove the handler for Font List
+            if (disposing && m_DeviceStates != null)
+            {
+                m_DeviceStates.FontListChanged -= UpdateFontList;
             }
             base.Dispose(disposing);
         }

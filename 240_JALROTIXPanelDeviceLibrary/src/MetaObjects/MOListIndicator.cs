@@ -539,12 +539,14 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         public override void ShowEditor()
         {
             // ListIndicator Editor: StateEditorDialog
-            StatesEditorDialog dlg = new StatesEditorDialog(States);
-            if (dlg.ShowDialog() == DialogResult.OK)
+            using (StatesEditorDialog dlg = new StatesEditorDialog(States))
             {
-                // The object's collection is swapped for the dialog's collection rather than
-                // copied into.
-                States = dlg.m_DeviceStates;
+                if (dlg.ShowDialog() == DialogResult.OK)
+                {
+                    // The object's collection is swapped for the dialog's collection rather than
+                    // copied into.
+                    States = dlg.m_DeviceStates;
+                }
             }
         }
         #endregion

@@ -255,12 +255,14 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         public override void ShowEditor()
         {
             // The dialog receives the current States object; only an OK result replaces it.
-            StatesEditorDialog prompt = new StatesEditorDialog(this.States);
-            if (prompt.ShowDialog() == DialogResult.OK)
+            using (StatesEditorDialog prompt = new StatesEditorDialog(this.States))
             {
-                // The editor's m_DeviceStates is assigned directly, so a Cancel keeps the earlier
-                // States object.
-                this.States = prompt.m_DeviceStates;
+                if (prompt.ShowDialog() == DialogResult.OK)
+                {
+                    // The editor's m_DeviceStates is assigned directly, so a Cancel keeps the earlier
+                    // States object.
+                    this.States = prompt.m_DeviceStates;
+                }
             }
         }
     }

@@ -311,10 +311,12 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         public override void ShowEditor()
         {
             // MultistateIndicator Editor: StateEditorDialog
-            StatesEditorDialog dlg = new StatesEditorDialog(States);
-            if (dlg.ShowDialog() == DialogResult.OK)
+            using (StatesEditorDialog dlg = new StatesEditorDialog(States))
             {
-                States = dlg.m_DeviceStates;
+                if (dlg.ShowDialog() == DialogResult.OK)
+                {
+                    States = dlg.m_DeviceStates;
+                }
             }
         }
         #endregion

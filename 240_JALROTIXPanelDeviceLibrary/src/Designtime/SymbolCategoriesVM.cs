@@ -249,7 +249,14 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
                 {
                     // The stream is disposed right after loading, which GDI+ needs to keep open
                     // for some formats; only Size is read afterwards.
-                    sourceImage = System.Drawing.Image.FromStream(stream);
+                    try
+                    {
+                        sourceImage = System.Drawing.Image.FromStream(stream);
+                    }
+                    catch (ArgumentException)
+                    {
+                        sourceImage = null;
+                    }
                 }
 
                 if (sourceImage == null)
@@ -403,9 +410,9 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime
         }
         private int GetBitmapSourcePixelDepth(BitmapSource bitmapSource)
         {
-            System.Drawing.Bitmap gdibitmap = GenerateGDIBitmap(bitmapSource);
-            // Returns bits per pixel, e.g. 24 for Format24bppRgb.
-            int bypp = System.Drawing.Image.GetPixelFormatSize(gdibitmap.PixelFormat);
+            // Returns bits per pixel of the decoded frame's own format, e.g. 24 for Bgr24 and 64
+            // for Rgba64.
+            int bypp = bitmapSource.Format.BitsPerPixel;
             return bypp;
         }
 

@@ -56,7 +56,8 @@ namespace JALROTIX.PanelDeviceLibrary.Designtime.TypeConverters
                     }
                     // The part before the first dash is shown: "NONE-0" shows as "NONE", which is
                     // then turned into the localized text.
-                    s = val.Substring(0, val.IndexOf("-"));
+                    int dash = val.IndexOf("-");
+                    s = dash >= 0 ? val.Substring(0, dash) : val;
                 }
                 if (s == "NONE")
                 {

@@ -29,10 +29,9 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         EnumAlignment m_Alignment = EnumAlignment.HLEFT_VCENTER;
         bool m_WordWrap;
         /// <summary>
-        /// Starts as null, not empty, so the getter returns null rather than the "None" text until
-        /// a value has been set.
+        /// Starts as empty, so the getter returns the "None" text until a value has been set.
         /// </summary>
-        string m_KeyAssignment;
+        string m_KeyAssignment = string.Empty;
         bool m_AcceptFocus;
         bool m_TouchEnable;
         string m_WriteTag = string.Empty;

@@ -119,8 +119,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                 {
                     if (MessageBox.Show(PVcPanelDeviceLibStrRes.NumericEntryModifyMinVal, PVcPanelDeviceLibStrRes.Confirm, MessageBoxButtons.YesNo) == DialogResult.No)
                         return;
-                    else
-                        MinVal = 0;
+                    else if (!SetValue<double>(ref m_MinVal, 0, "MinVal"))
+                        throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
                 }
 
                 if (!SetValue<double>(ref m_MaxVal, value, "MaxVal"))

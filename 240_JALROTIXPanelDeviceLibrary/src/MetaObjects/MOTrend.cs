@@ -405,6 +405,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             get { return m_TimeSpanUnit; }
             set
             {
+                if (UpdateRuntime && ConvertToSeconds(value, m_TimeSpan) <= ConvertToSeconds(m_SampleIntervalUnit, m_SampleInterval))
+                    throw new Exception(PVcPanelDeviceLibStrRes.TrendTimespanMustBeGreaterThanSampleInterval);
                 if (!SetValue(ref m_TimeSpanUnit, value, "TimeSpanUnit"))
                     throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }
@@ -446,6 +448,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             get { return m_SampleIntervalUnit; }
             set
             {
+                if (UpdateRuntime && ConvertToSeconds(value, m_SampleInterval) >= ConvertToSeconds(m_TimeSpanUnit, m_TimeSpan))
+                    throw new Exception(PVcPanelDeviceLibStrRes.TrendSampleIntervalMustBeLessThanTimespan);
                 if (!SetValue(ref m_SampleIntervalUnit, value, "SampleIntervalUnit"))
                     throw new Exception(PVcPanelDeviceLibStrRes.SetValueError);
             }

@@ -115,6 +115,9 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         /// </summary>
         private void SaveNewNeedlesToRuntime(List<Needle> value)
         {
+            // Without a data service there is nowhere to save, so nothing is done.
+            if (m_DevDataSvc == null) return;
+
             int needleCount = value.Count;
             if (needleCount >= 1)
             {

@@ -117,7 +117,9 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
                 return;
             }
 
-            // This loop dereferences m_DevDataSvc without the null check used elsewhere.
+            // Without a data service there is nowhere to save, so nothing is done.
+            if (m_DevDataSvc == null) return;
+
             for (var i = adjustment; i >= 0; i--)
             {
                 var state = value[i];

@@ -128,6 +128,9 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         /// </summary>
         private void SaveNewPensToRuntime(List<TrendPen> value)
         {
+            // Without a data service there is nowhere to save, so nothing is done.
+            if (m_DevDataSvc == null) return;
+
             int needleCount = value.Count;
             if (needleCount >= 1)
             {

@@ -174,7 +174,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         {
             // An empty key assignment is shown as the localized "None" text, so the grid never
             // displays a blank cell for an unassigned key.
-            get { return (m_KeyAssignment == string.Empty) ? PVcPanelDeviceLibStrRes.None : m_KeyAssignment; }
+            get { return string.IsNullOrEmpty(m_KeyAssignment) ? PVcPanelDeviceLibStrRes.None : m_KeyAssignment; }
 
             set
             {

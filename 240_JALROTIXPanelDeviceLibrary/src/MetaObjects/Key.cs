@@ -464,7 +464,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         // An empty assignment is shown as the localized None string, and the setter maps that same
         // string back to empty. The two must stay symmetric or a round trip through the property
         // grid would store the display word itself.
-        if (m_KeyAssignment == String.Empty)
+        if (String.IsNullOrEmpty(m_KeyAssignment))
         {
           return PVcPanelDeviceLibStrRes.None;
         }

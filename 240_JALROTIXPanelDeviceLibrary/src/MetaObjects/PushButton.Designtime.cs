@@ -243,7 +243,7 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 // An empty assignment is shown as the localized None text, and the setter maps
                 // that text back to empty; only empty is stored, never the None text.
-                if (m_KeyAssignment == string.Empty)
+                if (string.IsNullOrEmpty(m_KeyAssignment))
                 {
                     return PVcPanelDeviceLibStrRes.None;
                 }

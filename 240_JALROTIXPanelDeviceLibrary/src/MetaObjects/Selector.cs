@@ -324,8 +324,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
         {
             get
             {
-                // Only an exact empty string maps to None; a null field is returned as null.
-                if (m_KeyAssignment == string.Empty)
+                // An empty or never set (null) field maps to None.
+                if (string.IsNullOrEmpty(m_KeyAssignment))
                     return PVcPanelDeviceLibStrRes.None;
                 else
                     return m_KeyAssignment;

@@ -468,9 +468,8 @@ namespace JALROTIX.PanelDeviceLibrary.MetaObjects
             {
                 // The stored value uses an empty string for "no function key"; the getter turns
                 // that into the localized None text so the property grid shows a readable choice.
-                // A field that was never set stays null rather than empty, so it is returned as
-                // null and not as None.
-                if (m_KeyAssignment == string.Empty)
+                // A field that was never set is null, and it is shown as None in the same way.
+                if (string.IsNullOrEmpty(m_KeyAssignment))
                     return PVcPanelDeviceLibStrRes.None;
                 return m_KeyAssignment;
             }

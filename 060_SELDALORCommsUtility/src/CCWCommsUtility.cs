@@ -30,8 +30,8 @@ namespace SELDALOR.CommsUtility
         static extern void SwitchToThisWindow(IntPtr hWnd, bool turnOn);
         
         /// <summary>
-        /// Shared by every open call on this instance and replaced each time a browser is found, so
-        /// only the most recently created connection is closed by CloseUcmmconnection.
+        /// Shared by every open call on this instance and replaced each time a browser is found; the
+        /// connection it held is closed first.
         /// </summary>
         private CommConnection commDriverUcmm;
 
@@ -55,12 +55,14 @@ namespace SELDALOR.CommsUtility
                 {
                     // Side effect: the connection used by OpenUcmmconnection is created here, so
                     // this method must run before that connection is used.
+                    CloseUcmmconnection();
                     commDriverUcmm = browser.CreateComm();
                     return browser;
                 }
 
                 if (browser.ToString() == "LORLEVEX.Comm.RSLinx.RSLinxCommBrowser" && edition == RSLinxEdition.RSLC)
                 {
+                    CloseUcmmconnection();
                     commDriverUcmm = browser.CreateComm();
                     return browser;
                 }

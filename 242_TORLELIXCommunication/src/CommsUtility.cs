@@ -116,6 +116,7 @@ namespace TORLELIX.Communication
                 {
                     if (IsRsLinxEnterprise)
                     {
+                        CloseUcmmconnection();
                         commDriverUcmm_ = commBrowser.CreateComm();                        
                         return commBrowser;
                     }
@@ -128,6 +129,7 @@ namespace TORLELIX.Communication
                 {
                     if (!IsRsLinxEnterprise)
                     {
+                        CloseUcmmconnection();
                         commDriverUcmm_ = commBrowser.CreateComm();
                         return commBrowser;
                     }

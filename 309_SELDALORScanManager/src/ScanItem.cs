@@ -77,11 +77,21 @@ namespace SELDALOR.ScanManager
                 System.Threading.Interlocked.Exchange(ref this.busy, BoolRefType.True);
                 var thread = new System.Threading.Thread(obj =>
                                                              {
-                                                                 // If Execute throws, busy is never reset and the
-                                                                 // unhandled exception ends the background thread.
-                                                                 this.Transaction.Execute(this.State);
-                                                                 System.Threading.Interlocked.Exchange(
-                                                                     ref this.busy, BoolRefType.False);
+                                                                 // A throwing Execute is logged, and busy is reset
+                                                                 // either way.
+                                                                 try
+                                                                 {
+                                                                     this.Transaction.Execute(this.State);
+                                                                 }
+                                                                 catch (Exception ex)
+                                                                 {
+                                                                     Logger.Error(ex.ToString());
+                                                                 }
+                                                                 finally
+                                                                 {
+                                                                     System.Threading.Interlocked.Exchange(
+                                                                         ref this.busy, BoolRefType.False);
+                                                                 }
                                                              });
                 thread.Start();
                 Logger.DebugFormat("Executing {0}", this.ToString());

@@ -149,11 +149,20 @@ namespace TORLELIX.Communication.Scanner
                 {
                     // New threads do not inherit the application's UI culture, so it is set before
                     // the task runs.
-                    System.Threading.Thread.CurrentThread.CurrentUICulture = ThreadCultureUtil.CurrentThreadCulture.GetCurrentUICultureInfo();
-                    Task.Execute(State);
-                    // Reset only after a normal return; if Task.Execute throws, the flag stays set
-                    // and later runs are skipped.
-                    Interlocked.Exchange<BoolRefType>(ref busy_, BoolRefType.FALSE_);
+                    try
+                    {
+                        System.Threading.Thread.CurrentThread.CurrentUICulture = ThreadCultureUtil.CurrentThreadCulture.GetCurrentUICultureInfo();
+                        Task.Execute(State);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Error(ex.ToString());
+                    }
+                    finally
+                    {
+                        // Reset whether Task.Execute returns normally or throws, so later runs proceed.
+                        Interlocked.Exchange<BoolRefType>(ref busy_, BoolRefType.FALSE_);
+                    }
                 };
                 Thread thread = new Thread(methodStart);
                 thread.Start();

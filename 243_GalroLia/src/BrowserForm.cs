@@ -1075,7 +1075,12 @@ namespace GalroLia
 							strFileInstallPath = FixRegistry();
 						}
 						// Remove file from path and extension
-						strFileInstallPath = strFileInstallPath.Remove(strFileInstallPath.IndexOf(@"DriveExplorer.exe"));
+						int nExeIndex = strFileInstallPath.IndexOf(@"DriveExplorer.exe");
+						if(nExeIndex < 0)
+						{
+							return false;
+						}
+						strFileInstallPath = strFileInstallPath.Remove(nExeIndex);
 						// The command value has the form "\"C:\X\app.exe\" \"%1\"". Cutting at the
 						// executable name leaves "\"C:\X\"; dropping the leading quote leaves
 						// C:\X\, the folder with its trailing separator.

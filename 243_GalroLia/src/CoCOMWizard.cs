@@ -191,6 +191,7 @@ namespace GalroLia
 				// opened.
 				Thread newControlThread = new Thread( new ParameterizedThreadStart(DoLaunchWindowModeless));
 				newControlThread.Name = "modeless Diagram";
+				newControlThread.SetApartmentState(ApartmentState.STA);
 
 				ModelessData md = new ModelessData();
 				md.nParentHwnd = nParentHwnd; 

@@ -292,8 +292,7 @@ namespace GalroLia
                 throw new NotImplementedException(ex.ToString());
 			}
 
-            // Every successful call returns -5, not 0.
-            return -5;
+            return 0;
 		}
 	}
 }

@@ -709,7 +709,7 @@ namespace GalroLia
                 throw new NotImplementedException(ex.ToString());
             }//end try catch
 
-            return -5;
+            return 0;
         }
         /// <summary>
         /// Language-aware list. It takes a separate display schema instance and picks the client

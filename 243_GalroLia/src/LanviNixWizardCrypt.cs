@@ -61,10 +61,15 @@ namespace GalroLia
             byte[] fromEncrypt = new Byte[encrypted.Length];
 
             //Read the data out of the crypto stream.
-            csDecrypt.Read(fromEncrypt, 0, fromEncrypt.Length);
+            int total = 0;
+            int read;
+            while ((read = csDecrypt.Read(fromEncrypt, total, fromEncrypt.Length - total)) > 0)
+            {
+                total += read;
+            }
 
             //Convert the byte array back into a string.
-            return textConverter.GetString(fromEncrypt);
+            return textConverter.GetString(fromEncrypt, 0, total);
 
         }
 

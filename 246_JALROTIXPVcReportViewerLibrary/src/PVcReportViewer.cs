@@ -107,8 +107,8 @@ namespace JALROTIX.PVcReportViewerLibrary
 
         /// <summary>
         /// Binds all data, loads the main report and every sub-report definition, sets parameters,
-        /// then renders. Any exception is swallowed, so a failure leaves the viewer partly loaded
-        /// or blank with no message.
+        /// then renders. Any exception is shown to the user in a message box, and the viewer may
+        /// be left partly loaded or blank.
         /// </summary>
         private void PVcReportViewer_Load(object sender, EventArgs e)
         {
@@ -225,9 +225,9 @@ namespace JALROTIX.PVcReportViewerLibrary
                 // Refresh report
                 reportViewer1.RefreshReport();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(this, ex.Message, PVcReportViewerLibraryStrRes.ApplicationReport, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -332,12 +332,19 @@ namespace ZalveLia.ObviFen.Aam.Util
 			{
 				switch (action)
 				{
-					// Add only starts listening to the part's tags; the part enters the filtered
-					// list when this tag is added to it.
+					// Add starts listening to the part's tags and adds the part to the filtered
+					// list if it already references this tag.
 					case NotifyCollectionChangedAction.Add:
 						{
 							// Register tagged part
 							this.RegisterTaggedPartEvents(taggedPart.TagReferences);
+
+							// Add tagged part to collection if it already references this tag
+							if (taggedPart.TagReferences.Contains(this.Tag) && !this.FilteredCollection.Contains(taggedPart))
+							{
+								this.ModifyFilteredCollection(taggedPart, NotifyCollectionChangedAction.Add);
+							}
+
 							break;
 						}
 					case NotifyCollectionChangedAction.Remove:
@@ -501,12 +508,19 @@ namespace ZalveLia.ObviFen.Aam.Util
 			if (collection != null)
 			{
 				// Remove previous resource pou collection event
-				CollectionChangedEventManager.RemoveListener(this.ResourcePouCollection, this);
+				if (this.ResourcePouCollection != null)
+				{
+					CollectionChangedEventManager.RemoveListener(this.ResourcePouCollection, this);
+				}
+
 				this._resourcePouCollection = collection;
 			}
 
 			// Register event
-			CollectionChangedEventManager.AddListener(this.ResourcePouCollection, this);
+			if (this.ResourcePouCollection != null)
+			{
+				CollectionChangedEventManager.AddListener(this.ResourcePouCollection, this);
+			}
 		}
 
 		/// REGISTER EVENTS ============================================== END ///
@@ -595,7 +609,11 @@ namespace ZalveLia.ObviFen.Aam.Util
 		private void UnRegisterResourcePouCollection(IAcfCollection<IAcfPou> collection = null)
 		{
 			// UnRegister event
-			CollectionChangedEventManager.RemoveListener(collection ?? this.ResourcePouCollection, this);
+			var pouCollection = collection ?? this.ResourcePouCollection;
+			if (pouCollection != null)
+			{
+				CollectionChangedEventManager.RemoveListener(pouCollection, this);
+			}
 		}
 
 		/// UNREGISTER EVENTS ============================================ END ///
@@ -647,6 +665,13 @@ namespace ZalveLia.ObviFen.Aam.Util
 
 			// Tagged part which has modified reference
 			IAcfTaggedPart modifiedTaggedPart = sender is IAcfCollection ? ((IAcfCollection)sender).Aggregator as IAcfTaggedPart : null;
+
+			// A Reset carries no items, so the whole state is rebuilt instead.
+			if (args.Action == NotifyCollectionChangedAction.Reset)
+			{
+				this.ResetFilteredCollection();
+				return;
+			}
 
 			// Modified tags
 			var modifiedTags = args.NewItems ?? args.OldItems;

@@ -1221,6 +1221,8 @@ namespace SELDALOR.Expansion.OF4.ViewModel
             // refreshes the dependent enable flags.
             IsChannelEnable = false;
             _of4Obj.ResetOF4Config();
+            _useHCStoredValue = false;
+            _useLCStoredValue = false;
             // The drop-down lists are rebuilt, so earlier entry instances no longer match by
             // reference.
             InitDropDownListRangeValues();

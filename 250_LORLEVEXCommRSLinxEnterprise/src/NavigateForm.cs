@@ -23,6 +23,7 @@ namespace LORLEVEX.Comm.RSLinxEnterprise
             m_settings.Reload();
             InitializeComponent();
             m_rswho.SelectionChanged += RSWhoWrapperControl_SelectionChanged;
+            m_rslePathValidation = new RSLEPathValidation(m_rswho, null);
             RestoreWindowState();
         }
 
@@ -50,8 +51,8 @@ namespace LORLEVEX.Comm.RSLinxEnterprise
         /// </summary>
         private void NavigateForm_Shown(object sender, EventArgs e)
         {
-            // Uses the validator from the browser constructor, so a form built with the
-            // parameterless constructor would throw here.
+            // Uses the validator from the constructor; the parameterless constructor gives
+            // one with a null dependency list.
             ButtonOK.Enabled = m_rslePathValidation.ValidateSelection();
             ItemStatusImage.Image = m_rslePathValidation.ItemStatusImage;
             ItemStatusMessage.Text = m_rslePathValidation.ItemStatusText;

@@ -181,8 +181,8 @@ namespace LORLEVEX.Comm.RSLinxEnterprise
 
       // Looks Good
       assignedName = m_rswho.OnlineNameToSelection;
-      // ClassNameToSelection may come back null, and CleanDeviceName would then throw.
-      deviceName = CleanDeviceName(m_rswho.ClassNameToSelection);
+      // ClassNameToSelection may come back null, which is treated as an empty name.
+      deviceName = CleanDeviceName(m_rswho.ClassNameToSelection ?? String.Empty);
 
       // Key is vendor, product type and product code, each as four uppercase hex digits, e.g. 1,
       // 12 and 54 give "0001000C0036". Plugin keys must use this exact format. Values above 0xFFFF

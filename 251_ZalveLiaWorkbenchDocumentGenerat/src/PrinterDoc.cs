@@ -197,6 +197,9 @@ namespace ZalveLia.Workbench.DocumentGenerator
 
         protected virtual void CreateRtfParagraph(IStyle style, string text)
         {
+            IWParagraph paragraph = section.AddParagraph();
+            paragraph.AppendRTF(text);
+            SetStyle(paragraph, style);
         }
 
         /// <summary>
@@ -327,12 +330,12 @@ namespace ZalveLia.Workbench.DocumentGenerator
                     CreateParagraph(normal, det);
             }
             // An RTF body replaces the diagrams: when RtfString is present, Diagrams is never
-            // read, so those images are not disposed here. The RTF is added as plain paragraph
-            // text.
+            // read, so those images are not disposed here. The RTF is added as formatted
+            // paragraph content.
             string rtf = p.RtfString;
             if (rtf != null)
             {
-                this.CreateParagraph(this.normal, rtf);
+                this.CreateRtfParagraph(this.normal, rtf);
                 return;
             }
 
@@ -571,23 +574,26 @@ namespace ZalveLia.Workbench.DocumentGenerator
         {
             System.Collections.Generic.List<Image> images = new System.Collections.Generic.List<Image>();
             RectangleF rect = new RectangleF(0 , 0, width, height);
-            splitLine(source, ref rect, ref images);
+            while (rect.Top < source.Height)
+            {
+                splitLine(source, ref rect, ref images);
+                rect = new RectangleF(0, rect.Top + height, width, height);
+            }
             return images.ToArray();
         }
 
         /// <summary>
-        /// Cuts one row of tiles, left to right, starting at rect. rect is measured in points but
-        /// is passed to Clone, which takes pixels, so the tiles are correct only when a point
-        /// equals a pixel at the image's resolution. Only the first row is cut; the loop never
-        /// moves down.
+        /// Cuts one row of tiles, left to right, starting at rect. rect is passed to Clone, which
+        /// takes pixels, so it is bounded by the image's pixel size. Only this row is cut; the
+        /// caller moves down to the next row.
         /// </summary>
         private static void splitLine(Image source, ref RectangleF rect, ref System.Collections.Generic.List<Image> images)
         {
             bool newLine = false;
             float width = rect.Width;
             Bitmap img = new Bitmap(source);
-            float height = PointsConverter.FromPixel((float)source.Height);
-            float widthf = PointsConverter.FromPixel((float)source.Width);
+            float height = (float)source.Height;
+            float widthf = (float)source.Width;
             // Shortens the last tile to the image height. Without this, Clone would be asked for
             // an area outside the bitmap.
             if (rect.Bottom > height)

@@ -174,6 +174,10 @@ namespace Syncfusion.DocIO.DLS
                 if (paragraph != null)
                 {
                     yield return Paragraph(paragraph);
+                    foreach (var rtf in paragraph.Items.OfType<WRtf>())
+                    {
+                        yield return RtfChunk(rtf);
+                    }
                 }
                 var table = item as WTable;
                 if (table != null)
@@ -186,6 +190,21 @@ namespace Syncfusion.DocIO.DLS
                     }
                 }
             }
+        }
+
+        /// <summary>RTF content goes in as an imported part that Word converts when it opens the file.</summary>
+        private W.AltChunk RtfChunk(WRtf rtf)
+        {
+            var mainPart = part_ as MainDocumentPart;
+            var headerPart = part_ as HeaderPart;
+            var chunk = mainPart != null ? mainPart.AddAlternativeFormatImportPart(AlternativeFormatImportPartType.Rtf)
+                : headerPart != null ? headerPart.AddAlternativeFormatImportPart(AlternativeFormatImportPartType.Rtf)
+                : ((FooterPart)part_).AddAlternativeFormatImportPart(AlternativeFormatImportPartType.Rtf);
+            using (var stream = new MemoryStream(System.Text.Encoding.ASCII.GetBytes(rtf.Rtf)))
+            {
+                chunk.FeedData(stream);
+            }
+            return new W.AltChunk { Id = part_.GetIdOfPart(chunk) };
         }
 
         private W.Paragraph Paragraph(WParagraph paragraph)

@@ -263,6 +263,7 @@ namespace Syncfusion.DocIO.DLS
         IWTextRange AppendText(string text);
         IWPicture AppendPicture(Image image);
         IWField AppendField(string fieldName, FieldType fieldType);
+        void AppendRTF(string rtfText);
         void ApplyStyle(string styleName);
     }
 
@@ -327,6 +328,22 @@ namespace Syncfusion.DocIO.DLS
             Items.Add(field);
             return field;
         }
+
+        /// <summary>Adds formatted RTF content; Save imports it into the document after this paragraph.</summary>
+        public void AppendRTF(string rtfText)
+        {
+            Items.Add(new WRtf(rtfText));
+        }
+    }
+
+    internal class WRtf
+    {
+        public WRtf(string rtfText)
+        {
+            Rtf = rtfText ?? string.Empty;
+        }
+
+        public string Rtf { get; }
     }
 
     public class WCharacterFormat

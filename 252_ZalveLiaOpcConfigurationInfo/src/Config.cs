@@ -85,9 +85,9 @@ namespace ZalveLia.Opc.ConfigurationInfo
         }
 
         /// <summary>
-        /// Flag stored as text. It has no DefaultValue attribute, so it stays null until set or
-        /// loaded.
+        /// Flag stored as text. Its DefaultValue attribute makes it "false" until set or loaded.
         /// </summary>
+        [DefaultValue("false")]
         public string MultipleProject
         {
             get { return this._multipleProjectField; }
@@ -304,7 +304,7 @@ namespace ZalveLia.Opc.ConfigurationInfo
                 string xmlValue = this.MultipleProject;
                 // bool.TryParse accepts "True"/"true" but not "1" or "0", so XmlConvert is the
                 // fallback. Null, empty or unrecognized text makes XmlConvert throw
-                // FormatException, so the getter can throw when MultipleProject has not been set.
+                // FormatException, so the getter can throw when MultipleProject holds such text.
                 if (!bool.TryParse(xmlValue, out returnedValue))
                 {
                     returnedValue = XmlConvert.ToBoolean(xmlValue);

@@ -29,8 +29,12 @@ namespace JALROTIX.PVcValidationLibrary.TypeConverters
                 }
 
                 // An unmatched description yields default(EnumController), which is 0 and not a
-                // defined member, so no exception is raised here.
+                // defined member, so it is rejected here.
                 EnumController enumResult = EnumEx.GetEnumFromDescription<EnumController>(strValue);
+                if (!Enum.IsDefined(typeof(EnumController), enumResult))
+                {
+                    throw new ArgumentException(string.Format("Invalid Controller description: {0}", strValue)) ;
+                }
                 return enumResult;
             }
 

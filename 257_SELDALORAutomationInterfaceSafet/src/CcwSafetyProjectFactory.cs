@@ -175,9 +175,9 @@ namespace SELDALOR.AutomationInterface.Safety
             {
                 foreach (var entry in archive.Entries.Where(entry => entry.FullName.EndsWith("gsrx" + projectVersion, StringComparison.OrdinalIgnoreCase)))
                 {
-                    // ExtractToFile without overwrite throws if persist.gsrx already exists in the
+                    // ExtractToFile with overwrite replaces persist.gsrx if it already exists in the
                     // folder.
-                    entry.ExtractToFile(Path.Combine(projectPath, PersistFile));
+                    entry.ExtractToFile(Path.Combine(projectPath, PersistFile), true);
                     break;
                 }
             }

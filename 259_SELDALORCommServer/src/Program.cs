@@ -305,6 +305,7 @@ namespace SELDALOR.CommServer
                 // application data folder, so later edits to that file take effect.
                 if (!(loggingConfigFile.Exists))
                 {
+                    Directory.CreateDirectory(loggingConfigFile.DirectoryName);
                     var configResource = StaticResource.Log4netConfigFile;
                     var log4net = File.CreateText(loggingConfig);
 

@@ -53,8 +53,8 @@ namespace LORLEVEX.Model.StdDrive.ControlIo
         {
             uint currentCommand = this.Manager.Command.Data.Value;
 
-            // The result is cut to 16 bits, so any upper command bits are cleared on release.
-            currentCommand = (ushort)((currentCommand & (~buttonReleased.LogicCommandMask)) | buttonReleased.ReleasedCommand);
+            // Only the bits under the command mask are replaced, others keep their current value.
+            currentCommand = (uint)((currentCommand & (~buttonReleased.LogicCommandMask)) | buttonReleased.ReleasedCommand);
 
             // The pending press task is taken and cleared before waiting, so a second release does
             // not wait on it again.

@@ -120,12 +120,8 @@ namespace SELDALOR.IOFramework
             curSeriesValue = curseries;
             curBaudRate = baudRate;
             var rev = new MajorMinorRevision((ushort)curmajor, (ushort)curminor);
-            // The revision label is only written for a series shorter than two characters;
-            // otherwise it keeps its previous text.
-            if (curseries.Length < 2)
-            {
-                lblRevisionValue.Text = rev.MajorRev.ToString();
-            }
+            // The revision label always shows the current major revision, whatever the series.
+            lblRevisionValue.Text = rev.MajorRev.ToString();
             lblSeriesValue.Text = curSeriesValue;
             // Must be true before the combos are filled, or the first user change would skip the
             // confirmation and be ignored.

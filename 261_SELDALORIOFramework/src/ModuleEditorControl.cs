@@ -23,6 +23,8 @@ namespace SELDALOR.IOFramework
 
         private IConfigPage configPage_;
 
+        private UserControl fallbackControl_;
+
         private IModuleConfigPageMgr configPageMgr;
 
         private IIOModuleManager ModuleMgr;
@@ -121,6 +123,12 @@ namespace SELDALOR.IOFramework
 
             // The old page control is disposed before the new one is added, but it is not removed
             // from the panel here.
+            if (null != fallbackControl_)
+            {
+                fallbackControl_.Dispose();
+                fallbackControl_ = null;
+            }
+
             if (null != configPage_)
             {
                 UserControl oldControl = configPage_ as UserControl;
@@ -130,11 +138,13 @@ namespace SELDALOR.IOFramework
                 }
             }
 
-            // With no page found, configPage_ and the page manager keep their previous values, so
-            // events still go to the earlier page.
+            // With no page found, configPage_ and the page manager are cleared, so events are not
+            // forwarded to the earlier page.
             if (null == newConfigPage)
             {
-                configPageControl = new DefaultControl(module.CatalogName);
+                configPage_ = null;
+                ModuleConfigPageMgr = null;
+                configPageControl = fallbackControl_ = new DefaultControl(module.CatalogName);
             }
             else
             {
@@ -149,7 +159,7 @@ namespace SELDALOR.IOFramework
                 // DefaultControl is shown in its place.
                 if (null == configPageControl)
                 {
-                    configPageControl = new DefaultControl(module.CatalogName);
+                    configPageControl = fallbackControl_ = new DefaultControl(module.CatalogName);
                 }
             }
 

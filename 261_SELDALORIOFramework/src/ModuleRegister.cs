@@ -208,7 +208,7 @@ namespace SELDALOR.IOFramework
                 }
             }
 
-            return modules;
+            return TrimModules(modules);
         }
 
         /// <summary>

@@ -284,6 +284,11 @@ namespace NSNumSystemConverter
                         // This skips the escaped character just consumed.
                         i++;
                     }
+                    else
+                    {
+                        // A backslash followed by anything else cannot be decoded to a byte.
+                        throw new FormatException("Invalid escape sequence in ASCII value");
+                    }
                 }
                 else if (asciis[i] == '^')
                 {

@@ -247,9 +247,12 @@ namespace NSNumSystemConverter
                         sbValue.Append(ConvertAsciiToBinary(asciis[i + 1]));
                         i++;
                     }
+                    else
+                    {
+                        // A backslash followed by anything else cannot be decoded to a byte.
+                        throw new FormatException("Invalid escape sequence in ASCII value");
+                    }
 
-                    // A backslash followed by anything else adds no byte, but the comma was
-                    // already appended, so the next split gives an empty part.
                     continue;
                 }
 

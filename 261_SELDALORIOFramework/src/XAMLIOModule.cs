@@ -393,6 +393,7 @@ namespace SELDALOR.IOFramework
             IModuleConfigPageMgr moduleConfigPageMg = (ioModuleMSP == null) ? null : ioModuleMSP.ModuleConfigPageMgr;
 
             XAMLIOModule clonedModule = new XAMLIOModule(CatalogInfo, xamlModule, profileFolder, moduleProfilePath_, moduleConfigPageMg);
+            clonedModule.moduleFeaturePages_ = moduleFeaturePages_;
             return clonedModule;
         }
 

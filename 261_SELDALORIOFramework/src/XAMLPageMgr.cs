@@ -628,7 +628,7 @@ namespace SELDALOR.IOFramework
                        {
                            CatalogName = CatalogName,
                            VenderID = VendorID,
-                           UPModuleID = UpModuleID.Value,
+                           UPModuleID = UpModuleID.GetValueOrDefault(),
                            ProductCode = ProdCode,
                            ProductType = ProdType,
                            DataAccessor = DataAccessor,

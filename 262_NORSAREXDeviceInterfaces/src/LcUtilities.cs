@@ -285,13 +285,13 @@ namespace NORSAREX.Device.Interfaces
 			// The buffer is rebuilt from the BitArray afterwards, so bits outside the written
 			// range keep their values.
 			BitArray bits = new BitArray(buffer);
-			if (bits.Count < (bitsStartPos + bitsLength + 1))
+			if (bits.Count < (bitsStartPos + bitsLength))
 			{
 				return;
 			}
 
 			int count = 0;
-			for (int i = (int)bitsStartPos; i < bitsStartPos + bitsLength + 1; i++)
+			for (int i = (int)bitsStartPos; i < bitsStartPos + bitsLength; i++)
 			{
 				int tempValue = (bitsValue >> count) & 0x01;
 				bits[i] = Convert.ToBoolean(tempValue);
@@ -368,10 +368,11 @@ namespace NORSAREX.Device.Interfaces
 			// jumps to the next 8-byte boundary: 54 becomes 60, which is 10 characters, so the
 			// result is 1 * 8 * 8 = 64 and the 4 padding bits are skipped.
 			bitsStartPos += FwOneCharBitsLen;
-			bool isOneByte = ((bitsStartPos / FwOneCharBitsLen) % FwStrUnitCharsNum) == 0;
+			int unitBitsLen = FwStrUnitBytesNum * BitsNumOneByte;
+			bool isOneByte = ((bitsStartPos % unitBitsLen) / FwOneCharBitsLen) == FwStrUnitCharsNum;
 			if (isOneByte)
 			{
-				int unitCount = (((bitsStartPos / FwOneCharBitsLen) / FwStrUnitCharsNum));
+				int unitCount = (bitsStartPos / unitBitsLen) + 1;
 				return (unitCount * FwStrUnitBytesNum * BitsNumOneByte);
 			}
 			else

@@ -63,8 +63,8 @@ namespace TORLELIX.DeviceDetailsViewModel
             if (buildTaskMgr.BuildExecute(false))
             {
                 IDeviceDataManager dataMgr = GsrServicesProvider.Instance.GetServiceProvider(typeof(IDeviceDataManager)) as IDeviceDataManager;
-                // If there is no CRC mismatch, ResolveCRCMismatch returns false, so connectStatus
-                // ends up false even after a successful GoOnline.
+                // If there is no CRC mismatch, ResolveCRCMismatch returns true, so connectStatus
+                // stays true after a successful GoOnline.
                 connectStatus = dataMgr.ActiveDeviceConfiguration.OnlineSession.GoOnline();
                 if(connectStatus)
                 connectStatus = ResolveCRCMismatch(dataMgr.ActiveDeviceConfiguration);
@@ -75,7 +75,7 @@ namespace TORLELIX.DeviceDetailsViewModel
 
         /// <summary>
         /// The user picks which side wins: the device, the project, or abort. The session is only
-        /// taken offline on abort, and the result is true only when the chosen transfer succeeds.
+        /// taken offline on abort, and on a mismatch the result is true only when the chosen transfer succeeds.
         /// </summary>
         private bool ResolveCRCMismatch(IDeviceConfiguration deviceConfig)
         {
@@ -114,6 +114,10 @@ namespace TORLELIX.DeviceDetailsViewModel
                             break;
                     }
 
+                }
+                else
+                {
+                    isConnected = true;
                 }
             }
             return isConnected;

@@ -393,18 +393,20 @@ namespace TORLELIX.DeviceDetailsViewModel
                 this.onlineDeviceState_.CurrentVerifiedState == SystemStatusValueConsts.VerfiedStates.verified)
             {
                 verifyConfiguration_ = WorkingConfig.OnlineSession.UploadCIPObject(CIPDefConsts.CIP_VerifyConfigFileA) as ICIPFile;
+                if (verifyConfiguration_ == null)
+                {
+                    VerificationID = Res.DeviceGraphicViewUnverifiedValueOfShort;
+                    return;
+                }
                 var appCode = verifyConfiguration_.GetField(VerificationConfigConsts.ApplicationCode);
                 // get app code
                 ushort uAddress = EndianConvertor.Swap(BitConverter.ToUInt16(appCode.GetBuffer(), 0));
-                // The value is written as hex digits and then parsed back as a decimal integer, so
-                // the hex digits appear as the ID. Example: 0x1234 becomes "1234", and 0x00AB
-                // becomes "ab", which will not parse as a decimal number.
+                // The value is written as hex digits, so the hex digits appear as the ID.
+                // Example: 0x1234 becomes "1234", and 0x00AB becomes "ab".
                 string strAdress = string.Format("{0:x}", uAddress);
                 // Short results are padded with leading zeros to four characters, for example
                 // 0x0042 becomes "0042".
-                VerificationID = ConvertUtil.UInt16Parse(strAdress, NumberStyles.Integer, CultureInfo.CurrentUICulture)
-                         .ToString()
-                         .PadLeft(4, '0');
+                VerificationID = strAdress.PadLeft(4, '0');
             }
             else
             {

@@ -205,6 +205,11 @@ namespace TORLELIX.DeviceDetailsViewModel
         {
             // Replaces the item at the slot's position instead of adding, keeping child index
             // equal to slot index; the index must be within the slot count.
+            if (null == this.PluginItem)
+            {
+                return;
+            }
+
             this.PluginItem.Children[e.SlotIndex] = this.CreateModuleTreeItem(e.SlotIndex, e.Module);
             this.PluginItem.Children[e.SlotIndex].IsSelected = true;    
         }
@@ -495,7 +500,7 @@ namespace TORLELIX.DeviceDetailsViewModel
                 this.ErrorTaskService.ErrorNavigation -= this.TreeNodeNavigation;
             }
 
-            if (ModuleMgr != null && ModuleMgr.ActiveConfig != null)
+            if (ModuleMgr != null && ModuleMgr.ActiveFactory != null)
             {
                 // Unsubscribes from the same factory event added during initialization so this
                 // instance is no longer kept alive by it.

@@ -369,7 +369,7 @@ namespace TORLELIX.DeviceDetailsViewModel
 			// view model and stop calling it after cleanup.
 			base.Cleanup();
 			// Disassemble the event handlers
-			if (PluginConfiguration != null)
+			if (PluginViewFactory != null)
 			{
 				PluginViewFactory.PluginViewChanged -= OnPluginViewChanged;
 			}

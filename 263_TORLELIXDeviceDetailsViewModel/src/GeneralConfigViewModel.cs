@@ -251,9 +251,10 @@ namespace TORLELIX.DeviceDetailsViewModel
             }
             else
             {
-                // Going offline switches back to the offline identity without raising property
-                // notifications.
+                // Going offline switches back to the offline identity and refreshes the displayed
+                // properties.
                 CurrentIdentityObject = WorkingConfig.GetCIPObj(CIPDefConsts.CIP_IdentityObj) as ICIPObject;
+                UpdatePropertyValue();
             }
         }
 

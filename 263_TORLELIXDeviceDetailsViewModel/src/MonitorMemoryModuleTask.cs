@@ -129,7 +129,7 @@ namespace TORLELIX.DeviceDetailsViewModel
                     {
                         // Invoke is synchronous so the window is closed before the message box
                         // appears.
-                        UIDispatcher.Invoke(new Action(busyIndicator_.Close));
+                        UIDispatcher.Invoke(DispatcherPriority.Normal, new Action(() => busyIndicator_.Close()));
 
                         if (IsBackupSuccess)
                         {

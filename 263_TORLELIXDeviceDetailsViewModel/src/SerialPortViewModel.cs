@@ -1023,7 +1023,10 @@ namespace TORLELIX.DeviceDetailsViewModel
          if (FeatureMatrixHelper.IsEthernetFeatureSupported)
          {
             this.NotifyPropertyChanged("Driver");
+            this.NotifyPropertyChanged("IsDF1Driver");
+            this.NotifyPropertyChanged("IsModbusDriver");
             this.NotifyPropertyChanged("IsDriverShutDown");
+            this.NotifyPropertyChanged("IsShowUnitAddress");
          }
       }
    }

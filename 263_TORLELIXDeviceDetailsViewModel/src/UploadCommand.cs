@@ -75,7 +75,8 @@ namespace TORLELIX.DeviceDetailsViewModel
             catch (Exception e)
             {
                 // Every failure is wrapped in a GsrException that carries only the message. If
-                // OnExecute throws, OnRunWorkerCompleted is skipped and IsExecuting stays true.
+                // OnExecute throws, OnRunWorkerCompleted is still raised so IsExecuting is reset.
+                this.OnRunWorkerCompleted(null);
                 string msg = string.Format("Upload Exception: {0}", e.Message);
                 throw new GsrException(this.GetType().Name, msg);
             }

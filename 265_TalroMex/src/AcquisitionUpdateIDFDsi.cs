@@ -677,7 +677,9 @@ namespace TalroMex
             {
                 // Send Message. Hook up does not happen here, but in SetLogicCommandAndReference()
                 // because LogicCommand and Reference should be written together.
-                m_commandInfo.SynchronousWrite(value);
+                var rsp = m_commandInfo.SynchronousWrite(value);
+                if (!rsp.ResultInfo.IsSuccess)
+                    throw new Exception(rsp.ResultInfo.ErrorMessage.Message);
             }
         }
         #endregion

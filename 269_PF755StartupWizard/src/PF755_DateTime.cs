@@ -486,11 +486,13 @@ namespace PF755_StartupWizard
                 // Until the worker has filled the list and the active index, the handler re-arms
                 // itself through a 250 ms System.Timers.Timer; any pending timer is disposed first
                 // so only one retry is ever waiting.
-                if (m_ActiveTimeZoneIndex == 0 || this.m_pTimeZoneArray.Count < this.m_ActiveTimeZoneIndex)
+                if (this.m_pTimeZoneArray.Count <= this.m_ActiveTimeZoneIndex)
                 {
                     delayButtonClick = new System.Timers.Timer(250);
+                    delayButtonClick.AutoReset = false;
+                    delayButtonClick.SynchronizingObject = this;
 
-                    // This retry runs on a thread-pool thread, not the UI thread, and reuses the
+                    // This retry is marshalled to the UI thread through this page, and reuses the
                     // click handler through the Elapsed signature.
                     delayButtonClick.Elapsed += new ElapsedEventHandler(SetTimeZoneButton_Click);
                     delayButtonClick.Enabled = true;

@@ -476,13 +476,13 @@ namespace PF753_StartupWizard
             if (m_bEncoderUpdateStarted == false)
                 return 0;
 
-            if (m_dEncoderFdbkkCompare < 0.0001 && m_dEncoderFdbkkCompare > -0.0001)
+            if ((m_dEncoderFdbkkCompare < 0.0001 && m_dEncoderFdbkkCompare > -0.0001) || double.IsNaN(m_dEncoderFdbkkCompare) || double.IsNaN(m_dOpenLoopFdbkCompare))
             {
                 MessageBox.Show(PF753_DirectionTestResources.PF753_DirectionTest_Page2.UnableToCompareNoEncFdbk);
                 return -1;
             }
 
-            if (m_dReferenceCompare < 0.0001 && m_dReferenceCompare > -0.0001)
+            if ((m_dReferenceCompare < 0.0001 && m_dReferenceCompare > -0.0001) || double.IsNaN(m_dReferenceCompare))
             {
                 MessageBox.Show(PF753_DirectionTestResources.PF753_DirectionTest_Page2.UnableToCompareRefTooSmall);
                 return -1;
@@ -792,6 +792,7 @@ namespace PF753_StartupWizard
                 completedLabel.Text = m_sTestStatusUnknown;
                 m_bShouldSwapMotorWires = true;
                 SwapMotorDirection();
+                m_bShouldSwapMotorWires = !m_bFailedToSwapMotorWires;
 
                 int ret = IsEncoderDirectionReversed();
                 if (ret == -1)
@@ -821,6 +822,7 @@ namespace PF753_StartupWizard
             completedLabel.Text = m_sTestStatusUnknown;
             m_bShouldSwapMotorWires = true;
             SwapMotorDirection();
+            m_bShouldSwapMotorWires = !m_bFailedToSwapMotorWires;
 
             int ret = IsEncoderDirectionReversed();
             if (ret == -1)

@@ -148,6 +148,7 @@ namespace PF755_StartupWizard
 					}
 					else
 					{
+						driveControlUI1.Enabled = true;
 						motorDataLabel.Visible = false;
 					}
 
@@ -510,13 +511,13 @@ namespace PF755_StartupWizard
 
 			// A feedback magnitude under 0.0001 carries no usable sign, so the comparison is
 			// abandoned with -1 instead of guessing.
-			if (m_dEncoderFdbkkCompare < 0.0001 && m_dEncoderFdbkkCompare > -0.0001)
+			if ((m_dEncoderFdbkkCompare < 0.0001 && m_dEncoderFdbkkCompare > -0.0001) || double.IsNaN(m_dEncoderFdbkkCompare) || double.IsNaN(m_dOpenLoopFdbkCompare))
 			{
 					MessageBox.Show(PF755_DirectionTest_Page2.UnableToCompareNoEncFdbk);
 					return -1;
 			}
 
-			if (m_dReferenceCompare < 0.0001 && m_dReferenceCompare > -0.0001)
+			if ((m_dReferenceCompare < 0.0001 && m_dReferenceCompare > -0.0001) || double.IsNaN(m_dReferenceCompare))
 			{
 					MessageBox.Show(PF755_DirectionTest_Page2.UnableToCompareRefTooSmall);
 					return -1;
@@ -808,6 +809,7 @@ namespace PF755_StartupWizard
 				// The motor swap comes before the encoder check so the predicted sign reflects the
 				// reversed leads.
 				SwapMotorDirection();
+				m_bShouldSwapMotorWires = !m_bFailedToSwapMotorWires;
 				int retVal = IsEncoderDirectionReversed();
 				if (retVal == -1)
 				{
@@ -834,6 +836,7 @@ namespace PF755_StartupWizard
 			completedLabel.Text = m_sTestStatusUnknown;
 			m_bShouldSwapMotorWires = true;
 			SwapMotorDirection();
+			m_bShouldSwapMotorWires = !m_bFailedToSwapMotorWires;
 			int retVal = IsEncoderDirectionReversed();
 			if (retVal == -1)
 			{

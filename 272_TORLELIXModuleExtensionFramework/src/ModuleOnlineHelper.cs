@@ -42,7 +42,13 @@ namespace TORLELIX.ModuleExtensionFramework
         {
             // ActiveConfig is null when no device is active; slot 0 holding an Ethernet module
             // means the read-only page is not needed.
-            var module = ModuleMgr.ActiveConfig.GetModule(0);
+            var activeConfig = ModuleMgr.ActiveConfig;
+            if (activeConfig == null)
+            {
+                return false;
+            }
+
+            var module = activeConfig.GetModule(0);
 
             if (module != null && ModuleUtil.IsEthernetModule(module))
             {

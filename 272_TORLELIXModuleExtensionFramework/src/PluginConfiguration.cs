@@ -320,15 +320,15 @@ namespace TORLELIX.ModuleExtensionFramework
             int num = 0;
             // This counts modules already fitted that are equal to the one given, comparing module
             // ID and revision. A module that is not yet fitted gives a count that excludes itself,
-            // so with a limit of 2 and two already fitted, num is 2 and the check still passes.
+            // so with a limit of 2 and two already fitted, num is 2 and the check fails.
             for( int i = 0; i < ActiveDeviceConfig.MetaData.SlotCount; ++i )
             {
                 if(CurrentModules[i]!=null && CurrentModules[i].Equals(module) )
                     ++num;
             }
 
-            // Only a count strictly greater than the limit fails.
-            if (num > module.MaxNumInController.Value)
+            // A count that has already reached the limit fails.
+            if (num >= module.MaxNumInController.Value)
                 return false;
 
             return true;

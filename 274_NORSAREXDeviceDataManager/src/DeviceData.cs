@@ -278,9 +278,19 @@ namespace NORSAREX.Device.DataManager
                 }
                 if (isRequired)
                 {
-                    // Newly added objects do not get MajorRev or MinorRev set here, unlike in
+                    // Newly added objects get MajorRev and MinorRev set here, as in
                     // InitializeDeviceConfiguration.
-                    DeviceConfiguration.AddConfigObject(ConfigObjectFactory.CreateConfigObject(key));
+                    IConfigObject configObj = ConfigObjectFactory.CreateConfigObject(key);
+                    if (configObj == null)
+                    {
+                        throw new LcException(ToString(), string.Format("Failed to create the config object. Key={0}", key));
+                    }
+                    UInt16 major;
+                    UInt16 minor;
+                    ConfigObjectKeyHelper.GetRevision(key, out major, out minor);
+                    configObj.MajorRev = major;
+                    configObj.MinorRev = minor;
+                    DeviceConfiguration.AddConfigObject(configObj);
                 }
             }
         }

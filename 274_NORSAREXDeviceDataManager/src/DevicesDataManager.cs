@@ -41,8 +41,7 @@ namespace NORSAREX.Device.DataManager
         /// </summary>
         public DevicesDataManager()
         {
-            // The lock guards deviceList_. Not every member takes it, for example OnDeviceRemoved
-            // and CheckSWCompatibility.
+            // The lock guards deviceList_.
             internalLock_ = new object();
             OnlineStatusMonitor = new OnlineStatusMonitor();
         }
@@ -105,7 +104,10 @@ namespace NORSAREX.Device.DataManager
             {
                 // This throws if any device has not run InitDataModel, because its
                 // DeviceConfiguration is then null.
-                return deviceList_.Values.Any(device => device.DeviceConfiguration.IsDirty);
+                lock (internalLock_)
+                {
+                    return deviceList_.Values.Any(device => device.DeviceConfiguration.IsDirty);
+                }
             }
         }
 
@@ -177,7 +179,10 @@ namespace NORSAREX.Device.DataManager
             // The device is cleaned up before it leaves the list, and its saved connection path is
             // deleted as well.
             deviceData.Cleanup();
-            deviceList_.Remove(windowId);
+            lock (internalLock_)
+            {
+                deviceList_.Remove(windowId);
+            }
             DevicePreferenceManagerInstance.RemoveConnectionPath(windowId);
 
             //Clean the selection if the current deleted device node is selected.
@@ -245,7 +250,11 @@ namespace NORSAREX.Device.DataManager
         {
             // Throws KeyNotFoundException for an unknown id. The device is compatible when this
             // tool's version is not older than the revision stored for it.
-            var deviceData = deviceList_[windowId];
+            IDeviceData deviceData;
+            lock (internalLock_)
+            {
+                deviceData = deviceList_[windowId];
+            }
             MajorMinorRevision minVersion = new MajorMinorRevision(SoftwareConfig.LcSWVersion);
 
             return MajorMinorRevision.Compare(minVersion, deviceData.LcSwRevision) >= 0;

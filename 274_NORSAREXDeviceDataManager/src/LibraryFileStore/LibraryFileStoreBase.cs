@@ -101,7 +101,7 @@ namespace NORSAREX.Device.DataManager.LibraryFileStore
         {
             // Reading goes through LibraryFileStoreBinder so that only string types from the file
             // are materialised.
-            using (var stream = new FileStream(FilePath, FileMode.Open))
+            using (var stream = new FileStream(FilePath, FileMode.Open, FileAccess.Read))
             {
                 var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new LibraryFileStoreBinder() };
 

@@ -321,10 +321,10 @@ namespace TORLELIX.DeviceDataManager
         {
             if (this.IsOpen)
             {
-                if (this.Package != null)
+                if (this.package != null)
                 {
-                    this.Package.Flush();
-                    this.Package.Close();
+                    this.package.Flush();
+                    this.package.Close();
                 }
 
                 this.Package = null;

@@ -132,10 +132,10 @@ namespace NORSAREX.Device.DataManager.ProjectFileStore
                 return;
             }
 
-            if (Package != null)
+            if (package_ != null)
             {
-                Package.Flush();
-                Package.Close();
+                package_.Flush();
+                package_.Close();
             }
 
             Package = null;

@@ -503,12 +503,12 @@ namespace PF753_StartupWizard
                 {
                     CreatePendingChanges(false, true);
                 }
-                irvoltagedropTextBox.Text = ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 62).Value.ToString();
-                fluxcurrentrefTextBox.Text = ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 63).Value.ToString();
+                irvoltagedropTextBox.Text = ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 73).Value.ToString();
+                fluxcurrentrefTextBox.Text = ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 75).Value.ToString();
                 // The third value is shown only when its box is enabled.
                 if (ixovoltagedropTextBox.Enabled)
                 {
-                    ixovoltagedropTextBox.Text = ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 64).Value.ToString();
+                    ixovoltagedropTextBox.Text = ((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 74).Value.ToString();
                 }
 
                 if (TuneType == Tune_Type.Static)

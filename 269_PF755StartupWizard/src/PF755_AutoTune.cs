@@ -850,11 +850,11 @@ namespace PF755_StartupWizard
                         {
                             CreatePendingChanges(false, true); 
                         }
-						this.irvoltagedropTextBox.Text = (((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 62)).Value.ToString();
-						this.fluxcurrentrefTextBox.Text = (((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 63)).Value.ToString();
+						this.irvoltagedropTextBox.Text = (((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 73)).Value.ToString();
+						this.fluxcurrentrefTextBox.Text = (((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 75)).Value.ToString();
 						if (this.ixovoltagedropTextBox.Enabled)
 						{
-							this.ixovoltagedropTextBox.Text = (((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 64)).Value.ToString();
+							this.ixovoltagedropTextBox.Text = (((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 74)).Value.ToString();
 						}
                         if (TuneType == Tune_Type.Static)
                         {
@@ -1695,7 +1695,7 @@ namespace PF755_StartupWizard
             this.tableLayoutPanel2.Controls.Add(this.before125, 1, 4);
             this.tableLayoutPanel2.Controls.Add(this.before75, 1, 2);
             this.tableLayoutPanel2.Controls.Add(this.before50, 1, 1);
-            this.tableLayoutPanel2.Controls.Add(this.afterLd100, 1, 6);
+            this.tableLayoutPanel2.Controls.Add(this.afterLd100, 2, 6);
             this.tableLayoutPanel2.Controls.Add(this.before25, 1, 0);
             this.tableLayoutPanel2.Controls.Add(this.beforeLd100, 1, 6);
             this.tableLayoutPanel2.Controls.Add(this.label23, 0, 6);

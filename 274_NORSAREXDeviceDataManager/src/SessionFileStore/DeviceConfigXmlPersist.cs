@@ -247,8 +247,8 @@ namespace NORSAREX.Device.DataManager.SessionFileStore
 
         /// <summary>
         /// Each attribute gets an element named after it; ID and DataBuffer are then set on the
-        /// first element of that name. If two attributes share a name, the second one's ID and
-        /// buffer overwrite those on the first element. Unnamed entries become "Item" elements.
+        /// last element of that name, the one just added. If two attributes share a name, each
+        /// element keeps its own ID and buffer. Unnamed entries become "Item" elements.
         /// </summary>
         private static void AddCipIdentifiableElements(XContainer parentElement,
                                                        IEnumerable<ICIPIdentifiable> list)
@@ -257,7 +257,7 @@ namespace NORSAREX.Device.DataManager.SessionFileStore
             {
                 AddChildElement(parentElement, cipEle.Name, 0, cipEle.DataType);
 
-                XElement attribElement = parentElement.Element(cipEle.Name);
+                XElement attribElement = parentElement.Elements(cipEle.Name ?? DefaultChildElementName).LastOrDefault();
                 if (attribElement == null)
                 {
                     continue;

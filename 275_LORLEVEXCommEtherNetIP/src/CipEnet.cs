@@ -300,6 +300,7 @@ namespace LORLEVEX.Comm.EtherNetIP
             m_connectCompleteHandler = completeHandler;
             m_connectUserToken = userToken;
 
+            m_routePath = null;
             m_client = new SocketClient();
             m_socketErrored = false;
             // 0xAF12 is the EtherNet/IP TCP port, 44818.
@@ -389,18 +390,18 @@ namespace LORLEVEX.Comm.EtherNetIP
                         if (objectType == typeof(CipMessage))
                         {
                             CipMessage singleMessage = (CipMessage)nextMessage.Message.OriginalMessage;
-                            SendCipMessage(nextMessage, singleMessage.ServiceNumber, singleMessage.IOI, singleMessage.ServiceData);
+                            SendCipRoutedMessage(nextMessage, m_routePath, singleMessage.ServiceNumber, singleMessage.IOI, singleMessage.ServiceData);
                         }
                         else if (objectType == typeof(DpiMessage))
                         {
                             DpiMessage dpiMessage = (DpiMessage)nextMessage.Message.OriginalMessage;
-                            SendDpiPcccCipMessage(nextMessage, dpiMessage.Path, dpiMessage.ServiceType, dpiMessage.ClassNumber,
+                            SendDpiPcccCipRoutedMessage(nextMessage, m_routePath, dpiMessage.Path, dpiMessage.ServiceType, dpiMessage.ClassNumber,
                                                   dpiMessage.InstanceNumber, dpiMessage.AttributeNumber, dpiMessage.ServiceData);
                         }
                         else if (objectType == typeof(PcccMessage))
                         {
                             PcccMessage pcccMessage = (PcccMessage)nextMessage.Message.OriginalMessage;
-                            SendPcccCipMessage(nextMessage, pcccMessage.CMD, pcccMessage.Data);
+                            SendPcccCipRoutedMessage(nextMessage, m_routePath, pcccMessage.CMD, pcccMessage.Data);
                         }
                         else
                         {
@@ -836,10 +837,16 @@ namespace LORLEVEX.Comm.EtherNetIP
             // it.
             m_socketErrored = true;
 
-            MessageHandler handler = RemoveAllActiveMessages();
-
-            if (handler != null)
+            List<MessageHandler> handlers;
+            lock (m_lockObjectForMessages)
             {
+                handlers = m_activeMessageDictionary.Values.ToList();
+                RemoveAllActiveMessages();
+            }
+
+            foreach (MessageHandler handler in handlers)
+            {
+                handler.Message.ReceiveTimeStamp = DateTime.UtcNow;
                 handler.Message.Result = new Result("EtherNetIP.CipEnet.SocketErrorHandler", Comm.Properties.Resources.CommunicationsErrorCaption, error.ToString());
                 handler.Handler(handler.Message);
             }
@@ -1080,13 +1087,14 @@ namespace LORLEVEX.Comm.EtherNetIP
         protected void Dispose(bool disposing)
         {
             // Dispose can be called more than once, and m_client is disposed only on the first
-            // call. It will throw if Connect was never called, because m_client is still null.
+            // call. If Connect was never called, m_client is still null and nothing is disposed.
             if (!m_disposed)
             {               
                 if (disposing)
                 {
                     // Dispose managed resources.
-                    m_client.Dispose();
+                    if (m_client != null)
+                        m_client.Dispose();
                 }
             }
 

@@ -46,33 +46,35 @@ namespace LORLEVEX.Comm.EtherNetIP
         {
             try
             {
-                NavigateForm dialog = new NavigateForm();
-
-                DialogResult result;
-                // With a token, cancelling it closes the dialog, which then returns a non-OK
-                // result and is reported as a cancel. The registration is removed once the dialog
-                // returns.
-                if (token.IsNotNull())
+                // The dialog is disposed when it returns, which also closes the navigator's socket.
+                using (NavigateForm dialog = new NavigateForm())
                 {
-                    using (var registration = token.CancellationToken.Register(() => dialog.Close()))
+                    DialogResult result;
+                    // With a token, cancelling it closes the dialog, which then returns a non-OK
+                    // result and is reported as a cancel. The registration is removed once the dialog
+                    // returns.
+                    if (token.IsNotNull())
+                    {
+                        using (var registration = token.CancellationToken.Register(() => dialog.Close()))
+                        {
+                            result = dialog.ShowDialog(parentWindow);
+                        }
+                    }
+                    else
                     {
                         result = dialog.ShowDialog(parentWindow);
                     }
-                }
-                else
-                {
-                    result = dialog.ShowDialog(parentWindow);
-                }
 
-                if (result == DialogResult.OK)
-                {
-                    // The path is the selected node's Tag text, an IP address or an empty string
-                    // if the root was chosen.
-                    return new Response<string>(dialog.ConnectionPath, DateTime.UtcNow);
-                }
-                else
-                {
-                    return new Response<string>(Result.GetCancelResult());
+                    if (result == DialogResult.OK)
+                    {
+                        // The path is the selected node's Tag text, an IP address or an empty string
+                        // if the root was chosen.
+                        return new Response<string>(dialog.ConnectionPath, DateTime.UtcNow);
+                    }
+                    else
+                    {
+                        return new Response<string>(Result.GetCancelResult());
+                    }
                 }
             }
             catch (Exception ex)

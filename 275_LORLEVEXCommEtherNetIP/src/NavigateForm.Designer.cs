@@ -6,9 +6,10 @@ namespace LORLEVEX.Comm.EtherNetIP
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
-                components.Dispose();
+                if (components != null)
+                    components.Dispose();
                 m_navigator.Dispose();
             }
             base.Dispose(disposing);

@@ -1654,10 +1654,9 @@ public class PF523_DigitalIn_Page : WizardPage
 		string value2 = "";
 		while (IndicatorUpdate)
 		{
-			// The non-short-circuit "|" means both reads always run, and the block is entered when
-			// either one returns 0. If only one succeeds, the other string can still be empty or
-			// stale, and indexing it below then fails.
-			if (base.DeviceAccessObj.GetParameterEngineerValueString(portNumber, 13, out value) == 0 | base.DeviceAccessObj.GetParameterEngineerValueString(portNumber, 14, out value2) == 0)
+			// The non-short-circuit "&" means both reads always run, and the block is entered only
+			// when both return 0, so neither string is empty or stale when it is indexed below.
+			if (base.DeviceAccessObj.GetParameterEngineerValueString(portNumber, 13, out value) == 0 & base.DeviceAccessObj.GetParameterEngineerValueString(portNumber, 14, out value2) == 0)
 			{
 				PictureBox indicator;
 				// Each input state is taken as a character counted from the right end of the

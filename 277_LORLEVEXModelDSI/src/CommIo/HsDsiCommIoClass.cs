@@ -242,11 +242,17 @@ namespace LORLEVEX.Model.DSI.CommIo
         public IHsDsiHostIoClass Host { get; private set; }
 
         /// <summary>
-        /// Changing data is looked up in the host, so this requires a host to be set.
+        /// Changing data is looked up in the host; without a host nothing is found.
         /// </summary>
         public override bool TryGetChangingData(string pathId, out IChangingData changingData)
         {
-            return Host.TryGetChangingData(pathId, out changingData);
+            var host = Host;
+            if (host.IsNull())
+            {
+                changingData = null;
+                return false;
+            }
+            return host.TryGetChangingData(pathId, out changingData);
         }
 
         public override string Description => Properties.Resources.Datalinks_Description;

@@ -79,10 +79,14 @@ namespace LORLEVEX.Model.DSI.ControlIo
         public ValidateResponse<DsiCommonCommands> TryGetValue(string valueString)
         {
             uint value;
-            // Only a value that parses as a uint bit string is accepted; anything else yields None
-            // with a failure result.
+            // A value that parses as a uint bit string or as the displayed command text is accepted;
+            // anything else yields None with a failure result.
             if (valueString.TryParseBitString(out value))
                 return new ValidateResponse<DsiCommonCommands>((DsiCommonCommands)value, Result.GetSuccessResult());
+
+            DsiCommonCommands named;
+            if (Enum.TryParse(valueString, out named))
+                return new ValidateResponse<DsiCommonCommands>(named, Result.GetSuccessResult());
 
             var result = new Result("Unable to parse command as uint", Properties.Resources.UnableToParse);
             return new ValidateResponse<DsiCommonCommands>(DsiCommonCommands.None, result);

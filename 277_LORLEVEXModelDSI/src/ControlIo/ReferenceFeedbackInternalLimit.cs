@@ -20,8 +20,8 @@ namespace LORLEVEX.Model.DSI.ControlIo
         {
             m_owner = owner;
             m_description = description;
-            // Always false here, so every conversion in this class takes the feedback branch.
-            m_isReference = false;
+            // True when the owner is a reference item, so its conversions take the reference branch.
+            m_isReference = owner is IStdDriveReferenceItem;
         }
 
         /// <summary>

@@ -19,8 +19,8 @@ namespace LORLEVEX.Model.DSI.ControlIo
         {
             m_owner = owner;
             m_description = description;
-            // Always false here, so the feedback branch is the one taken.
-            m_isReference = false;
+            // True when the owner is a reference item, so the reference branch is the one taken.
+            m_isReference = owner is IStdDriveReferenceItem;
         }
 
         /// <summary>

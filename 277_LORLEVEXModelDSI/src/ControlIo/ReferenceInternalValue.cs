@@ -123,14 +123,14 @@ namespace LORLEVEX.Model.DSI.ControlIo
         }
 
         /// <summary>
-        /// These bounds use the validation limits, widened to double before conversion.
+        /// These bounds use the validation limits, placed in the Int32 part of the value.
         /// </summary>
         public Datum Minimum
         {
             get
             {
                 DsiReferenceFeedback fdbk = Manager.ReferenceFeedback.Data.Value;
-                return fdbk.GetReferenceData((double)fdbk.ReferenceMinimum, DateTime.MinValue);
+                return GetData(new Int32Float() { Int32 = fdbk.ReferenceMinimum }, DateTime.MinValue);
             }
         }
 
@@ -139,7 +139,7 @@ namespace LORLEVEX.Model.DSI.ControlIo
             get
             {
                 DsiReferenceFeedback fdbk = Manager.ReferenceFeedback.Data.Value;
-                return fdbk.GetReferenceData((double)fdbk.ReferenceMaximum, DateTime.MinValue);
+                return GetData(new Int32Float() { Int32 = fdbk.ReferenceMaximum }, DateTime.MinValue);
             }
         }
 

@@ -87,6 +87,11 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
 
       //Get the download list
       var downloadData = adapter.GetDownloadData(true);
+      if(downloadData.IsNullOrEmpty())
+      {
+        token.Progress.Report(1);
+        return;
+      }
       // Writes only this adapter's pieces, including default data, and never resets to defaults
       // first.
       PerformDownload(token, false, downloadData);

@@ -170,9 +170,9 @@ namespace LORLEVEX.Model.DSI.DeviceOtherInfo
                 return new Response<ushort>(this.m_dsiValue, DateTime.MinValue);
             }
 
-            // An hsDSI module on port 5 maps to the hsDSI value only when the drive port is 0; in
-            // every other case port 5 falls through to the DSI value.
-            if (drivePort == 0 && portOnModule == 5 && isHs)
+            // An hsDSI module on port 5 maps to the hsDSI value; any other module on port 5 falls
+            // through to the DSI value.
+            if (portOnModule == 5 && isHs)
             {
                 return new Response<ushort>(this.m_hsDsiValue, DateTime.MinValue);
             }

@@ -86,7 +86,7 @@ namespace LORLEVEX.Model.DSI.DisplayLanguage
 
                 // Built fresh on every read, so the list reflects the language files present at
                 // the time of the call.
-                foreach ( string fileName in m_languageDataAccess.GetFiles() )
+                foreach ( string fileName in LanguageDataAccess.GetFiles() )
                 {
                     // File names that do not parse as a language file are skipped, so an empty or
                     // unrelated store gives an empty list.
@@ -137,7 +137,7 @@ namespace LORLEVEX.Model.DSI.DisplayLanguage
 
             // Fails without changing the current language when no store exists for the language's
             // file name.
-            if ( !m_languageDataAccess.TryGetStore( StdDriveHelper.GetLanguageFileName( language ), out store ) )
+            if ( !LanguageDataAccess.TryGetStore( StdDriveHelper.GetLanguageFileName( language ), out store ) )
             {
                 return new Result( "unable to open file for given language: " + language.ToEnglishString() );
             }

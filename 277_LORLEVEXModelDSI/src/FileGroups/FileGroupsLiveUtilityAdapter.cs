@@ -108,17 +108,20 @@ namespace LORLEVEX.Model.DSI.FileGroups
             IDictionary<ushort, FileGroupsLiveFileData> fileData = toUpdateData.FileData;
             
             // files
-            foreach (var fileDataPair in fileData)
+            foreach (var fileDataPair in fileData.ToList())
             {
                 if (sourceData.FileData.ContainsKey(fileDataPair.Key))
                 {
                     // groups
-                    foreach (var groupData in fileDataPair.Value.GroupData)
+                    foreach (var groupData in fileDataPair.Value.GroupData.ToList())
                     {
-                        // Uses the indexer, so a group missing from the source file throws instead
-                        // of being skipped.
-                        FileGroupsLiveGroupData groupSourceData = sourceData.FileData[fileDataPair.Key].GroupData[groupData.Key];
-                        if ((groupData.Value.Name == groupSourceData.Name) && (groupData.Value.Elements == groupSourceData.Elements))
+                        // A group missing from the source file is skipped.
+                        FileGroupsLiveGroupData groupSourceData;
+                        if (!sourceData.FileData[fileDataPair.Key].GroupData.TryGetValue(groupData.Key, out groupSourceData))
+                        {
+                            continue;
+                        }
+                        if ((groupData.Value.Name == groupSourceData.Name) && groupData.Value.Elements.SequenceEqual2(groupSourceData.Elements))
                         {
                             toUpdateData.FileData[fileDataPair.Key].GroupData.Remove(groupData.Key);
                         }

@@ -34,20 +34,23 @@ namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
             // The lambda writes through the shared variable, so Select must run right after Where
             // for each element. ToList fixes the result before the variable is reused.
             IList<IDsiSlaveModbusClass> dsiSlaveDevices = this.Manager.Node.Ports.Values.Where(m => m.Data.TryGetValue(out drvModbus)).Select(m => drvModbus).ToList();
-            // A null master would throw here, unlike in the upload path, which checks for it.
-            foreach (var address in Manager.ModbusMaster.DriveAddresses)
+            // A null master is skipped here, as in the upload path.
+            if (Manager.ModbusMaster.IsNotNull())
             {
-                if (address.IsNull())
+                foreach (var address in Manager.ModbusMaster.DriveAddresses)
                 {
-                    continue;
-                }
-                if (!modbusInfo.ContainsKey(address.Parameter.Manager.PortNumber))
-                {
-                    modbusInfo.Add(address.Parameter.Manager.PortNumber, new List<DpiConfigDataPieceDownload>());
-                }
+                    if (address.IsNull())
+                    {
+                        continue;
+                    }
+                    if (!modbusInfo.ContainsKey(address.Parameter.Manager.PortNumber))
+                    {
+                        modbusInfo.Add(address.Parameter.Manager.PortNumber, new List<DpiConfigDataPieceDownload>());
+                    }
 
-                modbusInfo[address.Parameter.Manager.PortNumber]
-                    .Add(CreateConfigDataPieceDownload(address.Parameter.InternalValue, address));
+                    modbusInfo[address.Parameter.Manager.PortNumber]
+                        .Add(CreateConfigDataPieceDownload(address.Parameter.InternalValue, address));
+                }
             }
 
             foreach (var device in dsiSlaveDevices)

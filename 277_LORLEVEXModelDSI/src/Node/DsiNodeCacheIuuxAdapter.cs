@@ -316,6 +316,7 @@ namespace LORLEVEX.Model.DSI.Node
                 var data = allData[i];
                 portInfos[i] = new AllPortsInfo
                 {
+                    BootModePorts = new HashSet<int>(),
                     ConnectedPort = data.ConnectedPort,
                     PrimaryPort = data.PrimaryPort,
                     ModuleRecords = data.Modules,
@@ -454,7 +455,6 @@ namespace LORLEVEX.Model.DSI.Node
                     return false;
                 }
 
-                // SetEquals throws when BootModePorts is null in this instance.
                 if (!this.BootModePorts.SetEquals(other.BootModePorts)
                     || this.ConnectedPort != other.ConnectedPort
                     || this.ConnectedPortIsReal != other.ConnectedPortIsReal

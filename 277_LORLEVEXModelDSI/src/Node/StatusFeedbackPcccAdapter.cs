@@ -113,9 +113,9 @@ namespace LORLEVEX.Model.DSI.Node
                 return response.Result;
             }
 
-            // The last feedback word needs two bytes from its offset; this check guards only its
-            // first byte, so its offset plus 2 bytes are needed in full.
-            if (response.Data.Length < s_IndexToFeedbackResponse[cursor] + 1)
+            // The last feedback word needs two bytes from its offset, so its offset plus 2 bytes
+            // are needed in full.
+            if (response.Data.Length < s_IndexToFeedbackResponse[cursor] + 2)
             {
                 value = null;
                 return MessageHelper.AppendOriginalMessageToLog(new Result("Too little data"), response.OriginalMessage);

@@ -150,7 +150,7 @@ namespace LORLEVEX.Model.DSI.Parameters
                     // 3) try to parse it as an enumeration language string against a Bit where the values are combined with an implicit or operation
 
                     var scaledStrings = scaledString.Split(new[] { ' ', ',', '|' }, StringSplitOptions.RemoveEmptyEntries);
-                    // Each name found ORs its key in, so "A|B" and "B A" give the same value and a
+                    // Each name found ORs its key's bit in, so "A|B" and "B A" give the same value and a
                     // repeated name changes nothing.
                     value = 0;
                     foreach (var s in scaledStrings)
@@ -162,7 +162,7 @@ namespace LORLEVEX.Model.DSI.Parameters
                             // space, comma or bar can never match after splitting.
                             if (string.Equals(s, kvp.Value, StringComparison.OrdinalIgnoreCase))
                             {
-                                value |= kvp.Key;
+                                value |= (ushort)(1 << kvp.Key);
                                 foundString = true;
                                 break;
                             }

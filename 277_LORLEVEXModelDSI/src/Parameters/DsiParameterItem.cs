@@ -419,7 +419,7 @@ namespace LORLEVEX.Model.DSI.Parameters {
             }
             // Negative values fit through the ushort cast as their bit pattern, for example -2
             // becomes 65534, and the parameter type restores the sign.
-            internalValue = new DsiInternalValue((ushort)intVal, descriptor.ParameterType);
+            internalValue = new DsiInternalValue((ushort)(int)doubVal, descriptor.ParameterType);
             return Result.GetSuccessResult();
         }
 

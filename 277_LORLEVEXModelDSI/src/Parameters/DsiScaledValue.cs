@@ -42,7 +42,7 @@ namespace LORLEVEX.Model.DSI.Parameters
             unscaledValue = null;
             // Reverses ScaleValue: multiply by div, divide by base*mult, then subtract offset,
             // e.g. 15.0 with div 10, base 1, mult 1, offset 0 gives 150.
-            double setIntermediate = m_value * divScale;
+            double setIntermediate = Math.Round(m_value * divScale);
             // The product must fit in int before the cast below; otherwise a zero value is
             // returned with a failure result.
             if (setIntermediate < int.MinValue || setIntermediate > int.MaxValue)

@@ -183,7 +183,7 @@ namespace LORLEVEX.Model.DSI.Parameters
         public override int GetHashCode()
         {
             int r = base.GetHashCode();
-            r = IntHashAlgorithm.GetNextSequenceHash(r, (IEnumerable<object>)Enumerations);
+            r = IntHashAlgorithm.GetNextSequenceHash(r, Enumerations.Cast<object>());
             return r;
         }
     }

@@ -61,8 +61,8 @@ namespace LORLEVEX.Model.DSI.Parameters
             return null;
          }
 
-         // Non-Unicode drives with a DDB V1 or newer definition need no online text read here.
-         if (definitionData.Version >= DpiModuleData.VersionDdbV1 && !dm.DeviceInfo.IsUnicode)
+         // Non-Unicode drives with a DDB V2 or newer definition need no online text read here.
+         if (definitionData.Version >= DpiModuleData.VersionDdbV2 && !dm.DeviceInfo.IsUnicode)
          {
             dm.LanguageDataFromDefinition().Parameters.Clear();
             return null;

@@ -352,35 +352,35 @@ namespace LORLEVEX.Model.DPI.Router
                     changingData = NetworkStatus;
                     break;
                 case s_PathID_ActualGateway:
-                    changingData = Ipv4.GatewayAddressActual;
+                    changingData = Ipv4?.GatewayAddressActual;
                     break;
 
                 case s_PathID_ActualIPAddress:
-                    changingData = Ipv4.IPAddressActual;
+                    changingData = Ipv4?.IPAddressActual;
                     break;
 
                 case s_PathID_ActualSubnetMask:
-                    changingData = Ipv4.SubnetMaskActual;
+                    changingData = Ipv4?.SubnetMaskActual;
                     break;
 
                 case s_PathID_Gateway:
-                    changingData = Ipv4.GatewayAddressConfig;
+                    changingData = Ipv4?.GatewayAddressConfig;
                     break;
 
                 case s_PathID_IPAddress:
-                    changingData = Ipv4.IPAddressConfig;
+                    changingData = Ipv4?.IPAddressConfig;
                     break;
 
                 case s_PathID_SingleByteAddress:
-                    changingData = SingleByte.SingleByteAddressConfig;
+                    changingData = SingleByte?.SingleByteAddressConfig;
                     break;
 
                 case s_PathID_ActualSingleByteAddress:
-                    changingData = SingleByte.SingleByteAddressActual;
+                    changingData = SingleByte?.SingleByteAddressActual;
                     break;
 
                 case s_PathID_SubnetMask:
-                    changingData = Ipv4.SubnetMaskConfig;
+                    changingData = Ipv4?.SubnetMaskConfig;
                     break;
                 case s_PathID_ActualAddressSource:
                     changingData = AddressSourceActual;

@@ -122,9 +122,7 @@ namespace LORLEVEX.Model.DPI.Router
 
         /// <summary>
         /// The copy shares no parameter-data objects or dictionaries with this instance, so it can
-        /// be edited after this one is frozen; ConfigSingleByteParameter, ActualSingleByteParameter
-        /// and both address-source parameter numbers other than the two cloned here are left as new
-        /// empty objects in the copy.
+        /// be edited after this one is frozen.
         /// </summary>
         public override IFreezable CloneUnfrozen()
         {
@@ -150,6 +148,8 @@ namespace LORLEVEX.Model.DPI.Router
             retVal.m_actualSubnetAddressParameters = (IPAddressParametersData) ActualSubnetAddressParameters.CloneUnfrozen();
             retVal.m_actualIPAddressParameters = (IPAddressParametersData) ActualIPAddressParameters.CloneUnfrozen();
             retVal.m_ipAddressParameters = (IPAddressParametersData) IPAddressParameters.CloneUnfrozen();
+            retVal.m_configSingleByteParameter = (IPAddressParametersData) ConfigSingleByteParameter.CloneUnfrozen();
+            retVal.m_actualSingleByteParameter = (IPAddressParametersData) ActualSingleByteParameter.CloneUnfrozen();
             return retVal;
         }
 

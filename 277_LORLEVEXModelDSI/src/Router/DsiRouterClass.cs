@@ -339,34 +339,33 @@ namespace LORLEVEX.Model.DSI.Router
             if (!IsSupported)
                 return false;
 
-            // The IPv4 paths dereference Ipv4 and the single-byte paths dereference SingleByte,
-            // and only one of these is created for a given network type. Unknown path IDs leave
-            // changingData null and return false.
+            // Only one of Ipv4 and SingleByte is created for a given network type. A path of the
+            // other kind, like an unknown path ID, leaves changingData null and returns false.
             switch (pathId)
             {
                 case s_PathID_ActualGateway:
-                    changingData = Ipv4.GatewayAddressActual;
+                    changingData = Ipv4?.GatewayAddressActual;
                     break;
                 case s_PathID_ActualIPAddress:
-                    changingData = Ipv4.IPAddressActual;
+                    changingData = Ipv4?.IPAddressActual;
                     break;
                 case s_PathID_ActualSubnetMask:
-                    changingData = Ipv4.SubnetMaskActual;
+                    changingData = Ipv4?.SubnetMaskActual;
                     break;
                 case s_PathID_Gateway:
-                    changingData = Ipv4.GatewayAddressConfig;
+                    changingData = Ipv4?.GatewayAddressConfig;
                     break;
                 case s_PathID_IPAddress:
-                    changingData = Ipv4.IPAddressConfig;
+                    changingData = Ipv4?.IPAddressConfig;
                     break;
                 case s_PathID_SingleByteAddress:
-                    changingData = SingleByte.SingleByteAddressConfig;
+                    changingData = SingleByte?.SingleByteAddressConfig;
                     break;
                 case s_PathID_ActualSingleByteAddress:
-                    changingData = SingleByte.SingleByteAddressActual;
+                    changingData = SingleByte?.SingleByteAddressActual;
                     break;
                 case s_PathID_SubnetMask:
-                    changingData = Ipv4.SubnetMaskConfig;
+                    changingData = Ipv4?.SubnetMaskConfig;
                     break;
                 case s_PathID_ActualAddressSource:
                     changingData = AddressSourceActual;
@@ -540,6 +539,8 @@ namespace LORLEVEX.Model.DSI.Router
             clone.m_actualSubnetAddressParameters = (IPAddressParametersData)ActualSubnetAddressParameters.CloneUnfrozen();
             clone.m_actualIPAddressParameters = (IPAddressParametersData)ActualIPAddressParameters.CloneUnfrozen();
             clone.m_ipAddressParameters = (IPAddressParametersData)IPAddressParameters.CloneUnfrozen();
+            clone.m_configSingleByteParameter = (IPAddressParametersData)ConfigSingleByteParameter.CloneUnfrozen();
+            clone.m_actualSingleByteParameter = (IPAddressParametersData)ActualSingleByteParameter.CloneUnfrozen();
 
             return clone;
         }

@@ -47,9 +47,9 @@ namespace LORLEVEX.Model.DSI._520UsbApp
                         Properties.Resources.FileDoesNotExist,
                         string.Format(CultureInfo.CurrentCulture, Properties.Resources.FileDoesNotExistPath, path));
                 }
-                // FileMode.Open takes the default access and share for that mode, which includes
-                // write access. A file that is read-only or locked lands in the catch below.
-                using (FileStream fileStream = File.Open(path, FileMode.Open))
+                // The file is opened for reading only and lets other programs keep it open, so a
+                // read-only file or one held open elsewhere can still be read.
+                using (FileStream fileStream = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     if (fileStream == null)
                     {

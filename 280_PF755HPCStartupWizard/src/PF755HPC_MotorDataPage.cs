@@ -122,9 +122,9 @@ namespace PF755HPC_StartupWizard
 
         public bool ValidPoles(String polesText)
         {
-            // int.Parse throws on empty or non-numeric text, so callers must pass an integer
-            // string.
-            if ((int.Parse(polesText, CultureInfo.CurrentCulture) % 2) == 1)
+            // Empty or non-numeric text is not a valid pole count.
+            int poles;
+            if (!int.TryParse(polesText, NumberStyles.Integer, CultureInfo.CurrentCulture, out poles) || (poles % 2) == 1)
             {
                 return false;
             }

@@ -222,7 +222,9 @@ namespace PF755HPC_StartupWizard
             driveControl.DriveLogicCommand = DriveLogicCommand.DRIVE_CMD_STOP;
             driveControl.DriveLogicCommand = DriveLogicCommand.DRIVE_CMD_INACTIVE;
 
-            // m_tuneStep is not reset here, so status messages keep driving the step sequence.
+            // return the step sequence to idle so later status messages do nothing
+            m_tuneStep = 0;
+            m_counter = 0;
             FinishTest();
 
         }

@@ -530,7 +530,7 @@ namespace PF755HPC_StartupWizard
 			// Marked invalid first, so LineEquation returns NaN if this method exits before the
 			// new line values are set.
 			m_lineParamsValid = false;
-			if (!Param6RefInputGraph.Enabled
+			if (!Param6_AnalogIOPanel.Enabled
 				|| !Param6AnalogInHiTextBox.ParameterID.IsValid
 				|| !Param6AnalogInLowTextBox.ParameterID.IsValid
 				|| !Param6SpeedRefAHiTextBox.ParameterID.IsValid

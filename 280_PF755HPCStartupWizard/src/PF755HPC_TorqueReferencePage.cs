@@ -114,6 +114,10 @@ namespace PF755HPC_StartupWizard
         {
             // First call the base class's method
             base.OnPageShow();
+
+            // Resume polling of the linked actual value after it was stopped on unshow
+            if (m_pidActualVal != null && !m_actualValUpdateStarted)
+                StartActualValueUpdate();
         }
 
         public override void OnPageUnshow()
@@ -523,8 +527,8 @@ namespace PF755HPC_StartupWizard
                     }
                     else
                     {
-                        // y = sqrt(x/IMax) * IMax + IMax
-                        y = (Math.Sqrt(x / m_lineInputMax) * m_lineInputMax + m_lineInputMax) *
+                        // y = sqrt(x/IMax) * IMax - IMin
+                        y = (Math.Sqrt(x / m_lineInputMax) * m_lineInputMax - m_lineInputMin) *
                             m_lineLinearOutputRange / m_lineInputRange + m_lineLinearOutputAtInputMin;
                     }
                     // The result is clamped to the smaller and larger reference limits.

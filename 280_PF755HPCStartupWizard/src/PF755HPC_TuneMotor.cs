@@ -274,6 +274,8 @@ namespace PF755HPC_StartupWizard
 
             // Set state to Ready
             m_tuneType = Tune_Type.Ready;
+            m_tuneStep = 0;
+            m_counter = 0;
 
             // Pulses command 9 and returns to 0, the same pattern the state machine uses for its
             // commands.

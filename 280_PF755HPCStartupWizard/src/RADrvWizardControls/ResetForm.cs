@@ -93,10 +93,13 @@ namespace RADrvWizardControls
 
         /// <summary>
         /// Disables the options before starting the worker so the radio buttons stay as they were
-        /// when the reset was sent. Calling RunWorkerAsync while the worker is busy throws.
+        /// when the reset was sent. A click while the worker is busy is ignored, since
+        /// RunWorkerAsync would throw.
         /// </summary>
         private void ButtonOK_Click(object sender, EventArgs e)
         {
+            if (m_bw.IsBusy)
+                return;
             this.ProgressBarReset.Visible = true;
             this.ProgressBarReset.Style = ProgressBarStyle.Marquee;
             this.LabelResetText.Text = My.Resources.PF755HPC_ResetForm.ResettingProgressText;
@@ -129,8 +132,8 @@ namespace RADrvWizardControls
 
         
         /// <summary>
-        /// Runs on the worker thread, so the control reads and writes here happen off the UI
-        /// thread.
+        /// Runs on the worker thread, so the control reads here happen off the UI thread; the
+        /// label write is posted to the UI thread.
         /// </summary>
         private void DriveReset(object sender, DoWorkEventArgs e)
         {
@@ -161,7 +164,7 @@ namespace RADrvWizardControls
                 int result = deviceAccessObj.SendGeneric(portNumber, 1, 3, 0, 2, ref dataToSend, ref length);
                 if (result!=0)
                 {
-                    this.LabelResetText.Text = My.Resources.PF755HPC_ResetForm.ResetFailText;                    
+                    this.BeginInvoke((MethodInvoker)delegate { this.LabelResetText.Text = My.Resources.PF755HPC_ResetForm.ResetFailText; });
                 }
                 else
                 {

@@ -341,11 +341,12 @@ namespace SELDALOR.Micro800.InstructionLibrary
             }
 
             // The same last-dot suffix as BasicInstruction.Name decides membership, so the two
-            // must stay in step. A part without an icon is skipped, and a null help link throws.
+            // must stay in step. A part without an icon or a help link is skipped.
             instructions.AddRange(from IAcfStencilPart stencilPart in stencil
                                   where stencilPart.Active
                                         && !string.IsNullOrWhiteSpace(stencilPart.Name)
                                         && stencilPart.Icon != null
+                                        && stencilPart.HelpLink != null
                                         && InstructionOrder.ContainsKey(stencilPart.HelpLink.Substring(stencilPart.HelpLink.LastIndexOf('.') + 1))
                                   select new BasicInstruction(this.EditorView, stencilPart));
             return instructions;

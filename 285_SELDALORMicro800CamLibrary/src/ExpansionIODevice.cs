@@ -352,8 +352,11 @@ namespace SELDALOR.Micro800CamLibrary
 
          // A snapshot is taken because RemoveSimpleDevice removes entries from the same
          // IoDeviceInstances collection the query reads.
-         foreach (var dev in simpDevice.ToArray())
-            RemoveSimpleDevice(dev, parent.Index);
+         if (simpDevice != null)
+         {
+            foreach (var dev in simpDevice.ToArray())
+               RemoveSimpleDevice(dev, parent.Index);
+         }
 
          // References are cleared after the simple devices are gone, so the parent never points to
          // a removed instance.
@@ -400,7 +403,7 @@ namespace SELDALOR.Micro800CamLibrary
          }
 
          var oemParams = simpleDev;
-         foreach (var oemPV in simpleDev.OemParameterValues)
+         foreach (var oemPV in simpleDev.OemParameterValues.ToArray())
          {
             if (oemPV != null)
                oemParams.OemParameterValues.Remove(oemPV);
@@ -658,7 +661,8 @@ namespace SELDALOR.Micro800CamLibrary
 
                      try
                      {
-                        for (var i = 0; i < dev.NbOfChannels; i++)
+                        var channelIndexes = dev.DirectVariables.Cast<IIsa5IOSymbol>().Select(dv => NamingRegex.Match(dv.Name)).Where(m => m.Success).Select(m => int.Parse(m.Groups["Channel"].Value)).ToArray();
+                        foreach (var i in channelIndexes)
                         {
                            string oldWiringName;
                            string oldVarName;

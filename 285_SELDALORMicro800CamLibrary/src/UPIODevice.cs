@@ -380,7 +380,11 @@ namespace SELDALOR.Micro800CamLibrary
             }
 
             var simples = FindSimpleDevices(complexIODevice.Index);
-            // If no simple devices exist, FindSimpleDevices returns null and this loop throws.
+            // If no simple devices exist, FindSimpleDevices returns null and the device counts as different.
+            if (simples == null)
+            {
+                return false;
+            }
             foreach (var simple in simples)
             {
                 if (simple.IODevice.Direction == ZalveLia.ObviFen.Isa5Direction.Input)
@@ -483,9 +487,9 @@ namespace SELDALOR.Micro800CamLibrary
             if (parent != null && !parent.IODevice.IsSimple)
             {
                 // ToList takes a snapshot because RemoveSimpleDevice changes the collection being
-                // enumerated. FindSimpleDevices returns null when none exist, which makes this
-                // loop throw.
-                foreach (var simple in FindSimpleDevices(parent.Index).ToList())
+                // enumerated. FindSimpleDevices returns null when none exist, which is treated as
+                // an empty list.
+                foreach (var simple in (FindSimpleDevices(parent.Index) ?? Enumerable.Empty<IIsa5IODeviceInstance>()).ToList())
                 {
                     RemoveSimpleDevice(simple, parent.Index);
                 }
@@ -681,7 +685,7 @@ namespace SELDALOR.Micro800CamLibrary
 
             // Parameter values are removed before the device leaves the resource.
             var simpleDevCollectionProvider = simpleDev as ZalveLia.ObviFen.Control.IIsa5OemParameterValueCollectionProvider;
-            foreach (var item in simpleDev.OemParameterValues)
+            foreach (var item in simpleDev.OemParameterValues.ToList())
             {
                 if(item!=null)
                 {

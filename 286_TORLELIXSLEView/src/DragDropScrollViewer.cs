@@ -107,8 +107,8 @@ namespace TORLELIX.SLE.View
                 Rect clientRect = new Rect(this.RenderSize);
                 Point orgPos = MouseUtilities.GetMousePosition(this);
                 // When the pointer leaves the control entirely, the timer is left running and
-                // nothing scrolls; it stops only once the pointer is back inside and off the left
-                // and right margins.
+                // nothing scrolls; it stops only once the pointer is back inside and off all four
+                // margins.
                 if (clientRect.Contains(orgPos))
 	            {
                     if (orgPos.Y < dragScrollMargin_)
@@ -122,9 +122,8 @@ namespace TORLELIX.SLE.View
                         DragScroll(DragDirection.Down);
                     }
 
-                    // The else below also runs when the pointer is in a top or bottom margin but
-                    // not a side margin, so a vertical scroll still cancels the timer after its
-                    // first tick.
+                    // The last branch below runs only when the pointer is in none of the four
+                    // margins, so a vertical scroll keeps the timer running.
                     if (orgPos.X < dragScrollMargin_)
                     {
                         // drag-scroll left.
@@ -135,7 +134,7 @@ namespace TORLELIX.SLE.View
                         // drag-scroll right.
                         DragScroll(DragDirection.Right);
                     }
-                    else
+                    else if (orgPos.Y >= dragScrollMargin_ && orgPos.Y <= this.RenderSize.Height - dragScrollMargin_)
                     {
                         bShouldCancelTimer = true;
                     }

@@ -261,6 +261,7 @@ namespace TORLELIX.SLE.View
                 {
                     // The pin was just added, so the anchor points are worked out again for every
                     // pin, once per pin added.
+                    this.UpdateLayout();
                     this.UpdateAnchorPoints(this.Editor);
                 }
             }
@@ -300,6 +301,7 @@ namespace TORLELIX.SLE.View
                 //only when the FB is in MR SC SUP Lane will it request the pin location coordinate for logic display.
                 if (this.FunctionLane == SafetyFunctionLane.LLA)
                 {
+                    this.UpdateLayout();
                     this.UpdateAnchorPoints(this.Editor);
                 }
             }

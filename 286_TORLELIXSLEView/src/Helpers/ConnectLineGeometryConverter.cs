@@ -88,7 +88,7 @@ namespace TORLELIX.SLE.View.Helpers
 
                 // Create Connecting Line
                 lineFigure = new PathFigure(new Point(creationPointList[0].XPos, creationPointList[0].YPos),
-                                            new List<LineSegment>() { new LineSegment() }, false);
+                                            new List<LineSegment>() { new LineSegment(new Point(creationPointList.Last().XPos, creationPointList.Last().YPos), true) }, false);
                 // Every corner trims the trailing line segment back and appends a curve plus a new
                 // line, so corners must be processed in point order.
                 foreach (var pList in bezierPoints)

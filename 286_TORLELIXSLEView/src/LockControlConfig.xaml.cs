@@ -13,12 +13,13 @@ namespace TORLELIX.SLE.View
     public partial class LockControlConfig
     {
         /// <summary>
-        /// This overload skips InitializeComponent, so a control built this way has no child
-        /// elements and FeedbackComboBox is null.
+        /// This overload creates the control without a parent function block.
         /// </summary>
         public LockControlConfig() :
             base(null)
-        { }
+        {
+            InitializeComponent();
+        }
         public LockControlConfig(FunctionBlockCtrl parentCtrl) :
             base(parentCtrl)
         {

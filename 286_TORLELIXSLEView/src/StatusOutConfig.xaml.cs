@@ -9,11 +9,10 @@ namespace TORLELIX.SLE.View
     public partial class StatusOutConfig
     {
         /// <summary>
-        /// This overload calls base and not this(null), so InitializeComponent never runs and the
-        /// switch is not created.
+        /// This overload creates the control without a parent function block.
         /// </summary>
         public StatusOutConfig() :
-            base(null)
+            this(null)
         { }
         public StatusOutConfig(FunctionBlockCtrl parentCtrl) :
             base(parentCtrl)

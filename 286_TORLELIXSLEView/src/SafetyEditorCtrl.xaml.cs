@@ -305,7 +305,7 @@ namespace TORLELIX.SLE.View
                 // lane's column.
                 for (int rowIndex = gridRowCount - 1; rowIndex >= newTargetsCount; rowIndex--)
                 {
-                    RemoveContentFromGrid<FunctionTargetCtrl>(functionTargets, (e => Grid.GetRow(e) == rowIndex && Grid.GetColumn(e) == columnIndex));
+                    RemoveContentFromGrid<StackPanel>(functionTargets, (e => Grid.GetRow(e) == rowIndex && Grid.GetColumn(e) == columnIndex));
                 }
                 //Change the first columns if SMF count is changed.
                 if (columnIndex == SMFColumnIndex)
@@ -753,7 +753,7 @@ namespace TORLELIX.SLE.View
             {
                 ToolboxItemData item = (ToolboxItemData)e.Data.GetData(typeof(ToolboxItemData));
                 FunctionContainer fc = e.Source as FunctionContainer;
-                if (fc != null)
+                if (fc != null && fc == HighlightedTarget)
                 {
                     ToolboxItemData gsrItem = ToolboxItemData.CreateToolboxItem(fc.SafetyFunctionTag, item);
                     AddFBOnHighlightTarget(gsrItem);
@@ -1286,13 +1286,13 @@ namespace TORLELIX.SLE.View
 
             //Pop up the error to notice uses if the binding function is not able to be added due to lacking slot.
             IList<IFunctionBlock> fbList = SerializeUtils.Deserialize<List<IFunctionBlock>>(data.BindingFunctionBlocks);
-            // Each binding block is checked only for some free slot in its lane. The check does
-            // not reserve that slot, so two binding blocks in the same lane are both checked
-            // against the same first slot.
+            // Each binding block's lane must have at least as many free slots as there are
+            // binding blocks in that lane.
             foreach (var fb in fbList)
             {
                 var availTarget = FindFirstAvailableTarget(fb.GroupTag);
-                if (availTarget == null)
+                var neededCount = fbList.Count(b => b.GroupTag == fb.GroupTag);
+                if (availTarget == null || FindAvailableTargets(fb.GroupTag).Count(i => !i.IsFilledByPrevFbInputInvert) < neededCount)
                 {
                     errorMsg = string.Format(SafetyLogicEditorViewRes.UnableAddFBDueToLackAssociatedTargetErrorMessage, data.Category, fb.GroupTag);
                     return MessageType.Error;

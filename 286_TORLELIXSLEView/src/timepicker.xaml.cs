@@ -258,7 +258,9 @@ namespace TORLELIX.SLE.View
     {
       // Read before the filter is replaced, because refiltering can drop or change the current
       // item.
-      int lastValue = ((ComboBoxItemString) MillisecondCombobox.SelectedValue).Value;
+      int lastValue = MillisecondCombobox.SelectedValue is ComboBoxItemString
+                        ? ((ComboBoxItemString) MillisecondCombobox.SelectedValue).Value
+                        : Millisecond;
       int intervalTime = MillisecondIntervalShort;
       // Compares the index rather than the value, which is the same thing only while minutes_
       // starts at 0.

@@ -88,7 +88,7 @@ namespace SELDALOR.Framework.AutoRenamePackage
           continue;
         }
 
-        if (reference.Kind == WbCrossReferenceKind.WBCC_REFKIND_CALL)
+        if (reference.Kind != WbCrossReferenceKind.WBCC_REFKIND_CALL)
         {
           if (reference.Referred is IAcfPou)
           {

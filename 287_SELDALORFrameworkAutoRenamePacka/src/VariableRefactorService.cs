@@ -172,7 +172,7 @@ namespace SELDALOR.Framework.AutoRenamePackage
                 // Check if we are dealing  with variables that are shadowing a parent variable
                 if (pouOfVariable == null && (!_autoRenameService.IsRenamingIOVariables))
                 {
-                    if (localVarShadowPouList.ContainsKey(containingPou))
+                    if (containingPou == null || localVarShadowPouList.ContainsKey(containingPou))
                     {
                         continue;
                     }
@@ -224,10 +224,12 @@ namespace SELDALOR.Framework.AutoRenamePackage
                 // is active. The same variable renamed twice in one batch is also refused.
                 if (!_autoRenameService.IsExpansionMoveInserting && (variable.Name.Length != _oldName.Length))
                 {
+                    ResetRenameState();
                     throw new NotSupportedException();
                 }
                 if (_encounteredVariables.ContainsKey(variable))
                 {
+                    ResetRenameState();
                     throw new NotSupportedException();
                 }
                 _encounteredVariables[variable] = variable;
@@ -400,6 +402,16 @@ namespace SELDALOR.Framework.AutoRenamePackage
         {
 
             return program.Variables.Any(x => string.Compare(x.Name, name, StringComparison.OrdinalIgnoreCase) == 0);
+        }
+
+        private void ResetRenameState()
+        {
+            _oldName = string.Empty;
+            _pouToExpression.Clear();
+            _refactoringReferences.Clear();
+            _localReferences.Clear();
+            _hasLockedPou = false;
+            _hasUnopenPvc = false;
         }
       
         #endregion

@@ -513,13 +513,12 @@ namespace LORLEVEX.Framework.API.Objects
         #region Implementation of ISubscriber
 
         /// <summary>
-        /// Open and close share one event. A matching close event with CloseModal set first
-        /// rebuilds the modal from its own fields and then hides it at once, raising both Opened
-        /// and Closed when the modal is a device definition.
+        /// Open and close share one event. A matching close event with CloseModal set only
+        /// hides the modal, raising Closed when the modal is a device definition.
         /// </summary>
         public void OnEvent(UdcFullBlockingEventArgs e)
         {
-            if (e.ScopeIdentifier == EventScopeIdentifier)
+            if (e.ScopeIdentifier == EventScopeIdentifier && !e.CloseModal)
             {
                 if (e.IsDeviceDefinitionModal)
                 {
@@ -724,6 +723,7 @@ namespace LORLEVEX.Framework.API.Objects
             }
 
             m_navigationPanelRegion.Navigation.NavCollection.NavItemCollection.Insert(index, workspace.NavWorkspace);
+            workspace.NavWorkspace.PropertyChanged += NavCollection_PropertyChanged;
             EquateNavCollections();
         }
 
@@ -752,6 +752,7 @@ namespace LORLEVEX.Framework.API.Objects
             }
 
             m_navigationPanelRegion.Navigation.NavCollection.NavItemCollection.Add(workspace.NavWorkspace);
+            workspace.NavWorkspace.PropertyChanged += NavCollection_PropertyChanged;
             EquateNavCollections();
         }
 

@@ -71,7 +71,10 @@ namespace SELDALOR.Mlge.CustomContainer.Controls
 
             this.rowPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             this.rowPanel.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
-            this.rowPanel.RowDefinitions.Add(this.rowInstructionToolBar);
+            if (instructionControl != null)
+            {
+                this.rowPanel.RowDefinitions.Add(this.rowInstructionToolBar);
+            }
 
             this.wbSplitContainer = new SELDALOR.Mlge.CustomContainer.Controls.WbSplitContainer.WbSplitContainer(this.debuggerListener != null && (ulong)this.debuggerListener.DebugMode != (ulong)AcfDBGMODE.DBGMODE_Design);
 
@@ -82,10 +85,7 @@ namespace SELDALOR.Mlge.CustomContainer.Controls
 
             this.SetRowGridLayOut(instructionControl, this.instructionHideBar);
 
-            if (panelControl != null)
-            {
-                this.SetTextEditorPanel(mainControl, panelControl);
-            }
+            this.SetTextEditorPanel(mainControl, panelControl);
 
             this.ResumeLayout(false);
         }
@@ -118,7 +118,7 @@ namespace SELDALOR.Mlge.CustomContainer.Controls
                 hostViewH.Child = mainControl;
                 hostViewH.Background = Brushes.Transparent;
                 this.rowPanel.Children.Add(hostViewH);
-                this.wbSplitContainer.SetValue(Grid.RowProperty, this.rowCount - 1);
+                hostViewH.SetValue(Grid.RowProperty, this.rowCount - 1);
             }
         }
 

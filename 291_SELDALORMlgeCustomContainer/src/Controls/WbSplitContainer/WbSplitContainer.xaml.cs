@@ -427,12 +427,17 @@ namespace SELDALOR.Mlge.CustomContainer.Controls.WbSplitContainer
         }
 
         /// <summary>
-        /// This writes one named setting to the shared manager and always persists storage at the
-        /// end. It assumes LdSettingManager was resolved, and value must box the type expected for
+        /// This writes one named setting to the shared manager and persists storage at the end.
+        /// It does nothing when LdSettingManager was not resolved, and value must box the type expected for
         /// propertyName: a float for the position and a bool for the other names.
         /// </summary>
         protected void SaveLdSettings(object value, string propertyName)
         {
+            if (LdSettingManager == null)
+            {
+                return;
+            }
+
             if (propertyName.Equals(WbSplitContainer.SplitterBarPositionNameSync))
             {
                 // While connected, the forced collapse must not overwrite the last expanded ratio
@@ -498,7 +503,7 @@ namespace SELDALOR.Mlge.CustomContainer.Controls.WbSplitContainer
                 // instead of at a zero size.
                 if (Math.Abs(primaryPaneHeight.Height.Value) < Tolerance && primaryPaneHeight.Height == height)
                 {
-                    height = new GridLength(LdSettingManager.SplitterBarPositionLastExpansion, GridUnitType.Star);
+                    height = new GridLength(LdSettingManager != null ? LdSettingManager.SplitterBarPositionLastExpansion : 1, GridUnitType.Star);
                 }               
                 primaryPaneHeight.Height = ModifyPanesGridLength(primaryPaneHeight.Height, ref height);
                 if (Math.Abs(primaryPaneHeight.Height.Value) < Tolerance)
@@ -564,7 +569,7 @@ namespace SELDALOR.Mlge.CustomContainer.Controls.WbSplitContainer
             {
                 SplitterBarPosition = IsCollapseBeforeConnect
                                           ? 0
-                                          : LdSettingManager.SplitterBarPositionLastExpansion;
+                                          : LdSettingManager != null ? LdSettingManager.SplitterBarPositionLastExpansion : 1;
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml;
 using Ccw.Simulator.Enum;
 using Ccw.Simulator.Interface;
@@ -398,9 +399,10 @@ namespace Ccw.Simulator
                     continue;
                 }
 
-                var point = modules[slot].GetWireableElements()[index];
+                if (slot >= modules.Count || modules[slot] == null) continue;
+                var point = modules[slot].GetWireableElements().ElementAtOrDefault(index);
                 // Read-only points keep their model value whatever the file says.
-                if (point.IsReadOnly)
+                if (point == null || point.IsReadOnly)
                 {
                     continue;
                 }

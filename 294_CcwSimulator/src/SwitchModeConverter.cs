@@ -41,7 +41,7 @@ namespace Ccw.Simulator
             if (false.Equals(value))
             {
                 // Do nothing.
-                return null;
+                return Binding.DoNothing;
             }
             // Parameters are compared case-sensitively. A checked button with another parameter
             // gives Undefined.

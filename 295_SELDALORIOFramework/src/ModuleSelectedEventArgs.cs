@@ -179,6 +179,7 @@ namespace SELDALOR.IOFramework
                 this.changedNumOfControls = 0;
                 this.changedStatusOffset = 0;
                 this.changedControlOffset = 0;
+                ModuleImage = module.ModuleImage;
             }
         }
 

@@ -177,6 +177,21 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal {
         }
 
         /// <summary>
+        /// Disposes and resets the local bridge services.
+        /// </summary>
+        /// <returns>always false</returns>
+        private bool ReleaseBridgeServicesLocal()
+        {
+            var disposable = BridgeServicesProvider.GetBridgeServicesLocal() as IDisposable;
+            if (disposable != null)
+            {
+                disposable.Dispose();
+            }
+            BridgeServicesProvider.ResetBridgeServicesLocal();
+            return false;
+        }
+
+        /// <summary>
         /// Opens Graphic Terminal Application1 in Solution
         /// </summary>
         /// <param name="fileName">file name</param>
@@ -218,18 +233,18 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal {
 
                 if (!localService.StartBridge())
                 {
-                    return false;
+                    return ReleaseBridgeServicesLocal();
                 }
 
                 if (!BridgeServicesProvider.CreateBridgeServices())
                 {
-                    return false;
+                    return ReleaseBridgeServicesLocal();
                 }
 
                 IPVcSystemInfo sysInfo = BridgeServicesProvider.GetBridgeService<IPVcSystemInfo>();
                 if (sysInfo == null)
                 {
-                    return false;
+                    return ReleaseBridgeServicesLocal();
                 }
                 int processNumber = sysInfo.GetMvRTEProcessNumber();
                 string strDataFolderPath = string.Format(processNumber < 10 ? "\\CHMI_0{0}\\" : "\\CHMI_{0}\\", processNumber);
@@ -239,37 +254,37 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal {
                 JALROTIX.CommonLibrary.Runtime.ApplicationManager.AppPackerDll appPacker = BridgeServicesProvider.CreateAppPackerDll();
                 if (appPacker == null)
                 {
-                    return false;
+                    return ReleaseBridgeServicesLocal();
                 }
 
                 // Unpacks the .cha archive into the runtime Applications folder before the
                 // application manager can open it by name.
                 if (!appPacker.AppUnPackage(fileName, projectPath, path + fileName, false))
                 {
-                    return false;
+                    return ReleaseBridgeServicesLocal();
                 }
 
                 // open unzipped cha file
                 IPVcApplicationManager appMgr = BridgeServicesProvider.GetBridgeService<IPVcApplicationManager>();
                 if (appMgr == null)
                 {
-                    return false;
+                    return ReleaseBridgeServicesLocal();
                 }
                 int appID;
                 if (!appMgr.OpenExistingApplication(fileName, out appID))
                 {
-                    return false;
+                    return ReleaseBridgeServicesLocal();
                 }
                 string platformType;
                 // The platform recorded in the opened application is applied back, so orientation
                 // suffixes in it are kept.
                 if (!appMgr.GetApplicationPlatform(appID, out platformType))
                 {
-                    return false;
+                    return ReleaseBridgeServicesLocal();
                 }
                 if (!appMgr.SetPlatformType(platformType))
                 {
-                    return false;
+                    return ReleaseBridgeServicesLocal();
                 }
 
                 // must put it at the end of method, to make sure value correct
@@ -293,8 +308,8 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal {
         /// <returns>true if success, else false</returns>
         public bool CreateGraphicTerminalApplication(string projectFolderPath, string chaFileName)
         {
-            // Same single-application guard as opening; unlike opening, exceptions here are not
-            // caught.
+            // Same single-application guard as opening; unlike opening, exceptions here reach the
+            // caller.
             var localBridgeServices = BridgeServicesProvider.GetBridgeServicesLocal();
             if (localBridgeServices != null)
             {
@@ -314,32 +329,40 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal {
                 return false;
             }
 
-            if (!localService.StartBridge())
+            try
             {
-                return false;
-            }
+                if (!localService.StartBridge())
+                {
+                    return ReleaseBridgeServicesLocal();
+                }
 
-            if (!BridgeServicesProvider.CreateBridgeServices())
-            {
-                return false;
-            }
+                if (!BridgeServicesProvider.CreateBridgeServices())
+                {
+                    return ReleaseBridgeServicesLocal();
+                }
 
-            IPVcApplicationManager appMgr = BridgeServicesProvider.GetBridgeService<IPVcApplicationManager>();
-            if (appMgr == null)
-            {
-                return false;
-            }
+                IPVcApplicationManager appMgr = BridgeServicesProvider.GetBridgeService<IPVcApplicationManager>();
+                if (appMgr == null)
+                {
+                    return ReleaseBridgeServicesLocal();
+                }
 
-            // New applications always start in landscape, the "_L" suffix on the catalog ID.
-            if (!appMgr.SetPlatformType(((IDeviceData)GraphicTerminalData).CatalogId + "_L"))
-            {
-                return false;
-            }
+                // New applications always start in landscape, the "_L" suffix on the catalog ID.
+                if (!appMgr.SetPlatformType(((IDeviceData)GraphicTerminalData).CatalogId + "_L"))
+                {
+                    return ReleaseBridgeServicesLocal();
+                }
 
-            int appId;
-            if (!appMgr.CreateNewApplication(out appId))
+                int appId;
+                if (!appMgr.CreateNewApplication(out appId))
+                {
+                    return ReleaseBridgeServicesLocal();
+                }
+            }
+            catch
             {
-                return false;
+                ReleaseBridgeServicesLocal();
+                throw;
             }
 
             // Saving right after creation writes the first .cha file to the project folder.

@@ -35,7 +35,9 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal
 
             // The protocol is read from the current settings string and cached. GetProperty
             // returns this cached value and does not read the bridge again.
-            Protocol = GetProtocolFromRuntime(curCommSetting);
+            string driverKey = curCommSetting;
+            try { driverKey = (string)JObject.Parse(curCommSetting)["KepwareDriverKey"] ?? curCommSetting; } catch { }
+            Protocol = GetProtocolFromRuntime(driverKey);
             InternalPropertyList.Add(new GraphicTerminalPropertyInfo() { DesigntimeName = "protocol", Name = "protocol", PropertyType = typeof(EnumCommProtocol), Description = ""});
         }
         /// <summary>

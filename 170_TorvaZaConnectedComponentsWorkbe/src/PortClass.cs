@@ -348,13 +348,13 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 								case 2: //class code 32 bit
 								{
 									tmp = new byte[4];
-									Array.Copy(path, index + 4, tmp, 0, 4);
+									Array.Copy(path, index + 2, tmp, 0, 4);
 
 									// A 32-bit class code is cut down to its low 16 bits to fit
 									// CIPTypeInfo.
 									classCode = (ushort)BitConverter.ToUInt32(tmp, 0);
 
-									index = index + 8;
+									index = index + 6;
 								}
 								break;
 								default: // format not handled, stop parsing

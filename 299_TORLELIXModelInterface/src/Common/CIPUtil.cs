@@ -178,9 +178,9 @@ namespace TORLELIX.ModelInterface.Common
 
                 case 2:
                     var dWordBye = new byte[4];
-                    Array.Copy(dataBlock, index + 4, dWordBye, 0, 4);
+                    Array.Copy(dataBlock, index + 2, dWordBye, 0, 4);
                     value = BitConverter.ToUInt16(dWordBye, 0);
-                    index += 8;
+                    index += 6;
                     break;
 
                 // Format 3 is not handled and throws.

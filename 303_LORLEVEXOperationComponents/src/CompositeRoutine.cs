@@ -79,9 +79,9 @@ namespace LORLEVEX.OperationComponents
                     continue;
                 }
 
-                // Elements without children store their text; ones whose first child is
+                // Elements without children or holding plain text store their text; ones whose first child is
                 // LocalizedText store a localized string; anything else is ignored.
-                if (node.ChildNodes.IsNull() || (node.ChildNodes.Count == 0))
+                if (node.ChildNodes.IsNull() || (node.ChildNodes.Count == 0) || (node.FirstChild is XmlText))
                 {
                     WorkflowConfiguration.WorkflowInfo.ValueSet[node.Name] = node.InnerText;
                 }

@@ -54,8 +54,8 @@ namespace LORLEVEX.OperationComponents
             {
                 m_partialBlocking = PartialBlockingMode.None;
                 m_udcFramework.PartialUnblockContent();
-                // Unlike SetWorkflow, this assumes EventAggregator is not null.
-                m_udcFramework.EventAggregator.Publish(m_workflow);
+                // Like SetWorkflow, this tolerates a missing EventAggregator.
+                m_udcFramework.EventAggregator?.Publish(m_workflow);
             }
         }
 
@@ -157,7 +157,7 @@ namespace LORLEVEX.OperationComponents
 
                     // Asks subscribers for the partial mode of this workflow; the answer arrives
                     // in OnEvent.
-                    m_udcFramework.EventAggregator.Publish(m_workflow);
+                    m_udcFramework.EventAggregator?.Publish(m_workflow);
                     break;
 
             }

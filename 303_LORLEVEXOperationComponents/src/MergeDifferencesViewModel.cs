@@ -36,6 +36,7 @@ namespace LORLEVEX.OperationComponents
             {
                 m_operation = value;
                 SetupDisplayElements();
+                DetermineHeaderCheckboxes();
             }
         }
 
@@ -78,9 +79,8 @@ namespace LORLEVEX.OperationComponents
         public bool FooterShown { get; private set; } = true;
 
         /// <summary>
-        /// A null value means the device column is mixed. Any non-null assignment selects every
-        /// enabled, unequal device entry, and null leaves selections unchanged. The false state is
-        /// passed as true because value.HasValue is used, so only a checking click is honoured.
+        /// A null value means the device column is mixed. Assigning true selects every enabled,
+        /// unequal device entry, and false or null clears the column.
         /// </summary>
         public bool? AllPhysicalChecked
         {
@@ -90,7 +90,7 @@ namespace LORLEVEX.OperationComponents
             }
             set
             {
-                AllPhysicalSelectionMade(value.HasValue);
+                AllPhysicalSelectionMade(value == true);
                 RaisePropertyChanged(nameof(AllPhysicalChecked));
             }
         }
@@ -106,7 +106,7 @@ namespace LORLEVEX.OperationComponents
             }
             set
             {
-                AllProjectSelectionMade(value.HasValue);
+                AllProjectSelectionMade(value == true);
                 RaisePropertyChanged(nameof(AllProjectChecked));
             }
         }

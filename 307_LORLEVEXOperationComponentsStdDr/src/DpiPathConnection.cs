@@ -64,8 +64,8 @@ namespace LORLEVEX.OperationComponents.StdDrive
         }
 
         /// <summary>
-        /// These counts and DuplicateCommTypes are only ever increased, so each call to
-        /// GetCommModulesInfoList adds to them again.
+        /// These counts and DuplicateCommTypes are recomputed on each call to
+        /// GetCommModulesInfoList.
         /// </summary>
         public int NumOfCNet { get; set; } = 0;
 
@@ -124,6 +124,10 @@ namespace LORLEVEX.OperationComponents.StdDrive
                 return null;
             }
             List<IDpiModule> modules = new List<IDpiModule>();
+            NumOfCNet = 0;
+            NumOfDNet = 0;
+            NumOfIP = 0;
+            DuplicateCommTypes = false;
 
             foreach (var port in ((IDpiNode)m_baseNode).Ports)
             {

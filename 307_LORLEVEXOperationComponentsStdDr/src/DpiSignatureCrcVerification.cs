@@ -90,10 +90,9 @@ namespace LORLEVEX.OperationComponents.StdDrive
 		private static bool DpiVerifySignatureMatch(TaskToken token, IDpiDeviceInfoClass offlineDeviceInfo,
 			IDpiDeviceInfoClass onlineDeviceInfo)
 		{
-			// The guard tests the offline signature but the online CRC support flag, so this
-			// branch depends on CRC support of the online device rather than its signature
-			// support.
-			if (offlineDeviceInfo.AdcConfigSignature.IsSupported && onlineDeviceInfo.NvsCrc.IsSupported)
+			// The guard tests the signature support flag of both the offline and the online
+			// device.
+			if (offlineDeviceInfo.AdcConfigSignature.IsSupported && onlineDeviceInfo.AdcConfigSignature.IsSupported)
 			{
 				// these device data items do NOT have to be online to retrieve the signature
 				offlineDeviceInfo.AdcConfigSignature.ReadRetry(token, false);

@@ -86,9 +86,8 @@ namespace LORLEVEX.OperationComponents.StdDrive
 
             ConfiguredModule?.Data.TryGetValue(m_moduleGuid, out configuredModuleData);
 
-            // Returns false only when both sides lack the data item; if just one side lacks it,
-            // its DataGuid is still read below.
-            if (baseModuleData.IsNull() && configuredModuleData.IsNull()) return false;
+            // Returns false when either side lacks the data item.
+            if (baseModuleData.IsNull() || configuredModuleData.IsNull()) return false;
 
             baseCompareInfo?.ModuleDataRecords.TryGetValue(baseModuleData.DataGuid, out baseModuleRecord);
             configuredCompareInfo?.ModuleDataRecords.TryGetValue(configuredModuleData.DataGuid, out configuredModuleRecord);
@@ -179,10 +178,13 @@ namespace LORLEVEX.OperationComponents.StdDrive
 
             Element projectConfiguredElement;
             Element configuredConfiguredElement;
-            // The result is ignored and every adapter is accepted, so this path can succeed even
-            // when no live compare cache exists.
-            FindAndRemoveModuleData(configuredModuleRecord, actualModuleRecord, out projectConfiguredElement, out configuredConfiguredElement,
-                (guid, moduleNode) => true);
+            // Every adapter is accepted, so this path can succeed even when no live compare cache
+            // exists.
+            if (!FindAndRemoveModuleData(configuredModuleRecord, actualModuleRecord, out projectConfiguredElement, out configuredConfiguredElement,
+                (guid, moduleNode) => true))
+            {
+                return false;
+            }
             var moduleData = projectConfiguredElement;//Compare Config
             Title = moduleData?.Description ?? configuredConfiguredElement.Description;
             GenericDifferenceText = Properties.Resources.ConfigActualMismatch;

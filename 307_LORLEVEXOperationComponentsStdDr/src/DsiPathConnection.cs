@@ -97,9 +97,8 @@ namespace LORLEVEX.OperationComponents.StdDrive
         {
             var commModulesInfoList = new List<CommModuleInfo>();
 
-            // Each call enumerates the ports again and adds to the NumOf counters and
-            // DuplicateCommTypes without resetting them, so a second call doubles the counts and
-            // can report duplicates that do not exist.
+            // Each call enumerates the ports again and recounts the NumOf counters and
+            // DuplicateCommTypes from zero.
             foreach (var module in GetCommModules())
             {
                 string networkAddress = StdDriveAddress.AddressToString(module);
@@ -149,6 +148,11 @@ namespace LORLEVEX.OperationComponents.StdDrive
         private List<IDsiModule> GetCommModules()
         {
             var modules = new List<IDsiModule>();
+
+            NumOfIP = 0;
+            NumOfDNet = 0;
+            NumOfCNet = 0;
+            DuplicateCommTypes = false;
 
             foreach (var moduleToPortBinding in ((DsiNode)m_baseNode).Ports)
             {

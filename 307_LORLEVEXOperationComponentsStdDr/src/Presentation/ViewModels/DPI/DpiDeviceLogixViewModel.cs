@@ -104,7 +104,10 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
             // downloads project logic to the configured port.
             if (DeviceSelected && ProjectModule.IsNotNull())
             {
-                this.ApplyData(token, this.m_configuredLiveData, ProjectModule.PortInfo);
+                if (ProjectModule.PortInfo.IsNotNull())
+                {
+                    this.ApplyData(token, this.m_configuredLiveData, ProjectModule.PortInfo);
+                }
             }
             else if (ProjectSelected)
             {

@@ -189,7 +189,7 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
             // than an empty string, which makes it differ from the other side.
             if (parameter_list.TryGetValue(parameterNumber, out parameterInfo))
             {
-                if (compare_type == CompareTypes.Real_Parameters || compare_type == CompareTypes.Virtual_Parameters)
+                if ((compare_type == CompareTypes.Real_Parameters || compare_type == CompareTypes.Virtual_Parameters) && parameterInfo.Value.HasValue)
                 {
                     // The raw value is wrapped with the module's descriptor so the module can
                     // convert it to engineering units before display; the timestamp is irrelevant
@@ -213,15 +213,14 @@ namespace LORLEVEX.OperationComponents.StdDrive.Presentation.ViewModels.DPI
                         returnString = returnString + " " + units;
                     }
                 }
-                else if (parameterInfo.Link.IsNotNull())
+                else if (compare_type != CompareTypes.Real_Parameters && compare_type != CompareTypes.Virtual_Parameters && parameterInfo.Link.IsNotNull())
                 {
                     returnString = parameterInfo.Link.Value.ToString(CultureInfo.CurrentCulture);
                     // A link of zero shows only the number; a positive link also gets a name,
-                    // looked up at this entry's own parameter number rather than at the linked
-                    // number.
+                    // looked up at the linked parameter number.
                     if (parameterInfo.Link.Value > 0)
                     {
-                        returnString = returnString + " - " + ((IStdDriveParameterTextValue)GetParameterInfo(module, parameterNumber).Name).OfflineValue.String;
+                        returnString = returnString + " - " + ((IStdDriveParameterTextValue)GetParameterInfo(module, (ushort)parameterInfo.Link.Value).Name).OfflineValue.String;
                     }
 
                     if (name == string.Empty)

@@ -109,8 +109,8 @@ namespace LORLEVEX.OperationComponents.StdDrive
         {
             // The update event may arrive off the UI thread, and the bound collection has to be
             // changed through a dispatcher. CurrentDispatcher belongs to the thread that raises
-            // the event.
-            System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
+            // the event, so the application's dispatcher is used instead.
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
                 NeededDatabases.Clear();
                 NeededDatabases.AddRange(databases);

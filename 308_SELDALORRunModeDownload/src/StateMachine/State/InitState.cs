@@ -112,11 +112,11 @@ namespace SELDALOR.RunModeDownload.StateMachine.State
                     }
                     break;
                 case UserAction.QuitRmc:
-                    // Skip is not listed, so Skip on quit gives no transaction even though
-                    // NextState moves on to UntestedState.
+                    // Skip is handled like Go, matching NextState moving on to UntestedState.
                     switch (_stateMgr.StateMachineOperation)
                     {
                         case EVerbs.Go:
+                        case EVerbs.Skip:
                             return new QuitRmcUntestedTrans(_stateMgr);
                         case EVerbs.Stop:
                         case EVerbs.Restart:

@@ -245,9 +245,9 @@ namespace SELDALOR.RunModeDownload.StateMachine
             if (stop)
                 ChangeOperation(EVerbs.Stop);
 
-            // The op value was read before the stop, so a machine that was running before this
-            // call is not resumed even when stop is true.
-            if (xaction == null || op != EVerbs.Stop)
+            // The op value was read before the stop, so a stop request counts as a stopped
+            // machine here.
+            if (xaction == null || (op != EVerbs.Stop && !stop))
                 return false;
 
             Run(_xaction);

@@ -77,8 +77,8 @@ namespace SELDALOR.QuickStart
 
         void hyperl_RequestNavigate(object sender, RequestNavigateEventArgs e)
         {
-            // Strings that are not well-formed URIs are passed on as help topic names.
-            if (Uri.IsWellFormedUriString(e.Uri.OriginalString, UriKind.RelativeOrAbsolute))
+            // Strings that are not well-formed absolute URIs are passed on as help topic names.
+            if (Uri.IsWellFormedUriString(e.Uri.OriginalString, UriKind.Absolute))
             {
                 Process.Start(e.Uri.ToString());
             }

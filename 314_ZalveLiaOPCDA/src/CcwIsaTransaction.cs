@@ -274,6 +274,8 @@ namespace ZalveLia.OPC.DA
 	            {
 	                // Processing Request : Send request to proper OpcComList (It depends from the transaction type)
 	                var req = (IsaRequest) Requests[i];
+	                try
+	                {
 	                // Every request starts as a plain write. The read-var branches only accept
 	                // IsaRead, so a write always falls through to the others, CMG, IXD, RSI or
 	                // load-project routing.
@@ -286,6 +288,16 @@ namespace ZalveLia.OPC.DA
 	                if (AddRequestToComList(req))
 	                {
 	                    i--;
+	                }
+	                }
+	                catch (Exception e)
+	                {
+	                    Form1.OPCLog.Error("Unexpected Error in Write", e);
+	                    req.Result = EnumResultCode.E_FAIL;
+	                    req.Complete();
+	                    i--;
+	                    if (IsEmpty)
+	                        CompleteRequests();
 	                }
 	            }
 
@@ -1375,9 +1387,8 @@ namespace ZalveLia.OPC.DA
             foreach (IsaComList list1 in comCIPOthersRequestQueue)
             {
 
-                // "COMMAND STATUS" is checked before requestProcessed. If there are several lists,
-                // each one completes the request again with its own status.
-                if (string.Compare(request.AddressSpaceElement.Name, "COMMAND STATUS", StringComparison.OrdinalIgnoreCase) == 0)
+                // "COMMAND STATUS" is answered by the first list only, with that list's status.
+                if (!requestProcessed && string.Compare(request.AddressSpaceElement.Name, "COMMAND STATUS", StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     request.Value = new ValueQT(list1.CommandStatus, EnumQuality.GOOD, DateTime.UtcNow);
 

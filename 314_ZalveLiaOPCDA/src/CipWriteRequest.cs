@@ -201,11 +201,10 @@ namespace ZalveLia.OPC.DA
                         break;
 
                     // String data is max-size byte, length byte, chars and a trailing zero, so
-                    // "ABC" counts 3 + 3 = 6. The length here uses the full string, while the
-                    // payload below truncates to Size - 3, so a longer string makes this length
-                    // disagree with the bytes written.
+                    // "ABC" counts 3 + 3 = 6. The length here uses the string truncated to
+                    // Size - 3, as the payload below does.
                     case IsaVariableIXLSimpleType.IsaString: txStringValue = variable.ValueString;
-                        valueOffset += (uint)(txStringValue.Length + 3);
+                        valueOffset += (uint)(Math.Min(txStringValue.Length, (byte)(variable.Size - 3)) + 3);
                         break;
                 }
             }
@@ -545,9 +544,9 @@ namespace ZalveLia.OPC.DA
                                     bw.Write(dataMaxSize);
                                     // Actual length of string
                                     bw.Write(sizeOfString);
-                                    // Writes every character even when sizeOfString was truncated,
-                                    // so the string is not cut to the declared length.
-                                    bw.Write(tmpStringValue);
+                                    // Writes only sizeOfString characters, so the string is cut
+                                    // to the declared length.
+                                    bw.Write(tmpStringValue, 0, sizeOfString);
                                     bw.Write((byte)0x00);// Filled  with 0
                                 }
                                 else
@@ -601,6 +600,10 @@ namespace ZalveLia.OPC.DA
                         retCheck = errBody.Rc_Trc;
                         etcpStatus = EtcpError.Etcp_Err_RxGenericError;
                         quality = Softing.OPCToolbox.EnumQuality.COMM_FAILURE;
+                        foreach (ReadWriteRequest variable in valueCollection)
+                        {
+                            variable.Quality = quality;
+                        }
                         return false;
                     }
 
@@ -635,6 +638,10 @@ namespace ZalveLia.OPC.DA
                     Form1.OPCLog.ErrorFormat("Unable to send message to device");
                     etcpStatus = EtcpError.Etcp_Err_TimeOut;
                     quality = Softing.OPCToolbox.EnumQuality.COMM_FAILURE;
+                    foreach (ReadWriteRequest variable in valueCollection)
+                    {
+                        variable.Quality = quality;
+                    }
                     return false;
                 }
 

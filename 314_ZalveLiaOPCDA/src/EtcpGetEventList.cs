@@ -98,9 +98,9 @@ namespace ZalveLia.OPC.DA
 		    this.eventCountInList = 0;
 		    this.eventCountRemaining = 0;
             uint temp = theAnswerMaxSize;
-            // theAnswerMaxSize must be at least 7 for the unsigned subtraction. For example, 1024
+            // theAnswerMaxSize below 7 gives a capacity of 0. For example, 1024
             // gives (1024 - 7) / 274 = 3 events.
-            temp -= ETCP_EVT_GETLIST_OVERHEAD_SIZE;
+            temp = (temp < ETCP_EVT_GETLIST_OVERHEAD_SIZE) ? 0 : temp - ETCP_EVT_GETLIST_OVERHEAD_SIZE;
             temp = temp / EVT_SIZE; 
             this.eventCountMax = (ushort)temp;
 		}

@@ -70,9 +70,9 @@ namespace ZalveLia.OPC.DA
 			this.eventCountInList = 0;
 			this.eventCountRemaining = 0;
 			uint num = theAnswerMaxSize;
-			num -= 7u;
+			num = (num < 7u) ? 0u : num - 7u;
 			// For an answer buffer of 2747 bytes, (2747 - 7) / 274 gives 10 events. Buffers under
-			// 7 bytes wrap the uint subtraction.
+			// 7 bytes give no room for an event.
 			this.eventCountMax = (ushort)(num / 274u);
 		}
 		public bool SendGetEventList(Stream theNetStream, BinaryReader br, ushort destResNumber, ushort rsiChannel)

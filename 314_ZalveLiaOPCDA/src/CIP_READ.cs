@@ -298,8 +298,14 @@ namespace ZalveLia.OPC.DA
                     }
 
                     //Receive variable blocks
+                    bool blocksMisaligned = false;
                     foreach (ReadWriteRequest varToRead in requestValues)
                     {
+                        if (blocksMisaligned)
+                        {
+                            varToRead.Quality = EnumQuality.BAD_DEVICE_FAILURE;
+                            continue;
+                        }
                         if (BitConverter.IsLittleEndian)
                         {
                             rxVarBlock.VariableVA = br.ReadLittleEndianUInt32();
@@ -332,8 +338,8 @@ namespace ZalveLia.OPC.DA
                             Form1.OPCLog.Error("READ answer contains bad variable type, TX=" + varToRead.Type + ", RX=" + rxVarBlock.VariableType);
                         }
                         
-                        // Quality is set to GOOD before the value is decoded, so it stays GOOD
-                        // even when the default case reads no value.
+                        // Quality is set to GOOD before the value is decoded; an unlisted type
+                        // marks it bad and skips the rest of the variable blocks.
                         varToRead.Quality = EnumQuality.GOOD;
 
                         switch (rxVarBlock.VariableType)
@@ -562,9 +568,16 @@ namespace ZalveLia.OPC.DA
                                 varToRead.ValueString = theStrArrCh;
                                 break;
 
-                            // An unlisted type consumes no value bytes here.
+                            // An unlisted type has no known value size, so the blocks after
+                            // it cannot be decoded.
                             default:
-
+                                varToRead.Quality = EnumQuality.BAD_DEVICE_FAILURE;
+                                if (msgLength > lengthCount + 1)
+                                {
+                                    br.ReadBytes((int)(msgLength - lengthCount - 1));
+                                    lengthCount = msgLength - 1;
+                                }
+                                blocksMisaligned = true;
                                 break;
 
                         } //switch

@@ -234,8 +234,8 @@ namespace ZalveLia.OPC.DA
 					rxNumberOfVariable = br.ReadUInt16();
 				theMeasuredRxMessageSize += 2;
 
-				// A count mismatch is recorded, but the loop still walks the request list, not the
-				// received count.
+				// A count mismatch is recorded; requested variables beyond the received count are
+				// marked bad without reading further.
 				if (txNumberOfVariable != rxNumberOfVariable)
 				{
 					Form1.OPCLog.Error("ReadRequest : Bad READ answer var count from the target");
@@ -245,6 +245,11 @@ namespace ZalveLia.OPC.DA
 				
 				foreach (ReadWriteRequest value in valueColl)
 				{
+					if (rxVarCount >= rxNumberOfVariable)
+					{
+						value.Quality = Softing.OPCToolbox.EnumQuality.BAD_DEVICE_FAILURE;
+						continue;
+					}
 					if (BitConverter.IsLittleEndian)
 						rxVarBlock.VariableVA = br.ReadLittleEndianUInt32();
 					else
@@ -266,8 +271,8 @@ namespace ZalveLia.OPC.DA
 							+ value.Type + ", RX=" + rxVarBlock.VariableType);					
 					}
 
-					// Quality is set to GOOD before the type is checked; an unknown type leaves
-					// the value untouched yet still GOOD.
+					// Quality is set to GOOD before the type is checked; an unknown type marks
+					// the value bad and skips the rest of the variable data.
 					value.Quality = Softing.OPCToolbox.EnumQuality.GOOD;
 					// The value is decoded by the type the target returned, not the one requested,
 					// so a type mismatch still keeps the stream aligned.
@@ -387,6 +392,13 @@ namespace ZalveLia.OPC.DA
 								value.ValueString = theString;
 							break;
 						default:
+							value.Quality = Softing.OPCToolbox.EnumQuality.BAD_DEVICE_FAILURE;
+							if (rxMessageSize > theMeasuredRxMessageSize + 1)
+							{
+								br.ReadBytes((int)(rxMessageSize - theMeasuredRxMessageSize - 1));
+								theMeasuredRxMessageSize = rxMessageSize - 1;
+							}
+							rxNumberOfVariable = (ushort)(rxVarCount + 1);
 							break;
 					}
 					rxVarCount++;

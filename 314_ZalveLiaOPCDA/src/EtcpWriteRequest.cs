@@ -196,7 +196,7 @@ namespace ZalveLia.OPC.DA
 		                 this.txStringValue = rw_r.ValueString;
                         // The 3 extra bytes are the field-length byte, the string-length byte and
                         // the terminator, which matches what the string case writes below.
-                        messageSize += (uint)(this.txStringValue.Length + 3);
+                        messageSize += (uint)(Math.Min(this.txStringValue.Length, (byte)(rw_r.Size - 3)) + 3);
                         break ;
                }
             }
@@ -406,7 +406,7 @@ namespace ZalveLia.OPC.DA
                               byte stringLength = (byte)Math.Min(this.txStringValue.Length, fieldLength);
                               this.bw.Write(fieldLength);
                               this.bw.Write(stringLength);
-                              this.bw.Write(sBytes);
+                              this.bw.Write(sBytes, 0, Math.Min(sBytes.Length, (int)stringLength));
                               this.bw.Write((byte)(0));
                            }
                            else
@@ -440,8 +440,7 @@ namespace ZalveLia.OPC.DA
                Softing.OPCToolbox.EnumQuality quality = Softing.OPCToolbox.EnumQuality.GOOD ;
                ((IIsaNetworkStream)theNetStream).ReadHeaderFromNet(br, this.rxHeader, resourceNumber);
 
-               // A generic error reply returns here without setting item qualities, so requests
-               // keep their earlier quality.
+               // A generic error reply marks every request bad and returns here.
                if (this.rxHeader.CommandCode == GENERIC_MSG_PROC_ANS)
                {
                   //** Read The RESPONSE // NORMAL ANSWER
@@ -452,6 +451,8 @@ namespace ZalveLia.OPC.DA
                   this.etcpStatus					= EtcpError.Etcp_Err_RxGenericError ;
 	               Form1.OPCLog.Error("IsaComResThread : WRITE ERROR (no exception) , RC: " + this.retCheck );
                   quality = Softing.OPCToolbox.EnumQuality.BAD_DEVICE_FAILURE;
+                  foreach( ReadWriteRequest rw_r in recordList)
+                     rw_r.Quality = quality;
 	               return false ;
                }
                     

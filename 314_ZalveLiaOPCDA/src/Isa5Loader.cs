@@ -1574,7 +1574,7 @@ namespace ZalveLia.OPC.DA
                 }
                 for (int i = 1; i < theResourceInfo.IpAddresses.Count; i++)
                 {
-                    if (configListLoaded.Contains(theResourceInfo.IpAddresses[i]))
+                    if ((theResourceInfo.IpAddresses[i] != null) && configListLoaded.Contains(theResourceInfo.IpAddresses[i]))
                     {
                         Form1.OPCLog.Error("    IP address[" + i + "] already used as network address=" + configListLoaded[theNetworkId]
                                        + ", this config will be loaded: name=" + theResourceInfo.ConfigName + ", project=" + theProjectInfo.ProjectName + " but communication problems can occurs.");
@@ -1604,7 +1604,7 @@ namespace ZalveLia.OPC.DA
                 for (int i = 1; i < theResourceInfo.IpAddresses.Count; i++)
                 {
                     String ipAddr = theResourceInfo.IpAddresses[i];
-                    if ((secondaryIpAddressListLoaded.Contains(ipAddr) == false) && (ipAddr.Length > 0))
+                    if ((ipAddr != null) && (secondaryIpAddressListLoaded.Contains(ipAddr) == false) && (ipAddr.Length > 0))
                     {
                         secondaryIpAddressListLoaded.Add(ipAddr, theProjectInfo.ProjectName);
                     }
@@ -3801,7 +3801,15 @@ namespace ZalveLia.OPC.DA
                 // name. The baud rate comes from the first configuration seen.
                 if (portList.ContainsKey(anRsiConfig.RsiParameter.port) == false)
                 {
-                    serialPort = new SerialPort(anRsiConfig.RsiParameter.port, (int)anRsiConfig.RsiParameter.baudrate);
+                    try
+                    {
+                        serialPort = new SerialPort(anRsiConfig.RsiParameter.port, (int)anRsiConfig.RsiParameter.baudrate);
+                    }
+                    catch (ArgumentException e)
+                    {
+                        Form1.OPCLog.Error("CreateTheRsiThreads : Invalid serial parameters for port " + anRsiConfig.RsiParameter.port + " of config " + anRsiConfig.ConfigName + ", no RSI thread created", e);
+                        continue;
+                    }
                     portList.Add(anRsiConfig.RsiParameter.port, serialPort);
                 }
                 else

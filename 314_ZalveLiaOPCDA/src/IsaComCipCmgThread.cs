@@ -71,7 +71,7 @@ namespace ZalveLia.OPC.DA
 						
 						if (TargetRunning) {
 							try {
-								ConnectToLogicalModule ();
+								TargetRunning = ConnectToLogicalModule ();
 							}
 							catch (IOException) {
 								TargetRunning = false;
@@ -640,8 +640,8 @@ namespace ZalveLia.OPC.DA
 					}
 					// Get parameters to Custom Command
 					int argNum = 0;
-					while (theCommandString.Contains("=")) {
-						theCommandString =  theCommandString.Remove (0, theCommandString.IndexOf("=")+1);
+					while (theCommandString.Contains(",")) {
+						theCommandString =  theCommandString.Remove (0, theCommandString.IndexOf(",")+1);
 						if (theCommandString.Contains (",")) {
 							substring = theCommandString.Remove (theCommandString.IndexOf(","));
 							args[argNum] = Convert.ToUInt32(substring);
@@ -867,6 +867,7 @@ namespace ZalveLia.OPC.DA
 				myInit = new CipDownloadFileInit (nameOnly);
 				if (! myInit.SendDownloadFileInit (MyNetStream, netRd, notificationID)) {
 					errored = true;
+					success = false;
 				}
 				if(! errored) {
 					// Get File Size and keep track of file id and current offset

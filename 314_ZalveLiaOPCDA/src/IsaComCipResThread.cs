@@ -1267,8 +1267,8 @@ namespace ZalveLia.OPC.DA {
                 }
 
                 var nbArg = 0;
-                while (originalCommand.Contains("=")) {
-                    originalCommand = originalCommand.Remove(0, originalCommand.IndexOf("=") + 1);
+                while (originalCommand.Contains(",")) {
+                    originalCommand = originalCommand.Remove(0, originalCommand.IndexOf(",") + 1);
                     if (originalCommand.Contains(",")) {
                         customString = originalCommand.Remove(originalCommand.IndexOf(","));
                         functionArgs[nbArg] = Convert.ToUInt32(customString);

@@ -283,7 +283,7 @@ namespace ZalveLia.OPC.DA
                     paramsOk = UInt32.TryParse(paramsFromClient, out commandNumberToSend);
                 }
                 int commandParamCount = 0;
-                while(paramsOk && paramsFromClient.Contains("="))
+                while(paramsOk && paramsFromClient.Contains(","))
                 {
                     // A fifth parameter marks the input invalid instead of writing past the
                     // four-slot array.
@@ -292,7 +292,7 @@ namespace ZalveLia.OPC.DA
                         paramsOk = false;
                         break;
                     }
-                    paramsFromClient = paramsFromClient.Remove(0, (paramsFromClient.IndexOf("=") + 1));
+                    paramsFromClient = paramsFromClient.Remove(0, (paramsFromClient.IndexOf(",") + 1));
                     if (paramsFromClient.Contains(","))
                     {
                         tempString = paramsFromClient.Remove(paramsFromClient.IndexOf(","));

@@ -69,7 +69,7 @@ namespace ZalveLia.OPC.DA
 
                     if (TargetRunning)
                     {
-                        ConnectToLogicalModule();
+                        TargetRunning = ConnectToLogicalModule();
                     }
                     
 
@@ -109,6 +109,8 @@ namespace ZalveLia.OPC.DA
 
                                 // Give back the answer to OPC server
                                 GiveAnAnswerToOpcServer(currentOpcToProcess, opcBadAnswer);
+                                currentOpcToProcess.Complete();
+                                opcRequestVarList.RemoveAt(0);
                             }
                             else
                             {

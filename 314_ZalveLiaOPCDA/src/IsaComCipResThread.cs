@@ -465,6 +465,9 @@ namespace ZalveLia.OPC.DA {
                 var tmpValue = GetValueFromCache(theRequest);
                 tmpValue.Quality = EnumQuality.QUALITY_OUT_OF_SERVICE;
                 GiveAnAnswerToOpcServer(theRequest, tmpValue);
+                theRequest.Result = EnumResultCode.E_FAIL;
+                theRequest.Complete();
+                opcRequestVarList.RemoveAt(0);
                 return;
             }
 
@@ -1142,6 +1145,7 @@ namespace ZalveLia.OPC.DA {
                     var result = "Exception Occured";
                     theRequest.Value = new ValueQT(result, EnumQuality.QUALITY_BAD, DateTime.UtcNow);
                     Form1.OPCLog.Error("IsaComCipResThread: IP:" + hostName + " Res:" + resourceNumber + ", Could not freeze HOT data", exc);
+                    resultCode = Softing.OPCToolbox.EnumResultCode.E_FAIL;
                     OpcCrashDump.CreateMiniDump(ToString() + "3");
                 }
 
@@ -3509,7 +3513,9 @@ namespace ZalveLia.OPC.DA {
                 try {
                     if (TargetRunning) {
                         try {
-                            ConnectToLogicalModule();
+                            if (!ConnectToLogicalModule()) {
+                                resourceState = IsaResourceState.IsaResStateNotRunning;
+                            }
                         }
                         catch (IOException) {
                             TargetRunning = false;
@@ -3531,6 +3537,7 @@ namespace ZalveLia.OPC.DA {
                             }
                             lastRequest = opcRequestVarList[0];
                             ExecuteIsaRequest(lastRequest);
+                            lastRequest = null;
                             totalRequestCount++;
                         }
 

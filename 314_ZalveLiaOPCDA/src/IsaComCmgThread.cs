@@ -1365,9 +1365,9 @@ namespace ZalveLia.OPC.DA
                     }
 
                     var i = 0;
-                    while (commandString.Contains("="))
+                    while (commandString.Contains(","))
                     {
-                        commandString = commandString.Remove(0, commandString.IndexOf("=") + 1);
+                        commandString = commandString.Remove(0, commandString.IndexOf(",") + 1);
                         if (commandString.Contains(","))
                         {
                             splitResult = commandString.Remove(commandString.IndexOf(","));
@@ -2263,6 +2263,7 @@ namespace ZalveLia.OPC.DA
                 if (!initRequest.SendDownloadFileInit(MyNetStream, netRd, notificationID))
                 {
                     localError = true;
+                    result = false;
                 }
 
                 if (!localError)

@@ -200,6 +200,7 @@ namespace ZalveLia.OPC.DA
                                     tempVarVa = new byte[ba.Length];
                                     ba.CopyTo(tempVarVa, 0);
                                     var tmpVarVal = BitConverter.ToUInt32(tempVarVa, 0);
+                                    elemVa = tmpVarVal;
                                     if (ReadAnswerCache.IsInCacheVA(tmpVarVal))
                                     {
                                         ReadWriteRequest tempElem = ReadAnswerCache[tmpVarVal];
@@ -233,9 +234,8 @@ namespace ZalveLia.OPC.DA
                                     ReadAnswerCache.InsertVA(elem);
                                 }
 
-                                // This test uses the original elemVa, not the cleared one. For
-                                // top-bit addresses it can therefore miss the entry inserted above
-                                // and insert elem again through the else branch.
+                                // For top-bit addresses elemVa holds the cleared VA here, so this
+                                // test finds the cached base entry.
                                 if (ReadAnswerCache.IsInCacheVA(elemVa))
                                 {
                                     ReadWriteRequest tempElem = ReadAnswerCache[elemVa];

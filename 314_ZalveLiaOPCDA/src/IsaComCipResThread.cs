@@ -1469,10 +1469,10 @@ namespace ZalveLia.OPC.DA {
                             }
                             else {
                                 var countInList = breakListGetter.BreakpointCountInList;
-                                if (countInList == 0) {
+                                if (listOffset == 0 && countInList == 0) {
                                     breakpointList = "No Breakpoint";
                                 }
-                                else {
+                                else if (listOffset == 0) {
                                     breakpointList = "";
                                 }
 
@@ -1488,7 +1488,7 @@ namespace ZalveLia.OPC.DA {
                                 }
 
                                 listOffset += breakListGetter.BreakpointCountInList;
-                                remainingCount = (UInt16)(breakListGetter.BreakpointTotalCount - breakListGetter.BreakpointCountInList);
+                                remainingCount = (UInt16)(breakListGetter.BreakpointTotalCount - listOffset);
                             }
                         }
                     }

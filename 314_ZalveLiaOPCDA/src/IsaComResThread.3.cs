@@ -439,14 +439,14 @@ namespace ZalveLia.OPC.DA
 						else
 						{
 							ushort countInList = etcpDebugGetBreakList.BreakpointCountInList;
-							if (countInList == 0)
+							if (offset == 0 && countInList == 0)
 							{
-								// Each reply overwrites the list rather than appending, so after
-								// several rounds only the breakpoints of the last reply are kept
-								// for ExecuteGetBreakpointList.
+								// Only the first reply resets the list; later replies append to
+								// it, so ExecuteGetBreakpointList gets the breakpoints of every
+								// reply.
 								this.breakpointList = "No Breakpoint";
 							}
-							else
+							else if (offset == 0)
 							{
 								this.breakpointList = "";
 							}
@@ -461,11 +461,9 @@ namespace ZalveLia.OPC.DA
 								this.breakpointList += ",";
 							}
 							offset += etcpDebugGetBreakList.BreakpointCountInList;
-							// The remaining count is the target's total minus this reply's count,
-							// not minus the running offset, so the loop ends only when one reply
-							// carries every remaining breakpoint; a total smaller than the reply
-							// count wraps the ushort to a large value and keeps looping.
-							countLeft = (ushort)(etcpDebugGetBreakList.BreakpointTotalCount - (int)etcpDebugGetBreakList.BreakpointCountInList);
+							// The remaining count is the target's total minus the running offset,
+							// so the loop ends once every breakpoint has been received.
+							countLeft = (ushort)(etcpDebugGetBreakList.BreakpointTotalCount - (int)offset);
 						}
 					}
 				}

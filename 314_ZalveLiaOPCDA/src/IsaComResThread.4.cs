@@ -516,13 +516,12 @@ namespace ZalveLia.OPC.DA
             FileInfo fileInfo = new FileInfo(filePath);
 
             EtcpDownloadOptionalModuleInit downloadOptionalModuleInit = new EtcpDownloadOptionalModuleInit(theModuleType);
-            // The init is sent with the file length even when the file is missing, in which case
-            // the length is read from a FileInfo of a file that does not exist.
-            if (downloadOptionalModuleInit.SendDownloadOptionalModuleInit(MyNetStream, netRd, (uint)fileInfo.Length, this.notificationID) == false)
+            // The init is sent only when the file exists; a missing file is reported below.
+            if (fileInfo.Exists && downloadOptionalModuleInit.SendDownloadOptionalModuleInit(MyNetStream, netRd, (uint)fileInfo.Length, this.notificationID) == false)
             {
                 Form1.OPCLog.Error("IsaComResThread: IP:" + this.hostName + " R:" + this.resourceNumber + ", DownloadOptionalModule : INIT ERROR: " + downloadOptionalModuleInit.RetCheck);
             }
-            else
+            else if (fileInfo.Exists)
             {
                 Log.InfoFine(Form1.OPCLog, "IsaComResThread: IP:" + this.hostName + " R:" + this.resourceNumber + ", DownloadOptionalModule : INIT sent");
             }

@@ -4082,7 +4082,7 @@ namespace ZalveLia.OPC.DA {
                     }
 
                     listOffset += myGetLockList.LockCountInList;
-                    listTotalNumberOfLock = (UInt16)(myGetLockList.LockTotalCount - myGetLockList.LockCountInList);
+                    listTotalNumberOfLock = (UInt16)(myGetLockList.LockTotalCount - listOffset);
                 }
             }
 

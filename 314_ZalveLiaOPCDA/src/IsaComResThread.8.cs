@@ -810,7 +810,7 @@ namespace ZalveLia.OPC.DA
             // Retrieve ALL locked VAs from target
             List<uint> newLockList = new List<uint>();
             // The first request uses the maximum count per list; after each answer the loop
-            // continues while the total minus the entries in that answer is above zero.
+            // continues while the total minus the entries read so far is above zero.
             ushort TotalLockCount = myGetLockList.LockMaxCountInList;
             ushort lockIndex = 0;
             while (TotalLockCount > 0)
@@ -828,11 +828,9 @@ namespace ZalveLia.OPC.DA
                         newLockList.Add(myGetLockList.NextLock);
                     }
                     lockIndex += myGetLockList.LockCountInList;
-                    // The remaining count is computed from the total minus only the last page, not
-                    // the running index; for a total of 50 in pages of 20 this gives 30 after
-                    // every page, so the loop ends only on a failure or a page holding the whole
-                    // total.
-                    TotalLockCount = (ushort) (myGetLockList.LockTotalCount- myGetLockList.LockCountInList);
+                    // The remaining count is computed from the total minus the running index; for
+                    // a total of 50 in pages of 20 this gives 30, then 10, then 0.
+                    TotalLockCount = (ushort) (myGetLockList.LockTotalCount > lockIndex ? myGetLockList.LockTotalCount - lockIndex : 0);
                 }
             }
 

@@ -874,11 +874,10 @@ namespace ZalveLia.OPC.DA
                         // if the resource will possibly get lots of traffice due to the computer constantly asking for locks
                         // resend the getlocklist until all locks are finished being sent from the resource
                         startIndex = (ushort)(startIndex + myGetLockList.LockCountInList);
-                        // Remaining count is what the resource reports as total minus what this
-                        // reply carried, so the loop ends once a reply holds every lock still
-                        // outstanding; e.g. total 25, 10 per reply, gives 15 left after the first
-                        // request, with startIndex now 10.
-                        totalCount = (ushort)(myGetLockList.LockTotalCount - myGetLockList.LockCountInList);
+                        // Remaining count is what the resource reports as total minus what has
+                        // been read so far; e.g. total 25, 10 per reply, gives 15 left after the
+                        // first request, with startIndex now 10, then 5, then 0.
+                        totalCount = (ushort)(myGetLockList.LockTotalCount - startIndex);
                     }//if
                 }//while
 

@@ -1661,7 +1661,7 @@ namespace ZalveLia.OPC.DA {
                         }
 
                         listOffset += callStackGetter.CallStackEntryCountInList;
-                        remainingCount = (UInt16)(callStackGetter.CallStackEntryTotalCount - callStackGetter.CallStackEntryCountInList);
+                        remainingCount = (UInt16)(callStackGetter.CallStackEntryTotalCount - listOffset);
                     }
                 }
 

@@ -174,7 +174,7 @@ namespace ZalveLia.OPC.DA
             EtcpDebugGetCallStack theGetCallStack = new EtcpDebugGetCallStack(maxMsgLen);
             ushort startIndex = 0;
             // The first value is only used to enter the loop. After each page it is replaced with
-            // the count the target reports.
+            // the count still to fetch.
             ushort entryRemained = theGetCallStack.CallStackEntryMaxCountInLIst;
             String theResult = "";
             ushort entryCount;
@@ -231,9 +231,10 @@ namespace ZalveLia.OPC.DA
                         theResult += ", ";
                     }
                     startIndex += theGetCallStack.CallStackEntryCountInList;
-                    // The remaining count is the reported total minus this page only, not minus
-                    // everything fetched so far. A total smaller than the page wraps in ushort.
-                    entryRemained = (ushort)(theGetCallStack.CallStackEntryTotalCount - theGetCallStack.CallStackEntryCountInList);
+                    // The remaining count is the reported total minus everything fetched so far.
+                    // An empty page, or a total already reached, ends the loop.
+                    entryRemained = (theGetCallStack.CallStackEntryCountInList == 0 || theGetCallStack.CallStackEntryTotalCount <= startIndex)
+                        ? (ushort)0 : (ushort)(theGetCallStack.CallStackEntryTotalCount - startIndex);
                 }
             }
 

@@ -89,6 +89,7 @@ namespace ZalveLia.OPC.DA
             }
             writeRequestInElement.VA = ((ZalveLiaDaAddressSpaceElement)request.AddressSpaceElement).IsaVarVa;
             writeRequestInElement.MemType = ((ZalveLiaDaAddressSpaceElement)request.AddressSpaceElement).IsaVarMemory;
+            writeRequestInElement.Size = ((ZalveLiaDaAddressSpaceElement)request.AddressSpaceElement).IsaVarSize;
             
             // EnterValueToWriteInRequest returns true when a value cannot be placed in the
             // request. Any such error marks the whole batch, and no frame is sent for it.
@@ -318,6 +319,7 @@ namespace ZalveLia.OPC.DA
 
                                     // Insert the lower case item in the cache
                                     readAnswerCache.InsertRVA(varToUpdate, varToUpdate.ResourceNumber);
+                                    varToUpdate.VA = varAddress;
                                 }
                             }
                             else if(readAnswerCache.IsInCacheRVA(dualKey))
@@ -771,7 +773,7 @@ namespace ZalveLia.OPC.DA
                     String resName = theResourceInfoCache.ResourceName;
                     // The name is cut at its last backslash, and the backslash stays at the start
                     // of the text.
-                    resName = resName.Substring(resName.LastIndexOf("\\"));
+                    resName = resName.Substring(Math.Max(0, resName.LastIndexOf("\\")));
 
                     info = "R" + theResourceInfoCache.ResourceNumber.ToString();
                     info += ":" + resName;

@@ -1791,6 +1791,7 @@ namespace ZalveLia.OPC.DA {
                 }
                 catch (Exception exc) {
                     Form1.OPCLog.Error("IsaComCipResThread: IP:" + hostName + " Res:" + resourceNumber + ", REMOVE BREAKPOINT ERROR", exc);
+                    isError = true;
                     resultCode = Softing.OPCToolbox.EnumResultCode.E_FAIL;
                     OpcCrashDump.CreateMiniDump(ToString() + "7");
                 }

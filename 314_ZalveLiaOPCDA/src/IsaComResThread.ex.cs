@@ -573,8 +573,7 @@ namespace ZalveLia.OPC.DA
             {
                 Form1.OPCLog.Error("IsaComResThread: IP:" + this.hostName + " R:" + this.resourceNumber +
                         ", REMOVE BREAKPOINT ERROR", e);
-                // Unlike the other handlers, the catch does not set hasError. The request value
-                // then gets the GOOD "empty" value, and only the return code shows the failure.
+                hasError = true;
                 retCode = EnumResultCode.E_NOT_SUPPORTED;
                 OpcCrashDump.CreateMiniDump(this.ToString() + "7");
             }
@@ -651,8 +650,7 @@ namespace ZalveLia.OPC.DA
             {
                 Form1.OPCLog.Error("IsaComResThread: IP:" + this.hostName + " R:" + this.resourceNumber +
                         ", REMOVE ALL BREAKPOINT ERROR", e);
-                // hasError is not set here either, so an exception gives E_NOT_SUPPORTED while the
-                // value stays GOOD "empty".
+                hasError = true;
                 retCode = EnumResultCode.E_NOT_SUPPORTED;
                 
                 OpcCrashDump.CreateMiniDump(this.ToString() + "7");

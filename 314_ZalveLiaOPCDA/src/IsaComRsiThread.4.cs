@@ -218,9 +218,9 @@ namespace ZalveLia.OPC.DA
                     // The next page starts after the entries just read, so entries are not fetched
                     // twice.
                     startCallStackFrom += debugGetCallStack.CallStackEntryCountInList;
-                    // The remaining count is recomputed from the target's total and the size of
-                    // the current page after each reply.
-                    remainingEntryCount = (UInt16)(debugGetCallStack.CallStackEntryTotalCount - debugGetCallStack.CallStackEntryCountInList);
+                    // The remaining count is recomputed from the target's total and the number of
+                    // entries read so far after each reply.
+                    remainingEntryCount = (UInt16)(debugGetCallStack.CallStackEntryTotalCount - startCallStackFrom);
                 }
             }
 
@@ -578,6 +578,7 @@ namespace ZalveLia.OPC.DA
             catch (Exception e)
             {
                 Form1.OPCLog.Error("isaComRsiThread: R:" + targetResNb + ", REMOVE ALL SFC BREAKPOINT ERROR", e);
+                requestFailure = true;
                 ZalveLia.OPC.DA.OpcCrashDump.CreateMiniDump(this.ToString() + "8");
             }
 

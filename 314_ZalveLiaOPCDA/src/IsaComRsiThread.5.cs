@@ -165,9 +165,10 @@ namespace ZalveLia.OPC.DA
             }
             else
             {
-                // A failed terminate leaves theRequest.Value and addResult untouched, so the
-                // caller still sees S_OK with the original value.
+                // A failed terminate marks the value BAD and returns E_FAIL.
                 Form1.OPCLog.Error("isaComRsiThread: TERMINATE RESOURCE : "+ resourceNumberKill+", ERROR : " + myTerminateResource.RetCheck);
+                theRequest.Value = new ValueQT(0, EnumQuality.BAD, DateTime.UtcNow);
+                addResult = EnumResultCode.E_FAIL;
                 badTermination = true;
             }
 

@@ -479,11 +479,11 @@ namespace ZalveLia.OPC.DA
             ///////////////
             RsiDownloadOptionalModuleInit initSender = new RsiDownloadOptionalModuleInit(theModuleType);
 
-            if (!initSender.SendDownloadOptionalModuleInit(myRsiStream, netRd, (uint)symbolFile.Length, downlResNb, rsiChannel))
+            if (symbolFile.Exists && !initSender.SendDownloadOptionalModuleInit(myRsiStream, netRd, (uint)symbolFile.Length, downlResNb, rsiChannel))
             {
                 Form1.OPCLog.Error("isaComRsiThread: DownloadOptionalModule : INIT ERROR: " + initSender.RetCheck);
             }
-            else
+            else if (symbolFile.Exists)
             {
                 Log.InfoFine(Form1.OPCLog, "isaComRsiThread: DownloadOptionalModule : INIT sent");
             }
@@ -782,6 +782,7 @@ namespace ZalveLia.OPC.DA
                 if (!initSender.SendDownloadFileInit(myRsiStream, netRd, destResNumber, rsiChannel))
                 {
                     abortSending = true;
+                    returncode = false;
                 }
 
                 if (!abortSending)

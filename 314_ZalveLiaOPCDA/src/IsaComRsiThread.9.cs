@@ -588,6 +588,13 @@ namespace ZalveLia.OPC.DA
 						{
 							if(locked) System.Threading.Monitor.Exit(comSerial); 
 						}
+						// The channel was closed above, so a half-connected attempt must start again
+						// from the channel connect.
+						if (currentCommState == IsaCommunicationState.IsaComState_HALF_CONNECTED)
+						{
+							currentCommState = IsaCommunicationState.IsaComState_RETRY_CONNECTION;
+							commError = false;
+						}
 					}
 
 				}// End of Main thread loop"

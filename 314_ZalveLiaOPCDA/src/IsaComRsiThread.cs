@@ -744,6 +744,11 @@ namespace ZalveLia.OPC.DA
 				while (currentReq != null && currentResource == resourceNb && readRequestList.Count > 0)
 				{
 					currentReq = (ReadWriteRequest)readRequestList[0];
+					if (currentReq.ResourceNumber != resourceNb)
+					{
+						currentResource = currentReq.ResourceNumber;
+						break;
+					}
 					currentResource = currentReq.ResourceNumber; 
 					// The 0xFAFAFAFA marker stops the merge with the marker still at the head of
 					// the queue. The requests gathered so far are sent without it.

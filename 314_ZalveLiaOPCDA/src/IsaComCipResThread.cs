@@ -2366,7 +2366,7 @@ namespace ZalveLia.OPC.DA {
             var modificationFound = false;
             var linkReportFile = new FileInfo(linkReportFilePath);
             if (linkReportFile.Exists) {
-                var iniValue = new StringBuilder();
+                var iniValue = new StringBuilder(255);
                 if (GetPrivateProfileString("RESULT", "ON_LINE", "", iniValue, 255, linkReportFilePath) > 0) {
                     if (string.Equals(iniValue.ToString(), "Y")) {
                         modificationFound = true;
@@ -2616,7 +2616,7 @@ namespace ZalveLia.OPC.DA {
             var modificationFound = false;
             var linkReportFile = new FileInfo(linkReportFilePath);
             if (linkReportFile.Exists) {
-                var iniValue = new StringBuilder();
+                var iniValue = new StringBuilder(255);
                 if (GetPrivateProfileString("RESULT", "ON_LINE", "", iniValue, 255, linkReportFilePath) > 0) {
                     if (string.Equals(iniValue.ToString(), "Y")) {
                         modificationFound = true;

@@ -93,7 +93,7 @@ namespace ZalveLia.OPC.DA
             mdlLogFile        = new System.IO.FileInfo(projectLinkReportFile);
             if (mdlLogFile.Exists)
             {
-                lpBuffer = new StringBuilder();
+                lpBuffer = new StringBuilder(255);
                 if (GetPrivateProfileString("RESULT", "ON_LINE", "", lpBuffer, 255, projectLinkReportFile) > 0)
                 {
                     if (String.Equals(lpBuffer.ToString(), "Y"))

@@ -85,7 +85,7 @@ namespace ZalveLia.OPC.DA
             StringBuilder returnedValue;
             if (reportFile.Exists)
             {
-                returnedValue = new StringBuilder();
+                returnedValue = new StringBuilder(255);
                 // lineChangeOn
                 if (GetPrivateProfileString("RESULT", "ON_LINE", "", returnedValue, 255, fileReportToRead) > 0)
                 {

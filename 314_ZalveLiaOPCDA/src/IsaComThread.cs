@@ -596,7 +596,7 @@ namespace ZalveLia.OPC.DA
         // Each of these checks applies only when the key exists (a non-zero count of characters
         // copied) and its value is exactly "1". A missing file section or key skips the check and
         // does not fail the download.
-        StringBuilder theParamValue = new StringBuilder();
+        StringBuilder theParamValue = new StringBuilder(255);
         // Try this only if file exists!
         if ((GetPrivateProfileString("VARIABLE", "VarWithLREALType", "", theParamValue, 255, isaWorkFolderPath) > 0) && (string.Equals(theParamValue.ToString(), "1") == true))
         {
@@ -711,6 +711,7 @@ namespace ZalveLia.OPC.DA
             theResRdcc = (uint)BitConverter.ToInt32(theConvertByteArray, 0);
           }
         }
+        theBincodeStream.Close();
 
         return theResRdcc;
       }
@@ -744,6 +745,7 @@ namespace ZalveLia.OPC.DA
             theModuleCrc = (uint)BitConverter.ToInt32(theConvertByteArray, 0);
           }
         }
+        theBincodeStream.Close();
         return theModuleCrc;
       }
 
@@ -753,6 +755,8 @@ namespace ZalveLia.OPC.DA
         // created for it.
         if (theEventList.Length == 0)
           return true;
+
+        System.IO.FileStream theFileStream = null;
       
         try
         {
@@ -764,8 +768,6 @@ namespace ZalveLia.OPC.DA
           // no event from this batch is written.
           foreach (ResourceDescriptor aRes in resInProject)
             resource_bank.Add(aRes.ResNumber, aRes.ResName);
-
-          System.IO.FileStream theFileStream;
 
           // The daily file name comes from the UTC date, not the local date, as "Events_" + year +
           // two-digit month + two-digit day + ".txt". Events therefore roll over to a new file at
@@ -849,7 +851,7 @@ namespace ZalveLia.OPC.DA
               else if (theIsaEvent.taskID == 0x0FFE)
                 theTaskId = "IXD"; 
               else
-                theTaskId = (string)resource_bank[theIsaEvent.taskID];
+                theTaskId = (string)resource_bank[theIsaEvent.taskID] ?? theIsaEvent.taskID.ToString();
               theString += theTaskId.PadRight(theEventDescriptor.ModuleMaxSize - theTaskId.Length);
               theString += " - "; 
               theString += "0x";
@@ -869,6 +871,8 @@ namespace ZalveLia.OPC.DA
         }
         catch (Exception ex)
         {
+          if (theFileStream != null)
+            theFileStream.Close();
           Form1.OPCLog.Error("FormatSystemEvents: Generic Exception :" + ex);
           OpcCrashDump.CreateMiniDump(this.ToString());
           return true;

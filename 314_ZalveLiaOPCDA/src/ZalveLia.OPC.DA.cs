@@ -69,7 +69,7 @@ namespace ZalveLia.OPC.DA
 			bool flag = false;
 			if (fileInfo.Exists)
 			{
-				StringBuilder stringBuilder = new StringBuilder();
+				StringBuilder stringBuilder = new StringBuilder(255);
 				// The link report is read as an INI file. ON_LINE must be exactly "Y", otherwise
 				// nothing was changed and every later stage is skipped.
 				if (IsaComResThread.GetPrivateProfileString("RESULT", "ON_LINE", "", stringBuilder, 255, text4) > 0)

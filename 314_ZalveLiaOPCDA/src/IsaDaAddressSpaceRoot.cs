@@ -209,8 +209,8 @@ namespace ZalveLia.OPC.DA
                         aChild.IsaVarVaIndirect = aChildStored.IsaVarVaIndirect;
                         aChild.IsaVarVaOffsetIndirect = aChildStored.IsaVarVaOffsetIndirect;
                         aChild.IsaBlockVa = aChildStored.IsaBlockVa;
-                        aChild.ItemId = anElementID.Substring(anElementID.LastIndexOf(".") + 1);
-                        aChild.Name = anElementID;
+                        aChild.ItemId = anElementID;
+                        aChild.Name = anElementID.Substring(anElementID.LastIndexOf(".") + 1);
                         // m_elements.Add throws if an element with the same UserData is already
                         // registered.
                         m_elements.Add(aChild.UserData, aChild);

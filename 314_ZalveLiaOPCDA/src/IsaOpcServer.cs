@@ -372,7 +372,8 @@ namespace ZalveLia.OPC.DA
                             rootProjectDir = rootProjectDir.Substring(0, rootProjectDir.Length - 1);
                             cutPoint = rootProjectDir.LastIndexOf("\\");
 
-                            alternateDefaultProjectName = alternateDefaultProjectName.Remove(0, cutPoint + 1);
+                            if (alternateDefaultProjectName.StartsWith(rootProjectDir, StringComparison.OrdinalIgnoreCase))
+                                alternateDefaultProjectName = alternateDefaultProjectName.Remove(0, cutPoint + 1);
                         }
                     }
                     var projectDirectoryList = new List<string>();

@@ -1075,7 +1075,10 @@ namespace ZalveLia.OPC.DA
                         {  // SKC driver does not take into account smaller data size than 4 bytes ... (ex: disturbing for comparison with new data)
                             addInCacheMessageRequest.Size = 4;
                         }
-						myReadRequestCache.InsertVA(addInCacheMessageRequest);
+						lock(myReadRequestCache.AcquireLock())
+						{
+							myReadRequestCache.InsertVA(addInCacheMessageRequest);
+						}
 
 						myOutReadRequestQueue.Add(addInCacheMessageRequest);
 					}
@@ -1110,7 +1113,10 @@ namespace ZalveLia.OPC.DA
                     addInCacheIndirectRequest.Size = 4;
                 }
 
-				myReadRequestCache.InsertVA(addInCacheIndirectRequest);
+				lock(myReadRequestCache.AcquireLock())
+				{
+					myReadRequestCache.InsertVA(addInCacheIndirectRequest);
+				}
 
 				// The pointer entry is cached even when reads are disabled, but is only queued
 				// when enabled.

@@ -1050,7 +1050,9 @@ namespace ZalveLia.OPC.DA {
                         }
 
                         // The target entry is inserted and queued even when reads are disabled.
-                        myReadRequestCache.InsertRVA(newReadWriteRequest, theResNumber);
+                        lock (myReadRequestCache.AcquireLock()) {
+                            myReadRequestCache.InsertRVA(newReadWriteRequest, theResNumber);
+                        }
                         ReadRequestQueue.Add(newReadWriteRequest);
                     }
                 }
@@ -1082,7 +1084,9 @@ namespace ZalveLia.OPC.DA {
 
                 // The pointer entry is cached either way; it is queued only when reads are
                 // enabled.
-                myReadRequestCache.InsertRVA(newIndirectRequest, theResNumber);
+                lock (myReadRequestCache.AcquireLock()) {
+                    myReadRequestCache.InsertRVA(newIndirectRequest, theResNumber);
+                }
                 if (!theReadIsDisabled) {
                     ReadRequestQueue.Add(newIndirectRequest);
                 }

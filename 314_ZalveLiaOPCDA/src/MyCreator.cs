@@ -422,7 +422,7 @@ namespace ZalveLia.OPC.DA
                     if (mtxref == false)
                     {
                         Form1.OPCLog.Error("RSI ReadManager Thread IP:" + currentQueue.IsaTargetConnectionParameter + " not cleaned before exiting");
-                        ((IsaComIxdThread)this._theRsiResManagerThreadList[i]).KillThread();
+                        ((IsaRsiReadManagerThread)this._theRsiResManagerThreadList[i]).KillThread();
                     }
                     else
                     {

@@ -555,13 +555,13 @@ namespace ZalveLia.OPC.DA
       private static string GetDefaultLogPath()
       {
          string pathName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
-         pathName += "SOFTWARE\\\\Fenlevio Automation\\\\CCW";
+         pathName = System.IO.Path.Combine(pathName, "SOFTWARE", "Fenlevio Automation", "CCW");
          return pathName;
       }
       private static string GetDefaultApplicationDataPath()
       {
          string pathName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
-         pathName += "SOFTWARE\\\\Fenlevio Automation\\\\CCW";
+         pathName = System.IO.Path.Combine(pathName, "SOFTWARE", "Fenlevio Automation", "CCW");
          return pathName;
       }
 

@@ -398,9 +398,15 @@ namespace ZalveLia.OPC.DA
                         txNumberOfVariable = rxNumberOfVariable; //the new one we read
                     }
 
+                    bool blocksMisaligned = false;
                     //loop reading each variable
                     foreach (ReadWriteRequest request in readVals)
                     {
+                        if (blocksMisaligned)
+                        {
+                            request.Quality = EnumQuality.OPC_QUALITY_BAD | EnumQuality.OPC_QUALITY_COMM_FAILURE;
+                            continue;
+                        }
                         if (BitConverter.IsLittleEndian == true)
                         {
                             rxVarBlock.VariableVA = brBody.ReadLittleEndianUInt32();
@@ -431,7 +437,7 @@ namespace ZalveLia.OPC.DA
                         }
 
                         // Quality is set to good before the value is decoded. An unknown type
-                        // leaves the old value in place and still reports good quality.
+                        // reports bad quality and stops decoding of the blocks after it.
                         request.Quality = EnumQuality.OPC_QUALITY_GOOD |
                                                EnumQuality.OPC_QUALITY_NON_SPECIFIC;
 
@@ -600,6 +606,8 @@ namespace ZalveLia.OPC.DA
                                 request.ValueString = convertedToStr;
                                 break;
                             default:
+                                request.Quality = EnumQuality.OPC_QUALITY_BAD | EnumQuality.OPC_QUALITY_COMM_FAILURE;
+                                blocksMisaligned = true;
                                 break;
                         }
                         readCount++;

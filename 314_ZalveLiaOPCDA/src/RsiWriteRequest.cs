@@ -195,9 +195,9 @@ namespace ZalveLia.OPC.DA
                             txStringValue = varRequest.ValueString;
                             // A string block carries a max-size byte, a length byte and a trailing
                             // zero byte around its characters, hence the extra 3. The size uses
-                            // the character count, so it matches the bytes written only when each
-                            // character encodes to one byte.
-                            xRsiWrSize += (uint)(txStringValue.Length + 3);
+                            // the character count clipped to the capacity, so it matches the bytes
+                            // written only when each character encodes to one byte.
+                            xRsiWrSize += (uint)(Math.Min(txStringValue.Length, (byte)(varRequest.Size - 3)) + 3);
                             break;
                     }
                 }
@@ -498,14 +498,13 @@ namespace ZalveLia.OPC.DA
                                     // capacity byte is 80. The cast to byte wraps if Size is under
                                     // 3 or over 258.
                                     byte xSize = (byte)(varRequest.Size - 3);
-                                    // The length byte is clipped to the capacity, but all
-                                    // converted bytes are still written after it, so a longer
-                                    // string writes more bytes than the length byte states.
+                                    // The length byte is clipped to the capacity, and only that
+                                    // many converted bytes are written after it.
                                     byte xLength = (byte)Math.Min(txStringValue.Length, xSize);
 
                                     bw.Write((byte)xSize);
                                     bw.Write((byte)xLength);
-                                    bw.Write(passIsoBytes);
+                                    bw.Write(passIsoBytes, 0, xLength);
                                     bw.Write((byte)0x00);
                                 }
                                 else
@@ -623,6 +622,10 @@ namespace ZalveLia.OPC.DA
                             Form1.OPCLog.Debug("RsiWriteRequest.SendRequest: RX generic error body : " + BitConverter.ToString(rxBodyNetStream.ToArray(), 0));
                         }
                         opcQuality = EnumQuality.BAD_DEVICE_FAILURE;
+                        foreach (ReadWriteRequest varRequest in valuesList)
+                        {
+                            varRequest.Quality = opcQuality;
+                        }
 
                         return false;
                     }

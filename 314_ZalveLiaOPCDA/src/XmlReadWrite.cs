@@ -771,21 +771,20 @@ namespace ZalveLia.OPC.DA
     }
 
     /// <summary>
-    /// Values go into InnerXml, so characters such as &lt; or &amp; in a path are parsed as markup
-    /// rather than stored as text.
+    /// Values go into InnerText, so characters such as &lt; or &amp; in a path are stored as text.
     /// </summary>
     private void UpdateXmlNodeString(XmlNode nodeToUpdate, ParamContainer theParam)
     {
       switch (nodeToUpdate.Name)
       {
         case XmlReadWrite.TagProjectPath:
-          nodeToUpdate.InnerXml = theParam.ProjectPath;
+          nodeToUpdate.InnerText = theParam.ProjectPath;
           break;
         case XmlReadWrite.TagMultipleProjectRootPath:
-          nodeToUpdate.InnerXml = theParam.MultipleProjectRootPath;
+          nodeToUpdate.InnerText = theParam.MultipleProjectRootPath;
           break;
         case XmlReadWrite.TagDownloadNetwork:
-          nodeToUpdate.InnerXml = theParam.DownloadNetwork;
+          nodeToUpdate.InnerText = theParam.DownloadNetwork;
           break;
       }
     }

@@ -208,7 +208,6 @@ namespace ZalveLia.OPC.DA
                 else
                 {
                     Form1.OPCLog.Warn("IsaComResThread: DOWNLOAD PROJECT ERROR, file not found:" + dwlOrderFileToRead);
-                    return false; 
                 }
 
                 Hashtable astPrimary = mySymbolLoader.GetResourcePouListForTarget(resId);
@@ -286,7 +285,7 @@ namespace ZalveLia.OPC.DA
                     }
                 }
 
-                if (!poufileMissing)
+                if (!poufileMissing && dwlOrderFile.Exists)
                     needToDownloadNewPou = true;
             }
             if (opcRequestVarList.CommandStatus == ThreadCommandStatus.KILLED)

@@ -224,7 +224,6 @@ namespace ZalveLia.OPC.DA
 				else
 				{
 					Form1.OPCLog.Warn("IsaComResThread: DOWNLOAD PROJECT ERROR, file not found:" + fileName);
-					return false;
 				}
 				// Only POUs known to the symbol loader that also appear in DwlOrder.txt are
 				// considered. Sorting by module number sets the send order.
@@ -303,7 +302,7 @@ namespace ZalveLia.OPC.DA
 						}
 					}
 				}
-				flag6 = !flag7;
+				flag6 = !flag7 && fileInfo4.Exists;
 			}
 			if (opcRequestVarList.CommandStatus == 0)
 			{

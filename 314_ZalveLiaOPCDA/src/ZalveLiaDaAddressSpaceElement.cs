@@ -309,10 +309,14 @@ namespace ZalveLia.OPC.DA
                 if (IoMode == EnumIoMode.POLL)
                 {
                     IsaDaAddressSpaceRoot theRoot = (IsaDaAddressSpaceRoot)Application.Instance.DaAddressSpaceRoot;
-                    // LastIndexOf returns -1 for an id with no dot, and Substring(0, -1) throws.
-                    // The parent lookup can also return null, and the branches below dereference
-                    // it without checking.
-                    ZalveLiaDaAddressSpaceElement aParentChild = (ZalveLiaDaAddressSpaceElement)FindDaAddressSpaceElementData(ItemId.Substring(0, ItemId.LastIndexOf(".")), ((AddressSpaceRoot)Application.Instance.DaAddressSpaceRoot).GetChildren());
+                    // An id with no dot, or whose parent is not in the name index, has no parent
+                    // to resolve from, so the element is left as it stands.
+                    int parentDotIndex = ItemId.LastIndexOf(".");
+                    if (parentDotIndex < 0)
+                        return;
+                    ZalveLiaDaAddressSpaceElement aParentChild = (ZalveLiaDaAddressSpaceElement)FindDaAddressSpaceElementData(ItemId.Substring(0, parentDotIndex), ((AddressSpaceRoot)Application.Instance.DaAddressSpaceRoot).GetChildren());
+                    if (aParentChild == null)
+                        return;
                     bool bFoundResult = false;
                     int besIndex = this.ItemId.LastIndexOf(".");
                     if (besIndex > 0)

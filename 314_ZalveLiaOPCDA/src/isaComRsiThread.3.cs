@@ -305,6 +305,7 @@ namespace ZalveLia.OPC.DA
                 string msg = "Exception Occured";
                 theRequest.Value = new ValueQT(msg, EnumQuality.BAD, DateTime.UtcNow);
                 Form1.OPCLog.Error(string.Concat(new object[] { "IsaComRsiThread: ", this.hostName, " R:", isaResNb, ", Could not freeze HOT data" }), theException);
+                serverResult = EnumResultCode.E_FAIL;
                 OpcCrashDump.CreateMiniDump(base.ToString() + '5');
             }
             this.opcRequestVarList.CommandStatus = ThreadCommandStatus.IDLE;
@@ -500,13 +501,15 @@ ThreadCommandStatus.IDLE;
                             if (countInBlock == 0)
                             {
                                 // An empty page replaces the list with "No Breakpoint". Each
-                                // non-empty page replaces, rather than extends, the text built
-                                // from earlier pages.
+                                // non-empty page extends the text built from earlier pages.
                                 breakpointList = "No Breakpoint";
                             }
                             else
                             {
-                                breakpointList = "";
+                                if (breakpointsCurrentIndex == 0)
+                                {
+                                    breakpointList = "";
+                                }
                                 while (countInBlock > 0)
                                 {
                                     Str_breakpoint bp = rdgbl.NextBreakpoint;
@@ -525,9 +528,9 @@ ThreadCommandStatus.IDLE;
                             // The next request starts after the breakpoints already received. For
                             // example, 10 received from index 0 means the next page starts at 10.
                             breakpointsCurrentIndex = (ushort) (breakpointsCurrentIndex + rdgbl.BreakpointCountInList);
-                            // Remaining is the target's total minus this page's count. A total of
-                            // 25 with 10 in this page gives 15.
-                            breakpointsLeftCount = (ushort) (rdgbl.BreakpointTotalCount - rdgbl.BreakpointCountInList);
+                            // Remaining is the target's total minus the breakpoints received so
+                            // far. A total of 25 with 10 received gives 15.
+                            breakpointsLeftCount = (ushort) (rdgbl.BreakpointTotalCount - breakpointsCurrentIndex);
                         }
                     }
                 }

@@ -348,7 +348,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             // Returns the default when the RawTDB attribute is missing or empty, and otherwise
             // converts it with the invariant-free Convert.ChangeType, which throws on text that
             // will not parse.
-            if (SourceController != null && SourceController.Element("RawTDB").Attribute(attributeID) == null)
+            if (SourceController == null || SourceController.Element("RawTDB").Attribute(attributeID) == null)
             {
                 return defaultValue;
             }

@@ -62,7 +62,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
                 if (sourceInputDebounce != null && destInputFilter != null)
                 {
                     bool resetToDefault = false;
-                    GetValidInputFilter(sourceInputDebounce.InputDebounce, out resetToDefault);
+                    var inputFilter = GetValidInputFilter(DebounceToFilter(sourceInputDebounce.InputDebounce), out resetToDefault);
                     if (resetToDefault)
                     {
                         OutputMessage msg = new OutputMessage(
@@ -73,7 +73,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
 
                     // Debounce codes are mapped to filter codes, and a code with no mapping
                     // becomes unfiltered.
-                    destInputFilter.InputFilter = DebounceToFilter(sourceInputDebounce.InputDebounce);
+                    destInputFilter.InputFilter = inputFilter;
                 }
             }
 

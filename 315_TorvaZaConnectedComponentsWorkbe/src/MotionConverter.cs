@@ -55,7 +55,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
                 }
 
                 axis.Pto.Copy(srcPto);
-                if (targetAxis.IsAxisUnAssigned)
+                if (targetAxis.IsAxisUnAssigned || srcPto.MotionPtoId >= destAllowNumOfAxis)
                 {
                     axis.IsAxisUnAssigned = true;
                 }

@@ -25,6 +25,10 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
             Guid id = feature.CIPGuids.First<Guid>();
             TrimPot destTrimPot = ControllerChangeHelper.GetWorkingConfigObject(id) as TrimPot;
             TrimPot srcTrimPot = srcConfig.GetConfigObject(id) as TrimPot;
+            if (srcTrimPot == null)
+            {
+                return this.outputMsgs;
+            }
 
             // Bits 8-12 of the ID hold the slot plus one; ID 0x0203 gives (2 - 1) = slot 1.
             foreach (ushort tpID in destTrimPot.TrimPots.Where(tpData => (((tpData.ID & 0x1F00) >> 8) - 1 == slotIndex)).Select(tpData => tpData.ID))

@@ -231,7 +231,8 @@ namespace Kinetix3_Configuration_Wizard
         public void m_motorModel_OperationEvent(K3Parameter K3Param)
         {
             // Wrong index number
-            if (((K3ParameterEnum)K3Param).SelectIndex > m_motorList.Count) return;            
+            if (((K3ParameterEnum)K3Param).SelectIndex < 0
+                    || ((K3ParameterEnum)K3Param).SelectIndex >= m_motorList.Count) return;            
 
             // motor has been identified, the parameters will be written into the EEPROM.
             if(m_motorList[((K3ParameterEnum)K3Param).SelectIndex].MotorAutoIdent)

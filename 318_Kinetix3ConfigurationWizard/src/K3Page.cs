@@ -2293,6 +2293,22 @@ namespace Kinetix3_Configuration_Wizard
             AddLinesRevolution(FeedbackGroup);
         }
 
+        /// <summary>
+        /// SetMotorParameterValue writes these for a linear motor. They get no status rows, as the
+        /// status setup tree pairs its rows with the rotary members only, so their group stays out
+        /// of m_k3Status.
+        /// </summary>
+        private void AddLinearMotorParameters()
+        {
+            K3ListViewItem item = new K3ListViewItem(K3ControlType.GROUP, "", "", true);
+            K3ParameterGroup linearGroup = new K3ParameterGroup(ref item, "");
+            AddForceConstant(linearGroup);
+            AddMass(linearGroup);
+            AddElecCycle(linearGroup);
+            AddMaxLinearSpeed(linearGroup);
+            AddLinesMeter(linearGroup);
+        }
+
         private void AddThermalGroup()
         {
             ThermalGroup = CreateStatusGroupTitle(My.Resources.Resources.StatusThermal);
@@ -2352,6 +2368,7 @@ namespace Kinetix3_Configuration_Wizard
             AddRatingsGroup();
             AddFeedbackGroup();
             AddThermalGroup();
+            AddLinearMotorParameters();
             SetupStatus();
 
         }

@@ -175,17 +175,20 @@ namespace Kinetix3_Configuration_Wizard
         }
 
         /// <summary>
-        /// The page must hold at least as many statuses as the tree has top-level nodes.
+        /// Nothing is saved unless the page holds at least as many statuses as the tree has top-level nodes.
         /// </summary>
         private bool SetStatusListHidden()
         {
             bool bChanged = false;
             m_isInitFlag = true;
-            for (int i = 0; i < StatusTreeView.Nodes.Count; i++)
+            if (m_currentPage.K3Statuses.Count >= StatusTreeView.Nodes.Count)
             {
-                bool bChild = SetSatusItemHidden(StatusTreeView.Nodes[i], m_currentPage.K3Statuses[i]);
-                if (bChanged == false)
-                    bChanged = bChild;
+                for (int i = 0; i < StatusTreeView.Nodes.Count; i++)
+                {
+                    bool bChild = SetSatusItemHidden(StatusTreeView.Nodes[i], m_currentPage.K3Statuses[i]);
+                    if (bChanged == false)
+                        bChanged = bChild;
+                }
             }
             m_isInitFlag = false;
             return bChanged;

@@ -427,19 +427,19 @@ namespace TORLELIX.DeviceDataManager.CIPParser
                 return;
             }
 
-            // Entries are separated by semicolons; a trailing semicolon leaves an empty entry, and
-            // an empty string is contained in every name, so Single then throws.
-            String[] array = element.Value.Split(';');
+            // Entries are separated by semicolons; empty entries, such as one left by a trailing
+            // semicolon, are skipped.
+            String[] array = element.Value.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             if (array != null && array.Length > 0)
             {
                 System.Reflection.FieldInfo[] fields = typeof(ConfigObjCategory).GetFields(); 
                 foreach (String category in array)
                 {
-                    // Single throws when no category name matches or when more than one field name
-                    // contains the text, so the null branch below is never reached. A short token
-                    // can match several names, so each token must identify exactly one field of
-                    // ConfigObjCategory.
-                    FieldInfo field = fields.Single(i => i.Name.Contains(category));
+                    // A token matching a single field name is used directly; when several names
+                    // contain it, the field named exactly by the token (or ending in "_" plus the
+                    // token) is chosen. If none can be chosen, the null branch below throws.
+                    FieldInfo[] matches = fields.Where(i => i.Name.Contains(category)).ToArray();
+                    FieldInfo field = matches.Length == 1 ? matches[0] : matches.FirstOrDefault(i => i.Name == category || i.Name.EndsWith("_" + category));
                     if (field != null)
                     {
                         obj.Categories.Add((UInt16)field.GetValue(null));

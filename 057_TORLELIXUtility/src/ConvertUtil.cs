@@ -848,8 +848,15 @@ namespace TORLELIX.Utility
                 {
                     return Convert.ChangeType(str, type);
                 }
+                // UInt64 values above Int64.MaxValue do not fit the long below.
+                if (type == typeof(ulong))
+                {
+                    return str.StartsWith("0x", StringComparison.OrdinalIgnoreCase)
+                        ? UInt64Parse(str.Substring(2), NumberStyles.HexNumber, CultureInfo.CurrentUICulture)
+                        : UInt64Parse(str, NumberStyles.Integer, CultureInfo.CurrentUICulture);
+                }
                 long v;
-                // Every non-float type is parsed as a long first, so hex with a 0x prefix is
+                // Every other type is parsed as a long first, so hex with a 0x prefix is
                 // accepted. Convert.ChangeType then throws on overflow for narrower types.
                 StringToNumber(str, out v);
                 return Convert.ChangeType(v, type);

@@ -37,12 +37,12 @@ namespace TORLELIX.DeviceDataManager.CIPParser
                     CIPDataTypeMap.Add(BYTE, typeof(Byte));
                     CIPDataTypeMap.Add(USINT, typeof(Byte));
                     CIPDataTypeMap.Add(UINT, typeof(UInt16));
-                    // The signed WORD, DWORD and LWORD names map to signed .NET types of the same
-                    // width, while BYTE, USINT, UINT and UDINT map to unsigned ones.
-                    CIPDataTypeMap.Add(WORD, typeof(Int16));
+                    // The bit-string WORD, DWORD and LWORD names map to unsigned .NET types of the same
+                    // width, as do BYTE, USINT, UINT and UDINT.
+                    CIPDataTypeMap.Add(WORD, typeof(UInt16));
                     CIPDataTypeMap.Add(UDINT, typeof(UInt32));
-                    CIPDataTypeMap.Add(DWORD, typeof(Int32));
-                    CIPDataTypeMap.Add(LWORD, typeof(Int64));
+                    CIPDataTypeMap.Add(DWORD, typeof(UInt32));
+                    CIPDataTypeMap.Add(LWORD, typeof(UInt64));
                 }
                 return cipDataTypeMap_;
             }

@@ -185,10 +185,9 @@ namespace COMWrapperDT
             // here.
             long  tmpstrmlen = RawByteStr.Length;
             int strmlen = Convert.ToInt32(tmpstrmlen);
-            // At most 128 bytes of the stream are sent, while strmlen carries the full stream
-            // length. For example, a 200-byte stream passes strmlen 200 with only its first 128
-            // bytes in bBuff. A shorter stream leaves the rest of the buffer zero.
-            byte[] bBuff = new byte[128];
+            // The whole stream is sent and strmlen carries its length. The buffer is at least 128
+            // bytes, so a shorter stream leaves the rest of the buffer zero.
+            byte[] bBuff = new byte[Math.Max(128, strmlen)];
 
             //rewind the stream to the beggining
             try
@@ -197,7 +196,7 @@ namespace COMWrapperDT
                 // caller's current position is. The stream must be seekable, or this returns -1.
                 RawByteStr.Seek(0, System.IO.SeekOrigin.Begin);
                 // The count returned by Read is not checked, so any bytes not filled stay zero.
-                RawByteStr.Read(bBuff, 0, 128);
+                RawByteStr.Read(bBuff, 0, bBuff.Length);
             }
             catch (Exception ex)
             {
@@ -407,17 +406,17 @@ namespace COMWrapperDT
         /// </returns>
         public System.Int32 SetGenericDataStreamForVirtualPort(int nClass, int nInstance, int Attribute, System.IO.Stream RawByteStr)
         {
-            // Same rules as SetGenericDataStream: the full length is passed, at most 128 bytes are
-            // sent, and the stream is closed after the COM call.
+            // Same rules as SetGenericDataStream: the whole stream is sent with its length, and
+            // the stream is closed after the COM call.
             long tmpstrmlen = RawByteStr.Length;
             int strmlen = Convert.ToInt32(tmpstrmlen);
-            byte[] bBuff = new byte[128];
+            byte[] bBuff = new byte[Math.Max(128, strmlen)];
 
             //rewind the srream to the begining
             try
             {
                 RawByteStr.Seek(0, System.IO.SeekOrigin.Begin);
-                RawByteStr.Read(bBuff, 0, 128);
+                RawByteStr.Read(bBuff, 0, bBuff.Length);
             }
             catch (Exception ex)
             {

@@ -87,6 +87,10 @@ namespace TORLELIX.DeviceDetailsView
         /// </summary>
         private void DriverCombo_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (e.AddedItems.Count == 0)
+            {
+                return;
+            }
             var sel = e.AddedItems[0] as DisplayValue;
             var bindExpr = this.DriverCombo.GetBindingExpression(ComboBox.SelectedValueProperty);
             // Selecting the driver whose RealValue is "0" while a different driver is set and

@@ -75,8 +75,9 @@ namespace LORLEVEX.DrivePresentationModels.PresentationModels
         /// <param name="accessMode">Wizard Access Mode.</param>
         public WizardInstance(string name, string toolTip, WizardType type, string assemblyDll, string className, SupportedConnections supportedConnections, IEnumerable<WizardPort> supportedPorts, AccessModes accessMode)
         {
-            // Type is not assigned here, so it stays null; the type argument only feeds ListGroup.
+            // Type holds the name of the type argument, which also feeds ListGroup.
             this.Name = name;
+            this.Type = type.ToString();
             this.ToolTip = toolTip;
             this.AssemblyDll = assemblyDll;
             this.ClassName = className;

@@ -125,6 +125,7 @@ namespace LORLEVEX.DrivePresentationModels.ViewModels
                 // value.
                 m_isDirty = true;
                 m_selectedItem = value;
+                this.RaisePropertyChanged(nameof(SelectedOptionalPeripheralItem));
                 // The match is on the localized text; any value other than the Optional text,
                 // including null, is treated as Required.
                 if (value == OptionalPeripheralItems[0])
@@ -169,10 +170,11 @@ namespace LORLEVEX.DrivePresentationModels.ViewModels
         /// </summary>
         public void RetrieveFromModel()
         {
-            // Reloading also goes through the setter, so the view model ends up dirty and writes
-            // the same value back to the model.
+            // Reloading also goes through the setter, which writes the same value back to the
+            // model; the dirty flag is cleared afterwards.
             m_isOptional = m_model.IsOptional;
             SetSelectedItem(m_model.IsOptional);
+            m_isDirty = false;
         }
 
         /// <summary>

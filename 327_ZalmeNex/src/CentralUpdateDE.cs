@@ -207,6 +207,8 @@ namespace ZalmeNex {
                         }
                     }
 
+                    bool[] portVisited = new bool[m_StatusLastUpdate.Count];
+
                     for (int i = 0; i < lstUpdates.Count; i++) {
                         List<LockableStatus> lstState = lstStates[i];
 
@@ -230,12 +232,14 @@ namespace ZalmeNex {
                                 {
                                     continue;
                                 }
-                                // Only the first subscriber in the snapshot (i == 0) visits a port
-                                // that has no status or control request. That is what keeps the
-                                // comm-lost check running on ports nobody is reading status from.
-                                if ((lstState[p].UpdateReason & (StatusUpdateReasonState.StatusUpdates | StatusUpdateReasonState.ControlUpdates)) == 0 && i != 0) {
+                                // Only the first subscriber in the snapshot that reaches a port
+                                // visits it when it has no status or control request. That is what
+                                // keeps the comm-lost check running on ports nobody is reading
+                                // status from.
+                                if ((lstState[p].UpdateReason & (StatusUpdateReasonState.StatusUpdates | StatusUpdateReasonState.ControlUpdates)) == 0 && portVisited[p]) {
                                     continue;
                                 }
+                                portVisited[p] = true;
 
                                 PortStatus portStatus = m_StatusLastUpdate[p];
                                 lock (portStatus) {
@@ -266,7 +270,7 @@ namespace ZalmeNex {
                                             continue;
                                         }
 
-                                        // The first subscriber may have reached this point only
+                                        // A subscriber may have reached this point only
                                         // for the comm check. In that case LastUpdate is left
                                         // alone, so a later subscriber in the same tick that wants
                                         // status still does the full read.

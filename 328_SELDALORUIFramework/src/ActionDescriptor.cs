@@ -219,8 +219,7 @@ namespace SELDALOR.UI.Framework
 	internal static class ActionDescriptorExtensions
 	{
 		/// <summary>
-		/// Static cache keyed by component; entries are never removed, so bound components stay
-		/// referenced.
+		/// Static cache keyed by component; an entry is removed when its component is disposed.
 		/// </summary>
 		private static Dictionary<Component, Action<bool>> SetEnabledDelegates = new Dictionary<Component, Action<bool>>();
 
@@ -248,6 +247,7 @@ namespace SELDALOR.UI.Framework
 											}
 										};
 					SetEnabledDelegates.Add(component, del);
+					component.Disposed += delegate { SetEnabledDelegates.Remove(component); };
 				}
 				else if (component is ToolStripItem)
 				{
@@ -268,6 +268,7 @@ namespace SELDALOR.UI.Framework
 												}
 											};
 						SetEnabledDelegates.Add(component, del);
+						component.Disposed += delegate { SetEnabledDelegates.Remove(component); };
 					}
 				}
 			}

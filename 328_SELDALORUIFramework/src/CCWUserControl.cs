@@ -109,14 +109,15 @@ namespace SELDALOR.UI.Framework
         {
             // Each presenter drops this control as consumer and as event target, so none keeps
             // calling into a control without a handle.
-            foreach (PresenterBase presenter in Presenters)
+            foreach (PresenterBase presenter in Presenters ?? Enumerable.Empty<PresenterBase>())
             {
                 presenter.RemoveConsumer(this);
                 presenter.ValueChanged -= new EventHandler<ValueChangedEventArgs>(Presenter_ValueChanged);
                 presenter.DataRefreshing -= new EventHandler(Presenter_DataRefreshing);
                 presenter.DataRefreshed -= new EventHandler(Presenter_DataRefreshed);
             }
-            Presenters.Clear();
+            if (Presenters != null)
+                Presenters.Clear();
             // Null from here on marks the control as detached: presenter event handlers return
             // early, and add, remove, replace and GetPresenter do nothing.
             Presenters = null;

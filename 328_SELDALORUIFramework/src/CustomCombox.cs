@@ -208,7 +208,7 @@ namespace SELDALOR.UI.Framework
 				{
 					// Setting SelectedIndex raises this handler again for the restored item, which
 					// records it and notifies subscribers before this call notifies them too.
-					comboBox.SelectedIndex = previousSelectIndex;				
+					comboBox.SelectedIndex = previousSelectIndex < comboBox.Items.Count ? previousSelectIndex : -1;
 				}
 				else//avaliable, replace the former index
 				{

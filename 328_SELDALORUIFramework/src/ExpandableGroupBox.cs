@@ -71,7 +71,7 @@ namespace SELDALOR.UI.Framework
 
                 textWhenCollapsed = value;
                 // Setting null falls back to Text.
-                captionLbl.Text = textWhenCollapsed ?? text;
+                captionLbl.Text = textOffset + ( textWhenCollapsed ?? text );
             }
         }
 

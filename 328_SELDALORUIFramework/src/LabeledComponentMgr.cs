@@ -215,15 +215,18 @@ namespace SELDALOR.UI.Framework
 			}
 			set
 			{
-				// Without a presenter nothing changes, so the flag keeps its old value when set
-				// before PropDesc.
-				if (value == listensToPresenterForValueChanged
-				 || Presenter == null)
+				// Without a presenter only the flag is stored; PropDesc applies it when set.
+				if (value == listensToPresenterForValueChanged)
 				{
 					return;
 				}
 
 				listensToPresenterForValueChanged = value;
+
+				if (Presenter == null)
+				{
+					return;
+				}
 
 				if (listensToPresenterForValueChanged)
 				{
@@ -506,9 +509,13 @@ namespace SELDALOR.UI.Framework
 		{
 			if (disposing && components != null)
 			{
-				// Unsubscribes from presenter events so the presenter does not keep this disposed
+				// Unsubscribes from presenter and descriptor events so they do not keep this disposed
 				// manager alive.
 				ListensToPresenterForValueChanged = false;
+				if (propDesc != null)
+				{
+					propDesc.ValueRangeChanged -= PropDesc_ValueRangeChanged;
+				}
 				components.Dispose();
 			}
 			base.Dispose(disposing);

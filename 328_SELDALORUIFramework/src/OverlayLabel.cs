@@ -88,8 +88,8 @@ namespace SELDALOR.UI.Framework
         {
             get
             {
-                // Falls back to the region's Category when base.Name is null.
-                return base.Name ?? this.OverlayRegion.Category;
+                // Falls back to the region's Category when base.Name is null or empty.
+                return String.IsNullOrEmpty(base.Name) ? this.OverlayRegion.Category : base.Name;
             }
             set
             {

@@ -39,9 +39,9 @@ namespace SELDALOR.UI.Framework
         [System.Diagnostics.DebuggerStepThrough]
         public bool CanExecute(object parameter)
         {
-            // A parameter of any other type, including a derived type, or null, is passed to the
+            // A parameter not assignable to T, or null, is passed to the
             // predicate as default(T) rather than rejected.
-            return _canExecute == null || (parameter != null && parameter.GetType() == typeof(T) ? _canExecute((T)parameter) : _canExecute(default(T)));
+            return _canExecute == null || (parameter is T ? _canExecute((T)parameter) : _canExecute(default(T)));
         }
 
         public event EventHandler CanExecuteChanged
@@ -51,12 +51,12 @@ namespace SELDALOR.UI.Framework
         }
 
         /// <summary>
-        /// Same rule as CanExecute: a parameter not exactly of type T runs the action with
+        /// Same rule as CanExecute: a parameter not assignable to type T runs the action with
         /// default(T).
         /// </summary>
         public void Execute(object parameter)
         {
-            if (parameter != null && parameter.GetType() == typeof(T))
+            if (parameter is T)
             {
                 _execute((T)parameter);
             }

@@ -716,8 +716,8 @@ namespace PF755ProfileWizard
 
 			set
 			{
-				// Offset +4 is the Value parameter, while the getter reads offset +9.
-				int cf_id = FirstStepFirstParam + (m_nStepNum - 1) * StepParamSeperation + 4;
+				// Offset +9 is the digital input parameter, the same one the getter reads.
+				int cf_id = FirstStepFirstParam + (m_nStepNum - 1) * StepParamSeperation + 9;
 
 				CachedParameter cp = m_Wizard.GetCachedParameter(0, cf_id);
 				structParameterDescriptorAttributes d_attr;

@@ -159,12 +159,14 @@ namespace ZalveLia.Acf.DataImport
         //------------------------------- GENERIC CONTENT OPERATIONS -------------------//
         protected void InvokeRowBoxedEvent(DataRow row)
         {
-            _rowBoxed(row);
+            var handler = _rowBoxed;
+            if (handler != null) handler(row);
         }
 
         protected void InvokeRowUnboxedEvent(DataRow row)
         {
-            _rowUnboxed(row);
+            var handler = _rowUnboxed;
+            if (handler != null) handler(row);
         }
 
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]

@@ -468,7 +468,9 @@ namespace ZalveLia.Acf.DataImport
                                     ((IAcfDataConstraintSource)existingRow.Table).PrimaryKeyConstraint.Columns));
                             return;
                         case DuplicateDefaultAction.Append:
-                            // Append: the relevant key values are altered in place, then the loop
+                        case DuplicateDefaultAction.Remove:
+                            // Append, and Remove whose equivalent row was excluded or vetoed and
+                            // so kept: the relevant key values are altered in place, then the loop
                             // checks whether the new values still collide.
                             destConstraint.RelevantKeyConstraint.Transformation(rowValues);
                             break;

@@ -207,6 +207,9 @@ namespace ZalveLia.Acf.DataImport
                         if (parentDatas.Length == 0)
                             break;
                         
+						// A ROW THAT IS ITS OWN PARENT WOULD RECURSE WITHOUT END
+						if (parentDatas[0] == row) continue;
+
 						// 1.4 PARENT FOUND
 						// => RECURSIVELY ADD PARENT WITH RULE INHERITED
 						AddRow(schemaInfo, parentDatas[0], AcfDataForeignKeyConstraintAttribute.Inherited);

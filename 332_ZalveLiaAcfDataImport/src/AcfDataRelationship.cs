@@ -45,12 +45,12 @@ namespace ZalveLia.Acf.DataImport
                             {
                                 return true;
                             }
-                            else
+                            else if (row != sourceRow)
                             {
                                 // Walks up through inherited parents, so a grandparent or higher
-                                // ancestor also counts as a parent. The walk ends only when a row
-                                // has no matching parent, so cyclic keys would recurse without
-                                // end.
+                                // ancestor also counts as a parent. The walk ends when a row has
+                                // no matching parent or is its own parent, so longer key cycles
+                                // would recurse without end.
                                 var result = IsChildRow(row, foreignRow);
                                 if (result)
                                     return true;
@@ -197,7 +197,7 @@ namespace ZalveLia.Acf.DataImport
             // Matches against the foreign table's primary key columns, not the constraint's own
             // foreign column list.
             var sql = AcfDataLocalization.MakeSelectByColumns(constraint.Foreign.Table.PrimaryKey, key, cs.PrimaryKeyConstraint.IsIdentity);
-            var row = constraint.Foreign.Table.Select(sql, null, DataViewRowState.CurrentRows).FirstOrDefault();
+            var row = sql == string.Empty ? null : constraint.Foreign.Table.Select(sql, null, DataViewRowState.CurrentRows).FirstOrDefault();
             // When the inheriting owner is the parent itself, or cannot be found, the child row is
             // kept.
             if (row == null || row == parentRow)

@@ -19,9 +19,9 @@ namespace ZalveLia.Acf.DataImport
         {
             IAcfDocument result = null;
 
-            // FirstOrDefault can yield null, and GetService is then called on it, so an element
-            // with no service provider in its thread throws instead of returning null.
-            var acfSolution = acfElement.GetThreadElements<IAcfServiceProviderElement>().FirstOrDefault().GetService(typeof(IAcfSolution)) as IAcfSolution;
+            // FirstOrDefault can yield null, so GetService is only called on a found provider, and
+            // an element with no service provider in its thread returns null.
+            var acfSolution = acfElement.GetThreadElements<IAcfServiceProviderElement>().FirstOrDefault()?.GetService(typeof(IAcfSolution)) as IAcfSolution;
             if (acfSolution != null)
             {
                 var acfNode = acfSolution.FindTreeNode(acfElement);
@@ -52,7 +52,7 @@ namespace ZalveLia.Acf.DataImport
         /// <param name="element">Element</param>
         public static void SaveDocumentIfDirty(IAcfElement element)
         {
-            var solution = element.GetThreadElements<IAcfServiceProviderElement>().FirstOrDefault().GetService(typeof(IAcfSolution)) as IAcfSolution;
+            var solution = element.GetThreadElements<IAcfServiceProviderElement>().FirstOrDefault()?.GetService(typeof(IAcfSolution)) as IAcfSolution;
             if (solution != null)
             {
                 var treeNode = solution.FindTreeNode(element);
@@ -67,7 +67,7 @@ namespace ZalveLia.Acf.DataImport
         /// <param name="element">Element</param>
         public static void SaveDocumentsIfDirty(IAcfElement element)
         {
-            var solution = element.GetThreadElements<IAcfServiceProviderElement>().FirstOrDefault().GetService(typeof(IAcfSolution)) as IAcfSolution;
+            var solution = element.GetThreadElements<IAcfServiceProviderElement>().FirstOrDefault()?.GetService(typeof(IAcfSolution)) as IAcfSolution;
             if (solution != null)
             {
                 var treeNode = solution.FindTreeNode(element);

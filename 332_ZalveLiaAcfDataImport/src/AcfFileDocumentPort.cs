@@ -107,6 +107,9 @@ namespace ZalveLia.Acf.DataImport {
     string GetParentPathWithoutExtension(AcfFileSystemBindingKind bindingKind) {
       // A missing parent path becomes empty, and the result is then DocumentType alone.
       var path = GetParentPath(bindingKind) ?? string.Empty;
+      if (path.Length == 0) {
+        return string.Empty;
+      }
 
       // GetDirectoryName returns null for a root path; both parts are made empty rather than null,
       // since Path.Combine rejects null.

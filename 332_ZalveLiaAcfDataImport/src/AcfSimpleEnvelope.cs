@@ -115,7 +115,7 @@ namespace ZalveLia.Acf.DataImport
 
         public IEnumerable<XElement> GetElementData()
         {
-            return _elementData.Elements(ElementDatas).ToArray();
+            return _elementData.Elements().ToArray();
         }
 
         public Guid Schema

@@ -38,7 +38,7 @@ namespace ZalveLia.Acf.DataImport
             : base(projectInfo, acfElement)
         {
             // A missing id leaves the key null until the id-changed handler or another path sets
-            // it; Element would then write an attribute from a null key.
+            // it; Element then leaves the attribute out.
             if (acfElement.Id != null)
             {
                 _persistId = acfElement.Id.Serialize();
@@ -137,8 +137,8 @@ namespace ZalveLia.Acf.DataImport
                 // Written under ACF_ELEMENT so the project loader reads it back through the
                 // persist id constructor.
                 XElement res = new XElement(ExtendedProjectInfo.ACF_ELEMENT);
-                res.Add(new XAttribute(PERSIST_ID, this.Key));
-                res.Add(new XAttribute(FOLDER, _folderPath));
+                res.SetAttributeValue(PERSIST_ID, this.Key);
+                res.SetAttributeValue(FOLDER, _folderPath);
                 foreach (var item in this.Files)
                 {
                     res.Add(new XElement(File, item.FileName));

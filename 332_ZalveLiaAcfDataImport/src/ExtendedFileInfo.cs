@@ -264,7 +264,7 @@ namespace ZalveLia.Acf.DataImport
                 {   // Crypted message found
                     var decrypted_xml = result.Decrypt(path);
                     // Note that it would be more efficient to bind to the Unicode encoded memory stream but StreamReader can only read char[]
-                    return new MemoryStream(System.Text.Encoding.ASCII.GetBytes(decrypted_xml));
+                    return new MemoryStream(System.Text.Encoding.UTF8.GetBytes(decrypted_xml));
                 }
             }
             return new FileStream(path, FileMode.Open, FileAccess.Read);
@@ -441,8 +441,14 @@ namespace ZalveLia.Acf.DataImport
                             }
                         }
 
-                        // If the move failed or there was no original, an empty or saved file is
-                        // still made at the new path.
+                        // If the move failed, the original is kept and the rename stays pending.
+                        if (File.Exists(originalName) && !File.Exists(fileName))
+                        {
+                            return;
+                        }
+
+                        // If there was no original, an empty or saved file is made at the new
+                        // path.
                         if (!File.Exists(fileName))
                         {
                             CreateFile(fileName);
@@ -584,12 +590,12 @@ namespace ZalveLia.Acf.DataImport
             }
             else
             {
-                var fileInfo = new FileInfo(FullName);
+                var fileInfo = new FileInfo(fileName);
                 if (!fileInfo.Exists)
                 {
                     try
                     {
-                        EnsureDirectoryExist(Path.GetDirectoryName(FullName));
+                        EnsureDirectoryExist(Path.GetDirectoryName(fileName));
 
                         using (fileInfo.Create()) { }
                     }

@@ -25,6 +25,12 @@ namespace ZalveLia.Acf.DataImport
             base.Write(buffer, offset, count);
         }
 
+        public override void WriteByte(byte value)
+        {
+            _needToGetContent = true;
+            base.WriteByte(value);
+        }
+
         public sealed override long Seek(long offset, SeekOrigin loc)
         {
             return base.Seek(offset, loc);
@@ -33,6 +39,7 @@ namespace ZalveLia.Acf.DataImport
         public override void Flush()
         {
             base.Flush();
+            long position = Position;
             Seek(0, SeekOrigin.Begin);
             if (_needToGetContent)
             {
@@ -40,6 +47,7 @@ namespace ZalveLia.Acf.DataImport
                 this.Read(_fInfo.Content, 0, (int)this.Length);
                 _needToGetContent = false;
             }
+            Seek(position, SeekOrigin.Begin);
         }
 
         public override void Close()

@@ -149,12 +149,12 @@ namespace ModuleProfileToolBase
                     }
                     else
                     {
-                        _this.CaretIndex = caretIndex + pastedString.Length;
+                        _this.CaretIndex = caretIndex + (pastedString ?? string.Empty).Length;
                     }
                 }
                 else
                 {
-                    _this.CaretIndex = caretIndex + pastedString.Length;
+                    _this.CaretIndex = caretIndex + (pastedString ?? string.Empty).Length;
                 }
             }
 
@@ -330,7 +330,7 @@ namespace ModuleProfileToolBase
             // is only inserted for the other keys.
             if (invertCaret == false)
             {
-                newText = newText.Substring(0, caretIndex) + e.Text + (caretIndex < _this.Text.Length ? newText.Substring(caretIndex) : string.Empty);
+                newText = newText.Substring(0, caretIndex) + e.Text + (caretIndex < newText.Length ? newText.Substring(caretIndex) : string.Empty);
                 caretIndex = caretIndex + 1;
             }
 

@@ -188,7 +188,7 @@ namespace TORLELIX.DeviceDetailsView.Helpers
                 {
                     // The caret goes after the pasted text, measured on the raw clipboard length
                     // even though normalising may have changed the length.
-                    textBox.CaretIndex = currentCaretPosition + ClipboardData.Length;
+                    textBox.CaretIndex = currentCaretPosition + (ClipboardData ?? string.Empty).Length;
                 }
             }
             // The default paste is always cancelled; the text has already been set here or left
@@ -248,7 +248,7 @@ namespace TORLELIX.DeviceDetailsView.Helpers
         private static void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Setting the text inside PreviewTextInput raises this event, which suppresses further
-            // text input until the next key-up or focus.
+            // text input until the next key-down, key-up or focus.
             IsPreviewTextInputRequired = false;
 			// Forwards the change to the view model layer on each change, not only when the
 			// binding updates its source.
@@ -369,7 +369,7 @@ namespace TORLELIX.DeviceDetailsView.Helpers
                 {
                     // Device names reach here too, so their characters also pass through the
                     // zero-stripping loops below.
-                    newText = newText.Substring(0, currentCaretPosition) + e.Text + (currentCaretPosition < textBox.Text.Length ? newText.Substring(currentCaretPosition) : string.Empty);
+                    newText = newText.Substring(0, currentCaretPosition) + e.Text + (currentCaretPosition < newText.Length ? newText.Substring(currentCaretPosition) : string.Empty);
                     currentCaretPosition++;
                 }
                 

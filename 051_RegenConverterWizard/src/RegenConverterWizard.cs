@@ -29,14 +29,14 @@ namespace RegenConverterWizard
          : base(da)
       {
          InitializeComponent();
-         // If creating the page throws, the exception is swallowed and the wizard opens with no
-         // pages.
+         // If creating the page throws, the error is shown and the wizard opens with no pages.
          try
          {
             AddPage(new RegenSetupPage());
          }
-         catch (Exception)
+         catch (Exception ex)
          {
+            MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
          }
       }
 

@@ -107,8 +107,9 @@ namespace PF755HPC_StartupWizard
 
                 AddPageHPC(new PF755HPC_SummaryPage(this));
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         protected override void OnLoad(EventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using LogicEngineStandIn;
 using TorvaZa.ConnectedComponentsWorkbench.CCWSingletons;
 using Xunit;
 
@@ -13,6 +14,8 @@ namespace ControllerModel.Tests
         [Fact]
         public void AFailingSubscriberLeavesTheBridgeUsableFromOtherThreads()
         {
+            // The shell's start makes the bridge manager and registers it, as the program does.
+            Assert.NotNull(HostShell.Instance);
             const string key = "BridgeManagerMendTests.Value";
             Action<object> failing = value => { throw new InvalidOperationException(); };
             CCWBridgeManager.Instance.SetValue(key, 1);

@@ -28,16 +28,26 @@ namespace DriveStandIn
 
         public int StartUpdates(int UpdateRate, UpdatePriority Priority)
         {
-            StopUpdates();
-            priority = Priority;
-            timer = new Timer(s => Poll(), null, 0, Math.Max(UpdateRate, 10));
+            // A handler may restart the updates from the timer thread while another reading is
+            // reported: the lock keeps one timer. The first reading comes after one period, as a
+            // polled drive answers after its first cycle.
+            lock (ids)
+            {
+                StopUpdates();
+                priority = Priority;
+                int rate = Math.Max(UpdateRate, 10);
+                timer = new Timer(s => Poll(), null, rate, rate);
+            }
             return StandInDrive.NoError;
         }
 
         public int StopUpdates()
         {
-            if (timer != null) timer.Dispose();
-            timer = null;
+            lock (ids)
+            {
+                if (timer != null) timer.Dispose();
+                timer = null;
+            }
             return StandInDrive.NoError;
         }
 

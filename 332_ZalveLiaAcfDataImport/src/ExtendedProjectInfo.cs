@@ -84,6 +84,11 @@ namespace ZalveLia.Acf.DataImport
                     _document = new XDocument();
                     AcfOutputUtility.OutputService.PrintToOutputWindow(ex.Message);
                 }
+                catch (System.Xml.XmlException ex)
+                {
+                    _document = new XDocument();
+                    AcfOutputUtility.OutputService.PrintToOutputWindow(ex.Message);
+                }
             }
             else
             {
@@ -232,6 +237,7 @@ namespace ZalveLia.Acf.DataImport
                             // Copy the attached files to the new folder.
                             try
                             {
+                                bool readFailed = false;
                                 foreach (IAcfExtendedFileInfo item in elementInfo.Files.ToArray())
                                 {
                                     // A file that cannot be read is still copied, as zero bytes,
@@ -251,12 +257,15 @@ namespace ZalveLia.Acf.DataImport
                                         }
                                         catch (UnauthorizedAccessException)
                                         {
+                                            readFailed = true;
                                         }
                                         catch (IOException)
                                         {
+                                            readFailed = true;
                                         }
                                         catch (System.Security.SecurityException)
                                         {
+                                            readFailed = true;
                                         }
                                         bytes = memStream.ToArray();
                                     }
@@ -265,7 +274,7 @@ namespace ZalveLia.Acf.DataImport
                                 }
 
                                 // Delete the old folder
-                                if (Directory.Exists(elementInfo.GetFullPath(string.Empty)))
+                                if (!readFailed && Directory.Exists(elementInfo.GetFullPath(string.Empty)))
                                 {
                                     if (Directory.Exists(info.GetFullPath(string.Empty)))
                                     {

@@ -65,7 +65,7 @@ namespace ZalveLia.Acf.DataImport.FilePersistence
             {
                 if (AcfElement != null && AcfElement is IAcfNamedPart)
                 {
-                    if (((AcfElement as IAcfNamedPart).Status & AcfPartStatus.IsDraggedCop) == AcfPartStatus.IsDraggedCop)
+                    if (AcfElementFolderPath != null && ((AcfElement as IAcfNamedPart).Status & AcfPartStatus.IsDraggedCop) == AcfPartStatus.IsDraggedCop)
                     {
                         fullPath = Path.ChangeExtension(AcfElementFolderPath, Path.GetExtension(fileName));
                     }

@@ -35,7 +35,7 @@ namespace JALROTIX.PVcTagEditorPackage
             set
             {
                 // Ensure that the cell used for the template is a DropTextBoxCell.
-                if (value != null && !value.GetType().IsAssignableFrom(typeof(DropTextBoxCell)))
+                if (value != null && !typeof(DropTextBoxCell).IsAssignableFrom(value.GetType()))
                 {
                     throw new InvalidCastException("Must be a DropTextBoxCell");
                 }

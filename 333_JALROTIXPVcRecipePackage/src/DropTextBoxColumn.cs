@@ -30,7 +30,7 @@ namespace JALROTIX.PVcRecipePackage
             {
                 // A null template is let through without the type check.
                 if (value != null &&
-                    !value.GetType().IsAssignableFrom(typeof(DropTextBoxCell)))
+                    !typeof(DropTextBoxCell).IsAssignableFrom(value.GetType()))
                 {
                     throw new System.InvalidCastException("Must be a DropTextBoxCell");
                 }

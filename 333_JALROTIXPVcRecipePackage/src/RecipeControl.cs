@@ -618,8 +618,11 @@ namespace JALROTIX.PVcRecipePackage
         {
             this.ViewModel.RefreshTagName();
             this._cbBoxStatusTag.Items.Clear();
-            // Unlike SetupRecipePropBinding, this does not check AvailableStatusTags for null.
-            this._cbBoxStatusTag.Items.AddRange(this.ViewModel.AvailableStatusTags.ToArray());
+            // As in SetupRecipePropBinding, a null status tag list leaves the combo empty.
+            if (this.ViewModel.AvailableStatusTags != null)
+            {
+                this._cbBoxStatusTag.Items.AddRange(this.ViewModel.AvailableStatusTags.ToArray());
+            }
         }
 
         /// <summary>

@@ -35,12 +35,13 @@ namespace JALROTIX.PVcRecipePackage.ViewModel
             get { return _dataset.Name; }
             set
             {
-                // The local name is changed even when validation rejects it, so the view can show
-                // a name that the runtime never received.
-                _dataset.Name = value;
-
+                // The local name is changed only when validation accepts it, so the view keeps
+                // the same name as the runtime.
                 // Update the Runtime data
-                SetDataSetName(value);
+                if (string.IsNullOrEmpty(SetDataSetName(value)))
+                {
+                    _dataset.Name = value;
+                }
             }
         }
 

@@ -190,9 +190,12 @@ namespace JALROTIX.PVcRecipePackage.ViewModel
             }
             if (_datasetList.Count > 1)
             {
-                // Only ever turned on here, never off, so a reload after deletion leaves an
-                // earlier true in place.
+                // Set from the reloaded list, so a reload after deletion clears an earlier true.
                 ContainsMultipleDatasets = true;
+            }
+            else
+            {
+                ContainsMultipleDatasets = false;
             }
             return true;
         }
@@ -232,7 +235,7 @@ namespace JALROTIX.PVcRecipePackage.ViewModel
 
             if (_datasetList.Count <= 1)
             {
-                _ContainsMultipleDatasets = false;
+                ContainsMultipleDatasets = false;
             }
             if (SelectedDataset == null)
             {
@@ -371,7 +374,8 @@ namespace JALROTIX.PVcRecipePackage.ViewModel
                 return;
 
             List<Dataset> datasets;
-            RecipeManager.GetDatasets(recipes[1].Id, out datasets);
+            if (!RecipeManager.GetDatasets(recipes[1].Id, out datasets) || datasets == null || datasets.Count == 0)
+                return;
             // The first dataset name of recipe 1 is read once, before switching languages, and
             // then written to every recipe from index 1 on.
             string datasetName = datasets[0].Name;
@@ -564,7 +568,7 @@ namespace JALROTIX.PVcRecipePackage.ViewModel
 
                 if (_datasetList.Count > 1)
                 {
-                    _ContainsMultipleDatasets = true;
+                    ContainsMultipleDatasets = true;
                 }
             }
         }

@@ -201,7 +201,10 @@ namespace JALROTIX.PVcRecipePackage.ViewModel
                 try
                 {
                     double val = 0.0;
-                    Double.TryParse(ingredient.Value, out val);
+                    if (!String.IsNullOrEmpty(ingredient.Value) && !Double.TryParse(ingredient.Value, out val))
+                    {
+                        return PVcRecipePkgStrRes.IllegalDatasetValue;
+                    }
 
                 }
                 catch (Exception)

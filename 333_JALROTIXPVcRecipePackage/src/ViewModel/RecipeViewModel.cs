@@ -86,13 +86,20 @@ namespace JALROTIX.PVcRecipePackage.ViewModel
         }
 
         /// <summary>
-        /// This constructor neither loads recipes nor creates commands, so _recipes and every
-        /// command stay null until LoadRuntimeData is called.
+        /// This constructor creates the commands but does not load recipes, so _recipes stays
+        /// empty until LoadRuntimeData is called.
         /// </summary>
         public RecipeViewModel(JALROTIX.PVcBridgePackage.Interfaces.PVcTagManager.IPVcTagManager tagservice, JALROTIX.PVcBridgePackage.Interfaces.PVcRecipeManager.IPVcRecipeManager recipeservice)
         {
             _tagService = tagservice;
             _recipeService = recipeservice;
+            _recipes = new List<RecipeVM>();
+            AddRecipeCommand = new ViewModelCommand(canExecuteAddRecipeCommand, executeAddRecipeCommand);
+            DeleteRecipeCommand = new ViewModelCommand(canExecuteDeleteRecipeCommand, executeDeleteRecipeCommand);
+            CloneRecipeCommand = new ViewModelCommand(canExecuteCloneRecipeCommand, executeCloneRecipeCommand);
+            CopyRecipeCommand = new ViewModelCommand(canExecuteCopyRecipeCommand, executeCopyRecipeCommand);
+            PasteRecipeCommand = new ViewModelCommand(canExecutePasteRecipeCommand, executePasteRecipeCommand);
+            RecipeDetailCommand = new ViewModelCommand(canExecuteRecipeDetailCommand, executeRecipeDetailCommand);
         }
         #endregion
 

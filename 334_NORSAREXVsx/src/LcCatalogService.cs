@@ -642,7 +642,7 @@ namespace NORSAREX.Vsx
             }
             
             // Create nodename base on source node and available nodename
-            var usedNodeNames = targetLcLibrary.LightCurtainNodes.Where(node => node.Name.Contains(clipData[0])).Select(node => node.Name).ToArray();
+            var usedNodeNames = targetLcLibrary.LightCurtainNodes.Where(node => node.Name.Contains(splitStrs[0])).Select(node => node.Name).ToArray();
             var newNodeName = Helper.FindAvaiablePasteNodeName(usedNodeNames, splitStrs[0], GeneralRes.DefaultCopiedNodeName);
 
             var nodeType = projectTreeNode.GetFactory(GuidList.GuidLcNodeType);

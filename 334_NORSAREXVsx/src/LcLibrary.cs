@@ -395,11 +395,11 @@ namespace NORSAREX.Vsx
         /// </summary>
         private void SaveLightCurtainFiles(string directoryName)
         {
-            // This first pass removes the old .lcx file of each dirty node that has a saved name,
-            // before any new persist files are written. A node with no saved name has nothing to
-            // remove.
+            // This first pass removes the old .lcx file of each dirty software-compatible node that
+            // has a saved name, before any new persist files are written. A node with no saved name
+            // has nothing to remove.
             foreach (LcNode node in this.LightCurtainNodes.Where(
-                node => !string.IsNullOrWhiteSpace(node.SavedDeviceName) && node.ActiveDeviceConfig.IsDirty))
+                node => node.IsSWCompatible && !string.IsNullOrWhiteSpace(node.SavedDeviceName) && node.ActiveDeviceConfig.IsDirty))
             {
                 ServiceProxy.RemoveLcFiles(
                     this.Moniker, node.SavedDeviceName + ".lcx");
@@ -408,8 +408,8 @@ namespace NORSAREX.Vsx
             // Save the configuration file associated with each node.
             foreach (LcNode node in this.LightCurtainNodes)
             {
-                // Only software-compatible nodes are written again. A dirty incompatible node has
-                // its old file removed above but gets no new file here.
+                // Only software-compatible nodes are written again. A dirty incompatible node keeps
+                // its old file.
                 if (node.IsSWCompatible && node.ActiveDeviceConfig.IsDirty)
                 {
                     string fileName = Helper.GetPersistFileName(directoryName, node.Name);

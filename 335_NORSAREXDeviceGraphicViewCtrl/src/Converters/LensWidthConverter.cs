@@ -63,19 +63,19 @@ namespace NORSAREX.DeviceGraphicViewCtrl.Converters
             // A reversed range, or either end outside the device's lenses, draws nothing.
             if (blankingBeamEnd < blankingBeamStart)
             {
-                return 0;
+                return 0d;
             }
 
             uint firstLensNo = (uint)values[1];
             uint lastLensNo = (uint)values[2];
             if (LensOutOfScope(firstLensNo, lastLensNo, blankingBeamStart))
             {
-                return 0;
+                return 0d;
             }
 
             if (LensOutOfScope(firstLensNo, lastLensNo, blankingBeamEnd))
             {
-                return 0;
+                return 0d;
             }
 
             var imgHeight = (double)values[3];

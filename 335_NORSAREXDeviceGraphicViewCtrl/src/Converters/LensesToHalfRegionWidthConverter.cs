@@ -27,9 +27,11 @@ namespace NORSAREX.DeviceGraphicViewCtrl.Converters
                 // half widths line up with their start positions.
                 double offset = conjPanelImageHeight * 0.13736263736263737;
                 conjPanelImageWidth += offset * 2;
-                var singleLineBeamEnd = beamEnd / 2;
-                // The integer half count times the widened width over the full beam count. With
-                // beams 1 to 20 and width 200 this gives 100. An odd count drops the middle beam.
+                // The left half runs from the start beam up to beamEnd/2, since the start-position
+                // converter puts the right half at beam beamEnd/2 + 1.
+                var singleLineBeamEnd = blankingBeamStart <= (beamEnd / 2) + 1 ? (beamEnd / 2) + 1 - blankingBeamStart : 0;
+                // That beam count times the widened width over the full beam count. With beams 1
+                // to 20 and width 200 this gives 100. An odd count drops the middle beam.
                 var targetHalfWidth = singleLineBeamEnd * conjPanelImageWidth / (beamEnd - blankingBeamStart + 1);
 
                 return targetHalfWidth;

@@ -34,6 +34,7 @@ namespace NORSAREX.DeviceGraphicViewCtrl {
         /// <param name="windowId">Device window id</param>
         /// <param name="inDiagnostic">true if it is in diagnostic mode</param>
         public void SetVm(int windowId, bool inDiagnostic) {
+            Dispose(true);
             // DeviceId must be set before the handler is attached, because the handler uses it to
             // build the warning.
             DeviceId = windowId;

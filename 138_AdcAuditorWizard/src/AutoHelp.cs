@@ -261,6 +261,9 @@ namespace AdcAuditorWizard
         private string GetFile(string baseHelpFileName)
         {
             
+            // An empty base name (no ancestor registered and no override) gives the empty result.
+            if (string.IsNullOrEmpty(baseHelpFileName))
+                return "";
             // Lookup order: name plus language code, then the plain name, then name plus ENU.
             // Example: Foo.chm under French tries FooFRA.chm, then Foo.chm, then FooENU.chm.
             System.IO.FileInfo fileInfo = new System.IO.FileInfo(baseHelpFileName);

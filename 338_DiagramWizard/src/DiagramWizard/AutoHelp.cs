@@ -139,13 +139,12 @@ namespace DiagramWizard
             if (string.IsNullOrEmpty(m_RegistryKeyPath) || string.IsNullOrEmpty(m_RegistryKeyValue))
                 return;
 
-            // The default of "" means a missing value lands in the throw below, which surfaces
-            // from the property setter, i.e. during InitializeComponent.
+            // The default of "" means a missing value leaves the path chosen above in place.
             string helpPath = Registry.GetValue(m_RegistryKeyPath, m_RegistryKeyValue, "") as string;
 
             if (string.IsNullOrEmpty(helpPath))
             {
-                throw new ArgumentException();
+                return;
             }
             m_HelpFilePath = helpPath + @"\";
         }
@@ -228,8 +227,9 @@ namespace DiagramWizard
         /// </summary>
         private string GetFile(string baseHelpFileName)
         {
-            // An empty base name (no ancestor registered) still gets probed here and falls through
-            // to the empty result.
+            // An empty base name (no ancestor registered) gives the empty result.
+            if (string.IsNullOrEmpty(baseHelpFileName))
+                return "";
             FileInfo fiBase = new FileInfo(baseHelpFileName);
 
             string baseName = fiBase.Name.Substring(0, fiBase.Name.Length - fiBase.Extension.Length);

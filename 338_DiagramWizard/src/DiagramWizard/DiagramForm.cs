@@ -211,7 +211,7 @@ namespace DiagramWizard
         {
             if (!this.IsDisposed)
             {
-                Dispose(true);
+                Dispose(false);
             }
         }
 
@@ -238,9 +238,9 @@ namespace DiagramWizard
             sKey = "SplitPanel1Width";
             if (config.AppSettings.Settings[sKey] != null && uint.TryParse(config.AppSettings.Settings[sKey].Value, out uValueOut))
             {
-                // Kept no larger than the form width read above, so the splitter stays inside the
+                // Kept within the split container's valid range, so the splitter stays inside the
                 // window.
-                splitContainer1.SplitterDistance = Math.Min((int)uValueOut, Width);
+                splitContainer1.SplitterDistance = Math.Min((int)uValueOut, splitContainer1.Width - splitContainer1.Panel2MinSize - splitContainer1.SplitterWidth);
             }
         }
 

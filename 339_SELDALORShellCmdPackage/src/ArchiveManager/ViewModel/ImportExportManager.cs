@@ -134,9 +134,14 @@ namespace SELDALOR.Shell.CmdPackage.ArchiveManager.ViewModel
                     }
                 }
 
-                // The working copy goes beside the target archive under the project name and is
-                // deleted in the finally block.
-                projectTempFolder = Path.Combine(projectTempFolder, projectName);
+                // The working copy goes beside the target archive under the project name, or the
+                // next free numbered name if that folder exists, and is deleted in the finally block.
+                string exportDirectory = projectTempFolder;
+                projectTempFolder = Path.Combine(exportDirectory, projectName);
+                if (Directory.Exists(projectTempFolder))
+                {
+                    projectTempFolder = Path.Combine(exportDirectory, NextAvailableFolderName(projectName, exportDirectory, true));
+                }
 
                 // Copy the project directory recursively
                 IO.DirectoryCopy(solutionDirectory, projectTempFolder, true);
@@ -388,7 +393,8 @@ namespace SELDALOR.Shell.CmdPackage.ArchiveManager.ViewModel
                     DeleteRevisionFolder(sourceFolderInDesitination);
 
                     //Case when the temp folder is created with extracting the zip file. So once extracted delete it
-                    if (File.Exists(importProjectPath) && importProjectPath.Contains("Temp"))
+                    if (File.Exists(importProjectPath) && importProjectPath.Contains("Temp")
+                        && !string.Equals(importProjectPath, oldImportProjectPath, StringComparison.OrdinalIgnoreCase))
                     {
                         File.Delete(oldImportProjectPath);
                         File.Move(importProjectPath,oldImportProjectPath);

@@ -451,6 +451,13 @@ namespace SELDALOR.Shell.CmdPackage.ArchiveManager.ViewModel
                     // move the project back
                     if (!CopyDirectory(destinationPath, projectFolder, true))
                     {
+                        // put the current project back from the backer and reopen it
+                        foreach (FileInfo file in di.GetFiles())
+                            file.Delete();
+                        foreach (DirectoryInfo subDir in di.GetDirectories())
+                            subDir.Delete(true);
+                        if (CopyDirectory(backerFolder, projectFolder, true))
+                            OpenSolutionFile(solutionFile);
                         return;
                     }
                     // Open project solution
@@ -514,6 +521,9 @@ namespace SELDALOR.Shell.CmdPackage.ArchiveManager.ViewModel
                 IO.ZipDirectory(zipFile, tempProject);
 
                 MoveZipFileToProjectFolder(zipFile);
+
+                // the temporary copy is no longer needed once the archive is in place
+                IO.DeleteDirectory(tempProject);
             }
             catch (Exception ex)
             {

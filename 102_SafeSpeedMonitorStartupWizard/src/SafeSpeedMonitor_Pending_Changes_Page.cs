@@ -739,10 +739,9 @@ namespace SafeSpeedMonitorStartupWizard
 					}
 					else
 					{
-						// This renders the whole 129-byte buffer as hex with the dashes removed,
-						// so the string is always 258 characters long, however many bytes the
-						// reply actually filled.
-						serailNumber = BitConverter.ToString(array, 0);
+						// Only the num bytes of the second reply are rendered as hex with the
+						// dashes removed, so stale bytes from the first reply stay out.
+						serailNumber = BitConverter.ToString(array, 0, num);
 						serailNumber = serailNumber.Replace("-", "");
 					}
 				}

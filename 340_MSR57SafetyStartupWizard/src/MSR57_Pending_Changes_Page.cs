@@ -537,9 +537,9 @@ namespace MSR57SafetyStartupWizard
                         }
                         else
                         {
-                            // The whole buffer is hex-encoded, not just retBytes of it, so the
-                            // serial string is always 258 hex digits.
-                            serialnumber = BitConverter.ToString(serialBytes);
+                            // Only the retBytes bytes of the second reply are hex-encoded, so
+                            // stale bytes from the first reply stay out of the serial string.
+                            serialnumber = BitConverter.ToString(serialBytes, 0, retBytes);
                             serialnumber = serialnumber.Replace("-", "");
                         }
                     }

@@ -278,9 +278,11 @@ namespace ValnoZa
                             c.Size = s;
                         };
 
-                        // This restores m_UnscaledSize and waits up to three minutes for the UI
-                        // thread.
-                        Document.DiagramDocOwner.DiagramSet.ThreadInvoker.TryThreadInvoke(new TimeSpan(0, 3, 0), setSize, new object[] {this, m_UnscaledSize});
+                        // This restores the size for the current zoom scale and waits up to three
+                        // minutes for the UI thread.
+                        SizeF scale = m_OldScale.Width > 0 ? m_OldScale : new SizeF(1, 1);
+                        Size scaledSize = new Size((int)Math.Round(m_UnscaledSize.Width * scale.Width), (int)Math.Round(m_UnscaledSize.Height * scale.Height));
+                        Document.DiagramDocOwner.DiagramSet.ThreadInvoker.TryThreadInvoke(new TimeSpan(0, 3, 0), setSize, new object[] {this, scaledSize});
                     }
                     finally
                     {
@@ -311,8 +313,12 @@ namespace ValnoZa
                             c.Location = p;
                         };
 
-                        // The location is put back to the document's unscaled location.
-                        Document.DiagramDocOwner.DiagramSet.ThreadInvoker.TryThreadInvoke(new TimeSpan(0, 3, 0), setLocation, new object[] {this, m_Document.UnscaledLocation});
+                        // The location is put back to the one derived from the document's unscaled
+                        // location and the current zoom scale.
+                        SizeF scale = m_OldScale.Width > 0 ? m_OldScale : new SizeF(1, 1);
+                        Size scaledSize = new Size((int)Math.Round(m_UnscaledSize.Width * scale.Width), (int)Math.Round(m_UnscaledSize.Height * scale.Height));
+                        Point scaledLocation = new Point((int)Math.Round(m_Document.UnscaledLocation.X * scale.Width - scaledSize.Width / 2), (int)Math.Round(m_Document.UnscaledLocation.Y * scale.Height - scaledSize.Height / 2));
+                        Document.DiagramDocOwner.DiagramSet.ThreadInvoker.TryThreadInvoke(new TimeSpan(0, 3, 0), setLocation, new object[] {this, scaledLocation});
                     }
                     finally
                     {
@@ -560,7 +566,9 @@ namespace ValnoZa
 
         private void m_Document_LocationChanged(object sender, EventArgs e)
         {
-            SetZoomScale(m_OldScale, Font);
+            SizeF scale = m_OldScale;
+            m_OldScale = new SizeF(-1, -1);
+            SetZoomScale(scale, Font);
         }
 
         private void m_Document_EnabledChanged(object sender, EnableChangeEventArgs e)

@@ -164,9 +164,9 @@ namespace ValnoZa
         #endregion
 
         /// <summary>
-        /// A resize from outside is undone by setting the unscaled size again. That inner change
-        /// re-enters with m_bSelfSizing set and reaches base.OnResize. UpdateSize_Pos also sets the
-        /// flag, so its scaled size is kept.
+        /// A resize from outside is undone by setting the size for the current zoom scale again.
+        /// That inner change re-enters with m_bSelfSizing set and reaches base.OnResize.
+        /// UpdateSize_Pos also sets the flag, so its scaled size is kept.
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
@@ -177,7 +177,7 @@ namespace ValnoZa
                 {
                     // The size is set through the diagram's thread invoker with a three minute
                     // timeout, because the caller may not be on the UI thread.
-                    Document.DiagramDocOwner.DiagramSet.ThreadInvoker.TryThreadInvoke(new TimeSpan(0, 3, 0), (Action<Control, Size>)delegate(Control c, Size s) { c.Size = s; }, this, m_UnscaledCurrentSize);
+                    Document.DiagramDocOwner.DiagramSet.ThreadInvoker.TryThreadInvoke(new TimeSpan(0, 3, 0), (Action<Control, Size>)delegate(Control c, Size s) { c.Size = s; }, this, new Size((int)System.Math.Round(m_UnscaledCurrentSize.Width * m_OldScale.Width), (int)System.Math.Round(m_UnscaledCurrentSize.Height * m_OldScale.Height)));
                 }
                 finally
                 {
@@ -191,7 +191,8 @@ namespace ValnoZa
         }
 
         /// <summary>
-        /// Same guard as OnResize. An outside move is put back to the document's unscaled location.
+        /// Same guard as OnResize. An outside move is put back to the document's location at the
+        /// current zoom scale.
         /// </summary>
         protected override void OnMove(EventArgs e)
         {
@@ -200,7 +201,7 @@ namespace ValnoZa
                 m_bSelfSizing = true;
                 try
                 {
-                    Document.DiagramDocOwner.DiagramSet.ThreadInvoker.TryThreadInvoke(new TimeSpan(0, 3, 0), (Action<Control, Point>)delegate(Control c, Point p) { c.Location = p; }, this, m_Document.UnscaledLocation);
+                    Document.DiagramDocOwner.DiagramSet.ThreadInvoker.TryThreadInvoke(new TimeSpan(0, 3, 0), (Action<Control, Point>)delegate(Control c, Point p) { c.Location = p; }, this, new Point((int)System.Math.Round(m_Document.UnscaledLocation.X * m_OldScale.Width), (int)System.Math.Round(m_Document.UnscaledLocation.Y * m_OldScale.Height)));
                 }
                 finally
                 {

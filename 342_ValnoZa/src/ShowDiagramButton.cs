@@ -109,9 +109,9 @@ namespace ValnoZa
         }
 
         /// <summary>
-        /// An outside resize is undone by putting back the unscaled size through the diagram set's
-        /// invoker, waiting up to three minutes. The flag lets the resize this causes reach the
-        /// base instead of looping.
+        /// An outside resize is undone by putting back the size for the current zoom scale through
+        /// the diagram set's invoker, waiting up to three minutes. The flag lets the resize this
+        /// causes reach the base instead of looping.
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
@@ -120,7 +120,7 @@ namespace ValnoZa
                 m_bSelfSizing = true;
                 try
                 {
-                    Document.DiagramDocOwner.DiagramSet.ThreadInvoker.TryThreadInvoke(new TimeSpan(0, 3, 0), new SetSize_del((c, s) => c.Size = s), this, m_Document.ShowDiag_UnscaledSize);
+                    Document.DiagramDocOwner.DiagramSet.ThreadInvoker.TryThreadInvoke(new TimeSpan(0, 3, 0), new SetSize_del((c, s) => c.Size = s), this, new Size((int)Math.Round(m_Document.ShowDiag_UnscaledSize.Width * m_OldScale.Width), (int)Math.Round(m_Document.ShowDiag_UnscaledSize.Height * m_OldScale.Height)));
                 }
                 finally
                 {
@@ -132,7 +132,8 @@ namespace ValnoZa
         }
 
         /// <summary>
-        /// Same guard as OnResize, but the outside move is replaced with the unscaled location.
+        /// Same guard as OnResize, but the outside move is replaced with the location for the
+        /// current zoom scale.
         /// </summary>
         protected override void OnMove(EventArgs e)
         {
@@ -141,7 +142,7 @@ namespace ValnoZa
                 m_bSelfSizing = true;
                 try
                 {
-                    Document.DiagramDocOwner.DiagramSet.ThreadInvoker.TryThreadInvoke(new TimeSpan(0, 3, 0), new SetLocation_del((c, p) => c.Location = p), this, m_Document.UnscaledLocation);
+                    Document.DiagramDocOwner.DiagramSet.ThreadInvoker.TryThreadInvoke(new TimeSpan(0, 3, 0), new SetLocation_del((c, p) => c.Location = p), this, new Point((int)Math.Round(m_Document.UnscaledLocation.X * m_OldScale.Width), (int)Math.Round(m_Document.UnscaledLocation.Y * m_OldScale.Height)));
                 }
                 finally
                 {

@@ -387,7 +387,7 @@ namespace ValnoZa
             // Cultures not listed keep -1, and DiagramExists then falls back to language 0.
             if (LCID == 0x09)           // LANG_ENGLISH
             {
-                this.m_Language = 1;
+                this.m_Language = 0;
             }
             else if (LCID == 0x0C)      // LANG_FRENCH
             {

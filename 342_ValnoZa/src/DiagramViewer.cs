@@ -260,6 +260,8 @@ public class DiagramViewer : Panel
                 m_DiagramSet.DiagramsRemoved -= new EventHandler<DiagramSetCollectionChange>(m_DiagramSet_DiagramsRemoved);
             }
             this.Controls.Clear();
+            m_Diagrams.Clear();
+            m_VisibleDiagram = null;
 
             m_DiagramSet = value;
             if (m_DiagramSet != null)

@@ -124,8 +124,8 @@ namespace ValnoZa
 
         /// <summary>
         /// Returns the scale at which the texts fit. For example, a name 200 pixels wide gives (200
-        /// + 8) / 133, about 1.56, for the width. The height uses the link box bottom, which is 0
-        /// when the link row is hidden, so the result then only covers the buffer.
+        /// + 8) / 133, about 1.56, for the width. The height covers the name and value rows and,
+        /// when it is shown, the link box, with the buffer above and below.
         /// </summary>
         public SizeF GetMinimumScaling(Font font, Graphics g)
         {
@@ -137,9 +137,10 @@ namespace ValnoZa
             GetPaintingRectangles(font, g, out nameRect, out linkBoxRect);
 
             int nWidth = (int)System.Math.Max(nameRect.Width, linkBoxRect.Width) + 2 * ClientRectBuffer;
+            int nHeight = (m_Document.LinkParam_ShowLinkData ? linkBoxRect.Bottom : nameRect.Bottom) + font.Height + ClientRectBuffer;
 
             return new SizeF(1.0f * nWidth                         / (float)m_UnscaledCurrentSize.Width,
-                             1.0f * (linkBoxRect.Bottom + ClientRectBuffer) / (float)m_UnscaledCurrentSize.Height);
+                             1.0f * nHeight / (float)m_UnscaledCurrentSize.Height);
         }
 
         public bool SetZoomScale(SizeF scale, Font font)
@@ -230,7 +231,7 @@ namespace ValnoZa
             {
                 // Parameter number 0 or lower means there is no real parameter, so no window
                 // opens.
-                if (m_Document.Active_Parameter.Number > 0)
+                if (m_Document.Active_Parameter != null && m_Document.Active_Parameter.Number > 0)
                 {
                     m_Document.DiagramDocOwner.DeviceAccess.ShowParameterPropertiesWindow(m_Document.Active_Parameter);
                 }
@@ -520,7 +521,7 @@ namespace ValnoZa
                 }
 
                 // With no real parameter, the value area is hatched.
-                if (m_Document.Active_Parameter.Number <= 0)
+                if (m_Document.Active_Parameter == null || m_Document.Active_Parameter.Number <= 0)
                 {
                     using (Brush brush = new HatchBrush(HatchStyle.BackwardDiagonal, System.Drawing.SystemColors.WindowText, System.Drawing.Color.Transparent))
                     {
@@ -530,7 +531,7 @@ namespace ValnoZa
 
                 // Until parameters have been read, the whole control is hatched to mark the values
                 // as stale. A zero parameter is left out.
-                if (!m_Document.ParametersUpdated_Handled && m_Document.Active_Parameter.Number != 0)
+                if (!m_Document.ParametersUpdated_Handled && m_Document.Active_Parameter != null && m_Document.Active_Parameter.Number != 0)
                 {
                     using (Brush brush = new HatchBrush(HatchStyle.BackwardDiagonal, System.Drawing.SystemColors.WindowText, System.Drawing.Color.Transparent))
                     {

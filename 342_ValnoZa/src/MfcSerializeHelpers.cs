@@ -37,7 +37,7 @@ namespace ValnoZa
         /// <returns>A Color representing the value read.</returns>
         public static Color ReadColor(BinaryReader reader)
         {
-            return Color.FromArgb(reader.ReadInt32());
+            return System.Drawing.ColorTranslator.FromWin32(reader.ReadInt32());
         }
 
         /// <summary>
@@ -83,10 +83,10 @@ namespace ValnoZa
                 return reader.ReadInt32();
 
             ushort packagedVal = reader.ReadUInt16();
-            // Same scheme with 0x8000 as the escape. The 16-bit value is returned unsigned, so
-            // negative short values come back in 32768-65535.
+            // Same scheme with 0x8000 as the escape. The 16-bit value is sign-extended, so
+            // negative short values come back negative.
             if (packagedVal != 0x8000 || version < 8)
-                return packagedVal;
+                return (short)packagedVal;
             return reader.ReadInt32();
         }
 

@@ -226,7 +226,7 @@ namespace ValnoZa
 			{
 				lock (m_diagramSet)
 				{
-					return m_Dict.Keys;
+					return new List<DiagramRootID>(m_Dict.Keys);
 				}
 			}
 		}
@@ -517,7 +517,7 @@ namespace ValnoZa
                 if (bGoodRemove)
                 {
                     m_diagramSet.OnDiagramsRemoved(new DiagramSetCollectionChange(
-                        m_RemovedRoots));
+                        new List<DiagramRootID>(m_RemovedRoots)));
                 }
                 m_RemovedRoots.Clear();
             }
@@ -556,9 +556,9 @@ namespace ValnoZa
             // Pull this out as a variable so the lock isn't held too long.
             lock (m_diagramSet)
             {
-                // Only the Values view is taken under the lock; it is a live view of the
-                // dictionary, not a copy, so the walk below runs without the lock.
-                DictValues = m_Dict.Values;
+                // Only the Values are taken under the lock; they come from a copy of the
+                // dictionary, so the walk below runs without the lock.
+                DictValues = new Dictionary<DiagramRootID, IDiagramTreeNode>(m_Dict).Values;
             }
 
 			foreach (IDiagramTreeNode rootNode in DictValues)
@@ -587,14 +587,15 @@ namespace ValnoZa
 		public IDiagramDoc FindDiagram(DiagramID diagramID)
 		{
 			IDiagramTreeNode findNode;
+			DiagramRootID dRID;
 			lock (m_diagramSet)
 			{
-				DiagramRootID dRID = new DiagramRootID(diagramID.DeviceAccess, diagramID.Port);
-				// TryGetValue_Wait can block for up to 20 seconds while the lock is held here,
-				// because it takes the same lock again on this thread, which Monitor allows.
-				if (!TryGetValue_Wait(dRID, out findNode))
-					return null;
+				dRID = new DiagramRootID(diagramID.DeviceAccess, diagramID.Port);
 			}
+			// TryGetValue_Wait can block for up to 20 seconds and takes the lock itself, so it
+			// is called after the lock is released.
+			if (!TryGetValue_Wait(dRID, out findNode))
+				return null;
 			return FindDiagram(findNode, diagramID.Diagram);
 		}
 
@@ -646,7 +647,7 @@ namespace ValnoZa
 			{
 				lock (m_diagramSet)
 				{
-					return m_Dict.Values;
+					return new List<IDiagramTreeNode>(m_Dict.Values);
 				}
 			}
 		}
@@ -764,7 +765,7 @@ namespace ValnoZa
 		{
 			lock (m_diagramSet)
 			{
-				return (m_Dict as IEnumerable<KeyValuePair<DiagramRootID, IDiagramTreeNode>>).GetEnumerator();
+				return new List<KeyValuePair<DiagramRootID, IDiagramTreeNode>>(m_Dict).GetEnumerator();
 			}
 		}
 
@@ -776,7 +777,7 @@ namespace ValnoZa
 		{
 			lock (m_diagramSet)
 			{
-				return (m_Dict as System.Collections.IEnumerable).GetEnumerator();
+				return new List<KeyValuePair<DiagramRootID, IDiagramTreeNode>>(m_Dict).GetEnumerator();
 			}
 		}
 

@@ -83,7 +83,7 @@ namespace ValnoZa
     {
         new void Read([MarshalAs(UnmanagedType.LPArray)] byte[] pv, uint cb, out uint pcbRead);
         
-        new int Write(byte[] pv, uint cb, out uint pcbWritten);
+        new int Write([MarshalAs(UnmanagedType.LPArray)] byte[] pv, uint cb, out uint pcbWritten);
 
         int Seek(long dlibMove, uint dwOrigin, out ulong plibNewPosition);
 

@@ -158,8 +158,8 @@ namespace LORLEVEX.PresentationModels.PresentationModelMocks
         public Task ApplySelectedLogicOption(Datum<LogicEnabledStatus> value)
         {
             SelectedLogicOption = value;
-            // The returned task is created but never started, so awaiting it would never complete.
-            return new Task(() => { return; });
+            // The returned task is started here, so awaiting it completes.
+            return Task.Factory.StartNew(() => { return; });
         }
 
         public void LaunchDlxEditor(Object obj)

@@ -22,11 +22,12 @@ namespace LORLEVEX.PresentationModels.Repository
       }
 
       /// <summary>
-      /// Re-enables the submit button; unlike CommittingData there is no null check on the
-      /// aggregator.
+      /// Re-enables the submit button; like CommittingData it does nothing when no aggregator is
+      /// set.
       /// </summary>
       public void DataCommitted()
       {
+            if (RepositoryEventAggregator.IsNotNull())
                RepositoryEventAggregator.SynchronousPublish(
                   new SubmitButtonEventArgs { IsButtonEnabled = true });
 

@@ -50,7 +50,7 @@ namespace LORLEVEX.PresentationModels.ViewModels
             set
             {
                 // If the value doesn't change, no need to update drive rating
-                if ((m_initialDriveRating != value) && (m_model.SelectedDriveRatingOption != value))
+                if (m_model.SelectedDriveRatingOption != value)
                 {
                     m_isDirty = true;
                     m_model.SelectedDriveRatingOption = value;

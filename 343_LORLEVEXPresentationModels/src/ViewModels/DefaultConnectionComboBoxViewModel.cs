@@ -9,8 +9,8 @@ using LORLEVEX.Utilities.WPF;
 namespace LORLEVEX.PresentationModels.ViewModels
 {
     /// <summary>
-    /// Connection choice list; dirtiness is measured against the value that was selected before the
-    /// latest change.
+    /// Connection choice list; dirtiness is measured against the value selected at the last save,
+    /// zero before the first.
     /// </summary>
     public class DefaultConnectionComboBoxViewModel : NotifyPropertyChanged, IConnectionComboBoxViewModel
     {
@@ -27,17 +27,11 @@ namespace LORLEVEX.PresentationModels.ViewModels
             {
                 if (m_model.SelectedConnection != value)
                 {
-                    m_previousSelectedConnection = m_model.SelectedConnection;
-                    // Repeats the outer check, since the previous value was just read from the
-                    // same model property.
-                    if (m_previousSelectedConnection != value)
-                    {
-                        // Raised before the model changes, so handlers still see the old
-                        // connection.
-                        m_configIdChangedEvent.Invoke(this, EventArgs.Empty);
-                        m_model.SelectedConnection = value;
-                        RaisePropertyChanged("SelectedConnection");
-                    }
+                    // Raised before the model changes, so handlers still see the old
+                    // connection.
+                    m_configIdChangedEvent.Invoke(this, EventArgs.Empty);
+                    m_model.SelectedConnection = value;
+                    RaisePropertyChanged("SelectedConnection");
                 }
             }
         }
@@ -100,12 +94,13 @@ namespace LORLEVEX.PresentationModels.ViewModels
 
         public void UpdateToModel()
         {
+            m_previousSelectedConnection = m_model.SelectedConnection;
         }
 
         public bool IsDirty()
         {
             // The previous value starts at zero, so a non-zero initial selection reads as dirty
-            // until the first change.
+            // until the first save.
             return (SelectedConnection != m_previousSelectedConnection);
         }
 

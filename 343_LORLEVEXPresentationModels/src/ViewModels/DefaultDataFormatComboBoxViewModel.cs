@@ -26,14 +26,10 @@ namespace LORLEVEX.PresentationModels.ViewModels
             {
                 if (m_model.SelectedDataFormat != value)
                 {
-                    m_previousSelectedDataFormat = m_model.SelectedDataFormat;
-                    if (m_previousSelectedDataFormat != value)
-                    {
-                        // Fires before the model is updated, so listeners see the old format.
-                        m_configIdChangedEvent.Invoke(this, EventArgs.Empty);
-                        m_model.SelectedDataFormat = value;
-                        RaisePropertyChanged("SelectedDataFormat");
-                    }
+                    // Fires before the model is updated, so listeners see the old format.
+                    m_configIdChangedEvent.Invoke(this, EventArgs.Empty);
+                    m_model.SelectedDataFormat = value;
+                    RaisePropertyChanged("SelectedDataFormat");
                 }
             }
         }
@@ -108,6 +104,7 @@ namespace LORLEVEX.PresentationModels.ViewModels
 
         public void UpdateToModel()
         {
+            m_previousSelectedDataFormat = m_model.SelectedDataFormat;
         }
 
         public bool IsDirty()

@@ -27,14 +27,10 @@ namespace LORLEVEX.PresentationModels.ViewModels
             {
                 if (m_model.SelectedMode != value)
                 {
-                    m_previousSelectedMode = m_model.SelectedMode;
-                    if (m_previousSelectedMode != value)
-                    {
-                        // Listeners are told before the model takes the new mode.
-                        m_configIdChangedEvent.Invoke(this, EventArgs.Empty);
-                        m_model.SelectedMode = value;
-                        RaisePropertyChanged("SelectedMode");
-                    }
+                    // Listeners are told before the model takes the new mode.
+                    m_configIdChangedEvent.Invoke(this, EventArgs.Empty);
+                    m_model.SelectedMode = value;
+                    RaisePropertyChanged("SelectedMode");
                 }
             }
         }
@@ -98,6 +94,7 @@ namespace LORLEVEX.PresentationModels.ViewModels
 
         public void UpdateToModel()
         {
+            m_previousSelectedMode = m_model.SelectedMode;
         }
 
         public bool IsDirty()

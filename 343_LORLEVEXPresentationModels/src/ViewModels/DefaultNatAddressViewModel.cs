@@ -40,10 +40,9 @@ namespace LORLEVEX.PresentationModels.ViewModels
         /// <param name="e"></param>
         void Model_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Raises a notification with the literal name Model_PropertyChanged for every model
-            // change instead of relaying each property name, so views bound by property name are
-            // not told which property changed.
-            RaisePropertyChanged("Model_PropertyChanged");
+            // Relays the name of each changed model property, so views bound by property name
+            // are told which property changed.
+            RaisePropertyChanged(e.PropertyName);
         }
         #endregion
 

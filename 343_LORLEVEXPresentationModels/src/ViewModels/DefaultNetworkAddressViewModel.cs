@@ -180,9 +180,8 @@ namespace LORLEVEX.PresentationModels.ViewModels
 
             set
             {
-                // Compares against m_privateNetworkLastOctet, which is never assigned and stays
-                // null, so any non-null value passes this check; only a null value is skipped.
-                if (m_privateNetworkLastOctet != value)
+                // Compares against the model's current value, so only a real change is forwarded.
+                if (PrivateNetworkLastOctet != value)
                 {
                     if (m_model is IEthernetAddress)
                     {
@@ -278,9 +277,8 @@ namespace LORLEVEX.PresentationModels.ViewModels
             }
             set
             {
-                // m_nameText keeps its initial empty string, so setting an empty name is skipped
-                // and any other value is forwarded.
-                if (m_nameText != value && m_model is IEthernetAddress)
+                // Compares against the model's current name, so only a real change is forwarded.
+                if (m_model is IEthernetAddress && (m_model as IEthernetAddress).NameText != value)
                 {
                     var model = m_model as IEthernetAddress;
                     model.NameText = value;

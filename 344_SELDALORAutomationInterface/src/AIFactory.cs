@@ -78,11 +78,13 @@ namespace SELDALOR.AutomationInterface
 
             //If the requested assembly is already loaded, then return that already loaded assembly.
             Assembly loadedAssembly;
-            // The cache is a plain Dictionary with no lock. Concurrent resolves could race here
-            // and at the Add below.
-            if (LoadedAssemblies.TryGetValue(assemblyName, out loadedAssembly))
+            // The cache is a plain Dictionary, so every access to it takes a lock on it.
+            lock (LoadedAssemblies)
             {
-                return loadedAssembly;
+                if (LoadedAssemblies.TryGetValue(assemblyName, out loadedAssembly))
+                {
+                    return loadedAssembly;
+                }
             }
 
             //If the requested assembly is not loaded, then check PackagesToLoadPath
@@ -151,8 +153,15 @@ namespace SELDALOR.AutomationInterface
             var currentAssembly = Assembly.LoadFrom(requestedAssemblyPath);
             Logger.DebugFormat("AssemblyLoader: Assembly '{0}' found at '{1}'", assemblyName, requestedAssemblyPath);
             // Add throws if the key already exists. This is reached only on a cache miss above, so
-            // a duplicate can come only from a concurrent resolve.
-            LoadedAssemblies.Add(assemblyName, currentAssembly);
+            // a duplicate can come only from a concurrent resolve; that entry is then returned.
+            lock (LoadedAssemblies)
+            {
+                if (LoadedAssemblies.TryGetValue(assemblyName, out loadedAssembly))
+                {
+                    return loadedAssembly;
+                }
+                LoadedAssemblies.Add(assemblyName, currentAssembly);
+            }
 
             return currentAssembly;
         }

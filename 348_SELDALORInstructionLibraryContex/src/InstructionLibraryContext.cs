@@ -134,9 +134,11 @@ namespace SELDALOR.InstructionLibrary.Context
             this.CurrentUserSettings.FavoriteInstructionsChanged -= this.OnFavoriteInstructionsChanged;
             this.CurrentUserSettings.FavoriteInstructionsChanged += this.OnFavoriteInstructionsChanged;
             this.SetCategoryListOrder(this.CurrentUserSettings.CategoryListWithOrder);
-            // The first saved category becomes the initial tab. If the saved list is empty or
-            // names an unknown category, FindCategory yields null.
-            this.SelectedCategory = this.FindCategory(this.CurrentUserSettings.CategoryListWithOrder.FirstOrDefault());
+            // The first saved category becomes the initial tab. If the saved list is missing, empty
+            // or names an unknown category, the current or first visible tab is kept.
+            var savedOrder = this.CurrentUserSettings.CategoryListWithOrder;
+            var savedFirst = savedOrder != null ? this.FindCategory(savedOrder.FirstOrDefault()) : null;
+            this.SelectedCategory = savedFirst ?? this.SelectedCategory ?? this.CategoriesViewSource.OfType<ICategory>().FirstOrDefault();
         }
 
         private ICategory FindCategory(string name)

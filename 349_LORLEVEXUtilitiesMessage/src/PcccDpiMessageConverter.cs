@@ -66,9 +66,8 @@ namespace LORLEVEX.Utilities.Message
 				return false;
 			}
 			dpiMessage.Path = list.ToArray();
-			// Needs service byte plus three 16-bit fields (7 bytes) after the path, and the strict
-			// inequality also demands at least one more byte.
-			if (pcccMessage.Data.Length <= index + 7)
+			// Needs service byte plus three 16-bit fields (7 bytes) after the path.
+			if (pcccMessage.Data.Length < index + 7)
 			{
 				return false;
 			}

@@ -1284,6 +1284,12 @@ namespace PF525StartupWizard
             // After a lost-control error, both tune buttons stay disabled until OnPageUnshow
             // re-enables them.
             MessageBox.Show(global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.ControlErrorMessage, global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.ControlError, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            if (TuneType == 1)
+                StaticTuneButton.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.StaticTune;
+            else if (TuneType == 2)
+                RotateTuneButton.Text = global::PF525StartupWizard.My.Resources.PF525_AutoTune_Page2.RotateTune;
+            TuneStep = 0;
+            TuneType = 0;
             StaticTuneButton.Enabled = false;
             RotateTuneButton.Enabled = false;
             DisableDriveControl();

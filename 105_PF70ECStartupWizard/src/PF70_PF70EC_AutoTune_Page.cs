@@ -804,6 +804,12 @@ namespace PF70ECStartupWizard
         protected void driveControl_ReceivedErrorMessage(object sender, ZenmeTro.LostControlEventArgs e)
         {
             MessageBox.Show(PF70_PF70EC_AutoTune_Page2.ControlErrorMessage, PF70_PF70EC_AutoTune_Page2.ControlError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if (this.TuneType == 1)
+                this.StaticTuneButton.Text = PF70_PF70EC_AutoTune_Page2.StaticTune;
+            else if (this.TuneType == 2)
+                this.RotateTuneButton.Text = PF70_PF70EC_AutoTune_Page2.RotateTune;
+            this.TuneStep = 0;
+            this.TuneType = 0;
             this.StaticTuneButton.Enabled = false;
             this.RotateTuneButton.Enabled = false;
             this.DisableDriveControl();

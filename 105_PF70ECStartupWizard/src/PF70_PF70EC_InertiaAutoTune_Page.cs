@@ -792,6 +792,8 @@ namespace PF70ECStartupWizard
 		protected void driveControl_ReceivedErrorMessage(object sender, ZenmeTro.LostControlEventArgs e)
 		{
             MessageBox.Show(My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.ControlErrorMessage, My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.ControlErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			this.StartTest.Text = My.Resources.PF70_PF70EC_InertiaAutoTune_Page2.InertiaTest;
+			this.TuneStep = 0;
 			this.StartTest.Enabled = false;
 			this.DisableDriveControl();
 		}

@@ -488,6 +488,7 @@ namespace PF40PStartupWizard
 		protected void driveControl_ReceivedErrorMessage(object sender, LostControlEventArgs e)
 		{
 			MessageBox.Show(global::PF40PStartupWizard.My.Resources.PF40P_AutoTune_Page2.ControlErrorMessage, global::PF40PStartupWizard.My.Resources.PF40P_AutoTune_Page2.ControlError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			this.ResetTuneButtons();
 			this.StaticTuneButton.Enabled = false;
 			this.RotateTuneButton.Enabled = false;
 			this.DisableDriveControl();

@@ -29,11 +29,11 @@ namespace PF40PStartupWizard
             // InvalidCastException here.
             portNumber = ((PF40PStartupWizard)parent).m_Port;
 
-            // The port is set after InitializeComponent, which sets it to 0. motorNPFLATextBox is
-            // not given the port here and keeps the value from InitializeComponent.
+            // The port is set after InitializeComponent, which sets it to 0.
             motorolcurrentTextBox.PortNumber = this.portNumber;
             motornpvoltsTextBox.PortNumber = this.portNumber;
             motornphertzTextBox.PortNumber = this.portNumber;
+            motorNPFLATextBox.PortNumber = this.portNumber;
         }       
     }
     #region HELPER CODE - REGION CAN BE COLLAPSED

@@ -62,9 +62,10 @@ namespace PF525StartupWizard
 		public override void InitializePageParameters()
 		{
 
-			//This sets the first output's level label, then it will enable / disable its level box
+			//This sets each output's level label, then it will enable / disable its level box
 			//This is done here instead of in the constructor so that the parent's event for Port selected has attached.
 			digout1ComboBox_SelectedIndexChanged(this, null);
+			optoout2ComboBox_SelectedIndexChanged(this, null);
 			base.InitializePageParameters();
 		}
 

@@ -49,9 +49,10 @@ namespace PF40PStartupWizard
 
         public override void InitializePageParameters()
         {
-            // Called directly with a null EventArgs so output 1's unit, enable state and range
+            // Called directly with a null EventArgs so each output's unit, enable state and range
             // match the cached selection when the page is set up.
             digout1ComboBox_SelectedIndexChanged(this, null);
+            optoout2ComboBox_SelectedIndexChanged(this, null);
             base.InitializePageParameters();
         }
 

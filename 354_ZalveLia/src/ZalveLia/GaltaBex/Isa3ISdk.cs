@@ -118,6 +118,7 @@ namespace ZalveLia.GaltaBex
         /// <summary>
         /// Signaled once monitoring of ready answers has started.
         /// </summary>
+        [NonSerialized]
         private EventWaitHandle _monitorAnswerReadyStarted;
 
 

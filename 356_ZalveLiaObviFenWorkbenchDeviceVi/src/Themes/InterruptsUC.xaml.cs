@@ -47,7 +47,7 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.Themes {
 			// Only a view model this control created is cleared, so a context set from outside is
 			// left alone.
 			if (this.DataContext != null && this.DataContext is InterruptsViewModel) {
-				this.DataContext = null;
+				this.ClearValue(DataContextProperty);
 			}
 		}
 

@@ -110,9 +110,26 @@ namespace ZalveLia.ObviFen.Workbench.DeviceView.ViewModel
 						vm.Program = null;
 					break;
 				case System.Collections.Specialized.NotifyCollectionChangedAction.Reset:
-					// Reset drops every row and rebuilds none, so the grid stays empty until the
-					// view model is created again.
+					// Reset drops every row and rebuilds them from the resource's current interrupts,
+					// assigned ones first and then the unused ones.
+					foreach (var oldRow in this._interrupts)
+						oldRow.PropertyChanged -= this.InterruptPropertyChanged;
 					this._interrupts.Clear();
+					foreach (var proxy in this._resource.Interrupts.OfType<Isa5VariableProxy>())
+					{
+						var resourceInterrupt = proxy.GetVariable() as IIsa5ResourceInterrupt;
+						if (resourceInterrupt == null) continue;
+
+						var assignedRow = new InterruptViewModel(this, resourceInterrupt.Interrupt, resourceInterrupt.Program, resourceInterrupt.InitialValue.ToString());
+						this._interrupts.Add(assignedRow);
+						assignedRow.PropertyChanged += this.InterruptPropertyChanged;
+					}
+					foreach (var unused in Isa5Interrupts.GetUnusedInterrupts(this._resource))
+					{
+						var unusedRow = new InterruptViewModel(this, unused, null, string.Empty);
+						this._interrupts.Add(unusedRow);
+						unusedRow.PropertyChanged += this.InterruptPropertyChanged;
+					}
 					break;
 			}
 			this.RefreshCollectionViews();

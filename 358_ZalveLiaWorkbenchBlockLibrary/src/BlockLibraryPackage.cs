@@ -91,7 +91,7 @@ namespace ZalveLia.Workbench.BlockLibrary
             // "Block Library Settings" and "General". Reading the page is expected to run
             // LoadSettingsFromStorage, which pushes the stored display mode into the settings
             // singleton.
-            EnvDTE.Properties props = dte.get_Properties( "Block Library Settings", "General" );
+            EnvDTE.Properties props = (null != dte) ? dte.get_Properties( "Block Library Settings", "General" ) : null;
         }
 
         #endregion

@@ -184,13 +184,13 @@ namespace ZalveLia.Workbench.DependencyTree.Model
             this.BackwardDependency.ScopeName = this.ScopeName;
             this.ForwardDependency.ScopeName = this.ScopeName;
 
-            // The remaining contexts take colours in sorted key order; more than 13 contexts in
-            // total overrun the colour array.
+            // The remaining contexts take colours in sorted key order; past the end of the colour
+            // array the colours repeat from the start.
             foreach (var c in Contexts.Values)
             {
                 if (c != context && c != constantContext)
                 {
-                    c.BackgroundColor = _colors[id++];
+                    c.BackgroundColor = _colors[id++ % _colors.Length];
                 }
             }
 

@@ -58,7 +58,7 @@ namespace ZalveLia.Workbench.DeviceView.Navigation.Sources
 
                 // Variables are searched only among direct children, while data types are searched
                 // through the whole subtree.
-                var variablesNode = (AcfTreeNode)node.Nodes.FirstOrDefault(n => n.NodeType.Guid == TreeNodeInfo.guidVariableNode);
+                var variablesNode = node == null ? null : (AcfTreeNode)node.Nodes.FirstOrDefault(n => n.NodeType.Guid == TreeNodeInfo.guidVariableNode);
 
                 if (variablesNode != null)
                 {
@@ -78,7 +78,7 @@ namespace ZalveLia.Workbench.DeviceView.Navigation.Sources
 
                 // Breadth first by level: the first match among siblings wins before any
                 // descendant is examined.
-                var dataTypesNode = (AcfTreeNode)FindTreeNode(node.Nodes, n => n.NodeType.Guid == NodeTypes.DataTypes);
+                var dataTypesNode = node == null ? null : (AcfTreeNode)FindTreeNode(node.Nodes, n => n.NodeType.Guid == NodeTypes.DataTypes);
 
                 if (dataTypesNode != null)
                 {

@@ -200,10 +200,10 @@ namespace ZalveLia.Workbench.DeviceView.Sources
             _nodes.TryGetValue(itemid, out node);
             if (node != null)
             {
-                // The root, not the deleted node, is refreshed; if the root is at level 0 the view
-                // navigates to its parent view when it has one.
+                // The root, not the deleted node, is refreshed; if the deleted node is at level 0 the
+                // view navigates to its parent view when it has one.
                 Node.NotifyNodesChanged();
-                if (Node.Level == 0)
+                if (node.Level == 0)
                 {
                     IWbCompositeView compositeViewParent = CompositeView.Parent;
                     if (compositeViewParent != null)

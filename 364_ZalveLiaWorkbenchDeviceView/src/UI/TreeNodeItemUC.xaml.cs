@@ -26,9 +26,10 @@ namespace ZalveLia.Workbench.DeviceView.UI
         public TreeNodeItemUC()
         {
             InitializeComponent();
-            // The IsReadOnly watcher is attached on Loaded, so a control loaded again gets another
-            // handler and IsReadOnlyChanged then runs once per attach.
+            // The IsReadOnly watcher is attached on Loaded and detached on Unloaded, so a control
+            // loaded again holds a single handler.
             Loaded += TreeNodeItemUC_Loaded;
+            Unloaded += TreeNodeItemUC_Unloaded;
         }
 
         /// <summary>
@@ -39,7 +40,19 @@ namespace ZalveLia.Workbench.DeviceView.UI
         private void TreeNodeItemUC_Loaded(object sender, RoutedEventArgs e)
         {
             DependencyPropertyDescriptor textBoxIsReadOnly = DependencyPropertyDescriptor.FromProperty(TextBoxBase.IsReadOnlyProperty, typeof(TextBox));
+            textBoxIsReadOnly.RemoveValueChanged(textBox, IsReadOnlyChanged);
             textBoxIsReadOnly.AddValueChanged(textBox, IsReadOnlyChanged);
+        }
+
+        /// <summary>
+        /// Handles the Unloaded event of the TreeNodeItemUC control.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="e">The <see cref="RoutedEventArgs"/> instance containing the event data.</param>
+        private void TreeNodeItemUC_Unloaded(object sender, RoutedEventArgs e)
+        {
+            DependencyPropertyDescriptor textBoxIsReadOnly = DependencyPropertyDescriptor.FromProperty(TextBoxBase.IsReadOnlyProperty, typeof(TextBox));
+            textBoxIsReadOnly.RemoveValueChanged(textBox, IsReadOnlyChanged);
         }
 
         /// <summary>

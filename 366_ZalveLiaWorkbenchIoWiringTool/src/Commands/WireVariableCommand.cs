@@ -49,6 +49,9 @@ namespace ZalveLia.Workbench.IoWiringTool.Commands
             }
             catch (ArgumentException ex)
             {
+                if (_oldVariable != null && _oldChannel != null && _oldVariable.Channel == null)
+                    _oldVariable.Channel = _oldChannel;
+
                 // A rejected binding is reported in the output window instead of being thrown.
                 VsOutput.PrintToOutputWindow(ex.Message, true, true);
             }

@@ -126,6 +126,11 @@ namespace ZalveLia.Workbench.IoWiringTool.Settings
         public override void ResetSettings()
         {
             SetDefaultValues();
+            IoWiringToolSettingsSingleton.Instance.PromptRemoveDevice = PromptRemoveDevice;
+            IoWiringToolSettingsSingleton.Instance.PromptFreeChannels = PromptFreeChannels;
+            IoWiringToolSettingsSingleton.Instance.ShowFullDeviceName = ShowFullDeviceName;
+            IoWiringToolSettingsSingleton.Instance.ShowEmptySlots = ShowEmptySlots;
+            IoWiringToolSettingsSingleton.Instance.AlwaysExpandDevices = AlwaysExpandDevices;
             base.ResetSettings();
         }
 

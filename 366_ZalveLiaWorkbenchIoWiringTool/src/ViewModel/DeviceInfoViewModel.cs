@@ -144,7 +144,7 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
                 {
                     return -1;
                 }
-                return _deviceInfo.NbMinChannel;
+                return _deviceInfo.NbMaxChannel;
             }
         }
 

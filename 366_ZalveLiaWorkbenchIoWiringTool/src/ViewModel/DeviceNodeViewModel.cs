@@ -696,7 +696,7 @@ namespace ZalveLia.Workbench.IoWiringTool.ViewModel
 
                         var firstInputVariablePartOfName = firstVariableName.Substring(index);
 
-                        var splitDotPartOfName = firstInputVariablePartOfName.Split('.');
+                        var splitDotPartOfName = firstInputVariablePartOfName.Split('.', '_');
 
                         //first format => _0001_Ch0001, _0002_Ch0001, _0003_Ch0001 ...
                         //second format => _0001.AIN0001, _0002.AIN0001, _0003.AIN0001 ...

@@ -79,6 +79,7 @@ namespace ZalveLia.Workbench.IoWiringTool.Vsx
             // Set before shutdown so the dirty query that runs while closing returns clean. This
             // keeps the save prompt from appearing for changes that are never saved here.
             _isClosing = true;
+            _control.Dispatcher.UnhandledException -= DispatcherUnhandledException;
             _control.ShutDown();
             return VSConstants.S_OK;
         }

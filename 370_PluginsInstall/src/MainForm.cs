@@ -630,7 +630,7 @@ namespace PluginsInstall
 
         /// <summary>
         /// Any red message sets the warning flag, which keeps the form open with the Continue
-        /// button instead of closing automatically.
+        /// button instead of closing automatically, except in a quiet run.
         /// </summary>
         protected void AppendTextError(string message)
         {
@@ -1007,12 +1007,16 @@ namespace PluginsInstall
             }
             finally
             {
-                // With no warnings the form closes by itself, which is what ends a quiet run;
-                // otherwise it stays open for the user to read the errors.
+                // With no warnings, or in a quiet run, the form closes by itself; otherwise it
+                // stays open for the user to read the errors.
                 if (this._warningDuringInstallation)
                 {
                     this.buttonContinue.Visible = true;
                     this.AppendTextError("Error(s) occurred during installation. Refer to above error messages. Log file is written in : " + this._logger.Logfile);
+                    if (this._quietInstall)
+                    {
+                        this.Close();
+                    }
                 }
                 else
                 {

@@ -153,6 +153,9 @@ namespace ixveTor
                     if (File.Exists(Source))
                     {
                         // Move the file to have an up-to-date xms file at validation time
+                        string Dest = prjAbsPath + pCfgParent + FileName;
+                        if (File.Exists(Dest) && !string.Equals(Path.GetFullPath(Source), Path.GetFullPath(Dest), StringComparison.OrdinalIgnoreCase))
+                            File.Delete(Dest);
                         File.Move(prjAbsPath + fileInfo.FileName, prjAbsPath + pCfgParent + FileName);
                     }
                     elmtInfo.RemoveFile(fileInfo.FileName);
@@ -163,7 +166,8 @@ namespace ixveTor
                     if (importedFileTopFolder != null)
                     {
                         string importedFilePath = Path.GetFullPath(prjAbsPath + importedFileTopFolder);
-                        if (Directory.Exists(importedFilePath))
+                        string targetPath = Path.GetFullPath(prjAbsPath + pCfgParent);
+                        if (Directory.Exists(importedFilePath) && !targetPath.StartsWith(importedFilePath.TrimEnd('\\') + @"\", StringComparison.OrdinalIgnoreCase))
                         {
                             Directory.Delete(importedFilePath, true);
                         }

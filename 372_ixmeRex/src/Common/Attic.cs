@@ -99,16 +99,22 @@ namespace ixmeRex.Common
             AesCryptoServiceProvider myAes = new AesCryptoServiceProvider(); 
             myAes.BlockSize = 128;
             myAes.KeySize = 256;
-            myAes.IV=IVData;
+            byte[] iv=new byte[16];
+            Buffer.BlockCopy(src,0,iv,0,16);
+            myAes.IV=iv;
             myAes.Key = keyData;
             myAes.Mode = CipherMode.CBC;
-            myAes.Padding = PaddingMode.PKCS7;
+            myAes.Padding = PaddingMode.Zeros;
 
             ICryptoTransform ict = myAes.CreateDecryptor();
             try
             {
-                byte[] buffer = ict.TransformFinalBlock(src, 0, src.Length);
-                return buffer;
+                byte[] buffer = ict.TransformFinalBlock(src, 16, src.Length-16);
+                int maxLen = buffer.Length-16;
+                int len = maxLen-((maxLen-buffer[15]) & 0xFF);
+                byte[] plain = new byte[len];
+                Buffer.BlockCopy(buffer,16,plain,0,len);
+                return plain;
             }
             finally
             {

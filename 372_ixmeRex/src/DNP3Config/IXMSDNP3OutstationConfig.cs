@@ -488,8 +488,8 @@ namespace ixmeRex.DNP3Config
             //Variation 23 & 21 Frozen Counter Static Attributes
             CreateDeviceAttributeInt(225, "Support For Frozen Counter Events", DNP3DeviceAttributeDataType.INT, GetMapGroupSupport(23));
             CreateDeviceAttributeInt(226, "Support For Frozen Counters", DNP3DeviceAttributeDataType.INT, GetMapGroupSupport(21));
-            //Variation 23 Static and Event Object Attributes
-            CreateDeviceAttributeInt(227, "Support For Counter Events", DNP3DeviceAttributeDataType.INT, GetMapGroupSupport(23));
+            //Variation 22 Static and Event Object Attributes
+            CreateDeviceAttributeInt(227, "Support For Counter Events", DNP3DeviceAttributeDataType.INT, GetMapGroupSupport(22));
             // The group number here is outstationMaxItems cast to byte, which is 20.
             CreateDeviceAttributeInt(228, "Maximum Counter Index", DNP3DeviceAttributeDataType.UINT, GetMapGroupMaximumItemIndex((byte)outstationMaxItems));
             CreateDeviceAttributeInt(229, "Number Of Counter Points", DNP3DeviceAttributeDataType.UINT, GetMapGroupItemCount((byte)outstationMaxItems));

@@ -358,16 +358,16 @@ namespace ixmeRex.DNP3Config
         }
 
         /// <summary>
-        /// Writes the counters into a new 108-byte array, 4 bytes each, in declaration order, and
-        /// stores it as RawData. 108 / 4 = 27 slots.
+        /// Writes the counters into a new 112-byte array, 4 bytes each, in declaration order, and
+        /// stores it as RawData. 112 / 4 = 28 slots.
         /// </summary>
         public void Encode()
         {
-            //108 bytes
+            //112 bytes
             int offset = 0;
             // The buffer size and the offset steps must stay in step. Each BlockCopy advances
-            // offset by 4, so the last write ends at byte 108.
-            int length = 108;
+            // offset by 4, so the last write ends at byte 112.
+            int length = 112;
             byte[] outbyte = new byte[length];
             // BitConverter uses the machine's byte order, which is little-endian on the usual
             // Windows targets. Decode must read with the same order.
@@ -402,6 +402,7 @@ namespace ixmeRex.DNP3Config
             Buffer.BlockCopy(BitConverter.GetBytes(nodeNumberMismatch), 0, outbyte, offset, 4); offset += 4;
             Buffer.BlockCopy(BitConverter.GetBytes(selectSizeTooBig), 0, outbyte, offset, 4); offset += 4;
             Buffer.BlockCopy(BitConverter.GetBytes(selectOperateDataMismatch), 0, outbyte, offset, 4); offset += 4;
+            Buffer.BlockCopy(BitConverter.GetBytes(invalidTagAddress), 0, outbyte, offset, 4); offset += 4;
 
             // RawData is replaced only after every field is written, so it never holds a
             // half-filled buffer.

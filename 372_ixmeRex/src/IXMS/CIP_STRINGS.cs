@@ -201,17 +201,18 @@ namespace ixmeRex.IXMS
             if (raw.Length - offset < 8)
                 return retSTRING;
 
-            // The count byte is stored as read, but the loop below does not use it. It reads
-            // single strings until the buffer ends.
+            // The count byte is stored as read, and the loop below reads at most that many
+            // single strings.
             retSTRING._strCount = raw[offset];
             offset += 1;
 
             List<cipStringI_Sgl> raw_str = new List<cipStringI_Sgl>();
 
-            // The loop stops at the end of the buffer or when a single string consumes nothing.
-            // The second case happens when fewer than 7 bytes remain, and it keeps the loop from
-            // spinning forever. The default entry added on that last pass stays in the array.
-            while (offset < raw.Length)
+            // The loop stops after the declared count, at the end of the buffer or when a single
+            // string consumes nothing. The last case happens when fewer than 7 bytes remain, and
+            // it keeps the loop from spinning forever. The default entry added on that last pass
+            // stays in the array.
+            while (offset < raw.Length && raw_str.Count < retSTRING._strCount)
             {
                 int startOffset = offset;
                 raw_str.Add(cipStringI_Sgl.GetFromByteArray(raw, ref offset));

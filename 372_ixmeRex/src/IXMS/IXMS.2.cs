@@ -311,7 +311,7 @@ namespace ixmeRex.IXMS
 
             Int32 dataLensgthBytes = BitConverter.ToInt32(rawData, index + 4);
 
-            if (rawData.Length < (8 + dataLensgthBytes))
+            if ((dataLensgthBytes < 0) || (dataLensgthBytes > (rawData.Length - 8)))
             {
                 Console.WriteLine(" Decode Application Segment - Insufficient Data");
                 return false;

@@ -107,7 +107,7 @@ namespace ixmeRex.IXMS
             fv32Container.SetValue("G030V01", 8);
             fv32Container.SetValue("G031V01", 9);
             fv32Container.SetValue("G032V01", 10);
-            fv32Container.SetValue("G023V01", 11);
+            fv32Container.SetValue("G033V01", 11);
             fv32Container.SetValue("G040V01", 12);
             fv32Container.SetValue("G042V01", 13);
             fv32Container.SetValue("G043V01", 14);
@@ -385,8 +385,8 @@ namespace ixmeRex.IXMS
     public class IXMSDeviceStats
     {
         /// <summary>
-        /// Kept for callers as the expected payload size. Decode itself checks against its own
-        /// length limit.
+        /// Kept for callers as the expected payload size, which is also the length Decode
+        /// checks against.
         /// </summary>
         public const byte numberOfByte = 8;
         byte[] rawData;
@@ -482,7 +482,7 @@ namespace ixmeRex.IXMS
         /// </summary>
         public bool Decode()
         {
-            if (rawData.Length < 14)
+            if (rawData.Length < 8)
             {
                 return false; // Invalid packet
             }

@@ -352,7 +352,7 @@ namespace ixmeRex.IXMS
        
         private void RefreshAssemblyMapItems()
         {
-            if (config.IXMSGeneralConfig.AssemblyMaps == null)
+            if (config.IXMSGeneralConfig == null || config.IXMSGeneralConfig.AssemblyMaps == null)
             {
                 return;
             }
@@ -569,12 +569,12 @@ namespace ixmeRex.IXMS
             }
             DNP3VariationItem varItem =
                 groupItem.GetVariantItemFromString(varCell);
-            if (varItem.AllowOutstationStatusOverride)
+            if (varItem != null && varItem.AllowOutstationStatusOverride)
             {
                 comboBoxCell.Items.Add(iXMSDevice.DNP3Definitions.ConvertReformatToText(ixmeRex.DNP3.ReformattingType.OverrideConstant));
                 comboBoxCell.Items.Add(iXMSDevice.DNP3Definitions.ConvertReformatToText(ixmeRex.DNP3.ReformattingType.OverrideAddress));
             }
-            if (varItem.AllowOutstationStatusDiscard)
+            if (varItem != null && varItem.AllowOutstationStatusDiscard)
             {
                 comboBoxCell.Items.Add(iXMSDevice.DNP3Definitions.ConvertReformatToText(ixmeRex.DNP3.ReformattingType.Discard));
             }

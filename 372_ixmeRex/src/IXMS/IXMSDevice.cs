@@ -1533,10 +1533,11 @@ namespace ixmeRex.IXMS
                 VsOutput.PrintToOutputWindow("Load Configuration from: " + configFilePath, "ixmeRex");
 
                 XmlSerializer deserializer = new XmlSerializer(typeof(IXMSConfig));
-                FileStream fs = new FileStream(configFilePath, FileMode.Open, FileAccess.Read, FileShare.Read);
-
-                IXMSConfig extr = (IXMSConfig)deserializer.Deserialize(fs);
-                fs.Close();
+                IXMSConfig extr;
+                using (FileStream fs = new FileStream(configFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    extr = (IXMSConfig)deserializer.Deserialize(fs);
+                }
                 // config is replaced only after a complete deserialise, so a failed load leaves
                 // the previous configuration in place.
                 config = extr;

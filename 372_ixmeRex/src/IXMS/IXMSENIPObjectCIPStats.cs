@@ -54,9 +54,9 @@ namespace ixmeRex.IXMS
         public void Encode()
         {
             int offset = 0;
-            // The 24 bytes hold six 4-byte counters. InvalidTagAddress is not written, so this
-            // layout is 4 bytes shorter than the one Decode expects.
-            int dataLength = 24;
+            // The 28 bytes hold seven 4-byte counters ending with InvalidTagAddress, the same
+            // layout Decode expects.
+            int dataLength = 28;
 
             byte[] raw = new byte[dataLength];
 
@@ -80,13 +80,16 @@ namespace ixmeRex.IXMS
             Buffer.BlockCopy(BitConverter.GetBytes(this.class3FwdCloseCount), 0, raw, offset, 4);
             offset += 4;
 
+            Buffer.BlockCopy(BitConverter.GetBytes(this.invalidTagAddress), 0, raw, offset, 4);
+            offset += 4;
+
             this.rawData = raw;
         }
 
         public bool Decode()
         {
             // Decode needs 28 bytes, which is seven 4-byte counters ending with InvalidTagAddress.
-            // A 24-byte buffer made by Encode fails this check. A null RawData throws here.
+            // A shorter buffer fails this check. A null RawData throws here.
             if (this.rawData.Length < 28)
             {
                 return false;

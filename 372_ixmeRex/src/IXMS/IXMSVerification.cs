@@ -108,7 +108,7 @@ namespace ixmeRex.IXMS
 
 		/// <summary>
 		/// Checks every non-null map belonging to assemblyType: an overlap with another map of the
-		/// same assembly is a Warning, and a span reaching assemblySize is an Error. A null map
+		/// same assembly is a Warning, and a span going past assemblySize is an Error. A null map
 		/// list skips the check entirely.
 		/// </summary>
 		private void VerifyIOAssembly(IXMSAssemblyInstanceType assemblyType, int assemblySize, string section)
@@ -132,7 +132,7 @@ namespace ixmeRex.IXMS
 				}
 
 				int end = this.config.IXMSGeneralConfig.AssemblyMaps[index].AssemblyOffset + this.config.IXMSGeneralConfig.AssemblyMaps[index].Size;
-				if (end >= assemblySize)
+				if (end > assemblySize)
 				{
 					this.log.AddRecord(section, "IO Assembly mapping out of range with tag '" + this.config.IXMSGeneralConfig.AssemblyMaps[index].Tagname + "' at offset " + this.config.IXMSGeneralConfig.AssemblyMaps[index].AssemblyOffset.ToString() + ".", VerificationSeverity.Error);
 				}

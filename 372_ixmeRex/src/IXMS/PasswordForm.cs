@@ -82,6 +82,7 @@ namespace ixmeRex.IXMS
             // 
             this.txtPassword.Location = new System.Drawing.Point(128, 38);
             this.txtPassword.Name = "txtPassword";
+            this.txtPassword.UseSystemPasswordChar = true;
             this.txtPassword.Size = new System.Drawing.Size(189, 22);
             this.txtPassword.TabIndex = 0;
             // 

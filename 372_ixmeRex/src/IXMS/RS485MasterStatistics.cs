@@ -48,7 +48,7 @@ namespace ixmeRex.IXMS
 		/// </summary>
 		public bool Decode()
 		{
-			if(this.rawData.Length < 8)
+			if(this.rawData.Length < 4 * sizeof(UInt32))
 				return false;
 
 			// decode stats

@@ -94,7 +94,7 @@ namespace ixmeRex.IXMS
 		{
 			// A short buffer returns false with the counters unchanged; a null RawData throws
 			// here.
-			if(this.rawData.Length < 28)
+			if(this.rawData.Length < 10 * sizeof(UInt32))
 				return false;
 
 			// decode stats

@@ -91,6 +91,8 @@ namespace iXC2Addin
 			foreach (IAcfProject objProj in lstProjs)
 			{
 				//Configurations in Project
+				if (objProj.CamProject == null)
+					continue;
 				lstConfigs = ((IIsa5Library)objProj.CamProject).Configurations;
 				foreach (IAcfConfiguration objIterConfig in lstConfigs)
 				{

@@ -62,7 +62,7 @@ namespace ixmeRex
 			{
 				// The folder plus project name is compared with ProjectDir as an exact string, so
 				// a different case or a trailing separator will not match.
-				if (project.ProjectFolder + @"\" + project.CamProject.Name == this.ProjectDir)
+				if ((project.CamProject != null) && (project.ProjectFolder + @"\" + project.CamProject.Name == this.ProjectDir))
 				{
 					if ((project.CamProject != null) && (project.CamProject is IIsa5Library))
 					{

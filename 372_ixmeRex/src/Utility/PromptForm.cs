@@ -114,10 +114,10 @@ namespace ixmeRex.Utility
                     break;
                 case PromptFormButtonConfig.YesNo:
                     cmdOk.Visible = true;
-                    cmdNo.Visible = false;
-                    cmdCancel.Visible = true;
+                    cmdNo.Visible = true;
+                    cmdCancel.Visible = false;
                     cmdOk.Left = leftOkLast;
-                    cmdCancel.Left = rightCancelStart;
+                    cmdNo.Left = rightCancelStart;
                     cmdOk.Text = "Yes";
                     break;
                 case PromptFormButtonConfig.DeleteCancel:

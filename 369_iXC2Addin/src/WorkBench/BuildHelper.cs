@@ -84,7 +84,7 @@ namespace iXC2Addin.WorkBench
 			return GetService(serviceProvider, serviceType.GUID);
 		}
 		/// <summary>
-		/// The service GUID is also used as the interface id. A failing HRESULT is thrown as an
+		/// The service is asked for its IUnknown. A failing HRESULT is thrown as an
 		/// exception, and a null pointer gives null.
 		/// </summary>
 		public static object GetService(DTE2 serviceProvider, Guid guid)
@@ -92,7 +92,7 @@ namespace iXC2Addin.WorkBench
 			object result = null;
 			IntPtr p;
 			Guid jGuid = guid;
-			Guid iid = jGuid;
+			Guid iid = new Guid("00000000-0000-0000-C000-000000000046");
 			Microsoft.VisualStudio.OLE.Interop.IServiceProvider isp = (Microsoft.VisualStudio.OLE.Interop.IServiceProvider)serviceProvider;
 			int hr = isp.QueryService(ref jGuid, ref iid, out p);
 			if (hr != 0)

@@ -112,7 +112,7 @@ namespace ixmeRex.WorkBench
             IntPtr service_ptr;
 
             Guid guidService = guid;
-            Guid guidIUnknown = guidService;
+            Guid guidIUnknown = new Guid("00000000-0000-0000-C000-000000000046");
 
             var isp = (IServiceProvider)serviceProvider;
 

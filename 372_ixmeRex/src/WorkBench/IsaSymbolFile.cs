@@ -559,7 +559,7 @@ namespace ixmeRex.WorkBench
                 // write Flat function blocks
                 wr.WriteAttributeString("Type", "BLOCK");
                 wr.WriteAttributeString("Size", type.Size.ToString());
-                WriteHierarchicalTag(".", type, wr);
+                type.Fields.ForEach(x => WriteHierarchicalTag(".", x, wr));
             }
             wr.WriteEndElement();
         }
@@ -743,7 +743,7 @@ namespace ixmeRex.WorkBench
                 }
                 else
                 {
-                    if (!isArrayElement)
+                    if (!isArrayElement && type.Kind != IsaType.SymKind.Array)
                     {
                         newTag.Type = ZalveLiaTagDataType.BLOCK;
                         newTag.Size = type.Size;

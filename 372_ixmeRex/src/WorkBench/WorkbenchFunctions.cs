@@ -351,11 +351,16 @@ namespace ixmeRex.WorkBench
 
                         #region "size change"
                         // Only the nested structure's own total is rounded up to a multiple of 4.
-                        // Example: a nested total of 5 becomes 8. This total is added to the
-                        // running size without first aligning the offset it starts at.
+                        // Example: a nested total of 5 becomes 8. The running offset is also
+                        // aligned to a multiple of 4 before this total is added.
                         if (childtag.Type == ZalveLiaTagDataType.BLOCK || childtag.Type == ZalveLiaTagDataType.STRUCT)
                         {
                             //force the structure to align to the next 32 bit
+                            int offsetBorders = (childSize % 4);
+                            if (offsetBorders > 0)
+                            {
+                                childSize = childSize + (4 - offsetBorders);
+                            }
                             int borders = (childTotal % 4);
                             if (borders > 0)
                             {

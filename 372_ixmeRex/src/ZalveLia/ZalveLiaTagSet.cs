@@ -275,7 +275,7 @@ namespace ixmeRex.ZalveLia
                     tagItemElement.Access = tagItem.Access;
                     tagItemElement.Comment = tagItem.Comment;
                     tagItemElement.LocalOffset = offset;
-                    tagItemElement.Offset = tagItem.Offset + offset;
+                    tagItemElement.Offset = tag.Offset + offset;
                     tagItemElement.Size = tagItem.Size;
                     tagItemElement.Type = tagItem.Type;
 
@@ -303,7 +303,7 @@ namespace ixmeRex.ZalveLia
                         tagItemElement.Access = tagItem.Access;
                         tagItemElement.Comment = tagItem.Comment;
                         tagItemElement.LocalOffset = offset;
-                        tagItemElement.Offset = tagItem.Offset + offset;
+                        tagItemElement.Offset = tag.Offset + offset;
                         tagItemElement.Size = tagItem.Size;
                         tagItemElement.Type = tagItem.Type;
 
@@ -334,7 +334,7 @@ namespace ixmeRex.ZalveLia
                             tagItemElement.Access = tagItem.Access;
                             tagItemElement.Comment = tagItem.Comment;
                             tagItemElement.LocalOffset = offset;
-                            tagItemElement.Offset = tagItem.Offset + offset;
+                            tagItemElement.Offset = tag.Offset + offset;
                             tagItemElement.Size = tagItem.Size;
                             tagItemElement.Type = tagItem.Type;
 

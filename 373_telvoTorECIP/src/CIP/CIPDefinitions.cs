@@ -229,8 +229,8 @@ namespace telvoTor.ECIP.CIP
         }
         /// <summary>
         /// The path must begin with an IP address and have an odd number of comma-separated
-        /// elements, meaning the IP followed by whole port/link pairs. Segment messages are written
-        /// into reason, but only the first two checks change the result.
+        /// elements, meaning the IP followed by whole port/link pairs. Each failed check writes a
+        /// message into reason and returns false.
         /// </summary>
         public static bool CheckValidEtherNetIPPath(string path, ref string reason)
         {
@@ -264,6 +264,7 @@ namespace telvoTor.ECIP.CIP
                     if (!StringHelper.IsValidByte(pathPart))
                     {
                         reason = "Invalid segment " + i + " '" + pathPart + "'";
+                        return false;
                     }
                 }
                 else
@@ -271,12 +272,13 @@ namespace telvoTor.ECIP.CIP
                     if (!CheckValidIPAddress(pathPart))
                     {
                         reason = "Invalid IP address in segment " + i + " '" + pathPart + "'";
+                        return false;
                     }
                 }
             }
 
 
-            // Reached after the loop, which clears any per-segment message set within it.
+            // Reached only when every segment is valid, so no message remains.
             reason = "";
             return true;
         }

@@ -472,7 +472,9 @@ namespace telvoTor.ECIP.CIP
             }
             Buffer.BlockCopy(rawData, byteOffset + byteIncrement, linkAddress, 0, linkAddressLength);
 
-            byteOffset = byteOffset + byteIncrement + linkAddressLength;
+            int segmentLength = byteIncrement + linkAddressLength;
+            if (hasLargeLinkAddress && (segmentLength % 2 > 0)) segmentLength++; //skip pad byte
+            byteOffset = byteOffset + segmentLength;
             return true;
         }
 

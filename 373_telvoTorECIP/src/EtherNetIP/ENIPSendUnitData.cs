@@ -41,10 +41,10 @@ namespace telvoTor.ECIP.EtherNetIP
             encap.Command = ENIPEncap.ENIPCommand.SendUnitData;
             encap.Status = ENIPEncap.ENIPStatus.Success;
             encap.SenderContext = 0;
-            encap.SessionHandle = 0;
+            encap.SessionHandle = this.encap != null ? this.encap.SessionHandle : 0;
             encap.Encode();
 
-            // Replaces any encapsulation set earlier; the session handle in it is always 0.
+            // Replaces any encapsulation set earlier, keeping its session handle (0 if none was set).
             this.encap = encap;
         }
 

@@ -110,9 +110,9 @@ namespace telvoTor.ECIP.EtherNetIP
         public void Encode()
         {
             int offset = 0;
-            // Fixed part is 4+4+6+44+48+4+1+1+1 = 113 bytes, so 144 plus the label length leaves
-            // room for the label bytes produced by ShortStringToArray.
-            int bufferSize = 144 + interfaceLabel.Length;
+            // Fixed part is 4+4+6+44+48+4+1+1+1 = 113 bytes, so 113 plus the length of the label
+            // bytes produced by ShortStringToArray gives the exact image size.
+            int bufferSize = 113 + ArrayHelper.ShortStringToArray(interfaceLabel).Length;
             byte[] tempBuffer = new byte[bufferSize];
 
             Buffer.BlockCopy(BitConverter.GetBytes(interfaceSpeed), 0, tempBuffer, offset, 4);

@@ -72,10 +72,10 @@ namespace telvoTor.ECIP.EtherNetIP
             byte[] tempBuffer = new byte[bufferSize];
 
             // BitConverter writes in machine byte order, little-endian on the platforms .NET
-            // Framework runs on, so family and port are not converted to network order here.
-            Buffer.BlockCopy(BitConverter.GetBytes(family), 0, tempBuffer, offset, 2);
+            // Framework runs on, so family and port are converted to network order here.
+            Buffer.BlockCopy(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(family)), 0, tempBuffer, offset, 2);
             offset = offset + 2;
-            Buffer.BlockCopy(BitConverter.GetBytes(port), 0, tempBuffer, offset, 2);
+            Buffer.BlockCopy(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(unchecked((short)port))), 0, tempBuffer, offset, 2);
             offset = offset + 2;
             Buffer.BlockCopy(address, 0, tempBuffer, offset, 4);
             offset = offset + 4;
@@ -92,9 +92,9 @@ namespace telvoTor.ECIP.EtherNetIP
 
             int offset = 0;
 
-            family = BitConverter.ToInt16(rawData, offset);
+            family = IPAddress.NetworkToHostOrder(BitConverter.ToInt16(rawData, offset));
             offset = offset + 2;
-            port = BitConverter.ToUInt16(rawData, offset);
+            port = unchecked((ushort)IPAddress.NetworkToHostOrder(BitConverter.ToInt16(rawData, offset)));
             offset = offset + 2;
             address = new byte[4];
             Buffer.BlockCopy(rawData, offset, address, 0, 4);

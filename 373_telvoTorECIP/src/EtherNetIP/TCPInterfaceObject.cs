@@ -146,7 +146,7 @@ namespace telvoTor.ECIP.EtherNetIP
 
             // Recomputes where the host name starts from the decoded domain name's length; the
             // host name stays as before when fewer than 2 bytes remain.
-            offset = offset + 21 + ArrayHelper.StringToArray(configuration.DomainName).Length;
+            offset = offset + 20 + ArrayHelper.StringToArray(configuration.DomainName).Length;
             if (rawData.Length < offset + 2) return true;
 
             hostName = ArrayHelper.StringFromArray(rawData, ref offset);

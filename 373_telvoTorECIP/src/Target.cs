@@ -649,8 +649,7 @@ namespace telvoTor.ECIP
                 if (tcp == null)
                     return false;
                 // Waits until at least a full 24-byte EtherNet/IP encapsulation header is
-                // buffered. Payload bytes beyond the header are not waited for here; ReceiveData
-                // and Decode take whatever has arrived.
+                // buffered. Payload bytes beyond the header are waited for after the first read.
                 receiveStatus = (tcp.ReceiveBufferCount >= 24);
             }
             if(receiveStatus == false)
@@ -664,6 +663,29 @@ namespace telvoTor.ECIP
 
             Byte[] eipBytes = new Byte[0];
             tcp.ReceiveData(ref eipBytes);
+            // The header's length field (bytes 2-3, little-endian) gives the payload size. Further
+            // segments are appended until the whole frame has arrived or the time-out passes.
+            while ((eipBytes.Length >= 24) && (eipBytes.Length < 24 + (eipBytes[2] | (eipBytes[3] << 8)))
+                   && (receiveTick < this.receiveTimeOut))
+            {
+                if (tcp == null)
+                    return false;
+                if (tcp.ReceiveBufferCount > 0)
+                {
+                    Byte[] moreBytes = new Byte[0];
+                    tcp.ReceiveData(ref moreBytes);
+                    Byte[] joined = new Byte[eipBytes.Length + moreBytes.Length];
+                    Buffer.BlockCopy(eipBytes, 0, joined, 0, eipBytes.Length);
+                    Buffer.BlockCopy(moreBytes, 0, joined, eipBytes.Length, moreBytes.Length);
+                    eipBytes = joined;
+                }
+            }
+            if ((eipBytes.Length < 24) || (eipBytes.Length < 24 + (eipBytes[2] | (eipBytes[3] << 8))))
+            {
+                eventLogger.LogEventWarning("Incomplete Frame / Time-out. " + iPAddress + commentStr, eipBytes);
+                DisconnectTCP();
+                return false;
+            }
             receive = new ENIPEncap();
             receive.RawData = eipBytes;
             
@@ -793,6 +815,7 @@ namespace telvoTor.ECIP
                     mergedPath = mergedPath + "," + remainingPath;
                 }
             }
+            fullPath = mergedPath;
         }
 
         private void CalculateRemainingEPath()

@@ -87,15 +87,14 @@ namespace telvoTor.ECIP.CIP
 
         public override string ToString()
         {
-            string str = "";
             string indent = "      ";
-            string str1 = str + indent + "ExtendedDeviceStatus : " + this.extendedStatus.ToString() + "\n";
-            string str2 = str1 + indent + "Owned : " + this.owned.ToString() + "\n";
-            string str3 = str2 + indent + "Configured : " + this.configured.ToString() + "\n";
-            string str4 = str3 + indent + "MinorRecoverableFault : " + this.minorRecoverableFault.ToString() + "\n";
-            string str5 = str4 + indent + "MinorUnRecoverableFault : " + this.minorUnRecoverableFault.ToString() + "\n";
-            string str6 = str5 + indent + "MajorRecoverableFault : " + this.majorRecoverableFault.ToString() + "\n";
-            return str6 + indent + "MajorUnRecoverableFault : " + this.majorUnRecoverableFault.ToString();
+            string withExtendedStatus = indent + "ExtendedDeviceStatus : " + this.extendedStatus.ToString() + "\n";
+            string withOwned = withExtendedStatus + indent + "Owned : " + this.owned.ToString() + "\n";
+            string withConfigured = withOwned + indent + "Configured : " + this.configured.ToString() + "\n";
+            string withMinorRecoverableFault = withConfigured + indent + "MinorRecoverableFault : " + this.minorRecoverableFault.ToString() + "\n";
+            string withMinorUnRecoverableFault = withMinorRecoverableFault + indent + "MinorUnRecoverableFault : " + this.minorUnRecoverableFault.ToString() + "\n";
+            string withMajorRecoverableFault = withMinorUnRecoverableFault + indent + "MajorRecoverableFault : " + this.majorRecoverableFault.ToString() + "\n";
+            return withMajorRecoverableFault + indent + "MajorUnRecoverableFault : " + this.majorUnRecoverableFault.ToString();
         }
 
         public enum IdentityExtendedDeviceStatus : byte

@@ -40,30 +40,29 @@ namespace telvoTor.ECIP.CIP
 
         public void Encode()
         {
-            int num1 = 0;
+            int maxInstanceOffset = 0;
             // 6 header bytes plus 4 per port; for example, 3 ports give an 18-byte buffer.
-            int val2 = 6 + 4 * this.portItems.Count;
-            int num2 = val2 < 0 ? 0 : val2;
-            byte[] buffer = new byte[num2];
+            int size = 6 + 4 * this.portItems.Count;
+            byte[] buffer = new byte[size < 0 ? 0 : size];
             // Both counts are always taken from the current list, so any values set earlier are
             // overwritten.
             this.numInstances = (ushort)this.portItems.Count;
             this.maxInstance = (ushort)this.portItems.Count;
 
-            Buffer.BlockCopy((Array)BitConverter.GetBytes(this.maxInstance), 0, (Array)buffer, num1, 2);
-            int num3 = num1 + 2;
-            Buffer.BlockCopy((Array)BitConverter.GetBytes(this.numInstances), 0, (Array)buffer, num3, 2);
-            int val2_1 = num3 + 2;
-            int num4 = val2_1 < 0 ? 0 : val2_1;
-            Buffer.BlockCopy((Array)BitConverter.GetBytes(this.entryPort), 0, (Array)buffer, num4, 2);
-            int num5 = num4 + 2;
+            Buffer.BlockCopy((Array)BitConverter.GetBytes(this.maxInstance), 0, (Array)buffer, maxInstanceOffset, 2);
+            int numInstancesOffset = maxInstanceOffset + 2;
+            Buffer.BlockCopy((Array)BitConverter.GetBytes(this.numInstances), 0, (Array)buffer, numInstancesOffset, 2);
+            int afterNumInstances = numInstancesOffset + 2;
+            int entryPortOffset = afterNumInstances < 0 ? 0 : afterNumInstances;
+            Buffer.BlockCopy((Array)BitConverter.GetBytes(this.entryPort), 0, (Array)buffer, entryPortOffset, 2);
+            int portOffset = entryPortOffset + 2;
             foreach (PortItem portItem in this.portItems)
             {
-                Buffer.BlockCopy((Array)BitConverter.GetBytes((ushort)portItem.PortType), 0, (Array)buffer, num5, 2);
-                int val2_2 = num5 + 2;
-                int num6 = val2_2 < 0 ? 0 : val2_2;
-                Buffer.BlockCopy((Array)BitConverter.GetBytes(portItem.PortNumber), 0, (Array)buffer, num6, 2);
-                num5 = num6 + 2;
+                Buffer.BlockCopy((Array)BitConverter.GetBytes((ushort)portItem.PortType), 0, (Array)buffer, portOffset, 2);
+                int afterPortType = portOffset + 2;
+                int portNumberOffset = afterPortType < 0 ? 0 : afterPortType;
+                Buffer.BlockCopy((Array)BitConverter.GetBytes(portItem.PortNumber), 0, (Array)buffer, portNumberOffset, 2);
+                portOffset = portNumberOffset + 2;
             }
             this.rawData = buffer;
         }
@@ -73,24 +72,24 @@ namespace telvoTor.ECIP.CIP
         /// </summary>
         public bool Decode()
         {
-            if ((int)this.rawData.Length < 6)
+            if (this.rawData.Length < 6)
                 return false;
-            int num1 = 0;
-            this.maxInstance = BitConverter.ToUInt16(this.rawData, num1);
-            int num2 = num1 + 2;
-            this.numInstances = BitConverter.ToUInt16(this.rawData, num2);
-            int num3 = num2 + 2;
-            this.entryPort = BitConverter.ToUInt16(this.rawData, num3);
-            int num4 = num3 + 2;
-            if ((int)this.rawData.Length < num4 + (int)this.numInstances * 4)
+            int maxInstanceOffset = 0;
+            this.maxInstance = BitConverter.ToUInt16(this.rawData, maxInstanceOffset);
+            int numInstancesOffset = maxInstanceOffset + 2;
+            this.numInstances = BitConverter.ToUInt16(this.rawData, numInstancesOffset);
+            int entryPortOffset = numInstancesOffset + 2;
+            this.entryPort = BitConverter.ToUInt16(this.rawData, entryPortOffset);
+            int portOffset = entryPortOffset + 2;
+            if (this.rawData.Length < portOffset + (int)this.numInstances * 4)
                 return false;
             // Items are appended to the current list and it is not cleared first, so decoding
             // twice adds the ports twice.
             for (int index = 0; index < (int)this.numInstances; ++index)
             {
                 byte[] dst = new byte[4];
-                Buffer.BlockCopy((Array)this.rawData, num4, (Array)dst, 0, 4);
-                num4 += 4;
+                Buffer.BlockCopy((Array)this.rawData, portOffset, (Array)dst, 0, 4);
+                portOffset += 4;
                 PortItem portItem = new PortItem();
                 portItem.RawData = dst;
                 portItem.Decode();

@@ -26,25 +26,24 @@ namespace telvoTor.ECIP.CIP
 
         public void Encode()
         {
-            int num1 = 0;
-            int num2 = 4;
-            int num3 = num2 < 0 ? 0 : num2;
-            byte[] buffer = new byte[num3];
-            Buffer.BlockCopy((Array)BitConverter.GetBytes((ushort)this.portType), 0, (Array)buffer, num1, 2);
-            int num4 = num1 + 2;
-            Buffer.BlockCopy((Array)BitConverter.GetBytes(this.portNumber), 0, (Array)buffer, num4, 2);
+            int portTypeOffset = 0;
+            int size = 4;
+            byte[] buffer = new byte[size < 0 ? 0 : size];
+            Buffer.BlockCopy((Array)BitConverter.GetBytes((ushort)this.portType), 0, (Array)buffer, portTypeOffset, 2);
+            int portNumberOffset = portTypeOffset + 2;
+            Buffer.BlockCopy((Array)BitConverter.GetBytes(this.portNumber), 0, (Array)buffer, portNumberOffset, 2);
             this.rawData = buffer;
         }
 
         public bool Decode()
         {
             // Fewer than 4 bytes leaves both fields untouched and returns false.
-            if ((int)this.rawData.Length < 4)
+            if (this.rawData.Length < 4)
                 return false;
-            int num1 = 0;
-            this.portType = (PortObjectPortTypes)BitConverter.ToUInt16(this.rawData, num1);
-            int num2 = num1 + 2;
-            this.portNumber = BitConverter.ToUInt16(this.rawData, num2);
+            int portTypeOffset = 0;
+            this.portType = (PortObjectPortTypes)BitConverter.ToUInt16(this.rawData, portTypeOffset);
+            int portNumberOffset = portTypeOffset + 2;
+            this.portNumber = BitConverter.ToUInt16(this.rawData, portNumberOffset);
             return true;
         }
     }

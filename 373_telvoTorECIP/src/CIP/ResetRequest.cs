@@ -30,12 +30,12 @@ namespace telvoTor.ECIP.CIP
             epath.AppendLogicalSegment(EPath.EPathLogicalType.ClassID, (uint)this.classID);
             epath.AppendLogicalSegment(EPath.EPathLogicalType.InstanceID, (uint)this.instanceID);
             int length = 2 + epath.RawData.Length;
-            byte[] numArray1 = new byte[length < 0 ? 0 : length];
-            numArray1[0] = (byte)5;
-            numArray1[1] = (byte)((uint)epath.RawData.Length / 2U);
-            int num2 = 2;
-            Buffer.BlockCopy((Array)epath.RawData, 0, (Array)numArray1, num2, epath.RawData.Length);
-            this.rawData = numArray1;
+            byte[] request = new byte[length < 0 ? 0 : length];
+            request[0] = (byte)5;
+            request[1] = (byte)((uint)epath.RawData.Length / 2U);
+            int pathOffset = 2;
+            Buffer.BlockCopy((Array)epath.RawData, 0, (Array)request, pathOffset, epath.RawData.Length);
+            this.rawData = request;
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace telvoTor.ECIP.CIP
         /// </summary>
         public bool Decode()
         {
-            if ((int)this.rawData.Length < 2)
+            if (this.rawData.Length < 2)
                 return false;
             return false;
         }

@@ -40,14 +40,14 @@ namespace telvoTor.ECIP.CIP
             epath.AppendLogicalSegment(EPath.EPathLogicalType.AttributeID, (uint)this.attributeID);
             // Data is copied as it is and not padded, so its length depends only on the caller.
             int length = 2 + epath.RawData.Length + this.data.Length;
-            byte[] numArray1 = new byte[length < 0 ? 0 : length];
-            numArray1[0] = (byte)16;
-            numArray1[1] = (byte)((uint)epath.RawData.Length / 2U);
-            int num1 = 2;
-            Buffer.BlockCopy((Array)epath.RawData, 0, (Array)numArray1, num1, epath.RawData.Length);
-            int num2 = num1 + epath.RawData.Length;
-            Buffer.BlockCopy((Array)this.data, 0, (Array)numArray1, num2, this.data.Length);
-            this.rawData = numArray1;
+            byte[] request = new byte[length < 0 ? 0 : length];
+            request[0] = (byte)16;
+            request[1] = (byte)((uint)epath.RawData.Length / 2U);
+            int pathOffset = 2;
+            Buffer.BlockCopy((Array)epath.RawData, 0, (Array)request, pathOffset, epath.RawData.Length);
+            int dataOffset = pathOffset + epath.RawData.Length;
+            Buffer.BlockCopy((Array)this.data, 0, (Array)request, dataOffset, this.data.Length);
+            this.rawData = request;
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace telvoTor.ECIP.CIP
         /// </summary>
         public bool Decode()
         {
-            if ((int)this.rawData.Length < 2)
+            if (this.rawData.Length < 2)
                 return false;
             return false;
         }

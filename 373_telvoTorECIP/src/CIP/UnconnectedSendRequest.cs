@@ -38,24 +38,24 @@ namespace telvoTor.ECIP.CIP
             EPath epath = new EPath();
             epath.AppendLogicalSegment(EPath.EPathLogicalType.ClassID, 6U);
             epath.AppendLogicalSegment(EPath.EPathLogicalType.InstanceID, 1U);
-            int num1 = 0;
+            int serviceOffset = 0;
             int length = 6 + epath.RawData.Length;
             byte[] dst = new byte[length < 0 ? 0 : length];
-            dst[num1] = (byte)82;
-            int index = num1 + 1 < 0 ? 0 : num1 + 1;
+            dst[serviceOffset] = (byte)82;
+            int index = serviceOffset + 1 < 0 ? 0 : serviceOffset + 1;
             dst[index] = (byte)((uint)epath.RawData.Length / 2U);
-            int length1 = index + 1 < 0 ? 0 : index + 1;
-            Buffer.BlockCopy((Array)epath.RawData, 0, (Array)dst, length1, epath.RawData.Length);
-            int num2 = length1 + epath.RawData.Length;
+            int pathOffset = index + 1 < 0 ? 0 : index + 1;
+            Buffer.BlockCopy((Array)epath.RawData, 0, (Array)dst, pathOffset, epath.RawData.Length);
+            int priorityOffset = pathOffset + epath.RawData.Length;
             // Only the low byte of each widened value is copied, which assumes little-endian byte
             // order.
-            Buffer.BlockCopy((Array)BitConverter.GetBytes((short)this.priority), 0, (Array)dst, num2, 1);
-            int num3 = num2 + 1;
-            Buffer.BlockCopy((Array)BitConverter.GetBytes((short)this.timeOut), 0, (Array)dst, num3, 1);
-            int num4 = num3 + 1;
+            Buffer.BlockCopy((Array)BitConverter.GetBytes((short)this.priority), 0, (Array)dst, priorityOffset, 1);
+            int timeOutOffset = priorityOffset + 1;
+            Buffer.BlockCopy((Array)BitConverter.GetBytes((short)this.timeOut), 0, (Array)dst, timeOutOffset, 1);
+            int dataLengthOffset = timeOutOffset + 1;
             // The length written is the data length before padding. An odd-length payload gets one
             // pad byte after it that the length does not count.
-            Buffer.BlockCopy((Array)BitConverter.GetBytes((ushort)this.data.Length), 0, (Array)dst, num4, 2);
+            Buffer.BlockCopy((Array)BitConverter.GetBytes((ushort)this.data.Length), 0, (Array)dst, dataLengthOffset, 2);
             byte[] array = this.data;
             ArrayHelper.PadArrayToEven(ref array);
             ArrayHelper.AppendToArray(ref dst, array);
@@ -71,7 +71,7 @@ namespace telvoTor.ECIP.CIP
 
         public bool Decode()
         {
-            if ((int)this.rawData.Length < 2)
+            if (this.rawData.Length < 2)
                 return false;
             return false;
         }

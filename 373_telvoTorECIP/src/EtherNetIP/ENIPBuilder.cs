@@ -11,13 +11,13 @@ namespace telvoTor.ECIP.EtherNetIP
         /// </summary>
         public static ENIPEncap EncodeRegisterSessionRequest()
         {
-            ushort num1 = 1;
-            ushort num2 = 0;
+            ushort protocolVersion = 1;
+            ushort optionFlags = 0;
             byte[] dst = new byte[4];
-            int index1 = 0;
-            Buffer.BlockCopy((Array)BitConverter.GetBytes(num1), 0, (Array)dst, index1, 2);
-            int num3 = index1 + 2;
-            Buffer.BlockCopy((Array)BitConverter.GetBytes(num2), 0, (Array)dst, num3, 2);
+            int protocolVersionOffset = 0;
+            Buffer.BlockCopy((Array)BitConverter.GetBytes(protocolVersion), 0, (Array)dst, protocolVersionOffset, 2);
+            int optionFlagsOffset = protocolVersionOffset + 2;
+            Buffer.BlockCopy((Array)BitConverter.GetBytes(optionFlags), 0, (Array)dst, optionFlagsOffset, 2);
             return new ENIPEncap()
             {
                 Data = dst,

@@ -76,23 +76,22 @@ namespace telvoTor.ECIP.EtherNetIP
         public void Encode()
         {
             // Starts at 2 to leave room for the item count.
-            int num1 = 2;
+            int size = 2;
             foreach (ENIPDataAddressItem cpfItem in this.cPFItems)
             {
                 cpfItem.Encode();
-                int val2 = num1 + cpfItem.RawData.Length;
-                num1 = val2 < 0 ? 0 : val2;
+                int itemEnd = size + cpfItem.RawData.Length;
+                size = itemEnd < 0 ? 0 : itemEnd;
             }
-            int num2 = num1 < 0 ? 0 : num1;
-            byte[] buffer = new byte[num2];
-            int num3 = 0;
-            Buffer.BlockCopy((Array)BitConverter.GetBytes((ushort)this.cPFItems.Count), 0, (Array)buffer, num3, 2);
-            int num4 = num3 + 2;
+            byte[] buffer = new byte[size < 0 ? 0 : size];
+            int countOffset = 0;
+            Buffer.BlockCopy((Array)BitConverter.GetBytes((ushort)this.cPFItems.Count), 0, (Array)buffer, countOffset, 2);
+            int itemOffset = countOffset + 2;
             foreach (ENIPDataAddressItem cpfItem in this.cPFItems)
             {
-                Buffer.BlockCopy((Array)cpfItem.RawData, 0, (Array)buffer, num4, cpfItem.RawData.Length);
-                int val2 = num4 + cpfItem.RawData.Length;
-                num4 = val2 < 0 ? 0 : val2;
+                Buffer.BlockCopy((Array)cpfItem.RawData, 0, (Array)buffer, itemOffset, cpfItem.RawData.Length);
+                int itemEnd = itemOffset + cpfItem.RawData.Length;
+                itemOffset = itemEnd < 0 ? 0 : itemEnd;
             }
             this.rawData = buffer;
         }
@@ -104,29 +103,29 @@ namespace telvoTor.ECIP.EtherNetIP
         public bool Decode()
         {
             this.cPFItems = new List<ENIPDataAddressItem>();
-            if ((int)this.rawData.Length < 2)
+            if (this.rawData.Length < 2)
                 return false;
-            int num1 = 0;
-            int num2 = (int)BitConverter.ToUInt16(this.rawData, num1);
-            int val2 = num1 + 2;
-            int num3 = 0;
-            while (num3 < num2)
+            int countOffset = 0;
+            int itemCount = (int)BitConverter.ToUInt16(this.rawData, countOffset);
+            int itemOffset = countOffset + 2;
+            int itemIndex = 0;
+            while (itemIndex < itemCount)
             {
                 // Each item gets every byte left in the buffer and must read its own length from
                 // them.
-                int length = (int)this.rawData.Length - val2;
+                int length = this.rawData.Length - itemOffset;
                 byte[] dst = new byte[length < 0 ? 0 : length];
-                int num5 = val2 < 0 ? 0 : val2;
-                Buffer.BlockCopy((Array)this.rawData, num5, (Array)dst, 0, (int)this.rawData.Length - val2);
+                int copyStart = itemOffset < 0 ? 0 : itemOffset;
+                Buffer.BlockCopy((Array)this.rawData, copyStart, (Array)dst, 0, this.rawData.Length - itemOffset);
                 ENIPDataAddressItem dataAddressItem = new ENIPDataAddressItem();
                 dataAddressItem.RawData = dst;
                 if (!dataAddressItem.Decode())
                     return false;
                 // Moves past the 4-byte item header (type and length) plus the item data.
-                int val2_1 = val2 + 4 + dataAddressItem.Data.Length;
-                val2 = val2_1 < 0 ? 0 : val2_1;
+                int itemEnd = itemOffset + 4 + dataAddressItem.Data.Length;
+                itemOffset = itemEnd < 0 ? 0 : itemEnd;
                 this.cPFItems.Add(dataAddressItem);
-                ++num3;
+                ++itemIndex;
             }
             return true;
         }

@@ -570,8 +570,8 @@ public class ParameterID : ISerializable
 	public override bool Equals(object obj)
 	{
 
-		ParameterID obj2 = obj as ParameterID;
-		return obj2 != null && obj2.m_number == m_number && obj2.m_port == m_port && obj2.m_type == m_type;
+		ParameterID other = obj as ParameterID;
+		return other != null && other.m_number == m_number && other.m_port == m_port && other.m_type == m_type;
 	}
 
 	/// <summary>

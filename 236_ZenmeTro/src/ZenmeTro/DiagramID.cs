@@ -94,24 +94,24 @@ namespace ZenmeTro
         /// <summary>
         /// The same reference, including two nulls, counts as equal.
         /// </summary>
-        public static bool operator ==(DiagramID obj1, DiagramID obj2)
+        public static bool operator ==(DiagramID left, DiagramID right)
         {
-            if (ReferenceEquals(obj1, obj2))
+            if (ReferenceEquals(left, right))
                 return true;
 
             // Casting to object keeps these null tests from recursing into this operator.
-            if (((object)obj1 == null) || ((object)obj2 == null))
+            if (((object)left == null) || ((object)right == null))
                 return false;
 
             // All three parts must match. A DiagramID never equals a DiagramRootID on the same
             // port, because they are different types.
-            return ((obj1.DeviceAccess == obj2.DeviceAccess) && (obj1.Port == obj2.Port) && (obj1.Diagram == obj2.Diagram));
+            return ((left.DeviceAccess == right.DeviceAccess) && (left.Port == right.Port) && (left.Diagram == right.Diagram));
         }
 
-        public static bool operator !=(DiagramID obj1, DiagramID obj2)
+        public static bool operator !=(DiagramID left, DiagramID right)
         {
             // The negation of ==, so both operators stay consistent.
-            return !(obj1 == obj2);
+            return !(left == right);
         }
     }
 

@@ -92,25 +92,25 @@ namespace ZenmeTro
 		/// <summary>
 		/// Operator for null comparison and all variables in both DiagramObjectID's.
 		/// </summary>
-		public static bool operator ==(DiagramObjectID obj1, DiagramObjectID obj2)
+		public static bool operator ==(DiagramObjectID left, DiagramObjectID right)
 		{
 			// ReferenceEquals is used so that these null checks do not call this operator again.
-			if (object.ReferenceEquals(obj1, obj2)) return true;
-			if (object.ReferenceEquals(obj1, null) || object.ReferenceEquals(obj2, null))
+			if (object.ReferenceEquals(left, right)) return true;
+			if (object.ReferenceEquals(left, null) || object.ReferenceEquals(right, null))
 				return false;
 			// Device accesses are compared by reference, not by Equals, so two clones of one
 			// device give IDs that are not equal.
-			return (object.ReferenceEquals(obj1.DeviceAccess, obj2.DeviceAccess) &&
-				(obj1.Port == obj2.Port) && (obj1.Diagram == obj2.Diagram) &&
-				(obj1.ControlID == obj2.ControlID));
+			return (object.ReferenceEquals(left.DeviceAccess, right.DeviceAccess) &&
+				(left.Port == right.Port) && (left.Diagram == right.Diagram) &&
+				(left.ControlID == right.ControlID));
 		}
 
 		/// <summary>
 		/// Not equals equal to !(this == obj)
 		/// </summary>
-		public static bool operator !=(DiagramObjectID obj1, DiagramObjectID obj2)
+		public static bool operator !=(DiagramObjectID left, DiagramObjectID right)
 		{
-			return (!(obj1 == obj2));
+			return (!(left == right));
 		}
 
 		#endregion

@@ -81,26 +81,26 @@ namespace ZenmeTro
             hash = hash + m_nPort * 4096;
             return hash;
         }
-        public static bool operator ==(DiagramRootID obj1, DiagramRootID obj2)
+        public static bool operator ==(DiagramRootID left, DiagramRootID right)
         {
             // The same reference, including two nulls, is equal before any member is read.
-            if (ReferenceEquals(obj1, obj2))
+            if (ReferenceEquals(left, right))
                 return true;
 
             // Casting to object makes these null tests reference comparisons, so this operator
             // does not call itself.
-            if (((object)obj1 == null) || ((object)obj2 == null))
+            if (((object)left == null) || ((object)right == null))
                 return false;
 
             // Two roots match when their device accesses compare equal under DeviceAccess's own ==
             // and the ports match.
-            return ((obj1.DeviceAccess == obj2.DeviceAccess) && (obj1.Port == obj2.Port));
+            return ((left.DeviceAccess == right.DeviceAccess) && (left.Port == right.Port));
         }
 
-        public static bool operator !=(DiagramRootID obj1, DiagramRootID obj2)
+        public static bool operator !=(DiagramRootID left, DiagramRootID right)
         {
             // Defined as the negation of ==, so the two operators can never disagree.
-            return !(obj1 == obj2);
+            return !(left == right);
         }
     }
 }

@@ -186,9 +186,9 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 // from the same four fields.
                 if (op.Name.Equals(Isa5Operator.OneGainName))
                 {
-                    string[] line2 = new string[4];
-                    Array.Copy(bodySplit, i, line2, 0, 4);
-                    Isa5Corner co = new Isa5Corner(line2);
+                    string[] cornerLine = new string[4];
+                    Array.Copy(bodySplit, i, cornerLine, 0, 4);
+                    Isa5Corner co = new Isa5Corner(cornerLine);
                     pous.Add(co);
                 }
             }

@@ -170,7 +170,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131 {
                     // get proxies for remote references
                     interrupt = ((Isa5ResourceInterrupt)interrupt).GetProxy();
                 }
-                var matchingInterrupt = initialInterrupts.FirstOrDefault(interrupt1 => interrupt1.Equals(interrupt));
+                var matchingInterrupt = initialInterrupts.FirstOrDefault(initialInterrupt => initialInterrupt.Equals(interrupt));
                 if (matchingInterrupt == null) {
                     // interrupt is no longer there, remove it
                     Variables.Remove(interrupt);

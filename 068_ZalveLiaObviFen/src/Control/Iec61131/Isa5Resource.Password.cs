@@ -301,8 +301,8 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
-                    handler = Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanged, value2, comparand);
+                    EventHandler newHandler = (EventHandler)Delegate.Combine(comparand, value);
+                    handler = Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanged, newHandler, comparand);
                 }
                 while ((object)handler != comparand);
             }
@@ -313,8 +313,8 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-                    handler = Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanged, value2, comparand);
+                    EventHandler newHandler = (EventHandler)Delegate.Remove(comparand, value);
+                    handler = Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanged, newHandler, comparand);
                 }
                 while ((object)handler != comparand);
             }
@@ -332,8 +332,8 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(comparand, value);
-                    handler = Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanging, value2, comparand);
+                    EventHandler newHandler = (EventHandler)Delegate.Combine(comparand, value);
+                    handler = Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanging, newHandler, comparand);
                 }
                 while ((object)handler != comparand);
             }
@@ -344,8 +344,8 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                 do
                 {
                     comparand = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(comparand, value);
-                    handler = Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanging, value2, comparand);
+                    EventHandler newHandler = (EventHandler)Delegate.Remove(comparand, value);
+                    handler = Interlocked.CompareExchange<EventHandler>(ref this._onPasswordChanging, newHandler, comparand);
                 }
                 while ((object)handler != comparand);
             }

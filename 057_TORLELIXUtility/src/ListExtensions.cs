@@ -7,7 +7,7 @@ namespace TORLELIX.Utility
     /// </summary>
     public static class ListExtensions
     {
-        public delegate bool JudgeAdjacentValuePredicate<in T>(T obj1, T obj2);
+        public delegate bool JudgeAdjacentValuePredicate<in T>(T previous, T current);
 
         /// <summary>
         /// Judge whether adjacent numeric values in the same list meet a certain requirement.

@@ -7,16 +7,16 @@ namespace TORLELIX.Utility
   {
     public static string GenerateId()
     {
-      long num = 1L;
-      foreach (byte num2 in Guid.NewGuid().ToByteArray())
+      long product = 1L;
+      foreach (byte guidByte in Guid.NewGuid().ToByteArray())
       {
         // Multiplies the 16 GUID bytes each plus one. The product overflows long silently in
         // unchecked context, wrapping around.
-        num *= (long)(num2 + 1);
+        product *= (long)(guidByte + 1);
       }
       // Subtracting the current ticks and formatting as hex gives a lowercase string whose length
       // varies, and it can be a two's-complement value.
-      return $"{num - DateTime.Now.Ticks:x}";
+      return $"{product - DateTime.Now.Ticks:x}";
     }
 
         /// <summary>

@@ -25,10 +25,10 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
       List<SSelectionParamInfo> selectionParamInfoList = new List<SSelectionParamInfo>();
       for (int index = 0; index < strArray.Length; index += 2)
       {
-        string str1 = strArray[index].Substring(0, strArray[index].IndexOf("-", StringComparison.OrdinalIgnoreCase));
+        string numberText = strArray[index].Substring(0, strArray[index].IndexOf("-", StringComparison.OrdinalIgnoreCase));
         // Everything after the first '-' is kept, so names may contain further hyphens.
-        string str2 = strArray[index].Substring(strArray[index].IndexOf("-", StringComparison.OrdinalIgnoreCase) + 1, strArray[index].Length - strArray[index].IndexOf("-", StringComparison.OrdinalIgnoreCase) - 1);
-        selectionParamInfoList.Add(new SSelectionParamInfo(int.Parse(str1, (IFormatProvider) CultureInfo.InvariantCulture), str2, int.Parse(strArray[index + 1], (IFormatProvider) CultureInfo.InvariantCulture)));
+        string parameterName = strArray[index].Substring(strArray[index].IndexOf("-", StringComparison.OrdinalIgnoreCase) + 1, strArray[index].Length - strArray[index].IndexOf("-", StringComparison.OrdinalIgnoreCase) - 1);
+        selectionParamInfoList.Add(new SSelectionParamInfo(int.Parse(numberText, (IFormatProvider) CultureInfo.InvariantCulture), parameterName, int.Parse(strArray[index + 1], (IFormatProvider) CultureInfo.InvariantCulture)));
       }
       this.parameterList = selectionParamInfoList;
     }

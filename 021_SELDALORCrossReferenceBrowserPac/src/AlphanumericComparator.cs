@@ -80,8 +80,8 @@ namespace SELDALOR.CrossReferenceBrowserPackage
 
                 // If we have collected numbers, compare them numerically.
                 // Otherwise, if we have strings, compare them alphabetically.
-                string str1 = new string(space1);
-                string str2 = new string(space2);
+                string chunk1 = new string(space1);
+                string chunk2 = new string(space2);
 
                 int result;
 
@@ -98,7 +98,7 @@ namespace SELDALOR.CrossReferenceBrowserPackage
                 }
                 else
                 {
-                    result = str1.CompareTo(str2);
+                    result = chunk1.CompareTo(chunk2);
                 }
 
                 if (result != 0)

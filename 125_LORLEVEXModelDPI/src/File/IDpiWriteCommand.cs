@@ -1,16 +1,20 @@
 using LORLEVEX.Model.Core;
-using LORLEVEX.Utilities;
 
 namespace LORLEVEX.Model.DPI.File
 {
-    /// <summary>
-    /// Access to a write command.
-    /// </summary>
-    public interface IDpiWriteCommand : IWritableData<FileWriteCommand>, IChangingData<FileWriteCommand>
-    {
-        /// <summary>
-        /// Object that this data item is scoped within.
-        /// </summary>
-        IDpiFileItem Owner { get; }
-    }
+	/// <summary>
+	/// Represents a property that allows to set the current status of DPI objects.
+	/// </summary>
+	public interface IDpiWriteCommand : IWritableData<FileWriteCommand>
+	{
+		/// <summary>
+		/// Gets the item which owns this object.
+		/// </summary>
+		IDpiFileItem Owner { get; }
+
+		/// <summary>
+		/// Gets the manager of DPI Files.
+		/// </summary>
+		IDpiFileClass Manager { get; }
+	}
 }

@@ -19,9 +19,9 @@ namespace LORLEVEX.Model.DPI.Parameters
         private bool IsOwnPortRemoved(PortChange change)
         {
             int? nullable;
-            int? nullable2 = change.OriginalPort.HasValue ? new int?(change.OriginalPort.GetValueOrDefault()) : null;
+            int? originalPort = change.OriginalPort.HasValue ? new int?(change.OriginalPort.GetValueOrDefault()) : null;
             nullable = (int?) Port.Number;
-            if (((nullable2.GetValueOrDefault() == nullable.GetValueOrDefault()) && nullable2.HasValue) && (change.NewPort == null))
+            if (((originalPort.GetValueOrDefault() == nullable.GetValueOrDefault()) && originalPort.HasValue) && (change.NewPort == null))
             {
                 return true;
             }
@@ -38,7 +38,7 @@ namespace LORLEVEX.Model.DPI.Parameters
         {
             bool flag = options.HasFlag(SetLiveDataOptions.SkipMissingIfSelfDefault);
             var data = new PropagateData(timestamp, updater);
-            PropagateData data2;
+            PropagateData secondPass;
             BasePropagateVisitor visitor= new ResetToDefaultsPropagationVisitor(data, this);
             data.Visitor = visitor;
             if ((m_ratingTable.IsSupported || IsPeripheralFrameRatingTableSupported))
@@ -68,24 +68,24 @@ namespace LORLEVEX.Model.DPI.Parameters
                 visitor.SetLink(item, ((IChangingData<ushort>) (item.Link)).Default.Value);
             }
             data.UpdateAll();
-            data2 = new PropagateData(timestamp, updater);
-            visitor = new ResetToDefaultsPropagationVisitor(data2, this);
-            foreach (var item2 in m_parameters.Values)
+            secondPass = new PropagateData(timestamp, updater);
+            visitor = new ResetToDefaultsPropagationVisitor(secondPass, this);
+            foreach (var resetItem in m_parameters.Values)
             {
                 // A linked item (nonzero link) takes its value from its source, so its default is
                 // not written here.
-                if (((IChangingData<ushort>)(item2.Link)).Data.Value == 0)
+                if (((IChangingData<ushort>)(resetItem.Link)).Data.Value == 0)
                 {
                     // With RestoreNetDefaults set, items whose IsSelfDefault() is true are left
                     // alone in this pass.
-                    if (!((flag && item2.IsSelfDefault())))
+                    if (!((flag && resetItem.IsSelfDefault())))
                     {
-                        ushort refParameterInstance = (item2.DefaultInternalData).RefParameterInstance;
+                        ushort refParameterInstance = (resetItem.DefaultInternalData).RefParameterInstance;
                         Datum<DpiParameterData> datum;
                         // If the default points at another instance, that instance's default is
                         // propagated instead. A reference of 0, or one pointing at the item
                         // itself, means the item's own default is used.
-                        if ((refParameterInstance != 0) && (refParameterInstance != item2.Instance))
+                        if ((refParameterInstance != 0) && (refParameterInstance != resetItem.Instance))
                         {
                             IDpiParameterItem target;
                             if (Items.TryGetValue(refParameterInstance, out target))
@@ -97,20 +97,20 @@ namespace LORLEVEX.Model.DPI.Parameters
                         {
                             // The rating-based default wins when one exists. Otherwise the plain
                             // offline default is used.
-                            datum = item2.DefaultInternalData.OfflineRatingData;
+                            datum = resetItem.DefaultInternalData.OfflineRatingData;
                             if (datum.IsNull())
                             {
-                                datum = (item2.DefaultInternalData).OfflineData;
+                                datum = (resetItem.DefaultInternalData).OfflineData;
                             }
-                            visitor.SetDefaultOfflineActive(item2, datum.Value.GetUIntToWrite());
+                            visitor.SetDefaultOfflineActive(resetItem, datum.Value.GetUIntToWrite());
                         }
                     }
                 }
             }
-            data2.UpdateAll();
+            secondPass.UpdateAll();
             // ConfigValueChanged is raised at most once, even if both passes changed
             // configuration. Both calls use the first pass's timestamp.
-            if (data.ConfigValueChanged || data2.ConfigValueChanged)
+            if (data.ConfigValueChanged || secondPass.ConfigValueChanged)
             {
                 DeviceInfo.ConfigValueChanged(updater, data.TimeStamp);
             }
@@ -119,10 +119,10 @@ namespace LORLEVEX.Model.DPI.Parameters
             foreach (var item in m_parameters.Values)
             {
                 bool valueChanged = false;
-                bool flag3 = false;
-                if (data.UpdatedInstances.TryGetValue(item.Instance, out valueChanged) | data2.UpdatedInstances.TryGetValue(item.Instance, out flag3))
+                bool changedInSecondPass = false;
+                if (data.UpdatedInstances.TryGetValue(item.Instance, out valueChanged) | secondPass.UpdatedInstances.TryGetValue(item.Instance, out changedInSecondPass))
                 {
-                    item.AnyInstanceData.InstanceValueUpdated(valueChanged | flag3, timestamp, updater);
+                    item.AnyInstanceData.InstanceValueUpdated(valueChanged | changedInSecondPass, timestamp, updater);
                 }
             }
         }
@@ -227,13 +227,13 @@ namespace LORLEVEX.Model.DPI.Parameters
             }
             // Only instances recorded during this propagation are reported. Keys with no item in
             // Items are skipped.
-            foreach (var item2 in data.UpdatedInstances)
+            foreach (var updatedInstance in data.UpdatedInstances)
             {
-                IDpiParameterItem item3;
-                if (Items.TryGetValue(item2.Key, out item3))
+                IDpiParameterItem updatedItem;
+                if (Items.TryGetValue(updatedInstance.Key, out updatedItem))
                 {
-                    IDpiBasicParameterItem paramItem = (IDpiBasicParameterItem)item3;
-                    paramItem.AnyInstanceData.InstanceValueUpdated(item2.Value, data.TimeStamp, updater);
+                    IDpiBasicParameterItem paramItem = (IDpiBasicParameterItem)updatedItem;
+                    paramItem.AnyInstanceData.InstanceValueUpdated(updatedInstance.Value, data.TimeStamp, updater);
                 }
             }
         }
@@ -298,13 +298,13 @@ namespace LORLEVEX.Model.DPI.Parameters
                 IDpiLinkValue target = parameterItem.Link;
                 Datum<ushort> currentData = ((IChangingData<ushort>)target).Data;
 
-                Datum<ushort> datum2 = parameterItem.Link.GetData(linkValue, this.PropagateData.TimeStamp);
-                bool flag = currentData.Value != datum2.Value;
+                Datum<ushort> newLinkData = parameterItem.Link.GetData(linkValue, this.PropagateData.TimeStamp);
+                bool flag = currentData.Value != newLinkData.Value;
                 if (!flag && (currentData.UtcTimeStamp == this.PropagateData.TimeStamp))
                 {
                     return;
                 }
-                ((IDpiParameterValuePropagate)target).SetData(datum2, this.PropagateData.Updater, false);
+                ((IDpiParameterValuePropagate)target).SetData(newLinkData, this.PropagateData.Updater, false);
                 this.UpdateLinkFromSelf(parameterItem, flag);
             }
 

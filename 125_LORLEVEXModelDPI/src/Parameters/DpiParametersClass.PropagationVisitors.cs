@@ -57,47 +57,47 @@ namespace LORLEVEX.Model.DPI.Parameters
                         new Tuple<PropagateEvaluatePriority, ushort>(PropagateEvaluatePriority.DefaultOfflineActive,
                                                                      parameterItem.Instance);
                 IEnumerable<Tuple<PropagateEvaluatePriority, ushort>> sources;
-                DpiParameterData value2;
-                IDpiParameterItem value1;
+                DpiParameterData newDefault;
+                IDpiParameterItem referencedItem;
                 // The default is taken from the referenced parameter's internal value when it is
                 // another item. Otherwise it comes from the offline rating, and failing that from
                 // the offline data. A reference that points back at the item itself counts as no
                 // reference.
-                if (parameterItem.Manager.Items.TryGetValue(value.RefParameterInstance, out value1) &&
-                    value1.RefNotEquals(parameterItem))
+                if (parameterItem.Manager.Items.TryGetValue(value.RefParameterInstance, out referencedItem) &&
+                    referencedItem.RefNotEquals(parameterItem))
                 {
                     sources =
                         new Tuple<PropagateEvaluatePriority, ushort>(PropagateEvaluatePriority.Internal,
-                                                                     value1.Instance).ToEnumerable();
+                                                                     referencedItem.Instance).ToEnumerable();
                     // The referenced item's internal value is converted through this item's own
                     // GetInternalValue, so the reset default is expressed in this item's internal
                     // form.
-                    value2 = value.ParameterItem.GetInternalValue(value1.InternalValue.Data.Value.GetUIntToWrite());
+                    newDefault = value.ParameterItem.GetInternalValue(referencedItem.InternalValue.Data.Value.GetUIntToWrite());
                 }
                 else if (value.OfflineRatingData.IsNotNull())
                 {
                     sources =
                         new Tuple<PropagateEvaluatePriority, ushort>(PropagateEvaluatePriority.DefaultOfflineRating,
                                                                      parameterItem.Instance).ToEnumerable();
-                    value2 = value.OfflineRatingData.Value;
+                    newDefault = value.OfflineRatingData.Value;
                 }
                 else
                 {
                     sources = null;
-                    value2 = value.OfflineData.Value;
+                    newDefault = value.OfflineData.Value;
                 }
                 // With sources the update runs only when they have been updated more times than
                 // this sink, so it waits for the linked value or rating to settle. With no sources
                 // (plain offline data) it always goes ahead.
                 if (sources.IsNotNull() && !PropagateData.HasBeenUpdatedLess(itemInfo, sources)) return;
                 var prevdata = value.Data;
-                bool changed = prevdata.Value != value2;
+                bool changed = prevdata.Value != newDefault;
                 // An unchanged value already stamped with this pass's timestamp has been handled.
                 // Returning here stops the chain from being queued again.
                 if (!changed && prevdata.UtcTimeStamp == PropagateData.TimeStamp) return;
                 // The new value is written before MarkUpdated and before the next step is queued,
                 // so the DefaultInternal update reads the fresh OfflineActiveData.
-                value.OfflineActiveData = value.GetData(value2, PropagateData.TimeStamp);
+                value.OfflineActiveData = value.GetData(newDefault, PropagateData.TimeStamp);
                 PropagateData.MarkUpdated(itemInfo, prevdata, changed);
                 PropagateDefaultOfflineActive(parameterItem);
             }

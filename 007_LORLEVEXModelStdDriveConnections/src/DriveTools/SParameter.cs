@@ -172,9 +172,9 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
     private void AddAccessLevelToDescriptor()
     {
       DpiParameterDescriptor parameterDescriptor = this.ParameterDescriptor;
-      int num = this.nAccessLevel << 22;
-      DpiParameterDescriptor parameterDescriptor1 = (DpiParameterDescriptor) num;
-      this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) parameterDescriptor1);
+      int accessLevelBits = this.nAccessLevel << 22;
+      DpiParameterDescriptor accessLevelDescriptor = (DpiParameterDescriptor) accessLevelBits;
+      this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) accessLevelDescriptor);
     }
     /// <summary>
     /// ORs the precision into the descriptor at bit 12 and up; precision 3 adds 0x3000. An unmasked
@@ -183,9 +183,9 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
     private void AddDecimalPlacesToDescriptor()
     {
       DpiParameterDescriptor parameterDescriptor = this.ParameterDescriptor;
-      int num = this.nPrecision << 12;
-      DpiParameterDescriptor parameterDescriptor1 = (DpiParameterDescriptor) num;
-      this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) parameterDescriptor1);
+      int precisionBits = this.nPrecision << 12;
+      DpiParameterDescriptor precisionDescriptor = (DpiParameterDescriptor) precisionBits;
+      this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) precisionDescriptor);
     }
     /// <summary>
     /// Writes a data type code into the low three bits of the descriptor and clears the bits the
@@ -199,74 +199,74 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
         case DtlsDataType.BOOL_8:
           // The mask is inverted by XOR with all ones, so the AND clears exactly the bits set in
           // this constant.
-          uint num1 = 458759;
-          uint num2 = num1 ^ uint.MaxValue;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & num2);
+          uint bool8ClearBits = 458759;
+          uint bool8KeepMask = bool8ClearBits ^ uint.MaxValue;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & bool8KeepMask);
           break;
         case DtlsDataType.BOOL_16:
-          uint num3 = 458758;
-          uint num4 = num3 ^ uint.MaxValue;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & num4);
-          uint num5 = 1;
+          uint bool16ClearBits = 458758;
+          uint bool16KeepMask = bool16ClearBits ^ uint.MaxValue;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & bool16KeepMask);
+          uint bool16Code = 1;
           parameterDescriptor = this.ParameterDescriptor;
-          DpiParameterDescriptor parameterDescriptor1 = (DpiParameterDescriptor) num5;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) parameterDescriptor1);
+          DpiParameterDescriptor bool16Descriptor = (DpiParameterDescriptor) bool16Code;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) bool16Descriptor);
           break;
         case DtlsDataType.BYTE:
-          uint num6 = 458757;
-          uint num7 = num6 ^ uint.MaxValue;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & num7);
-          uint num8 = 2;
+          uint byteClearBits = 458757;
+          uint byteKeepMask = byteClearBits ^ uint.MaxValue;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & byteKeepMask);
+          uint byteCode = 2;
           parameterDescriptor = this.ParameterDescriptor;
-          DpiParameterDescriptor parameterDescriptor2 = (DpiParameterDescriptor) num8;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) parameterDescriptor2);
+          DpiParameterDescriptor byteDescriptor = (DpiParameterDescriptor) byteCode;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) byteDescriptor);
           break;
         case DtlsDataType.WORD:
-          uint num9 = 458756;
-          uint num10 = num9 ^ uint.MaxValue;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & num10);
-          uint num11 = 3;
+          uint wordClearBits = 458756;
+          uint wordKeepMask = wordClearBits ^ uint.MaxValue;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & wordKeepMask);
+          uint wordCode = 3;
           parameterDescriptor = this.ParameterDescriptor;
-          DpiParameterDescriptor parameterDescriptor3 = (DpiParameterDescriptor) num11;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) parameterDescriptor3);
+          DpiParameterDescriptor wordDescriptor = (DpiParameterDescriptor) wordCode;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) wordDescriptor);
           break;
         case DtlsDataType.DWORD:
-          uint num12 = 458755;
-          uint num13 = num12 ^ uint.MaxValue;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & num13);
-          uint num14 = 4;
+          uint dwordClearBits = 458755;
+          uint dwordKeepMask = dwordClearBits ^ uint.MaxValue;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & dwordKeepMask);
+          uint dwordCode = 4;
           parameterDescriptor = this.ParameterDescriptor;
-          DpiParameterDescriptor parameterDescriptor4 = (DpiParameterDescriptor) num14;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) parameterDescriptor4);
+          DpiParameterDescriptor dwordDescriptor = (DpiParameterDescriptor) dwordCode;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) dwordDescriptor);
           break;
         case DtlsDataType.TCHAR:
-          uint num15 = 458754;
-          uint num16 = num15 ^ uint.MaxValue;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & num16);
-          uint num17 = 5;
+          uint tcharClearBits = 458754;
+          uint tcharKeepMask = tcharClearBits ^ uint.MaxValue;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & tcharKeepMask);
+          uint tcharCode = 5;
           parameterDescriptor = this.ParameterDescriptor;
-          DpiParameterDescriptor parameterDescriptor5 = (DpiParameterDescriptor) num17;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) parameterDescriptor5);
+          DpiParameterDescriptor tcharDescriptor = (DpiParameterDescriptor) tcharCode;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) tcharDescriptor);
           break;
         case DtlsDataType.REAL:
-          uint num18 = 458753;
-          uint num19 = num18 ^ uint.MaxValue;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & num19);
-          uint num20 = 6;
+          uint realClearBits = 458753;
+          uint realKeepMask = realClearBits ^ uint.MaxValue;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & realKeepMask);
+          uint realCode = 6;
           parameterDescriptor = this.ParameterDescriptor;
-          DpiParameterDescriptor parameterDescriptor6 = (DpiParameterDescriptor) num20;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) parameterDescriptor6);
+          DpiParameterDescriptor realDescriptor = (DpiParameterDescriptor) realCode;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) realDescriptor);
           break;
         // This case clears a different mask and sets bit 16 as well as the low code 7, so it
         // differs in layout from the other types.
         case DtlsDataType.BOOL_32:
-          uint num21 = 393216;
-          uint num22 = num21 ^ uint.MaxValue;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & num22);
-          uint num23 = 65543;
+          uint bool32ClearBits = 393216;
+          uint bool32KeepMask = bool32ClearBits ^ uint.MaxValue;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) this.ParameterDescriptor & bool32KeepMask);
+          uint bool32Code = 65543;
           parameterDescriptor = this.ParameterDescriptor;
-          DpiParameterDescriptor parameterDescriptor7 = (DpiParameterDescriptor) num23;
-          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) parameterDescriptor7);
+          DpiParameterDescriptor bool32Descriptor = (DpiParameterDescriptor) bool32Code;
+          this.ParameterDescriptor = (DpiParameterDescriptor) ((uint) parameterDescriptor | (uint) bool32Descriptor);
           break;
       }
     }

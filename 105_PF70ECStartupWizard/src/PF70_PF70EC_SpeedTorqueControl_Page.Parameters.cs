@@ -209,12 +209,12 @@ namespace PF70ECStartupWizard
 			base.InitializePageParameters();
 			ModifyVisible();
 
-            var iValue = Wizard.GetCachedParameter(portNumber, 194).InternalValue;
-			var iTmp = IntToBinaryString(iValue);
+            var param194Value = Wizard.GetCachedParameter(portNumber, 194).InternalValue;
+			var param194Bits = IntToBinaryString(param194Value);
 			
 			// Substring(14) and Substring(15) are bits 1 and 0 only when Bits is 16. Bit 1 of P194
 			// is save-on-stop; a set bit selects index 0.
-			if (((string)iTmp.Substring(14, 1)) == "1")
+			if (((string)param194Bits.Substring(14, 1)) == "1")
 			{
 				savestopComboBox.SelectedIndex = 0;
 			}
@@ -225,7 +225,7 @@ namespace PF70ECStartupWizard
 			
 			// Bit 0 of P194 is save-on-power-down, read the same way, so ReturnParam194 must keep
 			// the same index-to-bit mapping.
-			if (((string)iTmp.Substring(15, 1)) == "1")
+			if (((string)param194Bits.Substring(15, 1)) == "1")
 			{
 				savepowerdownComboBox.SelectedIndex = 0;
 			}
@@ -234,12 +234,12 @@ namespace PF70ECStartupWizard
 				savepowerdownComboBox.SelectedIndex = 1;
 			}
 			
-            var iValue2 = Wizard.GetCachedParameter(portNumber, 320).InternalValue;
-			var iTmp2 = IntToBinaryString(iValue2);
+            var param320Value = Wizard.GetCachedParameter(portNumber, 320).InternalValue;
+			var param320Bits = IntToBinaryString(param320Value);
 			
 			// Bit 0 of P320 holds analog input 1's type: 0 means 0-10 V, 1 means 4-20 mA. Bit 1
 			// holds input 2. ReturnParam320 writes the same bits back.
-			if (((string)iTmp2.Substring(15, 1)) == "0")
+			if (((string)param320Bits.Substring(15, 1)) == "0")
 			{
 				signaltype1ComboBox.SelectedIndex = 0; // 0-10 V
 			}
@@ -248,7 +248,7 @@ namespace PF70ECStartupWizard
 				signaltype1ComboBox.SelectedIndex = 1; // 4-20 mA
 			}
 			
-			if (((string)iTmp2.Substring(14, 1)) == "0")
+			if (((string)param320Bits.Substring(14, 1)) == "0")
 			{
 				signaltype2ComboBox.SelectedIndex = 0; // 0-10 V
 			}

@@ -121,40 +121,40 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
             // Returns null when there is no parent group or no parameter matches the index.
             // Otherwise it starts from the parameter's default.
             IIsa5VarNetPara para = null;
-            string str = null;
+            string value = null;
             Isa5ExportedBindingGroup parent = this._variable.Parent as Isa5ExportedBindingGroup;
             if (parent == null)
             {
-                return str;
+                return value;
             }
             IIsa5NetworkInfo networkInfo = parent.NetworkInfo;
-            foreach (IIsa5VarNetPara para2 in networkInfo.VarNetParaCollection)
+            foreach (IIsa5VarNetPara candidate in networkInfo.VarNetParaCollection)
             {
-                if ((parent.NetworkInfo != null) && ((para2.RefNet == 2) && (para2.DistributedNet && (index == para2.Name))))
+                if ((parent.NetworkInfo != null) && ((candidate.RefNet == 2) && (candidate.DistributedNet && (index == candidate.Name))))
                 {
-                    str = para2.Default;
-                    para = para2;
+                    value = candidate.Default;
+                    para = candidate;
                     break;
                 }
             }
             // An instance entry for this variable and parameter overrides the default, e.g.
             // default "10" with an entry "25" gives "25". With no break, the last matching entry
             // wins.
-            foreach (IIsa5InstanceExportedVarNetPara para3 in this._variable.InstanceExportedVarNetParaCollection)
+            foreach (IIsa5InstanceExportedVarNetPara entry in this._variable.InstanceExportedVarNetParaCollection)
             {
-                if (((para3.RefExportedBindingVar == this._variable.RefExportedBindingVar) && (para != null)) && (para3.RefVarNetPara == para.RefVarNetPara))
+                if (((entry.RefExportedBindingVar == this._variable.RefExportedBindingVar) && (para != null)) && (entry.RefVarNetPara == para.RefVarNetPara))
                 {
-                    str = para3.Value;
+                    value = entry.Value;
                 }
             }
-            return str;
+            return value;
         }
 
         public virtual void SetValue(string index, object value)
         {
             // Non-string values and variables outside a binding group are ignored.
-            string str = value as string;
-            if (str != null)
+            string text = value as string;
+            if (text != null)
             {
                 IIsa5NetworkInfo networkInfo;
                 Isa5ExportedBindingGroup parent = this._variable.Parent as Isa5ExportedBindingGroup;
@@ -162,21 +162,21 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                 {
                     networkInfo = parent.NetworkInfo;
                     Isa5VarNetPara para = null;
-                    foreach (IIsa5VarNetPara para2 in networkInfo.VarNetParaCollection)
+                    foreach (IIsa5VarNetPara candidate in networkInfo.VarNetParaCollection)
                     {
-                        if ((parent.NetworkInfo != null) && ((para2.RefNet == 2) && (para2.DistributedNet && (index == para2.Name))))
+                        if ((parent.NetworkInfo != null) && ((candidate.RefNet == 2) && (candidate.DistributedNet && (index == candidate.Name))))
                         {
-                            para = para2 as Isa5VarNetPara;
+                            para = candidate as Isa5VarNetPara;
                             break;
                         }
                     }
                     // An existing entry for the parameter is overwritten in place, and the method
                     // returns after the first match.
-                    foreach (IIsa5InstanceExportedVarNetPara para3 in this._variable.InstanceExportedVarNetParaCollection)
+                    foreach (IIsa5InstanceExportedVarNetPara entry in this._variable.InstanceExportedVarNetParaCollection)
                     {
-                        if ((para != null) && (para3.RefVarNetPara == para.RefVarNetPara))
+                        if ((para != null) && (entry.RefVarNetPara == para.RefVarNetPara))
                         {
-                            para3.Value = str;
+                            entry.Value = text;
                             return;
                         }
                     }
@@ -184,15 +184,15 @@ namespace ZalveLia.ObviFen.Viewpoints.Properties
                     // info, not only the listed ones. The edited index gets the new value and all
                     // others get their defaults. For example, A (default 1) and B (default 2) with
                     // A set to "5" give A=5 and B=2.
-                    foreach (IIsa5VarNetPara para4 in networkInfo.VarNetParaCollection)
+                    foreach (IIsa5VarNetPara networkPara in networkInfo.VarNetParaCollection)
                     {
-                        string str2 = str;
-                        if (index != para4.Name)
+                        string paraValue = text;
+                        if (index != networkPara.Name)
                         {
-                            str2 = para4.Default;
+                            paraValue = networkPara.Default;
                         }
-                        IIsa5InstanceExportedVarNetPara para5 = this._variable.CreateInstanceExportedVarNetPara(para4, str2);
-                        this._variable.InstanceExportedVarNetParaCollection.BindingList.Add(para5);
+                        IIsa5InstanceExportedVarNetPara newEntry = this._variable.CreateInstanceExportedVarNetPara(networkPara, paraValue);
+                        this._variable.InstanceExportedVarNetParaCollection.BindingList.Add(newEntry);
                     }
                 }
             }

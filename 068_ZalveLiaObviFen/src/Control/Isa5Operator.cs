@@ -705,25 +705,25 @@ namespace ZalveLia.ObviFen.Control
 
         #region Equality compare operators
 
-        public static bool operator ==(Isa5Operator obj1, Isa5Operator obj2)
+        public static bool operator ==(Isa5Operator left, Isa5Operator right)
         {
             // Two null operands are equal; a single null operand gives false.
-            if (ReferenceEquals(obj1, null) && ReferenceEquals(obj2, null))
+            if (ReferenceEquals(left, null) && ReferenceEquals(right, null))
             {
                 return true;
             }
 
-            if (ReferenceEquals(obj1, null) || ReferenceEquals(obj2, null))
+            if (ReferenceEquals(left, null) || ReferenceEquals(right, null))
             {
                 return false;
             }
 
-            return obj1.Equals(obj2);
+            return left.Equals(right);
         }
 
-        public static bool operator !=(Isa5Operator obj1, Isa5Operator obj2)
+        public static bool operator !=(Isa5Operator left, Isa5Operator right)
         {
-            return !(obj1 == obj2);
+            return !(left == right);
         }
 
         public override bool Equals(object obj)

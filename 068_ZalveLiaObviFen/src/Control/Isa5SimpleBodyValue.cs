@@ -36,12 +36,12 @@ namespace ZalveLia.ObviFen.Control
 		{
 			get
 			{
-				var local0 = _isFbInput;
-				if(!local0.HasValue)
+				var isFbInput = _isFbInput;
+				if(!isFbInput.HasValue)
 				{
 					return InitializeFbInput();
 				}
-				return local0.GetValueOrDefault();
+				return isFbInput.GetValueOrDefault();
 			}
 		}
 

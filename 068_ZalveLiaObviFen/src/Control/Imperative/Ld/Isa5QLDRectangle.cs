@@ -46,8 +46,8 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
 			}
 			else
 			{
-				int num = 0;
-				int num2 = 0;
+				int inputRows = 0;
+				int outputRows = 0;
 				foreach (IAcfVariable variable in calledPou.Variables)
 				{
 					switch (variable.Kind)
@@ -55,27 +55,27 @@ namespace ZalveLia.ObviFen.Control.Imperative.Ld
 						case AcfVariableKind.Input:
 						case AcfVariableKind.InOut:
 							{
-								num = checked(num + 1);
+								inputRows = checked(inputRows + 1);
 								break;
 							}
 						case AcfVariableKind.Output:
 						case AcfVariableKind.FunctionOutput:
 							{
-								num2 = checked(num2 + 1);
+								outputRows = checked(outputRows + 1);
 								break;
 							}
 						// The enable output adds a row on both sides, which stands for the EN/ENO
 						// pair.
 						case AcfVariableKind.EnableOutput:
 							{
-								num = checked(num + 1);
-								num2 = checked(num2 + 1);
+								inputRows = checked(inputRows + 1);
+								outputRows = checked(outputRows + 1);
 								break;
 							}
 					}
 				}
 				// checked makes an overflow throw instead of giving a wrong height.
-				this._size = new Size(1, checked(1 + Math.Max(num, num2)));
+				this._size = new Size(1, checked(1 + Math.Max(inputRows, outputRows)));
 			}
 			return this._size;
 		}

@@ -589,11 +589,11 @@ namespace ZalveLia.ObviFen.DeviceManagement {
         /// the selection.
         /// </summary>
         public object[] GetObjects(Microsoft.VisualStudio.Shell.Interop.ISelectionContainer container) {
-            uint num = 1u;
-            uint num2 = 0u;
-            container.CountObjects(num, out num2);
-            object[] obj = new object[(int)num2];
-            container.GetObjects(num, num2, obj);
+            uint flags = 1u;
+            uint count = 0u;
+            container.CountObjects(flags, out count);
+            object[] obj = new object[(int)count];
+            container.GetObjects(flags, count, obj);
             return obj;
         }
 

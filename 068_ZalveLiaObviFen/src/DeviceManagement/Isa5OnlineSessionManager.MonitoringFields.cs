@@ -359,9 +359,9 @@ namespace ZalveLia.ObviFen.DeviceManagement
                         continue;
                     }
 
-                    IAcfFieldCollectionProvider fieldCollectionProvider2 = variable as IAcfFieldCollectionProvider;
+                    IAcfFieldCollectionProvider nestedFieldProvider = variable as IAcfFieldCollectionProvider;
 
-                    if (fieldCollectionProvider2 != null && fieldCollectionProvider2.Fields.Count > 0)
+                    if (nestedFieldProvider != null && nestedFieldProvider.Fields.Count > 0)
                     {
                         VariableFieldModel vfm = variable as VariableFieldModel;
 
@@ -372,7 +372,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                             // Aggregates display a placeholder for both values, because only their
                             // leaves are monitored.
                             vfm.PhysicalValue = new AcfValue("...");
-                            this.StartMonitoringField(fieldCollectionProvider2, monitoringSession, vfm.DataType);
+                            this.StartMonitoringField(nestedFieldProvider, monitoringSession, vfm.DataType);
                         }
 
                         // An aggregate that is not a VariableFieldModel is skipped entirely,

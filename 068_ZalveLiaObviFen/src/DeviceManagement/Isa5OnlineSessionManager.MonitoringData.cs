@@ -43,7 +43,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             // the subscription callback returns at once; the queued string argument is unused.
             ThreadPool.QueueWorkItem(
                 new Action<string>(
-                    delegate(string param0)
+                    delegate(string unusedArgument)
                     {
                         // Any exception in processing is reported to the UI shell rather than lost
                         // on the pool thread; the rest of the batch after the failing item is

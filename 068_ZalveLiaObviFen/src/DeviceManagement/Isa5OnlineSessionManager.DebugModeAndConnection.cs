@@ -457,8 +457,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
             string oldPaswd = System.Runtime.InteropServices.Marshal.PtrToStringAuto(ptr);
 
 
-            IntPtr ptr1 = System.Runtime.InteropServices.Marshal.SecureStringToBSTR(required);
-            string RequiredPaswd = System.Runtime.InteropServices.Marshal.PtrToStringAuto(ptr1);
+            IntPtr requiredPtr = System.Runtime.InteropServices.Marshal.SecureStringToBSTR(required);
+            string RequiredPaswd = System.Runtime.InteropServices.Marshal.PtrToStringAuto(requiredPtr);
 
             ValueQT[] values = new ValueQT[1];
             values[0] = new ValueQT(string.Format("old={0}, new={1}", oldPaswd, RequiredPaswd), EnumQuality.QUALITY_NOT_SET, default(DateTime));

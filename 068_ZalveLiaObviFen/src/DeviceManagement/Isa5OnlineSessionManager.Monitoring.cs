@@ -91,14 +91,14 @@ namespace ZalveLia.ObviFen.DeviceManagement
                             if (variableAccess != null && variableAccess.Variable != null)
                             {
                                 //Validate the Subscription and Connect
-                                var context1 = monitoringSession.DaSubscription.Name;
+                                var subscriptionName = monitoringSession.DaSubscription.Name;
                                 // Connect must succeed before Valid is checked and before the
                                 // subscription is stored in MonitoringHashtable. On failure the
                                 // exception is not one of the caught types, so it propagates to
                                 // the caller.
                                 if (ResultCode.FAILED(monitoringSession.DaSubscription.Connect(true, true, null)))
                                 {
-                                    throw new InvalidOperationException(Globalization.DeviceManagement.SubscriptionConnectError + context1);
+                                    throw new InvalidOperationException(Globalization.DeviceManagement.SubscriptionConnectError + subscriptionName);
                                 }
 
                                 // The same per-session hashtable is registered under both the
@@ -128,10 +128,10 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                 monitoringSession.LockDaSubscription = new DaSubscription(2000, DaSession) { Name = "LOCK " + context };
                                 logger.Debug("Start Monitoring \"LOCK " + context + "\"");
 
-                                var context2 = monitoringSession.LockDaSubscription.Name;
+                                var lockSubscriptionName = monitoringSession.LockDaSubscription.Name;
                                 if (ResultCode.FAILED(monitoringSession.LockDaSubscription.Connect(true, true, null)))
                                 {
-                                    throw new InvalidOperationException(Globalization.DeviceManagement.SubscriptionConnectError + context2);
+                                    throw new InvalidOperationException(Globalization.DeviceManagement.SubscriptionConnectError + lockSubscriptionName);
                                 }
 
                                 MonitoringHashtable.Add(monitoringSession.LockDaSubscription, monitoringSession.Hashtable);

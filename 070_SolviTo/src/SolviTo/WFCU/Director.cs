@@ -75,8 +75,8 @@ namespace SolviTo.WFCU
 
         private bool CheckOSAndSecurity()
         {
-            bool otherChecks = true;
-            bool flag2 = true;
+            bool osSupported = true;
+            bool firewallWritable = true;
             this.m_bOSSupported = true;
             Utility.WindowsVersionVerifier verifier = new Utility.WindowsVersionVerifier();
             // Requires XP SP2 or later. Server 2003 and later additionally need the Server 2003
@@ -85,11 +85,11 @@ namespace SolviTo.WFCU
             {
                 Object[] args=new Object[]{};
                 EventMgr.GlobalInstance.ShowMsgBox(ErrorEnum.ERR_OS.ToString(), WFCUEventType.ERROR,false,args);
-                otherChecks = false;
+                osSupported = false;
                 this.m_bOSSupported = false;
             }
             // The firewall check is skipped on an unsupported OS, so only one error box is shown.
-            if (otherChecks)
+            if (osSupported)
             {
                 try
                 {
@@ -97,17 +97,17 @@ namespace SolviTo.WFCU
                     {
                         Object[] args = new Object[] { };
                         EventMgr.GlobalInstance.ShowMsgBox(ErrorEnum.ERR_SECURITY.ToString(), WFCUEventType.ERROR,false, args);
-                        flag2 = false;
+                        firewallWritable = false;
                     }
                 }
                 catch
                 {
                     Object[] args = new Object[] { };
                     EventMgr.GlobalInstance.ShowMsgBox("ERR_NO_FIREWALL_INTERFACE", WFCUEventType.ERROR, false, args);
-                    flag2 = false;
+                    firewallWritable = false;
                 }
             }
-            return (otherChecks && flag2);
+            return (osSupported && firewallWritable);
         }
 
         private void ControlSteps()
@@ -374,8 +374,8 @@ namespace SolviTo.WFCU
             if (OptionsMgr.GlobalInstance.ContainsKey("F"))
             {
                 this.m_bSwitch_F = true;
-                int num2 = OptionsMgr.GlobalInstance.IndexOfKey("F");
-                string str = OptionsMgr.GlobalInstance.GetByIndex(num2).ToString();
+                int index = OptionsMgr.GlobalInstance.IndexOfKey("F");
+                string str = OptionsMgr.GlobalInstance.GetByIndex(index).ToString();
                 // Only "1" and "2" are recognised. Any other /F value leaves the forced state at
                 // its default, OnWithExceptions.
                 if (str == "1")
@@ -419,15 +419,15 @@ namespace SolviTo.WFCU
 
         private bool SwitchesAndCommandLine()
         {
-            bool flag = true;
+            bool switchesValid = true;
             string[] commandLineArgs = Environment.GetCommandLineArgs();
             // Element 0 is the executable path, so only the real arguments are passed on. Both the
             // build and verify steps always run, even if building fails.
             string[] args = new string[commandLineArgs.Length - 1];
             Array.Copy(commandLineArgs, 1, args, 0, commandLineArgs.Length - 1);
-            bool flag2 = OptionsMgr.GlobalInstance.BuildSwitches(args);
-            flag = OptionsMgr.GlobalInstance.VerifySwitches();
-            return (flag2 && flag);
+            bool switchesBuilt = OptionsMgr.GlobalInstance.BuildSwitches(args);
+            switchesValid = OptionsMgr.GlobalInstance.VerifySwitches();
+            return (switchesBuilt && switchesValid);
         }
 
         private bool ValidateAndLocalize()
@@ -460,23 +460,23 @@ namespace SolviTo.WFCU
 
         private bool VerifyFWProcesses()
         {
-            string str = "";
+            string auditText = "";
             WFCUApp.GlobalInstance.UpdateStatusMsg("STAT_VERIFY", new object[0]);
             FWWrapper wrapper = FWWrapper.GlobalInstance;
             SortedList authorizedApps = wrapper.GetAuthorizedApps();
             this.m_nMiddleSteps = authorizedApps.Count - 2;
-            foreach (string str2 in authorizedApps.Keys)
+            foreach (string appPath in authorizedApps.Keys)
             {
                 string processNameOnly;
-                object[] args = new object[] { str2 };
+                object[] args = new object[] { appPath };
                 WFCUApp.GlobalInstance.UpdateStatusMsg("STAT_VERIFY_APP", args);
                 // Authorized programs whose file no longer exists on disk are removed from the
                 // firewall list.
-                if (!File.Exists(str2))
+                if (!File.Exists(appPath))
                 {
-                    wrapper.RemoveAuthorizedApp(str2);
-                    processNameOnly = str2;
-                    if (str2 != null)
+                    wrapper.RemoveAuthorizedApp(appPath);
+                    processNameOnly = appPath;
+                    if (appPath != null)
                     {
                         // The file name after the last backslash becomes the key, e.g.
                         // "C:\a\x.exe" gives "x.exe". Without a backslash LastIndexOf is -1,
@@ -488,7 +488,7 @@ namespace SolviTo.WFCU
                     // firewall, but only the first is recorded.
                     if (!this.m_AuthorizedAppsRemovedList.ContainsKey(processNameOnly))
                     {
-                        this.m_AuthorizedAppsRemovedList.Add(processNameOnly, str2);
+                        this.m_AuthorizedAppsRemovedList.Add(processNameOnly, appPath);
                     }
                 }
             }
@@ -497,24 +497,23 @@ namespace SolviTo.WFCU
                 // Removing stale authorizations counts as a change even when no control file was
                 // processed.
                 this.m_bChangesExist = true;
-                str = WFCUHelpers.GetStringFromResourceID("VerifiedApps", "AuditStrings", new object[0]);
-                int num2 = 1;
+                auditText = WFCUHelpers.GetStringFromResourceID("VerifiedApps", "AuditStrings", new object[0]);
+                int entryNumber = 1;
                 // Entries are joined as "name at path" separated by ", " with no trailing
                 // separator. For example, two entries give "x.exe at C:\a\x.exe, y.exe at
                 // C:\b\y.exe".
                 for (int i = 0; i < this.m_AuthorizedAppsRemovedList.Count; i++)
                 {
                     string key = (string)this.m_AuthorizedAppsRemovedList.GetKey(i);
-                    string str3 = (string)this.m_AuthorizedAppsRemovedList.GetByIndex(i);
-                    string str5 = key + " at " + str3;
-                    str = str + str5;
-                    if (num2 < this.m_AuthorizedAppsRemovedList.Count)
+                    string removedPath = (string)this.m_AuthorizedAppsRemovedList.GetByIndex(i);
+                    auditText = auditText + key + " at " + removedPath;
+                    if (entryNumber < this.m_AuthorizedAppsRemovedList.Count)
                     {
-                        str = str + ", ";
+                        auditText = auditText + ", ";
                     }
-                    num2++;
+                    entryNumber++;
                 }
-                EventMgr.GlobalInstance.LogAudit(str);
+                EventMgr.GlobalInstance.LogAudit(auditText);
             }
             return true;
         }

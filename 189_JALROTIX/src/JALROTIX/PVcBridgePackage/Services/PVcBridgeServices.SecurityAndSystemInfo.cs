@@ -662,11 +662,11 @@ namespace JALROTIX.PVcBridgePackage.Services
             JObject jobj = JObject.Parse(ans);
 
             JToken errjobj;
-            bool ret2 = jobj.TryGetValue("error", out errjobj);
+            bool hasError = jobj.TryGetValue("error", out errjobj);
 
             // A response carrying an "error" key yields 0, which cannot be told apart from a real
             // count of zero.
-            if (!ret2)
+            if (!hasError)
             {
                 JArray retjobj = (JArray)jobj["propvals"];
                 JValue jval = (JValue)retjobj[0];

@@ -466,8 +466,8 @@ namespace JALROTIX.PVcBridgePackage.Services
                 StringBuilder propNamesBuilder = new StringBuilder();
 
                 propNamesBuilder.Append("[[");
-                string s1 = ConvertCommaSeparatedString(rtPropNames);
-                propNamesBuilder.Append(s1);
+                string commaSeparatedNames = ConvertCommaSeparatedString(rtPropNames);
+                propNamesBuilder.Append(commaSeparatedNames);
                 propNamesBuilder.Append("]]");
                 string propNames = propNamesBuilder.ToString();
                 string response = m_LocalSvc.SendBridgeCommand(path, CMD_GETPROPERTY, propNames, REQ_POST);
@@ -554,8 +554,8 @@ namespace JALROTIX.PVcBridgePackage.Services
                 StringBuilder propNamesBuilder = new StringBuilder();
 
                 propNamesBuilder.Append("[[");
-                string s1 = ConvertCommaSeparatedString(rtPropNames);
-                propNamesBuilder.Append(s1);
+                string commaSeparatedNames = ConvertCommaSeparatedString(rtPropNames);
+                propNamesBuilder.Append(commaSeparatedNames);
                 propNamesBuilder.Append("]]");
                 string propNames = propNamesBuilder.ToString();
                 string response = m_LocalSvc.SendBridgeCommand(path, CMD_GETPROPERTY, propNames, REQ_POST);
@@ -637,8 +637,8 @@ namespace JALROTIX.PVcBridgePackage.Services
                 StringBuilder propNamesBuilder = new StringBuilder();
 
                 propNamesBuilder.Append("[[");
-                string s1 = ConvertCommaSeparatedString(rtPropNames);
-                propNamesBuilder.Append(s1);
+                string commaSeparatedNames = ConvertCommaSeparatedString(rtPropNames);
+                propNamesBuilder.Append(commaSeparatedNames);
                 propNamesBuilder.Append("]]");
                 string propNames = propNamesBuilder.ToString();
                 string response = m_LocalSvc.SendBridgeCommand(path, CMD_GETPROPERTY, propNames, REQ_POST);

@@ -183,8 +183,8 @@ namespace ZalveLia.OPC.DA
                     {
                         try
                         {
-                            var itt3 = memRangeToWrite.Values;// IXL_HashTable_Entry
-                            foreach (ReadWriteRequest elem in itt3)
+                            var rangeRequests = memRangeToWrite.Values;// IXL_HashTable_Entry
+                            foreach (ReadWriteRequest elem in rangeRequests)
                             {
                                 uint elemVa = elem.VA;
                                 // The top bit of the 32-bit VA marks the external/pointer form of
@@ -650,13 +650,13 @@ namespace ZalveLia.OPC.DA
                     if ((currentResInfo.ExtendedFlags & 1) != 0)
                     {
                         // see description of "UTC" in http://msdn.microsoft.com/en-us/library/system.datetimekind.aspx
-                        var time1970 = new DateTime(1900, 1, 1); // no offset
+                        var timeOrigin = new DateTime(1900, 1, 1); // no offset
                         long tempLong = (long)currentResInfo.TargetStartTime;
                         // TargetStartTime is in milliseconds. Multiplying by 10000 converts it to
                         // 100-ns ticks, which are then offset from 1900-01-01; for example, 1000
                         // ms gives 10,000,000 ticks, which is one second after that date.
                         tempLong *= 10000; // millisec to tick
-                        tempLong = tempLong + time1970.Ticks;
+                        tempLong = tempLong + timeOrigin.Ticks;
                         var startTime = new DateTime(tempLong);
 
                         dataStr += ", Target UTC Start Time=";

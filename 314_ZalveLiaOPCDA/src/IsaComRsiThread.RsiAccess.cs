@@ -654,10 +654,10 @@ namespace ZalveLia.OPC.DA
                             if ((dataAsLocalTime >= TIME_T_REF) && (dataAsLocalTime <= TIME_T_MAX))
                             {
                                 // conversion de la date vers un time_t
-                                long temp1 = dataAsLocalTime.Ticks;
-                                temp1 = temp1 - TIME_T_REF.Ticks;		// DateTime constant is taken at UTC time
-                                temp1 = temp1 / 10000000;		// convert 100 nanosecond to seconds
-                                uint dataAstime_t = (uint)temp1;
+                                long timeSinceRef = dataAsLocalTime.Ticks;
+                                timeSinceRef = timeSinceRef - TIME_T_REF.Ticks;		// DateTime constant is taken at UTC time
+                                timeSinceRef = timeSinceRef / 10000000;		// convert 100 nanosecond to seconds
+                                uint dataAstime_t = (uint)timeSinceRef;
                                 TheWriteRequest.ValueUInt32 = dataAstime_t;
                             }
                             else

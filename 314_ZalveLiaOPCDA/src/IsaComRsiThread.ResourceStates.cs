@@ -26,16 +26,16 @@ namespace ZalveLia.OPC.DA
             // as an internal error.
             if (theResNumber != 0)
             {
-                DateTime t1 = DateTime.UtcNow;
+                DateTime pollStart = DateTime.UtcNow;
                 bool messageReceived = CheckForUnexpectedMessage(netRd, theResNumber);
-                TimeSpan elapse = DateTime.UtcNow - t1;
+                TimeSpan elapse = DateTime.UtcNow - pollStart;
                 // Polls for up to 2 seconds, every 100 ms, so the unsolicited state change message
                 // is consumed before the state request is sent on the same link.
                 while (!messageReceived && elapse.TotalMilliseconds < 2000)
                 {
                     Thread.Sleep(100);
                     messageReceived = CheckForUnexpectedMessage(netRd, theResNumber);
-                    elapse = DateTime.UtcNow - t1;
+                    elapse = DateTime.UtcNow - pollStart;
                 }
 
                 // Get the resource state
@@ -410,8 +410,8 @@ namespace ZalveLia.OPC.DA
                             return;
                         }//if
 
-                        bool resCreate2 = (bool)resourcesLaunch[theResNumber];
-                        if (resCreate2)
+                        bool launchedDuringRetry = (bool)resourcesLaunch[theResNumber];
+                        if (launchedDuringRetry)
                         {
                             theCurrState = IsaCommunicationState.IsaComState_NOT_CONNECTED;
                             resourcesLaunch[theResNumber] = false; // clear it
@@ -437,18 +437,18 @@ namespace ZalveLia.OPC.DA
                     case IsaCommunicationState.IsaComState_RES_RUNNING:
                     case IsaCommunicationState.IsaComState_RES_NOT_RUNNING:
 
-                        bool resCommError1 = (bool)resourcesCommError[theResNumber];
+                        bool commErrorWhileRunning = (bool)resourcesCommError[theResNumber];
                         // Reaching retry here does not stop the checks below; a pending state
                         // change still overwrites the retry state in the same pass.
-                        if (resCommError1)
+                        if (commErrorWhileRunning)
                         {
                             resourcesLastConnectTry[theResNumber] = DateTime.UtcNow;
                             theCurrState = IsaCommunicationState.IsaComState_RETRY_CONNECTION;
                             resourcesCommError[theResNumber] = false; // clear it
                         }//if
 
-                        bool resCreate1 = (bool)resourcesLaunch[theResNumber];
-                        if (resCreate1)
+                        bool launchedWhileRunning = (bool)resourcesLaunch[theResNumber];
+                        if (launchedWhileRunning)
                         {
                             resourcesLaunch[theResNumber] = false; // clear it
                         }//if

@@ -754,11 +754,11 @@ namespace ZalveLia.ObviFen
                             }
                         case 1:
                             {
-                                ProjectStructure.ProgramsRow row2 = (from p in this.GetProgramsRows()
+                                ProjectStructure.ProgramsRow programRow = (from p in this.GetProgramsRows()
                                     select p).First<ProjectStructure.ProgramsRow>();
-                                if (row2.ProgramsRowParent != null)
+                                if (programRow.ProgramsRowParent != null)
                                 {
-                                    return row2.ProgramsRowParent.POUsRow;
+                                    return programRow.ProgramsRowParent.POUsRow;
                                 }
                                 break;
                             }
@@ -773,10 +773,10 @@ namespace ZalveLia.ObviFen
                 {
                     return source.First<ProjectStructure.TargetPOUListRow>().TargetRow;
                 }
-                EnumerableRowCollection<ProjectStructure.ProjectRow> rows2 = from row in dataSet.Project
+                EnumerableRowCollection<ProjectStructure.ProjectRow> projectRows = from row in dataSet.Project
                     where row.RowState != DataRowState.Deleted
                     select row;
-                return rows2.FirstOrDefault<ProjectStructure.ProjectRow>();
+                return projectRows.FirstOrDefault<ProjectStructure.ProjectRow>();
             }
 
             public DataRow GetProgramFunctionFunctionBlockRow()

@@ -73,10 +73,10 @@ namespace ZalveLia.Workbench.Mlge.LanguageContainer.LD.TextInput.Syntax
                 // type would never match.
                 if (id.Equals(info.GetValue(null)))
                 { 
-                    object obj2 = info.GetCustomAttributes(typeof(DescriptionAttribute), false).FirstOrDefault<object>();
-                    if (obj2 != null)
+                    object descriptionAttribute = info.GetCustomAttributes(typeof(DescriptionAttribute), false).FirstOrDefault<object>();
+                    if (descriptionAttribute != null)
                     {
-                        return ((DescriptionAttribute)obj2).Description;
+                        return ((DescriptionAttribute)descriptionAttribute).Description;
                     }
                     return info.Name;
                 }

@@ -585,9 +585,9 @@ namespace PF70ECStartupWizard
 		
 		protected override void OnLoad(EventArgs e)
 		{
-			int num;
-			int num2;
-			string text;
+			int majorRev;
+			int minorRev;
+			string productRev;
 			int parameterValue;
 			if (base.DesignMode)
 			{
@@ -623,8 +623,8 @@ namespace PF70ECStartupWizard
 			this.parametersToWrite.Add(80, null, null, null);
 			// When the first product revision number is above 1, P88 and P412 are also written
 			// back.
-			base.DeviceAccessObj.GetProductRev(base.portNumber, out num, out num2, out text);
-			if (num > 1)
+			base.DeviceAccessObj.GetProductRev(base.portNumber, out majorRev, out minorRev, out productRev);
+			if (majorRev > 1)
 			{
 				this.parametersToWrite.Add(88, null, null, null);
 				this.parametersToWrite.Add(412, null, null, null);
@@ -883,11 +883,11 @@ namespace PF70ECStartupWizard
 					}
 					if (this.TuneStep == 3)
 					{
-						int num2 = 1;
-						base.DeviceAccessObj.GetParameterValue(base.portNumber, 67, out num2);
+						int p67Value = 1;
+						base.DeviceAccessObj.GetParameterValue(base.portNumber, 67, out p67Value);
 						// Keeps waiting while P67 stays at 1, for up to 101 messages. After that
 						// the step moves on, and step 4 reads P67 again to judge the result.
-						if (num2 == 1 & this.Counter <= 100)
+						if (p67Value == 1 & this.Counter <= 100)
 						{
 							this.Counter = checked(this.Counter + 1);
 							return;
@@ -915,10 +915,10 @@ namespace PF70ECStartupWizard
 						{
 							this.TorquePanel.Visible = true;
 							this.TorquePanel.Enabled = true;
-							int num3 = 128;
+							int faultBit = 128;
 							// Bit 128 of DriveLogicStatus separates the fault case, which also
 							// clears the drive fault, from the timeout case.
-							if ((this.driveControl.DriveLogicStatus & num3) == num3)
+							if ((this.driveControl.DriveLogicStatus & faultBit) == faultBit)
 							{
 								base.DeviceAccessObj.ClearDeviceFaultOrEvent(base.portNumber);
 								
@@ -940,9 +940,9 @@ namespace PF70ECStartupWizard
 					}
 					else if (this.TuneStep == 5)
 					{
-						int num4;
-						base.DeviceAccessObj.GetParameterValue(base.portNumber, 210, out num4);
-						if ((num4 & 2) == 0)
+						int p210Value;
+						base.DeviceAccessObj.GetParameterValue(base.portNumber, 210, out p210Value);
+						if ((p210Value & 2) == 0)
 						{
 							this.TuneStep = 6;
 							return;

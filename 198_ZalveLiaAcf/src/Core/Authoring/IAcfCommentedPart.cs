@@ -1,14 +1,12 @@
+using System.ComponentModel;
+
 namespace ZalveLia.Acf.Core.Authoring
 {
-	/// <summary>
-	/// Provides access to comment of a AcfPart and its notification.
-	/// </summary>
-    public interface IAcfCommentedPart : IAcfNotifyChange
+    /// <summary>
+    /// A part that carries a free-text comment and raises change notifications when it is set.
+    /// </summary>
+    public interface IAcfCommentedPart : IAcfNotifyChange, IAcfPart, INotifyPropertyChanging, INotifyPropertyChanged
     {
-		/// <summary>
-		/// Settable. As an IAcfNotifyChange, changes can be reported through the property change
-		/// events.
-		/// </summary>
-		string Comment { get; set; }
-	}
+        string Comment { get; set; }
+    }
 }

@@ -145,34 +145,34 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
 
     private int? GetHelpTopicID()
     {
-      int num1;
+      int topicBase;
       switch (this.m_instance)
       {
         case 1:
-          num1 = 65536;
+          topicBase = 65536;
           break;
         case 2:
-          num1 = 131072;
+          topicBase = 131072;
           break;
         default:
           // Instances 1 and 2 map to 1 << 16 and 2 << 16; others use (instance + 3) << 16, e.g.
           // instance 3 gives 6 << 16 = 393216.
-          num1 = (int) ((int) this.m_instance + 3) << 16;
+          topicBase = ((int) this.m_instance + 3) << 16;
           break;
       }
-      int? nullable = new int?(num1);
+      int? baseTopicId = new int?(topicBase);
       int? helpTopicId;
       if (this.m_port.Number == (byte) 0 && this.Code <= 14999)
       {
         switch (this.m_port.Node.PrimaryModule.DeviceInfo.CatalogData.PeripheralsInHostQueues)
         {
           case 0:
-            helpTopicId = nullable.HasValue ? new int?(nullable.GetValueOrDefault() + this.Code) : new int?();
+            helpTopicId = baseTopicId.HasValue ? new int?(baseTopicId.GetValueOrDefault() + this.Code) : new int?();
             break;
           case 1:
             // With peripheral events in host queues only the code within its thousand is added,
             // e.g. code 2045 adds 45.
-            helpTopicId = nullable.HasValue ? new int?(nullable.GetValueOrDefault() + this.Code % 1000) : new int?();
+            helpTopicId = baseTopicId.HasValue ? new int?(baseTopicId.GetValueOrDefault() + this.Code % 1000) : new int?();
             break;
           default:
             // Any other PeripheralsInHostQueues value gives no help topic.
@@ -181,7 +181,7 @@ namespace LORLEVEX.DefaultPresentationBuilders.DpiNode
         }
       }
       else
-        helpTopicId = nullable.HasValue ? new int?(nullable.GetValueOrDefault() + this.Code) : new int?();
+        helpTopicId = baseTopicId.HasValue ? new int?(baseTopicId.GetValueOrDefault() + this.Code) : new int?();
       return helpTopicId;
     }
   }

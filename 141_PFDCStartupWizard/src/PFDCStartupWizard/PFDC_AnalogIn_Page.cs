@@ -261,7 +261,7 @@ namespace PFDCStartupWizard
                 }
                 else
                 {
-                    int num;
+                    int index;
                     string str = string.Format(My.Resources.PFDC_AnalogIn_Page2.AnalogInputText, InputNumber);
                     this.Label1.Text = str;
                     base.TreeItemText = str;
@@ -281,15 +281,15 @@ namespace PFDCStartupWizard
                     this.line2.Height = 2;
                     // These two arrays are parallel, so a label gets the tooltip of the control at
                     // the same index. Keep them the same length and order.
-                    IParameterControl[] controlArray2 = new IParameterControl[] { this.AnalogIn1SelectComboBox, this.AnalogIn1ConfigComboBox, this.AnalogIn1ScaleTextBox, this.AnalogIn1OffsetTextBox, this.AnalogIn1TuneScaleTextBox };
-                    Label[] labelArray4 = new Label[] { this.AnalogIn1SelectLabel, this.AnalogIn1ConfigLabel, this.AnalogIn1ScaleLabel, this.AnalogIn1OffsetLabel, this.AnalogIn1TuneScaleLabel };
-                    int num2 = controlArray2.Length - 1;
-                    num = 0;
-                    while (num <= num2)
+                    IParameterControl[] controls = new IParameterControl[] { this.AnalogIn1SelectComboBox, this.AnalogIn1ConfigComboBox, this.AnalogIn1ScaleTextBox, this.AnalogIn1OffsetTextBox, this.AnalogIn1TuneScaleTextBox };
+                    Label[] labels = new Label[] { this.AnalogIn1SelectLabel, this.AnalogIn1ConfigLabel, this.AnalogIn1ScaleLabel, this.AnalogIn1OffsetLabel, this.AnalogIn1TuneScaleLabel };
+                    int lastIndex = controls.Length - 1;
+                    index = 0;
+                    while (index <= lastIndex)
                     {
-                        int number = controlArray2[num].GetUsedParameterIDs()[0].Number;
-                        base.Wizard.WizardToolTip.SetToolTip(labelArray4[num], "[P" + number.ToString() + " - " + base.Wizard.GetCachedParameter(0, number).pi.strName + "]");
-                        num++;
+                        int number = controls[index].GetUsedParameterIDs()[0].Number;
+                        base.Wizard.WizardToolTip.SetToolTip(labels[index], "[P" + number.ToString() + " - " + base.Wizard.GetCachedParameter(0, number).pi.strName + "]");
+                        index++;
                     }
                     // The tune action has no control of its own, so its tooltip comes straight
                     // from TuneParameter.

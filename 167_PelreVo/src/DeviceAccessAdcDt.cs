@@ -246,16 +246,16 @@ namespace PelreVo
                     result -= data.Info.nOffset;
                     // The cast truncates toward zero, so "12.345" with two digits gives 1234, not
                     // 1235.
-                    long num2 = (long) result;
+                    long rawValue = (long) result;
                     if (data.Info.descriptorAttributes.IsSignedValue())
                     {
-                        nParameterValue = (int) num2;
+                        nParameterValue = (int) rawValue;
                     }
                     else
                     {
                         // Unsigned values keep the low 32 bits. For example, 4000000000 is stored
                         // as the int -294967296, which has the same bit pattern.
-                        nParameterValue = (int) ((uint) num2);
+                        nParameterValue = (int) ((uint) rawValue);
                     }
                 }
                 return 0;
@@ -295,16 +295,16 @@ namespace PelreVo
             }
             try
             {
-                double num;
-                ushort num2;
+                double engineerValue;
+                ushort decimalDigits;
                 if (data.Info.enumTypeParameter == eRADrvDataType._DATATYPE_REAL_32)
                 {
                     // For Float the int holds float bits, reinterpreted without conversion, and no
                     // 10^digits division follows.
-                    num = new Int32Float { Int32 = nParameterValue }.Float;
-                    num += data.Info.nOffset;
-                    num *= data.Info.nBase * data.Info.nMultiplier;
-                    num /= data.Info.nDivisor;
+                    engineerValue = new Int32Float { Int32 = nParameterValue }.Float;
+                    engineerValue += data.Info.nOffset;
+                    engineerValue *= data.Info.nBase * data.Info.nMultiplier;
+                    engineerValue /= data.Info.nDivisor;
                 }
                 else
                 {
@@ -312,25 +312,25 @@ namespace PelreVo
                     // 4294967295 instead of -1. All other types widen as signed.
                     if ((data.Info.enumTypeParameter == eRADrvDataType._DATATYPE_UINT_32) || (data.Info.enumTypeParameter == eRADrvDataType._DATATYPE_UINT_32_ENUM))
                     {
-                        num = (uint) nParameterValue;
+                        engineerValue = (uint) nParameterValue;
                     }
                     else
                     {
-                        num = nParameterValue;
+                        engineerValue = nParameterValue;
                     }
-                    num += data.Info.nOffset;
-                    num *= data.Info.nBase * data.Info.nMultiplier;
-                    num /= data.Info.nDivisor * Math.Pow(10.0, (double) data.Info.descriptorAttributes.nParameterDecimalDigits);
+                    engineerValue += data.Info.nOffset;
+                    engineerValue *= data.Info.nBase * data.Info.nMultiplier;
+                    engineerValue /= data.Info.nDivisor * Math.Pow(10.0, (double) data.Info.descriptorAttributes.nParameterDecimalDigits);
                 }
-                num2 = (ushort) data.Info.descriptorAttributes.nParameterDecimalDigits;
+                decimalDigits = (ushort) data.Info.descriptorAttributes.nParameterDecimalDigits;
                 // A digit count of zero is passed to the formatter as 0xffff rather than 0.
-                if (num2 == 0)
+                if (decimalDigits == 0)
                 {
-                    num2 = 0xffff;
+                    decimalDigits = 0xffff;
                 }
                 // Formatting uses CurrentUICulture, while parsing in the reverse direction uses
                 // CurrentCulture. The two can differ in decimal separator.
-                strParameterEngineerValue = num.ToString(System.Threading.Thread.CurrentThread.CurrentUICulture, num2, (ushort) data.Info.extendedDescriptorAttributes.FloatingPointMaxDecimals);
+                strParameterEngineerValue = engineerValue.ToString(System.Threading.Thread.CurrentThread.CurrentUICulture, decimalDigits, (ushort) data.Info.extendedDescriptorAttributes.FloatingPointMaxDecimals);
                 return 0;
             }
             catch
@@ -539,20 +539,20 @@ namespace PelreVo
                     {
                         return -1;
                     }
-                    int num2 = 0;
+                    int dataOffset = 0;
                     // The ordinary reply has the same offsets, but next, previous and link are not
                     // read from it. The offline values assigned below fill those fields.
-                    info.descriptorAttributes = this.GetParameterDescriptorAttributes((DpiParameterDescriptor) BitConverter.ToInt32(DataArray, num2 + 0));
-                    info.nValue = BitConverter.ToInt32(DataArray, num2 + 4);
-                    info.nMinValue = BitConverter.ToInt32(DataArray, num2 + 8);
-                    info.nMaxValue = BitConverter.ToInt32(DataArray, num2 + 12);
-                    info.nDefaultValue = BitConverter.ToInt32(DataArray, num2 + 0x10);
-                    info.strUnit = WestEuropeEncoding.GetString(DataArray, num2 + 0x18, 4);
-                    info.nMultiplier = BitConverter.ToInt16(DataArray, num2 + 0x1c);
-                    info.nDivisor = BitConverter.ToInt16(DataArray, num2 + 30);
-                    info.nBase = BitConverter.ToInt16(DataArray, num2 + 0x20);
-                    info.nOffset = BitConverter.ToInt16(DataArray, num2 + 0x22);
-                    info.strName = WestEuropeEncoding.GetString(DataArray, num2 + 40, 0x10);
+                    info.descriptorAttributes = this.GetParameterDescriptorAttributes((DpiParameterDescriptor) BitConverter.ToInt32(DataArray, dataOffset + 0));
+                    info.nValue = BitConverter.ToInt32(DataArray, dataOffset + 4);
+                    info.nMinValue = BitConverter.ToInt32(DataArray, dataOffset + 8);
+                    info.nMaxValue = BitConverter.ToInt32(DataArray, dataOffset + 12);
+                    info.nDefaultValue = BitConverter.ToInt32(DataArray, dataOffset + 0x10);
+                    info.strUnit = WestEuropeEncoding.GetString(DataArray, dataOffset + 0x18, 4);
+                    info.nMultiplier = BitConverter.ToInt16(DataArray, dataOffset + 0x1c);
+                    info.nDivisor = BitConverter.ToInt16(DataArray, dataOffset + 30);
+                    info.nBase = BitConverter.ToInt16(DataArray, dataOffset + 0x20);
+                    info.nOffset = BitConverter.ToInt16(DataArray, dataOffset + 0x22);
+                    info.strName = WestEuropeEncoding.GetString(DataArray, dataOffset + 40, 0x10);
                 }
                 structFullParameterInfo info3 = new structFullParameterInfo();
                 // Both offline lookups must succeed. If either fails the whole call returns -1,
@@ -1096,7 +1096,7 @@ namespace PelreVo
                 nextWriteCallback(((double) i) / ((double) messages.Count), msg);
 
                 // Service 99 is sent as service value 1; every other service is sent as 0.
-                int num5 = this.OnlineDA.SendGeneric(
+                int sendResult = this.OnlineDA.SendGeneric(
                     (int)msg.PortNumber,
                     msg.VirtualPort,
                     (msg.Service == 99) ? 1 : 0,
@@ -1107,7 +1107,7 @@ namespace PelreVo
                     ref nDataSize);
                 // The dictionary keeps each failing message once, by DpiMsg equality, even if the
                 // list contains it several times.
-                if ((num5 != 0) && !dictionary.TryGetValue(msg, out num))
+                if ((sendResult != 0) && !dictionary.TryGetValue(msg, out num))
                 {
                     failedMessages.Add(msg);
                     dictionary.Add(msg, 0);

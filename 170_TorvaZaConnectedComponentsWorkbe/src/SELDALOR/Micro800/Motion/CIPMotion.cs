@@ -1417,17 +1417,17 @@ namespace SELDALOR.Micro800.Motion
                 if (Object.ReferenceEquals(this, obj))
                     return true;
 
-                var obj2 = obj as PTO;
-                if (obj2 == null)
+                var other = obj as PTO;
+                if (other == null)
                     return false;
 
                 // Equality covers only the page settings. Channel id, activation flag and the
                 // read-only ports are not compared.
-                return (this.IsGeneralPageEquals(obj2)
-                    && this.IsMotorAndLoadPageEquals(obj2)
-                    && this.IsLimitPageEquals(obj2)
-                    && this.IsDynamicPageEquals(obj2)
-                    && this.IsHomePageEquals(obj2));
+                return (this.IsGeneralPageEquals(other)
+                    && this.IsMotorAndLoadPageEquals(other)
+                    && this.IsLimitPageEquals(other)
+                    && this.IsDynamicPageEquals(other)
+                    && this.IsHomePageEquals(other));
             }
 
             public override int GetHashCode()

@@ -147,31 +147,31 @@ namespace ZalveLia.MLConverter.CAMCCW
                 // not a bad value, so it is thrown and not turned into a warning.
                 throw new InvalidOperationException("Cannot decide if VariableInitialisation is Basic or Structure for: " + variableInitialisation.RsLogixName);
             }
-            string @string = string.Empty;
+            string csv = string.Empty;
             // Structures of these types map each member from a token index and bit, rather than
             // packing leading bools into the first word.
             bool isNotIgnoreRaxType = variableInitialisation.DataTypeName != PlsTypeName && variableInitialisation.DataTypeName != MgTypeName && variableInitialisation.DataTypeName != RiTypeName && variableInitialisation.DataTypeName != RixTypeName;
             for (int i = 0; i < structureArrayTokenProvider.StructureInitValueTokens.Count; i++)
             {
-                string text = string.Empty;
+                string separator = string.Empty;
                 if (i != 0)
                 {
-                    text = ",";
+                    separator = ",";
                 }
                 var tokens = structureArrayTokenProvider.StructureInitValueTokens[i];
-                string text2;
+                string structValues;
                 if (isNotIgnoreRaxType)
                 {
-                    text2 = "(" + ComputeCsvInitialValuesForAStructSimple(tokens, xmlStruct, additionalInitialValuesBit)  + ")";
+                    structValues = "(" + ComputeCsvInitialValuesForAStructSimple(tokens, xmlStruct, additionalInitialValuesBit)  + ")";
                 }
                 else 
                 {
                     // Only the first Struct entry of the data type supplies the member layout.
-                    text2 = "(" + ComputeCsvInitialValuesForAStructComplex(tokens, xmlStruct.Struct.First().Variable)  + ")";
+                    structValues = "(" + ComputeCsvInitialValuesForAStructComplex(tokens, xmlStruct.Struct.First().Variable)  + ")";
                 }
-                @string = @string + text + CompactNotation(text2);
+                csv = csv + separator + CompactNotation(structValues);
             }
-            return @string;
+            return csv;
         }
         
 
@@ -384,13 +384,13 @@ namespace ZalveLia.MLConverter.CAMCCW
 
         private static string ComputeCsvBasicInitialValues(List<MicroLogixTokenData> initValueTokens, bool isFloat)
         {
-            var @string = string.Empty;
+            var csv = string.Empty;
             for (int i = 0; i < initValueTokens.Count; i++)
             {
                 MicroLogixTokenData initValue = initValueTokens[i];
                 if (i != 0)
                 {
-                    @string += ",";
+                    csv += ",";
                 }
                 string useInitialValue = ComputeCsvInitialValue(initValue);
                 // Whole numbers get ".0" when the target is floating point, e.g. "5" becomes
@@ -399,23 +399,23 @@ namespace ZalveLia.MLConverter.CAMCCW
                 {
                     useInitialValue += ".0";
                 }
-                @string += useInitialValue;
+                csv += useInitialValue;
             }
-            return InitialValueBuilder.CompactNotation(@string);
+            return InitialValueBuilder.CompactNotation(csv);
         }
 
         private static string ComputeCsvBasicInitialValues(List<string> lstInitValues)
         {
-            var @string = string.Empty;
+            var csv = string.Empty;
             for (int i = 0; i < lstInitValues.Count; i++)
             {
                 if (i != 0)
                 {
-                    @string += ",";
+                    csv += ",";
                 }
-                @string += lstInitValues[i];
+                csv += lstInitValues[i];
             }
-            return InitialValueBuilder.CompactNotation(@string);
+            return InitialValueBuilder.CompactNotation(csv);
         }
 
         private static string ComputeCsvInitialValue(MicroLogixTokenData initValue)

@@ -2017,8 +2017,8 @@ namespace PF700VCStartupWizard
         /// </summary>
         protected void digout1ComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int num = checked(base.Wizard.GetCachedParameter(this.portNumber, (uint) 380).InternalValue - 1);
-            if ((num >= 9) & (num <= 14))
+            int selection = checked(base.Wizard.GetCachedParameter(this.portNumber, (uint) 380).InternalValue - 1);
+            if ((selection >= 9) & (selection <= 14))
             {
                 this.digout1levelTextBox.Enabled = true;
                 this.digout1levelLabel.Enabled = true;
@@ -2038,8 +2038,8 @@ namespace PF700VCStartupWizard
         /// </summary>
         protected void digout2ComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int num = checked(base.Wizard.GetCachedParameter(this.portNumber, (uint) 0x180).InternalValue - 1);
-            if ((num >= 9) & (num <= 14))
+            int selection = checked(base.Wizard.GetCachedParameter(this.portNumber, (uint) 0x180).InternalValue - 1);
+            if ((selection >= 9) & (selection <= 14))
             {
                 this.digout2levelTextBox.Enabled = true;
                 this.digout2levelLabel.Enabled = true;
@@ -2061,8 +2061,8 @@ namespace PF700VCStartupWizard
             base.DeviceAccessObj.GetFamilyCode(this.portNumber, out familyCode);
             if ((((familyCode == 0x68) | (familyCode == 0x69)) | (familyCode == 0x6a)) | ((familyCode == 0x67) | (familyCode == 0x6f)))
             {
-                int num2 = checked(base.Wizard.GetCachedParameter(this.portNumber, (uint) 0x184).InternalValue - 1);
-                if ((num2 >= 9) & (num2 <= 14))
+                int selection = checked(base.Wizard.GetCachedParameter(this.portNumber, (uint) 0x184).InternalValue - 1);
+                if ((selection >= 9) & (selection <= 14))
                 {
                     this.digout3levelTextBox.Enabled = true;
                     this.digout3levelLabel.Enabled = true;
@@ -2087,10 +2087,10 @@ namespace PF700VCStartupWizard
             string hz = My.Resources.PF700VC_DigitalOut_Page2.Hz;
             string amps = My.Resources.PF700VC_DigitalOut_Page2.Amps;
             string str3 = My.Resources.PF700VC_DigitalOut_Page2.Amps;
-            string str4 = My.Resources.PF700VC_DigitalOut_Page2.DegC;
+            string degC = My.Resources.PF700VC_DigitalOut_Page2.DegC;
             string volts = My.Resources.PF700VC_DigitalOut_Page2.Volts;
             string percent = My.Resources.PF700VC_DigitalOut_Page2.Percent;
-            string str7 = "";
+            string noUnits = "";
             switch (index)
             {
                 case 9:
@@ -2103,7 +2103,7 @@ namespace PF700VCStartupWizard
                     return str3;
 
                 case 12:
-                    return str4;
+                    return degC;
 
                 case 13:
                     return volts;
@@ -2111,7 +2111,7 @@ namespace PF700VCStartupWizard
                 case 14:
                     return percent;
             }
-            return str7;
+            return noUnits;
         }
 
         private void offtime2Label_Click(object sender, EventArgs e)

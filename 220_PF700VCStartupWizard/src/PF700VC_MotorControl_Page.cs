@@ -1021,8 +1021,8 @@ namespace PF700VCStartupWizard
 				{
 					this.speedunitsComboBox.Visible = true;
 					this.speedunitsLabel.Visible = true;
-					int num1 = ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, 79).pi.nValue;
-					if (num1 == 0 | num1 == 2)
+					int speedUnits = ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, 79).pi.nValue;
+					if (speedUnits == 0 | speedUnits == 2)
 					{
 						this.speedunitsComboBox.SelectedIndex = 0;
 					}

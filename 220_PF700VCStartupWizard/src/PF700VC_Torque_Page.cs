@@ -536,17 +536,17 @@ namespace PF700VCStartupWizard
 			}
 			else
 			{
-				int num2;
+				int familyCode;
 				int pVal;
 				int minorRev;
 				string revText;
 				// The product revision and family code decide whether setpoint 2 exists on this
 				// drive. The same test appears in ModifyMinMax, so change both together.
 				this.DeviceAccessObj.GetProductRev(this.portNumber, out pVal, out minorRev, out revText);
-				this.DeviceAccessObj.GetFamilyCode(this.portNumber, out num2);
+				this.DeviceAccessObj.GetFamilyCode(this.portNumber, out familyCode);
 				// Non-short-circuit | is used, but every operand is a plain int comparison, so the
 				// result matches ||.
-				if (pVal >= 3 | (num2 == 103 | num2 == 111 | num2 == 115))
+				if (pVal >= 3 | (familyCode == 103 | familyCode == 111 | familyCode == 115))
 				{
 					// InitializeComponent never assigns a parameter number to setpoint2TextBox, so
 					// it stays unbound unless this branch runs. ModifyVisible and SetMinMax both
@@ -741,13 +741,13 @@ namespace PF700VCStartupWizard
 		/// </summary>
 		protected void ModifyMinMax()
 		{
-			int num2;
+			int familyCode;
 			int pVal;
 			int minorRev;
 			string revText;
 			// The revision test here must match the one in OnLoad.
 			this.DeviceAccessObj.GetProductRev(this.portNumber, out pVal, out minorRev, out revText);
-			this.DeviceAccessObj.GetFamilyCode(this.portNumber, out num2);
+			this.DeviceAccessObj.GetFamilyCode(this.portNumber, out familyCode);
 			// Each analog input's type is read from one character of this string. A string shorter
 			// than two characters throws in the Substring calls below.
 			string strEngValue = base.Wizard.GetCachedParameter(this.portNumber, 320).piEng.strEngValue;
@@ -770,7 +770,7 @@ namespace PF700VCStartupWizard
 			{
 				// Drives that pass the revision test allow a milliamp low end of 0. Others stop at
 				// 4.
-				if (pVal >= 3 | (num2 == 103 | num2 == 111 | num2 == 115))
+				if (pVal >= 3 | (familyCode == 103 | familyCode == 111 | familyCode == 115))
 				{
 					ParameterTextBox parameterTextBox = this.analogln1hiTextBox;
 					this.SetMinMax(ref parameterTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
@@ -805,7 +805,7 @@ namespace PF700VCStartupWizard
 				// above.
 				return;
 			}
-			if (pVal >= 3 | (num2 == 103 | num2 == 111 | num2 == 115))
+			if (pVal >= 3 | (familyCode == 103 | familyCode == 111 | familyCode == 115))
 			{
 				ParameterTextBox parameterTextBox = this.analogln2hiTextBox;
 				this.SetMinMax(ref parameterTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "0" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");

@@ -185,7 +185,7 @@ namespace ZalveLia.ObviFen.Control
 
         protected override void ClearItemsCore()
         {
-            // first we need to update "for all elements" per "PE - RIO ticket 34124"
+            // first we need to update "for all elements"
 
             foreach (IAcfDataType item in this)
             {

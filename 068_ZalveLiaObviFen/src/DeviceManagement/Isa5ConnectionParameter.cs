@@ -232,26 +232,26 @@ namespace ZalveLia.ObviFen.DeviceManagement
             {
                 // Decimal text must fit Int16, which is -32768 to 32767.
                 Int16.Parse(value);
-                // bug 619: INT
+                // INT
             }
             else if (_row.RefFormat == 2)
             {
-                // bug 620 - WORD
+                // WORD
                 Int16.Parse(value, NumberStyles.HexNumber);
             }
             else if (_row.RefFormat == 3)
             {
-                // bug 621 - LongInt
+                // LongInt
                 Int32.Parse(value);
             }
             else if (_row.RefFormat == 4)
             {
-                // bug 622 - DWORD
+                // DWORD
                 Int32.Parse(value, NumberStyles.HexNumber);
             }
             else if (_row.RefFormat == 5)
             {
-                // bug 623 - BOOL
+                // BOOL
                 if (REG_TRUE.IsMatch(value))
                 {
                     // Any matching spelling is turned into upper case, so "true" is stored as
@@ -269,7 +269,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             else if (_row.RefFormat == 6)
             { 
-                // bug 624 - CHAR
+                // CHAR
                 if (value.Length >= 1)
                 {
                     // Only the first character is kept, so "AB" becomes 'A'.
@@ -283,12 +283,12 @@ namespace ZalveLia.ObviFen.DeviceManagement
             }
             else if (_row.RefFormat == 7)
             { 
-                // bug 625 - STRING
+                // STRING
                 return new AcfValue(value);
             }
             else if (_row.RefFormat == 8)
             {
-                // bug 626 - _REAL
+                // _REAL
                 Single.Parse(value);
             }
 

@@ -45,7 +45,6 @@ namespace ZalveLia.ObviFen.DeviceManagement
         /// </summary>
         private bool _fConfigSingleMemberLocking;
 
-        // This was introduced for Issue 0014183.
         private Isa5OnlineSessionManager _manager;
 
         #region Properties
@@ -195,8 +194,8 @@ namespace ZalveLia.ObviFen.DeviceManagement
                         }
                         else
                         {
-                            // -- begin of adding workaround for Issue 0007458
-                            // Issue 0013038 : ZalveLia variable getting locked at Apollo even though it has not been Downloaded. 
+                            // -- begin of adding workaround
+                            // ZalveLia variable getting locked at Apollo even though it has not been Downloaded. 
                             // PROBABLE CAUSE: ZalveLia being locked in opc server is the same as one name of function blocks.
                             // Therefore this is not working happening because when the variable is searched in opc server, it is finding the 
                             // name of the ZalveLia instance instead of finding the actual variable inside ZalveLia instance
@@ -270,7 +269,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                                                 // that the access matches the variable's position in
                                                 // the project tree.
                                                 variableAccess.Parent = variableAccess.Variable.Parent;
-                                                // Issue 0010943 : DiagnosticRetentive become Persistent at the same time
+                                                // DiagnosticRetentive become Persistent at the same time
                                                 //Check if the variable already exists. If yes, do not add it.
                                                 if (lockVarCollection.All(varAccess => !varAccess.Variable.FullName.Equals(variableAccess.Variable.FullName)))
                                                 {
@@ -301,7 +300,7 @@ namespace ZalveLia.ObviFen.DeviceManagement
                             {
                                 Isa5OnlineSessionManager.Log(new Exception(Globalization.DeviceManagement.SymbolicElementTableError + symbolicElement));
                             }
-                            // -- end of adding workaround for Issue 0007458
+                            // -- end of adding workaround
                         }
                     }
 

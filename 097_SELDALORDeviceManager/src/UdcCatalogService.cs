@@ -238,7 +238,7 @@ namespace SELDALOR.DeviceManager
             radtUdcType.SetThreadInvoker(m_mainInvoker);
 
             // We don't care when it is done, fire and forget.
-#pragma warning disable VSTHRD110 // see issue #146
+#pragma warning disable VSTHRD110
             var catalogAddTask = radtUdcType.AddOfflineViaCatalog(acfCatalogTreeNode, catalogItem.CatalogItemData);
 #pragma warning restore VSTHRD110 // Observe result of async calls
         }
@@ -304,7 +304,7 @@ namespace SELDALOR.DeviceManager
             node.SetThreadInvoker(m_mainInvoker);
 
             // We don't care when it is done, fire and forget.
-#pragma warning disable VSTHRD110 // see issue #146
+#pragma warning disable VSTHRD110
             var connectionTask = node.AddOnlineViaCommResponse(acfCatalogTreeNode, connection);
 #pragma warning restore VSTHRD110 // Observe result of async calls
         }
@@ -488,7 +488,7 @@ namespace SELDALOR.DeviceManager
             // Create one
             try
             {
-                // Hack to workaround lack of available solutions and projects, PBI#50347.
+                // Hack to workaround lack of available solutions and projects.
                 DTE dte = (DTE)Package.GetGlobalService(typeof(DTE));
                 // Project creation is tried with a null path, meaning the default location, and
                 // execution then continues into the checks below.

@@ -27,7 +27,6 @@ namespace SELDALOR.PVC.vsx
             {
                 return false;
             }
-            /// Fix for CRF 3127234: Not OEM friendly
             /// FB: If we are in standalone mode return true.
             /// OEM: If PVC is invoked from INTG and the current solution is associated with a corresponding INTG solution return true.
             bool bPVCFromIntg = prjOrgService.GetPVcContext();

@@ -36,7 +36,7 @@ namespace CommonInstallPlugin
             if (rslinxProcesses.Length > 0)
             {
                 
-                // a single process could have multithreaded and kill sends close events to every thread - TFS1201752
+                // a single process could have multithreaded and kill sends close events to every thread
                 foreach (var rslinxprocess in rslinxProcesses)
                 {
                     try
@@ -69,7 +69,7 @@ namespace CommonInstallPlugin
         public static bool StopService(string serviceName, int timeoutMilliseconds = 3000)
         {
             bool stopResult = false;
-            var service = new ServiceController(serviceName); // TFS 1449575
+            var service = new ServiceController(serviceName);
             if (ServiceIsExisted(serviceName))
             {
                 if (IsServiceStart(serviceName))
@@ -78,7 +78,7 @@ namespace CommonInstallPlugin
                     {
                         TimeSpan timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds);
 
-                        service.Stop(); //ticket 1449575
+                        service.Stop();
                         // If the service has not stopped within the timeout, WaitForStatus throws
                         // and the catch below returns false.
                         service.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
@@ -115,7 +115,7 @@ namespace CommonInstallPlugin
 
             if (processes.Length > 0)
             {
-                // a single process could have multithreaded and closeMainWindow sends close events to every thread - TFS1201752
+                // a single process could have multithreaded and closeMainWindow sends close events to every thread
                 foreach (var process in processes)
                 {
                     try
@@ -152,7 +152,7 @@ namespace CommonInstallPlugin
         /// </summary>
         static bool IsServiceStart(string serviceName)
         {
-            var controller = new ServiceController(serviceName);//TFS 1463075
+            var controller = new ServiceController(serviceName);
 
             bool result = false;
 

@@ -268,7 +268,7 @@ namespace JALROTIX.PVcTagEditorPackage.VM
                 // A null or empty address is passed on unchanged.
                 if (!string.IsNullOrEmpty(newvalue))
                 {
-                    //CR47843. Address line editor in tag editor trims the leadng and trailing spaces.
+                    //Address line editor in tag editor trims the leadng and trailing spaces.
                     newvalue = newvalue.Trim();
                 }
 

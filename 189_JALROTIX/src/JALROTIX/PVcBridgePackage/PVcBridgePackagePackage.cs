@@ -948,7 +948,7 @@ namespace JALROTIX.PVcBridgePackage
             GC.SuppressFinalize(this);
         }
         #endregion IPVcGlobalDataService Members
-        #region Bug 234103
+        #region Application modified on image count change
         public bool SetAppModifiedWhenImageCountChange()
         {
             Interfaces.PVcApplicationManager.IPVcApplicationManager appManager = m_curVSShellInstance.GetGlobalService(typeof(SPVcBridgeServices)) as PVcBridgePackage.Interfaces.PVcApplicationManager.IPVcApplicationManager;

@@ -234,7 +234,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
                     return res;
                 }
                 _saving = true;
-                //Réactive la copie de toute l'installation (bug 769)
+                //Réactive la copie de toute l'installation
                 bool isFileChanged = !PathExtensions.IsSamePath(pszFilename, FileName);
                 // The folder holding the data file, relative to the project folder. It is computed
                 // before the base save, so it still names the old location after Save As.
@@ -245,7 +245,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
                 }
                 else
                 {
-                    //Bug 1896. Let each project save itself because it may have number of dependencies;
+                    //Let each project save itself because it may have number of dependencies;
                     foreach (ProjectDependency dependency in GetProjectDependencies().ToArray())
                     {
                         ProjectManager manage = dependency.Manager;
@@ -672,7 +672,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
             {
                 IAcfProject projectToReload = null;
                 IAcfSolution solution = Package.GetGlobalService(typeof(IAcfSolution)) as IAcfSolution;
-                //Bug240-Tracability: rechercher les fichiers etendu a unimporter dans le contexte d'un nouveau CamProject
+                //Tracability: rechercher les fichiers etendu a unimporter dans le contexte d'un nouveau CamProject
                 foreach (IAcfProject project in solution.Projects)
                 {
                     if (library == project.CamProject)
@@ -884,7 +884,7 @@ namespace ZalveLia.Acf.ProjectType.Nodes
                 // load, so debugging can still reach the project.
                 if ((HierarchyId)itemid == HierarchyId.Root)
                 {
-                    //The special case of opening the typalProject manager. Bug #2924. Project cannot open Designer if the junderlying documents failed. 
+                    //The special case of opening the typalProject manager. Project cannot open Designer if the junderlying documents failed. 
                     //But for the debugging functionality we must always open the project.
                     rguidEditorType = VSConstants.GUID_ProjectDesignerEditor;
                     mgr.OpenWithSpecificParent(0, ref rguidEditorType, pszPhysicalView, ref rguidLogicalView, punkDocDataExisting, out ppWindowFrame, WindowFrameShowAction.Show);

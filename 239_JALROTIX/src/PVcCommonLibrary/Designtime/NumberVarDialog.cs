@@ -51,7 +51,6 @@ namespace JALROTIX.PVcCommonLibrary.Designtime
                     tag = match.Groups["tagname"].Value;
                     numOfDigits = Convert.ToUInt32(match.Groups["length"].Value);
 
-                    //This fix is made for Defect#2473. 
                     numOfDecPlaces = Convert.ToUInt32(match.Groups["dec"].Value);
 
                     // Gets the fill type.
@@ -107,7 +106,6 @@ namespace JALROTIX.PVcCommonLibrary.Designtime
                     this.m_Tag = tag;
                     this.m_FillType = fillType;
 
-                    //This fix is made for Defect#2473.
                     this.m_NumOfDecPlaces = numOfDecPlaces;
                 }
             }
@@ -249,7 +247,6 @@ namespace JALROTIX.PVcCommonLibrary.Designtime
             // convert and check if in range 1 to 12
             if (uint.TryParse(this.NumOfDigitsTextBox.Text, out value) && value > 0 && value <= 12)
             {
-                //This fix is made for Defect#2473.
                 if (m_NumOfDecPlaces > 0)
                 {
                     // The first test keeps the uint subtraction from wrapping. Without it, 2 - 3
@@ -304,7 +301,6 @@ namespace JALROTIX.PVcCommonLibrary.Designtime
             // convert and check against the number of digits
             if (uint.TryParse(this.NumOfDecPlaceTextBox.Text, out value))
             {
-                //This fix is made for Defect#2473.
                 if (value > 0)
                 {
                     if (m_NumOfDigits > value && m_NumOfDigits - value >= 2)

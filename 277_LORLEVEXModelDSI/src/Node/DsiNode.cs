@@ -789,7 +789,7 @@ namespace LORLEVEX.Model.DSI.Node
                 var deviceLanguageSetting = deviceLanguage.Language.Data.Value;
                 if (langs == DbLanguagesToCreate.Software)
                 {
-                    //Fix for S661, databse is created with English and musta languages in all cases, even if English/Must
+                    //databse is created with English and musta languages in all cases, even if English/Must
                     //aren't supported languages
                     if (!displayLanguage.AvailableLanguages.Contains(StdDriveLanguage.English))
                     {

@@ -78,9 +78,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
         /// <param name="e">event argumgs</param>        
         private void ControllerMorphingWindow_Closed(object sender, EventArgs e)
         {
-            #region Fix for Bug # 454768
             detailComparator.Dispose();
-            #endregion Fix for Bug # 454768
         }
 
         /// <summary>
@@ -242,14 +240,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
         
         private void targetprojectNameTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            #region to resolve Bug # 344298            
             if (sender != null && sender is TextBox)
             {
                 // Shared by both name boxes. Validation.ClearInvalid drops the shown error on that
                 // box until its binding validates again.
                 Validation.ClearInvalid((sender as TextBox).GetBindingExpression(TextBox.TextProperty));
             }
-            #endregion            
         }
         #endregion       
     }

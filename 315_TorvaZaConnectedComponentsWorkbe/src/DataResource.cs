@@ -4,7 +4,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ControllerChange
     using System.Windows;
 
     /// <summary>
-    /// Using Source Target - Bug #392341
+    /// Using Source Target
     /// </summary>
     public class DataResource : Freezable
     {

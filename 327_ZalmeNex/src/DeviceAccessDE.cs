@@ -649,7 +649,6 @@ namespace ZalmeNex
                     // 200 asks for 400 bytes, which is clamped to 252 for a 256-byte buffer.
                     actualSize = ((int)(pStringn[2 + startIndex])) * 2;
 
-                    //This is a fix for client issue 30700, 
                     //turns out this function coughed up an exception if 
                     //olange (langauge text) was longer that 254 chars. The actualSize value returned by the
                     //device is wrong / unexpected, so we need to fix it.
@@ -657,7 +656,6 @@ namespace ZalmeNex
                     {
                         actualSize = s.Length - 4 - startIndex;
                     }
-                    //end of clinet issue 30700 fix
 
                     newString = new string(char_data, 4 + startIndex, actualSize, System.Text.Encoding.Unicode);
 
@@ -668,7 +666,6 @@ namespace ZalmeNex
                     // Four bytes per character, so a count of 63 or more already exceeds a
                     // 252-byte payload and gets clamped.
                     actualSize = ((int)(pStringn[2 + startIndex])) * 4;
-                    //This is a fix for client issue 30700, 
                     //turns out this function coughed up an exception if 
                     //olange (langauge text) was longer that 254 chars. The actualSize value returned by the
                     //device is wrong / unexpected, so we need to fix it.
@@ -677,7 +674,6 @@ namespace ZalmeNex
                         actualSize = s.Length - 4 - startIndex;
 
                     }
-                    //end of clinet issue 30700 fix
 
                     newString = new string(char_data, 4 + startIndex, actualSize, System.Text.Encoding.UTF32);
                 }
@@ -688,7 +684,6 @@ namespace ZalmeNex
 
             }
 
-            //For client issue 30700
             newString = newString.Trim();
 
             if (newString == null)

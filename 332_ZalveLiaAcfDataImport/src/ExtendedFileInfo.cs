@@ -247,7 +247,7 @@ namespace ZalveLia.Acf.DataImport
 
             string path = OriginalFullName;
 
-            // Create file -- fix issue36,issue37
+            // Create file
             if (!File.Exists(path))
             {
                 // A missing file is created first, so opening it below does not fail on a file
@@ -309,7 +309,7 @@ namespace ZalveLia.Acf.DataImport
 
             string path = OriginalFullName;
 
-            // Create file -- fix issue36,issue37
+            // Create file
             if (!File.Exists(path))
             {
                 CreateFile(path);

@@ -5,7 +5,7 @@ using Xunit;
 namespace DriveOperations.Tests
 {
     /// <summary>
-    /// Mended device manager (097) faults, checked on plain input.
+    /// Checks of the device manager's (097) catalog items on plain input.
     /// </summary>
     public class CatalogItemMendTests
     {

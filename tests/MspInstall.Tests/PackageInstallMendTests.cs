@@ -10,7 +10,7 @@ namespace MspInstall.Tests
 {
     public class PackageInstallMendTests
     {
-        private static readonly string Root = Path.Combine(Path.GetTempPath(), "msp-mend-tests-" + Guid.NewGuid().ToString("N"));
+        private static readonly string Root = Path.Combine(Path.GetTempPath(), "msp-install-tests-" + Guid.NewGuid().ToString("N"));
         private static readonly string[] Keys = { @"SOFTWARE\Fenlevio Automation\CCW\ACP\1.1", @"SOFTWARE\Fenlevio Automation\Common\Help" };
 
         static PackageInstallMendTests()

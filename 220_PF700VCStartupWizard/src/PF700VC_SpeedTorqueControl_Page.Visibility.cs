@@ -28,7 +28,7 @@ namespace PF700VCStartupWizard
         /// </summary>
         protected int ReturnParam321()
         {
-            int param32 = ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 321).InternalValue;
+            int param321 = ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 321).InternalValue;
             // No source is selected, so the cached value goes back with nothing changed.
             if (speedcontrolComboBox.SelectedIndex != -1)
             {
@@ -36,19 +36,19 @@ namespace PF700VCStartupWizard
                 {
                     // Index 0 means square root off and clears the bit. Any other index sets it.
                     if (squarerootComboBox.SelectedIndex == 0)
-                        param32 = param32 & 0xFE;
+                        param321 = param321 & 0xFE;
                     else
-                        param32 = param32 | 0x1;
+                        param321 = param321 | 0x1;
                 }
                 else if (SelectedEnumValueIs(ANALOG2INDEX))
                 {
                     if (squarerootComboBox.SelectedIndex == 0)
-                        param32 = param32 & 0xFD;
+                        param321 = param321 & 0xFD;
                     else
-                        param32 = param32 | 0x2;
+                        param321 = param321 | 0x2;
                 }
             }
-            return param32;
+            return param321;
         }
 
 
@@ -272,8 +272,8 @@ namespace PF700VCStartupWizard
         /// </summary>
         protected virtual void ToggleAnalog(int toggle)
         {
-            int param32 = ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 321).InternalValue;
-            string binary = IntToBinaryString(param32);
+            int param321 = ((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 321).InternalValue;
+            string binary = IntToBinaryString(param321);
             if (toggle == 1)
             {
                 signaltype1ComboBox.Visible = true;

@@ -39,8 +39,8 @@ namespace PF700VCStartupWizard
                     // Only these family codes show the motor-feedback (P412) and encoder PPR
                     // (P413) controls. For other families the controls stay hidden and disabled,
                     // and their ParameterNumber is not assigned here.
-                    bool flag2 = familyCode == 104 | familyCode == 105 | familyCode == 106 | familyCode == 103 | familyCode == 111;
-                    if (flag2)
+                    bool showsFeedbackControls = familyCode == 104 | familyCode == 105 | familyCode == 106 | familyCode == 103 | familyCode == 111;
+                    if (showsFeedbackControls)
                     {
                         this.motorfeedbackComboBox.ParameterNumber = 412;
                         this.encoderpprTextBox.ParameterNumber = 413;
@@ -135,28 +135,28 @@ namespace PF700VCStartupWizard
             }
             else
             {
-                bool flag2 = true;
+                bool legal = true;
                 this.ModifyMinMax();
-                flag2 = base.IsPageLegal();
+                legal = base.IsPageLegal();
                 bool flag3 = !(base.Wizard as RADrvAPIForm).IsParameterInternalValueLegal(this.ReturnParam320(), 320, this.portNumber);
                 bool flag4 = flag3;
                 if (flag4)
                 {
-                    flag2 = false;
+                    legal = false;
                 }
                 bool flag5 = !(base.Wizard as RADrvAPIForm).IsParameterInternalValueLegal(this.ReturnParam321(), 321, this.portNumber);
                 bool flag6 = flag5;
                 if (flag6)
                 {
-                    flag2 = false;
+                    legal = false;
                 }
                 bool flag7 = !(base.Wizard as RADrvAPIForm).IsParameterInternalValueLegal(this.ReturnParam194(), 194, this.portNumber);
                 bool flag8 = flag7;
                 if (flag8)
                 {
-                    flag2 = false;
+                    legal = false;
                 }
-                result = flag2;
+                result = legal;
             }
             return result;
         }
@@ -231,12 +231,12 @@ namespace PF700VCStartupWizard
         {
             base.InitializePageParameters();
             this.ModifyVisible();
-            int iVal = (base.Wizard as RADrvAPIForm).GetCachedParameter(this.portNumber, 194).InternalValue;
-            string text = this.IntToBinaryString((long)iVal);
+            int param194Value = (base.Wizard as RADrvAPIForm).GetCachedParameter(this.portNumber, 194).InternalValue;
+            string param194Bits = this.IntToBinaryString((long)param194Value);
             // Character 30 is bit 1 of P194 and drives the save-on-stop choice; character 31 is
             // bit 0 and drives save-on-power-down. A set bit selects index 0, which ReturnParam194
             // maps back to setting the same bit.
-            bool flag = Operators.CompareString(text.Substring(30, 1), "1", false) == 0;
+            bool flag = Operators.CompareString(param194Bits.Substring(30, 1), "1", false) == 0;
             if (flag)
             {
                 this.savestopComboBox.SelectedIndex = 0;
@@ -245,7 +245,7 @@ namespace PF700VCStartupWizard
             {
                 this.savestopComboBox.SelectedIndex = 1;
             }
-            flag = (Operators.CompareString(text.Substring(31, 1), "1", false) == 0);
+            flag = (Operators.CompareString(param194Bits.Substring(31, 1), "1", false) == 0);
             if (flag)
             {
                 this.savepowerdownComboBox.SelectedIndex = 0;
@@ -254,12 +254,12 @@ namespace PF700VCStartupWizard
             {
                 this.savepowerdownComboBox.SelectedIndex = 1;
             }
-            int iVal2 = (base.Wizard as RADrvAPIForm).GetCachedParameter(this.portNumber, 320).InternalValue;
-            string text2 = this.IntToBinaryString((long)iVal2);
+            int param320Value = (base.Wizard as RADrvAPIForm).GetCachedParameter(this.portNumber, 320).InternalValue;
+            string param320Bits = this.IntToBinaryString((long)param320Value);
             // For P320 the meaning is inverted against P194: a clear bit 0 selects index 0 for
             // input 1, and a clear bit 1 selects index 0 for input 2. ReturnParam320 clears the
             // bit for index 0, so the round trip holds.
-            flag = (Operators.CompareString(text2.Substring(31, 1), "0", false) == 0);
+            flag = (Operators.CompareString(param320Bits.Substring(31, 1), "0", false) == 0);
             if (flag)
             {
                 this.signaltype1ComboBox.SelectedIndex = 0;
@@ -268,7 +268,7 @@ namespace PF700VCStartupWizard
             {
                 this.signaltype1ComboBox.SelectedIndex = 1;
             }
-            flag = (Operators.CompareString(text2.Substring(30, 1), "0", false) == 0);
+            flag = (Operators.CompareString(param320Bits.Substring(30, 1), "0", false) == 0);
             if (flag)
             {
                 this.signaltype2ComboBox.SelectedIndex = 0;
@@ -654,32 +654,32 @@ namespace PF700VCStartupWizard
         {
             // Starts at 2^32 and halves before each test, so the first weight tried is 2^31 and
             // the last is 1.
-            long num = checked((long)Math.Round(Math.Pow(2.0, 32.0)));
-            string text = "";
-            int num2 = 31;
+            long bitWeight = checked((long)Math.Round(Math.Pow(2.0, 32.0)));
+            string bits = "";
+            int bitIndex = 31;
             checked
             {
                 bool flag;
                 do
                 {
-                    num = (long)Math.Round(unchecked((double)num / 2.0));
-                    flag = (initialInt >= num);
+                    bitWeight = (long)Math.Round(unchecked((double)bitWeight / 2.0));
+                    flag = (initialInt >= bitWeight);
                     if (flag)
                     {
-                        text += "1";
-                        initialInt -= num;
+                        bits += "1";
+                        initialInt -= bitWeight;
                     }
                     else
                     {
-                        text += "0";
+                        bits += "0";
                     }
-                    num2--;
+                    bitIndex--;
                     // Runs 32 times, once for each bit from 31 down to 0.
-                    flag = (unchecked(num2 >= 0));
+                    flag = (unchecked(bitIndex >= 0));
                 }
                 while (flag);
             }
-            return text;
+            return bits;
         }
 
         /// <summary>

@@ -121,24 +121,24 @@ namespace JALROTIX.CommonLibrary.Designtime.DataGridView
                 editButtonSize = cellBounds.Width - 2;
             }
 
-            int editButtonY = visualStylesEnabled ? 4 : 1;
-            // Despite the name this is the Y coordinate, placing the button just above the cell's
-            // bottom edge.
-            int editButtonX = cellBounds.Bottom - editButtonSize - editButtonY;
+            int bottomMargin = visualStylesEnabled ? 4 : 1;
+            // The top of the button, placing it just above the cell's bottom edge with the
+            // margin below it.
+            int editButtonY = cellBounds.Bottom - editButtonSize - bottomMargin;
             int staticX = visualStylesEnabled ? 3 : 1;
-            int num3 = 0;
+            int editButtonX = 0;
             if (this.DataGridView.RightToLeft == RightToLeft.No)
             {
                 // Left-to-right places the button at the right edge, right-to-left at the left
                 // edge.
-                num3 = cellBounds.Right - editButtonSize - staticX;
+                editButtonX = cellBounds.Right - editButtonSize - staticX;
             }
             else
             {
-                num3 = cellBounds.Left + staticX;
+                editButtonX = cellBounds.Left + staticX;
             }
             // Three pixels wider than tall, so the "..." text fits.
-            editButtonBounds = new Rectangle(num3, editButtonX, editButtonSize + 3, editButtonSize);
+            editButtonBounds = new Rectangle(editButtonX, editButtonY, editButtonSize + 3, editButtonSize);
             return editButtonBounds;
         }
 

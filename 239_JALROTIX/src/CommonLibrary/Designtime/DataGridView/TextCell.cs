@@ -108,19 +108,19 @@ namespace JALROTIX.CommonLibrary.Designtime.DataGridView
                 editButtonSize = cellBounds.Width - 2;
             }
 
-            int editButtonY = visualStylesEnabled ? 4 : 1;
-            int editButtonX = cellBounds.Bottom - editButtonSize - editButtonY;
+            int bottomMargin = visualStylesEnabled ? 4 : 1;
+            int editButtonY = cellBounds.Bottom - editButtonSize - bottomMargin;
             int staticX = visualStylesEnabled ? 3 : 1;
-            int num3 = 0;
+            int editButtonX = 0;
             if (this.DataGridView.RightToLeft == RightToLeft.No)
             {
-                num3 = cellBounds.Right - editButtonSize - staticX;
+                editButtonX = cellBounds.Right - editButtonSize - staticX;
             }
             else
             {
-                num3 = cellBounds.Left + staticX;
+                editButtonX = cellBounds.Left + staticX;
             }
-            editButtonBounds = new Rectangle(num3, editButtonX, editButtonSize + 3, editButtonSize);
+            editButtonBounds = new Rectangle(editButtonX, editButtonY, editButtonSize + 3, editButtonSize);
 
             // Centres the button vertically in the cell, replacing the bottom-aligned Y computed
             // above.

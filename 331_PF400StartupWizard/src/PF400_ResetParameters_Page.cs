@@ -361,8 +361,7 @@ namespace PF400StartupWizard
 		public override ArrayList GetAppliedChanges()
 		{
 			ArrayList arrayList = new ArrayList();
-			bool flag = this.m_bResetComplete;
-			if (flag)
+			if (this.m_bResetComplete)
 			{
 				// This is a single entry no matter how many times the reset was run.
 				arrayList.Add(PF400_ResetParameters_Page2.ParametersReset);
@@ -392,8 +391,7 @@ namespace PF400StartupWizard
 
 		protected void defaultsButton_Click(object sender, EventArgs e)
 		{
-			bool flag = Interaction.MsgBox(PF400_ResetParameters_Page2.ResetParametersQuestion, MsgBoxStyle.YesNo, PF400_ResetParameters_Page2.ResetParametersTitle) == MsgBoxResult.Yes;
-			if (flag)
+			if (Interaction.MsgBox(PF400_ResetParameters_Page2.ResetParametersQuestion, MsgBoxStyle.YesNo, PF400_ResetParameters_Page2.ResetParametersTitle) == MsgBoxResult.Yes)
 			{
 				// Hides the old result and clears the completion flag first, so a failed or
 				// declined retry never leaves an earlier success showing or reported.
@@ -407,30 +405,29 @@ namespace PF400StartupWizard
 				this.DeviceAccessObj.GetParameterValue(this.portNumber, 41, out num);
 				// Writing 1 to parameter 41 starts the reset. A nonzero return means the write was
 				// refused, and no polling is done.
-				int num2 = this.DeviceAccessObj.SetParameterValue(this.portNumber, 41, 1);
-				bool flag2 = num2 == 0;
-				if (flag2)
+				int writeResult = this.DeviceAccessObj.SetParameterValue(this.portNumber, 41, 1);
+				if (writeResult == 0)
 				{
 					Cursor.Current = Cursors.WaitCursor;
-					int num3 = 0;
-					int num4 = 128;
-					int num5 = 0;
+					int attempts = 0;
+					int completionBit = 128;
+					int logicStatus = 0;
 					int feedback = 0;
-					this.DeviceAccessObj.GetLogicStatusAndFeedBack(this.portNumber, out num5, out feedback);
+					this.DeviceAccessObj.GetLogicStatusAndFeedBack(this.portNumber, out logicStatus, out feedback);
 					// Polls at most 12 reads: one before the loop, then up to 11 more, each
 					// followed by a one-second sleep, so the UI thread blocks for about 11 seconds
 					// at worst. Bit 128 of the logic status is the completion flag being waited
 					// on.
-					while (!((num5 & num4) == num4) & num3 <= 10)
+					while (!((logicStatus & completionBit) == completionBit) & attempts <= 10)
 					{
 						feedback = 0;
-						this.DeviceAccessObj.GetLogicStatusAndFeedBack(this.portNumber, out num5, out feedback);
-						num3 = checked(num3 + 1);
+						this.DeviceAccessObj.GetLogicStatusAndFeedBack(this.portNumber, out logicStatus, out feedback);
+						attempts = checked(attempts + 1);
 						System.Threading.Thread.Sleep(1000);
 					}
 					// The counter only exceeds 10 when the loop ran out of attempts, so this
 					// branch means the status bit was seen in time.
-					if (num3 <= 10)
+					if (attempts <= 10)
 					{
 						// A second clear runs after the reset, since the device may raise a fault
 						// or event while reloading defaults. Pages are then refreshed so they show
@@ -461,21 +458,19 @@ namespace PF400StartupWizard
 
 		protected void Setup()
 		{
-			bool flag;
-			this.DeviceAccessObj.IsDeviceOnline(out flag);
+			bool online;
+			this.DeviceAccessObj.IsDeviceOnline(out online);
 			bool readOnlyMode = this.DeviceAccessObj.ReadOnlyMode;
 			// The reset controls are shown only when the device is online and writable. Read-only
 			// mode takes precedence in the notice text, even when the device is also offline.
-			bool flag2 = flag & !readOnlyMode;
-			if (flag2)
+			if (online & !readOnlyMode)
 			{
 				this.offlinePanel.Visible = false;
 				this.resetPanel.Visible = true;
 			}
 			else
 			{
-				bool flag3 = !readOnlyMode;
-				if (flag3)
+				if (!readOnlyMode)
 				{
 					this.offlineLabel.Rtf = PF400_ResetParameters_Page2.OfflineLabel;
 					this.offlinePanel.Visible = true;

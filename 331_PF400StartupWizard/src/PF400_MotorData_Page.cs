@@ -95,17 +95,17 @@ namespace PF400StartupWizard
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				var obj = new System.EventHandler(UnsetInfoDueToTextChanged);
-				var obj2 = _motorolcurrentTextBox;
-				if (obj2 != null)
+				var handler = new System.EventHandler(UnsetInfoDueToTextChanged);
+				var textBox = _motorolcurrentTextBox;
+				if (textBox != null)
 				{
-					obj2.TextChanged -= obj;
+					textBox.TextChanged -= handler;
 				}
 				_motorolcurrentTextBox = value;
-				obj2 = _motorolcurrentTextBox;
-				if (obj2 != null)
+				textBox = _motorolcurrentTextBox;
+				if (textBox != null)
 				{
-					obj2.TextChanged += obj;
+					textBox.TextChanged += handler;
 				}
 			}
 		}
@@ -119,17 +119,17 @@ namespace PF400StartupWizard
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				System.EventHandler obj = new System.EventHandler(UnsetInfoDueToTextChanged);
-				ParameterTextBox obj2 = _motornpvoltsTextBox;
-				if (obj2 != null)
+				System.EventHandler handler = new System.EventHandler(UnsetInfoDueToTextChanged);
+				ParameterTextBox textBox = _motornpvoltsTextBox;
+				if (textBox != null)
 				{
-					obj2.TextChanged -= obj;
+					textBox.TextChanged -= handler;
 				}
 				_motornpvoltsTextBox = value;
-				obj2 = _motornpvoltsTextBox;
-				if (obj2 != null)
+				textBox = _motornpvoltsTextBox;
+				if (textBox != null)
 				{
-					obj2.TextChanged += obj;
+					textBox.TextChanged += handler;
 				}
 			}
 		}

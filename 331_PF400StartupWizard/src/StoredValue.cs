@@ -31,9 +31,9 @@ namespace PF400StartupWizard
             // The old value is read straight from the device, so it reflects the drive before the
             // step runs, not the wizard's cache.
             this.theDeviceAccessObj.GetParameterEngineerValueString(portNumber, this.savedParameter, out this.savedValue);
-            RADrvWizardControls.CachedParameter parameter2 = this.theWizard.GetCachedParameter(portNumber, this.savedParameter);
-            this.savedParameterName = parameter2.pi.strName.Trim();
-            this.savedParameterUnit = parameter2.pi.strUnit.Trim();
+            RADrvWizardControls.CachedParameter cachedParameter = this.theWizard.GetCachedParameter(portNumber, this.savedParameter);
+            this.savedParameterName = cachedParameter.pi.strName.Trim();
+            this.savedParameterUnit = cachedParameter.pi.strUnit.Trim();
         }
 
         public string CreateUpdatedString()
@@ -41,7 +41,7 @@ namespace PF400StartupWizard
             // Refresh forces a fresh read; a plain cached lookup could return the value captured
             // before the change.
             string strEngValue = this.theWizard.RefreshAndGetCachedParameter(this.portNumber, this.savedParameter).piEng.strEngValue;
-            string str2 = "";
+            string updatedText = "";
             // Ordinal, case-sensitive comparison of the engineering strings. Unnamed parameters
             // are never reported, and an unchanged value yields an empty string.
             if ((Operators.CompareString(strEngValue, this.savedValue, false) != 0) && (this.savedParameterName.Length > 0))
@@ -50,14 +50,14 @@ namespace PF400StartupWizard
                 // unit in the text.
                 if (this.savedParameterUnit.Length > 0)
                 {
-                    str2 = string.Format(global::PF400StartupWizard.My.Resources.StoredValue.SavedParameterUnit, new object[] { this.savedParameter, this.savedParameterName, this.savedValue, strEngValue, this.savedParameterUnit }) + Environment.NewLine;
+                    updatedText = string.Format(global::PF400StartupWizard.My.Resources.StoredValue.SavedParameterUnit, new object[] { this.savedParameter, this.savedParameterName, this.savedValue, strEngValue, this.savedParameterUnit }) + Environment.NewLine;
                 }
                 else
                 {
-                    str2 = string.Format(global::PF400StartupWizard.My.Resources.StoredValue.SavedParameter, new object[] { this.savedParameter, this.savedParameterName, this.savedValue, strEngValue }) + Environment.NewLine;
+                    updatedText = string.Format(global::PF400StartupWizard.My.Resources.StoredValue.SavedParameter, new object[] { this.savedParameter, this.savedParameterName, this.savedValue, strEngValue }) + Environment.NewLine;
                 }
             }
-            return str2;
+            return updatedText;
         }
     }
 }

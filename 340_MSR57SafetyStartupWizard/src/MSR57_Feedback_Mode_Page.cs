@@ -67,20 +67,20 @@ namespace MSR57SafetyStartupWizard
 					// The feedback mode radio buttons are not parameter-bound controls, so their
 					// cached value is written here explicitly. The value goes int to string to
 					// long before the write call.
-					string str = Conversions.ToString(Wizard.GetCachedParameter(this.portNumber, Param_FeedbackMode).InternalValue);
-					writeResult = writeResult + Wizard.WriteInternalValueToParameter(Conversions.ToLong(str), Param_FeedbackMode);
+					string feedbackMode = Conversions.ToString(Wizard.GetCachedParameter(this.portNumber, Param_FeedbackMode).InternalValue);
+					writeResult = writeResult + Wizard.WriteInternalValueToParameter(Conversions.ToLong(feedbackMode), Param_FeedbackMode);
 					if (writeResult.HasMajorErrors)
 						result = writeResult;
 					else
 					{
-						string str2 = Conversions.ToString(Wizard.GetCachedParameter(this.portNumber, Param_1_FeedbackVoltageMonitoring).InternalValue);
-						writeResult = writeResult + Wizard.WriteInternalValueToParameter(Conversions.ToLong(str2), Param_1_FeedbackVoltageMonitoring);
+						string voltageMonitoring1 = Conversions.ToString(Wizard.GetCachedParameter(this.portNumber, Param_1_FeedbackVoltageMonitoring).InternalValue);
+						writeResult = writeResult + Wizard.WriteInternalValueToParameter(Conversions.ToLong(voltageMonitoring1), Param_1_FeedbackVoltageMonitoring);
 						if (writeResult.HasMajorErrors)
 							result = writeResult;
 						else
 						{
-							string str3 = Conversions.ToString(Wizard.GetCachedParameter(this.portNumber, Param_2_FeedbackVoltageMonitoring).InternalValue);
-							writeResult = writeResult + Wizard.WriteInternalValueToParameter(Conversions.ToLong(str3), Param_2_FeedbackVoltageMonitoring);
+							string voltageMonitoring2 = Conversions.ToString(Wizard.GetCachedParameter(this.portNumber, Param_2_FeedbackVoltageMonitoring).InternalValue);
+							writeResult = writeResult + Wizard.WriteInternalValueToParameter(Conversions.ToLong(voltageMonitoring2), Param_2_FeedbackVoltageMonitoring);
 							if (writeResult.HasMajorErrors)
 								result = writeResult;
 							else

@@ -64,11 +64,11 @@ namespace ZalveLia.Workbench.DeviceView.Sources
         {
             get
             {
-                object obj2;
+                object node;
                 // The property id is the hierarchy's own extension id for the ACF tree node; a
                 // missing value yields null and later member access throws.
-                Hierarchy.GetProperty(ItemId, 32769, out obj2);
-                return (IAcfTreeNode) obj2;
+                Hierarchy.GetProperty(ItemId, 32769, out node);
+                return (IAcfTreeNode) node;
             }
         }
 

@@ -984,10 +984,10 @@ namespace PluginsInstall
                 }
 
                 var sb = new StringBuilder();
-                const string text1 = "Installation Done";
-                const string text2 = "Successful";
-                sb.Append(text1 + " [");
-                sb.Append(text2);
+                const string doneMessage = "Installation Done";
+                const string successMessage = "Successful";
+                sb.Append(doneMessage + " [");
+                sb.Append(successMessage);
                 sb.AppendLine("]");
                 this.Logit(sb.ToString());
                 // "Successful" is logged even when per-file or per-package errors occurred; those

@@ -205,37 +205,37 @@ namespace LORLEVEX.Utilities.Message
 
 		public static bool ConvertCipToDpi_ConnectedToPort(CipMessage message, byte portNumber, out DpiMessage dpiMessage)
 		{
-			uint? num;
-			uint? num2;
-			uint num3;
-			int num4 = 0;
+			uint? instanceNumber;
+			uint? attributeNumber;
+			uint cipClassNumber;
+			int startIndex = 0;
 			dpiMessage = null;
-			if (!message.TryParseIoiToCia(true, ref num4, out num3, out num, out num2))
+			if (!message.TryParseIoiToCia(true, ref startIndex, out cipClassNumber, out instanceNumber, out attributeNumber))
 			{
 				return false;
 			}
-			if (!num.HasValue || !num2.HasValue)
+			if (!instanceNumber.HasValue || !attributeNumber.HasValue)
 			{
 				return false;
 			}
 			// Range checks precede the narrowing casts below so oversized class, instance or
 			// attribute values are rejected instead of truncated.
-			if (num3 > 255u)
+			if (cipClassNumber > 255u)
 			{
 				return false;
 			}
-			uint? num5 = num;
-			if (num5.GetValueOrDefault() > 65535u && num5.HasValue)
+			uint? candidate = instanceNumber;
+			if (candidate.GetValueOrDefault() > 65535u && candidate.HasValue)
 			{
 				return false;
 			}
-			num5 = num2;
-			if (num5.GetValueOrDefault() > 255u && num5.HasValue)
+			candidate = attributeNumber;
+			if (candidate.GetValueOrDefault() > 255u && candidate.HasValue)
 			{
 				return false;
 			}
 			bool isVirtual;
-			byte classNumber = CipDpiMessageConverter.CipToDpiClass((byte)num3, out isVirtual);
+			byte classNumber = CipDpiMessageConverter.CipToDpiClass((byte)cipClassNumber, out isVirtual);
 			// Throws NotSupportedException for any CIP service other than 14 or 16, so this method
 			// can throw as well as return false.
 			DpiService serviceType = CipDpiMessageConverter.GetDpiService(message.ServiceNumber);
@@ -243,13 +243,13 @@ namespace LORLEVEX.Utilities.Message
 			// produced by DpiToCipClassViaRouter.
 			if (classNumber == 23)
 			{
-				num5 = num;
-				uint num6 = 1u;
-				if (num5.GetValueOrDefault() == num6 && num5.HasValue)
+				candidate = instanceNumber;
+				uint expected = 1u;
+				if (candidate.GetValueOrDefault() == expected && candidate.HasValue)
 				{
-					num5 = num2;
-					num6 = 1u;
-					if (num5.GetValueOrDefault() == num6 && num5.HasValue)
+					candidate = attributeNumber;
+					expected = 1u;
+					if (candidate.GetValueOrDefault() == expected && candidate.HasValue)
 					{
 						dpiMessage = CipDpiMessageConverter.CipToDpiViaRouter(message, portNumber);
 						return true;
@@ -260,8 +260,8 @@ namespace LORLEVEX.Utilities.Message
 			{
 				Path = DpiParsing.GetMessagePath(portNumber, isVirtual),
 				ClassNumber = classNumber,
-				InstanceNumber = (ushort)num.Value,
-				AttributeNumber = (byte)num2.Value,
+				InstanceNumber = (ushort)instanceNumber.Value,
+				AttributeNumber = (byte)attributeNumber.Value,
 				Priority = message.Priority,
 				Timeout = message.Timeout,
 				ServiceType = serviceType,
@@ -276,18 +276,18 @@ namespace LORLEVEX.Utilities.Message
 		/// </summary>
 		private static DpiMessage CipToDpiViaRouter(CipMessage message, byte portNumber)
 		{
-			int num = 0;
-			byte[] path = CipDpiMessageConverter.ReadDpiPath(message.ServiceData, ref num);
-			DpiService serviceType = (DpiService)message.ServiceData[num];
-			num++;
-			byte classNumber = (byte)BitConverter.ToUInt16(message.ServiceData, num);
-			num += 2;
-			ushort instanceNumber = BitConverter.ToUInt16(message.ServiceData, num);
-			num += 2;
-			byte attributeNumber = (byte)BitConverter.ToUInt16(message.ServiceData, num);
-			num += 2;
-			byte[] array = new byte[message.ServiceData.Length - num];
-			Array.Copy(message.ServiceData, num, array, 0, array.Length);
+			int offset = 0;
+			byte[] path = CipDpiMessageConverter.ReadDpiPath(message.ServiceData, ref offset);
+			DpiService serviceType = (DpiService)message.ServiceData[offset];
+			offset++;
+			byte classNumber = (byte)BitConverter.ToUInt16(message.ServiceData, offset);
+			offset += 2;
+			ushort instanceNumber = BitConverter.ToUInt16(message.ServiceData, offset);
+			offset += 2;
+			byte attributeNumber = (byte)BitConverter.ToUInt16(message.ServiceData, offset);
+			offset += 2;
+			byte[] remainingData = new byte[message.ServiceData.Length - offset];
+			Array.Copy(message.ServiceData, offset, remainingData, 0, remainingData.Length);
 			return new DpiMessage
 			{
 				ClassNumber = classNumber,
@@ -297,7 +297,7 @@ namespace LORLEVEX.Utilities.Message
 				Timeout = message.Timeout,
 				Priority = message.Priority,
 				Path = path,
-				ServiceData = array
+				ServiceData = remainingData
 			};
 		}
 

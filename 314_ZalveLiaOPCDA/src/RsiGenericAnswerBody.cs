@@ -164,39 +164,39 @@ namespace ZalveLia.OPC.DA
 		/// </summary>
 		private uint ComputeBodyOnlyChecksum(MemoryStream theStream)
 		{
-			uint num = 0u;
+			uint checksum = 0u;
 			theStream.Position = 0L;
-			uint num6;
+			uint word;
 			long length = theStream.Length;
 			if (length == 0L)
 			{
 				return 0u;
 			}
-			long num2 = length / 4L;
-			long num3 = length % 4L;
+			long wordCount = length / 4L;
+			long leftoverCount = length % 4L;
 			byte[] array = new byte[length];
 			int count = (int)length;
 			theStream.Read(array, 0, count);
-			long num4 = 0L;
-			for (long num5 = 0L; num5 < num2; num5 += 1L)
+			long byteIndex = 0L;
+			for (long wordIndex = 0L; wordIndex < wordCount; wordIndex += 1L)
 			{
-				num6 = 0u;
-				for (long num7 = 0L; num7 < 4L; num7 += 1L)
+				word = 0u;
+				for (long byteInWord = 0L; byteInWord < 4L; byteInWord += 1L)
 				{
-					num6 <<= 8;
-					num6 += (uint)array[(int)num4];
-					num4 += 1L;
+					word <<= 8;
+					word += (uint)array[(int)byteIndex];
+					byteIndex += 1L;
 				}
-				num += num6;
+				checksum += word;
 			}
-			num6 = 0u;
-			for (long num8 = 0L; num8 < num3; num8 += 1L)
+			word = 0u;
+			for (long leftoverIndex = 0L; leftoverIndex < leftoverCount; leftoverIndex += 1L)
 			{
-				num6 <<= 8;
-				num6 += (uint)array[(int)num4];
-				num4 += 1L;
+				word <<= 8;
+				word += (uint)array[(int)byteIndex];
+				byteIndex += 1L;
 			}
-			return num + num6;
+			return checksum + word;
 		}
 	}
 }

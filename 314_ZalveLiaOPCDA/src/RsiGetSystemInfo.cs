@@ -62,10 +62,10 @@ namespace ZalveLia.OPC.DA
 				Form1.OPCLog.Error("SendGetSystemInfo : Timeout ", ex);
 				throw;
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
 				base.rsiStatus = RsiError.Rsi_Err_SystemException;
-				Form1.OPCLog.Error("SendGetSystemInfo : Exception ", ex2);
+				Form1.OPCLog.Error("SendGetSystemInfo : Exception ", ex);
 				throw;
 			}
 			finally
@@ -90,8 +90,7 @@ namespace ZalveLia.OPC.DA
 			// trailing characters are kept as received, not trimmed.
 			char[] array = new char[15];
 			array = br.ReadChars(array.Length);
-			string text = new string(array);
-			this.targetName = text;
+			this.targetName = new string(array);
 			this.reservedByte = br.ReadByte();
 			if (BitConverter.IsLittleEndian)
 			{
@@ -103,8 +102,7 @@ namespace ZalveLia.OPC.DA
 			}
 			// The same 15-character buffer size is reused for the OS field.
 			array = br.ReadChars(array.Length);
-			string text2 = new string(array);
-			this.targetOS = text2;
+			this.targetOS = new string(array);
 			this.reservedByte = br.ReadByte();
 		}
 	}

@@ -24,13 +24,13 @@ namespace ZalveLia.OPC.DA
 			// type byte at the same index, and they are consumed in that order.
 			ArrayList arrayList = new ArrayList();
 			ArrayList arrayList2 = new ArrayList();
-			uint num = 0u;
-			uint num2 = 0u;
-			// num3 is the total number of bytes used for progress, and num4 is the number of bytes
-			// already sent from earlier files. With per-file progress, num3 is reset for each file
-			// and num4 stays 0.
-			long num3 = 0L;
-			long num4 = 0L;
+			uint oldCrc = 0u;
+			uint newCrc = 0u;
+			// totalBytes is the total number of bytes used for progress, and bytesSentBefore is the number of bytes
+			// already sent from earlier files. With per-file progress, totalBytes is reset for each file
+			// and bytesSentBefore stays 0.
+			long totalBytes = 0L;
+			long bytesSentBefore = 0L;
 			if (!Form1.opcRedistributableInstalled)
 			{
 				Form1.OPCLog.Error("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", Cannot Download Modification, OPC Foundation redistributable not installed");
@@ -44,100 +44,100 @@ namespace ZalveLia.OPC.DA
 			Log.InfoFine(Form1.OPCLog, "IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", Downloading Modification");
 			// The request value carries the directory of the compiled output; embedded NULs are
 			// stripped before the path is built.
-			string text = (string)((ValueData)theRequest.Value).Data;
-			if (text.Contains("\0"))
+			string outputDir = (string)((ValueData)theRequest.Value).Data;
+			if (outputDir.Contains("\0"))
 			{
-				text = text.Replace("\0", "");
+				outputDir = outputDir.Replace("\0", "");
 			}
-			string text2 = text;
-			text2 += "\\";
-			text2 += ResName;
-			text2 += "_Conf.xtc";
-			string text3 = text;
-			text3 += "\\";
-			text3 += ResName;
-			text3 += "_Constants.xtc";
-			string text4 = text;
-			text4 += "\\";
-			text4 += ResName;
-			text4 += "_MdfLinkReport.mtc";
-			string text5 = text;
-			text5 += "\\";
-			text5 += ResName;
-			text5 += "_MdfUpdate.xtc";
-			FileInfo fileInfo = new FileInfo(text4);
-			bool flag = false;
+			string confFile = outputDir;
+			confFile += "\\";
+			confFile += ResName;
+			confFile += "_Conf.xtc";
+			string constantsFile = outputDir;
+			constantsFile += "\\";
+			constantsFile += ResName;
+			constantsFile += "_Constants.xtc";
+			string linkReportFile = outputDir;
+			linkReportFile += "\\";
+			linkReportFile += ResName;
+			linkReportFile += "_MdfLinkReport.mtc";
+			string mdfUpdateFile = outputDir;
+			mdfUpdateFile += "\\";
+			mdfUpdateFile += ResName;
+			mdfUpdateFile += "_MdfUpdate.xtc";
+			FileInfo fileInfo = new FileInfo(linkReportFile);
+			bool modified = false;
 			if (fileInfo.Exists)
 			{
 				StringBuilder stringBuilder = new StringBuilder(255);
 				// The link report is read as an INI file. ON_LINE must be exactly "Y", otherwise
 				// nothing was changed and every later stage is skipped.
-				if (IsaComResThread.GetPrivateProfileString("RESULT", "ON_LINE", "", stringBuilder, 255, text4) > 0)
+				if (IsaComResThread.GetPrivateProfileString("RESULT", "ON_LINE", "", stringBuilder, 255, linkReportFile) > 0)
 				{
 					if (string.Equals(stringBuilder.ToString(), "Y"))
 					{
-						flag = true;
+						modified = true;
 					}
 					else
 					{
 						Form1.OPCLog.Error("IsaComResThread: DOWNLOAD MODIFICATION ABORTED, no modification occured");
 					}
 				}
-				if (flag)
+				if (modified)
 				{
 					// The full configuration table (type 3) is sent only when the report flags
 					// TBL_CONF. Otherwise only the constants file (type 2) is sent. If the key is
 					// absent, neither is queued.
-					if (IsaComResThread.GetPrivateProfileString("RESULT", "TBL_CONF", "", stringBuilder, 255, text4) > 0)
+					if (IsaComResThread.GetPrivateProfileString("RESULT", "TBL_CONF", "", stringBuilder, 255, linkReportFile) > 0)
 					{
 						if (string.Equals(stringBuilder.ToString(), "Y"))
 						{
-							arrayList.Add(text2);
+							arrayList.Add(confFile);
 							arrayList2.Add((byte)3);
 							if (!myCmgThread.UserParams.DownloadProgressByFile)
 							{
-								FileInfo fileInfo2 = new FileInfo(text2);
-								num3 += fileInfo2.Length;
+								FileInfo fileInfo2 = new FileInfo(confFile);
+								totalBytes += fileInfo2.Length;
 							}
 						}
 						else
 						{
-							arrayList.Add(text3);
+							arrayList.Add(constantsFile);
 							arrayList2.Add((byte)2);
 							if (!myCmgThread.UserParams.DownloadProgressByFile)
 							{
-								FileInfo fileInfo3 = new FileInfo(text3);
-								num3 += fileInfo3.Length;
+								FileInfo fileInfo3 = new FileInfo(constantsFile);
+								totalBytes += fileInfo3.Length;
 							}
 						}
 					}
 					// Missing CRC keys leave both values at 0, so the two values compare equal and
 					// CRC ADD is skipped.
-					if (IsaComResThread.GetPrivateProfileString("RESULT", "CRC_OLD", "", stringBuilder, 255, text4) > 0)
+					if (IsaComResThread.GetPrivateProfileString("RESULT", "CRC_OLD", "", stringBuilder, 255, linkReportFile) > 0)
 					{
-						num = Convert.ToUInt32(stringBuilder.ToString(), 16);
+						oldCrc = Convert.ToUInt32(stringBuilder.ToString(), 16);
 					}
-					if (IsaComResThread.GetPrivateProfileString("RESULT", "CRC_NEW", "", stringBuilder, 255, text4) > 0)
+					if (IsaComResThread.GetPrivateProfileString("RESULT", "CRC_NEW", "", stringBuilder, 255, linkReportFile) > 0)
 					{
-						num2 = Convert.ToUInt32(stringBuilder.ToString(), 16);
+						newCrc = Convert.ToUInt32(stringBuilder.ToString(), 16);
 					}
 				}
 			}
 			else
 			{
-				Form1.OPCLog.Error("IsaComResThread: DOWNLOAD MODIFICATION ERROR, file not found : " + text4);
+				Form1.OPCLog.Error("IsaComResThread: DOWNLOAD MODIFICATION ERROR, file not found : " + linkReportFile);
 			}
 			// A CommandStatus of 0 is checked between stages and stops the sequence before the
 			// next one starts.
 			if (opcRequestVarList.CommandStatus == 0)
 			{
-				flag = false;
+				modified = false;
 			}
-			bool flag2 = false;
-			if (flag)
+			bool cleanSent = false;
+			if (modified)
 			{
 				// CLEAN is sent before anything else so the target discards any partial
-				// modification. Once it succeeds, flag2 makes sure a closing CLEAN is sent if a
+				// modification. Once it succeeds, cleanSent makes sure a closing CLEAN is sent if a
 				// later stage fails.
 				EtcpOnLineChangeClean etcpOnLineChangeClean = new EtcpOnLineChangeClean();
 				if (!etcpOnLineChangeClean.SendOnLineChangeClean(MyNetStream, netRd, notificationID))
@@ -146,26 +146,26 @@ namespace ZalveLia.OPC.DA
 				}
 				else
 				{
-					flag2 = true;
+					cleanSent = true;
 					Log.InfoFine(Form1.OPCLog, "IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", DownloadModification : CLEAN sent successfully");
 				}
 			}
 			if (opcRequestVarList.CommandStatus == 0)
 			{
-				flag2 = false;
+				cleanSent = false;
 			}
-			bool flag3 = false;
-			if (flag2)
+			bool crcAdded = false;
+			if (cleanSent)
 			{
-				flag3 = true;
+				crcAdded = true;
 				// CRC ADD is only needed when the new configuration checksum differs from the old
 				// one.
-				if (num2 != num)
+				if (newCrc != oldCrc)
 				{
 					EtcpOnLineChangeCrcAdd etcpOnLineChangeCrcAdd = new EtcpOnLineChangeCrcAdd();
-					if (!etcpOnLineChangeCrcAdd.SendOnLineChangeCrcAdd(MyNetStream, netRd, num2, notificationID))
+					if (!etcpOnLineChangeCrcAdd.SendOnLineChangeCrcAdd(MyNetStream, netRd, newCrc, notificationID))
 					{
-						flag3 = false;
+						crcAdded = false;
 						Form1.OPCLog.Error("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", EtcpOnLineChangeCrcAdd ERROR: " + etcpOnLineChangeCrcAdd.RetCheck);
 					}
 					else
@@ -174,35 +174,35 @@ namespace ZalveLia.OPC.DA
 					}
 				}
 			}
-			bool flag4 = false;
-			uint num5 = 0u;
-			if (flag3)
+			bool rdccRead = false;
+			uint fileRdcc = 0u;
+			if (crcAdded)
 			{
 				// An RDCC of 0 means the configuration file could not be read, and the sequence
 				// stops. The target's RDCC must be at least the project's, and values below 5 also
 				// stop the sequence, with no log entry.
-				num5 = GetRdccFromBinaryFile(text2, targetIsBigEndian);
-				if (num5 != 0)
+				fileRdcc = GetRdccFromBinaryFile(confFile, targetIsBigEndian);
+				if (fileRdcc != 0)
 				{
-					flag4 = true;
+					rdccRead = true;
 				}
 			}
-			bool flag5 = false;
-			if (flag4 && num5 >= 5)
+			bool rdccAccepted = false;
+			if (rdccRead && fileRdcc >= 5)
 			{
-				if (resRdcc >= num5)
+				if (resRdcc >= fileRdcc)
 				{
-					flag5 = true;
+					rdccAccepted = true;
 				}
 				else
 				{
 					Form1.OPCLog.Warn("IsaComResThread: DOWNLOAD MODIFICATION FAILED, target RDCC too old:" + resRdcc);
 				}
 			}
-			bool flag6 = false;
-			if (flag5)
+			bool filesReady = false;
+			if (rdccAccepted)
 			{
-				string fileName = text + "\\DwlOrder.txt";
+				string fileName = outputDir + "\\DwlOrder.txt";
 				FileInfo fileInfo4 = new FileInfo(fileName);
 				ArrayList arrayList3 = new ArrayList();
 				if (fileInfo4.Exists)
@@ -210,13 +210,13 @@ namespace ZalveLia.OPC.DA
 					// DwlOrder.txt lists the modules that belong to the download, one per line.
 					// Names are compared in lowercase, and "<UNUSED>" placeholders are skipped.
 					StreamReader streamReader = File.OpenText(fileName);
-					string text6 = "";
-					while ((text6 = streamReader.ReadLine()) != null)
+					string line = "";
+					while ((line = streamReader.ReadLine()) != null)
 					{
-						if (string.Compare(text6, "<UNUSED>", StringComparison.OrdinalIgnoreCase) != 0)
+						if (string.Compare(line, "<UNUSED>", StringComparison.OrdinalIgnoreCase) != 0)
 						{
-							text6 = text6.ToLower();
-							arrayList3.Add(text6);
+							line = line.ToLower();
+							arrayList3.Add(line);
 						}
 					}
 					streamReader.Close();
@@ -231,14 +231,14 @@ namespace ZalveLia.OPC.DA
 				Hashtable hashtable = new Hashtable();
 				foreach (uint current in resourcePouListForTarget.Keys.Cast<uint>().ToList<uint>())
 				{
-					string text7 = (string)resourcePouListForTarget[current];
-					text7 = text7.ToLower();
-					if (arrayList3.Contains(text7))
+					string pouName = (string)resourcePouListForTarget[current];
+					pouName = pouName.ToLower();
+					if (arrayList3.Contains(pouName))
 					{
-						hashtable.Add(current, text7);
+						hashtable.Add(current, pouName);
 					}
 				}
-				bool flag7 = false;
+				bool pouError = false;
 				SortedDictionary<uint, string> sortedDictionary = new SortedDictionary<uint, string>();
 				foreach (uint current2 in hashtable.Keys.Cast<uint>().ToList<uint>())
 				{
@@ -246,96 +246,96 @@ namespace ZalveLia.OPC.DA
 				}
 				foreach (uint current3 in sortedDictionary.Keys.ToList<uint>())
 				{
-					string text8 = (string)hashtable[current3];
-					text8 = text8.ToLower();
-					uint num6 = 0u;
-					uint num7 = 0u;
-					string text9 = text;
-					text9 += "\\";
-					text9 += ResName;
-					text9 += "_pou_";
-					text9 += text8;
-					text9 += ".xtc";
+					string pouName = (string)hashtable[current3];
+					pouName = pouName.ToLower();
+					uint targetCrc = 0u;
+					uint fileCrc = 0u;
+					string pouFile = outputDir;
+					pouFile += "\\";
+					pouFile += ResName;
+					pouFile += "_pou_";
+					pouFile += pouName;
+					pouFile += ".xtc";
 					EtcpResourceGetPouInfo etcpResourceGetPouInfo = new EtcpResourceGetPouInfo();
 					// If the target reports no info for the POU, it is treated as new and its file
 					// must exist. If the target does report info, the file is sent only when its
 					// module CRC differs from the target's.
 					if (!etcpResourceGetPouInfo.SendResourceGetPouInfo(MyNetStream, netRd, resourceNumber, current3, notificationID))
 					{
-						if (File.Exists(text9))
+						if (File.Exists(pouFile))
 						{
-							arrayList.Add(text9);
+							arrayList.Add(pouFile);
 							arrayList2.Add((byte)1);
-							Log.InfoFine(Form1.OPCLog, "IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", New POU to download : " + text8);
+							Log.InfoFine(Form1.OPCLog, "IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", New POU to download : " + pouName);
 							if (!myCmgThread.UserParams.DownloadProgressByFile)
 							{
-								FileInfo fileInfo5 = new FileInfo(text9);
-								num3 += fileInfo5.Length;
+								FileInfo fileInfo5 = new FileInfo(pouFile);
+								totalBytes += fileInfo5.Length;
 							}
 						}
 						else
 						{
-							flag7 = true;
-							Form1.OPCLog.Error("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", POU file not found: " + text9);
+							pouError = true;
+							Form1.OPCLog.Error("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", POU file not found: " + pouFile);
 						}
 					}
 					else
 					{
-						num6 = etcpResourceGetPouInfo.ModuleCrc;
-						num7 = GetModuleCrcFromBinaryFile(text9, targetIsBigEndian);
+						targetCrc = etcpResourceGetPouInfo.ModuleCrc;
+						fileCrc = GetModuleCrcFromBinaryFile(pouFile, targetIsBigEndian);
 						// A CRC of 0 means the file could not be read. Any unreadable or missing
 						// POU aborts the whole transfer.
-						if (num7 == 0)
+						if (fileCrc == 0)
 						{
-							flag7 = true;
+							pouError = true;
 						}
-						else if (num7 != num6)
+						else if (fileCrc != targetCrc)
 						{
-							arrayList.Add(text9);
+							arrayList.Add(pouFile);
 							arrayList2.Add((byte)1);
-							Log.InfoFine(Form1.OPCLog, "IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", Modified POU to download : " + text8);
+							Log.InfoFine(Form1.OPCLog, "IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", Modified POU to download : " + pouName);
 							if (!myCmgThread.UserParams.DownloadProgressByFile)
 							{
-								FileInfo fileInfo6 = new FileInfo(text9);
-								num3 += fileInfo6.Length;
+								FileInfo fileInfo6 = new FileInfo(pouFile);
+								totalBytes += fileInfo6.Length;
 							}
 						}
 					}
 				}
-				flag6 = !flag7 && fileInfo4.Exists;
+				filesReady = !pouError && fileInfo4.Exists;
 			}
 			if (opcRequestVarList.CommandStatus == 0)
 			{
-				flag6 = false;
+				filesReady = false;
 			}
-			if (flag6)
+			if (filesReady)
 			{
 				// The update file (type 4) is queued last, after all POUs, so the target receives
 				// it after every module it refers to.
-				FileInfo fileInfo7 = new FileInfo(text5);
+				FileInfo fileInfo7 = new FileInfo(mdfUpdateFile);
 				if (fileInfo7.Exists)
 				{
-					arrayList.Add(text5);
+					arrayList.Add(mdfUpdateFile);
 					arrayList2.Add((byte)4);
 					if (!myCmgThread.UserParams.DownloadProgressByFile)
 					{
-						FileInfo fileInfo8 = new FileInfo(text5);
-						num3 += fileInfo8.Length;
+						FileInfo fileInfo8 = new FileInfo(mdfUpdateFile);
+						totalBytes += fileInfo8.Length;
 					}
 				}
 			}
-			bool flag8 = false;
-			if (flag6)
+			bool filesSent = false;
+			if (filesReady)
 			{
-				bool flag9 = false;
+				bool sendError = false;
 				Hashtable currentDownloadedResourceFileNames = myCmgThread.CurrentDownloadedResourceFileNames;
 				Hashtable currentDownloadedResourceFilePercents = myCmgThread.CurrentDownloadedResourceFilePercents;
 				EtcpOnLineChangeNew etcpOnLineChangeNew = new EtcpOnLineChangeNew();
 				EtcpOnLineChangePacket etcpOnLineChangePacket = new EtcpOnLineChangePacket();
 				while (arrayList.Count > 0)
 				{
-					string text10 = (string)arrayList[0];
-					FileInfo fileInfo9 = new FileInfo(text10);
+					string filePath = (string)arrayList[0];
+					FileInfo fileInfo9 = new FileInfo(filePath);
 					arrayList.RemoveAt(0);
 					byte b = (byte)arrayList2[0];
 					arrayList2.RemoveAt(0);
@@ -343,7 +343,7 @@ namespace ZalveLia.OPC.DA
 					// and MaxPacketSize apply to this file's packets.
 					if (!etcpOnLineChangeNew.SendOnLineChangeNew(MyNetStream, netRd, b, (uint)fileInfo9.Length, notificationID))
 					{
-						flag9 = true;
+						sendError = true;
 						Form1.OPCLog.Error("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", EtcpOnLineChangeNew ERROR: " + etcpOnLineChangeNew.RetCheck);
 					}
 					else
@@ -353,19 +353,19 @@ namespace ZalveLia.OPC.DA
 						BinaryReader binaryReader = new BinaryReader(input);
 						binaryReader.Read(array, 0, (int)fileInfo9.Length);
 						ArrayList arrayList4 = new ArrayList(array);
-						uint num8 = 0u;
-						uint num9 = (uint)fileInfo9.Length;
-						uint num10 = 0u;
-						string text11 = text10.Remove(0, text10.LastIndexOf("\\"));
+						uint sentOffset = 0u;
+						uint bytesLeft = (uint)fileInfo9.Length;
+						uint chunkSize = 0u;
+						string shortFileName = filePath.Remove(0, filePath.LastIndexOf("\\"));
 						if (myCmgThread.UserParams.DownloadProgressByFile)
 						{
-							num3 = fileInfo9.Length;
+							totalBytes = fileInfo9.Length;
 						}
 						if (currentDownloadedResourceFileNames.ContainsKey(resourceNumber))
 						{
 							if (myCmgThread.UserParams.DownloadProgressByFile)
 							{
-								currentDownloadedResourceFileNames[resourceNumber] = text11;
+								currentDownloadedResourceFileNames[resourceNumber] = shortFileName;
 							}
 							// The progress percentage is reset to 0 for each file. The file name
 							// is published only when progress is reported per file.
@@ -375,7 +375,7 @@ namespace ZalveLia.OPC.DA
 						{
 							if (myCmgThread.UserParams.DownloadProgressByFile)
 							{
-								currentDownloadedResourceFileNames.Add(resourceNumber, text11);
+								currentDownloadedResourceFileNames.Add(resourceNumber, shortFileName);
 							}
 							currentDownloadedResourceFilePercents.Add(resourceNumber, 0f);
 						}
@@ -383,57 +383,57 @@ namespace ZalveLia.OPC.DA
 						// minus the network header and footer, and capped by the target's limit.
 						// For example, with a maximum of 1024, a header of 8 and a footer of 4,
 						// the payload is 1000 bytes.
-						uint num11 = clientToServerMaxSize - 12u;
-						num11 -= GetNetworkHeaderSize();
-						num11 -= GetNetworkFooterSize();
-						uint num12 = Math.Min(num11, etcpOnLineChangeNew.MaxPacketSize);
-						while (num9 > 0 && !flag9)
+						uint maxPayload = clientToServerMaxSize - 12u;
+						maxPayload -= GetNetworkHeaderSize();
+						maxPayload -= GetNetworkFooterSize();
+						uint maxChunk = Math.Min(maxPayload, etcpOnLineChangeNew.MaxPacketSize);
+						while (bytesLeft > 0 && !sendError)
 						{
-							num10 = Math.Min(num9, num12);
-							byte[] array2 = new byte[num10];
-							// The offset num8 is sent with each chunk so the target can place it;
+							chunkSize = Math.Min(bytesLeft, maxChunk);
+							byte[] chunk = new byte[chunkSize];
+							// The offset sentOffset is sent with each chunk so the target can place it;
 							// it advances only after a send succeeds.
-							arrayList4.CopyTo((int)num8, array2, 0, (int)num10);
-							if (!etcpOnLineChangePacket.SendOnLineChangePacket(MyNetStream, netRd, etcpOnLineChangeNew.DeltaID, num8, array2, notificationID))
+							arrayList4.CopyTo((int)sentOffset, chunk, 0, (int)chunkSize);
+							if (!etcpOnLineChangePacket.SendOnLineChangePacket(MyNetStream, netRd, etcpOnLineChangeNew.DeltaID, sentOffset, chunk, notificationID))
 							{
-								// Setting num9 to 0 and the error flag ends this loop. The outer
+								// Setting bytesLeft to 0 and the error flag ends this loop. The outer
 								// loop keeps running but sends no more packets, because NEW
 								// failures set the same flag.
-								num9 = 0u;
-								flag9 = true;
+								bytesLeft = 0u;
+								sendError = true;
 								Form1.OPCLog.Error("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", EtcpOnLineChangePacket ERROR: " + etcpOnLineChangePacket.RetCheck);
 							}
 							else
 							{
-								num9 -= num10;
-								num8 += num10;
-								this.UpdateProgressInfo(currentDownloadedResourceFileNames, currentDownloadedResourceFilePercents, text11, num4 + num8, num3);
+								bytesLeft -= chunkSize;
+								sentOffset += chunkSize;
+								this.UpdateProgressInfo(currentDownloadedResourceFileNames, currentDownloadedResourceFilePercents, shortFileName, bytesSentBefore + sentOffset, totalBytes);
 							}
 						}
-						if (!flag9)
+						if (!sendError)
 						{
-							Log.InfoFine(Form1.OPCLog, "IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", Downloaded successfully file : " + Path.GetFileName(text10));
+							Log.InfoFine(Form1.OPCLog, "IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", Downloaded successfully file : " + Path.GetFileName(filePath));
 						}
 						binaryReader.Close();
 						if (!myCmgThread.UserParams.DownloadProgressByFile)
 						{
-							num4 += fileInfo9.Length;
+							bytesSentBefore += fileInfo9.Length;
 						}
 					}
 				}
-				flag8 = !flag9;
+				filesSent = !sendError;
 			}
 			if (opcRequestVarList.CommandStatus == 0)
 			{
-				flag8 = false;
+				filesSent = false;
 			}
-			bool flag10 = false;
-			if (flag8)
+			bool changeApplied = false;
+			if (filesSent)
 			{
 				// The agreement step asks the target whether it can apply the change. Only
 				// ISA_COM_RC_NONE allows ACCEPT.
 				onlineChangeStatus = this.GetOnlineChangeAgreement(MyNetStream, netRd, notificationID);
-				flag10 = (onlineChangeStatus == IsaReturnedCheck.ISA_RC_SUCCESSFUL);
+				changeApplied = (onlineChangeStatus == IsaReturnedCheck.ISA_RC_SUCCESSFUL);
 			}
 			else
 			{
@@ -442,10 +442,10 @@ namespace ZalveLia.OPC.DA
 			}
 			if (opcRequestVarList.CommandStatus == 0)
 			{
-				flag10 = false;
+				changeApplied = false;
 			}
 			bool result = false;
-			if (flag10)
+			if (changeApplied)
 			{
 				EtcpOnLineChangeAccept etcpOnLineChangeAccept = new EtcpOnLineChangeAccept();
 				if (!saveAfterDownload)
@@ -470,7 +470,7 @@ namespace ZalveLia.OPC.DA
 					Form1.OPCLog.Info("IsaComResThread: IP:" + hostName + " R:" + resourceNumber + ", Download modifications accepted successfully");
 				}
 			}
-			else if (flag2)
+			else if (cleanSent)
 			{
 				EtcpOnLineChangeClean etcpOnLineChangeClean2 = new EtcpOnLineChangeClean();
 				if (!etcpOnLineChangeClean2.SendOnLineChangeClean(MyNetStream, netRd, notificationID))

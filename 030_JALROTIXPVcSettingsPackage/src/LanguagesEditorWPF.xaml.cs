@@ -113,36 +113,36 @@ namespace JALROTIX.PVcSettingsPackage
             m_LangGridView.Columns.Add(textLocation);
 
             // Column[2] : read only
-            DataGridViewLanguageTextBoxColumn text1 = new DataGridViewLanguageTextBoxColumn();
-            text1.Name = "Text1";
-            text1.HeaderText = "";
+            DataGridViewLanguageTextBoxColumn text1Column = new DataGridViewLanguageTextBoxColumn();
+            text1Column.Name = "Text1";
+            text1Column.HeaderText = "";
 
-            text1.ReadOnly = true;
-            text1.DataPropertyName = "Text1";
+            text1Column.ReadOnly = true;
+            text1Column.DataPropertyName = "Text1";
             // The header shows the current language of the view model.
             // m_LanguagesVM_PropertyChanged keeps it updated when Text1Lang changes.
-            text1.HeaderText = new VMLanguage(m_LanguagesVM.Text1Lang).DisplayName;
-            text1.VM = m_LanguagesVM;
-            text1.CellTemplate.Style.BackColor = Color.LightGray;
-            text1.CellTemplate.Style.ForeColor = Color.DarkGray;
-            text1.IsVariableText = false;
+            text1Column.HeaderText = new VMLanguage(m_LanguagesVM.Text1Lang).DisplayName;
+            text1Column.VM = m_LanguagesVM;
+            text1Column.CellTemplate.Style.BackColor = Color.LightGray;
+            text1Column.CellTemplate.Style.ForeColor = Color.DarkGray;
+            text1Column.IsVariableText = false;
 
-            m_LangGridView.Columns.Add(text1);
+            m_LangGridView.Columns.Add(text1Column);
 
             // Column[3] : editable.
             IPVcGlobalDataService globalDataService = Package.GetGlobalService(typeof(SPVcGlobalDataService)) as IPVcGlobalDataService;
 
-            DataGridViewLanguageTextBoxColumn text2 = new DataGridViewLanguageTextBoxColumn();
-            text2.Name = "Text2";
-            text2.HeaderText = "";
+            DataGridViewLanguageTextBoxColumn text2Column = new DataGridViewLanguageTextBoxColumn();
+            text2Column.Name = "Text2";
+            text2Column.HeaderText = "";
 
-            text2.DataPropertyName = "Text2";
-            text2.HeaderText = new VMLanguage(m_LanguagesVM.Text2Lang).DisplayName;
-            text2.VM = m_LanguagesVM;
+            text2Column.DataPropertyName = "Text2";
+            text2Column.HeaderText = new VMLanguage(m_LanguagesVM.Text2Lang).DisplayName;
+            text2Column.VM = m_LanguagesVM;
             // Only the editable column is given the global data service.
-            text2.GlobalDataService = globalDataService;
+            text2Column.GlobalDataService = globalDataService;
 
-            m_LangGridView.Columns.Add(text2);
+            m_LangGridView.Columns.Add(text2Column);
 
             // bind DGV with language VM
             m_LangGridView.DataSource = m_LanguagesVM.TextList;

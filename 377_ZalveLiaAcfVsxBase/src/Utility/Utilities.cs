@@ -75,13 +75,13 @@ namespace ZalveLia.Acf.VsxBase.Utility
         }
 
         /// <summary>True when both references are the same COM object (same IUnknown).</summary>
-        public static bool IsSameComObject(object obj1, object obj2)
+        public static bool IsSameComObject(object first, object second)
         {
-            if (obj1 == null || obj2 == null)
+            if (first == null || second == null)
             {
                 return false;
             }
-            if (ReferenceEquals(obj1, obj2))
+            if (ReferenceEquals(first, second))
             {
                 return true;
             }
@@ -89,8 +89,8 @@ namespace ZalveLia.Acf.VsxBase.Utility
             IntPtr unknown2 = IntPtr.Zero;
             try
             {
-                unknown1 = Marshal.GetIUnknownForObject(obj1);
-                unknown2 = Marshal.GetIUnknownForObject(obj2);
+                unknown1 = Marshal.GetIUnknownForObject(first);
+                unknown2 = Marshal.GetIUnknownForObject(second);
                 return unknown1 == unknown2;
             }
             finally

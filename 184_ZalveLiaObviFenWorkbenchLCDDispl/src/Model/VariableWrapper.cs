@@ -1,669 +1,492 @@
+using ZalveLia.Acf.ComponentModel;
+using ZalveLia.Acf;
+using ZalveLia.Acf.Control;
+using ZalveLia.ObviFen.Control.Common;
+using ZalveLia.ObviFen.Control;
+using ZalveLia.ObviFen.Workbench.LCDDisplay.Aam;
+using ZalveLia.ObviFen.Workbench.LCDDisplay;
+using ZalveLia.Workbench.Dictionary.GUI;
+
 namespace ZalveLia.ObviFen.Workbench.LCDDisplay.Model
 {
-    using ZalveLia.Acf;
-    using ZalveLia.Acf.Control;
-    using ZalveLia.Acf.Core.Authoring;
-    using ZalveLia.ObviFen.Globalization;
-    using ZalveLia.Workbench.ComponentModel.TypeDescription;
-    using Linq = ZalveLia.Workbench.ObservablePartLinq;
-    using LCDRes = ZalveLia.ObviFen.Globalization.LCDRes;
-    using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.Collections.ObjectModel;
-    using System.ComponentModel;
-    using System.Diagnostics;
-    using System.Diagnostics.CodeAnalysis;
-    using System.Linq;
-    using System.Reflection;
-
-    [TypeDescriptionProvider(typeof(TypeDescriptionProviderProxy<VariableView>))]
-    [DebuggerDisplay("{Viewpoint.FullName}")]
-    public abstract class VariableWrapperBase : ZalveLia.Workbench.ObservablePart
-    {
-        #region New Datas
-
+	/// <summary>
+	/// Class that handles variables item
+	/// </summary>
+	public class VariableWrapper : VariableWrapperBase
+	{
         /// <summary>
-        /// Bits 0 and 1 hold the communication access; bits 2 and 3 (mask 12) hold the LCD display
-        /// setting.
+        /// Values of the LCD field under LcdDisplayMask. Any value other than 4 or 12 reads back as
+        /// "not displayed".
         /// </summary>
-        public static uint CommunicationAccessMask = 3;
-        public static uint LcdDisplayMask = 12;
+        private const uint LcdNoAccessValue = 0u;
+        private const uint LcdReadWriteValue = 4u;
+        private const uint LcdReadOnlyValue = 12u;
 
-        #endregion
+        private Acf.Control.IAcfTypedElement _aamVariable;
+        private Acf.Core.Authoring.IAcfCamProject _project;
 
-        #region ShortcutName
-        public static readonly string NAME = Linq.GetPropertyName((VariableWrapperBase w) => w.Name);
-        public static readonly string FULL_NAME = Linq.GetPropertyName((VariableWrapperBase w) => w.FullName);
-        #endregion
+        private bool _isDatatypeAllowEdit;
+		private bool _isVariableReadOnly;
+		private bool _isCommunicationAccessVisible;
 
-        private readonly BindingList<VariableChildWrapper> _variables = new BindingList<VariableChildWrapper>();
-        private bool _variablesNeedReset = true;
-        private bool _isVisible;
-        private CommunicationAccessValues _communicationAccess = CommunicationAccessValues.ReadWrite;
-
-        private LCDDisplayDocument _document;
-
-        private IAcfVariable _viewpoint;
-        private object _tag;
-        private bool _isActive;
-        private bool _isExpanded;
-
-        protected VariableWrapperBase(LCDDisplayDocument document)
-        {
-            _document = document;
-        }
-
-        [SuppressMessage("Microsoft.Design", "CA1009:DeclareEventHandlersCorrectly")]
-        public event Action<VariableWrapperBase> NeedCollapse;
-
-        [Browsable(false)]
-        public LCDDisplayDocument Document
-        {
-            get { return _document; }
-            internal set { _document = value; }
-        }
-
-        [Browsable(false)]
-        public abstract VariableWrapperBase Parent
-        {
-            get;
-        }
-
-        [Browsable(false)]
-        public abstract VariableWrapper Root
-        {
-            get;
-        }
-
-        public abstract string Name
-        {
-            get; set;
-        }
-
-        [DisplayName("Access Path")]
-        public abstract string FullName
-        {
-            get;
-        }
-
-        public bool IsFirstNew
-        {
-            private get; set;
-        }
-
-        public virtual bool LCDDisplay
-        {
-            get { return false; }
-            set { }
-        }
-
-        public virtual bool IsLCDDisplayReadOnly
-        {
-            get { return true; }
-        }
-
-        public virtual bool IsCommunicationAccesEditable
-        {
-            get { return false; }
-        }
-
-        public virtual CommunicationAccessValues CommunicationAccess
-        {
-            get { return _communicationAccess; }
-            set { _communicationAccess = value; }
-        }
-
-        [Browsable(false)]
-        public bool IsVisible
-        {
-            set
-            {
-                _isVisible = value;
-            }
-        }
-
-        [Browsable(false)]
-        public bool IsActive
-        {
-            get { return _isActive; }
-            set { _isActive = value; }
-        }
-
-        [Browsable(false)]
-        public abstract IAcfTypedElement AamVariable
-        {
-            get;
-            set;
-        }
-
-        [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
-        protected override void NotifyPropertyChanged(string info)
-        {
-            var v = this as VariableChildWrapper;
-            if (v != null)
-            {
-                // A child raises change notifications only while every ancestor is expanded; if
-                // any ancestor is collapsed its rows are not shown, so the notification is
-                // dropped.
-                for (var w = v.Parent; w != null; w = w.Parent)
-                {
-                    if (!w.IsExpanded) { return; }
-                }
-            }
-
-            // Without a Tag the wrapper is not bound to a view yet, so nothing is raised; the
-            // first non-null Tag calls NotifyAll to catch up.
-            if (Tag != null)
-            {
-                base.NotifyPropertyChanged(info);
-            }
-        }
-
-        [Browsable(false)]
-        public IAcfVariable Viewpoint
-        {
-            get
-            {
-                // The viewpoint is created lazily from AamVariable on first read; after that it is
-                // cached until set again, even if AamVariable changes.
-                if (_viewpoint == null && AamVariable != null)
-                {
-                    Viewpoint = ((IAcfViewpointProvider)AamVariable).GetViewpoint(AcfViewpoint.DictionaryEditor) as IAcfVariable;//DictionaryEditor
-                }
-                return _viewpoint;
-            }
-            protected set
-            {
-                // The old viewpoint is unsubscribed and disposed before being replaced, so a
-                // replaced or cleared viewpoint no longer sends changes to this wrapper.
-                if (_viewpoint != null)
-                {
-                    ((INotifyPropertyChanged)_viewpoint).PropertyChanged -= Viewpoint_PropertyChanged;
-                    var d = _viewpoint as IDisposable;
-                    if (d != null) { d.Dispose(); }
-                }
-                _viewpoint = value;
-                if (_viewpoint != null)
-                {
-                    ((INotifyPropertyChanged)_viewpoint).PropertyChanged += Viewpoint_PropertyChanged;
-                }
-            }
-        }
-
-        [Browsable(false)]
-        public object Tag
-        {
-            get { return _tag; }
-            set
-            {
-                if (_tag != value)
-                {
-                    // Only the first change from null to a value refreshes everything; switching
-                    // from one Tag to another, or clearing it, raises nothing.
-                    var isFirst = (_tag == null) && (value != null);
-                    _tag = value;
-                    if (_tag != null && isFirst)
-                    {
-                        NotifyAll();
-                    }
-                }
-            }
-        }
-        private void Viewpoint_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            // A rename is passed on to every loaded child, because each child handles it as well.
-            if (e.PropertyName == Linq.GetPropertyName((VariableWrapperBase w) => w.Name))
-            {
-                this.NotifyPropertyChanged(() => Name);
-                foreach (var child in _variables)
-                {
-                    child.Viewpoint_PropertyChanged(sender, e);
-                }
-            }
-            else if (e.PropertyName == "UserAddress")
-            {
-                this.NotifyPropertyChanged(() => LCDDisplay);//notify LCDDisplay
-                this.NotifyPropertyChanged(() => CommunicationAccess);//notify communication
-                if (Document != null) { Document.UpdateNbLCDDisplay(); }//need notify
-            }
-            else if (e.PropertyName == "TextDataType" || e.PropertyName == "DataType")
-            {
-                NotifyPropertyChanged("TextDataType");
-                var tagWrappper = this as VariableWrapper;
-                if (Document != null && tagWrappper != null)
-                {
-                    Document.Variables.UpdateItem(tagWrappper);
-                }
-            }
-            else if (VariableView.PropertyNames.Contains(e.PropertyName))
-            {
-                NotifyPropertyChanged(e.PropertyName);
-            }
-        }
-
-        [Browsable(false)]
-        public BindingList<VariableChildWrapper> Variables
-        {
-            get
-            {
-                InitVariables();
-                return _variables;
-            }
-        }
-
-        public void ResetVariables(bool forceReset = false)
-        {
-            // Unless forced, the children are kept when their viewpoints match the current fields
-            // in the same order, so an unchanged structure keeps its expanded rows.
-            if ((!forceReset) && (Viewpoint != null))
-            {
-                var fields = Viewpoint as IAcfFieldCollectionProvider;
-                if (fields != null)
-                {
-                    var l1 = _variables.Select(v => v.Viewpoint).ToList();
-                    var l2 = fields.Fields.OfType<IAcfVariable>().ToList();
-                    if (l1.SequenceEqual(l2)) { return; }
-                }
-            }
-            // Children are freed first and the reset flag is set again, so InitVariables builds
-            // them fresh from the current fields.
-            FreeWrappers(true);
-            _variablesNeedReset = true;
-            InitVariables();
-        }
-
-        protected void RaiseNeedCollapse()
-        {
-            if (NeedCollapse != null)
-            {
-                NeedCollapse(this);
-            }
-        }
-
-        public void InitVariables()
-        {
-            // Children load only when expanded; a newly added wrapper also waits until it has a
-            // Tag, and IsFirstNew is cleared only once both hold.
-            if (!IsExpanded) { return; }
-            if (IsFirstNew && Tag == null) { return; }
-            IsFirstNew = false;
-            if (Viewpoint != null && _variablesNeedReset)
-            {
-                // The flag is cleared before loading, so a call made again during loading does not
-                // add the fields twice.
-                _variablesNeedReset = false;
-                var fields = Viewpoint as IAcfFieldCollectionProvider;
-                if (fields != null)
-                {
-                    foreach (var field in fields.Fields.OfType<IAcfVariable>())
-                    {
-                        // Label fields get no child row.
-                        if (field.Kind == AcfVariableKind.Label) { continue; }
-                        var child = new VariableChildWrapper();
-                        child.Initialize(Document, this);
-                        // AamVariable is set before Viewpoint so the child's Viewpoint getter
-                        // never builds a second viewpoint from it.
-                        child.AamVariable = (IAcfTypedElement)((IAcfViewpointProvider)field).GetViewpoint(AcfViewpoint.Aam);
-                        child.Viewpoint = field;
-                        _variables.Add(child);
-                    }
-                }
-            }
-        }
-
-        protected void FreeWrappers(bool isRemoving = true)
-        {
-            if (_variables.Any())
-            {
-                // A wrapper bound to a view asks it to collapse before its children are taken
-                // away.
-                if (Tag != null)
-                {
-                    RaiseNeedCollapse();
-                }
-
-                //Access the collection with a collection initializer or the ToList method, in order to avoid modifying the collection while access it.
-                foreach (var child in _variables.ToList())
-                {
-                    //Put FreeWrappers at the start fixes problem with deleted variables
-                    child.FreeWrappers(isRemoving);
-
-                    // When isRemoving is false the children stay in the list but lose their
-                    // viewpoints; the reset flag still makes the next load rebuild them.
-                    if (isRemoving) { _variables.Remove(child); }
-
-                    child.Viewpoint = null;
-                    child.AamVariable = null;
-                }
-            }
-            _variablesNeedReset = true;
-        }
-
-        [Browsable(false)]
-        [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
-        public bool HasChildren
-        {
-            // Always false, so FillProjectVariables never goes into children and adds this wrapper
-            // only when its root belongs to the given project.
-            get { return false; }
-        }
-
-        public void FillProjectVariables(IAcfCamProject project, List<VariableWrapperBase> list)
-        {
-            if (HasChildren && IsExpanded)
-            {
-                foreach (var child in _variables)
-                {
-                    child.FillProjectVariables(project, list);
-                }
-            }
-            else if (Root.Project == project)
-            {
-                list.Add(this);
-            }
-        }
-
-        public bool IsExpanded
-        {
-            get
-            {
-                return _isExpanded;
-            }
-            set
-            {
-                _isExpanded = value;
-                // Expanding loads the children at once; collapsing keeps those already loaded.
-                if (_isExpanded)
-                {
-                    InitVariables();
-                }
-            }
-        }
-
-        public void NotifyAll()
-        {
-            this.NotifyPropertyChanged(() => Name);
-            NotifyPropertyChanged("TextDataType");
-            this.NotifyPropertyChanged(() => LCDDisplay);
-            this.NotifyPropertyChanged(() => CommunicationAccess);
-        }
-
-        public object GetPropertyObject()
-        {
-            var v = Viewpoint;
-            if (v != null)
-            {
-                return ((IAcfViewpointProvider)v).GetViewpoint(AcfViewpoint.PropertyEditor);
-            }
-            return null;
-        }
-    }
-
-    public class VariableChildWrapper : VariableWrapperBase
-    {
-
-        private VariableWrapperBase _parent;
-        private IAcfTypedElement _aamVariable;
-
-        public VariableChildWrapper()
+        public VariableWrapper()
             : base(null)
         {
+
         }
 
-        public void Initialize(LCDDisplayDocument document, VariableWrapperBase parent)
-        {
-            Document = document;
-            _parent = parent;
-        }
+		public override VariableWrapperBase Parent
+		{
+			get { return null; }
+		}
 
-        public override VariableWrapperBase Parent
-        {
-            get { return _parent; }
-        }
+		public override VariableWrapper Root
+		{
+			get { return this; }
+		}
 
-        public override VariableWrapper Root
-        {
-            // The root is found by walking up the parents, so a child must be given a parent
-            // through Initialize before this is read.
-            get { return Parent.Root; }
-        }
+        [System.ComponentModel.ReadOnly(false)]
+		public override string Name
+		{
+			get
+			{
+				return GetNameCore();
+			}
+			set
+			{
+			}
+		}
 
-        [ReadOnly(true)]
-        public override string Name
-        {
-            // Name can be read only after Viewpoint is set; setting it does nothing.
-            get { return ((IAcfNamedPart)Viewpoint).Name; }
-            set { }
-        }
+		string GetNameCore()
+		{
+			// Get name of variable excluding its parent's fullname 
+			var variableAccess = Viewpoint;
+			if (variableAccess != null && !string.IsNullOrWhiteSpace(variableAccess.Name))
+			{
+				var parent = variableAccess as IAcfSymbolicElement; // Do not create issue between fullname of program and variable that have same extension.
+				while (parent is IAcfVariable)
+				{
+					parent = parent.Parent as IAcfSymbolicElement;
+				}
+				if (parent != null)
+				{
+					var fullName = variableAccess.FullName;
+                    var parentFullName = parent.FullName + ".";
+					if (fullName.Length >= parentFullName.Length)
+					{
+						return fullName.Substring(parentFullName.Length);
+					}
+				}
+				return variableAccess.Name;
+			}
+			else if (FullName != null)
+			{
+				var fullNameSplit = FullName.Split(new[] { '.' });
+				if (fullNameSplit.Length > 0)
+				{
+					return fullNameSplit[fullNameSplit.Length - 1];
+				}
+			}
+			return string.Empty;
+		}
 
-        [ReadOnly(true)]
-        public override string FullName
-        {
-            // A child shows its parent's access path, not a path of its own.
-            get { return Parent.FullName; }
-        }
+		public override bool LCDDisplay
+		{
+			get 
+			{
+                var v = AamVariable as IIsa5Variable;
+                if (v != null)
+				{
+                    // 4 and 12 both mean displayed. Their difference only mirrors read-write
+                    // versus read-only communication access.
+                    var lcdbits = v.GetMaskedUserAddress(LcdDisplayMask);
+					return (lcdbits == LcdReadWriteValue) || (lcdbits == LcdReadOnlyValue);
+				}
+				return false;
+			}
 
-        [Browsable(false)]
-        public override IAcfTypedElement AamVariable
-        {
-            get { return _aamVariable; }
-            set
+			set
+			{
+				// No edits while the controller runs. Document is read before any null check, so
+				// it must be set whenever this is called.
+				if(Document.Status == OnlineStatus.Run)
+				{
+					return;
+				}
+					
+				if(IsLCDDisplayReadOnly)
+				{
+					return;
+				}
+
+				SetLcdDisplayCore(value);
+			}
+		}
+
+		void SetLcdDisplayCore(bool value)
+		{
+            var v = AamVariable as IIsa5Variable;
+            if (v != null)
             {
-                _aamVariable = value;
-            }
-        }
-
-        public void NotifyFullPath()
-        {
-            this.NotifyPropertyChanged(() => FullName);
-            // Reading Variables may load the children when this child is expanded, then each one
-            // is notified in turn.
-            foreach (var child in Variables)
-            {
-                child.NotifyFullPath();
-            }
-        }
-    }
-
-    public class VariableView : ITypeProxyProperties, ITypeProxy
-    {
-        private VariableWrapperBase _wrapperBase;
-        private Collection<TypeProxyProperty> _defaultList;
-        private PropertyDescriptorCollection _wrapperTypeDesc;
-        private static HashSet<string> _propertyNames;
-
-        private Collection<TypeProxyProperty> DefaultPropertyList
-        {
-            get
-            {
-                if (_defaultList == null)
+                // When a display service exists it owns the whole update and the local consistency
+                // rules below are skipped.
+                var lcdService = this.Document != null ? this.Document.LCDDisplayService : null;
+                if (lcdService != null)
                 {
-                    _defaultList = LoadDefaultProperties(_wrapperBase);
+                    lcdService.SetLCDDisplay(v, value);
                 }
-                return _defaultList;
-            }
-        }
-
-        public BindingList<VariableChildWrapper> Variables => _wrapperBase?.Variables;
-
-        #region ITTTypeProxy members
-
-        public IList<TypeProxyProperty> GetProperties()
-        {
-            var result = new List<TypeProxyProperty>(DefaultPropertyList);
-            return result;
-        }
-
-        [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
-        public object GetValue(string propertyName)
-        {
-            object ret = null;
-            if ((_wrapperBase == null) || string.IsNullOrEmpty(propertyName)) { return null; }
-
-            try
-            {
-                // Properties of the default list are read first from the wrapper; when that gives
-                // null, a public property of the viewpoint with the same name is tried.
-                if (DefaultPropertyList.FirstOrDefault(p => (p != null) && string.Equals(p.Name, propertyName)) != null)
+                else
                 {
-                    if (_wrapperTypeDesc != null)
+                    // With the dependency overridden, turning the display on forces ReadWrite
+                    // access and turning it off forces NoAccess. Otherwise only the LCD bits
+                    // change.
+                    if (Document.IsCommunicationAccessDependencyOverriden)
                     {
-                        var desc = _wrapperTypeDesc[propertyName];
-                        if (desc != null)
+                        if (value && this.CommunicationAccess != CommunicationAccessValues.ReadWrite)
                         {
-                            ret = desc.GetValue(_wrapperBase);
+                            this.CommunicationAccess = CommunicationAccessValues.ReadWrite;
+                        }
+                        else if (!value && this.CommunicationAccess != CommunicationAccessValues.NoAccess)
+                        {
+                            this.CommunicationAccess = CommunicationAccessValues.NoAccess;
                         }
                     }
+                    // Runs after the access change so the LCD value is chosen from the updated
+                    // access.
+                    this.UpdateLCDDisplayToMatchCommunicationAccess(value);
                 }
-                if ((ret == null) && (_wrapperBase.Viewpoint != null))
+            }
+			if(Document != null)
+			{
+				// Refreshes the document's display count even when nothing was written.
+				Document.UpdateNbLCDDisplay();
+			}
+		}
+
+		public override CommunicationAccessValues CommunicationAccess
+		{
+			get
+			{
+                var v = AamVariable as IIsa5Variable;
+                if (v != null)
                 {
-                    var prop = _wrapperBase.Viewpoint.GetType().GetProperty(propertyName);
-                    if (prop != null)
+                    var lcdbits = v.GetMaskedUserAddress(CommunicationAccessMask);
+                    // The masked bits are cast straight to the enum, so any unlisted bit pattern
+                    // yields an undefined enum value.
+                    return (Model.CommunicationAccessValues)lcdbits;
+				}
+				return CommunicationAccessValues.NoAccess;
+			}
+			set
+			{
+				if(Document.Status == OnlineStatus.Run)
+				{
+					return;
+				}
+                var v = AamVariable as IIsa5Variable;
+                if (v != null)
+                {
+                    // The access bits are written only without a display service. The display
+                    // count is still refreshed either way.
+                    if (Document == null || this.Document.LCDDisplayService == null)
                     {
-                        ret = prop.GetValue(_wrapperBase.Viewpoint, null);
+                        v.SetMaskedUserAddress(CommunicationAccessMask, (uint)value);
+                        // NoAccess also clears the display. Any other level re-encodes the current
+                        // display flag so 4 or 12 follows the new level.
+                        if (value == Model.CommunicationAccessValues.NoAccess)
+                        {
+                            this.SetLcdDisplayCore(false);
+                        }
+                        else
+                        {
+                            this.UpdateLCDDisplayToMatchCommunicationAccess(this.LCDDisplay);
+                        }
+                    }
+				}
+
+				if(Document != null)
+				{
+					Document.UpdateNbLCDDisplay();
+				}
+			}
+		}
+
+        /// <summary>
+        /// Picks the LCD value from the current access. ReadWrite gives 4, ReadOnly gives 12, and
+        /// NoAccess or no display gives 0.
+        /// </summary>
+        void UpdateLCDDisplayToMatchCommunicationAccess(bool isLCDDisplay)
+        {
+            var v = AamVariable as IIsa5Variable;
+            if (v != null)
+            {
+                uint lcdvalue;
+                if (isLCDDisplay)
+                {
+                    if (this.CommunicationAccess == CommunicationAccessValues.ReadWrite)
+                    {
+                        lcdvalue = LcdReadWriteValue;
+                    }
+                    else if (this.CommunicationAccess == CommunicationAccessValues.ReadOnly)
+                    {
+                        lcdvalue = LcdReadOnlyValue;
+                    }
+                    else
+                    {
+                        lcdvalue = LcdNoAccessValue;
                     }
                 }
+                else
+                {
+                    lcdvalue = LcdNoAccessValue;
+                }
+                v.SetMaskedUserAddress(LcdDisplayMask, lcdvalue);
             }
-            catch (Exception)
-            {
-                // Any failure while reading shows an empty string in the cell instead of raising
-                // an error.
-                return string.Empty;
-            }
-            // A data type is shown by its name.
-            if (ret is IAcfDataType)
-            {
-                ret = ((IAcfNamedPart)(ret as IAcfDataType)).Name;
-            }
-            return ret;
         }
 
-        public bool SetValue(string propertyName, object value)
-        {
-            if ((_wrapperBase == null) || string.IsNullOrEmpty(propertyName)) { return false; }
+		public override bool IsLCDDisplayReadOnly
+		{
+			get
+			{
+				// Without the override, NoAccess locks the display off. A displayed variable
+				// always stays editable so it can be switched off.
+				if(!Document.IsCommunicationAccessDependencyOverriden && CommunicationAccess == Model.CommunicationAccessValues.NoAccess)
+				{
+					return true;
+				}
+				else
+				{
+					if(LCDDisplay)
+					{
+						return false;
+					}
+					return IsVariableReadOnly();
+				}
+			}
+		}
 
-            if (DefaultPropertyList.FirstOrDefault(p => (p != null) && string.Equals(p.Name, propertyName)) != null)
-            {
-                if (_wrapperTypeDesc != null)
+		public override bool IsCommunicationAccesEditable
+		{
+			get
+			{
+				return IsVariableCommunicationAccessVisible();
+			}
+		}
+
+		/// <summary>
+		/// Caches the flags used by IsLCDVisible and IsCommunicationAccessVisible. It must run
+		/// after the variable or its data type changes. The cache keeps its old values when the
+		/// variable is not an IIsa5Variable.
+		/// </summary>
+		void ResetFlags()
+		{
+            var var = AamVariable as IIsa5Variable;
+            if (var != null)
+			{
+				// Axis and motion diagnostic types never get an editable communication access.
+				// A missing DataType does not allow edits.
+				_isDatatypeAllowEdit = AamVariable.DataType != null && !string.Equals(AamVariable.DataType.Name, "AXIS_REF", System.StringComparison.OrdinalIgnoreCase) && !string.Equals(AamVariable.DataType.Name, "MOTION_DIAG", System.StringComparison.OrdinalIgnoreCase);
+				_isVariableReadOnly = IsVariableReadOnly();
+				_isCommunicationAccessVisible = IsVariableCommunicationAccessVisible();
+			}
+		}
+
+		/// <summary>
+		/// True when the variable cannot be put on the LCD. Non-IIsa5 variables are reported
+		/// editable.
+		/// </summary>
+		bool IsVariableReadOnly()
+		{
+			var var = AamVariable as IIsa5Variable;
+			if(var != null)
+			{
+                if (var.Category == Isa5VariableCategories.UserSystemVariable)
                 {
-                    var desc = _wrapperTypeDesc[propertyName];
-                    if (desc != null)
-                    {
-                        desc.SetValue(_wrapperBase, value);
-                        return true;
-                    }
-                }
-            }
-            if (_wrapperBase.Viewpoint != null)
-            {
-                var prop = _wrapperBase.Viewpoint.GetType().GetProperty(propertyName);
-                if (prop != null)
-                {
-                    prop.SetValue(_wrapperBase.Viewpoint, value, null);
                     return true;
                 }
-            }
-            return false;
-        }
+				// The kinds a resource's own variables have; their read/write access is in AccessRights, not in the kind.
+				switch(var.Kind)
+				{
+					case AcfVariableKind.Private:
+					case AcfVariableKind.Var:
+					case AcfVariableKind.Input:
+					case AcfVariableKind.InOut:
+					case AcfVariableKind.VarDirectlyRepresented:
+					{
+						//If Input
+						if((var.Status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)
+						{
+							return true;
+						}
+						//Do not allow structure because structure cannot be displayed
+						if(AamVariable.DataType == null || AamVariable.DataType.IsComplexType)
+						{
+							return true;
+						}
 
-        public void Init(object component)
+						//Do not allow constant because no need
+						var accessModifier = AcfAttributesUtility.GetElementModifier(var.Attributes);
+						if(accessModifier == AcfUserAccessModifier.Constant)
+						{
+							// Private constants stay allowed. Constants of every other kind are
+							// excluded.
+							if(var.Kind != AcfVariableKind.Private)
+							{
+								return true;
+							}
+						}
+					} break;
+					default:
+						return true;
+				}
+			}
+			return false;
+		}
+
+        /// <summary>
+        /// Reads _isDatatypeAllowEdit, so ResetFlags must set that field before calling this.
+        /// </summary>
+        public bool IsVariableCommunicationAccessVisible()
         {
-            _wrapperBase = component as VariableWrapperBase;
-            // The descriptors come from the base type and only its browsable properties, so
-            // properties marked Browsable(false) are never reached this way.
-            _wrapperTypeDesc = TypeDescriptor.GetProperties(typeof(VariableWrapperBase), new Attribute[] { new BrowsableAttribute(true) });
-        }
-
-        public string GetClassName()
-        {
-            return "VariableView";
-        }
-
-        #endregion
-
-        #region Internal
-
-        public static HashSet<string> PropertyNames
-        {
-            get
+            var var = AamVariable as IIsa5Variable;
+            IIsa5Proxy proxy = var as IIsa5Proxy;
+            if (var != null)
             {
-                // Built once from a list made without a wrapper, so it contains the names of the
-                // optional columns only if they were switched on when it was first read.
-                if (_propertyNames == null)
+                // User system variables and proxies of resource interrupts never expose
+                // communication access.
+                if (var.Category == Isa5VariableCategories.UserSystemVariable ||
+                    proxy != null && proxy.Remote is IIsa5ResourceInterrupt)
                 {
-                    _propertyNames = new HashSet<string>();
-                    foreach (var s in LoadDefaultProperties(null))
+                    return false;
+                }
+                switch (var.Kind)
+                {
+                    case AcfVariableKind.Private:
+                    case AcfVariableKind.Var:
+                    case AcfVariableKind.Input:
+                    case AcfVariableKind.InOut:
+                    case AcfVariableKind.VarDirectlyRepresented:
+                        {
+                            //If Input
+                            if ((var.Status & AcfElementStatus.Modifiable) != AcfElementStatus.Modifiable)
+                            {
+                                return false;
+                            }
+                            if (AamVariable.DataType == null || !_isDatatypeAllowEdit)
+                            {
+                                return false;
+                            }
+                        }
+                        break;
+                    default:
+                        return false;
+                }
+            }
+            return true;
+        }
+
+		public bool IsLCDVisible
+		{
+			get 
+			{ 
+				return !_isVariableReadOnly;				
+			}
+		}
+
+		public bool IsCommunicationAccessVisible
+		{
+			get	
+			{ 
+				return _isCommunicationAccessVisible;				
+			}
+		}
+
+        [System.ComponentModel.Browsable(false)]
+        public ZalveLia.Acf.Core.Authoring.IAcfCamProject Project
+        {
+            get { return this._project; }
+            set
+            {
+                this._project = value;
+            }
+        }
+
+        public override Acf.Control.IAcfTypedElement AamVariable
+        {
+            get { return this._aamVariable; }
+            set
+            {
+                // Assigning the same instance does nothing, so handlers are never attached twice.
+                if (!object.ReferenceEquals(this._aamVariable, value))
+                {
+                    if (this._aamVariable != null)
                     {
-                        _propertyNames.Add(s.Name);
+                        this._aamVariable.PropertyChanged -= this.AamVariable_PropertyChanged;
+                    }
+                    this._aamVariable = value;
+                    // Flags are recomputed before subscribing, including for null, which leaves
+                    // the cached values unchanged.
+                    this.ResetFlags();
+                    if (this._aamVariable != null)
+                    {
+                        this._aamVariable.PropertyChanged += this.AamVariable_PropertyChanged;
                     }
                 }
-                return _propertyNames;
             }
         }
+		private void AamVariable_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+		{
+			if ((e.PropertyName == "DataType") || (e.PropertyName == "Dimension"))
+			{
+			    this.ResetVariables(false);
+			}
+            if (e.PropertyName == "Parent")
+            {
+                // A variable whose parent becomes null is being removed. The wrapper detaches
+                // itself before the variable is disposed.
+                if (this.AamVariable != null && this.AamVariable.Parent == null)
+                {
+                    //_aamVariable variable will soon be disposed but has not been disposed yet. 
+                    this.RaiseNeedCollapse();
+                    this.Unload(true);
+                    return;
+                }
+            }
+            else
+            {
+                // Any other property change, including DataType, re-evaluates the cached flags.
+                this.ResetFlags();
+            }
+		}
 
-        private static Collection<TypeProxyProperty> LoadDefaultProperties(VariableWrapperBase wrapperBase)
+		public void Unload(bool isRemoving = true)
+		{
+			this.Tag = null;
+			this.Document = null;
+			// Wrappers are freed before the variable is cleared, so the event handler is detached
+			// last through the AamVariable setter.
+			this.FreeWrappers(isRemoving);
+			this.AamVariable = null;
+			this.Viewpoint = null;
+		}
+
+        
+        public override string FullName
         {
-            var result = new Collection<TypeProxyProperty>();
-            // With no wrapper this is false, so the default list then treats LCD display as
-            // editable.
-            var isChildWrapper = wrapperBase is VariableChildWrapper;
-            TypeProxyProperty t;
+			get
+			{        
+                var variable = AamVariable as IAcfSymbolicElement;
+				if(variable != null)
+				{
+                    return variable.FullName; 
+				}
+				else
+				{
+					return "";
+				}
+			}
+		}
 
-            //Visual Details
-            t = new TypeProxyProperty(Linq.GetPropertyName((VariableWrapperBase w) => w.Name), typeof(string));
-            t.DisplayName = Globalization.Viewpoints.Name;
-            t.Category = Globalization.Viewpoints.CategoryInfo;
-            t.IsReadOnly = true;
-            result.Add(t);
 
-            if (LCDOptions.Instance.ShowAliasColumn)
-            {
-                //Visual Details
-                t = new TypeProxyProperty("Alias", typeof(string));
-                t.DisplayName = Globalization.Viewpoints.VariableAlias;
-                t.Category = Globalization.Viewpoints.CategoryInfo;
-                t.IsReadOnly = true;
-                result.Add(t);
-            }
-
-            //Visual Details
-            t = new TypeProxyProperty("TextDataType", typeof(string));
-            t.DisplayName = Globalization.Viewpoints.VariableDataType;
-            t.Category = Globalization.Viewpoints.CategoryInfo;
-            t.IsReadOnly = true;
-            result.Add(t);
-
-            //New Datas
-
-            //Communication
-            t = new TypeProxyProperty(Linq.GetPropertyName(wrapperBase, (VariableWrapperBase w) => w.CommunicationAccess), typeof(CommunicationAccessValues));
-            t.DisplayName = LCDRes.Communication;
-            t.Category = Globalization.Viewpoints.CategoryInfo;
-            t.TypeConverter = typeof(CommunicationAccessEnumConverter);
-            t.IsReadOnly = false;
-            result.Add(t);
-
-            //LCD display
-            t = new TypeProxyProperty(Linq.GetPropertyName(wrapperBase, (VariableWrapperBase w) => w.LCDDisplay), typeof(bool));
-            t.DisplayName = LCDRes.ColumnLCDDisplay;
-            t.Category = Globalization.Viewpoints.CategoryInfo;
-            // Only top-level variables can change their LCD display setting; structure fields show
-            // it as read-only.
-            t.IsReadOnly = isChildWrapper;
-            result.Add(t);
-
-            if (LCDOptions.Instance.ShowCommentColumn)
-            {
-                t = new TypeProxyProperty("Comment", typeof(string));
-                t.DisplayName = Globalization.Viewpoints.Comment;
-                t.Category = Globalization.Viewpoints.CategoryInfo;
-                t.IsReadOnly = true;
-                result.Add(t);
-            }
-
-            return result;
-        }
-        #endregion
     }
 }

@@ -1,20 +1,14 @@
 namespace SELDALOR.IOFramework
 {
-    using System;
     /// <summary>
-    /// Profile loaded from an assembly, which also names the class that manages its pages.
+    /// IModuleProfileProvider
+    /// defines the profile meta information.
     /// </summary>
-    public interface IDllModuleProfileProvider : IModuleProfileProvider
+    public interface IModuleProfileProvider
     {
-        String AssemblyFullName { get; }
-        String ConfigPageMgrClassName { get; }
-    }
-
-    /// <summary>
-    /// Profile loaded from a generic profile file.
-    /// </summary>
-    public interface IGenericModuleProfileProvider : IModuleProfileProvider
-    {
-        String ProfileFullName { get; }
+        /// <summary>
+        /// The root path of profile.
+        /// </summary>
+        string ProfileDirectory { get; }
     }
 }

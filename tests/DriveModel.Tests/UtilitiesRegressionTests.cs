@@ -1,0 +1,48 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Threading.Tasks;
+using LORLEVEX.Model.DPI.ControlIo;
+using LORLEVEX.Model.DPI.PeripheralPorts;
+using LORLEVEX.Utilities;
+using Xunit;
+
+namespace DriveModel.Tests
+{
+    public class UtilitiesRegressionTests
+    {
+        [Fact]
+        public async Task AsResultReportsTheFailedResponseOfAContinuation()
+        {
+            var failure = new Result("read failed");
+            var read = Task.FromResult(0).ContinueWith(t => new Response<int>(failure));
+
+            Assert.Same(failure, await read.AsResult(false));
+        }
+
+        [Fact]
+        public void SiReferenceWithoutDigitLimitsKeepsItsFraction()
+        {
+            var info = new SiRefFdbkInfo(new SIReferenceAndFeedbackInformation(0, 0, 0, 0, 0, 0, 0, 0, 0, string.Empty, string.Empty));
+
+            Assert.Equal(12.75.ToString(CultureInfo.CurrentCulture), info.GetReferenceData(12.75, DateTime.UtcNow).String);
+        }
+
+        [Fact]
+        public void OrderedDictionaryEnumeratesAsDictionaryEntries()
+        {
+            var ports = new BlockingOrderedDictionary<string, int>();
+            ports.Add("b", 2);
+            ports.Add("a", 1);
+
+            var keys = new List<object>();
+            foreach (DictionaryEntry entry in (IDictionary)ports)
+            {
+                keys.Add(entry.Key);
+            }
+
+            Assert.Equal(new object[] { "b", "a" }, keys);
+        }
+    }
+}

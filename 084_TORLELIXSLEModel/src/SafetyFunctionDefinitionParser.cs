@@ -352,7 +352,7 @@ namespace TORLELIX.SLE.Model
                groupTag = SafetyFunctionLane.LLB;
                break;
 
-            //Stat-25164, new vitual FB sed to provide more characters for FB text
+            //new vitual FB sed to provide more characters for FB text
             case SOFGroupTag:
                groupTag = SafetyFunctionLane.SOF;
                break;
@@ -383,7 +383,7 @@ namespace TORLELIX.SLE.Model
 
          foreach (XElement element in category.Elements(CategoryItemAttribute))
          {
-            //Stat-24188, fix the issue that when add one new item to the end of category, it will assign the new item to the first 
+            //fix the issue that when add one new item to the end of category, it will assign the new item to the first 
             //one in the itemsManifest list even if the GUID is different
             IFunctionBlock fb = ParseCategoryItem(element);
             // The lane is set on the parsed block before it is filed, since the lookup
@@ -393,7 +393,7 @@ namespace TORLELIX.SLE.Model
             switch (groupTag)
             {
                case SafetyFunctionLane.SMF:
-                  //virtual FB number is 255, Stat-25164, the virtual SOF is treat as SMF Function block, <=255
+                  //virtual FB number is 255, the virtual SOF is treat as SMF Function block, <=255
                   if (fb.UniqueId > 0)
                   {
                      SmfBlocksDictionary.Add(fb.UniqueId, fb);
@@ -416,7 +416,7 @@ namespace TORLELIX.SLE.Model
                   }
                   break;
 
-               //Stat-25164, new logic layer for SOF
+               //new logic layer for SOF
                case SafetyFunctionLane.SOF:
                   //29812
                   if (fb.FirmwareType > 0)
@@ -427,7 +427,7 @@ namespace TORLELIX.SLE.Model
 
                      if (fb.AlternativeFirmwareTypes != null)
                      {
-                        //AlternativeFirmwareTypes=>SOF FB( Stat-25164 for show FB note and V3 Export )
+                        //AlternativeFirmwareTypes=>SOF FB( for show FB note and V3 Export )
                         //In V3.50 and later, it need to check FWType and AlternativeFWType when import UK SFB
                         foreach (byte firmwareType in fb.AlternativeFirmwareTypes)
                            if (!sofBlockDic_.ContainsKey(firmwareType))
@@ -446,7 +446,6 @@ namespace TORLELIX.SLE.Model
 
          return safetyCategory;
       }
-      //Stat-25164
       private List<UniqueIdMapData> ParseUniqueIdMapData(XElement category)
       {
          // Create a list to hold all the mappings
@@ -505,7 +504,7 @@ namespace TORLELIX.SLE.Model
          string type = element.Attribute(ItemTypeAttribute).Value;
          string resourceId = element.Attribute(ResourceIdAttribute).Value;
 
-         //STAT-24933, this information can be defined by customer project
+         //this information can be defined by customer project
          string shortNameRId = GetAttributeValue(element, ShortNameResourceIdAttribute);
          string categoryRId = GetAttributeValue(element, CategoryResourceIdAttribute);
          bool showInToolbox = GetBoolValue(element, ShowInToolboxAttribute, false);
@@ -621,7 +620,7 @@ namespace TORLELIX.SLE.Model
 
          fb.ShowInToolbox = showInToolbox;
 
-         //Stat-19677 add in case there is no alias is defined
+         //add in case there is no alias is defined
          fb.DefaultAliasPrefix = defaultAliasPrefix;
 
          fb.AllowManualConnect = isInputAllowedManualConnect;
@@ -679,7 +678,7 @@ namespace TORLELIX.SLE.Model
       /// generic function used to get any function block referenced by unique ID
       /// </summary>
       /// <param name="lane"></param>
-      /// <param name="id">unique id - Stat-25164, use uniqueId for all lane logic block </param>
+      /// <param name="id">unique id - use uniqueId for all lane logic block </param>
       /// <returns></returns>
       public IFunctionBlock GetFunctionBlockDefinition(SafetyFunctionLane lane, byte id)
       {
@@ -890,7 +889,7 @@ namespace TORLELIX.SLE.Model
       #endregion
 
       /// <summary>
-      /// Stat-25164 API, store the uniqueId from V3 project. 
+      /// API, store the uniqueId from V3 project. 
       /// Get the UniqueId which will be used when import the project from V3
       /// When import V3, the uniqueId in the file is going to Nested, Inverted and FBTooltype, need to get the Unique Id 
       /// which matches the logic FB
@@ -908,7 +907,7 @@ namespace TORLELIX.SLE.Model
       }
 
       /// <summary>
-      /// Stat-25164, when export LL to V3, need to get the lane, Nested, Inverted and FBTooltype for the logic
+      /// when export LL to V3, need to get the lane, Nested, Inverted and FBTooltype for the logic
       /// Need to find the FB style from the LL
       /// </summary>
       public LogicFBStyleStruct GetLogicLLAStyleStruct(byte uniqueId)

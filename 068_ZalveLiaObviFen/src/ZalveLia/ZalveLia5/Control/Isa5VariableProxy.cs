@@ -98,7 +98,7 @@ namespace ZalveLia.ObviFen.Control
                 // Only for a Return variable of a function with no attributes yet: it receives
                 // output-parameter attributes and takes the function's name.
                 if (factory is IIsa5Function && this.Kind == ZalveLia.Acf.Control.AcfVariableKind.FunctionOutput && this.Attributes == 0)
-                {// ISA-1389: If User change return function he probably wants to nerver preserve value
+                {// If User change return function he probably wants to nerver preserve value
                     Attributes = Isa5AttributesUtility.OutputParameterAttributes;
                     // Name may be refused by the variable with ArgumentException; that case is
                     // ignored and the old name kept.
@@ -168,7 +168,7 @@ namespace ZalveLia.ObviFen.Control
             // parameters, all other kinds symbols; the swap runs before the parent is set so the
             // new variable receives it.
             if (Parent == null && parent is ZalveLia.ObviFen.Control.Iec61131.Isa5Function)
-            {// Fixing ISA-1203/ISA-2006
+            {
                 if (this.Kind == ZalveLia.Acf.Control.AcfVariableKind.InOut || this.Kind == ZalveLia.Acf.Control.AcfVariableKind.FunctionOutput)
                 {
                     if (_variable is Isa5Symbol)
@@ -258,8 +258,7 @@ namespace ZalveLia.ObviFen.Control
             }
             set
             {
-                // Fix ISA-321 With threaded typing (read !!!)...
-                // Fix ISA-1338
+                // With threaded typing (read !!!)...
                 lock (SyncRoot)
                 {
                     // Held under SyncRoot because SetParent may replace the embedded variable
@@ -526,7 +525,7 @@ namespace ZalveLia.ObviFen.Control
         private void RelayPropertyChangingEvent(Object sender, PropertyChangingEventArgs e)
         {
             // No listener: the event is dropped.
-            if (_propertyChanging == null) return; //Fix ISA-1113
+            if (_propertyChanging == null) return;
 
             // Only events raised by the current variable pass; late events from a replaced
             // variable are ignored, and listeners see the proxy as sender.
@@ -539,7 +538,7 @@ namespace ZalveLia.ObviFen.Control
 
         private void RelayPropertyChangedEvent(Object sender, PropertyChangedEventArgs e)
         {
-            if (_propertyChanged == null) return; //Fix ISA-1113
+            if (_propertyChanged == null) return;
 
             if (sender == _variable)
             {// We relay the NOTIFICATION
@@ -550,7 +549,7 @@ namespace ZalveLia.ObviFen.Control
 
         private void RelayListChangedEvent(Object sender, ListChangedEventArgs e)
         {
-            if (_listChanged == null) return; //Fix ISA-1113
+            if (_listChanged == null) return;
 
             if (sender == _variable)
             {// We relay the NOTIFICATION

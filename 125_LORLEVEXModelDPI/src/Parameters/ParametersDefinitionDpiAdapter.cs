@@ -143,7 +143,7 @@ namespace LORLEVEX.Model.DPI.Parameters
                 }
                 else
                 {
-                    //#FBI 6619 DPI_International parameter descriptor can have bad description if mask bit not supported
+                    //DPI_International parameter descriptor can have bad description if mask bit not supported
                     InitParameterItems_International(info, mainTokens[0]);
                 }
             }
@@ -600,7 +600,7 @@ namespace LORLEVEX.Model.DPI.Parameters
 
             var list = new List<Tuple<OnlineMessage, string, object>>();
             
-            // #FBI 7141 Hostsniff: Wrong mask leading to parameter index issue.
+            // Hostsniff: Wrong mask leading to parameter index issue.
             var mask = info.IsVirtual ? Resources.SettingUpHostParameter : Resources.SettingUpParameter;
             // Parameter instances run from 1 to the instance count inclusive. A count of zero
             // sends nothing and leaves both dictionaries empty.
@@ -639,7 +639,7 @@ namespace LORLEVEX.Model.DPI.Parameters
             {
                 var item = responses[ii];
 
-                // #FBI 5277: [Definition] indicates existence by a specific flag
+                // [Definition] indicates existence by a specific flag
                 if (item.DpiDescriptor.HasFlag(DpiParameterDescriptor.ParameterExists))
                 {
                     info.Data.Parameters.Add((ushort)(ii + 1), new ParameterDefinitionItemData()

@@ -104,37 +104,37 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
       this.strRawParameterData = strParameterData;
       // Empty entries are removed, so two adjacent semicolons shift every later field down one
       // index; a blank field cannot be encoded in this format.
-      string[] strArray = this.strRawParameterData.Split(new char[1]
+      string[] fields = this.strRawParameterData.Split(new char[1]
       {
         ';'
       }, StringSplitOptions.RemoveEmptyEntries);
-      if (strArray.Length == 0)
+      if (fields.Length == 0)
         return;
       // Fewer than 23 fields throws IndexOutOfRangeException, and a non-numeric field throws
       // FormatException; there is no partial recovery.
-      this.nParameterNumber = int.Parse(strArray[0], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.strParameterName = strArray[1];
-      this.strEngUnits = strArray[2];
-      this.strInitValue = strArray[3];
-      this.strMinValue = strArray[4];
-      this.strMaxValue = strArray[5];
-      this.nDataType = (DtlsDataType) int.Parse(strArray[6], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.strAttributeFlags = strArray[7];
-      this.nAccessLevel = int.Parse(strArray[8], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.nHelpInstance = int.Parse(strArray[9], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.nMinScaleParameter = int.Parse(strArray[10], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.nMaxScaleParameter = int.Parse(strArray[11], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.nDefaultScaleParameter = int.Parse(strArray[12], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.nMultParameter = int.Parse(strArray[13], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.nDivParameter = int.Parse(strArray[14], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.nBaseParameter = int.Parse(strArray[15], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.nOffsetParameter = int.Parse(strArray[16], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.strMultValue = strArray[17];
-      this.strDivValue = strArray[18];
-      this.strBaseValue = strArray[19];
-      this.strOffsetValue = strArray[20];
-      this.nConversionCode = int.Parse(strArray[21], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.nPrecision = int.Parse(strArray[22], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.nParameterNumber = int.Parse(fields[0], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.strParameterName = fields[1];
+      this.strEngUnits = fields[2];
+      this.strInitValue = fields[3];
+      this.strMinValue = fields[4];
+      this.strMaxValue = fields[5];
+      this.nDataType = (DtlsDataType) int.Parse(fields[6], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.strAttributeFlags = fields[7];
+      this.nAccessLevel = int.Parse(fields[8], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.nHelpInstance = int.Parse(fields[9], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.nMinScaleParameter = int.Parse(fields[10], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.nMaxScaleParameter = int.Parse(fields[11], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.nDefaultScaleParameter = int.Parse(fields[12], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.nMultParameter = int.Parse(fields[13], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.nDivParameter = int.Parse(fields[14], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.nBaseParameter = int.Parse(fields[15], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.nOffsetParameter = int.Parse(fields[16], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.strMultValue = fields[17];
+      this.strDivValue = fields[18];
+      this.strBaseValue = fields[19];
+      this.strOffsetValue = fields[20];
+      this.nConversionCode = int.Parse(fields[21], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.nPrecision = int.Parse(fields[22], (IFormatProvider) CultureInfo.InvariantCulture);
       // Init, min, max, flags and the scale values are hex text without a prefix, for example
       // "1F4" gives 500. A value wider than 32 bits throws OverflowException.
       this.dwInitValue = uint.Parse(this.strInitValue, NumberStyles.HexNumber, (IFormatProvider) CultureInfo.InvariantCulture);
@@ -277,19 +277,19 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
     /// </summary>
     public bool SetUserParameterData(string strUserParameterData)
     {
-      string[] strArray = strUserParameterData.Split(new char[1]
+      string[] fields = strUserParameterData.Split(new char[1]
       {
         ';'
       }, StringSplitOptions.RemoveEmptyEntries);
-      if (strArray.Length == 0)
+      if (fields.Length == 0)
         return false;
       // The result is discarded, but the parse still throws on a non-numeric field, so field 0
       // must be a number.
-      int.Parse(strArray[0], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.nSourceParameter = int.Parse(strArray[1], (IFormatProvider) CultureInfo.InvariantCulture);
-      this.dwValue = uint.Parse(strArray[2], NumberStyles.HexNumber, (IFormatProvider) CultureInfo.InvariantCulture);
-      this.strParameterAlias = strArray[3];
-      this.strParameterComment = strArray[4];
+      int.Parse(fields[0], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.nSourceParameter = int.Parse(fields[1], (IFormatProvider) CultureInfo.InvariantCulture);
+      this.dwValue = uint.Parse(fields[2], NumberStyles.HexNumber, (IFormatProvider) CultureInfo.InvariantCulture);
+      this.strParameterAlias = fields[3];
+      this.strParameterComment = fields[4];
       return true;
     }
     /// <summary>

@@ -18,17 +18,17 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
     {
       this.descriptorBitValue = descriptorVal;
       this.strRawParamList = paramList;
-      string[] strArray = paramList.Split(new char[1]
+      string[] entries = paramList.Split(new char[1]
       {
         ','
       }, StringSplitOptions.RemoveEmptyEntries);
       List<SSelectionParamInfo> selectionParamInfoList = new List<SSelectionParamInfo>();
-      for (int index = 0; index < strArray.Length; index += 2)
+      for (int index = 0; index < entries.Length; index += 2)
       {
-        string numberText = strArray[index].Substring(0, strArray[index].IndexOf("-", StringComparison.OrdinalIgnoreCase));
+        string numberText = entries[index].Substring(0, entries[index].IndexOf("-", StringComparison.OrdinalIgnoreCase));
         // Everything after the first '-' is kept, so names may contain further hyphens.
-        string parameterName = strArray[index].Substring(strArray[index].IndexOf("-", StringComparison.OrdinalIgnoreCase) + 1, strArray[index].Length - strArray[index].IndexOf("-", StringComparison.OrdinalIgnoreCase) - 1);
-        selectionParamInfoList.Add(new SSelectionParamInfo(int.Parse(numberText, (IFormatProvider) CultureInfo.InvariantCulture), parameterName, int.Parse(strArray[index + 1], (IFormatProvider) CultureInfo.InvariantCulture)));
+        string parameterName = entries[index].Substring(entries[index].IndexOf("-", StringComparison.OrdinalIgnoreCase) + 1, entries[index].Length - entries[index].IndexOf("-", StringComparison.OrdinalIgnoreCase) - 1);
+        selectionParamInfoList.Add(new SSelectionParamInfo(int.Parse(numberText, (IFormatProvider) CultureInfo.InvariantCulture), parameterName, int.Parse(entries[index + 1], (IFormatProvider) CultureInfo.InvariantCulture)));
       }
       this.parameterList = selectionParamInfoList;
     }

@@ -18,21 +18,21 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
     {
       if (string.IsNullOrEmpty(extendedData))
         return false;
-      string[] strArray = extendedData.Split(new char[1]
+      string[] fields = extendedData.Split(new char[1]
       {
         ';'
       }, StringSplitOptions.RemoveEmptyEntries);
-      if (strArray.Length == 0)
+      if (fields.Length == 0)
         return false;
-      int int32 = int.Parse(strArray[0], (IFormatProvider) CultureInfo.InvariantCulture);
+      int parameterNumber = int.Parse(fields[0], (IFormatProvider) CultureInfo.InvariantCulture);
       SParameter parameter;
-      if (!this.ParameterData.TryGetValue(int32, out parameter))
+      if (!this.ParameterData.TryGetValue(parameterNumber, out parameter))
         return false;
       // "@" marks empty text, because empty fields are dropped by the split.
-      parameter.strIndirectZeroText = strArray[1] == "@" ? string.Empty : strArray[1];
+      parameter.strIndirectZeroText = fields[1] == "@" ? string.Empty : fields[1];
       // The descriptor is parsed as decimal, unlike the hex fields of the definition record.
-      parameter.ParameterExtendedDescriptor = (DpiParameterExtendedDescriptor) (int) uint.Parse(strArray[2], (IFormatProvider) CultureInfo.InvariantCulture);
-      parameter.SetParamSelectionList(strArray[3]);
+      parameter.ParameterExtendedDescriptor = (DpiParameterExtendedDescriptor) (int) uint.Parse(fields[2], (IFormatProvider) CultureInfo.InvariantCulture);
+      parameter.SetParamSelectionList(fields[3]);
       return true;
     }
   }

@@ -17,18 +17,18 @@ namespace LORLEVEX.Model.StdDrive.Connections.DriveTools
     public Stream_DataTableStatistics(string strDataTableStatistics)
     {
       this.strRawData = strDataTableStatistics;
-      string[] strArray = strDataTableStatistics.Split(new char[1]
+      string[] fields = strDataTableStatistics.Split(new char[1]
       {
         ';'
       }, System.StringSplitOptions.RemoveEmptyEntries);
-      if (strArray.Length == 0)
+      if (fields.Length == 0)
         return;
-      int.TryParse(strArray[0], out this.nBaseParameters);
-      int.TryParse(strArray[1], out this.nPortAParameters);
-      int.TryParse(strArray[2], out this.nPortBParameters);
-      int.TryParse(strArray[3], out this.nTotalParameters);
-      int.TryParse(strArray[4], out this.nTotalSinks);
-      int.TryParse(strArray[5], out this.nLastParameterNumber);
+      int.TryParse(fields[0], out this.nBaseParameters);
+      int.TryParse(fields[1], out this.nPortAParameters);
+      int.TryParse(fields[2], out this.nPortBParameters);
+      int.TryParse(fields[3], out this.nTotalParameters);
+      int.TryParse(fields[4], out this.nTotalSinks);
+      int.TryParse(fields[5], out this.nLastParameterNumber);
     }
   }
 }

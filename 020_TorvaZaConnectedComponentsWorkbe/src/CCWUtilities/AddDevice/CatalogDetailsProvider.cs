@@ -117,16 +117,16 @@ namespace TorvaZa.ConnectedComponentsWorkbench.CCWUtilities.AddDevice
                 {
                     // Expects comma-separated whole numbers; entries that do not parse are
                     // skipped.
-                    var strArray = desc.InnerXml.Split(new[] { ',' });
-                    if (strArray.Length != 0)
+                    var versionNumbers = desc.InnerXml.Split(new[] { ',' });
+                    if (versionNumbers.Length != 0)
                     {
                         List<System.Version> retList = new List<Version>();
                         // Walks backwards, so "1,2,3" gives versions 3.0, 2.0, 1.0. An empty
                         // element gives an empty array, not null.
-                        for (int i = strArray.Length - 1; i >= 0; i--)
+                        for (int i = versionNumbers.Length - 1; i >= 0; i--)
                         {
                             Int32 result;
-                            if (int.TryParse(strArray[i], out result))
+                            if (int.TryParse(versionNumbers[i], out result))
                             {
                                 retList.Add(new Version(result, 0));
                             }

@@ -224,18 +224,18 @@ namespace PF700VCStartupWizard
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = analogout1selectComboBox_SelectedIndexChanged;
+                EventHandler handler = analogout1selectComboBox_SelectedIndexChanged;
                 ParameterComboBox parameterComboBox = _analogout1selectComboBox;
                 if (parameterComboBox != null)
                 {
-                    parameterComboBox.SelectedIndexChanged -= value2;
+                    parameterComboBox.SelectedIndexChanged -= handler;
                 }
 
                 _analogout1selectComboBox = value;
                 parameterComboBox = _analogout1selectComboBox;
                 if (parameterComboBox != null)
                 {
-                    parameterComboBox.SelectedIndexChanged += value2;
+                    parameterComboBox.SelectedIndexChanged += handler;
                 }
             }
         }
@@ -298,18 +298,18 @@ namespace PF700VCStartupWizard
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = absoluteComboBox_SelectedIndexChanged;
+                EventHandler handler = absoluteComboBox_SelectedIndexChanged;
                 ComboBox absoluteComboBox = _absoluteComboBox;
                 if (absoluteComboBox != null)
                 {
-                    absoluteComboBox.SelectedIndexChanged -= value2;
+                    absoluteComboBox.SelectedIndexChanged -= handler;
                 }
 
                 _absoluteComboBox = value;
                 ComboBox absoluteComboBox2 = _absoluteComboBox;
                 if (absoluteComboBox2 != null)
                 {
-                    absoluteComboBox2.SelectedIndexChanged += value2;
+                    absoluteComboBox2.SelectedIndexChanged += handler;
                 }
             }
         }
@@ -320,18 +320,18 @@ namespace PF700VCStartupWizard
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = outputmodeComboBox_SelectedIndexChanged;
+                EventHandler handler = outputmodeComboBox_SelectedIndexChanged;
                 ComboBox OutputmodeComboBox = _outputmodeComboBox;
                 if (OutputmodeComboBox != null)
                 {
-                    OutputmodeComboBox.SelectedIndexChanged -= value2;
+                    OutputmodeComboBox.SelectedIndexChanged -= handler;
                 }
 
                 _outputmodeComboBox = value;
                 ComboBox OutputmodeComboBox2 = _outputmodeComboBox;
                 if (OutputmodeComboBox2 != null)
                 {
-                    OutputmodeComboBox2.SelectedIndexChanged += value2;
+                    OutputmodeComboBox2.SelectedIndexChanged += handler;
                 }
             }
         }
@@ -482,18 +482,18 @@ namespace PF700VCStartupWizard
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = analogout2selectComboBox_SelectedIndexChanged;
+                EventHandler handler = analogout2selectComboBox_SelectedIndexChanged;
                 ParameterComboBox parameterComboBox = _analogout2selectComboBox;
                 if (parameterComboBox != null)
                 {
-                    parameterComboBox.SelectedIndexChanged -= value2;
+                    parameterComboBox.SelectedIndexChanged -= handler;
                 }
 
                 _analogout2selectComboBox = value;
                 parameterComboBox = _analogout2selectComboBox;
                 if (parameterComboBox != null)
                 {
-                    parameterComboBox.SelectedIndexChanged += value2;
+                    parameterComboBox.SelectedIndexChanged += handler;
                 }
             }
         }
@@ -504,18 +504,18 @@ namespace PF700VCStartupWizard
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = outputmodeComboBox2_SelectedIndexChanged;
+                EventHandler handler = outputmodeComboBox2_SelectedIndexChanged;
                 ComboBox OutputmodeComboBox2 = _outputmodeComboBox2;
                 if (OutputmodeComboBox2 != null)
                 {
-                    OutputmodeComboBox2.SelectedIndexChanged -= value2;
+                    OutputmodeComboBox2.SelectedIndexChanged -= handler;
                 }
 
                 _outputmodeComboBox2 = value;
                 ComboBox OutputmodeComboBox = _outputmodeComboBox2;
                 if (OutputmodeComboBox != null)
                 {
-                    OutputmodeComboBox.SelectedIndexChanged += value2;
+                    OutputmodeComboBox.SelectedIndexChanged += handler;
                 }
             }
         }
@@ -526,18 +526,18 @@ namespace PF700VCStartupWizard
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = absoluteComboBox2_SelectedIndexChanged;
+                EventHandler handler = absoluteComboBox2_SelectedIndexChanged;
                 ComboBox absoluteComboBox = _absoluteComboBox2;
                 if (absoluteComboBox != null)
                 {
-                    absoluteComboBox.SelectedIndexChanged -= value2;
+                    absoluteComboBox.SelectedIndexChanged -= handler;
                 }
 
                 _absoluteComboBox2 = value;
                 ComboBox absoluteComboBox2 = _absoluteComboBox2;
                 if (absoluteComboBox2 != null)
                 {
-                    absoluteComboBox2.SelectedIndexChanged += value2;
+                    absoluteComboBox2.SelectedIndexChanged += handler;
                 }
             }
         }
@@ -1498,12 +1498,12 @@ namespace PF700VCStartupWizard
             // The same bit-0 value is assigned again below. Only the later assignment remains.
             absoluteComboBox.SelectedIndex = Convert.ToByte(((int)((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 341).pi.nValue) % 2);
             // 2 digits
-            int node = (int)((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 341).pi.nValue;
-            absoluteComboBox.SelectedIndex = Convert.ToByte(node % 2);
-            absoluteComboBox2.SelectedIndex = Convert.ToByte((node % 4 - node % 2) / 2d);
-            int node2 = (int)((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 340).pi.nValue;
-            outputmodeComboBox.SelectedIndex = Convert.ToByte(node2 % 2);
-            outputmodeComboBox2.SelectedIndex = Convert.ToByte((node2 % 4 - node2 % 2) / 2d);
+            int absoluteBits = (int)((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 341).pi.nValue;
+            absoluteComboBox.SelectedIndex = Convert.ToByte(absoluteBits % 2);
+            absoluteComboBox2.SelectedIndex = Convert.ToByte((absoluteBits % 4 - absoluteBits % 2) / 2d);
+            int outputModeBits = (int)((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 340).pi.nValue;
+            outputmodeComboBox.SelectedIndex = Convert.ToByte(outputModeBits % 2);
+            outputmodeComboBox2.SelectedIndex = Convert.ToByte((outputModeBits % 4 - outputModeBits % 2) / 2d);
             // This is called directly with null arguments, which the handler never reads, to set
             // the output-2 setpoint enable state from the current selection.
             analogout2selectComboBox_SelectedIndexChanged(null, null);

@@ -17,8 +17,7 @@ namespace PF700VCStartupWizard
     {
         protected override void OnLoad(EventArgs e)
         {
-            bool flag = base.DesignMode;
-            if (flag)
+            if (base.DesignMode)
             {
                 base.OnLoad(e);
             }
@@ -138,21 +137,15 @@ namespace PF700VCStartupWizard
                 bool legal = true;
                 this.ModifyMinMax();
                 legal = base.IsPageLegal();
-                bool flag3 = !(base.Wizard as RADrvAPIForm).IsParameterInternalValueLegal(this.ReturnParam320(), 320, this.portNumber);
-                bool flag4 = flag3;
-                if (flag4)
+                if (!(base.Wizard as RADrvAPIForm).IsParameterInternalValueLegal(this.ReturnParam320(), 320, this.portNumber))
                 {
                     legal = false;
                 }
-                bool flag5 = !(base.Wizard as RADrvAPIForm).IsParameterInternalValueLegal(this.ReturnParam321(), 321, this.portNumber);
-                bool flag6 = flag5;
-                if (flag6)
+                if (!(base.Wizard as RADrvAPIForm).IsParameterInternalValueLegal(this.ReturnParam321(), 321, this.portNumber))
                 {
                     legal = false;
                 }
-                bool flag7 = !(base.Wizard as RADrvAPIForm).IsParameterInternalValueLegal(this.ReturnParam194(), 194, this.portNumber);
-                bool flag8 = flag7;
-                if (flag8)
+                if (!(base.Wizard as RADrvAPIForm).IsParameterInternalValueLegal(this.ReturnParam194(), 194, this.portNumber))
                 {
                     legal = false;
                 }
@@ -236,8 +229,7 @@ namespace PF700VCStartupWizard
             // Character 30 is bit 1 of P194 and drives the save-on-stop choice; character 31 is
             // bit 0 and drives save-on-power-down. A set bit selects index 0, which ReturnParam194
             // maps back to setting the same bit.
-            bool flag = Operators.CompareString(param194Bits.Substring(30, 1), "1", false) == 0;
-            if (flag)
+            if (Operators.CompareString(param194Bits.Substring(30, 1), "1", false) == 0)
             {
                 this.savestopComboBox.SelectedIndex = 0;
             }
@@ -245,8 +237,7 @@ namespace PF700VCStartupWizard
             {
                 this.savestopComboBox.SelectedIndex = 1;
             }
-            flag = (Operators.CompareString(param194Bits.Substring(31, 1), "1", false) == 0);
-            if (flag)
+            if (Operators.CompareString(param194Bits.Substring(31, 1), "1", false) == 0)
             {
                 this.savepowerdownComboBox.SelectedIndex = 0;
             }
@@ -259,8 +250,7 @@ namespace PF700VCStartupWizard
             // For P320 the meaning is inverted against P194: a clear bit 0 selects index 0 for
             // input 1, and a clear bit 1 selects index 0 for input 2. ReturnParam320 clears the
             // bit for index 0, so the round trip holds.
-            flag = (Operators.CompareString(param320Bits.Substring(31, 1), "0", false) == 0);
-            if (flag)
+            if (Operators.CompareString(param320Bits.Substring(31, 1), "0", false) == 0)
             {
                 this.signaltype1ComboBox.SelectedIndex = 0;
             }
@@ -268,8 +258,7 @@ namespace PF700VCStartupWizard
             {
                 this.signaltype1ComboBox.SelectedIndex = 1;
             }
-            flag = (Operators.CompareString(param320Bits.Substring(30, 1), "0", false) == 0);
-            if (flag)
+            if (Operators.CompareString(param320Bits.Substring(30, 1), "0", false) == 0)
             {
                 this.signaltype2ComboBox.SelectedIndex = 0;
             }
@@ -290,19 +279,15 @@ namespace PF700VCStartupWizard
             string text = "";
             for (;;)
             {
-                bool flag = this.IndicatorUpdate;
-                if (!flag)
+                if (!this.IndicatorUpdate)
                 {
                     return;
                 }
-                bool flag2 = this.GetSpeedControlComboBox_SelIndex() >= 0;
-                if (flag2)
+                if (this.GetSpeedControlComboBox_SelIndex() >= 0)
                 {
-                    bool flag3 = Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(this.GetSpeedControlComboBox_SelItem(), null, "EnumValue", new object[0], null, null, null), this.ANALOG1INDEX, false);
-                    if (flag3)
+                    if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(this.GetSpeedControlComboBox_SelItem(), null, "EnumValue", new object[0], null, null, null), this.ANALOG1INDEX, false))
                     {
-                        bool flag4 = checked(unchecked(unchecked(base.DeviceAccessObj.GetParameterEngineerValueString(this.portNumber, 16, out text))) == 0);
-                        if (flag4)
+                        if (base.DeviceAccessObj.GetParameterEngineerValueString(this.portNumber, 16, out text) == 0)
                         {
                             Label label = this.AnalogValue;
                             this.SetLabelText(ref label, ref text);
@@ -312,8 +297,7 @@ namespace PF700VCStartupWizard
                         else
                         {
                             this.IndicatorUpdate = false;
-                            bool flag5 = base.DeviceAccessObj.LastError.Length > 0;
-                            if (flag5)
+                            if (base.DeviceAccessObj.LastError.Length > 0)
                             {
                                 Interaction.MsgBox(base.DeviceAccessObj.LastError, MsgBoxStyle.OkOnly, null);
                             }
@@ -321,12 +305,9 @@ namespace PF700VCStartupWizard
                     }
                     else
                     {
-                        flag3 = Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(this.GetSpeedControlComboBox_SelItem(), null, "EnumValue", new object[0], null, null, null), this.ANALOG2INDEX, false);
-                        bool flag6 = flag3;
-                        if (flag6)
+                        if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(this.GetSpeedControlComboBox_SelItem(), null, "EnumValue", new object[0], null, null, null), this.ANALOG2INDEX, false))
                         {
-                            bool flag7 = checked(unchecked(unchecked(base.DeviceAccessObj.GetParameterEngineerValueString(this.portNumber, 17, out text))) == 0);
-                            if (flag7)
+                            if (base.DeviceAccessObj.GetParameterEngineerValueString(this.portNumber, 17, out text) == 0)
                             {
                                 Label label = this.AnalogValue;
                                 this.SetLabelText(ref label, ref text);
@@ -336,8 +317,7 @@ namespace PF700VCStartupWizard
                             else
                             {
                                 this.IndicatorUpdate = false;
-                                bool flag8 = base.DeviceAccessObj.LastError.Length > 0;
-                                if (flag8)
+                                if (base.DeviceAccessObj.LastError.Length > 0)
                                 {
                                     Interaction.MsgBox(base.DeviceAccessObj.LastError, MsgBoxStyle.OkOnly, null);
                                 }
@@ -432,8 +412,7 @@ namespace PF700VCStartupWizard
         public void StartUpdateThread()
         {
             this.IndicatorUpdate = true;
-            bool flag = this.AnalogValueUpdater == null;
-            if (flag)
+            if (this.AnalogValueUpdater == null)
             {
                 this.AnalogValueUpdater = new Thread(new ThreadStart(this.AnalogValueUpdate));
                 // The worker uses the UI culture so that any message text it shows matches the
@@ -460,12 +439,9 @@ namespace PF700VCStartupWizard
         public void CloseThread()
         {
             this.IndicatorUpdate = false;
-            bool flag = this.AnalogValueUpdater != null;
-            if (flag)
+            if (this.AnalogValueUpdater != null)
             {
-                bool flag2 = !this.AnalogValueUpdater.Join(1000);
-                bool flag3 = flag2;
-                if (flag3)
+                if (!this.AnalogValueUpdater.Join(1000))
                 {
                     try
                     {
@@ -485,24 +461,21 @@ namespace PF700VCStartupWizard
         public override void OnPageShow()
         {
             this.StartUpdateThread();
-            bool flag;
-            (base.Wizard as RADrvAPIForm).DeviceAccessObj.GetDoesParameterExists(new ParameterID(0, 79, ParameterType.RealParameter), out flag);
-            bool flag2 = flag;
-            if (flag2)
+            bool parameterExists;
+            (base.Wizard as RADrvAPIForm).DeviceAccessObj.GetDoesParameterExists(new ParameterID(0, 79, ParameterType.RealParameter), out parameterExists);
+            if (parameterExists)
             {
                 int internalValue = (base.Wizard as RADrvAPIForm).GetCachedParameter(this.portNumber, 79).InternalValue;
                 // Values 2 to 4 are shifted down by 2 so they follow the same rule as 0 and 1.
                 // Only a resulting 1 shows RPM units; everything else shows Hz.
-                bool flag3 = internalValue > 1 & internalValue <= 4;
-                if (flag3)
+                if (internalValue > 1 & internalValue <= 4)
                 {
                     checked
                     {
                         internalValue -= 2;
                     }
                 }
-                bool flag4 = internalValue == 1;
-                if (flag4)
+                if (internalValue == 1)
                 {
                     this.speedrefahiLabel2.Text = PF700VC_SpeedTorqueControl_Page2.RPM;
                     this.speedrefaloLabel2.Text = PF700VC_SpeedTorqueControl_Page2.RPM;
@@ -526,13 +499,11 @@ namespace PF700VCStartupWizard
 
         protected void SetMinMax(ref ParameterTextBox myTextBox, string newMax, string newMin)
         {
-            bool flag = myTextBox.ParameterNumber > 0;
-            if (flag)
+            if (myTextBox.ParameterNumber > 0)
             {
                 checked
                 {
-                    bool flag2 = Convert.ToDouble((base.Wizard as RADrvAPIForm).GetCachedParameter(this.portNumber, myTextBox.ParameterNumber).piEng.strEngValue) > Convert.ToDouble(newMax);
-                    if (flag2)
+                    if (Convert.ToDouble((base.Wizard as RADrvAPIForm).GetCachedParameter(this.portNumber, myTextBox.ParameterNumber).piEng.strEngValue) > Convert.ToDouble(newMax))
                     {
                         (base.Wizard as RADrvAPIForm).WizardInfoProvider.SetError(myTextBox, string.Format(PF700VC_SpeedTorqueControl_Page2.NewMaxChange, (base.Wizard as RADrvAPIForm).GetCachedParameter(this.portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMax));
                         myTextBox.Text = newMax;
@@ -540,9 +511,7 @@ namespace PF700VCStartupWizard
                     }
                     else
                     {
-                        flag2 = (Convert.ToDouble((base.Wizard as RADrvAPIForm).GetCachedParameter(this.portNumber, myTextBox.ParameterNumber).piEng.strEngValue) < Convert.ToDouble(newMin));
-                        bool flag3 = flag2;
-                        if (flag3)
+                        if (Convert.ToDouble((base.Wizard as RADrvAPIForm).GetCachedParameter(this.portNumber, myTextBox.ParameterNumber).piEng.strEngValue) < Convert.ToDouble(newMin))
                         {
                             (base.Wizard as RADrvAPIForm).WizardInfoProvider.SetError(myTextBox, string.Format(PF700VC_SpeedTorqueControl_Page2.NewMinChange, (base.Wizard as RADrvAPIForm).GetCachedParameter(this.portNumber, myTextBox.ParameterNumber).piEng.strEngValue, newMin));
                             myTextBox.Text = newMin;
@@ -559,8 +528,7 @@ namespace PF700VCStartupWizard
         {
             checked
             {
-                bool flag = this.signaltype1ComboBox.SelectedIndex == 0;
-                if (flag)
+                if (this.signaltype1ComboBox.SelectedIndex == 0)
                 {
                     ParameterTextBox myTextBox = this.analogln1loTextBox;
                     // Signal type index 0 limits input 1 to 0–10, and any other index limits it to
@@ -580,8 +548,7 @@ namespace PF700VCStartupWizard
                     this.SetMinMax(ref myTextBox, "20" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "4" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
                     this.analogln1hiTextBox = myTextBox;
                 }
-                flag = (this.signaltype2ComboBox.SelectedIndex == 0);
-                if (flag)
+                if (this.signaltype2ComboBox.SelectedIndex == 0)
                 {
                     ParameterTextBox myTextBox = this.analogln2loTextBox;
                     this.SetMinMax(ref myTextBox, "10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000", "-10" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + "000");
@@ -695,8 +662,7 @@ namespace PF700VCStartupWizard
                 bool enabled = this.signaltype1ComboBox.Enabled;
                 if (enabled)
                 {
-                    bool flag = this.signaltype1ComboBox.SelectedIndex == 0;
-                    if (flag)
+                    if (this.signaltype1ComboBox.SelectedIndex == 0)
                     {
                         num &= 254;
                     }
@@ -708,8 +674,7 @@ namespace PF700VCStartupWizard
                 enabled = this.signaltype2ComboBox.Enabled;
                 if (enabled)
                 {
-                    bool flag = this.signaltype2ComboBox.SelectedIndex == 0;
-                    if (flag)
+                    if (this.signaltype2ComboBox.SelectedIndex == 0)
                     {
                         num &= 253;
                     }
@@ -735,11 +700,9 @@ namespace PF700VCStartupWizard
             {
                 // The SelectedIndex >= 0 test comes first so that the late-bound EnumValue lookup
                 // is never made on a null SelectedItem.
-                bool flag = this.speedcontrolComboBox.SelectedIndex >= 0 && Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(this.speedcontrolComboBox.SelectedItem, null, "EnumValue", new object[0], null, null, null), this.MOPINDEX, false);
-                if (flag)
+                if (this.speedcontrolComboBox.SelectedIndex >= 0 && Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(this.speedcontrolComboBox.SelectedItem, null, "EnumValue", new object[0], null, null, null), this.MOPINDEX, false))
                 {
-                    bool flag2 = this.savestopComboBox.SelectedIndex == 1;
-                    if (flag2)
+                    if (this.savestopComboBox.SelectedIndex == 1)
                     {
                         num &= 253;
                     }
@@ -747,8 +710,7 @@ namespace PF700VCStartupWizard
                     {
                         num |= 2;
                     }
-                    flag2 = (this.savepowerdownComboBox.SelectedIndex == 1);
-                    if (flag2)
+                    if (this.savepowerdownComboBox.SelectedIndex == 1)
                     {
                         num &= 254;
                     }

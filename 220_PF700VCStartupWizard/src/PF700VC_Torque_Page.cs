@@ -150,17 +150,17 @@ namespace PF700VCStartupWizard
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler value2 = this.torquecontrolComboBox_SelectedIndexChanged;
+				EventHandler handler = this.torquecontrolComboBox_SelectedIndexChanged;
 				ParameterComboBox parameterComboBox = this._torquecontrolComboBox;
 				if (parameterComboBox != null)
 				{
-					parameterComboBox.SelectedIndexChanged -= value2;
+					parameterComboBox.SelectedIndexChanged -= handler;
 				}
 				this._torquecontrolComboBox = value;
 				parameterComboBox = this._torquecontrolComboBox;
 				if (parameterComboBox != null)
 				{
-					parameterComboBox.SelectedIndexChanged += value2;
+					parameterComboBox.SelectedIndexChanged += handler;
 				}
 			}
 		}

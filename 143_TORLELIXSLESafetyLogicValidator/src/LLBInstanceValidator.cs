@@ -24,10 +24,10 @@ namespace TORLELIX.SLE.SafetyLogicValidator
       LLBParams llbConfig = sfParams as LLBParams;
       if (null != llbConfig)
       {
-        List<byte> list1, list2;
-        FWMatrixHelper.ConvertLLBParamsToInputsList(llbConfig.Type, llbConfig.Param0, llbConfig.Param1, llbConfig.Param2, llbConfig.Param3, llbConfig.Param4, out list1, out list2);
+        List<byte> smfInstanceList, llaInstanceList;
+        FWMatrixHelper.ConvertLLBParamsToInputsList(llbConfig.Type, llbConfig.Param0, llbConfig.Param1, llbConfig.Param2, llbConfig.Param3, llbConfig.Param4, out smfInstanceList, out llaInstanceList);
         // Both input lists count together, e.g. two in the first and one in the second give three.
-        int allInputsCount = list1.Count + list2.Count;
+        int allInputsCount = smfInstanceList.Count + llaInstanceList.Count;
         // Types 7 and 4 need exactly one input in total, else one error for the block.
         if (llbConfig.Type == 7 || llbConfig.Type == 4)//AND/NAND function
         {

@@ -1410,11 +1410,11 @@ namespace LORLEVEX.Model.Core
 		[EditorBrowsable( EditorBrowsableState.Never )]
 		public static bool TryGetPendingCommitText( [NotNull] this IChangingData changing, [CanBeNull] out string value )
 		{
-			object value1;
-			var result = changing.Manager.Node.AttachedNodeProperties.TryGetProperty( changing, s_PendingCommitTextKey, out value1 );
+			object storedValue;
+			var result = changing.Manager.Node.AttachedNodeProperties.TryGetProperty( changing, s_PendingCommitTextKey, out storedValue );
 			// The out value is null when nothing is stored. The return value, not the text, tells
 			// whether an entry exists.
-			value = (string)value1;
+			value = (string)storedValue;
 			return result;
 		}
 
@@ -1502,11 +1502,11 @@ namespace LORLEVEX.Model.Core
 		public static bool TryGetPendingCommitValue<T>( [NotNull] this IChangingData<T> changing, [CanBeNull] out T value )
 		{
 			value = default(T);
-			object value1;
-			var result = changing.Manager.Node.AttachedNodeProperties.TryGetProperty( changing, s_PendingCommitValueKey, out value1 );
+			object storedValue;
+			var result = changing.Manager.Node.AttachedNodeProperties.TryGetProperty( changing, s_PendingCommitValueKey, out storedValue );
 			// value stays default(T) when nothing is stored.
 			if ( result ) {
-				value = (T)value1;
+				value = (T)storedValue;
 			}
 			return result;
 		}

@@ -123,17 +123,17 @@ namespace PF4StartupWizard
 				// Moves the SelectedIndexChanged subscription from the old combo to the new one.
 				// This is how the combo assignment in InitializeComponent wires the handler
 				// without subscribing twice.
-				EventHandler value2 = digout1ComboBox_SelectedIndexChanged;
+				EventHandler handler = digout1ComboBox_SelectedIndexChanged;
 				ParameterComboBox relayout1ComboBox = _relayout1ComboBox;
 				if (relayout1ComboBox != null)
 				{
-				    relayout1ComboBox.SelectedIndexChanged -= value2;
+				    relayout1ComboBox.SelectedIndexChanged -= handler;
 				}
 				_relayout1ComboBox = value;
 				relayout1ComboBox = _relayout1ComboBox;
 				if (relayout1ComboBox != null)
 				{
-					relayout1ComboBox.SelectedIndexChanged += value2;
+					relayout1ComboBox.SelectedIndexChanged += handler;
 				}
 			}
 		}

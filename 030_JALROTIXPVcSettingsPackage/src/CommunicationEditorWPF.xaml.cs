@@ -650,9 +650,9 @@ namespace JALROTIX.PVcSettingsPackage
                             // "CompactLogix 5300". This matches the rule SetupDevPropGrid applies
                             // when the grid is rebuilt.
                             bool allDisable = true;
-                            foreach (DataGridViewRow row1 in this._controllerGridView.Rows)
+                            foreach (DataGridViewRow controllerRow in this._controllerGridView.Rows)
                             {
-                                if ((string)row1.Cells["ModelInfo"].Value == "CompactLogix 5300")
+                                if ((string)controllerRow.Cells["ModelInfo"].Value == "CompactLogix 5300")
                                 {
                                     allDisable = false;
                                     break;
@@ -1097,13 +1097,13 @@ namespace JALROTIX.PVcSettingsPackage
 
                             if (idxPos >= 0)
                             {
-                                string item1 = string.Empty;
-                                string item2 = string.Empty;
+                                string tokenPath = string.Empty;
+                                string parentPath = string.Empty;
 
-                                // item1 is the full device-relative path and item2 is the same
+                                // tokenPath is the full device-relative path and parentPath is the same
                                 // path without its last segment. For segments A;B;C after Device,
-                                // item1 is "A;B;C" and item2 is "A;B". When only one segment
-                                // follows Device, item2 stays empty and the device object itself
+                                // tokenPath is "A;B;C" and parentPath is "A;B". When only one segment
+                                // follows Device, parentPath stays empty and the device object itself
                                 // is used as the parent.
                                 int maxlen2 = jsonPath.Length - 2;
 
@@ -1111,30 +1111,30 @@ namespace JALROTIX.PVcSettingsPackage
                                 {
                                     if (i == jsonPath.Length - 1)
                                     {
-                                        item1 = item1 + jsonPath[i];
+                                        tokenPath = tokenPath + jsonPath[i];
                                     }
                                     else
                                     {
-                                        item1 = item1 + jsonPath[i] + ";";
+                                        tokenPath = tokenPath + jsonPath[i] + ";";
                                     }
 
                                     if (i <= maxlen2)
                                     {
                                         if (i == jsonPath.Length - 2)
                                         {
-                                            item2 = item2 + jsonPath[i];
+                                            parentPath = parentPath + jsonPath[i];
                                         }
                                         else
                                         {
-                                            item2 = item2 + jsonPath[i] + ";";
+                                            parentPath = parentPath + jsonPath[i] + ";";
                                         }
                                     }
                                 }
 
-                                if (!string.IsNullOrEmpty(item1))
+                                if (!string.IsNullOrEmpty(tokenPath))
                                 {
-                                    JToken jDelToken = CommsConfigReader.GetJTokenByPathNoJArray(jsonDevice, item1);
-                                    JToken jToken = !string.IsNullOrEmpty(item2) ? CommsConfigReader.GetJTokenByPathNoJArray(jsonDevice, item2) : jsonDevice;
+                                    JToken jDelToken = CommsConfigReader.GetJTokenByPathNoJArray(jsonDevice, tokenPath);
+                                    JToken jToken = !string.IsNullOrEmpty(parentPath) ? CommsConfigReader.GetJTokenByPathNoJArray(jsonDevice, parentPath) : jsonDevice;
 
                                     // A default property is added only when the target token is
                                     // missing and its parent exists. So re-enabling a cell that

@@ -104,12 +104,12 @@ namespace JALROTIX.PVcSettingsPackage
         /// </summary>
         public void TrackSelection()
         {
-            System.Collections.ArrayList objArray = new System.Collections.ArrayList() { m_screensSettingObject };
+            System.Collections.ArrayList selectedObjects = new System.Collections.ArrayList() { m_screensSettingObject };
 
             if (m_SelContainer == null)
                 m_SelContainer = new SelectionContainer();
             
-            m_SelContainer.SelectedObjects = objArray;
+            m_SelContainer.SelectedObjects = selectedObjects;
             
             ITrackSelection objTrackSelection = m_ServiceProvider.GetService(typeof(STrackSelection)) as ITrackSelection;
             if (objTrackSelection != null)

@@ -558,10 +558,10 @@ namespace SafeSpeedMonitorStartupWizard
 			// the previous one. OnPageUnshow disposes it.
 			this.m_AcqUpdate = (AcquisitionUpdate)base.DeviceAccessObj.GetNewAcquisitionUpdate(new ZenmeTro.CommLostEventHandler(this.commLostEventHandler));
 			List<ParameterID> list = new List<ParameterID>();
-			ParameterID item = new ParameterID(this.portNumber, 5, ParameterType.RealParameter);
-			ParameterID item2 = new ParameterID(this.portNumber, 70, ParameterType.RealParameter);
-			list.Add(item);
-			list.Add(item2);
+			ParameterID param5Id = new ParameterID(this.portNumber, 5, ParameterType.RealParameter);
+			ParameterID param70Id = new ParameterID(this.portNumber, 70, ParameterType.RealParameter);
+			list.Add(param5Id);
+			list.Add(param70Id);
 			this.m_AcqUpdate.Parameters.AddUpdate(list);
 			// The property setter already subscribes this handler, so this line adds it a second
 			// time, and it runs twice for each update.

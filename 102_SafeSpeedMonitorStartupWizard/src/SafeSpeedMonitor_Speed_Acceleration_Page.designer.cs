@@ -133,15 +133,15 @@ namespace SafeSpeedMonitorStartupWizard
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set {
-				EventHandler value2 = MaxSpeedStopTypeRadioButton2_CheckedChanged;
+				EventHandler handler = MaxSpeedStopTypeRadioButton2_CheckedChanged;
 				RadioButton maxSpeedStopTypeRadioButton = _MaxSpeedStopTypeRadioButton2;
 				if (maxSpeedStopTypeRadioButton != null) {
-					maxSpeedStopTypeRadioButton.CheckedChanged -= value2;
+					maxSpeedStopTypeRadioButton.CheckedChanged -= handler;
 				}
 				_MaxSpeedStopTypeRadioButton2 = value;
 				maxSpeedStopTypeRadioButton = _MaxSpeedStopTypeRadioButton2;
 				if (maxSpeedStopTypeRadioButton != null) {
-					maxSpeedStopTypeRadioButton.CheckedChanged += value2;
+					maxSpeedStopTypeRadioButton.CheckedChanged += handler;
 				}
 			}
 		}
@@ -152,15 +152,15 @@ namespace SafeSpeedMonitorStartupWizard
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set {
-				EventHandler value2 = MaxSpeedStopTypeRadioButton1_CheckedChanged;
+				EventHandler handler = MaxSpeedStopTypeRadioButton1_CheckedChanged;
 				RadioButton maxSpeedStopTypeRadioButton = _MaxSpeedStopTypeRadioButton1;
 				if (maxSpeedStopTypeRadioButton != null) {
-					maxSpeedStopTypeRadioButton.CheckedChanged -= value2;
+					maxSpeedStopTypeRadioButton.CheckedChanged -= handler;
 				}
 				_MaxSpeedStopTypeRadioButton1 = value;
 				maxSpeedStopTypeRadioButton = _MaxSpeedStopTypeRadioButton1;
 				if (maxSpeedStopTypeRadioButton != null) {
-					maxSpeedStopTypeRadioButton.CheckedChanged += value2;
+					maxSpeedStopTypeRadioButton.CheckedChanged += handler;
 				}
 			}
 		}
@@ -201,15 +201,15 @@ namespace SafeSpeedMonitorStartupWizard
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set {
-				EventHandler value2 = MaxSpeedCheckBox_CheckedChanged;
+				EventHandler handler = MaxSpeedCheckBox_CheckedChanged;
 				CheckBox maxSpeedCheckBox = _MaxSpeedCheckBox;
 				if (maxSpeedCheckBox != null) {
-					maxSpeedCheckBox.CheckedChanged -= value2;
+					maxSpeedCheckBox.CheckedChanged -= handler;
 				}
 				_MaxSpeedCheckBox = value;
 				maxSpeedCheckBox = _MaxSpeedCheckBox;
 				if (maxSpeedCheckBox != null) {
-					maxSpeedCheckBox.CheckedChanged += value2;
+					maxSpeedCheckBox.CheckedChanged += handler;
 				}
 			}
 		}
@@ -240,15 +240,15 @@ namespace SafeSpeedMonitorStartupWizard
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set {
-				EventHandler value2 = MaxAccelerationCheckBox_CheckedChanged;
+				EventHandler handler = MaxAccelerationCheckBox_CheckedChanged;
 				CheckBox maxAccelerationCheckBox = _MaxAccelerationCheckBox;
 				if (maxAccelerationCheckBox != null) {
-					maxAccelerationCheckBox.CheckedChanged -= value2;
+					maxAccelerationCheckBox.CheckedChanged -= handler;
 				}
 				_MaxAccelerationCheckBox = value;
 				maxAccelerationCheckBox = _MaxAccelerationCheckBox;
 				if (maxAccelerationCheckBox != null) {
-					maxAccelerationCheckBox.CheckedChanged += value2;
+					maxAccelerationCheckBox.CheckedChanged += handler;
 				}
 			}
 		}
@@ -269,15 +269,15 @@ namespace SafeSpeedMonitorStartupWizard
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set {
-				EventHandler value2 = MaxAccelerationStopTypeRadioButton2_CheckedChanged;
+				EventHandler handler = MaxAccelerationStopTypeRadioButton2_CheckedChanged;
 				RadioButton maxAccelerationStopTypeRadioButton = _MaxAccelerationStopTypeRadioButton2;
 				if (maxAccelerationStopTypeRadioButton != null) {
-					maxAccelerationStopTypeRadioButton.CheckedChanged -= value2;
+					maxAccelerationStopTypeRadioButton.CheckedChanged -= handler;
 				}
 				_MaxAccelerationStopTypeRadioButton2 = value;
 				maxAccelerationStopTypeRadioButton = _MaxAccelerationStopTypeRadioButton2;
 				if (maxAccelerationStopTypeRadioButton != null) {
-					maxAccelerationStopTypeRadioButton.CheckedChanged += value2;
+					maxAccelerationStopTypeRadioButton.CheckedChanged += handler;
 				}
 			}
 		}
@@ -288,15 +288,15 @@ namespace SafeSpeedMonitorStartupWizard
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set {
-				EventHandler value2 = MaxAccelerationStopTypeRadioButton1_CheckedChanged;
+				EventHandler handler = MaxAccelerationStopTypeRadioButton1_CheckedChanged;
 				RadioButton maxAccelerationStopTypeRadioButton = _MaxAccelerationStopTypeRadioButton1;
 				if (maxAccelerationStopTypeRadioButton != null) {
-					maxAccelerationStopTypeRadioButton.CheckedChanged -= value2;
+					maxAccelerationStopTypeRadioButton.CheckedChanged -= handler;
 				}
 				_MaxAccelerationStopTypeRadioButton1 = value;
 				maxAccelerationStopTypeRadioButton = _MaxAccelerationStopTypeRadioButton1;
 				if (maxAccelerationStopTypeRadioButton != null) {
-					maxAccelerationStopTypeRadioButton.CheckedChanged += value2;
+					maxAccelerationStopTypeRadioButton.CheckedChanged += handler;
 				}
 			}
 		}

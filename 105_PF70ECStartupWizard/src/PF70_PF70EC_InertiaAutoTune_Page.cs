@@ -93,13 +93,13 @@ namespace PF70ECStartupWizard
 			set {
 				// The setter moves the Click handler from the old button to the new one, so only
 				// one subscription exists at a time.
-				EventHandler value2 = new EventHandler(StartTest_Click);
+				EventHandler handler = new EventHandler(StartTest_Click);
 				if (_StartTest != null) {
-					_StartTest.Click -= value2;
+					_StartTest.Click -= handler;
 				}
 				_StartTest = value;
 				if (_StartTest != null) {
-					_StartTest.Click += value2;
+					_StartTest.Click += handler;
 				}
 			}
 		}
@@ -234,16 +234,16 @@ namespace PF70ECStartupWizard
 			set {
 				// The setter moves both drive event handlers to the new control. Step progress
 				// depends on ReceivedStatusMessage staying attached.
-				ZenmeTro.LostControlEventHandler value2 = new ZenmeTro.LostControlEventHandler(driveControl_ReceivedErrorMessage);
-				ZenmeTro.StatusFeedbackEventHandler value3 = new ZenmeTro.StatusFeedbackEventHandler(driveControl_ReceivedStatusMessage);
+				ZenmeTro.LostControlEventHandler errorHandler = new ZenmeTro.LostControlEventHandler(driveControl_ReceivedErrorMessage);
+				ZenmeTro.StatusFeedbackEventHandler statusHandler = new ZenmeTro.StatusFeedbackEventHandler(driveControl_ReceivedStatusMessage);
 				if (_driveControl != null) {
-					_driveControl.ReceivedErrorMessage -= value2;
-					_driveControl.ReceivedStatusMessage -= value3;
+					_driveControl.ReceivedErrorMessage -= errorHandler;
+					_driveControl.ReceivedStatusMessage -= statusHandler;
 				}
 				_driveControl = value;
 				if (_driveControl != null) {
-					_driveControl.ReceivedErrorMessage += value2;
-					_driveControl.ReceivedStatusMessage += value3;
+					_driveControl.ReceivedErrorMessage += errorHandler;
+					_driveControl.ReceivedStatusMessage += statusHandler;
 				}
 			}
 		}
@@ -1038,13 +1038,13 @@ namespace PF70ECStartupWizard
 				return;
 			}
 			this.APPLIEDCHANGESCHANGES = "";
-			IEnumerator enumerator2 = null;
+			IEnumerator storedValueEnumerator = null;
 			try
 			{
-				enumerator2 = this.STOREDVALUES.GetEnumerator();
-				while (enumerator2.MoveNext())
+				storedValueEnumerator = this.STOREDVALUES.GetEnumerator();
+				while (storedValueEnumerator.MoveNext())
 				{
-					StoredValue storedValue = (StoredValue)enumerator2.Current;
+					StoredValue storedValue = (StoredValue)storedValueEnumerator.Current;
 					if (storedValue.CreateUpdatedString().Length > 0)
 					{
 						// Each changed entry is indented by three spaces under the heading that is
@@ -1055,9 +1055,9 @@ namespace PF70ECStartupWizard
 			}
 			finally
 			{
-				if (enumerator2 is IDisposable)
+				if (storedValueEnumerator is IDisposable)
 				{
-					(enumerator2 as IDisposable).Dispose();
+					(storedValueEnumerator as IDisposable).Dispose();
 				}
 			}
 			// With no differences, the page is marked clean and the summary reports that no

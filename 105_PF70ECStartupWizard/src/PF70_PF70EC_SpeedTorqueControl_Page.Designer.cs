@@ -99,15 +99,15 @@ namespace PF70ECStartupWizard
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                var value1 = new System.EventHandler(this.speedcontrolComboBox_SelectedIndexChanged);
+                var handler = new System.EventHandler(this.speedcontrolComboBox_SelectedIndexChanged);
                 if (_speedcontrolComboBox != null)
                 {
-                    _speedcontrolComboBox.SelectedIndexChanged -= value1;
+                    _speedcontrolComboBox.SelectedIndexChanged -= handler;
                 }
                 _speedcontrolComboBox = value;
                 if (_speedcontrolComboBox != null)
                 {
-                    _speedcontrolComboBox.SelectedIndexChanged += value1;
+                    _speedcontrolComboBox.SelectedIndexChanged += handler;
                 }
             }
         }
@@ -252,15 +252,15 @@ namespace PF70ECStartupWizard
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                var value1 = new System.EventHandler(this.UnsetInfoDueToTextChanged);
+                var handler = new System.EventHandler(this.UnsetInfoDueToTextChanged);
                 if (_presetspeed1TextBox != null)
                 {
-                    _presetspeed1TextBox.TextChanged -= value1;
+                    _presetspeed1TextBox.TextChanged -= handler;
                 }
                 _presetspeed1TextBox = value;
                 if (_presetspeed1TextBox != null)
                 {
-                    _presetspeed1TextBox.TextChanged += value1;
+                    _presetspeed1TextBox.TextChanged += handler;
                 }
             }
         }
@@ -277,15 +277,15 @@ namespace PF70ECStartupWizard
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                var value1 = new System.EventHandler(this.UnsetInfoDueToTextChanged);
+                var handler = new System.EventHandler(this.UnsetInfoDueToTextChanged);
                 if (_presetspeed2TextBox != null)
                 {
-                    _presetspeed2TextBox.TextChanged -= value1;
+                    _presetspeed2TextBox.TextChanged -= handler;
                 }
                 _presetspeed2TextBox = value;
                 if (_presetspeed2TextBox != null)
                 {
-                    _presetspeed2TextBox.TextChanged += value1;
+                    _presetspeed2TextBox.TextChanged += handler;
                 }
             }
         }

@@ -214,14 +214,14 @@ namespace LORLEVEX.Model.DPI.BasicParameters
         private Result TryCreateInternalFromString(string value,
             IFormatProvider formatProvider, out DpiParameterData result)
         {
-            // result gets a value even when parsing fails, because uint.TryParse leaves value2 at
+            // result gets a value even when parsing fails, because uint.TryParse leaves parsedValue at
             // 0.
-            DpiBitArray result2 = new DpiBitArray(default(byte));
-            uint value2;
+            DpiBitArray bitArray = new DpiBitArray(default(byte));
+            uint parsedValue;
             bool successful = uint.TryParse(value, NumberStyles.Integer,
-                formatProvider, out value2);
-            result2 = new DpiBitArray(value2, ParameterType, true);
-            result = result2;
+                formatProvider, out parsedValue);
+            bitArray = new DpiBitArray(parsedValue, ParameterType, true);
+            result = bitArray;
             if (!successful)
             {
                 return new Result("unable to parse value as a uint",
@@ -231,8 +231,8 @@ namespace LORLEVEX.Model.DPI.BasicParameters
             }
             // A Bool_32 needs no check here, since anything above uint.MaxValue already fails to
             // parse.
-            if ((ParameterType == DpiParameterType.Bool_8 && value2 > byte.MaxValue) ||
-                (ParameterType == DpiParameterType.Bool_16 && value2 > ushort.MaxValue))
+            if ((ParameterType == DpiParameterType.Bool_8 && parsedValue > byte.MaxValue) ||
+                (ParameterType == DpiParameterType.Bool_16 && parsedValue > ushort.MaxValue))
             {
                 return new Result("value is beyond the range of what the parameter supports",
                     string.Empty, string.Format(CultureInfo.CurrentCulture,

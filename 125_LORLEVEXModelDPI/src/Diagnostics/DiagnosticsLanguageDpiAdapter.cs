@@ -424,10 +424,10 @@ namespace LORLEVEX.Model.DPI.Diagnostics
                     msg = MessageReadIntnlEnumText(info.Port, info.IsVirtual, offset, item, (byte)i);
                     replyAction = (response, initInfo, userToken2) =>
                     {
-                        var item2 = (Tuple<ushort, byte>)userToken2;
+                        var itemAndIndex = (Tuple<ushort, byte>)userToken2;
                         var value = DpiCommTranslator.InterpretStringNRead(response, initInfo.Connection).GetIfValid(initInfo.Token);
 
-                        ((DiagnosticLanguageItemEnumData)initInfo.LanguageData.Diagnostics[item2.Item1]).Enumerations[item2.Item2] = value.Trim();
+                        ((DiagnosticLanguageItemEnumData)initInfo.LanguageData.Diagnostics[itemAndIndex.Item1]).Enumerations[itemAndIndex.Item2] = value.Trim();
                         initInfo.UpdatedDataFromConnection = true;
                     };
                 }
@@ -436,12 +436,12 @@ namespace LORLEVEX.Model.DPI.Diagnostics
                     msg = MessageReadEnumText(info.Port, info.IsVirtual, offset, item, (byte)i);
                     replyAction = (response, initInfo, userToken2) =>
                     {
-                        var item2 = (Tuple<ushort, byte>)userToken2;
+                        var itemAndIndex = (Tuple<ushort, byte>)userToken2;
                         // Non-international enumeration text is read as a fixed 12-character
                         // string.
                         var value = DpiCommTranslator.InterpretStringRead(response, initInfo.Connection, 12).GetIfValid(initInfo.Token);
 
-                        ((DiagnosticLanguageItemEnumData)initInfo.LanguageData.Diagnostics[item2.Item1]).Enumerations[item2.Item2] = value.Trim();
+                        ((DiagnosticLanguageItemEnumData)initInfo.LanguageData.Diagnostics[itemAndIndex.Item1]).Enumerations[itemAndIndex.Item2] = value.Trim();
                         initInfo.UpdatedDataFromConnection = true;
                     };
                 }

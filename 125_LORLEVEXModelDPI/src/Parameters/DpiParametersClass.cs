@@ -506,12 +506,12 @@ namespace LORLEVEX.Model.DPI.Parameters
                     // don't write a value when the point is a link
                     if (par.IsConfigParameter && isConfig || !par.IsConfigParameter && isRuntime)
                     {
-                        uint value2 = par.InternalValue.Data.Value.GetUIntToWrite();
+                        uint writtenValue = par.InternalValue.Data.Value.GetUIntToWrite();
                         // Values are compared in their written form against the offline default,
                         // so a parameter at its default is left out of the record.
-                        if (value2 != par.DefaultInternalData.OfflineDefault.Value.GetUIntToWrite() || getAll)
+                        if (writtenValue != par.DefaultInternalData.OfflineDefault.Value.GetUIntToWrite() || getAll)
                         {
-                            value = value2;
+                            value = writtenValue;
                             save = true;
                         }
                     }

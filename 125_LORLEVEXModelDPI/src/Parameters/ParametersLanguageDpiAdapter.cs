@@ -109,10 +109,10 @@ namespace LORLEVEX.Model.DPI.Parameters
 					messages.Add(new Tuple<OnlineMessage, string, object>(iTextItem.Item1, text, null));
 					handlers.Add(new Tuple<Action<OnlineResponseMessage, InitInfo, object>, object>(iTextItem.Item2, iTextItem.Item3));
 				}
-				foreach (Tuple<OnlineMessage, Action<OnlineResponseMessage, InitInfo, object>, object> item2 in GetEnumInit(info, item))
+				foreach (Tuple<OnlineMessage, Action<OnlineResponseMessage, InitInfo, object>, object> enumTextItem in GetEnumInit(info, item))
 				{
-					messages.Add(new Tuple<OnlineMessage, string, object>(item2.Item1, text, null));
-					handlers.Add(new Tuple<Action<OnlineResponseMessage, InitInfo, object>, object>(item2.Item2, item2.Item3));
+					messages.Add(new Tuple<OnlineMessage, string, object>(enumTextItem.Item1, text, null));
+					handlers.Add(new Tuple<Action<OnlineResponseMessage, InitInfo, object>, object>(enumTextItem.Item2, enumTextItem.Item3));
 				}
 			}
 			// Responses are matched to handlers by index, so messages and handlers must stay

@@ -30,13 +30,13 @@ namespace LORLEVEX.Model.DPI.Time
 
             // BitConverter uses the host byte order, so this matches the drive only on a
             // little-endian host.
-            UInt64 value1 = BitConverter.ToUInt64(data, startIndex);
+            UInt64 raw = BitConverter.ToUInt64(data, startIndex);
             startIndex += 8;
 
-            DpiTimerDescriptorOptions value2 = (DpiTimerDescriptorOptions)BitConverter.ToInt16(data, startIndex);
+            DpiTimerDescriptorOptions options = (DpiTimerDescriptorOptions)BitConverter.ToInt16(data, startIndex);
             startIndex += 2;
 
-            value = new TimerData(value1, value2);
+            value = new TimerData(raw, options);
             return Result.GetSuccessResult();
         }
 

@@ -251,15 +251,15 @@ public class PF523_DigitalIn_Page : WizardPage
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		set
 		{
-			EventHandler value2 = ComboBox_SelectionChangeCommitted;
+			EventHandler handler = ComboBox_SelectionChangeCommitted;
 			if (_digin5ComboBox != null)
 			{
-				((ComboBox)_digin5ComboBox).SelectionChangeCommitted -= value2;
+				((ComboBox)_digin5ComboBox).SelectionChangeCommitted -= handler;
 			}
 			_digin5ComboBox = value;
 			if (_digin5ComboBox != null)
 			{
-				((ComboBox)_digin5ComboBox).SelectionChangeCommitted += value2;
+				((ComboBox)_digin5ComboBox).SelectionChangeCommitted += handler;
 			}
 		}
 	}
@@ -572,15 +572,15 @@ public class PF523_DigitalIn_Page : WizardPage
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		set
 		{
-			EventHandler value2 = ComboBox_SelectionChangeCommitted;
+			EventHandler handler = ComboBox_SelectionChangeCommitted;
 			if (_digin6ComboBox != null)
 			{
-				((ComboBox)_digin6ComboBox).SelectionChangeCommitted -= value2;
+				((ComboBox)_digin6ComboBox).SelectionChangeCommitted -= handler;
 			}
 			_digin6ComboBox = value;
 			if (_digin6ComboBox != null)
 			{
-				((ComboBox)_digin6ComboBox).SelectionChangeCommitted += value2;
+				((ComboBox)_digin6ComboBox).SelectionChangeCommitted += handler;
 			}
 		}
 	}
@@ -594,15 +594,15 @@ public class PF523_DigitalIn_Page : WizardPage
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		set
 		{
-			EventHandler value2 = ComboBox_SelectionChangeCommitted;
+			EventHandler handler = ComboBox_SelectionChangeCommitted;
 			if (_digin3ComboBox != null)
 			{
-				((ComboBox)_digin3ComboBox).SelectionChangeCommitted -= value2;
+				((ComboBox)_digin3ComboBox).SelectionChangeCommitted -= handler;
 			}
 			_digin3ComboBox = value;
 			if (_digin3ComboBox != null)
 			{
-				((ComboBox)_digin3ComboBox).SelectionChangeCommitted += value2;
+				((ComboBox)_digin3ComboBox).SelectionChangeCommitted += handler;
 			}
 		}
 	}
@@ -616,15 +616,15 @@ public class PF523_DigitalIn_Page : WizardPage
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		set
 		{
-			EventHandler value2 = ComboBox_SelectionChangeCommitted;
+			EventHandler handler = ComboBox_SelectionChangeCommitted;
 			if (_digin2ComboBox != null)
 			{
-				((ComboBox)_digin2ComboBox).SelectionChangeCommitted -= value2;
+				((ComboBox)_digin2ComboBox).SelectionChangeCommitted -= handler;
 			}
 			_digin2ComboBox = value;
 			if (_digin2ComboBox != null)
 			{
-				((ComboBox)_digin2ComboBox).SelectionChangeCommitted += value2;
+				((ComboBox)_digin2ComboBox).SelectionChangeCommitted += handler;
 			}
 		}
 	}
@@ -1650,13 +1650,13 @@ public class PF523_DigitalIn_Page : WizardPage
 	/// </summary>
 	protected void IndicatorUpdater()
 	{
-		string value = "";
-		string value2 = "";
+		string param13Text = "";
+		string param14Text = "";
 		while (IndicatorUpdate)
 		{
 			// The non-short-circuit "&" means both reads always run, and the block is entered only
 			// when both return 0, so neither string is empty or stale when it is indexed below.
-			if (base.DeviceAccessObj.GetParameterEngineerValueString(portNumber, 13, out value) == 0 & base.DeviceAccessObj.GetParameterEngineerValueString(portNumber, 14, out value2) == 0)
+			if (base.DeviceAccessObj.GetParameterEngineerValueString(portNumber, 13, out param13Text) == 0 & base.DeviceAccessObj.GetParameterEngineerValueString(portNumber, 14, out param14Text) == 0)
 			{
 				PictureBox indicator;
 				// Each input state is taken as a character counted from the right end of the
@@ -1664,7 +1664,7 @@ public class PF523_DigitalIn_Page : WizardPage
 				// 14. A "0" shows silver and anything else shows green. For example, if parameter
 				// 13 reads "0110", input 2 uses the second-to-last character "1" and turns green,
 				// and input 3 uses "1" as well.
-				if (Operators.CompareString(Conversions.ToString(value[value.Length - 2]), "0", false) == 0)
+				if (Operators.CompareString(Conversions.ToString(param13Text[param13Text.Length - 2]), "0", false) == 0)
 				{
 					indicator = DigIn2Indicator;
 					SetBackColorPicBox(ref indicator, Color.Silver);
@@ -1676,7 +1676,7 @@ public class PF523_DigitalIn_Page : WizardPage
 					SetBackColorPicBox(ref indicator, Color.LimeGreen);
 					DigIn2Indicator = indicator;
 				}
-				if (Operators.CompareString(Conversions.ToString(value[value.Length - 3]), "0", false) == 0)
+				if (Operators.CompareString(Conversions.ToString(param13Text[param13Text.Length - 3]), "0", false) == 0)
 				{
 					indicator = DigIn3Indicator;
 					SetBackColorPicBox(ref indicator, Color.Silver);
@@ -1688,7 +1688,7 @@ public class PF523_DigitalIn_Page : WizardPage
 					SetBackColorPicBox(ref indicator, Color.LimeGreen);
 					DigIn3Indicator = indicator;
 				}
-				if (Operators.CompareString(Conversions.ToString(value2[value2.Length - 1]), "0", false) == 0)
+				if (Operators.CompareString(Conversions.ToString(param14Text[param14Text.Length - 1]), "0", false) == 0)
 				{
 					indicator = DigIn5Indicator;
 					SetBackColorPicBox(ref indicator, Color.Silver);
@@ -1700,7 +1700,7 @@ public class PF523_DigitalIn_Page : WizardPage
 					SetBackColorPicBox(ref indicator, Color.LimeGreen);
 					DigIn5Indicator = indicator;
 				}
-				if (Operators.CompareString(Conversions.ToString(value2[value2.Length - 2]), "0", false) == 0)
+				if (Operators.CompareString(Conversions.ToString(param14Text[param14Text.Length - 2]), "0", false) == 0)
 				{
 					indicator = DigIn6Indicator;
 					SetBackColorPicBox(ref indicator, Color.Silver);

@@ -164,17 +164,17 @@ namespace PF400StartupWizard
                 // A new delegate for the same target and method compares equal, so the -= removes
                 // the handler attached earlier. Reassigning the control therefore never leaves it
                 // subscribed twice.
-                EventHandler value2 = new EventHandler(this.digout1ComboBox_SelectedIndexChanged);
+                EventHandler handler = new EventHandler(this.digout1ComboBox_SelectedIndexChanged);
                 ParameterComboBox relayout1ComboBox = this._relayout1ComboBox;
                 if (relayout1ComboBox != null)
                 {
-                    relayout1ComboBox.SelectedIndexChanged -= value2;
+                    relayout1ComboBox.SelectedIndexChanged -= handler;
                 }
                 this._relayout1ComboBox = value;
                 relayout1ComboBox = this._relayout1ComboBox;
                 if (relayout1ComboBox != null)
                 {
-                    relayout1ComboBox.SelectedIndexChanged += value2;
+                    relayout1ComboBox.SelectedIndexChanged += handler;
                 }
             }
         }
@@ -410,17 +410,17 @@ namespace PF400StartupWizard
                 // This setter detaches the handler from the old combo box and attaches it to the
                 // new one, as relay 1's setter does, so the handler follows whichever control is
                 // current.
-                EventHandler value2 = new EventHandler(this.relayout2ComboBox_SelectedIndexChanged);
+                EventHandler handler = new EventHandler(this.relayout2ComboBox_SelectedIndexChanged);
                 ParameterComboBox relayout2ComboBox = this._relayout2ComboBox;
                 if (relayout2ComboBox != null)
                 {
-                    relayout2ComboBox.SelectedIndexChanged -= value2;
+                    relayout2ComboBox.SelectedIndexChanged -= handler;
                 }
                 this._relayout2ComboBox = value;
                 relayout2ComboBox = this._relayout2ComboBox;
                 if (relayout2ComboBox != null)
                 {
-                    relayout2ComboBox.SelectedIndexChanged += value2;
+                    relayout2ComboBox.SelectedIndexChanged += handler;
                 }
             }
         }

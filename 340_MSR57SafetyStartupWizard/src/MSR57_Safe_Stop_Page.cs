@@ -354,18 +354,18 @@ namespace MSR57SafetyStartupWizard
             {
                 // Only this combo box triggers a redraw. The input combo box is adjusted in code
                 // but does not affect the graph.
-                EventHandler value2 = SafeStopTypeParameterComboBox_SelectedIndexChanged;
+                EventHandler handler = SafeStopTypeParameterComboBox_SelectedIndexChanged;
                 ParameterComboBox obj = _SafeStopTypeParameterComboBox;
                 if (obj != null)
                 {
-                    obj.SelectedIndexChanged -= value2;
+                    obj.SelectedIndexChanged -= handler;
                 }
 
                 _SafeStopTypeParameterComboBox = value;
                 obj = _SafeStopTypeParameterComboBox;
                 if (obj != null)
                 {
-                    obj.SelectedIndexChanged += value2;
+                    obj.SelectedIndexChanged += handler;
                 }
             }
         }
@@ -452,18 +452,18 @@ namespace MSR57SafetyStartupWizard
             {
                 // This is hooked to Validated, not TextChanged, so the graph moves once the value
                 // has been accepted rather than on every keystroke.
-                EventHandler value2 = StandstillSpeedParameterTextBox_TextChanged;
+                EventHandler handler = StandstillSpeedParameterTextBox_TextChanged;
                 ParameterTextBox obj = _StandstillSpeedParameterTextBox;
                 if (obj != null)
                 {
-                    obj.Validated -= value2;
+                    obj.Validated -= handler;
                 }
 
                 _StandstillSpeedParameterTextBox = value;
                 obj = _StandstillSpeedParameterTextBox;
                 if (obj != null)
                 {
-                    obj.Validated += value2;
+                    obj.Validated += handler;
                 }
             }
         }
@@ -492,18 +492,18 @@ namespace MSR57SafetyStartupWizard
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = StopDecelToleranceParameterTextBox_TextChanged;
+                EventHandler handler = StopDecelToleranceParameterTextBox_TextChanged;
                 ParameterTextBox obj = _StopDecelToleranceParameterTextBox;
                 if (obj != null)
                 {
-                    obj.Validated -= value2;
+                    obj.Validated -= handler;
                 }
 
                 _StopDecelToleranceParameterTextBox = value;
                 obj = _StopDecelToleranceParameterTextBox;
                 if (obj != null)
                 {
-                    obj.Validated += value2;
+                    obj.Validated += handler;
                 }
             }
         }
@@ -560,18 +560,18 @@ namespace MSR57SafetyStartupWizard
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = MaxStopTimeParameterTextBox_TextChanged;
+                EventHandler handler = MaxStopTimeParameterTextBox_TextChanged;
                 ParameterTextBox obj = _MaxStopTimeParameterTextBox;
                 if (obj != null)
                 {
-                    obj.Validated -= value2;
+                    obj.Validated -= handler;
                 }
 
                 _MaxStopTimeParameterTextBox = value;
                 obj = _MaxStopTimeParameterTextBox;
                 if (obj != null)
                 {
-                    obj.Validated += value2;
+                    obj.Validated += handler;
                 }
             }
         }
@@ -600,18 +600,18 @@ namespace MSR57SafetyStartupWizard
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value2 = StopMonitoringDelayParameterTextBox_TextChanged;
+                EventHandler handler = StopMonitoringDelayParameterTextBox_TextChanged;
                 ParameterTextBox obj = _StopMonitoringDelayParameterTextBox;
                 if (obj != null)
                 {
-                    obj.Validated -= value2;
+                    obj.Validated -= handler;
                 }
 
                 _StopMonitoringDelayParameterTextBox = value;
                 obj = _StopMonitoringDelayParameterTextBox;
                 if (obj != null)
                 {
-                    obj.Validated += value2;
+                    obj.Validated += handler;
                 }
             }
         }

@@ -205,9 +205,9 @@ namespace TorvaZa.ConnectedComponentsWorkbench.ConnectedControllerConfigComms
                 List<Tuple<ICIPServiceCommand, byte[]>> list = new List<Tuple<ICIPServiceCommand, byte[]>>();
 
                 // Acquire the action table that matches the Guid
-                IEnumerable<ICIPServiceCommand> list2 = this.DataObj.ActionToServiceConversion(action);
+                IEnumerable<ICIPServiceCommand> commands = this.DataObj.ActionToServiceConversion(action);
 
-                foreach (var cmd in list2)
+                foreach (var cmd in commands)
                 {
                     bool isMultiPacket = true;
 

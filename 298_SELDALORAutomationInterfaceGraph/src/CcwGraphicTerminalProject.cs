@@ -149,30 +149,30 @@ namespace SELDALOR.AutomationInterface.GraphicTerminal {
         {
             // Recursive delete: subfolders first, then files, then the folder itself once it holds
             // no files.
-            var path1 = new DirectoryInfo(path);
-            if (!path1.Exists)
+            var directory = new DirectoryInfo(path);
+            if (!directory.Exists)
             {
                 return;
             }
 
-            foreach (var item1 in path1.GetDirectories())
+            foreach (var subdirectory in directory.GetDirectories())
             {
-                CleanupTempDirectory(item1.FullName);
+                CleanupTempDirectory(subdirectory.FullName);
             }
 
-            foreach (var item2 in path1.GetFiles())
+            foreach (var file in directory.GetFiles())
             {
                 // Read-only files would make Delete throw, so the flag is cleared first.
-                item2.IsReadOnly = false;
-                item2.Delete();
+                file.IsReadOnly = false;
+                file.Delete();
                 // A short pause after each delete; a large folder adds 5 ms per file to the close.
                 System.Threading.Thread.Sleep(5);
             }
 
             // Only files are rechecked here; a subfolder left behind would make this delete throw.
-            if (path1.GetFiles().Length == 0)
+            if (directory.GetFiles().Length == 0)
             {
-                path1.Delete();
+                directory.Delete();
             }
         }
 

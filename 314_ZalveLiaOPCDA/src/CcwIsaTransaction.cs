@@ -1384,13 +1384,13 @@ namespace ZalveLia.OPC.DA
         {
             var response = false;
 
-            foreach (IsaComList list1 in comCIPOthersRequestQueue)
+            foreach (IsaComList list in comCIPOthersRequestQueue)
             {
 
                 // "COMMAND STATUS" is answered by the first list only, with that list's status.
                 if (!requestProcessed && string.Compare(request.AddressSpaceElement.Name, "COMMAND STATUS", StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    request.Value = new ValueQT(list1.CommandStatus, EnumQuality.GOOD, DateTime.UtcNow);
+                    request.Value = new ValueQT(list.CommandStatus, EnumQuality.GOOD, DateTime.UtcNow);
 
                     request.Result = EnumResultCode.S_OK;
                     request.Complete();
@@ -1454,7 +1454,7 @@ namespace ZalveLia.OPC.DA
                         else if (string.Compare(request.AddressSpaceElement.Name, "SAVE RESOURCE CODE",
                             StringComparison.OrdinalIgnoreCase) == 0 && request.TransactionType == EnumTransactionType.WRITE)
                         {
-                            Form1.OPCLog.Info("IsaTransaction: Send SaveResourceCode to R:" + list1.IsaTargetResNb);
+                            Form1.OPCLog.Info("IsaTransaction: Send SaveResourceCode to R:" + list.IsaTargetResNb);
 
                             request.IsaTransactionType = EtcpRequestCode.IsaSaveResourceCode;
                         }
@@ -1506,7 +1506,7 @@ namespace ZalveLia.OPC.DA
                             // Queued directly as a query, so CommandStatus is left unchanged.
                             sendThisRequestToList = false;
 
-                            list1.Add(request, this);
+                            list.Add(request, this);
                             requestProcessed = true;
                         }
                         else if (string.Compare(request.AddressSpaceElement.Name, "request-response MAX (ms)", StringComparison.OrdinalIgnoreCase) == 0)
@@ -1517,7 +1517,7 @@ namespace ZalveLia.OPC.DA
 
                             sendThisRequestToList = false;
 
-                            list1.Add(request, this);
+                            list.Add(request, this);
                             requestProcessed = true;
                         }
                         else if (string.Compare(request.AddressSpaceElement.Name, "request-response MIN(ms)", StringComparison.OrdinalIgnoreCase) == 0)
@@ -1528,7 +1528,7 @@ namespace ZalveLia.OPC.DA
 
                             sendThisRequestToList = false;
 
-                            list1.Add(request, this);
+                            list.Add(request, this);
                             requestProcessed = true;
                         }
                         else if (string.Compare(request.AddressSpaceElement.Name, "total etcp messages / minutes", StringComparison.OrdinalIgnoreCase) == 0)
@@ -1539,7 +1539,7 @@ namespace ZalveLia.OPC.DA
 
                             sendThisRequestToList = false;
 
-                            list1.Add(request, this);
+                            list.Add(request, this);
                             requestProcessed = true;
                         }
                         else if (string.Compare(request.AddressSpaceElement.Name, "Scheduled others requests pending", StringComparison.OrdinalIgnoreCase) == 0)
@@ -1550,7 +1550,7 @@ namespace ZalveLia.OPC.DA
 
                             sendThisRequestToList = false;
 
-                            list1.Add(request, this);
+                            list.Add(request, this);
                             requestProcessed = true;
                         }
                         else if (string.Compare(request.AddressSpaceElement.Name, "INFO2", StringComparison.OrdinalIgnoreCase) == 0)
@@ -1561,7 +1561,7 @@ namespace ZalveLia.OPC.DA
 
                             sendThisRequestToList = false;
 
-                            list1.Add(request, this);
+                            list.Add(request, this);
                             requestProcessed = true;
                         }
                         else if (string.Compare(request.AddressSpaceElement.Name, "Running CRC", StringComparison.OrdinalIgnoreCase) == 0)
@@ -1572,7 +1572,7 @@ namespace ZalveLia.OPC.DA
 
                             sendThisRequestToList = false;
 
-                            list1.Add(request, this);
+                            list.Add(request, this);
                             requestProcessed = true;
                         }
                         else if (string.Compare(request.AddressSpaceElement.Name, "Running Date", StringComparison.OrdinalIgnoreCase) == 0)
@@ -1583,7 +1583,7 @@ namespace ZalveLia.OPC.DA
 
                             sendThisRequestToList = false;
 
-                            list1.Add(request, this);
+                            list.Add(request, this);
                             requestProcessed = true;
                         }
                         else if (string.Compare(request.AddressSpaceElement.Name, "Running Version", StringComparison.OrdinalIgnoreCase) == 0)
@@ -1594,7 +1594,7 @@ namespace ZalveLia.OPC.DA
 
                             sendThisRequestToList = false;
 
-                            list1.Add(request, this);
+                            list.Add(request, this);
                             requestProcessed = true;
                         }
                         else if (string.Compare(request.AddressSpaceElement.Name, "RESOURCE CRC MISMATCH", StringComparison.OrdinalIgnoreCase) == 0)
@@ -1646,7 +1646,7 @@ namespace ZalveLia.OPC.DA
 
                             sendThisRequestToList = false;
 
-                            list1.Add(request, this);
+                            list.Add(request, this);
                             requestProcessed = true;
                         }
                         else if (string.Compare(request.AddressSpaceElement.Name, "Execution Cycle Time (ms)", StringComparison.OrdinalIgnoreCase) == 0
@@ -1703,7 +1703,7 @@ namespace ZalveLia.OPC.DA
 
                                 Form1.OPCLog.Debug("IsaTransaction: Send CIP IsaGetResourceRunningState");
 
-                                list1.Add(request, this);
+                                list.Add(request, this);
                                 requestProcessed = true;
                             }
                         }
@@ -1757,9 +1757,9 @@ namespace ZalveLia.OPC.DA
 
                         if (sendThisRequestToList)
                         {
-                            list1.CommandStatus = ThreadCommandStatus.RUNNING;
+                            list.CommandStatus = ThreadCommandStatus.RUNNING;
 
-                            list1.Add(request, this);
+                            list.Add(request, this);
                             requestProcessed = true;
                         }
                     }
@@ -1773,7 +1773,7 @@ namespace ZalveLia.OPC.DA
                             request.IsaTransactionType = EtcpRequestCode.IsaChangeLock;
                         }
 
-                        list1.Add(request, this);
+                        list.Add(request, this);
                     }
                 }
             }

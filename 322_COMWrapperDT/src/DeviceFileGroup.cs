@@ -821,14 +821,14 @@ namespace COMWrapperDT
     /// </summary>
     protected List<int> ParseListOfInt(string strIntList)
     {
-      string[] strArray = strIntList.Split(new Char[] { ',', ' ' },
+      string[] tokens = strIntList.Split(new Char[] { ',', ' ' },
                                            StringSplitOptions.RemoveEmptyEntries);
       List<int> listInt = new List<int>();
 
       int nValue;
-      foreach (string str in strArray)
+      foreach (string token in tokens)
       {
-        if (Int32.TryParse(str, out nValue) == true)
+        if (Int32.TryParse(token, out nValue) == true)
         {
           listInt.Add(nValue);
         }

@@ -256,9 +256,9 @@ namespace ZalveLia.Acf.DataImport {
             if (element is ZalveLia.Acf.Control.Iec61131.IAcfConfigurationCollectionProvider ||
                 element is ZalveLia.Acf.Control.IAcfResourceCollectionProvider ||
                 element is ZalveLia.Acf.Control.IAcfPouCollectionProvider) {
-                foreach (var item in element.GetCollectionsItems<IAcfElement>()) {
-                    foreach (var item2 in this.IterateStrongElements(item)) {
-                        yield return item2;
+                foreach (var child in element.GetCollectionsItems<IAcfElement>()) {
+                    foreach (var descendant in this.IterateStrongElements(child)) {
+                        yield return descendant;
                     }
                 }
             }

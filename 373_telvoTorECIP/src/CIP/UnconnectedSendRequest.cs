@@ -41,31 +41,31 @@ namespace telvoTor.ECIP.CIP
             int serviceOffset = 0;
             int length = 6 + epath.RawData.Length;
             byte[] dst = new byte[length < 0 ? 0 : length];
-            dst[serviceOffset] = (byte)82;
+            dst[serviceOffset] = 82;
             int index = serviceOffset + 1 < 0 ? 0 : serviceOffset + 1;
             dst[index] = (byte)((uint)epath.RawData.Length / 2U);
             int pathOffset = index + 1 < 0 ? 0 : index + 1;
-            Buffer.BlockCopy((Array)epath.RawData, 0, (Array)dst, pathOffset, epath.RawData.Length);
+            Buffer.BlockCopy(epath.RawData, 0, dst, pathOffset, epath.RawData.Length);
             int priorityOffset = pathOffset + epath.RawData.Length;
             // Only the low byte of each widened value is copied, which assumes little-endian byte
             // order.
-            Buffer.BlockCopy((Array)BitConverter.GetBytes((short)this.priority), 0, (Array)dst, priorityOffset, 1);
+            Buffer.BlockCopy(BitConverter.GetBytes((short)this.priority), 0, dst, priorityOffset, 1);
             int timeOutOffset = priorityOffset + 1;
-            Buffer.BlockCopy((Array)BitConverter.GetBytes((short)this.timeOut), 0, (Array)dst, timeOutOffset, 1);
+            Buffer.BlockCopy(BitConverter.GetBytes((short)this.timeOut), 0, dst, timeOutOffset, 1);
             int dataLengthOffset = timeOutOffset + 1;
             // The length written is the data length before padding. An odd-length payload gets one
             // pad byte after it that the length does not count.
-            Buffer.BlockCopy((Array)BitConverter.GetBytes((ushort)this.data.Length), 0, (Array)dst, dataLengthOffset, 2);
-            byte[] array = this.data;
-            ArrayHelper.PadArrayToEven(ref array);
-            ArrayHelper.AppendToArray(ref dst, array);
+            Buffer.BlockCopy(BitConverter.GetBytes((ushort)this.data.Length), 0, dst, dataLengthOffset, 2);
+            byte[] paddedData = this.data;
+            ArrayHelper.PadArrayToEven(ref paddedData);
+            ArrayHelper.AppendToArray(ref dst, paddedData);
             // Route path: a 2-byte word count followed by the path bytes. For example, a 4-byte
             // path gets a count of 2.
-            byte[] numArray = new byte[this.path.RawData.Length + 2];
+            byte[] routePath = new byte[this.path.RawData.Length + 2];
             byte[] bytes = BitConverter.GetBytes((ushort)((uint)this.path.RawData.Length / 2U));
-            Buffer.BlockCopy((Array)bytes, 0, (Array)numArray, 0, 2);
-            Buffer.BlockCopy((Array)this.path.RawData, 0, (Array)numArray, 2, this.path.RawData.Length);
-            ArrayHelper.AppendToArray(ref dst, numArray);
+            Buffer.BlockCopy(bytes, 0, routePath, 0, 2);
+            Buffer.BlockCopy(this.path.RawData, 0, routePath, 2, this.path.RawData.Length);
+            ArrayHelper.AppendToArray(ref dst, routePath);
             this.rawData = dst;
         }
 

@@ -125,11 +125,11 @@ namespace PF700HStartupWizard
 
 		protected override void OnFinish()
 		{
-			int num = 0;
+			int parameterValue = 0;
 			// Finish is blocked only when the read succeeds and bit 2 of parameter 210 is set; if
 			// the read fails, finishing goes ahead. The non-short-circuit & always evaluates both
-			// sides, and num stays 0 after a failed read.
-			if (base.DeviceAccessObj.GetParameterValue(base.PortNumber, 210, out num) == 0 & (num & 2) != 0)
+			// sides, and parameterValue stays 0 after a failed read.
+			if (base.DeviceAccessObj.GetParameterValue(base.PortNumber, 210, out parameterValue) == 0 & (parameterValue & 2) != 0)
 			{
 				MessageBox.Show(this, My.Resources.Resources.CannotFinishWhileRunning, My.Resources.Resources.IsRunning, MessageBoxButtons.OK, MessageBoxIcon.Question);
 				return;

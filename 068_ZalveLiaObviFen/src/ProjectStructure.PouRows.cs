@@ -89,16 +89,16 @@ namespace ZalveLia.ObviFen
             {
                 get
                 {
-                    int num;
+                    int value;
                     try
                     {
-                        num = (int)this[this.tablePOUs.OnlineBehaviorColumn];
+                        value = (int)this[this.tablePOUs.OnlineBehaviorColumn];
                     }
                     catch (InvalidCastException exception)
                     {
                         throw new StrongTypingException("The value for column 'OnlineBehavior' in table 'POUs' is DBNull.", exception);
                     }
-                    return num;
+                    return value;
                 }
                 set
                 {
@@ -133,16 +133,16 @@ namespace ZalveLia.ObviFen
             {
                 get
                 {
-                    int num;
+                    int value;
                     try
                     {
-                        num = (int)this[this.tablePOUs.RefPOUGroupColumn];
+                        value = (int)this[this.tablePOUs.RefPOUGroupColumn];
                     }
                     catch (InvalidCastException exception)
                     {
                         throw new StrongTypingException("The value for column 'RefPOUGroup' in table 'POUs' is DBNull.", exception);
                     }
-                    return num;
+                    return value;
                 }
                 set
                 {
@@ -177,16 +177,16 @@ namespace ZalveLia.ObviFen
             {
                 get
                 {
-                    int num;
+                    int value;
                     try
                     {
-                        num = (int)this[this.tablePOUs.RefOriginalPOUColumn];
+                        value = (int)this[this.tablePOUs.RefOriginalPOUColumn];
                     }
                     catch (InvalidCastException exception)
                     {
                         throw new StrongTypingException("The value for column 'RefOriginalPOU' in table 'POUs' is DBNull.", exception);
                     }
-                    return num;
+                    return value;
                 }
                 set
                 {
@@ -883,16 +883,16 @@ namespace ZalveLia.ObviFen
             {
                 get
                 {
-                    int num;
+                    int value;
                     try
                     {
-                        num = (int) this[this.tableSymbols.RefVarInstanceColumn];
+                        value = (int) this[this.tableSymbols.RefVarInstanceColumn];
                     }
                     catch (InvalidCastException exception)
                     {
                         throw new StrongTypingException("The value for column 'RefVarInstance' in table 'Symbols' is DBNull.", exception);
                     }
-                    return num;
+                    return value;
                 }
                 set
                 {
@@ -905,16 +905,16 @@ namespace ZalveLia.ObviFen
             {
                 get
                 {
-                    int num;
+                    int value;
                     try
                     {
-                        num = (int) this[this.tableSymbols.RefResourcePOUColumn];
+                        value = (int) this[this.tableSymbols.RefResourcePOUColumn];
                     }
                     catch (InvalidCastException exception)
                     {
                         throw new StrongTypingException("The value for column 'RefResourcePOU' in table 'Symbols' is DBNull.", exception);
                     }
-                    return num;
+                    return value;
                 }
                 set
                 {
@@ -939,16 +939,16 @@ namespace ZalveLia.ObviFen
             {
                 get
                 {
-                    int num;
+                    int value;
                     try
                     {
-                        num = (int) this[this.tableTargetPOUList.RefTargetColumn];
+                        value = (int) this[this.tableTargetPOUList.RefTargetColumn];
                     }
                     catch (InvalidCastException exception)
                     {
                         throw new StrongTypingException("The value for column 'RefTarget' in table 'TargetPOUList' is DBNull.", exception);
                     }
-                    return num;
+                    return value;
                 }
                 set
                 {
@@ -961,16 +961,16 @@ namespace ZalveLia.ObviFen
             {
                 get
                 {
-                    int num;
+                    int value;
                     try
                     {
-                        num = (int) this[this.tableTargetPOUList.RefPOUColumn];
+                        value = (int) this[this.tableTargetPOUList.RefPOUColumn];
                     }
                     catch (InvalidCastException exception)
                     {
                         throw new StrongTypingException("The value for column 'RefPOU' in table 'TargetPOUList' is DBNull.", exception);
                     }
-                    return num;
+                    return value;
                 }
                 set
                 {

@@ -359,20 +359,20 @@ namespace ZalveLia.ObviFen.Control
             {
                 // A direct mapping stores the first row code that maps to the requested kind.
                 _row.RefDataType = Isa5ToAcfAssociations.DataTypes.Keys.First(
-                    num => Isa5ToAcfAssociations.DataTypes[num] == standardDataType);
+                    code => Isa5ToAcfAssociations.DataTypes[code] == standardDataType);
             }
             else if (Isa5ToAcfAssociations.ElementaryDataTypes.ContainsValue(standardDataType))
             {
                 // Elementary kinds are stored as code 1, with the type name in Name. Both
                 // properties raise changing and changed notifications in nested order.
-                Int32 num = 1;
+                Int32 elementaryCode = 1;
                 String elementaryType =
                     Isa5ToAcfAssociations.ElementaryDataTypes.Keys.First(
                         name => Isa5ToAcfAssociations.ElementaryDataTypes[name] == standardDataType);
 
                 NotifyPropertyChanging("StandardDataType");
                 NotifyPropertyChanging("Name");
-                _row.RefDataType = num;
+                _row.RefDataType = elementaryCode;
                 _row.Name = elementaryType;
                 NotifyPropertyChanged("Name");
                 NotifyPropertyChanged("StandardDataType");

@@ -238,7 +238,7 @@ namespace ZalveLia.ObviFen.DeviceManagement {
                                         IAcfOnlineInfo resourceOnlineInfo = resource as IAcfOnlineInfo;
 
                                         // The number must be set as 'FFF' instead of 'F' for creation of isp
-                                        string num = string.Empty;
+                                        string zeroPadding = string.Empty;
                                         // The resource number is written in hex and left-padded
                                         // with zeros to three digits, so the ISP file names have a
                                         // fixed width. For example, Number 10 gives "A" and then
@@ -248,12 +248,12 @@ namespace ZalveLia.ObviFen.DeviceManagement {
                                         // is added.
                                         for (int k = 3 - resource.Number.ToString("X").Length; k > 0; k--)
                                         {
-                                            num += "0";
+                                            zeroPadding += "0";
                                         }
 
                                         // Check and Delete isp, if it exists
-                                        string isp01 = Path.Combine(simulPath, "ISP" + num + resource.Number.ToString("X") + "01");
-                                        string isp03 = Path.Combine(simulPath, "ISP" + num + resource.Number.ToString("X") + "03");
+                                        string isp01 = Path.Combine(simulPath, "ISP" + zeroPadding + resource.Number.ToString("X") + "01");
+                                        string isp03 = Path.Combine(simulPath, "ISP" + zeroPadding + resource.Number.ToString("X") + "03");
 
                                         // Stale ISP files are deleted for every resource with a
                                         // _Conf.xws, including ones not launched. The simulator
@@ -292,7 +292,7 @@ namespace ZalveLia.ObviFen.DeviceManagement {
                                             // The third argument of File.Copy set to true
                                             // overwrites any existing file, so repeated
                                             // simulations replace the previous ISP…03 file.
-                                            File.Copy(pouPath, Path.Combine(simulPath, "ISP" + num + resource.Number.ToString("X") + "03"), true);
+                                            File.Copy(pouPath, Path.Combine(simulPath, "ISP" + zeroPadding + resource.Number.ToString("X") + "03"), true);
 
                                             // Generate ISP01_BND
                                             string resName = Path.GetFileNameWithoutExtension(resPath);

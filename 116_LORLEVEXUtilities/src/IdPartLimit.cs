@@ -52,7 +52,7 @@ namespace LORLEVEX.Utilities
 
                 UInt64 temp;
 
-                UInt64? num = null;
+                UInt64? levelNumber = null;
                 if (part.Length > 1)
                 {
                     // Everything after the first character must parse as hex. This part has no
@@ -61,10 +61,10 @@ namespace LORLEVEX.Utilities
                     {
                         throw new Exception("could not parse min as a hex number");
                     }
-                    num = temp;
+                    levelNumber = temp;
                 }
 
-                m_levelInfo.Add(new Tuple<Char, UInt64?>(part[0], num));
+                m_levelInfo.Add(new Tuple<Char, UInt64?>(part[0], levelNumber));
             }
         }
 

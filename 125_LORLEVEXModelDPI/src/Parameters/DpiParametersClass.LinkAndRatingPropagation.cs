@@ -134,8 +134,8 @@ namespace LORLEVEX.Model.DPI.Parameters
         /// </summary>
         public override bool TryGetChangingData(string pathId, out IChangingData changingData)
         {
-            ushort num;
-            string str;
+            ushort instance;
+            string dataId;
             switch (pathId)
             {
                 case "LinkCommand":
@@ -166,15 +166,15 @@ namespace LORLEVEX.Model.DPI.Parameters
                     changingData = m_password;
                     return true;
             }
-            if (DpiParameterItem.TryGetInstance(pathId, out num, out str))
+            if (DpiParameterItem.TryGetInstance(pathId, out instance, out dataId))
             {
                 IDpiParameterItem item;
-                if (!Items.TryGetValue(num, out item))
+                if (!Items.TryGetValue(instance, out item))
                 {
                     changingData = null;
                     return false;
                 }
-                return ((DpiParameterItem)item).TryGetChangingData(str, out changingData);
+                return ((DpiParameterItem)item).TryGetChangingData(dataId, out changingData);
             }
             changingData = null;
             return false;
@@ -318,8 +318,8 @@ namespace LORLEVEX.Model.DPI.Parameters
                 Tuple<PropagateEvaluatePriority, ushort> instanceKey = new Tuple<PropagateEvaluatePriority, ushort>(PropagateEvaluatePriority.Link, parameterItem.Instance);
                 Datum oldData = this.PropagateData.Updater[parameterItem.Link].PreviousData;
                 IDpiLinkValue target = parameterItem.Link;
-                ushort num = ((IChangingData<ushort>)target).Data.Value;
-                this.UpdateLinkTables(target, num);
+                ushort linkValue = ((IChangingData<ushort>)target).Data.Value;
+                this.UpdateLinkTables(target, linkValue);
                 PropagateData.MarkConfigChangedIfNeeded(PropagateEvaluatePriority.Link, target, changed);
                 this.PropagateData.MarkUpdated(instanceKey, oldData, changed);
                 this.PropagateLink(parameterItem);
@@ -440,11 +440,11 @@ namespace LORLEVEX.Model.DPI.Parameters
                 }
                 else
                 {
-                    uint num = datum.Value.GetUIntToWrite();
+                    uint storedValue = datum.Value.GetUIntToWrite();
                     int? nullable = ratingValue;
                     // The stored value is compared as int against the rating. A rating that goes
                     // from set to null always counts as a change.
-                    changed = (((int)num != nullable.GetValueOrDefault()) || (nullable == null));
+                    changed = (((int)storedValue != nullable.GetValueOrDefault()) || (nullable == null));
                     if (!changed && (datum.UtcTimeStamp == this.PropagateData.TimeStamp))
                     {
                         return;

@@ -398,10 +398,10 @@ namespace LORLEVEX.Model.DPI.Parameters
         private List<ushort> InitSingleIndirectList(InitInfo info, ushort instance, TaskToken token)
         {
             // get list length
-            ushort num = ReadNumberOfIndirects(info.Connection, info.Port, info.IsVirtual, instance).GetIfValid(token);
+            ushort indirectCount = ReadNumberOfIndirects(info.Connection, info.Port, info.IsVirtual, instance).GetIfValid(token);
 
             // cannot support more than 240 indirect parameters, since firmware is limited to 255 bytes of data
-            if (num > 240)
+            if (indirectCount > 240)
             {
                 token.ThrowIfEnding(new Result("too many indirect parameters", string.Empty,
                     Resources.TooManyIndirectPars));
@@ -411,7 +411,7 @@ namespace LORLEVEX.Model.DPI.Parameters
             byte attributeNumber = 2; // indirect lists are all stored starting at attribute 2
             // One message is sent per block of 48 entries (6 * 8). Each message goes to the next
             // attribute starting at 2, so 100 entries read attributes 2, 3 and 4.
-            for (var ii = 0; ii < num; ii += 6 * 8)
+            for (var ii = 0; ii < indirectCount; ii += 6 * 8)
             {
                 var message = MessageReadIndirectList(info.Port, info.IsVirtual, instance);
                 message.AttributeNumber = attributeNumber;
@@ -427,8 +427,8 @@ namespace LORLEVEX.Model.DPI.Parameters
                 var res = responses[ii];
 
                 // Each response carries at most 48 selector numbers; the last one carries the
-                // remainder. Example: num = 100 gives lengths 48, 48 and 4.
-                var length = Math.Min(num - ii * 6 * 8, 6 * 8); // get byte length of indirect list
+                // remainder. Example: indirectCount = 100 gives lengths 48, 48 and 4.
+                var length = Math.Min(indirectCount - ii * 6 * 8, 6 * 8); // get byte length of indirect list
 
                 var index = 0;
                 DpiCommTranslator.InterpretBaseDpi(res, ref index, info.Connection).ThrowIfEnding(token);

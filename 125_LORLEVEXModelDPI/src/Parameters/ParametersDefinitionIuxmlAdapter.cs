@@ -692,7 +692,7 @@ namespace LORLEVEX.Model.DPI.Parameters
                 throw new Exception("No Number defined for parameter in DB file");
             }
 
-            ushort num = reader.Value.ParseHexUShort();
+            ushort parameterNumber = reader.Value.ParseHexUShort();
 
             ParameterDefinitionItemData item = InstanceAdapter.Load(reader, data.Version);
 
@@ -700,7 +700,7 @@ namespace LORLEVEX.Model.DPI.Parameters
             item.Version = data.Version;
 
             // A repeated Num overwrites the earlier item; the last one read wins.
-            data.Parameters[num] = item;
+            data.Parameters[parameterNumber] = item;
         }
 
         /// <summary>

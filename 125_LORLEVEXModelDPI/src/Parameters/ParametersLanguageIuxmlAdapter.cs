@@ -119,13 +119,13 @@ namespace LORLEVEX.Model.DPI.Parameters
       if (!reader.MoveToAttribute(XmlNum))
         throw new Exception("No Number defined for parameter in Language file"); 
 
-      ushort num = reader.Value.ParseHexUShort();
+      ushort parameterNumber = reader.Value.ParseHexUShort();
 
       // InstanceAdapter.Load moves the reader off the attribute first, so the number must be read
       // before this call.
       ParameterLanguageItemData item = InstanceAdapter.Load(reader, data.Version);
       // A duplicate number overwrites the earlier entry, so the last ParamX with that number wins.
-      data.Parameters[num] = item;
+      data.Parameters[parameterNumber] = item;
     }
 
     ///<inheritdoc />

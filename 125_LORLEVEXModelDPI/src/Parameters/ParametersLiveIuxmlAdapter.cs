@@ -108,7 +108,7 @@ namespace LORLEVEX.Model.DPI.Parameters
     /// <param name="data">data to be updated with read values</param>
     private void ReadParameter(Utilities.XmlReaderEx reader, ParameterLiveData data)
     {
-      ushort num;
+      ushort parameterNumber;
 
       // Normal is the default if not defined
       string parType = "Normal";
@@ -118,7 +118,7 @@ namespace LORLEVEX.Model.DPI.Parameters
         throw new Exception("No Number defined for parameter in file"); 
 
       // A ParamX without Num throws and stops the whole load.
-      num = reader.Value.ParseHexUShort();
+      parameterNumber = reader.Value.ParseHexUShort();
 
       // Get the parameter type that the data defines
       if (reader.MoveToAttribute(XmlParType))
@@ -139,7 +139,7 @@ namespace LORLEVEX.Model.DPI.Parameters
           param = new ParameterLiveItemData();
           break;
         default:
-          Logger.Instance.Error("Found Param of unknown type, treating as normal value.  #:" + num.ToString(System.Globalization.CultureInfo.InvariantCulture));
+          Logger.Instance.Error("Found Param of unknown type, treating as normal value.  #:" + parameterNumber.ToString(System.Globalization.CultureInfo.InvariantCulture));
           param = new ParameterLiveItemData();
           break;
       }
@@ -163,7 +163,7 @@ namespace LORLEVEX.Model.DPI.Parameters
       }
 
       //Save the data out
-      data.Parameters[num] = param;
+      data.Parameters[parameterNumber] = param;
     }
 
     /// <summary>

@@ -179,9 +179,9 @@ namespace TORLELIX.DeviceConfiguration.CIPDataType
                 // Remove all elements first.
                 InternationalStrings.Clear();
                 // The first byte of this buf is the number of Simple_INternationalString encoding this Value
-                int num = buf[0];
+                int stringCount = buf[0];
                 int indexStart = 1;
-                for (int i = 0; i < num; ++i)
+                for (int i = 0; i < stringCount; ++i)
                 {
                     // Each entry gets a copy of everything left in the buffer; it reads only its
                     // own part, and BufferSize then moves the offset forward.
@@ -203,11 +203,11 @@ namespace TORLELIX.DeviceConfiguration.CIPDataType
 
                 // Each pass adds exactly one entry, so this only detects a mismatch if an entry
                 // was not added.
-                if (num != InternationalStrings.Count)
+                if (stringCount != InternationalStrings.Count)
                 {
                     string str = string.Format(
                         "Invalid buffer, number mismatch (expect {0}, actual {1}).",
-                        num,
+                        stringCount,
                         InternationalStrings.Count);
 
                     Logger.Debug(str);

@@ -104,10 +104,10 @@ namespace PFDCStartupWizard
                 {
                     // Each tooltip shows "[P<number> - <name>]", with the name taken from the
                     // cached parameter on port 0.
-                    int num = this.UnderThreshTextBox.ParameterNumber;
-                    base.Wizard.WizardToolTip.SetToolTip(this.UnderThreshLabel, "[P" + num.ToString() + " - " + base.Wizard.GetCachedParameter(0, num).pi.strName + "]");
-                    num = this.OverThreshTextBox.ParameterNumber;
-                    base.Wizard.WizardToolTip.SetToolTip(this.OverThreshLabel, "[P" + num.ToString() + " - " + base.Wizard.GetCachedParameter(0, num).pi.strName + "]");
+                    int parameterNumber = this.UnderThreshTextBox.ParameterNumber;
+                    base.Wizard.WizardToolTip.SetToolTip(this.UnderThreshLabel, "[P" + parameterNumber.ToString() + " - " + base.Wizard.GetCachedParameter(0, parameterNumber).pi.strName + "]");
+                    parameterNumber = this.OverThreshTextBox.ParameterNumber;
+                    base.Wizard.WizardToolTip.SetToolTip(this.OverThreshLabel, "[P" + parameterNumber.ToString() + " - " + base.Wizard.GetCachedParameter(0, parameterNumber).pi.strName + "]");
                 }
             }
         }

@@ -340,16 +340,16 @@ namespace PFDCStartupWizard
                 Cursor.Current = Cursors.WaitCursor;
                 // Yields the time slice so the wait cursor can take effect before polling starts.
                 Thread.Sleep(0);
-                int num = 0;
+                int polls = 0;
                 while (true)
                 {
-                    if (num < 20)
+                    if (polls < 20)
                     {
                         base.DeviceAccessObj.GetParameterValue(port, nParameter, out pValue);
                         if (pValue == 1)
                         {
                             Thread.Sleep(50);
-                            num++;
+                            polls++;
                             continue;
                         }
                     }

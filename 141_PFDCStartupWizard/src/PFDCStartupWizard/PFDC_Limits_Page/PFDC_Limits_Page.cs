@@ -98,8 +98,8 @@ namespace PFDCStartupWizard.PFDC_Limits_Page
             // relabels the tooltip, e.g. "[P8 - name]" for the positive limit.
             int parameterNumber = this.PosCurLimTextBox.ParameterNumber;
             ((RADrvAPIForm)this.Wizard).WizardToolTip.SetToolTip((Control)this.PosCurLimLabel, "[P" + parameterNumber.ToString() + " - " + ((RADrvAPIForm)this.Wizard).GetCachedParameter(0, parameterNumber).pi.strName + "]");
-            int num = this.NegCurLimTextBox.ParameterNumber;
-            ((RADrvAPIForm)this.Wizard).WizardToolTip.SetToolTip((Control)this.NegCurLimLabel, "[P" + num.ToString() + " - " + ((RADrvAPIForm)this.Wizard).GetCachedParameter(0, num).pi.strName + "]");
+            int negLimitParameterNumber = this.NegCurLimTextBox.ParameterNumber;
+            ((RADrvAPIForm)this.Wizard).WizardToolTip.SetToolTip((Control)this.NegCurLimLabel, "[P" + negLimitParameterNumber.ToString() + " - " + ((RADrvAPIForm)this.Wizard).GetCachedParameter(0, negLimitParameterNumber).pi.strName + "]");
         }
     }
 }

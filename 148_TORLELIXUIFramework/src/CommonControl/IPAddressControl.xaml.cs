@@ -249,12 +249,12 @@ namespace TORLELIX.UIFramework.CommonControl
 
             if (currentTextBox != null)
             {
-                int num;
+                int fieldValue;
                 string text = currentTextBox.Text;
 
                 // Text that is not a number loses its last character, on the assumption that the
                 // newest keystroke made it invalid. A single bad character clears the field.
-                if (!int.TryParse(text, out num))
+                if (!int.TryParse(text, out fieldValue))
                 {
                     if (!string.IsNullOrWhiteSpace(text))
                     {
@@ -276,8 +276,8 @@ namespace TORLELIX.UIFramework.CommonControl
                 {
                     // Reformatting removes leading zeros: "007" becomes "7". The shorter text then
                     // no longer triggers the automatic advance.
-                    currentTextBox.Text = (num <= FieldMaxValue)
-                                              ? num.ToString(CultureInfo.InvariantCulture)
+                    currentTextBox.Text = (fieldValue <= FieldMaxValue)
+                                              ? fieldValue.ToString(CultureInfo.InvariantCulture)
                                               : FieldMaxValue.ToString(CultureInfo.InvariantCulture);
 
                     if (currentTextBox.Text.Length == FieldMaxLength)

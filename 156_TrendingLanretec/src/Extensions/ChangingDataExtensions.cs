@@ -17,14 +17,14 @@ namespace Trending.Lanretec.Extensions
                 case DatumVariantType.UInt_64:
                     return datumVariant.UInt_64;
                 default:
-                    ushort num = (ushort)0;
+                    ushort decimals = (ushort)0;
                     string numberDecimalSeparator = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
                     // Decimal places are counted from the current culture's separator, e.g.
                     // "12.345" with '.' gives 3 decimals.
                     if (changingData.Data.String.IndexOf(numberDecimalSeparator) != -1)
-                        num = (ushort)(changingData.Data.String.Length - changingData.Data.String.IndexOf(numberDecimalSeparator) - 1);
+                        decimals = (ushort)(changingData.Data.String.Length - changingData.Data.String.IndexOf(numberDecimalSeparator) - 1);
                     // No separator in the text means the double is returned unrounded.
-                    return num <= (ushort)0 ? datumVariant.Double : Math2.Round(datumVariant.Double, (ushort)0, num);
+                    return decimals <= (ushort)0 ? datumVariant.Double : Math2.Round(datumVariant.Double, (ushort)0, decimals);
             }
         }
     }

@@ -840,9 +840,9 @@ namespace PelreVo
 
         public override int GetPortDeviceInfo(int nPortValue, out int nVendorCode, out int nFamilyCode, out int nConfigurationCode, out bool bCurrentNodeConnection, out string strFamilyText, out string strConfigurationText)
         {
-            int num;
-            string str;
-            return this.GetPortDeviceInfo(nPortValue, out nVendorCode, out nFamilyCode, out nConfigurationCode, out bCurrentNodeConnection, out strFamilyText, out strConfigurationText, out num, out str);
+            int ratingCode;
+            string ratingText;
+            return this.GetPortDeviceInfo(nPortValue, out nVendorCode, out nFamilyCode, out nConfigurationCode, out bCurrentNodeConnection, out strFamilyText, out strConfigurationText, out ratingCode, out ratingText);
         }
 
         /// <summary>
@@ -993,7 +993,7 @@ namespace PelreVo
         /// </summary>
         private int ReadBits(string strParameterEngineerValue, eRADrvDataType theDefinedType, out int nParameterValue)
         {
-            int num = 1;
+            int bitMask = 1;
             nParameterValue = 0;
             int length = 0;
             // Types other than the Bool/Bits widths leave length 0. Then only an empty or
@@ -1020,7 +1020,7 @@ namespace PelreVo
             {
                 if (chArray[length] == '1')
                 {
-                    nParameterValue |= num;
+                    nParameterValue |= bitMask;
                 }
                 else if (chArray[length] != '0')
                 {
@@ -1028,7 +1028,7 @@ namespace PelreVo
                 }
                 // At 32 bits the last shift reaches 1 << 31, so a leading '1' produces a negative
                 // int with the intended bit pattern.
-                num = num << 1;
+                bitMask = bitMask << 1;
             }
             return 0;
         }
@@ -1071,7 +1071,7 @@ namespace PelreVo
         public List<DpiMsg> TryWriteMessages(List<DpiMsg> messages, CancelToken cancelToken, WriteCallback nextWriteCallback)
         {
             Dictionary<DpiMsg, int> dictionary = new Dictionary<DpiMsg, int>();
-            int num;
+            int ignored;
             List<DpiMsg> failedMessages = new List<DpiMsg>();
             // A null callback is replaced with a no-op, so the loop can call it unconditionally.
             if (nextWriteCallback == null)
@@ -1107,7 +1107,7 @@ namespace PelreVo
                     ref nDataSize);
                 // The dictionary keeps each failing message once, by DpiMsg equality, even if the
                 // list contains it several times.
-                if ((sendResult != 0) && !dictionary.TryGetValue(msg, out num))
+                if ((sendResult != 0) && !dictionary.TryGetValue(msg, out ignored))
                 {
                     failedMessages.Add(msg);
                     dictionary.Add(msg, 0);

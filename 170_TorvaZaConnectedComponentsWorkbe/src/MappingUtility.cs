@@ -1566,10 +1566,10 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                 // stays, "4001" becomes "004001", which reads as coil 4001.
                 if (isSixAddressAndSimpleDataType || !regExStart.IsMatch(mbAddr) || mbAddr.Length < 5)
                 {
-                    int num = Utility.Int32Parse(mbAddr);
+                    int address = Utility.Int32Parse(mbAddr);
                     // "{0:d6}" pads with zeros to six digits. The leading zero makes the result a
                     // coil address.
-                    autoCompletionAddr = string.Format("{0:d6}", num);
+                    autoCompletionAddr = string.Format("{0:d6}", address);
                     bRetVaule = true;
                 }
             }

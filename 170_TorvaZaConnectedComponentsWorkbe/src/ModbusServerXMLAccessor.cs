@@ -301,11 +301,11 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
                         // The ArrayDimension count sets the array length. A count of zero or less
                         // leaves arrayDimensionInfo null, and parse errors are caught as
                         // ArgumentException below.
-                        int num = Utility.IntParse(xmlNode.Attributes[ModbusServerXMLAccessor.MODBUS_MAPPING_ARRAYDIMENSION_ATTR].Value);
-                        if (num > 0)
+                        int dimensionCount = Utility.IntParse(xmlNode.Attributes[ModbusServerXMLAccessor.MODBUS_MAPPING_ARRAYDIMENSION_ATTR].Value);
+                        if (dimensionCount > 0)
                         {
-                            arrayDimensionInfo = new MBArrayDimensionInfo[num];
-                            for (int index = 0; index < num; ++index)
+                            arrayDimensionInfo = new MBArrayDimensionInfo[dimensionCount];
+                            for (int index = 0; index < dimensionCount; ++index)
                             {
                                 long upperValue = 0;
                                 long lowerValue = 0;

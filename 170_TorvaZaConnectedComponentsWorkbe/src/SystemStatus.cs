@@ -825,12 +825,12 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel
 		{
 			// A nibble of 0 gives the general message. Otherwise it fills the format, so 0xF0E3
 			// (61667) reports 3.
-			int num = (int)(errorCode & 15);
-			if (num <= 0)
+			int mismatchCode = errorCode & 15;
+			if (mismatchCode <= 0)
 			{
 				return DataAndMetadataRes.SystemStatusUpmCfgMajorErrorMessage;
 			}
-			return string.Format(DataAndMetadataRes.SystemStatusUpmCfgMismatchErrorMessage, num);
+			return string.Format(DataAndMetadataRes.SystemStatusUpmCfgMismatchErrorMessage, mismatchCode);
 		}
 	}
 }

@@ -761,18 +761,18 @@ namespace JALROTIX.PVcTagEditorPackage.VM
         /// </summary>
         private double GetValidMin(DataType dataType, string input)
         {
-            double num;
-            if (double.TryParse(input, out num))
+            double min;
+            if (double.TryParse(input, out min))
             {
                 double dataTypeMin = DataTypes.GetMin(dataType);
                 double dataTypeMax = DataTypes.GetMax(dataType);
-                if (num < dataTypeMin || num > dataTypeMax)
-                    num = DataTypes.GetMin(dataType);
+                if (min < dataTypeMin || min > dataTypeMax)
+                    min = DataTypes.GetMin(dataType);
             }
             else
-                num = DataTypes.GetMin(dataType);
+                min = DataTypes.GetMin(dataType);
 
-            return num;
+            return min;
         }
         /// <summary>
         /// A number outside the type's range, or text that does not parse, becomes the type
@@ -780,18 +780,18 @@ namespace JALROTIX.PVcTagEditorPackage.VM
         /// </summary>
         private double GetValidMax(DataType dataType, string input)
         {
-            double num;
-            if (double.TryParse(input, out num))
+            double max;
+            if (double.TryParse(input, out max))
             {
                 double dataTypeMin = DataTypes.GetMin(dataType);
                 double dataTypeMax = DataTypes.GetMax(dataType);
-                if (num < dataTypeMin || num > dataTypeMax)
-                    num = DataTypes.GetMax(dataType);
+                if (max < dataTypeMin || max > dataTypeMax)
+                    max = DataTypes.GetMax(dataType);
             }
             else
-                num = DataTypes.GetMax(dataType);
+                max = DataTypes.GetMax(dataType);
 
-            return num;
+            return max;
         }
 
         /// <summary>
@@ -990,30 +990,30 @@ namespace JALROTIX.PVcTagEditorPackage.VM
                 value = input;
             else if( dataType == DataType.real)
             {
-                double num;
-                if (double.TryParse(input, out num))
+                double realValue;
+                if (double.TryParse(input, out realValue))
                 {
                     double dataTypeMin = DataTypes.GetMin(dataType);
                     double dataTypeMax = DataTypes.GetMax(dataType);
-                    if (num < dataTypeMin || num > dataTypeMax)
-                        num = 0;
+                    if (realValue < dataTypeMin || realValue > dataTypeMax)
+                        realValue = 0;
                 }
-                // When TryParse fails it sets num to 0, so unparsable text also stores 0.
-                value = num;
+                // When TryParse fails it sets realValue to 0, so unparsable text also stores 0.
+                value = realValue;
             }
             else
             {
                 // Integer types are parsed as long, so the full range of every integer type fits
                 // before the range check.
-                long num;
-                if (long.TryParse(input, out num))
+                long integerValue;
+                if (long.TryParse(input, out integerValue))
                 {
                     double dataTypeMin = DataTypes.GetMin(dataType);
                     double dataTypeMax = DataTypes.GetMax(dataType);
-                    if (num < dataTypeMin || num > dataTypeMax)
-                        num = 0;
+                    if (integerValue < dataTypeMin || integerValue > dataTypeMax)
+                        integerValue = 0;
                 }
-                value = num;
+                value = integerValue;
             }
             
             return value;

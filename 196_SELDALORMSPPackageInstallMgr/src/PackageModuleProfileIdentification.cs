@@ -47,14 +47,14 @@ namespace SELDALOR.MSP.PackageInstallMgr
             }
             // Counts target modules that have a same-identity match in the source; it throws first
             // if such a match lacks the target's revision.
-            int num = this.FindUpdateModule(targetModuleList, sourceModuleList);
-            if (num == 0)
+            int matchedCount = this.FindUpdateModule(targetModuleList, sourceModuleList);
+            if (matchedCount == 0)
             {
                 return false;
             }
             // Some but not all target modules matched, e.g. 2 of 3, so the update would leave
             // modules behind and is rejected.
-            if (num < targetModuleList.Count)
+            if (matchedCount < targetModuleList.Count)
             {
                 this.ThrowErrorIssue(MSPPackageInstallMgr.ERROR_UPDATEPACKAGE_IMCOMPATIBILITY_MODULE, string.Format(MSPPackageInstallMgr.SOLUTION_UPDATEPACKAGE_INCOMPATIBILITY_MODULE, targetPath));
             }
@@ -68,7 +68,7 @@ namespace SELDALOR.MSP.PackageInstallMgr
         /// <param name="sourceModuleList">The module list of source package.</param> 
         private int FindUpdateModule(IList<Base.ModuleInfoInterface.IModule> targetModuleList, IList<Base.ModuleInfoInterface.IModule> sourceModuleList)
         {
-            int num = 0;
+            int matchedCount = 0;
             foreach (Base.ModuleInfoInterface.IModule targetModule in targetModuleList)
             {
                 IEnumerable<Base.ModuleInfoInterface.IModule> sourceModuleProfiles = null;
@@ -114,10 +114,10 @@ namespace SELDALOR.MSP.PackageInstallMgr
                         this.ThrowErrorIssue(string.Format(MSPPackageInstallMgr.ERROR_UPDATEPACKAGE_INCOMPATIBILITY_REVISION, revision, targetModule.IdentityInfo.CatalogName), string.Format(MSPPackageInstallMgr.SOLUTION_UPDATEPACKAGE_INCOMPATIBILITY_REVISION, revision, targetModule.IdentityInfo.CatalogName));
                     }
                     // Counted once per target module, however many source modules match it.
-                    num++;
+                    matchedCount++;
                 }
             }
-            return num;
+            return matchedCount;
         }
 
         /// <summary>

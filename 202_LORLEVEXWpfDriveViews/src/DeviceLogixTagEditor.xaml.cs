@@ -554,9 +554,9 @@ namespace LORLEVEX.WpfDriveViews
 		{
 			// Search text that parses as a number also matches the parameter number exactly. Any
 			// search text can match part of the name, ignoring case.
-			if( Math2.TryParseLocal( search, out UInt16 num ) )
+			if( Math2.TryParseLocal( search, out UInt16 parameterNumber ) )
 			{
-				if( par.Number == num )
+				if( par.Number == parameterNumber )
 					return 0;
 			}
 
@@ -569,9 +569,9 @@ namespace LORLEVEX.WpfDriveViews
 		private static int? CompareEnum( KeyValuePair<byte, string> enumItem, FilterItem filter, string search )
 		{
 			// The number is parsed as a byte, so numbers above 255 can only match by name.
-			if( Math2.TryParseLocal( search, out Byte num ) )
+			if( Math2.TryParseLocal( search, out Byte enumValue ) )
 			{
-				if( enumItem.Key == num )
+				if( enumItem.Key == enumValue )
 					return 0;
 			}
 

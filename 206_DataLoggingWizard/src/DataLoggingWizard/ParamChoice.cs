@@ -368,12 +368,12 @@ namespace DataLoggingWizard
 
       if (FromBox)
       {
-        Int32 num;
-        Int32.TryParse(Box.Text, out num);
+        Int32 boxValue;
+        Int32.TryParse(Box.Text, out boxValue);
         minutes = 100; //ms in second
-        hours = num / (minutes * minutes);
-        mins = (num - (hours * (minutes * minutes))) / minutes;
-        secs = num - (hours * (minutes * minutes) + mins * minutes);
+        hours = boxValue / (minutes * minutes);
+        mins = (boxValue - (hours * (minutes * minutes))) / minutes;
+        secs = boxValue - (hours * (minutes * minutes) + mins * minutes);
       }
 
       if (secs >= 60 || mins >= 60)

@@ -999,16 +999,16 @@ namespace PF700VCStartupWizard
 			base.OnLoad(e);
 			if (!base.DesignMode)
 			{
-				int num;
-				base.DeviceAccessObj.GetFamilyCode(this.portNumber, out num);
+				int familyCode;
+				base.DeviceAccessObj.GetFamilyCode(this.portNumber, out familyCode);
 				// Family codes 56 to 58 and 103 to 106 plus 111 get different slip-comp label
 				// text. Only the second group gets speed units, encoder, regulation and feedback
 				// controls.
-				if (num == 56 | num == 57 | num == 58)
+				if (familyCode == 56 | familyCode == 57 | familyCode == 58)
 				{
 					this.slipcompLabel.Text = global::PF700VCStartupWizard.My.Resources.PF700VC_MotorControl_Page2.SpeedMode;
 				}
-				else if (num == 104 | num == 105 | num == 106 | num == 103 | num == 111)
+				else if (familyCode == 104 | familyCode == 105 | familyCode == 106 | familyCode == 103 | familyCode == 111)
 				{
 					this.slipcompLabel.Text = global::PF700VCStartupWizard.My.Resources.PF700VC_MotorControl_Page2.FeedbackSelect;
 					((RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.speedunitsLabel, "[P79 - " + ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, 79).pi.strName + "]");
@@ -1017,7 +1017,7 @@ namespace PF700VCStartupWizard
 				((RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.motorcontrolLabel, "[P53 - " + ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, 53).pi.strName + "]");
 				((RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.slipcompLabel, "[P80 - " + ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, 80).pi.strName + "]");
 				((RADrvAPIForm)base.Wizard).WizardToolTip.SetToolTip(this.encoderLabel, "[P80 - " + ((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, 80).pi.strName + "]");
-				if (num == 104 | num == 105 | num == 106 | num == 103 | num == 111)
+				if (familyCode == 104 | familyCode == 105 | familyCode == 106 | familyCode == 103 | familyCode == 111)
 				{
 					this.speedunitsComboBox.Visible = true;
 					this.speedunitsLabel.Visible = true;
@@ -1272,8 +1272,8 @@ namespace PF700VCStartupWizard
 			// The product is rounded to the nearest integer, and a value outside the int range
 			// throws OverflowException. For example, with nValue 4600 and factor 0.25 the result
 			// is 1150.
-			int num = checked((int)Math.Round(((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, Parameter).pi.nValue * MultFactor));
-			base.DeviceAccessObj.ConvertParameterInternalValueToEngineer(this.portNumber, Parameter, num, out strs);
+			int internalValue = checked((int)Math.Round(((RADrvAPIForm)base.Wizard).GetCachedParameter(this.portNumber, Parameter).pi.nValue * MultFactor));
+			base.DeviceAccessObj.ConvertParameterInternalValueToEngineer(this.portNumber, Parameter, internalValue, out strs);
 			return strs;
 		}
 

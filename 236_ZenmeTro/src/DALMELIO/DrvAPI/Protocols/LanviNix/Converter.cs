@@ -204,7 +204,7 @@ namespace DALMELIO.DrvAPI.Protocols.LanviNix
                 throw new Exception("Not Enough Information");
 
             int port = int.Parse(parts[0].Trim());
-            int num = int.Parse(parts[1].Trim());
+            int number = int.Parse(parts[1].Trim());
             ParameterType type;
             ParameterType_TypeConverter converter = new ParameterType_TypeConverter();
             string val = "";
@@ -216,10 +216,10 @@ namespace DALMELIO.DrvAPI.Protocols.LanviNix
             type = converter.ConvertFromString(val.Trim());
 
              if (m_parameterIDType != null)
-                return m_parameterIDType.InvokeMember(null,BindingFlags.CreateInstance, null, null, new object[] { port, num, ToForeignType(type) });
+                return m_parameterIDType.InvokeMember(null,BindingFlags.CreateInstance, null, null, new object[] { port, number, ToForeignType(type) });
 
             id = new ParameterID();
-            id = new ParameterID(port, num, type);
+            id = new ParameterID(port, number, type);
             
             return id;
 

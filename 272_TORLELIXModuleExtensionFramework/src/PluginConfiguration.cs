@@ -317,18 +317,18 @@ namespace TORLELIX.ModuleExtensionFramework
                 return true;//has no max limition
             }
 
-            int num = 0;
+            int fittedCount = 0;
             // This counts modules already fitted that are equal to the one given, comparing module
             // ID and revision. A module that is not yet fitted gives a count that excludes itself,
-            // so with a limit of 2 and two already fitted, num is 2 and the check fails.
+            // so with a limit of 2 and two already fitted, fittedCount is 2 and the check fails.
             for( int i = 0; i < ActiveDeviceConfig.MetaData.SlotCount; ++i )
             {
                 if(CurrentModules[i]!=null && CurrentModules[i].Equals(module) )
-                    ++num;
+                    ++fittedCount;
             }
 
             // A count that has already reached the limit fails.
-            if (num >= module.MaxNumInController.Value)
+            if (fittedCount >= module.MaxNumInController.Value)
                 return false;
 
             return true;

@@ -32,12 +32,12 @@ namespace LORLEVEX.Model.DSI.MultiDrive_Modbus
                 switch (node.Name)
                 {
                     case "ModbusMaster":
-                        byte num;
+                        byte masterPort;
                         // A master port value that cannot be parsed as a byte becomes null,
                         // meaning no master port, but still counts as present.
-                        if (byte.TryParse(node.InnerText, out num))
+                        if (byte.TryParse(node.InnerText, out masterPort))
                         {
-                            aux.ModbusMasterPort = num;
+                            aux.ModbusMasterPort = masterPort;
                         }
                         else
                         {

@@ -53,7 +53,7 @@ namespace LORLEVEX.Model.DSI.Node
             }
 
             var innerSplitter = outerSplitter[0].Split(progressSteps);
-            byte num;
+            byte port;
             RecordTypes recordType = 0;
             // Config data also brings in the online copy records; with no option flags the record
             // type stays 0.
@@ -69,8 +69,8 @@ namespace LORLEVEX.Model.DSI.Node
             for (int i = 0; i < ports.Count; i++)
             {
                 token.ThrowIfEnding();
-                num = ports[i];
-                var mod = modules[num];
+                port = ports[i];
+                var mod = modules[port];
                 if (!mod.Data.TryGetValue<IDsiDeviceInfoClass>(out var device))
                 {
                     // Every port is expected to carry device info. In release builds the slice is

@@ -374,14 +374,14 @@ namespace LORLEVEX.Model.DSI.Parameters
          if(!reader.MoveToAttribute(ParametersLanguageIuxmlAdapter.XmlNum))
             throw new Exception("No Number defined for parameter in DB file");
 
-         UInt16 num = Math2.ParseHexUShort(reader.Value);
+         UInt16 parameterNumber = Math2.ParseHexUShort(reader.Value);
 
          // Load consumes the element through its subtree. The version lets item loading depend on
          // the file format.
          ParametersLanguageItemData itemData = ParametersLanguageIuxmlAdapter.InstanceAdapter.Load(reader, data.Version);
 
          // A duplicate Num replaces the earlier entry.
-         data.Parameters[num] = itemData;
+         data.Parameters[parameterNumber] = itemData;
       }
       #endregion
    }

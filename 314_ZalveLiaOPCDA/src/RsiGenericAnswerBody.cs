@@ -87,7 +87,7 @@ namespace ZalveLia.OPC.DA
 			byte[] array = new byte[6u];
 			array = brNet.ReadBytes(array.Length);
 			binaryWriter.Write(array);
-			uint num = this.ComputeBodyOnlyChecksum(memoryStream);
+			uint computedChecksum = this.ComputeBodyOnlyChecksum(memoryStream);
 			memoryStream.Position = 0L;
 			BinaryReader binaryReader = new BinaryReader(memoryStream);
 			if (BitConverter.IsLittleEndian)
@@ -133,7 +133,7 @@ namespace ZalveLia.OPC.DA
 			}
 			// A mismatch only sets IsRxBodyChecksumOK to false; the fields decoded above are kept
 			// either way.
-			if (num == this.rxBodyChecksum)
+			if (computedChecksum == this.rxBodyChecksum)
 			{
 				this.rxBodyChecksumOK = true;
 			}

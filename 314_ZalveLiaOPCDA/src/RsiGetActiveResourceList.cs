@@ -43,12 +43,12 @@ namespace ZalveLia.OPC.DA
 			this.requestCode = 83;
 			this.requestSize = 24u;
 			this.reservedByte = 0;
-			uint num = theAnswerMaxSize;
-			num -= 6u;
+			uint entryBytes = theAnswerMaxSize;
+			entryBytes -= 6u;
 			// Fits the list to the answer buffer: 6 bytes of overhead, 2 bytes per entry. For 262
 			// bytes that is 128 entries. A buffer under 6 bytes wraps the uint subtraction, so the
 			// cast gives an unpredictable maximum.
-			this.resourceCountMax = (ushort)(num / 2u);
+			this.resourceCountMax = (ushort)(entryBytes / 2u);
 			this.activeResourceCountInList = 0;
 			this.activeResourceCount = 0;
 			this.index = 0;
@@ -147,15 +147,15 @@ namespace ZalveLia.OPC.DA
 			// Only the count in the list is read; ActiveResourceCount can be larger when the list
 			// was cut to fit.
 			this.activeResourceList = new ushort[this.activeResourceCountInList];
-			for (ushort num = 0; num < this.activeResourceCountInList; num += 1)
+			for (ushort entryIndex = 0; entryIndex < this.activeResourceCountInList; entryIndex += 1)
 			{
 				if (BitConverter.IsLittleEndian)
 				{
-					this.activeResourceList[(int)num] = br.ReadLittleEndianUInt16();
+					this.activeResourceList[(int)entryIndex] = br.ReadLittleEndianUInt16();
 				}
 				else
 				{
-					this.activeResourceList[(int)num] = br.ReadUInt16();
+					this.activeResourceList[(int)entryIndex] = br.ReadUInt16();
 				}
 			}
 		}

@@ -69,11 +69,11 @@ namespace ZalveLia.OPC.DA
 			this.reservedByte = 0;
 			this.eventCountInList = 0;
 			this.eventCountRemaining = 0;
-			uint num = theAnswerMaxSize;
-			num = (num < 7u) ? 0u : num - 7u;
+			uint eventBytes = theAnswerMaxSize;
+			eventBytes = (eventBytes < 7u) ? 0u : eventBytes - 7u;
 			// For an answer buffer of 2747 bytes, (2747 - 7) / 274 gives 10 events. Buffers under
 			// 7 bytes give no room for an event.
-			this.eventCountMax = (ushort)(num / 274u);
+			this.eventCountMax = (ushort)(eventBytes / 274u);
 		}
 		public bool SendGetEventList(Stream theNetStream, BinaryReader br, ushort destResNumber, ushort rsiChannel)
 		{
@@ -145,34 +145,34 @@ namespace ZalveLia.OPC.DA
 				this.eventCountRemaining = br.ReadUInt16();
 			}
 			this.eventList = new Str_event[this.eventCountInList];
-			for (ushort num = 0; num < this.eventCountInList; num += 1)
+			for (ushort eventIndex = 0; eventIndex < this.eventCountInList; eventIndex += 1)
 			{
 				if (BitConverter.IsLittleEndian)
 				{
-					this.eventList[(int)num].eventNumber = br.ReadLittleEndianUInt32();
-					this.eventList[(int)num].eventArgument = br.ReadLittleEndianUInt32();
-					this.eventList[(int)num].taskID = br.ReadLittleEndianUInt16();
-					this.eventList[(int)num].eventDay = br.ReadByte();
-					this.eventList[(int)num].eventMonth = br.ReadByte();
-					this.eventList[(int)num].eventYear = br.ReadLittleEndianUInt16();
+					this.eventList[(int)eventIndex].eventNumber = br.ReadLittleEndianUInt32();
+					this.eventList[(int)eventIndex].eventArgument = br.ReadLittleEndianUInt32();
+					this.eventList[(int)eventIndex].taskID = br.ReadLittleEndianUInt16();
+					this.eventList[(int)eventIndex].eventDay = br.ReadByte();
+					this.eventList[(int)eventIndex].eventMonth = br.ReadByte();
+					this.eventList[(int)eventIndex].eventYear = br.ReadLittleEndianUInt16();
 					// The year is sent as an offset from 1900, so 124 becomes 2024.
-					this.eventList[(int)num].eventYear += 1900;
-					this.eventList[(int)num].eventHour = br.ReadByte();
-					this.eventList[(int)num].eventMinute = br.ReadByte();
-					this.eventList[(int)num].eventSecond = br.ReadByte();
+					this.eventList[(int)eventIndex].eventYear += 1900;
+					this.eventList[(int)eventIndex].eventHour = br.ReadByte();
+					this.eventList[(int)eventIndex].eventMinute = br.ReadByte();
+					this.eventList[(int)eventIndex].eventSecond = br.ReadByte();
 				}
 				else
 				{
-					this.eventList[(int)num].eventNumber = br.ReadUInt32();
-					this.eventList[(int)num].eventArgument = br.ReadUInt32();
-					this.eventList[(int)num].taskID = br.ReadUInt16();
-					this.eventList[(int)num].eventDay = br.ReadByte();
-					this.eventList[(int)num].eventMonth = br.ReadByte();
-					this.eventList[(int)num].eventYear = br.ReadUInt16();
-					this.eventList[(int)num].eventYear += 1900;
-					this.eventList[(int)num].eventHour = br.ReadByte();
-					this.eventList[(int)num].eventMinute = br.ReadByte();
-					this.eventList[(int)num].eventSecond = br.ReadByte();
+					this.eventList[(int)eventIndex].eventNumber = br.ReadUInt32();
+					this.eventList[(int)eventIndex].eventArgument = br.ReadUInt32();
+					this.eventList[(int)eventIndex].taskID = br.ReadUInt16();
+					this.eventList[(int)eventIndex].eventDay = br.ReadByte();
+					this.eventList[(int)eventIndex].eventMonth = br.ReadByte();
+					this.eventList[(int)eventIndex].eventYear = br.ReadUInt16();
+					this.eventList[(int)eventIndex].eventYear += 1900;
+					this.eventList[(int)eventIndex].eventHour = br.ReadByte();
+					this.eventList[(int)eventIndex].eventMinute = br.ReadByte();
+					this.eventList[(int)eventIndex].eventSecond = br.ReadByte();
 				}
 				// The description is a length byte, that many characters, then one terminator byte
 				// that is skipped. ReadChars counts characters, so the reader's encoding must be
@@ -182,7 +182,7 @@ namespace ZalveLia.OPC.DA
 				array = br.ReadChars(array.Length);
 				br.ReadByte();
 				string text = new string(array);
-				this.eventList[(int)num].eventDescription = text;
+				this.eventList[(int)eventIndex].eventDescription = text;
 			}
 		}
 	}

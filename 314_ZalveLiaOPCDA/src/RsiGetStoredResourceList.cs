@@ -36,11 +36,11 @@ namespace ZalveLia.OPC.DA
 			this.requestCode = 84;
 			this.requestSize = 24u;
 			this.reservedByte = 0;
-			uint num = theAnswerMaxSize;
-			num -= 6u;
+			uint entryBytes = theAnswerMaxSize;
+			entryBytes -= 6u;
 			// 6 bytes of overhead, 2 bytes per entry, so 262 bytes allow 128 entries; a buffer
 			// under 6 bytes wraps the subtraction.
-			this.resourceCountMax = (ushort)(num / 2u);
+			this.resourceCountMax = (ushort)(entryBytes / 2u);
 			this.storedResourceCountInList = 0;
 			this.storedResourceCount = 0;
 			this.index = 0;
@@ -140,15 +140,15 @@ namespace ZalveLia.OPC.DA
 			}
 			// StoredResourceCount can be larger than the number of entries actually received here.
 			this.storedResourceList = new ushort[this.storedResourceCountInList];
-			for (ushort num = 0; num < this.storedResourceCountInList; num += 1)
+			for (ushort entryIndex = 0; entryIndex < this.storedResourceCountInList; entryIndex += 1)
 			{
 				if (BitConverter.IsLittleEndian)
 				{
-					this.storedResourceList[(int)num] = br.ReadLittleEndianUInt16();
+					this.storedResourceList[(int)entryIndex] = br.ReadLittleEndianUInt16();
 				}
 				else
 				{
-					this.storedResourceList[(int)num] = br.ReadUInt16();
+					this.storedResourceList[(int)entryIndex] = br.ReadUInt16();
 				}
 			}
 		}

@@ -632,11 +632,11 @@ namespace TORLELIX.DeviceDataManager.CIPParser
                 // Add elements to enumeration.
                 foreach (XElement ele in enumElement.Elements(CIPXMLConsts.Item))
                 {
-                    object num;
+                    object itemValue;
                     // Each item value is converted to the enum's value type, so a value that does
                     // not fit that type throws here.
-                    num = ConvertUtil.ToType(ele.Attribute(CIPXMLConsts.Value).Value, data.ValueType);
-                    object[] args = { ele.Attribute(CIPXMLConsts.Text).Value, num };
+                    itemValue = ConvertUtil.ToType(ele.Attribute(CIPXMLConsts.Value).Value, data.ValueType);
+                    object[] args = { ele.Attribute(CIPXMLConsts.Text).Value, itemValue };
                     // Invoked on cipElement, which must be the same closed CipEnum type that was
                     // created in CreateInstance.
                     mi.Invoke(cipElement, args);

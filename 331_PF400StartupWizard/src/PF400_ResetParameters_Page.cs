@@ -400,9 +400,9 @@ namespace PF400StartupWizard
 				// Clears any pending fault or event before the write, so a stale fault does not
 				// block or confuse the reset.
 				this.DeviceAccessObj.ClearDeviceFaultOrEvent(this.portNumber);
-				int num;
+				int resetParameterValue;
 				// The value read here is not used afterwards.
-				this.DeviceAccessObj.GetParameterValue(this.portNumber, 41, out num);
+				this.DeviceAccessObj.GetParameterValue(this.portNumber, 41, out resetParameterValue);
 				// Writing 1 to parameter 41 starts the reset. A nonzero return means the write was
 				// refused, and no polling is done.
 				int writeResult = this.DeviceAccessObj.SetParameterValue(this.portNumber, 41, 1);

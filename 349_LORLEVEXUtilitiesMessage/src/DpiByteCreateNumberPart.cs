@@ -200,33 +200,33 @@ namespace LORLEVEX.Utilities.Message
 		/// </summary>
 		public Result TryParse(byte[] data, ref int startIndex)
 		{
-			int num = 0;
+			int byteCount = 0;
 			switch (this.m_typeCode)
 			{
 			case TypeCode.SByte:
 			case TypeCode.Byte:
-				num = 1;
+				byteCount = 1;
 				break;
 			case TypeCode.Int16:
 			case TypeCode.UInt16:
-				num = 2;
+				byteCount = 2;
 				break;
 			case TypeCode.Int32:
 			case TypeCode.UInt32:
 			case TypeCode.Single:
-				num = 4;
+				byteCount = 4;
 				break;
 			case TypeCode.Int64:
 			case TypeCode.UInt64:
 			case TypeCode.Double:
-				num = 8;
+				byteCount = 8;
 				break;
 			default:
 				throw new InvalidOperationException("Should not be able to be here");
 			}
 			// Size is checked before any read so a short buffer returns a failed Result instead of
 			// throwing from BitConverter.
-			Result result = DpiParsing.VerifyMinSize(data, startIndex, num);
+			Result result = DpiParsing.VerifyMinSize(data, startIndex, byteCount);
 			if (!result.IsSuccess())
 			{
 				return result;
@@ -266,7 +266,7 @@ namespace LORLEVEX.Utilities.Message
 			default:
 				throw new InvalidOperationException("Should not be able to be here");
 			}
-			startIndex += num;
+			startIndex += byteCount;
 			return Result.GetSuccessResult();
 		}
 

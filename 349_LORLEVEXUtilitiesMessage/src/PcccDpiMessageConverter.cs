@@ -115,29 +115,29 @@ namespace LORLEVEX.Utilities.Message
 			}
 			else
 			{
-				int num = (int)data[index] & 31;
-				if (num == 0)
+				int segmentLength = (int)data[index] & 31;
+				if (segmentLength == 0)
 				{
 					result = false;
 				}
 				else
 				{
-					// The mask limits num to 0..31, so this branch is never taken.
-					if (num >= 32)
+					// The mask limits segmentLength to 0..31, so this branch is never taken.
+					if (segmentLength >= 32)
 					{
 						result = false;
 					}
 					else
 					{
-						if (data.Length < index + 1 + num)
+						if (data.Length < index + 1 + segmentLength)
 						{
 							result = false;
 						}
 						else
 						{
 							lastSegment = (((int)data[index] & 128) != 0);
-							path.AddRange(data.SubArray(index, 1 + num));
-							index += 1 + num;
+							path.AddRange(data.SubArray(index, 1 + segmentLength));
+							index += 1 + segmentLength;
 							result = true;
 						}
 					}

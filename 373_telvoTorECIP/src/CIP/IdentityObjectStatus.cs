@@ -48,14 +48,14 @@ namespace telvoTor.ECIP.CIP
         /// </summary>
         public void Encode()
         {
-            ushort num = (ushort)0;
+            ushort ownedAndConfiguredBits = (ushort)0;
             if (this.owned)
-                num |= (byte)1;
+                ownedAndConfiguredBits |= (byte)1;
             if (this.configured)
-                num |= (byte)4;
+                ownedAndConfiguredBits |= (byte)4;
             // The extended status is masked to 4 bits and then shifted left by 4. For example,
             // Invalid (8) becomes 0x80.
-            ushort statusBits = (ushort)(num | (uint)((int)((byte)this.extendedStatus & 15) * 16));
+            ushort statusBits = (ushort)(ownedAndConfiguredBits | (uint)((int)((byte)this.extendedStatus & 15) * 16));
             if (this.minorRecoverableFault)
                 statusBits |= (ushort)256;
             if (this.minorUnRecoverableFault)

@@ -43,16 +43,16 @@ namespace telvoTor.ECIP.CIP
         /// </summary>
         public void Encode()
         {
-            int num = (int)this.connectionSize;
+            int parameterBits = (int)this.connectionSize;
             if (this.variableSize)
-                num |= 512;
+                parameterBits |= 512;
             // Priority and type are shifted without a mask, so values out of range would overlap
             // the bits next to them.
-            num |= (int)(byte)this.priorty << 10;
-            num |= (int)(byte)this.type << 13;
+            parameterBits |= (int)(byte)this.priorty << 10;
+            parameterBits |= (int)(byte)this.type << 13;
             if (this.redundantOwner)
-                num |= 32768;
-            this.networkConnectionParameters = (ushort)num;
+                parameterBits |= 32768;
+            this.networkConnectionParameters = (ushort)parameterBits;
         }
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using DriveStandIn;
 using LORLEVEX.PresentationModels.Repository;
 using ValnoZa;
@@ -16,6 +18,24 @@ namespace DriveAccess.Tests
     {
         [Fact]
         public void TheRemovedNoticeStillNamesTheRemovedDriveAfterTheRemove()
+        {
+            // The set raises its notices through the thread that made it, as on the program's UI
+            // thread; a thread of its own keeps the test runner's workers, which an earlier window
+            // test may have used, out of it.
+            Exception failure = null;
+            Thread ui = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                try { RemoveAndReadTheNotice(); }
+                catch (Exception e) { failure = e; }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            ui.Join();
+            if (failure != null) throw failure;
+        }
+
+        private static void RemoveAndReadTheNotice()
         {
             string diagrams = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../342_ValnoZa/Diagrams"));
             Microsoft.Win32.Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Fenlevio Automation\Common", "Diagrams Path", diagrams);

@@ -111,9 +111,9 @@ namespace TELVEVIO.Protocol.CIP
 
         public IXLStandard.KeyedState GetKeyedState()
         {
-            // Idle_Unprotected is also returned when the request fails, so a failure looks like
-            // "no password".
-            IXLStandard.KeyedState state = IXLStandard.KeyedState.Idle_Unprotected;
+            // Idle_Protected is also returned when the request fails, so a failure still asks for
+            // the password.
+            IXLStandard.KeyedState state = IXLStandard.KeyedState.Idle_Protected;
 
             if (TransportDriver == null)
             {

@@ -132,6 +132,51 @@ namespace PanelComms.Tests
             driver.Disconnect();
         }
 
+        [Fact]
+        public void AFailedKeyedStateRequestStillAsksForThePassword()
+        {
+            var driver = new RSLinxTransportDriver();
+            Assert.Equal(0, driver.Connect(TerminalPath));
+            Assert.Equal(0, driver.OpenConnection());
+            byte[] sent;
+            Assert.Equal(0, new IXL(driver).SetPassword(Secure("Panel-Pass-1"), new IXL(driver).GetDeviceKey(driver.GetIdentity()), out sent));
+
+            // A busy terminal refuses the keyed-state request; the download's check must not take it
+            // as a terminal without a password.
+            var ixl = new IXL(new StateRefusingTransport(driver));
+            Assert.False(ixl.IsAuthenticated("Wrong-Pass-9"));
+            Assert.True(ixl.IsAuthenticated("Panel-Pass-1"));
+            driver.Disconnect();
+        }
+
+        /// <summary>
+        /// Passes every request to the terminal but answers the keyed-state request (Get Attribute
+        /// All of the IXL object) with "device state conflict".
+        /// </summary>
+        private class StateRefusingTransport : ICIPTransport
+        {
+            private readonly ICIPTransport inner;
+
+            public StateRefusingTransport(ICIPTransport inner) { this.inner = inner; }
+
+            public int Connect(string path) { return inner.Connect(path); }
+            public int Disconnect() { return inner.Disconnect(); }
+            public bool IsConnected() { return inner.IsConnected(); }
+            public int OpenConnection() { return inner.OpenConnection(); }
+            public int CloseConnection() { return inner.CloseConnection(); }
+            public Identity GetIdentity() { return inner.GetIdentity(); }
+            public void Clear() { inner.Clear(); }
+
+            public CIPResponse SendMessage(uint service, uint classCode, uint instance, uint attribute, byte[] data)
+            {
+                if (service == CIPStandard.GET_ATTRIBUTE_ALL && classCode == IXL.IXL_CLASS_CODE)
+                {
+                    return new CIPResponse { Status = 0x10, ResponseData = new byte[0] };
+                }
+                return inner.SendMessage(service, classCode, instance, attribute, data);
+            }
+        }
+
         private T Open<T>(T viewModel) where T : AuthenticationViewModel
         {
             viewModel.CommunicationPath = TerminalPath;

@@ -79,7 +79,7 @@ namespace CommonInstallPlugin
         /// <param name="appName">Application name</param>
         /// <param name="commandLine">Command line option</param>
         /// <param name="dwExitCode">External program exit code</param>
-        /// <param name="bReadData">True if have to read process output</param>
+        /// <param name="bReadData">True if this process's console input has to be passed to the process</param>
         /// <returns>True if the process was started.</returns>
         public static bool RunProcess(string appName, string commandLine, out int dwExitCode, bool bReadData)
         {
@@ -111,13 +111,13 @@ namespace CommonInstallPlugin
 
                 bResult = process.Start();
 
+                // Starts asynchronous reading of the child's output so that a full pipe cannot
+                // stop the child, whether or not its input is fed; there is no handler for the lines.
+                process.BeginOutputReadLine();
+
                 if (bReadData)
                 {
                     StreamWriter inputWriter = process.StandardInput;
-
-                    // Starts asynchronous reading of the child's output so that a full pipe cannot
-                    // stop the child; there is no handler for the lines.
-                    process.BeginOutputReadLine();
 
                     string strRead;
                     int lineno = 0;

@@ -242,7 +242,10 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata
         {
             // Controller change data is merged into the element before any section is read.
             MergeManager.MergeControllerChangeInfo(xEl);
-            // Definitions must load first: groups refer to them by Id and throw on an unknown Id.
+            // Target groups load first: a definition's TargetsSupported entry looks its target
+            // group up by name and throws on an unknown one.
+            LoadTargetGroups(xEl);
+            // Definitions load next: groups refer to them by Id and throw on an unknown Id.
             // Targets in turn need the groups, including "AnyController".
             features = LoadFeatureDefinitions(xEl, "FeatureDefinition");
 
@@ -258,10 +261,6 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsMetadata
                 }
             }
 
-            // Target groups are loaded after the feature definitions, but definitions read target
-            // groups while loading. So at that point TargetGroups is still empty and a
-            // TargetsSupported entry throws KeyNotFoundException.
-            LoadTargetGroups(xEl);
             UPModuleFeatures = LoadFeatureDefinitions(xEl, "UPModuleFeatures");
         }
 

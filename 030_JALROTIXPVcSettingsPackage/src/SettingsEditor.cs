@@ -765,8 +765,8 @@ namespace JALROTIX.PVcSettingsPackage
 
         /// <summary>
         /// Ticking the box stores 0 so that the override exists with a concrete value matching the
-        /// displayed fallback. Unticking deletes the property. The in-memory value is changed
-        /// before the service call, and the call's result is not checked.
+        /// displayed fallback. Unticking deletes the property. The in-memory value is changed only
+        /// when the service accepts the change.
         /// </summary>
         private void m_KeyRepeatRateChkBox_CheckedChanged(object sender, EventArgs e)
         {
@@ -778,22 +778,17 @@ namespace JALROTIX.PVcSettingsPackage
             //
             // To override the setting, a value must be given. Otherwise, the property is removed.
             //
+            uint? value = null;
             if (m_KeyRepeatRateChkBox.Checked)
             {
-                m_AppConfigService.KeyRepeatRate = 0;
-            }
-            else
-            {
-                m_AppConfigService.KeyRepeatRate = null;
+                value = 0;
             }
 
-            if (m_AppConfigService.KeyRepeatRate.HasValue)
+            // Memory changes only when the service accepts the change; else the refresh below
+            // puts the box back.
+            if (m_Service != null && m_Service.SetRuntimeProperty("KeyRepeatRate", value))
             {
-                m_Service.SetRuntimeProperty("KeyRepeatRate", m_AppConfigService.KeyRepeatRate.Value);
-            }
-            else
-            {
-                m_Service.SetRuntimeProperty("KeyRepeatRate", null);
+                m_AppConfigService.KeyRepeatRate = value;
             }
 
             // The refresh enables or disables the numeric control to match the new checkbox state.
@@ -810,24 +805,19 @@ namespace JALROTIX.PVcSettingsPackage
             //
             // To override the setting, a value must be given. Otherwise, the property is removed.
             //
+            uint? value = null;
             if (m_KeyRepeatDelayChkBox.Checked)
             {
                 // 375 is the same fallback UpdateRunTimeUI shows, so the spinner does not jump
                 // when the box is ticked.
-                m_AppConfigService.KeyRepeatDelay = 375;
-            }
-            else
-            {
-                m_AppConfigService.KeyRepeatDelay = null;
+                value = 375;
             }
 
-            if (m_AppConfigService.KeyRepeatDelay.HasValue)
+            // Memory changes only when the service accepts the change; else the refresh below
+            // puts the box back.
+            if (m_Service != null && m_Service.SetRuntimeProperty("KeyRepeatDelay", value))
             {
-                m_Service.SetRuntimeProperty("KeyRepeatDelay", m_AppConfigService.KeyRepeatDelay.Value);
-            }
-            else
-            {
-                m_Service.SetRuntimeProperty("KeyRepeatDelay", null);
+                m_AppConfigService.KeyRepeatDelay = value;
             }
 
             UpdateRunTimeUI();
@@ -843,23 +833,18 @@ namespace JALROTIX.PVcSettingsPackage
             //
             // To override the setting, a value must be given. Otherwise, the property is removed.
             //
+            uint? value = null;
             if (m_ScreenSaverTimeoutChkBox.Checked)
             {
                 // 600 matches the fallback shown by UpdateRunTimeUI for an unset timeout.
-                m_AppConfigService.ScreenSaverTimeout = 600;
-            }
-            else
-            {
-                m_AppConfigService.ScreenSaverTimeout = null;
+                value = 600;
             }
 
-            if (m_AppConfigService.ScreenSaverTimeout.HasValue)
+            // Memory changes only when the service accepts the change; else the refresh below
+            // puts the box back.
+            if (m_Service != null && m_Service.SetRuntimeProperty("ScreenSaverTimeout", value))
             {
-                m_Service.SetRuntimeProperty("ScreenSaverTimeout", m_AppConfigService.ScreenSaverTimeout.Value);
-            }
-            else
-            {
-                m_Service.SetRuntimeProperty("ScreenSaverTimeout", null);
+                m_AppConfigService.ScreenSaverTimeout = value;
             }
 
             UpdateRunTimeUI();
@@ -875,23 +860,18 @@ namespace JALROTIX.PVcSettingsPackage
             //
             // To override the setting, a value must be given. Otherwise, the property is removed.
             //
+            EnumScreenSaverMode? value = null;
             if (m_ScreenSaverModeChkBox.Checked)
             {
                 // OBSERVER matches the fallback selection in UpdateRunTimeUI for an unset mode.
-                m_AppConfigService.ScreenSaverMode = EnumScreenSaverMode.ENABLE_SS;
-            }
-            else
-            {
-                m_AppConfigService.ScreenSaverMode = null;
+                value = EnumScreenSaverMode.ENABLE_SS;
             }
 
-            if (m_AppConfigService.ScreenSaverMode.HasValue)
+            // Memory changes only when the service accepts the change; else the refresh below
+            // puts the box back.
+            if (m_Service != null && m_Service.SetRuntimeProperty("ScreenSaverMode", value))
             {
-                m_Service.SetRuntimeProperty("ScreenSaverMode", m_AppConfigService.ScreenSaverMode.Value);
-            }
-            else
-            {
-                m_Service.SetRuntimeProperty("ScreenSaverMode", null);
+                m_AppConfigService.ScreenSaverMode = value;
             }
 
             UpdateRunTimeUI();
@@ -907,24 +887,19 @@ namespace JALROTIX.PVcSettingsPackage
             //
             // To override the setting, a value must be given. Otherwise, the property is removed.
             //
+            uint? value = null;
             if (m_ContrastChkBox.Checked)
             {
                 // 100 matches the contrast fallback in UpdateRunTimeUI and is the control's
                 // maximum.
-                m_AppConfigService.Contrast = 100;
-            }
-            else
-            {
-                m_AppConfigService.Contrast = null;
+                value = 100;
             }
 
-            if (m_AppConfigService.Contrast.HasValue)
+            // Memory changes only when the service accepts the change; else the refresh below
+            // puts the box back.
+            if (m_Service != null && m_Service.SetRuntimeProperty("Contrast", value))
             {
-                m_Service.SetRuntimeProperty("Contrast", m_AppConfigService.Contrast.Value);
-            }
-            else
-            {
-                m_Service.SetRuntimeProperty("Contrast", null);
+                m_AppConfigService.Contrast = value;
             }
 
             UpdateRunTimeUI();
@@ -940,24 +915,19 @@ namespace JALROTIX.PVcSettingsPackage
             //
             // To override the setting, a value must be given. Otherwise, the property is removed.
             //
+            uint? value = null;
             if (m_BrightnessChkBox.Checked)
             {
                 // 100 matches the brightness fallback in UpdateRunTimeUI and is the control's
                 // maximum.
-                m_AppConfigService.Brightness = 100;
-            }
-            else
-            {
-                m_AppConfigService.Brightness = null;
+                value = 100;
             }
 
-            if (m_AppConfigService.Brightness.HasValue)
+            // Memory changes only when the service accepts the change; else the refresh below
+            // puts the box back.
+            if (m_Service != null && m_Service.SetRuntimeProperty("Brightness", value))
             {
-                m_Service.SetRuntimeProperty("Brightness", m_AppConfigService.Brightness.Value);
-            }
-            else
-            {
-                m_Service.SetRuntimeProperty("Brightness", null);
+                m_AppConfigService.Brightness = value;
             }
 
             UpdateRunTimeUI();

@@ -79,9 +79,9 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
             {
                 if (Validate(EditValue))
                 {
-                    // The value is cut to 16 bits before it becomes a bit string, so bits above 15
-                    // are not written.
-                    string bitString = Math2.ToBitString((ushort)(ulong)EditValue);
+                    // The bit string holds the 32 bits that the editor can show, so a bit above 15
+                    // is written or refused, never dropped.
+                    string bitString = Math2.ToBitString((uint)(ulong)EditValue);
                     ParameterData.ClearDirtyState();
                     WriteToDevice(bitString);
                 }
@@ -102,7 +102,7 @@ namespace LORLEVEX.ParameterComponents.DeviceObjects.Parameter
                 // here.
                 if (DsiParameterData != null && !IsReadOnly && !(value is string))
                 {
-                    result = DataExtensions.Validate(DsiParameterData, Math2.ToBitString((ushort)(ulong)value)).Result;
+                    result = DataExtensions.Validate(DsiParameterData, Math2.ToBitString((uint)(ulong)value)).Result;
                     return result.IsSuccess();
                 }
             }

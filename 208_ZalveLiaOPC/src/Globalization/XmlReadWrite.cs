@@ -578,9 +578,11 @@ namespace ZalveLia.OPC.Globalization
                 }
                 catch (FileNotFoundException)
                 {
+                    // The local users who run the server and its configuration read, save, delete and
+                    // recreate the file; they may not change its permissions or take its ownership.
                     FileSecurity fileSecurity = new FileSecurity();
-                    SecurityIdentifier sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
-                    fileSecurity.AddAccessRule(new FileSystemAccessRule(sid, FileSystemRights.FullControl, AccessControlType.Allow));
+                    SecurityIdentifier sid = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
+                    fileSecurity.AddAccessRule(new FileSystemAccessRule(sid, FileSystemRights.Modify, AccessControlType.Allow));
                     FileStream fs1 = new FileStream(myXmlFilePath, FileMode.Create, FileSystemRights.Modify, FileShare.None, 8, FileOptions.None, fileSecurity);
                     fs1.Close();
                     XmlTextWriter textWriter = new XmlTextWriter(myXmlFilePath, Encoding.UTF8);

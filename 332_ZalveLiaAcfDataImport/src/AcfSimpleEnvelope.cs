@@ -33,6 +33,11 @@ namespace ZalveLia.Acf.DataImport
 
         #region Serialization Binder
 
+        /// <summary>
+        /// Binds by the simple assembly name, and only the types that the annexed data holds: the annexed
+        /// data itself, its service id and the values that AcfAnnexedData accepts (or arrays of them).
+        /// Any other type name in the stream makes deserialization throw instead of creating an object of that type.
+        /// </summary>
         private class WeakToStrongNameUpgradeBinder : SerializationBinder
         {
             [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
@@ -43,12 +48,17 @@ namespace ZalveLia.Acf.DataImport
                     var assName = new AssemblyName(assemblyName);
                     var instance = System.Reflection.Assembly.Load(assName.Name);
                     var type = instance.GetType(typeName);
-                    return type;
+                    var valueType = type != null && type.IsArray ? type.GetElementType() : type;
+                    if (valueType != null && (typeof(IAcfAnnexedData).IsAssignableFrom(valueType) || valueType == typeof(Guid) ||
+                                              AcfAnnexedData.Types.Contains(valueType)))
+                    {
+                        return type;
+                    }
                 }
                 catch (Exception)
                 {
-                    return null;
                 }
+                throw new SerializationException("Unexpected type in annexed data: " + typeName);
             }
         }
 

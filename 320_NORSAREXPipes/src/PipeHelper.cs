@@ -1,9 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO.Pipes;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using NORSAREX.Device.Interfaces.Comm;
 using SELDALOR.PipeBase;
+using SELDALOR.PipeClient;
+using LORLEVEX.Utilities.Message;
+using IXLStandard = TorvaZa.ConnectedComponentsWorkbench.IXL.IXLStandard;
 using PipeConstants = NORSAREX.Device.Interfaces.Comm.PipeConstants;
 
 namespace NORSAREX.Pipes
@@ -40,9 +45,40 @@ namespace NORSAREX.Pipes
         }
 
         var formatter = new BinaryFormatter();
+        formatter.Binder = new TransactionBinder();
         formatter.Serialize(pipe, trx);
         WaitForPipeDrain(pipe);
         trx = (PipeTransaction)formatter.Deserialize(pipe);
+      }
+    }
+
+    /// <summary>
+    /// Binds only what the pipe's two ends write: the transactions of the pipe base, the pipe
+    /// client and this assembly, the error objects they carry, and their lists and enums. Any other
+    /// type stops the read.
+    /// </summary>
+    internal sealed class TransactionBinder : SerializationBinder
+    {
+      private static readonly Type[] Types =
+      {
+        typeof(PipeTransaction), typeof(CIPMessageTransaction), typeof(PipeMultiTransaction), typeof(EmptyTransaction),
+        typeof(ConnectionStatusTransaction), typeof(ControllerModeTransaction), typeof(DisconnectTransaction),
+        typeof(GetCIPPathTransaction), typeof(IsConnectedTransaction), typeof(IXLMessageTransaction),
+        typeof(SetCIPPathTransaction), typeof(StopServerTransaction),
+        typeof(CCWErrorObject), typeof(CCWCipErrorObject), typeof(CCWRSLinxErrorObject), typeof(CCWExceptionErrorObject),
+        typeof(CCWIXLErrorObject), typeof(CCWNamedPipeErrorObject),
+        typeof(ConnectionStatus), typeof(IXLStandard.ControllerOperatingState),
+        typeof(List<uint>), typeof(List<byte>), typeof(List<PipeTransaction>)
+      };
+
+      public override Type BindToType(string assemblyName, string typeName)
+      {
+        foreach (Type type in Types)
+        {
+          if (type.FullName == typeName)
+            return type;
+        }
+        throw new SerializationException("Unexpected type in pipe message: " + typeName);
       }
     }
 

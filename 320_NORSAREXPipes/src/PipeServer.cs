@@ -12,6 +12,7 @@ using NORSAREX.Globalization;
 using LORLEVEX.Utilities;
 using LORLEVEX.Utilities.Message;
 using System.IO.Pipes;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 
@@ -137,6 +138,7 @@ namespace NORSAREX.Pipes
         pipeServerStream.WaitForConnection();
         nextPipeServerStream_ = NewPipeServerStream();
         BinaryFormatter binaryFormatter = new BinaryFormatter();
+        binaryFormatter.Binder = new PipeHelper.TransactionBinder();
         
         ServerReadyEvent.Set();
         
@@ -151,7 +153,9 @@ namespace NORSAREX.Pipes
         binaryFormatter.Serialize(pipeServerStream, trx);
         PipeHelper.WaitForPipeDrain(pipeServerStream);
       }
-      catch (Exception ex)
+      // A message that cannot be read (refused, cut short) reaches the loop's policy as it is,
+      // which drops it and serves the next client.
+      catch (Exception ex) when (!(ex is SerializationException))
       {
         throw new LcException(ToString(), ex.Message);
       }

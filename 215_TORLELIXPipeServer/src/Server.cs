@@ -1,7 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO.Pipes;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 using TORLELIX.PipeBase;
@@ -271,6 +274,7 @@ namespace TORLELIX.PipeServer
             listening_ = NewPipe();
 
             BinaryFormatter bin = new BinaryFormatter();
+            bin.Binder = new TransactionBinder();
 
             ServerReadyEvent.Set();
 
@@ -316,6 +320,7 @@ namespace TORLELIX.PipeServer
           }
 
           BinaryFormatter bin = new BinaryFormatter();
+          bin.Binder = new TransactionBinder();
           bin.Serialize(pipe, txn);
           if (Environment.OSVersion.Platform == PlatformID.Win32NT)
             pipe.WaitForPipeDrain();
@@ -326,6 +331,41 @@ namespace TORLELIX.PipeServer
         {
           pipe.Close();
         }
+      }
+    }
+
+    /// <summary>
+    /// Binds only what the pipe's two ends write: the transactions of the pipe base, of this server
+    /// and of the pipe client (TORLELIXPipeClient builds on this assembly, so its types are named),
+    /// the error objects they carry, and their lists and enum. Any other type stops the read.
+    /// </summary>
+    sealed class TransactionBinder : SerializationBinder
+    {
+      static readonly Type[] Types =
+      {
+        typeof(PipeTransaction), typeof(CIPMessageTransaction), typeof(PipeMultiTransaction), typeof(EmptyTransaction),
+        typeof(GSRErrorObject), typeof(CCWCipErrorObject), typeof(CCWExceptionErrorObject), typeof(CCWIXLErrorObject),
+        typeof(CCWNamedPipeErrorObject), typeof(CCWRSLinxErrorObject),
+        typeof(ConnectionStatus), typeof(List<uint>), typeof(List<byte>), typeof(List<PipeTransaction>)
+      };
+
+      static readonly string[] ClientTransactions =
+      {
+        "TORLELIX.PipeClient.ConnectionStatusTransaction", "TORLELIX.PipeClient.DisconnectTransaction",
+        "TORLELIX.PipeClient.GetCIPPathTransaction", "TORLELIX.PipeClient.IsConnectedTransaction",
+        "TORLELIX.PipeClient.SetCIPPathTransaction"
+      };
+
+      public override Type BindToType(string assemblyName, string typeName)
+      {
+        foreach (Type type in Types)
+        {
+          if (type.FullName == typeName)
+            return type;
+        }
+        if (Array.IndexOf(ClientTransactions, typeName) >= 0 && new AssemblyName(assemblyName).Name == "TORLELIXPipeClient")
+          return Assembly.Load(assemblyName).GetType(typeName, true);
+        throw new SerializationException("Unexpected type in pipe message: " + typeName);
       }
     }
 

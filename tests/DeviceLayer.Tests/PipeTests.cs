@@ -1,7 +1,14 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.IO.Pipes;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using log4net;
 using log4net.Appender;
 using log4net.Config;
@@ -10,6 +17,7 @@ using NORSAREX.Utilities;
 using RSLinx;
 using SELDALOR.Logger;
 using SELDALOR.PipeBase;
+using SELDALOR.PipeClient;
 using Xunit;
 
 namespace DeviceLayer.Tests
@@ -78,6 +86,59 @@ namespace DeviceLayer.Tests
             finally
             {
                 server.Shutdown();
+            }
+        }
+
+        // Each end reads only the pipe's own types: a transaction that comes with another object
+        // (a header holding a table) is refused, by the server, which goes on serving, and by the
+        // client reading an answer.
+        [Fact]
+        public void MessageCarryingAnotherTypeIsRefused()
+        {
+            var server = new PipeServer(13);
+            try
+            {
+                Assert.NotNull(Ask(server, null));
+                Assert.Null(Ask(server, new[] { new Header("table", new Hashtable()) }));
+                Assert.NotNull(Ask(server, null));
+            }
+            finally
+            {
+                server.Shutdown();
+            }
+
+            using (var ready = new EventWaitHandle(false, EventResetMode.AutoReset))
+            using (var answering = new NamedPipeServerStream("NORSAREX.Pipe.Answer", PipeDirection.InOut, 1))
+            {
+                Task.Run(() =>
+                {
+                    answering.WaitForConnection();
+                    ready.Set();
+                    var formatter = new BinaryFormatter();
+                    formatter.Serialize(answering, formatter.Deserialize(answering), new[] { new Header("table", new Hashtable()) });
+                });
+                PipeTransaction trx = new IsConnectedTransaction();
+                Assert.Throws<SerializationException>(() => PipeHelper.SendPipeMessage(ref trx, "NORSAREX.Pipe.Answer", ready, 5000));
+            }
+        }
+
+        private static PipeTransaction Ask(PipeServer server, Header[] headers)
+        {
+            using (var pipe = new NamedPipeClientStream(".", server.PipeName, PipeDirection.InOut))
+            {
+                pipe.Connect(5000);
+                Assert.True(server.ServerReadyEvent.WaitOne(10000));
+                var formatter = new BinaryFormatter();
+                try
+                {
+                    formatter.Serialize(pipe, new IsConnectedTransaction(), headers);
+                    return (PipeTransaction)formatter.Deserialize(pipe);
+                }
+                catch (Exception e) when (e is IOException || e is SerializationException)
+                {
+                    // The server closed the pipe without an answer.
+                    return null;
+                }
             }
         }
     }

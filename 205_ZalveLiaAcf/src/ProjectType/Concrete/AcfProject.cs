@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using EnvDTE;
 using ZalveLia.Acf.Control;
@@ -151,6 +152,7 @@ namespace ZalveLia.Acf.ProjectType.Concrete
         private static AcfProjectExtension LoadProjectExtension(string settingsFilePath)
         {
             var bf = new BinaryFormatter();
+            bf.Binder = new ProjectExtensionBinder();
             try
             {
                 using (var memstr = new MemoryStream(File.ReadAllBytes(settingsFilePath)))
@@ -167,6 +169,42 @@ namespace ZalveLia.Acf.ProjectType.Concrete
                 Trace.TraceError(ex.Message);
             }
             return null;
+        }
+
+        /// <summary>
+        /// Restricts the types read from a settings file to the ones SaveExtensions writes: the
+        /// project extension, its element extensions keyed by persist ids, the generic collections,
+        /// pairs and comparers that hold them, and the values the modules keep in them.
+        /// </summary>
+        private sealed class ProjectExtensionBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type != null && IsWritten(type))
+                {
+                    return type;
+                }
+                throw new SerializationException("Unexpected type in settings file: " + typeName);
+            }
+
+            private static bool IsWritten(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsWritten(type.GetElementType());
+                }
+                if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(object) ||
+                    type == typeof(AcfProjectExtension) || type == typeof(AcfElementExtension) ||
+                    type == typeof(IAcfElementExtension) || typeof(AcfPersistId).IsAssignableFrom(type) ||
+                    type.FullName == "SELDALOR.DeviceManager.ProjectOwnedRADeviceNodes")
+                {
+                    return true;
+                }
+                return type.IsGenericType && type.Namespace == "System.Collections.Generic" &&
+                       (type.Assembly == typeof(object).Assembly || type.Assembly == typeof(SortedDictionary<,>).Assembly) &&
+                       type.GetGenericArguments().All(IsWritten);
+            }
         }
 
         #endregion

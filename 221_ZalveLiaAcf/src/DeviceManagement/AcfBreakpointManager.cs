@@ -181,6 +181,7 @@ namespace ZalveLia.Acf.DeviceManagement
          try
          {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new BreakpointFileBinder();
             fileStream = breakpointsFile.Open(FileMode.Open, FileAccess.Read, FileShare.Read);
             while (fileStream.Length > fileStream.Position)
             {
@@ -226,6 +227,26 @@ namespace ZalveLia.Acf.DeviceManagement
                fileStream.Close();
                fileStream.Dispose();
             }
+         }
+      }
+
+      /// <summary>
+      /// Restricts the types read from a breakpoints file to the ones Save writes: the element ids
+      /// (the persist ids of the product and its plug-ins, with the enums they hold), the locations
+      /// and the names.
+      /// </summary>
+      private sealed class BreakpointFileBinder : SerializationBinder
+      {
+         public override Type BindToType(string assemblyName, string typeName)
+         {
+            Type type = Type.GetType(typeName + ", " + assemblyName, false);
+            if (type != null &&
+                (type.IsPrimitive || type.IsEnum || type == typeof(string) ||
+                 typeof(AcfPersistId).IsAssignableFrom(type) || typeof(IAcfLocation).IsAssignableFrom(type)))
+            {
+               return type;
+            }
+            throw new SerializationException("Unexpected type in breakpoints file: " + typeName);
          }
       }
 

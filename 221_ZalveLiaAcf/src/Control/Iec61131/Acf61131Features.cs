@@ -55,9 +55,9 @@ namespace ZalveLia.Acf.Control.Iec61131
         public static readonly Guid CreateResourceProgram = new
             Guid("3c0d3a37-8c01-4eba-a81e-aa630aeee49c");
         public static readonly Guid AddResourceProgram = new
-            Guid("620b317e-f744-4bef-b568-a33fad01f6d9");
+            Guid("e15e14f2-7a16-43b6-9c42-7e063cc8b4b0");
         public static readonly Guid RemoveResourceProgram = new
-            Guid("620b317e-f744-4bef-b568-a33fad01f6d9");
+            Guid("dc881966-51db-4cf1-a022-9a68ed6521e6");
 
         public static readonly Guid EditElementaryValue = new
             Guid("2BF15532-7390-4AEC-9A9C-3F02EC0A0372");

@@ -35,6 +35,8 @@ namespace ZalveLia.Acf
             Acf61131Features.EditConfiguration,
             Acf61131Features.EditResource,
             Acf61131Features.EditResourceProgram,
+            Acf61131Features.AddResourceProgram,
+            Acf61131Features.RemoveResourceProgram,
             Acf61131Features.EditTask,
             AcfControlFeatures.EditConfiguration,
             AcfControlFeatures.EditDataType,

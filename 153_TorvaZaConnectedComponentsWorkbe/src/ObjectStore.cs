@@ -335,6 +335,7 @@ namespace TorvaZa.ConnectedComponentsWorkbench.InfoModelBase
                     case "application/octet-stream":
                         var binFormatter = new BinaryFormatter(new CcwSurrogateSelector(),
                                  new StreamingContext(StreamingContextStates.All));
+                        binFormatter.Binder = new ObjectStoreBinder();
                         obj = binFormatter.Deserialize(part.GetStream());
                         break;
                     case "text/xml":
@@ -464,6 +465,48 @@ namespace TorvaZa.ConnectedComponentsWorkbench.InfoModelBase
             if (this.Manifest.GetController(controllerID) == null)
                 throw new InvalidOperationException(
                     string.Format("No controller named '{0}' exists in the store.", controllerID));
+        }
+
+        /// <summary>
+        /// Restricts the types read from an octet-stream part to the ones the program writes there:
+        /// the serializable types of this assembly and of the program's assemblies built on it, the
+        /// plain core library values and generic collections they hold, and the delegate holders
+        /// that CcwSurrogateSelector rebinds.  Any other type makes deserialization throw.
+        /// </summary>
+        private sealed class ObjectStoreBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type != null && IsAllowed(type))
+                    return type;
+                throw new SerializationException("Unexpected type in object store: " + typeName);
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                if (type.Assembly == typeof(object).Assembly)
+                {
+                    if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) ||
+                        type == typeof(Guid) || type == typeof(DateTime) || type == typeof(TimeSpan) ||
+                        type == typeof(Version))
+                        return true;
+                    if ((type.Namespace == "System.Collections.Generic" &&
+                         (type.Name == "List`1" || type.Name == "Dictionary`2" || type.Name == "KeyValuePair`2" ||
+                          type.Name.Contains("EqualityComparer"))) || type.IsSubclassOf(typeof(Delegate)))
+                        return type.GetGenericArguments().All(IsAllowed);
+                    return type.FullName == "System.DelegateSerializationHolder" ||
+                           type.FullName == "System.DelegateSerializationHolder+DelegateEntry" ||
+                           type.FullName == "System.Reflection.MemberInfoSerializationHolder";
+                }
+                var storeAssembly = typeof(ObjectStore).Assembly;
+                return type.IsSerializable &&
+                       (type.Assembly == storeAssembly ||
+                        type.Assembly.GetReferencedAssemblies().Any(a => a.Name == storeAssembly.GetName().Name)) &&
+                       type.GetGenericArguments().All(IsAllowed);
+            }
         }
 
         #endregion

@@ -337,7 +337,7 @@ namespace NORSAREX.Device.DataManager.ProjectFileStore
                 switch (entry.StreamType)
                 {
                     case "application/octet-stream":
-                        var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new ProjectFileBinder() };
                         var obj = formatter.Deserialize(part.GetStream());
                         var helper = obj as SerializerHelper;
                         if (helper == null)
@@ -448,6 +448,23 @@ namespace NORSAREX.Device.DataManager.ProjectFileStore
             }
         }
                 
+        /// <summary>
+        /// Restricts the types read from a config object part to the one SerializeToPart writes: a
+        /// SerializerHelper, whose values (strings, the config object's revisions and packet) are
+        /// primitives and byte arrays that need no binding.  Any other type stops deserialisation.
+        /// </summary>
+        private sealed class ProjectFileBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == typeof(SerializerHelper).FullName)
+                {
+                    return typeof(SerializerHelper);
+                }
+                throw new System.Runtime.Serialization.SerializationException(string.Format(CultureInfo.InvariantCulture, "Unexpected type in Light Curtain Persistence file: {0}", typeName));
+            }
+        }
+
         #endregion
 
     }

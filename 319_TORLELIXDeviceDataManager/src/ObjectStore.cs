@@ -301,6 +301,7 @@ namespace TORLELIX.DeviceDataManager
                     case "application/octet-stream":
                         {
                             BinaryFormatter bf = new BinaryFormatter();
+                            bf.Binder = new ObjectStoreBinder();
                             obj = bf.Deserialize(part.GetStream());
                             SerializerHelper objHelper = obj as SerializerHelper;
                             if (objHelper == null)
@@ -385,6 +386,26 @@ namespace TORLELIX.DeviceDataManager
         public static IObjectStore Open(string fileName, bool deleteExisting)
         {
             return new ObjectStore(fileName, deleteExisting);
+        }
+
+        /// <summary>
+        /// Restricts the types read from a config object part to the ones SerializeToPart writes: a
+        /// SerializerHelper, and the enums that a safety config file adds to it.  Its other values
+        /// (key, data type values and data blocks) are strings and byte arrays that need no binding.
+        /// Any other type makes deserialization throw.
+        /// </summary>
+        private sealed class ObjectStoreBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == typeof(SerializerHelper).FullName)
+                    return typeof(SerializerHelper);
+                if (typeName == typeof(eProcessorType).FullName)
+                    return typeof(eProcessorType);
+                if (typeName == typeof(SafetyFileKind).FullName)
+                    return typeof(SafetyFileKind);
+                throw new System.Runtime.Serialization.SerializationException(string.Format("Unexpected type in object store: {0}", typeName));
+            }
         }
     }
 }

@@ -198,7 +198,7 @@ namespace CommonInstallPlugin
             System.Diagnostics.ProcessStartInfo();
             startInfo.UseShellExecute = false;
             startInfo.CreateNoWindow = true;
-            // Input and output are redirected but output is only read when bReadData is true.
+            // Input and output are redirected; input is fed only when bReadData is true.
             startInfo.RedirectStandardInput = true;
             startInfo.RedirectStandardOutput = true;
 
@@ -216,12 +216,14 @@ namespace CommonInstallPlugin
                 System.Diagnostics.Process process = new System.Diagnostics.Process(); 
                 process.StartInfo = startInfo; 
                 bSuccess = process.Start(); 
+                // The output is always drained, so a child that writes more than the pipe holds
+                // does not block.
+                process.BeginOutputReadLine(); 
 
                 if (bReadData)
                 {
 
                     System.IO.StreamWriter sw = process.StandardInput; 
-                    process.BeginOutputReadLine(); 
 
 
                     string strOutLine; 

@@ -458,14 +458,15 @@ namespace ZalveLia.OPC.DA
           //Nothing
         }
 
-        // The access rule grants full control to the Everyone well-known SID on the new file.
+        // The access rule lets the local users who run the server and its configuration read, save,
+        // delete and recreate the new file; they may not change its permissions or take its ownership.
         FileSecurity
           fsec = new FileSecurity();
         SecurityIdentifier
-          secUsers = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+          secUsers = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
 
         fsec.AddAccessRule(new FileSystemAccessRule(secUsers,
-                  FileSystemRights.FullControl, AccessControlType.Allow));
+                  FileSystemRights.Modify, AccessControlType.Allow));
 
         // FileMode.Create truncates any existing file; the stream is closed at once so only the
         // security settings remain from this step.

@@ -663,14 +663,14 @@ namespace ZalveLia.ObviFen.DeviceManagement
             {
             if (File.Exists(filePath))
                 {
-                var worldId = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                var worldId = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
                 var NetworkSID = worldId.Translate(typeof(NTAccount)) as NTAccount;
 
                 if (NetworkSID != null)
                     {
                     var networkSID = NetworkSID.ToString();
                     var accessControl = File.GetAccessControl(filePath);
-                    accessControl.AddAccessRule(new FileSystemAccessRule(networkSID , FileSystemRights.FullControl, AccessControlType.Allow));
+                    accessControl.AddAccessRule(new FileSystemAccessRule(networkSID , FileSystemRights.Modify, AccessControlType.Allow));
                     File.SetAccessControl(filePath, accessControl);
                     }
                 }

@@ -54,6 +54,7 @@ namespace ZalveLia.Acf.Control.Iec61131
             Guid("620b317e-f744-4bef-b568-a33fad01f6d9");
         public static readonly Guid CreateResourceProgram = new
             Guid("3c0d3a37-8c01-4eba-a81e-aa630aeee49c");
+        // The add and remove rights' GUIDs are chosen: no file gives them.
         public static readonly Guid AddResourceProgram = new
             Guid("e15e14f2-7a16-43b6-9c42-7e063cc8b4b0");
         public static readonly Guid RemoveResourceProgram = new

@@ -264,9 +264,8 @@ namespace PF525StartupWizard
                     else
                     {
                         double dTemp = -1;
-                        // The effective box is only recomputed when it already holds a number.
-                        // When it is empty or not numeric, it is left unchanged.
-                        if (double.TryParse(acceltime2TextBox.Text, out dTemp))
+                        // The effective box is recomputed whenever the base time is a number.
+                        if (double.TryParse(acceltime1TextBox.Text, out dTemp))
                         {
                             double s_curve = Convert.ToDouble(((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 83).piEng.strEngValue);
                             // The effective time is the base time stretched by the S-curve
@@ -302,7 +301,7 @@ namespace PF525StartupWizard
                     else
                     {
                         double dTemp = -1;
-                        if (double.TryParse(deceltime2TextBox.Text, out dTemp))
+                        if (double.TryParse(deceltime1TextBox.Text, out dTemp))
                         {
                             double s_curve = Convert.ToDouble(((RADrvWizardControls.RADrvAPIForm)Wizard).GetCachedParameter(portNumber, 83).piEng.strEngValue);
                             // Same rule as the acceleration pair: base * (1 + S/100), rounded to

@@ -7,8 +7,7 @@ namespace PF525StartupWizard
 		#region Windows Form Designer generated code
 		
 		/// <summary>
-		/// Voltage and current panels bind the same drive parameters, so both editors show one
-		/// value.
+		/// The voltage input panel binds P91-P94 and the current input panel its own P95-P97.
 		/// </summary>
 		[System.Diagnostics.DebuggerStepThrough()]
 		private void InitializeComponent()
@@ -1987,8 +1986,8 @@ namespace PF525StartupWizard
 			this.cmbAnalogALoss.KeepFocusWhenInvalid = false;
 			resources.ApplyResources(this.cmbAnalogALoss, "cmbAnalogALoss");
 			this.cmbAnalogALoss.Name = "cmbAnalogALoss";
-			this.cmbAnalogALoss.ParameterID = new ZenmeTro.ParameterID(0, 94, ZenmeTro.ParameterType.RealParameter);
-			this.cmbAnalogALoss.ParameterNumber = ((System.UInt16)(94));
+			this.cmbAnalogALoss.ParameterID = new ZenmeTro.ParameterID(0, 97, ZenmeTro.ParameterType.RealParameter);
+			this.cmbAnalogALoss.ParameterNumber = ((System.UInt16)(97));
 			this.cmbAnalogALoss.PortNumber = 0;
 			this.cmbAnalogALoss.SelectedEnum = -1;
 			// 
@@ -2086,8 +2085,8 @@ namespace PF525StartupWizard
 			resources.ApplyResources(this.txtLineLowA, "txtLineLowA");
 			this.txtLineLowA.Name = "txtLineLowA";
 			this.txtLineLowA.OverrideParameterBounds = false;
-			this.txtLineLowA.ParameterID = new ZenmeTro.ParameterID(0, 91, ZenmeTro.ParameterType.RealParameter);
-			this.txtLineLowA.ParameterNumber = ((System.UInt16)(91));
+			this.txtLineLowA.ParameterID = new ZenmeTro.ParameterID(0, 95, ZenmeTro.ParameterType.RealParameter);
+			this.txtLineLowA.ParameterNumber = ((System.UInt16)(95));
 			this.txtLineLowA.PortNumber = 0;
 			this.txtLineLowA.UserEngMaxValue = "0";
 			this.txtLineLowA.UserEngMinValue = "0";
@@ -2100,8 +2099,8 @@ namespace PF525StartupWizard
 			resources.ApplyResources(this.txtLineHighA, "txtLineHighA");
 			this.txtLineHighA.Name = "txtLineHighA";
 			this.txtLineHighA.OverrideParameterBounds = false;
-			this.txtLineHighA.ParameterID = new ZenmeTro.ParameterID(0, 92, ZenmeTro.ParameterType.RealParameter);
-			this.txtLineHighA.ParameterNumber = ((System.UInt16)(92));
+			this.txtLineHighA.ParameterID = new ZenmeTro.ParameterID(0, 96, ZenmeTro.ParameterType.RealParameter);
+			this.txtLineHighA.ParameterNumber = ((System.UInt16)(96));
 			this.txtLineHighA.PortNumber = 0;
 			this.txtLineHighA.UserEngMaxValue = "0";
 			this.txtLineHighA.UserEngMinValue = "0";

@@ -199,9 +199,8 @@ namespace LORLEVEX.Model.Core
         /// </summary>
         public Result TryGetData(DatumVariant trendValue, DateTime utcTimeStamp, out Datum data)
         {
-            // The trend value is read through its Boolean member; no bit masking happens here, so
-            // the value passed in must already be the isolated bit.
-            data = GetData(trendValue.Boolean, utcTimeStamp);
+            // The trend value is the source's 64-bit vector; this item's bit is taken from it.
+            data = GetData(trendValue.BitVector64[m_bit], utcTimeStamp);
 
             // Conversion never reports failure.
             return Result.GetSuccessResult();

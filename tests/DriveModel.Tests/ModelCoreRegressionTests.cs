@@ -44,5 +44,34 @@ namespace DriveModel.Tests
         {
             Assert.True(new NodeLiveData().Equals(new NodeLiveData(), RecordTypes.ConfigNvsData));
         }
+
+        [Fact]
+        public void BitOfAVectorTrendValueIsReadAtItsIndex()
+        {
+            var trendValue = new DatumVariant(new BitVector64(1UL << 9));
+
+            new VectorToBoolChanging(new VectorSource(), 9).TryGetData(trendValue, DateTime.UtcNow, out Datum bit9);
+            new VectorToBoolChanging(new VectorSource(), 0).TryGetData(trendValue, DateTime.UtcNow, out Datum bit0);
+
+            Assert.True(((Datum<bool>)bit9).Value);
+            Assert.False(((Datum<bool>)bit0).Value);
+        }
+
+        /// <summary>A 64-bit vector value to cut a bit from; only what the constructor reads is given.</summary>
+        private sealed class VectorSource : ITrendData
+        {
+            public DatumVariantType DataUsage => DatumVariantType.BitVector64;
+            public string Description => "Status";
+            public IDataManager Manager => null;
+            public Datum Data => null;
+            public bool IsSupported => true;
+            public IReadable ReadSource => null;
+            public string PathId => null;
+            public object SyncRoot => this;
+            public Datum Minimum => null;
+            public Datum Maximum => null;
+            public bool SetData(Datum data, UpdatedDataSet updater) => false;
+            public Result TryGetData(DatumVariant trendValue, DateTime utcTimeStamp, out Datum data) => throw new NotSupportedException();
+        }
     }
 }

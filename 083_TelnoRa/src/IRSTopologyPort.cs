@@ -17,7 +17,7 @@ public interface IRSTopologyPort
 	void GetDevice([MarshalAs(UnmanagedType.Interface)] out IRSTopologyDevice ppDevice);
 
 	[MethodImpl(MethodImplOptions.InternalCall)]
-	void GetLabel([Out][MarshalAs(UnmanagedType.LPWStr)] string pLabel, [In] uint length);
+	void GetLabel([Out][MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder pLabel, [In] uint length);
 
 	[MethodImpl(MethodImplOptions.InternalCall)]
 	void GetID(out tagPortID pPortID);

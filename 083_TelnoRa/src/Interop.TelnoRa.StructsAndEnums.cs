@@ -28,7 +28,7 @@ namespace TelnoRa
         public virtual extern void GetDevice([MarshalAs(UnmanagedType.Interface)] out IRSTopologyDevice ppDevice);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void GetLabel([MarshalAs(UnmanagedType.LPWStr), Out] string pLabel, [In] uint length);
+        public virtual extern void GetLabel([MarshalAs(UnmanagedType.LPWStr), Out] System.Text.StringBuilder pLabel, [In] uint length);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetID(out tagPortID pPortID);

@@ -168,12 +168,11 @@ namespace TelnoRa {
         [MethodImpl(MethodImplOptions.InternalCall)]
         extern void _ITopologyBus.ChangeAddress([MarshalAs(UnmanagedType.Struct), In] object oldAddr, [MarshalAs(UnmanagedType.Struct), In] object newAddr);
         /// <summary>
-        /// The string is marshalled as an [Out] LPWStr passed by value, so the caller supplies the
-        /// buffer and length gives its capacity in characters; the managed string passed in is not
-        /// replaced by the callee's text through this signature.
+        /// The string is marshalled as an [Out] LPWStr buffer: the caller supplies the buffer and
+        /// length gives its capacity in characters; the callee writes its text into it.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void AddressToString([MarshalAs(UnmanagedType.LPWStr), Out] string @string, [In] uint length, [MarshalAs(UnmanagedType.Struct), In] object address);
+        public virtual extern void AddressToString([MarshalAs(UnmanagedType.LPWStr), Out] System.Text.StringBuilder @string, [In] uint length, [MarshalAs(UnmanagedType.Struct), In] object address);
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void StringToAddress([MarshalAs(UnmanagedType.Struct), Out] out object addr, [MarshalAs(UnmanagedType.LPWStr), In] string @string);
         /// <summary>

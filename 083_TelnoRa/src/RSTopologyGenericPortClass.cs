@@ -29,11 +29,10 @@ namespace TelnoRa
         public virtual extern void GetDevice([MarshalAs(UnmanagedType.Interface)] out IRSTopologyDevice ppDevice);
         /// <summary>
         /// The label is written into a caller-supplied string buffer whose capacity is passed as
-        /// length. A managed string marshalled as LPWStr with Out does not reliably carry text
-        /// back.
+        /// length.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void GetLabel([Out, MarshalAs(UnmanagedType.LPWStr)] string pLabel, [In] uint length);
+        public virtual extern void GetLabel([Out, MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder pLabel, [In] uint length);
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetID(out tagPortID pPortID);
         /// <summary>

@@ -354,11 +354,11 @@ namespace TelnoRa {
         public virtual extern void GetDevice([MarshalAsAttribute(UnmanagedType.Interface)] out IRSTopologyDevice ppDevice);
         
         /// <summary>
-        /// As with GetName, the label written by the server does not come back through an immutable
-        /// string.
+        /// As with GetName, the server writes the label into the caller's buffer of length
+        /// characters.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        public virtual extern void GetLabel([Out()] [MarshalAsAttribute(UnmanagedType.LPWStr)] string pLabel, [In()] uint length);
+        public virtual extern void GetLabel([Out()] [MarshalAsAttribute(UnmanagedType.LPWStr)] System.Text.StringBuilder pLabel, [In()] uint length);
         
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
         public virtual extern void GetID(out tagPortID pPortID);

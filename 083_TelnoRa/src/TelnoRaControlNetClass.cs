@@ -250,12 +250,11 @@ namespace TelnoRa {
         extern void _ITopologyBus.ChangeAddress([In()] [MarshalAs(UnmanagedType.Struct)] object oldAddr, [In()] [MarshalAs(UnmanagedType.Struct)] object newAddr);
 
         /// <summary>
-        /// The string buffer is declared Out and marshalled as LPWStr, but System.String is
-        /// immutable, so text written by the native side is not visible to the caller through this
-        /// parameter. The length argument gives the buffer size the native side may write into.
+        /// The string buffer is declared Out and marshalled as LPWStr; the native side writes the
+        /// text into it. The length argument gives the buffer size the native side may write into.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public extern virtual void AddressToString([Out()] [MarshalAs(UnmanagedType.LPWStr)] string @string, [In()] uint length, [In()] [MarshalAs(UnmanagedType.Struct)] object address);
+        public extern virtual void AddressToString([Out()] [MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder @string, [In()] uint length, [In()] [MarshalAs(UnmanagedType.Struct)] object address);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         public extern virtual void StringToAddress([MarshalAs(UnmanagedType.Struct)] out object addr, [In()] [MarshalAs(UnmanagedType.LPWStr)] string @string);

@@ -238,12 +238,12 @@ namespace TelnoRa
 		extern void _ITopologyBus.ChangeAddress([In] [MarshalAs(UnmanagedType.Struct)] object oldAddr, [In] [MarshalAs(UnmanagedType.Struct)] object newAddr);
 
 		/// <summary>
-		/// The buffer is marshalled as an out LPWStr of caller-chosen length, so the string passed
+		/// The buffer is marshalled as an out LPWStr of caller-chosen length, so the buffer passed
 		/// in must have room for `length` characters; the native side writes into that memory
 		/// rather than returning a new string.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void AddressToString([Out] [MarshalAs(UnmanagedType.LPWStr)] string @string, [In] uint length, [In] [MarshalAs(UnmanagedType.Struct)] object address);
+		public virtual extern void AddressToString([Out] [MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder @string, [In] uint length, [In] [MarshalAs(UnmanagedType.Struct)] object address);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void StringToAddress([MarshalAs(UnmanagedType.Struct)] out object addr, [In] [MarshalAs(UnmanagedType.LPWStr)] string @string);

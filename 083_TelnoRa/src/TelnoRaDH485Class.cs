@@ -238,12 +238,11 @@ namespace TelnoRa {
         extern void _ITopologyBus.ChangeAddress([In()] [MarshalAs(UnmanagedType.Struct)] object oldAddr, [In()] [MarshalAs(UnmanagedType.Struct)] object newAddr);
         
         /// <summary>
-        /// The string parameter is marked Out yet passed by value as LPWStr. length gives the
-        /// buffer size that the native side may write into, so it must not be larger than the
-        /// string actually passed in.
+        /// The string parameter is an Out LPWStr buffer. length gives the buffer size that the
+        /// native side may write into, so it must not be larger than the buffer's capacity.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void AddressToString([Out()] [MarshalAs(UnmanagedType.LPWStr)] string @string, [In()] uint length, [In()] [MarshalAs(UnmanagedType.Struct)] object address);
+        public virtual extern void AddressToString([Out()] [MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder @string, [In()] uint length, [In()] [MarshalAs(UnmanagedType.Struct)] object address);
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void StringToAddress([MarshalAs(UnmanagedType.Struct)] out object addr, [In()] [MarshalAs(UnmanagedType.LPWStr)] string @string);

@@ -271,7 +271,7 @@ namespace TelnoRa
         /// least length characters for the native side to fill.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void AddressToString([Out] [MarshalAs(UnmanagedType.LPWStr)] string @string, [In] System.UInt32 length, [In] [MarshalAs(UnmanagedType.Struct)] object address);
+        public virtual extern void AddressToString([Out] [MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder @string, [In] System.UInt32 length, [In] [MarshalAs(UnmanagedType.Struct)] object address);
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void StringToAddress([MarshalAs(UnmanagedType.Struct)] out object addr, [In] [MarshalAs(UnmanagedType.LPWStr)] string @string);

@@ -260,7 +260,7 @@ namespace TelnoRa
                             /// must agree.
                             /// </summary>
                             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        public extern virtual void AddressToString([Out()] [MarshalAs(UnmanagedType.LPWStr)] string @string, [In()] uint length, [In()] [MarshalAs(UnmanagedType.Struct)] object address);
+        public extern virtual void AddressToString([Out()] [MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder @string, [In()] uint length, [In()] [MarshalAs(UnmanagedType.Struct)] object address);
         
                             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         public extern virtual void StringToAddress([MarshalAs(UnmanagedType.Struct)] out object addr, [In()] [MarshalAs(UnmanagedType.LPWStr)] string @string);

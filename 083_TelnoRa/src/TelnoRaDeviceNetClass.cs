@@ -252,7 +252,7 @@ public class TelnoRaDeviceNetClass : ITopologyNetwork, TelnoRaDeviceNet, ITopolo
 	extern void _ITopologyBus.ChangeAddress([In][MarshalAs(UnmanagedType.Struct)] object oldAddr, [In][MarshalAs(UnmanagedType.Struct)] object newAddr);
 
 	[MethodImpl(MethodImplOptions.InternalCall)]
-	public virtual extern void AddressToString([MarshalAs(UnmanagedType.LPWStr)] [Out] string @string, [In] uint length, [In][MarshalAs(UnmanagedType.Struct)] object address);
+	public virtual extern void AddressToString([MarshalAs(UnmanagedType.LPWStr)] [Out] System.Text.StringBuilder @string, [In] uint length, [In][MarshalAs(UnmanagedType.Struct)] object address);
 
 	[MethodImpl(MethodImplOptions.InternalCall)]
 	public virtual extern void StringToAddress([MarshalAs(UnmanagedType.Struct)] out object addr, [In][MarshalAs(UnmanagedType.LPWStr)] string @string);

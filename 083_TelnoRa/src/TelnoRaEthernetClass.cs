@@ -236,11 +236,11 @@ namespace TelnoRa {
         extern void _ITopologyBus.ChangeAddress([In, MarshalAs(UnmanagedType.Struct)] object oldAddr, [In, MarshalAs(UnmanagedType.Struct)] object newAddr);
 
         /// <summary>
-        /// The string is marked Out as LPWStr and comes with a length, but a .NET string is
-        /// immutable. Only a buffer of length characters is meaningful to the native side.
+        /// The string is marked Out as LPWStr and comes with a length: the native side writes into
+        /// a buffer of length characters.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
-        public virtual extern void AddressToString([Out, MarshalAs(UnmanagedType.LPWStr)] string @string, [In] uint length, [In, MarshalAs(UnmanagedType.Struct)] object address);
+        public virtual extern void AddressToString([Out, MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder @string, [In] uint length, [In, MarshalAs(UnmanagedType.Struct)] object address);
 
         [MethodImplAttribute(MethodImplOptions.InternalCall)]
         public virtual extern void StringToAddress([Out, MarshalAs(UnmanagedType.Struct)] out object addr, [In, MarshalAs(UnmanagedType.LPWStr)] string @string);

@@ -246,7 +246,7 @@ namespace TelnoRa
         /// `length` travels with the wide-string buffer argument and describes it to the COM side.
         /// </summary>
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        public virtual extern void AddressToString([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] [global::System.Runtime.InteropServices.OutAttribute()] string @string, [global::System.Runtime.InteropServices.InAttribute()] uint length, [global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object address);
+        public virtual extern void AddressToString([global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] [global::System.Runtime.InteropServices.OutAttribute()] System.Text.StringBuilder @string, [global::System.Runtime.InteropServices.InAttribute()] uint length, [global::System.Runtime.InteropServices.InAttribute()] [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object address);
         /// <summary>
         /// Text-to-address conversion on the raw interface. `addr` receives a new variant, and a
         /// failure HRESULT surfaces as a COMException.

@@ -248,12 +248,11 @@ namespace TelnoRa
         extern void _ITopologyBus.ChangeAddress([In, MarshalAs(UnmanagedType.Struct)] object oldAddr, [In, MarshalAs(UnmanagedType.Struct)] object newAddr);
 
         /// <summary>
-        /// The string buffer is marked out yet declared as an immutable managed string with a
-        /// length argument, so any text the component writes is not visible to the caller through
-        /// this signature.
+        /// The string buffer is marked out and comes with a length argument; the component writes
+        /// its text into that buffer.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void AddressToString([Out, MarshalAs(UnmanagedType.LPWStr)] string @string, [In] uint length, [In, MarshalAs(UnmanagedType.Struct)] object address);
+        public virtual extern void AddressToString([Out, MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder @string, [In] uint length, [In, MarshalAs(UnmanagedType.Struct)] object address);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void StringToAddress([MarshalAs(UnmanagedType.Struct)] out object addr, [In, MarshalAs(UnmanagedType.LPWStr)] string @string);

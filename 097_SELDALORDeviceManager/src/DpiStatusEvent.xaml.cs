@@ -119,10 +119,12 @@ namespace SELDALOR.DeviceManager
 
         /// <summary>
         /// Updates are matched by reference against the current item's data objects; updates for
-        /// data not belonging to the current item fall through.
+        /// data not belonging to the current item fall through, and all of them do while no item
+        /// is selected.
         /// </summary>
         private void Updater_Update(object sender, UpdaterEventArgs e)
         {
+            if (StatusEventItem.IsNull()) return;
             foreach (var update in e.CurrentUpdates)
             {
                 if (update.ChangingData.RefEquals(StatusEventItem.RecordedEventCount))
@@ -168,11 +170,12 @@ namespace SELDALOR.DeviceManager
         }
 
         /// <summary>
-        /// Both clear buttons assume an item is selected; StatusEventItem is null when the port has
-        /// no items.
+        /// Both clear buttons do nothing while no item is selected; StatusEventItem is null when
+        /// the port has no items.
         /// </summary>
         private async void clearEventButton_Click(object sender, RoutedEventArgs e)
         {
+            if (StatusEventItem.IsNull()) return;
             var result = await DataExtensions.WriteAsync(StatusEventItem.ClearEvent, true);
             if (!result.IsSuccess())
             {
@@ -187,6 +190,7 @@ namespace SELDALOR.DeviceManager
 
         private async void clearEventQueueButton_Click(object sender, RoutedEventArgs e)
         {
+            if (StatusEventItem.IsNull()) return;
             var result = await DataExtensions.WriteAsync(StatusEventItem.ClearEventQueue, true);
             if (!result.IsSuccess())
             {

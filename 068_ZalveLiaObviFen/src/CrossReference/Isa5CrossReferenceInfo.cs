@@ -54,10 +54,10 @@ namespace ZalveLia.ObviFen.CrossReference
 
         #region Testing Constant
         /// <summary>
-        /// LINE and COLUMN index a two-part "line,column" pair, so column comes first at index 0
-        /// and line second at index 1; LINE_ONLY is index 0 when only a line is given.
+        /// LINE and COLUMN index a two-part "line,column" pair, so line comes first at index 0
+        /// and column second at index 1; LINE_ONLY is index 0 when only a line is given.
         /// </summary>
-        const int DEVICE = 0, RESOURCE = 1, POU_NAME = 2, LINE = 1, LINE_ONLY = 0, NO_COLUMN = 0, COLUMN = 0,
+        const int DEVICE = 0, RESOURCE = 1, POU_NAME = 2, LINE = 0, LINE_ONLY = 0, NO_COLUMN = 0, COLUMN = 1,
                       LEVEL1 = 0, LEVEL2 = 1;
         #endregion Testing Constant
 

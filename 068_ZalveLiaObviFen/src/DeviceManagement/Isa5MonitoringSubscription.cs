@@ -646,11 +646,10 @@ namespace ZalveLia.ObviFen.DeviceManagement
                     valueQT = new ValueQT(boolValue, EnumQuality.QUALITY_NOT_SET);
                     break;
                 case AcfStandardDataType.Byte:
-                // Word takes the same path as Byte, so a Word above 255 overflows here.
-                case AcfStandardDataType.Word:
                     byte byteValue = Byte.Parse(value.ToString(), numberFormatInfo);
                     valueQT = new ValueQT(byteValue, EnumQuality.QUALITY_NOT_SET);
                     break;
+                case AcfStandardDataType.Word:
                 case AcfStandardDataType.USInt:
                 case AcfStandardDataType.UnsignedShortInt:
                     ushort ushortValue = UInt16.Parse(value.ToString(), numberFormatInfo);

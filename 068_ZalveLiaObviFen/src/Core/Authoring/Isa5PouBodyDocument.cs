@@ -75,9 +75,10 @@ namespace ZalveLia.ObviFen.Core.Authoring {
     /// Initializes a new instance of the <see cref="Isa5PouBodyDocument"/> class.
     /// </summary>
     public Isa5PouBodyDocument() {
-      // Outside design mode the constructor returns before any handler is attached, so edits, list
-      // changes and debug mode switches never mark this instance dirty, and Dispose detaches a
-      // debug handler that was never added.
+      // The debug mode handler is attached in every mode. Outside design mode the constructor
+      // returns before the two change handlers are attached; OnDebugModeChanged attaches them when
+      // the debugger returns to design mode.
+      DebuggerListener.Instance.OnDebugModeChanged += this.OnDebugModeChanged;
       if (!((ISite)AcfShell.Shell).DesignMode) {
         return;
       }
@@ -85,7 +86,6 @@ namespace ZalveLia.ObviFen.Core.Authoring {
       // The two change handlers are attached here and then detached and reattached by
       // OnDebugModeChanged, so the document is only marked dirty by edits made while the debugger
       // is in design mode.
-      DebuggerListener.Instance.OnDebugModeChanged += this.OnDebugModeChanged;
       PropertyChanged += OnPropertyChanged;
       ListChanged += OnListChanged;
     }

@@ -1,8 +1,14 @@
+using System;
 using System.Drawing;
 using System.Reflection;
+using Microsoft.VisualStudio.Shell.Interop;
 using Softing.OPCToolbox;
 using Xunit;
+using ZalveLia.Acf.Core.Shell;
+using ZalveLia.Acf.DebugEngine;
 using ZalveLia.Acf.Control;
+using ZalveLia.Acf.VsxBase.Utility;
+using ZalveLia.ObviFen.Core.Authoring;
 using ZalveLia.ObviFen.CrossReference;
 using ZalveLia.ObviFen.DeviceManagement;
 
@@ -31,6 +37,36 @@ namespace ObviFen.Tests
             var value = (ValueQT)convert.Invoke(null, new object[] { "1000", AcfStandardDataType.Word });
 
             Assert.Equal((ushort)1000, value.Data);
+        }
+
+        // A body document made while the debugger runs marks edits made after the debugger returns to design mode.
+        [Fact]
+        public void BodyOpenedWhileDebuggingMarksLaterEditsDirty()
+        {
+            new DebuggingShell();
+            DebuggerListener.Instance.OnModeChange(DBGMODE.DBGMODE_Run);
+            var document = new Isa5PouBodyDocument();
+            try
+            {
+                DebuggerListener.Instance.OnModeChange(DBGMODE.DBGMODE_Design);
+                document.Moniker = "Prog1.stf";
+
+                Assert.True((bool)typeof(Isa5PouBodyDocument).GetField("_isPouBodyContentChanged", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(document));
+            }
+            finally
+            {
+                DebuggerListener.Instance.OnModeChange(DBGMODE.DBGMODE_Design);
+                DebuggerListener.Instance.OnDebugModeChanged -= (Action<AcfDBGMODE>)Delegate.CreateDelegate(typeof(Action<AcfDBGMODE>), document,
+                    typeof(Isa5PouBodyDocument).GetMethod("OnDebugModeChanged", BindingFlags.NonPublic | BindingFlags.Instance));
+                typeof(AcfShell).GetField("_shell", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            }
+        }
+
+        private sealed class DebuggingShell : AcfShell
+        {
+            public DebuggingShell() : base(null) { }
+
+            protected override bool IsDesignModeCore() => false;
         }
     }
 }

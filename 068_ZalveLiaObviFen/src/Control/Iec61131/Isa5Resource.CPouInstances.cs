@@ -158,7 +158,7 @@ namespace ZalveLia.ObviFen.Control.Iec61131
                         symbolRow => symbolRow.RefResourcePOU,
                         parentPouRow => parentPouRow.RefPOUs,
                         (symbolRow, parentPouRow) => new { symbolRow, parentPouRow })
-                    .Where(a => (a.parentPouRow.RowState != DataRowState.Deleted)).Join(pouRows,
+                    .Where(a => (a.parentPouRow.RowState != DataRowState.Deleted) && !a.parentPouRow.IsRefResourceNull() && a.parentPouRow.RefResource == _row.RefResource).Join(pouRows,
                         a => a.symbolRow.RefDefType,
                         pouRow => pouRow.RefPOUs,
                         (a, pouRow) => new { ebr = a, pouRow })

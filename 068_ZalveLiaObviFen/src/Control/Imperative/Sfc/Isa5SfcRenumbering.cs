@@ -22,6 +22,12 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 		private int _stepNumber;
 		private int _transitionNumber;
 
+		/// <summary>
+		/// New step names whose references still carry the placeholder prefix until the walk ends.
+		/// </summary>
+		private readonly List<string> _renamedSteps = new List<string>();
+		private readonly string _placeholder = "_" + Guid.NewGuid().ToString("N") + "_";
+
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage",
 			"CA2214:DoNotCallOverridableMethodsInConstructors")]
 		public Isa5SfcRenumbering(IEnumerable<IAcfSfcElement> statements):
@@ -54,6 +60,10 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 				Isa5SfcStepValidator.Singleton.IsValidationSuspended = true;
 				Isa5SfcTransitionValidator.Singleton.IsValidationSuspended = true;
 				Process();
+				foreach (string name in _renamedSteps)
+				{
+					RenameStepReferences(_placeholder + name, name);
+				}
 			}
 			finally
 			{
@@ -251,13 +261,15 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
 
 		/// <summary>
 		/// Renames references before the step's own name changes, because the old name is needed to
-		/// find them.
+		/// find them. They first take a placeholder name, so a later step whose old name is this new
+		/// name does not take them too; Renumber gives them the new name at the end.
 		/// </summary>
 		protected virtual void NameMismatch(IAcfSfcElement stepTransition, string name)
 		{
 			if (stepTransition is IAcfStep)
 			{
-				RenameStepReferences(stepTransition.Name, name);
+				RenameStepReferences(stepTransition.Name, _placeholder + name);
+				_renamedSteps.Add(name);
 			}
 			stepTransition.Name = name;
 		}

@@ -98,8 +98,8 @@ namespace ZalveLia.ObviFen.Control
 
         protected override IEnumerable<IAcfArrayDimension> GetInitialArrayDimensions()
         {
-            // With IgnoreFilters set, the type starts with no dimensions and the database is not
-            // read.
+            // A new parameter has no stored dimension rows yet, so the type starts with no
+            // dimensions and the database is not read.
             if (this.Parameter.Status.HasFlag(AcfElementStatus.New))
             {
                 return Enumerable.Empty<IAcfArrayDimension>();

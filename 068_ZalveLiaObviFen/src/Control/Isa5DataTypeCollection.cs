@@ -175,11 +175,11 @@ namespace ZalveLia.ObviFen.Control
 
             // Matches by reference and, as a fallback, any type flagged Deleting or already
             // disposed. RemoveDependencies may have disposed or marked other types, and those must
-            // also be swept from referencing elements.
+            // also be swept from referencing elements. An element with no type is not matched.
             UpdateRemovedDataTypeReferencesIfRequired(
                 dt =>
                     ReferenceEquals(dt, removingDataType)
-                    || (dt.Status & AcfElementStatus.Deleted) == AcfElementStatus.Deleted
+                    || (dt != null && (dt.Status & AcfElementStatus.Deleted) == AcfElementStatus.Deleted)
                     || (dt is AcfDisposableObject && ((AcfDisposableObject) dt).IsDisposed));
         }
 

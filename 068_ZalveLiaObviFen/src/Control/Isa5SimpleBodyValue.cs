@@ -143,10 +143,10 @@ namespace ZalveLia.ObviFen.Control
 
 		protected override AcfElementStatus GetStatusCore()
 		{
-			// Values that are not FB inputs report a failed validation status.
+			// Values that are not FB inputs take the ordinary status of an element.
 			if(!IsFbInput)
 			{
-				return AcfElementStatus.Warning;
+				return base.GetStatusCore();
 			}
 			return AcfElementStatus.Informed;
 		}

@@ -242,14 +242,11 @@ namespace ZalveLia.ObviFen.Control.Imperative.Sfc
             if (body == null) return false;
 
             #region Verify Null container kind issue
-            // When both sides hold only statement containers, or hold none, they count as equal
-            // without comparing items. Reading LangageContainers here can trigger the lazy build
-            // on either body.
-            var allStatementContainers =
-                body.LangageContainers.All(languageContainer => languageContainer is IAcfStatementLanguageContainer) &&
-                LangageContainers.All(languageContainer => languageContainer is IAcfStatementLanguageContainer);
+            // When neither side has a language, both hold no container and count as equal
+            // without building their containers; otherwise the containers are compared.
+            var noLanguages = body._language == null && _language == null;
 
-            if (allStatementContainers)
+            if (noLanguages)
                 return true;
             #endregion
 

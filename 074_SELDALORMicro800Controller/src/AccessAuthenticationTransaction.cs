@@ -166,10 +166,10 @@ namespace SELDALOR.Micro800Controller
         bool isControllerSha256Supported = SuperTDB.Instance.IsControllerPasswordSha256Supported;
         bool isCurrentHashSha256 = Controller.AuthenticationHashAlgorithm == Micro800CryptographicCapability.Sha256;
 
-        // A password reset is flagged for the next download only on a successful verified unlock,
-        // only on a controller at or above R10_MAJORVERSION, and only when the device's hash
-        // algorithm does not match SHA-256 support.
-        if (isControllerSha256Supported != isCurrentHashSha256 &&
+        // A password reset is flagged for the next download only on a successful verified unlock
+        // with an entered password, only on a controller at or above R10_MAJORVERSION, and only
+        // when the device's hash algorithm does not match SHA-256 support.
+        if (SecurePassword != null && isControllerSha256Supported != isCurrentHashSha256 &&
           (keyState == KeyedState.Idle_Protected
           && Controller.ConnectedDeviceIdentity.MajorRevision >= PPICDConstants.R10_MAJORVERSION ))
         {

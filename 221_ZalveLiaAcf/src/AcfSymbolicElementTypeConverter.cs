@@ -18,8 +18,10 @@ namespace ZalveLia.Acf
         /// <returns></returns>
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
+            // Strings are not accepted: ConvertFrom leaves them to the base converter, which cannot
+            // turn a name back into an element.
             if (sourceType == typeof(string))
-                return true;
+                return false;
             else
                 return base.CanConvertFrom(context, sourceType);
         }
@@ -53,7 +55,7 @@ namespace ZalveLia.Acf
         /// <returns></returns>
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
-            // No string conversion is done here, even though CanConvertFrom accepts strings; the
+            // No string conversion is done here, and CanConvertFrom does not accept strings; the
             // base decides.
             return base.ConvertFrom(context, culture, value);
         }

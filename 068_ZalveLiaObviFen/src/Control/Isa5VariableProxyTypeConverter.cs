@@ -27,8 +27,8 @@ namespace ZalveLia.ObviFen.Control
 		#region Constructor
 
 		/// <summary>
-		/// Strings are accepted as a source, but ConvertFrom adds nothing of its own, so the
-		/// conversion falls back to the base TypeConverter behaviour.
+		/// Strings are not accepted as a source: ConvertFrom adds nothing of its own, and the base
+		/// TypeConverter cannot turn a name back into a variable.
 		/// </summary>
 		public Isa5VariableProxyTypeConverter()
 			: base()
@@ -50,7 +50,7 @@ namespace ZalveLia.ObviFen.Control
 		{
 			if (sourceType == typeof(string))
 			{
-				return true;
+				return false;
 			}
 			return base.CanConvertFrom(context, sourceType);
 		}

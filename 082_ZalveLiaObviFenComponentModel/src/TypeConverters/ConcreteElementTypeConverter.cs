@@ -28,10 +28,11 @@ namespace ZalveLia.ObviFen.ComponentModel.TypeConverters
 		/// <returns>true if this object can perform the conversion; otherwise, false.</returns>
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
 		{
-			// Strings are accepted here, but ConvertFrom leaves them to the base converter.
+			// Strings are not accepted: ConvertFrom leaves them to the base converter, which cannot
+			// turn a name back into an element.
 			if (sourceType == typeof(string))
 			{
-				return true;
+				return false;
 			}
 			return base.CanConvertFrom(context, sourceType);
 		}

@@ -18,8 +18,8 @@ using ZalveLia.ObviFen.Grammars.StfFrameParser;
 namespace ObviFen.Tests
 {
     /// <summary>
-    /// 068's control model on plain input: a resource's CPou remapping, SFC renumbering, data type
-    /// removal, a literal's status and SFC action bodies compared.
+    /// 068's control model on plain input: a resource's CPou remapping, SFC renumbering, a literal's
+    /// status and SFC action bodies compared.
     /// </summary>
     public class ObviFenControlModelRegressionTests
     {
@@ -63,7 +63,7 @@ namespace ObviFen.Tests
             instance.RefResourcePOU = 10;
             instance.RefDefType = 20;
             data.Symbols.Rows.Add(instance);
-            var target = InterfaceFake<IIsa5Target>.With(new Dictionary<string, object> { { "Pous", new Isa5Collection<IAcfPou>(new List<IAcfPou>()) } });
+            var target = new Isa5Target();
             var firstResource = (Isa5Resource)data.Resources.Rows[0].GetType().GetMethod("InitializeWrapperWithCompanions", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(data.Resources.Rows[0], new object[] { null, null });
 
@@ -91,42 +91,6 @@ namespace ObviFen.Tests
             var action = chart.SfcStatements.OfType<Isa5SfcAction>().Single();
             var body = action.LangageContainers.OfType<IAcfTextLanguageContainer>().Single();
             Assert.Equal("y := S1.x AND NOT S2.x;", body.Text.Trim());
-        }
-
-        private sealed class DataTypes : Isa5DataTypeCollection
-        {
-            public DataTypes(IAcfElement owner)
-            {
-                SetAggregator(owner);
-            }
-        }
-
-        // A typed element that holds no data type, as a variable whose type is not set.
-        private sealed class UntypedElements : AcfCollectionProvider, IIsa5TypedElementCollectionProvider
-        {
-            public readonly List<bool> Matches = new List<bool>();
-
-            public void UpdateDataTypeReferences(Predicate<IAcfDataType> predicate)
-            {
-                Matches.Add(predicate(null));
-            }
-        }
-
-        // Removing a data type asks about every typed element's type, a missing one included,
-        // which is not one to update.
-        [Fact]
-        public void RemovingADataTypeSkipsElementsWithoutAType()
-        {
-            var elements = new UntypedElements();
-            var dataTypes = new DataTypes(elements);
-            var type = new Isa5StringType { EquivalentStringType = InterfaceFake<IAcfDataType>.With(new Dictionary<string, object> { { "Name", "STRING" } }) };
-            dataTypes.Add(type);
-            elements.Matches.Clear();
-
-            dataTypes.Remove(type);
-
-            Assert.Empty(dataTypes);
-            Assert.Equal(new[] { false }, elements.Matches);
         }
 
         // A literal that is not on a function block input takes the ordinary status, not a

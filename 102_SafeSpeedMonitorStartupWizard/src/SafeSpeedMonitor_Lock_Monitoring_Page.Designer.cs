@@ -460,7 +460,7 @@ namespace SafeSpeedMonitorStartupWizard
 
 		private void SetupLockMonitor(int SafetyModeValue, int CascadedConfigValue)
 		{
-			if ((SafetyModeValue == 8 | SafetyModeValue == 9 | SafetyModeValue == 10) | (CascadedConfigValue == 2 | CascadedConfigValue == 2)) {
+			if ((SafetyModeValue == 8 | SafetyModeValue == 9 | SafetyModeValue == 10) | (CascadedConfigValue == 2 | CascadedConfigValue == 3)) {
 				if (((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, Param_LockMonitoringEnabled).InternalValue != 0) {
 					((RADrvAPIForm)Wizard).GetCachedParameter(portNumber, Param_LockMonitoringEnabled).SetInternalValue(0);
 					Dirty = true;

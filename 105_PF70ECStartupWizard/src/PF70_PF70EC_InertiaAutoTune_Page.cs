@@ -633,26 +633,19 @@ namespace PF70ECStartupWizard
 		}
 		
 		/// <summary>
-		/// Each stored text ends with Environment.NewLine. The last two characters are cut off
-		/// before the text is returned. This trim changes the field itself, so each call shortens
-		/// the text by two more characters.
+		/// Each stored text ends with Environment.NewLine, which is cut off the returned text only;
+		/// the stored text keeps it, so a later test result is appended on a line of its own.
 		/// </summary>
 		public override ArrayList GetPendingChanges()
 		{
 			ArrayList arrayList = new ArrayList();
 			if (StringType.StrCmp(this.APPLIEDCHANGESTESTS, "", false) != 0)
 			{
-				// The trailing newline is cut only while it is still there, so a later call keeps
-				// the text whole.
-				if (this.APPLIEDCHANGESTESTS.EndsWith(Environment.NewLine))
-					this.APPLIEDCHANGESTESTS = this.APPLIEDCHANGESTESTS.Substring(0, checked(this.APPLIEDCHANGESTESTS.Length - 2));
-				arrayList.Add(this.APPLIEDCHANGESTESTS);
+				arrayList.Add(this.APPLIEDCHANGESTESTS.Substring(0, checked(this.APPLIEDCHANGESTESTS.Length - Environment.NewLine.Length)));
 			}
 			if (StringType.StrCmp(this.APPLIEDCHANGESCHANGES, "", false) != 0)
 			{
-				if (this.APPLIEDCHANGESCHANGES.EndsWith(Environment.NewLine))
-					this.APPLIEDCHANGESCHANGES = this.APPLIEDCHANGESCHANGES.Substring(0, checked(this.APPLIEDCHANGESCHANGES.Length - 2));
-				arrayList.Add(this.APPLIEDCHANGESCHANGES);
+				arrayList.Add(this.APPLIEDCHANGESCHANGES.Substring(0, checked(this.APPLIEDCHANGESCHANGES.Length - Environment.NewLine.Length)));
 			}
 			return arrayList;
 		}

@@ -572,18 +572,14 @@ namespace PF70ECStartupWizard
             ArrayList response = new ArrayList();
             if (this.APPLIEDCHANGESTESTS != "")
             {
-                // Removes the final two characters, which is the trailing Environment.NewLine
-                // ("\r\n" on Windows) added by the code that builds these strings. The trimmed
-                // value is written back, so later calls trim again only if it still ends with one.
-                if (this.APPLIEDCHANGESTESTS.EndsWith(System.Environment.NewLine))
-                    this.APPLIEDCHANGESTESTS = this.APPLIEDCHANGESTESTS.Substring(0, this.APPLIEDCHANGESTESTS.Length - 2);
-                response.Add(this.APPLIEDCHANGESTESTS);
+                // Removes the trailing Environment.NewLine added by the code that builds these
+                // strings from the returned text only; the stored text keeps it, so a later test
+                // result is appended on a line of its own.
+                response.Add(this.APPLIEDCHANGESTESTS.Substring(0, this.APPLIEDCHANGESTESTS.Length - System.Environment.NewLine.Length));
             }
             if (this.APPLIEDCHANGESCHANGES != "")
             {
-                if (this.APPLIEDCHANGESCHANGES.EndsWith(System.Environment.NewLine))
-                    this.APPLIEDCHANGESCHANGES = this.APPLIEDCHANGESCHANGES.Substring(0, this.APPLIEDCHANGESCHANGES.Length - 2);
-                response.Add(this.APPLIEDCHANGESCHANGES);
+                response.Add(this.APPLIEDCHANGESCHANGES.Substring(0, this.APPLIEDCHANGESCHANGES.Length - System.Environment.NewLine.Length));
             }
             return response;
         }

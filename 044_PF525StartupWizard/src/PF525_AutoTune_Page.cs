@@ -1057,18 +1057,14 @@ namespace PF525StartupWizard
             System.Collections.ArrayList newList = new ArrayList();
             if (APPLIEDCHANGESTESTS != "")
             {
-                // Strips the last two characters, which are the trailing Environment.NewLine (CR
-                // LF on Windows). The trimmed text is stored back in the field.
-                if (APPLIEDCHANGESTESTS.EndsWith(Environment.NewLine))
-                    APPLIEDCHANGESTESTS = APPLIEDCHANGESTESTS.Substring(0, (APPLIEDCHANGESTESTS.Length - 2));
-                newList.Add(APPLIEDCHANGESTESTS);
+                // Strips the trailing Environment.NewLine from the returned text only; the field
+                // keeps it, so a later test result is appended on a line of its own.
+                newList.Add(APPLIEDCHANGESTESTS.Substring(0, (APPLIEDCHANGESTESTS.Length - Environment.NewLine.Length)));
             }
 
             if (APPLIEDCHANGESCHANGES != "")
             {
-                if (APPLIEDCHANGESCHANGES.EndsWith(Environment.NewLine))
-                    APPLIEDCHANGESCHANGES = APPLIEDCHANGESCHANGES.Substring(0, (APPLIEDCHANGESCHANGES.Length - 2));
-                newList.Add(APPLIEDCHANGESCHANGES);
+                newList.Add(APPLIEDCHANGESCHANGES.Substring(0, (APPLIEDCHANGESCHANGES.Length - Environment.NewLine.Length)));
             }
             return newList;
         }

@@ -326,27 +326,19 @@ namespace PF40PStartupWizard
 		}
 		/// <summary>
 		/// Returns at most two entries: test results and changed values. Both strings are built
-		/// ending in Environment.NewLine, so cutting two characters removes the trailing "\r\n".
-		/// The fields themselves are shortened.
+		/// ending in Environment.NewLine, which is cut off the returned text only; the fields keep
+		/// it, so a later test result is appended on a line of its own.
 		/// </summary>
 		public override ArrayList GetAppliedChanges()
 		{
 			ArrayList arrayList = new ArrayList();
 			if (Operators.CompareString(this.APPLIEDCHANGESTESTS, "", false) != 0)
 			{
-				if (this.APPLIEDCHANGESTESTS.EndsWith(Environment.NewLine))
-				{
-					this.APPLIEDCHANGESTESTS = this.APPLIEDCHANGESTESTS.Substring(0, this.APPLIEDCHANGESTESTS.Length - 2);
-				}
-				arrayList.Add(this.APPLIEDCHANGESTESTS);
+				arrayList.Add(this.APPLIEDCHANGESTESTS.Substring(0, this.APPLIEDCHANGESTESTS.Length - Environment.NewLine.Length));
 			}
 			if (Operators.CompareString(this.APPLIEDCHANGESCHANGES, "", false) != 0)
 			{
-				if (this.APPLIEDCHANGESCHANGES.EndsWith(Environment.NewLine))
-				{
-					this.APPLIEDCHANGESCHANGES = this.APPLIEDCHANGESCHANGES.Substring(0, this.APPLIEDCHANGESCHANGES.Length - 2);
-				}
-				arrayList.Add(this.APPLIEDCHANGESCHANGES);
+				arrayList.Add(this.APPLIEDCHANGESCHANGES.Substring(0, this.APPLIEDCHANGESCHANGES.Length - Environment.NewLine.Length));
 			}
 			return arrayList;
 		}

@@ -27,14 +27,16 @@ namespace TORLELIX.SLE.ViewModel
             Params.Param4 = param.Param4;
             Params.Param3 = param.Param3;
             Params.Param2 = param.Param2;
-            Params.Param1 = param.Param1;
 
             if (param.Type == (Byte)ConstDefines.FeedbackTypeId)
             {
+                Params.Param1 = param.Param1;
                 Params.Param0 = param.Param0;
             }
             else if (param.Type == (Byte)ConstDefines.FeedbackReuseTypeId)
             {
+                // The reuse form has no fourth input: its Param1 is the high byte of the SOF mask.
+                Params.Param1 = 0;
                 // An empty reuse mask maps to the 255 "unassigned" marker and is not passed to the
                 // helper.
                 if (param.Param0 == 0 && param.Param1 == 0)

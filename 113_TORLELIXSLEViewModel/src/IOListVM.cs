@@ -404,7 +404,7 @@ namespace TORLELIX.SLE.ViewModel
             }
 
             //If serial port is set to DF1, ENET plugin should be allow to be connected with a destination input.
-            var isSerialPortDF1 = Equals(SerialPortComDriverAttr.DataType.RealValue, SerialPortValueConstants.eDriver.CIPSerial);
+            var isSerialPortDF1 = Equals(SerialPortComDriverAttr?.DataType.RealValue, SerialPortValueConstants.eDriver.CIPSerial);
 
             //No ENET plugin else
             if (terminalItem.Source == IOSource.Modbus && !isSerialPortDF1 && !IsENETConfigured)

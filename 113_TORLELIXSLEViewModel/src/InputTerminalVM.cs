@@ -442,7 +442,7 @@ namespace TORLELIX.SLE.ViewModel
 		private void SerialPortComDriverAttr_ValueChanged(object sender, EventArgs e)
 		{
 			var driver = (SerialPortValueConstants.eDriver)IOVM.SerialPortComDriverAttr.DataType.RealValue;
-			// isRTUDriver is true only for DRIVER_MODBUS_SLAVE_TCP.
+			// isRTUDriver is true only for the Modbus RTU slave driver.
 			bool isRTUDriver = object.Equals(driver, SerialPortValueConstants.eDriver.Modbus);
 			bool isModbusEnabled = false;
 			// A Modbus selection is kept only when this driver is active or module 0 is an

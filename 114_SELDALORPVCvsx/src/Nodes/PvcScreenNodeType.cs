@@ -176,7 +176,8 @@ namespace SELDALOR.PVC.vsx.Nodes
 			}
 
 			//The method below will delete the ccw pvc screen node.
-			acfNode.Parent.RemoveChild(acfNode);
+			IAcfTreeNode screensListNode = acfNode.Parent;
+			screensListNode.RemoveChild(acfNode);
 
 			//Update the default startup screen node
 			List<ScreenInfo> screenInfoList;
@@ -188,7 +189,7 @@ namespace SELDALOR.PVC.vsx.Nodes
 			int startupScreenNumber = 0;
 			if (pvcPrjOrgService.GetStartupScreenNumber(out startupScreenNumber))
 			{
-				PvcScreensNode screensNode = acfNode.Parent as PvcScreensNode;
+				PvcScreensNode screensNode = screensListNode as PvcScreensNode;
 				if (screensNode != null)
 				{
 					string newCaption = ShellAndIFRes.Screens;
@@ -209,9 +210,9 @@ namespace SELDALOR.PVC.vsx.Nodes
 				}
 			}
 
-			// The removed node is refreshed after it has left its parent.
-			acfNode.Refresh();
-			acfNode.RefreshChildren();
+			// The screens list is refreshed, since the removed node has left it.
+			screensListNode.Refresh();
+			screensListNode.RefreshChildren();
 		}
 		#endregion
 

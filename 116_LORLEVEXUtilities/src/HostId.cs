@@ -33,8 +33,7 @@ namespace LORLEVEX.Utilities
     }
 
     /// <summary>
-    /// Built on first use and cached; the host type is added here and again as the first part from
-    /// GetAllIdParts.
+    /// Built on first use and cached; the same parts, host type first, that GetHashCode hashes.
     /// </summary>
     public List<ObjectCatalogIdPart> AllIdParts
     {
@@ -43,7 +42,6 @@ namespace LORLEVEX.Utilities
         if (m_idParts2 == null)
         {
           m_idParts2 = new List<ObjectCatalogIdPart>();
-          m_idParts2.Add(new ObjectCatalogIdPart(HostIdTypeChar, (uint)m_type));
           m_idParts2.AddRange(GetAllIdParts());
         }
         return m_idParts2;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Collections;
+using System.Linq;
 
 namespace LORLEVEX.Utilities
 {
@@ -51,11 +52,10 @@ namespace LORLEVEX.Utilities
         /// The created dictionary will use the default comparers for the key and value typs.
         /// </summary>
         public ManyToOneDictionary(IManyToOneDictionary<TKey, TValue> collection) {
-            // The forward map is copied pair by pair. The reverse map below copies only the
-            // references to the source's key sets, so both dictionaries share those sets: an Add
-            // or Remove on either one changes the keys the other reports for a value.
+            // The forward map is copied pair by pair, and each of the source's key sets into a new
+            // set, so an Add or Remove on either dictionary leaves the other one's keys unchanged.
             m_valuesForKeys = new Dictionary<TKey, TValue>(collection);
-            m_keysForValues = new Dictionary<TValue, ICollection<TKey>>(collection.ValueKeys);
+            m_keysForValues = collection.ValueKeys.ToDictionary(p => p.Key, p => (ICollection<TKey>)new HashSet<TKey>(p.Value));
             m_valueKeyCollection = new ValueKeyCollection(this);
             m_valueCollection = new ValueCollection(this);
         }
@@ -85,11 +85,11 @@ namespace LORLEVEX.Utilities
         /// specified eqaulity comparers for the keys and values.
         /// </summary>
         public ManyToOneDictionary(IManyToOneDictionary<TKey, TValue> collection, IEqualityComparer<TKey> keyComparer, IEqualityComparer<TValue> valueComparer) {
-            // Same sharing of key sets as the other copying constructor; only the outer maps are
-            // new, built with the given comparers. If these comparers disagree with the source's,
-            // key sets can end up grouped differently from how this instance would group them.
+            // Key sets are copied as in the other copying constructor; the outer maps are built
+            // with the given comparers. If these comparers disagree with the source's, key sets
+            // can end up grouped differently from how this instance would group them.
             m_valuesForKeys = new Dictionary<TKey, TValue>(collection, keyComparer);
-            m_keysForValues = new Dictionary<TValue, ICollection<TKey>>(collection.ValueKeys, valueComparer);
+            m_keysForValues = collection.ValueKeys.ToDictionary(p => p.Key, p => (ICollection<TKey>)new HashSet<TKey>(p.Value), valueComparer);
             m_valueKeyCollection = new ValueKeyCollection(this);
             m_valueCollection = new ValueCollection(this);
         }

@@ -265,8 +265,8 @@ namespace LORLEVEX.Utilities
         }
 
         /// <summary>
-        /// Away from the end this inserts instead of overwriting, shifting later chars right.
-        /// Writing "X" at byte 2 of "abcd" gives "aXbcd".
+        /// Away from the end this overwrites the chars at the position, growing the builder only
+        /// past its end. Writing "X" at byte 2 of "abcd" gives "aXcd".
         /// </summary>
         public override void Write(byte[] buffer, int offset, int count)
         {
@@ -288,7 +288,9 @@ namespace LORLEVEX.Utilities
             }
             else
             {
-                this.m_stringBuilder.Insert((int)(Position / sizeof(char)), charArray);
+                int index = (int)(Position / sizeof(char));
+                this.m_stringBuilder.Remove(index, Math.Min(charArray.Length, this.m_stringBuilder.Length - index));
+                this.m_stringBuilder.Insert(index, charArray);
             }
 
             // Position ends just after the written chars, so consecutive writes stay in order.

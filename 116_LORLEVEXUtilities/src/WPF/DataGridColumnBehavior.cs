@@ -343,12 +343,12 @@ namespace LORLEVEX.Utilities.WPF
 				"ColDataContext", typeof(object), typeof(DataGridColumnBehavior), 
 				new PropertyMetadata(default(object), OnColDataContextChanged));
 		
-		public static bool GetColDataContext(DependencyObject obj)
+		public static object GetColDataContext(DependencyObject obj)
 		{
-			return (bool)obj.GetValue(ColDataContextProperty);
+			return obj.GetValue(ColDataContextProperty);
 		}
 		
-		public static void SetColDataContext(DependencyObject obj, bool value)
+		public static void SetColDataContext(DependencyObject obj, object value)
 		{
 			obj.SetValue(ColDataContextProperty, value);
 		}

@@ -70,14 +70,14 @@ namespace LORLEVEX.WpfViews.PageLayoutViews
         {
             if ((bool)e.NewValue == true)
             {
-                // DrilledIn is added on each show, so repeated showing adds the handler again.
-                Member.ParClientManager.DrilledIn += DibManager_DrilledIn;
-                Member.ParClientManager.InitializeDIBControlOnStartup(Dib, new StringBuilder());
-
-                Member.ParClientManager.InitialLaunchString = "hi__";
-
                 if (Member.ParClientManager.IsNotNull())
                 {
+                    // DrilledIn is added on each show, so repeated showing adds the handler again.
+                    Member.ParClientManager.DrilledIn += DibManager_DrilledIn;
+                    Member.ParClientManager.InitializeDIBControlOnStartup(Dib, new StringBuilder());
+
+                    Member.ParClientManager.InitialLaunchString = "hi__";
+
                     PopulateDIB();
 
                     // Legal values are populated before Initialize so the browser starts with the

@@ -112,8 +112,6 @@ namespace LORLEVEX.Model.DPI.BasicParameters
                 case DpiParameterType.Bool_16:
                 case DpiParameterType.Bool_32:
                     return GetValueAsDouble().CompareTo(other.GetValueAsDouble());
-                // Any type not listed falls through to this cast. When other is not a DpiChar, the
-                // cast gives null and reading Value throws.
                 case DpiParameterType.Char:
                 default:
                     return Value.CompareTo((other as DpiChar).Value);
@@ -121,6 +119,7 @@ namespace LORLEVEX.Model.DPI.BasicParameters
                 case DpiParameterType.Byte:
                 case DpiParameterType.Int16:
                 case DpiParameterType.Int32:
+                case DpiParameterType.Single:
                     return GetValueAsDouble().CompareTo(other.GetValueAsDouble());
             }
         }

@@ -673,8 +673,14 @@ namespace LORLEVEX.Model.DPI.BasicParameters
                     ret = this.Value.CompareTo((Decimal)other.GetValueAsDouble());
                     break;
 
-                // Any other type is assumed to be a DpiInteger. Both sides are compared as
-                // decimals, including their scale.
+                // A char compares by its code and a real by its value, as doubles.
+                case DpiParameterType.Char:
+                case DpiParameterType.Single:
+                    ret = ((double)this.Value).CompareTo(other.GetValueAsDouble());
+                    break;
+
+                // Any other type is a DpiInteger. Both sides are compared as decimals, including
+                // their scale.
                 default:
                     ret = this.Value.CompareTo((other as DpiInteger).Value);
                     break;

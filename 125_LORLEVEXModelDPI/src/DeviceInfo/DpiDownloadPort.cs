@@ -211,13 +211,14 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
             // while AdcConfigSignature is overwritten with the live device value; the comparison
             // that follows depends on that order.
             var realOriginalSig = realDeviceInfo.AdcConfigSignature.Data.Value;
-            ReadAdcConfigSigValue(realDeviceInfo);
+            bool realSigRead = ReadAdcConfigSigValue(realDeviceInfo);
             if (port.IsDual) {
                 ReadAdcConfigSigValue(virtDeviceInfo);
             }
-            // The download is skipped only when the saved signature is valid and equal to the live
-            // one; an invalid saved signature always forces a full download.
-            if (realOriginalSig.IsValid && realOriginalSig.Value == realDeviceInfo.AdcConfigSignature.Data.Value.Value) {
+            // The download is skipped only when the live signature was read and the saved signature
+            // is valid and equal to it; an invalid saved signature or a failed read always forces a
+            // full download.
+            if (realSigRead && realOriginalSig.IsValid && realOriginalSig.Value == realDeviceInfo.AdcConfigSignature.Data.Value.Value) {
                 if (Logger.Instance.IsDebugEnabled) {
                     Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Signatures Match -- skipping download on port {0}", new object[] { Manager.PortNumber });
                 }
@@ -496,15 +497,16 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
         ///     Reads the ADC config signature value for the device, trying up to MAX_READ_ATTEMPTS times.
         /// </summary>
         /// <param name="deviceInfo"></param>
-        public static void ReadAdcConfigSigValue(IStdDriveDeviceInfoClass deviceInfo) {
+        /// <returns>true when a read succeeded.</returns>
+        public static bool ReadAdcConfigSigValue(IStdDriveDeviceInfoClass deviceInfo) {
             const int MAX_READ_ATTEMPTS = 20;
 
             // Tries up to 20 reads, 500 ms apart, roughly 10 s at most. When every read fails it
-            // only logs, and the stored signature keeps its previous value.
+            // logs and returns false, and the stored signature keeps its previous value.
             for (int i = 0; i < MAX_READ_ATTEMPTS; ++i) {
                 var result = deviceInfo.AdcConfigSignature.SynchronousRead();
                 if (result.Result.IsSuccess()) {
-                    return; //success
+                    return true; //success
                 } else {//error
                     if (Logger.Instance.IsDebugEnabled) {
                         Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Read Signature Failed #{0} -- {1}", new object[] { i, result.Result.Message });
@@ -515,6 +517,7 @@ namespace LORLEVEX.Model.DPI.DeviceInfo {
             if (Logger.Instance.IsDebugEnabled) {
                 Logger.Instance.DebugFormat(CultureInfo.InvariantCulture, "Abandoning reading signature for port {0}", new object[] { deviceInfo.PortNumber });
             }
+            return false;
         }
         #endregion Public Static Methods
     }

@@ -224,11 +224,11 @@ namespace LORLEVEX.Model.DSI.DeviceInfo
       var offlineAdcSig = ((IChangingData<AdcConfigSigValue>)((IStdDriveDeviceInfoClass)Manager).AdcConfigSignature).Data.Value;
       // The offline value is captured before this read refreshes the online value, so the two can
       // be compared afterwards.
-      DpiDownloadPort.ReadAdcConfigSigValue((IStdDriveDeviceInfoClass)Manager);
+      bool onlineSigRead = DpiDownloadPort.ReadAdcConfigSigValue((IStdDriveDeviceInfoClass)Manager);
 
-      // A download is skipped only if the offline signature is valid and equal to the signature
-      // just read from the drive.
-      if(offlineAdcSig.IsValid && offlineAdcSig.Value == ((IChangingData<AdcConfigSigValue>)((IStdDriveDeviceInfoClass)Manager).AdcConfigSignature).Data.Value.Value)
+      // A download is skipped only if the signature was read from the drive and the offline
+      // signature is valid and equal to it.
+      if(onlineSigRead && offlineAdcSig.IsValid && offlineAdcSig.Value == ((IChangingData<AdcConfigSigValue>)((IStdDriveDeviceInfoClass)Manager).AdcConfigSignature).Data.Value.Value)
       {
         if(Logger.Instance.IsDebugEnabled)
         {

@@ -86,7 +86,7 @@ namespace LORLEVEX.Model.DPI.File
 
         /// <summary>
         /// Downloads definition data only when the class is supported and the stored version is
-        /// below Version1_1, then sets the version to Version1.
+        /// below Version1, then sets the version to Version1.
         /// </summary>
         public void UpgradeDefinitionData(TaskToken token, IDataManager owner, RecordInfo definitionData, IConnection connection, out bool updatedDataFromConnection)
         {
@@ -106,7 +106,7 @@ namespace LORLEVEX.Model.DPI.File
                 return;
             }
 
-            if (initInfo.DefinitionData.Version >= DpiModuleData.Version1_1)
+            if (initInfo.DefinitionData.Version >= DpiModuleData.Version1)
             {
                 // Data is up to date; no need to download anything
                 return;

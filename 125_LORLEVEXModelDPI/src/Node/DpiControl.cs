@@ -168,16 +168,16 @@ namespace LORLEVEX.Model.DPI.Node
                     return;
                 }
 
-                // Read the reference preload
-                var preload = m_owner.PrimaryModule.ControlIo.ReferenceFeedback.ReadRetry(token, false).Value.ReferencePreload;
-
-                // Set the time out
-                WriteSource.WriteRetry(token, timeout, false);
-
                 // Once the flag is set, any failure must undo it here so the watchdog and timer
                 // are not left running.
                 try
                 {
+                    // Read the reference preload
+                    var preload = m_owner.PrimaryModule.ControlIo.ReferenceFeedback.ReadRetry(token, false).Value.ReferencePreload;
+
+                    // Set the time out
+                    WriteSource.WriteRetry(token, timeout, false);
+
                     // Set the command/reference
                     m_owner.CommandReference.SynchronousWrite(m_owner.CommandReference.Default.Value).ThrowIfNotSuccess();
 

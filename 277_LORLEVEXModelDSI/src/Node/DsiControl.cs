@@ -127,20 +127,20 @@ namespace LORLEVEX.Model.DSI.Node
 
                 m_owner.UpdateMaxPendingMessages();
 
-                // Doing a read all on the ReferenceFeedback will give us the preload setting on the device.
-                // We use this value to write on the first write of each process
-                var toRead = from kvp in m_owner.Ports
-                             let controlIO = kvp.Value.ControlIo
-                             where controlIO.IsSupported
-                             select (IChangingData)controlIO.ReferenceFeedback;
-                toRead.ReadAllRetry(token);
-
-                // Writes the timeout to the device before the first command and reference value is
-                // sent.
-                WriteSource.WriteRetry(token, timeout, false);
-
                 try
                 {
+                    // Doing a read all on the ReferenceFeedback will give us the preload setting on the device.
+                    // We use this value to write on the first write of each process
+                    var toRead = from kvp in m_owner.Ports
+                                 let controlIO = kvp.Value.ControlIo
+                                 where controlIO.IsSupported
+                                 select (IChangingData)controlIO.ReferenceFeedback;
+                    toRead.ReadAllRetry(token);
+
+                    // Writes the timeout to the device before the first command and reference value is
+                    // sent.
+                    WriteSource.WriteRetry(token, timeout, false);
+
                     m_owner.CommandReference.SynchronousWrite(m_owner.CommandReference.Default.Value).ThrowIfNotSuccess();
                     // The period is three fifths of the timeout, so every write lands well before
                     // the device's timeout ends; 5 s gives 3 s.

@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace LORLEVEX.Model.DPI.PortVerification
 {
 	/// <summary>Device information for the port verification instance</summary>
@@ -17,6 +19,12 @@ namespace LORLEVEX.Model.DPI.PortVerification
 			ConfigCode = configCode;
 			FamilyText = familyText;
 			ConfigText = configText;
+		}
+
+		public override string ToString()
+		{
+			// The codes in hex, then the texts, for example "20,01,Demo Drive,400V".
+			return FamilyCode.ToString("X2", CultureInfo.InvariantCulture) + "," + ConfigCode.ToString("X2", CultureInfo.InvariantCulture) + "," + FamilyText + "," + ConfigText;
 		}
 	}
 }

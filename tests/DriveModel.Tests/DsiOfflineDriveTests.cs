@@ -56,6 +56,22 @@ namespace DriveModel.Tests
         }
 
         [Fact]
+        public void AStartOfControlThatFailsLeavesTheNodeNotControlling()
+        {
+            using (INode node = Open(m_files.DriveFile))
+            {
+                var control = ((LORLEVEX.Model.StdDrive.Node.IStdDriveNode)node).Control;
+                Exception thrown;
+                using (var token = new TaskToken())
+                {
+                    thrown = Record.Exception(() => control.StartControl(token));
+                }
+                Assert.NotNull(thrown);
+                Assert.False(control.IsControlling, "the node reports controlling after a failed start: " + thrown.GetType().Name + ": " + thrown.Message);
+            }
+        }
+
+        [Fact]
         public void AUsbApplicationFileCarriesTheChangedParametersToANewDrive()
         {
             string pf5 = Path.Combine(m_files.Folder, "drive.pf5");

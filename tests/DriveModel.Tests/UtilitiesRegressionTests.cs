@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 using LORLEVEX.Model.DPI.ControlIo;
 using LORLEVEX.Model.DPI.PeripheralPorts;
@@ -43,6 +45,39 @@ namespace DriveModel.Tests
             }
 
             Assert.Equal(new object[] { "b", "a" }, keys);
+        }
+
+        [Fact]
+        public void HostIdPublishesEachIdPartOnce()
+        {
+            var id = new HostId(HostType.DriveTools, new Version(1, 2));
+
+            Assert.Equal(new[] { "H2", "M1", "m2" }, id.AllIdParts.Select(p => p.ToString()));
+        }
+
+        [Fact]
+        public void CopiedManyToOneDictionaryKeepsItsOwnKeySets()
+        {
+            var source = new ManyToOneDictionary<byte, string>();
+            source.Add(1, "port");
+            var copy = new ManyToOneDictionary<byte, string>(source);
+
+            copy.Add(2, "port");
+
+            Assert.Equal(new byte[] { 1 }, source.ValueKeys["port"].ToArray());
+        }
+
+        [Fact]
+        public void StringBuilderStreamOverwritesAfterASeekBack()
+        {
+            var text = new StringBuilder("abcd");
+            var stream = new StringBuilderStream(text);
+            stream.Seek(2, System.IO.SeekOrigin.Begin);
+
+            var bytes = Encoding.Unicode.GetBytes("X");
+            stream.Write(bytes, 0, bytes.Length);
+
+            Assert.Equal("aXcd", text.ToString());
         }
     }
 }

@@ -378,20 +378,20 @@ namespace ZalveLia.Acf
                 }
                 else
                 {
-                    fullNewIndex = _fullList.IndexOf(Items[oldIndex]);
+                    fullNewIndex = _fullList.IndexOf(Items[newIndex]);
                 }
 
                 // The order of Insert and RemoveAt matters: removing first shifts every later
                 // index down by one.
-                if (newIndex > fullOldIndex)
+                if (fullNewIndex > fullOldIndex)
                 {
-                    Items.Insert(fullNewIndex, item);
-                    Items.RemoveAt(fullOldIndex);
+                    _fullList.Insert(fullNewIndex, item);
+                    _fullList.RemoveAt(fullOldIndex);
                 }
                 else
                 {
-                    Items.RemoveAt(fullOldIndex);
-                    Items.Insert(fullNewIndex, item);
+                    _fullList.RemoveAt(fullOldIndex);
+                    _fullList.Insert(fullNewIndex, item);
                 }
 
                 base.MoveItem(item, newIndex, oldIndex);

@@ -42,7 +42,7 @@ namespace PF700S_StartupWizard
             // 
             // analogOutputComboBox
             // 
-            this.analogOutputComboBox.ParameterNumber = 838;
+            this.analogOutputComboBox.ParameterNumber = 837;
             // 
             // anInPictureBox
             // 
@@ -83,8 +83,8 @@ namespace PF700S_StartupWizard
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
-            this.analogOutputDINTParameterNumber = 839;
-            analogOutputREALParameterNumber = 840;
+            this.analogOutputDINTParameterNumber = 838;
+            analogOutputREALParameterNumber = 839;
             base.OnLoad(e);
         }
     }

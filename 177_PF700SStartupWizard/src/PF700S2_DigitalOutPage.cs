@@ -29,8 +29,8 @@ namespace PF700S_StartupWizard
 		private System.ComponentModel.IContainer components = null;
 
 		/// <summary>
-		/// Link values read in OnLoad. ApplyChanges compares against them and uses them to refill
-		/// an emptied link box.
+		/// Link values read in OnLoad and kept after each successful write. ApplyChanges compares
+		/// against them and uses them to refill an emptied link box.
 		/// </summary>
 		private int oldDigitalOutput1Link;
 		private int oldDigitalOutput2Link;
@@ -431,6 +431,8 @@ namespace PF700S_StartupWizard
 						result.ResultType |= WriteResult.WriteResultType.NotAllSuccessful;
 						result.ControlWithError = digitalOutput1LinkTextBox;
 					}
+					else
+						oldDigitalOutput1Link = outputLink1;
 				}
 			}
 
@@ -449,6 +451,8 @@ namespace PF700S_StartupWizard
 						result.ResultType |= WriteResult.WriteResultType.NotAllSuccessful;
 						result.ControlWithError = digitalOutput2LinkTextBox;
 					}
+					else
+						oldDigitalOutput2Link = outputLink2;
 				}
 			}
 
@@ -467,6 +471,8 @@ namespace PF700S_StartupWizard
 						result.ResultType |= WriteResult.WriteResultType.NotAllSuccessful;
 						result.ControlWithError = digitalOutput3LinkTextBox;
 					}
+					else
+						oldDigitalOutput3Link = outputLink3;
 				}
 			}
 

@@ -1993,7 +1993,11 @@ namespace HighSpeedTrendWizard.Config
                 }
                 if (res == DialogResult.Yes)
                 {
+                    // The download clears the status; the idle status that allowed it still
+                    // allows the start that the user asked for.
+                    TrendStatus? status = m_status;
                     downloadButton_Click(null, null);
+                    m_status = status;
                 }
             }
             DisplayClickMessage(TrendCommand.Enable, ConfigResource.ErrorStarting, ConfigResource.TrendStarted);

@@ -155,12 +155,12 @@ namespace SELDALOR.MSP.PackageInstallMgr
                 UnInstallUserManuals(isCleanAll);
                 if (!isUpdate)
                 {
-                    // The backup is cleaned before the package files go, so a failure in
-                    // UnInstallPackageFile falls through to RestorePackage with the backup already
-                    // cleaned.
+                    // The holder entry and the backup are removed only after the package files are
+                    // gone, so a failure in UnInstallPackageFile falls through to RestorePackage with
+                    // both intact.
+                    UnInstallPackageFile();
                     RemoveBackupMMSPPackage(isCleanAll);
                     CleanPackageBackup(isCleanAll);
-                    UnInstallPackageFile();
                 }
             }
             catch (MSPPackageException ex)

@@ -365,10 +365,9 @@ namespace ZalveLia.Acf.Core.Shell {
 
         private const AcfElementStatus ReadOnly = AcfElementStatus.ReadOnly;
         /// <summary>
-        /// A writable file gets ReadOnly together with MultiUser and AvailableForEditing, so it is
-        /// told apart by the extra flags, not by the absence of ReadOnly.
+        /// A writable file gets MultiUser and AvailableForEditing, without ReadOnly.
         /// </summary>
-        private const AcfElementStatus ReadWrite = AcfElementStatus.ReadOnly | AcfElementStatus.MultiUser | AcfElementStatus.AvailableForEditing;
+        private const AcfElementStatus ReadWrite = AcfElementStatus.MultiUser | AcfElementStatus.AvailableForEditing;
         
         private static AcfElementStatus EvaluateStatus(FileInfo file) {
             return file.IsReadOnly? ReadOnly: ReadWrite;

@@ -5,7 +5,7 @@ namespace ZalveLia.Acf.ProjectType.TreeNodes
     using System;
     using System.Runtime.InteropServices;
 
-    [Guid("B58EA1C5-E04A-47AF-BC0F-91BBDFCEEE0C")]
+    [Guid("AB557D66-28AF-42FB-930B-C0F028498BA2")]
     public class NodeTypeVariableGroup : AcfTreeNodeType
     {
         // ReSharper disable once EmptyConstructor

@@ -687,20 +687,17 @@ namespace TorvaZa.ConnectedComponentsWorkbench.Micro800DeviceDetailsDataModel.DL
                     break;
             }
 
-            // A Replace raises three events: one REPLACE with new and old names, then REPLACE with
-            // only new, then REPLACE with only old names.
+            // A Replace raises one REPLACE event with the new and old names.
             if (newVarNames != null && oriVarNames != null)
             {
                 //if replace happened with both old and new items
                 OnVarRefChanged(newVarNames.ToList(), oriVarNames.ToList());
             }
-
-            if (newVarNames != null)
+            else if (newVarNames != null)
             {
                 OnVarRefChanged(action, newVarNames.ToList());
             }
-
-            if (oriVarNames != null)
+            else if (oriVarNames != null)
             {
                 OnVarRefChanged(action, oriVarNames.ToList());
             }

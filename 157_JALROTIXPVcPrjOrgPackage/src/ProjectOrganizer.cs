@@ -677,7 +677,8 @@ namespace JALROTIX.PVcPrjOrgPackage
         {
             bool res = false;
             TreeNode node = m_PrjOrgTree.SelectedNode;
-            if (node != null)
+            // A null label is an edit left with Escape or without a change: nothing is renamed.
+            if (node != null && e.Label != null)
             {
                 if (node.Name == "Screen")
                 {

@@ -128,11 +128,10 @@ namespace TORLELIX.DeviceConfiguration
         /// </summary>
         public virtual uint FileSize
         {
-            // With no fixed size the result is 0, not the packet length; the packet length is
-            // returned only when a fixed size is set.
+            // A fixed size is returned as set; with no fixed size the result is the packet length.
             get
             {
-                if (IsConfigDataSizeInvalid)
+                if (!IsConfigDataSizeInvalid)
                 {
                     return ConfigDataSize;
                 }

@@ -23,7 +23,7 @@ namespace ZalveLia.MLConverter
         /// Not readonly but still mutated in Shutdown: the mapping-version column is appended, so a
         /// second Shutdown on the same instance would add it twice.
         /// </summary>
-        private List<string> _usageFileCsvHeaders = new List<string> { "Resource", "Message", "File", "Line", "Column" };
+        private List<string> _usageFileCsvHeaders = new List<string> { "Category", "Resource", "Message", "File", "Line", "Column" };
         private readonly List<string> _summaryFileCsvHeaders = new List<string> { "Category", "Name", "NumberOfUse", "Value", "Example" };
 
         /// <summary>

@@ -4,6 +4,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
   using LORLEVEX.DrivePresentationModels.Models;
   using LORLEVEX.Model.Core;
   using LORLEVEX.PresentationModels.Repository;
+  using LORLEVEX.Utilities.Message;
 
   /// <summary>
   /// Builds the optional-port presentation model from the node's primary module.
@@ -14,7 +15,7 @@ namespace LORLEVEX.DefaultPresentationBuilders
 
     public IRepositoryItem Create(object source)
     {
-      PresentationModel_OptionalPort pm = new PresentationModel_OptionalPort((source as INode).PrimaryModule, false);
+      PresentationModel_OptionalPort pm = new PresentationModel_OptionalPort((source as INode).PrimaryModule, !(source as INode).Connection.IsOffline());
       // Fills the model from its source object before it is returned, so callers receive it
       // already populated.
       pm.RetrieveFromSourceObject();

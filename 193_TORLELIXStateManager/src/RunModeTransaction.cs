@@ -100,8 +100,12 @@ namespace TORLELIX.StateManager
         {
             Logger.DebugFormat("HandleFailureStates");
 
-            // No StopTransaction here; only the offline message is given.
             HandleOfflineFailure(Manager.Session.IsOnline);
+
+            if (Manager.Session.IsOnline)
+            {
+                StopTransaction();
+            }
         }
 
         /// <summary>

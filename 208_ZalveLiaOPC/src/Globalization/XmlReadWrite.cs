@@ -678,6 +678,12 @@ namespace ZalveLia.OPC.Globalization
                 elem.AppendChild(txt);
                 root.AppendChild(comment);
                 root.AppendChild(elem);
+                comment = doc.CreateComment("IP address maximum value to try on local PC's network");
+                elem = doc.CreateElement(DXML_TAG_IP_ADDRESS_MAX_COUNT);
+                txt = doc.CreateTextNode(Convert.ToString(theParam.IpAddressesMaxCount));
+                elem.AppendChild(txt);
+                root.AppendChild(comment);
+                root.AppendChild(elem);
                 comment = doc.CreateComment("Country-Language code to use for events strings");
                 elem = doc.CreateElement(DXML_TAG_IP_CULTURE_CODE);
                 txt = doc.CreateTextNode(Convert.ToString(theParam.CultureCode));

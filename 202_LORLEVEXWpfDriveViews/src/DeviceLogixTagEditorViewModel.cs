@@ -27,8 +27,8 @@ namespace LORLEVEX.WpfDriveViews
             // WPF windows need an STA thread, so the dialog gets a dedicated one.
             var thread = new Thread(ShowMessageBox_Thread);
             thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
             m_frame = new DispatcherFrame();
+            thread.Start();
             // Runs a nested message loop so the calling thread keeps pumping messages while
             // blocked; the dialog thread ends it.
             Dispatcher.PushFrame(m_frame); // Ensure we are effectively modal...
@@ -68,8 +68,8 @@ namespace LORLEVEX.WpfDriveViews
             // Signals completion after the dialog returns, whether closed by the user or by
             // Finished.
             Finished.Set();
-            // Copied to a local because m_frame is assigned on another thread and may still be
-            // null here.
+            // Copied to a local because m_frame is assigned on another thread, before this one
+            // starts.
             var frame = m_frame;
             if (frame != null)
             {

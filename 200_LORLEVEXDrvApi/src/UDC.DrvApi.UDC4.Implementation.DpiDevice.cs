@@ -1829,9 +1829,7 @@ namespace LORLEVEX.DrvApi
                         //we only need the ones for this port
                         if (nPortValue == item.Slot)
                         {
-                            // Marked as diagnostic in this overload, unlike the named overload
-                            // below, which passes false.
-                            pars.Add(new ZenmeTro.ParameterID(nPortValue, item.Parameter, true, (nPortValue != 0)));
+                            pars.Add(new ZenmeTro.ParameterID(nPortValue, item.Parameter, false, (nPortValue != 0)));
                         }
                     }
                 }

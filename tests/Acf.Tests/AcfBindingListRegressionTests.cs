@@ -15,5 +15,17 @@ namespace Acf.Tests
 
             Assert.Equal(new[] { "c", "a", "b" }, list);
         }
+
+        [Fact]
+        public void MovingInASubtypeViewReordersTheSourceAroundItsOtherItems()
+        {
+            var source = new List<object> { "a", 1, "b", 2, "c" };
+            var view = new AcfSubtypeFilterBindingList<object, string>(source);
+
+            view.Move(2, 0);
+
+            Assert.Equal(new[] { "b", "a", "c" }, view);
+            Assert.Equal(new object[] { 1, "b", 2, "a", "c" }, source);
+        }
     }
 }

@@ -1,6 +1,9 @@
 using NORSAREX.Base;
 using NORSAREX.Device.Interfaces;
 using NORSAREX.WpfBase;
+using System.Xml.Linq;
+using TORLELIX.DeviceDataManager.CIPParser;
+using TORLELIX.ModelInterface.Common;
 using Xunit;
 
 namespace DeviceLayer.Tests
@@ -24,6 +27,18 @@ namespace DeviceLayer.Tests
             Assert.True(command.CanExecute(5));
             command.Execute(5);
             Assert.Equal(5, received);
+        }
+
+        // A CIP file description (class 0x37) with a minimum and a maximum but no fixed size is sent with its packet length.
+        [Fact]
+        public void CipFileWithoutAFixedSizeGivesItsPacketLengthAsItsSize()
+        {
+            var file = (ICIPFile)ConfigObjectFactory.CreateConfigObject(new XElement("CIPObject",
+                new XElement("ClassCode", "0x37"),
+                new XElement("DataContent", new XAttribute("MinDataSize", "1"), new XAttribute("MaxDataSize", "8"),
+                    new XElement("CIPField", new XAttribute("Name", "Mode"), new XAttribute("Offset", "0"), new XAttribute("DataType", "WORD")))));
+
+            Assert.Equal(2u, file.FileSize);
         }
     }
 }

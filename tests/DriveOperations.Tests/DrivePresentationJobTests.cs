@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using DpiDriveStandIn;
 using LORLEVEX.DefaultPresentationBuilders;
 using LORLEVEX.DefaultPresentationBuilders.DsiNode.StatusEvents;
 using LORLEVEX.DefaultPresentationBuilders.PresentationBuilderList;
+using LORLEVEX.DrivePresentationModels.Models;
 using LORLEVEX.DrivePresentationModels.PresentationModels;
 using LORLEVEX.Model.Core;
 using LORLEVEX.Model.Core.Iuxml;
@@ -110,6 +112,32 @@ namespace DriveOperations.Tests
                 IDsiGroupItem custom = ((IDsiModule)node.PrimaryModule).Data.GetValue<IDsiFileGroupsClass>().Files.Values.Single().Groups.Values.Last();
                 Assert.Equal("My Ramps", custom.Name);
                 Assert.Equal(new ushort[] { 1, 3 }, custom.CustomElements.GetGroupParameters().Select(p => p.Instance));
+            }
+        }
+
+        [Fact]
+        public void TheOptionalPortModelOfADriveOnItsConnectionIsOnline()
+        {
+            ObjectCatalog previous = ObjectCatalog.Default;
+            string folder = Path.Combine(m_files.Folder, "optional-port");
+            try
+            {
+                string file = DpiStandInDrive.Write(folder, 0x33, "DPI Stand-in", new[] { (1, "81103", "1,E10,64", "Accel Time 1", "Secs", "50") });
+                var connection = new DpiDriveConnection(DpiDriveState.FromNode((IDpiNode)new IuuxImport().Import(file, null).Data));
+                Assert.True(connection.Open("DPI stand-in").IsSuccess());
+                var project = (IDpiNode)new IuuxImport().Import(file, null).Data;
+                using (INode online = ObjectCatalog.Default.GetNode(project.Ports[0].Real.ModuleId, connection, n => { }).Data)
+                {
+                    var repository = new ModelRepository(new List<KeyValuePair<IRepositoryItemBuilder, object>>
+                    {
+                        new KeyValuePair<IRepositoryItemBuilder, object>(new PresentationBuilder_OptionalPort(), online),
+                    });
+                    Assert.True(repository.Get<IOptionalPort>().IsOnline);
+                }
+            }
+            finally
+            {
+                DpiStandInDrive.Restore(previous, folder);
             }
         }
 

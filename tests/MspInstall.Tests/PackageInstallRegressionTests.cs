@@ -45,5 +45,39 @@ namespace MspInstall.Tests
                     }
             }
         }
+
+        /// <summary>Windows deletes the folder's files, then fails on the folder that a program holds open.</summary>
+        private sealed class HeldFolderFileSystem : MSPFileSystem, IMSPFileSystem
+        {
+            public new void DirectoryDelete(string dir)
+            {
+                foreach (var file in Directory.GetFiles(dir)) File.Delete(file);
+                if (dir.EndsWith(SamplePackage.Name)) throw new IOException("The folder is in use.");
+                base.DirectoryDelete(dir);
+            }
+        }
+
+        private sealed class HeldFolderFileMgr : PackageFileMgr
+        {
+            protected override IMSPFileSystem GetFileSystem() { return new HeldFolderFileSystem(); }
+        }
+
+        private sealed class HeldFolderUninstaller : MSPPackageUninstaller
+        {
+            protected override IPackageFileMgr GetPkgFileMgr() { return new HeldFolderFileMgr(); }
+        }
+
+        /// <summary>An uninstall whose package folder can't be removed puts the package files back from the backup.</summary>
+        [Fact]
+        public void Uninstall_WhenThePackageFolderCannotBeRemoved_RestoresItsFiles()
+        {
+            SamplePackage.SetProductFolders(Root);
+            new MSPPackageInstaller().Install(SamplePackage.Write(Path.Combine(Root, "Held.mmsp")));
+            var packageDir = Path.Combine(Root, "Product", "ModulesToLoad", SamplePackage.Vendor, SamplePackage.Name);
+
+            Assert.Throws<MSPPackageException>(() => new HeldFolderUninstaller().Uninstall(packageDir));
+
+            Assert.True(File.Exists(Path.Combine(packageDir, "SampleIO_Profile.xml")));
+        }
     }
 }

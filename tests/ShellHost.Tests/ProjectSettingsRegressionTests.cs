@@ -4,6 +4,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using SELDALOR.DeviceManager;
 using Xunit;
 using ZalveLia.Acf;
+using ZalveLia.Acf.Core.Shell;
 using ZalveLia.Acf.ProjectType.Concrete;
 
 namespace ShellHost.Tests
@@ -60,6 +61,22 @@ namespace ShellHost.Tests
         public void ASettingsFileHoldingATypeNoModuleWritesIsNotRead()
         {
             Assert.Null(SaveAndLoad(new DirectoryInfo(Path.GetTempPath())));
+        }
+
+        [Fact]
+        public void AWritableProjectFileIsNotReportedReadOnly()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                AcfElementStatus status = new AcfVsxShell(null).ScanFileStatus(new FileInfo(file)).Status;
+
+                Assert.Equal(AcfElementStatus.None, status & AcfElementStatus.ReadOnly);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }

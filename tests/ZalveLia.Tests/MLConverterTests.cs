@@ -78,6 +78,26 @@ namespace ZalveLia.Tests
             Assert.Equal(new Point(5, 4), branch.Dimension);
         }
 
+        // Job: the resource usage report of a conversion: each row's values stand under their column headings.
+        [Fact]
+        public void UsageReportRowsStandUnderTheirHeadings()
+        {
+            Singleton<ParameterProvider>.Instance.Parameter = new MlConverterParameter(
+                "out", "prog.slc", null, null, null, null, "2080-LC30-24QWB", false, Encoding.UTF8,
+                false, true, 3, "out", "mapping.xml", "12.0");
+            var usage = Path.Combine(ZalveLia.Setup.Log.LogPath, "ResourceUsage.csv");
+            File.Delete(usage);
+            var reports = new ReportGenerator();
+            var report = new ResourceReport();
+            report.Initialize(reports);
+
+            reports.LogWarningEvent(new BuildWarningEventArgs(null, null, "prog.slc", 9, 15, 0, 0, "Unknown token", null, "mapping.xml:Rule1:0"));
+            report.Shutdown();
+
+            var lines = File.ReadAllLines(usage);
+            Assert.Equal("9", lines[1].Split(',')[Array.IndexOf(lines[0].Split(','), "Line")]);
+        }
+
         // The package's role: it serves its report service.
         private sealed class Package : IServiceProvider
         {
